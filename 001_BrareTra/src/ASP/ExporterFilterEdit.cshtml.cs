@@ -1,0 +1,77 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using WebGrease.Css.Extensions;
+    using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Web.Extensions;
+    using BrareTra.RALNOTEC.Web.Models;
+    using BrareTra.RALNOTEC.Web.Utilities;
+    using AutoMapper;
+    using Ninject;
+    
+    #line 1 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using Telerik.Reporting;
+    
+    #line default
+    #line hidden
+    using Telerik.Web.Mvc.UI;
+    
+    #line 4 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using Kendo.Mvc;
+    
+    #line default
+    #line hidden
+    
+    #line 2 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using ComponentArt.Web.UI;
+    
+    #line default
+    #line hidden
+    
+    #line 3 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using RazorGenerator.Mvc;
+    
+    #line default
+    #line hidden
+    using Kendo.Mvc.UI;
+    
+    #line 6 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using Telerik.Web.Mvc.Extensions;
+    
+    #line default
+    #line hidden
+    using Telerik.Web.Mvc.UI.Html;
+    
+    #line 5 "..\..\Views\JobExport\ExporterFilterEdit.cshtml"
+    using Telerik.Web.Mvc;
+    
+    #line default
+    #line hidden
+    
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/JobExport/ExporterFilterEdit.cshtml")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    public class _Views_JobExport_ExporterFilterEdit_cshtml : System.Web.Mvc.WebViewPage<BrareTra.PA7.Web.ViewModels.Shared.JobSearchCriteriaViewModel>
+    {
+        static _Views_JobExport_ExporterFilterEdit_cshtml()
+        {
+        }
+        public _Views_JobExport_ExporterFilterEdit_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+        }
+    }
+}
+#pragma warning restore 1591

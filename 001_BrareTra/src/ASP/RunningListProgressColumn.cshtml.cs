@@ -1,0 +1,68 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    #line hidden
+
+    using System.Dynamic;
+    using System.EnterpriseServices;
+    using System.Runtime.CompilerServices;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.HtmlControls;
+    using System.Web.Http;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using Microsoft.AspNet.Identity.Owin;
+    using Microsoft.Owin.Security;
+    using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Web;
+    using BrareTra.RALNOTEC.Web.Models;
+    using BrareTra.RALNOTEC.Web.ViewModels.Task;
+    
+    #line 1 "..\..\Views\Task\RunningListProgressColumn.cshtml"
+    using Resources;
+    
+    #line default
+    #line hidden
+    using YAF.Controls;
+    using YAF.Types;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Task/RunningListProgressColumn.cshtml")]
+    public class _Views_Task_RunningListProgressColumn_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.Task.RunningListItemViewModel>
+    {
+        public _Views_Task_RunningListProgressColumn_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+            
+            #line 3 "..\..\Views\Task\RunningListProgressColumn.cshtml"
+WriteLiteral("\r\n\r\n\r\n");
+
+WriteLiteral("<div");
+
+WriteLiteral(" id=\"multitsk-row-4\"");
+
+WriteLiteral(">\r\n    ");
+
+            
+            #line 7 "..\..\Views\Task\RunningListProgressColumn.cshtml"
+Write(Html.PARenderPartial("TaskProgressCell", Model));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n</div>");
+
+        }
+    }
+}
+#pragma warning restore 1591

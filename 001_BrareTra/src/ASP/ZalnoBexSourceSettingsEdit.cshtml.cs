@@ -1,0 +1,116 @@
+namespace ASP
+{
+    using System.Data.Common;
+    using System.Data.SqlClient;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.WebPages;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
+    using System.Web.Optimization;
+    using System.Web.Routing;
+    using WebGrease.Css.Extensions;
+    using BrareTra.RALNOTEC.Web.ViewModels.UserImportExport;
+    using BrareTra.RALNOTEC.Core.Extensions;
+    using BrareTra.RALNOTEC.Core.Extensions.Html;
+    using BrareTra.RALNOTEC.Core.Extensions.String;
+    using BrareTra.RALNOTEC.Core.Extensions.URL;
+    using BrareTra.RALNOTEC.Core.Extensions.Web;
+    using BrareTra.RALNOTEC.Web.App_Code;
+    using BrareTra.RALNOTEC.Web.Optimization;
+    using BrareTra.RALNOTEC.Web.UI;
+    using BrareTra.RALNOTEC.MVC.Helpers.URL;
+    using BrareTra.RALNOTEC.MVC.Helpers.Web;
+    using BrareTra.RALNOTEC.MVC.Helpers.Html;
+    using BrareTra.RALNOTEC.MVC.Helpers.Validation;
+    using BrareTra.RALNOTEC.Web.HelperClasses.Table;
+    using BrareTra.RALNOTEC.Web.HelperClasses.AdvancedFilter;
+    using BrareTra.RALNOTEC.Web.Controllers;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+    using System.Security.Claims;
+    using System.Security.Principal;
+
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/UserImportExport/ZalnoBexSourceSettingsEdit.cshtml")]
+    public class _Views_UserImportExport_ZalnoBexSourceSettingsEdit_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.UserImportExport.ZalnoBexImporterViewModel>
+    {
+        public _Views_UserImportExport_ZalnoBexSourceSettingsEdit_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+
+            
+            #line 4 "..\..\Views\UserImportExport\ZalnoBexSourceSettingsEdit.cshtml"
+  
+    var sourceType = (BrareTra.RALNOTEC.ImportExport.PAImportSourceType)this.Model.ImportSourceTypeId;
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n<div");
+
+WriteLiteral(" class=\"settings-body\"");
+
+WriteLiteral(">\r\n");
+
+WriteLiteral("    ");
+
+            
+            #line 7 "..\..\Views\UserImportExport\ZalnoBexSourceSettingsEdit.cshtml"
+    
+    string url = Url.Content("~/Tasks/UserImportExport/EditSource/") + Model.ImportSourceTypeId.ToString() + "?tid=" + Model.TaskID.ToString() + "&uid=" + Model.UID;
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n    <!--");
+
+WriteLiteral("<a href=\"#\" data-href=\"");
+
+            
+            #line 8 "..\..\Views\UserImportExport\ZalnoBexSourceSettingsEdit.cshtml"
+                                   Write(url);
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\" data-controller=\"pa-advfilter\" data-options=\"{\'dialog\' : true, \'paging\' : true,\'" +
+"height\': 600, \'width\': 800}\" class=\"button\">Edit Source</a>-->\r\n");
+
+WriteLiteral("    <p");
+
+WriteLiteral(" class=\"hint wizard-validation-error\"");
+
+WriteLiteral(">Please select an import source.</p>\r\n    <h1");
+
+WriteLiteral(" class=\"title\"");
+
+WriteLiteral(">Settings</h1>\r\n    <div");
+
+WriteLiteral(" class=\"content-body\"");
+
+WriteLiteral(">\r\n");
+
+WriteLiteral("        ");
+
+            
+            #line 12 "..\..\Views\UserImportExport\ZalnoBexSourceSettingsEdit.cshtml"
+   Write(Html.Partial(sourceType.GetTemplate(), new ViewDataDictionary() { { "forEdit", true } }));
+
+            
+            #line default
+            #line hidden
+WriteLiteral("\r\n    ");
+
+WriteLiteral("</div>\r\n</div>\r\n");
+
+        }
+    }
+}
+#pragma warning restore 1591

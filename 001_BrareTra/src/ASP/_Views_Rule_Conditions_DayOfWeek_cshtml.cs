@@ -1,0 +1,37 @@
+#pragma warning disable 1591
+
+namespace ASP
+{
+    #line hidden
+    using System;
+    using System.Linq;
+    using System.Web;
+    using System.Web.Helpers;
+    using System.Web.Mvc;
+    using System.Web.Mvc.Ajax;
+    using System.Web.UI;
+    using BrareTra;
+    using BrareTra.RALNOTEC.Web.Extensions;
+    using BrareTra.RALNOTEC.Web.ViewModels.Rule;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
+    [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Rule/Conditions/DayOfWeek.cshtml")]
+    public class _Views_Rule_Conditions_DayOfWeek_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel>
+    {
+        public _Views_Rule_Conditions_DayOfWeek_cshtml()
+        {
+        }
+        public override void Execute()
+        {
+WriteLiteral(" ");
+
+Write(Html.PA7DropDownForPickOne(x => Model.DaysOfWeek, BrareTra.NameValueConverter.FormatValues(Model.DaysOfWeekOfChoices),
+                                null, htmlAttributes: new { @class = "combo fullwidth", id = string.Format("DayOfWeekValue_{0}", Model.Index) },
+                                htmlFieldPrefix: "Parameters[" + Model.ConditionType + "]"));
+
+WriteLiteral("");
+
+        }
+    }
+}
+#pragma warning restore 1591

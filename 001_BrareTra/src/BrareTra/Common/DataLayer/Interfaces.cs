@@ -1,0 +1,39 @@
+using System.Data.Entity;
+
+namespace BrareTra.Common.DataLayer
+{
+    /// <summary>
+    /// Resolves a repository type bound to a given unit of work, so several repositories can share
+    /// one transaction.
+    /// </summary>
+    public interface IRepositoryFactory
+    {
+        T Create<T>(IUnitOfWork unitOfWork) where T : class;
+    }
+
+    /// <summary>
+    /// Disposing ends the unit of work; callers wrap it in a using block so an uncommitted
+    /// transaction is not left open.
+    /// </summary>
+    public interface IUnitOfWork
+        : System.IDisposable
+    {
+        /// <summary>
+        /// BeginTrans must come before Commit or Rollback; those two end the transaction that
+        /// BeginTrans opened.
+        /// </summary>
+        void BeginTrans();
+        void Commit();
+        void Rollback();
+    }
+
+    public interface IUnitOfWorkFactory
+    {
+        IUnitOfWork CreateUnitOfWork();
+        /// <summary>
+        /// The queryTimeout overload lets long-running work get a longer command timeout than the
+        /// default overload gives.
+        /// </summary>
+        IUnitOfWork CreateUnitOfWork(int queryTimeout);
+    }
+}

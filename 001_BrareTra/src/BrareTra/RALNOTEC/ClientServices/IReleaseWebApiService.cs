@@ -1,0 +1,44 @@
+#region Using Statements
+using BrareTra.RALNOTEC.Models;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+#endregion Using Statements
+
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    /// <summary>
+    /// Adds queue-level and payload operations on top of the per-user release contract.
+    /// </summary>
+    public interface IReleaseWebApiService : IReleaseJobWebApiService, IWebApiService
+    {
+        /// <summary>
+        /// Deletes all release jobs for the specified queue
+        /// </summary>
+        /// <param name="queueId">ID of the queue to delete release jobs for</param>
+        /// <returns>APIResult indicating success or failure</returns>
+        Task<APIResult> DeleteJobsForQueueAsync(int queueId);
+
+        /// <summary>
+        /// Gets the payload, or page image, of a job.
+        /// Indicate GetPayload in the Settings if you want the payload to be downloaded
+        /// </summary>
+        /// <param name="jobIdentifier">Identifier of the job to get the payload for</param>
+        /// <param name="destination">Stream to write the job to</param>
+        /// <returns>TaskResult indicating success or failure</returns>
+        Task<APIResult> GetPayloadForJobAsync(string jobIdentifier, Stream destination);
+
+		/// <summary>
+		/// Gets information about a Release Queue
+		/// </summary>
+		/// <param name="queueId">ID of the Release Queue</param>
+		/// <returns>ReleaseQueue object with the Release Queue information or a new instance of ReleaseQueue if the queueId parameter was not valid</returns>
+		Task<APIResult<ReleaseQueue>> GetReleaseQueueAsync(int queueId);
+
+        /// <summary>
+        /// Gets a list of Release Queues that the user can release to
+        /// </summary>
+        /// <returns>List of ReleaseQueue objects</returns>
+        Task<APIResult<List<ReleaseQueue>>> GetReleaseQueuesForUserAsync();
+	}
+}

@@ -1,0 +1,44 @@
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    /// <summary>
+    /// Each method returns a client bound to the given URI; callers authorize the returned service
+    /// before making other calls.
+    /// </summary>
+    public interface IWebApiServiceFactory
+    {
+        /// <summary>
+        /// creates a ReleaseWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>IReleaseWebApiService implementation</returns>
+        IReleaseWebApiService CreateReleaseService(string uri);
+
+        /// <summary>
+        /// creates a SecureWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>ISecureWebApiService implementation</returns>
+        ISecureWebApiService CreateSecureService(string uri);
+
+        /// <summary>
+        /// creates a ServerWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>IServerWebApiService implementation</returns>
+        IServerWebApiService CreateServerService(string uri);
+
+        /// <summary>
+        /// creates a SpoolPrinterWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>ISpoolPrinterWebApiService implementation</returns>
+        ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri);
+
+        /// <summary>
+        /// creates a RulesWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>IRulesWebApiService implementation</returns>
+        IRulesWebApiService CreateRulesService(string uri);
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.ClientServices
+{
+	/// <summary>
+	/// WEB API Service implementation for Release station related functions
+	/// </summary>
+	public class ReleaseWebApiService : BaseReleaseJobAPIService, IReleaseWebApiService
+	{
+		/// <summary>
+		/// Gets job payload asynchronously
+		/// </summary>
+		/// <param name="jobIdentifier">The unique identifier of the job which payload has been requested</param>
+		/// <param name="destination">Destination stream where to write retrieved data into. At the time of returning actual data, this parameter will be null so you must rely on onTransferProgressChanged callback to properly receive the stream</param>
+		/// <returns>APIResult with success flag and detailed error info</returns>
+		public async Task<APIResult> GetPayloadForJobAsync(string jobIdentifier, Stream destination)
+		{
+			APIResult proxyRes = new APIResult();
+			// The identifier is URL-encoded so characters such as '/' or '?' stay inside one path
+			// segment instead of changing the route.
+			Uri fullUri = new Uri(API_SERVICE_URL + "jobs/" + HttpUtility.UrlEncode(jobIdentifier) + "/payload");
+
+			string release_session = GetReleaseSession();
+			// Without a release session the request is never sent; an empty session fails early
+			// with an unauthorized status.
+			if (string.IsNullOrEmpty(release_session))
+			{
+				proxyRes.Status.SetError(PAErrorCode.ERROR_AUTH_REQUIRED, "There is no active release session available", PAStatusCode.De_Unauthorized);
+				return proxyRes;
+			}
+
+			// GetReleaseSession is called again here rather than reusing release_session, so the
+			// value sent is whatever it returns at this moment.
+			proxyRes = await DownloadStreamFromUrlAsync(fullUri, GetReleaseSession(), DownloadStreamResourceType.RESOURCE_JP_STREAM, destination, true);
+			// The target address is prefixed only when the download failed, so a successful result
+			// keeps its own message.
+			if (!proxyRes.Status.IsSuccess)
+				proxyRes.Status.ErrorMessage = "There was an error downloading job payload. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+
+			return proxyRes;
+		}
+
+		/// <summary>
+		/// Gets release queue with given identifier
+		/// </summary>
+		/// <param name="queueId">Unique identifier of the release queue</param>
+		/// <returns>APIResult with success flag and detailed error info</returns>
+		public async Task<APIResult<ReleaseQueue>> GetReleaseQueueAsync(int queueId)
+		{
+			Uri fullUri = new Uri(API_SERVICE_URL + "queues/" + queueId);
+			APIResult<ReleaseQueue> proxyRes = await GetFromUrlAsync<ReleaseQueue>(fullUri, GetReleaseSession());
+			// The prefix is added whether or not the call succeeded, so ErrorMessage is never
+			// empty even on success; check Status.IsSuccess rather than the message.
+			proxyRes.Status.ErrorMessage = "There was an error retrieving release queue [ID=" + queueId + "]. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+
+			return proxyRes;
+		}
+
+		/// <summary>
+		/// Gets release queues available for the current release session (user)
+		/// </summary>
+		/// <returns>APIResult with return value being a List of ReleaseQueue instances and error messages if failed</returns>
+		public async Task<APIResult<List<ReleaseQueue>>> GetReleaseQueuesForUserAsync()
+		{
+			Uri fullUri = new Uri(API_SERVICE_URL + "queues");
+			APIResult<List<ReleaseQueue>> proxyRes = await GetFromUrlAsync<List<ReleaseQueue>>(fullUri, GetReleaseSession());
+			// As with a single queue, the prefix is always written, even when the list came back
+			// fine.
+			proxyRes.Status.ErrorMessage = "There was an error retrieving list of release queues. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+
+			return proxyRes;
+		}
+
+		/// <summary>
+		/// Deletes all jobs available or only for that user only for given queue
+		/// </summary>
+		/// <param name="queueId">Queue id for which we delete jobs</param>
+		/// <returns>APIResult telling where the call was successful</returns>
+		public async Task<APIResult> DeleteJobsForQueueAsync(int queueId)
+		{
+			APIResult proxyRes = await DeleteFromUrlAsync(API_SERVICE_URL + "queues/" + queueId + "/jobs", GetReleaseSession());
+			// The target shown is only the base address, not the full queue jobs path that was
+			// called.
+			proxyRes.Status.ErrorMessage = "There was an error deleting all jobs from release queue [ID=" + queueId + "]. Target: " + API_SERVICE_URL + ". " + proxyRes.Status.ErrorMessage;
+
+			return proxyRes;
+		}
+
+	}
+}

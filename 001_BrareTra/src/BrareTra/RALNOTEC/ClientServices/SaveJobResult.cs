@@ -1,0 +1,12 @@
+namespace BrareTra.RALNOTEC.ClientServices
+{
+	/// <summary>
+	/// Result of saving a job; it has no members, so it only signals completion.
+	/// </summary>
+	public class SaveJobResult
+	{
+		public SaveJobResult()
+		{
+		}
+	}
+}

@@ -1,0 +1,46 @@
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    /// <summary>
+    /// Every method builds a new client for the given uri on each call; nothing is cached or shared
+    /// between calls.
+    /// </summary>
+    public class WebApiServiceFactory : IWebApiServiceFactory
+    {
+        #region IWebApiServiceFactory Members
+
+        /// <summary>
+        /// The uri is passed to the client unchanged, so it is not checked or normalised here.
+        /// </summary>
+        public IReleaseWebApiService CreateReleaseService(string uri)
+        {
+            return new ReleaseWebApiService(uri);
+        }
+
+        public ISecureWebApiService CreateSecureService(string uri)
+        {
+            return new SecureWebApiService(uri);
+        }
+
+        public IServerWebApiService CreateServerService(string uri)
+        {
+            return new ServerWebApiService(uri);
+        }
+
+        public ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri)
+        {
+            return new SpoolPrinterWebApiService(uri);
+        }
+
+        public ICopierWebApiService CreateCopierService(string uri)
+        {
+            return new CopierWebApiService(uri);
+        }
+
+        public IRulesWebApiService CreateRulesService(string uri)
+        {
+            return new RulesWebApiService(uri);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace BrareTra.RALNOTEC.Common
+{
+    /// <summary>
+    /// Class to be used to specify type for serialization of a property
+    /// or class. Use this attribute when the actual property type
+    /// is not what should be stored/serialized.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property,
+        AllowMultiple = false,
+        Inherited = true)]
+    internal class ClassOrPropertyAttribute2 : System.Attribute
+    {
+        public ClassOrPropertyAttribute2()
+        {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace BrareTra.RALNOTEC.CopyAuditModels
+{
+    /// <summary>
+    /// Value 1 is skipped, so the numbers are not contiguous; ManualFax is 3 and Misc is 6, and
+    /// these numbers must not change.
+    /// </summary>
+    public enum ActivityTypes
+    {
+        CopyAudit = 0,
+        ManualCopy = 2,
+        ManualFax,
+        ManualScan,
+        Postal,
+        Misc,
+    }
+
+    /// <summary>
+    /// None is zero and so is the default authentication type.
+    /// </summary>
+    public enum AuthentTypes
+    {
+        None,
+        PINCode,
+        TwoFactor,
+        CardReader,
+        CardReaderPassword,
+        ActiveDirectory,
+    }
+}

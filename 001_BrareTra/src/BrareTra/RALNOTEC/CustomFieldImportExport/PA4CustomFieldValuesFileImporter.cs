@@ -1,0 +1,44 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.CustomFieldImportExport
+{
+    /// <summary>
+    /// Reads files of the BrareTra4File import type on top of the shared CSV importer.
+    /// </summary>
+    public class PA4CustomFieldValuesFileImporter : CsvCustomFieldImporter
+    {
+        public override PACustomFieldImporterType ImportType { get { return PACustomFieldImporterType.BrareTra4File; } }
+
+        private static readonly decimal pa4ModifierBend = 100.0m;
+
+        public PA4CustomFieldValuesFileImporter() : base() { }
+        public PA4CustomFieldValuesFileImporter(DataLayer.ICustomFieldService customFieldService) : base(customFieldService) { }
+
+        /// <summary>
+        /// Accepts any field count for every field type, so no entry is rejected on its column
+        /// count.
+        /// </summary>
+        protected override bool EntryHasCorrectFieldCount(PACustomFieldType type, int fieldCount)
+        {
+            return true;
+        }
+        /// <summary>
+        /// Reports success but hands back a null value, so callers must not assume a parent value
+        /// exists.
+        /// </summary>
+        protected override bool TryParseParentValue(string[] entry, int fieldId, PACustomFieldType fieldType, out CustomFieldValue value)
+        {
+            value = null;
+            return true;
+        }
+
+        /// <summary>
+        /// Reports success with a null value for every entry, whatever the field id or type.
+        /// </summary>
+        protected override bool TryParseValue(string[] entry, int fieldId, PACustomFieldType fieldType, out CustomFieldValue value)
+        {
+            value = null;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Data.Entity;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    internal abstract class BaseRepository<T>
+        where T : class
+    {
+        protected BrareTraUnitOfWork _unitOfWork;
+        protected DbSet<T> _rootSet;
+
+        /// <summary>
+        /// Static, so it is shared by every repository of the same T.
+        /// </summary>
+        private static object _syncObj = new object();
+
+        public BaseRepository(BrareTraUnitOfWork unitOfWork)
+        {
+            _unitOfWork = unitOfWork;
+            // The set is bound once per repository, so the context must exist before the base
+            // constructor runs.
+            _rootSet = DBContext.Set<T>();
+
+            Log.Debug(string.Format("{1} HashCode: {0}", this.GetHashCode(), this.GetType().Name));
+        }
+
+
+        protected DbSet<Y> NewSet<Y>() where Y : class
+        {
+            return DBContext.Set<Y>();
+        }
+
+
+
+        #region Inserts
+
+
+        protected virtual void Insert(T entity)
+        {
+            _rootSet.Add(entity);
+        }
+
+        protected virtual void Insert(IEnumerable<T> itemsToAdd)
+        {
+            _rootSet.AddRange(itemsToAdd);
+        }
+
+        protected virtual void Insert<Y>(Y entity) where Y : class
+        {
+            NewSet<Y>().Add(entity);
+        }
+
+        #endregion
+
+        #region Updates
+        protected virtual void Modify(T entity)
+        {
+            // Marks every property as modified, so the save writes all columns, not only the
+            // changed ones.
+            DBContext.Entry(entity).State = System.Data.Entity.EntityState.Modified;
+        }
+
+        protected virtual void Modify<Y>(Y entity) where Y : class
+        {
+            DBContext.Entry(entity).State = System.Data.Entity.EntityState.Modified;
+        }
+
+        protected virtual void Modify()
+        {
+            // Needed when values were set on an entity that is already tracked; it sets no state
+            // itself.
+            DBContext.ChangeTracker.DetectChanges();
+        }
+        #endregion
+
+        #region Deletes
+        protected virtual void Remove(T entity)
+        {
+            _rootSet.Remove(entity);
+        }
+
+        protected virtual void Remove<Y>(Y entity) where Y : class
+        {
+            NewSet<Y>().Remove(entity);
+        }
+
+
+        /// <summary>
+        /// Detaching makes later saves skip these entities, including any edits already made to
+        /// them.
+        /// </summary>
+        protected virtual void IgnoreAll<Y>(List<Y> toIgnore) where Y : class
+        {
+            foreach (var item in toIgnore)
+                DBContext.Entry(item).State = System.Data.Entity.EntityState.Detached;
+
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,24 @@
+using BrareTra.Common.DataLayer;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Holds the factories for services that take them through the constructor. The parameterless
+    /// constructor leaves both null, so a subclass built that way fails on first use.
+    /// </summary>
+    public abstract class BaseService
+   {
+        protected IRepositoryFactory _repositoryFactory;
+        protected IUnitOfWorkFactory _unitOfWorkFactory;
+
+        protected BaseService()
+        {
+        }
+
+        protected BaseService(BrareTra.Common.DataLayer.IUnitOfWorkFactory unitOfWorkFactory, BrareTra.Common.DataLayer.IRepositoryFactory repositoryFactory)
+        {
+            _repositoryFactory = repositoryFactory;
+            _unitOfWorkFactory = unitOfWorkFactory;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Data.Entity;
+using System.Linq;
+using System.Data.SqlClient;
+using System.Data.Entity.SqlServer;
+using NLog;
+
+using BrareTra.Common.DataLayer;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Unit of work for the BrareTra entity database; the static setup below applies to every
+    /// instance.
+    /// </summary>
+    class BrareTraUnitOfWork : EFUnitOfWork
+    {
+        /// <summary>
+        /// Runs once per AppDomain, before the first instance or static member use, so the null
+        /// initializer is in place before any BrareTraEntities context opens the database.
+        /// </summary>
+        static BrareTraUnitOfWork()
+        {
+            // Turn off Entity Framework's default database creation rules and migration/seed.
+            Database.SetInitializer<BrareTraEntities>(null);
+
+            // Make sure that we are using the MS Sql Server entity framework driver. This line prevents this 
+            // application from attempting to "copy local" the Sql Server driver dll, which we do not need. We 
+            // are telling Sql Server that we are definitely using this driver.
+            var ensureDLLIsCopied = SqlProviderServices.Instance;
+        }
+
+        public override void Attach(object entity)
+        {
+
+        }
+
+        public override void Commit()
+        {
+
+        }
+
+
+    }
+}

@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Interface to all business logic relating to <see cref="CustomField"/> and <see cref="CustomFieldValue"/> entities in the system.
+    /// </summary>
+    public interface ICustomFieldService
+    {
+        /// <summary>
+        /// Updates a <see cref="CustomField"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult UpdateField(CustomField toUpdate);
+
+        /// <summary>
+        /// Updates a <see cref="CustomFieldValue"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult UpdateFieldValue(CustomFieldValue toUpdate);
+
+        /// <summary>
+        /// Updates the lookup value/field defaults on all dependent <see cref="CustomFieldValue">CustomFieldValues</see> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy);
+
+        /// <summary>
+        /// Gets a count of existing <see cref="CustomFieldValue">CustomFieldValue</see> records from the data store, dependent on the field type and parent values.
+        /// </summary>
+        int CountFieldValues(int fieldId, int parentValueId = 0);
+
+        /// <summary>
+        /// Gets a count of existing <see cref="CustomField">CustomFields</see> from the data store.
+        /// </summary>
+        int CountFields();
+
+        /// <summary>
+        /// Gets a value indicating if the maximum number of <see cref="CustomField">CustomFields</see> have been assigned.
+        /// </summary>
+        bool IsFieldLimitReached();
+
+        /// <summary>
+        /// Determines if the maximum allowable <see cref="CustomFieldValue">CustomFieldValues</see>, for a given <see cref="CustomField"/> has been met.
+        /// </summary>
+        /// <remarks>Currently, this limitation is only valid for lookup fields</remarks>
+        bool IsFieldValueLimitReached(int fieldId);
+
+        /// <summary>
+        /// Gets the maximum number of <see cref="CustomField">CustomFields</see> that are allowed to be created, according to the application license
+        /// </summary>
+        int GetFieldLimit();
+
+        /// <summary>
+        /// Gets the maximum number of <see cref="CustomFieldValue">CustomFieldValues</see>, for a given <see cref="CustomField"/> according to the application license
+        /// </summary>
+        int GetFieldValueLimit(int fieldId);
+
+        /// <summary>
+        /// Gets the maximum number of <see cref="CustomFieldValue">CustomFieldValues</see>, for a given <see cref="CustomField"/> according to the application license
+        /// </summary>
+		int GetFieldValueLimit(PACustomFieldType type);
+
+        /// <summary>
+        /// Gets a <see cref="CustomField"/> by id from the data store.
+        /// </summary>
+        /// <remarks>This method throws an exception if the requested field can not be found</remarks>
+        CustomField GetField(int id);
+
+        /// <summary>
+        /// Gets a <see cref="CustomField"/> by caption from the data store.
+        /// </summary>
+        /// <remarks>This method throws an exception if the requested field can not be found</remarks>
+        CustomField GetField(string caption);
+
+		/// <summary>
+		/// Returns a list of all defined <see cref="CustomField">CustomFields</see> from the data store.
+		/// </summary>
+		/// <remarks>The includeTypes/excludeTypes property is used to bring back only certain types of custom field. If both options are empty, it gets all fields.</remarks>
+		List<CustomField> GetAllFields(List<PACustomFieldType> includeTypes = null,
+                                       List<PACustomFieldType> excludeTypes = null);
+
+
+
+        /// <summary>
+        /// Deletes a <see cref="CustomField"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult DeleteField(int fieldId);
+
+        /// <summary>
+        /// Deletes a <see cref="CustomFieldValue"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult DeleteFieldValue(int valueId);
+
+        /// <summary>
+        /// Gets the <see cref="CustomFieldValue"/> from the data store.
+        /// </summary>
+        /// <remarks>This method throws an exception if the requested custom field value can not be found</remarks>
+        CustomFieldValue GetFieldValue(int valueId, bool allowInactive = true);
+
+        /// <summary>
+        /// Gets the <see cref="CustomFieldValue"/> from the data store.
+        /// </summary>
+        /// <remarks>This method throws an exception if the requested custom field value can not be found</remarks>
+        CustomFieldValue GetFieldValue(int fieldId, int parentValueId, string code, bool allowInactive = true);
+
+        /// <summary>
+        /// Gets a filtered list of <see cref="CustomFieldValue">CustomFieldValue</see> instances matching the search criteria, from the data store.
+        /// </summary>
+        List<CustomFieldValue> SearchFieldValues(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
+
+        /// <summary>
+        /// Gets a filtered list of <see cref="CustomFieldValueListItem">CustomFieldListItems</see> matching the search criteria, from the data store.
+        /// </summary>
+        /// <remarks>If the "restrictToParentValueId" property on the criteria is setsto true, then the query will only get items from the correct "branch" of the value tree.</remarks>
+        List<CustomFieldValueListItem> SearchFieldValueItems(
+                CustomFieldValueSearchCriteria criteria,
+                PagingInfo pageInfo,
+                out int totalCount,
+                bool restrictToParentValueId = true,
+                bool autoContains = false);
+
+        /// <summary>
+        /// Marks all <see cref="CustomFieldValue">CustomFieldValues</see> in the data store as being inactive for a given <see cref="CustomField"/> and adds update stamps.
+        /// </summary>
+        void SetAllValuesInactive(int fieldId, string updatedBy);
+
+
+        /// <summary>
+        /// Gets a list of the <see cref="CustomFieldValue">CustomFieldValues</see> for a given <see cref="CustomField"/> and parent value from the data store.
+        /// </summary>
+        List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId);
+
+
+
+
+        /// <summary>
+        /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult CreateField(CustomField toCreate);
+
+        /// <summary>
+        /// Creates a new <see cref="CustomFieldValue"/> in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult CreateFieldValue(CustomFieldValue toCreate, bool ignoreFieldRules = false);
+        
+        /// <summary>
+        /// Creates the linked field when a new lookup field is added, in the data store, ensuring business rules are respected.
+        /// </summary>
+        ValidateResult CreateLinkedField(CustomField parentField, CustomField childField);
+    }
+}

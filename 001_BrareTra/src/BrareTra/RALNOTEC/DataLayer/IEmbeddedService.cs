@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Embedded;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+	/// <summary>
+	/// Interface to the business logic relating to embedded device management and configuration.
+	/// </summary>
+	public interface IEmbeddedService
+	{
+		/// <summary>
+		/// Silently removes references to <see cref="System.Security.Principal.WindowsIdentity"/> for all embedded copier <see cref="CopierProfile">profiles</see> currently present in the data store. Embedded devices do not support Windows Login. 
+		/// </summary>
+		ValidateResult DisableSingleFactorAuth();
+
+		
+		/// <summary>
+		/// Creates an embedded <see cref="EmbeddedCopier"/> in the data store.
+		/// </summary>
+		ValidateResult CreateEmbedded(EmbeddedCopier toCreate);
+
+		/// <summary>
+		/// Updates an existing <see cref="EmbeddedCopier"/> in the data store.
+		/// </summary>
+		/// <remarks>Results in an ugly "merge" between the dictionary stored on the server, and the dictionary provided/updated by the user (retaining the server dictionary items is overpartition upgrade of the machine, for example)</remarks>
+		ValidateResult UpdateEmbedded(EmbeddedCopier toUpdate);
+
+		/// <summary>
+		/// Deletes an existing <see cref="EmbeddedCopier"/> from the data store.
+		/// </summary>
+		ValidateResult DeleteEmbedded(int deviceId);
+
+		/// <summary>
+		/// Gets a list of <see cref="CopierListItem">CopierListItems</see> representing the existing embedded device fleet, from the data store.
+		/// </summary>
+		/// <remarks>In v6.x embedded device class inherited from copier, and were amalgamated into the copier table. In order to select a copier quickly, the app could return the name of the copier and the device Id,as well as web and embedded data.</remarks>
+		List<CopierListItem> GetEmbeddedListItems();
+
+		/// <summary>
+		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its Id.
+		/// </summary>
+		EmbeddedCopier GetEmbedded(int deviceId);
+
+		/// <summary>
+		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its"unique" criteria; type, copier key and company id.
+		/// </summary>
+		EmbeddedCopier GetEmbedded(PACopierType type, string copierKey);
+
+		/// <summary>
+		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its association with a specified <see cref="ReleaseToQueue"/>.
+		/// </summary>
+		EmbeddedCopier GetEmbeddedForReleaseQueue(int queueId);
+
+		/// <summary>
+		/// Gets a list of <see cref="EmbeddedCopier"/> objects that are associated with a given profile.
+		/// </summary>
+		List<EmbeddedCopier> GetEmbeddedsForProfile(int profileId);
+
+
+
+
+		///<summary>Creates an <see cref="EmbeddedProfile"/> in the data store.</summary>
+		ValidateResult CreateProfile(EmbeddedProfile toCreate, int assignToDeviceId = 0);
+
+
+		///<summary>Updates an existing <see cref="EmbeddedProfile"/> in the data store.</summary>
+		ValidateResult UpdateProfile(EmbeddedProfile toUpdate);
+
+		///<summary>Deletes an existing <see cref="EmbeddedProfile"/> from the data store.</summary>
+		ValidateResult DeleteProfile(int profileId);
+
+		///<summary>Gets a list of <see cref="CopierProfileListItem">CopierProfileListItems</see> based on the existing <see cref="EmbeddedCopier"/> records in the system.</summary>
+		List<CopierProfileListItem> GetProfileListItems();
+
+		///<summary>Gets a list of <see cref="CopierProfileListItem">CopierProfileListItems</see> based on <see cref="EmbeddedCopier"/> records in the system for a specific <see cref="PACopierType"/>.</summary>
+        List<CopierProfileListItem> GetProfileListItems(PACopierType type);
+
+		///<summary>Gets a specific <see cref="EmbeddedProfile"/> from the data store.</summary>
+		EmbeddedProfile GetProfile(int profileId);
+	}
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+   /// <summary>
+   /// Service layer for physical and logical printers, matching and merging; writes return a
+   /// ValidateResult.
+   /// </summary>
+   public interface IPrinterService
+   {
+       /// <summary>
+       /// Returns a physical printer based on printer id
+       /// </summary>
+       /// <param name="id"></param>
+       /// <returns></returns>
+       Printer GetPrinterById(int id);
+
+       PrinterListItem GetPrinterAsListItem(int id);
+
+       /// <summary>
+       /// Returns a logical printer based on printer Id
+       /// </summary>
+       /// <param name="id"></param>
+       /// <returns></returns>
+       LogicalPrinter GetLogicalPrinterById(int id);
+
+       List<LogicalPrinter> ListLogicalPrinterByPhysicalDeviceId(int id);
+
+       /// <summary>
+       /// numberOfPrinters is the full number of matches, not the size of the returned page.
+       /// </summary>
+       List<PrinterListItem> Search(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int numberOfPrinters);
+
+       List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount);
+
+       /// <summary>
+       /// Searches and returns device list items instead of printer list items.
+       /// </summary>
+       List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
+
+       /// <summary>
+       /// Finds an existing printer that matches the one given; it does not create one.
+       /// </summary>
+       Printer FindExistingPrinter(Printer printerToMatch, bool deepLoad = false);
+
+       /// <summary>
+       /// printerToMatch is passed by ref, so the caller may get back the matched or newly created
+       /// printer in its place.
+       /// </summary>
+       ValidateResult MatchCreatePrinter(ref Printer printerToMatch, bool deepLoad = false);
+
+       /// <summary>
+       /// Identifies the specified Physical Device (Spooler, Direct IP, and existing Virtual printer), or creates a new Virtual printer with no possible route
+       /// and the same "Name" as the Output Device Name, if it doesn't exist.
+       /// Then identifies the specified Queue based on the information provided by the Logical Printer.
+       /// If the Queue doesn't exist, it creates one with the same name as the share - then updates the physical printer if no
+       /// route is defined, so that the queue is to be somewhere other than online (a route can't be created because the queue is
+       /// offline).
+       /// </summary>
+       /// <param name="printerToMatch"></param>
+       /// <param name="logicalInfo"></param>
+       /// <param name="logicalPrinter"></param>
+       /// <param name="deepLoad"></param>
+       /// <returns></returns>
+       ValidateResult MatchCreatePrinter(ref Printer printerToMatch, LogicalPrinterInfo logicalInfo, ref LogicalPrinter logicalPrinter, bool deepLoad = false);
+       
+       /// <summary>
+       /// Returns the best match queue for linking the provided physical and logical printer based on route notation and matching port 
+       /// (Share names seem to be hit and miss!)
+       /// </summary>
+       /// <param name="physicalPrinter"></param>
+       /// <param name="logicalPrinter"></param>
+       /// <returns></returns>
+       Queue GetMatchingQueue(Printer physicalPrinter, LogicalPrinter logicalPrinter);
+
+       /// <summary>
+       /// validate defaults to true; passing false skips validation before the printer is created.
+       /// </summary>
+       ValidateResult Create(Printer printer, bool validate = true);
+
+       ValidateResult AddToGroup(int id, int groupId);
+
+       ValidateResult Update(Printer printer);
+
+       void SetLastJobTime(int id);
+
+       ValidateResult Delete(int id);
+
+       ValidateResult DeleteLogical(int id);
+
+       ValidateResult RemoveFromGroup(int id, int groupId);
+
+       /// <summary>
+       /// Merges the printer with its automatic matches.
+       /// </summary>
+       void AutoMerge(Printer printer);
+
+       void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
+
+       /// <summary>
+       /// Builds the list of local device ids that match the device filter.
+       /// </summary>
+       DMLocalDeviceIdList LocalPrinterIdList(string deviceFilter);
+
+       /// <summary>
+       /// Returns local device information for the given ids.
+       /// </summary>
+       DMLocalDeviceInfoList GetLocalDeviceInfoList(int[] ids);
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+   /// <summary>
+   /// Service layer for queues, queue groups, aliases, Google queues and queue servers; writes
+   /// return a ValidateResult.
+   /// </summary>
+   public interface IQueueService
+    {
+        bool QueuesDefined();
+
+        ValidateResult CreateGroup(QueueGroup toAdd);
+
+        ValidateResult AddQueueToGroup(int queueId, int groupId);
+
+        /// <summary>
+        /// A queue is removed from a group by group type, since it belongs to only one group of
+        /// each type.
+        /// </summary>
+        ValidateResult RemoveQueueFromGroup(int queueId, PAQueueGroupType groupType);
+
+        ValidateResult UpdateGroup(QueueGroup toUpdate);
+
+        ValidateResult DeleteGroup(int groupId);
+
+        ValidateResult AddAliasToQueue(QueueAlias alias);
+
+        ValidateResult DeleteAlias(int printerId);
+
+        QueueGroup GetGroup(int groupId);
+
+        QueueGroup GetGroupAndMembers(int groupId);
+
+        /// <summary>
+        /// forQueueId set to 0 lists groups for all queues; a null groupType covers every type.
+        /// </summary>
+        List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null);
+
+        ValidateResult CreateQueue(Queue toAdd);
+
+        ValidateResult UpdateQueue(Queue toUpdate);
+
+        ValidateResult DeleteQueue(int queueId);
+
+        /// <summary>
+        /// forServerId set to 0 clears the Google queues on every server.
+        /// </summary>
+        ValidateResult ClearAllGoogleQueues(int forServerId = 0);
+
+        /// <summary>
+        /// Returns the queue, or the route, for the given id.
+        /// </summary>
+        Queue GetQueueOrRoute(int queueId);
+
+        Queue GetQueue(int queueId, bool deepLoad);
+
+        Queue GetQueueByLogicalPrinterId(int logicalPrinterId, bool includeGroups);
+
+        MobileQueue GetQueueAsMobile(int queueId);
+
+        /// <summary>
+        /// activeOnly defaults to true, so inactive Google queues are skipped.
+        /// </summary>
+        MobileQueue GetGoogleQueue(int serverId, string googleId, bool activeOnly = true);
+
+        List<Queue> GetPublicActiveQueuesForUser(int userId);
+
+        List<MobileQueue> GetGoogleQueuesWithPublicLinks();
+
+        List<MobileQueue> GetGoogleQueuesForServer(int serverId, bool activeOnly = true);
+
+        List<Queue> GetQueues(bool includeGroups = false);
+
+        List<Queue> GetQueuesForServer(int serverId, bool includeGroups = false);
+
+        List<Queue> GetQueuesWithReadersForServer(int serverId);
+
+        List<Queue> SearchQueues(QueueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool includeGroups = false);
+
+        List<QueueAliasListItem> GetQueueAliases(int queueId);
+
+        List<Queue> GetModifiedQueues(DateTime dateModifiedStart, DateTime dateModifiedEnd);
+
+        List<QueueRemotePrintServiceUsers> GetAllRemotePrintServiceUsers(int queueId, int userId = 0,
+            DateTime? modifiedTime = null);
+
+        List<QueueRemotePrintServiceUserItem> GetDistinctQueueRemotePrintServiceUsers(int queueId,
+          PaQueueRemotePrintServiceUsersType? type = null);
+
+        /// <summary>
+        /// modifiedUser is empty by default.
+        /// </summary>
+        ValidateResult AddQueueRemotePrintServiceUser(List<QueueRemotePrintServiceUsers> toAdd, string modifiedUser = "");
+
+        ValidateResult RemoveQueueRemotePrintServiceUser(List<QueueRemotePrintServiceUsers> toRemove);
+
+        /// <summary>
+        /// Looks up a queue server by name, by id, or through one of its queues.
+        /// </summary>
+        ApiServer GetQueueServer(string serverName);
+
+        ApiServer GetQueueServer(int serverId);
+
+        ApiServer GetQueueServerForQueue(int queueId);
+
+        List<ApiServer> GetQueueServers();
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Lists the schedules of one report as paged list items.
+    /// </summary>
+    public interface IScheduledReportRepository
+    {
+        /// <summary>
+        /// totalCount is the full number of matches, not the size of the returned page.
+        /// </summary>
+        List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo, int reportId, EvnoNiaType reportType, out int totalCount);
+    }
+}

@@ -1,0 +1,51 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Interface for the Settings Retrieve Service
+    /// </summary>
+    public interface ISettingsRetrieveService : INotificationSettingsProvider
+    {
+        /// <summary>
+        /// Gets all the system settings.
+        /// </summary>
+        /// <param name="includeProfiles">True to include the user, security, and print profiles, and false otherwise.</param>
+        /// <returns></returns>
+        SystemSettings GetAllSettings(bool includeProfiles);
+        /// <summary>
+        /// Each getter below returns one section of the system settings.
+        /// </summary>
+        GeneralSettings GetGeneralSettings();        
+        ClientSettings GetClientSettings();
+        GoogleSettings GetGoogleSettings();
+        SecureSettings GetSecureSettings();
+        NetworkSettings GetNetworkSettings();
+        TaskSettings GetTaskSettings();
+        AutoUpdateSettings GetAutoUpdateSettings();
+        RemotePrintServiceSettings GetRemotePrintServiceSettings();
+        /// <summary>
+        /// Returns the Torvibex Hub section, which UpdateTorvibexHubSettings writes.
+        /// </summary>
+        TorvibexSettings GetTorvibexSettings();
+
+        /// <summary>
+        /// Retrieves the current report logo set up in the database.
+        /// </summary>
+        /// <returns></returns>
+        ReportLogo GetReportLogo();
+
+        /// <summary>
+        /// Retrieves the unique system id.
+        /// </summary>
+        /// <returns></returns>
+        string GetSystemId();
+
+        /// <summary>
+        /// Retrieves the active PAAuthOption for the given computer.
+        /// </summary>
+        /// <param name="computer"></param>
+        /// <returns></returns>
+        PAAuthenticationOption GetAuthOptionForComputer(string computer);        
+    }
+}

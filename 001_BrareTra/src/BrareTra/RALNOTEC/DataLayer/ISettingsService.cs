@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Interface for the Settings Service.
+    /// </summary>
+    public interface ISettingsService : ISettingsRetrieveService
+    {        
+
+        /// <summary>
+        /// Update the general settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateGeneralSettings(GeneralSettings toUpdate);
+
+        /// <summary>
+        /// Update the Email settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateEmailSettings(EmailServerSettings toUpdate);
+
+        /// <summary>
+        /// Update the client settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateClientSettings(ClientSettings toUpdate);
+
+        /// <summary>
+        /// Update the Google settings
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateGoogleSettings(GoogleSettings toUpdate);
+
+        /// <summary>
+        /// Update the Torvibex Hub settings
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateTorvibexHubSettings(TorvibexSettings toUpdate);
+
+        /// <summary>
+        /// Update the secure settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateSecureSettings(SecureSettings toUpdate);
+
+        /// <summary>
+        /// Update the network settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateNetworkSettings(NetworkSettings toUpdate);
+
+        /// <summary>
+        /// Update the task service settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateTaskSettings(TaskSettings toUpdate);
+
+        /// <summary>
+        /// Update the Auto Update settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateAutoUpdateSettings(AutoUpdateSettings toUpdate);
+
+        /// <summary>
+        /// Update the remote print service settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateRemotePrintServiceSettings(RemotePrintServiceSettings toUpdate);
+
+        /// <summary>
+        /// Updates all the settings.
+        /// </summary>
+        /// <param name="toUpdate"></param>
+        /// <returns></returns>
+        ValidateResult UpdateAllSettings(SystemSettings toUpdate);
+
+        /// <summary>
+        /// Updates the custom logo to be used on reports.
+        /// </summary>
+        /// <param name="imageData"></param>
+        /// <returns></returns>
+        ValidateResult UpdateReportLogo(byte[] imageData);
+
+        /// <summary>
+        /// Resets the custom logo back to the product's logo.
+        /// </summary>
+        /// <returns></returns>
+        ValidateResult ResetReportLogo();
+
+        /// <summary>
+        /// Updates the custom logo to be used on emails.
+        /// </summary>
+        /// <param name="imageData"></param>
+        /// <returns></returns>
+        ValidateResult UpdateEmailLogo(byte[] imageData);
+
+        /// <summary>
+        /// Resets the custom logo back to the product's logo.
+        /// </summary>
+        /// <returns></returns>
+        ValidateResult ResetEamilLogo();
+
+        #region Additional retrieval
+        /// <summary>
+        /// Retrieves a list of all the administrator users with a PIN.
+        /// </summary>
+        /// <returns></returns>
+        List<User> GetAdministratorUsersWithPIN();
+        #endregion
+
+        /// <summary>
+        /// Returns the logo currently shown by the client.
+        /// </summary>
+        ClientLogo GetClientLogo();
+        /// <summary>
+        /// Stores a new client logo; validation problems come back in the result.
+        /// </summary>
+        ValidateResult UpdateClientLogo(ClientLogo toUpdate);
+
+        /// <summary>
+        /// Removes any client-side authentication requirements that were set to require a 2FA method.
+        /// </summary>
+        ValidateResult DisableSingleFactorAuth();
+    }
+}

@@ -1,0 +1,23 @@
+using BrareTra.RALNOTEC.EmbeddedCommunication;
+using BrareTra.RALNOTEC.Models;
+using System.Threading.Tasks;
+
+namespace BrareTra.RALNOTEC.EmbeddedCommunication
+{
+    public interface IKonicaService
+    {
+        /// <summary>
+        /// Reads the device serial number through the given server.
+        /// </summary>
+        Task<APIResult<string>> GetSerialNumberAsync(string iumKMServer, MFPAuthInfo authInfo);
+        /// <summary>
+        /// Registration can succeed, or report that authentication is already present on the
+        /// device.
+        /// </summary>
+        Task<APIResult<KonicaRegResult>> RegisterAsync(string iumKMServer, KonicaRegInfo regInfo);
+        /// <summary>
+        /// Removes the Konica device registration through the given server.
+        /// </summary>
+        Task<APIResult> UnregisterAsync(string iumKMServer, MFPAuthInfo authInfo);
+    }
+}

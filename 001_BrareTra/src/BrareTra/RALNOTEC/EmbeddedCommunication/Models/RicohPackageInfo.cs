@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Linq;
+using NLog;
+
+namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
+{
+  /// <summary>
+  /// Ricoh Package Information
+  /// </summary>
+  public class RicohPackageInfo
+  {
+    /// <summary>
+    /// Ricoh package software name
+    /// </summary>
+    public string Name { get; private set; }
+
+    /// <summary>
+    /// Software path
+    /// </summary>
+    public string Path { get; private set; }
+
+    /// <summary>
+    /// Ricoh package product Id
+    /// </summary>
+    public string ProductId { get; private set; }
+
+    /// <summary>
+    /// Ricoh Package version
+    /// </summary>
+    public string Version { get; private set; }
+
+    #region Static Variables
+
+    /// <summary>
+    /// Internal Logger
+    /// </summary>
+    private readonly static ILogger _logger;
+
+    #endregion
+
+    #region Constructor Code
+
+    /// <summary>
+    /// Default Constructor
+    /// </summary>
+    private RicohPackageInfo()
+    {
+    }
+
+    /// <summary>
+    /// Static constructor that initializes the logger of
+    /// the RicohPackageInfo class.
+    /// </summary>
+    static RicohPackageInfo()
+    {
+      _logger = LogManager.GetCurrentClassLogger();
+    }
+
+    #endregion
+
+    #region Public Static Methods
+
+    /// <summary>
+    /// Read package information from package input stream
+    /// </summary>
+    /// <param name="packageStream">package input stream</param>
+    /// <returns>Ricoh package information</returns>
+    public static RicohPackageInfo Parse(Stream packageStream)
+    {
+      var result = new RicohPackageInfo();
+
+      // The archive is opened with leaveOpen true, so the caller's stream stays open after
+      // parsing; the caller owns and disposes it.
+      using (var archive = new ZipArchive(packageStream, ZipArchiveMode.Read, true))
+      {
+        //Find package XML file, hopefully only one.
+        var packageFile = archive.Entries.FirstOrDefault((e) => { return e.FullName.ToLower().EndsWith(".jjj"); });
+
+        // With no matching entry, all four properties stay null rather than throwing, so callers
+        // must check Name or ProductId before use.
+        if (packageFile != null)
+        {
+          using (var stream = packageFile.Open())
+          {
+            // Malformed XML in the entry throws here and escapes Parse; nothing is caught.
+            XDocument xdoc = XDocument.Load(stream);
+            XElement package_element = xdoc.Root;
+
+            // A missing attribute returns null from Attribute, so .Value throws
+            // NullReferenceException; all four attributes are required.
+            result.Name = package_element.Attribute("Name").Value;
+            result.Path = package_element.Attribute("Path").Value;
+            result.ProductId = package_element.Attribute("ProductId").Value;
+            result.Version = package_element.Attribute("Version").Value;
+          }
+        }
+      }
+
+      return result;
+    }
+
+    /// <summary>
+    /// Read package information from package path
+    /// </summary>
+    /// <param name="packagePath">package path</param>
+    /// <returns>Ricoh package information</returns>
+    public static RicohPackageInfo Parse(string packagePath)
+    {
+      // Disposing this stream is safe only because the inner Parse reads everything before
+      // returning.
+      using (var fileStream = File.OpenRead(packagePath))
+        return Parse(fileStream);
+    }
+
+    #endregion
+
+    #region Override Methods
+
+    /// <summary>
+    /// to string method
+    /// </summary>
+    public override string ToString()
+    {
+      // Null properties format as empty text, so an unmatched package prints " version:,
+      // Productid:,Product:".
+      return $"{Name} version:{Version}, Productid:{ProductId},Product:{Path}";
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,97 @@
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using System;
+using System.Collections.Generic;
+using System.IO;
+namespace BrareTra.RALNOTEC.JobExport {
+    /// <summary>
+    /// Writes each job as one line made by joining the already padded column values with no
+    /// separator between them.
+    /// </summary>
+    public class JobFixedWidthFileExporter : BaseJobFileExporter {
+        private string customRowDelimiter;
+
+        /// <summary>
+        /// Gets or sets the custom line delimiter.
+        /// </summary>
+        public string CustomRowDelimiter {
+            get { return customRowDelimiter; }
+            set {
+                if (value != customRowDelimiter) {
+                    customRowDelimiter = value;
+                }
+            }
+        }
+        
+        public JobFixedWidthFileExporter() {
+        }
+
+        public override PAJobExporterType ExporterType {
+            get { return PAJobExporterType.FixedWidthFile; }
+        }
+
+        private PAJobExportRowDelimiterType rowDelimiterType;
+
+        public PAJobExportRowDelimiterType RowDelimiterType {
+            get { return rowDelimiterType; }
+            set {
+                if (value != rowDelimiterType) {
+                    rowDelimiterType = value;
+                }
+            }
+        }
+
+        #region BaseJobFileExporter Overrides & Protected Methods
+
+        /// <summary>
+        /// Overridden to add padding support.
+        /// </summary>
+        protected override string FormatValue(JobExportColumn column, string value) {
+            // Meta columns ignore the incoming value; only CustomText meta columns produce output,
+            // and other meta types pass their value through unpadded.
+            if (column.IsMetaColumn) {
+                switch (column.Type) {
+                    case Models.Enums.PAColumnType.CustomText:
+                        // CustomName must be non-null here or PadRight throws. Example: "ID" with
+                        // Width 6 and no padding set gives "ID    ".
+                        value = column.CustomName.PadRight(column.Width, column.Padding ?? ' ');
+                        break;
+                    default:
+                        break;
+                }
+            } else {
+                // A null value becomes an empty string, so a width-15 column still takes 15
+                // characters on the line.
+                value = (value ?? string.Empty).PadRight(column.Width, column.Padding ?? ' ');
+            }
+
+            return base.FormatValue(column, value);
+        }
+        #endregion
+
+        #region Base Worker Overrides
+        protected override bool WriteJobEntry(StreamWriter writer, IPATaskConcierge concierge, List<string> formattedValues) {
+            // WriteLine uses the writer's own newline, so neither CustomRowDelimiter nor
+            // RowDelimiterType affects the line ending here.
+            writer.WriteLine(string.Join("", formattedValues));
+
+            return true;
+        }
+        #endregion
+
+        /// <summary>
+        /// Validate the task is in a spec-worthy state. 
+        /// </summary>
+        public override ValidateResult Validate() {
+            var validate = base.Validate();
+
+            // ExporterType is fixed by the override, so this check only fails if a subclass
+            // overrides it again.
+            if (ExporterType != PAJobExporterType.FixedWidthFile) {
+                validate.AddError("Job ExporterType was set incorrectly.");
+            }
+
+            return validate;
+        }
+    }
+}

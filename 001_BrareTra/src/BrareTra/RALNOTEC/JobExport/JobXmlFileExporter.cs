@@ -1,0 +1,115 @@
+using BrareTra.RALNOTEC.Tasks;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Security;
+
+namespace BrareTra.RALNOTEC.JobExport {
+    /// <summary>
+    /// Writes one collection element wrapping an item element per job, with one child element per
+    /// column.
+    /// </summary>
+    public class JobXmlFileExporter : BaseJobFileExporter {
+        private string collectionNodeName;
+
+        /// <summary>
+        /// Gets or sets the name of the XML collection node.
+        /// </summary>
+        public string CollectionNodeName {
+            get { return collectionNodeName; }
+            set {
+                if (value != collectionNodeName) {
+                    collectionNodeName = value;
+                }
+            }
+        }
+
+        public JobXmlFileExporter() {
+        }
+
+        public override PAJobExporterType ExporterType {
+            get { return PAJobExporterType.XmlFile; }
+        }
+
+        private string itemNodeName;
+        
+        /// <summary>
+        /// Gets or sets the name of the XML item node.
+        /// </summary>
+        public string ItemNodeName {
+            get { return itemNodeName; }
+            set {
+                if (value != itemNodeName) {
+                    itemNodeName = value;
+                }
+            }
+        }
+
+        protected override string OutputFilename {
+            get { return "export.xml"; }
+        }
+
+        #region BaseJobFileExporter overrides
+
+        protected override void WriteDocumentEnd(StreamWriter writer) {
+            writer.WriteLine();
+            // The blank line before the closing tag is written even when no jobs were exported;
+            // the closing tag is indented when IndentRows is set although the opening tag never
+            // is.
+            WriteLineOptionalIndent(writer, $"</{CollectionNodeName}>");
+        }
+
+        protected override void WriteDocumentStart(StreamWriter writer) {
+            writer.WriteLine($"<{CollectionNodeName}>");
+        }
+        #endregion BaseJobFileExporter Overrides
+
+        #region Base Worker Overrides
+
+        protected override bool WriteJobEntry(StreamWriter writer, IPATaskConcierge concierge, List<string> formattedValues) {
+            // Output XML line
+            WriteLineOptionalIndent(writer, $"<{ItemNodeName}>");
+
+            var i = 0;
+            // formattedValues is read by position, so it must hold one entry per column in the
+            // same order as base.columns or the indexer throws or mismatches values.
+            foreach (var column in base.columns) {
+                // Element names come from the column heading in the current Language and are not
+                // escaped; a heading that converts to an invalid XML name yields malformed output.
+                var element = to_camel_case(column.Headings[Language]);
+                WriteElement(writer, element, formattedValues[i]);
+
+                i++;
+            }
+
+            WriteLineOptionalIndent(writer, $"</{ItemNodeName}>");
+
+            // The base result is returned after the item is already written, so a false from the
+            // base still leaves the item in the file.
+            return base.WriteJobEntry(writer, concierge, formattedValues);
+        }
+
+        private void WriteLineOptionalIndent(StreamWriter writer, string value) {
+            if (Options.IndentRows) WriteIndent(writer);
+
+            writer.WriteLine(value);
+        }
+
+        private void WriteElement(StreamWriter writer, string element, string value) {
+            // Values are HTML-encoded so characters like & and < become entities; null becomes an
+            // empty element.
+            var outputValue = WebUtility.HtmlEncode(value ?? string.Empty);
+
+            WriteValueLineOptionalIndent(writer, $"<{element}>{outputValue}</{element}>");
+        }
+
+        private void WriteValueLineOptionalIndent(StreamWriter writer, string value) {
+            if (Options.IndentRows) WriteIndent(writer);
+            // With both options set a value line gets two indents, one level deeper than its item
+            // tags.
+            if (Options.IndentValues) WriteIndent(writer);
+            writer.WriteLine(value);
+        }
+        #endregion Base Worker Overrides
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.JobExport
+{
+    public enum PAJobExportColumnType
+    {
+        Default,
+        FixedWidth,
+        Dummy
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.JobExport
+{
+    public enum PAJobExporterType
+    {
+        StringDelimited = 0,
+        FixedWidth,
+        Xml
+    }
+}

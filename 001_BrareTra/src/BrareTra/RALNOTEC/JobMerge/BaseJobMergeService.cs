@@ -1,0 +1,189 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using BrareTra.Common;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Utilities.ExtensionMethods;
+
+namespace BrareTra.RALNOTEC.JobMerge
+{
+	/// <summary>
+	/// Base for the job-merge services; builds the merge code list for custom fields and applies
+	/// per-import overrides to it.
+	/// </summary>
+	public abstract class BaseJobMergeService : BasePATaskService
+	{
+
+		/// <summary>
+		/// Static instance used by UpdateFieldMergeCodeOverrides to fetch the defaults, so it has
+		/// to be set before any override is applied.
+		/// </summary>
+		internal static BaseJobMergeService Instance = null;
+
+		public BaseJobMergeService()
+		{
+
+		}
+		public BaseJobMergeService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory)
+		{
+
+		}
+
+		/// <summary>
+		/// Lists every stored custom field with its own merge code, then adds the five common
+		/// fields only where a stored field doesn't already use that ID. Nothing is marked as
+		/// overridden.
+		/// </summary>
+		public List<CustomFieldMergeCode> GetDefaultFieldMergeCodes()
+		{
+			using (IRepository<CustomField, int> fieldRepo = RepositoryFactory.GetRepository<CustomField, int>(UnitOfWork))
+			{
+				List<CustomFieldMergeCode> mergeCodes = new List<CustomFieldMergeCode>();
+				List<CustomField> fields = fieldRepo.List(0, 0);
+				foreach (CustomField f in fields)
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = f.FieldId,
+						Caption = f.FieldCaption,
+						MergeCode = f.FieldMergeCode,
+						Overridden = false
+					});
+				}
+
+				// Built-in fields are added with fixed captions and merge codes, so a stored field
+				// with the same ID takes precedence over them.
+				if (!mergeCodes.Any(o => o.FieldId == ((int)CommonCustomFieldID.Username)))
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = (int)CommonCustomFieldID.Username,
+						Caption = "Username",
+						MergeCode = "UserName",
+						Overridden = false
+					});
+				}
+
+				if (!mergeCodes.Any(o => o.FieldId == ((int)CommonCustomFieldID.InitialCost)))
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = (int)CommonCustomFieldID.InitialCost,
+						Caption = "Initial Cost",
+						MergeCode = "InitialCost",
+						Overridden = false
+					});
+				}
+
+				if (!mergeCodes.Any(o => o.FieldId == ((int)CommonCustomFieldID.FinalCost)))
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = (int)CommonCustomFieldID.FinalCost,
+						Caption = "Final Cost",
+						MergeCode = "FinalCost",
+						Overridden = false
+					});
+				}
+
+				if (!mergeCodes.Any(o => o.FieldId == ((int)CommonCustomFieldID.CostCenterGuid)))
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = (int)CommonCustomFieldID.CostCenterGuid,
+						Caption = "Cost Center Guid",
+						MergeCode = "CostCenterGuid",
+						Overridden = false
+					});
+				}
+
+				if (!mergeCodes.Any(o => o.FieldId == ((int)CommonCustomFieldID.CostCenter)))
+				{
+					mergeCodes.Add(new CustomFieldMergeCode()
+					{
+						FieldId = (int)CommonCustomFieldID.CostCenter,
+						Caption = "Cost Center",
+						MergeCode = "CostCenter",
+						Overridden = false
+					});
+				}
+
+				return mergeCodes;
+			}
+		}
+
+
+		/// <summary>
+		/// Applies one merge code override to the list in place. IDs below 200 are rejected, and so
+		/// is any merge code that matches a default, so an override can never shadow a built-in
+		/// code.
+		/// </summary>
+		protected ValidateResult UpdateFieldMergeCodeOverrides(int fieldId, string mergeCode, List<CustomFieldMergeCode> overrides)
+		{
+			ValidateResult result = new ValidateResult();
+
+			// Strip out code in fields with ID < 200
+			if (fieldId < 200)
+			{
+				result.ValidationError(fieldId, mergeCode, ValidationErrorType.Excluded);
+			}
+
+			// Check to see if the field merge code is already in the default ones
+			if (result.Valid && Instance.GetDefaultFieldMergeCodes().Any(o => o.MergeCode == mergeCode))
+			{
+				result.ValidationError(fieldId, mergeCode, ValidationErrorType.Excluded);
+			}
+
+			if (result.Valid)
+			{
+				// Overrides are keyed by field ID, so Single relies on there being at most one
+				// entry per field in the list.
+				if (overrides.Any(o => o.FieldId == fieldId))
+				{
+					// Update the existing override
+					CustomFieldMergeCode toUpdate = overrides.Single(o => o.FieldId == fieldId);
+					toUpdate.MergeCode = mergeCode;
+					// Overridden is ignored from XML serialization, so we'll just refetch it on the way out the door.
+					toUpdate.Overridden = true;
+				}
+				else
+				{
+					// Need to add the override
+					overrides.Add(new CustomFieldMergeCode()
+					{
+						FieldId = fieldId,
+						MergeCode = mergeCode
+					});
+				}
+			}
+
+			return result;
+		}
+
+	}
+
+	/// <summary>
+	/// One custom field and its merge code. Only FieldId and MergeCode are serialized to XML, so
+	/// Caption and Overridden are lost on a round trip and have to be filled in again after
+	/// loading.
+	/// </summary>
+	public class CustomFieldMergeCode
+	{
+		private int fieldId = 0;
+		private string fieldCaption = null;
+		private string fieldMergeCode = null;
+		private bool fieldMergeCodeOverridden = false;
+
+		public int FieldId { get { return fieldId; } set { fieldId = value; } }
+		[XmlIgnore] public string Caption { get { return fieldCaption; } set { fieldCaption = value; } }
+		public string MergeCode { get { return fieldMergeCode; } set { fieldMergeCode = value; } }
+		[XmlIgnore] public bool Overridden { get { return fieldMergeCodeOverridden; } set { fieldMergeCodeOverridden = value; } }
+
+		public CustomFieldMergeCode()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.JobMerge
+{
+    public enum PAJobMergeExportType
+    {
+        All = 0,
+        SinceLastExport,
+        SinceCustomDate
+    }
+}

@@ -1,0 +1,65 @@
+using System.Text;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    /// <summary>
+    /// An Order By clause that references an aggregation function.
+    /// </summary>
+    /// <remarks>
+    /// Used to order results by numeric results of an aggregation function.
+    /// </remarks>
+    internal class AggregateOrderBy : OrderBy
+    {
+        /// <summary>
+        /// Gets the aggregation type used in the SQL Order By expression.
+        /// </summary>
+        public PAAggregationType AggregationType { get; private set; }
+
+        /// <summary>
+        /// Counting uses a fixed column expression and ignores Column. Average and total take the
+        /// table and column names at render time.
+        /// </summary>
+        private readonly string _count = $"COUNT({JobQuery.AMBIGUOUS_COLUMN})";
+        /// <summary>
+        /// The column value is divided by 1024 before aggregating, so a value of 2048 contributes
+        /// 2.
+        /// </summary>
+        private readonly string _avg = "AVG({0}.{1}/1024)";
+        private readonly string _sum = "SUM({0}.{1}/1024)";
+
+        /// <summary>
+        /// Gets the SQL Order By clause text.
+        /// </summary>
+        /// <returns></returns>
+        public override StringBuilder GetOrderBy()
+        {
+            StringBuilder orderBy = new StringBuilder();
+
+            string orderExpr = GetOrderByText();
+
+            // Yields text such as "SUM(T.C/1024) T.C Descending": the aggregate, the qualified
+            // column, then the sort direction's enum name.
+            orderBy.Append($"{orderExpr} {Column.Table.Name}.{Column.Name} {SortOrder}");
+
+            return orderBy;
+        }
+
+        private string GetOrderByText()
+        {
+            switch (AggregationType)
+            {
+                case PAAggregationType.Counted:
+                    return _count;
+                case PAAggregationType.Average:
+                    return string.Format(_avg, Column.Table.Name, Column.Name);
+                case PAAggregationType.Total:
+                    return string.Format(_sum, Column.Table.Name, Column.Name);
+                // Any other aggregation type yields an empty expression, leaving only the column
+                // and sort direction in the text.
+                default:
+                    return string.Empty;
+            }
+        }
+    }
+}

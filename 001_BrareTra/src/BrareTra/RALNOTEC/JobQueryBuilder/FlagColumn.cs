@@ -1,0 +1,12 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    /// <summary>
+    /// Represents a column that calculates with bitwise flags.
+    /// </summary>
+    class FlagColumn : FunctionColumn
+    {
+        PAJobModeFlags _flag;
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    /// <summary>
+    /// Lists job columns and localizes their display names.
+    /// </summary>
+    public interface IJobColumnService
+    {
+        List<JobColumn> ListColumns();
+        List<JobColumn> ListDefaultColumns();
+        List<JobColumn> ListReportingColumns();
+        JobColumn GetColumn(string columnKey);
+        List<JobColumn> ListDeprecatedColumns();
+        /// <summary>
+        /// Returns the list so calls can be chained; the single-item overload changes its argument
+        /// in place.
+        /// </summary>
+        List<JobColumn> LocalizeDisplayNames(List<JobColumn> toUpdate);
+        void LocalizeDisplayName(JobColumn toUpdate);
+    }
+}

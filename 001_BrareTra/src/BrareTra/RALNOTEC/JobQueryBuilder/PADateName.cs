@@ -1,0 +1,10 @@
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    enum PADateName
+    {
+        Day,
+        Month,
+        Quarter,
+        Year
+    }
+}

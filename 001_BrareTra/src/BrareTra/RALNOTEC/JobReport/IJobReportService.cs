@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.JobReport.Service;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.JobReport
+{
+    /// <summary>
+    /// The direction in which a column moves within a data view; NoChange leaves the order as it
+    /// is.
+    /// </summary>
+    public enum PAOrderChangeType
+    {
+        First,
+        Up,
+        Down,
+        Last,
+        NoChange
+    }
+
+    public interface IJobDataViewService
+    {
+        ValidateResult Create(JobDataView toCreate);
+        ValidateResult Update(JobDataView toUpdate);
+        void Delete(int jobDataViewId);
+        JobDataView GetById(int id);
+        List<JobDataView> GetAllDataViewsForUser(int userId);
+        /// <summary>
+        /// currentIndex is the column's position before the move takes effect.
+        /// </summary>
+        void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange);
+        void RemoveColumn(int jobDataViewId, int indexToRemove);
+        void AddColumn(int jobDataViewId, JobColumn column);
+        /// <summary>
+        /// Returns a ValidateResult because columnIndex or the direction may be rejected.
+        /// </summary>
+        ValidateResult UpdateColumnSortDirection(int jobDataViewId, PASortDirection sortDirection, int columnIndex);
+    }
+}

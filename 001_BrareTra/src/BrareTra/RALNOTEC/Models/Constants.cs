@@ -1,0 +1,24 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// All three ids share 0, so 0 cannot be told apart between anonymous user and the all-groups
+    /// ids.
+    /// </summary>
+    public static class Constants
+    {
+        public static int AnonymousUserId
+        {
+            get { return 0; }
+        }
+         
+        public static int AllUsersGroup 
+        {
+            get { return 0; }
+        }
+
+        public static int AllPrintersGroup
+        {
+            get { return 0; }
+        }
+    }
+}

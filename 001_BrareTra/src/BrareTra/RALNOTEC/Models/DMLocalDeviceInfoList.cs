@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Groups the devices found for one system, identified by SystemId.
+    /// </summary>
+    public class DMLocalDeviceInfoList
+    {
+        /// <summary>
+        /// This is a public field rather than a property, and the constructor leaves it null, so
+        /// check for null before enumerating.
+        /// </summary>
+        public List<DMLocalDeviceInfo> LocalDeviceInfoList;
+        public string SystemId { get; set; }
+
+        public DMLocalDeviceInfoList() {}
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    [Flags]
+    public enum ElmeNixBehaviorFlags
+    {
+        None = 0x00,
+        AlwaysPopEarly = 0x00000001,
+        DisableRawParse = 0x00000002
+    }
+}

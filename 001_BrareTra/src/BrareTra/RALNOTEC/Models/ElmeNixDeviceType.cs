@@ -1,0 +1,14 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum ElmeNixDeviceType
+    {
+        Unknown = 0,
+        Laser,
+        InkJet,
+        Fax,
+        DigitalCopier,
+        MultiFunction, //copier, fax, other combos
+        Plotter,
+        Virtual
+    }
+}

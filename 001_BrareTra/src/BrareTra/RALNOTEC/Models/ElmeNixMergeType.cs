@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum ElmeNixMergeType
+    {
+        None = 0,
+        Manual,
+        Automatch
+    }
+}

@@ -1,0 +1,59 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Declares IModelValidate, yet no validation logic appears in this class's own members.
+    /// </summary>
+    public class EmailServerSettings : IModelValidate
+    {
+        public string EmailAddressNotifications
+        {
+            get;
+            set;
+        }
+
+        public string EmailAddressSystem
+        {
+            get;
+            set;
+        }
+
+        public string EmailServer
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// ushort limits the port to 0–65535; zero is not rejected here.
+        /// </summary>
+        public ushort EmailServerPort
+        {
+            get;
+            set;
+        }
+
+        public string EmailServerLogin
+        {
+            get;
+            set;
+        }
+
+        public string EmailServerPassword
+        {
+            get;
+            set;
+        }
+
+        public bool EmailServerRequiresSSL
+        {
+            get;
+            set;
+        }
+
+        public string EmailSystemUrl
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum EvnoNiaParameterType
+    {
+        String = 0,
+        Number,
+        Bool,
+        DateRange,
+        Date,
+        Selectable,
+        Company,
+        Group
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum EvnoNiaType
+    {
+        Canned = 0,
+        AdHoc
+    }
+}

@@ -1,0 +1,24 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.Resources.Queue;
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum FenvoVoJobResult
+    {
+        Success = 0,
+        Cancel,
+        CancelWithMessage,
+        NotReady
+    }
+
+    public enum FenvoVoJobStatus
+    {
+        Pending = 0,
+        Preparing,
+        Queued,
+        Printing,
+        Paused,
+        Complete,
+        QueueFailed,
+        RetriesExceeded
+    }
+}

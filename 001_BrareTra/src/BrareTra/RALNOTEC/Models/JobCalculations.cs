@@ -1,0 +1,119 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Plain data holder for one job's page counts and costs; nothing here computes or checks the
+    /// values, so any relation between totals and their BW/colour parts holds only if the code
+    /// filling it keeps it.
+    /// </summary>
+    public class JobCalculations
+    {
+        public int LogicalPages
+        {
+            get;
+            set;
+        }
+
+        public int LogicalBWPages
+        {
+            get;
+            set;
+        }
+
+        public int LogicalColorPages
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Physical pages are kept apart from logical ones, so the two counts need not match for
+        /// the same job.
+        /// </summary>
+        public int PhysicalPages
+        {
+            get;
+            set;
+        }
+
+        public int PhysicalBWPages
+        {
+            get;
+            set;
+        }
+
+        public int PhysicalColorPages
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Units and costs are decimal rather than double so money sums keep exact base-ten values.
+        /// </summary>
+        public decimal TotalUnits
+        {
+            get;
+            set;
+        }
+
+        public decimal TotalBWUnits
+        {
+            get;
+            set;
+        }
+
+        public decimal TotalColorUnits
+        {
+            get;
+            set;
+        }
+
+        public decimal AdjustedBWUnitCost
+        {
+            get;
+            set;
+        }
+
+        public decimal AdjustedColorUnitCost
+        {
+            get;
+            set;
+        }
+
+        public decimal AdjustedAddedCosts
+        {
+            get;
+            set;
+        }
+
+        public decimal ActualBWUnitCost
+        {
+            get;
+            set;
+        }
+
+        public decimal ActualColorUnitCost
+        {
+            get;
+            set;
+        }
+
+        public decimal ActualAddedCosts
+        {
+            get;
+            set;
+        }
+
+        public decimal TotalCost
+        {
+            get;
+            set;
+        }
+
+        public decimal MinimumCost
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Saved column layout for one user's job list. Columns are held in two forms: the raw
+    /// JobDataViewColumns string and the JobColumns list.
+    /// </summary>
+    public class JobDataView : IModelValidate
+    {
+        #region Member Variables
+
+        private int _id;
+        private string _name;
+        private bool _default;
+        private string _displayName;
+        private string _description;
+        private int _userId;
+        private string _modified;
+        private DateTime _dateModified;
+        private string _JobDataViewColumns;
+        private List<JobColumn> _JobColumns;
+
+        #endregion Member Variables
+
+        #region Constructors
+
+        public JobDataView()
+        {
+        }
+
+        #endregion Constructors
+
+        #region Models Validation
+
+        /// <summary>
+        /// Always returns null for this model, so callers checking the result get no validation
+        /// messages from it.
+        /// </summary>
+        public ValidateResult Validate()
+        {
+            ValidateResult rtn = null;
+
+            return rtn;
+        }
+
+        #endregion Models Validation
+
+        #region Properties
+
+        public int JobDataViewId
+        {
+            get { return this._id; }
+            set { this._id = value; }
+        }
+
+        public string Name
+        {
+            get { return this._name; }
+            set { this._name = value; }
+        }
+
+        /// <summary>
+        /// Marks the view to pick when the user has several saved views.
+        /// </summary>
+        public bool IsDefault
+        {
+            get { return this._default; }
+            set { this._default = value; }
+        }
+
+        /// <summary>
+        /// Read-only here: there is no setter, so the value can only come from the backing field.
+        /// </summary>
+        public string DisplayName
+        {
+            get { return this._displayName; }
+        }
+
+        public string Description
+        {
+            get { return this._description; }
+            set { this._description = value; }
+        }
+
+        /// <summary>
+        /// Owner of the view; ties a saved layout to a single user.
+        /// </summary>
+        public int UserId
+        {
+            get { return this._userId; }
+            set { this._userId = value; }
+        }
+
+        public string UserModified
+        {
+            get { return this._modified; }
+            set { this._modified = value; }
+        }
+
+        public DateTime DateModified
+        {
+            get { return this._dateModified; }
+            set { this._dateModified = value; }
+        }
+
+        /// <summary>
+        /// Raw stored form of the column selection, kept next to JobColumns. Setting one does not
+        /// update the other.
+        /// </summary>
+        public string JobDataViewColumns
+        {
+            get { return this._JobDataViewColumns; }
+            set { this._JobDataViewColumns = value; }
+        }
+
+        /// <summary>
+        /// Can be null until assigned, since the constructor does not create a list.
+        /// </summary>
+        public List<JobColumn> JobColumns
+        {
+            get { return this._JobColumns; }
+            set { this._JobColumns = value; }
+        }
+
+        #endregion Properties
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// This class stores the product license
+    /// </summary>
+    public class License
+    {
+        public int LicenseId { get; set; }
+        /// <summary>
+        /// LicenseData and LicenseFile are held as separate raw byte arrays.
+        /// </summary>
+        public byte[] LicenseData { get; set; }
+        public byte[] LicenseFile { get; set; }
+        public DateTime? LastNotified { get; set; }
+
+    }
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.Resources.Rule;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum NorlaRiaPriority
+    {
+        Highest = 0,
+        Custom,
+        Application,
+        User,
+        Printer
+    }
+
+    public enum NorlaRiaType
+    {
+        And = 0,
+        Or
+    }
+}

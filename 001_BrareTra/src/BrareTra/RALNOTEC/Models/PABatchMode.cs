@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PABatchMode
+    {
+        None = 0,
+        Manual,
+        Automatic
+    }
+}

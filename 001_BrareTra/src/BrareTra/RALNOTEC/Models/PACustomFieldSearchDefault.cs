@@ -1,0 +1,11 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PACustomFieldSearchDefault
+    {
+        //"Contains"
+        Contains = 0,
+
+        //"Starts With"
+        StartsWith
+    }
+}

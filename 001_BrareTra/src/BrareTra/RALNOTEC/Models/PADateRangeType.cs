@@ -1,0 +1,19 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PADateRangeType
+    {
+        All = 0,
+        Today,
+        Yesterday,
+        ThisWeek,
+        LastWeek,
+        Last30,
+        ThisMonth,
+        LastMonth,
+        ThisQuarter,
+        LastQuarter,
+        ThisYear,
+        LastYear,
+        Custom
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PADateTimeFormatOption
+    {
+        Both = 0,
+        TimeOnly,
+        DateOnly,
+        HoursOnly
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PADateTimeMeridiam
+    {
+        AM = 0,
+        PM
+    }
+}

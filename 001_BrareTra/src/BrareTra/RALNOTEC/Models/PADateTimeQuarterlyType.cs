@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PADateTimeQuarterlyType
+    {
+        Start = 0,
+        End
+    }
+}

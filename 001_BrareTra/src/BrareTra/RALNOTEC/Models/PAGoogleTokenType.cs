@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAGoogleTokenType
+    {
+        UserAccount = 0,
+        RobotAccount
+    }
+}

@@ -1,0 +1,11 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAJobProcessingStage
+    {
+        JobInitialization = 0,
+        JobBeforePages,
+        JobWithPages,
+        JobWithUserInfo,
+        JobSave,
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.Resources.Job;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAJobType
+    {
+        Unknown = 0,
+        Print,
+        Copy,
+        Fax,
+        Scan,
+        Postal,
+        Misc,
+        Plot
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Each feature is its own bit; 0x20 and 0x40 are not used.
+    /// </summary>
+    [Flags]
+    public enum PALicenseFeatures
+    {
+        None = 0x00,
+        Analyze = 0x01,
+        Rules = 0x02,
+        Recover = 0x04,
+        IDMOnly = 0x08,
+        OfflineValidation = 0x10,
+        Secure = 0x80,
+        /// <summary>
+        /// Suite is Analyze, Rules, Recover and Secure together, which is 0x87; IDMOnly and
+        /// OfflineValidation are not in it.
+        /// </summary>
+        Suite = Analyze | Rules | Recover | Secure
+    }
+}

@@ -1,0 +1,27 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Negative values are errors, zero is valid, positive values are validation failures.
+    /// </summary>
+    public enum PALicenseState
+    {
+        //return negative values for errors
+
+        //validate result
+        InvalidTooManyConnectors = -4,
+        InvalidTooManyUsers = -3,
+        //an error exists with the license returned from the server: see PALicense.LastError
+        Corrupt = -2,
+        //we could not communicate with the server: see PALicense.LastError
+        ServerError = -1,
+
+        //one will return one of these statuses when it is valid
+        Valid = 0,
+
+        //one will return some of these validation codes
+        InvalidBadKeyOrCustomerName = 1,
+        InvalidExpired = 2,
+        InvalidLocked = 3,
+        InvalidNeedsReactivation = 4
+    }
+}

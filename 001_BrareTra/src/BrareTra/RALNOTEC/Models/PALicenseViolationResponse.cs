@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PALicenseViolationResponse
+    {
+        IgnoreJob = 0,
+        StopJob
+    }
+}

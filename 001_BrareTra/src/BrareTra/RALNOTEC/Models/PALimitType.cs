@@ -1,0 +1,12 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PALimitType
+    {
+        TotalPages = 0,
+        //black and white pages
+        MonoPages,
+        ColorPages,
+        TotalCost,
+        BaseCost
+    }
+}

@@ -1,0 +1,31 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.Resources.User;
+
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAImportExportADSourceFilterType
+    {
+        All = 0,
+        DirectoryGroup,
+        OrganizationalUnitOnly,
+        SecurityGroupsOnly,
+        OrgUnitAndSecurityGroups,
+        DirectoryAttribute
+    }
+
+    public enum PAImportGroupingOptions
+    {
+        None = 0,
+        AssignToGroup,
+        AssignFromDirectoryAttribute,
+        AssignFromOrganizationalUnit
+
+    }
+
+    public enum PAGroupMembershipType
+    {
+        User = 0,
+        Printer
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PANetworkType
+    {
+        WindowsPeer = 0,
+        WindowsNT,
+        ActiveDirectory
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAPaperSizeUnits
+    {
+        Inches = 0,
+        Millimetres,
+        Centimetres
+    }
+}

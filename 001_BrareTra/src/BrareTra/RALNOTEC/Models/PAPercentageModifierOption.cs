@@ -1,0 +1,10 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAPercentageModifierOption
+    {
+        Legacy = 0,
+        ApplyAsWeGo,
+        UseHighest,
+        UseLowest
+    }
+}

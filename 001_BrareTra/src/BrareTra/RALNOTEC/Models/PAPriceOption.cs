@@ -1,0 +1,20 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    //what to base the cost for paper on
+    public enum PAPriceOption
+    {
+        //by page
+        ByPage = 0,
+        //square feet
+        BySquareFoot,
+        //square metres
+        BySquareMetre,
+        // paper size
+        PaperSize,
+        /// <summary>
+        /// These were appended after PaperSize, so the existing values stay where they were.
+        /// </summary>
+        BySquareInch,
+        ByLinearFoot
+    }
+}

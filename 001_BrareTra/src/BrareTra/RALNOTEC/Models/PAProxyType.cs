@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PAProxyType
+    {
+        None = 0,
+        AutoConfigScript,
+        Custom
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PARemotePrintSyncStatus
+    {
+        Idle = 0,
+        Initializing,
+        Synchronizing
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PASetupState
+    {
+        Initial = 0,
+        DatabaseComplete,
+        FullyComplete
+    }
+}

@@ -1,0 +1,24 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Pairs a task definition with its status, so both can be passed as one value. Either member
+    /// may be null.
+    /// </summary>
+    public class PATaskDefinitionWithStatus
+    {
+        private PATaskDefinition definition;
+        private PATaskStatus status;
+
+        public PATaskDefinition Definition
+        {
+            get { return definition; }
+            set { definition = value; }
+        }
+
+        public PATaskStatus Status
+        {
+            get { return status; }
+            set { status = value; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PATaskInitiatorType
+    {
+        User = 0,
+        Schedule
+    }
+}

@@ -1,0 +1,9 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PATaskSystem
+    {
+        DeviceUpload,
+        AutoResetUserAllowance,
+        ActiveDirectoryCleanup
+    }
+}

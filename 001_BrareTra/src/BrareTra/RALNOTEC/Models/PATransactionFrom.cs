@@ -1,0 +1,15 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    public enum PATransactionFrom
+    {
+        Unknown = 0,
+        Windows,
+        CopyJob,
+        Macintosh,
+        IPLOT,
+        PlotSubmit,
+        iOS,
+        CloudPrint,
+        Spooler
+    }
+}

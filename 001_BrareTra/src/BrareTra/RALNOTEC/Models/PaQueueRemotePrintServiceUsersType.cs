@@ -1,0 +1,18 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Selects whether remote print creates one print job per user or a single job per group.
+    /// </summary>
+    public enum PaQueueRemotePrintServiceUsersType
+    {
+        /// <summary>
+        /// A print job per user
+        /// </summary>
+        User,
+
+        /// <summary>
+        /// A single job per group
+        /// </summary>
+        Group
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Class to provide paging data
+    /// </summary>
+    public class PagingInfo
+    {
+        private int _PageIndex;
+        private int _PageSize;
+        private string _SortColumn;
+        private string _SortDirection;
+        
+        public PagingInfo()
+        {
+
+        }
+
+        /// <summary>
+        /// Return page count
+        /// </summary>
+        /// <returns></returns>
+        public int PageCount(int totalItemCount)
+        {
+            // PageSize must not be zero: the division then gives infinity or NaN, and casting that
+            // to int gives no usable count. With 45 items and a page size of 20, 45/20 = 2.25
+            // rounds up to 3 pages.
+            return (int)Math.Ceiling((double)totalItemCount / PageSize);
+        }
+
+        /// <summary>
+        /// Copy info from another paging info object
+        /// </summary>
+        public void CopyPagingFrom(PagingInfo info)
+        {
+            // All four values are copied, which overwrites this object's own sort as well as its
+            // page.
+            this.PageIndex = info.PageIndex;
+            this.PageSize = info.PageSize;
+            this.SortColumn = info.SortColumn;
+            this.SortDirection = info.SortDirection;
+        }
+
+        /// <summary>
+        /// Zero-based, so with a page size of 20, index 2 skips 40 items.
+        /// </summary>
+        public int PageIndex
+        {
+            get
+            {
+                return _PageIndex;
+            }
+            set
+            {
+                _PageIndex = value;
+            }
+        }
+
+        /// <summary>
+        /// The number of pages 
+        /// </summary>
+        public int PageSize
+        {
+            get
+            {
+                return _PageSize;
+            }
+            set
+            {
+                _PageSize = value;
+            }
+        }
+
+        /// <summary>
+        /// The column in which to sort by
+        /// </summary>
+        public string SortColumn
+        {
+            get
+            {
+                return _SortColumn;
+            }
+            set
+            {
+                _SortColumn = value;
+            }
+        }
+
+        /// <summary>
+        /// Whether to sort by ASC or DESC (definitions of which are up to the implemention)
+        /// </summary>
+        public string SortDirection
+        {
+            get
+            {
+                return _SortDirection;
+            }
+            set
+            {
+                _SortDirection = value;
+            }
+        }
+
+        /// <summary>
+        /// Returns a chopped-up enumerable that matches the paging info details given a bunch of possibilities, 
+        /// and sets the pageCount to what this enumarable will provide
+        /// </summary>
+        /// <param name="fullList">The list of objects we want to adjust</param>
+        /// <param name="pageCount">Will be set to be able to set paging object params later</param>
+        /// <returns></returns>
+        public IEnumerable<T> PageFromList<T>(IEnumerable<T> fullList, out int pageCount)
+        {
+            // Count() walks the whole sequence, and Skip walks it again, so a lazy source is
+            // enumerated twice.
+            pageCount = PageCount(fullList.Count());
+
+            // An index past the last page returns an empty sequence rather than throwing.
+            return fullList.Skip(this.PageSize * (this.PageIndex))
+                .Take(this.PageSize);
+            
+        }
+    }
+}

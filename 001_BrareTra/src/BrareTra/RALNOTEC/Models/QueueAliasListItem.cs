@@ -1,0 +1,23 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Every field here describes the physical printer that the alias points to, not the alias
+    /// itself.
+    /// </summary>
+    public class QueueAliasListItem
+    {
+        public int PhysicalPrinterId { get; set; }
+        public string PhysicalPrinterName { get; set; }
+        /// <summary>
+        /// These connection fields are separate copies, and nothing here keeps them in sync with
+        /// the printer's own record.
+        /// </summary>
+        public ElmeNixConnectType PhysicalPrinterConnectType { get; set; }
+        public string PhysicalPrinterHost { get; set; }
+        public string PhysicalPrinterPort { get; set; }
+        public string PhysicalPrinterSharedAs { get; set; }
+
+        public QueueAliasListItem() {
+        }
+    }
+}

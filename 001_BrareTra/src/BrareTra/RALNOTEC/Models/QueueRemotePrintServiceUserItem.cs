@@ -1,0 +1,17 @@
+using System;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public class QueueRemotePrintServiceUserItem
+    {
+        public int QueueId { get; set; }
+        /// <summary>
+        /// What ObjectId and ObjectDisplayName refer to depends on the value of Type.
+        /// </summary>
+        public int ObjectId { get; set; }
+        public string ObjectDisplayName { get; set; }
+        public PaQueueRemotePrintServiceUsersType Type { get; set; }
+
+        public QueueRemotePrintServiceUserItem() {}
+    }
+}

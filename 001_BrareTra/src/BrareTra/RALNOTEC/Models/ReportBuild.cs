@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// A report build is persisted file(s) of some canned report run by a user.
+    /// The file will not exist for a canned report until it is created by the user.
+    /// </summary>
+    public class ReportBuild : IModelValidate
+    {
+        /// <summary>
+        /// Default ctor - used by EF, so it has to be public.
+        /// </summary>
+        public ReportBuild()
+        {
+        }
+
+        /// <summary>
+        /// Getter/Setter of ID
+        /// </summary>
+        public int ReportBuildId { get; set; }
+
+        /// <summary>
+        /// How to get from simple DB to TR models?
+        /// </summary>
+        public int? ReportId { get; set; }
+
+        /// <summary>
+        /// How do we know how to render the data?
+        /// </summary>
+        public EvnoNiaType ReportType { get; set; }
+
+        /// <summary>
+        /// Human-readable, for display purposes
+        /// </summary>
+        public string ReportName { get; set; }
+
+        /// <summary>
+        /// Where have we stored the HTML payload of the build? 
+        /// null value indicates that file(s) are not set, and it is time to serve up "generate" button
+        /// </summary>
+        public string HtmlPayloadPath { get; set; }
+
+        /// <summary>
+        /// Where have we stored the PDF payload of the build?
+        /// </summary>
+        public string PdfPayloadPath { get; set; }
+
+        /// <summary>
+        /// Date/time the report build this object refers to has completed and has been persisted.
+        /// </summary>
+        public DateTime CompletionTimeStamp { get; set; }
+
+        /// <summary>
+        /// Check that report build files exist if they are populated
+        /// </summary>
+        /// <returns></returns>
+        public bool PathsExist()
+        {
+            // Path.Combine throws ArgumentNullException when a path is null. A build that has not
+            // been generated yet, with a null HtmlPayloadPath, must be screened out before this
+            // call. A rooted stored path ignores the resource folder.
+            string htmlFilePath = Path.Combine(Config.FilesystemResourceFolderPath, HtmlPayloadPath);
+            bool doesHtmlFileExist = File.Exists(htmlFilePath);
+            // The same null rule applies to PdfPayloadPath. It is evaluated even when the HTML
+            // file is already missing.
+            string pdfFilePath = Path.Combine(Config.FilesystemResourceFolderPath, PdfPayloadPath);
+            bool doesPdfFileExist = File.Exists(pdfFilePath);
+            // The build counts as present only when both files exist. If either one is missing,
+            // this returns false.
+            return (doesHtmlFileExist && doesPdfFileExist);
+        }
+
+        /// <summary>
+        /// Validate method of IModelValidate interface
+        /// </summary>
+        /// <returns></returns>
+        public ValidateResult Validate()
+        {
+            // Always reports OK. Neither path nor ReportId is checked here.
+            return new ValidateResult(ValidationErrorType.OK, "OK", presenter: this);
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+namespace BrareTra.RALNOTEC.Models
+{   
+    /// <summary>
+    /// Page balances are split into a periodic allowance and an additional pool; only the allowance
+    /// is checked and deducted here.
+    /// </summary>
+    public class User: NetworkUser, IBalanceChecker     
+    {
+        public User()
+        {
+        }
+
+        /// <summary>
+        /// Only the user name is copied from the source; a null source leaves every field at its
+        /// default.
+        /// </summary>
+        public User(NetworkUser fromUser)
+        {
+            if (fromUser != null)
+                UserName = fromUser.UserName;
+        }
+
+        public int UserId { get; set; }
+        public int CompanyId { get; set; }        
+        public bool IsActive { get; set; }
+        public string PIN { get; set; }
+        public string CardData { get; set; }
+        /// <summary>
+        /// Either a PIN or card data counts; whitespace-only values count as absent.
+        /// </summary>
+        public bool HasPINOrCard { get { return !string.IsNullOrWhiteSpace(CardData) || !string.IsNullOrWhiteSpace(PIN); } }
+        public bool MustResetPINPassword { get; set; }
+        public decimal BWAllowanceBalance { get; set; }
+        public decimal ColorAllowanceBalance { get; set; }
+        public decimal BWAdditionalBalance { get; set; }
+        public decimal ColorAdditionalBalance { get; set; }        
+        public string AccountNo { get; set; }
+        public string GoogleEmailAddresses { get; set; }
+        public DateTime? DateLastPrint { get; set; }
+        public DateTime? DateLastActivity { get; set; }
+        public DateTime DateModified { get; set; }
+        public string UserModified { get; set; }
+
+        public bool HasEmailAddress(string toCheck)
+        {
+            if (string.IsNullOrWhiteSpace(toCheck) || string.IsNullOrWhiteSpace(GoogleEmailAddresses))
+                return false;
+            return GoogleEmailAddresses.Replace(',', ';').Split(';')
+                .Any(e => string.Equals(e.Trim(), toCheck.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
+        public UserProfile UserProfile { get; set; }
+        public SecurityProfile SecurityProfile { get; set; }    
+
+        public decimal TotalBWBalance(bool useAdditional)
+        {
+            if (useAdditional) return BWAllowanceBalance + BWAdditionalBalance;
+            else return BWAllowanceBalance;
+        }
+        
+        public decimal TotalColorBalance(bool useAdditional)
+        {
+            if (useAdditional) return ColorAllowanceBalance + ColorAdditionalBalance;
+            else return ColorAllowanceBalance;
+        }
+
+        public override ValidateResult Validate()
+        {
+            // A whitespace-only user name passes this check.
+            if(null==UserName || "" == UserName)
+                return new ValidateResult(ValidationErrorType.Error, this, "UserName", "Username must be provided.");
+            return ValidateResult.DefaultSuccess;
+        }
+        /// <summary>
+        /// No floor is applied, so a deduction larger than the allowance leaves a negative balance;
+        /// the additional pools are never touched.
+        /// </summary>
+        public void DeductFromBalance(decimal bwToDeduct, decimal colorToDeduct)
+        {
+            BWAllowanceBalance -= bwToDeduct;
+            ColorAllowanceBalance -= colorToDeduct;                   
+        }
+
+        /// <summary>
+        /// The additional pools are ignored here: with an allowance of 5 and 10 additional pages, a
+        /// 6-page black-and-white job exceeds.
+        /// </summary>
+        public bool BalanceExceeded(JobCalculations jobCalcs)
+        {
+            return (jobCalcs.BWPages > BWAllowanceBalance || jobCalcs.ColorPages > ColorAllowanceBalance);
+        }
+
+        protected internal int UserProfileId { get; set; }
+        protected internal int SecurityProfileId { get; set; }
+    }
+
+}

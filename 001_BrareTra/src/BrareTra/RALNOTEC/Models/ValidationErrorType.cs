@@ -1,0 +1,17 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Categories of validation failure, separating licensing and balance problems from general
+    /// errors.
+    /// </summary>
+    public enum ValidationErrorType
+    {
+        General,
+        Security,
+        Balance,
+        LicensingInvalid,
+        LicensingNoUsers,
+        UserInactive,
+        LicensingNoConnectors
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Data.SqlClient;
+using System.ComponentModel.DataAnnotations;
+
+namespace BrareTra.RALNOTEC.Models {
+    public class Group : IModelValidate {
+        public Int32        GroupId         { get; set; }
+        public Int32        ParentGroupId   { get; set; }
+        public Int32        OwnerId         { get; set; }
+        public String       Name            { get; set; }
+        public PAGroupMembershipType Type   { get; set; }
+        /// <summary>
+        /// The left and right extents give the group's place in the tree.
+        /// </summary>
+        public Int32        LeftExtent      { get; set; }
+        public Int32        RightExtent     { get; set; }
+
+        /// <summary>
+        /// Zero in ParentGroupId marks a group with no parent, so no real group may use 0 as its
+        /// GroupId or its children would be treated as top level.
+        /// </summary>
+        public Boolean IsTopLevelGroup { get { return (ParentGroupId == 0); } }
+        public override String ToString() { return Name; }
+        public ValidateResult Validate() {
+            var _errors = new List<String>();
+            // Null and empty names fail, but a name of only spaces passes this check.
+            if (String.IsNullOrEmpty(Name)) _errors.Add("Name is a required field");
+            return new ValidateResult(_errors);
+        }
+
+        public Boolean IsDirectoryGroup { get; set; }
+        public DirectoryGroupSettings DirectoryGroupSettings { get; set; }
+    }
+    public class GroupMember {
+        public Int32    GroupId  { get; set; }
+        public Int32    ObjectId { get; set; }
+        public PAGroupMembershipType Type { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace BrareTra.RALNOTEC.Notifications
+{
+    /// <summary>
+    /// Notification kinds; the names match the INotificationService methods.
+    /// </summary>
+    internal enum PANotificationType
+    {
+        TestEmail,
+        JobRouted,
+        JobReleaseCancelled,
+        GoogleRegistration,
+        JobReleaseCode,
+        LicenseWarning,
+        LicenseError,
+        LicenseUsersWarning,
+        TaskFinished,
+        JobReleased
+    }
+}

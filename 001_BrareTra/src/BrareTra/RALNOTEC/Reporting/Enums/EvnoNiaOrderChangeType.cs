@@ -1,0 +1,14 @@
+namespace BrareTra.RALNOTEC.Reporting.Enums
+{
+    /// <summary>
+    /// Position change for a report within its container.
+    /// </summary>
+    public enum EvnoNiaOrderChangeType
+    {
+        First,
+        Up,
+        Down,
+        Last,
+        NoChange
+    }
+}

@@ -1,0 +1,12 @@
+namespace BrareTra.RALNOTEC.Reporting.Enums
+{
+    /// <summary>
+    /// Template kinds for documents, reports and dashboards.
+    /// </summary>
+    public enum EvnoNiaTemplateType
+    {
+        Document,
+        Report,
+        Dashboard
+    }
+}

@@ -1,0 +1,37 @@
+using BrareTra.RALNOTEC.Models;
+using System.Collections.Generic;
+
+namespace BrareTra.RALNOTEC.Reporting
+{
+    /// <summary>
+    /// Report builds are individual runs of reports; history is tracked as task statuses.
+    /// </summary>
+    public interface IReportService
+    {
+        ValidateResult CreateReportBuild(ReportBuild toCreate);
+        ValidateResult DeleteReportBuild(int reportRunId);
+        ReportBuild GetReportBuild(int reportRunId);
+        
+        /// <summary>
+        /// Filters history by task state; totalCount is the unpaged count and userId 0 is the
+        /// default.
+        /// </summary>
+        List<PATaskStatus> GetReportBuildHistory(List<PATaskState> states, PagingInfo pageInfo, out int totalCount, int userId = 0);
+        
+        List<ReportBuild> GetReportBuilds(PagingInfo pagingInfo, out int count);
+
+        List<ReportBuildWithDeliveryStatus> GetReportBuildsWithDeliveryStatus(PagingInfo pagingInfo, out int count, int userId = 0);
+
+        List<PATaskStatus> GetReportHistory(int documentId, EvnoNiaType reportType, PagingInfo pageInfo, out int totalCount);
+
+        /// <summary>
+        /// Gets a list of orphaned report builds for deletion
+        /// </summary>
+        List<ReportBuild> GetOrphanedReportBuilds();
+
+        /// <summary>
+        /// Deletes the builds GetOrphanedReportBuilds would return.
+        /// </summary>
+        void DeleteOrphanedReportBuilds();
+    }
+}

@@ -1,0 +1,129 @@
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+
+namespace BrareTra.RALNOTEC.Reporting
+{
+    /// <summary>
+    /// Encapsulates a <see cref="ReportQueryTask"/> object that is scheduled or ran in a background thread.
+    /// </summary>
+    public class ReportDeliveryTask : FileExportTask
+    {
+        
+        #region Class members.
+
+        /// <summary>
+        /// Report-specific destination, held apart from DeliverTo, which is typed as
+        /// IFileExportDestination rather than IExportDestination.
+        /// </summary>
+        private IExportDestination destination;
+
+        private string reportName;
+        /// <summary>
+        /// Readonly, so only the constructor taking a service can set it; the parameterless
+        /// constructor leaves it null for the object's whole life.
+        /// </summary>
+        private readonly IReportService reportService;
+        
+        #endregion
+
+        #region Class constructors.
+
+        /// <summary>
+        /// Leaves reportService null; code that needs the service must build the task through the
+        /// overload that takes one.
+        /// </summary>
+        public ReportDeliveryTask()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new <see cref="ReportDeliveryTask"/> with the specified reporting service.
+        /// </summary>
+        /// <param name="reportService"></param>
+        public ReportDeliveryTask(IReportService reportService)
+        {
+            // Stored as passed with no null check, so a null service is kept as null.
+            this.reportService = reportService;
+        }
+        #endregion
+
+        #region Class properties.
+
+        /// <summary>
+        /// Gets the <see cref="IFileExportDestination"/> object indicating the destination for the scheduled export operation.
+        /// </summary>
+        public override IFileExportDestination DeliverTo
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Gets or sets the <see cref="IExportDestination"/> object representing the destination that this report should be delivered to.
+        /// </summary>
+        public IExportDestination Destination
+        {
+            get { return this.destination; }
+            set { this.destination = value; }
+        }
+
+        /// <summary>
+        /// Gets a bool indicating whether the task is schedulable.
+        /// </summary>
+        public override bool IsSchedulable
+        {
+            get
+            {
+                // Always true, so this task type may be queued on a schedule as well as run
+                // immediately.
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the report name
+        /// </summary>
+        public string ReportName
+        {
+            get {return this.reportName; }
+            set { this.reportName = value; }
+        }
+
+        /// <summary>
+        /// Id of the report run being delivered; it is 0 until assigned.
+        /// </summary>
+        public int ReportRunId { get; set; }
+
+        public override PATaskClass TaskClass
+        {
+            get { return default(PATaskClass); }
+        }
+
+        #region Overrides of PATaskBase
+
+        protected override string DisplayName
+        {
+            get { return null; }
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Class methods
+
+        /// <summary>
+        /// Performs cleanup that is to be performed after the task is complete.
+        /// </summary>
+        public override void Cleanup() {
+        }
+
+        public override ExportFileResult PerformExport(IPATaskConcierge concierge)
+        {
+            return null;
+        }
+        
+        #endregion
+    }
+
+}

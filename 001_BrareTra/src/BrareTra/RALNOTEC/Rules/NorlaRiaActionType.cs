@@ -1,0 +1,21 @@
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Actions a rule can apply to a job, such as cancel, hold and pricing changes.
+    /// </summary>
+    public enum NorlaRiaActionType
+    {
+        SetTrackOption,
+        SetAuthType,
+        DisplayMessageAndCancel,
+        DisplayMessageAndConditionallyCancel,
+        DisplayMessageAndContinue,
+        SendEmail,
+        DoNotDeductFromBalance,
+        SetPriceProfile,
+        SetCustomFields,
+        IgnoreAllLimits,
+        StopRuleProcessing,
+        DoNotHold
+    }
+}

@@ -1,0 +1,14 @@
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Position change for a rule within the evaluation order.
+    /// </summary>
+    public enum NorlaRiaOrderChangeType
+    {
+        First,
+        Up,
+        Down,
+        Last,
+        NoChange
+    }
+}

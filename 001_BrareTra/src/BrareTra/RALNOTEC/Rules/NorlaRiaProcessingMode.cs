@@ -1,0 +1,12 @@
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// How much of rule processing runs for a job.
+    /// </summary>
+    public enum NorlaRiaProcessingMode
+    {
+        Full,
+        BasicOnly,
+        BasicAnalysis
+    }
+}

@@ -1,0 +1,35 @@
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Rules.Conditions;
+using System.Web.Configuration;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Marker action whose Execute always succeeds; its effect comes from the action being present.
+    /// </summary>
+    public class RuleActionDoNotHold : RuleActionImpl
+    {
+        public RuleActionDoNotHold()
+            : base()
+        {
+        }
+
+
+        /// <summary>
+        /// Returns null instead of a concrete stage, so no latest processing stage is set for this
+        /// action.
+        /// </summary>
+        public override PAJobProcessingStage LatestRuleStage
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        internal override bool Execute(RuleResults result, RuleCriteria criteria)
+        {
+            return true;
+        }
+    }
+}

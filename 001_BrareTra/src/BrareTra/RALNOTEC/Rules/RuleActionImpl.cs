@@ -1,0 +1,51 @@
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Queuing;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Not mapped by Entity Framework; only the RuleAction base is persisted.
+    /// </summary>
+    [NotMapped]
+    public abstract class RuleActionImpl : RuleAction
+    {
+        private NorlaRiaActionType _actionType;
+
+        protected RuleActionImpl()
+            : base()
+        {
+        }
+
+        public NorlaRiaActionType ActionType
+        {
+            get { return _actionType; }
+            protected set { _actionType = value; }
+        }
+
+        /// <summary>
+        /// Null by default; subclasses that do not override it produce validation messages that
+        /// begin with an empty name.
+        /// </summary>
+        public virtual string ActionName
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Defaults to true, so every action runs at each stage unless a subclass overrides this.
+        /// </summary>
+        public virtual bool ExecuteAtEveryStage
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Returns true on success; every action shown here returns true unconditionally.
+        /// </summary>
+        internal abstract bool Execute(Rules.RuleResults result, RuleCriteria criteria);
+    }
+}

@@ -1,0 +1,31 @@
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Queuing;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Adds an event message to the title and message checks, for cancel notices.
+    /// </summary>
+    public abstract class RuleActionImplCancelMessage : RuleActionImplMessage
+    {
+        public string EventMessage { get; set; }
+
+        protected RuleActionImplCancelMessage()
+            : base()
+        {
+        }
+
+        public override ValidateResult Validate()
+        {
+            // Starts from the base result so title, message and event message errors all come back
+            // in one result.
+            ValidateResult vr = base.Validate();
+            if (EventMessage == null || EventMessage.Trim().Length == 0)
+            {
+                vr.AddError(this, "EventMessage", string.Format("{0} event message is invalid (empty).", ActionName), ValidationErrorType.Error);
+            }
+            return vr;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Queuing;
+using BrareTra.RALNOTEC.Rules.Conditions;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Base for actions that show a title and a message; both must hold non-whitespace text to
+    /// validate.
+    /// </summary>
+    public abstract class RuleActionImplMessage : RuleActionImpl
+    {
+        public string Title { get; set; }
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Returns null, so message actions set no earliest processing stage.
+        /// </summary>
+        public override PAJobProcessingStage EarliestRuleStage
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        protected RuleActionImplMessage()
+            : base()
+        {
+        }
+
+
+        public override ValidateResult Validate()
+        {
+            ValidateResult vr = new ValidateResult();
+            // Whitespace-only text counts as empty, yet the stored value is not trimmed.
+            if (Title == null || Title.Trim().Length == 0)
+            {
+                vr.AddError(this, "Title", string.Format("{0} title is invalid (empty).", ActionName), ValidationErrorType.Error);
+            }
+            if (Message == null || Message.Trim().Length == 0)
+            {
+                vr.AddError(this, "Message", string.Format("{0} message is invalid (empty).", ActionName), ValidationErrorType.Error);
+            }
+            // Both errors can be reported together; an empty result means the action is valid.
+            return vr;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    public class RuleActionSetPriceProfile : RuleActionImpl
+    {
+        PriceProfile _priceProfile;
+
+        /// <summary>
+        /// Returns true so this action also runs at every stage; Execute itself does nothing and
+        /// always returns true.
+        /// </summary>
+        public override bool ExecuteAtEveryStage { get { return true; } }
+
+        internal override bool Execute(RuleResults result, RuleCriteria criteria)
+        {
+            //NOOP
+            return true;
+        }
+
+        /// <summary>
+        /// Profile picked by the rule; Validate does not check it, so it may be null.
+        /// </summary>
+        public PriceProfile PriceProfile { get { return _priceProfile; } set { _priceProfile = value; } }
+
+        public override ValidateResult Validate()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Linq.Expressions;
+using BrareTra.RALNOTEC.Contract.Enums;
+using BrareTra.RALNOTEC.Models;
+using IxmeNo.Artifacts.Extensions;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+	public class RuleConditionBaseCost : RuleConditionImplNumeric<decimal>
+	{
+        /// <summary>
+        /// The job's base cost must already be calculated before this condition can be evaluated.
+        /// </summary>
+        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateBaseCost; } }
+
+        public RuleConditionBaseCost()
+		{
+			
+		}
+
+	    internal override bool Evaluate(RuleCriteria criteria)
+	    {
+            return EvaluateNumber(criteria.Job.Totals.BaseCost);
+	    }
+
+        /// <summary>
+        /// Base cost limits may be zero but not negative.
+        /// </summary>
+        public override ValidateResult Validate()
+	    {
+	        return ValidateNonNegative();
+	    }
+	}
+}

@@ -1,0 +1,31 @@
+using System.Linq.Expressions;
+using BrareTra.RALNOTEC.Contract.Enums;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+	public class RuleConditionColorPages : RuleConditionImplNumeric<int> 
+	{
+       /// <summary>
+       /// Color page counts exist only from the unit calculation stage onward.
+       /// </summary>
+       public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateUnits; } }
+
+	    public RuleConditionColorPages()
+	    {
+		    
+	    }
+
+	    internal override bool Evaluate(RuleCriteria criteria)
+	    {
+	        // Compares against the job's color page count, widened from int to decimal.
+	        return EvaluateNumber(criteria.Job.ColorPageCount);
+	    }
+
+	    public override ValidateResult Validate()
+	    {
+	        return ValidateNonNegative();
+	    }
+
+	}
+}

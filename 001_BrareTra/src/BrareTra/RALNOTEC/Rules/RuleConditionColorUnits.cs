@@ -1,0 +1,30 @@
+using System.Linq.Expressions;
+using BrareTra.RALNOTEC.Contract.Enums;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+	public class RuleConditionColorUnits : RuleConditionImplNumeric<decimal>
+    {
+        /// <summary>
+        /// Color units are read from the criteria, not the job, and need the unit stage.
+        /// </summary>
+        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateUnits; } }
+
+        public RuleConditionColorUnits()
+		{
+			
+		}
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            // Decimal comparison, so fractional unit counts are compared exactly.
+            return EvaluateNumber(criteria.ColorUnitCount);
+        }
+
+        public override ValidateResult Validate()
+        {
+            return ValidateNonNegative();
+        }
+	}
+}

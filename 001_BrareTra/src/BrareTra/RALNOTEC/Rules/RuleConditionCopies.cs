@@ -1,0 +1,28 @@
+using BrareTra.RALNOTEC.Contract.Enums;
+using System.Linq.Expressions;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+	/// <summary>
+	/// Compares the job's copy count; negative limits fail validation.
+	/// </summary>
+	public class RuleConditionCopies : RuleConditionImplNumeric<int> 
+	{
+        public RuleConditionCopies()
+		{
+			
+		}
+
+	    internal override bool Evaluate(RuleCriteria criteria)
+	    {
+	        // JobCopyCount is widened to decimal before comparison.
+	        return EvaluateNumber(criteria.Job.JobCopyCount);
+	    }
+
+        public override ValidateResult Validate()
+	    {
+	        return ValidateNonNegative();
+	    }
+    }
+}

@@ -1,0 +1,22 @@
+using BrareTra.RALNOTEC.Base;
+using BrareTra.RALNOTEC.Models;
+using IxmeNo.Artifacts.Extensions;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Matches the job's document title using the shared string operators.
+    /// </summary>
+    public class RuleConditionDocumentTitle : RuleConditionImplString
+    {
+        public RuleConditionDocumentTitle()
+		{
+			
+		}
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            return EvaluateString(criteria.Job.DocumentTitle);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using BrareTra.RALNOTEC.Base;
+using BrareTra.RALNOTEC.Contract.Enums;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    public abstract class RuleConditionImplNumeric<T> : RuleConditionImpl
+    {
+	    /// <summary>
+	    /// Shared by every numeric condition; the list covers equality, ordering and range checks,
+	    /// and ValidOperators hands it out read-only.
+	    /// </summary>
+	    private static List<NorlaRiaOperatorType> _operators = new List<NorlaRiaOperatorType>
+	    {
+		    NorlaRiaOperatorType.Is,
+		    NorlaRiaOperatorType.IsNot,
+		    NorlaRiaOperatorType.IsGreaterThan,
+		    NorlaRiaOperatorType.IsGreaterThanOrEqual,
+		    NorlaRiaOperatorType.IsLessThan,
+		    NorlaRiaOperatorType.IsLessThanOrEqual,
+		    NorlaRiaOperatorType.IsInRange,
+		    NorlaRiaOperatorType.IsNotInRange,
+	    };
+
+	    public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+	    {
+		    get { return _operators; }
+	    }
+
+	    public T ValueOne { get; set; }
+        public T ValueTwo { get; set; }
+
+        /// <summary>
+        /// Converts ValueOne, and ValueTwo only for range operators, to decimal; any conversion
+        /// exception becomes NotConvertible rather than escaping.
+        /// </summary>
+        protected ValidateResult ValidateNonNegative()
+        {
+            try
+            {
+                var evalParam = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueOne));
+                if (((decimal)evalParam.Value) < decimal.Zero)
+                    return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
+                // ValueTwo is checked only for range operators, so a negative ValueTwo passes with
+                // Is or IsGreaterThan.
+                if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+                {
+                    evalParam = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueTwo));
+                    if (((decimal)evalParam.Value) < decimal.Zero)
+                        return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
+                }
+            }
+            catch (Exception ex)
+            {
+                return ValidateResult.Fail(ValidationErrorType.NotConvertible);
+            }
+            return ValidateResult.Success();
+        }
+
+        /// <summary>
+        /// Builds and compiles a fresh lambda on every call, so each evaluation pays the compile
+        /// cost.
+        /// </summary>
+        protected bool EvaluateNumber(decimal compareTo)
+        {
+            var param = System.Linq.Expressions.Expression.Parameter(typeof(decimal), "x");
+            var constant = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueOne));
+            // ValueTwo is converted even when the operator ignores it, so it must always be
+            // convertible to decimal.
+            var secondconstant = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueTwo));
+            var body = GetExpressionBodyNumeric(Operator, param, constant, secondconstant);
+            var lambda = System.Linq.Expressions.Expression.Lambda(body, param);
+            var func = (Func<decimal, bool>)lambda.Compile();
+            return func(compareTo);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    public class RuleConditionJobDuplexed : RuleConditionImpl
+    {
+        /// <summary>
+        /// Only Is and IsNot apply, since a job either was or was not duplexed. The list is shared
+        /// by every instance, so it must not be changed.
+        /// </summary>
+        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+
+        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        {
+            get
+            {
+                return _validOperators;
+            }
+        }
+
+        public bool Duplexed { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    public class RuleConditionJobFrom: RuleConditionImpl
+    {
+        /// <summary>
+        /// Is and IsNot are the only operators, because a source can be matched or excluded but not
+        /// ordered. All instances share this list.
+        /// </summary>
+        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+
+        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        {
+            get
+            {
+                return _validOperators;
+            }
+        }
+
+        public PATransactionFrom TransactionFrom { get; set; }
+
+    }
+}

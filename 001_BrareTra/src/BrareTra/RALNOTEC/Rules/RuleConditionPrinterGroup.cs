@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Security;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Condition checking the Printer Group of the Printer
+    /// </summary>
+    public class RuleConditionPrinterGroup : RuleConditionImplObject 
+    {
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            // An empty value list matches every job, before the printer is even looked up.
+            if (ValidValues.Count == 0)
+                return true;
+            // A job with no printer never matches, for Is and IsNot alike.
+            if (criteria.GetPrinter() == null)
+                return false;
+
+            //Get groups this printer is a member of
+            List<Group> groups = PASecurity.FindGroupsSingular(criteria.GetPrinter().ID);
+            // Is needs at least one of the printer's groups in the list. IsNot needs none of them
+            // there, so a printer in no groups passes IsNot.
+            if (Operator == NorlaRiaOperatorType.Is)
+                return groups.Any(a => CheckValid(a));
+            else if (Operator == NorlaRiaOperatorType.IsNot)
+                return groups.All(a => !CheckValid(a));
+
+            // Any other operator never matches.
+            return false;
+        }
+
+        private bool CheckValid(Group group)
+        {
+            // A group with no ID can never match a chosen value.
+            if (!group.ID.HasValue)
+                return false;
+
+            return ValidValuesInt.Contains(group.ID.Value);
+        }
+
+        public RuleConditionPrinterGroup()
+            : base()
+        {
+            ValidObjectType = ValidObjectTypes.Printer;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Condition checking the print-job user
+    /// </summary>
+    public class RuleConditionUser : RuleConditionImplObject 
+    {
+        public override PAJobProcessingStage EarliestRuleStage 
+        {
+            // Only the user is needed, so this condition can be checked before a printer is known.
+            get { return PAJobProcessingStage.User; }
+        }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            //Check this users id
+            return criteria.CheckUserValid(ValidValuesInt, Operator == NorlaRiaOperatorType.Is);
+        }
+
+        public RuleConditionUser()
+            : base()
+        {
+            ValidObjectType = ValidObjectTypes.User;
+        }
+    }
+}

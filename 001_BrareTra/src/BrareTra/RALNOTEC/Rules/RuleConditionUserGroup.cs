@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Security;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Condition checking the User's Group
+    /// </summary>
+    public class RuleConditionUserGroup : RuleConditionImplObject 
+    {
+        public override PAJobProcessingStage EarliestRuleStage 
+        {
+            // Group membership depends only on the user, so this can be checked before a printer
+            // is chosen.
+            get { return PAJobProcessingStage.User; }
+        }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            // An empty value list matches every job, whatever the operator.
+            if (ValidValues.Count == 0)
+                return true;
+
+            //Get groups this user is a member of
+            List<Group> groups = PASecurity.FindGroupsSingular(criteria.User.GetID());
+            // Is needs at least one of the user's groups in the list. IsNot needs none of them, so
+            // a user in no groups passes IsNot.
+            if (Operator == NorlaRiaOperatorType.Is)
+                return groups.Any(a => CheckValid(a));
+            else if (Operator == NorlaRiaOperatorType.IsNot)
+                return groups.All(a => !CheckValid(a));
+
+            return false;
+        }
+
+        private bool CheckValid(Group group)
+        {
+            // A group with no ID can never match a chosen value.
+            if (!group.ID.HasValue)
+                return false;
+
+            return ValidValuesInt.Contains(group.ID.Value);
+        }
+
+        /// <summary>
+        /// ValidObjectType is not set here, unlike the other object conditions, so it keeps
+        /// whatever the base constructor gives it.
+        /// </summary>
+        public RuleConditionUserGroup()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using BrareTra.RALNOTEC.Models;
+using System;
+
+namespace BrareTra.RALNOTEC.Tasks
+{
+    /// <summary>
+    /// Given to a running task for progress, cancellation, logging and result reporting; dispose it
+    /// when finished.
+    /// </summary>
+    public interface IPATaskConcierge : IDisposable
+    {
+        /// <summary>
+        /// Set after RequestCancel; long-running tasks should check it.
+        /// </summary>
+        bool CancelRequested { get; }
+
+        IPATaskLogger Logger { get; }
+
+        int TaskStatusId { get; }
+
+        string WorkingPath { get; }
+
+        string DataPath { get; }
+
+        void NotifyFinish(PATaskState state, string message);
+
+        void NotifyProgress(string message);
+
+        /// <summary>
+        /// maxProgress is optional and defaults to null.
+        /// </summary>
+        void NotifyProgress(string message, int currentProgress, int? maxProgress = null);
+
+        void NotifyStart(string message = null);
+
+        void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType);
+
+        /// <summary>
+        /// Records the id of an object the task created; null when there is none.
+        /// </summary>
+        void NotifyGeneratedObjectId(int? objectId);
+
+        void RequestCancel();
+    }
+}

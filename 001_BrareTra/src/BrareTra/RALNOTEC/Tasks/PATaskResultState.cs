@@ -1,0 +1,32 @@
+using BrareTra.RALNOTEC.DataLayer.NoSql.ElasticSearch;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.UserImportExport;
+
+namespace BrareTra.RALNOTEC.Tasks
+{
+    /// <summary>
+    /// The available results of a station task.
+    /// </summary>
+    public enum PATaskResultState
+    {
+        /// <summary>
+        /// Successful station task.
+        /// </summary>
+        Success = 0,
+
+        /// <summary>
+        /// Station task was completed with some errors.
+        /// </summary>
+        SuccessWithErrors = 1,
+
+        /// <summary>
+        /// Station task failed.
+        /// </summary>
+        Failed = 2,
+
+        /// <summary>
+        /// Station task was cancelled.
+        /// </summary>
+        Cancelled = 3
+    }
+}

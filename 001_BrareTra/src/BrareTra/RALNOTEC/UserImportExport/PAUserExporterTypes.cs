@@ -1,0 +1,13 @@
+namespace BrareTra.RALNOTEC.UserImportExport
+{
+    /// <summary>
+    /// User exporter types. The numeric value identifies the exporter type.
+    /// </summary>
+    public enum PAUserExporterTypes
+    {
+        /// <summary>
+        /// This uses the same number as the matching importer type.
+        /// </summary>
+        ZalnoBex = 7
+    }
+}

@@ -1,0 +1,21 @@
+using System.Web;
+using System.Web.Optimization;
+
+namespace BrareTra.RALNOTEC.Web {
+    public class BundleConfig {
+        
+        /// <summary>
+        /// jQuery must come before jQuery UI inside the bundle, since the UI script depends on it.
+        /// </summary>
+        public static void RegisterBundles(BundleCollection bundles) {
+
+            bundles.Add(new ScriptBundle("~/bundles/jquery").Include(
+                        "~/Scripts/jquery-1.10.1.min.js",
+                        "~/Scripts/jquery-ui-1.11.2.min.js"));
+
+            bundles.Add(new StyleBundle("~/Content/css").Include(
+                      "~/Content/site.css"));
+
+        }
+    }
+}

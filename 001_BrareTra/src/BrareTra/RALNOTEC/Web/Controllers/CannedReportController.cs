@@ -1,0 +1,250 @@
+using System.Collections.Generic;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Reporting.Containers;
+using BrareTra.RALNOTEC.Reporting.DataObjects;
+using BrareTra.RALNOTEC.Reporting.Parameters;
+using BrareTra.RALNOTEC.Reporting.SubReports;
+using BrareTra.RALNOTEC.Reporting.Telerik.Sources;
+using BrareTra.RALNOTEC.Reporting.Telerik.Templates;
+using BrareTra.RALNOTEC.Reporting.Templates;
+using BrareTra.RALNOTEC.Web.ViewModels.CannedReport;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.Telerik.Reporting;
+using BrareTra.Web.Helpers;
+using BrareTra.Web.Infrastructure;
+using BrareTra.Web.Infrastructure.Interfaces;
+
+
+#if !DEBUG
+using System.Web;
+#endif
+#if DEBUG
+#endif
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+    [AuthorizeQUASATOSecurity(
+        RequirePolicy = PAPolicies.CanManageReports,
+        RequireFeature = PALicenseFeatures.Analyze)]
+    public class CannedReportController : BaseReportController
+    {
+        #region Members
+        private readonly ICannedReportService _cannedReportService;
+        private readonly ICompanyService _companyService;
+        #endregion //Members
+
+        #region Actions
+
+        #region SubReport Actions
+
+        [AjaxOnly]
+        [HttpPost]
+        public ActionResult AcceptParameterChanges(int subReportId)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult Build(int containerId)
+        {
+            return null;
+        }
+
+        public void ChangeReportOrder(int reportId, string orderAction)
+        {
+        }
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult CreateCompositeContainer()
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult CreateCompositeContainer(
+            CreateCompositeContainerViewModel containerViewModel)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult CreateSubReport(int containerId)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult CreateSubReport(CreateSubReportViewModel viewModel)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult CreateSubReportParameters(string templateId, int containerId)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult CreateSimpleContainer()
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult CreateSimpleContainer(
+            CreateSimpleContainerViewModel createContainerViewModel)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult CreateSimpleContainerParameters(string templateId)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult DeleteContainer(int containerId)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult DeleteSubReport(int subReportId)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        public ActionResult ContainerList(PagingInfo pagingInfo)
+        {
+            return null;
+        }
+
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult BulkDelete(string toDelete)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult EditContainer(int containerId)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult EditSubReport(int subReportId)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditSubReport(SubReportViewModel model)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult EditSubReportParameters(int subReportId)
+        {
+            return null;
+        }
+
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditSubReportParameters(SubReportViewModel model)
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult Index(bool? showMineOnly = null)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        public ActionResult SubReportsList(int containerId)
+        {
+            return null;
+        }
+
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult UpdateCompositeContainerInline(int id, string name, string value)
+        {
+            return null;
+        }
+
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult UpdateSubReportInline(int id, string name, string value)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        public ActionResult UpdateSimpleContainerInline(int id, string name, string value)
+        {
+            return null;
+        }
+
+        #endregion //SubReport Actions
+        #endregion //Actions
+
+        #region Methods
+        List<SubReportTemplateListItemViewModel> LoadList()
+        {
+            return null;
+        }
+
+        SubReportViewModel GetEditSubReportViewModel(int subReportId, bool isEditingWholeSubReport)
+        {
+            return null;
+        }
+
+        private void LoadSubReportEditFormObjects(SubReportViewModel viewModel,
+            CannedReport subReportToEdit)
+        {
+        }
+
+        private List<BaseReportParameterViewModel> LoadReportParameter(
+            List<BaseReportParameterViewModel> viewParams,
+            List<ReportParameter> reportParams)
+        {
+            return null;
+        }
+
+        #region Create Helper
+        private void CreateSubReportGetMethodLogic(CreateSubReportViewModel viewModel)
+        {
+        }
+
+        #endregion //Create Helper
+
+        void ProcessAsConfigurator(List<BaseReportParameterViewModel> parameters)
+        {
+        }
+        #endregion //Methods
+    }
+}

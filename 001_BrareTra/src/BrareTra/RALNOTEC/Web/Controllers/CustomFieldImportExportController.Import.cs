@@ -1,0 +1,368 @@
+#pragma warning disable 1591
+#pragma warning disable 618
+#region Imports
+
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.Contracts;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using AutoMapper;
+using Microsoft.CSharp.RuntimeBinder;
+using BrareTra.RALNOTEC.CustomFieldImportExport;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Logic;
+using BrareTra.RALNOTEC.Logic.Tools;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks.Schedulers;
+using BrareTra.RALNOTEC.Tasks.Tools;
+using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
+using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.RALNOTEC.Web.ViewModels.ValidationSetConfig;
+using BrareTra.Web.Infrastructure;
+
+#endregion
+
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+    public partial class CustomFieldImportExportController
+    {
+        #region Change Importer
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult ChangeImporterConfig(int id)
+        {
+            // Only a schedulable import can have its importer changed. Anything else gets an error
+            // dialog.
+            CustomFieldImport import = _service.GetImport(id, include: src => src.TaskDefinition);
+
+            if (import == null || !import.TaskDefinition.IsSchedulable)
+                return TaskErrDialog(AjaxFormErrorTypeEnum.EditImportCannotChangeImporter);
+
+            EditImportViewModel viewModel = Mapper.Map<EditImportViewModel>(import);
+            var importer = BuildImporterViewModel(import.ImporterType, import);
+            ImporterViewModelSetupHelper(importer);
+            viewModel.Importer = importer;
+
+            return PartialView("_ImportEditImporterType", viewModel);
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult ChangeImporterConfig(EditImportViewModel toUpdate, PACustomFieldImporterType importerType,
+            PAImportSourceType sourceType, bool confirmedSchedulableChange = false)
+        {
+            CustomFieldImport import = _service.GetImport(toUpdate.Id, include: src => src.TaskDefinition);
+            // A schedulable import needs the client to confirm the change first. Without that
+            // flag, nothing is updated.
+            if (import == null || (import.TaskDefinition.IsSchedulable && !confirmedSchedulableChange))
+                return TaskErrResult(null);
+
+            _service.UpdateImportImporter(toUpdate.Id, importerType);
+
+            // A non-schedulable import goes back to the create page. A schedulable one goes to its
+            // edit page with a "msg" flag in the query string.
+            string url = Url.Action("CreateImport");
+            if (import.TaskDefinition.IsSchedulable)
+            {
+                url = string.Format("{0}?msg=importImporterChanged", Url.Action("EditImport", new { id = import.Id }));
+            }
+
+            return Json(new AjaxResult
+            {
+                ResultStatus = AjaxResultStatus.Success,
+                StatusMessage = Resources.Services.Tasks.CustomFieldImportExport.ManageImports.ChangeImportImporter.Success,
+                PartialId = url
+            });
+        }
+        #endregion
+
+        #region Create Import
+
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult CreateImport()
+        {
+            // The create page carries one importer model per importer type and one source model
+            // per source type: FTP, directory and uploaded template file.
+            CreateImportViewModel viewModel = new CreateImportViewModel(_settingsService);
+
+            // build and add Importer ViewModels 
+            var importReportable = BuildImporterViewModel(PACustomFieldImporterType.ReportableCsv);
+            // With no field list and no existing field, the helper leaves PACustomField unchanged.
+            ImporterViewModelSetupHelper(importReportable);
+            viewModel.ImportReportable = importReportable;
+            var importUser = BuildImporterViewModel(PACustomFieldImporterType.UserCsv);
+            ImporterViewModelSetupHelper(importUser);
+            viewModel.ImportUser = importUser;
+
+            // build and add Source ViewModels 
+            viewModel.Ftp = SourceViewModelSetupHelper(BuildImportSourceViewModel(PAImportSourceType.Ftp));
+            viewModel.Directory = SourceViewModelSetupHelper(BuildImportSourceViewModel(PAImportSourceType.Directory));
+            viewModel.File = SourceViewModelSetupHelper(BuildImportSourceViewModel(PAImportSourceType.ImportTemplate));
+
+            return View(viewModel);
+        }
+
+        [HttpPost]
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        public ActionResult CreateImport(CreateImportViewModel viewModel, PACustomFieldImporterType importerType,
+            PAImportSourceType sourceType)
+        {
+            // An invalid model returns a data-integrity error before any type or contract checks
+            // run.
+            if (!ModelState.IsValid) return TaskErrResult(PAErrorType.DataIntegrity);
+
+            // require importer & source to be of the correct logical type
+            Type expectedImporterType = viewModel.Import != null && viewModel.Import.Importer != null
+                ? viewModel.Import.Importer.GetType().BaseType
+                : BuildImporterViewModel(importerType).GetType();
+            Type expectedSourceType = viewModel.Import != null && viewModel.Import.Source != null
+                ? viewModel.Import.Source.GetType().BaseType
+                : BuildImportSourceViewModel(sourceType).GetType();
+
+            // These contracts run after the expected types are worked out, and the checks above
+            // already tolerate a null Import.
+            Contract.Requires(viewModel != null);
+            Contract.Requires(viewModel.Import != null);
+            Contract.Requires(viewModel.Import.Importer != null);
+            Contract.Requires(viewModel.Import.Source != null);
+
+            Contract.Requires(viewModel.Import.Importer.GetType().BaseType == expectedImporterType);
+            Contract.Requires(viewModel.Import.Source.GetType().BaseType == expectedSourceType);
+
+
+            // The import is scheduled here, and ImportStart schedules it again by import id after
+            // the redirect.
+            var id = _taskService.Schedule(viewModel.Import, viewModel.Import.Source);
+
+            return RedirectToAction("ImportStart", new { importId = viewModel.Import.ImportId, redirect = true });
+        }
+        #endregion
+
+        #region Edit Import
+
+        [HttpGet]
+        public ActionResult EditImport(int id)
+        {
+            CustomFieldImport import = _service.GetImport(id, include: src => src.TaskDefinition);
+
+            // Missing or non-schedulable imports cannot be edited, so the user goes back to the
+            // list.
+            if (import == null || !import.TaskDefinition.IsSchedulable)
+                return RedirectToAction("Index");
+
+            EditImportViewModel viewModel = Mapper.Map<EditImportViewModel>(import);
+            var importer = BuildImporterViewModel(import.ImporterType, import);
+            ImporterViewModelSetupHelper(importer);
+            viewModel.Importer = importer;
+
+            return View("EditImport", viewModel);
+        }
+        #endregion
+
+        #region CTAs (Describe Headers, Start Import, Import Status, Stop Import)
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ImporterConfig(PACustomFieldImporterType importerType, int fieldId)
+        {
+            var importViewModel = BuildImporterViewModel(importerType);
+            // Importer types other than these two keep the PACustomField set by the builder.
+            switch (importerType)
+            {
+                case PACustomFieldImporterType.ReportableCsv:
+                    importViewModel.PACustomField = GetViewModelListItemReportableFieldsSelect(fieldId);
+                    break;
+                case PACustomFieldImporterType.UserCsv:
+                    importViewModel.PACustomField = GetViewModelListItemUserFieldsSelect(fieldId);
+                    break;
+            }
+            return PartialView("_ImportImporterConfig", importViewModel);
+        }
+
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ImportStart(int importId, bool redirect = false)
+        {
+            Contract.Requires(importId > 0);
+
+            CustomFieldImport import = _service.GetImport(importId, include: src => src.TaskDefinition);
+            // Here ViewBag.TaskId holds the task definition id, not the import id.
+            ViewBag.TaskId = import.TaskDefinitionId;
+
+            // Only one branch of the conditional is evaluated, so Schedule runs once per request.
+            return View("AjaxOperationStart", redirect
+                ? (object)new { TaskStatusId = _taskService.Schedule(importId), Redirect = Url.Action("EditImport", new { id = importId }) }
+                : new AjaxResult()
+                {
+                    PartialId = Url.Action("ImportStatus", new { importId = importId }),
+                    Data = new
+                    {
+                        TaskStatusId = _taskService.Schedule(importId)
+                    }
+                });
+        }
+
+        [HttpPost]
+        [AjaxOrChildActionOnly]
+        public ActionResult ImportStart(TaskUploadAndRunViewModel model)
+        {
+            Contract.Requires(model != null);
+            Contract.Requires(model.TaskId > 0);
+
+            // A null TaskId becomes 0.
+            CustomFieldImport import = _service.GetImport(model.TaskId ?? 0, include: src => src.TaskDefinition);
+            ViewBag.TaskId = import.TaskDefinitionId;
+            // If a file was uploaded, the import is scheduled with its stream. If not, the upload
+            // dialog is shown so the user can provide a file.
+            if (model.File != null)
+            {
+                int taskStatusId = _taskService.Schedule((model.TaskId ?? 0), model.File.InputStream);
+                return View("AjaxOperationStart",
+                    new AjaxResult
+                    {
+                        PartialId = Url.Action("ImportStatus", new { importId = import.Id }),
+                        Data =
+                            new
+                            {
+                                TaskStatusId = taskStatusId
+                            }
+                    });
+            }
+            else
+            {
+                // The column hints come from the shared ImportExport resources, not the custom
+                // field ones.
+                return View("ImportUploadDialog",
+                    new ImportUploadDialogViewModel()
+                    {
+                        Column1Enumeration = "Column1Enumeration".GetResource("Web.Controllers.ImportExport"),
+                        Column2Enumeration = "Column2Enumeration".GetResource("Web.Controllers.ImportExport"),
+                        ImporterId = model.TaskId ?? 0
+                    });
+            }
+        }
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ImportUploadDialog(int importerId, bool redirect = false)
+        {
+            return View(new ImportUploadDialogViewModel()
+            {
+                Column1Enumeration = "Column1Enumeration".GetResource("Web.Controllers.ImportExport"),
+                Column2Enumeration = "Column2Enumeration".GetResource("Web.Controllers.ImportExport"),
+                ImporterId = importerId
+            });
+        }
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult ImportStatus(int importId)
+        {
+            int taskStatusId;
+            bool repeatJob;
+
+            PATaskDefinition taskDefinition = _taskService.GetStatus(importId, out taskStatusId, out repeatJob);
+
+            // Here ViewBag.TaskId holds the task definition id taken from the status.
+            ViewBag.TaskId = taskDefinition.Id;
+
+            return View("AjaxOperationStatus", new AjaxOperationStatusOptions
+            {
+                TaskDefinition = taskDefinition,
+                TaskStatusId = taskStatusId,
+                RetryJobStartPartialId = Url.Action("ImportStart", new { importId = importId }),
+                StopTaskPartialId = Url.Action("ImportStop", new { importId = importId, taskStatusId = taskStatusId }),
+                RepeatJob = repeatJob
+            });
+        }
+
+
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ImportStop(int importId, int taskStatusId)
+        {
+            // The referrer is used only when Url.IsLocalUrl accepts it. Otherwise the user goes to
+            // the import's edit page.
+            string redirectUrl = Request.UrlReferrer != null &&
+                                Url.IsLocalUrl(Request.UrlReferrer.ToString())
+                ? Server.UrlDecode(Request.UrlReferrer.ToString())
+                : Url.Action("EditImport", new { id = importId });
+
+            // Stop is passed both the import id and the run's status id.
+            _taskService.Stop(importId, taskStatusId);
+
+            return View("AjaxOperationStop", (object)redirectUrl);
+        }
+        #endregion
+
+        #region Source Config
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult SourceConfig(PAImportSourceType sourceType)
+        {
+            return PartialView("_ImportSourceConfig", BuildImportSourceViewModel(sourceType, false));
+        }
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult UpdateImportInline(int id, string name, string value)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+                return TaskErrResult();
+
+            var import = _service.GetImport(id);
+            // Only the property called "Name" can be edited inline, and string.Equals matches it
+            // case-sensitively. The caller must also pass the CanManageCustomFields check for this
+            // import.
+            if (import == null || !string.Equals(nameof(import.Name), name) || !CanManageImportReportable(import, PAPolicies.CanManageCustomFields))
+                return TaskErrResult();
+
+            return Json(SaveImportName(id, value));
+        }
+        #endregion
+
+        #region Support Methods
+
+        /// <summary>
+        /// PACustomField is mapped only when both a field list and an existing field are given. The
+        /// contract requires that such a field be in the list.
+        /// </summary>
+        void ImporterViewModelSetupHelper(BaseCustomFieldImporterViewModel importerViewModel,
+            CustomField existingField = null, List<CustomField> fields = null)
+        {
+            Contract.Requires(importerViewModel != null);
+            Contract.Requires(fields == null || existingField == null || fields.Contains(existingField));
+
+            if (fields != null && existingField != null)
+                importerViewModel.PACustomField = Mapper.Map<ListItemViewModel>(existingField);
+        }
+
+        private AjaxResult SaveImportName(int id, string value)
+        {
+            _service.UpdateImportName(id, value);
+
+            // The status is set to 200 explicitly, so the inline editor reads the save as a
+            // success.
+            Response.StatusCode = (int)System.Net.HttpStatusCode.OK;
+            return (new AjaxResult
+            { // OK
+                ResultStatus = AjaxResultStatus.Success,
+                PartialId = "#alert_box",
+                StatusMessage = Resources.Messages.Inline_Saved
+            });
+        }
+        #endregion
+    }
+}

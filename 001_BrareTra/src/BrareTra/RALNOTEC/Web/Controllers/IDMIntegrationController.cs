@@ -1,0 +1,96 @@
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Errors;
+using BrareTra.RALNOTEC.IDMIntegration;
+using BrareTra.RALNOTEC.Infrastructure;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels;
+using BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration;
+using BrareTra.Web.Infrastructure;
+using BrareTra.Web.Infrastructure.Mailers;
+using System.Web;
+using System.Web.Mvc;
+
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+    /// <summary>
+    /// Every action here requires the BrareTraAdmin policy, including the read-only GET pages.
+    /// </summary>
+    [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.BrareTraAdmin)]
+    public class IDMIntegrationController : BaseTaskController
+    {
+        private IIDMIntegrationService idmService;
+
+        public IDMIntegrationController(
+            IIDMIntegrationService idmService,
+            ISettingsRetrieveService settingsService,
+            IPATaskService taskService,
+            INotifyTaskService notifyService
+            )
+        {
+
+        }
+
+
+        [HttpGet]
+        public ActionResult Edit()
+        {
+            return null;
+        }
+
+        [HttpGet]
+        public ActionResult EnableIntegration()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// State-changing posts accept only AJAX requests carrying an anti-forgery token, so a
+        /// plain form post or a cross-site request is rejected before the body runs.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public async Task<ActionResult> EnableIntegrationAsync(EnableIntegrationViewModel viewModel)
+        {
+            return null;
+        }
+
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        [HttpPost]
+        public ActionResult DisableIntegration()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The id, name and value parameters match the shape of an inline-edit post: one field of
+        /// one record per request.
+        /// </summary>
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        [HttpPost]
+        public ActionResult UpdateInline(int id, string name, string value)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This is a GET, so it can be rendered as a child action inside another view as well as
+        /// called by AJAX, but it cannot be opened directly.
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult UploadNow()
+        {
+            return null;
+        }
+
+        private LocalDeviceUpload getUpload(int id)
+        {
+            return null;
+        }
+    }
+}

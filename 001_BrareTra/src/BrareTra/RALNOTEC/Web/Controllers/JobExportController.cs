@@ -1,0 +1,691 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Transactions;
+using System.Web;
+using System.Web.Mvc;
+using NLog;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.DataService;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.JobExport;
+using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.JobReport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.QueueService;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+using BrareTra.RALNOTEC.WebSecurity;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+	[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting,
+		RequireFeature = PALicenseFeatures.Analyze)]
+	public class JobExportController : BaseTaskController
+	{
+		#region Fields
+
+		private readonly IJobAccountingRunService _accountingRunService;
+		private readonly IJobColumnService _columnService;
+		private readonly ICustomFieldService _customFieldService;
+		private readonly IJobDataViewService _dataViewService;
+		private readonly IJobExportService _exportService;
+		private readonly IGroupService _groupService;
+		private readonly IPrinterService _printerService;
+		private readonly ICompanyService _companyService;
+		private Logger _logger;
+
+		#endregion
+
+		#region Constructors
+
+		public JobExportController():
+		    this(null, null, null, null, null, null, null, null, null, null, null, null)
+		{
+		}
+
+		public JobExportController(
+			IJobExportService exportService,
+			IJobColumnService columnService,
+			IPATaskService taskService,
+			ISettingsRetrieveService settingsService,
+			IUserService userService,
+			IPrinterService printerService,
+			IGroupService groupService,
+			ICustomFieldService customFieldService,
+			INotifyTaskService notifyService,
+			IJobDataViewService dataViewService,
+			IJobAccountingRunService accountingRunService,
+			ICompanyService companyService)
+			: base(taskService, settingsService)
+		{
+			// Each missing dependency is resolved from the container, so the parameterless
+			// constructor works without injection.
+			this._exportService = exportService ?? PAIOC.Resolve<IJobExportService>();
+			this._columnService = columnService ?? PAIOC.Resolve<IJobColumnService>();
+			this._printerService = printerService ?? PAIOC.Resolve<IPrinterService>();
+			this._groupService = groupService ?? PAIOC.Resolve<IGroupService>();
+			this._customFieldService = customFieldService ?? PAIOC.Resolve<ICustomFieldService>();
+			this._dataViewService = dataViewService ?? PAIOC.Resolve<IJobDataViewService>();
+			this._accountingRunService = accountingRunService ?? PAIOC.Resolve<IJobAccountingRunService>();
+		    this._companyService = companyService ?? PAIOC.Resolve<ICompanyService>();
+		}
+
+		#endregion
+
+		#region Actions
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult AccountingRunStart()
+		{
+			// When the task starts, a plain Success is returned; otherwise the current run status
+			// is shown instead.
+			if (_accountingRunService.StartTask())
+				return Content(ViewActionResult.Success, "text/plain");
+
+			return AccountingRunStatus();
+		}
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult AccountingRunStatus()
+		{
+			var accountingRun = _accountingRunService.GetLatestRun();
+            return PartialView("_JobAccountingRunStatus", accountingRun);
+		}
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult AccountingRunStop()
+		{
+			_accountingRunService.StopTask();
+			return AccountingRunStatus();
+		}
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult ChangeExportColumnsBegin(int exportId)
+		{
+            var export = _exportService.GetExportById(exportId);
+
+            // A missing export or a Placeholder-format export has no columns to edit, so this
+            // returns Success instead of an error.
+            if (export == null || export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
+                return Content(ViewActionResult.Success, "text/plain");
+
+            var exporter = _exportService.LoadExportFromModel(export);
+			if (null == exporter)
+				return Content("Error: No exporter found for saved export ID " + exportId);
+
+			// The exporter's connection is shared so the column form can reuse it.
+			exporter.ShareConnection(); //share the connection across the export form
+
+			return View("ChangeColumns/Begin", ToViewModel(exporter));
+		}
+
+        private void FilterExtraColumns(EditExportViewModel export)
+        {
+            //If they aren't in one of the existing fields then remove them from extra fields
+            //this happens when a column was added and then removed
+            int pos = 0;
+            // Iterating over a copy lets items be removed from ExtraFriendlyNames inside the loop.
+            foreach (var extraCol in export.ExtraFriendlyNames.ToList())
+            {
+                if (export.NewFriendlyNames.Contains(extraCol))
+                    continue;
+
+                // The position is looked up before Remove so the matching property name at the
+                // same index can be dropped; the two lists are kept in step by index.
+                pos = export.ExtraFriendlyNames.ToList().IndexOf(extraCol);
+                export.ExtraFriendlyNames.Remove(extraCol);
+
+                // The count check keeps RemoveAt from throwing when the property list is shorter
+                // than the friendly-name list.
+                if (export.ExtraPropertyNames.ToList().Count > pos)
+                    export.ExtraPropertyNames.RemoveAt(pos);
+            }
+        }
+         
+		[BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
+		[HttpPost]
+		public ActionResult ChangeExportColumnsEnd(int exportId, List<JobExportColumnViewModel> columnViewModels)
+		{
+		    var export = _exportService.GetExportById(exportId);
+
+            if (null == export || export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
+                return ConstructResult(PartialView("ExportColumns/End"), AjaxResult.Success);
+
+            var exporter = _exportService.LoadExportFromModel(export);
+			if (null == exporter)
+				return ConstructResult(PartialView("ExportColumns/End"), new AjaxResult(
+					new InvalidOperationException("No active exporter found with the given ID.")));
+
+            
+			var exportMapper = new JobExportColumnMapper(exporter);
+			// Only columns whose properties match the exporter are mapped; the result fully
+			// replaces the current column list.
+			exportMapper.RequirePropertyMatch = true;
+			var columns = exportMapper.MapPropertiesToColumns(columnViewModels);
+
+			exporter.ExportColumns.Clear();
+			exporter.ExportColumns.AddRange(columns);
+
+			var viewModel = ToViewModel(exporter);
+            // Extras no longer among the selected columns are trimmed from the view model before
+            // saving, so removed columns do not linger in the form.
+            FilterExtraColumns(viewModel);
+
+            exporter.Save();
+
+			return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
+		}
+
+		private void CheckAddColumn(EditExportViewModel export, JobExportColumnMapper mapper)
+		{
+            // A name already among the new columns, or already among the extras, is never added
+            // twice; otherwise the friendly name and its property name are appended together so
+            // their indexes match.
+            if(!export.NewFriendlyNames.Contains(export.ExtraFriendlyName))
+            {
+                //If the column is already in the new names we don't need to do anything
+                //if not then check to see if it's in one of the extra names and don't do anything
+                //if it isn't then add it to the extra names
+                if (export.ExtraFriendlyNames.Contains(export.ExtraFriendlyName))
+                    return;
+                export.ExtraFriendlyNames.Add(export.ExtraFriendlyName);             
+                export.ExtraPropertyNames.Add(mapper.FriendlyNameToPropertyName(export.ExtraFriendlyName));
+            }   
+		}
+
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult ChangeExporterConfig(int id)
+        {
+	        var export = _exportService.GetExportById(id);
+	        if (null == export)
+	        {
+		        return PartialView("_BadExportModal");
+	        }
+
+	        var exporter = _exportService.LoadExportFromModel(export);
+            if (exporter == null)
+                return Content("Error: No exporter found for saved export ID " + id);
+
+            return View("ChangeExporter/EditExporter", ToViewModel(exporter));
+        }
+
+        /// <summary>
+        /// POST: /JobExport/ChangeExporterConfig
+        /// </summary>
+        /// <remarks>
+        /// This doesn't allow the destination type to be changed because it's performed inline
+        /// in the destination editor partial view.
+        /// </remarks>
+        [HttpPost]
+        [ValidateAntiForgeryToken, AjaxOnly]
+        public ActionResult ChangeExporterConfig(EditExportViewModel toUpdate, 
+			PAJobExporterType exporterType, PAExportDestinationType destinationType, bool confirmedSchedulableChange = false)
+		{
+			string previousName;
+			// The delete of the old export and the save of its replacement share this scope;
+			// returning early without Complete discards both.
+			using (var scope = new TransactionScope())
+			{
+				var exportToUpdate = _exportService.LoadExportFromModel(toUpdate.ExportId);
+				if (exportToUpdate == null)
+					return ConstructResult(AjaxResult.Failure(new InvalidDataException("The export you are updating does not exist.")));
+                
+				var previousExportType = exportToUpdate.Type;
+				previousName = exportToUpdate.Name;
+
+				// An unconfirmed change of schedulable type returns Success without saving
+				// anything, so the client can ask for confirmation and post again with
+				// confirmedSchedulableChange set.
+				if (confirmedSchedulableChange == false && exportToUpdate.SchedulableType != (PAJobExporterSchedulableType)toUpdate.SchedulableType)
+				{
+					return ConstructResult(AjaxResult.Success);
+				}
+
+				//If the exporter type changes on the form then we need to
+				//load the new editor into its own view
+				if (exporterType != previousExportType || destinationType != exportToUpdate.DestinationType)
+				{
+					//1. Copy the name and description over - this is applicable in all cases.
+					var newExporter = _exportService.ExportEditorFactory.CreateEditor(exporterType);
+					newExporter.DestinationType = destinationType;
+					newExporter.Description = exportToUpdate.Description;
+					newExporter.Name = exportToUpdate.Name;
+					// The replacement keeps the old ID, name, description and next run time so the
+					// export stays the same record from the user's view.
+					newExporter.ID = exportToUpdate.ID;
+				    newExporter.SchedulableType = (PAJobExporterSchedulableType)toUpdate.SchedulableType;
+					newExporter.NextRunTime = exportToUpdate.NextRunTime;
+				    // A replaced exporter always starts in Basic format, whatever format the old
+				    // one had.
+				    newExporter.ExportFormatType = PAJobExportExportFormatType.Basic;
+
+					//2. If the underlying editor type has changed, create a new one
+					if (exporterType != previousExportType)
+					{
+						//3. Keep their filter settings when the exporter changes if the columns are compatible
+						newExporter.ExportColumns.CopyLists(exportToUpdate.ExportColumns);
+						// Copied columns are kept only when the configurations are compatible;
+						// otherwise the type's defaults replace the selection, but only if any
+						// exist.
+						if (!newExporter.ExportConfiguration.IsCompatibleWith(exportToUpdate.ExportConfiguration))
+						{
+							//default columns for new export type
+							var defaultColumns = _exportService.GetDefaultExportColumns(exporterType);
+							if (defaultColumns.Count > 0)
+							{
+								newExporter.ExportColumns.SelectedColumns.CopyFrom(defaultColumns);
+							}
+						}
+
+                        // The old export is deleted only when the exporter type changes; a
+                        // destination-only change reuses the same ID and is overwritten by the
+                        // save below.
+                        _exportService.Delete(exportToUpdate);
+                    }   
+					exportToUpdate = newExporter;
+				}
+
+				// Copy over all of the values from the view model object, so the user can
+				//  change values on the form and not have them lost when the power field 
+				//  changes.
+				toUpdate.CopyOntoExportEditor(exportToUpdate);
+				
+				//And save to complete the transaction
+				exportToUpdate.Save();
+				scope.Complete();
+			}
+
+		    return ConstructResult(AjaxResult.Success);
+		}
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult ChangeExporterFilter(int id)
+        {
+	        var export = _exportService.GetExportById(id);
+	        if (null == export)
+	        {
+		        return PartialView("_BadExportModal");
+	        }
+
+	        var exporter = _exportService.LoadExportFromModel(export);
+            if (exporter == null)
+                return Content("Error: No exporter found for saved export ID " + id);
+
+            return View("ChangeFilter/EditFilter", ToViewModel(exporter));
+        }
+
+        /// <summary>
+        /// POST: /JobExport/ChangeExporterFilter
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken, AjaxOnly]
+        public ActionResult ChangeExporterFilter(int exportId, JobSearchCriteriaViewModel model)
+		{
+			using (var scope = new TransactionScope())
+			{
+			    
+				var exportToUpdate = _exportService.LoadExportFromModel(exportId);
+				// A null model and a missing export give the same failure, before any field is
+				// touched.
+				if (model == null || exportToUpdate == null)
+					return ConstructResult(AjaxResult.Failure(new ArgumentNullException("The export you are updating does not exist.")));
+				
+                exportToUpdate.UseCriteria = model.UseCriteria;
+			    exportToUpdate.ApplicationScope = model.ApplicationScope;
+				exportToUpdate.AdvancedSearchCriteria = model.AdvancedSearchXml;
+				exportToUpdate.BasicSearchCriteria = model.BasicSearchXml;
+				// The XML criteria fields are set first, then the structured criteria are
+				// refreshed from the same model.
+				exportToUpdate.Criteria.UpdateCriteria(model);
+
+				//And save to complete the transaction
+				exportToUpdate.Save();
+				scope.Complete();
+			}
+
+			return ConstructResult(ViewActionResult.Success);
+		}
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult CreateExport(JobSearchCriteriaViewModel searchViewModel = null, int jobDataViewId = 0)
+		{
+		    // Without posted search criteria, a fresh criteria model is built for the current user
+		    // with date-range filtering on.
+		    if (searchViewModel == null)
+		    {
+		        searchViewModel = new JobSearchCriteriaViewModel(CurrentUser);
+                searchViewModel.PopulateListData(_printerService, _groupService, _customFieldService, _dataViewService,  _companyService,
+                    DisplayedLicenseFeatures);
+                searchViewModel.UseDateRange = true;
+		    }
+			// Copy the selection view model to the export view model.  We need
+			//  an export model so that the export editor can be used to replace
+			//  export-specific data.
+			var exportViewModel = new CreateExportViewModel(searchViewModel);
+			
+            if (0 < searchViewModel.DataViewId)
+                exportViewModel.StartPage = "DataViews";       
+            if (0 < jobDataViewId)
+                exportViewModel.JobDataViewId = jobDataViewId;
+            else
+                exportViewModel.JobDataViewId = _dataViewService.GetDefaultJobDataView().ID;  //default to the normal QuasatoCollect view 
+            exportViewModel.ApplicationScope = CurrentLogin.ApplicationScope;
+
+			return View("Create", exportViewModel);
+		}
+
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		public ActionResult CreateExport(CreateExportViewModel viewModel,
+		    PAJobExporterType exporterType, PAExportDestinationType destinationType)
+		{
+			using (var scope = new TransactionScope())
+			{
+				var dataView = _dataViewService.RetrieveJobDataViewById(viewModel.JobDataViewId);
+				// A missing data view returns a message with a Success result, so nothing is
+				// created and the scope is left uncompleted.
+				if (null == dataView)
+				{
+				    return ConstructResult(
+				        MvcApplication.StateMessages.Create(ControllerExtensions.AppMessage_Export_NoDataViewSpecified),
+				        AjaxResult.Success);
+				}
+
+				//Get the export based on the type selected
+				//Add to result
+				var newExport = _exportService.CreateExporter(exporterType, dataView.MasterView.ID);
+				newExport.DestinationType = destinationType;
+                var defaultColumns = _exportService.GetDefaultExportColumns(exporterType);
+				if (defaultColumns.Count > 0)
+				{
+					// Default columns for the type are copied only when there are any; otherwise
+					// the selection stays as the new exporter built it.
+					newExport.ExportColumns.SelectedColumns.CopyFrom(defaultColumns);
+				}
+			    newExport.ExportFormatType = PAJobExportExportFormatType.Basic;
+
+				// Copy the name, description, and search criteria from the view model to 
+				//  the new export editor.  This lets the user change data in the 
+				//  selection form and have it saved even when an export-specific portion
+				//  of the creation form is submitted.
+				viewModel.CopyOntoExportEditor(newExport);
+
+				//And save to complete the transaction
+				newExport.Save();
+				scope.Complete();
+			}
+
+			// Redirect to the home page to show the user their newly-created export
+			TempData["StartPage"] = "Exports";
+			return ConstructResult(MvcApplication.ActionMessages.Create("CreateExport"), AjaxResult.Success);			
+		}
+
+		[HttpPost]
+		[AjaxOnly]
+		[ValidateAntiForgeryToken]
+		public ActionResult Delete(int id)
+		{
+			try
+			{
+				// An export still referenced elsewhere raises a foreign key violation, which is
+				// returned as a failure message instead of an exception.
+				_exportService.Delete(id);
+				return ConstructResult(ViewActionResult.Success);
+			}
+			catch (ForeignKeyViolationException)
+			{
+				return ConstructResult(ViewActionResult.Failure, 
+					MvcApplication.StateMessages.Create(ForeignKeyViolationMessage()));
+			}
+		}
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult DestinationConfig(PAExportDestinationType destinationType)
+		{
+			var exporter = _exportService.ExportEditorFactory.CreateEditor(destinationType);
+			exporter.DestinationType = destinationType;
+			var view = View("_DestinationDetails", ToViewModel(exporter));
+			return view;
+		}
+
+		[HttpGet]
+		public ActionResult EditExport(int id)
+		{
+			ViewData["ExportId"] = id;
+			return View();
+		}
+
+        [HttpGet]
+        public ActionResult EditJobAccountingExport()
+        {
+            return View();
+        }
+
+		[HttpGet]
+		[AjaxOrChildActionOnly]
+		public ActionResult ExporterConfig(PAJobExporterType exporterType)
+		{
+			var exporter = _exportService.ExportEditorFactory.CreateEditor(exporterType);
+			return View(ToViewModel(exporter));
+		}
+
+        [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ExportStart(int exportId, bool redirect = false)
+		{
+			
+			// A running export is not started again; the current status is returned.
+			if (_exportService.GetTaskStatusOfExport(exportId).TaskState == PATaskState.Running)
+			{
+				var model1 = ExportStatus(exportId);
+				return model1;
+			}
+
+			var task = _exportService.StartTask(exportId);
+		    // A null task means no run was started, so the stored status is shown instead.
+		    if (task == null)
+		    {
+		        var model2 = ExportStatus(exportId);
+		        return model2;
+		    }
+
+		    var model = PartialView("Status", task.Status);
+		    return model;
+		}
+
+        [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ExportStatus(int exportId)
+        {
+            var taskStatus = _exportService.GetTaskStatusOfExport(exportId);
+            var export = _exportService.GetExportById(exportId);
+
+            // For a real (non-Placeholder) export, a missing status or a true result from
+            // UpdateStatusOfTask shows the bad-export modal instead of the status.
+            if (null != export && 
+                export.ExportFormatType != PAJobExportExportFormatType.Placeholder && 
+                (export.Status == null || UpdateStatusOfTask(export)))
+            {
+                return PartialView("_BadExportModal");
+            }
+            
+            return PartialView("Status", taskStatus);
+        }
+    
+        [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
+		[HttpGet]
+		public ActionResult ExportStop(int exportId, int taskStatusId)
+		{
+			_exportService.StopTask(taskStatusId);
+		    var status = ExportStatus(exportId);
+            return status;
+		}
+		
+	    [HttpGet]
+		public ActionResult Index()
+		{
+			return View();
+		}
+
+        [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
+		public ActionResult JobAccountingRunList()
+		{
+			var runList = _accountingRunService.GetRunList();
+			return PartialView("_JobAccountingRunList", runList);
+		}
+
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult RemoveColumn(int exportId, string columnName)
+        {
+			var export = _exportService.GetExportById(exportId);
+            if (null == export || export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
+                return ConstructResult(PartialView("ExportColumns/End"), AjaxResult.Success);
+
+            var exporter = _exportService.LoadExportFromModel(export);
+			if (null == exporter)
+				return ConstructResult(PartialView("ExportColumns/End"), new AjaxResult(
+					new InvalidOperationException("No active exporter found with the given ID.")));
+
+			exporter.ExportColumns.RemoveByName(columnName);
+
+            var viewModel = ToViewModel(exporter);
+            FilterExtraColumns(viewModel);
+
+            exporter.Save();
+
+            return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
+		}
+
+        [HttpPost]
+        [ValidateAntiForgeryToken, AjaxOnly]
+        public ActionResult RevertAccountingRun(int jobAccountingRunId)
+        {
+            _accountingRunService.RevertRun(jobAccountingRunId);
+
+			return ConstructResult(MvcApplication.ActionMessages.Create(MessageNames.Analyze.AccountingRunReverted), AjaxResult.Success);
+        }
+
+		[HttpPost]
+		[ValidateAntiForgeryToken, AjaxOnly]
+		public ActionResult UpdateExportGeneralSettingsInline(int id, string name, string value)
+		{
+			// Invalid input returns the model-state errors before any data is loaded.
+			if (!ModelState.IsValid)
+				return UpdateExportGeneralSettingsError();
+
+			using (var scope = new TransactionScope())
+			{
+				var exportToUpdate = _exportService.LoadExportFromModel(id);
+				if (exportToUpdate == null)
+					return UpdateExportGeneralSettingsError();
+
+				// Only "Name" and "Description" change anything; any other name still saves the
+				// export unchanged.
+				switch (name)
+				{
+					case "Name":
+						exportToUpdate.Name = value;
+						break;
+					case "Description":
+						exportToUpdate.Description = value;
+						break;
+				}
+				exportToUpdate.Save();
+				scope.Complete();
+			}
+
+			return ConstructResult(ViewActionResult.Success);
+		}
+
+        [HttpPost]
+        [ValidateAntiForgeryToken, AjaxOnly]
+        public ActionResult UpdateExportFormatSettingsInline(int id, string name, string value)
+        {
+            using (var scope = new TransactionScope())
+            {
+                var exportToUpdate = _exportService.LoadExportFromModel(id);
+	            // Enum.Parse accepts the enum member name or its numeric value as text and throws
+	            // for anything else, which leaves the scope uncompleted.
+	            exportToUpdate.ExportFormatType = (PAJobExportExportFormatType)Enum.Parse(typeof(PAJobExportExportFormatType), value);
+				exportToUpdate.Save();
+				scope.Complete();
+            }
+
+            var toReturn = ConstructResult(ViewActionResult.Success);
+            //Let the user know they may want to edit the columns again. The form may also be open
+            //so it needs to be refreshed
+            toReturn.RefreshTargets.Add(JobExportRefreshTargets.ExportListItem(id));
+            // The column form is refreshed too, since it may be open and a format change can
+            // affect the columns.
+            toReturn.RefreshTargets.Add(JobExportRefreshTargets.EditExportColumnsForm(id));
+
+            return toReturn;
+        }
+
+		#endregion
+
+		#region Private Helper Methods
+        private AjaxResult UpdateExportGeneralSettingsError()
+        {
+            return ConstructResult(
+                    ViewActionResult.Failure,
+                    MvcApplication.InputErrors.CreateFromModel(ModelState));
+        }
+		
+		private AjaxResult ConstructChangeColumnResult(int exportId, string headerString)
+		{
+			var export = _exportService.GetExportById(exportId);
+            // A Placeholder export returns an empty result without loading an exporter.
+            if (export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
+                return new AjaxResult();
+
+			var exporter = _exportService.LoadExportFromModel(export);
+			var viewModel = ToViewModel(exporter);
+			viewModel.NewHeaderString = headerString;
+			return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
+		}
+
+		private EditExportViewModel ToViewModel(BaseJobExporter exporter)
+		{
+			// Every edit view model also carries the full company list.
+			return new EditExportViewModel(exporter, _exportService, CurrentUser)
+			{
+                CompanyList = _companyService.GetList()
+			};
+		}
+
+        /// <summary>
+        /// Explicitly removed invalid columns
+        /// </summary>
+	    private bool SelectExportColumn(JobExportColumnViewModel c)
+			{
+				// The default sorting column is always kept, before the internal-column checks
+				// run.
+				if (JobExportColumn.DefaultSorting.ColumnName.Equals(c.ColumnName))
+			        return true;
+	        var toReturn = true;
+            // Both internal column names are excluded from selection.
+            toReturn &= !JobColumnService.InternalColumnName.Equals(c.ColumnName);
+            toReturn &= !JobColumnService.InternalColumnName2.Equals(c.ColumnName);            
+	        
+            return toReturn;
+		}
+
+	    #endregion
+	}
+}

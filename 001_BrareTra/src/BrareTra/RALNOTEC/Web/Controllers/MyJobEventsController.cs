@@ -1,0 +1,52 @@
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.Web.Infrastructure;
+using System.Web.Mvc;
+
+namespace BrareTra.RALNOTEC.Web.Controllers {
+    /// <summary>
+    /// Every action here requires the Suite license feature; unlicensed users cannot reach Index or
+    /// JobEventList.
+    /// </summary>
+    [AuthorizeQUASATOSecurity(RequireFeature = PALicenseFeatures.Suite)]
+    public class MyJobEventsController : BaseController {
+
+        #region FIELDS
+
+        private IJobService _jobService;
+
+        #endregion
+
+        #region CONSTRUCTOR
+
+        public MyJobEventsController(IJobService jobService) {
+            _jobService = jobService;
+        }
+
+        #endregion
+
+        #region PUBLIC
+
+        public ActionResult Index() {
+            JobsViewModel viewModel = new JobsViewModel(HttpContext);
+
+            return View(viewModel);
+        }
+
+        /// <summary>
+        /// Reachable only by Ajax or as a child action, so it renders just the event list fragment.
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        public ActionResult JobEventList(PagingInfo pagingInfo) {
+            // JobEventList always searches with a fresh, empty criteria object, so only the paging
+            // values sent by the caller change which events appear.
+            _JobListViewModel viewModel = _JobListViewModel.CreateAsync(_jobService, new JobSearchCriteriaViewModel(), pagingInfo).Result;
+            return View(viewModel);
+        }
+
+        #endregion
+
+    }
+
+}

@@ -1,0 +1,446 @@
+using AutoMapper;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile;
+using BrareTra.Web.Infrastructure;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Web.Mvc;
+using Newtonsoft.Json;
+using NLog;
+
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+    // This controller deals with profiles
+
+    [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManagePrinters)]
+    public class PrinterProfileController : BasicRulesController
+    {
+        private readonly IPrintProfileService _printProfileService;
+        private static readonly Logger Log = LogManager.GetLogger(nameof(PrinterProfileController));
+
+        // GET: PrinterProfile
+        [HttpGet]
+        public ActionResult Index()
+        {
+            ViewBag.EitherError = null;
+            return View("List");
+        }
+
+        #region List Views
+        // Partial View that lists the profiles
+        [AjaxOrChildActionOnly]
+        public ActionResult PrinterProfileList(PagingInfo pagingInfo)
+        {
+            ViewBag.CanManage = AssignedPolicies.Contains(PAPolicies.CanManagePrinters);
+            ViewBag.Bookmark = EncodeBookmark(PAPolicies.CanManagePrinters, Request.RawUrl);
+            List<ProfileListItemViewModel> rd = GetProfileList();
+            var items = GetSortedList(pagingInfo, rd);
+
+            pagingInfo.TotalItems = rd.Count;
+            ProfileListViewModel vm = new ProfileListViewModel
+            {
+                PagingInfo = pagingInfo,
+                ProfileList = items
+            };
+            return PartialView("_PrinterProfileList", vm);
+        }
+
+        // This method updates the default profile for the organization
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdateDefaultProfile(int value)
+        {
+            new BaseService().DoExecute(u =>
+            {
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManageOrgs.");
+
+                u.DefaultProfileId = value;
+                u.SaveChanges();
+            });
+
+            return null;
+        }
+        #endregion
+
+        // Standard Edit Form GET
+        [HttpGet]
+        public ActionResult Edit(int id = 0)
+        {
+            ViewBag.EditorId = GetEditorId(id);
+            return View("Edit", CreateViewModel(id));
+        }
+
+        //For processing Ajax Inline Edits
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdateInline(int id, string name, string value)
+        {
+            new BaseService().DoExecute(u =>
+            {
+                var profile = u.Profiles.Single(p => p.ProfileId == id);
+
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManageProfiles.");
+
+                if (value == null)
+                    throw new ArgumentException("Empty value");
+
+                if (profile == null)
+                    throw new ArgumentException("PrintProfile not found");
+
+                if (profile.OrganizationId != CurrentUserIdentity.OrganizationId)
+                    throw new DenyAccessException(
+                        $"Can not modify PrintProfile outside of your organization context."
+                        );
+
+                switch (name)
+                {
+                    case "ProfileCost":
+                        profile.ProfileCost = Math.Round(Convert.ToDecimal(value), 3);
+                        if (profile.ProfileCost <= 0)
+                            ModelState.AddModelError("ProfileCost", "Itos greater than zero");
+                        break;
+                }
+
+                SetStateForUpdatedItem(profile, id);
+
+                if (ModelState.IsValid) { u.SaveChanges(); }
+                else
+                {
+                    Values errors = new Values();
+                    errors.val = name;
+                    errors.msg = ModelState.Values.Last().Errors[0].ErrorMessage;
+                    throw new InvalidOperationException(JsonConvert.SerializeObject(errors));
+                }
+
+            }, preserveAuditCurrentState: true);
+
+            return null;
+        }
+
+        //For processing batch updates
+        [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
+        public ActionResult UpdateProfileCosts(List<ProfileListItemViewModel> toUpdate)
+        {
+            List<string> updatedProfiles = new List<string>();
+            new BaseService().DoExecute(u =>
+            {
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManageProfiles.");
+                //Only need to update if the item has changed
+                toUpdate = toUpdate.Where(t => t.ProfileCost != t.DefaultProfileCost).ToList();
+                foreach (ProfileListItemViewModel model in toUpdate)
+                {
+                    var profile = u.Profiles.First(p => p.ProfileId == model.ProfileId &&
+                                  p.OrganizationId == CurrentUserIdentity.OrganizationId);
+                    profile.ProfileCost = model.ProfileCost;
+                    SetStateForUpdatedItem(profile, model.ProfileId);
+                    u.SaveChanges();
+                    updatedProfiles.Add(profile.ProfileName + " Profile Base Print Cost Set to " + profile.ProfileCost);
+                }
+
+            }, true);
+
+            return Json(updatedProfiles.Any() ? updatedProfiles : null);
+        }
+
+        #region Edit Inline
+        //CREATE
+        //View new profile form ( Industry agnostic device create modal )
+        [AjaxOrChildActionOnly, HttpGet]
+        public ActionResult Create()
+        {
+            ViewBag.HideDeviceProfile = true;
+            var model = new CreateViewModel();
+            model.HoldProtocols.Add(new SelectListItem
+            {
+                Value = "UTF8",
+                Text = "UTF8"
+            });
+            model.HoldProtocols.Add(new SelectListItem
+            {
+                Value = "Unicode",
+                Text = "Unicode",
+            });
+            model.HoldProtocols.Add(new SelectListItem
+            {
+                Value = "USASCII",
+                Text = "USASCII",
+            });
+            return PartialView("_ProfileEditModal", model);
+        }
+
+
+        //Process Edit Inline of New Profile form ( Industry agnostic device create modal )
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult Create(CreateViewModel toCreate)
+        {
+            PrintProfile newProfile;
+            new BaseService().DoExecute(u =>
+            {
+                var n = u.Profiles.Any(p => p.ProfileName == toCreate.ProfileName);
+                if (n)
+                {
+                    ModelState.AddModelError("ProfileName",
+                    string.Format("A profile with the name '{0}' already exists.", toCreate.ProfileName));
+                }
+
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManageProfiles.");
+                if (toCreate == null)
+                    throw new ArgumentException("Empty value");
+
+                if (ModelState.IsValid)
+                {
+                    newProfile = PrintProfile.Create(CurrentUserIdentity.OrganizationId,
+                       toCreate.ProfileName, u);
+                    newProfile.ProfileCost = toCreate.ProfileCost;
+                    SetStateForUpdatedItem(newProfile);
+                    u.Profiles.Add(newProfile);
+                    u.SaveChanges();
+                }
+                else
+                {
+                    var modelStateErrors = new StringBuilder();
+                    foreach (var ms in ModelState.Values)
+                    {
+                        if (ms.Errors.Any())
+                        {
+                            modelStateErrors.AppendLine("Model State Error: " + ms.Errors[0].ErrorMessage);
+                        }
+                    }
+                    throw new InvalidOperationException("Create Post failed :\r\n" + modelStateErrors);
+                }
+            });
+            return Json(new
+            {
+                success = true
+            });
+        }
+        #endregion
+
+        #region Delete
+        [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
+        public ActionResult Delete(int id)
+        {
+            new BaseService().DoExecute(u =>
+                {
+                    if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                        throw new DenyAccessException(SR.LackPolicy + " CanManagePrinters.");
+
+                    var target = u.Profiles.Where(p => p.OrganizationId == CurrentUserIdentity.OrganizationId)
+                        .Single(m => m.ProfileId == id);
+
+                    SetStateForDeletedItem(target);
+                    u.Profiles.Remove(target);
+                    u.SaveChanges();
+                });
+
+            return Json(new
+            {
+                success = true
+            });
+        }
+        #endregion
+
+        public ActionResult ProfileMembers(int profileId, string profileName = "")
+        {
+            List<BasicRulesVm> pList = new List<BasicRulesVm>();
+
+            new BaseService().DoExecute(u =>
+            {
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManagePrinters.");
+
+                var profile = u.Profiles.FirstOrDefault(p => p.ProfileId == profileId &&
+                              p.OrganizationId == CurrentUserIdentity.OrganizationId);
+
+                var emRules = u.EffectiveManageRules.Where(r => r.ProfileId == profileId)
+                    .Select(r => new { r.PrinterId }).ToList();
+                var devIds = emRules.Select(r => r.PrinterId).ToList();
+
+                ViewBag.ProfileId = profile.ProfileId;
+                ViewBag.ProfileName = profileName;
+
+                var devList = u.Devices.Where(d => devIds.Contains(d.DeviceId)).Select(d => new { d.PrinterId, d.DeviceName, d.MakeModel } ).ToList();
+                pList.AddRange(devList.Select(d => new BasicRulesVm
+                {
+                   Id = d.PrinterId,
+                   Value = d.PrinterId+"-"+d.MakeModel+"  -  "+d.DeviceName,
+                   DataOwnerType = DataOwnerType.Printer.GetHashCode()
+                }));
+            }, preserveAuditCurrentState: false);
+
+            ViewBag.BasicRulesConfig = new BasicRulesConfig
+            {
+                BasicRuleEditMode = BasicRulesType.ViewRulesOnly,
+                UseViewOnlyLabel = true,
+                GetDataAction = Url.Action("ProfileMembers"),
+                CreateAction = Url.Action("CreateProfileRule"),
+                DeleteAction = Url.Action("DeleteProfileRule"),
+                EditAction = Url.Action("SaveProfileRuleDescription"),
+                BaseRuleInstructions = "",
+                BaseRuleDescription = ""
+            };
+            return View("ProfileMembers", pList);
+        }
+
+        protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
+        {
+            var model = new BasicRulesOwner();
+            new BaseService().DoExecute(u =>
+            {
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManagePrinters.");
+
+                model = (from t in u.Profiles
+                         where t.ProfileId == id && t.OrganizationId == CurrentUserIdentity.OrganizationId
+                         select new BasicRulesOwner()
+                         {
+                             DataOwnerDescription = t.Description,
+                             PolicySection = t.ProfileName,
+                             RestrictToAssignment = false
+                         }).Single();
+
+                var policies = u.EffectiveAssignedPolicies.Where(p => p.ItemId == id && p.DataOwnerType == DataOwnerType.Profile.GetHashCode()).ToList();
+
+                model.BasicRules = (from tp in u.EffectiveManageRules
+                                    where tp.ProfileId == id
+                                    select new BasicRule
+                                    {
+                                        Id = 0,
+                                        DataOwnerType = DataOwnerType.Profile,
+                                        Value = tp.PrinterId
+                                    }).ToList();
+
+                foreach (var p in policies)
+                {
+                    var br = new BasicRule
+                    {
+                        DataOwnerType = DataOwnerType.Policy,
+                        Value = p.Policy
+                    };
+                    model.BasicRules.Add(br);
+                }
+            }, preserveAuditCurrentState: false);
+            return model;
+        }
+
+        protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
+        {
+            var result = new ValidateResult();
+            new BaseService().DoExecute(u =>
+            {
+                if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
+                    throw new DenyAccessException(SR.LackPolicy + " CanManagePrinters.");
+
+                if (!u.Profiles.Any(p => p.ProfileId == id && p.OrganizationId == CurrentUserIdentity.OrganizationId))
+                    throw new DenyAccessException(
+                        $"Can not modify PrintProfile outside of your organization context."
+                        );
+
+                u.DeleteProfileRules(updated, id, RulesIns.CanManageDevices);
+                result = u.AddProfileRules(updated, id, CurrentUserIdentity.OrganizationId, RulesIns.CanManageDevices);
+
+                u.SaveChanges();
+            }
+            ,
+            preserveAuditCurrentState: true);
+            return result;
+        }
+
+        #region Private Methods
+
+        private List<ProfileListItemViewModel> GetProfileList()
+        {
+            using (var u = new PAUnitOfWork())
+            {
+
+                var profiles = from m in u.Profiles
+                               where m.OrganizationId == CurrentUserIdentity.OrganizationId
+                                select m;
+
+
+                var defaultProfileCost =
+                      (from o in u.Organizations
+                       where o.OrganizationId == CurrentUserIdentity.OrganizationId
+                       select o.DefaultProfile.ProfileCost).FirstOrDefault();
+
+                return profiles.Select(item => new
+                ProfileListItemViewModel
+                {
+                    ProfileName = item.ProfileName,
+                    DefaultProfileCost = defaultProfileCost,
+                    ProfileCost = item.ProfileCost,
+                    Description = item.Description,
+                    ProfileId = item.ProfileId,
+                }).ToList();
+            }
+
+        }
+
+        // This method is bound to the edit action
+        private EditViewModel CreateViewModel(int id)
+        {
+            using (var u = new PAUnitOfWork())
+            {
+                var org = (from o in u.Organizations
+                           where o.OrganizationId == CurrentUserIdentity.OrganizationId
+                           select o).FirstOrDefault();
+
+                var profile = (from d in u.Profiles
+                               where d.ProfileId == id && d.OrganizationId == CurrentUserIdentity.OrganizationId
+                               select d).Single();
+                var organizationName = "";
+                            if (id == org.DefaultProfileId)
+                            {
+                                BrareTra.RALNOTEC.Models.Organization parent = u.Organizations.FirstOrDefault(o => o.OrganizationId == org.ParentOrganizationId);
+                                if(parent != null)
+                                {
+                                    organizationName = parent.Name + " - " + org.Name;
+                                }
+                                else
+                                {
+                                    organizationName = org.Name;
+                                }
+                            }
+                            else
+                            {
+                                organizationName = org.Name;
+                            }
+               
+                var result = Mapper.Map<EditViewModel>(profile);
+                result.OrgName = organizationName;
+                return result;
+            }
+        }
+
+        // Gets profiles sorted and paged
+        private static IEnumerable<ProfileListItemViewModel> GetSortedList(PagingInfo pagingInfo, List<ProfileListItemViewModel> items)
+        {
+            var skipPages = (pagingInfo.CurrentPage - 1) * pagingInfo.ItemsPerPage;
+
+            Func<ProfileListItemViewModel, string> orderBy = item => item.ProfileName;
+            int orderByValue = Convert.ToInt32(pagingInfo.SortedBy);
+            switch (orderByValue)
+            {
+                case (int)ProfileListSort.Cost:
+                    orderBy = item => item.ProfileCost + item.ProfileName;
+                    break;
+                case (int)ProfileListSort.Nameasc:
+                case (int)ProfileListSort.Namedesc:
+                default:
+                    orderBy = item => item.ProfileName;
+                    break;
+            }
+
+            return (orderByValue % 2 == 1) ?
+                items.AsQueryable().OrderBy(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage) :
+                items.AsQueryable().OrderByDescending(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage);
+        }
+        #endregion
+    }
+
+}

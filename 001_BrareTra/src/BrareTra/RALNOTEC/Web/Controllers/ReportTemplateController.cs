@@ -1,0 +1,13 @@
+using System;
+using System.Web.Mvc;
+
+namespace BrareTra.RALNOTEC.Web.Controllers
+{
+    public class ReportTemplateController : InlineUpdateController
+    {
+        public ActionResult Index()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using BrareTra.RALNOTEC.WebResources.CannedReport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.Web.Infrastructure;
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
+{
+    /// <summary>
+    /// Form model for a new composite container; only the name is always required, and both range
+    /// dates are required only when RangeType is Custom.
+    /// </summary>
+    public class CreateCompositeContainerViewModel
+    {
+        [Required(ErrorMessageResourceType = typeof(CreateCompositeContainer), ErrorMessageResourceName = "NameRequiredError")]
+        public string DocumentName
+        {
+            get;
+            set;
+        }
+
+        public PADateRangeType RangeType
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// DateTime is a non-nullable value type, so an unposted date binds as DateTime.MinValue
+        /// rather than null.
+        /// </summary>
+        [RequiredIf("RangeType", PADateRangeType.Custom, false, ErrorMessageResourceType = typeof(CreateCompositeContainer), ErrorMessageResourceName = "DateRangeStartMissingError")]
+        public DateTime CustomRangeStart
+        {
+            get;
+            set;
+        }
+
+        [RequiredIf("RangeType", PADateRangeType.Custom, false, ErrorMessageResourceType = typeof(CreateCompositeContainer), ErrorMessageResourceName = "DateRangeEndMissingError")]
+        public DateTime CustomRangeEnd
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
+{
+    /// <summary>
+    /// Form model for creating a simple container, which wraps the creation form of a single
+    /// sub-report.
+    /// </summary>
+    public class CreateSimpleContainerViewModel
+        {
+        public CreateSubReportViewModel SubReportViewModel { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels {
+	using System;
+	using System.Collections.Generic;
+	using BrareTra.RALNOTEC.Models;
+
+	public class ChangeCustomFieldViewModel {
+
+		/// <summary>
+		/// ValuesList starts empty so a field with no values can still be enumerated.
+		/// </summary>
+		public ChangeCustomFieldViewModel () {
+			ValuesList = new List<ChangeFieldValueViewModel>();
+		}
+
+		public int FieldId { get; set; }
+		public int LinkParentId { get; set; }
+		public int LinkChildId { get; set; }
+		public PACustomFieldType FieldType { get; set; }
+		public String Caption { get; set; }
+		/// <summary>
+		/// Zero means no id was copied, because the mapper skips null ids.
+		/// </summary>
+		public Int32 ParentValueId { get; set; }
+		public Int32 SelectedValueId { get; set; }
+		public String NonValidatedValue { get; set; }
+		public String Code { get; set; }
+
+		public List<ChangeFieldValueViewModel> ValuesList { get; set; }
+
+	}
+}

@@ -1,0 +1,24 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Common
+{
+    /// <summary>
+    /// Carries an owner's tracking option, pricing modifier and basic rules, plus who last changed
+    /// them and when.
+    /// </summary>
+    public class BasicRulesOwnerViewModel
+    {
+        public int OwnerId { get; set; }
+        public string SecondaryKey { get; set; }
+        public PATrackOption TrackOption { get; set; }
+        public bool AdvancedPricing { get; set; }
+        public CostModifierViewModel CostModifier { get; set; }
+        public BasicRulesViewModel BasicRules { get; set; }
+
+        /// <summary>
+        /// Audit stamp, paired with UserModified.
+        /// </summary>
+        public System.DateTime DateModified { get; set; }
+        public string UserModified { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using BrareTra.RALNOTEC.Common;
+using System.Web;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Common
+{
+    /// <summary>
+    /// Maps job column view models to and from Models.JobColumn.
+    /// </summary>
+    public class JobColumnMapper : BaseModelMapper<JobColumnViewModel, Models.JobColumn>
+    {
+    }
+}

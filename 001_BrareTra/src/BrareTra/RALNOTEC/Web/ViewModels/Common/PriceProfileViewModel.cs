@@ -1,0 +1,37 @@
+using BrareTra.Web.Infrastructure;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Common {
+    /// <summary>
+    /// Form model for a pricing profile: base per-page costs plus optional size overrides.
+    /// </summary>
+    public class PriceProfileViewModel {
+        public int OwnerId { get; set; }
+        public string SecondaryKey { get; set; }
+
+        public int PriceProfileId { get; set; }
+        
+        /// <summary>
+        /// Both unit costs share the InvalidCostError message, so a range failure does not say
+        /// which of the two costs is wrong.
+        /// </summary>
+        [Required(ErrorMessageResourceType = typeof(WebResources.BasicRulesResource), ErrorMessageResourceName = "PricingBWUnitCostError"),
+        RangeWithType(0, 99999.99, false, false, ErrorMessageResourceType = typeof(WebResources.BasicRulesResource), ErrorMessageResourceName = "InvalidCostError"),
+        UIHint("Cost")]
+        public decimal BWUnitCost { get; set; }
+
+        [Required(ErrorMessageResourceType = typeof(WebResources.BasicRulesResource), ErrorMessageResourceName = "PricingColorUnitCostError"),
+        RangeWithType(0, 99999.99, false, false, ErrorMessageResourceType = typeof(WebResources.BasicRulesResource), ErrorMessageResourceName = "InvalidCostError"),
+        UIHint("Cost")]
+        public decimal ColorUnitCost { get; set; }
+
+        public int SelectedPriceOption { get; set; }
+        public int SelectedJobType { get; set; }
+
+        /// <summary>
+        /// No validation attribute sits on this list, so it may be null or empty.
+        /// </summary>
+        public List<SizeOverrideViewModel> SizeOverrides { get; set; }
+    }
+}

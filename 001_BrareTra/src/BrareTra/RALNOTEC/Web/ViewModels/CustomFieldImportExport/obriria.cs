@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using AutoMapper;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.CustomFieldImportExport;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
+{
+	/// <summary>
+	/// One row in the import list: the field caption, source type, task id, task name and status.
+	/// </summary>
+	public class ImportListItemViewModel
+	{
+		public string FieldCaption { get; set; }
+
+		public PAImportSourceType ImportSourceType { get; set; }
+
+		public TaskStatusViewModel Status { get; set; }
+
+		public int TaskId { get; set; }
+
+		public string TaskName { get; set; }
+
+		public ImportListItemViewModel()
+		{
+		}
+	}
+
+	public class IndexViewModel
+	{
+		public IndexViewModel()
+		{
+		}
+
+		/// <summary>
+		/// The constructor does not create Imports or Exports; both lists stay null until something
+		/// assigns them.
+		/// </summary>
+		public List<ImportListItemViewModel> Imports { get; set; }
+
+		public List<ExportListItemViewModel> Exports { get; set; }
+
+		public bool HasCustomFields { get; set; }
+	}
+
+	public class PA6ValuesFileImporterViewModel : BaseCustomFieldImporterViewModel
+	{
+		/// <summary>
+		/// Always reports FromPAv6ValuesFile; this fixed value is what sets this importer apart
+		/// from other BaseCustomFieldImporterViewModel types.
+		/// </summary>
+		public override PACustomFieldImporterType ImporterType
+		{
+			get
+			{
+				return PACustomFieldImporterType.FromPAv6ValuesFile;
+			}
+		}
+
+		public PA6ValuesFileImporterViewModel()
+		{
+		}
+	}
+
+	public class ExportListItemMapper : BaseAbstractDomainModelMapper<ExportListItemViewModel, PATaskWithStatus>
+	{
+		private ICustomFieldService fieldService;
+
+		private List<CustomField> allFields;
+
+		/// <summary>
+		/// allFields defaults to null, so callers that pass only the field service leave it unset.
+		/// </summary>
+		public ExportListItemMapper(ICustomFieldService fieldService, List<CustomField> allFields = null)
+		{
+			this.fieldService = fieldService;
+			this.allFields = allFields;
+		}
+
+		public override void MapToDomain(PATaskWithStatus existingDomain, ExportListItemViewModel model)
+		{
+		}
+
+		public override void MapToModel(ExportListItemViewModel existingModel, PATaskWithStatus domainModel)
+		{
+		}
+
+		private string GetCreatedBy(BaseCustomFieldExporter cfi)
+		{
+			return cfi.TaskStatus.CreatedBy;
+		}
+	}
+
+	/// <summary>
+	/// One row in the export list: the field caption, destination type, task id, task name and
+	/// status.
+	/// </summary>
+	public class ExportListItemViewModel
+	{
+		public ExportListItemViewModel()
+		{
+		}
+
+		public string FieldCaption { get; set; }
+
+		public string TaskName { get; set; }
+
+		public int TaskId { get; set; }
+
+		public PAExportDestinationType ExportDestinationType { get; set; }
+
+		public TaskStatusViewModel Status { get; set; }
+	}
+}
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
+{
+	public class AutoUpdateSettingsMapper : BaseModelMapper<AutoUpdateSettingsViewModel, AutoUpdateSettings>
+	{
+		/// <summary>
+		/// The static constructor runs once for this type, before its first instance or static use,
+		/// so both maps are registered a single time.
+		/// </summary>
+		static AutoUpdateSettingsMapper()
+		{
+			IMappingExpression<AutoUpdateSettingsViewModel, AutoUpdateSettings> toDomain = SafeMapper.CreateMap<AutoUpdateSettingsViewModel, AutoUpdateSettings>();
+			toDomain.ForMember(dest => dest.CustomUrlPassword, opt =>
+			{
+			});
+
+			IMappingExpression<AutoUpdateSettings, AutoUpdateSettingsViewModel> toModel = SafeMapper.CreateMap<AutoUpdateSettings, AutoUpdateSettingsViewModel>();
+			toModel.ForMember(dest => dest.CustomUrlPassword, opt =>
+			{
+			});
+		}
+
+		public override void MapToDomain(AutoUpdateSettings existingDomain, AutoUpdateSettingsViewModel model)
+		{
+		}
+
+		public override void MapToModel(AutoUpdateSettingsViewModel existingModel, AutoUpdateSettings domainModel)
+		{
+		}
+
+		public AutoUpdateSettingsMapper()
+		{
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using BrareTra.RALNOTEC.WebResources.EmbeddedDevice;
+using BrareTra.Web.Infrastructure;
+using System.ComponentModel.DataAnnotations;
+using HPRegister = BrareTra.RALNOTEC.WebResources.EmbeddedDevice.HP.Register;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceHP
+{
+    /// <summary>
+    /// Same fields and validation as the HP create model, plus Unregistering.
+    /// </summary>
+    public class RegisterViewModel
+    {
+        public int DeviceId { get; set; }
+
+        [Required(ErrorMessageResourceName = "MFPIPOrHostRequired", ErrorMessageResourceType = typeof(Register))]
+        public string MFPIPOrHost { get; set; }
+
+        [Required(ErrorMessageResourceName = "MFPAdminPasswordRequired", ErrorMessageResourceType = typeof(Register))]
+        public string MFPAdminPassword { get; set; }
+
+        [Required(ErrorMessageResourceName = "HPServerIPOrHostRequired", ErrorMessageResourceType = typeof(HPRegister))]
+        public string HPServerIPOrHost { get; set; }
+
+        public bool HPUseCardReader { get; set; }
+
+        /// <summary>
+        /// Nullable so that a blank entry stays null and fails RequiredIf while the card reader is
+        /// on.
+        /// </summary>
+        [RequiredIf("HPUseCardReader", true, false, ErrorMessageResourceName = "HPCardVendorIdRequired", ErrorMessageResourceType = typeof(HPRegister))]
+        public ushort? HPCardVendorId { get; set; }
+
+        [RequiredIf("HPUseCardReader", true, false, ErrorMessageResourceName = "HPCardProductIdRequired", ErrorMessageResourceType = typeof(HPRegister))]
+        public ushort? HPCardProductId { get; set; }
+
+        /// <summary>
+        /// Defaults to true unless the posted form sets it to false.
+        /// </summary>
+        public bool Unregistering { get; set; } = true;
+    }
+}

@@ -1,0 +1,28 @@
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
+using BrareTra.RALNOTEC.Web.ViewModels.ReportingCatalog.Design.Filters;
+using System.Web;
+using System.Web.Mvc;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
+{
+	/// <summary>
+	/// Base class for export destination view model
+	/// </summary>
+	public abstract class BaseExportDestinationViewModel
+	{
+		/// <summary>
+		/// The type of destination the export is written to.
+		/// </summary>
+		public abstract PAExportDestinationType DestinationType { get; }
+
+		/// <summary>
+		/// Protected so only concrete destinations are created; each must report its own
+		/// destination type, which callers use to tell destinations apart.
+		/// </summary>
+		protected BaseExportDestinationViewModel()
+		{
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.WebResources.Validation;
+
+using BrareTra.RALNOTEC.WebResources.ImportExport;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
+{
+    /// <summary>
+    /// Settings for pulling import files from an FTP server. The URL is required. Username and
+    /// password carry no validation, so anonymous access passes validation.
+    /// </summary>
+    public class FileImportSourceFtpDownloadViewModel : BaseImportSourceViewModel
+    {
+
+        /// <summary>
+        /// Gets or sets the url.
+        /// </summary>
+        /// <value>
+        /// The url.
+        /// </value>
+        [Required(ErrorMessageResourceType = typeof(Source), ErrorMessageResourceName = "WebDowloadUrlMissingError")]
+
+        public string Url { get; set; }
+
+        /// <summary>
+        /// Gets or sets the username.
+        /// </summary>
+        /// <value>
+        /// The username.
+        /// </value>
+        public string Username { get; set; }
+
+        /// <summary>
+        /// Gets or sets the password.
+        /// </summary>
+        /// <value>
+        /// The password.
+        /// </value>
+        public EncryptedPasswordViewModel Password { get; set; }
+
+        #region IImportSourceViewModel Members
+
+        /// <summary>
+        /// Gets the type of the source.
+        /// </summary>
+        /// <value>
+        /// The type of the source.
+        /// </value>
+        public override PAImportSourceType SourceType
+        {
+            // The mapper factory resolves this model and its view from this value, so the two must
+            // match.
+            get { return PAImportSourceType.FtpDownload; }
+        }
+
+        #endregion
+    }
+}

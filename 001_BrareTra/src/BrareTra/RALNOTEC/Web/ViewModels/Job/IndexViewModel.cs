@@ -1,0 +1,60 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.Job
+{
+    using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Page model for the job list: the active search plus the searches the current user has saved.
+    /// </summary>
+    public class IndexViewModel
+    {
+        /// <summary>
+        /// A plain int, so when no view has been recorded it reads as 0 rather than null.
+        /// </summary>
+        private int lastUsedJobDataViewId;
+        private JobSearchCriteriaViewModel activeSearchCriteria;
+        private List<JobSearchCriteriaViewModel> savedJobSearchCriteriaForUser;
+        public int LastUsedJobDataViewId
+        {
+            get
+            {
+                return this.lastUsedJobDataViewId;
+            }
+
+            set
+            {
+                this.lastUsedJobDataViewId = value;
+            }
+        }
+
+        public JobSearchCriteriaViewModel ActiveSearchCriteria
+        {
+            get
+            {
+                return this.activeSearchCriteria;
+            }
+
+            set
+            {
+                this.activeSearchCriteria = value;
+            }
+        }
+
+        /// <summary>
+        /// Unset until assigned; null and an empty list are both possible and should be handled
+        /// alike by readers.
+        /// </summary>
+        public List<JobSearchCriteriaViewModel> SavedJobSearchCriteriaForUser
+        {
+            get
+            {
+                return this.savedJobSearchCriteriaForUser;
+            }
+
+            set
+            {
+                this.savedJobSearchCriteriaForUser = value;
+            }
+        }
+    }
+}

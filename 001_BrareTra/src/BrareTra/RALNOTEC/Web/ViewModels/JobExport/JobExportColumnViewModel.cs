@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.JobExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Enums;
+
+using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
+	/// <summary>
+	/// Holds the settings for one export column as edited on screen. Every field is a plain get/set
+	/// with no checks, so width, padding and justification values arrive unvalidated.
+	/// </summary>
+	public class JobExportColumnViewModel {
+		private PAJobExportOutputType _ReportType;
+		public PAJobExportOutputType ReportType
+		{
+			get { return _ReportType; }
+			set { _ReportType = value; } 
+		}
+
+		/// <summary>
+		/// Starts true, so a new column is treated as part of a template unless the caller clears
+		/// it.
+		/// </summary>
+		private bool _ForTemplate = true;
+		public bool ForTemplate
+		{
+			get { return _ForTemplate; }
+			set { _ForTemplate = value; } 
+		}
+
+		private PAAggregationType _AggregationType;
+		public PAAggregationType AggregationType
+		{
+			get { return _AggregationType; }
+			set { _AggregationType = value; } 
+		}
+
+		/// <summary>
+		/// Null until a caller assigns it; nothing here fills it.
+		/// </summary>
+		private List<JobColumn> _AvailableColumns;
+		public List<JobColumn> AvailableColumns
+		{
+			get { return _AvailableColumns; }
+			set { _AvailableColumns = value; } 
+		}
+
+		private string _ColumnKey;
+		public string ColumnKey
+		{
+			get { return _ColumnKey; }
+			set { _ColumnKey = value; } 
+		}
+	
+		private PAColumnType _ColumnType;
+		public PAColumnType ColumnType {  
+			get { return _ColumnType; }  
+			set { _ColumnType = value; }  
+		}
+
+		private int _CustomFieldId;
+		public int CustomFieldId {  
+			get { return _CustomFieldId; }  
+			set { _CustomFieldId = value; }  
+		}
+
+		private string _DisplayName;
+		public string DisplayName {  
+			get { return _DisplayName; }  
+			set { _DisplayName = value; }  
+		}
+
+		/// <summary>
+		/// Text for a column flagged by IsDummyColumn.
+		/// </summary>
+		private string _DummyText;
+		public string DummyText {  
+			get { return _DummyText; }  
+			set { _DummyText = value; }  
+		}
+
+		private string _HeaderText;
+		public string HeaderText {  
+			get { return _HeaderText; }  
+			set { _HeaderText = value; }  
+		}
+
+		private bool _IsDummyColumn;
+		public bool IsDummyColumn {  
+			get { return _IsDummyColumn; }  
+			set { _IsDummyColumn = value; }  
+		}
+
+		private bool _IsTotalable;
+		public bool IsTotalable
+		{
+			get { return _IsTotalable; }
+			set { _IsTotalable = value; } 
+		}
+
+		private PAJustificationType _Justification;
+		public PAJustificationType Justification {  
+			get { return _Justification; }  
+			set { _Justification = value; }  
+		}
+
+		/// <summary>
+		/// Kept as a string rather than a char, so no length is enforced here.
+		/// </summary>
+		private string _Padding;
+		public string Padding {  
+			get { return _Padding; }  
+			set { _Padding = value; }  
+		}
+
+		private PAColumnAction _ColumnAction;
+		public PAColumnAction ColumnAction {  
+			get { return _ColumnAction; }  
+			set { _ColumnAction = value; }  
+		}
+
+		private int _Width;
+		public int Width {  
+			get { return _Width; }  
+			set { _Width = value; }  
+		}
+
+	}
+
+}

@@ -1,0 +1,49 @@
+using BrareTra.Common;
+using BrareTra.RALNOTEC.JobExport;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
+{
+    /// <summary>
+    /// Copies delimited-export settings between the edit form and the exporter, and calls the base
+    /// mapper after the delimited-specific fields so shared fields are handled the same way for
+    /// every exporter type.
+    /// </summary>
+    public class JobStringDelimitedFileExporterMapper : BaseJobExporterMapper<JobStringDelimitedFileExporterViewModel, JobStringDelimitedFileExporter>
+    {
+        public override void MapToDomain(JobStringDelimitedFileExporter existingDomain, JobStringDelimitedFileExporterViewModel model)
+        {
+            existingDomain.DelimiterOnRowEnd = model.DelimiterOnRowEnd;
+            existingDomain.DelimiterOnRowStart = model.DelimiterOnRowStart;
+            existingDomain.EscapeFields = model.EscapeFields;
+            existingDomain.FieldDelimiter = model.FieldDelimiter;
+            existingDomain.RowDelimiterType = model.RowDelimiterType;
+            // For Custom the typed text becomes the row delimiter; for any other type it is the
+            // Decode value of the enum member's PADecodeAttribute, so every non-custom member
+            // needs that attribute.
+            existingDomain.RowDelimiter = model.RowDelimiterType == PAJobExportRowDelimiterType.Custom
+                                              ? model.CustomRowDelimiter
+                                              : model.RowDelimiterType.GetAttribute<PADecodeAttribute>().Decode; ;
+            existingDomain.StripDuplicatedDelimiters = model.StripDuplicatedDelimiters;
+            existingDomain.WriteColumnHeaders = model.WriteColumnHeaders;
+            base.MapToDomain(existingDomain, model);
+        }
+
+        public override void MapToModel(JobStringDelimitedFileExporterViewModel existingModel, JobStringDelimitedFileExporter domainModel)
+        {
+            existingModel.DelimiterOnRowEnd = domainModel.DelimiterOnRowEnd;
+            existingModel.DelimiterOnRowStart = domainModel.DelimiterOnRowStart;
+            existingModel.EscapeFields = domainModel.EscapeFields;
+            existingModel.FieldDelimiter = domainModel.FieldDelimiter;
+            existingModel.RowDelimiterType = domainModel.RowDelimiterType;
+            // Only a Custom type shows its stored delimiter in the edit box; predefined types show
+            // an empty box, since their value comes from the enum attribute when saved.
+            existingModel.CustomRowDelimiter = domainModel.RowDelimiterType == PAJobExportRowDelimiterType.Custom
+                                                   ? domainModel.RowDelimiter
+                                                   : string.Empty;
+            existingModel.StripDuplicatedDelimiters = domainModel.StripDuplicatedDelimiters;
+            existingModel.WriteColumnHeaders = domainModel.WriteColumnHeaders;
+            base.MapToModel(existingModel, domainModel);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Enums;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
+{
+    public class JobColumnViewModel
+    {
+        /// <summary>
+        /// Holds the choices the column picker offers, separate from the chosen ColumnKey.
+        /// </summary>
+        public List<SelectListItem> AvailableColumns { get; set; }
+        public string ColumnKey { get; set; }
+        public int CustomFieldId { get; set; }
+        public string DisplayName { get; set; }
+        public string HeaderText { get; set; }
+        public PASortDirection SortDirection { get; set; }
+        public PAColumnType ColumnType { get; set; }
+        public bool ShowSubtotal { get; set; }
+        /// <summary>
+        /// CanTotal tells whether a column supports a total. TotalOn records whether the user
+        /// turned a total on for it.
+        /// </summary>
+        public bool CanTotal { get; set; }
+        public bool TotalOn { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
+{
+    /// <summary>
+    /// Carries no data.
+    /// </summary>
+    public class IndexViewModel
+    {
+    }
+}

@@ -1,0 +1,46 @@
+using BrareTra.RALNOTEC.Models;
+using System;
+using System.Collections.Generic;
+using System.Web;
+
+
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
+{
+    /// <summary>
+    /// This class is intended for Admins to get Printer list.
+    /// </summary>
+    public class IndexViewModel
+    {
+        private List<PrinterListItem> _Printers;
+        private string _SearchCriteria;
+        private ElmeNixConnectType _ConnectionType;
+
+        /// <summary>
+        /// Returns a list of logical printers that match the SearchCriteria.
+        /// </summary>
+        public List<PrinterListItem> Printers
+        {
+            get { return _Printers; }
+            set { _Printers = value; }
+        }
+
+        /// <summary>
+        /// String.Empty for all logical printers
+        /// </summary>
+        public string SearchCriteria
+        {
+            get { return _SearchCriteria; }
+            set { _SearchCriteria = value; }
+        }
+
+        /// <summary>
+        /// Holds the enum default until set.
+        /// </summary>
+        public ElmeNixConnectType ConnectionType
+        {
+            get { return _ConnectionType; }
+            set { _ConnectionType = value; }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.ComponentModel.DataAnnotations;
+using System.Web;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile
+{
+  public class ProfileListItemViewModel
+  {
+    public int PrintProfileId { get; set; }
+
+    public string ProfileName { get; set; }
+
+    public string Pricing { get; set; }
+
+    public PATrackOption TrackOption { get; set; }
+
+    /// <summary>
+    /// The "Cost" hint makes MVC render this with the Cost display/editor template rather than the
+    /// default decimal one.
+    /// </summary>
+    [UIHint("Cost")]
+    public decimal BWCost { get; set; }
+
+    [UIHint("Cost")]
+    public decimal ColorCost { get; set; }
+
+    public bool IsDefault { get; set; }
+  }
+}

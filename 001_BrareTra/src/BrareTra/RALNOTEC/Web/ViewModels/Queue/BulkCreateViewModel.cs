@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.ClientServices;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Queues.BulkActions;
+using BrareTra.RALNOTEC.Web.ViewModels.Queue;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
+{
+    /// <summary>
+    /// Form model for creating queues in bulk from one print server; the two list properties feed
+    /// the drop-downs for the matching Id fields.
+    /// </summary>
+    public class BulkCreateViewModel
+    {
+        public int QueueServerId { get; set; }
+        /// <summary>
+        /// Held as an int rather than a bool, so the posted form value must be numeric.
+        /// </summary>
+        public int AddEntireServer { get; set; }
+        public bool RegisterRemotePrintService { get; set; }
+        public bool ShowRemotePrint { get; set; }
+        public PAQueueType QueueType { get; set; }
+        public bool ShowGoogle { get; set; }
+        public bool RegisterGoogle { get; set; }
+        public int CompatibilityGroupId { get; set; }
+        public List<SelectListItem> CompatibilityGroupList { get; set; }
+        public int LoadBalanceGroupId { get; set; }
+        public List<SelectListItem> LoadBalanceGroupList { get; set; }
+    }
+}

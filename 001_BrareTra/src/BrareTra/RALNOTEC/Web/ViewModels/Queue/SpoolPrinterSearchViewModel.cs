@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
+{
+    /// <summary>
+    /// Search form for spooler printers; ServerList feeds the server drop-down behind
+    /// QueueServerId.
+    /// </summary>
+    public class SpoolPrinterSearchViewModel
+    {
+        public int QueueServerId
+        {
+            get;
+            set;
+        }
+
+        public string SearchFor
+        {
+            get;
+            set;
+        }
+
+        public bool SharedOnly
+        {
+            get;
+            set;
+        }
+
+        public List<SelectListItem> ServerList
+        {
+            get;
+            set;
+        }
+    }
+}

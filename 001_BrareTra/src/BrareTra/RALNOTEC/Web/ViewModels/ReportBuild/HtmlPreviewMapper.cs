@@ -1,0 +1,34 @@
+using BrareTra.RALNOTEC.Binder;
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
+{
+    public class HtmlPreviewMapper: BaseModelMapper<HtmlPreviewModel, Models.ReportBuild>
+    {
+        public override void MapToDomain(Models.ReportBuild existingDomain, HtmlPreviewModel model)
+        {
+
+        }
+
+        public override void MapToModel(HtmlPreviewModel existingModel, Models.ReportBuild domainModel)
+        {
+           
+        }
+    }
+    /// <summary>
+    /// One page of a built report's HTML preview, with the page count, which a view needs to offer
+    /// paging.
+    /// </summary>
+    public class HtmlPreviewModel
+    {
+        public int ReportBuildId { get; set; }
+        public string Name { get; set; }
+        public int PageCount { get; set; }
+        public int CurrentPage { get; set; }
+        /// <summary>
+        /// Holds the HTML of CurrentPage only, not of the whole report.
+        /// </summary>
+        public string PageContent { get; set; }
+    }
+}

@@ -1,0 +1,107 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.Web.Mvc;
+
+    using Newtonsoft.Json;
+
+    using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Rules;
+    using BrareTra.RALNOTEC.WebResources.Rule;
+    using BrareTra.Web.Infrastructure;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Class RuleConditionViewModel.
+    /// </summary>
+    public class RuleConditionViewModel
+    {
+        public int CustomRuleConditionId { get; set; }
+
+        public int CustomRuleId { get; set; }
+
+        public NorlaRiaOperatorType Operator { get; set; }
+
+        public PAJobProcessingStage EarliestRuleStage { get; set; }
+
+        public string ConditionName { get; set; }
+
+        /// <summary>
+        /// Gets or sets the list of valid operators for this condition type.
+        /// </summary>
+        /// <value>The valid operators.</value>
+        public IEnumerable<SelectListItem> ValidOperators { get; set; }
+        /// <summary>
+        /// Gets or sets the type of the condition.
+        /// </summary>
+        /// <value>The type of the condition.</value>
+        public NorlaRiaConditionType ConditionType { get; set; }
+
+        /// <summary>
+        /// DayOne and DayTwo are non-nullable enums. Default binding gives DayOfWeek.Sunday when no
+        /// value is posted.
+        /// </summary>
+        public DayOfWeek DayOne { get; set; }
+
+        public DayOfWeek DayTwo { get; set; }
+
+        /// <summary>
+        /// TimeOne and TimeTwo are DateTime values with no validation attribute, so an unset field
+        /// binds to DateTime.MinValue rather than failing.
+        /// </summary>
+        public DateTime TimeOne { get; set; }
+
+        public DateTime TimeTwo { get; set; }
+
+        public PATransactionFrom TransactionFrom { get; set; }
+
+        public PAJobType JobType { get; set; }
+
+        public string StringToMatch { get; set; }
+
+        /// <summary>
+        /// The bounds run from 0 to 99999.99, so negative amounts are rejected. The unset default
+        /// of 0 is inside the range and passes.
+        /// </summary>
+        [UIHint("Cost")]
+        [RangeWithType(0, 99999.99, ErrorMessageResourceName = "ConditionDecimalValueRangeError", ErrorMessageResourceType = typeof(Edit))]
+        public decimal DecimalValueOne { get; set; }
+
+        /// <summary>
+        /// This uses the same bounds and error resource as DecimalValueOne. No attribute here
+        /// requires DecimalValueTwo to be at least DecimalValueOne.
+        /// </summary>
+        [UIHint("Cost")]
+        [RangeWithType(0, 99999.99, ErrorMessageResourceName = "ConditionDecimalValueRangeError", ErrorMessageResourceType = typeof(Edit))]
+        public decimal DecimalValueTwo { get; set; }
+        /// <summary>
+        /// Gets or sets the integer value one.
+        /// </summary>
+        /// <value>The integer value one.</value>
+        [Range(0, 99999, ErrorMessageResourceName = "ConditionIntegerValueRangeError", ErrorMessageResourceType = typeof(Edit))]
+        public int IntegerValueOne { get; set; }
+        /// <summary>
+        /// Gets or sets the integer value two.
+        /// </summary>
+        /// <value>The integer value two.</value>
+        [Range(0, 99999, ErrorMessageResourceName = "ConditionIntegerValueRangeError", ErrorMessageResourceType = typeof(Edit))]
+        public int IntegerValueTwo { get; set; }
+
+        public int ReferencedObjectId { get; set; }
+
+        public string ReferencedObjectString { get; set; }
+
+        /// <summary>
+        /// Gets or sets the drop down list items.
+        /// </summary>
+        /// <value>The drop down list.</value>
+        public List<SelectListItem> DropDownList { get; set; }
+
+        /// <summary>
+        /// Gets or sets the text that describes the current condition.
+        /// </summary>
+        /// <value>The condition display text.</value>
+        public string ConditionDisplayText { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
+{
+    using System.Collections.Generic;
+    using System.ComponentModel.DataAnnotations;
+    using System.Web.Mvc;
+
+    using BrareTra.RALNOTEC.WebResources.Rule;
+
+    public class RuleViewModel
+    {
+        public int CustomRuleId { get; set; }
+
+        /// <summary>
+        /// The name is the only required field; its error text comes from the Edit resources, so
+        /// change the message there.
+        /// </summary>
+        [Required(ErrorMessageResourceName = "RuleNameError", ErrorMessageResourceType = typeof(Edit))]
+        public string Name { get; set; }
+
+        public bool Enabled { get; set; }
+
+        public bool StopProcessing { get; set; }
+
+        /// <summary>
+        /// Choices for RuleOrder; the posted value is bound to RuleOrder, not read back from this
+        /// list.
+        /// </summary>
+        public List<SelectListItem> RuleOrderOptions { get; set; }
+
+        public int RuleOrder { get; set; }
+
+        public int RuleType { get; set; }
+
+        public List<RuleActionViewModel> Actions { get; set; }
+
+        public List<RuleConditionViewModel> Conditions { get; set; }
+
+        public bool IsCompletedRule { get; set; }
+    }
+}

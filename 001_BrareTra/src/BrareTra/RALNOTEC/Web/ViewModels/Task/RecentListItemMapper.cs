@@ -1,0 +1,32 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.Task
+{
+    using BrareTra.RALNOTEC.Common;
+    using BrareTra.RALNOTEC.Models;
+
+    public class RecentListItemMapper : BaseModelMapper<RecentListItemViewModel, PATaskStatus>
+    {
+        public override void MapToModel(RecentListItemViewModel existingModel, PATaskStatus domainModel)
+        {
+            existingModel.InitiatorId = domainModel.InitiatorId;
+            existingModel.InitiatorType = domainModel.InitiatorType;
+            // EndTimeStamp and State must both have values, because .Value throws
+            // InvalidOperationException on null. Only finished statuses fit this mapper.
+            existingModel.EndTimeStamp = domainModel.EndTimeStamp.Value;
+            existingModel.Name = domainModel.Name;
+            existingModel.State = domainModel.State.Value;
+            existingModel.TaskId = domainModel.TaskId;
+            existingModel.TaskStatusId = domainModel.Id;
+            existingModel.InitiatorName = domainModel.InitiatorName;
+            // Only Output and Report payloads offer a download. Any other payload type gives
+            // false.
+            existingModel.HasDownload = (domainModel.PayloadType == PATaskStatusPayloadType.Output || domainModel.PayloadType == PATaskStatusPayloadType.Report);
+        }
+
+        /// <summary>
+        /// Mapping runs one way only, and the domain status is left untouched.
+        /// </summary>
+        public override void MapToDomain(PATaskStatus existingDomain, RecentListItemViewModel model)
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace BrareTra.RALNOTEC.Web.ViewModels.Task
+{
+    using System;
+    using BrareTra.RALNOTEC.Models;
+
+    public class RecentListItemViewModel
+    {
+        public int? InitiatorId { get; set; }
+
+        public string InitiatorName { get; set; }
+
+        public PATaskInitiatorType InitiatorType { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Not nullable, unlike the domain value. The mapper fills it from EndTimeStamp.Value.
+        /// </summary>
+        public DateTime EndTimeStamp { get; set; }
+
+        public PATaskState State { get; set; }
+
+        public int? TaskId { get; set; }
+
+        public int TaskStatusId { get; set; }
+
+        /// <summary>
+        /// Set by the mapper: true only for Output or Report payloads.
+        /// </summary>
+        public bool HasDownload { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel.DataAnnotations;
+using BrareTra.RALNOTEC.UserImportExport;
+using BrareTra.RALNOTEC.WebResources.UserImportExport;
+using BrareTra.RALNOTEC.WebResources.ImportExport;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
+{
+    /// <summary>
+    /// Edit form for an export task. Beyond the create form's fields, it carries the scheduling,
+    /// confirmation and email notification flags.
+    /// </summary>
+    public class EditExportViewModel
+    {
+        public int TaskId { get; set; }
+
+        [Required(ErrorMessageResourceName = "NameRequired", ErrorMessageResourceType = typeof(WebResources.ImportExport.Common))]
+        public string Name { get; set; }
+
+        public PAUserExporterTypes ExporterType { get; set; }
+        public BaseUserExporterViewModel ExporterViewModel { get; set; }
+
+        public bool IsSchedulable { get; set; }
+        public bool ConfirmationRequired { get; set; }
+        public bool SendEmailNotification { get; set; }
+    }
+}

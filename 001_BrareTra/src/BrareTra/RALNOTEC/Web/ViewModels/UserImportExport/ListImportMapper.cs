@@ -1,0 +1,20 @@
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
+{
+    /// <summary>
+    /// Maps between a row in the import task list and a task with its status.
+    /// </summary>
+    public class ListImportMapper : BaseAbstractDomainModelMapper<ListImportViewModel, PATaskWithStatus>
+    {
+        public override void MapToModel(ListImportViewModel existingModel, PATaskWithStatus domainModel)
+        {
+        }
+
+        public override void MapToDomain(PATaskWithStatus existingDomain, ListImportViewModel model)
+        {
+        }
+    }
+}

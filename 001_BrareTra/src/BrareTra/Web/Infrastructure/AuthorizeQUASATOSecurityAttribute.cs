@@ -1,0 +1,86 @@
+namespace BrareTra.Web.Infrastructure
+{
+    using System;
+    using BrareTra.RALNOTEC.DataLayer;
+    using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Security;
+    using BrareTra.RALNOTEC.Utilities;
+    using System.Web.Mvc;
+    /// <summary>
+    /// Authorize attribute to determine access based on policies and license features
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = false, Inherited = true)]
+    public class AuthorizeQUASATOSecurityAttribute : AuthorizeAttribute
+    {
+        PAPolicies _requiredPolicy;
+        bool _anyPolicy = false;
+        PALicenseFeatures _requireFeature;
+
+        /// <summary>
+        /// Policy that is required
+        /// </summary>
+        public PAPolicies RequirePolicy
+        {
+            get { return _requiredPolicy; }
+            set { _requiredPolicy = value; }
+        }
+
+        /// <summary>
+        /// Determines if the required policy can be any of its children or exact match
+        /// </summary>
+        public bool AnyPolicy
+        {
+            get { return _anyPolicy; }
+            set { _anyPolicy = value; }
+        }
+
+        /// <summary>
+        /// License Feature that is required
+        /// </summary>
+        public PALicenseFeatures RequireFeature
+        {
+            get { return _requireFeature; }
+            set { _requireFeature = value; }
+        }
+        
+        /// <summary>
+        /// Nothing is guaranteed to be injected at this point of the MVC lifecycle.
+        /// </summary>
+        public override void OnAuthorization(AuthorizationContext filterContext)
+        {
+
+
+          
+            
+
+            if (_requireFeature != PALicenseFeatures.NA)
+            {
+                var retVal = false;
+                retVal = filterContext.HttpContext.User.License(_requireFeature);
+
+                if (!retVal)
+                {
+                    filterContext.Result = new RedirectToRouteResult("AccessDenied", null);
+                    return;
+                }
+            }
+
+            // Check for authorize attribute and no policy set
+            if (_requiredPolicy == PAPolicies.NA && AnyPolicy == false)
+            {
+                base.OnAuthorization(filterContext);
+                return;
+            }
+            // user must hold the required policy
+            if (filterContext.HttpContext.User.HasAnyPolicy(_requiredPolicy))
+            {
+                base.OnAuthorization(filterContext);
+                return;
+            }
+
+            filterContext.Result = new RedirectToRouteResult("AccessDenied", null);
+        }
+
+        private static AuthorizeQUASATOSecurityAttribute _instance;
+    }
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.DataLayer;
+
+namespace BrareTra.Web.Infrastructure
+{
+    /// <summary>
+    /// Derived controllers share the paged job lists and call the protected start and stop helpers.
+    /// </summary>
+    public abstract class BaseTaskController : InlineUpdateController
+    {
+        private readonly ISettingsRetrieveService _settingsService;
+        protected readonly IPATaskService _taskService;
+        private readonly INotifyTaskService _notifyService;
+
+        protected BaseTaskController() { }
+
+        protected BaseTaskController(IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService)
+        {
+        }
+
+        /// <summary>
+        /// The list actions take the job id plus paging info for one page.
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        public ActionResult SystemTaskActivityList(int taskId, PagingInfo pagingInfo)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        public ActionResult TaskHistoryList(int taskId, PagingInfo pagingInfo)
+        {
+            return null;
+        }
+
+        [AjaxOrChildActionOnly]
+        public ActionResult TaskScheduleList(int taskId, PagingInfo pagingInfo)
+        {
+            return null;
+        }
+
+
+        /// <summary>
+        /// Starts a job given as an object; uploads are optional and default to null.
+        /// </summary>
+        protected StartTaskResult StartTemporaryTask(PATask toStart, IEnumerable<HttpPostedFileBase> fileUploads = null)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Starts a job given by its id; uploads are optional and default to null.
+        /// </summary>
+        protected StartTaskResult StartSavedTask(int taskId, IEnumerable<HttpPostedFileBase> fileUploads = null)
+        {
+            return null;
+        }
+
+        private StartTaskResult StartTaskPreHandler(PATask toStart, IEnumerable<HttpPostedFileBase> fileUploads)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Takes the status number a start returns in StartTaskResult.TaskStatusId, not the job id.
+        /// </summary>
+        protected ValidateResult StopTask(int taskStatusId)
+        {
+            return null;
+        }
+
+        private string UploadFiles(IEnumerable<HttpPostedFileBase> fileUploads, string folder)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using BrareTra.Common.WPF;
+using System;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Threading;
+using BrareTra.RALNOTEC.ClientDeployAuditService;
+
+namespace BrareTra.RALNOTEC.ClientStatusDeploy
+{
+    public partial class RepointClientWindow : BaseWindow
+    {
+        public RepointClientWindow()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnContentRendered(EventArgs e)
+        {
+            base.OnContentRendered(e);
+            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                txtServicesUrl.Focus();
+            }));
+        }
+
+        private async void UpdateServicesUrl_Click(object sender, RoutedEventArgs e)
+        {
+            ClientDeployAuditServiceClient clientDeployAuditServiceClient = CreateServiceClient();
+            try
+            {
+                // Read on the UI thread before handing off to Task.Run, which cannot touch
+                // controls.
+                string configPath = ConfigPath;
+                string servicesUrl = txtServicesUrl.Text;
+                await Task.Run(() => clientDeployAuditServiceClient.RepointClient(configPath, servicesUrl, "", true));
+                MessageBox.Show("Updated Client Uri to: " + txtServicesUrl.Text + ", Complete!.");
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
+            finally
+            {
+                // The proxy is closed whether the repoint succeeded or threw.
+                clientDeployAuditServiceClient.Close();
+            }
+
+            // Runs after both success and failure, so the window always closes once the message is
+            // dismissed.
+            Close();
+        }
+    }
+}

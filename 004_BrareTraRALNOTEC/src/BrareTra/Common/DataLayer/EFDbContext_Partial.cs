@@ -1,0 +1,8 @@
+namespace BrareTra.Common.DataLayer
+{
+    using System.Data.Entity;
+
+    internal partial class EFDbContext : DbContext
+    {
+    }
+}

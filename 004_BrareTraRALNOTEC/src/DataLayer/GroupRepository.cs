@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Exceptions;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Group hierarchy operations for both user and printer memberships, distinguished by
+    /// PAGroupMembershipType.
+    /// </summary>
+    internal class GroupRepository : BaseRepository<Group>, IGroupRepository
+    {
+        #region Interface Methods
+        /// <summary>
+        /// Every move is allowed here, including moving a group into itself, while Move makes no
+        /// change.
+        /// </summary>
+        public bool CanMove(int sourceGroupId, int destinationGroupId)
+        {
+            return true;
+        }
+
+        public void Create(Group toCreate)
+        {
+        }
+
+        public void Delete(int groupId)
+        {
+        }
+
+        public bool Exists(int groupId)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// deepLoad has no effect, since every call returns null.
+        /// </summary>
+        public Group Get(int groupId, bool deepLoad = false)
+        {
+            return null;
+        }
+
+        public Group Get(string name, PAGroupMembershipType type, int parentGroupId)
+        {
+            return null;
+        }
+
+        public Group GetParent(int groupId)
+        {
+            return null;
+        }
+
+        public Group GetRoot(PAGroupMembershipType type)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Always answers true, even though ListImmediateChildren and ListAllChildren return null
+        /// for the same id.
+        /// </summary>
+        public bool HasChildren(int groupId)
+        {
+            return true;
+        }
+
+        public bool IsRoot(int groupId)
+        {
+            // Because Exists returns true for every id, this reports every group as a root,
+            // including ids that have no stored group.
+            return Exists(groupId);
+        }
+
+        /// <summary>
+        /// Returns null rather than an empty list, so callers must check for null before
+        /// enumerating.
+        /// </summary>
+        public List<Group> List(PAGroupMembershipType type)
+        {
+            return null;
+        }
+
+        public List<Group> ListAllChildren(int groupId)
+        {
+            return null;
+        }
+
+        public List<Group> ListAllForPrinter(int printerId)
+        {
+            return null;
+        }
+
+        public List<Group> ListAllForUser(int userId)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// An out parameter must be assigned before returning, so totalCount is set to zero even
+        /// though no list is produced.
+        /// </summary>
+        public List<Group> ListForSearch(GroupSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool autoContains = false)
+        {
+            totalCount = 0;
+            return null;
+        }
+
+        public List<Group> ListImmediateChildren(int groupId)
+        {
+            return null;
+        }
+
+        public List<Group> ListImmediateForPrinter(int printerId)
+        {
+            return null;
+        }
+
+        public List<Group> ListImmediateForUser(int userId)
+        {
+            return null;
+        }
+
+        public List<Group> ListParents(int groupId)
+        {
+            return null;
+        }
+
+        public void Move(int sourceGroupId, int destinationGroupId)
+        {
+        }
+
+        public void Update(Group toUpdate)
+        {
+        }
+        #endregion
+        #region Helper Methods
+        private void MoveChildGroupsToDestination(Group sourceGroup, Group destinationGroup)
+        {
+        }
+        #endregion
+        #region Override Methods
+
+        protected List<Group> ListAllForObject(int id, PAGroupMembershipType membershipType)
+        {
+            return null;
+        }
+
+        protected List<Group> ListImmediateForObject(int id, PAGroupMembershipType membershipType)
+        {
+            return null;
+        }
+
+        private IQueryable<Group> ListForRootOnly(IQueryable<Group> source)
+        {
+            return null;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Embedded
+{
+    /// <summary>
+    /// Settings for Konica devices; the base type supplies the shared connection, registration and
+    /// restriction options.
+    /// </summary>
+    public class KonicaEmbeddedConfiguration : EmbeddedConfiguration
+    {
+        public override PACopierType Type { get { return PACopierType.Konica; } }
+
+        /// <summary>
+        /// MFP IP Address, if not specified in the Copier IP field. 
+        /// </summary>
+        public string MFPHostOrIP { get; set; }
+
+        /// <summary>
+        /// Hostname or IP address of the Konica copier that has IUM installed. 
+        /// </summary>
+        public string IUMKonicaServer { get; set; }
+
+        /// <summary>
+        /// Passed to the embedded application
+        /// </summary>
+        public int AppNumber { get; set; }
+
+        /// <summary>
+        /// Only this class can set this value, so callers and consumers read it but never assign
+        /// it.
+        /// </summary>
+        public string DefaultDocumentName { get; private set; }
+
+        /// <summary>
+        /// Restrictions supported by this configuration.
+        /// </summary>
+        /// <returns>A supported enhanced restrictions.</returns>
+        public override List<RestrictionFunctionType> SupportedRestrictions
+        {
+            get
+            {
+                // Narrows the base list to six functions; any other function the base offers is
+                // dropped for Konica, and order follows the base list.
+                return base.SupportedRestrictions.FindAll(e => e == RestrictionFunctionType.DocBox
+                        || e == RestrictionFunctionType.Fax || e == RestrictionFunctionType.Network || e == RestrictionFunctionType.Print
+                        || e == RestrictionFunctionType.Scan || e == RestrictionFunctionType.SendEmail);
+            }
+        }
+    }
+}

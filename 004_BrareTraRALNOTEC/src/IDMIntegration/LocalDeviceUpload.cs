@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.IDMIntegration.Resources;
+using BrareTra.RALNOTEC.Logging;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+
+namespace BrareTra.RALNOTEC.IDMIntegration
+{
+    /// <summary>
+    /// The Local Device Upload task collects information off of the Devices configuration on the 
+    /// server, and forwards it to the IDM interface, if present (see
+    /// https://WebServerUrl/IntegratedDeviceManagement/Wiki).  
+    /// </summary>
+    public class LocalDeviceUpload : PATask
+    {
+        private bool _integrationEnabled;
+        private string _integrationToken;
+        private bool _uploadEnabled;
+        private string _uploadDestination;
+        private int _uploadFrequency;
+        private string _deviceFilter;
+        private IIDMIntegrationService _idmService;
+
+        /// <summary>
+        /// Leaves the IDM service null; only the other constructor sets it.
+        /// </summary>
+        public LocalDeviceUpload()
+        {
+        }
+
+        public LocalDeviceUpload(IIDMIntegrationService idmService)
+        {
+            _idmService = idmService;
+        }
+
+        public bool IntegrationEnabled { get { return _integrationEnabled; } set { _integrationEnabled = value; } }
+        public string IntegrationToken { get { return _integrationToken; } set { _integrationToken = value; } }
+        public bool UploadEnabled { get { return _uploadEnabled; } set { _uploadEnabled = value; } }
+        public string UploadDestination { get { return _uploadDestination; } set { _uploadDestination = value; } }
+        public int UploadFrequency { get { return _uploadFrequency; } set { _uploadFrequency = value; } }
+        public string DeviceFilter { get { return _deviceFilter; } set { _deviceFilter = value; } }
+
+        /// <summary>
+        /// Reports that this task cannot be scheduled.
+        /// </summary>
+        public override bool IsSchedulable => false;
+
+        public override PATaskClass TaskClass => null;
+
+
+        /// <summary>
+        /// Always completes with a Success result; neither the settings nor the IDM service are
+        /// read here.
+        /// </summary>
+        public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
+        {
+            // Task.Yield makes the method really asynchronous, so the rest of the method runs
+            // after control returns to the caller.
+            await Task.Yield(); // yield, just so we are an asynchronous method
+            var result = new PATaskResult(this);
+            result.State = PATaskResultState.Success;
+            return result;
+        }
+
+        /// <summary>
+        /// This method returns false if the form data validation contains errors. If false, consider storing
+        /// the result of this method in a ValidationResult field so that you can see what is wrong.
+        /// </summary>
+        /// <returns>whether the task has valid configuration values</returns>
+        public override ValidateResult Validate()
+        {
+            // No checks add to this list, so validation always passes with an empty error array.
+            List<string> errors = new List<string>();
+            return new ValidateResult(errors.ToArray(), null);
+        }
+    }
+}

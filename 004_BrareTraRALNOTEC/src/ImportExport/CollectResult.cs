@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.XL4.Interface.Models;
+
+namespace BrareTra.RALNOTEC.ImportExport
+{
+	/// <inheritdoc />
+	public class CollectResult : ValidateResult
+	{
+		/// <summary>
+		///	List of collected files
+		/// </summary>
+		public List<string> CollectedFiles { get; set; }
+	}
+}

@@ -1,0 +1,20 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.ImportExport
+{
+    public class CustomImportSource : IImportSource
+    {
+        public PAImportSourceType SourceType
+        {
+            get { return PAImportSourceType.Custom; }
+        }
+
+        /// <summary>
+        /// Has no settings to check, so always returns an empty result.
+        /// </summary>
+        public ValidateResult Validate()
+        {
+            return new ValidateResult();
+        }
+    }
+}

@@ -1,0 +1,155 @@
+using BrareTra.RALNOTEC.Extensions;
+using BrareTra.RALNOTEC.Models;
+using Newtonsoft.Json;
+using BrareTra.RALNOTEC.Notifications;
+using BrareTra.RALNOTEC.Tasks;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace BrareTra.RALNOTEC.ImportExport
+{
+    public class FileExportDestinationEmail : BaseFileExportDestination
+    {
+
+        string _subject;
+        public string Subject
+        {
+            get
+            {
+                // Each getter replaces a missing value with a fixed default and stores it, so
+                // later reads return that default.
+                if (_subject.IsMissing())
+                {
+                    _subject = "Exported Files from";
+                }
+                return _subject;
+            }
+            set
+            {
+                _subject = value;
+            }
+        }
+
+        string _from;
+        public string From
+        {
+            get
+            {
+                if (_from.IsMissing())
+                {
+                    _from = "admin@mailhost.example";
+                }
+                return _from;
+            }
+            set
+            {
+                _from = value;
+            }
+        }
+
+        string _to;
+        public string To
+        {
+            get
+            {
+                if (_to.IsMissing())
+                {
+                    _to = "admin@mailhost.example";
+                }
+                return _to;
+            }
+            set
+            {
+                _to = value;
+            }
+        }
+
+        string _message;
+        public string Message
+        {
+            get
+            {
+                if (_message.IsMissing())
+                {
+                    _message = "Please view attached files.";
+                }
+                return _message;
+            }
+            set
+            {
+                _message = value;
+            }
+        }
+
+        INotificationService _notificationService;
+
+        public override PAExportDestinationType DestinationType { get { return PAExportDestinationType.Email; } }
+
+        /// <summary>
+        /// Sends one email per report result, so a job with several reports produces several
+        /// emails.
+        /// </summary>
+        public override async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
+        {
+
+            var allResults = results.Results.ToList();
+            foreach (var result in allResults)
+            {
+                var files = new List<string>();
+                // Files are attached only for reports that fully succeeded; other reports still
+                // get an email, just without attachments.
+                if (result.State == PATaskResultState.CompleteSuccess)
+                {
+                    files.AddRange(result.GetExportFiles());
+                }
+                var request = new CustomEmailInfo()
+                {
+                    FromEmailAddress = From,
+                    ToEmailAddress = To,
+                    Subject = Subject,
+                    Message = Message,
+                    HtmlFormatted = false,
+                };
+
+                //only attach if there are results
+                if (files.Any())
+                {
+                    request.FileAttachments.AddRange(files);
+                }
+
+                // The first failed send stops the loop and is returned, so emails for later
+                // results are not sent and earlier ones are not taken back.
+                var validateResult = await concierge.NotificationService.SendCustomMessageAsync(request).ConfigureAwait(false);
+                if (!validateResult.Success)
+                {
+                    return validateResult;
+                }
+            }
+
+            return ValidateResult.Passed();
+
+        }
+
+        /// <summary>
+        /// Returns the email info's own validation result when it fails, otherwise a passed result.
+        /// </summary>
+        ValidateResult ValidateDestination(CustomEmailInfo emailInfo)
+        {
+
+            ValidateResult result;
+
+            result = emailInfo.OnValidate();
+            if (!result.Success)
+            {
+                return result;
+            }
+
+            return ValidateResult.Passed();
+
+        }
+
+    }
+
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Models;
+using NLog;
+
+namespace BrareTra.RALNOTEC.ImportExport
+{
+    /// <summary>
+    /// Maps a synchronous export outcome onto a task result.
+    /// </summary>
+    public abstract class FileExportTask : PATask, IFileExporter
+    {
+        protected IPATaskConcierge _concierge;
+
+        public abstract IFileExportDestination DeliverTo { get; }
+
+        public int Id { get; set; }
+
+        public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
+        {
+            // CheckCancelled reads LoggingManager from this field, so it must be set first.
+            _concierge = concierge;
+
+            var returnValue = new PATaskResult()
+            {
+                State = PATaskResultState.Success
+            };
+
+            // PerformExport is synchronous; running it on the thread pool keeps the caller
+            // unblocked.
+            var spoolResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);
+
+            if (CheckCancelled(spoolResult))
+            {
+                returnValue.State = PATaskResultState.Cancelled;
+                PreviousState = PATaskResultState.Cancelled;
+            }
+            else if (spoolResult.State != FileExportState.Success)
+            {
+                returnValue.State = PATaskResultState.Failure;
+                returnValue.Details[TaskDetailPropertyKeys.Error] = spoolResult.Details;
+                PreviousState = PATaskResultState.Failure;
+            }
+            else
+            {
+                // Only success advances LastCompleted; PreviousState is left unchanged.
+                LastCompleted = spoolResult.CompleteTime;
+            }
+
+            return returnValue;
+        }
+
+        protected bool CheckCancelled(ExportFileResult result)
+        {
+            // Returns true on cancellation even when nothing is logged.
+            if (result.State == FileExportState.Cancelled)
+            {
+                if (_concierge.LoggingManager != null && result.Exception != null)
+                {
+                    _concierge.LoggingManager.ReportException(result.Exception);
+                }
+
+                return true;
+            }
+
+            return false;
+        }
+
+        public abstract ExportFileResult PerformExport(IPATaskConcierge concierge);
+        public abstract void Cleanup();
+    }
+}

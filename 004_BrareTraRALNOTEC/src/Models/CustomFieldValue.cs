@@ -1,0 +1,189 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+
+namespace BrareTra.RALNOTEC.Models
+{
+	[Serializable]
+	public class CustomFieldValue : IModelValidate
+	{
+		public int ValueId
+		{
+			get;
+			set;
+		}
+
+		public int FieldId
+		{
+			get;
+			set;
+		}
+
+		public int ParentValueId
+		{
+			get;
+			set;
+		}
+
+		public string Code
+		{
+			get;
+			set;
+		}
+
+		public string Description
+		{
+			get;
+			set;
+		}
+
+		public bool UseBudget
+		{
+			get;
+			set;
+		}
+
+		public decimal? BudgetRemaining
+		{
+			get;
+			set;
+		}
+
+		public CostModifier Modifier
+		{
+			get;
+			set;
+		}
+
+		[XmlIgnore]
+		public bool IsActive
+		{
+			get;
+			set;
+		}
+
+		[XmlIgnore]
+		public bool ImportPending
+		{
+			get;
+			set;
+		}
+
+		[XmlIgnore]
+		public DateTime DateModified
+		{
+			get;
+			set;
+		}
+
+		[XmlIgnore]
+		public string UserModified
+		{
+			get;
+			set;
+		}
+
+		[XmlIgnore]
+		public string FormattedCodeDescription
+		{
+			get
+			{
+				// The Code and Description are passed through the static helper, which formats
+				// them as a simple list, so the result is the Code alone.
+				return CustomFieldValue.ToString(PACustomFieldType.SimpleList, this.Code, this.Description);
+			}
+		}
+
+		[XmlIgnore]
+		public string FormattedDescription
+		{
+			get
+			{
+				return CustomFieldValue.ToString(PACustomFieldType.Combination, "", this.Description);
+			}
+		}
+
+		public CustomFieldValue Clone()
+		{
+			CustomFieldValue customFieldValue = (CustomFieldValue)base.MemberwiseClone();
+			// Modifier is copied as well so the clone does not share mutable cost rules with the
+			// original.
+			customFieldValue.Modifier = ((this.Modifier != null) ? this.Modifier.Clone() : null);
+			return customFieldValue;
+		}
+
+		public static string ToString(PACustomFieldType fieldType, string code, string description)
+		{
+			return new CustomFieldValue
+			{
+				Code = code,
+				Description = description
+			}.ToString(fieldType);
+		}
+
+		public override string ToString()
+		{
+			return this.ToString(PACustomFieldType.SimpleList);
+		}
+
+		public string ToString(PACustomFieldType fieldType)
+		{
+			switch (fieldType)
+			{
+			case PACustomFieldType.SimpleList:
+				return this.Code ?? "";
+			case PACustomFieldType.Combination:
+				if (!string.IsNullOrEmpty(this.Code) && !string.IsNullOrEmpty(this.Description))
+				{
+					// This calls FormattedCodeDescription, which returns the code only, so the
+					// description is dropped whenever both are set.
+					return this.FormattedCodeDescription;
+				}
+				if (!string.IsNullOrEmpty(this.Description))
+				{
+					return this.Description;
+				}
+				if (!string.IsNullOrEmpty(this.Code))
+				{
+					return this.Code;
+				}
+				// Null here means neither code nor description is set, unlike SimpleList, which
+				// returns an empty string.
+				return null;
+			case PACustomFieldType.Free:
+				return "";
+			default:
+				return null;
+			}
+		}
+
+		public string GetTruncatedCodeDescription(int maxCodeLength, int maxCodeDescriptionLength)
+		{
+			StringBuilder stringBuilder = new StringBuilder();
+			// The ": " separator is added only when a code is present, so a description alone has
+			// no leading colon.
+			string value = (!string.IsNullOrEmpty(this.Code)) ? this.Code.Truncate(maxCodeLength) : string.Empty;
+			stringBuilder.Append(value);
+			if (!string.IsNullOrEmpty(value))
+			{
+				stringBuilder.Append(": ");
+			}
+			string value2 = (!string.IsNullOrEmpty(this.Description)) ? this.Description.Truncate(maxCodeDescriptionLength) : string.Empty;
+			stringBuilder.Append(value2);
+			return stringBuilder.ToString();
+		}
+
+		public ValidateResult Validate()
+		{
+			ValidateResult validateResult = new ValidateResult();
+			int fieldId = this.FieldId;
+			// The ids are checked as text of length 1 to 3, so values from 0 to 999 pass and
+			// negatives up to -99 also fit.
+			validateResult.AppendText("Field Id".CapToken("FieldId"), fieldId.ToString(), 1, 3, true);
+			fieldId = this.ValueId;
+			validateResult.AppendText("Field Value Id".CapToken("FieldValueId"), fieldId.ToString(), 1, 3, true);
+			return validateResult;
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// The cast relies on EvnoNiaPaperSize sharing its numeric values with PaperKind; a value with
+    /// no match comes back as an unnamed PaperKind.
+    /// </summary>
+    public static class EvnoNiaPaperSizeExtensions
+    {
+        //============================================================
+        /// <summary>
+        /// Translates a EvnoNiaPaperSize to a
+        /// <see cref="System.Drawing.Printing.PaperKind"/>.
+        /// </summary>
+        //============================================================
+        public static System.Drawing.Printing.PaperKind ToPaperKind(this EvnoNiaPaperSize paperSize)
+        {
+            return (System.Drawing.Printing.PaperKind)paperSize;
+        }
+    }
+
+    /// <summary>
+    /// This extensions class is used to translate from one enumeration
+    /// type to another.
+    /// </summary>
+    public static class EvnoNiaTypeExtensions
+    {
+        //============================================================
+        // METHOD: ToScheduledTaskClass
+        /// <summary>
+        /// Translates a <see cref="EvnoNiaType"/> value to a <see
+        /// cref="PATaskClass"/> scheduled task.
+        /// </summary>
+        //============================================================
+        public static PATaskClass ToScheduledTaskClass(this EvnoNiaType reportType)
+        {
+            // Scheduled task classes sit 1000 above their report type, e.g. report value 5 becomes
+            // task class 1005.
+            return (PATaskClass)((int)reportType + 1000);
+        }
+
+        //============================================================
+        // METHOD: ToBuildTaskClass
+        /// <summary>
+        /// Translates a <see cref="EvnoNiaType"/> value to a <see
+        /// cref="PATaskClass"/> build task.
+        /// </summary>
+        //============================================================
+        public static PATaskClass ToBuildTaskClass(this EvnoNiaType reportType)
+        {
+            // Build task classes sit 2000 above their report type, e.g. report value 5 becomes
+            // task class 2005.
+            return (PATaskClass)((int)reportType + 2000);
+        }
+
+        //============================================================
+        // METHOD: ToReportType
+        /// <summary>
+        /// Translates a <see cref="PATaskClass"/> scheduled or build
+        /// task to a <see cref="EvnoNiaType"/> value.
+        /// </summary>
+        //============================================================
+        public static EvnoNiaType ToReportType(this PATaskClass taskClass)
+        {
+            // The full scheduled report is matched by name first, because it does not follow the
+            // plus-1000 numbering.
+            if (PATaskClass.ExecuteFullScheduledReport == taskClass)
+            {
+                return EvnoNiaType.Full;
+            }
+
+            // Otherwise, we check if it's the build class...
+            if (taskClass.ToString().StartsWith("Build"))
+            {
+                return (EvnoNiaType)((int)taskClass - 2000);
+            }
+
+            // Or we fall back to the scheduled task class.
+            return (EvnoNiaType)((int)taskClass - 1000);
+        }
+    }
+}

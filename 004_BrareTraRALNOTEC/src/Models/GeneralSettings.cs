@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Settings settings.
+    /// </summary>
+    public class GeneralSettings : SettingsBlob<GeneralSettings>
+    {
+        /// <summary>
+        /// Application always runs in application tracking mode
+        /// This is now always True
+        /// </summary>
+        public bool AppTrackOnly { get { return true; } set { } }
+        /// <summary>
+        /// DEPRECATED
+        /// </summary>
+        public PACustomFieldSearchDefault CustomFieldSearchDefault { get; set; }
+        /// <summary>
+        /// The date the system was last exported.
+        /// </summary>
+        public DateTime? DateLastExport { get; set; }
+        /// <summary>
+        /// Stored in PHP date format like the time format, and Validate only accepts it when it is
+        /// in SupportedDateFormats.
+        /// </summary>
+        public string DefaultDateFormat { get; set; }
+        /// <summary>
+        /// The default time format. For backwards compatibility, this is stored as PHP format, not .NET format.
+        /// See http://php.net/manual/en/function.date.php to view supported format characters
+        /// </summary>
+        /// <value>Example - G:i is (24-hour format of an hour without leading zeros) : (Minutes without leading zeros)
+        /// </value>
+        public string DefaultTimeFormat { get; set; }
+        /// <summary>
+        /// Gets or sets zoneinfo timezone name.
+        /// </summary>
+        /// <value>The default timezone.</value>
+        /// <example>Example - America/Los_Angeles</example>
+        public string DefaultTimeZoneName { get; set; }
+        /// <summary>
+        /// The virtual printer filter (here for convenience, here but not used)
+        /// </summary>
+        public string VirtualPrinterFilter { get; set; }
+        /// <summary>
+        /// Integer 0-9 for num decimals
+        /// Used in Classic Report only
+        /// </summary>
+        public short NumberDecimalPlaces { get; set; }
+        /// <summary>
+        /// No range or value check is done on this option in Validate, so any stored value passes.
+        /// </summary>
+        public PAPercentageModifierOption PercentageModifierOption { get; set; }
+/// <summary>
+/// Getter only, so the value can only be set inside this class and is never changed through a
+/// settings update.
+/// </summary>
+public CultureInfo SystemCulture { get; }
+        /// <summary>
+        /// The date formats that the system knows about. This is a PHP compatible
+        /// list of Date Formats.
+        /// </summary>
+        /// <value>The supported date formats.</value>
+        /// <seealso cref="http://php.net/manual/en/function.date.php">Used for formatting times properly.</seealso>
+        public static List<string> SupportedDateFormats { get; }
+/// <summary>
+/// The time formats that the system knows about. This is a PHP compatible
+/// list of Time Formats.
+/// </summary>
+/// <value>The supported time formats.</value>
+/// <seealso cref="http://php.net/manual/en/function.date.php">Used for formatting times properly.</seealso>
+        public static List<string> SupportedTimeFormats { get; }
+        /// <summary>
+        /// Common localeids for easy view
+        /// </summary>
+        public int SystemLocaleId { get; set; }
+
+        /// <summary>
+        /// Validates current settings to see if they are in a valid state.
+        /// </summary>
+        public override ValidateResult Validate()
+        {
+            // A fresh result is built on every call, so errors from an earlier validation never
+            // carry over.
+            ValidateResult ret = new ValidateResult();
+
+            // Starts valid and is only ever set to false below, so every check runs and all errors
+            // are gathered in one pass instead of stopping at the first.
+            ret.IsValid = true;
+
+
+            // Null, empty or whitespace formats fail here as well as formats missing from the
+            // supported list, which is why the message covers both cases.
+            if (!IsSupportedDateFormat(DefaultDateFormat))
+            {
+                ret.IsValid = false;
+                ret.Errors.Add("GeneralSettings.Validate: Invalid Date Format or Not Specified");
+            }
+
+            if (!IsSupportedTimeFormat(DefaultTimeFormat))
+            {
+                ret.IsValid = false;
+                ret.Errors.Add("GeneralSettings.Validate: Invalid Time Format or Not Specified");
+            }
+
+            // Only presence is checked; the name is not tested against a time zone database, so
+            // any non-blank text passes.
+            if (string.IsNullOrWhiteSpace(DefaultTimeZoneName))
+            {
+                ret.IsValid = false;
+                ret.Errors.Add("GeneralSettings.Validate: Invalid TimeZone");
+            }
+
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Checks whether the given date format is specified and supported.
+        /// </summary>
+        private bool IsSupportedDateFormat(string format)
+        {
+            // The whitespace test runs first, so a null format never reaches Contains. The list
+            // match is exact and case-sensitive, so surrounding spaces make a format unsupported.
+            return !string.IsNullOrWhiteSpace(format) && SupportedDateFormats.Contains(format);
+        }
+
+        /// <summary>
+        /// Checks whether the given time format is specified and supported.
+        /// </summary>
+        private bool IsSupportedTimeFormat(string format)
+        {
+            return !string.IsNullOrWhiteSpace(format) && SupportedTimeFormats.Contains(format);
+        }
+    }
+}

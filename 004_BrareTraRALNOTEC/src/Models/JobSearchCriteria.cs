@@ -1,0 +1,73 @@
+using BrareTra.RALNOTEC.Data;
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public class JobSearchCriteria : IModelValidate
+    {
+        #region Constructors
+
+        public JobSearchCriteria()
+        {
+        }
+
+        #endregion Constructors
+
+        #region Properties
+
+        /// <summary>
+        /// Excluded from XML serialization, so a stored or loaded criteria blob never carries its
+        /// own row id.
+        /// </summary>
+        [XmlIgnore()]
+public int JobSearchCriteriaId { get;  set; }
+
+        /// <summary>
+        /// Holds the serialized criteria and is itself marked XmlIgnore, so serializing never nests
+        /// the blob inside itself.
+        /// </summary>
+        [XmlIgnore()]
+        internal string JobSearchCriteriaBlob { get; set; }
+        public int? CompanyId { get; set; }
+        public string Name { get; set; }
+        public string UserModified { get; set; }
+        public DateTime DateModified { get; set; }
+        public int OwnerUserId { get; set; }
+        public List<JobCustomFieldSearchCriteria> CustomFieldSearchCriteria { get; set; }
+
+        public DateTime? DatePrintedEnd { get; set; }
+        public DateTime? DatePrintedStart { get; set; }
+        public int? PrinterGroupId { get; set; }
+        public int? PrinterId { get; set; }
+
+        public PADateRangeType RangeType { get; set; }
+        public TimeZoneInfo RangeTimeZone { get; set; }
+        public int? UserGroupId { get; set; }
+        public int? UserId { get; set; }
+        public PAJobType? JobType { get; set; }
+
+        /// <summary>
+        /// Null leaves the device trait unfiltered; a value applies the basic filter to that trait.
+        /// </summary>
+        public PABasicFilter? EnhancedMatchingDevice { get; set; }
+        public PABasicFilter? ColorDevice { get; set; }
+        public PABasicFilter? DuplexDevice { get; set; }
+        public bool OnlyAccountingPending { get; set; }
+
+        #endregion Properties
+
+        #region Methods
+
+        /// <summary>
+        /// Always returns null, so callers get no validation result for saved criteria.
+        /// </summary>
+        public ValidateResult Validate()
+        {
+            return null;
+        }
+
+        #endregion Methods
+    }
+}

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// Profile holding black-and-white and colour per-page unit costs, with optional per-paper-size
+    /// overrides that can rescue an otherwise invalid unit cost during validation.
+    /// </summary>
+    public class PriceProfile : IModelValidate
+    {
+		private int priceProfileIdField;
+
+		private PAPriceOption priceOptionField;
+
+		private decimal bWUnitCostField;
+
+		private decimal colorUnitCostField;
+
+		private PAJobType jobTypeField;
+
+		private List<PriceProfileSizeOverride> sizeOverridesField;
+
+        public int PriceProfileId
+        {
+            get
+            {
+                return this.priceProfileIdField;
+            }
+            set
+            {
+                this.priceProfileIdField = value;
+            }
+        }
+
+        public PAPriceOption PriceOption
+        {
+            get
+            {
+                return this.priceOptionField;
+            }
+            set
+            {
+                this.priceOptionField = value;
+            }
+        }
+
+        public decimal BWUnitCost
+        {
+            get
+            {
+                return this.bWUnitCostField;
+            }
+            set
+            {
+                this.bWUnitCostField = value;
+            }
+        }
+
+        public decimal ColorUnitCost
+        {
+            get
+            {
+                return this.colorUnitCostField;
+            }
+            set
+            {
+                this.colorUnitCostField = value;
+            }
+        }
+
+        public PAJobType JobType
+        {
+            get
+            {
+                return this.jobTypeField;
+            }
+            set
+            {
+                this.jobTypeField = value;
+            }
+        }
+
+        public List<PriceProfileSizeOverride> SizeOverrides
+        {
+			get
+			{
+				return this.sizeOverridesField;
+			}
+			set
+			{
+				this.sizeOverridesField = value;
+			}
+        }
+
+		/// <summary>
+		/// A profile whose two unit costs are both zero always passes, whatever its overrides hold.
+		/// </summary>
+		public ValidateResult Validate()
+		{
+			// True when either unit cost is non-zero. Only then are negative unit costs reported.
+			bool flag = this.BWUnitCost != decimal.Zero || this.ColorUnitCost != decimal.Zero;
+			bool flag2 = !flag || this.BWUnitCost >= decimal.Zero;
+			bool flag3 = !flag || this.ColorUnitCost >= decimal.Zero;
+			ValidateResult result;
+			bool flag4 = false;
+			bool flag5 = true;
+			if (this.SizeOverrides != null)
+			{
+				// Overrides with both page costs zero are skipped and do not count as having
+				// overrides.
+				foreach (PriceProfileSizeOverride current in 
+					from so in this.SizeOverrides
+					where so.BWPageCost != decimal.Zero || so.ColorPageCost != decimal.Zero
+					select so)
+				{
+					flag4 = true;
+					// A non-zero unit cost lets the override's cost be any non-negative value. A
+					// zero unit cost forces the override's cost to stay zero.
+					if (this.BWUnitCost != decimal.Zero)
+					{
+						flag5 = (flag5 && current.BWPageCost >= decimal.Zero);
+					}
+					else
+					{
+						flag5 = (flag5 && current.BWPageCost == decimal.Zero);
+					}
+					if (this.ColorUnitCost != decimal.Zero)
+					{
+						flag5 = (flag5 && current.ColorPageCost >= decimal.Zero);
+					}
+					else
+					{
+						flag5 = (flag5 && current.ColorPageCost == decimal.Zero);
+					}
+					// Stops at the first failing override. flag5 stays false from then on.
+					if (!flag5)
+					{
+						break;
+					}
+				}
+			}
+			// A negative unit cost is accepted when at least one non-zero override exists and
+			// every checked override passed. For example, BW -1 with one override at BW 0.05
+			// passes, but the same profile with no overrides fails. The BW error is reported
+			// before the colour error.
+			if (!flag2 && flag && (!flag4 || !flag5))
+			{
+				result = new ValidateResult(false, "Invalid BW page cost");
+			}
+			else
+			{
+				if (!flag3 && flag && (!flag4 || !flag5))
+				{
+					result = new ValidateResult(false, "Invalid color page cost");
+				}
+				else
+				{
+					result = new ValidateResult(true);
+				}
+			}
+			return result;
+		}
+
+        /// <summary>
+        /// Deep copy. Each override is cloned through its own Clone, and a null override list stays
+        /// null.
+        /// </summary>
+        public PriceProfile Clone()
+        {
+            return new PriceProfile
+            {
+                PriceProfileId     = this.PriceProfileId,
+                PriceOption        = this.PriceOption,
+                JobType            = this.JobType,
+                BWUnitCost         = this.BWUnitCost,
+                ColorUnitCost      = this.ColorUnitCost,
+                SizeOverrides      = this.SizeOverrides?.Select(so => so.Clone()).ToList()
+            };
+        }
+
+    }
+}

@@ -1,0 +1,165 @@
+  using System;
+ using System.ComponentModel;
+ using System.Linq.Expressions;
+using System.Xml.Serialization;
+ using BrareTra.RALNOTEC.Business;
+ using BrareTra.RALNOTEC.Business.BrareTra;
+ using BrareTra.RALNOTEC.Data;
+ using BrareTra.RALNOTEC.Extensions;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// A secure print job held until release, with its submitter, queue, state, expiry, release
+    /// code and release limits.
+    /// </summary>
+    public class SecureJob : IModelValidate
+    {
+        
+        public int SecureJobId { get; set; }
+
+        public Guid JobIdentifier { get; set; }
+
+        public int SubmittedByUserId { get; set; }
+
+        public int SubmittedToQueueId { get; set; }
+
+        public string SubmittedFrom { get; set; }
+
+        public PASecureSubmissionState SubmissionStatus { get; set; }
+
+        public string DocumentName { get; set; }
+
+        public int TotalPageCount { get; set; }
+
+        public PASecureJobDataType DataType { get; set; }
+
+        public DateTime DateSubmitted { get; set; }
+
+        public DateTime DateExpires { get; set; }
+        
+        /// <summary>
+        /// Stays null until the job has been released at least once.
+        /// </summary>
+        public DateTime? LastReleaseDate { get; set; }
+
+        public string ReleaseCode { get; set; }
+
+        public int ReleaseCount { get; set; }
+
+        /// <summary>
+        /// Read together with ReleaseCount to track how many releases the job has used against its
+        /// limit.
+        /// </summary>
+        public int MaxReleaseCount { get; set; }
+
+        /// <summary>
+        /// Gets the number of releases left on this job
+        /// </summary>
+        public int ReleasesRemaining
+        {
+            get
+            {
+                return 0;
+            }
+        }
+
+        public bool IsUniversal {
+            get
+            {
+                return true;
+            }
+        }
+
+        public bool IsReleaseable
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public bool IsAnonymous
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public bool ProcessRules
+        {
+            get { return true; }
+        }
+
+        public JobSubmission JobDetails { get; set; }
+
+        /// <summary>
+        /// Property User for serializer/de-serializer that stores the job details
+        /// </summary>
+        protected internal byte[] JobDetailsStorage { get; set; }
+
+        /// <summary>
+        /// Each call builds a new result, and this method records no errors on it.
+        /// </summary>
+        public ValidateResult Validate()
+        {
+            ValidateResult result = new ValidateResult();
+
+            return result;
+        }
+
+        public SecureJob() { }
+    }
+
+
+
+    public class SecureQueueJob
+    {
+                
+        public int SecureJobId { get; set; }
+        public string DocumentName { get; set; }
+        public int TotalPageCount { get; set; }
+        public int ReleasesRemaining { get; set; }
+        public DateTime DateSubmitted { get; set; }
+        public bool ColorJob { get; set; }
+        public bool DuplexJob { get; set; }
+        public decimal EstCost { get; set; }
+        public bool Releasable
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+
+        /// <summary>
+        /// XmlSerializer skips the enum itself so that the element is written through
+        /// CancelReasonSerialize as a plain integer.
+        /// </summary>
+        [XmlIgnore]
+        public PAJobCancellationReason CancelReason { get; set; }
+
+        /// <summary>
+        /// The element keeps the name CancelReason so the XML looks the same as a direct enum
+        /// element would.
+        /// </summary>
+        [XmlElement("CancelReason")]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [Browsable(false)]
+        public int CancelReasonSerialize
+        {
+            get { return (int)this.CancelReason; }
+            // The cast does not check the value, so an integer with no matching enum member is
+            // still stored.
+            set { this.CancelReason = (PAJobCancellationReason)value; }
+        }
+
+        public SecureQueueJob() { }
+    }
+
+    
+
+    
+}

@@ -1,0 +1,77 @@
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace BrareTra.RALNOTEC.Models
+{
+	public class ValidationError
+	{
+		private string _field;
+
+		private string _message;
+
+		private ValidationErrorType _errorType;
+
+		public ValidationError()
+		{
+		}
+
+		public ValidationError(string message, string field = "", ValidationErrorType errorType = ValidationErrorType.General)
+		{
+		}
+
+		public string Field
+		{
+			get
+			{
+				return null;
+			}
+			set
+			{
+			}
+		}
+
+		public string Message
+		{
+			get
+			{
+				return null;
+			}
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// XmlIgnore keeps the enum itself out of XML; only ErrorTypeSerialize carries it.
+		/// </summary>
+		[XmlIgnore]
+		public ValidationErrorType ErrorType
+		{
+			get
+			{
+				return default(ValidationErrorType);
+			}
+			set
+			{
+			}
+		}
+
+		/// <summary>
+		/// The enum is written to XML as its integer value under the element name ErrorType, so
+		/// renumbering ValidationErrorType changes how stored XML reads back.
+		/// </summary>
+		[XmlElement("ErrorType")]
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int ErrorTypeSerialize
+		{
+			get
+			{
+				return 0;
+			}
+			set
+			{
+			}
+		}
+	}
+}

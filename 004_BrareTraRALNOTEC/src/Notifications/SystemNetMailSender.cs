@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Mail;
+using System.Net.Mime;
+using NLog;
+using BrareTra.RALNOTEC.Models;
+
+
+namespace BrareTra.RALNOTEC.Notifications
+{
+    partial class SystemNetMailSender : IEmailSender
+    {
+        /// <summary>
+        /// One logger shared by every instance.
+        /// </summary>
+        private static ILogger _log = LogManager.GetCurrentClassLogger();
+
+        public bool SendCustomEmail(EmailServerSettings settings, EmailLogo logo, CustomEmailInfo toSend)
+        {
+            var mailMessage = new MailMessage();
+            var addressList = new List<string>();
+            bool ret;
+
+            var smtpClient = GetSmtpClient(settings);
+
+            // A null or empty address list leaves no recipients. NotificationService fills in the
+            // admin address before calling.
+            if (null != toSend.AddressList && toSend.AddressList.Count > 0)
+            {
+                foreach (var to in toSend.AddressList)
+                {
+                    addressList.Add(to.Address);
+                };
+            }
+
+            if (null != toSend.FileList && toSend.FileList.Count > 0)
+            {
+                foreach (var toFile in toSend.FileList)
+                {
+                    // Non-image files become regular attachments carrying the file's own
+                    // timestamps. Image files are embedded in an HTML view instead.
+                    if (!toFile.IsImage)
+                    {
+                        // Attachment opens the file now, so a missing path throws before anything
+                        // is sent.
+                        var emailFile = new Attachment(toFile.FilePath);
+                        var contentDisposition = emailFile.ContentDisposition;
+                        contentDisposition.CreationDate = File.GetCreationTime(toFile.FilePath);
+                        contentDisposition.ModificationDate = File.GetLastWriteTime(toFile.FilePath);
+                        contentDisposition.ReadDate = File.GetLastAccessTime(toFile.FilePath);
+                        emailFile.ContentDisposition.Inline = false;
+                        emailFile.Name = toFile.FileName;
+                        mailMessage.Attachments.Add(emailFile);
+                    }
+                    else
+                    {
+                        // Every image file adds another HTML view of the same body, each linking
+                        // only its own image.
+                        var sanitizedBody = StringExtensions.Sanitize(toSend.Body).ToString();
+                        var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody,
+                                                                                            new ContentType(MediaTypeNames.Text.Html));
+                        // Embedded images are always labelled JPEG, whatever their actual format.
+                        var alternateViewImg = new LinkedResource(toFile.FilePath)
+                        {
+                            ContentType = new ContentType(MediaTypeNames.Image.Jpeg),
+                            TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
+                            ContentId = toFile.ImageContentId,
+                            ContentLink = new Uri("cid:" + toFile.ImageContentId)
+                        };
+                        alternateViewHtml.LinkedResources.Add(alternateViewImg);
+
+                        // The plain Body is left empty, so the content comes only from the
+                        // alternate view.
+                        mailMessage.Body = string.Empty;
+                        mailMessage.AlternateViews.Add(alternateViewHtml);
+                        mailMessage.IsBodyHtml = true;
+
+                    }
+                }
+            }
+
+            ret = GenericSendMessage(smtpClient, mailMessage,
+                settings.Sender,
+                settings.Alias,
+                addressList, 
+                new List<string>(),
+                new List<string>(), 
+                toSend.Subject);
+
+            return ret;
+        }
+
+        public bool SendEmailTemplate(EmailServerSettings settings, EmailLogo logo, List<string> addressList, EmailTemplate toSend)
+        {
+            var mailMessage = new MailMessage();
+
+            var smtpClient = GetSmtpClient(settings);
+
+            var sanitizedBody = StringExtensions.Sanitize(toSend.BodyText).ToString();
+            var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody, new ContentType(MediaTypeNames.Text.Html));
+            // The logo is embedded and referenced from the template HTML by cid:<ContentId>.
+            // logo.Path must exist, or LinkedResource throws.
+            var alternateViewImg = new LinkedResource(logo.Path)
+                                       {
+                                           ContentType = new ContentType(
+                                                                         settings.SecurityType ==
+                                                                         SecurityType.Default
+                                                                             ? MediaTypeNames.Image.Jpeg 
+                                                                             : "image/bmp"),
+                                           TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
+                                           ContentId = logo.ContentId, 
+                                           ContentLink = new Uri("cid:" + logo.ContentId)
+                                       };
+            alternateViewHtml.LinkedResources.Add(alternateViewImg);
+            
+            mailMessage.Body = string.Empty;
+            mailMessage.AlternateViews.Add(alternateViewHtml);
+            mailMessage.IsBodyHtml = true;
+
+            var ret = GenericSendMessage(smtpClient, mailMessage,
+                                            settings.Sender,
+                                            settings.Alias,
+                                            addressList, new List<string>(),
+                                            new List<string>(), toSend.Subject);
+
+            return ret;
+        }
+
+        #region PRIVATE
+
+        private SmtpClient GetSmtpClient(EmailServerSettings settings)
+        {
+            var client = new SmtpClient(settings.Server, settings.Port);
+            // Default forces SSL and drops the process credentials. Anonymous clears credentials.
+            // Any other type keeps SmtpClient's defaults. The password from the settings is never
+            // applied here.
+            switch (settings.SecurityType)
+            {
+                case (SecurityType.Default):
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.UseDefaultCredentials = false;
+                    client.EnableSsl = true;
+                    break;
+                case (SecurityType.Anonymous):
+                    // The mail server is local, it will take care of the auth.
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.Credentials = null;
+                    break;
+            }
+
+            return client;
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,1 @@
+using BrareTra.RALNOTEC.IDMIntegration;

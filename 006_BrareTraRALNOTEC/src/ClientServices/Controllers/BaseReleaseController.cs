@@ -1,0 +1,42 @@
+using System;
+using System.Net.Http;
+using NLog;
+using BrareTra.RALNOTEC.ApplicationConfigFile;
+using BrareTra.RALNOTEC.ClientServices.Infrastructure;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Secure;
+
+namespace BrareTra.RALNOTEC.ClientServices.Controllers
+{
+    public abstract class BaseReleaseController : BaseController
+    {
+        protected Logger _logger;
+        protected IReleaseService _releaseService;
+        protected ISecureService _secureService;
+        protected IWebApiServiceFactory _webApiFactory;
+
+        public BaseReleaseController()
+        {
+        }
+
+        public BaseReleaseController(ISecureService secureService, IReleaseService releaseService, IWebApiServiceFactory webApiFactory)
+        {
+        }
+
+        /// <summary>
+        /// The queue passed is the one the job was submitted to; the job is identified by its Guid.
+        /// </summary>
+        protected void DeleteJobPayload(Queue submittedTo, Guid jobIdentifier)
+        {
+        }
+
+        /// <summary>
+        /// systemAction defaults to false, so a deletion counts as a system action only when a
+        /// caller passes true.
+        /// </summary>
+        protected ValidateResult DeleteSecureJobImpl(Queue submittedTo, SecureJob toDelete, bool systemAction = false)
+        {
+            return null;
+        }
+    }
+}

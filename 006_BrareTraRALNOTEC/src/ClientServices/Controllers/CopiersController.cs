@@ -1,0 +1,62 @@
+using System.Threading.Tasks;
+using System.Web.Http;
+using BrareTra.RALNOTEC.ClientServices.Client;
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Licensing;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.ClientServices.Controllers
+{
+    /// <summary>
+    /// Every route below is relative to printapi/copiers, and copierType is bound from its path
+    /// segment to PACopierType.
+    /// </summary>
+    [RoutePrefix("printapi/copiers")]
+    public class CopiersController : BaseController
+    {
+        private ICopierService _copierService;
+        private ICustomFieldService _customFieldService;
+        private IPaperSizeService _paperSizeService;
+        private ISettingsRetrieveService _settingsService;
+        private IEmbeddedService _embeddedService;
+
+        public CopiersController(ICopierService copierService, ICustomFieldService customFieldService, IPaperSizeService paperSizeService, ISettingsRetrieveService settingsService, IEmbeddedService embeddedService)
+        {
+        }
+
+        /// <summary>
+        /// Example: printapi/copiers/{copierType}/list/{parentName} lists the copiers under
+        /// parentName.
+        /// </summary>
+        [Route("{copierType}/list/{parentName}")]
+        public IHttpActionResult GetCopiers(PACopierType copierType, string parentName)
+        {
+            return null;
+        }
+
+        [Route("{copierType}/{copierKey}")]
+        public IHttpActionResult GetCopier(PACopierType copierType, string copierKey)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The literal session segment makes this route longer than {copierType}/{copierKey}, so
+        /// the two never match the same path.
+        /// </summary>
+        [Route("{copierType}/{copierKey}/session")]
+        public async Task<IHttpActionResult> GetCopierSessionAsync(PACopierType copierType, string copierKey)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Shared lookup of one copier by type and key.
+        /// </summary>
+        private Copier GetCopierImpl(PACopierType copierType, string copierKey)
+        {
+            return null;
+        }
+    }
+}

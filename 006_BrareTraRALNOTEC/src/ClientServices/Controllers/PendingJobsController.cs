@@ -1,0 +1,35 @@
+using System.Web;
+using System.Web.Http;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Helpers;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.ClientServices.Controllers
+{
+    public class PendingJobsController : BaseController
+    {
+        private readonly IJobService _jobService;
+        private readonly IComputerService _computerService;
+
+        public PendingJobsController(IJobService jobService, IComputerService computerService)
+        {
+            _jobService = jobService;
+            _computerService = computerService;
+        }
+
+        [Authorize]
+        [HttpPost]
+        public IHttpActionResult SavePendingJob(JobSubmission toSave)
+        {
+            return null;
+        }
+
+
+        [HttpGet]
+        [Authorize]
+        public IHttpActionResult GetPendingJobs()
+        {
+            return null;
+        }
+    }
+}

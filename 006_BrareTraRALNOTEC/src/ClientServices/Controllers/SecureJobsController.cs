@@ -1,0 +1,156 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.JobSubmissionParts;
+using BrareTra.RALNOTEC.Secure;
+using System.Net.Http;
+using System.Threading.Tasks;
+using System.Web.Http;
+
+namespace BrareTra.RALNOTEC.ClientServices.Controllers
+{
+    public class SecureJobsController : BaseReleaseController
+    {
+        private IQueueService _queueService;
+
+        private ISettingsRetrieveService _settingsService;
+
+        private IUserService _userService;
+
+        public SecureJobsController(IQueueService queueService, ISettingsRetrieveService settingsService, ISecureService secureService, IUserService userService, IReleaseService releaseService, IWebApiServiceFactory webApiFactory)
+        {
+        
+        }
+
+        [Authorize]
+        [HttpGet]
+        [Route("printapi/securejobs/list/queue/{queueId}/{pageSize:int?}/{pageIndex:int?}/{sortAsc:bool?}")]
+        public IHttpActionResult GetForUserAndQueue(int queueId, int pageSize = 0, int pageIndex = 0, bool sortAsc = false)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This overload differs from the list route by its path, not its method name. A second
+        /// integer here selects one job instead of paging.
+        /// </summary>
+        [Authorize]
+        [HttpGet]
+        [Route("printapi/securejobs/queue/{queueId}/{secureJobId}")]
+        public IHttpActionResult GetForUserAndQueue(int queueId, int secureJobId)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpGet]
+        [Route("printapi/securejobs/count")]
+        public IHttpActionResult GetCountForUser()
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpPost]
+        [Route("printapi/securejobs/{dataType}")]
+        public IHttpActionResult CreateJob([FromBody] JobSubmission toSecure, PASecureJobDataType dataType = PASecureJobDataType.Raw)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpGet]
+        [Route("printapi/securejobs/payload/{jobIdentifier}")]
+        public IHttpActionResult GetJobPayload(string jobIdentifier)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpPut]
+        [Route("printapi/securejobs/payload/{jobIdentifier}")]
+        public async Task<IHttpActionResult> SubmitJobPayload(string jobIdentifier)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpPost]
+        [Route("printapi/securejobs/release/{secureJobId}/{releaseToQueueId}")]
+        public async Task<IHttpActionResult> ReleaseJob(int secureJobId, int releaseToQueueId, bool ignoreCompatibility = false, bool sendNotification = false)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpPost]
+        [Route("printapi/securejobs/release/{releaseToQueueId}")]
+        public async Task<IHttpActionResult> ReleaseJobs(int releaseToQueueId, [FromBody] List<int> secureJobIds)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpPost]
+        [Route("printapi/securejobs/releaseall/{releaseToQueueId}")]
+        public async Task<IHttpActionResult> ReleaseAllJobs(int releaseToQueueId)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This route has no Authorize attribute, so it is reached without sign-in; code is not in
+        /// the template and binds from the query string.
+        /// </summary>
+        [HttpPost]
+        [Route("printapi/securejobs/releasecode/{releaseToQueueId}")]
+        public async Task<IHttpActionResult> ReleaseJobForCode(int releaseToQueueId, string code)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [Route("printapi/securejobs/delete/{secureJobId}")]
+        public async Task<IHttpActionResult> DeleteJob(int secureJobId)
+        {
+            return null;
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [Route("printapi/securejobs/delete/queue/{queueId}")]
+        public async Task<IHttpActionResult> DeleteJobsForQueue(int queueId)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// POST rather than DELETE here, because the id list travels in the body.
+        /// </summary>
+        [Authorize]
+        [HttpPost]
+        [Route("printapi/securejobs/delete/multiple")]
+        public async Task<IHttpActionResult> DeleteJobs([FromBody] List<int> secureJobIds)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The literal segments all and multiple sit beside delete/{secureJobId}; the int parameter
+        /// in that route cannot be bound from them.
+        /// </summary>
+        [Authorize]
+        [HttpDelete]
+        [Route("printapi/securejobs/delete/all")]
+        public async Task<IHttpActionResult> DeleteAllJobsForUser()
+        {
+            return null;
+        }
+
+        private async Task<ValidateResult> DeleteSecureJobAsync(SecureJob toDelete)
+        {
+            return null;
+        }
+    }
+}

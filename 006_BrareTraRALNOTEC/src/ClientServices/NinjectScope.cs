@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using Ninject;
+using System.Web.Http.Dependencies;
+using Ninject.Syntax;
+using System.Runtime.CompilerServices;
+
+
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    /// <summary>
+    /// The root resolver is also a scope, so services resolved outside any request come straight
+    /// from the kernel.
+    /// </summary>
+    public class NinjectResolver : NinjectScope, IDependencyResolver
+    {
+        private IKernel kernel;
+   
+        /// <summary>
+        /// Web API calls BeginScope once per request and disposes the returned scope when that
+        /// request ends.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public IDependencyScope BeginScope()
+        {
+            return null;
+        }
+    }
+    public class NinjectScope : IDependencyScope
+    {
+        protected IResolutionRoot resolutionRoot;
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public NinjectScope(IResolutionRoot kernel) { }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public object GetService(Type serviceType) { return null; }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public IEnumerable<object> GetServices(Type serviceType) { return null; }
+
+        /// <summary>
+        /// Called by Web API when the per-request scope is released.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public void Dispose() { }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Web;
+using System.Web.Http;
+using BrareTra.RALNOTEC.Models;
+using System.Runtime.CompilerServices;
+using System;
+using System.Net.Http;
+using BrareTra.RALNOTEC.Licensing;
+using Ninject.Web.Common.WebHost;
+using System.Web.Http.Filters;
+using Newtonsoft.Json;
+
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    /// <summary>
+    /// Summary description for Global.asax
+    /// </summary>
+    public class WebApiApplication : HttpApplication
+    {
+        /// <summary>
+        /// Init all our rules options, caches, setup bundles, etc.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        protected void Application_Start()
+        {     
+           
+        }
+
+        /// <summary>
+        /// ASP.NET raises this once per request, after session state has been acquired.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        private void Application_AcquireRequestState(object sender, EventArgs e)
+        {
+        }
+        
+    }
+}

@@ -1,0 +1,46 @@
+namespace BrareTra.RALNOTEC.Common
+{
+    /// <summary>
+    /// Base for mappers between a data model and a domain object. The new() constraint on TModel
+    /// lets a model be created before being filled from a domain object.
+    /// </summary>
+    public abstract class BaseAbstractDomainModelMapper<TModel, TDomain> : IAbstractDomainMapper<TModel, TDomain>
+         where TModel : class, new() where TDomain : class
+    {
+        /// <summary>
+        /// Map TDomain to TModel
+        /// </summary>
+        /// <param name="domainModel">Domain Model</param>
+        public TModel MapToModel(TDomain domainModel)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Inherited classes should override this
+        /// </summary>
+        public virtual void MapToModel(TModel existingModel, TDomain domainModel)
+        {
+        }
+
+
+        /// <summary>
+        /// Inherited classes should override this
+        /// </summary>
+        public virtual void MapToDomain(TDomain existingDomain, TModel model)
+        {
+        }
+
+        /// <summary>
+        /// Iterate a list of DomainModels into a list of Models
+        /// </summary>
+        /// <param name="domainModelList">List of Domain Model</param>
+        public System.Collections.Generic.List<TModel> MapToModel(System.Collections.Generic.List<TDomain> domainModelList)
+        {
+            return null;
+        }
+
+    }
+
+
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Evaluator whose passes all return without evaluating anything.
+    /// </summary>
+    class CustomRulesEvaluator : BaseEvaluator
+    {
+        private List<Rule> CustomRules;
+
+        /// <summary>
+        /// Nothing is evaluated; callers get no side effects from any of these passes.
+        /// </summary>
+        public override void EvaluateCustomFields()
+        {
+            return;
+        }
+
+        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        {
+            return;
+        }
+
+        public override void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        {
+            return;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+using BrareTra.RALNOTEC.Configuration;
+using BrareTra.RALNOTEC.Core;
+using BrareTra.RALNOTEC.Evaluation;
+using BrareTra.RALNOTEC.Instrumentation;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    /// <summary>
+    /// Matches whether the job prints two-sided against the configured value.
+    /// </summary>
+    public class RuleConditionJobDuplexed : RuleConditionImpl
+    {
+        #region [ (Private) Forbidden ]
+
+        private static readonly List<NorlaRiaOperatorType> AllowedOperators = new List<NorlaRiaOperatorType>() { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+
+        #endregion [ (Private) Forbidden ]
+        #region [ Implementation : RuleSupplier ]
+
+        internal override bool Evaluate(RuleCriteria jobCriteria)
+        {
+            // Jobs that carry a browser always fail this condition.
+            if (jobCriteria == null || jobCriteria.Browser != null) return false;
+            // True when the Duplex flag on the job equals the configured value.
+            if ((jobCriteria.JobFlags.HasFlag(PAJobModeFlags.Duplex)) == this.Duplexed) return true;
+			
+			return false;
+		}
+
+        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators => AllowedOperators;
+		#endregion [ Implementation : RuleSupplier ]
+
+		#region [ Condition Data ]
+
+		public bool Duplexed { get; set; }
+
+        #endregion [ Condition Data ]
+	}
+}

@@ -1,0 +1,22 @@
+using BrareTra.RALNOTEC.BootstrapUI.Infrastructure;
+using BrareTra.RALNOTEC.BootstrapUI.Models;
+
+namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
+{
+    /// <summary>
+    /// Information page with no input, so Next is always enabled.
+    /// </summary>
+    internal class NotifyWebDAVInstalledViewModel : BaseWizardViewModel
+    {
+        public NotifyWebDAVInstalledViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
+            : base(installConfig, messageBowelveFen)
+        {
+            CanMoveNext = true;
+        }
+
+        public override InstallWorkflowStep Step
+        {
+            get { return InstallWorkflowStep.NotifyWebDAV; }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using NLog;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
+using BrareTra.RALNOTEC.DBMigrationWizard.Services;
+using System;
+using System.Data.Common;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
+{
+    /// <summary>
+    /// Base class for all migrators that will be used to migrate PAM data from one database to another.
+    /// </summary>
+    abstract class BaseMigrator
+    {
+        #region Fields & Constructors
+        protected static ILogger _logger = LogManager.GetCurrentClassLogger();
+        protected MigrationConfig _config;
+        protected readonly string _migrateTableName;
+        protected const string SYSTEM_USER_NAME = "SYSTEM";
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BaseMigrator(MigrationConfig config, string tempTableName = "")
+        {
+            // A new Random is seeded from the clock, so migrators created within the same clock
+            // tick can be given the same table name.
+            var rand = new Random();
+            _config = config;
+            // With no name given, a table such as "TM_12345" is generated. The name is placed
+            // straight into the SQL text, so a name passed in by the caller must be a valid
+            // identifier.
+            _migrateTableName = string.IsNullOrEmpty(tempTableName) ? $"TM_{ rand.Next(0, int.MaxValue)}" : tempTableName;
+        }
+        #endregion
+
+        #region Protected Methods
+        /// <summary>
+        /// Adds a row to the migration table.  This is used for keeping track of any items that were added to the database for later use
+        /// </summary>
+        /// <param name="oldId">The ID of the original record</param>
+        /// <param name="newId">The newly added record</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void AddMappedId(int oldId, int newId)
+        {
+            // Every call opens and closes its own destination connection, so each mapping is
+            // written immediately and is not part of any surrounding transaction.
+            using (var connection = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            using (var command = connection.CreateCommand())
+            {
+                try
+                {
+                    // The back-quoted column names follow MySQL quoting rules.
+                    command.CommandText = $@"INSERT INTO {_migrateTableName} (`OldId`, `NewId`) VALUES (@oldId, @newId)";
+                    command.AddParameter("oldId", oldId);
+                    command.AddParameter("newId", newId);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+                finally
+                {
+                    connection.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Obtains the new ID of an objec that was migrated.  This is only valid if the item was migrated before
+        /// </summary>
+        /// <param name="oldId">The original ID of the item to lookup</param>
+        /// <returns>If a new ID was found then the ID, if not then -1</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected int GetMappedId(int oldId, string tableName = "")
+        {
+            // Passing a table name lets a migrator look up IDs that another migrator mapped, as
+            // long as the table name of that run is known.
+            var tn = (string.IsNullOrEmpty(tableName)) ? _migrateTableName : tableName;
+            using (var connection = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            using (var command = connection.CreateCommand())
+            {
+                try
+                {
+                    //Get a value if it exists
+                    command.CommandText = $@"SELECT NewId FROM {tn} WHERE OldId = @mid";
+                    command.AddParameter("mid", oldId);
+                    connection.Open();
+                    var result = command.ExecuteScalar();
+                    // A missing mapping or a NULL value gives -1. If an old ID was mapped more
+                    // than once, ExecuteScalar returns the first row found.
+                    return (result != null && result != DBNull.Value) ? (int)result : -1;
+                }
+                finally
+                {
+                    connection.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates the migration table in the target database.  Will not create the table if it alredy exists
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected void CreateMigrateTable()
+        {
+            using (var connection = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            using (var command = connection.CreateCommand())
+            {
+                try
+                {
+                    //Make sure the table does not exist then create it.
+                    command.CommandText = $@"IF NOT EXISTS(SELECT * FROM information_schema.tables WHERE table_name=@tableName) THEN CREATE TABLE {_migrateTableName} (OldId INT NOT NULL, NewId INT NOT NULL); END IF;"; 
+                    command.AddParameter("tableName", _migrateTableName);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+                finally
+                {
+                    connection.Close();
+                }
+            }
+        }
+
+        #endregion
+
+        #region Migration Methods
+        /// <summary>
+        /// Migrates data from one database to another.
+        /// </summary>
+        /// <param name="handler">Class to handle progress</param>
+        /// <returns>True if migration succeded, false otherwise</returns>
+        public abstract bool Migrate(IMigrationProgressHandler handler);
+
+        #endregion
+    }
+}
