@@ -5,20 +5,11 @@ namespace BrareTra.RALNOTEC.PerformanceMetrics
     /// <summary>
     /// Average counter for client call handling time, grouped under the category passed in.
     /// </summary>
-    internal class AvgClientCallTime : AveragePerformanceCounter
+    internal partial class AvgClientCallTime : AveragePerformanceCounter
     {
         public AvgClientCallTime(string categoryName)
             : base(categoryName)
         {
-        }
-
-        public override string Name
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                return null;
-            }
         }
     }
 }

@@ -5,20 +5,11 @@ namespace BrareTra.RALNOTEC.PerformanceMetrics
     /// <summary>
     /// Average counter for parse time, grouped under the category passed in.
     /// </summary>
-    internal class AvgParseTime : AveragePerformanceCounter
+    internal partial class AvgParseTime : AveragePerformanceCounter
     {
         public AvgParseTime(string categoryName)
             : base(categoryName)
         {
-        }
-
-        public override string Name
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                return null;
-            }
         }
     }
 }

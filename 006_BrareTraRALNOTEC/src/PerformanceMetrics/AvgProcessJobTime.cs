@@ -1,18 +1,17 @@
 namespace BrareTra.RALNOTEC.PerformanceMetrics
 {
     /// <summary>
-    /// Name is null, so anything keying counters by name must handle null.
+    /// Average time taken to process a job that has come in.
     /// </summary>
     internal class AvgProcessJobTime : AveragePerformanceCounter
     {
         internal static AvgProcessJobTime Instance = new AvgProcessJobTime();
 
-        public override string Name
+        public AvgProcessJobTime(string categoryName = "BrareTra")
+            : base(categoryName)
         {
-            get
-            {
-                return null;
-            }
         }
+
+        public override string Name => "AvgProcessJobTime";
     }
 }

@@ -221,6 +221,11 @@ namespace BrareTra.RALNOTEC.PerformanceMetrics
 
         private static ClientsServedPerDay _instance;
 
+        public ClientsServedPerDay(string categoryName)
+            : base(categoryName)
+        {
+        }
+
         public override string Name => "ClientsServedPerDay";
 
         public override List<CounterCreationData> ToCreationData()

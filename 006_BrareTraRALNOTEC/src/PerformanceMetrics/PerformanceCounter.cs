@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.PerformanceMetrics
         /// for example a CPU usage counter can contain seperate instances for each CPU core.
         /// This allows them to be viewed individually or as a collection. 
         /// </summary>
-        private string _instanceName;
+        private string _instanceName = string.Empty;
 
         /// <summary>
         /// Stays null until Open is called, so reading Value or adding a reading before Open
