@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Data;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;

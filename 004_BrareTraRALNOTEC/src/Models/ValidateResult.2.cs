@@ -1,12 +1,17 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Models
 {
 	public class ValidateResult
 	{
-		protected List<ValidationError> _errorList;
+		protected List<ValidationError> _errorList = new List<ValidationError>();
+
+		public ValidateResult()
+		{
+		}
 
 		/// <summary>
 		/// Both Merge overloads are virtual and return a ValidateResult, so derived results can
@@ -14,12 +19,16 @@ namespace BrareTra.RALNOTEC.Models
 		/// </summary>
 		public virtual ValidateResult Merge(ValidateResult toMerge)
 		{
-			return null;
+			if (toMerge != null)
+				_errorList.AddRange(toMerge._errorList);
+			return this;
 		}
 
 		public virtual ValidateResult Merge(IEnumerable<ValidationError> toMerge)
 		{
-			return null;
+			if (toMerge != null)
+				_errorList.AddRange(toMerge);
+			return this;
 		}
 
 		/// <summary>
@@ -27,27 +36,29 @@ namespace BrareTra.RALNOTEC.Models
 		/// </summary>
 		public void AddError(string message, string field = "", ValidationErrorType errorType = ValidationErrorType.General)
 		{
+			_errorList.Add(new ValidationError(message, field, errorType));
 		}
 
 		public void Clear()
 		{
+			_errorList.Clear();
 		}
 
 		public bool FieldHasErrors(string fieldName)
 		{
-			return true;
+			return _errorList.Any(e => e.Field == fieldName);
 		}
 
 		public override string ToString()
 		{
-			return null;
+			return string.Join("\n", _errorList.Select(e => e.Message));
 		}
 
 		public virtual bool Success
 		{
 			get
 			{
-				return true;
+				return _errorList.Count == 0;
 			}
 		}
 
@@ -55,7 +66,7 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return true;
+				return _errorList.Any(e => e.ErrorType == ValidationErrorType.Security);
 			}
 		}
 
@@ -63,7 +74,7 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return null;
+				return _errorList.AsReadOnly();
 			}
 		}
 	}

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Models
                 body = ubody.Operand as MemberExpression;
             }
             // If no member name is found, no error is recorded.
-            if (body != null) this.AddError(body.Member.Name, message, errorType);
+            if (body != null) this.AddError(message, body.Member.Name, errorType);
         }
 
         public ValidateResult() { }

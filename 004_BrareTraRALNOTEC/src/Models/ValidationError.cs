@@ -17,16 +17,20 @@ namespace BrareTra.RALNOTEC.Models
 
 		public ValidationError(string message, string field = "", ValidationErrorType errorType = ValidationErrorType.General)
 		{
+			_message = message;
+			_field = field;
+			_errorType = errorType;
 		}
 
 		public string Field
 		{
 			get
 			{
-				return null;
+				return _field;
 			}
 			set
 			{
+				_field = value;
 			}
 		}
 
@@ -34,10 +38,11 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return null;
+				return _message;
 			}
 			set
 			{
+				_message = value;
 			}
 		}
 
@@ -49,10 +54,11 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return default(ValidationErrorType);
+				return _errorType;
 			}
 			set
 			{
+				_errorType = value;
 			}
 		}
 
@@ -67,10 +73,11 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return 0;
+				return (int)_errorType;
 			}
 			set
 			{
+				_errorType = (ValidationErrorType)value;
 			}
 		}
 	}

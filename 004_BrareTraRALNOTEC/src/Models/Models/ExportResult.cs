@@ -1,4 +1,3 @@
-using BrareTra.Encryption;
 
 namespace BrareTra.RALNOTEC.Models.Models
 {

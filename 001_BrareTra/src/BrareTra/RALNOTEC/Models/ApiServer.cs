@@ -1,4 +1,3 @@
-using BrareTra.Azure;
 using System;
 using System.Collections.Generic;
 using System.Linq;

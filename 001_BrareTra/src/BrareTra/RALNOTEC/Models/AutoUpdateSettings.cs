@@ -1,7 +1,4 @@
 using System;
-using BrareTra.RALNOTEC.GlobalResources;
-using BrareTra.RALNOTEC.Web.App_Start;
-using BrareTra.RALNOTEC.Web.Utility;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>

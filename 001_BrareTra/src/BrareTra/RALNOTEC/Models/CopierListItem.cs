@@ -1,5 +1,3 @@
-using System.Web.Mvc;
-using System.Web.Mvc.Html;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Text;
 using System.Xml.Serialization;
-using BrareTra.RALNOTEC.Resources;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using BrareTra.RALNOTEC.Resources;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.WebApi.Models;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.Models
         /// provides validation for this object
         /// </summary>
         /// <returns>status of valdiation</returns>
-        public BrareTra.RALNOTEC.WebApi.Models.ValidateResult Validate()
+        public ValidateResult Validate()
         {
             return null;
         }

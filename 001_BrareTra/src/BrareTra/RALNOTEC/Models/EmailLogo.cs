@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Resources;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -55,5 +55,9 @@ namespace BrareTra.RALNOTEC.Models
             get;
             set;
         }
+        public ValidateResult Validate()
+        {
+            return new ValidateResult();
+        }
     }
 }

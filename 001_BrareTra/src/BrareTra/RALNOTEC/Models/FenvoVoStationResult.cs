@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.Queue;
 namespace BrareTra.RALNOTEC.Models
 {
     public enum FenvoVoJobResult

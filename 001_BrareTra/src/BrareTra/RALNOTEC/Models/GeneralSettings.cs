@@ -1,4 +1,3 @@
-using BrareTra.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

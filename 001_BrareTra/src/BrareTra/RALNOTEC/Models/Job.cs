@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Reflection;
-using BrareTra.RALNOTEC.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.Rule;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.User;
 
 namespace BrareTra.RALNOTEC.Models
 {

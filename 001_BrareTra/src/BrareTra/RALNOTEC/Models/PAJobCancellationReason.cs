@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.Job;
 
 namespace BrareTra.RALNOTEC.Models
 {

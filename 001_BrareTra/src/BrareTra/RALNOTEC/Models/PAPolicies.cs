@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.User;
 
 namespace BrareTra.RALNOTEC.Models
 {

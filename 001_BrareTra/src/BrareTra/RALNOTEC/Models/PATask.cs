@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using BrareTra.RALNOTEC.Resources.Tasks;
 
 namespace BrareTra.RALNOTEC.Models
 {

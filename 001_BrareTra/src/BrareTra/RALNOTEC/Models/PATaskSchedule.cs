@@ -235,5 +235,9 @@ namespace BrareTra.RALNOTEC.Models
 		#endregion
 	
 		#endregion
+		public ValidateResult Validate()
+		{
+		    return new ValidateResult();
+		}
 	}
 }

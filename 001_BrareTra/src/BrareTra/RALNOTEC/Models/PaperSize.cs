@@ -1,6 +1,5 @@
 namespace BrareTra.RALNOTEC.Models
 {
-  using Interfaces;
   using System;
   using System.Linq;
   using System.Text;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BrareTra.RALNOTEC.Services;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Services;
 
 namespace BrareTra.RALNOTEC.Models
 {

@@ -1,6 +1,3 @@
-using BrareTra.RALNOTEC.Code;
-using BrareTra.RALNOTEC.Code.ReportHelpers;
-using BrareTra.SAPI2016;
 
 namespace BrareTra.RALNOTEC.Models
 {

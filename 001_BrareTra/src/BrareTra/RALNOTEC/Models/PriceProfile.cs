@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Anchor.Core;
 using Newtonsoft.Json;
 
 namespace BrareTra.RALNOTEC.Models

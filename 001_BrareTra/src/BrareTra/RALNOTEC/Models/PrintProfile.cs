@@ -3,10 +3,6 @@ namespace BrareTra.RALNOTEC.Models
     using System.Diagnostics.CodeAnalysis;
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;
-    using BrareTra.Client;
-    using BrareTra.RALNOTEC.Helpers;
-    using BrareTra.Client.Contracts;
-    using BrareTra.RALNOTEC.Extensions;
 
     public class PrintProfile : BasicRulesOwner, IModelValidate
     {

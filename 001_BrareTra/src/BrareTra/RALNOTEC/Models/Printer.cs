@@ -5,9 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using NLog;
-using BrareTra.RALNOTEC.Code;
-using BrareTra.RALNOTEC.Code.Data;
-using BrareTra.RALNOTEC.Code.Data.SQLite;
 
 namespace BrareTra.RALNOTEC.Models
 {

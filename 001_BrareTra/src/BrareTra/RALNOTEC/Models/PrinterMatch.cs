@@ -4,9 +4,6 @@ namespace BrareTra.RALNOTEC.Models
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Diagnostics.CodeAnalysis;
-    using BrareTra.RALNOTEC.Container;
-    using BrareTra.RALNOTEC.Helpers;
-    using BrareTra.Client;
 
     /// <summary>
     /// A printer-selection rule. Its four text patterns use asterisk wildcards and are checked by

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Services;
 using System.Collections.Generic;
 using System.Resources;
 

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Helpers;
 using System;
 
 namespace BrareTra.RALNOTEC.Models

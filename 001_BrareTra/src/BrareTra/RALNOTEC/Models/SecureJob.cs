@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using BrareTra.RALNOTEC.SharedUtility;
-using BrareTra.DataServices.EF.Model;
 
 namespace BrareTra.RALNOTEC.Models
 {

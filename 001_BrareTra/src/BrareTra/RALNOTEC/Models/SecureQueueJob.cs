@@ -1,4 +1,3 @@
-using BrareTra.DataServices.EF.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BrareTra.RALNOTEC.Models.Settings;
 
 namespace BrareTra.RALNOTEC.Models
 {

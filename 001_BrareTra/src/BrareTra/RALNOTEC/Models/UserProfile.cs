@@ -1,5 +1,4 @@
 using System;
-using BrareTra.RALNOTEC.Services;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
