@@ -1,0 +1,1 @@
+<%@ Application Inherits="BrareTra.RALNOTEC.Web.MvcApplication" Language="C#" %>
