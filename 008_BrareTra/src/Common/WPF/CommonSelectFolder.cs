@@ -6,7 +6,7 @@ namespace BrareTra.Common.WPF
     /// <summary>
     /// Folder picker behind an interface, so view models can use it without Windows Forms types.
     /// </summary>
-    internal interface ISelectFolder
+    public interface ISelectFolder
     {
         bool ShowDialog(string startPath = "", string description = "");
         string SelectedFolder { get; }
@@ -15,7 +15,7 @@ namespace BrareTra.Common.WPF
     /// <summary>
     /// Use Win Forms Folder dialog rather than the WPF version which is unreliable and hard to customize.
     /// </summary>
-    class CommonSelectFolder : ISelectFolder
+    public class CommonSelectFolder : ISelectFolder
     {
         /// <summary>
         /// Holds the last accepted folder. Cancelling leaves it unchanged.

@@ -12,7 +12,7 @@ namespace BrareTra.Common.WPF
     /// is 'true'.<see cref="RaiseCanExecuteChanged"/> needs to be called whenever
     /// <see cref="CanExecute"/> is expected to return a different value.
     /// </summary>
-    public class RelayCommand : RelayCommandBase
+    public partial class RelayCommand : RelayCommandBase
     {
         #region Constructors
 
@@ -37,20 +37,6 @@ namespace BrareTra.Common.WPF
         }
 
         #endregion
-
-        #region Public Methods
-
-        /// <summary>
-        /// Determine if the command is executable.
-        /// </summary>
-        public virtual bool CanExecute() { return base.CanExecute(null); }
-
-        /// <summary>
-        /// Execute the command.
-        /// </summary>
-        public void Execute() { base.Execute(null); }
-
-        #endregion
     }
 
     #endregion // RelayCommand
@@ -63,7 +49,7 @@ namespace BrareTra.Common.WPF
     /// is 'true'.<see cref="RaiseCanExecuteChanged"/> needs to be called whenever
     /// <see cref="CanExecute"/> is expected to return a different value.
     /// </summary>
-    public class RelayCommand<T> : RelayCommandBase
+    public partial class RelayCommand<T> : RelayCommandBase
     {
 
         #region Constructors
@@ -101,105 +87,6 @@ namespace BrareTra.Common.WPF
         }
 
         #endregion // Constructors
-
-        #region Public Methods
-
-        /// <summary>
-        /// Determine if the command is executable.
-        /// </summary>
-        public virtual bool CanExecute(T parameter) { return base.CanExecute(parameter); }
-
-        /// <summary>
-        /// Execute the command.
-        /// </summary>
-        public virtual void Execute(T parameter) { base.Execute(parameter); }
-
-        #endregion // Public Methods
     }
     #endregion // RelayCommand<T>
-
-    #region RelayCommandBase
-    /// <summary>
-    /// RelayCommandBase
-    /// </summary>
-    public abstract class RelayCommandBase : ICommand
-    {
-        #region Fields
-
-        /// <summary>
-        /// Execute.
-        /// </summary>
-        protected readonly Action<object> _execute;
-
-        /// <summary>
-        /// Can Execute.
-        /// </summary>
-        protected readonly Predicate<object> _canExecute;
-
-        #endregion // Fields
-
-        #region Constructors
-
-        /// <summary>
-        /// Stores untyped delegates. Subclasses adapt their typed ones to object.
-        /// </summary>
-        protected RelayCommandBase(Action<object> executeMethod, Predicate<object> canExecuteMethod)
-        {
-            _execute = executeMethod;
-            _canExecute = canExecuteMethod;
-        }
-
-        #endregion // Constructors
-
-        #region Public Methods
-
-        /// <summary>
-        /// Raised only by RaiseCanExecuteChanged and not linked to CommandManager. WPF re-queries
-        /// CanExecute only when that is called.
-        /// </summary>
-        public virtual event EventHandler CanExecuteChanged;
-
-        /// <summary>
-        /// Informs clients that <see cref="CanExecute"/> has changed and needs to be polled.
-        /// </summary>
-        public void RaiseCanExecuteChanged() { this.OnCanExecuteChanged(); }
-
-        /// <summary>
-        /// Informs clients that <see cref="CanExecute"/> has changed and needs to be polled.
-        /// </summary>
-        protected virtual void OnCanExecuteChanged()
-        {
-            if (CanExecuteChanged != null)
-                CanExecuteChanged(this, EventArgs.Empty);
-        }
-
-        /// <summary>
-        /// Explicit ICommand members forward to the protected virtuals, so overrides also apply to
-        /// calls from bindings.
-        /// </summary>
-        void ICommand.Execute(object parameter)
-        {
-            this.Execute(parameter);
-        }
-
-        bool ICommand.CanExecute(object parameter)
-        {
-            return this.CanExecute(parameter);
-        }
-
-        protected virtual bool CanExecute(object parameter)
-        {
-            // In the typed subclass the parameter is cast to T inside this delegate, so a
-            // parameter of the wrong type throws.
-            return _canExecute.Invoke(parameter);
-        }
-
-        protected virtual void Execute(object parameter)
-        {
-            _execute.Invoke(parameter);
-        }
-
-        #endregion // Public Methods
-    }
-    #endregion
 }

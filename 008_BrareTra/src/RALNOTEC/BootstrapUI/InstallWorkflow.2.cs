@@ -9,6 +9,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI
     enum InstallWorkflowType
     {
         Simple,
+        Advanced,
         StepByStep,
         ClientOnly,
         Modify

@@ -59,7 +59,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
                 if (_isBusy != value)
                 {
                     ChangeNotifyProperty(ref _isBusy, value);
-                    OnPropertyChanged("NotBusy", raiseUpdated: false);
+                    OnPropertyChanged("NotBusy", markDirty: false);
                 }
             }
         }
