@@ -2,7 +2,6 @@ using System;
 using System.Data.Entity;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using BrareTra.Common;
 
 namespace BrareTra.RALNOTEC.Models
 {

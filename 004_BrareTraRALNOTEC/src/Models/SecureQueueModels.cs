@@ -2,10 +2,6 @@
  using System.ComponentModel;
  using System.Linq.Expressions;
 using System.Xml.Serialization;
- using BrareTra.RALNOTEC.Business;
- using BrareTra.RALNOTEC.Business.BrareTra;
- using BrareTra.RALNOTEC.Data;
- using BrareTra.RALNOTEC.Extensions;
 
 namespace BrareTra.RALNOTEC.Models
 {

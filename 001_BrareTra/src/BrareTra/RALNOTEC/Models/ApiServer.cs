@@ -53,7 +53,7 @@ namespace BrareTra.RALNOTEC.Models
                 // "D:\Payloads\Queue-7\job_g.GhostScript". PayloadPath should not end in a
                 // backslash, or the result has a doubled separator.
                 return new StringBuilder(this.PayloadPath).
-                    Append(@"\Queue-{0}\job_{1}.GhostScript".FormatWith(queueId, jobIdentifier)).ToString();
+                    Append(String.Format(@"\Queue-{0}\job_{1}.GhostScript", queueId, jobIdentifier)).ToString();
             }
             else
             {
@@ -73,7 +73,7 @@ namespace BrareTra.RALNOTEC.Models
             // A null job gives a null path rather than throwing.
             if(job != null)
             {
-                return this.PathToJob(job.QueueId, job.Identifier);
+                return this.PathToJob(job.SubmittedToQueueId, job.JobIdentifier);
             }
             return null;
         }
