@@ -14,6 +14,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         private static object _syncObj = new object();
 
+        /// <summary>
+        /// The unit of work's context; the repositories read it as DBContext and as DbContext.
+        /// </summary>
+        protected BrareTraEntities DBContext
+        {
+            get { return _unitOfWork.DataContext; }
+        }
+
+        protected BrareTraEntities DbContext
+        {
+            get { return _unitOfWork.DataContext; }
+        }
+
+        private static readonly NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
+
         public BaseRepository(BrareTraUnitOfWork unitOfWork)
         {
             _unitOfWork = unitOfWork;

@@ -29,14 +29,27 @@ namespace BrareTra.RALNOTEC.DataLayer
             var ensureDLLIsCopied = SqlProviderServices.Instance;
         }
 
+        public BrareTraUnitOfWork(BrareTraEntities context)
+            : base(context)
+        {
+        }
+
+        /// <summary>
+        /// The context the repositories of this unit of work read and write.
+        /// </summary>
+        public BrareTraEntities DataContext
+        {
+            get { return (BrareTraEntities)Context; }
+        }
+
         public override void Attach(object entity)
         {
-
+            base.Attach(entity);
         }
 
         public override void Commit()
         {
-
+            base.Commit();
         }
 
 

@@ -141,7 +141,7 @@ namespace BrareTra.Common.DataLayer
         public virtual void Attach(object entity)
         {
             // Attach first so the entity is tracked; it enters the Unchanged state.
-            Context.Attach(entity);
+            Context.Set(entity.GetType()).Attach(entity);
 
             var post = entity as PostBackObject;
             if (post != null)

@@ -1,0 +1,69 @@
+using System.Data.Common;
+using System.Data.Entity;
+using System.Data.Entity.Core.Common;
+using System.Data.Entity.Infrastructure;
+using System.Data.SQLite;
+using System.Data.SQLite.EF6;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("BrareTra.Tests")]
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// The BrareTra database context that BrareTraUnitOfWork, UnitOfWorkFactory and the
+    /// repositories use. The designer model it came from is not in the code base; the sets are
+    /// the ones the repositories read, mapped by convention from the entity classes, on the
+    /// tables of BrareTra.sql. The connection string is the setting "BrareTraEntities" of the
+    /// program's config.
+    /// </summary>
+    [DbConfigurationType(typeof(BrareTraDbConfiguration))]
+    public class BrareTraEntities : DbContext
+    {
+        public BrareTraEntities()
+            : base("name=BrareTraEntities")
+        {
+        }
+
+        public BrareTraEntities(string nameOrConnectionString)
+            : base(nameOrConnectionString)
+        {
+        }
+
+        public virtual DbSet<Queue> Queues { get; set; }
+
+        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        {
+            // Tables are named after the entity classes, as in BrareTra.sql.
+            modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+        }
+    }
+
+    /// <summary>
+    /// Lets EF6 run on SQLite (SQL Server can't be had here): registers the SQLite provider and
+    /// answers SQLiteFactory for an SQLiteConnection, else EF throws ProviderIncompatibleException.
+    /// </summary>
+    public class BrareTraDbConfiguration : DbConfiguration
+    {
+        public BrareTraDbConfiguration()
+        {
+            SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
+            SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
+            SetProviderServices("System.Data.SQLite", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
+            SetProviderServices("System.Data.SQLite.EF6", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
+            SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+        }
+
+        private class SQLiteProviderFactoryResolver : IDbProviderFactoryResolver
+        {
+            public DbProviderFactory ResolveProviderFactory(DbConnection connection)
+            {
+                if (connection is SQLiteConnection)
+                    return SQLiteFactory.Instance;
+                if (connection is System.Data.Entity.Core.EntityClient.EntityConnection)
+                    return System.Data.Entity.Core.EntityClient.EntityProviderFactory.Instance;
+                return DbProviderFactories.GetFactory(connection.GetType().Namespace);
+            }
+        }
+    }
+}
