@@ -16,6 +16,11 @@ namespace BrareTra.RALNOTEC.ClientServices
     public class NinjectResolver : NinjectScope, IDependencyResolver
     {
         private IKernel kernel;
+
+        public NinjectResolver(IKernel kernel) : base(kernel)
+        {
+            this.kernel = kernel;
+        }
    
         /// <summary>
         /// Web API calls BeginScope once per request and disposes the returned scope when that
@@ -24,7 +29,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public IDependencyScope BeginScope()
         {
-            return null;
+            return new NinjectScope(kernel);
         }
     }
     public class NinjectScope : IDependencyScope
@@ -32,18 +37,19 @@ namespace BrareTra.RALNOTEC.ClientServices
         protected IResolutionRoot resolutionRoot;
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public NinjectScope(IResolutionRoot kernel) { }
+        public NinjectScope(IResolutionRoot kernel) { resolutionRoot = kernel; }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public object GetService(Type serviceType) { return null; }
+        public object GetService(Type serviceType) { return resolutionRoot.TryGet(serviceType); }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public IEnumerable<object> GetServices(Type serviceType) { return null; }
+        public IEnumerable<object> GetServices(Type serviceType) { return resolutionRoot.GetAll(serviceType); }
 
         /// <summary>
-        /// Called by Web API when the per-request scope is released.
+        /// Called by Web API when the per-request scope is released. The kernel outlives the
+        /// request; request-scoped instances are disposed by OnePerRequestHttpModule.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void Dispose() { }
+        public void Dispose() { resolutionRoot = null; }
     }
 }

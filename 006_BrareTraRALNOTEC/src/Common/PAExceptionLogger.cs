@@ -24,6 +24,8 @@ namespace BrareTra.RALNOTEC.Common
         /// </summary>
         public override void Log(ExceptionLoggerContext context)
         {
+            mDebugMessage = string.Format("{0} {1}", context.Request.Method, context.Request.RequestUri);
+            logger.Error(context.Exception, mDebugMessage);
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="BrareTra.RALNOTEC.ClientServices.WebApiApplication" Language="C#" %>
