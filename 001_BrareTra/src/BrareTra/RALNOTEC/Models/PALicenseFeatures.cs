@@ -9,6 +9,10 @@ namespace BrareTra.RALNOTEC.Models
     public enum PALicenseFeatures
     {
         None = 0x00,
+        /// <summary>
+        /// No feature required (AuthorizeQUASATOSecurityAttribute's default).
+        /// </summary>
+        NA = None,
         Analyze = 0x01,
         Rules = 0x02,
         Recover = 0x04,

@@ -9,6 +9,10 @@ namespace BrareTra.RALNOTEC.Models
     [Flags]
     public enum PAPolicies
     {  //not really used, as it stands
+        /// <summary>
+        /// No policy required (AuthorizeQUASATOSecurityAttribute's default).
+        /// </summary>
+        NA = 0x00000000,
         CanLoginToSite = 0x00000001,
         CanManageCustomFields = 0x00000002,
         CanManageUsers = 0x00000004,

@@ -1,10 +1,8 @@
 namespace BrareTra.Web.Infrastructure
 {
     using System;
-    using BrareTra.RALNOTEC.DataLayer;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Security;
-    using BrareTra.RALNOTEC.Utilities;
     using System.Web.Mvc;
     /// <summary>
     /// Authorize attribute to determine access based on policies and license features

@@ -3,8 +3,6 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Web.Extensions;
-using BrareTra.RALNOTEC.Web.ViewModels.Home;
 using BrareTra.Web;
 
 
@@ -27,12 +25,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         public ActionResult Index()
         {
-            return null;
+            return View();
         }
 
         public ActionResult AdminIndex()
         {
-            return null;
+            return View("Index");
         }
 
         /// <summary>

@@ -1,0 +1,35 @@
+using System.Security.Principal;
+using System.Web.Security;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Security
+{
+    /// <summary>
+    /// What the signed-in user may do: the licence's features and the user's policies.
+    /// </summary>
+    public static class PrincipalExtensions
+    {
+        /// <summary>
+        /// The licence, as the core library's licence check decides it, includes the feature.
+        /// </summary>
+        public static bool License(this IPrincipal user, PALicenseFeatures feature)
+        {
+            // TODO(issue 7): CachedSettings.License once the core library's licence check is in.
+            return false;
+        }
+
+        /// <summary>
+        /// The signed-in user's security profile holds the policy or one of its parts. The policies
+        /// travel in the login cookie (see AuthenticationController.SignIn).
+        /// </summary>
+        public static bool HasAnyPolicy(this IPrincipal user, PAPolicies policy)
+        {
+            var identity = user == null ? null : user.Identity as FormsIdentity;
+            int policies;
+            if (identity == null || !identity.IsAuthenticated || !int.TryParse(identity.Ticket.UserData, out policies))
+                return false;
+            return ((PAPolicies)policies & policy) != 0;
+        }
+    }
+}
