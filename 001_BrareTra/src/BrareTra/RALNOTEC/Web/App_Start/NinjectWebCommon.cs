@@ -6,15 +6,8 @@ using Microsoft.Web.Infrastructure.DynamicModuleHelper;
 using Ninject;
 using Ninject.Web.Common;
 using Ninject.Web.Common.WebHost;
-using BrareTra.BusinessServices;
-using BrareTra.DataLayer.Mysql;
-using BrareTra.DataLayer.Mysql.DataMapper;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.DataLayer.Mapper.MySql;
-using BrareTra.RALNOTEC.MySql;
-using BrareTra.RALNOTEC.Web.DataLayer.MySql;
 using BrareTra.RALNOTEC.Web.NinjectPA;
-using BrareTra.Scheduler;
 
 [assembly: WebActivatorEx.PreApplicationStartMethod(typeof(BrareTra.RALNOTEC.Web.App_Start.NinjectWebCommon), "Start")]
 [assembly: WebActivatorEx.ApplicationShutdownMethodAttribute(typeof(BrareTra.RALNOTEC.Web.App_Start.NinjectWebCommon), "Stop")]
@@ -31,6 +24,14 @@ namespace BrareTra.RALNOTEC.Web.App_Start
     {
         private static readonly Bootstrapper bootstrapper = new Bootstrapper();
 		private static NinjectWebCommon instance = null;
+
+        /// <summary>
+        /// The application's kernel.
+        /// </summary>
+        public static IKernel Kernel
+        {
+            get { return bootstrapper.Kernel; }
+        }
 
         /// <summary>
         /// Starts the application
@@ -92,12 +93,6 @@ namespace BrareTra.RALNOTEC.Web.App_Start
 			new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(kernel, null);
 			new PASchedulerServiceNinjectModule().LoadPASchedulerServiceModule(kernel, null);
 
-			kernel.Bind<IPA7ContextBridge>().To<PA7ContextBridge>();
-
-			//set binding for lookup services
-			kernel.Bind<PALookupService>()
-				.ToSelf()
-				.InRequestScope();
         }
     }
 }

@@ -1,0 +1,44 @@
+using System;
+using Ninject;
+using Ninject.Activation;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.Web.Infrastructure;
+
+namespace BrareTra.RALNOTEC.Web.NinjectPA
+{
+    /// <summary>
+    /// The data layer's bindings: the unit of work and the repositories.
+    /// </summary>
+    public class PADataLayerNinjectModule
+    {
+        /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
+        public void LoadPADataLayerModule(IKernel kernel, Func<IContext, object> scope)
+        {
+            kernel.Bind<IUnitOfWorkFactory>().To<UnitOfWorkFactory>().InScope(scope);
+        }
+    }
+
+    /// <summary>
+    /// The services the controllers take.
+    /// </summary>
+    public class PABusinessServicesNinjectModule
+    {
+        /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
+        public void LoadPABusinessServicesModule(IKernel kernel, Func<IContext, object> scope)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The task scheduler's services.
+    /// </summary>
+    public class PASchedulerServiceNinjectModule
+    {
+        /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
+        public void LoadPASchedulerServiceModule(IKernel kernel, Func<IContext, object> scope)
+        {
+            // TODO(issue 7): INotifyTaskService -> WinEventNotifyTaskService once Notifications is in the core.
+        }
+    }
+}
