@@ -53,7 +53,15 @@ namespace BrareTra.RALNOTEC.ClientServices
             IComputerService computerService
             )
         {
-
+            _ruleService = ruleService;
+            _sizeService = sizeService;
+            _fieldService = fieldService;
+            _jobService = jobService;
+            _queueService = queueService;
+            _userService = userService;
+            _settingsService = settingsService;
+            _perfWriter = perfWriter;
+            _computerService = computerService;
         }
 
         /// <summary>
@@ -99,7 +107,10 @@ namespace BrareTra.RALNOTEC.ClientServices
             // Process runs the job between the stage it starts at and the stage it stops after;
             // queue authentication and validation must already be done, because the rules engine
             // does not repeat them.
-            return null;
+            if (toProcess == null)
+                return BadRequest("JobSubmission:Can not be null");
+            RuleResults results = _ruleService.ProcessRulesForJob(toProcess, startStage, stopAfterStage);
+            return Ok(Mapper.Map<RuleResults, ProcessJobResult>(results));
         }
     }
 }

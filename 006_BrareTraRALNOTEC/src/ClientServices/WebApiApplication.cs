@@ -21,8 +21,9 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected void Application_Start()
-        {     
-           
+        {
+            GlobalConfiguration.Configure(WebApiConfig.Register);
+            SafeMapper.Initialize();
         }
 
         /// <summary>

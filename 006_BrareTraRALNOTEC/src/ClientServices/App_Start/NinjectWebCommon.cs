@@ -61,40 +61,9 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 // Each call to this factory creates a new Bootstrapper and returns its Kernel.
                 kernel.Bind<Func<IKernel>>().ToMethod(ctx => () => new Bootstrapper().Kernel);
 
-                kernel.Bind<IBLPModule>().To<BLPModule>();
-                // One binding serves three interfaces with UserService in the default transient
-                // scope, unlike the request-scoped IUserService below.
-                kernel.Bind<IAdministratorService, IDevicesService, IGroupService>().To<UserService>();
-                kernel.Bind<ISystemRequirementsService>().To<SystemRequirementsService>();
-                kernel.Bind<IServicesService>().To<ServicesService>();
-                kernel.Bind<IDatabaseService>().To<DatabaseService>();
-
-                kernel.Bind<IAutoMapper>().To<AutoMapperImpl>().InSingletonScope();
-                kernel.Bind<ILogExceptionYok>().To<LogExceptionService>().InRequestScope();
-                // The connection string is read once, when the kernel is built, so a configuration
-                // change needs an application restart.
-                kernel.Bind<IApiDataContext>().To<ApiDataContext>().WithConstructorArgument("connValue", ConfigUtility.GetConfigurationValue("ConnectionString"));
-                kernel.Bind<AutoMapper.Mapper>().ToSelf().InRequestScope();
-                kernel.Bind<IUnitOfWork>().To<UnitOfWork>().InRequestScope();
-
+                // The services the controllers' constructors take, one per request.
                 kernel.Bind<IUserService>().To<UserService>().InRequestScope();
-                kernel.Bind<IClientServicesService>().To<ClientServicesService>().InRequestScope();
                 kernel.Bind<ISettingsRetrieveService>().To<SettingsRetrieveService>().InRequestScope();
-                kernel.Bind<IQueuingService>().To<QueuingService>().InRequestScope();
-                kernel.Bind<IWorkstationService>().To<WorkstationService>().InRequestScope();
-                kernel.Bind<ILicensingService>().To<LicensingService>().InRequestScope();
-                kernel.Bind<IFilteringService>().To<FilteringService>().InRequestScope();
-                kernel.Bind<IRequestRelayService>().To<RequestRelayService>().InRequestScope();
-                kernel.Bind<IPrintService>().To<PrintService>().InRequestScope();
-                kernel.Bind<IPrintControlService>().To<PrintControlService>().InRequestScope();
-                kernel.Bind<IProfilesService>().To<ProfilesService>().InRequestScope();
-                kernel.Bind<IPinCodeService>().To<PinCodeService>().InRequestScope();
-                kernel.Bind<ISystemAdministratorService>().To<SystemAdministratorService>().InRequestScope();
-                kernel.Bind<ISmartCardImportTask>().To<SmartCardImportTask>().InRequestScope();
-
-                // The card cache is a singleton and so lives across requests, while the services
-                // around it are per request.
-                kernel.Bind<ISmartCardCache>().To<SmartCardCache>().InSingletonScope();                
             }
             catch 
             {
@@ -104,23 +73,9 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 throw;
             }
             
-            // The resolver is set before the modules load, so anything resolved through Web API
-            // during loading already uses this kernel.
-            GlobalConfiguration.Configuration.DependencyResolver = new NinjectDependencyResolver(kernel);
-            // Only the ClientServices flag is on, so the loader is told this host runs client
-            // services alone.
-            BLPModuleLoader.Load(new BLPModuleLoadSettings()
-            {
-                AdminInterface = false,
-                AuthorityConnection = false,
-                ClientServices = true,
-                DriverTasks = false,
-                LicenseServer = false,
-                NINJECT_KERNEL = kernel,
-                WebService = false,
-                WindowsService = false
-            });
-
+            // The resolver is set when the kernel is built, so Web API builds its controllers
+            // through this kernel from the first request.
+            GlobalConfiguration.Configuration.DependencyResolver = new NinjectResolver(kernel);
             return kernel;
         }
     }

@@ -17,11 +17,12 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         public AppListController(IApplicationService appService)
         {
+            _appService = appService;
         }
 
         public IHttpActionResult GetAll()
         {
-            return null;
+            return Ok(_appService.GetAllApplications());
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Net.Http;
+using System.Security.Claims;
 using System.Web.Http;
 using BrareTra.RALNOTEC.Authentication;
 using BrareTra.RALNOTEC.Common;
@@ -14,10 +15,24 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// CurrentUser has only a getter; derived controllers change the user through
         /// SetCurrentUser.
         /// </summary>
-        public AuthenticatedUser CurrentUser { get; }
+        public AuthenticatedUser CurrentUser
+        {
+            get
+            {
+                // Without a user set, the signed-in caller of the request (the bearer token's user).
+                var identity = User?.Identity as ClaimsIdentity;
+                if (_authUser == null && identity != null && identity.IsAuthenticated)
+                {
+                    var id = identity.FindFirst(ClaimTypes.NameIdentifier);
+                    _authUser = new AuthenticatedUser { UserId = id == null ? 0 : int.Parse(id.Value), NetworkName = identity.Name };
+                }
+                return _authUser;
+            }
+        }
 
         protected void SetCurrentUser(AuthenticatedUser toSet)
         {
+            _authUser = toSet;
         }
 
         /// <summary>
@@ -26,7 +41,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         protected ValidateResultActionResult ValidateActionResult(ValidateResult result)
         {
-            return null;
+            return new ValidateResultActionResult(result, Request);
         }
 
         protected bool IsRemoteRequest(ApiServer targetServer)
@@ -34,6 +49,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             return false;
         }
 
-        protected string CurrentToken { get; }
+        protected string CurrentToken
+        {
+            get { return Request?.Headers.Authorization?.Parameter; }
+        }
     }
 }

@@ -54,7 +54,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
                 IComputerService computerService,
                 ICustomFieldService fieldService)
         {
-            
+            _jobService = jobService;
+            _ruleService = ruleService;
+            _settingsService = settingsService;
+            _printerService = printerService;
+            _userService = userService;
+            _computerService = computerService;
+            _fieldService = fieldService;
         }
 
         /// <summary>
@@ -67,8 +73,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpPost]
         public IHttpActionResult CreateJob([FromBody]JobSubmission toCreate)
         {
-			
-            return null ;
+            if (toCreate == null)
+                return BadRequest("JobSubmission:Can not be null");
+            // The job is recorded for the signed-in user.
+            toCreate.UserId = CurrentUser.UserId;
+            return ValidateActionResult(_jobService.CreateJob(new Job(toCreate)));
         }
         /// <summary>
         /// Used when a job is received via a disconnected event.

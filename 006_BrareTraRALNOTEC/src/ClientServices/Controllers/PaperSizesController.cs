@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
         public IHttpActionResult GetAll()
         {
-            return null;
+            return Ok(_paperSizeService.GetAllPaperSizes());
         }
 
     }

@@ -43,6 +43,17 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             _perfWriter = perfWriter;
             _computerService = computerService;
         }
+
+        /// <summary>
+        /// The client settings a print client on the given computer works with.
+        /// </summary>
+        [HttpGet]
+        [Authorize]
+        [Route("client/{computerName}")]
+        public IHttpActionResult GetClientSettings(string computerName)
+        {
+            return Ok(AutoMapper.Mapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings()));
+        }
     }
 
 }

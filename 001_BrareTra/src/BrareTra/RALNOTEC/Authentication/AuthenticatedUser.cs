@@ -1,0 +1,17 @@
+namespace BrareTra.RALNOTEC.Authentication
+{
+    /// <summary>
+    /// The signed-in user a web API request, a release or a delete acts for.
+    /// </summary>
+    public class AuthenticatedUser
+    {
+        public int UserId { get; set; }
+
+        public string NetworkName { get; set; }
+
+        public override string ToString()
+        {
+            return NetworkName;
+        }
+    }
+}

@@ -1,0 +1,133 @@
+namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Net;
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Security.Claims;
+    using System.Security.Cryptography;
+    using System.Text;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using System.Web.Http;
+    using System.Web.Http.Hosting;
+    using BrareTra.RALNOTEC.DataLayer;
+    using BrareTra.RALNOTEC.Models;
+
+    /// <summary>
+    /// The token endpoint and bearer check of the client web API, in place of the Katana OAuth
+    /// server that PA7OAuthProvider was written for (Owin is not available here). POST {root}/token
+    /// with grant_type=password, username (PIN or card) and password answers
+    /// { access_token, token_type, expires_in } or { error, error_description }, as the web API
+    /// clients read it. A request carrying "Authorization: Bearer {token}" gets the token's user as
+    /// its principal.
+    /// </summary>
+    public class PA7OAuthTokenHandler : DelegatingHandler
+    {
+        public const string TokenPath = "token";
+        public static readonly TimeSpan TokenLifetime = TimeSpan.FromDays(7);
+
+        // Signs the tokens; a new key at each start, so tokens end with the application.
+        private static readonly byte[] SigningKey = NewKey();
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            var path = request.RequestUri.AbsolutePath.TrimEnd('/');
+            var root = (request.GetRequestContext()?.VirtualPathRoot ?? "/").TrimEnd('/');
+            if (string.Equals(path, root + "/" + TokenPath, StringComparison.OrdinalIgnoreCase))
+                return request.Method == HttpMethod.Post
+                    ? await GrantTokenAsync(request).ConfigureAwait(false)
+                    : request.CreateResponse(HttpStatusCode.MethodNotAllowed);
+
+            var authorization = request.Headers.Authorization;
+            if (authorization != null && string.Equals(authorization.Scheme, "Bearer", StringComparison.OrdinalIgnoreCase))
+            {
+                var principal = ReadToken(authorization.Parameter);
+                if (principal != null)
+                {
+                    request.GetRequestContext().Principal = principal;
+                    Thread.CurrentPrincipal = principal;
+                }
+            }
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
+        }
+
+        private async Task<HttpResponseMessage> GrantTokenAsync(HttpRequestMessage request)
+        {
+            var form = request.Content == null ? null : await request.Content.ReadAsFormDataAsync().ConfigureAwait(false);
+            if (form == null || form["grant_type"] != "password")
+                return Error(request, "unsupported_grant_type", "Only the password grant is supported.");
+
+            var userService = (IUserService)request.GetDependencyScope().GetService(typeof(IUserService));
+            var user = string.IsNullOrEmpty(form["username"]) ? null
+                : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
+            if (user == null || !user.IsActive)
+                return Error(request, "invalid_grant", "The user name or password is incorrect.");
+
+            var expires = DateTime.UtcNow.Add(TokenLifetime);
+            return request.CreateResponse(HttpStatusCode.OK, new Dictionary<string, object>
+            {
+                { "access_token", WriteToken(user.UserId, user.NetworkName, expires) },
+                { "token_type", "bearer" },
+                { "expires_in", (int)TokenLifetime.TotalSeconds },
+                { "userName", user.NetworkName },
+            });
+        }
+
+        private static HttpResponseMessage Error(HttpRequestMessage request, string error, string description)
+        {
+            return request.CreateResponse(HttpStatusCode.BadRequest, new Dictionary<string, string>
+            {
+                { "error", error },
+                { "error_description", description },
+            });
+        }
+
+        public static string WriteToken(int userId, string userName, DateTime expiresUtc)
+        {
+            var payload = Convert.ToBase64String(Encoding.UTF8.GetBytes(
+                string.Join("\n", userId, expiresUtc.Ticks, userName ?? string.Empty)));
+            return payload + "." + Sign(payload);
+        }
+
+        /// <summary>The principal a token stands for; null when it is forged or expired.</summary>
+        public static ClaimsPrincipal ReadToken(string token)
+        {
+            var parts = (token ?? string.Empty).Split('.');
+            if (parts.Length != 2 || !FixedTimeEquals(parts[1], Sign(parts[0])))
+                return null;
+            string[] values;
+            try { values = Encoding.UTF8.GetString(Convert.FromBase64String(parts[0])).Split(new[] { '\n' }, 3); }
+            catch (FormatException) { return null; }
+            if (values.Length != 3 || new DateTime(long.Parse(values[1]), DateTimeKind.Utc) < DateTime.UtcNow)
+                return null;
+
+            var identity = new ClaimsIdentity("Bearer");
+            identity.AddClaim(new Claim(ClaimTypes.NameIdentifier, values[0]));
+            identity.AddClaim(new Claim(ClaimTypes.Name, values[2]));
+            return new ClaimsPrincipal(identity);
+        }
+
+        private static string Sign(string payload)
+        {
+            using (var hmac = new HMACSHA256(SigningKey))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(payload)));
+        }
+
+        private static bool FixedTimeEquals(string a, string b)
+        {
+            if (a.Length != b.Length) return false;
+            var diff = 0;
+            for (var i = 0; i < a.Length; i++) diff |= a[i] ^ b[i];
+            return diff == 0;
+        }
+
+        private static byte[] NewKey()
+        {
+            var key = new byte[32];
+            using (var rng = RandomNumberGenerator.Create()) rng.GetBytes(key);
+            return key;
+        }
+    }
+}
