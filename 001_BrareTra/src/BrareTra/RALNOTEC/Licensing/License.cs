@@ -1,6 +1,6 @@
-using Ninject.Infrastructure.Language;
 
 
+using System;
 using System.ComponentModel;
 
 
@@ -15,6 +15,30 @@ namespace BrareTra.RALNOTEC.Licensing
 		private string KeyField;
 		private int SeatsField;
 		private static License EmbeddedLicenseField;
+
+		/// <summary>
+		/// Trial that LicenseManager builds when no licence is stored.
+		/// </summary>
+		internal const int TrialDays = 30;
+		internal const int TrialDocumentCount = 1000;
+		internal const int TrialPrinterCount = 5;
+		internal const int TrialUserCount = 10;
+
+		/// <summary>
+		/// Passphrases of stored licence files and user seats. They are hidden in the maker's build
+		/// and are not part of these sources; left unset, no stored licence can be decoded or
+		/// made here, and LicensingService refuses it.
+		/// </summary>
+		internal static readonly string L24;
+		internal static readonly string L41;
+		internal static readonly string L42;
+
+		/// <summary>
+		/// The stored licence record as LicenseManager reads it.
+		/// </summary>
+		public Guid LicenseId { get; set; }
+		public string FileContents { get; set; }
+		public DateTime DateCreated { get; set; }
 		public string Key
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

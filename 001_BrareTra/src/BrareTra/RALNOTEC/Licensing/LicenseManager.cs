@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Licensing
         
         public byte[] EncryptLicenseForUser(User user, DateTime dateLicensed)
         {
-            string text = user.GetNameOrUserId() + "|" + (user.EmailAddress ?? "") + "|" + dateLicensed.ToJavacriptTime().ToStringInvariant();
+            string text = (user.LoginName ?? user.UserId.ToString()) + "|" + (user.PrimaryEmailAddress ?? "") + "|" + new DateTimeOffset(dateLicensed).ToUnixTimeMilliseconds().ToString(System.Globalization.CultureInfo.InvariantCulture);
             return Encrypt_UserLicense(text);
         }
 
@@ -64,12 +64,11 @@ namespace BrareTra.RALNOTEC.Licensing
 
         public void DecodeUserLicense(UserLicense license, out User user, out DateTime dateActivated)
         {
-            string userText = GetUserInfo_AsString(license.FileContents, out dateActivated);
+            string userText = GetUserInfo_AsString(license.License, out dateActivated);
             user = new User();
             string[] split = userText.Split('|');
-            user.FirstTime = false;
-            user.Name = split[0];
-            user.EmailAddress = split[1];
+            user.DisplayName = split[0];
+            user.PrimaryEmailAddress = split[1];
         }
         
         #endregion
@@ -159,11 +158,11 @@ namespace BrareTra.RALNOTEC.Licensing
             if (info.Length != 3)
                 info = (message ?? "").Split('!');
             if (info.Length == 3 && Int64.TryParse(info[2], out long dbTime))
-                dateActivated = dbTime.ToDateTimeFromJavascriptTime();
+                dateActivated = DateTimeOffset.FromUnixTimeMilliseconds(dbTime).UtcDateTime;
             else if (info.Length == 3 && Int64.TryParse(info[1], out long dbTime2))
-                dateActivated = dbTime2.ToDateTimeFromJavascriptTime();
+                dateActivated = DateTimeOffset.FromUnixTimeMilliseconds(dbTime2).UtcDateTime;
             else if (info.Length == 2 && Int64.TryParse(info[1], out long dbTime3))
-                dateActivated = dbTime3.ToDateTimeFromJavascriptTime();
+                dateActivated = DateTimeOffset.FromUnixTimeMilliseconds(dbTime3).UtcDateTime;
             else
                 dateActivated = DateTime.MinValue;
 

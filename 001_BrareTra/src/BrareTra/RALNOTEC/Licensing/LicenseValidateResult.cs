@@ -1,4 +1,3 @@
-using Ninject;
 
 using BrareTra.RALNOTEC.Models;
 
@@ -23,39 +22,41 @@ namespace BrareTra.RALNOTEC.Licensing
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return true;
+				return base.Success;
 			}
 		}
-		public bool DoWarning
+		public new bool DoWarning
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-                return true;
+                return base.DoWarning;
 			}
 		}
-		public PALicenseState ValidState
+		public new PALicenseState ValidState
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-                return default(PALicenseState);
+                return base.ValidState;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				base.ValidState = value;
 			}
 		}
-		public License License
+		public new ProductLicense License
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-                return null; 
+                return base.License; 
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
+				base.License = value;
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Net.NetworkInformation;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Helpers;
-using BrareTra.RALNOTEC.Library;
 
 namespace BrareTra.RALNOTEC.Licensing
 {
@@ -24,7 +22,7 @@ namespace BrareTra.RALNOTEC.Licensing
         private string hostName;
         private PALicenseFeatures features;
         private int numberOfUsers;
-        private List<ProductConnector> connectors;
+        private List<PAConnector> connectors;
         /// <summary>
         /// A null value here means an unlimited term, so code that reads the expiry must handle
         /// null before doing date arithmetic.
@@ -95,6 +93,8 @@ namespace BrareTra.RALNOTEC.Licensing
             // default(PACopierType) is the enum member whose value is zero, so callers cannot tell
             // that result apart from a real copier type that has that value.
             PACopierType result = default(PACopierType);
+            if (key != null)
+                connectorKeyMap.TryGetValue(key, out result);
             return result;
         }
         /// <summary>
@@ -106,11 +106,44 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             // A null result tells the caller that no readable key was produced for the copier
             // type.
-            string result = null;
+            string result = connectorKeyMap.FirstOrDefault(k => k.Value == copierType).Key;
             return result;
         }
 
-        
+        /// <summary>
+        /// Id of the stored licence record; Guid.Empty for the trial that LicenseManager builds.
+        /// </summary>
+        public Guid LicenseGuid { get; internal set; }
+
+        /// <summary>
+        /// Trial limits set by LicenseManager.DbToProductLicense.
+        /// </summary>
+        public int DocumentsMonthly { get; internal set; }
+        public int PrinterLimit { get; internal set; }
+        public int UserCount { get; internal set; }
+        public Nullable<DateTime> ValidFrom { get; internal set; }
+        public Nullable<DateTime> ValidTo { get; internal set; }
+
+        /// <summary>
+        /// The licence as the LicenseInformation XML that PAInstallation.FromXml reads.
+        /// </summary>
+        public string SerializeToString()
+        {
+            var xml = new XElement("LicenseInformation",
+                new XElement("LicenseKey", LicenseKey), new XElement("Company", Company), new XElement("Reseller", Reseller),
+                new XElement("MACAddress", MACAddress), new XElement("HostName", HostName), new XElement("Features", (int)Features),
+                new XElement("NumberOfUsers", NumberOfUsers), new XElement("DateExpires", DateExpires), new XElement("DateIssued", DateIssued),
+                new XElement("LicensedDays", LicensedDays), new XElement("LastNotified", LastNotified),
+                new XElement("Connectors", from c in Connectors ?? new List<PAConnector>()
+                    select new XElement("Connector", new XAttribute("Name", c.CopierType.ToString()), new XAttribute("SeatCount", c.SeatCount))));
+            return xml.ToString();
+        }
+
+        public static ProductLicense BuildFromSerializedString(string licenseText)
+        {
+            var license = new ProductLicense();
+            return license.FromXml(licenseText, licenseText) ? license : null;
+        }
 
         #region Public Properties
         /// <summary>
@@ -120,10 +153,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return null;
+                return this.licenseKey;
             }
             internal set
             {
+                this.licenseKey = value;
             }
         }
         /// <summary>
@@ -133,10 +167,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return null;
+                return this.company;
             }
             internal set
             {
+                this.company = value;
             }
         }
         /// <summary>
@@ -146,10 +181,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return null;
+                return this.reseller;
             }
             internal set
             {
+                this.reseller = value;
             }
         }
         /// <summary>
@@ -159,10 +195,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return null;
+                return this.macAddress;
             }
             internal set
             {
+                this.macAddress = value;
             }
         }
         /// <summary>
@@ -172,10 +209,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return null;
+                return this.hostName;
             }
             internal set
             {
+                this.hostName = value;
             }
         }
         /// <summary>
@@ -185,10 +223,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return default(PALicenseFeatures);
+                return this.features;
             }
             internal set
             {
+                this.features = value;
             }
         }
         /// <summary>
@@ -198,23 +237,25 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return 0;
+                return this.numberOfUsers;
             }
             internal set
             {
+                this.numberOfUsers = value;
             }
         }
         /// <summary>
         /// The connectors that are covered by the license.
         /// </summary>
-        public List<ProductConnector> Connectors
+        public List<PAConnector> Connectors
         {
             get
             {
-                return null;
+                return this.connectors;
             }
             internal set
             {
+                this.connectors = value;
             }
         }
         /// <summary>
@@ -243,10 +284,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return default(DateTime);
+                return this.dateIssued;
             }
             internal set
             {
+                this.dateIssued = value;
             }
         }
         /// <summary>
@@ -256,10 +298,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return 0;
+                return this.licensedDays;
             }
             internal set
             {
+                this.licensedDays = value;
             }
         }
         /// <summary>
@@ -269,12 +312,13 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return default(DateTime);
+                return this.lastNotified;
             }
             // Unlike the other setters, this one is public so the notification code can record
             // when the expiry email was sent.
             set
             {
+                this.lastNotified = value;
             }
         }
         /// <summary>
@@ -284,10 +328,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return this.invalidHost;
             }
             internal set
             {
+                this.invalidHost = value;
             }
         }
 
@@ -298,7 +343,7 @@ namespace BrareTra.RALNOTEC.Licensing
         /// </summary>
         public bool SupportsEmbedded
         {
-            get { return true; }
+            get { return Features.HasFlag(PALicenseFeatures.EmbeddedVersion); }
         }
         /// <summary>
         /// The amount of time remaining until the license time period runs out.
@@ -307,7 +352,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return 0;
+                return PAPlatform.GetDateDifference(DateIssued.AddDays(7), DateTime.Now).Days;
             }
         }
         /// <summary>
@@ -317,7 +362,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return 0;
+                return PAPlatform.GetDateDifference(DateTime.Now, DateIssued.AddDays(7)).Days;
             }
         }
         /// <summary>
@@ -327,7 +372,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-				return 0;
+				return PAPlatform.GetDateDifference((DateExpires ?? ValidTo).Value, DateTime.Now).Days;
             }
         }
         /// <summary>
@@ -337,7 +382,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return String.Equals(ProductLicense.UnlicensedKey, LicenseKey);
             }
         }
         /// <summary>
@@ -347,7 +392,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return Features.HasFlag(PALicenseFeatures.OfflineVersion);
             }
         }
         /// <summary>
@@ -357,7 +402,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return Features.HasFlag(PALicenseFeatures.OnlineVersion);
             }
         }
         /// <summary>
@@ -367,7 +412,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return Features.HasFlag(PALicenseFeatures.TrialVersion) || (IsUnlicensed && ValidTo.HasValue);
             }
         }
         /// <summary>
@@ -377,7 +422,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return Features.HasFlag(PALicenseFeatures.ExtraFeatureUnlimitedNumberOfUsers);
             }
         }
         /// <summary>
@@ -387,7 +432,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return !String.Equals(LicenseKey, UnlicensedKey) && NumberOfUsers <= 0;
             }
         }
         /// <summary>
@@ -397,10 +442,11 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return 0;
+                return this.usersActivated;
             }
             internal set
             {
+                this.usersActivated = value;
             }
         }
         /// <summary>
@@ -442,7 +488,7 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             get
             {
-                return true;
+                return NumberOfUsers == 0 || (IsOffline && (IsTrial == false) && DaysToFix > 0) || (NumberOfUsers - UsersActivated > 0);
             }
         }
 
@@ -459,7 +505,7 @@ namespace BrareTra.RALNOTEC.Licensing
         public int GetConnectorSeatCount(PACopierType copierType)
         {
             // Zero seats is the answer for any copier type that has no connector entry.
-            int result = 0;
+            int result = (Connectors ?? new List<PAConnector>()).Where(i => i.CopierType == copierType).Sum(i => i.SeatCount);
             return result;
         }
         /// <summary>
@@ -470,6 +516,21 @@ namespace BrareTra.RALNOTEC.Licensing
         /// <returns></returns>
         public bool FromXml(string licenseXml, string licenseInfoXml)
         {
+            var installation = new PAInstallation();
+            if (!installation.FromXml(licenseXml, licenseInfoXml))
+                return false;
+            LicenseKey = installation.LicenseKey;
+            Company = installation.Company;
+            Reseller = installation.Reseller;
+            MACAddress = installation.MACAddress;
+            HostName = installation.HostName;
+            Features = installation.Features;
+            NumberOfUsers = installation.NumberOfUsers;
+            Connectors = installation.Connectors;
+            DateExpires = installation.DateExpires;
+            DateIssued = installation.DateIssued;
+            LicensedDays = installation.LicensedDays;
+            LastNotified = installation.LastNotified;
             return true;
         }
         /// <summary>
@@ -478,7 +539,10 @@ namespace BrareTra.RALNOTEC.Licensing
         /// <returns></returns>
         public XDocument InfoToXml()
         {
-            XDocument result = null;
+            XDocument result = new XDocument(new XElement("LicenseInformation",
+                new XElement("LicensedDays", LicensedDays),
+                new XElement("Connectors", new XAttribute("Count", (Connectors ?? new List<PAConnector>()).Count)),
+                new XElement("LastNotified", LastNotified)));
             return result;
         }
         /// <summary>
@@ -490,9 +554,34 @@ namespace BrareTra.RALNOTEC.Licensing
         {
             // A null result means no validation result was produced, so callers must check for
             // null before reading it.
-            LicenseValidateResult result = null;
-			
-			return result;
+            LicenseValidateResult result = new LicenseValidateResult { License = this };
+
+            // no licence stored: the trial LicenseManager builds runs until ValidTo
+            if (IsUnlicensed)
+            {
+                result.ValidState = ValidTo.HasValue && ValidTo.Value < PAPlatform.GetCurrentDateTime() ? PALicenseState.Expired : PALicenseState.Trial;
+                return result;
+            }
+
+            var installation = new PAInstallation
+            {
+                LicenseKey = LicenseKey,
+                HostName = HostName,
+                Features = Features,
+                NumberOfUsers = NumberOfUsers,
+                DateExpires = DateExpires,
+                DateIssued = DateIssued
+            };
+            try
+            {
+                result.ValidState = installation.Validate(validateHost).LicenseState;
+            }
+            catch (Exception)
+            {
+                // the key's seats could not be read (see PAObfuscator)
+                result.ValidState = PALicenseState.BadLicense;
+            }
+            return result;
         }
         #endregion
         #region Internal Methods
@@ -500,9 +589,9 @@ namespace BrareTra.RALNOTEC.Licensing
         /// Create a copy of the connectors.
         /// </summary>
         /// <returns></returns>
-        private List<ProductConnector> copyConnectors()
+        private List<PAConnector> copyConnectors()
         {
-            List<ProductConnector> result = null;
+            List<PAConnector> result = null;
             return result;
         }
         /// <summary>

@@ -1,5 +1,4 @@
 using NLog;
-using BrareTra.RALNOTEC.Exceptions;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Licensing

@@ -13,6 +13,26 @@ namespace BrareTra.RALNOTEC.Models
         LexmarkEmbedded = 6,
         XeroxEmbedded = 7,
         HPEmbedded = 8,
-        KonicaEmbedded = 9
+        KonicaEmbedded = 9,
+
+        // connectors licensed by key (Licensing.PAInstallation)
+        AMS = 20,
+        Canon = 21,
+        Fuji = 22,
+        GestetnerRicoh = 23,
+        HP = 24,
+        KonicaMinoltaNew = 25,
+        KonicaMinolta = 26,
+        KonicaMinoltaOld = 27,
+        Lanier = 28,
+        Lexmark = 29,
+        MinoltaBest = 30,
+        Ricoh = 31,
+        SamsungSCX = 32,
+        SamsungXE = 33,
+        Sharp = 34,
+        Tec = 35,
+        Toshiba = 36,
+        Xerox = 37
     }
 }

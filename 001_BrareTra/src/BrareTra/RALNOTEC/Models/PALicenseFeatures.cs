@@ -19,6 +19,13 @@ namespace BrareTra.RALNOTEC.Models
         /// Suite is Analyze, Rules, Recover and Secure together, which is 0x87; IDMOnly and
         /// OfflineValidation are not in it.
         /// </summary>
-        Suite = Analyze | Rules | Recover | Secure
+        Suite = Analyze | Rules | Recover | Secure,
+
+        // edition bits read by Licensing.PAInstallation
+        OfflineVersion = 0x100,
+        OnlineVersion = 0x200,
+        TrialVersion = 0x400,
+        EmbeddedVersion = 0x800,
+        ExtraFeatureUnlimitedNumberOfUsers = 0x1000
     }
 }

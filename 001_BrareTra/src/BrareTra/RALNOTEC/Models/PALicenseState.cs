@@ -22,6 +22,18 @@ namespace BrareTra.RALNOTEC.Models
         InvalidBadKeyOrCustomerName = 1,
         InvalidExpired = 2,
         InvalidLocked = 3,
-        InvalidNeedsReactivation = 4
+        InvalidNeedsReactivation = 4,
+
+        //states the licence decision (Licensing.PAInstallation, ProductLicense) reports
+        Okay = Valid,
+        Unlicensed = 5,
+        Invalid = 6,
+        LimitedTerm = 7,
+        Expired = 8,
+        BadLicense = 9,
+        ExceedsPrinterLimit = 10,
+        Trial = 11,
+        GracePeriod = 12,
+        SupportOnly = 13
     }
 }
