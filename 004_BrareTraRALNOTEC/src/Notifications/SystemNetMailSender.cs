@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Mail;
 using System.Net.Mime;
 using NLog;
@@ -26,65 +27,34 @@ namespace BrareTra.RALNOTEC.Notifications
 
             // A null or empty address list leaves no recipients. NotificationService fills in the
             // admin address before calling.
-            if (null != toSend.AddressList && toSend.AddressList.Count > 0)
+            if (null != toSend.To && toSend.To.Count > 0)
             {
-                foreach (var to in toSend.AddressList)
-                {
-                    addressList.Add(to.Address);
-                };
+                addressList.AddRange(toSend.To);
             }
 
-            if (null != toSend.FileList && toSend.FileList.Count > 0)
+            if (null != toSend.FileAttachments && toSend.FileAttachments.Count > 0)
             {
-                foreach (var toFile in toSend.FileList)
+                foreach (var toFile in toSend.FileAttachments)
                 {
-                    // Non-image files become regular attachments carrying the file's own
-                    // timestamps. Image files are embedded in an HTML view instead.
-                    if (!toFile.IsImage)
-                    {
-                        // Attachment opens the file now, so a missing path throws before anything
-                        // is sent.
-                        var emailFile = new Attachment(toFile.FilePath);
-                        var contentDisposition = emailFile.ContentDisposition;
-                        contentDisposition.CreationDate = File.GetCreationTime(toFile.FilePath);
-                        contentDisposition.ModificationDate = File.GetLastWriteTime(toFile.FilePath);
-                        contentDisposition.ReadDate = File.GetLastAccessTime(toFile.FilePath);
-                        emailFile.ContentDisposition.Inline = false;
-                        emailFile.Name = toFile.FileName;
-                        mailMessage.Attachments.Add(emailFile);
-                    }
-                    else
-                    {
-                        // Every image file adds another HTML view of the same body, each linking
-                        // only its own image.
-                        var sanitizedBody = StringExtensions.Sanitize(toSend.Body).ToString();
-                        var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody,
-                                                                                            new ContentType(MediaTypeNames.Text.Html));
-                        // Embedded images are always labelled JPEG, whatever their actual format.
-                        var alternateViewImg = new LinkedResource(toFile.FilePath)
-                        {
-                            ContentType = new ContentType(MediaTypeNames.Image.Jpeg),
-                            TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
-                            ContentId = toFile.ImageContentId,
-                            ContentLink = new Uri("cid:" + toFile.ImageContentId)
-                        };
-                        alternateViewHtml.LinkedResources.Add(alternateViewImg);
-
-                        // The plain Body is left empty, so the content comes only from the
-                        // alternate view.
-                        mailMessage.Body = string.Empty;
-                        mailMessage.AlternateViews.Add(alternateViewHtml);
-                        mailMessage.IsBodyHtml = true;
-
-                    }
+                    // Attachment opens the file now, so a missing path throws before anything
+                    // is sent.
+                    var emailFile = new Attachment(toFile);
+                    var contentDisposition = emailFile.ContentDisposition;
+                    contentDisposition.CreationDate = File.GetCreationTime(toFile);
+                    contentDisposition.ModificationDate = File.GetLastWriteTime(toFile);
+                    contentDisposition.ReadDate = File.GetLastAccessTime(toFile);
+                    emailFile.ContentDisposition.Inline = false;
+                    emailFile.Name = Path.GetFileName(toFile);
+                    mailMessage.Attachments.Add(emailFile);
                 }
             }
+            mailMessage.Body = toSend.Message;
 
             ret = GenericSendMessage(smtpClient, mailMessage,
-                settings.Sender,
-                settings.Alias,
+                toSend.From ?? settings.EmailAddressSystem,
+                null,
                 addressList, 
-                new List<string>(),
+                toSend.CC ?? new List<string>(),
                 new List<string>(), 
                 toSend.Subject);
 
@@ -97,32 +67,29 @@ namespace BrareTra.RALNOTEC.Notifications
 
             var smtpClient = GetSmtpClient(settings);
 
-            var sanitizedBody = StringExtensions.Sanitize(toSend.BodyText).ToString();
-            var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody, new ContentType(MediaTypeNames.Text.Html));
-            // The logo is embedded and referenced from the template HTML by cid:<ContentId>.
-            // logo.Path must exist, or LinkedResource throws.
-            var alternateViewImg = new LinkedResource(logo.Path)
+            var alternateViewHtml = AlternateView.CreateAlternateViewFromString(toSend.BodyWithVariables, new ContentType(MediaTypeNames.Text.Html));
+            // The logo is embedded and referenced from the template HTML by cid:logo.
+            if (logo?.LogoData != null)
+            {
+                var alternateViewImg = new LinkedResource(new MemoryStream(logo.LogoData))
                                        {
-                                           ContentType = new ContentType(
-                                                                         settings.SecurityType ==
-                                                                         SecurityType.Default
-                                                                             ? MediaTypeNames.Image.Jpeg 
-                                                                             : "image/bmp"),
+                                           ContentType = new ContentType(MediaTypeNames.Image.Jpeg),
                                            TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
-                                           ContentId = logo.ContentId, 
-                                           ContentLink = new Uri("cid:" + logo.ContentId)
+                                           ContentId = "logo",
+                                           ContentLink = new Uri("cid:logo")
                                        };
-            alternateViewHtml.LinkedResources.Add(alternateViewImg);
+                alternateViewHtml.LinkedResources.Add(alternateViewImg);
+            }
             
             mailMessage.Body = string.Empty;
             mailMessage.AlternateViews.Add(alternateViewHtml);
             mailMessage.IsBodyHtml = true;
 
             var ret = GenericSendMessage(smtpClient, mailMessage,
-                                            settings.Sender,
-                                            settings.Alias,
+                                            settings.EmailAddressSystem,
+                                            null,
                                             addressList, new List<string>(),
-                                            new List<string>(), toSend.Subject);
+                                            new List<string>(), toSend.SubjectWithVariables);
 
             return ret;
         }
@@ -131,25 +98,52 @@ namespace BrareTra.RALNOTEC.Notifications
 
         private SmtpClient GetSmtpClient(EmailServerSettings settings)
         {
-            var client = new SmtpClient(settings.Server, settings.Port);
-            // Default forces SSL and drops the process credentials. Anonymous clears credentials.
-            // Any other type keeps SmtpClient's defaults. The password from the settings is never
-            // applied here.
-            switch (settings.SecurityType)
+            var client = new SmtpClient(settings.EmailServer, settings.EmailServerPort);
+            client.DeliveryMethod = SmtpDeliveryMethod.Network;
+            // SSL with the login from the settings; without a login the mail server is local and
+            // takes care of the auth.
+            client.EnableSsl = settings.EmailServerRequiresSSL;
+            if (!string.IsNullOrEmpty(settings.EmailServerLogin))
             {
-                case (SecurityType.Default):
-                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                    client.UseDefaultCredentials = false;
-                    client.EnableSsl = true;
-                    break;
-                case (SecurityType.Anonymous):
-                    // The mail server is local, it will take care of the auth.
-                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
-                    client.Credentials = null;
-                    break;
+                client.UseDefaultCredentials = false;
+                client.Credentials = new System.Net.NetworkCredential(settings.EmailServerLogin, settings.EmailServerPassword);
+            }
+            else
+            {
+                client.Credentials = null;
             }
 
             return client;
+        }
+
+        /// <summary>
+        /// Addresses and sends the message; a failed send is logged and reported as false.
+        /// </summary>
+        private bool GenericSendMessage(SmtpClient smtpClient, MailMessage mailMessage, string sender, string alias,
+            List<string> to, List<string> cc, List<string> bcc, string subject)
+        {
+            try
+            {
+                using (smtpClient)
+                using (mailMessage)
+                {
+                    mailMessage.From = new MailAddress(sender, alias);
+                    foreach (var address in to.Where(a => !string.IsNullOrWhiteSpace(a)))
+                        mailMessage.To.Add(address);
+                    foreach (var address in cc.Where(a => !string.IsNullOrWhiteSpace(a)))
+                        mailMessage.CC.Add(address);
+                    foreach (var address in bcc.Where(a => !string.IsNullOrWhiteSpace(a)))
+                        mailMessage.Bcc.Add(address);
+                    mailMessage.Subject = subject;
+                    smtpClient.Send(mailMessage);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                _log.Error(ex, "Sending e-mail failed");
+                return false;
+            }
         }
 
         #endregion

@@ -14,6 +14,7 @@ namespace BrareTra.RALNOTEC.Notifications
         LicenseError,
         LicenseUsersWarning,
         TaskFinished,
-        JobReleased
+        JobReleased,
+        UserLimitExceeded
     }
 }
