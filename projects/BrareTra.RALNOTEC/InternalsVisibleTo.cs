@@ -1,0 +1,2 @@
+// The tests reach the core library's internal services (licensing, import/export).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.Tests")]
