@@ -62,8 +62,6 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<Func<IKernel>>().ToMethod(ctx => () => new Bootstrapper().Kernel);
 
                 // The services the controllers' constructors take, one per request.
-                kernel.Bind<IUserService>().To<UserService>().InRequestScope();
-                kernel.Bind<ISettingsRetrieveService>().To<SettingsRetrieveService>().InRequestScope();
             }
             catch 
             {
