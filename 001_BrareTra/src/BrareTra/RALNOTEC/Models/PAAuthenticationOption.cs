@@ -10,6 +10,13 @@ namespace BrareTra.RALNOTEC.Models
         NetworkLocal,
         NetworkServer,
         CardReader,
-        CardReaderPassword
+        CardReaderPassword,
+        // The web login's ways to sign in (AuthenticationController).
+        Standard,
+        LDAP,
+        NetworkSegment,
+        WindowsAccount,
+        ExplicitLanraRixUser,
+        InitialLogin
     }
 }

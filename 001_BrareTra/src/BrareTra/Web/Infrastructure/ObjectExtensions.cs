@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BrareTra.Web.Infrastructure
 {
     public static class ObjectExtensions
@@ -8,6 +10,14 @@ namespace BrareTra.Web.Infrastructure
         public static bool IsEmpty(this object value)
         {
             return value == null || string.IsNullOrEmpty(value.ToString());
+        }
+
+        /// <summary>
+        /// The value as JSON, for the log.
+        /// </summary>
+        public static string ToJsonLoggerString(this object value)
+        {
+            return JsonConvert.SerializeObject(value);
         }
     }
 }

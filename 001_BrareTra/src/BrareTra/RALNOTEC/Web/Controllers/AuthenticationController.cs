@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using NLog;
 
 using BrareTra.RALNOTEC.Models;
@@ -21,6 +23,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private static readonly Logger logger = LogManager.GetCurrentClassLogger();
         private NetworkSettings _networkSettings;
         private readonly IDirectoryService _directoryService;
+        private readonly IUserService _userService;
 
         /// <summary>
         ///     Initializes a new instance of the <see cref="AuthenticationController" /> class.
@@ -33,6 +36,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             _settingsService = settingsService;
             _directoryService = directoryService;
+            _userService = userService;
         }
 
         /// <param name="returnUrl">The return URL.</param>
@@ -225,6 +229,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     else
                     {
                         logger.Debug("Completed login process");
+                        SignIn(loginInfo.UserName, loginInfo.RememberMe);
 
                         if (!string.IsNullOrWhiteSpace(loginInfo.ReturnUrl) &&
                             Url.IsLocalUrl(loginInfo.ReturnUrl) &&
@@ -350,7 +355,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return ResetPassword(null);
             }
 
-            ValidateResult result = null;
+            AuthenticationResult result = null;
 
             /*We're a front end... need to send this up to the database */
             if (MvcApplication.OperationMode == ProjectOperationModes.DisplayFrontEnd)
@@ -425,6 +430,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             Session.RemoveAll();
             Session.Clear();
+            FormsAuthentication.SignOut();
 
             return Redirect(Request.UrlReferrer == null
                 ? "http://localhost"
@@ -476,13 +482,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <param name="loginInfo">The login information.</param>
-        private ValidateResult ValidateLogin(LoginViewModel loginInfo)
+        private AuthenticationResult ValidateLogin(LoginViewModel loginInfo)
         {
             var userInfo = new UserInfo(this.Request.UserHostAddress, loginInfo.UserName, loginInfo.Password);
 
             _networkSettings = _networkSettings ?? _settingsService.GetNetworkSettings();
 
-            ValidateResult result = null;
+            AuthenticationResult result = null;
 
             logger.Debug("{0}", _networkSettings.NetworkSecurity.ActiveDirectoryInfo.AuthenticationAuthorityType);
 
@@ -570,7 +576,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     }
                     else
                     {
-                        result = new ValidateResult
+                        result = new AuthenticationResult
                         {
                             Success = false,
                             ErrorMessage = "Unable to Authenticate Via Network"
@@ -673,7 +679,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         }
                         else
                         {
-                            result = new ValidateResult
+                            result = new AuthenticationResult
                             {
                                 Success = false,
                                 ErrorMessage = "Unable to Authenticate Via Network"
@@ -698,6 +704,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return result;
+        }
+
+        /// <summary>
+        ///     Issues the login cookie; it carries the user's policies (see PrincipalExtensions.HasAnyPolicy).
+        /// </summary>
+        private void SignIn(string userName, bool persistent)
+        {
+            var user = _userService.GetByNetworkName(userName, true) ?? _userService.GetByPIN(userName, true);
+            var policies = user?.SecurityProfile?.Policies ?? PAPolicies.NA;
+            var ticket = new FormsAuthenticationTicket(1, userName, DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout),
+                persistent, ((int)policies).ToString());
+            var cookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
+            if (persistent)
+                cookie.Expires = ticket.Expiration;
+            Response.Cookies.Add(cookie);
         }
 
         /// <summary>

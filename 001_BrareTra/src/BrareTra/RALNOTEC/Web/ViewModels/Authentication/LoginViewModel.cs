@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
 using Ninject;
-using BrareTra.RALNOTEC.Interfaces.Repositories;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Web.Resources;
 using BrareTra.RALNOTEC.WebResources;
-using BrareTra.RALNOTEC.WebResources.Integrations;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Authentication
 {
@@ -123,5 +120,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Authentication
                 _domainName = value;
             }
         }
+
+        // What the login page shows and the login action reports back.
+        public string UserName { get; set; }
+        public bool HasErrorMessage { get; set; }
+        public string ErrorMessageText { get; set; }
+        public string WindowsAutoLoginText { get; set; }
+        public string ActiveDirectoryLoginText { get; set; }
+        public bool HideActiveDirectoryAuthentication { get; set; }
+        public bool HideExplicitPAUserAuthentication { get; set; }
+        public bool HideWindowsAutoLogin { get; set; }
+        public string AuthenticationAuthorityIsRoleProvider { get; set; }
+        public string AuthenticationAuthorityIsActiveDirectoryProvider { get; set; }
+        public string AuthenticationAuthorityIsAllProvider { get; set; }
+        public bool ResetPasswordVisibility { get; set; }
+        public string SetOldWebPortalPasswordValue { get; set; }
+        public bool? HasNetworkRoamingToken { get; set; }
     }
 }

@@ -1,11 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using Ninject;
-using BrareTra.RALNOTEC.Interfaces.Repositories;
-using BrareTra.RALNOTEC.Interfaces.Services;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities;
 using BrareTra.RALNOTEC.WebResources;
-using BrareTra.RALNOTEC.WebResources.Authentication;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Authentication
@@ -29,5 +25,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Authentication
         /// </summary>
         public string NewPassword { get; set; }
         public string ConfirmPassword { get; set; }
+
+        // What the password page shows and the password action reports back.
+        public string UserName { get; set; }
+        public string CurrentUserName { get; set; }
+        public string OldPassword { get; set; }
+        public bool MaintainState { get; set; }
+        public bool HasErrorMessage { get; set; }
+        public string ErrorMessage { get; set; }
+        public string AuthenticationAuthorityIsRoleProvider { get; set; }
+        public string AuthenticationAuthorityIsActiveDirectoryProvider { get; set; }
+        public string AuthenticationAuthorityIsAllProvider { get; set; }
+
+        /// <summary>
+        /// Shows the message; the exception's text only to a local browser.
+        /// </summary>
+        public void SetErrorMessage(string message, bool isLocal, System.Exception exception)
+        {
+            HasErrorMessage = true;
+            ErrorMessage = isLocal && exception != null ? message + "\n" + exception.Message : message;
+        }
     }
 }
