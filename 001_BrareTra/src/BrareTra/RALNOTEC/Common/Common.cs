@@ -111,7 +111,7 @@ namespace BrareTra.RALNOTEC.Common
 			// Parsing runs only after the strict four-octet regex accepts the text, so
 			// IPAddress.Parse is not reached with shorthand forms such as "1.2.3" that it would
 			// otherwise accept.
-			if (toCheck.IsIpv4Address(false))
+			if (IsIpv4Address(toCheck, false))
 			{
 				address = IPAddress.Parse(toCheck);
 				return true;
@@ -169,7 +169,7 @@ namespace BrareTra.RALNOTEC.Common
 				return false;
 			foreach (var emailItem in split)
 			{
-				if (!emailItem.IsEmailAddress(allowEmpty))
+				if (!IsEmailAddress(emailItem, allowEmpty))
 					return false;
 			}
 

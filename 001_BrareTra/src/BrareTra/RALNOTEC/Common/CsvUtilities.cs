@@ -5,8 +5,6 @@ using System.Linq;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web.Script.Serialization;
-using System.Web.Mvc;
 using System.Runtime.CompilerServices;
 
 namespace BrareTra.RALNOTEC.Common {

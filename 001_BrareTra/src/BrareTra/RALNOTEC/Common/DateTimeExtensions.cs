@@ -212,5 +212,42 @@ namespace BrareTra.RALNOTEC.Common
         }
 
         #endregion
+
+        #region Helpers
+
+        private static int ClampDayToMonth(int day, int year, int month)
+        {
+            return Math.Max(1, Math.Min(day, DateTime.DaysInMonth(year, month)));
+        }
+
+        private static int ClampMonth(this int month)
+        {
+            return Math.Max(1, Math.Min(month, 12));
+        }
+
+        /// <summary>
+        /// First day of the next month after startTime that starts (Start) or ends (End) a quarter.
+        /// </summary>
+        private static DateTime SetNextQuarter(this DateTime startTime, PADateTimeQuarterlyType quarterlyType)
+        {
+            var next = new DateTime(startTime.Year, startTime.Month, 1).AddMonths(1);
+            var remainder = quarterlyType == PADateTimeQuarterlyType.Start ? 1 : 0;
+            while (next.Month % 3 != remainder)
+                next = next.AddMonths(1);
+            return next;
+        }
+
+        /// <summary>
+        /// The first day after startTime that falls on one of the given week days.
+        /// </summary>
+        private static DateTime NextDayOfWeek(this DateTime startTime, List<DayOfWeek> days)
+        {
+            var next = startTime.AddDays(1);
+            for (var i = 0; i < 7 && days != null && days.Count > 0 && !days.Contains(next.DayOfWeek); i++)
+                next = next.AddDays(1);
+            return next;
+        }
+
+        #endregion
     }
 }

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Web;
-using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Common
 {

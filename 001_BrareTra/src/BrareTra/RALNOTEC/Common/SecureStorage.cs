@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Common.Config;
 using System.Security.Cryptography;
 
 namespace BrareTra.RALNOTEC.Common

@@ -89,5 +89,15 @@ namespace BrareTra.RALNOTEC.Common
 
             return _emailRegex.Matches(toCheck).Count != 0;
         }
+
+        private static string ReplaceDelimiter(string toCheck)
+        {
+            return Regex.Replace(toCheck, "[-/:]", string.Empty);
+        }
+
+        public static bool IsNullOrEmptyOrWhiteSpace(this string toCheck)
+        {
+            return string.IsNullOrWhiteSpace(toCheck);
+        }
     }
 }
