@@ -1,4 +1,3 @@
-using Ninject;
 using BrareTra.Common;
 using BrareTra.Common.AlleTro;
 using BrareTra.RALNOTEC.ClientCommon.IBrareTraClientService;

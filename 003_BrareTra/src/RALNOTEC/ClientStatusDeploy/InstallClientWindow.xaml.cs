@@ -7,7 +7,7 @@ using BrareTra.RALNOTEC.ClientDeployAuditService;
 
 namespace BrareTra.RALNOTEC.ClientStatusDeploy
 {
-    public partial class InstallClientWindow : BaseWindow
+    public partial class InstallClientWindow : BaseDeployWindow
     {
         public InstallClientWindow()
         {

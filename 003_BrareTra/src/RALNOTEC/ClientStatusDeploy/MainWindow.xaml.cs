@@ -16,5 +16,26 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
             // Loads the XAML-defined layout; named elements stay null until this call has run.
             InitializeComponent();
         }
+
+        private void OpenDomain_Click(object sender, RoutedEventArgs e)
+        {
+            new OpenDomainWindow { Owner = this }.ShowDialog();
+        }
+
+        private void Repoint_Click(object sender, RoutedEventArgs e)
+        {
+            new RepointClientWindow { Owner = this }.ShowDialog();
+        }
+
+        private void About_Click(object sender, RoutedEventArgs e)
+        {
+            var version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            new AboutWindow { Owner = this, DataContext = new InstallClientDialog.AboutDialogViewModel { ProductName = App.ProductName, Version = version } }.ShowDialog();
+        }
+
+        private void Exit_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
     }
 }

@@ -6,7 +6,7 @@ using BrareTra.RALNOTEC.ClientDeployAuditService;
 
 namespace BrareTra.RALNOTEC.ClientStatusDeploy
 {
-    public partial class OpenDomainWindow : BaseWindow
+    public partial class OpenDomainWindow : BaseDeployWindow
     {
         public OpenDomainWindow()
         {

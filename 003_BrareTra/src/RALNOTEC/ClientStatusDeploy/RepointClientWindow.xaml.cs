@@ -7,7 +7,7 @@ using BrareTra.RALNOTEC.ClientDeployAuditService;
 
 namespace BrareTra.RALNOTEC.ClientStatusDeploy
 {
-    public partial class RepointClientWindow : BaseWindow
+    public partial class RepointClientWindow : BaseDeployWindow
     {
         public RepointClientWindow()
         {
@@ -25,6 +25,12 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
 
         private async void UpdateServicesUrl_Click(object sender, RoutedEventArgs e)
         {
+            var viewModel = new ViewModels.RepointClientWindowViewModel { ServicesUrl = txtServicesUrl.Text };
+            if (!viewModel.ValidateToContinue())
+            {
+                MessageBox.Show(string.Join(Environment.NewLine, viewModel.CurrentErrors));
+                return;
+            }
             ClientDeployAuditServiceClient clientDeployAuditServiceClient = CreateServiceClient();
             try
             {

@@ -4,10 +4,8 @@ using System.Text;
 using System.Windows;
 
 using BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels;
-using BrareTra.RALNOTEC.ClientStatusDeploy.Common;
 
 using System.ComponentModel.DataAnnotations;
-using BrareTra.Common.MVVM;
 using BrareTra.Common.WPF;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Resources;
 
@@ -35,6 +33,15 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
             // Starts as an empty string rather than null, so the StringBuilder in
             // ValidatePropertiesCustom always gets a value even before the user types.
             this.ServicesUrl = "";
+            this.CancelCommand = new RelayCommand(Cancel);
+            this.ChangeCommand = new RelayCommand(() =>
+            {
+                if (ValidateToContinue())
+                {
+                    DialogSuccess = true;
+                    OnRequestClose();
+                }
+            });
         }
 
 
@@ -78,7 +85,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         private void Cancel()
         {
             // Close with DialogResult false.
-            CloseParentWindow(false);
+            DialogSuccess = false;
+            OnRequestClose();
         }
 
         /// <summary>
@@ -87,7 +95,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         /// <returns></returns>
         public new bool ValidateToContinue()
         {
-            if (!ValidateProperties())
+            ValidateModel();
+            if (HasErrors)
             {
                 return false;
             }
@@ -99,22 +108,12 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         /// </summary>
         protected override void ValidatePropertiesCustom()
         {
-            // Clears the previous slash error first; otherwise a corrected address would keep
-            // failing validation.
-            RemoveValidationResult("ServicesUrl");
-
             StringBuilder stringBuilder = new StringBuilder(ServicesUrl);
 
             // Don't allow to Re-connect with / in the server url
             if (stringBuilder.ToString().Contains("/"))
             {
-                AddValidationResult(new MVVMValidationResult
-                {
-                    MemberNames = new[] { "ServicesUrl" },
-                    ResultID = "ServicesUrl",
-                    ResultMessage = String.Format(BrareTra.RALNOTEC.ClientStatusDeploy.Resources.RepointClientWindow.ServicesUrlIllegalCharactersWithParameter, "/"),
-                    IgnoreCustomValidationResult = true
-                });
+                AddValidationError("ServicesUrl", String.Format(BrareTra.RALNOTEC.ClientStatusDeploy.Resources.RepointClientWindow.ServicesUrlIllegalCharactersWithParameter, "/"));
             }
 
         }

@@ -1,0 +1,2 @@
+// The tests drive the tool's view models, which are internal.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.Tests")]
