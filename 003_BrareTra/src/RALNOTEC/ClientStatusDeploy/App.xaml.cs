@@ -1,3 +1,4 @@
+using Ninject;
 using BrareTra.Common;
 using BrareTra.Common.AlleTro;
 using BrareTra.RALNOTEC.ClientCommon.IBrareTraClientService;

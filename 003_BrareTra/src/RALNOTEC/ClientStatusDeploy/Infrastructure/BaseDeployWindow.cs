@@ -1,3 +1,4 @@
+using Ninject;
 using BrareTra.Common.WPF;
 using BrareTra.RALNOTEC.ClientCommon.IBrareTraClientService;
 using BrareTra.RALNOTEC.ClientDeployAuditService;
@@ -19,7 +20,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
 
         protected ClientDeployAuditServiceClient CreateServiceClient()
         {
-            return (ClientDeployAuditServiceClient)KernelLoader.Kernel.GetService(typeof(ClientDeployAuditServiceClient));
+            return KernelLoader.Kernel.Get<ClientDeployAuditServiceClient>();
         }
     }
 }
