@@ -15,49 +15,52 @@ namespace BrareTra.Web.Infrastructure
 
         public bool SupportsEmbedded
         {
-            get { return true; }
-            set { }
+            get { return m_support; }
+            set { m_support = value; }
         }
 
         public PALicenseFeatures Features
         {
-            get { return default(PALicenseFeatures); }
-            set { }
+            get { return m_features; }
+            set { m_features = value; }
         }
 
         public int DaysToFix
         {
-            get { return 0; }
-            set { }
+            get { return m_daysToFix; }
+            set { m_daysToFix = value; }
         }
 
         public bool LicenseValid
         {
-            get { return true; }
-            set { }
+            get { return m_enforcement; }
+            set { m_enforcement = value; }
         }
 
         public bool DoWarning
         {
-            get { return true; }
-            set { }
+            get { return m_doWarning; }
+            set { m_doWarning = value; }
         }
 
         public PALicenseState ValidState
         {
-            get { return default(PALicenseState); }
-            set { }
+            get { return m_validState; }
+            set { m_validState = value; }
         }
 
         public DateTime LastNotified
         {
-            get { return default(DateTime); }
-            set { }
+            get { return m_lastNotified; }
+            set { m_lastNotified = value; }
         }
 
+        /// <summary>
+        /// A valid licence holding the feature (or, for several, one of them).
+        /// </summary>
         public bool HasFeature(PALicenseFeatures feature)
         {
-            return true;
+            return LicenseValid && (m_features & feature) != 0;
         }
 
         public bool FilterTrackOption(PATrackOption toCheck)

@@ -58,12 +58,17 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void Setup(ISettingsRetrieveService dataService, ISetupService setupService, ILicenseService licenseService, ICachedSettingsStore settingsStore, ICachedLicenseStore licenseStore)
         {
+            _dataService = dataService;
+            _setupService = setupService;
+            _licenseService = licenseService;
+            _cacheStore = settingsStore;
+            _licenseCacheStore = licenseStore;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static SystemSettings RefreshSettings()
         {
-            return null;
+            return _get(true);
         }
 
         /// <summary>
@@ -73,8 +78,20 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static async Task<CachedLicense> RefreshLicensingAsync(bool forceRefresh = false, LicenseValidateResult licenseResult = null)
         {
-
-            return null;
+            licenseResult = licenseResult ?? await _licenseService.GetAndValidateLicenseAsync().ConfigureAwait(false);
+            var license = _licenseService.GetLicense();
+            var cached = new CachedLicense
+            {
+                LicenseValid = licenseResult.Success,
+                ValidState = licenseResult.ValidState,
+                DoWarning = licenseResult.DoWarning,
+                Features = license == null ? PALicenseFeatures.None : license.Features,
+                DaysToFix = license == null ? 0 : license.DaysToFix,
+                SupportsEmbedded = license != null && license.SupportsEmbedded,
+                LastNotified = license == null ? DateTime.MinValue : license.LastNotified
+            };
+            _licenseCacheStore.Store(cached);
+            return cached;
         }
 
         /// <summary>
@@ -198,32 +215,36 @@ namespace BrareTra.Web.Infrastructure
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return Task.Run(() => _get_license()).GetAwaiter().GetResult();
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static SystemSettings _get(bool forceUpdate = false)
         {
-            return null;
+            return (forceUpdate ? null : _get_local()) ?? _get_stored();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static SystemSettings _get_local()
         {
-            return null;
+            return _cacheStore.Get();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static SystemSettings _get_stored()
         {
-            return null;
+            var settings = _dataService.GetAllSettings(true);
+            _cacheStore.Store(settings);
+            _timeCached = DateTime.UtcNow;
+            return settings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static async Task<CachedLicense> _get_license(bool forceRefresh = false, LicenseValidateResult licenseResult = null)
         {
-            return null;
+            var cached = forceRefresh || licenseResult != null ? null : _licenseCacheStore.Get();
+            return cached ?? await RefreshLicensingAsync(forceRefresh, licenseResult).ConfigureAwait(false);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -235,13 +256,13 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SystemSettings GetAllSettings(bool includeProfiles)
         {
-            return null;
+            return _get();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GeneralSettings GetGeneralSettings()
         {
-            return null;
+            return _get()?.GeneralSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -253,55 +274,56 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public EmailServerSettings GetEmailSettings()
         {
-            return null;
+            return _get()?.EmailSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ClientSettings GetClientSettings()
         {
-            return null;
+            return _get()?.ClientSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public GoogleSettings GetGoogleSettings()
         {
-            return null;
+            return _get()?.GoogleSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public RemotePrintServiceSettings GetRemotePrintServiceSettings()
         {
-            return null;
+            return _get()?.RemotePrintServiceSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TorvibexSettings GetTorvibexSettings()
         {
-            return null;
+            return _get()?.TorvibexSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SecureSettings GetSecureSettings()
         {
-            return null;
+            return _get()?.SecureSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public NetworkSettings GetNetworkSettings()
         {
-            return null;
+            // With no settings stored yet, the defaults apply.
+            return _get()?.NetworkSettings ?? new NetworkSettings();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public AutoUpdateSettings GetAutoUpdateSettings()
         {
-            return null;
+            return _get()?.AutoUpdateSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public TaskSettings GetTaskSettings()
         {
-            return null;
+            return _get()?.TaskSettings;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

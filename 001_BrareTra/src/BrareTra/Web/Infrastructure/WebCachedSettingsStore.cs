@@ -6,9 +6,11 @@ namespace BrareTra.Web.Infrastructure
 {
     internal class WebCachedSettingsStore : ICachedSettingsStore
     {
+        private const string CacheKey = "BrareTra.CachedSettings";
+
         public SystemSettings Get()
         {
-            return null;
+            return HttpRuntime.Cache[CacheKey] as SystemSettings;
         }
 
         public bool IsSetupComplete
@@ -23,8 +25,15 @@ namespace BrareTra.Web.Infrastructure
             set { }
         }
 
+        /// <summary>
+        /// Kept a minute; then the settings are read again.
+        /// </summary>
         public void Store(SystemSettings toStore)
         {
+            if (toStore == null)
+                HttpRuntime.Cache.Remove(CacheKey);
+            else
+                HttpRuntime.Cache.Insert(CacheKey, toStore, null, System.DateTime.UtcNow.AddMinutes(1), System.Web.Caching.Cache.NoSlidingExpiration);
         }
     }
 }

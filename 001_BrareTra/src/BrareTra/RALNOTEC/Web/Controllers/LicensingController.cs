@@ -23,6 +23,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// call.
         /// </summary>
         public LicensingController()
+            : this(DependencyResolver.Current.GetService<ILicenseService>(), DependencyResolver.Current.GetService<ISettingsService>())
         {}
 
         /// <summary>
@@ -30,6 +31,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         internal LicensingController(ILicenseService licenseService, ISettingsService settingsService)
         {
+            _licenseService = licenseService;
+            _settingsService = settingsService;
         }
 
         [HttpGet]
@@ -71,7 +74,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> EditAsync()
         {
-            return default(ActionResult);
+            var result = await _licenseService.GetAndValidateLicenseAsync();
+            return View("Edit", LicenseMapper.ToViewModel(_licenseService.GetLicense(), result));
         }
 
         /// <summary>
