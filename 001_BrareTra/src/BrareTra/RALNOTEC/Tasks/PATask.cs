@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 
 using BrareTra.RALNOTEC.Models;
 using NLog;
-using BrareTra.RALNOTEC.Data.ReverseUsageExtraction;
-using BrareTra.RALNOTEC.Misc;
 using BrareTra.RALNOTEC;
 
 namespace BrareTra.RALNOTEC.Tasks
@@ -59,9 +57,7 @@ namespace BrareTra.RALNOTEC.Tasks
         [XmlIgnore]
         protected virtual string DisplayName
         {
-            // If the task class has no entry in the map, ValueOrDefault supplies the fallback name
-            // instead of throwing.
-            get { return PAInstanceTaskInfo.Local().TaskDisplayNameMap.ValueOrDefault(TaskClass); }
+            get { return Name ?? TaskClass.ToString(); }
         }
 
         /// <summary>
@@ -88,11 +84,11 @@ namespace BrareTra.RALNOTEC.Tasks
             return new PATaskStatus
             {
                 InitiatorType = PATaskInitiatorType.User,
-                CreatedByName = username,
-                CreatedUserId = userId,
-                CreationTime = DateTime.Now,
+                InitiatorName = username,
+                InitiatorId = userId,
+                StartTimeStamp = DateTime.Now,
 
-                State = PATaskState.Active
+                State = PATaskState.WaitingToRun
             };
         }
 
@@ -105,12 +101,12 @@ namespace BrareTra.RALNOTEC.Tasks
             // schedule name goes in CreatedByName.
             return new PATaskStatus
             {
-                InitiatorType = PATaskInitiatorType.ScheduleExecution,
-                CreatedByName = scheduleName,
-                CreatedScheduleId = scheduleId,
-                CreationTime = DateTime.Now,
+                InitiatorType = PATaskInitiatorType.Schedule,
+                InitiatorName = scheduleName,
+                InitiatorId = scheduleId,
+                StartTimeStamp = DateTime.Now,
 
-                State = PATaskState.Active
+                State = PATaskState.WaitingToRun
             };
         }
 
@@ -136,17 +132,11 @@ namespace BrareTra.RALNOTEC.Tasks
         public static PATask FromDefinition(PATaskDefinition definition)
         {
             // Can't pass the PATask type directly to Newtonsoft
-            if (definition == null || definition.Definition == null) return null;
-            // Only these two task classes can be rebuilt from stored definitions; any other class
-            // throws, even if ToDefinition could save it.
+            if (definition == null || string.IsNullOrEmpty(definition.TaskDefinitionBlob)) return null;
+            // The stored JSON is read back into the task class the definition names; any other
+            // class throws, even if ToDefinition could save it.
             switch (definition.TaskClass)
             {
-                case PATaskClass.ReverseUsageExtraction:
-                    // ToObject needs the concrete type to fill in the subclass fields, and the
-                    // result is then returned through the base type.
-                    return definition.Definition.ToObject<ReverseUsageExtractionTask>() as PATask;
-                case PATaskClass.ReverseUsageExtractionSetup:
-                    return definition.Definition.ToObject<ReverseUsageExtractionSetupTask>() as PATask;
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
@@ -199,7 +189,7 @@ namespace BrareTra.RALNOTEC.Tasks
             // The task object itself is stored as the definition, so members marked XmlIgnore,
             // such as TaskId and the creator fields, are stored or left out according to how the
             // definition is serialized, not according to these attributes.
-            definition.Definition = this;
+            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this);
             definition.TaskClass = TaskClass;
 
             return definition;

@@ -48,11 +48,11 @@ namespace BrareTra.RALNOTEC.Tasks
             switch (resultState)
             {
                 case PATaskResultState.Success:
-                    return PATaskState.Completed;
+                    return PATaskState.Successful;
                 case PATaskResultState.Cancelled:
                     return PATaskState.Cancelled;
                 case PATaskResultState.Failed:
-                    return PATaskState.Failed;
+                    return PATaskState.Unsuccessful;
                 default:
                     // Any result state outside these three cannot be mapped to a task state and
                     // throws rather than returning a default.

@@ -1,6 +1,4 @@
-using BrareTra.RALNOTEC.DataLayer.NoSql.ElasticSearch;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.UserImportExport;
 
 namespace BrareTra.RALNOTEC.Tasks
 {
