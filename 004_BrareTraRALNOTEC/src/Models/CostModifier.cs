@@ -93,9 +93,7 @@ namespace BrareTra.RALNOTEC.Models
 			int num = 0;
 			int num2 = 0;
 			int num3 = 0;
-			// The enum value is reinterpreted as a percentage option, so it must share numbering
-			// with PAPercentageModifierOption.
-			this.DeterminePercentageModifier((PAPercentageModifierOption)this.ModifierType, ref num, ref num2, ref num3);
+			this.DeterminePercentageModifier(this.ModifierType, ref num, ref num2, ref num3);
 			// Example: bwCost 10 with a 25 percent modifier adds 10 * 25 / 100 = 2.5, giving 12.5.
 			decimal bwAdded = bwCost * (decimal)num / 100m;
 			decimal colorAdded = colorCost * (decimal)num2 / 100m;
@@ -108,32 +106,26 @@ namespace BrareTra.RALNOTEC.Models
 		/// All three outputs are reset to zero first, so an option that sets none leaves every
 		/// percent at 0.
 		/// </summary>
-		public void DeterminePercentageModifier(PAPercentageModifierOption percentageOption, ref int bwPercent, ref int colorPercent, ref int jobPercent)
+		public void DeterminePercentageModifier(PAModifierOption percentageOption, ref int bwPercent, ref int colorPercent, ref int jobPercent)
 		{
 			colorPercent = 0;
 			bwPercent = 0;
 			jobPercent = 0;
-			PAPercentageModifierOption pAPercentageModifierOption = percentageOption;
+			PAModifierOption pAPercentageModifierOption = percentageOption;
 			switch (pAPercentageModifierOption)
 			{
-			case PAPercentageModifierOption.ColorBWPercent:
+			case PAModifierOption.UnitPercentage:
 				// The cast to int drops any fraction, so a modifier of 12.9 counts as 12 percent.
 				colorPercent = (int)this.ColorModifier;
 				bwPercent = (int)this.BWModifier;
 				break;
 			default:
-				if (pAPercentageModifierOption == PAPercentageModifierOption.JobPercent)
+				if (pAPercentageModifierOption == PAModifierOption.AddedPercentage)
 				{
 					// The job percentage is carried in BWModifier; ColorModifier is not read for
 					// this option.
 					jobPercent = (int)this.BWModifier;
 				}
-				break;
-			case PAPercentageModifierOption.ColorPercent:
-				colorPercent = (int)this.ColorModifier;
-				break;
-			case PAPercentageModifierOption.BWPercent:
-				bwPercent = (int)this.BWModifier;
 				break;
 			}
 		}
@@ -142,8 +134,10 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			ValidateResult validateResult = new ValidateResult();
 			// Both modifiers must fall between 0 and 127.
-			validateResult.AppendNumberRange(Convert.ToString("Cost Modifier".CapToken("ModifierCost")), this.BWModifier, 0m, 127m, false);
-			validateResult.AppendNumberRange(Convert.ToString("Cost Modifier".CapToken("ModifierCost")), this.ColorModifier, 0m, 127m, false);
+			if (this.BWModifier < 0m || this.BWModifier > 127m)
+				validateResult.AddError("Cost Modifier must be between 0 and 127.", "BWModifier");
+			if (this.ColorModifier < 0m || this.ColorModifier > 127m)
+				validateResult.AddError("Cost Modifier must be between 0 and 127.", "ColorModifier");
 			return validateResult;
 		}
 	}

@@ -64,13 +64,6 @@ namespace BrareTra.RALNOTEC.Models
         //============================================================
         public static EvnoNiaType ToReportType(this PATaskClass taskClass)
         {
-            // The full scheduled report is matched by name first, because it does not follow the
-            // plus-1000 numbering.
-            if (PATaskClass.ExecuteFullScheduledReport == taskClass)
-            {
-                return EvnoNiaType.Full;
-            }
-
             // Otherwise, we check if it's the build class...
             if (taskClass.ToString().StartsWith("Build"))
             {

@@ -87,31 +87,26 @@ public CultureInfo SystemCulture { get; }
             // carry over.
             ValidateResult ret = new ValidateResult();
 
-            // Starts valid and is only ever set to false below, so every check runs and all errors
-            // are gathered in one pass instead of stopping at the first.
-            ret.IsValid = true;
-
+            // Every check runs and all errors are gathered in one pass instead of stopping at the
+            // first.
 
             // Null, empty or whitespace formats fail here as well as formats missing from the
             // supported list, which is why the message covers both cases.
             if (!IsSupportedDateFormat(DefaultDateFormat))
             {
-                ret.IsValid = false;
-                ret.Errors.Add("GeneralSettings.Validate: Invalid Date Format or Not Specified");
+                ret.AddError("GeneralSettings.Validate: Invalid Date Format or Not Specified");
             }
 
             if (!IsSupportedTimeFormat(DefaultTimeFormat))
             {
-                ret.IsValid = false;
-                ret.Errors.Add("GeneralSettings.Validate: Invalid Time Format or Not Specified");
+                ret.AddError("GeneralSettings.Validate: Invalid Time Format or Not Specified");
             }
 
             // Only presence is checked; the name is not tested against a time zone database, so
             // any non-blank text passes.
             if (string.IsNullOrWhiteSpace(DefaultTimeZoneName))
             {
-                ret.IsValid = false;
-                ret.Errors.Add("GeneralSettings.Validate: Invalid TimeZone");
+                ret.AddError("GeneralSettings.Validate: Invalid TimeZone");
             }
 
 

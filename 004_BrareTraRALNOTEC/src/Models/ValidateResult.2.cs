@@ -14,6 +14,16 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		/// <summary>
+		/// A result of the given kind for the given field: valid gives a result without errors,
+		/// any other kind one error on the field.
+		/// </summary>
+		public ValidateResult(ValidateResultType resultType, string field = "")
+		{
+			if (resultType != ValidateResultType.valid)
+				AddError(resultType.ToString(), field);
+		}
+
+		/// <summary>
 		/// Both Merge overloads are virtual and return a ValidateResult, so derived results can
 		/// change how merging combines errors.
 		/// </summary>
@@ -77,5 +87,17 @@ namespace BrareTra.RALNOTEC.Models
 				return _errorList.AsReadOnly();
 			}
 		}
+	}
+
+	/// <summary>
+	/// Kinds of validation outcome that Validate methods return in one step.
+	/// </summary>
+	public enum ValidateResultType
+	{
+		valid,
+		insufficientData,
+		duplicateData,
+		badData,
+		badField
 	}
 }

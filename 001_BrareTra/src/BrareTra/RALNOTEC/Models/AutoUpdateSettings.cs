@@ -1,4 +1,5 @@
 using System;
+using BrareTra.RALNOTEC.GlobalResources;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
@@ -37,12 +38,12 @@ namespace BrareTra.RALNOTEC.Models
             // message is kept.
             if (FromHours < 0 || FromHours > 23)
             {
-                result.Error = String.Format(ValidationRuleStrings.ErrorInvalidRange, 0, 23);
+                result.AddError(String.Format(ValidationRuleStrings.ErrorInvalidRange, 0, 23));
             }
 
             if (ToHours < 0 || ToHours > 23)
             {
-                result.Error = String.Format(ValidationRuleStrings.ErrorInvalidRange, 0, 23);
+                result.AddError(String.Format(ValidationRuleStrings.ErrorInvalidRange, 0, 23));
             }
 
             return result;

@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             // Always reports OK. No field is checked, so a report with no name or no parameters
             // still passes.
-            return new ValidateResult(ValidationErrorType.OK, "OK", presenter: this);
+            return new ValidateResult();
         }
 
         /// <summary>

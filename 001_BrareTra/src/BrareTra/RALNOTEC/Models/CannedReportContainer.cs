@@ -117,7 +117,7 @@ namespace BrareTra.RALNOTEC.Models
             // not whether the start comes before the end, and not the Reports list or CompanyId. A
             // container with an empty or null Reports list passes just as a full one does. Callers
             // therefore cannot rely on this result to catch an incomplete composite definition.
-            return new ValidateResult(ValidationErrorType.OK, "OK", presenter: this);
+            return new ValidateResult();
         }
     }
 }

@@ -13,12 +13,12 @@ namespace BrareTra.RALNOTEC.Models
         /// a stored value falls back to these: user name and password sign-in, no local or remote
         /// spooler monitoring, and delayed printing while disconnected.
         /// </summary>
-        PAAuthenticationOption clientAuthenticate = PAAuthenticationOption.RequireUserNameAndPassword;
+        PAAuthenticationOption clientAuthenticate = PAAuthenticationOption.NetworkServer;
         bool preAuthenticationRequired = false;
         bool monitorLocalSpooler = false;
         bool forceLateRuleAudit = false;
         bool listenForRemoteSpooler = false;
-        PADisconnectedOption disconnectedJobOption = PADisconnectedOption.DelayUntilReconnection;
+        PADisconnectedOption disconnectedJobOption = PADisconnectedOption.TrackNormal;
         /// <summary>
         /// Zero is the starting age limit for disconnected jobs; it only matters when
         /// DisconnectedJobOption selects deletion, and nothing in this class rejects a negative
@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.Models
         string disconnectedJobsMesg = "The system has determined your current printer is disconnected from your print server. When connectivity is restored, this job will automatically print. You are not required to resubmit this job.";
         bool disconnectedSendEmail = true;
         bool disconnectedIgnoreUnknownPrinters = true;
-        PABatchMode batchingMode = PABatchMode.Both;
+        PABatchMode batchingMode = PABatchMode.Automatic;
         /// <summary>
         /// Batch window in milliseconds, so the default of 30000 groups jobs a user submits within
         /// 30 seconds.
@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.Models
         /// By default a job submitted with no free licence is still allowed and billed rather than
         /// refused.
         /// </summary>
-        PALicenseViolationResponse licenseViolationResponse = PALicenseViolationResponse.AllowButBill;
+        PALicenseViolationResponse licenseViolationResponse = PALicenseViolationResponse.IgnoreJob;
         bool showCommentsOnPopup = true;
         bool displayClientTrayIcon = true;
         bool useLastEntries = false;
@@ -172,7 +172,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             // Every field is accepted as is, so this always returns the empty result and any range
             // rules for the timeout, batch size or job age must be enforced by callers.
-            ValidateResult result = ValidateResult.Empty;
+            ValidateResult result = new ValidateResult();
             return result;
         }
         /// <summary>

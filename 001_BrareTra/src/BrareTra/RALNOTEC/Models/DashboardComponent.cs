@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             // Call this before saving, since changes to Parameters do not reach the blob until
             // then.
-            this._ParametersBlob = Convertor<List<ReportParameter>>.Serialize(this._Parameters);
+            this._ParametersBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this._Parameters);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace BrareTra.RALNOTEC.Models
             // A null or empty blob gives a null list, not an empty one, so callers reading
             // Parameters must handle null.
             if (!String.IsNullOrEmpty(this._ParametersBlob))
-                this._Parameters = Convertor<List<ReportParameter>>.Deserialize(this._ParametersBlob);
+                this._Parameters = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ReportParameter>>(this._ParametersBlob);
             else
                 this._Parameters = null;
         }

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public PANetworkType NetworkType { get; set; }
         public int TokenExpiry { get; set; }
-        public PAAuthenticationOption WebAuthOption { get; set; } = PAAuthenticationOption.Card;
+        public PAAuthenticationOption WebAuthOption { get; set; } = PAAuthenticationOption.CardReader;
         public bool AllowSingleFactor { get; set; } = true;
         public bool RequireSSL { get; set; } = true;
         public string PINLabel { get; set; }

@@ -16,6 +16,7 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public string UniqueKey { get; set; }
+        public string UserName { get; set; }
         public string DisplayName { get; set; }
         public string NetworkName { get; set; }
         public string Domain { get; set; }

@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Models
                 foreach (var pendingField in pendingFields)
                     _pendingCustomFields.Add(new PendingJobCustomField
                     {
-                        CustomFieldId = pendingField.CustomFieldId,
+                        CustomFieldId = pendingField.FieldId,
                         PendingJobId = PendingJobId,
                     });
         }
@@ -205,8 +205,8 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public ValidateResult Validate()
         {
-            // No checks are made here beyond whatever ValidateResult does with this job.
-            var result = new ValidateResult(this);
+            // No checks are made here.
+            var result = new ValidateResult();
 
             return result;
         }

@@ -116,7 +116,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public ValidateResult Validate()
         {
-            return ValidateResult.OK;
+            return new ValidateResult();
         }
     }
 }

@@ -241,7 +241,7 @@ namespace BrareTra.RALNOTEC.Models
             }
             // Reached only when at least one pattern has text. ConnectionTypes and the score
             // fields play no part in this check.
-            return ValidateResult.OK;
+            return new ValidateResult();
         }
 
         private void AddError(string message, int code)

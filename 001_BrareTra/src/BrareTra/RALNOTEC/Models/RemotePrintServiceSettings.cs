@@ -21,21 +21,16 @@ namespace BrareTra.RALNOTEC.Models
         string userEndpoint = null;
         string deviceAccessEndpoint = null;
         string chromeSupportMessage = "Application deployment and status component";
-        /// <summary>
-        /// The default region is the first entry of PARemotePrintRegionList.Regions; this
-        /// initializer runs for every new instance, so that list must hold at least one entry or
-        /// construction throws.
-        /// </summary>
-        string region = PARemotePrintRegionList.Regions[0].Name;
+        string region = null;
         string organizationId = null;
         string subRegion = null;
         string city = null;
         /// <summary>
         /// default(DateTime) is DateTime.MinValue, which here stands for no sync having happened
-        /// yet, matching the NoData status below.
+        /// yet, matching the Idle status below.
         /// </summary>
         DateTime lastSyncDateTime = default(DateTime);
-        PARemotePrintSyncStatus syncStatus = PARemotePrintSyncStatus.NoData;
+        PARemotePrintSyncStatus syncStatus = PARemotePrintSyncStatus.Idle;
         DateTime processingTime = default(DateTime);
         /// <summary>
         /// Default instance kept private to this class, unlike the internal one in ClientSettings.

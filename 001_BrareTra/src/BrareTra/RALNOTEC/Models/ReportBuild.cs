@@ -58,14 +58,12 @@ namespace BrareTra.RALNOTEC.Models
         /// <returns></returns>
         public bool PathsExist()
         {
-            // Path.Combine throws ArgumentNullException when a path is null. A build that has not
-            // been generated yet, with a null HtmlPayloadPath, must be screened out before this
-            // call. A rooted stored path ignores the resource folder.
-            string htmlFilePath = Path.Combine(Config.FilesystemResourceFolderPath, HtmlPayloadPath);
+            // The stored paths are checked as they are; a relative one is taken from the current
+            // directory.
+            string htmlFilePath = HtmlPayloadPath;
             bool doesHtmlFileExist = File.Exists(htmlFilePath);
-            // The same null rule applies to PdfPayloadPath. It is evaluated even when the HTML
-            // file is already missing.
-            string pdfFilePath = Path.Combine(Config.FilesystemResourceFolderPath, PdfPayloadPath);
+            // PdfPayloadPath is checked even when the HTML file is already missing.
+            string pdfFilePath = PdfPayloadPath;
             bool doesPdfFileExist = File.Exists(pdfFilePath);
             // The build counts as present only when both files exist. If either one is missing,
             // this returns false.
@@ -79,7 +77,7 @@ namespace BrareTra.RALNOTEC.Models
         public ValidateResult Validate()
         {
             // Always reports OK. Neither path nor ReportId is checked here.
-            return new ValidateResult(ValidationErrorType.OK, "OK", presenter: this);
+            return new ValidateResult();
         }
     }
 }

@@ -108,7 +108,7 @@ namespace BrareTra.RALNOTEC.Models
         public virtual ValidateResult Validate()
         {
             // The base accepts every parameter; subclasses override this to add their own checks.
-            return new ValidateResult() { IsValid = true };
+            return new ValidateResult();
         }
 
         /// <summary>
@@ -127,9 +127,8 @@ namespace BrareTra.RALNOTEC.Models
         /// <returns>The end result.</returns>
         protected string FormatError(string message, params object[] parameters)
         {
-            // Error text is taken from the shared error-message resources, not from this
-            // parameter's own manager, then filled with the given arguments.
-            return ResourceLookup.Format(ResourceLookup.GetString(FileListTypes.ErrorMessages, message),parameters);
+            // The message is filled with the given arguments.
+            return string.Format(message, parameters);
         }
 
         /// <summary>

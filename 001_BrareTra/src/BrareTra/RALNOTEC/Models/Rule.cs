@@ -118,8 +118,8 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                // Unknown is returned when there are neither conditions nor actions.
-                PAJobProcessingStage ret = PAJobProcessingStage.Unknown;
+                // JobInitialization is returned when there are neither conditions nor actions.
+                PAJobProcessingStage ret = PAJobProcessingStage.JobInitialization;
                 bool first = true;
 
                 // Both sequences are evaluated lazily by the loops below, and the action loop runs
@@ -175,39 +175,39 @@ namespace BrareTra.RALNOTEC.Models
             // Both null and "" count as a missing name.
             if (String.IsNullOrEmpty(this.Name))
             {
-                ret.AddError(this, "Name", "Required", ValidationErrorType.Required);
+                ret.AddError("Required", "Name");
             }
 
             if (this.Conditions.Count == 0)
             {
-                ret.AddError(this, "Conditions", "Required", ValidationErrorType.Required);
+                ret.AddError("Required", "Conditions");
             }
             if (this.Actions.Count == 0)
             {
-                ret.AddError(this, "Actions", "Required", ValidationErrorType.Required);
+                ret.AddError("Required", "Actions");
             }
 
             // The lambda captures i and increments it for each item, giving child error paths such
             // as "Conditions[0]" and "Conditions[1]" in list order. A null Conditions or Actions
             // list throws here rather than producing an error.
             int i = 0;
-            this.Conditions.ForEach(c => ret.MergeChild(this, "Conditions[" + i++ + "]", c.Validate()));
+            this.Conditions.ForEach(c => ret.Merge(c.Validate()));
             // This runs after child validation, so child errors and the duplicate error are
             // reported together. For example, two conditions with ConditionType 5 give one
             // Duplicate error on "Conditions", however many copies there are.
             if (this.Conditions.GroupBy(cond => cond.ConditionType).Where(cond => cond.Count() > 1).Any())
             {
-                ret.AddError(this, "Conditions", "Each condition type can only be specified once", ValidationErrorType.Duplicate);
+                ret.AddError("Each condition type can only be specified once", "Conditions");
             }
 
             i = 0;
-            this.Actions.ForEach(a => ret.MergeChild(this, "Actions[" + i++ + "]", a.Validate()));
+            this.Actions.ForEach(a => ret.Merge(a.Validate()));
             // Only actions whose CanCombine is false are grouped. Any number of combinable actions
             // of the same type pass, but two non-combinable actions with one ActionType give a
             // Duplicate error.
             if (this.Actions.Where(act => !act.CanCombine).GroupBy(act => act.ActionType).Where(act => act.Count() > 1).Any())
             {
-                ret.AddError(this, "Actions", "Each action type can only be specified once", ValidationErrorType.Duplicate);
+                ret.AddError("Each action type can only be specified once", "Actions");
             }
 
             return ret;

@@ -45,9 +45,9 @@ namespace BrareTra.RALNOTEC.Models
                     // Uses <=, so a job with ReleaseCount equal to MaxReleaseCount still reads as
                     // releasable even though ReleasesRemaining is zero.
                     if (MaxReleaseCount == 0 || ReleaseCount <= MaxReleaseCount)
-                        return PASecureReleasableState.Releasable;
+                        return PASecureReleasableState.Ready;
                     else
-                        return PASecureReleasableState.ReleaseCountExceeded;
+                        return PASecureReleasableState.MaxReleased;
                 }
                 else
                 {

@@ -11,18 +11,18 @@ namespace BrareTra.RALNOTEC.Models
         public TaskScheduleListItem() { }
 
         /// <summary>
-        /// Copies run state from the status and the display name from the task's Description; any
+        /// Copies run state from the status and the display name from the task's Name; any
         /// null argument throws.
         /// </summary>
         public TaskScheduleListItem(PATaskSchedule schedule, PATaskDefinition task, PATaskStatus status)
         {
             Enabled = schedule.Enabled;
-            IsRunning = status.IsRunning;
-            LastRun = status.LastRun;
+            IsRunning = status.State == PATaskState.Running;
+            LastRun = schedule.LastRun;
             Name = schedule.Name;
-            NextRun = status.NextRun;
+            NextRun = schedule.NextRun;
             TaskId = task.TaskId;
-            TaskName = task.Description;
+            TaskName = task.Name;
             TaskScheduleId = schedule.TaskScheduleId;
         }
 

@@ -70,8 +70,8 @@ namespace BrareTra.RALNOTEC.Models
         {
             // A whitespace-only user name passes this check.
             if(null==UserName || "" == UserName)
-                return new ValidateResult(ValidationErrorType.Error, this, "UserName", "Username must be provided.");
-            return ValidateResult.DefaultSuccess;
+                return new ValidateResult().Merge(new[] { new ValidationError("Username must be provided.", "UserName") });
+            return new ValidateResult();
         }
         /// <summary>
         /// No floor is applied, so a deduction larger than the allowance leaves a negative balance;
@@ -89,7 +89,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public bool BalanceExceeded(JobCalculations jobCalcs)
         {
-            return (jobCalcs.BWPages > BWAllowanceBalance || jobCalcs.ColorPages > ColorAllowanceBalance);
+            return (jobCalcs.PhysicalBWPages > BWAllowanceBalance || jobCalcs.PhysicalColorPages > ColorAllowanceBalance);
         }
 
         protected internal int UserProfileId { get; set; }

@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.Models {
             var _errors = new List<String>();
             // Null and empty names fail, but a name of only spaces passes this check.
             if (String.IsNullOrEmpty(Name)) _errors.Add("Name is a required field");
-            return new ValidateResult(_errors);
+            return new ValidateResult().Merge(_errors.ConvertAll(e => new ValidationError(e)));
         }
 
         public Boolean IsDirectoryGroup { get; set; }
