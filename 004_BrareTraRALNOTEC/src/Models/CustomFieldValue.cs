@@ -91,7 +91,7 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				// The Code and Description are passed through the static helper, which formats
 				// them as a simple list, so the result is the Code alone.
-				return CustomFieldValue.ToString(PACustomFieldType.SimpleList, this.Code, this.Description);
+				return CustomFieldValue.ToString(PACustomFieldType.SimpleDropdown, this.Code, this.Description);
 			}
 		}
 
@@ -100,7 +100,7 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				return CustomFieldValue.ToString(PACustomFieldType.Combination, "", this.Description);
+				return CustomFieldValue.ToString(PACustomFieldType.Dropdown, "", this.Description);
 			}
 		}
 
@@ -124,16 +124,16 @@ namespace BrareTra.RALNOTEC.Models
 
 		public override string ToString()
 		{
-			return this.ToString(PACustomFieldType.SimpleList);
+			return this.ToString(PACustomFieldType.SimpleDropdown);
 		}
 
 		public string ToString(PACustomFieldType fieldType)
 		{
 			switch (fieldType)
 			{
-			case PACustomFieldType.SimpleList:
+			case PACustomFieldType.SimpleDropdown:
 				return this.Code ?? "";
-			case PACustomFieldType.Combination:
+			case PACustomFieldType.Dropdown:
 				if (!string.IsNullOrEmpty(this.Code) && !string.IsNullOrEmpty(this.Description))
 				{
 					// This calls FormattedCodeDescription, which returns the code only, so the
@@ -151,7 +151,7 @@ namespace BrareTra.RALNOTEC.Models
 				// Null here means neither code nor description is set, unlike SimpleList, which
 				// returns an empty string.
 				return null;
-			case PACustomFieldType.Free:
+			case PACustomFieldType.NonValidated:
 				return "";
 			default:
 				return null;
@@ -163,13 +163,13 @@ namespace BrareTra.RALNOTEC.Models
 			StringBuilder stringBuilder = new StringBuilder();
 			// The ": " separator is added only when a code is present, so a description alone has
 			// no leading colon.
-			string value = (!string.IsNullOrEmpty(this.Code)) ? this.Code.Truncate(maxCodeLength) : string.Empty;
+			string value = (!string.IsNullOrEmpty(this.Code)) ? this.Code.Substring(0, Math.Min(this.Code.Length, maxCodeLength)) : string.Empty;
 			stringBuilder.Append(value);
 			if (!string.IsNullOrEmpty(value))
 			{
 				stringBuilder.Append(": ");
 			}
-			string value2 = (!string.IsNullOrEmpty(this.Description)) ? this.Description.Truncate(maxCodeDescriptionLength) : string.Empty;
+			string value2 = (!string.IsNullOrEmpty(this.Description)) ? this.Description.Substring(0, Math.Min(this.Description.Length, maxCodeDescriptionLength)) : string.Empty;
 			stringBuilder.Append(value2);
 			return stringBuilder.ToString();
 		}
@@ -180,9 +180,11 @@ namespace BrareTra.RALNOTEC.Models
 			int fieldId = this.FieldId;
 			// The ids are checked as text of length 1 to 3, so values from 0 to 999 pass and
 			// negatives up to -99 also fit.
-			validateResult.AppendText("Field Id".CapToken("FieldId"), fieldId.ToString(), 1, 3, true);
+			if (fieldId.ToString().Length > 3)
+				validateResult.AddError("Field Id must be 1 to 3 characters.", "FieldId");
 			fieldId = this.ValueId;
-			validateResult.AppendText("Field Value Id".CapToken("FieldValueId"), fieldId.ToString(), 1, 3, true);
+			if (fieldId.ToString().Length > 3)
+				validateResult.AddError("Field Value Id must be 1 to 3 characters.", "FieldValueId");
 			return validateResult;
 		}
 	}
