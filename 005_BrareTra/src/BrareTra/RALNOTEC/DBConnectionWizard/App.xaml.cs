@@ -1,7 +1,14 @@
+using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DBConnectionWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBConnectionWizard.Models;
+using DbMaint.Models;
+using DbMaint.Services;
+using DbMaint.UI;
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows;
 
@@ -12,43 +19,114 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard
     private ErrorEventId ERROR_EVENT_ID;
     private bool _deleteFolderOnExit;
 
-    public static string ProductName => null;
+    private readonly IDatabaseService _databaseService = new DatabaseService(new MessageService());
+
+    public static string ProductName => "BrareTra Database Wizard";
 
     protected override void OnExit(ExitEventArgs e)
     {
     }
 
+    /// <summary>
+    /// Does what the command line asks (the installer's -create, -existing or -upgrade) and
+    /// ends with 0 or the ErrorEventId of the failure as exit code.
+    /// </summary>
     protected override void OnStartup(StartupEventArgs e)
     {
+      base.OnStartup(e);
+      App.StartupMode mode;
+      DatabaseSettings settings = LoadSettings(GetCommandLineArguments(), out mode);
+      int result;
+      if (CountRunningInstances() > 1)
+      {
+        ERROR_EVENT_ID = ErrorEventId.AlreadyRunning;
+        result = (int)ERROR_EVENT_ID;
+      }
+      else if (settings.Action == MaintenanceAction.CreateDatabase)
+      {
+        result = _databaseService.CreateDatabase(settings) ? 0 : (int)(ERROR_EVENT_ID = ErrorEventId.CreateDatabaseFailed);
+      }
+      else
+      {
+        result = CheckDatabase(settings);
+        if (result == 0)
+          result = CheckConnection(settings);
+        if (result == 0 && mode == App.StartupMode.UpgradeDatabase)
+        {
+          int upgradedTo;
+          if (_databaseService.NeedsUpgrade(settings) && !_databaseService.UpgradeDatabase(settings, out upgradedTo))
+            result = (int)(ERROR_EVENT_ID = ErrorEventId.UpgradeFailed);
+        }
+        if (result == 0)
+          result = CheckSchema(settings);
+        if (result == 0 && mode != App.StartupMode.UpgradeDatabase && !_databaseService.SaveConnectionInfo(settings))
+          result = (int)(ERROR_EVENT_ID = ErrorEventId.SaveConnectionFailed);
+      }
+
+      if (result != 0)
+        WriteErrorEvent(settings);
+      if (!settings.Quiet)
+        MessageBox.Show(result == 0 ? "The database " + settings.DatabaseName + " is ready." : "The database step failed: " + ERROR_EVENT_ID + ".", ProductName);
+      Shutdown(result);
     }
 
     private void WriteErrorEvent(DatabaseSettings settings = null)
     {
+      try
+      {
+        EventLog.WriteEntry(ProductName, string.Format("{0}: database {1} on {2}", ERROR_EVENT_ID, settings?.DatabaseName, settings?.ServerName), EventLogEntryType.Error, (int)ERROR_EVENT_ID);
+      }
+      catch (Exception)
+      {
+        // no event source (not installed): the exit code still tells the installer
+      }
     }
 
     private int CheckConnection(
       DatabaseSettings settings)
     {
-      return 0;
+      if (_databaseService.CanConnect(settings))
+        return 0;
+      ERROR_EVENT_ID = ErrorEventId.ConnectionFailed;
+      return (int)ERROR_EVENT_ID;
     }
 
     private int CheckDatabase(
       DatabaseSettings settings)
     {
-      return 0;
+      if (_databaseService.DatabaseExists(settings))
+        return 0;
+      ERROR_EVENT_ID = ErrorEventId.DatabaseNotFound;
+      return (int)ERROR_EVENT_ID;
     }
 
     private int CheckSchema(
       DatabaseSettings settings)
     {
-      return 0;
+      if (_databaseService.HasSchema(settings))
+        return 0;
+      ERROR_EVENT_ID = ErrorEventId.SchemaNotFound;
+      return (int)ERROR_EVENT_ID;
     }
 
-    private int CountRunningInstances() => 0;
+    private int CountRunningInstances() => Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length;
 
     private List<string> GetCommandLineArguments()
     {
-      return null;
+      int count;
+      IntPtr argv = NativeMethods.CommandLineToArgvW(Environment.CommandLine, out count);
+      var args = new List<string>();
+      try
+      {
+        // the first one is the program itself
+        for (int i = 1; i < count; i++)
+          args.Add(Marshal.PtrToStringUni(Marshal.ReadIntPtr(argv, i * IntPtr.Size)));
+      }
+      finally
+      {
+        NativeMethods.LocalFree(argv);
+      }
+      return args;
     }
 
     /// <summary>
@@ -59,7 +137,41 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard
       out App.StartupMode mode)
     {
       mode = App.StartupMode.Normal;
-      return new DatabaseSettings();
+      var settings = new DatabaseSettings { Action = MaintenanceAction.ChangeConnection, DatabaseName = "PAINFINITE" };
+      for (int i = 0; i < args.Count; i++)
+      {
+        string value = i + 1 < args.Count ? args[i + 1] : null;
+        switch (args[i])
+        {
+          case "-create": settings.Action = MaintenanceAction.CreateDatabase; break;
+          case "-existing": settings.Action = MaintenanceAction.ChangeConnection; break;
+          case "-upgrade": settings.Action = MaintenanceAction.UpgradeDatabase; mode = App.StartupMode.UpgradeDatabase; break;
+          case "-i": settings.FromInstaller = true; break;
+          case "-q": settings.Quiet = true; break;
+          case "-s": settings.ServerName = value; i++; break;
+          case "-d": settings.DatabaseName = value; i++; break;
+          case "-lu": settings.LoginName = value; i++; break;
+          case "-lp":
+            settings.Password = new System.Security.SecureString();
+            foreach (char c in value ?? "")
+              settings.Password.AppendChar(c);
+            i++;
+            break;
+          case "-p": settings.ConnectPath = value; i++; break;
+        }
+      }
+
+      // Without a server the database is the one the saved connection file names, else the
+      // connection folder holds it.
+      var saved = new ConnectionInfo();
+      if (settings.ServerName == null && settings.ConnectPath != null && saved.Load(Path.Combine(settings.ConnectPath, "pa7connect.xml")))
+      {
+        string file = new SQLiteConnectionStringBuilder(saved.ConnectionString).DataSource;
+        settings.ServerName = Path.GetDirectoryName(file);
+        settings.DatabaseName = Path.GetFileNameWithoutExtension(file);
+      }
+      settings.ServerName = settings.ServerName ?? settings.ConnectPath;
+      return settings;
     }
 
     private static class NativeMethods
