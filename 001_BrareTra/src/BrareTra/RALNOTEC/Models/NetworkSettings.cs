@@ -19,6 +19,10 @@ namespace BrareTra.RALNOTEC.Models
         public string PINPasswordLabel { get; set; }
         public CardReaderSettings ReaderSettings { get; set; }
         public ActiveDirectorySettings DirectorySettings { get; set; }
+        /// <summary>
+        /// How the web login decides who may sign in (AuthenticationController).
+        /// </summary>
+        public Managers.NetworkAudit.NetworkSecurity NetworkSecurity { get; set; } = new Managers.NetworkAudit.NetworkSecurity();
 
         /// <summary>
         /// Always true, so the base class is told to force the XML update on every save.
