@@ -1,5 +1,5 @@
 using System;
-using System.IO;
+using System.Collections;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
@@ -17,11 +17,42 @@ namespace BrareTra.Tests
     /// </summary>
     public class AdminSiteTests
     {
+        // A request as MVC sees it. (A real HttpContext would switch this test run's configuration
+        // to System.Web's, hiding the tests' connection string.)
+        private class FakeCache : HttpCachePolicyBase
+        {
+            public override void SetProxyMaxAge(TimeSpan delta) { }
+            public override void AddValidationCallback(HttpCacheValidateHandler handler, object data) { }
+        }
+
+        private class FakeResponse : HttpResponseBase
+        {
+            private readonly HttpCachePolicyBase _cache = new FakeCache();
+            private readonly HttpCookieCollection _cookies = new HttpCookieCollection();
+            public override HttpCachePolicyBase Cache { get { return _cache; } }
+            public override HttpCookieCollection Cookies { get { return _cookies; } }
+        }
+
+        private class FakeRequest : HttpRequestBase
+        {
+            public override string HttpMethod { get { return "GET"; } }
+            public override string UserHostAddress { get { return "127.0.0.1"; } }
+        }
+
+        private class FakeContext : HttpContextBase
+        {
+            private readonly HttpRequestBase _request = new FakeRequest();
+            private readonly HttpResponseBase _response = new FakeResponse();
+            private readonly IDictionary _items = new Hashtable();
+            public override IPrincipal User { get; set; }
+            public override HttpRequestBase Request { get { return _request; } }
+            public override HttpResponseBase Response { get { return _response; } }
+            public override IDictionary Items { get { return _items; } }
+        }
+
         private static HttpContextBase Request(IPrincipal user)
         {
-            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
-            context.User = user ?? new GenericPrincipal(new GenericIdentity(""), new string[0]);
-            return new HttpContextWrapper(context);
+            return new FakeContext { User = user ?? new GenericPrincipal(new GenericIdentity(""), new string[0]) };
         }
 
         /// <summary>A signed-in user as the login cookie carries them: name and policies.</summary>
