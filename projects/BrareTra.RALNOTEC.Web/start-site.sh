@@ -1,11 +1,15 @@
 #!/usr/bin/env bash
 # Starts the admin web site on http://127.0.0.1:${SITE_PORT:-8081}/ : nginx in front of
 # fastcgi-mono-server4 (port ${FASTCGI_PORT:-9081}). Build first: dotnet build BrareTra.sln
+# Needs sqlite3 (apt-get install -y sqlite3) to create the database.
 # Stop: kill the pids in ${RUN_DIR:-/tmp/braretra-web}/*.pid
 set -euo pipefail
 site="$(cd "$(dirname "$0")" && pwd)"
 port="${SITE_PORT:-8081}"; fcgi="${FASTCGI_PORT:-9081}"; run="${RUN_DIR:-/tmp/braretra-web}"
 mkdir -p "$run"
+# the database named in Web.config: made from the shipped schema when absent
+db=/var/lib/braretra/BrareTra.db
+if [ ! -f "$db" ]; then mkdir -p "$(dirname "$db")"; sqlite3 "$db" < "$site/bin/BrareTra.sql"; fi
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/nginx-error.log;

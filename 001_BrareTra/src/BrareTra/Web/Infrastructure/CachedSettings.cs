@@ -9,7 +9,6 @@ using Ninject;
 using BrareTra.RALNOTEC;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DirectoryServices;
-using BrareTra.RALNOTEC.Helpers;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
 
@@ -234,7 +233,8 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static SystemSettings _get_stored()
         {
-            var settings = _dataService.GetAllSettings(true);
+            // Without a settings store (none bound yet) the settings' defaults apply.
+            var settings = _dataService?.GetAllSettings(true);
             _cacheStore.Store(settings);
             _timeCached = DateTime.UtcNow;
             return settings;

@@ -15,8 +15,8 @@ namespace BrareTra.RALNOTEC.Security
         /// </summary>
         public static bool License(this IPrincipal user, PALicenseFeatures feature)
         {
-            // TODO(issue 7): CachedSettings.License once the core library's licence check is in.
-            return false;
+            var license = CachedSettings.License;
+            return license != null && license.HasFeature(feature);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Web;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Services;
 
 namespace BrareTra.Web.Infrastructure
 {

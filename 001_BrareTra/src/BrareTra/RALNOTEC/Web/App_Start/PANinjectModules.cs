@@ -3,6 +3,8 @@ using Ninject;
 using Ninject.Activation;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.DirectoryServices;
+using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.NinjectPA
@@ -27,6 +29,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
         public void LoadPABusinessServicesModule(IKernel kernel, Func<IContext, object> scope)
         {
+            // the site's settings and licence cache (CachedSettings.Setup gives it its sources)
+            kernel.Bind<ISettingsRetrieveService>().To<CachedSettings>().InScope(scope);
+            kernel.Bind<INotificationSettingsProvider>().To<CachedSettings>().InScope(scope);
+            kernel.Bind<IDirectoryCredentialsSource>().To<CachedSettings>().InScope(scope);
         }
     }
 

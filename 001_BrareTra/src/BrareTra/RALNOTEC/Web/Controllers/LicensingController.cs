@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities;
 using BrareTra.RALNOTEC.Web.ViewModels.Licensing;
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.DataLayer;
