@@ -43,37 +43,86 @@ namespace BrareTra.Tests
             return ((BrareTraUnitOfWork)unitOfWork).DataContext;
         }
 
+        private static IQueueRepository Queues(IUnitOfWork unitOfWork)
+        {
+            return new RepositoryFactory().Create<IQueueRepository>(unitOfWork);
+        }
+
         [Fact]
-        public void UnitOfWorkSavesCreateUpdateAndDeleteOnCommit()
+        public void QueueRepositoryCreatesReadsUpdatesAndDeletes()
         {
             var factory = new UnitOfWorkFactory();
             int id;
             using (var uow = factory.CreateUnitOfWork())
             {
-                var queue = new Queue { PrintSpoolName = "Floor 2", QueueGroupId = 3 };
-                Context(uow).Queues.Add(queue);
-                uow.Commit();
+                var queue = new Queue { PrintSpoolName = "Floor 2", QueueGroupId = 3, QueueServerId = 1 };
+                Queues(uow).Create(queue);
                 id = queue.QueueId;
             }
             Assert.NotEqual(0, id);
 
             using (var uow = factory.CreateUnitOfWork())
             {
-                var queue = Context(uow).Queues.Find(id);
+                var queue = Queues(uow).Get(id);
                 Assert.Equal("Floor 2", queue.PrintSpoolName);
-                queue.PrintSpoolName = "Floor 3";
-                uow.Commit();
+                Assert.Single(Queues(uow).ListForServer(1));
             }
             using (var uow = factory.CreateUnitOfWork())
             {
-                var queue = Context(uow).Queues.Single(q => q.QueueId == id);
-                Assert.Equal("Floor 3", queue.PrintSpoolName);
-                Context(uow).Queues.Remove(queue);
-                uow.Commit();
+                Queues(uow).Update(new Queue { QueueId = id, PrintSpoolName = "Floor 3", QueueGroupId = 3, QueueServerId = 1 });
             }
             using (var uow = factory.CreateUnitOfWork())
             {
-                Assert.False(Context(uow).Queues.Any());
+                Assert.Equal("Floor 3", Queues(uow).Get(id).PrintSpoolName);
+                Queues(uow).Delete(id);
+            }
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                Assert.Null(Queues(uow).Get(id));
+                Assert.False(Queues(uow).ExistsAny());
+            }
+        }
+
+        [Fact]
+        public void QueueRepositoryUpdateGuardsQueueGroupChanges()
+        {
+            var factory = new UnitOfWorkFactory();
+            int withUsers, hub;
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                var queue = new Queue { PrintSpoolName = "Staff", QueueGroupId = 1 };
+                queue.Users.Add(new QueueUser { QmId = 5 });
+                Queues(uow).Create(queue);
+                withUsers = queue.QueueId;
+                var hubQueue = new Queue { PrintSpoolName = "Hub", QueueGroupId = 1, IsCommunityHub = true };
+                Queues(uow).Create(hubQueue);
+                hub = hubQueue.QueueId;
+            }
+
+            // A queue that has users keeps its group, whatever its hub setting.
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                var error = Assert.Throws<PaUserException>(() =>
+                    Queues(uow).Update(new Queue { QueueId = withUsers, PrintSpoolName = "Staff", QueueGroupId = 2, IsCommunityHub = true }));
+                Assert.Equal(PaUserExceptionCode.CantMigrateCommunityWithAssignedUsers, error.Code);
+            }
+            // A hub can't move to another group as a plain queue; the caller's object gets the old group back.
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                var toUpdate = new Queue { QueueId = hub, PrintSpoolName = "Hub", QueueGroupId = 2 };
+                var error = Assert.Throws<PaUserException>(() => Queues(uow).Update(toUpdate));
+                Assert.Equal(PaUserExceptionCode.CantMigrateHubToCommunity, error.Code);
+                Assert.Equal(1, toUpdate.QueueGroupId);
+            }
+            // A queue without users that stays a hub may move.
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                Queues(uow).Update(new Queue { QueueId = hub, PrintSpoolName = "Hub", QueueGroupId = 2, IsCommunityHub = true });
+            }
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                Assert.Equal(1, Queues(uow).Get(withUsers).QueueGroupId);
+                Assert.Equal(2, Queues(uow).Get(hub).QueueGroupId);
             }
         }
 

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Lib;
 using BrareTra.RALNOTEC.Models;
 
 using System;

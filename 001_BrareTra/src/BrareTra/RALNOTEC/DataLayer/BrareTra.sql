@@ -1,21 +1,97 @@
--- Schema of the BrareTra database: the tables of the sets BrareTraEntities declares.
+-- Schema of the BrareTra database: the tables of the sets BrareTraEntities declares, named after
+-- the entity classes (DataLayer/Entities), with their columns.
 -- Create the database file once before a program starts, e.g.
 --   sqlite3 /var/lib/braretra/BrareTra.db < BrareTra.sql
 -- and point the "BrareTraEntities" connection string of the program's config at it.
 
+CREATE TABLE QueueGroup (
+    QueueGroupId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name            NVARCHAR(128)
+);
+
+CREATE TABLE QueueServer (
+    QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    ApiServerType   INTEGER NOT NULL DEFAULT 0
+);
+
 CREATE TABLE Queue (
     QueueId         INTEGER PRIMARY KEY AUTOINCREMENT,
-    QueueGroupId    INTEGER NOT NULL DEFAULT 0,
-    QueueServerId   INTEGER NOT NULL DEFAULT 0,
+    QueueGroupId    INTEGER NOT NULL REFERENCES QueueGroup (QueueGroupId),
+    QueueServerId   INTEGER NOT NULL REFERENCES QueueServer (QueueServerId),
+    QueueType       INTEGER NOT NULL DEFAULT 0,
     PrintSpoolName  NVARCHAR(260),
     PrinterId       INTEGER,
     LogicalQueueId  INTEGER,
     MatchOption     INTEGER NOT NULL DEFAULT 0,
     SendTo          INTEGER NOT NULL DEFAULT 0,
     PrintReleases   INTEGER NOT NULL DEFAULT 0,
+    Offline         BIT NOT NULL DEFAULT 0,
     IsCommunityHub  BIT NOT NULL DEFAULT 0,
     CardReaderId    INTEGER,
     PcLogin         NVARCHAR(128),
     PcPassword      NVARCHAR(128),
-    DateModified    DATETIME
+    DateModified    DATETIME,
+    GoogleId        NVARCHAR(128),
+    GoogleAdded     BIT NOT NULL DEFAULT 0,
+    GoogleAuthToken NVARCHAR(1024),
+    GoogleOwner     NVARCHAR(256),
+    GoogleToken     NVARCHAR(1024)
+);
+
+CREATE TABLE QueueUser (
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId),
+    QmId            INTEGER NOT NULL,
+    PRIMARY KEY (QueueId, QmId)
+);
+
+CREATE TABLE QueueReleaseDate (
+    QueueReleaseDateId INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId),
+    ReleaseDate     DATETIME NOT NULL
+);
+
+CREATE TABLE QueueAlias (
+    PrinterId       INTEGER PRIMARY KEY,
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId)
+);
+
+CREATE TABLE QueueRoute (
+    QueueRouteId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    PhysicalQueueId INTEGER NOT NULL REFERENCES Queue (QueueId),
+    TargetQueueId   INTEGER NOT NULL REFERENCES Queue (QueueId)
+);
+
+CREATE TABLE QueueAssignment (
+    QueueAssignmentId INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId)
+);
+
+CREATE TABLE GooglePrintPdfSubmitter (
+    GooglePrintPdfSubmitterId INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId)
+);
+
+CREATE TABLE VdRelease (QueueId INTEGER PRIMARY KEY REFERENCES Queue (QueueId));
+CREATE TABLE QueueOwner (QueueId INTEGER PRIMARY KEY REFERENCES Queue (QueueId));
+CREATE TABLE Logical2Physical (QueueId INTEGER PRIMARY KEY REFERENCES Queue (QueueId));
+CREATE TABLE QueueSecurity (QueueId INTEGER PRIMARY KEY REFERENCES Queue (QueueId));
+
+CREATE TABLE RemotePrintServiceType (
+    RemotePrintServiceTypeId INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name            NVARCHAR(128)
+);
+
+CREATE TABLE RemotePrintServiceUser (
+    RemotePrintServiceUserId INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserId          INTEGER NOT NULL,
+    Name            NVARCHAR(256),
+    RemotePrintServiceTypeId INTEGER NOT NULL REFERENCES RemotePrintServiceType (RemotePrintServiceTypeId)
+);
+
+CREATE TABLE QueueRemotePrintServiceUsers (
+    QueueRemotePrintServiceUsersId INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueueId         INTEGER NOT NULL REFERENCES Queue (QueueId),
+    RemotePrintServiceUserId INTEGER NOT NULL REFERENCES RemotePrintServiceUser (RemotePrintServiceUserId),
+    Type            INTEGER NOT NULL DEFAULT 0,
+    Date            DATETIME NOT NULL
 );

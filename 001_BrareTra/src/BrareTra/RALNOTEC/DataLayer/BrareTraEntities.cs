@@ -31,11 +31,25 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         public virtual DbSet<Queue> Queues { get; set; }
+        public virtual DbSet<QueueAlias> QueueAliases { get; set; }
+        public virtual DbSet<QueueRoute> QueueRoutes { get; set; }
+        public virtual DbSet<QueueUser> QueueUsers { get; set; }
+        public virtual DbSet<QueueServer> QueueServers { get; set; }
+        public virtual DbSet<QueueRemotePrintServiceUsers> QueueRemotePrintServiceUsers { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
             // Tables are named after the entity classes, as in BrareTra.sql.
             modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+
+            // A queue's routes leave from it (PhysicalQueueId) or lead to it (TargetQueueId).
+            modelBuilder.Entity<Queue>().HasMany(q => q.QueueRoutes).WithRequired().HasForeignKey(r => r.PhysicalQueueId);
+            modelBuilder.Entity<Queue>().HasMany(q => q.QueueRouteSources).WithRequired().HasForeignKey(r => r.TargetQueueId);
+            modelBuilder.Entity<Queue>().HasMany(q => q.Users).WithRequired(u => u.Queue).HasForeignKey(u => u.QueueId);
+            modelBuilder.Entity<Queue>().HasOptional(q => q.VdRelease).WithRequired();
+            modelBuilder.Entity<Queue>().HasOptional(q => q.QueueOwner).WithRequired();
+            modelBuilder.Entity<Queue>().HasOptional(q => q.Logical2Physical).WithRequired();
+            modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
         }
     }
 

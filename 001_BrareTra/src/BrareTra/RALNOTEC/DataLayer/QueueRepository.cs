@@ -4,13 +4,17 @@ using System.Linq;
 using System.Data.Entity;
 using System;
 using System.Security.Cryptography;
-using static BrareTra.RALNOTEC.Models.Enums;
-using static BrareTra.RALNOTEC.Models.ModelConstants;
+using BrareTra.RALNOTEC.Models.Enums;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
     internal partial class QueueRepository : BaseRepository<Queue>, IQueueRepository
     {
+        public QueueRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region Create/Update/Delete
 
         /// <summary>
@@ -357,8 +361,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public List<QueueAliasListItem> ListAliasesForQueue(int queueId)
         {
-            // The queueId argument is not applied to this query.
-            IQueryable<QueueAliasListItem> items = DbContext.QueueAliases;
+            IQueryable<QueueAliasListItem> items = DbContext.QueueAliases.Where(a => a.QueueId == queueId)
+                .Select(a => new QueueAliasListItem { PhysicalPrinterId = a.PrinterId });
             return items.ToList();
         }
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using BrareTra.Common.DataLayer;
-using BrareTra.RALNOTEC.DataLayer.Repositories;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -9,32 +8,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         //Retrieve repositories using their interface to better decouple the consuming code from the actual implementation 
         public T Create<T>(IUnitOfWork unitOfWork) where T: class
         {
-             IEntityRepository repository = null;
+             object repository = null;
             switch(typeof(T).Name)
             {
-                case "IActiveUserRepository":
-                    repository = new ActiveUserRepository(unitOfWork);
-                    break;
-                case "IActiveGroupRepository":
-                    repository = new ActiveGroupRepository(unitOfWork);
-                    break;
-                case "IDictionaryRepository":
-                    repository = new DictionaryRepository(unitOfWork);
-                    break;
                 case "IQueueRepository": 
-                    repository = new QueueRepository(unitOfWork);
-                    break;
-                case "IInventoryRepository":
-                    repository = new InventoryRepository(unitOfWork);
-                    break;
-                case "IAgentRepository":
-                    repository = new AgentRepository(unitOfWork);
-                    break;
-                case "INoteRepository":
-                    repository = new NoteRepository(unitOfWork);
-                    break;                
-                case "IGroupRepository":
-                    repository = new GroupRepository(unitOfWork);
+                    repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.

@@ -11,6 +11,10 @@ namespace BrareTra.RALNOTEC.Models
         public int ObjectId { get; set; }
         public string ObjectDisplayName { get; set; }
         public PaQueueRemotePrintServiceUsersType Type { get; set; }
+        public int RemotePrintServiceUserId { get; set; }
+        public int RemotePrintServiceId { get; set; }
+        public string RemotePrintServiceName { get; set; }
+        public string AccountName { get; set; }
 
         public QueueRemotePrintServiceUserItem() {}
     }

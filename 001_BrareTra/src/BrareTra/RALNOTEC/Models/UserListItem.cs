@@ -171,10 +171,8 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// Depends on AllowanceType. RunningBalance gives the allowance plus a non-negative
-        /// additional balance, and the allowance may itself be negative. CarryOverBalance gives
-        /// only the additional balance, and only while the allowance is positive. Any other type
-        /// gives zero.
+        /// Depends on AllowanceType. Any allowance gives the allowance plus a non-negative
+        /// additional balance, and the allowance may itself be negative. No allowance gives zero.
         /// </summary>
         public decimal TotalBWBalance
         {
@@ -183,7 +181,7 @@ namespace BrareTra.RALNOTEC.Models
                 // Example: allowance 10, additional 5, additional enabled gives 15. With
                 // additional -3 it gives 10, because negative additional balances count as zero.
                 // With additional disabled it gives 10.
-                if (AllowanceType == PAAllowanceType.RunningBalance)
+                if (AllowanceType != PAAllowanceType.None)
                 {
                     return
                       BWAllowanceBalance +
@@ -191,9 +189,7 @@ namespace BrareTra.RALNOTEC.Models
                         ? GetBalanceOrZero(BWAdditionalBalance)
                         : 0m);
                 }
-                // Example: CarryOverBalance with allowance 10 and additional 5 gives 5, since the
-                // allowance is not added. With allowance 0 it gives 0, even if additional is 5.
-                if (AllowanceType != PAAllowanceType.CarryOverBalance ||
+                if (AllowanceType == PAAllowanceType.None ||
                     BWAllowanceBalance <= 0 ||
                     !UseAdditionalBalances)
                 {
@@ -211,7 +207,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                if (AllowanceType == PAAllowanceType.RunningBalance)
+                if (AllowanceType != PAAllowanceType.None)
                 {
                     return
                       ColorAllowanceBalance +
@@ -219,7 +215,7 @@ namespace BrareTra.RALNOTEC.Models
                         ? GetBalanceOrZero(ColorAdditionalBalance)
                         : 0m);
                 }
-                if (AllowanceType != PAAllowanceType.CarryOverBalance ||
+                if (AllowanceType == PAAllowanceType.None ||
                     ColorAllowanceBalance <= 0 ||
                     !UseAdditionalBalances)
                 {
