@@ -23,19 +23,19 @@ namespace BrareTra.Tests
             }
         }
 
-        [Fact]
-        public void InstallWorkflowPlansTheChosenFeatures()
+        readonly BurnEngine burn = new BurnEngine();
+        readonly Messages messages = new Messages();
+        InstallViewModel install;
+
+        /// <summary>Starts the wizard on the Burn stand-in and walks it to the feature page.</summary>
+        SelectFeaturesViewModel StartToFeatures()
         {
-            var burn = new BurnEngine();
             burn.Packages["WebInstaller"] = new[] { "Web", "WebApi", "IISWebSite", "IISWebApiSite", "IISWebAndApiSite" };
             burn.Packages["ClientInstaller"] = new string[0];
             burn["SqlInstance"] = "PAEXPRESS";
             var bootstrap = new InfiniteBootstrap();
             burn.Attach(bootstrap);
-
-            var messages = new Messages();
-            var config = new InstallerConfig();
-            var install = new InstallViewModel(bootstrap, config, messages);
+            install = new InstallViewModel(bootstrap, new InstallerConfig(), messages);
 
             ((LicenseAgreementViewModel)install.CurrentPage).AgreementAccepted = true;
             install.MoveNextExecute();
@@ -43,14 +43,25 @@ namespace BrareTra.Tests
             install.MoveNextExecute();
             ((SelectInstallFolderViewModel)install.CurrentPage).InstallFolder = Path.Combine(Path.GetTempPath(), "BrareTra Infinite");
             install.MoveNextExecute();
-            var features = Assert.IsType<SelectFeaturesViewModel>(install.CurrentPage);
-            features.Features = PAFeatureOptions.WebAdmin;   // toggles the admin site off: Client + WebServices
-            install.MoveNextExecute();
-            // a first client install asks to confirm; the ports page comes only when 80/443 are taken here
+            return Assert.IsType<SelectFeaturesViewModel>(install.CurrentPage);
+        }
+
+        /// <summary>First client install: the warning must be accepted; the ports page only shows when 80/443 are taken here.</summary>
+        void AcceptClientWarning()
+        {
             ((WarnClientInstallViewModel)install.CurrentPage).WarningAccepted = true;
             install.MoveNextExecute();
             if (install.CurrentPage is SetHTTPPortsViewModel)
                 install.MoveNextExecute();
+        }
+
+        [Fact]
+        public void InstallWorkflowPlansTheChosenFeatures()
+        {
+            var features = StartToFeatures();
+            features.Features = PAFeatureOptions.WebAdmin;   // toggles the admin site off: Client + WebServices
+            install.MoveNextExecute();
+            AcceptClientWarning();
             Assert.IsType<InstallSummaryViewModel>(install.CurrentPage);
             install.MoveNextExecute();
 
@@ -64,6 +75,28 @@ namespace BrareTra.Tests
             Assert.Equal(1L, burn["PAInstallWeb"]);
             Assert.StartsWith("-existing -i -p ", (string)burn["DBWizardCommandLine"]);
             Assert.True(burn.Applied);
+        }
+
+        [Fact]
+        public void NewDatabaseOnSqlExpressStartsTheDatabaseWizardQuietly()
+        {
+            StartToFeatures();
+            install.MoveNextExecute();
+            AcceptClientWarning();
+            Assert.True(Assert.IsType<AskCreateDatabaseViewModel>(install.CurrentPage).CreateNewDatabase);
+            install.MoveNextExecute();
+            Assert.True(Assert.IsType<AskInstallSQLExpressViewModel>(install.CurrentPage).InstallSQLExpress);
+            install.MoveNextExecute();
+            install.MoveNextExecute();
+
+            Assert.Equal(1L, burn["SqlInstall"]);
+            Assert.Equal(1L, burn["RunDBMaintWizard"]);
+            string password = (string)burn["SqlSAPassword"];
+            Assert.Matches("^paInfinite[1-9]{6}$", password);
+            Assert.Equal(string.Format(@"-create -i -q -s {0}\PAEXPRESS -d PAINFINITE -lu sa -lp {1} -p ""{2}""", System.Environment.MachineName, password, burn["DBWizardConnectPath"]),
+                burn["DBWizardCommandLine"]);
+            Assert.Equal(FeatureState.Local, burn.PlannedFeatures["WebInstaller/IISWebAndApiSite"]);
+            Assert.Empty(messages.Shown);
         }
     }
 }
