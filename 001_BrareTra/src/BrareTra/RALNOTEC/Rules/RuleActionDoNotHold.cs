@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Rules.Conditions;
 using System.Web.Configuration;
 
 namespace BrareTra.RALNOTEC.Rules

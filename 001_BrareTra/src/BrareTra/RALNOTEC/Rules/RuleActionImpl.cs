@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Queuing;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace BrareTra.RALNOTEC.Rules

@@ -1,6 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Queuing;
-using BrareTra.RALNOTEC.Rules.Conditions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Enums;
 using BrareTra.RALNOTEC.Models;
 using System.Data.Entity.Core.Objects;
 using System.Linq;

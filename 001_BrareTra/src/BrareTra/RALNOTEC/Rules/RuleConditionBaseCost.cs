@@ -1,7 +1,5 @@
 using System.Linq.Expressions;
-using BrareTra.RALNOTEC.Contract.Enums;
 using BrareTra.RALNOTEC.Models;
-using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {

@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using BrareTra.RALNOTEC.Contract.Enums;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Contract.Enums;
 using System.Linq.Expressions;
 using BrareTra.RALNOTEC.Models;
 

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using BrareTra.RALNOTEC.Base;
-using BrareTra.RALNOTEC.Contract.Enums;
 using BrareTra.RALNOTEC.Models;
-using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {

@@ -1,6 +1,4 @@
-using BrareTra.RALNOTEC.Base;
 using BrareTra.RALNOTEC.Models;
-using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using BrareTra.RALNOTEC.Base;
-using BrareTra.RALNOTEC.Contract.Enums;
 using BrareTra.RALNOTEC.Models;
-using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {

@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq.Expressions;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -33,6 +34,43 @@ namespace BrareTra.RALNOTEC.Rules
         {
             return null;
         }
+
+        /// <summary>
+        /// Builds the comparison of x against the first value (and the second for the range
+        /// operators); both ends of a range are inclusive.
+        /// </summary>
+        protected static Expression GetExpressionBodyNumeric(NorlaRiaOperatorType op, ParameterExpression x, Expression one, Expression two)
+        {
+            switch (op)
+            {
+                case NorlaRiaOperatorType.Is: return Expression.Equal(x, one);
+                case NorlaRiaOperatorType.IsNot: return Expression.NotEqual(x, one);
+                case NorlaRiaOperatorType.IsGreaterThan: return Expression.GreaterThan(x, one);
+                case NorlaRiaOperatorType.IsGreaterThanOrEqual: return Expression.GreaterThanOrEqual(x, one);
+                case NorlaRiaOperatorType.IsLessThan: return Expression.LessThan(x, one);
+                case NorlaRiaOperatorType.IsLessThanOrEqual: return Expression.LessThanOrEqual(x, one);
+                case NorlaRiaOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(x, one), Expression.LessThanOrEqual(x, two));
+                case NorlaRiaOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(x, one), Expression.GreaterThan(x, two));
+                default: return Expression.Constant(false);
+            }
+        }
+
+        /// <summary>
+        /// String form of the above: ranges compare ordinally.
+        /// </summary>
+        protected static Expression GetExpressionBodyString(NorlaRiaOperatorType op, ParameterExpression x, Expression one, Expression two)
+        {
+            Expression compare(Expression other) => Expression.Call(typeof(string).GetMethod("CompareOrdinal", new[] { typeof(string), typeof(string) }), x, other);
+            var zero = Expression.Constant(0);
+            switch (op)
+            {
+                case NorlaRiaOperatorType.Is: return Expression.Equal(x, one);
+                case NorlaRiaOperatorType.IsNot: return Expression.NotEqual(x, one);
+                case NorlaRiaOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(compare(one), zero), Expression.LessThanOrEqual(compare(two), zero));
+                case NorlaRiaOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(compare(one), zero), Expression.GreaterThan(compare(two), zero));
+                default: return Expression.Constant(false);
+            }
+        }
     }
 
     public abstract class RuleConditionImplObject : RuleConditionImpl
@@ -41,7 +79,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return _validOperators; } }
 
-        public int MatchToObjectId { get; set; }
+        public int MatchToObjectId { get { return ForeignId ?? 0; } set { ForeignId = value; } }
 
         public override ValidateResult Validate()
         {
@@ -58,7 +96,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return _validOperators; } }
 
-        public string MatchToValue { get; set; }
+        public string MatchToValue { get { return Parameter1; } set { Parameter1 = value; } }
 
         public override ValidateResult Validate()
         {
@@ -74,15 +112,15 @@ namespace BrareTra.RALNOTEC.Rules
             var comparison = caseSensitive ? String.Equals(MatchToValue, toEvaluate)
                                            : String.Equals(MatchToValue, toEvaluate, StringComparison.OrdinalIgnoreCase);
 
-            if (Operator == (int)NorlaRiaOperatorType.Is)
+            if (Operator == NorlaRiaOperatorType.Is)
             {
                 return comparison;
             }
-            else if (Operator == (int)NorlaRiaOperatorType.IsNot)
+            else if (Operator == NorlaRiaOperatorType.IsNot)
             {
                 return !comparison;
             }
-            else if (Operator == (int)NorlaRiaOperatorType.Contains)
+            else if (Operator == NorlaRiaOperatorType.Contains)
             {
                 // Case-insensitive Contains lowercases both sides with the current culture, unlike
                 // the ordinal equality above.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using BrareTra.RALNOTEC.Base;
-using BrareTra.RALNOTEC.Contract.Enums;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
@@ -30,8 +28,8 @@ namespace BrareTra.RALNOTEC.Rules
 		    get { return _operators; }
 	    }
 
-	    public T ValueOne { get; set; }
-        public T ValueTwo { get; set; }
+	    public T ValueOne { get { return (T)Convert.ChangeType(Parameter3, typeof(T)); } set { Parameter3 = Convert.ToDecimal(value); } }
+        public T ValueTwo { get { return (T)Convert.ChangeType(Parameter4, typeof(T)); } set { Parameter4 = Convert.ToDecimal(value); } }
 
         /// <summary>
         /// Converts ValueOne, and ValueTwo only for range operators, to decimal; any conversion
@@ -41,14 +39,14 @@ namespace BrareTra.RALNOTEC.Rules
         {
             try
             {
-                var evalParam = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueOne));
+                var evalParam = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueOne));
                 if (((decimal)evalParam.Value) < decimal.Zero)
                     return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
                 // ValueTwo is checked only for range operators, so a negative ValueTwo passes with
                 // Is or IsGreaterThan.
                 if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
                 {
-                    evalParam = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueTwo));
+                    evalParam = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueTwo));
                     if (((decimal)evalParam.Value) < decimal.Zero)
                         return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
                 }
@@ -67,10 +65,10 @@ namespace BrareTra.RALNOTEC.Rules
         protected bool EvaluateNumber(decimal compareTo)
         {
             var param = System.Linq.Expressions.Expression.Parameter(typeof(decimal), "x");
-            var constant = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueOne));
+            var constant = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueOne));
             // ValueTwo is converted even when the operator ignores it, so it must always be
             // convertible to decimal.
-            var secondconstant = System.Linq.Expressions.Expression.Constant(PAConverterHelpers.ChangeTypeTo<T, decimal>(ValueTwo));
+            var secondconstant = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueTwo));
             var body = GetExpressionBodyNumeric(Operator, param, constant, secondconstant);
             var lambda = System.Linq.Expressions.Expression.Lambda(body, param);
             var func = (Func<decimal, bool>)lambda.Compile();

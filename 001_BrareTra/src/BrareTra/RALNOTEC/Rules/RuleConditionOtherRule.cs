@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using BrareTra.RALNOTEC.DesktopAgent;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules

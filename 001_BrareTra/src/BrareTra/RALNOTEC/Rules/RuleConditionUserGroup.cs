@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Security;
 
 namespace BrareTra.RALNOTEC.Rules
 {

@@ -1,8 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using BrareTra.RALNOTEC.Logging;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.BL;
-using BrareTra.RALNOTEC.Enums;
 
 namespace BrareTra.RALNOTEC.Rules
 {

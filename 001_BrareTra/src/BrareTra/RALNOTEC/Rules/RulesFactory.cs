@@ -1,6 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Rules.ActionHandlers;
-using BrareTra.RALNOTEC.Rules.ConditionHandlers;
 using System.Collections.Generic;
 using System.Web;
 
