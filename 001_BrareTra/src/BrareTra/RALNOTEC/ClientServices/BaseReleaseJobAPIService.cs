@@ -3,7 +3,6 @@ namespace BrareTra.RALNOTEC.ClientServices
     #region Namespaces
 
     using BrareTra.RALNOTEC.Models;
-    using BrareTra.RALNOTEC.Utils;
     using System;
     using System.Collections.Generic;
     using System.Net.Http;
@@ -21,6 +20,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         private static BaseReleaseJobAPIService instance;
 
+        protected BaseReleaseJobAPIService(string uri)
+            : base(uri)
+        {
+        }
+
         #region Interface methods
 
         /// <summary>
@@ -37,7 +41,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // Some error condition was reached
             if (!response.Success)
             {
-                // Failures leave HadError unset and carry only an ErrorMessage. A null server
+                // Failures carry only an ErrorMessage, which marks the result failed. A null server
                 // message falls back to the localized resource text, so callers always get some
                 // message to show.
                 return new APIResult<int>
@@ -50,7 +54,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // The count endpoint returns a bare number as text. Any body that does not parse as an
             // Int32, including empty, decimal or out-of-range values, is treated as a failure, not
             // as zero.
-            if (!int.TryParse(response.ReturnValue, out count))
+            if (!int.TryParse(response.Data, out count))
             {
                 // Unparsable bodies reuse the generic queue-count error text, so the server's raw
                 // response is not shown to the user.
@@ -60,12 +64,11 @@ namespace BrareTra.RALNOTEC.ClientServices
                 };
             }
 
-            // HadError is set to false explicitly on every success path, so callers can branch on
-            // it without inspecting ReturnValue.
+            // Success paths record no error, so callers can branch on Success without inspecting
+            // Data.
             return new APIResult<int>
             {
-                HadError = false,
-                ReturnValue = count
+                Data = count
             };
         }
 
@@ -95,16 +98,15 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            // Neither the reader nor the StringReader is disposed. A null ReturnValue makes the
+            // Neither the reader nor the StringReader is disposed. A null Data makes the
             // StringReader constructor throw, and an empty body deserializes to null, which is
             // still reported as a success.
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // deserialize the result to the model to return
             return new APIResult<SecureQueueJob>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<SecureQueueJob>(reader)
+                Data = serializer.Deserialize<SecureQueueJob>(reader)
             };
         }
 
@@ -143,13 +145,12 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // deserialize the result to the model to return
             return new APIResult<ReleaseJobList>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<ReleaseJobList>(reader)
+                Data = serializer.Deserialize<ReleaseJobList>(reader)
             };
         }
 
@@ -163,18 +164,17 @@ namespace BrareTra.RALNOTEC.ClientServices
         {
             // Build the request
             var uri = string.Format(Endpoints.ReleaseJob, secureJobId.ToString(), releaseToQueueId.ToString(), ignoreCompatibility.ToString());
-            // The query string is appended after formatting, so the ReleaseJob endpoint template
-            // must not already contain a '?'. Otherwise the URI would end up with two query
-            // separators.
+            // The notification flag is appended after formatting, to the query the ReleaseJob
+            // endpoint template already starts.
             if (sendReleaseNotification)
             {
-                uri = string.Concat(uri, '?', "sendReleaseNotification=true");
+                uri = string.Concat(uri, '&', "sendNotification=true");
             }
             else
             {
-                uri = string.Concat(uri, '?', "sendReleaseNotification=false");
+                uri = string.Concat(uri, '&', "sendNotification=false");
             }
-            var r = new HttpRequestMessage(HttpMethod.Get, uri);
+            var r = new HttpRequestMessage(HttpMethod.Post, uri);
 
             // Send it
             var response = await this.SendAsync(r).ConfigureAwait(false);
@@ -198,16 +198,15 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            // A null ReturnValue on a successful response makes the StringReader constructor throw
+            // A null Data on a successful response makes the StringReader constructor throw
             // an ArgumentNullException, which escapes this method instead of being returned as an
             // APIResult error.
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
+                Data = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -245,12 +244,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             // JsonConvert is used here with default settings, so unlike the other release methods,
             // JSON nulls do overwrite property values.
-            var parsedResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<ReleaseJobResult>(response.ReturnValue);
+            var parsedResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<ReleaseJobResult>(response.Data);
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                HadError = false,
-                ReturnValue = parsedResponse
+                Data = parsedResponse
             };
         }
 
@@ -262,7 +260,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         {
             // This uses GET for an operation that releases jobs, so intermediaries that retry or
             // prefetch GET requests could repeat the release.
-            var r = new HttpRequestMessage(HttpMethod.Get, string.Format(Endpoints.ReleaseAllJobsForUserAsync, releaseToQueueId.ToString()));
+            var r = new HttpRequestMessage(HttpMethod.Post, string.Format(Endpoints.ReleaseAllJobsForUserAsync, releaseToQueueId.ToString()));
 
             var response = await SendAsync(r).ConfigureAwait(false);
 
@@ -279,13 +277,12 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
+                Data = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -298,7 +295,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         {
             // The release code is inserted into the URL unescaped. A code containing '/', '?', '#'
             // or '&' would change the path or the query string.
-            var r = new HttpRequestMessage(HttpMethod.Get, string.Format(Endpoints.ReleaseJobForCode, releaseCode, releaseToQueueId.ToString()));
+            var r = new HttpRequestMessage(HttpMethod.Post, string.Format(Endpoints.ReleaseJobForCode, releaseCode, releaseToQueueId.ToString()));
             var response = await SendAsync(r).ConfigureAwait(false);
 
             if (!response.Success)
@@ -316,13 +313,12 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
+                Data = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -336,7 +332,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         {
             // The anonymous endpoint uses the same argument order as ReleaseJobForCode: code
             // first, queue ID second.
-            var r = new HttpRequestMessage(HttpMethod.Get, string.Format(Endpoints.AnonymousReleaseJobForCode, releaseCode, releaseToQueueId.ToString()));
+            var r = new HttpRequestMessage(HttpMethod.Post, string.Format(Endpoints.AnonymousReleaseJobForCode, releaseCode, releaseToQueueId.ToString()));
             var response = await SendAsync(r).ConfigureAwait(false);
 
             if (!response.Success)
@@ -354,13 +350,12 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                HadError = false,
-                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
+                Data = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -380,7 +375,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // Some error condition was reached
             if (!response.Success)
             {
-                // Delete results carry no payload. Callers should check only HadError and
+                // Delete results carry no payload. Callers should check only Success and
                 // ErrorMessage.
                 return new APIResult
                 {
@@ -390,7 +385,6 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             return new APIResult
             {
-                HadError = false
             };
         }
 
@@ -422,7 +416,6 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             return new APIResult
             {
-                HadError = false
             };
         }
 
@@ -451,7 +444,6 @@ namespace BrareTra.RALNOTEC.ClientServices
             // A successful result does not confirm that any job actually existed to be deleted.
             return new APIResult()
             {
-                HadError = false
             };
         }
 

@@ -13,6 +13,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// </summary>
 	public class ReleaseWebApiService : BaseReleaseJobAPIService, IReleaseWebApiService
 	{
+		public ReleaseWebApiService(string uri)
+			: base(uri)
+		{
+		}
+
 		/// <summary>
 		/// Gets job payload asynchronously
 		/// </summary>
@@ -24,24 +29,25 @@ namespace BrareTra.RALNOTEC.ClientServices
 			APIResult proxyRes = new APIResult();
 			// The identifier is URL-encoded so characters such as '/' or '?' stay inside one path
 			// segment instead of changing the route.
-			Uri fullUri = new Uri(API_SERVICE_URL + "jobs/" + HttpUtility.UrlEncode(jobIdentifier) + "/payload");
+			Uri fullUri = new Uri(API_SERVICE_URL + "securejobs/payload/" + HttpUtility.UrlEncode(jobIdentifier));
 
 			string release_session = GetReleaseSession();
 			// Without a release session the request is never sent; an empty session fails early
 			// with an unauthorized status.
 			if (string.IsNullOrEmpty(release_session))
 			{
-				proxyRes.Status.SetError(PAErrorCode.ERROR_AUTH_REQUIRED, "There is no active release session available", PAStatusCode.De_Unauthorized);
+				proxyRes.HttpStatus = System.Net.HttpStatusCode.Unauthorized;
+				proxyRes.ErrorMessage = "There is no active release session available";
 				return proxyRes;
 			}
 
 			// GetReleaseSession is called again here rather than reusing release_session, so the
 			// value sent is whatever it returns at this moment.
-			proxyRes = await DownloadStreamFromUrlAsync(fullUri, GetReleaseSession(), DownloadStreamResourceType.RESOURCE_JP_STREAM, destination, true);
+			proxyRes = await DownloadStreamFromUrlAsync(fullUri, GetReleaseSession(), destination);
 			// The target address is prefixed only when the download failed, so a successful result
 			// keeps its own message.
-			if (!proxyRes.Status.IsSuccess)
-				proxyRes.Status.ErrorMessage = "There was an error downloading job payload. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+			if (!proxyRes.Success)
+				proxyRes.Message = "There was an error downloading job payload. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}
@@ -53,11 +59,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>APIResult with success flag and detailed error info</returns>
 		public async Task<APIResult<ReleaseQueue>> GetReleaseQueueAsync(int queueId)
 		{
-			Uri fullUri = new Uri(API_SERVICE_URL + "queues/" + queueId);
+			Uri fullUri = new Uri(API_SERVICE_URL + "queues/release/" + queueId);
 			APIResult<ReleaseQueue> proxyRes = await GetFromUrlAsync<ReleaseQueue>(fullUri, GetReleaseSession());
-			// The prefix is added whether or not the call succeeded, so ErrorMessage is never
-			// empty even on success; check Status.IsSuccess rather than the message.
-			proxyRes.Status.ErrorMessage = "There was an error retrieving release queue [ID=" + queueId + "]. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+			// The prefix is added whether or not the call succeeded, so Message is never
+			// empty even on success; check Success rather than the message.
+			proxyRes.Message = "There was an error retrieving release queue [ID=" + queueId + "]. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}
@@ -68,11 +74,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>APIResult with return value being a List of ReleaseQueue instances and error messages if failed</returns>
 		public async Task<APIResult<List<ReleaseQueue>>> GetReleaseQueuesForUserAsync()
 		{
-			Uri fullUri = new Uri(API_SERVICE_URL + "queues");
+			Uri fullUri = new Uri(API_SERVICE_URL + "queues/release");
 			APIResult<List<ReleaseQueue>> proxyRes = await GetFromUrlAsync<List<ReleaseQueue>>(fullUri, GetReleaseSession());
 			// As with a single queue, the prefix is always written, even when the list came back
 			// fine.
-			proxyRes.Status.ErrorMessage = "There was an error retrieving list of release queues. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Status.ErrorMessage;
+			proxyRes.Message = "There was an error retrieving list of release queues. Target: " + fullUri.AbsoluteUri + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}
@@ -84,10 +90,10 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>APIResult telling where the call was successful</returns>
 		public async Task<APIResult> DeleteJobsForQueueAsync(int queueId)
 		{
-			APIResult proxyRes = await DeleteFromUrlAsync(API_SERVICE_URL + "queues/" + queueId + "/jobs", GetReleaseSession());
+			APIResult proxyRes = await DeleteFromUrlAsync(API_SERVICE_URL + "securejobs/delete/queue/" + queueId, GetReleaseSession());
 			// The target shown is only the base address, not the full queue jobs path that was
 			// called.
-			proxyRes.Status.ErrorMessage = "There was an error deleting all jobs from release queue [ID=" + queueId + "]. Target: " + API_SERVICE_URL + ". " + proxyRes.Status.ErrorMessage;
+			proxyRes.Message = "There was an error deleting all jobs from release queue [ID=" + queueId + "]. Target: " + API_SERVICE_URL + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}

@@ -10,6 +10,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// </summary>
 	public class RulesWebApiService : BaseAPIService, IRulesWebApiService
 	{
+		public RulesWebApiService(string uri)
+			: base(uri)
+		{
+		}
+
 		/// <summary>
 		/// Gets all client settings for some computer with given name
 		/// </summary>
@@ -22,7 +27,7 @@ namespace BrareTra.RALNOTEC.ClientServices
 			Uri url = new Uri(API_SERVICE_URL + "settings/" + computerName);
 			APIResult<ClientSettings> proxyRes = await GetFromUrlAsync<ClientSettings>(url);
 			// This message is written even on success, so callers must rely on the status flag.
-			proxyRes.Status.ErrorMessage = "There was a problem where getting client [" + (string.IsNullOrEmpty(computerName) ? "All" : computerName) + "] settings. Target: " + API_SERVICE_URL + ". " + proxyRes.Status.ErrorMessage;
+			proxyRes.Message = "There was a problem where getting client [" + (string.IsNullOrEmpty(computerName) ? "All" : computerName) + "] settings. Target: " + API_SERVICE_URL + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}
@@ -36,11 +41,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>ApiResult with some flag telling if the call was successful and return value being the processing result registered with executed rules</returns>
 		public async Task<APIResult<ProcessJobResult>> ProcessJobAsync(JobSubmission job, PAJobProcessingStage startStage, PAJobProcessingStage stopAfterStage)
 		{
-			// The stages go into the path by their enum names, so renaming an enum member changes
-			// the route the server must match.
-			Uri url = new Uri(API_SERVICE_URL + "jobs/process/" + startStage + "/" + stopAfterStage);
-			APIResult<ProcessJobResult> proxyRes = await PostToUrlAsync<ProcessJobResult, JobSubmission>(url, job);
-			proxyRes.Status.ErrorMessage = "There was an error trying to process upstream job. Target: " + API_SERVICE_URL + ". " + proxyRes.Status.ErrorMessage;
+			// The stages go into the query by their enum names, so renaming an enum member changes
+			// what the server must bind.
+			Uri url = new Uri(API_SERVICE_URL + "rules/process?startStage=" + startStage + "&stopAfterStage=" + stopAfterStage);
+			APIResult<ProcessJobResult> proxyRes = await PutToUrlAsync<ProcessJobResult, JobSubmission>(url, job);
+			proxyRes.Message = "There was an error trying to process upstream job. Target: " + API_SERVICE_URL + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}
@@ -54,17 +59,13 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>ApiResult with success flag and detailed error info</returns>
 		public async Task<APIResult> AddJobCancelEventAsync(JobSubmission job, PAJobCancellationReason cancelReason, string customCancelEvent)
 		{
-			JobCancellationInfo jobCancelInfo = new JobCancellationInfo();
-			jobCancelInfo.Job = job;
-			jobCancelInfo.CancellationReason = cancelReason;
-
 			// A null custom reason is sent as an empty value, and escaping keeps spaces or '&'
 			// from splitting the query string.
-			Uri url = new Uri(API_SERVICE_URL + "jobs/cancel/" + cancelReason + "/?customCancelReason=" + Uri.EscapeDataString(customCancelEvent ?? string.Empty));
-			APIResult proxyRes = await PostToUrlAsync(url, jobCancelInfo);
+			Uri url = new Uri(API_SERVICE_URL + "jobs/cancelevent/" + (int)cancelReason + "?eventMesg=" + Uri.EscapeDataString(customCancelEvent ?? string.Empty));
+			APIResult proxyRes = await PostToUrlAsync(url, job);
 			// job is dereferenced here after the call, so a null job throws instead of returning a
 			// failed result.
-			proxyRes.Status.ErrorMessage = "There was an error trying to cancel [jobId=" + job.JobIdentifier + "; reason=" + cancelReason + "] upstream job. Target: " + API_SERVICE_URL + ". " + proxyRes.Status.ErrorMessage;
+			proxyRes.Message = "There was an error trying to cancel [jobId=" + job.JobIdentifier + "; reason=" + cancelReason + "] upstream job. Target: " + API_SERVICE_URL + ". " + proxyRes.Message;
 
 			return proxyRes;
 		}

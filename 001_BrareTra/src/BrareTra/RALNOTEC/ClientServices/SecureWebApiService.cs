@@ -9,6 +9,11 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// </summary>
 	public class SecureWebApiService : BaseAPIService, ISecureWebApiService
 	{
+		public SecureWebApiService(string uri)
+			: base(uri)
+		{
+		}
+
 		/// <summary>
 		/// Submits secure mobile job using web api target
 		/// </summary>
@@ -16,10 +21,9 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <returns>ApiResult containing success flag and instance of SecureSubmitResult type</returns>
 		public async Task<APIResult<SecureSubmitResult>> SubmitMobileJobAsync(MobileJob toSubmit)
 		{
-			// The trailing slash after "jobs" is part of the submitted address; the message below
-			// is prefixed whether or not the post succeeded.
-			APIResult<SecureSubmitResult> proxyRes = await PostToUrlAsync<SecureSubmitResult, MobileJob>(new Uri(API_SERVICE_URL + "secure/jobs/"), toSubmit);
-			proxyRes.Status.ErrorMessage = "There was an error submitting mobile job using target web api [" + API_SERVICE_URL + "]. " + proxyRes.Status.ErrorMessage;
+			// The message below is prefixed whether or not the post succeeded.
+			APIResult<SecureSubmitResult> proxyRes = await PostToUrlAsync<SecureSubmitResult, MobileJob>(new Uri(API_SERVICE_URL + "mobilejobs/ProcessMobileJobAsync"), toSubmit);
+			proxyRes.Message = "There was an error submitting mobile job using target web api [" + API_SERVICE_URL + "]. " + proxyRes.Message;
 
 			return proxyRes;
 		}

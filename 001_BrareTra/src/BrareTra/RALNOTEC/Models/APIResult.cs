@@ -9,14 +9,9 @@ namespace BrareTra.RALNOTEC.Models
     public class APIResult : ValidateResult
     {
         /// <summary>
-        /// Indicates whether an API result has succeeded or not.
-        /// </summary>
-        public override bool Success { get { return true; } }
-
-        /// <summary>
         /// Specifies whether the requested object was found or not.
         /// </summary>
-        public bool NotFound { get { return true; } }
+        public bool NotFound { get { return HttpStatus == HttpStatusCode.NotFound; } }
 
         /// <summary>
         /// HTTP Status code to be send out.
@@ -26,7 +21,16 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// Additional information in case when some action was not successful.
         /// </summary>
-        public string Message { get; }
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Error text of a failed call; setting it records the error, so Success turns false.
+        /// </summary>
+        public string ErrorMessage
+        {
+            get { return Message; }
+            set { Message = value; if (value != null) AddError(value); }
+        }
 
     }
 
