@@ -5,10 +5,13 @@ namespace BrareTra.RALNOTEC.Rules
     public class RuleActionDisplayMessageAndConditionallyCancel : RuleActionImplCancelMessage
     {
         /// <summary>
-        /// Returns true unconditionally; no condition is evaluated here.
+        /// Shows the message; the user may cancel the job.
         /// </summary>
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            if (result.Messages == null)
+                result.Messages = new System.Collections.Generic.List<JobMessage>();
+            result.Messages.Add(new JobMessage { Type = PAJobMessageType.OptionCancelJob, Source = PAJobMessageSource.CustomRule, Title = Title, Message = Message, CustomEventMessage = EventMessage });
             return true;
         }
     }

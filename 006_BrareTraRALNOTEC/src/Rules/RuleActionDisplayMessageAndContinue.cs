@@ -5,10 +5,13 @@ namespace BrareTra.RALNOTEC.Rules
     public class RuleActionDisplayMessageAndContinue : RuleActionImplMessage
     {
         /// <summary>
-        /// Returns true without changing the result or criteria.
+        /// Shows the message and lets the job go on.
         /// </summary>
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            if (result.Messages == null)
+                result.Messages = new System.Collections.Generic.List<JobMessage>();
+            result.Messages.Add(new JobMessage { Type = PAJobMessageType.ContinueJob, Source = PAJobMessageSource.CustomRule, Title = Title, Message = Message, CustomEventMessage = null });
             return true;
         }
     }

@@ -17,6 +17,8 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            result.IgnoreBalances = true;
+            result.IgnoreBalancesSet = true;
             return true;
         }
 

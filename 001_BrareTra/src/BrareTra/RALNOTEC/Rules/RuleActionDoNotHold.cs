@@ -15,19 +15,19 @@ namespace BrareTra.RALNOTEC.Rules
 
 
         /// <summary>
-        /// Returns null instead of a concrete stage, so no latest processing stage is set for this
-        /// action.
+        /// The last stage, so no earlier latest processing stage is set for this action.
         /// </summary>
         public override PAJobProcessingStage LatestRuleStage
         {
             get
             {
-                return null;
+                return PAJobProcessingStage.JobSave;
             }
         }
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            result.IgnoreSecureHold = true;
             return true;
         }
     }

@@ -26,6 +26,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            result.IgnoreAllLimits = true;
             return true;
         }
     }

@@ -9,17 +9,18 @@ namespace BrareTra.RALNOTEC.Rules
     [NotMapped]
     public abstract class RuleActionImpl : RuleAction
     {
-        private NorlaRiaActionType _actionType;
-
         protected RuleActionImpl()
             : base()
         {
         }
 
-        public NorlaRiaActionType ActionType
+        /// <summary>
+        /// The stored RuleAction.ActionType, as the enum.
+        /// </summary>
+        public new NorlaRiaActionType ActionType
         {
-            get { return _actionType; }
-            protected set { _actionType = value; }
+            get { return (NorlaRiaActionType)base.ActionType; }
+            protected set { base.ActionType = (int)value; }
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public abstract class RuleActionImplCancelMessage : RuleActionImplMessage
     {
-        public string EventMessage { get; set; }
+        public string EventMessage { get { return Parameter4; } set { Parameter4 = value; } }
 
         protected RuleActionImplCancelMessage()
             : base()

@@ -9,17 +9,17 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public abstract class RuleActionImplMessage : RuleActionImpl
     {
-        public string Title { get; set; }
-        public string Message { get; set; }
+        public string Title { get { return Parameter1; } set { Parameter1 = value; } }
+        public string Message { get { return Parameter2; } set { Parameter2 = value; } }
 
         /// <summary>
-        /// Returns null, so message actions set no earliest processing stage.
+        /// The first stage, so message actions can run at any stage.
         /// </summary>
         public override PAJobProcessingStage EarliestRuleStage
         {
             get
             {
-                return null;
+                return default(PAJobProcessingStage);
             }
         }
 

@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             get
             {
-                return null;
+                return default(PAJobProcessingStage);
             }
         }
 

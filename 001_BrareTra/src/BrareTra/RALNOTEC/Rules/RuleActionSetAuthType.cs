@@ -4,18 +4,18 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
     /// <summary>
-    /// Holds the authentication option chosen by a rule. Execute changes nothing, so callers must
-    /// read AuthOption themselves.
+    /// Holds the authentication option chosen by a rule; Execute puts it on the results.
     /// </summary>
     public class RuleActionSetAuthType : RuleActionImpl
     {
-        public PAAuthenticationOption AuthOption { get; set; }
+        public PAAuthenticationOption AuthOption { get { return (PAAuthenticationOption)Parameter3; } set { Parameter3 = (int)value; } }
 
         public override bool CanCombine { get { return true; } }
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
-            //NOOP
+            result.AuthenticationOption = AuthOption;
+            result.AuthenticationOptionSet = true;
             return true;
         }
 

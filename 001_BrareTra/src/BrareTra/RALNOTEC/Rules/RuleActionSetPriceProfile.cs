@@ -7,14 +7,13 @@ namespace BrareTra.RALNOTEC.Rules
         PriceProfile _priceProfile;
 
         /// <summary>
-        /// Returns true so this action also runs at every stage; Execute itself does nothing and
-        /// always returns true.
+        /// Returns true so this action also runs at every stage.
         /// </summary>
         public override bool ExecuteAtEveryStage { get { return true; } }
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
-            //NOOP
+            result.PriceProfile = PriceProfile;
             return true;
         }
 

@@ -5,17 +5,16 @@ namespace BrareTra.RALNOTEC.Rules
     public class RuleActionSetTrackOption : RuleActionImpl
     {
         /// <summary>
-        /// Always returns true without touching results; the chosen value lives only in
-        /// TrackOption.
+        /// Puts the chosen TrackOption on the results; always returns true.
         /// </summary>
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
-            //NOOP
+            result.TrackOption = TrackOption;
             return true;
         }
 
 
-        public PATrackOption TrackOption { get; set; }
+        public PATrackOption TrackOption { get { return (PATrackOption)Parameter3; } set { Parameter3 = (int)value; } }
 
         public override ValidateResult Validate()
         {

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         public RuleConditionApplicationName()
         {
-            ConditionType = NorlaRiaConditionType.Application;
+            ConditionType = NorlaRiaConditionType.ApplicationName;
         }
 
         internal override bool Evaluate(RuleCriteria criteria)

@@ -9,17 +9,18 @@ namespace BrareTra.RALNOTEC.Rules
     [NotMapped]
     public abstract class RuleConditionImpl : RuleCondition
     {
-        private NorlaRiaConditionType _conditionType;
-
         /// <summary>
         /// Returns whether the job described by the criteria satisfies this condition.
         /// </summary>
         internal abstract bool Evaluate(RuleCriteria criteria);
 
-        public NorlaRiaConditionType ConditionType
+        /// <summary>
+        /// The stored RuleCondition.ConditionType, as the enum.
+        /// </summary>
+        public new NorlaRiaConditionType ConditionType
         {
-            get { return _conditionType; }
-            protected set { _conditionType = value; }
+            get { return (NorlaRiaConditionType)base.ConditionType; }
+            protected set { base.ConditionType = (int)value; }
         }
 
         public virtual string ConditionName

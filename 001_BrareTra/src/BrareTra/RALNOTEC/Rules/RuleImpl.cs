@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
@@ -10,21 +11,42 @@ namespace BrareTra.RALNOTEC.Rules
     public class RuleImpl : Rule
     {
         /// <summary>
-        /// Every rule counts as met and executable, and Execute reports success without acting;
-        /// typeOnly does not change the result.
+        /// Every condition must hold; the conditions are the derived classes RulesFactory.ToDerived
+        /// puts in place of the stored ones.
         /// </summary>
         internal bool ConditionsAreMet(RuleCriteria criteria)
         {
-            return true;
+            return Conditions.Cast<RuleConditionImpl>().All(c => c.Evaluate(criteria));
         }
 
+        /// <summary>
+        /// A rule runs once the job has reached the stage its conditions need and they all hold.
+        /// </summary>
         internal bool ShouldExecute(RuleCriteria criteria)
         {
-            return true;
+            if (Conditions.Count > 0 && LatestRuleStage > criteria.Stage)
+                return false;
+
+            return ConditionsAreMet(criteria);
         }
 
+        /// <summary>
+        /// Runs the actions allowed at the current stage (only those of typeOnly when given); an
+        /// action that fails stops the ones after it and the result is false.
+        /// </summary>
         internal bool Execute(RuleResults results, RuleCriteria criteria, NorlaRiaActionType? typeOnly = null)
         {
+            foreach (RuleActionImpl action in Actions)
+            {
+                if (typeOnly.HasValue && action.ActionType != typeOnly.Value)
+                    continue;
+                if (!action.ExecuteAtEveryStage && action.EarliestRuleStage != criteria.Stage)
+                    continue;
+                if (action.EarliestRuleStage > criteria.Stage)
+                    continue;
+                if (!action.Execute(results, criteria))
+                    return false;
+            }
             return true;
         }
     }

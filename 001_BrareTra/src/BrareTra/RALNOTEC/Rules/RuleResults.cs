@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.Rules
             set {
                 // First cancellation wins. Later reasons are dropped, and setting one also stops
                 // further processing.
-                if (this.cancel_reason == null)
+                if (this.cancel_reason == PAJobCancellationReason.None)
                 {
                     this.cancel_reason = value;
                     this.StopProcessing = true;

@@ -1,4 +1,5 @@
 using BrareTra.RALNOTEC.Models;
+using System.Linq;
 using System.Collections.Generic;
 using System.Web;
 
@@ -38,196 +39,208 @@ namespace BrareTra.RALNOTEC.Rules
         /// <returns>The converted rule</returns>
         public static Rule ToDerived(this Rule ruleToConvert)
         {
-            // Stays null when the rule is neither a RuleCondition nor a RuleAction, or when its
-            // stored type code matches no case below, so callers receive null rather than an
-            // exception for an unrecognized rule.
-            Rule retVal = null;
+            // The rule itself becomes a RuleImpl that holds the derived conditions and actions.
+            RuleImpl retVal = ruleToConvert.Clone<RuleImpl>();
+            retVal.Conditions = ruleToConvert.Conditions.Select(c => c.ToDerived()).ToList();
+            retVal.Actions = ruleToConvert.Actions.Select(a => a.ToDerived()).ToList();
+            return retVal;
+        }
 
-            // Conditions are tested before actions, so a rule that is a RuleCondition is never
-            // examined as a RuleAction.
-            if (ruleToConvert is RuleCondition)
+        /// <summary>
+        /// The derived condition class for a stored condition, by its ConditionType.
+        /// </summary>
+        public static RuleCondition ToDerived(this RuleCondition conditionToConvert)
+        {
+            // Stays null when the stored type code matches no case below, so callers receive
+            // null rather than an exception for an unrecognized condition.
+            RuleCondition retVal = null;
+
             {
                 // The stored ConditionType is cast straight to the enum; a number with no named
                 // member is not rejected here and simply falls through every case, leaving the
                 // result null.
-                switch ((ConditionTypes)(ruleToConvert as RuleCondition).ConditionType)
+                switch ((NorlaRiaConditionType)conditionToConvert.ConditionType)
                 {
-                    case ConditionTypes.applicationName:
-                        retVal = ruleToConvert.ToSubApplicationNameCondition();
+                    case NorlaRiaConditionType.ApplicationName:
+                        retVal = conditionToConvert.Clone<RuleConditionApplicationName>();
                         break;
 
-                    case ConditionTypes.basecost:
-                        retVal = ruleToConvert.ToSubBaseCostCondition();
+                    case NorlaRiaConditionType.BaseCost:
+                        retVal = conditionToConvert.Clone<RuleConditionBaseCost>();
                         break;
 
-                    case ConditionTypes.colorpages:
-                        retVal = ruleToConvert.ToSubColorPagesCondition();
+                    case NorlaRiaConditionType.ColorPages:
+                        retVal = conditionToConvert.Clone<RuleConditionColorPages>();
                         break;
 
-                    case ConditionTypes.colorunits:
-                        retVal = ruleToConvert.ToSubColorUnitsCondition();
+                    case NorlaRiaConditionType.ColorUnits:
+                        retVal = conditionToConvert.Clone<RuleConditionColorUnits>();
                         break;
 
-                    case ConditionTypes.computername:
-                        retVal = ruleToConvert.ToSubComputerNameCondition();
+                    case NorlaRiaConditionType.ComputerName:
+                        retVal = conditionToConvert.Clone<RuleConditionComputerName>();
                         break;
 
-                    case ConditionTypes.copies:
-                        retVal = ruleToConvert.ToSubCopiesCondition();
+                    case NorlaRiaConditionType.Copies:
+                        retVal = conditionToConvert.Clone<RuleConditionCopies>();
                         break;
 
-                    case ConditionTypes.dayofweek:
-                        retVal = ruleToConvert.ToSubDayOfWeekCondition();
+                    case NorlaRiaConditionType.DayOfWeek:
+                        retVal = conditionToConvert.Clone<RuleConditionDayOfWeek>();
                         break;
 
-                    case ConditionTypes.documenttitle:
-                        retVal = ruleToConvert.ToSubDocumentTitleCondition();
+                    case NorlaRiaConditionType.DocumentTitle:
+                        retVal = conditionToConvert.Clone<RuleConditionDocumentTitle>();
                         break;
 
-                    case ConditionTypes.drivercolormode:
-                        retVal = ruleToConvert.ToSubDriverColorModeCondition();
+                    case NorlaRiaConditionType.DriverColorMode:
+                        retVal = conditionToConvert.Clone<RuleConditionDriverColorMode>();
                         break;
 
-                    case ConditionTypes.jobduplexed:
-                        retVal = ruleToConvert.ToSubJobDuplexedCondition();
+                    case NorlaRiaConditionType.JobDuplexed:
+                        retVal = conditionToConvert.Clone<RuleConditionJobDuplexed>();
                         break;
 
-                    case ConditionTypes.jobfrom:
-                        retVal = ruleToConvert.ToSubJobFromCondition();
+                    case NorlaRiaConditionType.JobFrom:
+                        retVal = conditionToConvert.Clone<RuleConditionJobFrom>();
                         break;
 
-                    case ConditionTypes.jobnupvalue:
-                        retVal = ruleToConvert.ToSubJobNupValueCondition();
+                    case NorlaRiaConditionType.JobNupValue:
+                        retVal = conditionToConvert.Clone<RuleConditionJobNupValue>();
                         break;
 
-                    case ConditionTypes.jobtype:
-                        retVal = ruleToConvert.ToSubJobTypeCondition();
+                    case NorlaRiaConditionType.JobType:
+                        retVal = conditionToConvert.Clone<RuleConditionJobType>();
                         break;
 
-                    case ConditionTypes.monopages:
-                        retVal = ruleToConvert.ToSubMonoPagesCondition();
+                    case NorlaRiaConditionType.MonoPages:
+                        retVal = conditionToConvert.Clone<RuleConditionMonoPages>();
                         break;
 
-                    case ConditionTypes.monounits:
-                        retVal = ruleToConvert.ToSubMonoUnitsCondition();
+                    case NorlaRiaConditionType.MonoUnits:
+                        retVal = conditionToConvert.Clone<RuleConditionMonoUnits>();
                         break;
 
                     // An otherRule condition refers to another rule, which is why deleting a
                     // referenced rule is refused elsewhere with DeleteErrorReferencedInOtherRule.
-                    case ConditionTypes.otherRule:
-                        retVal = ruleToConvert.ToSubOtherRuleCondition();
+                    case NorlaRiaConditionType.OtherRule:
+                        retVal = conditionToConvert.Clone<RuleConditionOtherRule>();
                         break;
 
-                    case ConditionTypes.printedtofile:
-                        retVal = ruleToConvert.ToSubPrintedToFileCondition();
+                    case NorlaRiaConditionType.PrintedToFile:
+                        retVal = conditionToConvert.Clone<RuleConditionPrintedToFile>();
                         break;
 
-                    case ConditionTypes.printer:
-                        retVal = ruleToConvert.ToSubPrinterCondition();
+                    case NorlaRiaConditionType.Printer:
+                        retVal = conditionToConvert.Clone<RuleConditionPrinter>();
                         break;
 
-                    case ConditionTypes.printergroup:
-                        retVal = ruleToConvert.ToSubPrinterGroupCondition();
+                    case NorlaRiaConditionType.PrinterGroup:
+                        retVal = conditionToConvert.Clone<RuleConditionPrinterGroup>();
                         break;
 
-                    case ConditionTypes.printerprofile:
-                        retVal = ruleToConvert.ToSubPrinterProfileCondition();
+                    case NorlaRiaConditionType.PrinterProfile:
+                        retVal = conditionToConvert.Clone<RuleConditionPrinterProfile>();
                         break;
 
-                    case ConditionTypes.secure:
-                        retVal = ruleToConvert.ToSubSecureCondition();
+                    case NorlaRiaConditionType.Secure:
+                        retVal = conditionToConvert.Clone<RuleConditionSecure>();
                         break;
 
-                    case ConditionTypes.time:
-                        retVal = ruleToConvert.ToSubTimeCondition();
+                    case NorlaRiaConditionType.Time:
+                        retVal = conditionToConvert.Clone<RuleConditionTime>();
                         break;
 
-                    case ConditionTypes.totalcost:
-                        retVal = ruleToConvert.ToSubTotalCostCondition();
+                    case NorlaRiaConditionType.TotalCost:
+                        retVal = conditionToConvert.Clone<RuleConditionTotalCost>();
                         break;
 
-                    case ConditionTypes.totalpages:
-                        retVal = ruleToConvert.ToSubTotalPagesCondition();
+                    case NorlaRiaConditionType.TotalPages:
+                        retVal = conditionToConvert.Clone<RuleConditionTotalPages>();
                         break;
 
-                    case ConditionTypes.totalunits:
-                        retVal = ruleToConvert.ToSubTotalUnitsCondition();
+                    case NorlaRiaConditionType.TotalUnits:
+                        retVal = conditionToConvert.Clone<RuleConditionTotalUnits>();
                         break;
 
-                    case ConditionTypes.user:
-                        retVal = ruleToConvert.ToSubUserCondition();
+                    case NorlaRiaConditionType.User:
+                        retVal = conditionToConvert.Clone<RuleConditionUser>();
                         break;
 
-                    case ConditionTypes.userGroup:
-                        retVal = ruleToConvert.ToSubUserGroupCondition();
+                    case NorlaRiaConditionType.UserGroup:
+                        retVal = conditionToConvert.Clone<RuleConditionUserGroup>();
                         break;
 
-                    case ConditionTypes.userprofile:
-                        retVal = ruleToConvert.ToSubUserProfileCondition();
-                        break;
-
-                    // Application is handled separately from applicationName; each maps to its own
-                    // converter and the two must not be merged.
-                    case ConditionTypes.application:
-                        retVal = ruleToConvert.ToSubApplicationCondition();
+                    case NorlaRiaConditionType.UserProfile:
+                        retVal = conditionToConvert.Clone<RuleConditionUserProfile>();
                         break;
                 }
             }
-            else if (ruleToConvert is RuleAction)
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// The derived action class for a stored action, by its ActionType.
+        /// </summary>
+        public static RuleAction ToDerived(this RuleAction actionToConvert)
+        {
+            RuleAction retVal = null;
+
             {
                 // Same pattern as for conditions: the stored ActionType number is cast to
-                // ActionTypes, and a value outside the listed cases produces a null result instead
+                // NorlaRiaActionType, and a value outside the listed cases produces a null result instead
                 // of an error.
-                switch ((ActionTypes)(ruleToConvert as RuleAction).ActionType)
+                switch ((NorlaRiaActionType)actionToConvert.ActionType)
                 {
-                    case ActionTypes.DisplayMessageAndCancel:
-                        retVal = ruleToConvert.ToSubDisplayMessageAndCancelAction();
+                    case NorlaRiaActionType.DisplayMessageAndCancel:
+                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndCancel>();
                         break;
 
-                    case ActionTypes.DisplayMessageAndContinue:
-                        retVal = ruleToConvert.ToSubDisplayMessageAndContinueAction();
+                    case NorlaRiaActionType.DisplayMessageAndContinue:
+                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndContinue>();
                         break;
 
-                    case ActionTypes.DisplayMessageAndConditionallyCancel:
-                        retVal = ruleToConvert.ToSubDisplayMessageAndConditionallyCancelAction();
+                    case NorlaRiaActionType.DisplayMessageAndConditionallyCancel:
+                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndConditionallyCancel>();
                         break;
 
-                    case ActionTypes.DoNotDeductFromBalance:
-                        retVal = ruleToConvert.ToSubDoNotDeductFromBalanceAction();
+                    case NorlaRiaActionType.DoNotDeductFromBalance:
+                        retVal = actionToConvert.Clone<RuleActionDoNotDeductFromBalance>();
                         break;
 
-                    case ActionTypes.DoNotHold:
-                        retVal = ruleToConvert.ToSubDoNotHoldAction();
+                    case NorlaRiaActionType.DoNotHold:
+                        retVal = actionToConvert.Clone<RuleActionDoNotHold>();
                         break;
 
-                    case ActionTypes.IgnoreAllLimits:
-                        retVal = ruleToConvert.ToSubIgnoreAllLimitsAction();
+                    case NorlaRiaActionType.IgnoreAllLimits:
+                        retVal = actionToConvert.Clone<RuleActionIgnoreAllLimits>();
                         break;
 
-                    case ActionTypes.SendEmail:
-                        retVal = ruleToConvert.ToSubSendEmailAction();
+                    case NorlaRiaActionType.SendEmail:
+                        retVal = actionToConvert.Clone<RuleActionSendEmail>();
                         break;
 
-                    case ActionTypes.SetAuthType:
-                        retVal = ruleToConvert.ToSubSetAuthTypeAction();
+                    case NorlaRiaActionType.SetAuthType:
+                        retVal = actionToConvert.Clone<RuleActionSetAuthType>();
                         break;
 
-                    case ActionTypes.SetCustomFields:
-                        retVal = ruleToConvert.ToSubSetCustomFieldsAction();
+                    case NorlaRiaActionType.SetCustomFields:
+                        retVal = actionToConvert.Clone<RuleActionSetCustomFields>();
                         break;
 
-                    case ActionTypes.SetPriceProfile:
-                        retVal = ruleToConvert.ToSubSetPriceProfileAction();
+                    case NorlaRiaActionType.SetPriceProfile:
+                        retVal = actionToConvert.Clone<RuleActionSetPriceProfile>();
                         break;
 
-                    case ActionTypes.SetTrackOption:
-                        retVal = ruleToConvert.ToSubSetTrackOptionAction();
+                    case NorlaRiaActionType.SetTrackOption:
+                        retVal = actionToConvert.Clone<RuleActionSetTrackOption>();
                         break;
 
-                    // Every ActionTypes member that can be stored needs a case here, otherwise
+                    // Every NorlaRiaActionType member that can be stored needs a case here, otherwise
                     // rules of that kind load as null.
-                    case ActionTypes.StopRuleProcessing:
-                        retVal = ruleToConvert.ToSubStopRuleProcessingAction();
+                    case NorlaRiaActionType.StopRuleProcessing:
+                        retVal = actionToConvert.Clone<RuleActionStopRuleProcessing>();
                         break;
                 }
             }
