@@ -35,5 +35,9 @@ namespace BrareTra.RALNOTEC.Rules
         public List<Group> UserGroups { get { return ugrp; } set { ugrp = value; } }
         List<Rule> ruls;
         public List<Rule> CustomRules { get { return ruls; } set { ruls = value; } }
+        /// <summary>
+        /// When the rules started running; the time and day-of-week conditions compare against it.
+        /// </summary>
+        public System.DateTime RulesStarted { get; set; }
     }
 }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Data.Entity;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
@@ -25,27 +27,58 @@ namespace BrareTra.RALNOTEC.Rules {
         }
 
         public ValidateResult Create(Rule newRule) {
-            return null;
+            var result = newRule.Validate();
+            if (!result.Success)
+                return result;
+
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                _repositoryFactory.Create<IRuleRepository>(unitOfWork).Create(newRule);
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         public ValidateResult Delete(int ruleId) {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                _repositoryFactory.Create<IRuleRepository>(unitOfWork).Delete(ruleId);
+                unitOfWork.Commit();
+            }
+            return new ValidateResult();
         }
 
         public Rule Get(int ruleId) {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                var rule = _repositoryFactory.Create<IRuleRepository>(unitOfWork).Get(ruleId);
+                return rule == null ? null : rule.ToDerived();
+            }
         }
 
         public ValidateResult Update(Rule toUpdate) {
-            return null;
+            var result = toUpdate.Validate();
+            if (!result.Success)
+                return result;
+
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                _repositoryFactory.Create<IRuleRepository>(unitOfWork).Update(toUpdate);
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
+        /// <summary>
+        /// Runs the rules over the job held for release, through every stage (preRelease stops
+        /// before the job is saved).
+        /// </summary>
         public RuleResults ProcessRulesForRelease(SecureJob toRelease, bool preRelease) {
-            return null;
+            return ProcessRulesForJob(toRelease.JobDetails, PAJobProcessingStage.JobInitialization,
+                                      preRelease ? PAJobProcessingStage.JobWithUserInfo : PAJobProcessingStage.JobSave);
         }
 
+        /// <summary>
+        /// Runs only the custom-field actions of the rules that match the job.
+        /// </summary>
         public RuleResults GetCustomFieldsForJob(JobSubmission currentJob) {
-            return null;
+            return ProcessRules(currentJob, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave, NorlaRiaActionType.SetCustomFields);
         }
 
         /// <summary>
@@ -55,17 +88,76 @@ namespace BrareTra.RALNOTEC.Rules {
         public RuleResults ProcessRulesForJob(JobSubmission currentJob, PAJobProcessingStage startAt,
                                               PAJobProcessingStage stopAfter,
                                               NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full) {
-            return null;
+            return ProcessRules(currentJob, startAt, stopAfter, null);
+        }
+
+        /// <summary>
+        /// Each enabled rule runs once, at the first stage from startAt on at which the job holds
+        /// what its conditions need and they are met; rules run in RuleOrder.
+        /// </summary>
+        private RuleResults ProcessRules(JobSubmission currentJob, PAJobProcessingStage startAt,
+                                         PAJobProcessingStage stopAfter, NorlaRiaActionType? typeOnly) {
+            var results = new RuleResults();
+            var rules = GetRules(true);
+            var done = new HashSet<Rule>();
+
+            for (var stage = startAt; stage <= stopAfter; stage++) {
+                _currRuleCriteria = GetBaseCriteria(currentJob, rules, stage, _currRuleCriteria);
+                foreach (RuleImpl rule in rules) {
+                    if (ShouldRuleStopProcessing(results, _currRuleCriteria.Job, stage))
+                        break;
+                    if (done.Contains(rule) || !rule.ShouldExecute(_currRuleCriteria))
+                        continue;
+                    done.Add(rule);
+                    rule.Execute(results, _currRuleCriteria, typeOnly);
+                }
+                results.ProcessedToStage = stage;
+                if (results.StopProcessing)
+                    break;
+            }
+            return results;
         }
 
         /// <summary>
         /// With the default of false, disabled rules are included as well.
         /// </summary>
         public List<Rule> GetRules(bool enabledOnly = false) {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                return _repositoryFactory.Create<IRuleRepository>(unitOfWork).ListCustomRules(enabledOnly)
+                    .OrderBy(r => r.RuleOrder).ToList().ToDerived();
+            }
         }
 
+        /// <summary>
+        /// Moves the rule up or down one place, or to the first or last place; the rules are then
+        /// numbered 1, 2, ... in their new order.
+        /// </summary>
         public void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange) {
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                var repository = _repositoryFactory.Create<IRuleRepository>(unitOfWork);
+                var rules = repository.GetAll().OrderBy(r => r.RuleOrder).ToList();
+                var index = rules.FindIndex(r => r.CustomRuleId == ruleId);
+                if (index < 0)
+                    return;
+
+                var rule = rules[index];
+                rules.RemoveAt(index);
+                switch (typeOfChange) {
+                    case NorlaRiaOrderChangeType.First: index = 0; break;
+                    case NorlaRiaOrderChangeType.Up: index = Math.Max(0, index - 1); break;
+                    case NorlaRiaOrderChangeType.Down: index = Math.Min(rules.Count, index + 1); break;
+                    case NorlaRiaOrderChangeType.Last: index = rules.Count; break;
+                }
+                rules.Insert(index, rule);
+
+                for (int i = 0; i < rules.Count; i++) {
+                    if (rules[i].RuleOrder == i + 1)
+                        continue;
+                    rules[i].RuleOrder = i + 1;
+                    repository.Update(rules[i]);
+                }
+                unitOfWork.Commit();
+            }
         }
 
         private void AddToCollectionAndSortByOrder(Rule newRule) {
@@ -85,7 +177,7 @@ namespace BrareTra.RALNOTEC.Rules {
         }
 
         private bool ShouldRuleStopProcessing(RuleResults results, Job job, PAJobProcessingStage currStage) {
-            return true;
+            return results.StopProcessing;
         }
 
         /// <summary>
@@ -93,7 +185,10 @@ namespace BrareTra.RALNOTEC.Rules {
         /// </summary>
         private RuleCriteria GetBaseCriteria(JobSubmission job, List<Rule> rules, PAJobProcessingStage currStage,
                                              RuleCriteria overrideCriteria = null) {
-            return null;
+            var criteria = overrideCriteria ?? new RuleCriteria { Job = new Job(job), RulesStarted = DateTime.Now };
+            criteria.CustomRules = rules;
+            criteria.Stage = currStage;
+            return criteria;
         }
 
         private void MergeAddedCustomFields(RuleResults results) {
