@@ -40,5 +40,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <param name="uri">URI to the API service</param>
         /// <returns>IRulesWebApiService implementation</returns>
         IRulesWebApiService CreateRulesService(string uri);
+
+        /// <summary>
+        /// creates a RulesWebApiService for the API server named by the application setting "ApiUrl"
+        /// </summary>
+        /// <returns>IRulesWebApiService implementation</returns>
+        IRulesWebApiService RuleClient();
     }
 }

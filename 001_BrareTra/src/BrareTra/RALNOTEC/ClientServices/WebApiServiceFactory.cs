@@ -31,14 +31,17 @@ namespace BrareTra.RALNOTEC.ClientServices
             return new SpoolPrinterWebApiService(uri);
         }
 
-        public ICopierWebApiService CreateCopierService(string uri)
-        {
-            return new CopierWebApiService(uri);
-        }
-
         public IRulesWebApiService CreateRulesService(string uri)
         {
             return new RulesWebApiService(uri);
+        }
+
+        /// <summary>
+        /// The rules client of the API server whose address is the application setting "ApiUrl".
+        /// </summary>
+        public IRulesWebApiService RuleClient()
+        {
+            return CreateRulesService(System.Configuration.ConfigurationManager.AppSettings["ApiUrl"]);
         }
 
         #endregion
