@@ -118,8 +118,8 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                // Unknown is returned when there are neither conditions nor actions.
-                PAJobProcessingStage ret = PAJobProcessingStage.Unknown;
+                // JobInitialization is returned when there are neither conditions nor actions.
+                PAJobProcessingStage ret = PAJobProcessingStage.JobInitialization;
                 bool first = true;
 
                 // Both sequences are evaluated lazily by the loops below, and the action loop runs

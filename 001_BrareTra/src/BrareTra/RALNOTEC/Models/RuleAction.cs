@@ -105,7 +105,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return PAJobProcessingStage.JobPriceCalculation;
+                return PAJobProcessingStage.JobWithUserInfo;
             }
         }
 
@@ -116,7 +116,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return PAJobProcessingStage.JobPriceCalculation;
+                return PAJobProcessingStage.JobWithUserInfo;
             }
         }
 

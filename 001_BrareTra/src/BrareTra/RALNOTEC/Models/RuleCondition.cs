@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return PAJobProcessingStage.JobExtraction;
+                return PAJobProcessingStage.JobBeforePages;
             }
         }
 

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The job's base cost must already be calculated before this condition can be evaluated.
         /// </summary>
-        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateBaseCost; } }
+        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.JobWithPages; } }
 
         public RuleConditionBaseCost()
 		{
@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Rules
 
 	    internal override bool Evaluate(RuleCriteria criteria)
 	    {
-            return EvaluateNumber(criteria.Job.Totals.BaseCost);
+            return EvaluateNumber(criteria.Job.CalculatedValues.TotalBWUnits * criteria.Job.CalculatedValues.ActualBWUnitCost + criteria.Job.CalculatedValues.TotalColorUnits * criteria.Job.CalculatedValues.ActualColorUnitCost);
 	    }
 
         /// <summary>

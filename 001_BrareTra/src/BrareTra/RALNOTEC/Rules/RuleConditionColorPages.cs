@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
        /// <summary>
        /// Color page counts exist only from the unit calculation stage onward.
        /// </summary>
-       public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateUnits; } }
+       public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.JobWithPages; } }
 
 	    public RuleConditionColorPages()
 	    {
@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Rules
 	    internal override bool Evaluate(RuleCriteria criteria)
 	    {
 	        // Compares against the job's color page count, widened from int to decimal.
-	        return EvaluateNumber(criteria.Job.ColorPageCount);
+	        return EvaluateNumber(criteria.Job.CalculatedValues.LogicalColorPages);
 	    }
 
 	    public override ValidateResult Validate()

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Color units are read from the criteria, not the job, and need the unit stage.
         /// </summary>
-        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.CalculateUnits; } }
+        public override PAJobProcessingStage EarliestRuleStage { get { return PAJobProcessingStage.JobWithPages; } }
 
         public RuleConditionColorUnits()
 		{
@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Decimal comparison, so fractional unit counts are compared exactly.
-            return EvaluateNumber(criteria.ColorUnitCount);
+            return EvaluateNumber(criteria.Job.CalculatedValues.TotalColorUnits);
         }
 
         public override ValidateResult Validate()

@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return EvaluateString(criteria.Job.OriginatingComputer);
+            return EvaluateString(criteria.Job.ComputerName);
         }
     }
 }

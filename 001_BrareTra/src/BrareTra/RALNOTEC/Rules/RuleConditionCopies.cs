@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Rules
 	    internal override bool Evaluate(RuleCriteria criteria)
 	    {
 	        // JobCopyCount is widened to decimal before comparison.
-	        return EvaluateNumber(criteria.Job.JobCopyCount);
+	        return EvaluateNumber(criteria.Job.CostDrivers.Copies);
 	    }
 
         public override ValidateResult Validate()

@@ -29,11 +29,11 @@ namespace BrareTra.RALNOTEC.Rules
 
             // Both sides are turned into enum value strings, so the comparison runs on strings
             // rather than on DayOfWeek values.
-            var day = criteria.CheckTime.DayOfWeek.ToEnumValueString();
+var day = ((int)criteria.RulesStarted.DayOfWeek).ToString();
 
             var eval = System.Linq.Expressions.Expression.Parameter(typeof(string), "x");
-            var expDayOne = System.Linq.Expressions.Expression.Constant(DayOne.ToEnumValueString());
-            var expDayTwo = System.Linq.Expressions.Expression.Constant(DayTwo.ToEnumValueString());
+var expDayOne = System.Linq.Expressions.Expression.Constant(((int)DayOne).ToString());
+var expDayTwo = System.Linq.Expressions.Expression.Constant(((int)DayTwo).ToString());
             var body = GetExpressionBodyString(Operator, eval, expDayOne, expDayTwo);
             var lambda = System.Linq.Expressions.Expression.Lambda(body, eval);
             var func = (Func<string, bool>)lambda.Compile();
@@ -64,13 +64,11 @@ namespace BrareTra.RALNOTEC.Rules
         {
             get
             {
-	            // Reads go through GetLocalized, so the stored value and the returned day may
-	            // differ.
-	            return GetLocalized((int)PAConverterHelpers.ChangeTypeTo<object, int>(_dayOne));
+	            return (DayOfWeek)(int)Parameter3;
             }
-            set 
+            set
             {
-	            _dayOne = GetLocalized((int)PAConverterHelpers.ChangeTypeTo<object, int>(value));
+	            Parameter3 = (int)value;
             }
         }
 
@@ -81,11 +79,11 @@ namespace BrareTra.RALNOTEC.Rules
         {
             get
             {
-	            return GetLocalized((int)PAConverterHelpers.ChangeTypeTo<object, int>(_dayTwo));
+	            return (DayOfWeek)(int)Parameter4;
             }
             set
             {
-	            _dayTwo = GetLocalized((int) PAConverterHelpers.ChangeTypeTo<object, int>(value));
+	            Parameter4 = (int)value;
             }
         }
 
@@ -96,7 +94,7 @@ namespace BrareTra.RALNOTEC.Rules
 		/// </summary>
 		public bool EvaluateInRange(DayOfWeek currentDay)
 		{
-			var day = APDateTime.CreateToday();
+var day = DateTime.Today;
 
 			// Advances to the next date that falls on DayOne; the loop ends within seven steps.
 			while (day.DayOfWeek != DayOne)

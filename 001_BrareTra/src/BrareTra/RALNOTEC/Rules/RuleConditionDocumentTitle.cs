@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return EvaluateString(criteria.Job.DocumentTitle);
+            return EvaluateString(criteria.Job.DocumentName);
         }
     }
 }

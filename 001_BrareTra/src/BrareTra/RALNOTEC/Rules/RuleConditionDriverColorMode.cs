@@ -22,9 +22,8 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-	        // The condition only distinguishes Color from BlackWhite, so any other driver mode
-	        // value never equals the target.
-	        var matches = criteria.Settings.DriverSettings.DriverColorMode == (InColorMode ? PAJobModeFlags.Color : PAJobModeFlags.BlackWhite);
+	        // The job's driver was either in colour mode or in black and white.
+	        var matches = criteria.Job.ModeFlags.HasFlag(PAJobModeFlags.DriverInColorMode) == InColorMode;
 	        return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
 
@@ -39,11 +38,11 @@ namespace BrareTra.RALNOTEC.Rules
         public bool InColorMode
         {
 	        get {
-	        	// The stored mode is compared as a decimal against the numeric value of Color.
-	        	return PAConverterHelpers.ChangeTypeTo<object, decimal>(_jobMode) == (decimal)PAJobModeFlags.Color;
+	        	// The stored mode is compared as a decimal against the numeric value of the flag.
+	        	return Parameter3 == (decimal)PAJobModeFlags.DriverInColorMode;
 	        }
             set {
-				_jobMode = value ? PAJobModeFlags.Color : PAJobModeFlags.BlackWhite;
+				Parameter3 = (decimal)(value ? PAJobModeFlags.DriverInColorMode : PAJobModeFlags.None);
 	        }
         }
 	}

@@ -82,6 +82,26 @@ namespace BrareTra.RALNOTEC.Rules
 
         public int MatchToObjectId { get { return ForeignId ?? 0; } set { ForeignId = value; } }
 
+        /// <summary>
+        /// The chosen object ids; a stored condition holds one, in ForeignId.
+        /// </summary>
+        public List<int> ValidValuesInt { get { return ForeignId.HasValue ? new List<int> { ForeignId.Value } : new List<int>(); } }
+
+        public List<int> ValidValues { get { return ValidValuesInt; } }
+
+        /// <summary>
+        /// The kind of object the chosen ids name.
+        /// </summary>
+        public ValidObjectTypes ValidObjectType { get; protected set; }
+
+        public enum ValidObjectTypes
+        {
+            None,
+            User,
+            Printer,
+            PrinterProfile
+        }
+
         public override ValidateResult Validate()
         {
             return null;

@@ -20,6 +20,13 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public bool Duplexed { get; set; }
+public bool Duplexed { get { return Parameter3 != 0; } set { Parameter3 = value ? 1 : 0; } }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            bool matches = criteria.Job.CostDrivers.IsDuplex == Duplexed;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+        }
+
     }
 }

@@ -20,7 +20,14 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public PATransactionFrom TransactionFrom { get; set; }
+public PATransactionFrom TransactionFrom { get { return (PATransactionFrom)(int)Parameter3; } set { Parameter3 = (int)value; } }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            bool matches = criteria.Job.TransactionFrom == TransactionFrom;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+        }
+
 
     }
 }

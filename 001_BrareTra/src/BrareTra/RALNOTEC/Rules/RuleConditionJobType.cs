@@ -20,6 +20,13 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public PAJobType JobType { get; set; }
+public PAJobType JobType { get { return (PAJobType)(int)Parameter3; } set { Parameter3 = (int)value; } }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            bool matches = criteria.Job.JobType == JobType;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+        }
+
     }
 }

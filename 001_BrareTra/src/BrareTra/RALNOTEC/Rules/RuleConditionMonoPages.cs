@@ -13,17 +13,18 @@ namespace BrareTra.RALNOTEC.Rules
         {
             get
             {
-                return PAJobProcessingStage.PageCount;
+                return PAJobProcessingStage.JobWithPages;
             }
+        }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            return EvaluateNumber(criteria.Job.CalculatedValues.LogicalBWPages);
         }
 
         public override ValidateResult Validate()
         {
-            // The missing-field error is added before the base numeric checks, so it appears first
-            // in the result.
-            base.AddMissingFieldError("RuleConditionMonoPages");
-            base.AddValidateResult(base.Validate());
-            return base.validateResult;
+            return ValidateNonNegative();
         }
     }
 }

@@ -12,19 +12,21 @@ namespace BrareTra.RALNOTEC.Rules
         {
             get
             {
-                return PAJobProcessingStage.PageCount;
+                return PAJobProcessingStage.JobWithPages;
             }
         }
 
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            return EvaluateNumber(criteria.Job.CalculatedValues.TotalBWUnits);
+        }
+
         /// <summary>
-        /// Units are decimal, not int, so fractional amounts per page are allowed. The
-        /// missing-field error is added first.
+        /// Units are decimal, not int, so fractional amounts per page are allowed.
         /// </summary>
         public override ValidateResult Validate()
         {
-            base.AddMissingFieldError("RuleConditionMonoUnits");
-            base.AddValidateResult(base.Validate());
-            return base.validateResult;
+            return ValidateNonNegative();
         }
     }
 }

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules
             {
                 // Marked for PreProcess, the earliest stage named here, so it is available before
                 // page counting.
-                return PAJobProcessingStage.PreProcess;
+                return PAJobProcessingStage.JobInitialization;
             }
         }
 
@@ -27,5 +27,15 @@ namespace BrareTra.RALNOTEC.Rules
         }
 
         public Rule OtherRule { get; set; }
+
+        /// <summary>
+        /// Whether the conditions of the rule chosen by id also hold for the job.
+        /// </summary>
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            var other = criteria.CustomRules == null ? null : criteria.CustomRules.Find(r => r.CustomRuleId == MatchToObjectId) as RuleImpl;
+            bool matches = other != null && other.ConditionsAreMet(criteria);
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+        }
     }
 }

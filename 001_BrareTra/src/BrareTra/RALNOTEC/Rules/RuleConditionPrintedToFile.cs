@@ -20,6 +20,13 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public bool PrintedToFile { get; set; }
+public bool PrintedToFile { get { return Parameter3 != 0; } set { Parameter3 = value ? 1 : 0; } }
+
+        internal override bool Evaluate(RuleCriteria criteria)
+        {
+            bool matches = criteria.Job.ModeFlags.HasFlag(PAJobModeFlags.ToFile) == PrintedToFile;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+        }
+
     }
 }

@@ -8,13 +8,12 @@ namespace BrareTra.RALNOTEC.Rules
     public class RuleConditionPrinter : RuleConditionImplObject 
     {
         /// <summary>
-        /// No implementation at this time
+        /// Whether the job's printer is (or is not) the chosen one.
         /// </summary>
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            // Every job matches, whatever the operator or chosen printers, because no check is
-            // made here.
-            return true;
+            bool matches = criteria.Job.Device != null && criteria.Job.Device.DeviceId == MatchToObjectId;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
 
         public RuleConditionPrinter()

@@ -17,11 +17,11 @@ namespace BrareTra.RALNOTEC.Rules
             if (ValidValues.Count == 0)
                 return true;
             // A job with no printer never matches, for Is and IsNot alike.
-            if (criteria.GetPrinter() == null)
+            if (criteria.Job.Device == null)
                 return false;
 
             //Get groups this printer is a member of
-            List<Group> groups = PASecurity.FindGroupsSingular(criteria.GetPrinter().ID);
+            List<Group> groups = criteria.PrinterGroups ?? new List<Group>();
             // Is needs at least one of the printer's groups in the list. IsNot needs none of them
             // there, so a printer in no groups passes IsNot.
             if (Operator == NorlaRiaOperatorType.Is)
@@ -35,11 +35,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         private bool CheckValid(Group group)
         {
-            // A group with no ID can never match a chosen value.
-            if (!group.ID.HasValue)
-                return false;
-
-            return ValidValuesInt.Contains(group.ID.Value);
+            return ValidValuesInt.Contains(group.GroupId);
         }
 
         public RuleConditionPrinterGroup()

@@ -4,15 +4,14 @@ namespace BrareTra.RALNOTEC.Rules
 {
     /// <summary>
     /// Condition to check the Printer's profile
-    /// Not implemented yet
     /// </summary>
     public class RuleConditionPrinterProfile : RuleConditionImplObject 
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            // Every job matches, whatever the operator or chosen profiles, because no check is
-            // made here.
-            return true;
+            var printer = criteria.Job.Device as Printer;
+            bool matches = printer != null && printer.PrintProfileId == MatchToObjectId;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
 
         public RuleConditionPrinterProfile()

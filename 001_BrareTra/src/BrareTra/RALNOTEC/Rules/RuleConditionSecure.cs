@@ -21,9 +21,9 @@ namespace BrareTra.RALNOTEC.Rules
             // Only the Is and IsNot operators are offered, so the flag is read directly or
             // inverted.
             if (Operator == NorlaRiaOperatorType.Is)
-                return criteria.JobFiles.Secure;
+return criteria.SecuringJob;
             else if (Operator == NorlaRiaOperatorType.IsNot)
-                return !criteria.JobFiles.Secure;
+return !criteria.SecuringJob;
 
             return false;
         }

@@ -68,7 +68,11 @@ namespace BrareTra.RALNOTEC.Rules
 
             //Check that they both aren't 00:00
             if (TimeOne == TimeSpan.Zero && TimeTwo == TimeSpan.Zero)
-                return ValidationUtility.InvalidValue(TimeFormatError(), Name, TimeOne);
+            {
+                var invalid = new ValidateResult();
+                invalid.AddError("Both times are 00:00.", "TimeOne");
+                return invalid;
+            }
 
             //Swap times if needed
             if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
@@ -89,12 +93,12 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Timespan value 1
         /// </summary>
-        public TimeSpan TimeOne { get; set; }
+public TimeSpan TimeOne { get { return StringToTime(Parameter1); } set { Parameter1 = value.ToString(); } }
 
         /// <summary>
         /// Only used for Not In Range and In Range
         /// </summary>
-        public TimeSpan TimeTwo { get; set; }
+public TimeSpan TimeTwo { get { return StringToTime(Parameter2); } set { Parameter2 = value.ToString(); } }
 
         /// <summary>
         /// Convert a string to a TimeSpan returning a default one if the cast fails.

@@ -12,22 +12,22 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Decimal equality is exact, so 10.00 equals 10 but 9.999 does not.
-            if (Operator == NorlaRiaOperatorType.Equals)
-                return criteria.JobFiles.JobCost == Value1;
-            if (Operator == NorlaRiaOperatorType.NotEquals)
-                return criteria.JobFiles.JobCost != Value1;
+            if (Operator == NorlaRiaOperatorType.Is)
+                return criteria.Job.CalculatedValues.TotalCost == ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsNot)
+                return criteria.Job.CalculatedValues.TotalCost != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.JobFiles.JobCost <= Value1;
+                return criteria.Job.CalculatedValues.TotalCost <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.JobFiles.JobCost >= Value1;
+                return criteria.Job.CalculatedValues.TotalCost >= ValueOne;
 
-            // Both range ends are inclusive. With Value1 = 5 and Value2 = 10, costs 5 and 10 are
+            // Both range ends are inclusive. With ValueOne = 5 and ValueTwo = 10, costs 5 and 10 are
             // in range. Not In Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.JobFiles.JobCost >= Value1 && criteria.JobFiles.JobCost <= Value2;
+                return criteria.Job.CalculatedValues.TotalCost >= ValueOne && criteria.Job.CalculatedValues.TotalCost <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.JobFiles.JobCost < Value1 || criteria.JobFiles.JobCost > Value2;
+                return criteria.Job.CalculatedValues.TotalCost < ValueOne || criteria.Job.CalculatedValues.TotalCost > ValueTwo;
 
             return false;
         }
@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             // The cost is only known once a printer is chosen, so this condition cannot be checked
             // at an earlier stage.
-            get { return PAJobProcessingStage.Printer; }
+            get { return PAJobProcessingStage.JobBeforePages; }
         }
 
         public override ValidateResult Validate()
@@ -52,12 +52,12 @@ namespace BrareTra.RALNOTEC.Rules
             if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
             {
                 // Reversed bounds are swapped, so entering 10 and 5 is stored as 5 and 10.
-                // Evaluate relies on Value1 <= Value2.
-                if (Value1 > Value2)
+                // Evaluate relies on ValueOne <= ValueTwo.
+                if (ValueOne > ValueTwo)
                 {
-                    decimal swap = Value2;
-                    Value2 = Value1;
-                    Value1 = swap;
+                    decimal swap = ValueTwo;
+                    ValueTwo = ValueOne;
+                    ValueOne = swap;
                 }
             }
 

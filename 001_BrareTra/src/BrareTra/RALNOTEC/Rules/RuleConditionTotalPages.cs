@@ -12,22 +12,22 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Only operators listed here can match. Any other operator returns false.
-            if (Operator == NorlaRiaOperatorType.Equals)
-                return criteria.JobFiles.JobPages == Value1;
-            if (Operator == NorlaRiaOperatorType.NotEquals)
-                return criteria.JobFiles.JobPages != Value1;
+            if (Operator == NorlaRiaOperatorType.Is)
+                return criteria.Job.CalculatedValues.LogicalPages == ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsNot)
+                return criteria.Job.CalculatedValues.LogicalPages != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.JobFiles.JobPages <= Value1;
+                return criteria.Job.CalculatedValues.LogicalPages <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.JobFiles.JobPages >= Value1;
+                return criteria.Job.CalculatedValues.LogicalPages >= ValueOne;
 
             // Both ends are inclusive. With 1 and 20, jobs of 1 and 20 pages are in range. Not In
             // Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.JobFiles.JobPages >= Value1 && criteria.JobFiles.JobPages <= Value2;
+                return criteria.Job.CalculatedValues.LogicalPages >= ValueOne && criteria.Job.CalculatedValues.LogicalPages <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.JobFiles.JobPages < Value1 || criteria.JobFiles.JobPages > Value2;
+                return criteria.Job.CalculatedValues.LogicalPages < ValueOne || criteria.Job.CalculatedValues.LogicalPages > ValueTwo;
 
             return false;
         }
@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         public override PAJobProcessingStage EarliestRuleStage
         {
-            get { return PAJobProcessingStage.Printer; }
+            get { return PAJobProcessingStage.JobBeforePages; }
         }
 
         public override ValidateResult Validate()
@@ -50,12 +50,12 @@ namespace BrareTra.RALNOTEC.Rules
             if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
             {
                 // Range bounds are put in order here so that Evaluate's inclusive checks see
-                // Value1 <= Value2.
-                if (Value1 > Value2)
+                // ValueOne <= ValueTwo.
+                if (ValueOne > ValueTwo)
                 {
-                    int swap = Value2;
-                    Value2 = Value1;
-                    Value1 = swap;
+                    int swap = ValueTwo;
+                    ValueTwo = ValueOne;
+                    ValueOne = swap;
                 }
             }
 

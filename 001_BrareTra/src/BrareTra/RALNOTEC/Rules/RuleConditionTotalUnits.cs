@@ -11,21 +11,21 @@ namespace BrareTra.RALNOTEC.Rules
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            if (Operator == NorlaRiaOperatorType.Equals)
-                return criteria.JobFiles.JobUnits == Value1;
-            if (Operator == NorlaRiaOperatorType.NotEquals)
-                return criteria.JobFiles.JobUnits != Value1;
+            if (Operator == NorlaRiaOperatorType.Is)
+                return criteria.Job.CalculatedValues.TotalUnits == ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsNot)
+                return criteria.Job.CalculatedValues.TotalUnits != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.JobFiles.JobUnits <= Value1;
+                return criteria.Job.CalculatedValues.TotalUnits <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.JobFiles.JobUnits >= Value1;
+                return criteria.Job.CalculatedValues.TotalUnits >= ValueOne;
 
             // Both ends are inclusive, and Not In Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.JobFiles.JobUnits >= Value1 && criteria.JobFiles.JobUnits <= Value2;
+                return criteria.Job.CalculatedValues.TotalUnits >= ValueOne && criteria.Job.CalculatedValues.TotalUnits <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.JobFiles.JobUnits < Value1 || criteria.JobFiles.JobUnits > Value2;
+                return criteria.Job.CalculatedValues.TotalUnits < ValueOne || criteria.Job.CalculatedValues.TotalUnits > ValueTwo;
 
             return false;
         }
@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.Rules
         public override PAJobProcessingStage EarliestRuleStage
         {
             // These are the units charged for this job, not the user's unit balance.
-            get { return PAJobProcessingStage.Printer; }
+            get { return PAJobProcessingStage.JobBeforePages; }
         }
 
         public override ValidateResult Validate()
@@ -50,11 +50,11 @@ namespace BrareTra.RALNOTEC.Rules
             {
                 // Reversed bounds are swapped, so 50 and 10 are stored as 10 and 50 before
                 // Evaluate runs.
-                if (Value1 > Value2)
+                if (ValueOne > ValueTwo)
                 {
-                    decimal swap = Value2;
-                    Value2 = Value1;
-                    Value1 = swap;
+                    decimal swap = ValueTwo;
+                    ValueTwo = ValueOne;
+                    ValueOne = swap;
                 }
             }
 

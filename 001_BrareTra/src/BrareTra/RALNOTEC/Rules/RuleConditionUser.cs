@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.Rules
         public override PAJobProcessingStage EarliestRuleStage 
         {
             // Only the user is needed, so this condition can be checked before a printer is known.
-            get { return PAJobProcessingStage.User; }
+            get { return PAJobProcessingStage.JobWithUserInfo; }
         }
 
         internal override bool Evaluate(RuleCriteria criteria)

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             // Group membership depends only on the user, so this can be checked before a printer
             // is chosen.
-            get { return PAJobProcessingStage.User; }
+            get { return PAJobProcessingStage.JobWithUserInfo; }
         }
 
         internal override bool Evaluate(RuleCriteria criteria)
@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Rules
                 return true;
 
             //Get groups this user is a member of
-            List<Group> groups = PASecurity.FindGroupsSingular(criteria.User.GetID());
+            List<Group> groups = criteria.UserGroups ?? new List<Group>();
             // Is needs at least one of the user's groups in the list. IsNot needs none of them, so
             // a user in no groups passes IsNot.
             if (Operator == NorlaRiaOperatorType.Is)
@@ -38,11 +38,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         private bool CheckValid(Group group)
         {
-            // A group with no ID can never match a chosen value.
-            if (!group.ID.HasValue)
-                return false;
-
-            return ValidValuesInt.Contains(group.ID.Value);
+            return ValidValuesInt.Contains(group.GroupId);
         }
 
         /// <summary>

@@ -11,12 +11,13 @@ namespace BrareTra.RALNOTEC.Rules
         }
 
         /// <summary>
-        /// Always true, so a user profile condition never blocks a rule, whatever the criteria
-        /// hold.
+        /// Whether the job's user has (or has not) the chosen user profile.
         /// </summary>
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return true;
+            var user = criteria.Job.User;
+            bool matches = user != null && user.UserProfileId == MatchToObjectId;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
     }
 }

@@ -39,5 +39,13 @@ namespace BrareTra.RALNOTEC.Rules
         /// When the rules started running; the time and day-of-week conditions compare against it.
         /// </summary>
         public System.DateTime RulesStarted { get; set; }
+
+        /// <summary>
+        /// Whether the job's user is among the ids (isIn) or not among them (!isIn).
+        /// </summary>
+        internal bool CheckUserValid(List<int> userIds, bool isIn)
+        {
+            return userIds.Contains(job.UserId) == isIn;
+        }
     }
 }

@@ -24,15 +24,24 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         internal bool ShouldExecute(RuleCriteria criteria)
         {
-            if (Conditions.Count > 0 && LatestRuleStage > criteria.Stage)
+            if (ConditionStage > criteria.Stage)
                 return false;
 
             return ConditionsAreMet(criteria);
         }
 
         /// <summary>
-        /// Runs the actions allowed at the current stage (only those of typeOnly when given); an
-        /// action that fails stops the ones after it and the result is false.
+        /// The stage by which the job holds all the conditions need.
+        /// </summary>
+        private PAJobProcessingStage ConditionStage
+        {
+            get { return Conditions.Count > 0 ? LatestRuleStage : PAJobProcessingStage.JobInitialization; }
+        }
+
+        /// <summary>
+        /// Runs the actions that fall on the current stage (only those of typeOnly when given):
+        /// an action runs once, at its own earliest stage or the rule's condition stage, whichever
+        /// is later. An action that fails stops the ones after it and the result is false.
         /// </summary>
         internal bool Execute(RuleResults results, RuleCriteria criteria, NorlaRiaActionType? typeOnly = null)
         {
@@ -40,9 +49,8 @@ namespace BrareTra.RALNOTEC.Rules
             {
                 if (typeOnly.HasValue && action.ActionType != typeOnly.Value)
                     continue;
-                if (!action.ExecuteAtEveryStage && action.EarliestRuleStage != criteria.Stage)
-                    continue;
-                if (action.EarliestRuleStage > criteria.Stage)
+                var stage = action.EarliestRuleStage > ConditionStage ? action.EarliestRuleStage : ConditionStage;
+                if (stage != criteria.Stage)
                     continue;
                 if (!action.Execute(results, criteria))
                     return false;

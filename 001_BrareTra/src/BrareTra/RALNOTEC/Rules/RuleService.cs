@@ -92,24 +92,22 @@ namespace BrareTra.RALNOTEC.Rules {
         }
 
         /// <summary>
-        /// Each enabled rule runs once, at the first stage from startAt on at which the job holds
-        /// what its conditions need and they are met; rules run in RuleOrder.
+        /// Steps through the stages from startAt to stopAfter; at each, the enabled rules whose
+        /// conditions are met run the actions that fall on it, in RuleOrder.
         /// </summary>
         private RuleResults ProcessRules(JobSubmission currentJob, PAJobProcessingStage startAt,
                                          PAJobProcessingStage stopAfter, NorlaRiaActionType? typeOnly) {
             var results = new RuleResults();
             var rules = GetRules(true);
-            var done = new HashSet<Rule>();
+
 
             for (var stage = startAt; stage <= stopAfter; stage++) {
                 _currRuleCriteria = GetBaseCriteria(currentJob, rules, stage, _currRuleCriteria);
                 foreach (RuleImpl rule in rules) {
                     if (ShouldRuleStopProcessing(results, _currRuleCriteria.Job, stage))
                         break;
-                    if (done.Contains(rule) || !rule.ShouldExecute(_currRuleCriteria))
-                        continue;
-                    done.Add(rule);
-                    rule.Execute(results, _currRuleCriteria, typeOnly);
+                    if (rule.ShouldExecute(_currRuleCriteria))
+                        rule.Execute(results, _currRuleCriteria, typeOnly);
                 }
                 results.ProcessedToStage = stage;
                 if (results.StopProcessing)
