@@ -27,12 +27,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <returns>IServerWebApiService implementation</returns>
         IServerWebApiService CreateServerService(string uri);
 
-        /// <summary>
-        /// creates a SpoolPrinterWebApiService
-        /// </summary>
-        /// <param name="uri">URI to the API service</param>
-        /// <returns>ISpoolPrinterWebApiService implementation</returns>
-        ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri);
+
 
         /// <summary>
         /// creates a RulesWebApiService
