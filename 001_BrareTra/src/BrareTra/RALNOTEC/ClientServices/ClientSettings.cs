@@ -77,10 +77,10 @@ namespace BrareTra.RALNOTEC.ClientServices
         public bool SupportThirdPartyJobs { get; set; }
 
         /// <summary>
-        /// Prompt is the value kept when the DisconnectedJobOption element is absent from the XML,
-        /// because the serializer then never calls the setter.
+        /// TrackNormal is the value kept when the DisconnectedJobOption element is absent from the
+        /// XML, because the serializer then never calls the setter.
         /// </summary>
-        private PADisconnectedOption _DisconnectedJobOption = PADisconnectedOption.Prompt;
+        private PADisconnectedOption _DisconnectedJobOption = PADisconnectedOption.TrackNormal;
         /// <summary>
         /// Gets or sets the disconnected job option.
         /// </summary>

@@ -214,15 +214,15 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// </summary>
 		public bool BalanceExceeded(JobCalculations jobCalcs)
 		{
-			// Unlimited allowances never exceed, whatever the balances hold.
-			if (_type == PAAllowanceType.Unlimited)
+// Without an allowance the job never exceeds, whatever the balances hold.
+if (_type == PAAllowanceType.None)
 				return false;
 
-			else if (_type == PAAllowanceType.BWColor)
-				return ((TotalColorBalance < jobCalcs.TotalColorValue) && (TotalBWBalance < jobCalcs.TotalValue));
+else if (_type == PAAllowanceType.BWColorPages)
+return ((TotalColorBalance < jobCalcs.TotalColorUnits * jobCalcs.ActualColorUnitCost) && (TotalBWBalance < jobCalcs.TotalCost));
 
 			else
-				return (TotalBWBalance < jobCalcs.TotalValue);
+return (TotalBWBalance < jobCalcs.TotalCost);
 		}
 	}
 

@@ -8,6 +8,8 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public class JobSubmission
     {
+        public string JobIdentifier { get; set; }
+
         public PATransactionFrom TransactionFrom { get; set; }
         public PAJobType JobType { get; set; }
         public bool ColorMode { get; set; }
