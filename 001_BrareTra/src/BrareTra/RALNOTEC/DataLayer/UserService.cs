@@ -1,0 +1,431 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Users: look-ups, creation, updates, activation, PINs, cards and group membership, each
+    /// through the user repository. A user name or network name that another user already holds
+    /// is refused.
+    /// </summary>
+    public class UserService : IUserService
+    {
+        private readonly IUserRepository _userRepository;
+
+        public UserService() : this(new UserRepository())
+        {
+        }
+
+        public UserService(IUserRepository userRepository)
+        {
+            _userRepository = userRepository;
+        }
+
+        #region Special Retrieval
+        public ValidateResult GetOrCreate(string networkName, PANetworkType networkType, out User toUser)
+        {
+            return GetOrCreate(new NetworkUser { NetworkName = networkName, NetworkType = networkType }, out toUser);
+        }
+
+        public ValidateResult GetOrCreate(NetworkUser fromUser, out User toUser)
+        {
+            ValidateResult result = GetByNetworkUser(fromUser, out toUser);
+            if (toUser != null || !result.Success)
+                return result;
+
+            toUser = new User(fromUser)
+            {
+                NetworkName = fromUser.NetworkName,
+                NetworkType = fromUser.NetworkType,
+                DisplayName = fromUser.DisplayName ?? fromUser.NetworkName,
+                Domain = fromUser.Domain,
+                UniqueKey = fromUser.UniqueKey,
+                SamCompatibleName = fromUser.SamCompatibleName,
+                PrimaryEmailAddress = fromUser.PrimaryEmailAddress,
+                IsActive = true
+            };
+            return CreateUser(toUser);
+        }
+
+        public ValidateResult GetByNetworkUser(NetworkUser fromUser, out User toUser)
+        {
+            ValidateResult result = new ValidateResult();
+            toUser = null;
+            if (fromUser == null || string.IsNullOrWhiteSpace(fromUser.NetworkName) && string.IsNullOrWhiteSpace(fromUser.PrimaryEmailAddress))
+            {
+                result.AddError("A network name or e-mail address is needed to find the user.", "NetworkName");
+                return result;
+            }
+
+            if (!string.IsNullOrWhiteSpace(fromUser.NetworkName))
+                toUser = _userRepository.GetByNetworkName(fromUser.NetworkName, true);
+            if (toUser == null && !string.IsNullOrWhiteSpace(fromUser.PrimaryEmailAddress))
+                toUser = GetByEmail(fromUser.PrimaryEmailAddress, true, true);
+            return result;
+        }
+
+        public User GetById(int userId, bool includeProfiles)
+        {
+            return _userRepository.Get(userId, includeProfiles);
+        }
+
+        public User GetByPINOrCard(string pinCodeOrCard, bool includeProfiles)
+        {
+            return _userRepository.GetByPINOrCard(pinCodeOrCard, includeProfiles);
+        }
+
+        public User GetByPINOrCardAndPassword(string pinCodeOrCard, string password, bool includeProfiles)
+        {
+            return _userRepository.GetByPINOrCardAndPassword(pinCodeOrCard, password, includeProfiles);
+        }
+
+        public User GetByEmail(string emailAddress, bool searchRemotePrintAddresses, bool includeProfiles)
+        {
+            User user = _userRepository.GetByEmail(emailAddress, includeProfiles);
+            if (user == null && searchRemotePrintAddresses)
+                user = _userRepository.GetByRemotePrintEmail(emailAddress, includeProfiles);
+            return user;
+        }
+
+        public User GetByRemotePrintEmail(string emailAddress, bool includeProfiles)
+        {
+            return _userRepository.GetByRemotePrintEmail(emailAddress, includeProfiles);
+        }
+
+        public User GetByUniqueKey(string uniqueKey, bool includeProfiles, int companyId = 1)
+        {
+            return _userRepository.Get(uniqueKey, includeProfiles, companyId);
+        }
+
+        public User GetByPIN(string pinCode, bool includeProfiles = false)
+        {
+            return _userRepository.GetByPIN(pinCode, includeProfiles);
+        }
+
+        public User GetByNetworkName(string networkName, bool includeProfiles = false, int companyId = 1)
+        {
+            return _userRepository.GetByNetworkName(networkName, includeProfiles, companyId);
+        }
+        #endregion
+
+        public List<User> GetAll(bool includeProfiles)
+        {
+            return _userRepository.ListAll(includeProfiles);
+        }
+
+        public List<User> GetUsersByGroup(int groupId)
+        {
+            return _userRepository.GetUsersByGroup(groupId);
+        }
+
+        public List<UserListItem> Search(UserSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
+        {
+            return _userRepository.ListItemsForSearch(criteria, pageInfo, out totalCount);
+        }
+
+        public List<UserListItem> SearchForRemotePrintService(UserSearchCriteria criteria, int queueId, PagingInfo pageInfo, out int totalCount)
+        {
+            return _userRepository.ListUsersForRemotePrintSearch(criteria, queueId, pageInfo, out totalCount);
+        }
+
+        public int GetJobCountForUser(int userId)
+        {
+            return new JobRepository().CountJobsForUser(userId);
+        }
+
+        public ValidateResult CheckUserIsActive(int userId)
+        {
+            return CheckUserIsActive(_userRepository.Get(userId));
+        }
+
+        public ValidateResult CheckUserIsActive(User user)
+        {
+            ValidateResult result = new ValidateResult();
+            if (user == null)
+                result.AddError("The user does not exist.", "UserId");
+            else if (!user.IsActive)
+                result.AddError(string.Format("The user {0} is not active.", user.NetworkName), "IsActive");
+            return result;
+        }
+
+        public ValidateResult ActivateUser(int userId, bool takeLicense = true)
+        {
+            return ActivateUser(_userRepository.Get(userId), takeLicense);
+        }
+
+        public ValidateResult ActivateUser(User user, bool takeLicense = true)
+        {
+            ValidateResult result = new ValidateResult();
+            if (user == null)
+            {
+                result.AddError("The user does not exist.", "UserId");
+                return result;
+            }
+
+            _userRepository.Activate(user.UserId, takeLicense ? new UserLicense { UserId = user.UserId, LicensedOn = DateTime.Now } : null);
+            user.IsActive = true;
+            return result;
+        }
+
+        public ValidateResult DeactivateUser(int userId, string userModified = "SYSTEM")
+        {
+            ValidateResult result = new ValidateResult();
+            if (!_userRepository.Exists(userId))
+                result.AddError("The user does not exist.", "UserId");
+            else
+                _userRepository.Deactivate(userId, userModified);
+            return result;
+        }
+
+        public ValidateResult BulkInsertUser(User toInsert, string pinPassword = null, bool passwordAlreadyEncoded = false)
+        {
+            ValidateResult result = toInsert.Validate();
+            if (!result.Success)
+                return result;
+
+            User existing = _userRepository.GetByNetworkName(toInsert.NetworkName, false, toInsert.CompanyId == 0 ? 1 : toInsert.CompanyId);
+            if (existing == null)
+            {
+                _userRepository.Create(toInsert);
+            }
+            else
+            {
+                toInsert.UserId = existing.UserId;
+                _userRepository.Update(toInsert);
+            }
+
+            if (pinPassword != null)
+                _userRepository.SetPINPassword(toInsert.UserId, pinPassword, false, passwordAlreadyEncoded);
+            return result;
+        }
+
+        public ValidateResult CreateUser(User toCreate, bool ignoreProfileBalances = false)
+        {
+            ValidateResult result = ValidateUser(toCreate);
+            if (!result.Success)
+                return result;
+
+            if (!ignoreProfileBalances && toCreate.UserProfile != null)
+            {
+                toCreate.BWAllowanceBalance = toCreate.UserProfile.BWAllowanceDefault;
+                toCreate.ColorAllowanceBalance = toCreate.UserProfile.ColorAllowanceDefault;
+            }
+            if (toCreate.CompanyId == 0)
+                toCreate.CompanyId = 1;
+            toCreate.DateModified = DateTime.Now;
+
+            _userRepository.Create(toCreate);
+            return result;
+        }
+
+        public ValidateResult UpdateUser(User toUpdate)
+        {
+            ValidateResult result = ValidateUser(toUpdate);
+            if (!result.Success)
+                return result;
+
+            toUpdate.DateModified = DateTime.Now;
+            _userRepository.Update(toUpdate);
+            return result;
+        }
+
+        public ValidateResult UpdateImportedUser(User toUpdate)
+        {
+            return UpdateUser(toUpdate);
+        }
+
+        public ValidateResult DeleteUser(int id)
+        {
+            ValidateResult result = new ValidateResult();
+            if (!_userRepository.Exists(id))
+                result.AddError("The user does not exist.", "UserId");
+            else if (_userRepository.ExistsAsAdmin(id) && _userRepository.CountAdminUsers(id) == 0)
+                result.AddError("The last administrator cannot be deleted.", "UserId");
+            else
+                _userRepository.Delete(id);
+            return result;
+        }
+
+        public ValidateResult SetUserToAdmin(int id)
+        {
+            ValidateResult result = new ValidateResult();
+            if (!_userRepository.Exists(id))
+                result.AddError("The user does not exist.", "UserId");
+            else
+                _userRepository.UpdateSecurityProfile(id, new SecurityProfileRepository().GetFirstAdminProfile().SecurityProfileId);
+            return result;
+        }
+
+        #region Preferences
+        public List<CustomFieldValue> GetLastUsedValues(int userId)
+        {
+            UserPreference preferences = _userRepository.GetPreferences(userId);
+            return preferences == null ? new List<CustomFieldValue>() : preferences.LastUsedValues;
+        }
+
+        public ValidateResult UpdateLastUsedValues(UserPreference toUpdate)
+        {
+            UserPreference preferences = _userRepository.GetPreferences(toUpdate.UserId);
+            if (preferences == null)
+                return UpdatePreferences(toUpdate);
+            preferences.LastUsedValues = toUpdate.LastUsedValues;
+            return UpdatePreferences(preferences);
+        }
+
+        public UserPreference GetPreferences(int userId)
+        {
+            return _userRepository.GetPreferences(userId);
+        }
+
+        public ValidateResult UpdatePreferences(UserPreference toUpdate)
+        {
+            if (_userRepository.GetPreferences(toUpdate.UserId) == null)
+                _userRepository.CreatePreferences(toUpdate);
+            else
+                _userRepository.UpdatePreferences(toUpdate);
+            return new ValidateResult();
+        }
+
+        public ValidateResult UpdateLastActivity(int userId)
+        {
+            _userRepository.UpdateLastActivity(userId, DateTime.Now);
+            return new ValidateResult();
+        }
+
+        public void UpdateFavorites(int userId, UserFavorites favorites)
+        {
+            UserPreference preferences = _userRepository.GetPreferences(userId) ?? new UserPreference { UserId = userId };
+            preferences.Favorites = favorites;
+            UpdatePreferences(preferences);
+        }
+
+        public DateTimePreference GetDateTimePreference(int userId)
+        {
+            UserPreference preferences = _userRepository.GetPreferences(userId);
+            return preferences == null || preferences.DateTimePreference == null ? new DateTimePreference() : preferences.DateTimePreference;
+        }
+        #endregion
+
+        #region Additional Methods
+        public ValidateResult AddEmailAccountToUser(int userId, string emailAddress, out User addedTo, out bool wasNewAddress)
+        {
+            ValidateResult result = new ValidateResult();
+            wasNewAddress = false;
+            addedTo = GetByEmail(emailAddress, true, false);
+            if (addedTo != null)
+                return result;
+
+            addedTo = _userRepository.Get(userId);
+            if (addedTo == null)
+            {
+                result.AddError("The user does not exist.", "UserId");
+                return result;
+            }
+
+            addedTo.GoogleEmailAddresses = string.IsNullOrWhiteSpace(addedTo.GoogleEmailAddresses) ? emailAddress : addedTo.GoogleEmailAddresses + ";" + emailAddress;
+            _userRepository.Update(addedTo);
+            wasNewAddress = true;
+            return result;
+        }
+
+        public ValidateResult ResetPINPassword(int userId, string newPassword, string confirmPassword)
+        {
+            ValidateResult result = new ValidateResult();
+            if (newPassword != confirmPassword)
+                result.AddError("The passwords do not match.", "ConfirmPassword");
+            else
+                result = SetPINPassword(userId, newPassword, true);
+            return result;
+        }
+
+        public ValidateResult SetPINPassword(int userId, string password, bool requireReset)
+        {
+            ValidateResult result = new ValidateResult();
+            if (!_userRepository.Exists(userId))
+                result.AddError("The user does not exist.", "UserId");
+            else
+                _userRepository.SetPINPassword(userId, password, requireReset);
+            return result;
+        }
+
+        public ValidateResult RegisterCard(int userId, string cardData, string cardPassword = null)
+        {
+            ValidateResult result = new ValidateResult();
+            User holder = _userRepository.GetByCard(cardData);
+            if (holder != null && holder.UserId != userId)
+            {
+                result.AddError("The card is registered to another user.", "CardData");
+                return result;
+            }
+            if (!_userRepository.Exists(userId))
+            {
+                result.AddError("The user does not exist.", "UserId");
+                return result;
+            }
+
+            _userRepository.SetCard(userId, cardData);
+            if (cardPassword != null)
+                _userRepository.SetPINPassword(userId, cardPassword, false);
+            return result;
+        }
+        #endregion
+
+        #region Groups
+        public ValidateResult AddToGroup(int userId, int groupId)
+        {
+            _userRepository.AddToGroup(userId, groupId);
+            return new ValidateResult();
+        }
+
+        public ValidateResult RemoveFromGroup(int userId, int groupId)
+        {
+            _userRepository.RemoveFromGroup(userId, groupId);
+            return new ValidateResult();
+        }
+
+        public bool IsMemberOfGroup(int userId, int groupId)
+        {
+            return _userRepository.IsMemberOfGroup(userId, groupId);
+        }
+        #endregion
+
+        public bool IsAdminUser(int userId)
+        {
+            return _userRepository.ExistsAsAdmin(userId);
+        }
+
+        public string GenerateUniquePin(int length, bool isAlphaNumeric)
+        {
+            const string digits = "0123456789";
+            const string alphaNumeric = "0123456789ABCDEFGHJKLMNPQRSTUVWXYZ";
+            string characters = isAlphaNumeric ? alphaNumeric : digits;
+            Random random = new Random();
+
+            while (true)
+            {
+                string pin = new string(Enumerable.Range(0, length).Select(i => characters[random.Next(characters.Length)]).ToArray());
+                if (_userRepository.GetByPINOrCard(pin) == null)
+                    return pin;
+            }
+        }
+
+        /// <summary>
+        /// The user's own rules, then a network name (or, failing that, a user name) held by no
+        /// other user of the company.
+        /// </summary>
+        private ValidateResult ValidateUser(User toSave)
+        {
+            ValidateResult result = toSave.Validate();
+            if (!result.Success)
+                return result;
+
+            int companyId = toSave.CompanyId == 0 ? 1 : toSave.CompanyId;
+            User holder = _userRepository.GetByNetworkName(toSave.NetworkName, false, companyId);
+            if (holder != null && holder.UserId != toSave.UserId)
+                result.AddError(string.Format("The user name {0} is already in use.", toSave.NetworkName), "NetworkName");
+            return result;
+        }
+    }
+}
