@@ -13,7 +13,9 @@ namespace BrareTra.RALNOTEC.Common
         /// <param name="domainModel">Domain Model</param>
         public TModel MapToModel(TDomain domainModel)
         {
-            return null;
+            TModel model = new TModel();
+            MapToModel(model, domainModel);
+            return model;
         }
 
         /// <summary>
@@ -21,6 +23,7 @@ namespace BrareTra.RALNOTEC.Common
         /// </summary>
         public virtual void MapToModel(TModel existingModel, TDomain domainModel)
         {
+            SafeMapper.Map(domainModel, existingModel);
         }
 
 
@@ -29,6 +32,7 @@ namespace BrareTra.RALNOTEC.Common
         /// </summary>
         public virtual void MapToDomain(TDomain existingDomain, TModel model)
         {
+            SafeMapper.Map(model, existingDomain);
         }
 
         /// <summary>
@@ -37,7 +41,7 @@ namespace BrareTra.RALNOTEC.Common
         /// <param name="domainModelList">List of Domain Model</param>
         public System.Collections.Generic.List<TModel> MapToModel(System.Collections.Generic.List<TDomain> domainModelList)
         {
-            return null;
+            return domainModelList.ConvertAll(MapToModel);
         }
 
     }

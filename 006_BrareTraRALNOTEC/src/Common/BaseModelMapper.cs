@@ -13,7 +13,9 @@ namespace BrareTra.RALNOTEC.Common
         /// <param name="model">TModel</param>
         public TDomain MapToDomain(TModel model)
         {
-            return null;
+            TDomain domain = new TDomain();
+            MapToDomain(domain, model);
+            return domain;
         }
 
         /// <summary>
@@ -22,7 +24,7 @@ namespace BrareTra.RALNOTEC.Common
         /// <param name="modelList">List of TModel</param>
         public System.Collections.Generic.List<TDomain> MapToDomain(System.Collections.Generic.List<TModel> modelList)
         {
-            return null;
+            return modelList.ConvertAll(MapToDomain);
         }
 
     }

@@ -19,3 +19,11 @@ CREATE TABLE Queue (
     PcPassword      NVARCHAR(128),
     DateModified    DATETIME
 );
+
+-- Job accounting codes: one row per job type (Type = PAJobType value).
+CREATE TABLE TransactionCode (
+    Type            INTEGER PRIMARY KEY,
+    Description     NVARCHAR(50),
+    AccountingCode  NVARCHAR(50)
+);
+INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');

@@ -31,11 +31,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         public virtual DbSet<Queue> Queues { get; set; }
+        public virtual DbSet<Models.TransactionCode> TransactionCodes { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
             // Tables are named after the entity classes, as in BrareTra.sql.
             modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+            // One row per job type: the key is the PAJobType value, given, not generated.
+            modelBuilder.Entity<Models.TransactionCode>().HasKey(t => t.Type)
+                .Property(t => t.Type).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
         }
     }
 

@@ -9,34 +9,34 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     class TransactionCodeRespository : BaseRepository<TransactionCode>, ITransactionCodeRepository
     {
+        public TransactionCodeRespository( BrareTraUnitOfWork unitOfWork ) : base( unitOfWork )
+        {
+        }
+
         public void Create( TransactionCode toCreate )
         {
-            Db.TransactionCode.Add( toCreate );
-            Db.SaveChanges();
+            _rootSet.Add( toCreate );
+            DBContext.SaveChanges();
         }
 
         /// <summary>
-        /// Upsert: a missing id is created, otherwise Code, Month, Notes, Title, Username and Year
-        /// are copied onto the tracked row.
+        /// Upsert: a missing id is created, otherwise Description and AccountingCode are copied onto
+        /// the tracked row.
         /// </summary>
         public void Update( TransactionCode toUpdate )
         {
             TransactionCode dbEntry =
-                Db.TransactionCode.FirstOrDefault( t => t.TransactionCodeId == toUpdate.TransactionCodeId );
+                _rootSet.FirstOrDefault( t => t.Type == toUpdate.Type );
 
             if ( dbEntry == null ) {
-                Ctx.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
+                DBContext.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
                 Create( toUpdate );
                 return;
             }
 
-            dbEntry.Code = toUpdate.Code;
-            dbEntry.Month = toUpdate.Month;
-            dbEntry.Notes = toUpdate.Notes;
-            dbEntry.Title = toUpdate.Title;
-            dbEntry.Username = toUpdate.Username;
-            dbEntry.Year = toUpdate.Year;
-            Db.SaveChanges();
+            dbEntry.Description = toUpdate.Description;
+            dbEntry.AccountingCode = toUpdate.AccountingCode;
+            DBContext.SaveChanges();
         }
 
         /// <summary>
@@ -45,35 +45,31 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void Update( IEnumerable<TransactionCode> transactionCodeList )
         {
-            var dbEntries = Db.TransactionCode.ToList();
+            var dbEntries = _rootSet.ToList();
             foreach ( var toUpdate in transactionCodeList ) {
-                var dbEntry = dbEntries.FirstOrDefault( t => t.TransactionCodeId == toUpdate.TransactionCodeId );
+                var dbEntry = dbEntries.FirstOrDefault( t => t.Type == toUpdate.Type );
                 if ( dbEntry == null ) {
-                    Ctx.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
+                    DBContext.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
                     continue;
                 }
-                dbEntry.Code = toUpdate.Code;
-                dbEntry.Month = toUpdate.Month;
-                dbEntry.Notes = toUpdate.Notes;
-                dbEntry.Title = toUpdate.Title;
-                dbEntry.Username = toUpdate.Username;
-                dbEntry.Year = toUpdate.Year;
+                dbEntry.Description = toUpdate.Description;
+                dbEntry.AccountingCode = toUpdate.AccountingCode;
             }
-            Db.SaveChanges();
+            DBContext.SaveChanges();
         }
 
         public TransactionCode Get( PAJobType type )
         {
-            // Looks up by the integer value of the job type, so each TransactionCodeId must equal
+            // Looks up by the integer value of the job type, so each row's Type is
             // its PAJobType value; returns null if none exists.
-            TransactionCode dbEntry = Db.TransactionCode.FirstOrDefault( t => t.TransactionCodeId == (int) type );
+            TransactionCode dbEntry = _rootSet.FirstOrDefault( t => t.Type == (int) type );
 
             return dbEntry;
         }
 
         public List<TransactionCode> ListAll()
         {
-            return Db.TransactionCode.ToList();
+            return _rootSet.ToList();
         }
     }
 }

@@ -1,7 +1,7 @@
 namespace BrareTra.RALNOTEC.DataLayer
 {
     using System.Collections.Generic;
-    using Common.DataLayer;
+    using BrareTra.Common.DataLayer;
     using Models;
 
     /// <summary>
@@ -22,26 +22,59 @@ namespace BrareTra.RALNOTEC.DataLayer
         // Constructors
         //********************************************************************************
         #region Constructors
-        public TransactionCodeService() { }
+        public TransactionCodeService() : this(new UnitOfWorkFactory()) { }
+
+        public TransactionCodeService(IUnitOfWorkFactory unitOfWorkFactory)
+        {
+            _unitOfWorkFactory = unitOfWorkFactory;
+        }
         #endregion
 
         //********************************************************************************
         // Service Api Methods
         //********************************************************************************
         #region Service Api Methods
-        public ValidateResult Update(TransactionCode toUpdate) { return null; }
+        public ValidateResult Update(TransactionCode toUpdate)
+        {
+            ValidateResult result = toUpdate.Validate() ?? new ValidateResult();
+            if (result.Success)
+            {
+                using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+                    new TransactionCodeRespository(unitOfWork).Update(toUpdate);
+            }
+            return result;
+        }
 
         /// <summary>
         /// Updates a batch of codes and returns a single ValidateResult for the whole list.
         /// </summary>
-        public ValidateResult Update(IEnumerable<TransactionCode> transactionCodeList) { return null; }
+        public ValidateResult Update(IEnumerable<TransactionCode> transactionCodeList)
+        {
+            ValidateResult result = new ValidateResult();
+            foreach (TransactionCode toUpdate in transactionCodeList)
+                result.Merge(toUpdate.Validate());
+            if (result.Success)
+            {
+                using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+                    new TransactionCodeRespository(unitOfWork).Update(transactionCodeList);
+            }
+            return result;
+        }
 
         /// <summary>
         /// Looks up the transaction code by job type, so each job type has one code.
         /// </summary>
-        public TransactionCode Get(PAJobType type) { return null; }
+        public TransactionCode Get(PAJobType type)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+                return new TransactionCodeRespository(unitOfWork).Get(type);
+        }
 
-        public List<TransactionCode> ListAll() { return null; }
+        public List<TransactionCode> ListAll()
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+                return new TransactionCodeRespository(unitOfWork).ListAll();
+        }
         #endregion
     }
 }

@@ -1,0 +1,49 @@
+using AutoMapper;
+using AutoMapper.Configuration;
+
+namespace BrareTra.RALNOTEC.Common
+{
+    /// <summary>
+    /// The maps the *Mapper classes declare in their static constructors, and the mapping with
+    /// them. The configuration is built again when a map was added since the last mapping; a pair
+    /// of types with no declared map is mapped member by member by name. It keeps its own mapper,
+    /// so AutoMapper's static Mapper stays free for the programs that configure it themselves.
+    /// </summary>
+    public static class SafeMapper
+    {
+        private static readonly MapperConfigurationExpression Maps = new MapperConfigurationExpression { CreateMissingTypeMaps = true, ValidateInlineMaps = false };
+        private static IMapper _mapper;
+
+        public static IMappingExpression<TSource, TDestination> CreateMap<TSource, TDestination>()
+        {
+            lock (Maps)
+            {
+                _mapper = null;
+                return Maps.CreateMap<TSource, TDestination>();
+            }
+        }
+
+        public static TDestination Map<TSource, TDestination>(TSource source, TDestination destination)
+        {
+            return Current.Map(source, destination);
+        }
+
+        public static TDestination Map<TSource, TDestination>(TSource source)
+        {
+            return Current.Map<TSource, TDestination>(source);
+        }
+
+        private static IMapper Current
+        {
+            get
+            {
+                lock (Maps)
+                {
+                    if (_mapper == null)
+                        _mapper = new MapperConfiguration(Maps).CreateMapper();
+                    return _mapper;
+                }
+            }
+        }
+    }
+}
