@@ -27,6 +27,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
         public void LoadPABusinessServicesModule(IKernel kernel, Func<IContext, object> scope)
         {
+            kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
         }
     }
 

@@ -1,11 +1,11 @@
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Infrastructure;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels;
+using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.Web.Infrastructure;
-using BrareTra.Web.Infrastructure.Mailers;
 using System;
 using System.Data.Entity;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 
@@ -22,12 +22,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public JobAccountingCodesController(ITransactionCodeService transactionCodeService) 
         {
+            this.transactionCodeService = transactionCodeService;
         }
 
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Index()
         {
-            return null;
+            var viewModel = new IndexViewModel { AccountingCodeList = transactionCodeService.ListAll().Select(MapToViewModel).ToList() };
+            return View(viewModel);
         }
 
         /// <summary>
@@ -40,7 +42,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateAccountingCode(int id, string name, string value)
         {
-            return null;
+            // id is the job type of the code, value its new accounting code.
+            TransactionCode code = transactionCodeService.Get((PAJobType)id);
+            if (code == null)
+                return HttpNotFound();
+
+            var result = new InlineUpdateResult<JobAccountingCodeViewModel, TransactionCode> { Name = name, OriginalValue = code.AccountingCode, NewValue = value, DomainModel = code };
+            code.AccountingCode = value;
+            result.Merge(transactionCodeService.Update(code));
+            result.ViewModel = MapToViewModel(code);
+            return Json(result);
+        }
+
+        private static JobAccountingCodeViewModel MapToViewModel(TransactionCode code)
+        {
+            JobAccountingCodeViewModel viewModel = new JobAccountingCodeMapper().MapToModel(code);
+            viewModel.JobType = (PAJobType)code.Type;
+            return viewModel;
         }
     }
 }
