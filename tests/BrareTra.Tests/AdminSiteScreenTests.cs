@@ -1,0 +1,62 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.NinjectPA;
+using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// The admin site's screens (issues 9-10), each controller built by a kernel loaded with the
+    /// site's modules, on a fresh database made from the shipped schema.
+    /// </summary>
+    public class AdminSiteScreenTests : IDisposable
+    {
+        private readonly string _folder;
+        private readonly IKernel _kernel = new StandardKernel();
+
+        public AdminSiteScreenTests()
+        {
+            _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql"));
+                    command.ExecuteNonQuery();
+                }
+            }
+
+            new PADataLayerNinjectModule().LoadPADataLayerModule(_kernel, null);
+            new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(_kernel, null);
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void JobAccountingCodeIsStoredForItsJobType()
+        {
+            var controller = _kernel.Get<JobAccountingCodesController>();
+
+            var result = (JsonResult)controller.UpdateAccountingCode((int)PAJobType.Copy, "AccountingCode", "CP-200");
+            Assert.True(((ValidateResult)result.Data).Success);
+
+            var codes = ((IndexViewModel)((ViewResult)controller.Index()).Model).AccountingCodeList;
+            Assert.Equal("CP-200", codes.Single(c => c.JobType == PAJobType.Copy).AccountingCode);
+            Assert.Null(codes.Single(c => c.JobType == PAJobType.Print).AccountingCode);
+        }
+    }
+}
