@@ -16,6 +16,7 @@ namespace BrareTra.Tests
     /// The admin site's screens (issues 9-10), each controller built by a kernel loaded with the
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
+    [Collection("Database")]
     public class AdminSiteScreenTests : IDisposable
     {
         private readonly string _folder;

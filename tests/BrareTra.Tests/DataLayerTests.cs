@@ -9,6 +9,7 @@ using Xunit;
 
 namespace BrareTra.Tests
 {
+    [Collection("Database")]
     public class DataLayerTests : IDisposable
     {
         private readonly string _folder;
