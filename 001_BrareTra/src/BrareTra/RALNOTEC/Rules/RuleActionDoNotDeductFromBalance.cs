@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Rules.Conditions;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Rules
@@ -18,6 +17,8 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            result.IgnoreBalances = true;
+            result.IgnoreBalancesSet = true;
             return true;
         }
 
