@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ISettingsRetrieveService>().To<CachedSettings>().InScope(scope);
             kernel.Bind<INotificationSettingsProvider>().To<CachedSettings>().InScope(scope);
             kernel.Bind<IDirectoryCredentialsSource>().To<CachedSettings>().InScope(scope);
+            kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
         }
     }
 
