@@ -14,6 +14,10 @@ namespace BrareTra.RALNOTEC.Models
         public byte[] LicenseData { get; set; }
         public byte[] LicenseFile { get; set; }
         public DateTime? LastNotified { get; set; }
+        /// <summary>
+        /// When the record was stored; the trial runs from this date (Licensing.LicenseManager).
+        /// </summary>
+        public DateTime? DateCreated { get; set; }
 
     }
 }
