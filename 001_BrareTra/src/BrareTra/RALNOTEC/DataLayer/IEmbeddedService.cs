@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer

@@ -1,8 +1,6 @@
 using System;
 using AutoMapper;
-using BrareTra.RALNOTEC.DataLayer.Entities.Extensions;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.DataLayer.DBContext;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {

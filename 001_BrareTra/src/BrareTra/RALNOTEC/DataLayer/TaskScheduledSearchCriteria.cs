@@ -1,9 +1,7 @@
 using System.Data.Entity;
 using System.Linq;
-using BrareTra.RALNOTEC.DataLayer.DBContext;
 using AutoMapper;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.DataLayer.Entities.Extensions;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {

@@ -1,7 +1,5 @@
 using AutoMapper;
-using BrareTra.RALNOTEC.DataLayer.DBContext;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.DataLayer.Entities.Extensions;
 
 
 namespace BrareTra.RALNOTEC.DataLayer
