@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Models
@@ -22,6 +24,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// Type of the transaction.
         /// </summary>
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.None)]
         public int Type { get; set; }
         #endregion
 

@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Rules.Conditions;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -27,6 +26,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
+            result.IgnoreAllLimits = true;
             return true;
         }
     }
