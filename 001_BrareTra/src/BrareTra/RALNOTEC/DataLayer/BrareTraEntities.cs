@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// program's config.
     /// </summary>
     [DbConfigurationType(typeof(BrareTraDbConfiguration))]
-    public class BrareTraEntities : DbContext
+    public partial class BrareTraEntities : DbContext
     {
         public BrareTraEntities()
             : base("name=BrareTraEntities")

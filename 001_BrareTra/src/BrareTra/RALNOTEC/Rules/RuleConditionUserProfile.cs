@@ -1,8 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using BrareTra.RALNOTEC.Logging;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.BL;
-using BrareTra.RALNOTEC.Enums;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -14,12 +11,13 @@ namespace BrareTra.RALNOTEC.Rules
         }
 
         /// <summary>
-        /// Always true, so a user profile condition never blocks a rule, whatever the criteria
-        /// hold.
+        /// Whether the job's user has (or has not) the chosen user profile.
         /// </summary>
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return true;
+            var user = criteria.Job.User;
+            bool matches = user != null && user.UserProfileId == MatchToObjectId;
+            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
     }
 }
