@@ -1,7 +1,5 @@
 using DirectoryEntry = System.DirectoryServices.DirectoryEntry;
 using System;
-using System.DirectoryServices;
-using System.DirectoryServices.AccountManagement;
 using System.Runtime.CompilerServices;
 
 namespace BrareTra.RALNOTEC.DirectoryServices
@@ -79,51 +77,5 @@ namespace BrareTra.RALNOTEC.DirectoryServices
             }
         }
 
-
-        /// <summary>
-        /// Guid of the organizational unit holding this object, or null.
-        /// </summary>
-        public string ParentOrganizationalUnitGUID { get; set; }
-
-        public DirectoryObject()
-        {
-        }
-
-        public DirectoryObject(SearchResult result)
-            : this(result.GetDirectoryEntry())
-        {
-        }
-
-        public DirectoryObject(DirectoryEntry entry)
-        {
-            Name = entry.Properties.Contains("name") ? Convert.ToString(entry.Properties["name"].Value) : entry.Name;
-            Path = entry.Path;
-            Guid = entry.Guid.ToString();
-            HierarchyDescription = entry.Properties.Contains("distinguishedName") ? Convert.ToString(entry.Properties["distinguishedName"].Value) : entry.Path;
-            var parent = entry.Parent;
-            if (parent != null && parent.SchemaClassName == "organizationalUnit")
-                ParentOrganizationalUnitGUID = parent.Guid.ToString();
-        }
-
-        public DirectoryObject(GroupPrincipal group)
-        {
-            Name = group.Name;
-            Guid = group.Guid.HasValue ? group.Guid.Value.ToString() : null;
-            HierarchyDescription = group.DistinguishedName;
-            Path = "LDAP://" + group.DistinguishedName;
-        }
-
-        /// <summary>
-        /// An object an ADSI call on a directory entry returned.
-        /// </summary>
-        public DirectoryObject(object adsiObject)
-            : this((DirectoryEntry)adsiObject)
-        {
-        }
-
-        public DirectoryEntry GetDirectoryEntry()
-        {
-            return new DirectoryEntry(Path);
-        }
     }
 }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using NLog;
-using BrareTra.RALNOTEC.Common;
 
 namespace BrareTra.RALNOTEC.DirectoryServices
 {
@@ -818,12 +817,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
       if (!string.IsNullOrEmpty(domain) && (domain.ToUpper() == "LOCAL" || domain.ToUpper() == Environment.MachineName.ToUpper()))
         return new PrincipalContext(ContextType.Machine);
 
-      string username = null, password = null;
-      if (_credentialSource == null || !_credentialSource.GetDirectoryCredentials(out username, out password))
-      {
-        username = null;
-        password = null;
-      }
+      var username = _credentialSource != null ? _credentialSource.GetUsername() : null;
+      var password = _credentialSource != null ? _credentialSource.GetPassword() : null;
       // A null domain always uses the current domain with the process identity, even when a
       // credential source exists.
       if (domain == null)

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace BrareTra.RALNOTEC.Common
@@ -99,24 +98,6 @@ namespace BrareTra.RALNOTEC.Common
         public static bool IsNullOrEmptyOrWhiteSpace(this string toCheck)
         {
             return string.IsNullOrWhiteSpace(toCheck);
-        }
-
-        /// <summary>
-        /// The value escaped for an LDAP search filter (RFC 4515): \ * ( ) and NUL as \hh.
-        /// </summary>
-        public static string ToLDAPEscaped(this string value)
-        {
-            if (value == null)
-                return null;
-            var escaped = new StringBuilder(value.Length);
-            foreach (var c in value)
-            {
-                if (c == '\\' || c == '*' || c == '(' || c == ')' || c == '\0')
-                    escaped.AppendFormat("\\{0:x2}", (int)c);
-                else
-                    escaped.Append(c);
-            }
-            return escaped.ToString();
         }
     }
 }
