@@ -19,7 +19,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public IUnitOfWork CreateUnitOfWork()
         {
-            // Zero is passed as the query timeout for the parameterless overload.
+            // Zero is passed as the query timeout for the parameterless overload, which keeps the
+            // provider's default.
             return CreateUnitOfWork(0);
         }
 
@@ -30,7 +31,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns>New instance of the Unit of Work</returns>
         public IUnitOfWork CreateUnitOfWork(int queryTimeoutSeconds)
         {
-            var uow = new BrareTraUnitOfWork(new BrareTraEntities());
+            var context = new BrareTraEntities();
+            if (queryTimeoutSeconds > 0)
+                context.Database.CommandTimeout = queryTimeoutSeconds;
+            var uow = new BrareTraUnitOfWork(context);
             return uow;
         }
         /// <summary>

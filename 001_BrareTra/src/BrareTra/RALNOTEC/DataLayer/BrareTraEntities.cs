@@ -66,6 +66,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             SetProviderServices("System.Data.SQLite", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
             SetProviderServices("System.Data.SQLite.EF6", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
             SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+            // The schema comes from BrareTra.sql; EF never creates or checks it.
+            SetDatabaseInitializer<BrareTraEntities>(null);
         }
 
         private class SQLiteProviderFactoryResolver : IDbProviderFactoryResolver
