@@ -1,20 +1,62 @@
 using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
-using License = BrareTra.RALNOTEC.Licensing.License;
 using Xunit;
+using License = BrareTra.RALNOTEC.Licensing.License;
 
 namespace BrareTra.Tests
 {
-    public class LicensingTests
+    /// <summary>
+    /// The licence decision as the admin site asks for it: LicensingService over the licence
+    /// record in a database made from the shipped schema.
+    /// </summary>
+    [Collection("Database")]
+    public class LicensingTests : IDisposable
     {
-        [Fact]
-        public void FreshInstallRunsAsTrialWithItsLimits()
-        {
-            var record = new License { DateCreated = DateTime.UtcNow.Date };
+        private readonly string _folder;
 
-            var license = new LicenseManager().DbToProductLicense(record);
-            var result = license.Validate();
+        public LicensingTests()
+        {
+            _folder = Path.Combine(Path.GetTempPath(), "braretra-lic-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
+            Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
+        }
+
+        private void Execute(string sql, params SQLiteParameter[] parameters)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    command.Parameters.AddRange(parameters);
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        private static LicensingService Service()
+        {
+            return new LicensingService(new UnitOfWorkFactory(), new RepositoryFactory(), null, null, null, null);
+        }
+
+        [Fact]
+        public async Task FreshInstallRunsAsTrialWithItsLimits()
+        {
+            var result = await Service().GetAndValidateLicenseAsync();
+            var license = Service().GetLicense();
 
             Assert.True(result.Success);
             Assert.Equal(PALicenseState.Trial, result.ValidState);
@@ -22,18 +64,32 @@ namespace BrareTra.Tests
             Assert.Equal(License.TrialDocumentCount, license.DocumentsMonthly);
             Assert.Equal(License.TrialPrinterCount, license.PrinterLimit);
             Assert.Equal(License.TrialUserCount, license.UserCount);
-            Assert.Equal(record.DateCreated.AddDays(License.TrialDays), license.ValidTo);
+            Assert.Equal(DateTime.UtcNow.Date.AddDays(License.TrialDays), license.ValidTo);
         }
 
         [Fact]
-        public void TrialPastItsDaysIsRefusedAsExpired()
+        public async Task TrialPastItsDaysIsRefusedAsExpired()
         {
-            var record = new License { DateCreated = DateTime.UtcNow.Date.AddDays(-License.TrialDays - 1) };
+            Execute("INSERT INTO License (DateCreated) VALUES (@created)",
+                new SQLiteParameter("@created", DateTime.UtcNow.Date.AddDays(-License.TrialDays - 1)));
 
-            var result = new LicenseManager().DbToProductLicense(record).Validate();
+            var result = await Service().GetAndValidateLicenseAsync();
 
             Assert.False(result.Success);
             Assert.Equal(PALicenseState.Expired, result.ValidState);
+        }
+
+        [Fact]
+        public async Task StoredLicenceThatCannotBeReadIsRefused()
+        {
+            Execute("INSERT INTO License (DateCreated, LicenseFile) VALUES (@created, @file)",
+                new SQLiteParameter("@created", DateTime.UtcNow.Date),
+                new SQLiteParameter("@file", new byte[] { 0x4c, 0x49, 0x43 }));
+
+            var result = await Service().GetAndValidateLicenseAsync();
+
+            Assert.False(result.Success);
+            Assert.Equal(PALicenseState.BadLicense, result.ValidState);
         }
     }
 }

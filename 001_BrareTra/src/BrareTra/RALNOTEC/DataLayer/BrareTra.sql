@@ -103,3 +103,11 @@ CREATE TABLE TransactionCode (
     AccountingCode  NVARCHAR(50)
 );
 INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
+
+CREATE TABLE License (
+    LicenseId       INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseData     BLOB,
+    LicenseFile     BLOB,
+    LastNotified    DATETIME,
+    DateCreated     DATETIME
+);
