@@ -21,7 +21,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpPost]
         public IHttpActionResult SavePendingJob(JobSubmission toSave)
         {
-            return null;
+            if (toSave == null)
+                return BadRequest("JobSubmission:Can not be null");
+            toSave.UserId = CurrentUser.UserId;
+            return ValidateActionResult(_jobService.CreatePendingJob(new PendingJob(toSave)));
         }
 
 
@@ -29,7 +32,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Authorize]
         public IHttpActionResult GetPendingJobs()
         {
-            return null;
+            return Ok(_jobService.GetPendingJobsForUser(CurrentUser.UserId));
         }
     }
 }

@@ -17,7 +17,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpPost]
         public IHttpActionResult ProcessPrinter(Printer printer)
         {
-            return null;
+            if (printer == null)
+                return BadRequest("Printer:Can not be null");
+            // The printer a client reports is matched to a known one, or created.
+            var result = _printerService.MatchCreatePrinter(ref printer);
+            if (!result.Success)
+                return ValidateActionResult(result);
+            return Ok(printer);
         }
     }
 }

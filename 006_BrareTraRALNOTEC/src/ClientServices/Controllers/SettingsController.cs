@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         [HttpGet]
         [Authorize]
-        [Route("client/{computerName}")]
+        [Route("{computerName}")]
         public IHttpActionResult GetClientSettings(string computerName)
         {
             return Ok(AutoMapper.Mapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings()));

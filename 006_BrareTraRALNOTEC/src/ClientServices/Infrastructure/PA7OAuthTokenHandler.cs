@@ -18,7 +18,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
     /// <summary>
     /// The token endpoint and bearer check of the client web API, in place of the Katana OAuth
     /// server that PA7OAuthProvider was written for (Owin is not available here). POST {root}/token
-    /// with grant_type=password, username (PIN or card) and password answers
+    /// with grant_type=password, username (PIN or card) and password, or, for another server,
+    /// grant_type=client_credentials, client_id (the server's id) and impersonate_user_id, answers
     /// { access_token, token_type, expires_in } or { error, error_description }, as the web API
     /// clients read it. A request carrying "Authorization: Bearer {token}" gets the token's user as
     /// its principal.
@@ -56,14 +57,31 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
         private async Task<HttpResponseMessage> GrantTokenAsync(HttpRequestMessage request)
         {
             var form = request.Content == null ? null : await request.Content.ReadAsFormDataAsync().ConfigureAwait(false);
-            if (form == null || form["grant_type"] != "password")
-                return Error(request, "unsupported_grant_type", "Only the password grant is supported.");
-
+            var grantType = form == null ? null : form["grant_type"];
             var userService = (IUserService)request.GetDependencyScope().GetService(typeof(IUserService));
-            var user = string.IsNullOrEmpty(form["username"]) ? null
-                : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
-            if (user == null || !user.IsActive)
-                return Error(request, "invalid_grant", "The user name or password is incorrect.");
+            User user;
+            if (grantType == "password")
+            {
+                user = string.IsNullOrEmpty(form["username"]) ? null
+                    : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
+                if (user == null || !user.IsActive)
+                    return Error(request, "invalid_grant", "The user name or password is incorrect.");
+            }
+            else if (grantType == "client_credentials")
+            {
+                // Another API server or the release service, known by its server id, acting for a user.
+                var serverService = (IApiServerService)request.GetDependencyScope().GetService(typeof(IApiServerService));
+                Guid serverId;
+                if (!Guid.TryParse(form["client_id"], out serverId) || serverService.GetServer(serverId) == null)
+                    return Error(request, "invalid_client", string.Format("Client '{0}' is not registered in the system.", form["client_id"]));
+                int userId;
+                int.TryParse(form["impersonate_user_id"], out userId);
+                user = userId == 0 ? new User { NetworkName = serverId.ToString() } : userService.GetById(userId, false);
+                if (user == null)
+                    return Error(request, "invalid_grant", "The user to act for is not known.");
+            }
+            else
+                return Error(request, "unsupported_grant_type", "The grant type must be password or client_credentials.");
 
             var expires = DateTime.UtcNow.Add(TokenLifetime);
             return request.CreateResponse(HttpStatusCode.OK, new Dictionary<string, object>
