@@ -21,6 +21,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
         public BaseReleaseController(ISecureService secureService, IReleaseService releaseService, IWebApiServiceFactory webApiFactory)
         {
+            _logger = LogManager.GetCurrentClassLogger();
+            _secureService = secureService;
+            _releaseService = releaseService;
+            _webApiFactory = webApiFactory;
         }
 
         /// <summary>

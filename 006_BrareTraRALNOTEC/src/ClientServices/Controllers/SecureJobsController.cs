@@ -18,8 +18,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         private IUserService _userService;
 
         public SecureJobsController(IQueueService queueService, ISettingsRetrieveService settingsService, ISecureService secureService, IUserService userService, IReleaseService releaseService, IWebApiServiceFactory webApiFactory)
+            : base(secureService, releaseService, webApiFactory)
         {
-        
+            _queueService = queueService;
+            _settingsService = settingsService;
+            _userService = userService;
         }
 
         [Authorize]
@@ -27,7 +30,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/list/queue/{queueId}/{pageSize:int?}/{pageIndex:int?}/{sortAsc:bool?}")]
         public IHttpActionResult GetForUserAndQueue(int queueId, int pageSize = 0, int pageIndex = 0, bool sortAsc = false)
         {
-            return null;
+            var pageInfo = new PagingInfo { PageIndex = pageIndex, PageSize = pageSize, SortDirection = sortAsc ? "ASC" : "DESC" };
+            int totalCount;
+            var jobs = _secureService.GetReleasableJobsForUserAndQueue(CurrentUser.UserId, queueId, pageInfo, out totalCount);
+            return Ok(new { jobs, totalCount });
         }
 
         /// <summary>
@@ -39,7 +45,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/queue/{queueId}/{secureJobId}")]
         public IHttpActionResult GetForUserAndQueue(int queueId, int secureJobId)
         {
-            return null;
+            var job = _secureService.GetReleasableJobForUserAndQueue(CurrentUser.UserId, queueId, secureJobId);
+            if (job == null)
+                return NotFound();
+            return Ok(job);
         }
 
         [Authorize]
@@ -47,7 +56,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/count")]
         public IHttpActionResult GetCountForUser()
         {
-            return null;
+            return Ok(_secureService.GetReleasableJobsForUser(CurrentUser.UserId).Count);
         }
 
         [Authorize]
@@ -79,7 +88,15 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/release/{secureJobId}/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseJob(int secureJobId, int releaseToQueueId, bool ignoreCompatibility = false, bool sendNotification = false)
         {
-            return null;
+            // Only a job the signed-in user submitted is released.
+            var toRelease = _secureService.GetSecureJobById(secureJobId);
+            if (toRelease == null || toRelease.SubmittedByUserId != CurrentUser.UserId)
+                return NotFound();
+            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            if (releaseTo == null)
+                return NotFound();
+            QueueGroup compatibilityGroup = null;
+            return Ok(_releaseService.ReleaseJob(toRelease, releaseTo, CurrentUser, ref compatibilityGroup, ignoreCompatibility, sendNotification));
         }
 
         [Authorize]
