@@ -20,6 +20,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
     using BrareTra.RALNOTEC.Common;
     using NLog;
     using BrareTra.RALNOTEC;
+    using BrareTra.RALNOTEC.PerformanceMetrics;
 
     /// <summary>
     /// Started by WebActivatorEx before the application starts and stopped at shutdown; it builds
@@ -62,6 +63,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<Func<IKernel>>().ToMethod(ctx => () => new Bootstrapper().Kernel);
 
                 // The services the controllers' constructors take, one per request.
+                kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
+                kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();
             }
             catch 
             {
