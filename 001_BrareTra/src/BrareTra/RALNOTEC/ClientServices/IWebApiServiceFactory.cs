@@ -27,12 +27,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <returns>IServerWebApiService implementation</returns>
         IServerWebApiService CreateServerService(string uri);
 
-        /// <summary>
-        /// creates a SpoolPrinterWebApiService
-        /// </summary>
-        /// <param name="uri">URI to the API service</param>
-        /// <returns>ISpoolPrinterWebApiService implementation</returns>
-        ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri);
+
 
         /// <summary>
         /// creates a RulesWebApiService
@@ -40,5 +35,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <param name="uri">URI to the API service</param>
         /// <returns>IRulesWebApiService implementation</returns>
         IRulesWebApiService CreateRulesService(string uri);
+
+        /// <summary>
+        /// creates a RulesWebApiService for the API server named by the application setting "ApiUrl"
+        /// </summary>
+        /// <returns>IRulesWebApiService implementation</returns>
+        IRulesWebApiService RuleClient();
     }
 }

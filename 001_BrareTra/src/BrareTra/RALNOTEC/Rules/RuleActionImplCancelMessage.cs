@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Queuing;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace BrareTra.RALNOTEC.Rules
@@ -9,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public abstract class RuleActionImplCancelMessage : RuleActionImplMessage
     {
-        public string EventMessage { get; set; }
+        public string EventMessage { get { return Parameter4; } set { Parameter4 = value; } }
 
         protected RuleActionImplCancelMessage()
             : base()

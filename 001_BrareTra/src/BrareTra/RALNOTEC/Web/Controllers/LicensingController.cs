@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities;
 using BrareTra.RALNOTEC.Web.ViewModels.Licensing;
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.DataLayer;
@@ -23,6 +22,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// call.
         /// </summary>
         public LicensingController()
+            : this(DependencyResolver.Current.GetService<ILicenseService>(), DependencyResolver.Current.GetService<ISettingsService>())
         {}
 
         /// <summary>
@@ -30,6 +30,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         internal LicensingController(ILicenseService licenseService, ISettingsService settingsService)
         {
+            _licenseService = licenseService;
+            _settingsService = settingsService;
         }
 
         [HttpGet]
@@ -71,7 +73,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> EditAsync()
         {
-            return default(ActionResult);
+            var result = await _licenseService.GetAndValidateLicenseAsync();
+            return View("Edit", LicenseMapper.ToViewModel(_licenseService.GetLicense(), result));
         }
 
         /// <summary>
