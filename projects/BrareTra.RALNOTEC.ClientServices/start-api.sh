@@ -6,12 +6,6 @@ set -euo pipefail
 site="$(cd "$(dirname "$0")" && pwd)"
 port="${API_PORT:-8000}"; fcgi="${FASTCGI_PORT:-9000}"; run="${RUN_DIR:-/tmp/braretra-api}"
 mkdir -p "$run"
-# the database (Web.config: |DataDirectory| is App_Data) is the admin site's, made from the shipped
-# schema when absent; BRARETRA_DB points elsewhere
-db="${BRARETRA_DB:-$site/../BrareTra.RALNOTEC.Web/App_Data/BrareTra.db}"
-mkdir -p "$site/App_Data" "$(dirname "$db")"
-[ -f "$db" ] || sqlite3 "$db" < "$site/bin/BrareTra.sql"
-ln -sfn "$(cd "$(dirname "$db")" && pwd)/$(basename "$db")" "$site/App_Data/BrareTra.db"
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/nginx-error.log;

@@ -28,6 +28,9 @@ namespace BrareTra.RALNOTEC.ClientServices
                 constraints: null,
                 handler: HttpClientFactory.CreatePipeline(new HttpControllerDispatcher(config), new DelegatingHandler[] { new PA7AuthRequireTokenMessageHandler() }));
 
+            // POST token answers with a bearer token; the token's user signs each request in.
+            config.MessageHandlers.Add(new PA7OAuthTokenHandler());
+
             config.Services.Replace(typeof(IContentNegotiator), new JsonOnlyNegotiator());
             config.Services.Add(typeof(IExceptionLogger), new PAExceptionLogger());
             config.Filters.Add(new PerformanceActionFilter());
