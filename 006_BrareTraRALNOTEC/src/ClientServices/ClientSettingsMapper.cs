@@ -1,5 +1,4 @@
 using AutoMapper;
-using BrareTra.RALNOTEC.Cache;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 using System.Linq;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
-using BrareTra.RALNOTEC.Machines;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 

@@ -1,6 +1,5 @@
 using AutoMapper;
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.ClientServices.HelperClasses;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
@@ -110,7 +109,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             if (toProcess == null)
                 return BadRequest("JobSubmission:Can not be null");
             RuleResults results = _ruleService.ProcessRulesForJob(toProcess, startStage, stopAfterStage);
-            return Ok(Mapper.Map<RuleResults, ProcessJobResult>(results));
+            return Ok(Common.SafeMapper.Map<RuleResults, ProcessJobResult>(results));
         }
     }
 }

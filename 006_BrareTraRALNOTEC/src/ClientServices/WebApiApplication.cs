@@ -23,7 +23,14 @@ namespace BrareTra.RALNOTEC.ClientServices
         protected void Application_Start()
         {
             GlobalConfiguration.Configure(WebApiConfig.Register);
-            SafeMapper.Initialize();
+
+            // The *Mapper classes declare their maps (SafeMapper.CreateMap) in static constructors;
+            // they run here, before the first request maps.
+            foreach (var mapper in typeof(WebApiApplication).Assembly.GetTypes())
+            {
+                if (mapper.Name.EndsWith("Mapper") && mapper.TypeInitializer != null)
+                    RuntimeHelpers.RunClassConstructor(mapper.TypeHandle);
+            }
         }
 
         /// <summary>

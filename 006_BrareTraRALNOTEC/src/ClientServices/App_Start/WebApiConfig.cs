@@ -29,7 +29,9 @@ namespace BrareTra.RALNOTEC.ClientServices
                 handler: HttpClientFactory.CreatePipeline(new HttpControllerDispatcher(config), new DelegatingHandler[] { new PA7AuthRequireTokenMessageHandler() }));
 
             // POST token answers with a bearer token; the token's user signs each request in.
+            // The route only brings "token" to Web API; the handler answers it.
             config.MessageHandlers.Add(new PA7OAuthTokenHandler());
+            config.Routes.MapHttpRoute("Token", PA7OAuthTokenHandler.TokenPath);
 
             config.Services.Replace(typeof(IContentNegotiator), new JsonOnlyNegotiator());
             config.Services.Add(typeof(IExceptionLogger), new PAExceptionLogger());

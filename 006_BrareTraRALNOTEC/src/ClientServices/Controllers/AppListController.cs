@@ -1,6 +1,4 @@
 using System.Web.Http;
-using BrareTra.RALNOTEC.ApplicationConfigFile;
-using BrareTra.RALNOTEC.ClientServices.Client;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;

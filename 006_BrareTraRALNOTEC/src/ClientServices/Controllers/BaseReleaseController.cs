@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http;
 using NLog;
-using BrareTra.RALNOTEC.ApplicationConfigFile;
 using BrareTra.RALNOTEC.ClientServices.Infrastructure;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Web.Http;
-using BrareTra.RALNOTEC.ClientServices.Client;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;

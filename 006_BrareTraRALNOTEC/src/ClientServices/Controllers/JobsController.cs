@@ -5,14 +5,9 @@ using System.Security;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
-using BrareTra.RALNOTEC.ClientServices.JobCostingService;
-using BrareTra.RALNOTEC.ClientServices.Utility;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Models.Legacy;
 using BrareTra.RALNOTEC.Rules;
-using BrareTra.RALNOTEC.Serialization;
-using BrareTra.RALNOTEC.Utility;
 using Newtonsoft.Json;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.Http;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Helpers;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Http;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Helpers;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers

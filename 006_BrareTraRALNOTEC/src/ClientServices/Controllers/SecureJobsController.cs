@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Models.JobSubmissionParts;
 using BrareTra.RALNOTEC.Secure;
 using System.Net.Http;
 using System.Threading.Tasks;
