@@ -103,3 +103,36 @@ CREATE TABLE TransactionCode (
     AccountingCode  NVARCHAR(50)
 );
 INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
+
+-- Job rules (RuleRepository): a rule, its conditions and its actions; the parameter columns
+-- hold what each condition or action type stores in them.
+CREATE TABLE CustomRule (
+    CustomRuleId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name            NVARCHAR(100),
+    RuleType        INTEGER NOT NULL DEFAULT 0,
+    RuleOrder       INTEGER NOT NULL DEFAULT 0,
+    Enabled         BIT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE CustomRuleCondition (
+    CustomRuleConditionId INTEGER PRIMARY KEY AUTOINCREMENT,
+    CustomRuleId    INTEGER NOT NULL REFERENCES CustomRule (CustomRuleId) ON DELETE CASCADE,
+    ConditionType   INTEGER NOT NULL,
+    Operator        INTEGER NOT NULL DEFAULT 0,
+    ForeignId       INTEGER,
+    Parameter1      NVARCHAR(500),
+    Parameter2      NVARCHAR(500),
+    Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter4      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter5      NVARCHAR(500)
+);
+
+CREATE TABLE CustomRuleAction (
+    CustomRuleActionId INTEGER PRIMARY KEY AUTOINCREMENT,
+    CustomRuleId    INTEGER NOT NULL REFERENCES CustomRule (CustomRuleId) ON DELETE CASCADE,
+    ActionType      INTEGER NOT NULL,
+    Parameter1      NVARCHAR(500),
+    Parameter2      NVARCHAR(500),
+    Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter4      NVARCHAR(500)
+);

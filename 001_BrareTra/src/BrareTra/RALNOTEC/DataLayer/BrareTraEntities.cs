@@ -50,7 +50,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueOwner).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.Logical2Physical).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
+
+            OnRulesModelCreating(modelBuilder);
         }
+
+        partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

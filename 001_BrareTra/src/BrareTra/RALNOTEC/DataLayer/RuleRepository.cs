@@ -8,14 +8,42 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     internal class RuleRepository : BaseRepository<Rule>, IRuleRepository
     {
+        public RuleRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
+        /// <summary>
+        /// The rules with their conditions and actions.
+        /// </summary>
+        private IQueryable<Rule> Items()
+        {
+            return DbContext.Rules.Include(r => r.Conditions).Include(r => r.Actions);
+        }
+
+        /// <summary>
+        /// The stored form of a rule: base Rule, RuleCondition and RuleAction rows; RulesFactory
+        /// turns them back into the derived classes.
+        /// </summary>
+        private static Rule ToStored(Rule rule)
+        {
+            var stored = rule.Clone<Rule>();
+            stored.Conditions = rule.Conditions.Select(c => c.Clone<RuleCondition>()).ToList();
+            stored.Actions = rule.Actions.Select(a => a.Clone<RuleAction>()).ToList();
+            return stored;
+        }
+
         public void Create(Rule toCreate)
         {
-            CreateNew(toCreate);
+            var stored = ToStored(toCreate);
+            DbContext.Rules.Add(stored);
+            DbContext.SaveChanges();
+            toCreate.CustomRuleId = stored.CustomRuleId;
         }
 
         public Rule Get(int ruleId)
         {
-            return FindById(ruleId);
+            return Items().FirstOrDefault(r => r.CustomRuleId == ruleId);
         }
 
         public List<Rule> GetAll()
@@ -30,21 +58,39 @@ namespace BrareTra.RALNOTEC.DataLayer
                 : Items().AsNoTracking().ToList();
         }
 
+        /// <summary>
+        /// Saves the rule's values and replaces its conditions and actions with the given ones.
+        /// </summary>
         public void Update(Rule toUpdate)
         {
-            UpdateItem(toUpdate);
+            var existing = Items().First(r => r.CustomRuleId == toUpdate.CustomRuleId);
+            var stored = ToStored(toUpdate);
+            DbContext.Entry(existing).CurrentValues.SetValues(stored);
+            DbContext.RuleConditions.RemoveRange(existing.Conditions.ToList());
+            DbContext.RuleActions.RemoveRange(existing.Actions.ToList());
+            stored.Conditions.ForEach(c => { c.CustomRuleConditionId = 0; c.CustomRuleId = existing.CustomRuleId; });
+            stored.Actions.ForEach(a => { a.CustomRuleActionId = 0; a.CustomRuleId = existing.CustomRuleId; });
+            DbContext.RuleConditions.AddRange(stored.Conditions);
+            DbContext.RuleActions.AddRange(stored.Actions);
+            DbContext.SaveChanges();
         }
 
         public void Delete(int ruleId)
         {
-            DeleteById(ruleId);
+            var toRemove = Items().FirstOrDefault(r => r.CustomRuleId == ruleId);
+            if (toRemove == null)
+                return;
+            DbContext.RuleConditions.RemoveRange(toRemove.Conditions);
+            DbContext.RuleActions.RemoveRange(toRemove.Actions);
+            DbContext.Rules.Remove(toRemove);
+            DbContext.SaveChanges();
         }
 
         public int CountRules(bool enabledOnly = false)
         {
             return enabledOnly
-                ? Items().Where(r => r.Enabled).AsNoTracking().Select(r => r.RuleID).Count()
-                : Items().AsNoTracking().Select(r => r.RuleID).Count();
+                ? DbContext.Rules.Where(r => r.Enabled).AsNoTracking().Select(r => r.CustomRuleId).Count()
+                : DbContext.Rules.AsNoTracking().Select(r => r.CustomRuleId).Count();
         }
 
         /// <remarks>This method is meant to be called from RuleController.CheckConditionReferences   
@@ -53,22 +99,22 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // Only conditions of the requested type are loaded, untracked, so the checks below run
             // in memory.
-            var conditions = Context.RuleConditions.Where(c => c.ConditionTypeID == conditionType).AsNoTracking().ToList();
+            var conditions = DbContext.RuleConditions.Where(c => c.ConditionType == conditionType).AsNoTracking().ToList();
 
             // makes sure we're dealing with the same record as in the condition
             // since there could be other id fields that match the given value
-            switch ((ConditionType)conditionType)
+            switch ((Rules.NorlaRiaConditionType)conditionType)
             {
-                case ConditionType.Computer:
-                    return conditions.Any(c => c.ForeignID == foreignId && c.ConditionTypeID == (int)ConditionType.Computer);
-                case ConditionType.Group:
-                    return conditions.Any(c => c.ForeignID == foreignId && c.ConditionTypeID == (int)ConditionType.Group);
-                case ConditionType.Username:
-                    return conditions.Any(c => c.ForeignID == foreignId && c.ConditionTypeID == (int)ConditionType.Username);
-                case ConditionType.RuleType:
-                    // RuleType matches on ForeignID alone, because the list above is already
+                case Rules.NorlaRiaConditionType.ComputerName:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.ComputerName);
+                case Rules.NorlaRiaConditionType.UserGroup:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.UserGroup);
+                case Rules.NorlaRiaConditionType.User:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.User);
+                case Rules.NorlaRiaConditionType.OtherRule:
+                    // OtherRule matches on ForeignId alone, because the list above is already
                     // limited to the requested type.
-                    return conditions.Any(c => c.ForeignID == foreignId);
+                    return conditions.Any(c => c.ForeignId == foreignId);
                 default:
                     // An unknown type reports no references, so the record is treated as free to
                     // delete.
@@ -80,8 +126,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // Without a filter, every rule action is returned.
             return filterByType != null
-                ? Context.RuleActions.Where(a => a.ActionTypeID == filterByType)
-                : Context.RuleActions.AsEnumerable();
+                ? DbContext.RuleActions.Where(a => a.ActionType == filterByType)
+                : DbContext.RuleActions.AsEnumerable();
         }
 
         private void SaveConditions(List<RuleCondition> toCreate, List<RuleCondition> toUpdate)
@@ -89,22 +135,22 @@ namespace BrareTra.RALNOTEC.DataLayer
             // When toUpdate is non-empty, index is the position of its first condition within the
             // owning rule's condition list, taken before that list is changed below. It is -1 when
             // toUpdate is empty and is then never used.
-            var index = toUpdate.Any() ? Context.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.RuleConditionID == toUpdate[0].RuleConditionID)).Conditions.ToList().FindIndex(0, i => i.RuleConditionID == toUpdate[0].RuleConditionID) : -1;
+            var index = toUpdate.Any() ? DbContext.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId)).Conditions.ToList().FindIndex(0, i => i.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId) : -1;
             // Every rule that already has conditions is marked Modified, not only the rule being
             // edited.
-            Context.Rules.ToList().FindAll(r => r.Conditions.Count > 0).ForEach((r) => Context.Entry(r).State = EntityState.Modified);
+            DbContext.Rules.ToList().FindAll(r => r.Conditions.Count > 0).ForEach((r) => DbContext.Entry(r).State = EntityState.Modified);
 
             if (toCreate.Any())
             {
                 // The new conditions are added to the rule that already holds a condition whose ID
                 // matches the first new one. If no rule matches, FirstOrDefault returns null and
                 // this line throws.
-                Context.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.RuleConditionID == toCreate[0].RuleConditionID)).Conditions.AddRange(toCreate);
+                DbContext.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.CustomRuleConditionId == toCreate[0].CustomRuleConditionId)).Conditions.AddRange(toCreate);
             }
 
             if (toUpdate.Any())
             {
-                var rule = Context.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.RuleConditionID == toUpdate[0].RuleConditionID));
+                var rule = DbContext.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId));
 
                 // Only the condition at index is replaced, by all of toUpdate in order. With
                 // conditions [A,B,C], index 1 and toUpdate [B'], the result is [A,B',C].
@@ -114,7 +160,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // Each condition in the rebuilt list is marked Modified, so conditions that did
                 // not change are written back as well.
-                rule.Conditions.Select(c => c).ToList().ForEach(c => Context.Entry(c).State = EntityState.Modified);
+                rule.Conditions.Select(c => c).ToList().ForEach(c => DbContext.Entry(c).State = EntityState.Modified);
             }
         }
 
@@ -123,17 +169,17 @@ namespace BrareTra.RALNOTEC.DataLayer
             // When toUpdate is non-empty, index is the position of its first action within the
             // owning rule's action list, taken before that list is changed below. It is -1 when
             // toUpdate is empty.
-            var index = toUpdate.Any() ? Context.Rules.FirstOrDefault(r => r.Actions.Any(a => a.RuleActionID == toUpdate[0].RuleActionID)).Actions.ToList().FindIndex(0, i => i.RuleActionID == toUpdate[0].RuleActionID) : -1;
-            Context.Rules.ToList().FindAll(r => r.Actions.Count > 0).ForEach((r) => Context.Entry(r).State = EntityState.Modified);
+            var index = toUpdate.Any() ? DbContext.Rules.FirstOrDefault(r => r.Actions.Any(a => a.CustomRuleActionId == toUpdate[0].CustomRuleActionId)).Actions.ToList().FindIndex(0, i => i.CustomRuleActionId == toUpdate[0].CustomRuleActionId) : -1;
+            DbContext.Rules.ToList().FindAll(r => r.Actions.Count > 0).ForEach((r) => DbContext.Entry(r).State = EntityState.Modified);
 
             if (toCreate.Any())
             {
-                Context.Rules.FirstOrDefault(r => r.Actions.Any(c => c.RuleActionID == toCreate[0].RuleActionID)).Actions.AddRange(toCreate);
+                DbContext.Rules.FirstOrDefault(r => r.Actions.Any(c => c.CustomRuleActionId == toCreate[0].CustomRuleActionId)).Actions.AddRange(toCreate);
             }
 
             if (toUpdate.Any())
             {
-                var rule = Context.Rules.FirstOrDefault(r => r.Actions.Any(c => c.RuleActionID == toUpdate[0].RuleActionID));
+                var rule = DbContext.Rules.FirstOrDefault(r => r.Actions.Any(c => c.CustomRuleActionId == toUpdate[0].CustomRuleActionId));
 
                 // The action at index is swapped for the whole toUpdate list. With [A,B,C], index
                 // 0 and toUpdate [A'], the result is [A',B,C].
@@ -141,7 +187,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 rule.Actions = actions.ToList();
 
-                rule.Actions.Select(c => c).ToList().ForEach(c => Context.Entry(c).State = EntityState.Modified);
+                rule.Actions.Select(c => c).ToList().ForEach(c => DbContext.Entry(c).State = EntityState.Modified);
             }
         }
 

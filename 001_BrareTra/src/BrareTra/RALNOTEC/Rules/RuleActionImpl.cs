@@ -9,9 +9,13 @@ namespace BrareTra.RALNOTEC.Rules
     [NotMapped]
     public abstract class RuleActionImpl : RuleAction
     {
+        /// <summary>
+        /// Each action class is named after its type: RuleAction + the NorlaRiaActionType name.
+        /// </summary>
         protected RuleActionImpl()
             : base()
         {
+            ActionType = (NorlaRiaActionType)System.Enum.Parse(typeof(NorlaRiaActionType), GetType().Name.Substring("RuleAction".Length));
         }
 
         /// <summary>

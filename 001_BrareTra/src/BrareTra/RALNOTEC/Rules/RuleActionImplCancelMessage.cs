@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Rules
             ValidateResult vr = base.Validate();
             if (EventMessage == null || EventMessage.Trim().Length == 0)
             {
-                vr.AddError(this, "EventMessage", string.Format("{0} event message is invalid (empty).", ActionName), ValidationErrorType.Error);
+                vr.AddError(string.Format("{0} event message is invalid (empty).", ActionName), "EventMessage");
             }
             return vr;
         }

@@ -35,11 +35,11 @@ namespace BrareTra.RALNOTEC.Rules
             // Whitespace-only text counts as empty, yet the stored value is not trimmed.
             if (Title == null || Title.Trim().Length == 0)
             {
-                vr.AddError(this, "Title", string.Format("{0} title is invalid (empty).", ActionName), ValidationErrorType.Error);
+                vr.AddError(string.Format("{0} title is invalid (empty).", ActionName), "Title");
             }
             if (Message == null || Message.Trim().Length == 0)
             {
-                vr.AddError(this, "Message", string.Format("{0} message is invalid (empty).", ActionName), ValidationErrorType.Error);
+                vr.AddError(string.Format("{0} message is invalid (empty).", ActionName), "Message");
             }
             // Both errors can be reported together; an empty result means the action is valid.
             return vr;

@@ -24,6 +24,12 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
+        public string From { get; set; }
+        public string To { get; set; }
+        public string CC { get; set; }
+        public string Subject { get; set; }
+        public string Message { get; set; }
+
 
         public override PAJobProcessingStage EarliestRuleStage
         {
@@ -177,7 +183,7 @@ namespace BrareTra.RALNOTEC.Rules
             ValidateResult vr = new ValidateResult();
             if (!Models.EmailInfo.IsEmailValid(EmailInfo.From))
             {
-                vr.AddError(this, "EmailInfo.From", string.Format("{0} source is invalid (\"{1}\").", ActionName, EmailInfo.From), ValidationErrorType.Error);
+                vr.AddError(string.Format("{0} source is invalid (\"{1}\").", ActionName, EmailInfo.From), "EmailInfo.From");
             }
             if (EmailInfo.To != null)
             {
@@ -185,7 +191,7 @@ namespace BrareTra.RALNOTEC.Rules
                 {
                     if (!Models.EmailInfo.IsEmailValid(EmailInfo.To[i]))
                     {
-                        vr.AddError(this, "EmailInfo.To", string.Format("{0} destination is invalid (\"{1}\").", ActionName, EmailInfo.To[i]), ValidationErrorType.Error);
+                        vr.AddError(string.Format("{0} destination is invalid (\"{1}\").", ActionName, EmailInfo.To[i]), "EmailInfo.To");
                     }
                 }
             }
@@ -195,7 +201,7 @@ namespace BrareTra.RALNOTEC.Rules
                 {
                     if (!Models.EmailInfo.IsEmailValid(EmailInfo.CC[i]))
                     {
-                        vr.AddError(this, "EmailInfo.CC", string.Format("{0} destination is invalid (\"{1}\").", ActionName, EmailInfo.CC[i]), ValidationErrorType.Error);
+                        vr.AddError(string.Format("{0} destination is invalid (\"{1}\").", ActionName, EmailInfo.CC[i]), "EmailInfo.CC");
                     }
                 }
             }

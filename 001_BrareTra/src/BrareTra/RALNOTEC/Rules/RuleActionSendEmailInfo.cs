@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.Rules
             // From is always checked, so a null or blank sender gives an error.
             if (!EmailInfo.IsEmailValid(From))
             {
-                sr.AddError(this, "From", string.Format("\"{0}\"  is not a valid email address.", From), ValidationErrorType.Error);
+                sr.AddError(string.Format("\"{0}\"  is not a valid email address.", From), "From");
             }
             // CC addresses are not checked here.
             if (To != null)
@@ -152,7 +152,7 @@ namespace BrareTra.RALNOTEC.Rules
                 {
                     if (!EmailInfo.IsEmailValid(To[i]))
                     {
-                        sr.AddError(this, "To", string.Format("\"{0}\"  is not a valid email address.", To[i]), ValidationErrorType.Error);
+                        sr.AddError(string.Format("\"{0}\"  is not a valid email address.", To[i]), "To");
                     }
                 }
             }

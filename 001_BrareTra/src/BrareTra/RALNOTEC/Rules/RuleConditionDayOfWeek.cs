@@ -52,9 +52,9 @@ var expDayTwo = System.Linq.Expressions.Expression.Constant(((int)DayTwo).ToStri
         /// </summary>
         public override ValidateResult Validate()
         {
-	        var day = GetLocalized(PAConverterHelpers.ChangeTypeTo<object, int>(DayOne)).ToEnumValueString();
-	        return !operators.Contains(Operator) ? ValidateResult.Fail(ValidationErrorType.InvalidOperator) :
-		        !Enum.IsDefined(typeof (DayOfWeek), day)? ValidateResult.Fail(ValidationErrorType.NotConvertible) : ValidateResult.Success();
+	        var day = DayOne;
+	        return !operators.Contains(Operator) ? new ValidateResult(ValidateResultType.badField, "Operator") :
+		        !Enum.IsDefined(typeof (DayOfWeek), day)? new ValidateResult(ValidateResultType.badData, "DayOne") : new ValidateResult();
         }
 
         /// <summary>

@@ -10,6 +10,15 @@ namespace BrareTra.RALNOTEC.Rules
     public abstract class RuleConditionImpl : RuleCondition
     {
         /// <summary>
+        /// Each condition class is named after its type: RuleCondition + the NorlaRiaConditionType
+        /// name.
+        /// </summary>
+        protected RuleConditionImpl()
+        {
+            ConditionType = (NorlaRiaConditionType)Enum.Parse(typeof(NorlaRiaConditionType), GetType().Name.Substring("RuleCondition".Length));
+        }
+
+        /// <summary>
         /// Returns whether the job described by the criteria satisfies this condition.
         /// </summary>
         internal abstract bool Evaluate(RuleCriteria criteria);

@@ -41,21 +41,21 @@ namespace BrareTra.RALNOTEC.Rules
             {
                 var evalParam = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueOne));
                 if (((decimal)evalParam.Value) < decimal.Zero)
-                    return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
+                    return new ValidateResult(ValidateResultType.badData, "ValueOne");
                 // ValueTwo is checked only for range operators, so a negative ValueTwo passes with
                 // Is or IsGreaterThan.
                 if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
                 {
                     evalParam = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueTwo));
                     if (((decimal)evalParam.Value) < decimal.Zero)
-                        return ValidateResult.Fail(ValidationErrorType.NegativeNumber);
+                        return new ValidateResult(ValidateResultType.badData, "ValueOne");
                 }
             }
             catch (Exception ex)
             {
-                return ValidateResult.Fail(ValidationErrorType.NotConvertible);
+                return new ValidateResult(ValidateResultType.badData, "ValueOne");
             }
-            return ValidateResult.Success();
+            return new ValidateResult();
         }
 
         /// <summary>

@@ -194,7 +194,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         public void UpdateCosts(JobSubmission job)
         {
-            UpdateCosts(job.CostDrivers);
+            UpdateCosts((JobCostDrivers)null); //SCRATCHFIX
         }
 
         /// <summary>

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Rules;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Rules stored in a database made from the shipped schema, evaluated for a job by RuleService.
+    /// </summary>
+    public class RulesTests : IDisposable
+    {
+        private readonly string _folder;
+        private readonly RuleService _service = new RuleService(new UnitOfWorkFactory(), new RepositoryFactory());
+
+        public RulesTests()
+        {
+            _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
+            var schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql"));
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = schema;
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
+        }
+
+        private static Rule NewRule(string name, int order, RuleCondition condition, RuleAction action)
+        {
+            return new Rule
+            {
+                Name = name,
+                RuleOrder = order,
+                Enabled = true,
+                Conditions = new List<RuleCondition> { condition },
+                Actions = new List<RuleAction> { action }
+            };
+        }
+
+        [Fact]
+        public void StoredRulesAreEvaluatedForAJob()
+        {
+            Assert.True(_service.Create(NewRule("Reports get the project field", 1,
+                new RuleConditionDocumentTitle { Operator = NorlaRiaOperatorType.Contains, MatchToValue = "report" },
+                new RuleActionSetCustomFields { IncludedCustomFields = new List<int> { 7 } })).Success);
+            Assert.True(_service.Create(NewRule("Lab computer prints at once", 2,
+                new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" },
+                new RuleActionDoNotHold())).Success);
+
+            var results = _service.ProcessRulesForJob(
+                new JobSubmission { DocumentName = "Quarterly Report.pdf", ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            // The title condition matches, so its action set the custom field.
+            Assert.True(results.CustomFieldsAreSet);
+            Assert.Equal(new[] { 7 }, results.CustomFieldList.Select(f => f.FieldId));
+            // The computer condition doesn't, so the job is still held.
+            Assert.False(results.IgnoreSecureHold);
+            Assert.Equal(PAJobProcessingStage.JobSave, results.ProcessedToStage);
+        }
+    }
+}
