@@ -74,5 +74,22 @@ namespace BrareTra.Tests
             Assert.False(results.IgnoreSecureHold);
             Assert.Equal(PAJobProcessingStage.JobSave, results.ProcessedToStage);
         }
+        [Fact]
+        public void StopRuleEndsProcessingAndDisabledRulesNeverRun()
+        {
+            var anyJob = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            _service.Create(NewRule("Stop", 1, anyJob, new RuleActionStopRuleProcessing()));
+            _service.Create(NewRule("After the stop", 2, anyJob.Clone<RuleConditionComputerName>(), new RuleActionIgnoreAllLimits()));
+            var disabled = NewRule("Disabled", 0, anyJob.Clone<RuleConditionComputerName>(), new RuleActionDoNotHold());
+            disabled.Enabled = false;
+            _service.Create(disabled);
+
+            var results = _service.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            Assert.True(results.StopProcessing);
+            Assert.False(results.IgnoreAllLimits);
+            Assert.False(results.IgnoreSecureHold);
+        }
     }
 }

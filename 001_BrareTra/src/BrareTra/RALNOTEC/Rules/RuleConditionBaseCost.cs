@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Rules
 
 	    internal override bool Evaluate(RuleCriteria criteria)
 	    {
-            return EvaluateNumber(criteria.Job.CalculatedValues.TotalBWUnits * criteria.Job.CalculatedValues.ActualBWUnitCost + criteria.Job.CalculatedValues.TotalColorUnits * criteria.Job.CalculatedValues.ActualColorUnitCost);
+            return EvaluateNumber(criteria.Calculations.TotalBWUnits * criteria.Calculations.ActualBWUnitCost + criteria.Calculations.TotalColorUnits * criteria.Calculations.ActualColorUnitCost);
 	    }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Rules
 	    internal override bool Evaluate(RuleCriteria criteria)
 	    {
 	        // Compares against the job's color page count, widened from int to decimal.
-	        return EvaluateNumber(criteria.Job.CalculatedValues.LogicalColorPages);
+	        return EvaluateNumber(criteria.Calculations.LogicalColorPages);
 	    }
 
 	    public override ValidateResult Validate()

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Decimal comparison, so fractional unit counts are compared exactly.
-            return EvaluateNumber(criteria.Job.CalculatedValues.TotalColorUnits);
+            return EvaluateNumber(criteria.Calculations.TotalColorUnits);
         }
 
         public override ValidateResult Validate()

@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return EvaluateNumber(criteria.Job.CalculatedValues.LogicalBWPages);
+            return EvaluateNumber(criteria.Calculations.LogicalBWPages);
         }
 
         public override ValidateResult Validate()

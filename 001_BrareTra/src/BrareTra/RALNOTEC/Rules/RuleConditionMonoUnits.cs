@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return EvaluateNumber(criteria.Job.CalculatedValues.TotalBWUnits);
+            return EvaluateNumber(criteria.Calculations.TotalBWUnits);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            bool matches = criteria.Job.Device != null && criteria.Job.Device.DeviceId == MatchToObjectId;
+bool matches = criteria.Job.DeviceId == MatchToObjectId;
             return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
 

@@ -13,21 +13,21 @@ namespace BrareTra.RALNOTEC.Rules
         {
             // Decimal equality is exact, so 10.00 equals 10 but 9.999 does not.
             if (Operator == NorlaRiaOperatorType.Is)
-                return criteria.Job.CalculatedValues.TotalCost == ValueOne;
+                return criteria.Calculations.TotalCost == ValueOne;
             if (Operator == NorlaRiaOperatorType.IsNot)
-                return criteria.Job.CalculatedValues.TotalCost != ValueOne;
+                return criteria.Calculations.TotalCost != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.Job.CalculatedValues.TotalCost <= ValueOne;
+                return criteria.Calculations.TotalCost <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.Job.CalculatedValues.TotalCost >= ValueOne;
+                return criteria.Calculations.TotalCost >= ValueOne;
 
             // Both range ends are inclusive. With ValueOne = 5 and ValueTwo = 10, costs 5 and 10 are
             // in range. Not In Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.Job.CalculatedValues.TotalCost >= ValueOne && criteria.Job.CalculatedValues.TotalCost <= ValueTwo;
+                return criteria.Calculations.TotalCost >= ValueOne && criteria.Calculations.TotalCost <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.Job.CalculatedValues.TotalCost < ValueOne || criteria.Job.CalculatedValues.TotalCost > ValueTwo;
+                return criteria.Calculations.TotalCost < ValueOne || criteria.Calculations.TotalCost > ValueTwo;
 
             return false;
         }

@@ -13,21 +13,21 @@ namespace BrareTra.RALNOTEC.Rules
         {
             // Only operators listed here can match. Any other operator returns false.
             if (Operator == NorlaRiaOperatorType.Is)
-                return criteria.Job.CalculatedValues.LogicalPages == ValueOne;
+                return criteria.Calculations.LogicalPages == ValueOne;
             if (Operator == NorlaRiaOperatorType.IsNot)
-                return criteria.Job.CalculatedValues.LogicalPages != ValueOne;
+                return criteria.Calculations.LogicalPages != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.Job.CalculatedValues.LogicalPages <= ValueOne;
+                return criteria.Calculations.LogicalPages <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.Job.CalculatedValues.LogicalPages >= ValueOne;
+                return criteria.Calculations.LogicalPages >= ValueOne;
 
             // Both ends are inclusive. With 1 and 20, jobs of 1 and 20 pages are in range. Not In
             // Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.Job.CalculatedValues.LogicalPages >= ValueOne && criteria.Job.CalculatedValues.LogicalPages <= ValueTwo;
+                return criteria.Calculations.LogicalPages >= ValueOne && criteria.Calculations.LogicalPages <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.Job.CalculatedValues.LogicalPages < ValueOne || criteria.Job.CalculatedValues.LogicalPages > ValueTwo;
+                return criteria.Calculations.LogicalPages < ValueOne || criteria.Calculations.LogicalPages > ValueTwo;
 
             return false;
         }

@@ -12,20 +12,20 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             if (Operator == NorlaRiaOperatorType.Is)
-                return criteria.Job.CalculatedValues.TotalUnits == ValueOne;
+                return criteria.Calculations.TotalUnits == ValueOne;
             if (Operator == NorlaRiaOperatorType.IsNot)
-                return criteria.Job.CalculatedValues.TotalUnits != ValueOne;
+                return criteria.Calculations.TotalUnits != ValueOne;
 
             if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
-                return criteria.Job.CalculatedValues.TotalUnits <= ValueOne;
+                return criteria.Calculations.TotalUnits <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
-                return criteria.Job.CalculatedValues.TotalUnits >= ValueOne;
+                return criteria.Calculations.TotalUnits >= ValueOne;
 
             // Both ends are inclusive, and Not In Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
-                return criteria.Job.CalculatedValues.TotalUnits >= ValueOne && criteria.Job.CalculatedValues.TotalUnits <= ValueTwo;
+                return criteria.Calculations.TotalUnits >= ValueOne && criteria.Calculations.TotalUnits <= ValueTwo;
             if (Operator == NorlaRiaOperatorType.IsNotInRange)
-                return criteria.Job.CalculatedValues.TotalUnits < ValueOne || criteria.Job.CalculatedValues.TotalUnits > ValueTwo;
+                return criteria.Calculations.TotalUnits < ValueOne || criteria.Calculations.TotalUnits > ValueTwo;
 
             return false;
         }

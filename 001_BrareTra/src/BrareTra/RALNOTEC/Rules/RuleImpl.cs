@@ -12,11 +12,11 @@ namespace BrareTra.RALNOTEC.Rules
     {
         /// <summary>
         /// Every condition must hold; the conditions are the derived classes RulesFactory.ToDerived
-        /// puts in place of the stored ones.
+        /// puts in place of the stored ones (a condition it has no class for never holds).
         /// </summary>
         internal bool ConditionsAreMet(RuleCriteria criteria)
         {
-            return Conditions.Cast<RuleConditionImpl>().All(c => c.Evaluate(criteria));
+            return Conditions.All(c => c is RuleConditionImpl && ((RuleConditionImpl)c).Evaluate(criteria));
         }
 
         /// <summary>

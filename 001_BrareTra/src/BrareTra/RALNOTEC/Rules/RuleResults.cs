@@ -187,26 +187,5 @@ namespace BrareTra.RALNOTEC.Rules
             set { authentication_option = value; }
         }
 
-        #region Things that the calling module needs to know
-        /// <summary>
-        /// Prices the job with the chosen price profile: its price option and unit costs become
-        /// the job's base costs.
-        /// </summary>
-        public void UpdateCosts(JobSubmission job)
-        {
-            UpdateCosts((JobCostDrivers)null); //SCRATCHFIX
-        }
-
-        /// <summary>
-        /// Prices a single cost-driver record by the chosen price profile.
-        /// </summary>
-        public void UpdateCosts(JobCostDrivers toUpdate)
-        {
-            toUpdate.PriceOption = this.PriceProfile.PriceOption;
-            toUpdate.BaseBWUnitCost = this.PriceProfile.BWUnitCost;
-            toUpdate.BaseColorUnitCost = this.PriceProfile.ColorUnitCost;
-        }
-
-        #endregion
     }
 }

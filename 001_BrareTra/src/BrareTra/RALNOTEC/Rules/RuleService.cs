@@ -99,6 +99,8 @@ namespace BrareTra.RALNOTEC.Rules {
                                          PAJobProcessingStage stopAfter, NorlaRiaActionType? typeOnly) {
             var results = new RuleResults();
             var rules = GetRules(true);
+            _currRuleCriteria = null;
+
 
 
             for (var stage = startAt; stage <= stopAfter; stage++) {
@@ -174,7 +176,7 @@ namespace BrareTra.RALNOTEC.Rules {
             return null;
         }
 
-        private bool ShouldRuleStopProcessing(RuleResults results, Job job, PAJobProcessingStage currStage) {
+private bool ShouldRuleStopProcessing(RuleResults results, JobSubmission job, PAJobProcessingStage currStage) {
             return results.StopProcessing;
         }
 
@@ -183,7 +185,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// </summary>
         private RuleCriteria GetBaseCriteria(JobSubmission job, List<Rule> rules, PAJobProcessingStage currStage,
                                              RuleCriteria overrideCriteria = null) {
-            var criteria = overrideCriteria ?? new RuleCriteria { Job = new Job(job), RulesStarted = DateTime.Now };
+var criteria = overrideCriteria ?? new RuleCriteria { Job = job, Calculations = new JobCalculations(), RulesStarted = DateTime.Now };
             criteria.CustomRules = rules;
             criteria.Stage = currStage;
             return criteria;
@@ -207,9 +209,7 @@ namespace BrareTra.RALNOTEC.Rules {
             return null;
         }
 
-        private Printer GetPrinterWithId(int printerId) {
-            return null;
-        }
+
 
         private Application GetApplicationByName(string name) {
             return null;
