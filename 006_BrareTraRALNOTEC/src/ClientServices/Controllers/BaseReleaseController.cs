@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http;
 using NLog;
-using BrareTra.RALNOTEC.ApplicationConfigFile;
 using BrareTra.RALNOTEC.ClientServices.Infrastructure;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;
@@ -21,6 +20,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
         public BaseReleaseController(ISecureService secureService, IReleaseService releaseService, IWebApiServiceFactory webApiFactory)
         {
+            _logger = LogManager.GetCurrentClassLogger();
+            _secureService = secureService;
+            _releaseService = releaseService;
+            _webApiFactory = webApiFactory;
         }
 
         /// <summary>

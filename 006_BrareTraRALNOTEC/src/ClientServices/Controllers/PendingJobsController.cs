@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Http;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Helpers;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
@@ -21,7 +20,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpPost]
         public IHttpActionResult SavePendingJob(JobSubmission toSave)
         {
-            return null;
+            if (toSave == null)
+                return BadRequest("JobSubmission:Can not be null");
+            toSave.UserId = CurrentUser.UserId;
+            return ValidateActionResult(_jobService.CreatePendingJob(new PendingJob(toSave)));
         }
 
 
@@ -29,7 +31,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Authorize]
         public IHttpActionResult GetPendingJobs()
         {
-            return null;
+            return Ok(_jobService.GetPendingJobsForUser(CurrentUser.UserId));
         }
     }
 }

@@ -136,3 +136,11 @@ CREATE TABLE CustomRuleAction (
     Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
     Parameter4      NVARCHAR(500)
 );
+
+CREATE TABLE License (
+    LicenseId       INTEGER PRIMARY KEY AUTOINCREMENT,
+    LicenseData     BLOB,
+    LicenseFile     BLOB,
+    LastNotified    DATETIME,
+    DateCreated     DATETIME
+);

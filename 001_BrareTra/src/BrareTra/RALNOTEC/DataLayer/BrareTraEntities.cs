@@ -31,6 +31,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         public virtual DbSet<Queue> Queues { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.License> Licenses { get; set; }
         public virtual DbSet<QueueAlias> QueueAliases { get; set; }
         public virtual DbSet<QueueRoute> QueueRoutes { get; set; }
         public virtual DbSet<QueueUser> QueueUsers { get; set; }
@@ -70,6 +71,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             SetProviderServices("System.Data.SQLite", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
             SetProviderServices("System.Data.SQLite.EF6", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
             SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+            // The schema comes from BrareTra.sql; EF never creates or checks it.
+            SetDatabaseInitializer<BrareTraEntities>(null);
         }
 
         private class SQLiteProviderFactoryResolver : IDbProviderFactoryResolver
