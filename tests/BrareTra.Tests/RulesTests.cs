@@ -13,6 +13,7 @@ namespace BrareTra.Tests
     /// <summary>
     /// Rules stored in a database made from the shipped schema, evaluated for a job by RuleService.
     /// </summary>
+    [Collection("Database")]
     public class RulesTests : IDisposable
     {
         private readonly string _folder;
