@@ -130,6 +130,20 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		/// <summary>
+		/// How the job pricing (JobCostDrivers.Calculate) applies this modifier: only an active
+		/// one counts; its kind, what its amount is based on, and which cost it changes.
+		/// </summary>
+		public bool Active { get; set; }
+
+		public CostModifierType CostType { get; set; }
+
+		public CostModifierBase CalculateBase { get; set; }
+
+		public CostModifierImpact ImpactCost { get; set; }
+
+		public decimal PriceModifier { get; set; }
+
 		public ValidateResult Validate()
 		{
 			ValidateResult validateResult = new ValidateResult();

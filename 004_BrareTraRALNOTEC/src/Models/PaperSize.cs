@@ -111,6 +111,41 @@ namespace BrareTra.RALNOTEC.Models
 			set;
 			}
 
+		/// <summary>
+		/// The per-page costs of this page set (price option PerPageByPageSet).
+		/// </summary>
+		public decimal CostPerBWPage => BaseBWUnitCost;
+
+		public decimal CostPerColorPage => BaseColorUnitCost;
+
+		public bool HasColorPages()
+			{
+			return ColorPages > 0;
+			}
+
+		public PageSet Clone()
+			{
+			return Clone<PageSet>();
+			}
+
+		public void CalculateImposition(bool isDuplex, out int bwPages, out int colorPages)
+			{
+			int sheets;
+			CalculateImposition(isDuplex, out bwPages, out colorPages, out sheets);
+			}
+
+		/// <summary>
+		/// The printed sides in black and white and in colour, and the sheets they take: two
+		/// sides a sheet when printed duplex.
+		/// </summary>
+		public void CalculateImposition(bool isDuplex, out int bwPages, out int colorPages, out int sheets)
+			{
+			bwPages = BWPages;
+			colorPages = ColorPages;
+			var sides = bwPages + colorPages;
+			sheets = isDuplex ? (sides + 1) / 2 : sides;
+			}
+
 		public decimal CalculateUnitsPerPage(PAPriceOption priceOption)
 			{
 			return (0);

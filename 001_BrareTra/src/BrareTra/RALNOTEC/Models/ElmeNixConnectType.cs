@@ -5,6 +5,7 @@ namespace BrareTra.RALNOTEC.Models
         Unknown = 0,
         Network,
         DirectIP,
-        Local
+        Local,
+        Shared
     }
 }

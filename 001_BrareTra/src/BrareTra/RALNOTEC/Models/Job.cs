@@ -7,7 +7,10 @@ using System.Reflection;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public class Job : IModelValidate
+    public class Job
+#if JOB_VALIDATION
+        : IModelValidate
+#endif
     {
 		#region Private Fields
 
@@ -263,6 +266,7 @@ namespace BrareTra.RALNOTEC.Models
             return _calcs;
         }
 
+#if JOB_BALANCE
 		/// <summary>
 		/// Calculates whether the user has the balance to print the job.
 		/// </summary>
@@ -276,10 +280,12 @@ namespace BrareTra.RALNOTEC.Models
             // exceed it. User must be set before calling, as it is dereferenced here.
             return this.CalculatedValues.Total > this.User.BalanceAvailable;
 		}
+#endif
         #endregion Public Methods
 
         #region Validation
 
+#if JOB_VALIDATION
         public ValidateResult Validate()
         {
             // Every rule runs and is added to the same result, so one call reports all failing
@@ -338,6 +344,7 @@ namespace BrareTra.RALNOTEC.Models
             result.AddRule(rule(this), messagefmt.Replace("<Property>", pname)).Capture(this);
         }
 
+#endif
         #endregion
     }
 }

@@ -115,5 +115,16 @@ namespace BrareTra.RALNOTEC.Models
             get;
             set;
         }
+
+        /// <summary>
+        /// What JobCostDrivers.Calculate works out: unit costs, imposed (sheet) counts and the
+        /// added cost.
+        /// </summary>
+        public decimal BWUnitCost { get; set; }
+        public decimal ColorUnitCost { get; set; }
+        public int ImposedCount { get; set; }
+        public int BWImposedCount { get; set; }
+        public int ColorImposedCount { get; set; }
+        public decimal AddedCost { get; set; }
     }
 }

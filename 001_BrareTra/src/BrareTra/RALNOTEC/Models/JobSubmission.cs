@@ -21,6 +21,7 @@ namespace BrareTra.RALNOTEC.Models
         public string DocumentName { get; set; }
         public CostModifier UserModifier { get; set; }
         public CostModifier ProcessModifier { get; set; }
+        public JobCostDrivers CostDrivers { get; set; }
         public int? DeviceId { get; set; }
         public string DeviceName { get; set; }
         public string OperatingSystem { get; set; }

@@ -9,6 +9,8 @@ namespace BrareTra.RALNOTEC.Models
         None = 0x00,
         PopEarly = 0x01,
         ToFile = 0x02,
-        DriverInColorMode = 0x04
+        DriverInColorMode = 0x04,
+        SystemTracked = 0x08,
+        SystemUntracked = 0x10
     }
 }

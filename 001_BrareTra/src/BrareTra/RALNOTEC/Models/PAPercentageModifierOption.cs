@@ -5,6 +5,7 @@ namespace BrareTra.RALNOTEC.Models
         Legacy = 0,
         ApplyAsWeGo,
         UseHighest,
-        UseLowest
+        UseLowest,
+        Add
     }
 }

@@ -15,6 +15,12 @@ namespace BrareTra.RALNOTEC.Models
         /// These were appended after PaperSize, so the existing values stay where they were.
         /// </summary>
         BySquareInch,
-        ByLinearFoot
+        ByLinearFoot,
+        // set on the job itself (JobCostDrivers)
+        Overridden,
+        // each page set's own per-page costs
+        PerPageByPageSet,
+        // a fixed amount for the job, no per-page cost
+        JBFixedAmount
     }
 }

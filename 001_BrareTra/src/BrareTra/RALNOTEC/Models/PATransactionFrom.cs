@@ -10,6 +10,8 @@ namespace BrareTra.RALNOTEC.Models
         PlotSubmit,
         iOS,
         CloudPrint,
-        Spooler
+        Spooler,
+        // no source (a new job)
+        None = Unknown
     }
 }

@@ -8,7 +8,10 @@ using NLog;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public partial class Printer : Device, IModelValidate
+    public partial class Printer : Device
+#if PRINTER_IDENTITY
+        , IModelValidate
+#endif
     {
         private PrinterMatch _printerMatch;
         private string _assetNumber = "";
@@ -229,6 +232,7 @@ namespace BrareTra.RALNOTEC.Models
                        ));
         }
 
+#if PRINTER_IDENTITY
         /// <summary>
         /// Local-only connections (USB, file, LPT, parallel, serial), virtual model or name, or the
         /// filter mark the printer virtual and set the cached flag. Otherwise the stored device
@@ -627,6 +631,7 @@ namespace BrareTra.RALNOTEC.Models
 
             PrinterType = printerType;
         }
+#endif
     }
 
 }
