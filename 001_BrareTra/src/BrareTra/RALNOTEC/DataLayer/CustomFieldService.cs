@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Custom fields and their values, through the custom field repository: a field's caption and
+    /// a value's code are unique (a value's code within its field and parent value), and a field
+    /// or value that jobs use can't be deleted. The product sets no limit on the number of fields
+    /// or values.
+    /// </summary>
+    public class CustomFieldService : ICustomFieldService
+    {
+        private readonly IUnitOfWorkFactory _unitOfWorkFactory;
+        private readonly IRepositoryFactory _repositoryFactory;
+
+        public CustomFieldService() : this(new UnitOfWorkFactory(), new RepositoryFactory())
+        {
+        }
+
+        public CustomFieldService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+        {
+            _unitOfWorkFactory = unitOfWorkFactory;
+            _repositoryFactory = repositoryFactory;
+        }
+
+        private T Read<T>(Func<ICustomFieldRepository, T> read)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return read(_repositoryFactory.Create<ICustomFieldRepository>(unitOfWork));
+        }
+
+        private void Write(Action<ICustomFieldRepository> write)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(_repositoryFactory.Create<ICustomFieldRepository>(unitOfWork));
+                unitOfWork.Commit();
+            }
+        }
+
+        #region Fields
+        public CustomField GetField(int id)
+        {
+            return Read(r => r.GetFieldById(id));
+        }
+
+        public CustomField GetField(string caption)
+        {
+            return Read(r => r.GetFieldByCaption(caption));
+        }
+
+        public List<CustomField> GetAllFields(List<PACustomFieldType> includeTypes = null, List<PACustomFieldType> excludeTypes = null)
+        {
+            return Read(r => r.ListAll(includeTypes, excludeTypes));
+        }
+
+        public int CountFields()
+        {
+            return Read(r => r.CountFields());
+        }
+
+        public ValidateResult CreateField(CustomField toCreate)
+        {
+            ValidateResult result = ValidateField(toCreate);
+            if (result.Success)
+            {
+                toCreate.DateModified = DateTime.Now;
+                Write(r => r.Create(toCreate));
+            }
+            return result;
+        }
+
+        public ValidateResult UpdateField(CustomField toUpdate)
+        {
+            ValidateResult result = ValidateField(toUpdate);
+            if (result.Success)
+            {
+                toUpdate.DateModified = DateTime.Now;
+                Write(r => r.Update(toUpdate));
+            }
+            return result;
+        }
+
+        public ValidateResult CreateLinkedField(CustomField parentField, CustomField childField)
+        {
+            childField.LinkParentId = parentField.FieldId;
+            ValidateResult result = CreateField(childField);
+            if (result.Success)
+            {
+                parentField.LinkChildId = childField.FieldId;
+                result.Merge(UpdateField(parentField));
+            }
+            return result;
+        }
+
+        public ValidateResult DeleteField(int fieldId)
+        {
+            ValidateResult result = new ValidateResult();
+            Write(r =>
+            {
+                if (!r.FieldExists(fieldId))
+                    result.AddError("The custom field does not exist.", "FieldId");
+                else if (r.IsCustomFieldLinkedToJobs(fieldId))
+                    result.AddError("The custom field is used by jobs and can't be deleted.", "FieldId");
+                else
+                    r.Delete(fieldId);
+            });
+            return result;
+        }
+
+        private ValidateResult ValidateField(CustomField toSave)
+        {
+            ValidateResult result = toSave.Validate();
+            if (!result.Success)
+                return result;
+
+            CustomField holder = Read(r => r.GetFieldByCaption(toSave.Caption));
+            if (holder != null && holder.FieldId != toSave.FieldId)
+                result.AddError(string.Format("A custom field named {0} already exists.", toSave.Caption), "Caption");
+            else if (!string.IsNullOrEmpty(toSave.MergeCode) && Read(r => r.MergeCodeExists(toSave)))
+                result.AddError(string.Format("The merge code {0} is already in use.", toSave.MergeCode), "MergeCode");
+            return result;
+        }
+        #endregion
+
+        #region Values
+        public CustomFieldValue GetFieldValue(int valueId, bool allowInactive = true)
+        {
+            return Read(r => r.GetFieldValueById(valueId, allowInactive));
+        }
+
+        public CustomFieldValue GetFieldValue(int fieldId, int parentValueId, string code, bool allowInactive = true)
+        {
+            return Read(r => r.GetFieldValueByCode(fieldId, parentValueId, code, allowInactive));
+        }
+
+        public List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId)
+        {
+            return Read(r => r.ListAllFieldValues(fieldId, parentValueId));
+        }
+
+        public int CountFieldValues(int fieldId, int parentValueId = 0)
+        {
+            return Read(r => r.CountFieldValues(fieldId, parentValueId));
+        }
+
+        public List<CustomFieldValue> SearchFieldValues(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<ICustomFieldRepository>(unitOfWork).ListFieldValuesForSearch(criteria, pageInfo, out totalCount);
+        }
+
+        public List<CustomFieldValueListItem> SearchFieldValueItems(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool restrictToParentValueId = true, bool autoContains = false)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<ICustomFieldRepository>(unitOfWork).ListFieldValueItemsForSearch(criteria, pageInfo, out totalCount, restrictToParentValueId, autoContains);
+        }
+
+        public ValidateResult CreateFieldValue(CustomFieldValue toCreate, bool ignoreFieldRules = false)
+        {
+            ValidateResult result = ignoreFieldRules ? new ValidateResult() : ValidateFieldValue(toCreate);
+            if (result.Success)
+            {
+                toCreate.DateModified = DateTime.Now;
+                Write(r => r.CreateValue(toCreate));
+            }
+            return result;
+        }
+
+        public ValidateResult UpdateFieldValue(CustomFieldValue toUpdate)
+        {
+            ValidateResult result = ValidateFieldValue(toUpdate);
+            if (result.Success)
+            {
+                toUpdate.DateModified = DateTime.Now;
+                Write(r => r.UpdateFieldValue(toUpdate));
+            }
+            return result;
+        }
+
+        public ValidateResult UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy)
+        {
+            Write(r => r.UpdateChildValuesDefaults(parentValue, updatedBy));
+            return new ValidateResult();
+        }
+
+        public void SetAllValuesInactive(int fieldId, string updatedBy)
+        {
+            Write(r => r.UpdateFieldValuesActiveState(fieldId, false, updatedBy));
+        }
+
+        public ValidateResult DeleteFieldValue(int valueId)
+        {
+            ValidateResult result = new ValidateResult();
+            Write(r =>
+            {
+                if (r.GetFieldValueById(valueId) == null)
+                    result.AddError("The custom field value does not exist.", "ValueId");
+                else if (r.IsCustomFieldValueLinkedToJobs(valueId))
+                    result.AddError("The value is used by jobs and can't be deleted.", "ValueId");
+                else
+                    r.DeleteValue(valueId);
+            });
+            return result;
+        }
+
+        private ValidateResult ValidateFieldValue(CustomFieldValue toSave)
+        {
+            ValidateResult result = toSave.Validate();
+            if (!result.Success)
+                return result;
+
+            if (!Read(r => r.FieldExists(toSave.FieldId)))
+                result.AddError("The custom field does not exist.", "FieldId");
+            else
+            {
+                CustomFieldValue holder = Read(r => r.GetFieldValueByCode(toSave.FieldId, toSave.ParentValueId, toSave.Code));
+                if (holder != null && holder.ValueId != toSave.ValueId)
+                    result.AddError(string.Format("The code {0} is already in use.", toSave.Code), "Code");
+            }
+            return result;
+        }
+        #endregion
+
+        #region Limits
+        public int GetFieldLimit()
+        {
+            return int.MaxValue;
+        }
+
+        public int GetFieldValueLimit(int fieldId)
+        {
+            return int.MaxValue;
+        }
+
+        public int GetFieldValueLimit(PACustomFieldType type)
+        {
+            return int.MaxValue;
+        }
+
+        public bool IsFieldLimitReached()
+        {
+            return CountFields() >= GetFieldLimit();
+        }
+
+        public bool IsFieldValueLimitReached(int fieldId)
+        {
+            return CountFieldValues(fieldId) >= GetFieldValueLimit(fieldId);
+        }
+        #endregion
+    }
+}
