@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer
@@ -12,15 +13,32 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     public class UserService : IUserService
     {
-        private readonly IUserRepository _userRepository;
+        private readonly IUnitOfWorkFactory _unitOfWorkFactory;
+        private readonly IRepositoryFactory _repositoryFactory;
 
-        public UserService() : this(new UserRepository())
+        public UserService() : this(new UnitOfWorkFactory(), new RepositoryFactory())
         {
         }
 
-        public UserService(IUserRepository userRepository)
+        public UserService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
         {
-            _userRepository = userRepository;
+            _unitOfWorkFactory = unitOfWorkFactory;
+            _repositoryFactory = repositoryFactory;
+        }
+
+        private T Read<T>(Func<IUserRepository, T> read)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return read(_repositoryFactory.Create<IUserRepository>(unitOfWork));
+        }
+
+        private void Write(Action<IUserRepository> write)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(_repositoryFactory.Create<IUserRepository>(unitOfWork));
+                unitOfWork.Commit();
+            }
         }
 
         #region Special Retrieval
@@ -60,7 +78,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
 
             if (!string.IsNullOrWhiteSpace(fromUser.NetworkName))
-                toUser = _userRepository.GetByNetworkName(fromUser.NetworkName, true);
+                toUser = Read(r => r.GetByNetworkName(fromUser.NetworkName, true));
             if (toUser == null && !string.IsNullOrWhiteSpace(fromUser.PrimaryEmailAddress))
                 toUser = GetByEmail(fromUser.PrimaryEmailAddress, true, true);
             return result;
@@ -68,76 +86,79 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public User GetById(int userId, bool includeProfiles)
         {
-            return _userRepository.Get(userId, includeProfiles);
+            return Read(r => r.Get(userId, includeProfiles));
         }
 
         public User GetByPINOrCard(string pinCodeOrCard, bool includeProfiles)
         {
-            return _userRepository.GetByPINOrCard(pinCodeOrCard, includeProfiles);
+            return Read(r => r.GetByPINOrCard(pinCodeOrCard, includeProfiles));
         }
 
         public User GetByPINOrCardAndPassword(string pinCodeOrCard, string password, bool includeProfiles)
         {
-            return _userRepository.GetByPINOrCardAndPassword(pinCodeOrCard, password, includeProfiles);
+            return Read(r => r.GetByPINOrCardAndPassword(pinCodeOrCard, password, includeProfiles));
         }
 
         public User GetByEmail(string emailAddress, bool searchRemotePrintAddresses, bool includeProfiles)
         {
-            User user = _userRepository.GetByEmail(emailAddress, includeProfiles);
+            User user = Read(r => r.GetByEmail(emailAddress, includeProfiles));
             if (user == null && searchRemotePrintAddresses)
-                user = _userRepository.GetByRemotePrintEmail(emailAddress, includeProfiles);
+                user = Read(r => r.GetByRemotePrintEmail(emailAddress, includeProfiles));
             return user;
         }
 
         public User GetByRemotePrintEmail(string emailAddress, bool includeProfiles)
         {
-            return _userRepository.GetByRemotePrintEmail(emailAddress, includeProfiles);
+            return Read(r => r.GetByRemotePrintEmail(emailAddress, includeProfiles));
         }
 
         public User GetByUniqueKey(string uniqueKey, bool includeProfiles, int companyId = 1)
         {
-            return _userRepository.Get(uniqueKey, includeProfiles, companyId);
+            return Read(r => r.Get(uniqueKey, includeProfiles, companyId));
         }
 
         public User GetByPIN(string pinCode, bool includeProfiles = false)
         {
-            return _userRepository.GetByPIN(pinCode, includeProfiles);
+            return Read(r => r.GetByPIN(pinCode, includeProfiles));
         }
 
         public User GetByNetworkName(string networkName, bool includeProfiles = false, int companyId = 1)
         {
-            return _userRepository.GetByNetworkName(networkName, includeProfiles, companyId);
+            return Read(r => r.GetByNetworkName(networkName, includeProfiles, companyId));
         }
         #endregion
 
         public List<User> GetAll(bool includeProfiles)
         {
-            return _userRepository.ListAll(includeProfiles);
+            return Read(r => r.ListAll(includeProfiles));
         }
 
         public List<User> GetUsersByGroup(int groupId)
         {
-            return _userRepository.GetUsersByGroup(groupId);
+            return Read(r => r.GetUsersByGroup(groupId));
         }
 
         public List<UserListItem> Search(UserSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
-            return _userRepository.ListItemsForSearch(criteria, pageInfo, out totalCount);
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IUserRepository>(unitOfWork).ListItemsForSearch(criteria, pageInfo, out totalCount);
         }
 
         public List<UserListItem> SearchForRemotePrintService(UserSearchCriteria criteria, int queueId, PagingInfo pageInfo, out int totalCount)
         {
-            return _userRepository.ListUsersForRemotePrintSearch(criteria, queueId, pageInfo, out totalCount);
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IUserRepository>(unitOfWork).ListUsersForRemotePrintSearch(criteria, queueId, pageInfo, out totalCount);
         }
 
         public int GetJobCountForUser(int userId)
         {
-            return new JobRepository().CountJobsForUser(userId);
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IJobRepository>(unitOfWork).CountJobsForUser(userId);
         }
 
         public ValidateResult CheckUserIsActive(int userId)
         {
-            return CheckUserIsActive(_userRepository.Get(userId));
+            return CheckUserIsActive(Read(r => r.Get(userId)));
         }
 
         public ValidateResult CheckUserIsActive(User user)
@@ -152,7 +173,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult ActivateUser(int userId, bool takeLicense = true)
         {
-            return ActivateUser(_userRepository.Get(userId), takeLicense);
+            return ActivateUser(Read(r => r.Get(userId)), takeLicense);
         }
 
         public ValidateResult ActivateUser(User user, bool takeLicense = true)
@@ -164,7 +185,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return result;
             }
 
-            _userRepository.Activate(user.UserId, takeLicense ? new UserLicense { UserId = user.UserId, LicensedOn = DateTime.Now } : null);
+            Write(r => r.Activate(user.UserId, takeLicense ? new UserLicense { UserId = user.UserId, LicensedOn = DateTime.Now } : null));
             user.IsActive = true;
             return result;
         }
@@ -172,10 +193,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult DeactivateUser(int userId, string userModified = "SYSTEM")
         {
             ValidateResult result = new ValidateResult();
-            if (!_userRepository.Exists(userId))
+            if (!Read(r => r.Exists(userId)))
                 result.AddError("The user does not exist.", "UserId");
             else
-                _userRepository.Deactivate(userId, userModified);
+                Write(r => r.Deactivate(userId, userModified));
             return result;
         }
 
@@ -185,19 +206,19 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            User existing = _userRepository.GetByNetworkName(toInsert.NetworkName, false, toInsert.CompanyId == 0 ? 1 : toInsert.CompanyId);
+            User existing = Read(r => r.GetByNetworkName(toInsert.NetworkName, false, toInsert.CompanyId == 0 ? 1 : toInsert.CompanyId));
             if (existing == null)
             {
-                _userRepository.Create(toInsert);
+                Write(r => r.Create(toInsert));
             }
             else
             {
                 toInsert.UserId = existing.UserId;
-                _userRepository.Update(toInsert);
+                Write(r => r.Update(toInsert));
             }
 
             if (pinPassword != null)
-                _userRepository.SetPINPassword(toInsert.UserId, pinPassword, false, passwordAlreadyEncoded);
+                Write(r => r.SetPINPassword(toInsert.UserId, pinPassword, false, passwordAlreadyEncoded));
             return result;
         }
 
@@ -216,7 +237,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 toCreate.CompanyId = 1;
             toCreate.DateModified = DateTime.Now;
 
-            _userRepository.Create(toCreate);
+            Write(r => r.Create(toCreate));
             return result;
         }
 
@@ -227,7 +248,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return result;
 
             toUpdate.DateModified = DateTime.Now;
-            _userRepository.Update(toUpdate);
+            Write(r => r.Update(toUpdate));
             return result;
         }
 
@@ -239,35 +260,43 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult DeleteUser(int id)
         {
             ValidateResult result = new ValidateResult();
-            if (!_userRepository.Exists(id))
+            if (!Read(r => r.Exists(id)))
                 result.AddError("The user does not exist.", "UserId");
-            else if (_userRepository.ExistsAsAdmin(id) && _userRepository.CountAdminUsers(id) == 0)
+            else if (Read(r => r.ExistsAsAdmin(id)) && Read(r => r.CountAdminUsers(id)) == 0)
                 result.AddError("The last administrator cannot be deleted.", "UserId");
             else
-                _userRepository.Delete(id);
+                Write(r => r.Delete(id));
             return result;
         }
 
         public ValidateResult SetUserToAdmin(int id)
         {
             ValidateResult result = new ValidateResult();
-            if (!_userRepository.Exists(id))
+            if (!Read(r => r.Exists(id)))
                 result.AddError("The user does not exist.", "UserId");
             else
-                _userRepository.UpdateSecurityProfile(id, new SecurityProfileRepository().GetFirstAdminProfile().SecurityProfileId);
+                using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                {
+                    SecurityProfile admin = _repositoryFactory.Create<ISecurityProfileRepository>(unitOfWork).GetFirstAdminProfile();
+                    _repositoryFactory.Create<IUserRepository>(unitOfWork).UpdateSecurityProfile(id, admin.SecurityProfileId);
+                    unitOfWork.Commit();
+                }
             return result;
         }
 
         #region Preferences
         public List<CustomFieldValue> GetLastUsedValues(int userId)
         {
-            UserPreference preferences = _userRepository.GetPreferences(userId);
-            return preferences == null ? new List<CustomFieldValue>() : preferences.LastUsedValues;
+            UserPreference preferences = Read(r => r.GetPreferences(userId));
+            if (preferences == null || preferences.LastUsedValues == null)
+                return new List<CustomFieldValue>();
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<ICustomFieldRepository>(unitOfWork).ListFieldValuesLastUsed(preferences.LastUsedValues);
         }
 
         public ValidateResult UpdateLastUsedValues(UserPreference toUpdate)
         {
-            UserPreference preferences = _userRepository.GetPreferences(toUpdate.UserId);
+            UserPreference preferences = Read(r => r.GetPreferences(toUpdate.UserId));
             if (preferences == null)
                 return UpdatePreferences(toUpdate);
             preferences.LastUsedValues = toUpdate.LastUsedValues;
@@ -276,34 +305,34 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public UserPreference GetPreferences(int userId)
         {
-            return _userRepository.GetPreferences(userId);
+            return Read(r => r.GetPreferences(userId));
         }
 
         public ValidateResult UpdatePreferences(UserPreference toUpdate)
         {
-            if (_userRepository.GetPreferences(toUpdate.UserId) == null)
-                _userRepository.CreatePreferences(toUpdate);
+            if (Read(r => r.GetPreferences(toUpdate.UserId)) == null)
+                Write(r => r.CreatePreferences(toUpdate));
             else
-                _userRepository.UpdatePreferences(toUpdate);
+                Write(r => r.UpdatePreferences(toUpdate));
             return new ValidateResult();
         }
 
         public ValidateResult UpdateLastActivity(int userId)
         {
-            _userRepository.UpdateLastActivity(userId, DateTime.Now);
+            Write(r => r.UpdateLastActivity(userId, DateTime.Now));
             return new ValidateResult();
         }
 
         public void UpdateFavorites(int userId, UserFavorites favorites)
         {
-            UserPreference preferences = _userRepository.GetPreferences(userId) ?? new UserPreference { UserId = userId };
+            UserPreference preferences = Read(r => r.GetPreferences(userId)) ?? new UserPreference { UserId = userId };
             preferences.Favorites = favorites;
             UpdatePreferences(preferences);
         }
 
         public DateTimePreference GetDateTimePreference(int userId)
         {
-            UserPreference preferences = _userRepository.GetPreferences(userId);
+            UserPreference preferences = Read(r => r.GetPreferences(userId));
             return preferences == null || preferences.DateTimePreference == null ? new DateTimePreference() : preferences.DateTimePreference;
         }
         #endregion
@@ -317,15 +346,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (addedTo != null)
                 return result;
 
-            addedTo = _userRepository.Get(userId);
+            addedTo = Read(r => r.Get(userId));
             if (addedTo == null)
             {
                 result.AddError("The user does not exist.", "UserId");
                 return result;
             }
 
-            addedTo.GoogleEmailAddresses = string.IsNullOrWhiteSpace(addedTo.GoogleEmailAddresses) ? emailAddress : addedTo.GoogleEmailAddresses + ";" + emailAddress;
-            _userRepository.Update(addedTo);
+            User user = addedTo;
+            user.GoogleEmailAddresses = string.IsNullOrWhiteSpace(user.GoogleEmailAddresses) ? emailAddress : user.GoogleEmailAddresses + ";" + emailAddress;
+            Write(r => r.Update(user));
             wasNewAddress = true;
             return result;
         }
@@ -343,31 +373,31 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult SetPINPassword(int userId, string password, bool requireReset)
         {
             ValidateResult result = new ValidateResult();
-            if (!_userRepository.Exists(userId))
+            if (!Read(r => r.Exists(userId)))
                 result.AddError("The user does not exist.", "UserId");
             else
-                _userRepository.SetPINPassword(userId, password, requireReset);
+                Write(r => r.SetPINPassword(userId, password, requireReset));
             return result;
         }
 
         public ValidateResult RegisterCard(int userId, string cardData, string cardPassword = null)
         {
             ValidateResult result = new ValidateResult();
-            User holder = _userRepository.GetByCard(cardData);
+            User holder = Read(r => r.GetByCard(cardData));
             if (holder != null && holder.UserId != userId)
             {
                 result.AddError("The card is registered to another user.", "CardData");
                 return result;
             }
-            if (!_userRepository.Exists(userId))
+            if (!Read(r => r.Exists(userId)))
             {
                 result.AddError("The user does not exist.", "UserId");
                 return result;
             }
 
-            _userRepository.SetCard(userId, cardData);
+            Write(r => r.SetCard(userId, cardData));
             if (cardPassword != null)
-                _userRepository.SetPINPassword(userId, cardPassword, false);
+                Write(r => r.SetPINPassword(userId, cardPassword, false));
             return result;
         }
         #endregion
@@ -375,25 +405,25 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region Groups
         public ValidateResult AddToGroup(int userId, int groupId)
         {
-            _userRepository.AddToGroup(userId, groupId);
+            Write(r => r.AddToGroup(userId, groupId));
             return new ValidateResult();
         }
 
         public ValidateResult RemoveFromGroup(int userId, int groupId)
         {
-            _userRepository.RemoveFromGroup(userId, groupId);
+            Write(r => r.RemoveFromGroup(userId, groupId));
             return new ValidateResult();
         }
 
         public bool IsMemberOfGroup(int userId, int groupId)
         {
-            return _userRepository.IsMemberOfGroup(userId, groupId);
+            return Read(r => r.IsMemberOfGroup(userId, groupId));
         }
         #endregion
 
         public bool IsAdminUser(int userId)
         {
-            return _userRepository.ExistsAsAdmin(userId);
+            return Read(r => r.ExistsAsAdmin(userId));
         }
 
         public string GenerateUniquePin(int length, bool isAlphaNumeric)
@@ -406,7 +436,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             while (true)
             {
                 string pin = new string(Enumerable.Range(0, length).Select(i => characters[random.Next(characters.Length)]).ToArray());
-                if (_userRepository.GetByPINOrCard(pin) == null)
+                if (Read(r => r.GetByPINOrCard(pin)) == null)
                     return pin;
             }
         }
@@ -422,7 +452,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return result;
 
             int companyId = toSave.CompanyId == 0 ? 1 : toSave.CompanyId;
-            User holder = _userRepository.GetByNetworkName(toSave.NetworkName, false, companyId);
+            User holder = Read(r => r.GetByNetworkName(toSave.NetworkName, false, companyId));
             if (holder != null && holder.UserId != toSave.UserId)
                 result.AddError(string.Format("The user name {0} is already in use.", toSave.NetworkName), "NetworkName");
             return result;
