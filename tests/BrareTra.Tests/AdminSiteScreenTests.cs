@@ -19,32 +19,19 @@ namespace BrareTra.Tests
     [Collection("Database")]
     public class AdminSiteScreenTests : IDisposable
     {
-        private readonly string _folder;
+        private readonly SchemaDatabase _database;
         private readonly IKernel _kernel = new StandardKernel();
 
         public AdminSiteScreenTests()
         {
-            _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_folder);
-            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
-            {
-                connection.Open();
-                using (var command = connection.CreateCommand())
-                {
-                    command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql"));
-                    command.ExecuteNonQuery();
-                }
-            }
-
+            _database = new SchemaDatabase();
             new PADataLayerNinjectModule().LoadPADataLayerModule(_kernel, null);
             new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(_kernel, null);
         }
 
         public void Dispose()
         {
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
+            _database.Dispose();
         }
 
         [Fact]
@@ -58,6 +45,41 @@ namespace BrareTra.Tests
             var codes = ((IndexViewModel)((ViewResult)controller.Index()).Model).AccountingCodeList;
             Assert.Equal("CP-200", codes.Single(c => c.JobType == PAJobType.Copy).AccountingCode);
             Assert.Null(codes.Single(c => c.JobType == PAJobType.Print).AccountingCode);
+        }
+    }
+
+    /// <summary>
+    /// A fresh database made from the shipped schema, where the test config's connection string
+    /// points (|DataDirectory|); removed on Dispose.
+    /// </summary>
+    internal sealed class SchemaDatabase : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
+
+        public SchemaDatabase()
+        {
+            Directory.CreateDirectory(_folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
+            Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
+        }
+
+        public void Execute(string sql)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
         }
     }
 }

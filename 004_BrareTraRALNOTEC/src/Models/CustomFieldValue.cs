@@ -8,6 +8,7 @@ namespace BrareTra.RALNOTEC.Models
 	[Serializable]
 	public class CustomFieldValue : IModelValidate
 	{
+		[System.ComponentModel.DataAnnotations.Key]
 		public int ValueId
 		{
 			get;

@@ -103,3 +103,44 @@ CREATE TABLE TransactionCode (
     AccountingCode  NVARCHAR(50)
 );
 INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
+
+-- Custom fields and their values (ParentValueId 0: a first-level value); a value's cost modifier
+-- is stored with it (Modifier_*).
+CREATE TABLE CustomField (
+    FieldId             INTEGER PRIMARY KEY AUTOINCREMENT,
+    FieldType           INTEGER NOT NULL DEFAULT 0,
+    Caption             NVARCHAR(50) NOT NULL,
+    ListPosition        INTEGER NOT NULL DEFAULT 0,
+    MergeCode           NVARCHAR(64),
+    LinkParentId        INTEGER NOT NULL DEFAULT 0,
+    LinkChildId         INTEGER NOT NULL DEFAULT 0,
+    DateValuesUpdated   DATETIME,
+    DateModified        DATETIME NOT NULL,
+    UserModified        NVARCHAR(128)
+);
+CREATE TABLE CustomFieldValue (
+    ValueId                         INTEGER PRIMARY KEY AUTOINCREMENT,
+    FieldId                         INTEGER NOT NULL,
+    ParentValueId                   INTEGER NOT NULL DEFAULT 0,
+    Code                            NVARCHAR(128),
+    Description                     NVARCHAR(255),
+    UseBudget                       BIT NOT NULL DEFAULT 0,
+    BudgetRemaining                 DECIMAL(18,4),
+    Modifier_BWModifier             DECIMAL(18,4) NOT NULL DEFAULT 0,
+    Modifier_ColorModifier          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    Modifier_ModifierType           INTEGER NOT NULL DEFAULT 0,
+    Modifier_ModifierTypeSerialize  INTEGER NOT NULL DEFAULT 0,
+    IsActive                        BIT NOT NULL DEFAULT 1,
+    ImportPending                   BIT NOT NULL DEFAULT 0,
+    DateModified                    DATETIME NOT NULL,
+    UserModified                    NVARCHAR(128)
+);
+-- The custom field values each job carries.
+CREATE TABLE JobCustomValue (
+    JobId           INTEGER NOT NULL,
+    FieldId         INTEGER NOT NULL,
+    ValueId         INTEGER NOT NULL,
+    Code            NVARCHAR(128),
+    Description     NVARCHAR(255),
+    PRIMARY KEY (JobId, FieldId)
+);

@@ -8,5 +8,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     public partial class BrareTraEntities
     {
         public virtual DbSet<Models.TransactionCode> TransactionCodes { get; set; }
+        public virtual DbSet<Models.CustomField> CustomFields { get; set; }
+        public virtual DbSet<Models.CustomFieldValue> CustomFieldValues { get; set; }
     }
 }

@@ -1,360 +1,271 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Util;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// Every member here is a placeholder: checks return true, counts return zero, lookups and
-    /// lists return null, and writes change nothing, so callers see no stored data.
+    /// Custom fields (table CustomField) and their values (table CustomFieldValue); a value
+    /// belongs to a field and, for the second level of a two-level field, to a parent value.
+    /// Writes are saved with the unit of work.
     /// </summary>
     class CustomFieldRepository : BaseRepository<CustomField>, ICustomFieldRepository
     {
+        public CustomFieldRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region ICustomFieldRepository Members
 
         /// <summary>
-        /// Always true, so any caller that blocks deleting a field while jobs use it will always
-        /// block.
+        /// True when a job carries a value of the field (table JobCustomValue).
         /// </summary>
         public bool IsCustomFieldLinkedToJobs(int fieldId)
         {
-            #region Implementation
-
-            var isLinked = true;
-
-            return isLinked;
-
-            #endregion
+            return DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE FieldId = @fieldId", new SQLiteParameter("@fieldId", fieldId)).Single() > 0;
         }
 
-        /// <summary>
-        /// Always true, so a guard on deleting a value linked to jobs will always refuse.
-        /// </summary>
         public bool IsCustomFieldValueLinkedToJobs(int valueId)
         {
-            #region Implementation
-
-            var isLinked = true;
-
-            return isLinked;
-
-            #endregion
+            return DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE ValueId = @valueId", new SQLiteParameter("@valueId", valueId)).Single() > 0;
         }
 
         public int CountFields()
         {
-            #region Implementation
-
-            var count = 0;
-
-            return count;
-
-            #endregion
+            return DbContext.CustomFields.Count();
         }
 
         /// <summary>
-        /// Zero for any field, parent value or active filter; parentValueId defaults to 0 when not
-        /// given.
+        /// parentValueId 0 counts the field's first-level values.
         /// </summary>
         public int CountFieldValues(int fieldId, int parentValueId = 0, bool activeOnly = false)
         {
-            #region Implementation
-
-            var count = 0;
-
-            return count;
-
-            #endregion
+            return DbContext.CustomFieldValues.Count(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && (!activeOnly || v.IsActive));
         }
 
         public void Create(CustomField toCreate)
         {
-            #region Implementation
-
-            #endregion
+            DbContext.CustomFields.Add(toCreate);
         }
 
         public void CreateValue(CustomFieldValue toCreate)
         {
-            #region Implementation
-
-            #endregion
+            // The cost modifier is stored with the value; a value without one stores none (zero).
+            if (toCreate.Modifier == null)
+                toCreate.Modifier = new CostModifier();
+            DbContext.CustomFieldValues.Add(toCreate);
         }
 
+        /// <summary>
+        /// The field goes with its values.
+        /// </summary>
         public void Delete(int fieldId)
         {
-            #region Implementation
-
-            #endregion
+            DbContext.CustomFieldValues.RemoveRange(DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId));
+            CustomField field = DbContext.CustomFields.Find(fieldId);
+            if (field != null)
+                DbContext.CustomFields.Remove(field);
         }
 
+        /// <summary>
+        /// The value goes with its child values.
+        /// </summary>
         public void DeleteValue(int valueId)
         {
-            #region Implementation
-
-            #endregion
+            DbContext.CustomFieldValues.RemoveRange(DbContext.CustomFieldValues.Where(v => v.ValueId == valueId || v.ParentValueId == valueId));
         }
 
         public CustomField GetFieldByCaption(string caption)
         {
-            #region Implementation
-
-            CustomField tReturn = null;
-
-            return tReturn;
-
-            #endregion
+            return DbContext.CustomFields.FirstOrDefault(f => f.Caption == caption);
         }
 
         public CustomField GetFieldById(int fieldId)
         {
-            #region Implementation
-
-            CustomField tReturn = null;
-
-            return tReturn;
-
-            #endregion
+            return DbContext.CustomFields.Find(fieldId);
         }
 
-        /// <summary>
-        /// Null for any code, so callers that treat null as "code not found" will see every code as
-        /// unused.
-        /// </summary>
         public CustomFieldValue GetFieldValueByCode(int fieldId, int parentValueId, string code, bool allowInactive = true)
         {
-            #region Implementation
-
-            CustomFieldValue tReturn = null;
-
-            return tReturn;
-
-            #endregion
+            return DbContext.CustomFieldValues.FirstOrDefault(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && v.Code == code && (allowInactive || v.IsActive));
         }
 
-        /// <summary>
-        /// Null whether or not inactive values are allowed.
-        /// </summary>
         public CustomFieldValue GetFieldValueById(int valueId, bool allowInactive = true)
         {
-            #region Implementation
-
-            CustomFieldValue tReturn = null;
-
-            return tReturn;
-
-            #endregion
+            return DbContext.CustomFieldValues.FirstOrDefault(v => v.ValueId == valueId && (allowInactive || v.IsActive));
         }
 
         /// <summary>
-        /// Returns null, not an empty list, whatever include or exclude types are passed.
+        /// In list order; includeTypes keeps only those types, excludeTypes drops those.
         /// </summary>
         public List<CustomField> ListAll(List<PACustomFieldType> includeTypes = null, List<PACustomFieldType> excludeTypes = null)
         {
-            #region Implementation
-
-            List<CustomField> toReturn = null;
-
-            return toReturn;
-
-            #endregion
+            IQueryable<CustomField> fields = DbContext.CustomFields;
+            if (includeTypes != null)
+                fields = fields.Where(f => includeTypes.Contains(f.FieldType));
+            if (excludeTypes != null)
+                fields = fields.Where(f => !excludeTypes.Contains(f.FieldType));
+            return fields.OrderBy(f => f.ListPosition).ThenBy(f => f.Caption).ToList();
         }
 
         public List<CustomFieldValue> ListAllChildValues(int parentValueId)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-
-            return toReturn;
-
-            #endregion
+            return DbContext.CustomFieldValues.Where(v => v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
         }
 
         public List<CustomFieldValue> ListAllFieldValues(int fieldId)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-
-            return toReturn;
-
-            #endregion
+            return DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId).OrderBy(v => v.Code).ToList();
         }
 
         public List<CustomFieldValue> ListAllFieldValues(int fieldId, int parentValueId)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-
-            return toReturn;
-
-            #endregion
+            return DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId && v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
         }
 
         /// <summary>
-        /// companyId defaults to 1 when a caller leaves it out; the result is null for every date
-        /// and company.
+        /// The values that jobs printed since the date carry (table JobCustomValue).
         /// </summary>
         public List<CustomFieldValue> ListFieldValuesForJobExport(DateTime jobPrintedSince, int companyId = 1)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-
-            return toReturn;
-            
-            #endregion
+            List<int> valueIds = DbContext.Database.SqlQuery<int>(
+                "SELECT DISTINCT v.ValueId FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DatePrinted >= @since AND j.CompanyId = @companyId",
+                new SQLiteParameter("@since", jobPrintedSince), new SQLiteParameter("@companyId", companyId)).ToList();
+            return DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
         }
 
-        /// <summary>
-        /// totalCount is always zero and the list is null, not empty; a caller that loops over the
-        /// result without a null check will throw.
-        /// </summary>
         public List<CustomFieldValueListItem> ListFieldValueItemsForSearch(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool restrictToParentValueId = true, bool autoContains = false)
         {
-            #region Implementation
+            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, restrictToParentValueId, autoContains);
+            totalCount = values.Count();
 
-            List<CustomFieldValueListItem> toReturn = null;
-            totalCount = 0;
-
-            return toReturn;
-
-            #endregion
+            var items = from v in values
+                        join f in DbContext.CustomFields on v.FieldId equals f.FieldId
+                        join p in DbContext.CustomFieldValues on v.ParentValueId equals p.ValueId into parents
+                        from p in parents.DefaultIfEmpty()
+                        select new CustomFieldValueListItem
+                        {
+                            FieldId = f.FieldId,
+                            FieldType = f.FieldType,
+                            FieldName = f.Caption,
+                            ValueId = v.ValueId,
+                            Code = v.Code,
+                            Description = v.Description,
+                            IsActive = v.IsActive,
+                            ParentValueId = v.ParentValueId,
+                            ParentCode = p.Code,
+                            ParentDescription = p.Description,
+                            IsParent = DbContext.CustomFieldValues.Any(c => c.ParentValueId == v.ValueId),
+                            LinkFieldId = f.LinkChildId
+                        };
+            return Page(items.OrderBy(i => i.Code), pageInfo).ToList();
         }
 
-        /// <summary>
-        /// Like the item search, this returns null with a total of zero, whatever the criteria and
-        /// paging.
-        /// </summary>
         public List<CustomFieldValue> ListFieldValuesForSearch(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-            totalCount = 0;
-
-            return toReturn;
-
-            #endregion
+            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, true, false);
+            totalCount = values.Count();
+            return Page(values.OrderBy(v => v.Code), pageInfo).ToList();
         }
 
-        /// <summary>
-        /// Null for any input, including an empty or null list.
-        /// </summary>
         public List<CustomFieldValue> ListFieldValuesLastUsed(List<LastUsedFieldValue> fromList)
         {
-            #region Implementation
-
-            List<CustomFieldValue> toReturn = null;
-
-            return toReturn;
-
-            #endregion
+            List<int> valueIds = fromList.Select(l => l.ValueId).ToList();
+            return DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
         }
 
         public void Update(CustomField toUpdate)
         {
-            #region Implementation
-
-            #endregion
+            CustomField stored = DbContext.CustomFields.Find(toUpdate.FieldId);
+            if (stored != null && !ReferenceEquals(stored, toUpdate))
+                DbContext.Entry(stored).CurrentValues.SetValues(toUpdate);
         }
 
         public void UpdateFieldValue(CustomFieldValue toUpdate)
         {
-            #region Implementation
-
-            #endregion
+            CustomFieldValue stored = DbContext.CustomFieldValues.Find(toUpdate.ValueId);
+            if (stored != null && !ReferenceEquals(stored, toUpdate))
+            {
+                DbContext.Entry(stored).CurrentValues.SetValues(toUpdate);
+                stored.Modifier = toUpdate.Modifier ?? new CostModifier();
+            }
         }
 
-        /// <summary>
-        /// Does nothing, so a value's remaining budget is never stored.
-        /// </summary>
         public void UpdateFieldValueBudget(int valueId, decimal budgetRemaining)
         {
-            #region Implementation
-
-            #endregion
+            CustomFieldValue stored = DbContext.CustomFieldValues.Find(valueId);
+            if (stored != null)
+                stored.BudgetRemaining = budgetRemaining;
         }
 
-        /// <summary>
-        /// Does nothing; updatedBy is never recorded.
-        /// </summary>
         public void UpdateFieldValuesActiveState(int forFieldId, bool active, string updatedBy)
         {
-            #region Implementation
-
-            #endregion
+            foreach (CustomFieldValue value in DbContext.CustomFieldValues.Where(v => v.FieldId == forFieldId))
+            {
+                value.IsActive = active;
+                value.UserModified = updatedBy;
+                value.DateModified = DateTime.Now;
+            }
         }
 
         /// <summary>
-        /// Does nothing, so child values never take on the parent value's defaults.
+        /// The parent's budget setting and cost modifier go to each of its child values.
         /// </summary>
         public void UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy)
         {
-            #region Implementation
-
-            #endregion
+            foreach (CustomFieldValue child in DbContext.CustomFieldValues.Where(v => v.ParentValueId == parentValue.ValueId))
+            {
+                child.UseBudget = parentValue.UseBudget;
+                child.Modifier = parentValue.Modifier == null ? new CostModifier() : parentValue.Modifier.Clone();
+                child.UserModified = updatedBy;
+                child.DateModified = DateTime.Now;
+            }
         }
 
         /// <summary>
-        /// Always true, so a uniqueness check on merge codes reports every code as taken.
+        /// True when another field holds the field's merge code.
         /// </summary>
         public bool MergeCodeExists(CustomField toCheck)
         {
-            #region Implementation
-
-            var exists = true;
-
-            return exists;
-
-            #endregion
+            return DbContext.CustomFields.Any(f => f.MergeCode == toCheck.MergeCode && f.FieldId != toCheck.FieldId);
         }
 
-        #endregion
-
-        #region IEntity Members
-
         /// <summary>
-        /// Returns null, not a query; any caller that chains LINQ operators onto the result will
-        /// throw.
+        /// Values of the criteria's field whose code or description holds the search text: from
+        /// its start, or anywhere with autoContains; restrictToParentValueId keeps the children
+        /// of the criteria's parent value only.
         /// </summary>
         private IQueryable<CustomFieldValue> FilterValues(System.Data.Entity.DbSet<CustomFieldValue> values, CustomFieldValueSearchCriteria criteria, bool restrictToParentValueId, bool autoContains)
         {
-            #region Implementation
-
-            return null;
-
-            #endregion
+            IQueryable<CustomFieldValue> filtered = values.Where(v => v.FieldId == criteria.FieldId);
+            if (restrictToParentValueId)
+                filtered = filtered.Where(v => v.ParentValueId == criteria.ParentValueId);
+            if (!string.IsNullOrEmpty(criteria.SearchFor))
+            {
+                string searchFor = criteria.SearchFor;
+                filtered = autoContains
+                    ? filtered.Where(v => v.Code.Contains(searchFor) || v.Description.Contains(searchFor))
+                    : filtered.Where(v => v.Code.StartsWith(searchFor) || v.Description.StartsWith(searchFor));
+            }
+            return filtered;
         }
 
-        /// <summary>
-        /// Always true, for any id including zero or negative.
-        /// </summary>
+        private static IQueryable<T> Page<T>(IQueryable<T> items, PagingInfo pageInfo)
+        {
+            return pageInfo == null || pageInfo.PageSize <= 0 ? items : items.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+        }
+
         public bool FieldExists(int fieldId)
         {
-            #region Implementation
-
-            return true;
-
-            #endregion
+            return DbContext.CustomFields.Any(f => f.FieldId == fieldId);
         }
 
-        /// <summary>
-        /// Always true, for any pair of field and value ids.
-        /// </summary>
         public bool ValueExists(int fieldId, int valueId)
         {
-            #region Implementation
-
-            const bool exists = true;
-
-            return exists;
-
-            #endregion
+            return DbContext.CustomFieldValues.Any(v => v.FieldId == fieldId && v.ValueId == valueId);
         }
 
         #endregion

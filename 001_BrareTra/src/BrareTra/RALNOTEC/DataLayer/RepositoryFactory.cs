@@ -14,6 +14,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ICustomFieldRepository":
+                    repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:

@@ -46,6 +46,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// Stores an assigned value identifying a custom field.
         /// </summary>
+        [System.ComponentModel.DataAnnotations.Key]
         public int FieldId
         {
             get { return this._CustomField_id; }
