@@ -17,6 +17,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ICustomFieldRepository":
                     repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ILicenseRepository":
+                    repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
