@@ -104,7 +104,6 @@ CREATE TABLE TransactionCode (
 );
 INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
 
-<<<<<<< HEAD
 -- Custom fields and their values (ParentValueId 0: a first-level value); a value's cost modifier
 -- is stored with it (Modifier_*).
 CREATE TABLE CustomField (
@@ -144,12 +143,12 @@ CREATE TABLE JobCustomValue (
     Code            NVARCHAR(128),
     Description     NVARCHAR(255),
     PRIMARY KEY (JobId, FieldId)
-=======
+);
+
 CREATE TABLE License (
     LicenseId       INTEGER PRIMARY KEY AUTOINCREMENT,
     LicenseData     BLOB,
     LicenseFile     BLOB,
     LastNotified    DATETIME,
     DateCreated     DATETIME
->>>>>>> main
 );
