@@ -82,7 +82,18 @@ namespace BrareTra.RALNOTEC.Notifications
 
         public bool JobReleaseCancelled(string userEmail, string userName)
         {
-            return true;
+            var emailTemplate = GetTemplate(PANotificationType.JobReleaseCancelled);
+            emailTemplate.SetVariable(@"$$UserName", userName);
+
+            var sendOK = SendTemplateEmail(userEmail, emailTemplate);
+
+            // the notification address gets a copy when it isn't the user's
+            var adminEmailAddress = _provider.GetEmailSettings()?.EmailAddressNotifications;
+            if (!string.IsNullOrWhiteSpace(adminEmailAddress) && !string.Equals(userEmail, adminEmailAddress, StringComparison.OrdinalIgnoreCase))
+            {
+                sendOK = SendTemplateEmail(adminEmailAddress, emailTemplate);
+            }
+            return sendOK;
         }
 
         /// <summary>
@@ -93,12 +104,18 @@ namespace BrareTra.RALNOTEC.Notifications
         /// <returns>True on success.</returns>
         public bool GoogleRegister(string googleEmailAddress, string registrationUrl)
         {
-            return true;
+            var emailTemplate = GetTemplate(PANotificationType.GoogleRegistration);
+            emailTemplate.SetVariable(@"$$RegistrationUrl", registrationUrl);
+
+            return SendTemplateEmail(googleEmailAddress, emailTemplate);
         }
 
         public bool JobReleaseCode(string emailAddress, string releaseCode)
         {
-            return true;
+            var emailTemplate = GetTemplate(PANotificationType.JobReleaseCode);
+            emailTemplate.SetVariable(@"$$ReleaseCode", releaseCode);
+
+            return SendTemplateEmail(emailAddress, emailTemplate);
         }
 
         public bool TaskFinished(string emailAddress, string taskName, string taskClass, string runResult, string message, string finishTime, string runTime)
