@@ -14,6 +14,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IRuleRepository":
+                    repository = new RuleRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
