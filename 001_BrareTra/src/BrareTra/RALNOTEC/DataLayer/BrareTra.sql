@@ -4,6 +4,55 @@
 --   sqlite3 /var/lib/braretra/BrareTra.db < BrareTra.sql
 -- and point the "BrareTraEntities" connection string of the program's config at it.
 
+-- Job accounting codes: one row per job type (Type = PAJobType value).
+CREATE TABLE TransactionCode (
+    Type            INTEGER PRIMARY KEY,
+    Description     NVARCHAR(50),
+    AccountingCode  NVARCHAR(50)
+);
+INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
+
+-- Custom fields and their values (ParentValueId 0: a first-level value); a value's cost modifier
+-- is stored with it (Modifier_*).
+CREATE TABLE CustomField (
+    FieldId             INTEGER PRIMARY KEY AUTOINCREMENT,
+    FieldType           INTEGER NOT NULL DEFAULT 0,
+    Caption             NVARCHAR(50) NOT NULL,
+    ListPosition        INTEGER NOT NULL DEFAULT 0,
+    MergeCode           NVARCHAR(64),
+    LinkParentId        INTEGER NOT NULL DEFAULT 0,
+    LinkChildId         INTEGER NOT NULL DEFAULT 0,
+    DateValuesUpdated   DATETIME,
+    DateModified        DATETIME NOT NULL,
+    UserModified        NVARCHAR(128)
+);
+CREATE TABLE CustomFieldValue (
+    ValueId                         INTEGER PRIMARY KEY AUTOINCREMENT,
+    FieldId                         INTEGER NOT NULL,
+    ParentValueId                   INTEGER NOT NULL DEFAULT 0,
+    Code                            NVARCHAR(128),
+    Description                     NVARCHAR(255),
+    UseBudget                       BIT NOT NULL DEFAULT 0,
+    BudgetRemaining                 DECIMAL(18,4),
+    Modifier_BWModifier             DECIMAL(18,4) NOT NULL DEFAULT 0,
+    Modifier_ColorModifier          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    Modifier_ModifierType           INTEGER NOT NULL DEFAULT 0,
+    Modifier_ModifierTypeSerialize  INTEGER NOT NULL DEFAULT 0,
+    IsActive                        BIT NOT NULL DEFAULT 1,
+    ImportPending                   BIT NOT NULL DEFAULT 0,
+    DateModified                    DATETIME NOT NULL,
+    UserModified                    NVARCHAR(128)
+);
+-- The custom field values each job carries.
+CREATE TABLE JobCustomValue (
+    JobId           INTEGER NOT NULL,
+    FieldId         INTEGER NOT NULL,
+    ValueId         INTEGER NOT NULL,
+    Code            NVARCHAR(128),
+    Description     NVARCHAR(255),
+    PRIMARY KEY (JobId, FieldId)
+);
+
 CREATE TABLE QueueGroup (
     QueueGroupId    INTEGER PRIMARY KEY AUTOINCREMENT,
     Name            NVARCHAR(128)
@@ -96,53 +145,37 @@ CREATE TABLE QueueRemotePrintServiceUsers (
     Date            DATETIME NOT NULL
 );
 
--- Job accounting codes: one row per job type (Type = PAJobType value).
-CREATE TABLE TransactionCode (
-    Type            INTEGER PRIMARY KEY,
-    Description     NVARCHAR(50),
-    AccountingCode  NVARCHAR(50)
+-- Job rules (RuleRepository): a rule, its conditions and its actions; the parameter columns
+-- hold what each condition or action type stores in them.
+CREATE TABLE CustomRule (
+    CustomRuleId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name            NVARCHAR(100),
+    RuleType        INTEGER NOT NULL DEFAULT 0,
+    RuleOrder       INTEGER NOT NULL DEFAULT 0,
+    Enabled         BIT NOT NULL DEFAULT 1
 );
-INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
 
--- Custom fields and their values (ParentValueId 0: a first-level value); a value's cost modifier
--- is stored with it (Modifier_*).
-CREATE TABLE CustomField (
-    FieldId             INTEGER PRIMARY KEY AUTOINCREMENT,
-    FieldType           INTEGER NOT NULL DEFAULT 0,
-    Caption             NVARCHAR(50) NOT NULL,
-    ListPosition        INTEGER NOT NULL DEFAULT 0,
-    MergeCode           NVARCHAR(64),
-    LinkParentId        INTEGER NOT NULL DEFAULT 0,
-    LinkChildId         INTEGER NOT NULL DEFAULT 0,
-    DateValuesUpdated   DATETIME,
-    DateModified        DATETIME NOT NULL,
-    UserModified        NVARCHAR(128)
+CREATE TABLE CustomRuleCondition (
+    CustomRuleConditionId INTEGER PRIMARY KEY AUTOINCREMENT,
+    CustomRuleId    INTEGER NOT NULL REFERENCES CustomRule (CustomRuleId) ON DELETE CASCADE,
+    ConditionType   INTEGER NOT NULL,
+    Operator        INTEGER NOT NULL DEFAULT 0,
+    ForeignId       INTEGER,
+    Parameter1      NVARCHAR(500),
+    Parameter2      NVARCHAR(500),
+    Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter4      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter5      NVARCHAR(500)
 );
-CREATE TABLE CustomFieldValue (
-    ValueId                         INTEGER PRIMARY KEY AUTOINCREMENT,
-    FieldId                         INTEGER NOT NULL,
-    ParentValueId                   INTEGER NOT NULL DEFAULT 0,
-    Code                            NVARCHAR(128),
-    Description                     NVARCHAR(255),
-    UseBudget                       BIT NOT NULL DEFAULT 0,
-    BudgetRemaining                 DECIMAL(18,4),
-    Modifier_BWModifier             DECIMAL(18,4) NOT NULL DEFAULT 0,
-    Modifier_ColorModifier          DECIMAL(18,4) NOT NULL DEFAULT 0,
-    Modifier_ModifierType           INTEGER NOT NULL DEFAULT 0,
-    Modifier_ModifierTypeSerialize  INTEGER NOT NULL DEFAULT 0,
-    IsActive                        BIT NOT NULL DEFAULT 1,
-    ImportPending                   BIT NOT NULL DEFAULT 0,
-    DateModified                    DATETIME NOT NULL,
-    UserModified                    NVARCHAR(128)
-);
--- The custom field values each job carries.
-CREATE TABLE JobCustomValue (
-    JobId           INTEGER NOT NULL,
-    FieldId         INTEGER NOT NULL,
-    ValueId         INTEGER NOT NULL,
-    Code            NVARCHAR(128),
-    Description     NVARCHAR(255),
-    PRIMARY KEY (JobId, FieldId)
+
+CREATE TABLE CustomRuleAction (
+    CustomRuleActionId INTEGER PRIMARY KEY AUTOINCREMENT,
+    CustomRuleId    INTEGER NOT NULL REFERENCES CustomRule (CustomRuleId) ON DELETE CASCADE,
+    ActionType      INTEGER NOT NULL,
+    Parameter1      NVARCHAR(500),
+    Parameter2      NVARCHAR(500),
+    Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
+    Parameter4      NVARCHAR(500)
 );
 
 CREATE TABLE License (

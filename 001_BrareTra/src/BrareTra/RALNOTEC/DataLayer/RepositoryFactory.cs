@@ -11,11 +11,14 @@ namespace BrareTra.RALNOTEC.DataLayer
              object repository = null;
             switch(typeof(T).Name)
             {
+                case "ICustomFieldRepository":
+                    repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
-                case "ICustomFieldRepository":
-                    repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
+                case "IRuleRepository":
+                    repository = new RuleRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
