@@ -103,3 +103,22 @@ CREATE TABLE TransactionCode (
     AccountingCode  NVARCHAR(50)
 );
 INSERT INTO TransactionCode (Type, Description) VALUES (1, 'Print'), (2, 'Copy'), (3, 'Fax'), (4, 'Scan'), (5, 'Postal'), (6, 'Misc'), (7, 'Plot');
+
+
+-- Paper sizes (model PaperSize; the database migration wizard fills it from a PA6 database).
+CREATE TABLE PaperSize (
+    PaperSizeId     INTEGER PRIMARY KEY AUTOINCREMENT,
+    ListPosition    INTEGER NOT NULL DEFAULT 0,
+    Description     NVARCHAR(100),
+    UnitType        INTEGER NOT NULL DEFAULT 0,
+    FromWidth       INTEGER NOT NULL DEFAULT 0,
+    FromHeight      INTEGER NOT NULL DEFAULT 0,
+    ToWidth         INTEGER NOT NULL DEFAULT 0,
+    ToHeight        INTEGER NOT NULL DEFAULT 0,
+    Width           INTEGER NOT NULL DEFAULT 0,
+    Height          INTEGER NOT NULL DEFAULT 0,
+    BWPageCost      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorPageCost   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    DateModified    DATETIME,
+    UserModified    NVARCHAR(100)
+);

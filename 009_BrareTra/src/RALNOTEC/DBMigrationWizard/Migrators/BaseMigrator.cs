@@ -86,7 +86,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                     var result = command.ExecuteScalar();
                     // A missing mapping or a NULL value gives -1. If an old ID was mapped more
                     // than once, ExecuteScalar returns the first row found.
-                    return (result != null && result != DBNull.Value) ? (int)result : -1;
+                    return (result != null && result != DBNull.Value) ? Convert.ToInt32(result) : -1;
                 }
                 finally
                 {
@@ -107,8 +107,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 try
                 {
                     //Make sure the table does not exist then create it.
-                    command.CommandText = $@"IF NOT EXISTS(SELECT * FROM information_schema.tables WHERE table_name=@tableName) THEN CREATE TABLE {_migrateTableName} (OldId INT NOT NULL, NewId INT NOT NULL); END IF;"; 
-                    command.AddParameter("tableName", _migrateTableName);
+                    command.CommandText = $@"CREATE TABLE IF NOT EXISTS {_migrateTableName} (OldId INT NOT NULL, NewId INT NOT NULL)";
                     connection.Open();
                     command.ExecuteNonQuery();
                 }

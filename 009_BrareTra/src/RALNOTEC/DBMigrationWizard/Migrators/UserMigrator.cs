@@ -1,7 +1,6 @@
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
-using BrareTra.RALNOTEC.DBMigrationWizard.SqlServer;
 using System.Data.Common;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
@@ -10,6 +9,10 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     class UserMigrator : BaseMigrator
     {
+        public UserMigrator(MigrationConfig config) : base(config, "TM_Users")
+        {
+        }
+
         #region Public Override
 
         /// <summary>

@@ -34,27 +34,26 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
             // KeyNotFoundException.
             _stepModelMap = new Dictionary<WizardStep, BaseWizardViewModel>();
 
-            // One source provider and one destination provider are shared by all pages, so
-            // connection details entered on one step are seen by the later steps that received the
-            // same instance.
-            var source = new DataProvider(migrateConfig.SourceProviderConnectionSettings.Value, migrateConfig.SourceConnectionSettings.Value);
-            var dest = new DataProvider(migrateConfig.DestinationProviderConnectionSettings.Value, migrateConfig.DestinationConnectionSettings.Value);
-            _stepModelMap.Add( WizardStep.ConnectSource,  new ConnectSourceViewModel(source));
-            _stepModelMap.Add(WizardStep.MigrationOptions, new MigrationOptionsViewModel(source));
-            _stepModelMap.Add(WizardStep.ConnectDestination, new ConnectDestinationViewModel(dest, migrateConfig, migrateService));
-            _stepModelMap.Add(WizardStep.MigrationStats, new MigrationStatsViewModel(source));
-            _stepModelMap.Add(WizardStep.MigrationProgress, new MigrationProgressViewModel(source, dest, migrateConfig, migrateService));
+            // All pages share the one config, so values entered on one step are seen by the
+            // later steps.
+            var migrate = new ExecuteMigrationViewModel();
+            migrate.MigrationComplete += IMigrateUp_MigrateDone;
+            _stepModelMap.Add(WizardStep.Database, new SelectDBTypeViewModel());
+            _stepModelMap.Add(WizardStep.AccessDatabase, new SelectAccessDBViewModel(new SelectFileService()) { NextStep = WizardStep.SetPAPassword });
+            _stepModelMap.Add(WizardStep.SQLLoginInfo, new SQLLoginInfoViewModel { NextStep = WizardStep.SetPAPassword });
+            _stepModelMap.Add(WizardStep.SetPAPassword, new SetPAPasswordViewModel { NextStep = WizardStep.JobOptions });
+            _stepModelMap.Add(WizardStep.JobOptions, new SelectJobOptionsViewModel { NextStep = WizardStep.Migrate });
+            _stepModelMap.Add(WizardStep.Migrate, migrate);
+            foreach (var page in _stepModelMap.Values)
+                page.Config = migrateConfig;
 
             //Set the first page
-            CurrentPage = _stepModelMap[WizardStep.ConnectSource];
+            CurrentPage = _stepModelMap[WizardStep.Database];
 
             _config = migrateConfig;
             _shutdownHandler = shutdown;
             _migrateService = migrateService;
             _messageBowelveFen = messageBowelveFen;
-
-            //Hook the page to move next
-            ConnectSourceViewModel.SourceConnecting += (a, e) => { MoveNext(); };
         }
 
         public BaseWizardViewModel CurrentPage
@@ -82,6 +81,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
                 WizardStep nextStep;
                 if (!CurrentPage.GetNextStep(out nextStep))
                     return false;
+                _stepModelMap[nextStep].PreviousStep = CurrentPage.Step;
                 CurrentPage = _stepModelMap[nextStep];
                 return true;
             }
@@ -110,7 +110,8 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
 
         private void IMigrateUp_MigrateDone(object sender, EventArgs e)
         {
-            _messageBowelveFen.Show("Migration Done", "Migration to the new database is finished. Would you liek to shutdown the application?",  System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Information);
+            if (_messageBowelveFen.Show("Migration Done", "Migration to the new database is finished. Would you liek to shutdown the application?",  System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Information) == System.Windows.MessageBoxResult.Yes)
+                _shutdownHandler.ExitWizard();
         }
 
 

@@ -205,18 +205,31 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             return true;
         }
 
+        /// <summary>
+        /// The page is shown: the migration starts.
+        /// </summary>
+        public override void Refresh()
+        {
+            InitializeMigrationService();
+            StartMigration();
+        }
+
         #endregion Public Methods
 
         #region Private Methods
 
         private void InitializeMigrationService()
         {
-         
+            _MigrationService = EngineMigrationService.Instance;
         }
 
         private void StartMigration()
         {
-
+            Description = "Migrating the database...";
+            _Worker = new BackgroundWorker();
+            _Worker.DoWork += _Worker_DoWork;
+            _Worker.RunWorkerCompleted += _Worker_RunWorkerCompleted;
+            _Worker.RunWorkerAsync();
         }
 
         #endregion
@@ -225,12 +238,23 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         private void _Worker_DoWork(object sender, DoWorkEventArgs e)
         {
-    
+            e.Result = _MigrationService.Migrate(Config, this);
         }
 
         private void _Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-        
+            if (e.Error != null)
+            {
+                Logger.Error(e.Error, "Migration failed");
+                Description = "The migration failed: " + e.Error.Message;
+            }
+            else if (!(bool)e.Result)
+                Description = "The migration failed.";
+            else
+            {
+                Description = "The migration is finished.";
+                _RequestMigration?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         #endregion
@@ -243,6 +267,9 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         /// </summary>
         public bool StepChange(string description, int index, int total)
         {
+            StepDescription = description;
+            MigrateStepCount = total;
+            MigrateStepIndex = index;
             return true;
         }
 
@@ -252,6 +279,9 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         /// </summary>
         public bool ProgressChange(string description = "", int index = 0, int total = 0)
         {
+            ProgressDescription = description;
+            ProgressCount = total;
+            ProgressIndex = index;
             return true;
         }
 

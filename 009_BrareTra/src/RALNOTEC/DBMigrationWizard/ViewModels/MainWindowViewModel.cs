@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 using BrareTra.Common.WPF;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
+using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using NLog;
 using BrareTra.RALNOTEC.Common;
 
@@ -35,11 +36,15 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         #region Constructors
         public MainWindowViewModel(IMessageBowelveFen messageBowelveFen)
         {
-            
+            _MessageBowelveFen = messageBowelveFen;
+            InitializeCommands();
         }
 
         public bool Initialize()
         {
+            _Config = new MigrationConfig();
+            _Workflow = new WizardWorkflow(_Config, EngineMigrationService.Instance, this, _MessageBowelveFen);
+            _Workflow.PropertyChanged += Workflow_PropertyChanged;
             return true;
         }
 
@@ -47,14 +52,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         #region Public Properties
 
-        /// <summary>
-        /// Always null at present, so nothing bound to the current page receives a page.
-        /// </summary>
         public BaseWizardViewModel CurrentPage
         {
             get
             {
-                return null;
+                return _Workflow?.CurrentPage;
             }
         }
 
@@ -118,12 +120,14 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         public void MoveNextExecute()
         {
-          
+            // a page starts its work (the migration page: the migration) when it is shown
+            if (_Workflow.MoveNext())
+                CurrentPage.Refresh();
         }
 
         public void MovePreviousExecute()
         {
-
+            _Workflow.MovePrevious();
         }
 
         #region IShutdownHandler
@@ -139,7 +143,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         public void ExitWizard()
         {
-
+            _RequestExit?.Invoke(this, EventArgs.Empty);
         }
 
         #endregion
@@ -148,7 +152,8 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         private void Workflow_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            
+            if (e.PropertyName == "CurrentPage")
+                NotifyProperty("CurrentPage");
         }
 
         /// <summary>
@@ -165,17 +170,20 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         private void InitializeCommands()
         {
-
+            ExitCommand = new RelayCommand(ExitWizard);
+            InstallCommand = new RelayCommand(InstallCommand_Execute, () => CurrentPage != null && CurrentPage.Step == WizardStep.JobOptions);
+            MoveNextCommand = new RelayCommand(MoveNextExecute, () => CurrentPage != null && CurrentPage.Step != WizardStep.JobOptions && CurrentPage.Step != WizardStep.Migrate);
+            MovePreviousCommand = new RelayCommand(MovePreviousExecute, () => CurrentPage != null && CurrentPage.CanRetreat());
         }
 
         private void ExecuteMigration()
         {
-
+            MoveNextExecute();
         }
 
         private void InstallCommand_Execute()
         {
-         
+            ExecuteMigration();
         }
         #endregion
     }

@@ -31,11 +31,22 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         }
 
         /// <summary>
-        /// Always succeeds; the Required attributes on ServerName and DatabaseName are only
-        /// enforced by code that reads them through data annotations.
+        /// The login must connect; it then becomes the source of the migration.
         /// </summary>
         public override bool Validate()
         {
+            ValidateModel();
+            if (HasErrors)
+                return false;
+            _sqlConnectionInfo.ServerName = ServerName;
+            _sqlConnectionInfo.DatabaseName = DatabaseName;
+            _sqlConnectionInfo.LoginName = LoginName;
+            _sqlConnectionInfo.SecurePassword = SecurePassword;
+            _sqlConnectionInfo.UseWindowsAuth = UseWindowsAuth;
+            if (!_migrationService.TestConnection(_sqlConnectionInfo))
+                return false;
+            Config.SourceProviderName = "System.Data.SqlClient";
+            Config.SourceConnectionString = _sqlConnectionInfo.ConnectionString;
             return true;
         }
 
@@ -98,12 +109,9 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             set { this._useWindowsAuth = value; }
         }
 
-        /// <summary>
-        /// Always reports true, whatever UseWindowsAuth holds.
-        /// </summary>
         public bool UseSQLAuth
         {
-            get { return true; }
+            get { return !UseWindowsAuth; }
         }
     }
 }

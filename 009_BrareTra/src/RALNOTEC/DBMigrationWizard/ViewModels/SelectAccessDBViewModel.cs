@@ -32,6 +32,13 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         #endregion
 
+        public SelectAccessDBViewModel(ISelectFileService fileService)
+        {
+            _FileService = fileService;
+            _FileService.SelectedFilesChanged += SelectFileService_SelectedFilesChanged;
+            InitializeCommands();
+        }
+
         #region Public Properites
 
         public override WizardStep Step
@@ -78,27 +85,31 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
 
         public void BrowseExecute()
         {
-        
+            _FileService.ShowDialog("Access database (*.mdb)|*.mdb");
         }
 
         /// <summary>
-        /// Always passes, even when no path has been chosen.
+        /// The chosen file becomes the source of the migration.
         /// </summary>
         public override bool Validate()
         {
+            if (string.IsNullOrEmpty(AccessDBPath))
+                return false;
+            Config.SourceProviderName = "System.Data.OleDb";
+            Config.SourceConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AccessDBPath;
             return true;
         }
 
         private void InitializeCommands()
         {
-
+            BrowseCommand = new RelayCommand(BrowseExecute);
         }
 
         #region Events
 
         private void SelectFileService_SelectedFilesChanged(object sender, EventArgs e)
         {
-           
+            AccessDBPath = _FileService.SelectedFiles.Length > 0 ? _FileService.SelectedFiles[0] : null;
         }
 
         #endregion

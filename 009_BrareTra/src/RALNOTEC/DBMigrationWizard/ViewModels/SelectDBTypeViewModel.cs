@@ -50,6 +50,15 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         {
             return true;
         }
-        
+
+        /// <summary>
+        /// An Access database is picked as a file, a SQL Server one by its login.
+        /// </summary>
+        public override bool GetNextStep(out WizardStep step)
+        {
+            step = DatabaseType == DatabaseType.Access ? WizardStep.AccessDatabase : WizardStep.SQLLoginInfo;
+            return true;
+        }
+
     }
 }

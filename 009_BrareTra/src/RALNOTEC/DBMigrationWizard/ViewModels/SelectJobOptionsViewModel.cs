@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             return true;
         }
 
-        public override WizardStep Step { get; }
+        public override WizardStep Step { get; } = WizardStep.JobOptions;
 
 
         public MigrateJobOption JobOption

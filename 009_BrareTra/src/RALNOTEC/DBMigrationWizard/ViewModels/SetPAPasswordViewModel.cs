@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             return true;
         }
 
-        public override WizardStep Step { get; }
+        public override WizardStep Step { get; } = WizardStep.SetPAPassword;
 
         public SecureString PAPassword
         {

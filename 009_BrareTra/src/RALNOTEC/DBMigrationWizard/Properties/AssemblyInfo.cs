@@ -1,0 +1,2 @@
+// the tests drive the wizard's view models and migration service
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.Tests")]
