@@ -49,10 +49,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         [HttpGet]
         [Authorize]
-        [Route("client/{computerName}")]
+        [Route("{computerName}")]
         public IHttpActionResult GetClientSettings(string computerName)
         {
-            return Ok(AutoMapper.Mapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings()));
+            return Ok(Common.SafeMapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings()));
         }
     }
 
