@@ -4,6 +4,74 @@
 --   sqlite3 /var/lib/braretra/BrareTra.db < BrareTra.sql
 -- and point the "BrareTraEntities" connection string of the program's config at it.
 
+-- Users, with their licence, web preferences and security profile; a group membership names a
+-- user or printer (Type 0: user) by ObjectId. Two security profiles to start with: the
+-- administrators' (every policy) and the users' (log in to the site).
+CREATE TABLE SecurityProfile (
+    SecurityProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                NVARCHAR(100) NOT NULL,
+    Description         NVARCHAR(255),
+    Policies            INTEGER NOT NULL DEFAULT 0,
+    DateModified        DATETIME NOT NULL,
+    UserModified        NVARCHAR(128)
+);
+INSERT INTO SecurityProfile (SecurityProfileId, Name, Policies, DateModified, UserModified) VALUES
+    (1, 'Administrators', 2147483647, CURRENT_TIMESTAMP, 'SYSTEM'), (2, 'Users', 1, CURRENT_TIMESTAMP, 'SYSTEM');
+CREATE TABLE User (
+    UserId                  INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId               INTEGER NOT NULL DEFAULT 1,
+    UniqueKey               NVARCHAR(256),
+    UserName                NVARCHAR(256),
+    DisplayName             NVARCHAR(256),
+    NetworkName             NVARCHAR(256),
+    Domain                  NVARCHAR(256),
+    SamCompatibleName       NVARCHAR(256),
+    NetworkType             INTEGER NOT NULL DEFAULT 0,
+    PrimaryEmailAddress     NVARCHAR(256),
+    IsActive                BIT NOT NULL DEFAULT 0,
+    PIN                     NVARCHAR(64),
+    CardData                NVARCHAR(256),
+    MustResetPINPassword    BIT NOT NULL DEFAULT 0,
+    Password                NVARCHAR(256),
+    BWAllowanceBalance      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorAllowanceBalance   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    BWAdditionalBalance     DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorAdditionalBalance  DECIMAL(18,4) NOT NULL DEFAULT 0,
+    AccountNo               NVARCHAR(64),
+    GoogleEmailAddresses    NVARCHAR(1024),
+    DateLastPrint           DATETIME,
+    DateLastActivity        DATETIME,
+    DateModified            DATETIME NOT NULL,
+    UserModified            NVARCHAR(128),
+    UserProfileId           INTEGER NOT NULL DEFAULT 0,
+    SecurityProfileId       INTEGER NOT NULL DEFAULT 2
+);
+CREATE TABLE UserLicense (
+    UserId          INTEGER PRIMARY KEY,
+    License         BLOB,
+    LicensedOn      DATETIME NOT NULL
+);
+CREATE TABLE UserPreference (
+    UserId                                  INTEGER PRIMARY KEY,
+    Username                                NVARCHAR(256),
+    SSOSignOnEnabled                        BIT NOT NULL DEFAULT 0,
+    SSOUsername                             NVARCHAR(256),
+    LDAPAuthenticated                       BIT NOT NULL DEFAULT 0,
+    LocalizationCulture                     NVARCHAR(16),
+    EnableEmailNotificationFailedPrint      BIT NOT NULL DEFAULT 0,
+    EnableEmailNotificationNegativeBalance  BIT NOT NULL DEFAULT 0,
+    EnableEmailNotificationProjectChanged   BIT NOT NULL DEFAULT 0,
+    EnableEmailNotificationReachLimit       BIT NOT NULL DEFAULT 0,
+    ViewArchives                            BIT NOT NULL DEFAULT 0,
+    PageSize                                INTEGER NOT NULL DEFAULT 0
+);
+CREATE TABLE GroupMember (
+    GroupId         INTEGER NOT NULL,
+    ObjectId        INTEGER NOT NULL,
+    Type            INTEGER NOT NULL DEFAULT 0,
+    PRIMARY KEY (GroupId, ObjectId, Type)
+);
+
 -- Job accounting codes: one row per job type (Type = PAJobType value).
 CREATE TABLE TransactionCode (
     Type            INTEGER PRIMARY KEY,

@@ -10,5 +10,26 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.TransactionCode> TransactionCodes { get; set; }
         public virtual DbSet<Models.CustomField> CustomFields { get; set; }
         public virtual DbSet<Models.CustomFieldValue> CustomFieldValues { get; set; }
+        public virtual DbSet<Models.User> Users { get; set; }
+        public virtual DbSet<Models.UserLicense> UserLicenses { get; set; }
+        public virtual DbSet<Models.UserPreference> UserPreferences { get; set; }
+        public virtual DbSet<Models.SecurityProfile> SecurityProfiles { get; set; }
+        public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
+
+        private void OnScreensModelCreating(DbModelBuilder modelBuilder)
+        {
+            // A user's profiles are kept by id (UserProfileId, SecurityProfileId); the repository
+            // loads the security profile on request.
+            modelBuilder.Entity<Models.User>().Property(u => u.UserProfileId);
+            modelBuilder.Entity<Models.User>().Property(u => u.SecurityProfileId);
+            modelBuilder.Entity<Models.User>().Ignore(u => u.UserProfile).Ignore(u => u.SecurityProfile);
+            modelBuilder.Entity<Models.UserLicense>().HasKey(l => l.UserId)
+                .Property(l => l.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
+            // The date-time preference, last-used values and favourites are not stored.
+            modelBuilder.Entity<Models.UserPreference>().HasKey(p => p.UserId)
+                .Property(p => p.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
+            modelBuilder.Entity<Models.UserPreference>().Ignore(p => p.DateTimePreference).Ignore(p => p.LastUsedValues).Ignore(p => p.Favorites);
+            modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
+        }
     }
 }

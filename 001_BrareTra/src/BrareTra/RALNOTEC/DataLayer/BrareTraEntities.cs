@@ -53,6 +53,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
 
             OnRulesModelCreating(modelBuilder);
+            OnScreensModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);

@@ -152,8 +152,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int GetJobCountForUser(int userId)
         {
+            // The jobs the system imported for the user (table Job).
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return _repositoryFactory.Create<IJobRepository>(unitOfWork).CountJobsForUser(userId);
+                return ((BrareTraUnitOfWork)unitOfWork).DataContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM Job WHERE UserId = @userId", new System.Data.SQLite.SQLiteParameter("@userId", userId)).Single();
         }
 
         public ValidateResult CheckUserIsActive(int userId)
@@ -277,7 +278,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             else
                 using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
                 {
-                    SecurityProfile admin = _repositoryFactory.Create<ISecurityProfileRepository>(unitOfWork).GetFirstAdminProfile();
+                    SecurityProfile admin = ((BrareTraUnitOfWork)unitOfWork).DataContext.SecurityProfiles.First(p => p.Policies == PAPolicies.BrareTraAdmin);
                     _repositoryFactory.Create<IUserRepository>(unitOfWork).UpdateSecurityProfile(id, admin.SecurityProfileId);
                     unitOfWork.Commit();
                 }

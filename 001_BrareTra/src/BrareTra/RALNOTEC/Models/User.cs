@@ -32,6 +32,8 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public bool HasPINOrCard { get { return !string.IsNullOrWhiteSpace(CardData) || !string.IsNullOrWhiteSpace(PIN); } }
         public bool MustResetPINPassword { get; set; }
+        /// <summary>The PIN password, stored encoded (DataLayer.PasswordEncoder).</summary>
+        public string Password { get; set; }
         public decimal BWAllowanceBalance { get; set; }
         public decimal ColorAllowanceBalance { get; set; }
         public decimal BWAdditionalBalance { get; set; }

@@ -34,6 +34,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<INotificationSettingsProvider>().To<CachedSettings>().InScope(scope);
             kernel.Bind<IDirectoryCredentialsSource>().To<CachedSettings>().InScope(scope);
             kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
+            kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
+            kernel.Bind<IUserService>().To<UserService>().InScope(scope);
         }
     }
 
