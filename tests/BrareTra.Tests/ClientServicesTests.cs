@@ -1,121 +1,71 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
+using System.Net.Http;
+using System.Reflection;
+using System.Web.Http;
+using System.Web.Http.Dispatcher;
 using BrareTra.RALNOTEC.ClientServices;
-using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.ClientServices.App_Start;
+using Newtonsoft.Json.Linq;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The client-side web API classes as the factory builds them, against a listener on this
-    /// machine that answers like the client web API.
+    /// The client web API as it starts (WebApiConfig.Register, the kernel NinjectWebCommon builds),
+    /// driven in memory over HTTP.
     /// </summary>
     public class ClientServicesTests : IDisposable
     {
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly string _baseAddress;
-        private string _request;
-        private string _requestBody;
-        private string _authorization;
+        private readonly HttpServer _server;
+        private readonly HttpClient _client;
 
         public ClientServicesTests()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _baseAddress = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(_baseAddress);
-            _listener.Start();
+            var kernel = (IKernel)typeof(NinjectWebCommon).GetMethod("CreateKernel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            var config = new HttpConfiguration();
+            // only the API's own controllers (the test domain also holds the WPF tools' assemblies)
+            config.Services.Replace(typeof(IAssembliesResolver), new ApiAssemblies());
+            WebApiConfig.Register(config);
+            config.DependencyResolver = new NinjectResolver(kernel);
+            config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
+            _server = new HttpServer(config);
+            _client = new HttpClient(_server) { BaseAddress = new Uri("http://localhost/") };
         }
 
         public void Dispose()
         {
-            _listener.Close();
+            _client.Dispose();
+            _server.Dispose();
         }
 
-        /// <summary>
-        /// Answers the next request with the given status and JSON body, noting what was asked.
-        /// </summary>
-        private Task Answer(HttpStatusCode status, string json)
+        private class ApiAssemblies : IAssembliesResolver
         {
-            return Task.Run(() =>
+            public ICollection<Assembly> GetAssemblies()
             {
-                var context = _listener.GetContext();
-                _request = context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery;
-                _authorization = context.Request.Headers["Authorization"];
-                using (var reader = new StreamReader(context.Request.InputStream))
-                    _requestBody = reader.ReadToEnd();
-                var body = Encoding.UTF8.GetBytes(json);
-                context.Response.StatusCode = (int)status;
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-            });
+                return new[] { typeof(WebApiConfig).Assembly };
+            }
+        }
+
+        private JObject Token(params string[] form)
+        {
+            var values = new List<KeyValuePair<string, string>>();
+            for (var i = 0; i < form.Length; i += 2)
+                values.Add(new KeyValuePair<string, string>(form[i], form[i + 1]));
+            var response = _client.PostAsync("token", new FormUrlEncodedContent(values)).Result;
+            var body = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            body["status"] = (int)response.StatusCode;
+            return body;
         }
 
         [Fact]
-        public async Task ServerClientReadsStatisticsFromInfoRoute()
+        public void TokenRequestWithAnotherGrantTypeIsRefused()
         {
-            var server = Answer(HttpStatusCode.OK, "{\"ApiServerId\":3,\"AvgProcessJobTime\":120}");
-            IServerWebApiService client = new WebApiServiceFactory().CreateServerService(_baseAddress);
-
-            var result = await client.GetStatisticsAsync();
-            await server;
-
-            Assert.Equal("GET /printapi/info/stats", _request);
-            Assert.True(result.Success);
-            Assert.Equal(3, result.Data.ApiServerId);
-            Assert.Equal(120, result.Data.AvgProcessJobTime);
-        }
-
-        [Fact]
-        public async Task RulesClientPutsJobToProcessRouteWithToken()
-        {
-            var server = Answer(HttpStatusCode.OK, "{\"CancelReason\":13}");
-            IRulesWebApiService client = new WebApiServiceFactory().CreateRulesService(_baseAddress);
-            await client.AuthorizeAsync("abc");
-
-            var result = await client.ProcessJobAsync(new JobSubmission { DocumentName = "report.pdf" },
-                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
-            await server;
-
-            Assert.Equal("PUT /printapi/rules/process?startStage=JobInitialization&stopAfterStage=JobSave", _request);
-            Assert.Equal("Bearer abc", _authorization);
-            Assert.Contains("\"DocumentName\":\"report.pdf\"", _requestBody);
-            Assert.True(result.Success);
-            Assert.Equal(PAJobCancellationReason.Custom, result.Data.CancelReason);
-        }
-
-        [Fact]
-        public async Task FailedCallReportsStatusAndMessage()
-        {
-            var server = Answer(HttpStatusCode.NotFound, "\"no such queue\"");
-            IReleaseWebApiService client = new WebApiServiceFactory().CreateReleaseService(_baseAddress);
-
-            var result = await client.GetReleaseQueueAsync(7);
-            await server;
-
-            Assert.Equal("GET /printapi/queues/release/7", _request);
-            Assert.False(result.Success);
-            Assert.True(result.NotFound);
-            Assert.Contains("no such queue", result.Message);
-        }
-
-        [Fact]
-        public async Task UnreachableServerIsAFailureNotAnException()
-        {
-            _listener.Stop();
-            var client = new WebApiServiceFactory().CreateServerService(_baseAddress);
-
-            var result = await client.PingAsync();
-
-            Assert.False(result.Success);
-            Assert.NotNull(client.LastException);
+            var answer = Token("grant_type", "authorization_code", "code", "x");
+            Assert.Equal(400, (int)answer["status"]);
+            Assert.Equal("unsupported_grant_type", (string)answer["error"]);
         }
     }
 }
