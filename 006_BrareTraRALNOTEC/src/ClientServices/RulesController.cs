@@ -73,7 +73,10 @@ namespace BrareTra.RALNOTEC.ClientServices
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IHttpActionResult GetAuthOption(JobSubmission checkFor)
         {
-            return null;
+            if (checkFor == null)
+                return BadRequest("JobSubmission:Can not be null");
+            // The computer's own option, else the global client setting.
+            return Ok(_settingsService.GetAuthOptionForComputer(checkFor.ComputerName));
         }
 
         /// <summary>

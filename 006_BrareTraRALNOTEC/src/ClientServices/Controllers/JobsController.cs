@@ -94,7 +94,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             
             // The route binds only the Job in the body. Nothing here charges or stops the print,
             // so a retried post has no cost effect in this method.
-            return null;
+            if (disconnectedJob == null)
+                return BadRequest("Job:Can not be null");
+            return ValidateActionResult(_jobService.CreateJob(disconnectedJob, PAJobBalanceOption.Ignore));
         }
 		/// <summary>
         /// Creates a cost transaction for an anonymous job. This serivce is only applicable when PA is licensed as 
@@ -133,7 +135,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             // jobCancelReason comes from the route segment and must parse as an int, or the route
             // does not match. eventMesg is not in the template, so it binds from the query string
             // and is null when absent.
-            return null;
+            if (jobInfo == null)
+                return BadRequest("JobSubmission:Can not be null");
+            _jobService.CreateEvent(PAJobEventType.JobCancelledRules, CurrentUser.UserId, jobInfo,
+                cancelReason: (PAJobCancellationReason)jobCancelReason, customCancelMessage: eventMesg);
+            return Ok();
         }
       
     }
