@@ -22,6 +22,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
         public CopiersController(ICopierService copierService, ICustomFieldService customFieldService, IPaperSizeService paperSizeService, ISettingsRetrieveService settingsService, IEmbeddedService embeddedService)
         {
+            _copierService = copierService;
+            _customFieldService = customFieldService;
+            _paperSizeService = paperSizeService;
+            _settingsService = settingsService;
+            _embeddedService = embeddedService;
         }
 
         /// <summary>
@@ -31,13 +36,16 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("{copierType}/list/{parentName}")]
         public IHttpActionResult GetCopiers(PACopierType copierType, string parentName)
         {
-            return null;
+            return Ok(_copierService.GetCopiersForParent(copierType, parentName));
         }
 
         [Route("{copierType}/{copierKey}")]
         public IHttpActionResult GetCopier(PACopierType copierType, string copierKey)
         {
-            return null;
+            var copier = GetCopierImpl(copierType, copierKey);
+            if (copier == null)
+                return NotFound();
+            return Ok(copier);
         }
 
         /// <summary>
@@ -55,7 +63,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         private Copier GetCopierImpl(PACopierType copierType, string copierKey)
         {
-            return null;
+            return _copierService.GetCopier(copierType, copierKey);
         }
     }
 }
