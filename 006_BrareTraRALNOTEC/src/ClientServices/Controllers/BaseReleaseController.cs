@@ -39,7 +39,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         protected ValidateResult DeleteSecureJobImpl(Queue submittedTo, SecureJob toDelete, bool systemAction = false)
         {
-            return null;
+            var result = _secureService.DeleteSecureJob(toDelete, CurrentUser, systemAction);
+            if (result.Success)
+                DeleteJobPayload(submittedTo, toDelete.JobIdentifier);
+            return result;
         }
     }
 }

@@ -103,7 +103,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/release/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseJobs(int releaseToQueueId, [FromBody] List<int> secureJobIds)
         {
-            return null;
+            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            if (releaseTo == null || secureJobIds == null)
+                return NotFound();
+            return Ok(_releaseService.ReleaseMultipleJobs(secureJobIds, releaseTo, CurrentUser));
         }
 
         [Authorize]
@@ -111,7 +114,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/releaseall/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseAllJobs(int releaseToQueueId)
         {
-            return null;
+            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            if (releaseTo == null)
+                return NotFound();
+            return Ok(_releaseService.ReleaseMultipleJobs(_secureService.GetReleasableJobsForUser(CurrentUser.UserId), releaseTo, CurrentUser));
         }
 
         /// <summary>
@@ -122,7 +128,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/releasecode/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseJobForCode(int releaseToQueueId, string code)
         {
-            return null;
+            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            if (releaseTo == null || string.IsNullOrEmpty(code))
+                return NotFound();
+            // Without a signed-in caller the code alone releases the job.
+            return Ok(_releaseService.ReleaseJobForCode(code, releaseTo, CurrentUser, CurrentUser == null));
         }
 
         [Authorize]
@@ -130,7 +140,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/delete/{secureJobId}")]
         public async Task<IHttpActionResult> DeleteJob(int secureJobId)
         {
-            return null;
+            var toDelete = _secureService.GetSecureJobById(secureJobId);
+            if (toDelete == null || toDelete.SubmittedByUserId != CurrentUser.UserId)
+                return NotFound();
+            return ValidateActionResult(await DeleteSecureJobAsync(toDelete));
         }
 
         [Authorize]
@@ -138,7 +151,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/delete/queue/{queueId}")]
         public async Task<IHttpActionResult> DeleteJobsForQueue(int queueId)
         {
-            return null;
+            var result = new ValidateResult();
+            foreach (var toDelete in _secureService.GetSecureJobsForQueue(queueId))
+            {
+                if (toDelete.SubmittedByUserId == CurrentUser.UserId)
+                    result.Merge(await DeleteSecureJobAsync(toDelete));
+            }
+            return ValidateActionResult(result);
         }
 
         /// <summary>
@@ -149,7 +168,14 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/delete/multiple")]
         public async Task<IHttpActionResult> DeleteJobs([FromBody] List<int> secureJobIds)
         {
-            return null;
+            var result = new ValidateResult();
+            foreach (var secureJobId in secureJobIds ?? new List<int>())
+            {
+                var toDelete = _secureService.GetSecureJobById(secureJobId);
+                if (toDelete != null && toDelete.SubmittedByUserId == CurrentUser.UserId)
+                    result.Merge(await DeleteSecureJobAsync(toDelete));
+            }
+            return ValidateActionResult(result);
         }
 
         /// <summary>
@@ -161,12 +187,15 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/delete/all")]
         public async Task<IHttpActionResult> DeleteAllJobsForUser()
         {
-            return null;
+            var result = new ValidateResult();
+            foreach (var toDelete in _secureService.GetReleasableJobsForUser(CurrentUser.UserId))
+                result.Merge(await DeleteSecureJobAsync(toDelete));
+            return ValidateActionResult(result);
         }
 
         private async Task<ValidateResult> DeleteSecureJobAsync(SecureJob toDelete)
         {
-            return null;
+            return DeleteSecureJobImpl(_queueService.GetQueueOrRoute(toDelete.SubmittedToQueueId), toDelete);
         }
     }
 }
