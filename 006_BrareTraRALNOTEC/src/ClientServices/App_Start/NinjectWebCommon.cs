@@ -21,6 +21,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
     using NLog;
     using BrareTra.RALNOTEC;
     using BrareTra.RALNOTEC.PerformanceMetrics;
+    using BrareTra.RALNOTEC.Rules;
+    using BrareTra.Common.DataLayer;
 
     /// <summary>
     /// Started by WebActivatorEx before the application starts and stopped at shutdown; it builds
@@ -62,7 +64,12 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 // Each call to this factory creates a new Bootstrapper and returns its Kernel.
                 kernel.Bind<Func<IKernel>>().ToMethod(ctx => () => new Bootstrapper().Kernel);
 
+                // The data layer: units of work and repositories.
+                kernel.Bind<IUnitOfWorkFactory>().To<UnitOfWorkFactory>().InSingletonScope();
+                kernel.Bind<IRepositoryFactory>().To<RepositoryFactory>().InSingletonScope();
+
                 // The services the controllers' constructors take, one per request.
+                kernel.Bind<IRuleService>().To<RuleService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
                 kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();
             }

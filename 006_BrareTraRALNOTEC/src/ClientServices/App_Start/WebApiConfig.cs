@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.ClientServices
                 routeTemplate: "printapi/{controller}/{action}/{id}",
                 defaults: new { id = RouteParameter.Optional },
                 constraints: null,
-                handler: HttpClientFactory.CreatePipeline(new HttpControllerDispatcher(config), new DelegatingHandler[] { new PA7AuthRequireTokenMessageHandler() }));
+                handler: System.Net.Http.HttpClientFactory.CreatePipeline(new HttpControllerDispatcher(config), new DelegatingHandler[] { new PA7AuthRequireTokenMessageHandler() }));
 
             // POST token answers with a bearer token; the token's user signs each request in.
             // The route only brings "token" to Web API; the handler answers it.
