@@ -1,4 +1,4 @@
-namespace BrareTra.RALNOTEC.Models
+namespace BrareTra.RALNOTEC.ClientServices
 {
     /// <summary>
     /// A document a mobile app submits to a secure queue (SecureWebApiService sends it,
