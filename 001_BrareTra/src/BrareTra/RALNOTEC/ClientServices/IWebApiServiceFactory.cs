@@ -14,6 +14,14 @@ namespace BrareTra.RALNOTEC.ClientServices
         IReleaseWebApiService CreateReleaseService(string uri);
 
         /// <summary>
+        /// creates a ReleaseWebApiService for the API server at the given address
+        /// </summary>
+        /// <param name="uri">URI to the API service</param>
+        /// <returns>IReleaseWebApiService implementation</returns>
+        IReleaseWebApiService GetReleaseServiceInterface(System.Uri uri);
+
+
+        /// <summary>
         /// creates a SecureWebApiService
         /// </summary>
         /// <param name="uri">URI to the API service</param>

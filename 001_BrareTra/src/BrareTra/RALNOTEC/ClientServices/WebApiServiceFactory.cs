@@ -16,6 +16,14 @@ namespace BrareTra.RALNOTEC.ClientServices
             return new ReleaseWebApiService(uri);
         }
 
+        /// <summary>
+        /// The release client of the API server at the given address.
+        /// </summary>
+        public IReleaseWebApiService GetReleaseServiceInterface(System.Uri uri)
+        {
+            return CreateReleaseService(uri.AbsoluteUri);
+        }
+
         public ISecureWebApiService CreateSecureService(string uri)
         {
             return new SecureWebApiService(uri);
