@@ -11,6 +11,9 @@ namespace BrareTra.RALNOTEC.DataLayer
              object repository = null;
             switch(typeof(T).Name)
             {
+                case "ICustomFieldRepository":
+                    repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
