@@ -11,6 +11,12 @@ namespace BrareTra.RALNOTEC.DataLayer
              object repository = null;
             switch(typeof(T).Name)
             {
+                case "ICustomFieldRepository":
+                    repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IUserRepository":
+                    repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
