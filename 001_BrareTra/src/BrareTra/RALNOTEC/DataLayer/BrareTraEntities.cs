@@ -54,6 +54,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             OnRulesModelCreating(modelBuilder);
             OnTasksModelCreating(modelBuilder);
+            OnScreensModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
