@@ -92,5 +92,22 @@ namespace BrareTra.Tests
             Assert.False(results.IgnoreAllLimits);
             Assert.False(results.IgnoreSecureHold);
         }
+        [Fact]
+        public void MovingARuleUpChangesTheOrderRulesRunIn()
+        {
+            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            var first = NewRule("First", 1, condition, new RuleActionSetTrackOption { TrackOption = PATrackOption.TrackOnly });
+            var second = NewRule("Second", 2, condition.Clone<RuleConditionComputerName>(), new RuleActionSetTrackOption { TrackOption = PATrackOption.Ignore });
+            _service.Create(first);
+            _service.Create(second);
+
+            _service.UpdateRuleOrder(second.CustomRuleId, NorlaRiaOrderChangeType.Up);
+
+            Assert.Equal(new[] { "Second", "First" }, _service.GetRules().Select(r => r.Name));
+            // The track option is taken from the first rule that sets one.
+            var results = _service.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.Equal(PATrackOption.Ignore, results.TrackOption);
+        }
     }
 }
