@@ -37,6 +37,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.Licensing.ILicenseService>().ToMethod(context =>
                 new BrareTra.RALNOTEC.Licensing.LicensingService(context.Kernel.Get<IUnitOfWorkFactory>(), new RepositoryFactory(), null, null, null, null)).InScope(scope);
             kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
+            kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
+            kernel.Bind<IUserService>().To<UserService>().InScope(scope);
         }
     }
 
