@@ -1,11 +1,15 @@
 #!/usr/bin/env bash
 # Starts the client web API (ClientServices) on http://127.0.0.1:${API_PORT:-8000}/ : nginx in front
 # of fastcgi-mono-server4 (port ${FASTCGI_PORT:-9000}). Build first: dotnet build BrareTra.sln
+# Needs sqlite3 (apt-get install -y sqlite3) to create the database.
 # Stop: kill the pids in ${RUN_DIR:-/tmp/braretra-api}/*.pid
 set -euo pipefail
 site="$(cd "$(dirname "$0")" && pwd)"
 port="${API_PORT:-8000}"; fcgi="${FASTCGI_PORT:-9000}"; run="${RUN_DIR:-/tmp/braretra-api}"
 mkdir -p "$run"
+# the database of all programs (Web.config), made from the shipped schema when absent
+mkdir -p /var/lib/braretra
+[ -f /var/lib/braretra/BrareTra.db ] || sqlite3 /var/lib/braretra/BrareTra.db < "$site/bin/BrareTra.sql"
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/nginx-error.log;

@@ -7,9 +7,9 @@ set -euo pipefail
 site="$(cd "$(dirname "$0")" && pwd)"
 port="${SITE_PORT:-8081}"; fcgi="${FASTCGI_PORT:-9081}"; run="${RUN_DIR:-/tmp/braretra-web}"
 mkdir -p "$run"
-# the database (Web.config: |DataDirectory| is App_Data), made from the shipped schema when absent
-mkdir -p "$site/App_Data"
-[ -f "$site/App_Data/BrareTra.db" ] || sqlite3 "$site/App_Data/BrareTra.db" < "$site/bin/BrareTra.sql"
+# the database of all programs (Web.config), made from the shipped schema when absent
+mkdir -p /var/lib/braretra
+[ -f /var/lib/braretra/BrareTra.db ] || sqlite3 /var/lib/braretra/BrareTra.db < "$site/bin/BrareTra.sql"
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/nginx-error.log;
