@@ -20,8 +20,8 @@ namespace BrareTra.RALNOTEC.Rules
             // returned reference is the same list; an empty list comes back unchanged.
             for (int i = 0; i < listToConvert.Count; i++)
             {
-                // An entry whose type is not recognized is overwritten with null, so the list
-                // keeps its original count but may then hold null entries.
+                // Each rule becomes a RuleImpl; a condition or action whose type is not recognized
+                // becomes null inside it.
                 listToConvert[i] = ToDerived(listToConvert[i]);
             }
 
