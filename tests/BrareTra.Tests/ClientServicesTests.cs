@@ -7,6 +7,7 @@ using System.Web.Http;
 using System.Web.Http.Dispatcher;
 using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.ClientServices.App_Start;
+using BrareTra.RALNOTEC.DataLayer;
 using Newtonsoft.Json.Linq;
 using Ninject;
 using Xunit;
@@ -15,10 +16,12 @@ namespace BrareTra.Tests
 {
     /// <summary>
     /// The client web API as it starts (WebApiConfig.Register, the kernel NinjectWebCommon builds),
-    /// driven in memory over HTTP.
+    /// driven in memory over HTTP, on a database made from the shipped schema.
     /// </summary>
+    [Collection("Database")]
     public class ClientServicesTests : IDisposable
     {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
         private readonly HttpServer _server;
         private readonly HttpClient _client;
 
@@ -39,6 +42,7 @@ namespace BrareTra.Tests
         {
             _client.Dispose();
             _server.Dispose();
+            _database.Dispose();
         }
 
         private class ApiAssemblies : IAssembliesResolver
@@ -58,6 +62,30 @@ namespace BrareTra.Tests
             var body = JObject.Parse(response.Content.ReadAsStringAsync().Result);
             body["status"] = (int)response.StatusCode;
             return body;
+        }
+
+        private static BrareTra.RALNOTEC.Models.User NewUser(string pin, string password)
+        {
+            var users = new UserService();
+            var user = new BrareTra.RALNOTEC.Models.User { UserName = "jsmith", NetworkName = "jsmith", DisplayName = "J Smith", IsActive = true, PIN = pin, SecurityProfileId = 2 };
+            Assert.True(users.CreateUser(user).Success);
+            Assert.True(users.SetPINPassword(user.UserId, password, false).Success);
+            return user;
+        }
+
+        [Fact]
+        public void ClientGetsATokenWithPINAndPassword()
+        {
+            NewUser("4711", "s3cret");
+
+            var granted = Token("grant_type", "password", "username", "4711", "password", "s3cret");
+            Assert.Equal(200, (int)granted["status"]);
+            Assert.Equal("bearer", (string)granted["token_type"]);
+            Assert.False(string.IsNullOrEmpty((string)granted["access_token"]));
+
+            var refused = Token("grant_type", "password", "username", "4711", "password", "wrong");
+            Assert.Equal(400, (int)refused["status"]);
+            Assert.Equal("invalid_grant", (string)refused["error"]);
         }
 
         [Fact]

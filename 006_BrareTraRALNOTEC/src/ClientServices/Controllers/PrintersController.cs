@@ -20,10 +20,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             if (printer == null)
                 return BadRequest("Printer:Can not be null");
             // The printer a client reports is matched to a known one, or created.
-            var result = _printerService.MatchCreatePrinter(ref printer);
+            var toMatch = Common.SafeMapper.Map<Printer, Models.Printer>(printer);
+            var result = _printerService.MatchCreatePrinter(ref toMatch);
             if (!result.Success)
                 return ValidateActionResult(result);
-            return Ok(printer);
+            return Ok(Common.SafeMapper.Map<Models.Printer, Printer>(toMatch));
         }
     }
 }
