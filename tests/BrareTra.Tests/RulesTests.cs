@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -16,30 +14,12 @@ namespace BrareTra.Tests
     [Collection("Database")]
     public class RulesTests : IDisposable
     {
-        private readonly string _folder;
+        private readonly SchemaDatabase _database = new SchemaDatabase();
         private readonly RuleService _service = new RuleService(new UnitOfWorkFactory(), new RepositoryFactory());
-
-        public RulesTests()
-        {
-            _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_folder);
-            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
-            var schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql"));
-            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
-            {
-                connection.Open();
-                using (var command = connection.CreateCommand())
-                {
-                    command.CommandText = schema;
-                    command.ExecuteNonQuery();
-                }
-            }
-        }
 
         public void Dispose()
         {
-            SQLiteConnection.ClearAllPools();
-            Directory.Delete(_folder, true);
+            _database.Dispose();
         }
 
         private static Rule NewRule(string name, int order, RuleCondition condition, RuleAction action)
@@ -57,9 +37,11 @@ namespace BrareTra.Tests
         [Fact]
         public void StoredRulesAreEvaluatedForAJob()
         {
+            var project = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            new CustomFieldService().CreateField(project);
             Assert.True(_service.Create(NewRule("Reports get the project field", 1,
                 new RuleConditionDocumentTitle { Operator = NorlaRiaOperatorType.Contains, MatchToValue = "report" },
-                new RuleActionSetCustomFields { IncludedCustomFields = new List<int> { 7 } })).Success);
+                new RuleActionSetCustomFields { IncludedCustomFields = new List<int> { project.FieldId } })).Success);
             Assert.True(_service.Create(NewRule("Lab computer prints at once", 2,
                 new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" },
                 new RuleActionDoNotHold())).Success);
@@ -70,7 +52,7 @@ namespace BrareTra.Tests
 
             // The title condition matches, so its action set the custom field.
             Assert.True(results.CustomFieldsAreSet);
-            Assert.Equal(new[] { 7 }, results.CustomFieldList.Select(f => f.FieldId));
+            Assert.Equal(new[] { "Project" }, results.CustomFieldList.Select(f => f.Caption));
             // The computer condition doesn't, so the job is still held.
             Assert.False(results.IgnoreSecureHold);
             Assert.Equal(PAJobProcessingStage.JobSave, results.ProcessedToStage);

@@ -115,6 +115,7 @@ namespace BrareTra.RALNOTEC.Rules {
                 if (results.StopProcessing)
                     break;
             }
+            MergeAddedCustomFields(results);
             return results;
         }
 
@@ -185,13 +186,28 @@ private bool ShouldRuleStopProcessing(RuleResults results, JobSubmission job, PA
         /// </summary>
         private RuleCriteria GetBaseCriteria(JobSubmission job, List<Rule> rules, PAJobProcessingStage currStage,
                                              RuleCriteria overrideCriteria = null) {
-var criteria = overrideCriteria ?? new RuleCriteria { Job = job, Calculations = new JobCalculations(), RulesStarted = DateTime.Now };
+            var criteria = overrideCriteria ?? new RuleCriteria
+            {
+                Job = job,
+                User = job.UserId > 0 ? GetUserFromId(job.UserId) : null,
+                Calculations = new JobCalculations(),
+                RulesStarted = DateTime.Now
+            };
             criteria.CustomRules = rules;
             criteria.Stage = currStage;
             return criteria;
         }
 
+        /// <summary>
+        /// The custom-field actions name the fields by id; the results get the stored fields.
+        /// </summary>
         private void MergeAddedCustomFields(RuleResults results) {
+            if (results.CustomFieldList == null)
+                return;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                var repository = _repositoryFactory.Create<ICustomFieldRepository>(unitOfWork);
+                results.CustomFieldList = results.CustomFieldList.Select(f => repository.GetFieldById(f.FieldId) ?? f).ToList();
+            }
         }
 
         private SystemSettings GetSystemSettings() {
@@ -206,10 +222,10 @@ var criteria = overrideCriteria ?? new RuleCriteria { Job = job, Calculations = 
         }
 
         private User GetUserFromId(int userId) {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                return _repositoryFactory.Create<IUserRepository>(unitOfWork).Get(userId);
+            }
         }
-
-
 
         private Application GetApplicationByName(string name) {
             return null;
