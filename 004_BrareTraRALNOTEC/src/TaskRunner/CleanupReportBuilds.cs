@@ -21,13 +21,11 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         public void Run(CancellationTokenSource cancelSource, DateTime olderThan)
         {
-            // Builds with no end date are deleted along with those older than the cutoff. The list
-            // is materialized first so deletion does not run while the source sequence is being
-            // enumerated.
-            var builds = this._reportService.GetReportBuildsAsync().Result.Where(r => r.EndDate < olderThan || r.EndDate == null).ToList();
-            // Each delete call is started but never awaited, so this method can return before any
-            // deletion finishes.
-            builds.ForEach(a => this._reportService.DeleteReportBuildAsync(a.ReportBuildId));
+            // Builds completed before the cutoff are deleted. The list is materialized first so
+            // deletion does not run while the source sequence is being enumerated.
+            int count;
+            var builds = this._reportService.GetReportBuilds(new PagingInfo(), out count).Where(r => r.CompletionTimeStamp < olderThan).ToList();
+            builds.ForEach(a => this._reportService.DeleteReportBuild(a.ReportBuildId));
         }
     }
 }

@@ -22,10 +22,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
         public void Run(CancellationTokenSource cancelSource, DateTime olderThan)
         {
             // remove task history
-            var statuses = this._taskService.GetPATaskStatusesAsync(0, 1000, null, null, null, null, null, null).Result.Where(s => s.StartTime < olderThan);
-            // Deletes are started without awaiting, and the Where filter is evaluated lazily while
-            // this loop runs.
-            foreach (var status in statuses) this._taskService.DeletePATaskStatusAsync(status.PATaskStatusId);
+            this._taskService.MarkStatusForDelete(olderThan);
+            this._taskService.DeleteMarkedStatuses();
         }
     }
 }

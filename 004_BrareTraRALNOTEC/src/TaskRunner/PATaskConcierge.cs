@@ -149,9 +149,9 @@ namespace BrareTra.RALNOTEC.TaskRunner
         /// </summary>
         public void NotifyProgress(string message)
         {
-            // Every progress call sets the state back to InProgress, so it should not be called
+            // Every progress call sets the state back to Running, so it should not be called
             // after NotifyFinish.
-            _updateTaskStatus(PATaskState.InProgress, message);
+            _updateTaskStatus(PATaskState.Running, message);
             // log it
             Logger.Event(message);
         }
@@ -164,7 +164,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
         public void NotifyProgress(string message, int currentProgress, System.Nullable<int> maxProgress = default(Nullable<int>))
         {
             // status update
-            _updateTaskStatus(PATaskState.InProgress, message);
+            _updateTaskStatus(PATaskState.Running, message);
             // currentProgress and maxProgress are accepted, but only the message is stored and
             // logged here.
             Logger.Event(message);
@@ -177,7 +177,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
             // record the start timing
             _startTime = DateTime.Now;
             // set the task status item
-            _setTaskStatus(_vpaTaskStatusId, PATaskState.InProgress, this._startTime, message);
+            _setTaskStatus(_vpaTaskStatusId, PATaskState.Running, this._startTime, message);
             // log
             Logger.Event("Starting in progress " + message ?? "");
         }

@@ -17,11 +17,11 @@ namespace BrareTra.RALNOTEC.TaskRunner
         private readonly string _eventLogPath;
         private readonly string _errorLogPath;
         /// <summary>
-        /// The log streams start as null and are not opened in the code shown, so writes reach only
-        /// Trace until they are set.
+        /// The log streams start as null and are opened, appending, on their first write.
         /// </summary>
         private StreamWriter _derrorLogStream_last;
         private StreamWriter _finfoLogStream_last;
+        private bool _disposed;
         /// <summary>
         /// Gets or set the logger's used date-time format. Please refer to
         /// http://msdn.microsoft.com/en-us/library/8kb3ddd4.aspx and
@@ -84,14 +84,14 @@ namespace BrareTra.RALNOTEC.TaskRunner
         {
             get
             {
-                return _derrorLogStream_last;
+                return _derrorLogStream_last ?? (_disposed ? null : _derrorLogStream_last = new StreamWriter(_errorLogPath, true) { AutoFlush = true });
             }
         }
         protected StreamWriter EventLogStream
         {
             get
             {
-                return _finfoLogStream_last;
+                return _finfoLogStream_last ?? (_disposed ? null : _finfoLogStream_last = new StreamWriter(_eventLogPath, true) { AutoFlush = true });
             }
         }
         /// <summary>
@@ -118,6 +118,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
         /// </summary>
         public void Dispose()
         {
+            _disposed = true;
             if (_finfoLogStream_last != null)
             {
                 // The closing line goes out through Event before the stream is closed.
@@ -198,6 +199,13 @@ namespace BrareTra.RALNOTEC.TaskRunner
         /// </summary>
         public void Event(string message)
         {
+            string logMessage = DateTime.Now.ToString(DateTimeFormat) + " " + message;
+            try
+            {
+                Trace.WriteLine(logMessage);
+                EventLogStream.WriteLine(logMessage);
+            }
+            catch { }
         }
     }
 }

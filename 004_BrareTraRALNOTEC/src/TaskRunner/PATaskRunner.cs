@@ -1,21 +1,18 @@
 using NLog;
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Constants;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Exceptions;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Notifications;
-using BrareTra.RALNOTEC.Notifications.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Security.Claims;
 using System.Net.NetworkInformation;
-using BrareTra.RALNOTEC.Utilities;
 
 namespace BrareTra.RALNOTEC.TaskRunner
 {
@@ -66,60 +63,187 @@ namespace BrareTra.RALNOTEC.TaskRunner
         private readonly IReportService reportService;
 
 
+        /// <summary>
+        /// How often each loop wakes: the queue runner checks schedules and cancel requests, the
+        /// user checker resets balances, the archivers remove old history, builds and logs.
+        /// </summary>
+        private const int QueueRunnerWaitMilliseconds = 10000;
+        private const int UserCheckerWaitMilliseconds = 3600000;
+        private const int ArchiverWaitMilliseconds = 3600000;
+
         public PATaskRunner()
+            : this(new PATaskService(), new SettingsRetrieveService(), new UserService(), new NotificationService(), new UserProfileService(), new ReportService())
         {
         }
 
         public PATaskRunner(IPATaskService taskService, ISettingsRetrieveService settingsService, IUserService userService, INotificationService notificationService, IUserProfileService userProfileService, IReportService reportService)
         {
+            log = LogManager.GetCurrentClassLogger();
+            this.taskService = taskService;
+            this.settingsService = settingsService;
+            this.userService = userService;
+            this.notificationService = notificationService;
+            this.userProfileService = userProfileService;
+            this.reportService = reportService;
         }
 
         public void Start()
         {
+            tasksProcessStatus = new ConcurrentDictionary<int, Task>();
+            tasksConciergeStatus = new ConcurrentDictionary<int, IPATaskConcierge>();
+            cancellationTokenSource = new CancellationTokenSource();
+            pauseEvent = new ManualResetEvent(true);
+            exitEvent = new ManualResetEvent(false);
+            // Statuses left in Cancelling by a previous run can never finish now.
+            taskService.UpdateCancellingStatusToCancelled();
+            SetupWatchers();
+            log.Info("Task runner started.");
         }
 
         public void Stop()
         {
+            if (exitEvent == null)
+                return;
+            exitEvent.Set();
+            // A paused loop must wake to see the exit signal.
+            ResumeProcess();
+            cancellationTokenSource.Cancel();
+            Task.WaitAll(new[] { tasksQueueRunner, tasksUserChecker, tasksReportArchiver, tasksLogArchiver });
+            FinalizeTaskExecution();
+            exitEvent.Dispose();
+            exitEvent = null;
+            log.Info("Task runner stopped.");
         }
 
         private async Task QueueRunnerAsync()
         {
+            while (!cancellationTokenSource.IsCancellationRequested)
+            {
+                pauseEvent.WaitOne();
+                try
+                {
+                    CheckTaskStatus();
+                    CheckTasks();
+                }
+                catch (Exception ex)
+                {
+                    HandleTaskExecutionException(ex, "Checking the task queue failed.");
+                }
+                await Task.Run(() => ProcessTasksExitSignal(QueueRunnerWaitMilliseconds)).ConfigureAwait(false);
+            }
         }
 
         private void SetupWatchers()
         {
+            tasksQueueRunner = Task.Run(() => QueueRunnerAsync());
+            tasksUserChecker = Task.Run(() => RunLoop(CheckUsers, UserCheckerWaitMilliseconds));
+            tasksReportArchiver = Task.Run(() => RunLoop(CheckReportsArchiver, ArchiverWaitMilliseconds));
+            tasksLogArchiver = Task.Run(() => RunLoop(CheckLogsArchiver, ArchiverWaitMilliseconds));
+        }
+
+        /// <summary>
+        /// Runs one check now and then once per wait until the runner stops.
+        /// </summary>
+        private void RunLoop(Action check, int waitMilliseconds)
+        {
+            while (!cancellationTokenSource.IsCancellationRequested)
+            {
+                pauseEvent.WaitOne();
+                try
+                {
+                    check();
+                }
+                catch (Exception ex)
+                {
+                    HandleTaskExecutionException(ex, check.Method.Name + " failed.");
+                }
+                ProcessTasksExitSignal(waitMilliseconds);
+            }
         }
 
         private void PauseProcess()
         {
+            pauseEvent.Reset();
         }
 
         private void ResumeProcess()
         {
+            pauseEvent.Set();
         }
 
         private void ProcessTasksExitSignal(int waitMilliseconds)
         {
+            // The exit signal ends the wait early and cancels every loop.
+            if (exitEvent.WaitOne(waitMilliseconds))
+                cancellationTokenSource.Cancel();
         }
 
         private void CheckTasks()
         {
+            var now = DateTime.Now;
+            var generalSettings = settingsService.GetGeneralSettings();
+            var taskSettings = settingsService.GetTaskSettings();
+            foreach (var schedule in taskService.GetPendingSchedules(now))
+            {
+                if (cancellationTokenSource.IsCancellationRequested)
+                    break;
+                CheckTaskSchedule(taskService.GetTask(schedule.TaskId), schedule, generalSettings, taskSettings);
+            }
         }
 
         private void CheckUsers()
         {
+            userProfileService.AutoResetMemberBalances();
         }
 
         private void CheckTaskStatus()
         {
+            // A running task is asked to stop; its concierge then finishes it as cancelled.
+            foreach (var status in taskService.GetCancelPending())
+            {
+                IPATaskConcierge concierge;
+                if (tasksConciergeStatus.TryGetValue(status.TaskStatusId, out concierge))
+                    concierge.RequestCancel();
+            }
         }
 
         private void CheckLogsArchiver()
         {
+            var taskSettings = settingsService.GetTaskSettings();
+            if (taskSettings.AutoCleanupServerLogsDays > 0)
+                new CleanupServerLogs().Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupServerLogsDays));
+            if (taskSettings.AutoCleanupTaskHistoryDays > 0)
+                new CleanupTaskHistory(taskService).Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupTaskHistoryDays));
         }
 
         private async Task CreateProcessTaskAsync(BrareTra.RALNOTEC.Tasks.PATask task, int taskStatusId, BrareTra.RALNOTEC.Models.GeneralSettings generalSettings, BrareTra.RALNOTEC.Models.TaskSettings taskSettings)
         {
+            var workingPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.WorkingFolderPath, taskStatusId);
+            var dataPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.PayloadDirectoryPath, taskStatusId);
+            var logger = new PATaskLogger(workingPath, taskSettings.EventLogName, taskSettings.ErrorLogName, null);
+            using (var concierge = new PATaskConcierge(taskService, logger, taskStatusId, workingPath, dataPath))
+            {
+                tasksConciergeStatus[taskStatusId] = concierge;
+                try
+                {
+                    InsertTaskLog("Task " + task.Name + " started, status " + taskStatusId + ".");
+                    await task.ExecuteAsync(concierge).ConfigureAwait(false);
+                }
+                catch (Exception ex)
+                {
+                    HandleTaskExecutionException(ex, "Task " + task.Name + " failed.");
+                    logger.Error(ex);
+                    concierge.NotifyFinish(PATaskState.Unsuccessful, ex.Message);
+                }
+                finally
+                {
+                    IPATaskConcierge removed;
+                    tasksConciergeStatus.TryRemove(taskStatusId, out removed);
+                }
+            }
+            LogTaskEnd(task, taskService.GetStatusById(taskStatusId), generalSettings, taskSettings);
+            Task finished;
+            tasksProcessStatus.TryRemove(taskStatusId, out finished);
         }
 
         private bool RoleIsValid(int taskClassId, GeneralSettings generalSettings)
@@ -139,22 +263,71 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         private void InsertTaskLog(string logMessage)
         {
+            log.Info(logMessage);
         }
 
         private void CheckTaskSchedule(BrareTra.RALNOTEC.Tasks.PATask task, PATaskSchedule patTaskSchedule, BrareTra.RALNOTEC.Models.GeneralSettings generalSettings, BrareTra.RALNOTEC.Models.TaskSettings taskSettings)
         {
+            if (task == null || !patTaskSchedule.Enabled || !RoleIsValid((int)task.TaskClass, generalSettings))
+                return;
+
+            var status = task.CreateScheduleInitiatedStatus(patTaskSchedule.Name, patTaskSchedule.TaskScheduleId);
+            status.TaskId = task.TaskId;
+            status.TaskClass = task.TaskClass;
+            status.Name = task.Name;
+            status.StartTimeStamp = DateTime.Now;
+            var created = taskService.CreateStatus(status);
+            if (!created.IsSuccess)
+            {
+                InsertTaskLog("Task " + task.Name + " was not started: no status could be created.");
+                return;
+            }
+
+            // The schedule moves on before the task runs, so a long task is not started twice.
+            var now = DateTime.Now;
+            patTaskSchedule.LastRun = now;
+            switch (patTaskSchedule.RepeatType)
+            {
+                case PADateTimeRepeatType.Hourly: patTaskSchedule.NextRun = now.AddHours(1); break;
+                case PADateTimeRepeatType.Daily: patTaskSchedule.NextRun = now.AddDays(1); break;
+                case PADateTimeRepeatType.Weekly: patTaskSchedule.NextRun = now.AddDays(7); break;
+                case PADateTimeRepeatType.Monthly: patTaskSchedule.NextRun = now.AddMonths(1); break;
+                case PADateTimeRepeatType.Quarterly: patTaskSchedule.NextRun = now.AddMonths(3); break;
+                case PADateTimeRepeatType.Yearly: patTaskSchedule.NextRun = now.AddYears(1); break;
+                case PADateTimeRepeatType.xMinutes: patTaskSchedule.NextRun = now.AddMinutes(Math.Max(1, patTaskSchedule.RepeatMinute)); break;
+                case PADateTimeRepeatType.xDays: patTaskSchedule.NextRun = now.AddDays(Math.Max(1, patTaskSchedule.RepeatDay)); break;
+                default: patTaskSchedule.Enabled = false; break;
+            }
+            taskService.UpdateSchedule(patTaskSchedule);
+
+            tasksProcessStatus[status.TaskStatusId] = CreateProcessTaskAsync(task, status.TaskStatusId, generalSettings, taskSettings);
         }
 
         private void LogTaskEnd(BrareTra.RALNOTEC.Tasks.PATask task, PATaskStatus patTaskStatus, GeneralSettings generalSettings, TaskSettings taskSettings)
         {
+            if (patTaskStatus == null)
+                return;
+            var endTime = patTaskStatus.EndTimeStamp ?? DateTime.Now;
+            InsertTaskLog("Task " + task.Name + " finished with " + patTaskStatus.State + ": " + patTaskStatus.Message);
+            // The mail goes to the user who created the task.
+            var creator = task.SendEmailNotification && task.CreatorId.HasValue ? userService.GetById(task.CreatorId.Value, false) : null;
+            if (creator != null && !string.IsNullOrEmpty(creator.PrimaryEmailAddress))
+                notificationService.TaskFinished(creator.PrimaryEmailAddress, task.Name, task.TaskClass.ToString(), patTaskStatus.State.ToString(),
+                    patTaskStatus.Message, endTime.ToString(), (endTime - patTaskStatus.StartTimeStamp).ToString());
         }
 
         private void HandleTaskExecutionException(Exception ex, string message)
         {
+            log.Error(ex, message);
         }
 
         private void FinalizeTaskExecution()
         {
+            // Running tasks are asked to stop and given their chance to record how they ended.
+            foreach (var concierge in tasksConciergeStatus.Values)
+                concierge.RequestCancel();
+            Task.WaitAll(tasksProcessStatus.Values.ToArray());
+            endTime = DateTime.Now;
         }
 
         private void RenewToken()
@@ -163,6 +336,9 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         private void CheckReportsArchiver()
         {
+            var taskSettings = settingsService.GetTaskSettings();
+            if (taskSettings.AutoCleanupTaskHistoryDays > 0)
+                new CleanupReportBuilds(reportService).Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupTaskHistoryDays));
         }
 
         private void EmailImportWarningMessage(GeneralSettings generalSettings)

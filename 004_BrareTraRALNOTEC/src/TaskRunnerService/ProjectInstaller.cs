@@ -13,6 +13,11 @@ namespace BrareTra.RALNOTEC.TaskRunnerService
 	{
 		private System.ComponentModel.IContainer components;
 
+		public ProjectInstaller()
+		{
+			InitializeComponent();
+		}
+
 		#region Embedded members
 
 		#region Variables (private)
