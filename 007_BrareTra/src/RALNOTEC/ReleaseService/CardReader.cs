@@ -235,12 +235,11 @@ namespace BrareTra.RALNOTEC.ReleaseService
 						case CardReaderReceiveDataType.CharLast:
 							{
 								logger.Trace("CardReaderReceiveDataType.CharLast: " + s);
-								// The last character of a card is followed by Enter so the release
-								// system takes the swipe as complete.
-								BrareTra.RALNOTEC.Device.WinServiceControlMessages.SendMessage(
-									BrareTra.RALNOTEC.Device.WinServiceControlMessages.PCMDCARDDEVICE,
-									Convert.ToInt32(BrareTra.RALNOTEC.Device.WinServiceControlMessages.PCMDCARDDEVICEKEYS.KeyPress),
-									Convert.ToInt32(global::PaEngineClient.Keyboard.Keys.Enter));
+								// The last character of a card completes the swipe, which goes to
+								// the card handler for release.
+								var card = cardData.ToString();
+								cardData.Clear();
+								cardHandler.ProcessCardSwipeAsync(this, card);
 							}
 							break;
 
@@ -250,10 +249,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
 								foreach (char c in s)
 								{
 									logger.Trace("CardReaderReceiveDataType.Chars: " + c);
-									BrareTra.RALNOTEC.Device.WinServiceControlMessages.SendMessage(
-										BrareTra.RALNOTEC.Device.WinServiceControlMessages.PCMDCARDDEVICE,
-										Convert.ToInt32(BrareTra.RALNOTEC.Device.WinServiceControlMessages.PCMDCARDDEVICEKEYS.KeyPress),
-										Convert.ToInt32(c));
+									cardData.Append(c);
 								}
 							}
 							break;

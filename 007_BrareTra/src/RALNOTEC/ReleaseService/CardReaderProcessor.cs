@@ -10,7 +10,6 @@ using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using NLog;
-using WindowsService1;
 
 namespace BrareTra.RALNOTEC.ReleaseService
 {
@@ -75,7 +74,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
 				while (!_stopping)
 				{
 					// Get all card swipe devices in the system
-					List<CardReader> cardReaders = _settingsService.RetrieveCardReaders();
+					List<CardReader> cardReaders = RetrieveCardReaders();
 					// Attach any new ones that have been added since we woke up. Also
 					// Detach any that aren't valid
 					var toDetach = _cardReaders.Where(r => !cardReaders.Contains(r.Value)).Select(r => r.Value);
@@ -160,25 +159,23 @@ namespace BrareTra.RALNOTEC.ReleaseService
 			try
 			{
 				// Authenticate the user
-				AuthenticatedUser user =
-					await this._userService.AuthenticateWithIdCodeAsync(cardData, AuthenticationSource.CardReader);
+				User user = this._userService.GetByPINOrCard(cardData, false);
 				// A null user means the card matched nobody, so nothing is released and nothing is
 				// logged.
 				if (user != null)
 				{
 					_logger.Trace("Attempting release for card reader and user Id: {id}", user.UserId);
-					var webapi = _webApiFactory.CreateReleaseService(_localWebServer.ApiUrl);
+					var webapi = _webApiFactory.CreateReleaseService(_localWebServer.ServicesUrl);
 
-					if (await webapi.LoginAsync(user.WebToken).ConfigureAwait(false))
+					if (await webapi.AuthorizeAsync(PAAuthenticationOption.CardReader, user.NetworkName, cardData).ConfigureAwait(false))
 
 					{
-						await webapi.UpdateAuthenticatedUserAsync(user);
-						// Every held job for the user is released to this reader; only a 200
-						// response whose content reports Ok is logged as released.
-						var res = await webapi.ReleaseJobAsync(0, true, currentReader).ConfigureAwait(false);
-						if (res.StatusCode == System.Net.HttpStatusCode.OK && res.Content != null && res.Content.Result == ValidationErrorType.Ok)
+						// Every held job for the user is released to this reader's queue; only a
+						// 200 response whose content reports success is logged as released.
+						var res = await webapi.ReleaseAllJobsForUserAsync(currentReader.QueueId).ConfigureAwait(false);
+						if (res.HttpStatus == System.Net.HttpStatusCode.OK && res.Data != null && res.Data.Success)
 						{
-							_logger.Log(LogLevel.Trace, "Job Released Print file: {Name}",res.Content.PdlName);
+							_logger.Log(LogLevel.Trace, "Jobs released to queue {0}", currentReader.QueueId);
 						}
 					}
 				}

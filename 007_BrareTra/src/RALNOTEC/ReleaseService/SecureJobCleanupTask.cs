@@ -27,11 +27,13 @@ namespace BrareTra.RALNOTEC.ReleaseService
         private static NLog.ILogger Logger = NLog.LogManager.GetCurrentClassLogger();
 
         public SecureJobCleanupTask(string hostServerName)
+            : this(hostServerName, new QueueService(), new SecureService(), new SettingsRetrieveService())
         {
         }
 
         public SecureJobCleanupTask(string hostServerName, IQueueService queueService, ISecureService secureService, ISettingsRetrieveService settingsService)
         {
+            _hostServerName = hostServerName;
             _queueService = queueService;
             _secureService = secureService;
             _settingsRetrieveService = settingsService;
