@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.TaskRunnerService
 			// configured target.
 			Common.NLogCommonHelper.InitializeLogging(NLogHelper.GetLogFileDirectory(), null);
 
-			Common.PALangResourceLocator.Start();
+			BrareTra.Common.PALangResourceLocator.Start();
 
 			this.logger.Info("loading TaskRunner assembly");
 

@@ -172,6 +172,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                 // after the last pass it sets _waitEvent so a waiting service stop can finish.
                 while (!_cancellation.Token.IsCancellationRequested)
                 {
+                    // Each pass picks up the jobs released since the last one.
+                    this.NotifyNewJobs();
                     if (this._jobsToAssign.Count > 0)
                     {
                         //Get list of servers, calling server for current status.
@@ -300,6 +302,11 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         /// </summary>
         public void NotifyNewJobs() 
         {
+            // Jobs already waiting or being processed are not added a second time.
+            var newJobs = this._queueService.GetNewJobs()
+                .Where(j => !this._tasks.ContainsKey(j.Id) && !this._jobsToAssign.Any(a => a.Id == j.Id))
+                .ToList();
+            this._jobsToAssign.AddRange(newJobs);
         }
         /// <summary>
         /// A predicate to evaluate a server to determine whether or not it is available to process a print job.
