@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using BrareTra.RALNOTEC.Tasks;
 
 namespace BrareTra.RALNOTEC.TaskRunner
 {
