@@ -1,6 +1,4 @@
-using BrareTra.RALNOTEC.Base;
 using BrareTra.RALNOTEC.Models;
-using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -16,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            return EvaluateString(criteria.Job.DocumentTitle);
+            return EvaluateString(criteria.Job.DocumentName);
         }
     }
 }
