@@ -277,7 +277,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
             status.Name = task.Name;
             status.StartTimeStamp = DateTime.Now;
             var created = taskService.CreateStatus(status);
-            if (!created.IsSuccess)
+            if (!created.Success)
             {
                 InsertTaskLog("Task " + task.Name + " was not started: no status could be created.");
                 return;
