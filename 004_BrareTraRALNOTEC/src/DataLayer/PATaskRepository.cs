@@ -9,6 +9,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class PATaskRepository : BaseRepository<PATaskDefinition>, IPATaskRepository
     {
+        public PATaskRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region IPATaskRepository implementation
 
         /// <summary>
@@ -18,13 +23,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         private IQueryable<PATaskDefinitionWithStatus> FetchTasksWithStatus(PATaskClass taskClass)
         {
             return
-                from task in contextProvider.PAContext.PATaskDefinitions
+                from task in DbContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 select new PATaskDefinitionWithStatus
                 {
-                    TaskDefinition = task,
-                    TaskStatus = (from taskStatus in contextProvider.PAContext.PATaskStatuses
-                        where taskStatus.Id == task.TaskStatusId
+                    Definition = task,
+                    Status = (from taskStatus in DbContext.PATaskStatuses
+                        where taskStatus.TaskId == task.TaskId
+                        orderby taskStatus.StartTimeStamp descending
                         select taskStatus)
                     .FirstOrDefault()
                 };
@@ -36,23 +42,24 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public new void Create(PATaskDefinition toCreate)
         {
-            base.Create(toCreate);
+            Insert(toCreate);
+            DbContext.SaveChanges();
         }
 
         public void Delete(int taskDefinitionId)
         {
-            PATaskDefinition toRemove = (from task in contextProvider.PAContext.PATaskDefinitions
-                                         where task.Id == taskDefinitionId
+            PATaskDefinition toRemove = (from task in DbContext.PATaskDefinitions
+                                         where task.TaskId == taskDefinitionId
                                          select task).Single();
 
-            contextProvider.PAContext.PATaskDefinitions.Remove(toRemove);
-            contextProvider.Save();
+            DbContext.PATaskDefinitions.Remove(toRemove);
+            DbContext.SaveChanges();
         }
 
         public void DeleteByClass(PATaskClass taskClass, int? associatedObjectId = null)
         {
             var toRemove =
-                from task in contextProvider.PAContext.PATaskDefinitions
+                from task in DbContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 select task;
 
@@ -62,15 +69,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             // Each matching definition is marked for removal one by one and removed in a single
             // Save; when nothing matches, Save still runs with no changes.
             foreach (var task in toRemove)
-                contextProvider.PAContext.PATaskDefinitions.Remove(task);
+                DbContext.PATaskDefinitions.Remove(task);
 
-            contextProvider.Save();
+            DbContext.SaveChanges();
         }
 
         public PATaskDefinition Get(string name, PATaskClass taskClass)
         {
             return
-                (from task in contextProvider.PAContext.PATaskDefinitions
+                (from task in DbContext.PATaskDefinitions
                  where task.Name == name &&
                         task.TaskClass == taskClass
                  select task)
@@ -80,8 +87,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinition Get(int taskSettingsId)
         {
             return
-                (from task in contextProvider.PAContext.PATaskDefinitions
-                 where task.Id == taskSettingsId
+                (from task in DbContext.PATaskDefinitions
+                 where task.TaskId == taskSettingsId
                  select task)
                  .FirstOrDefault();
         }
@@ -89,7 +96,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinition Get(PATaskClass taskClass, int associatedObjectId)
         {
             return
-                (from task in contextProvider.PAContext.PATaskDefinitions
+                (from task in DbContext.PATaskDefinitions
                  where task.TaskClass == taskClass &&
                         task.AssociatedObjectId == associatedObjectId
                  select task)
@@ -99,12 +106,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinitionWithStatus GetWithNewestStatus(int taskId)
         {
             return
-                (from td in contextProvider.PAContext.PATaskDefinitions
-                 where td.Id == taskId
+                (from td in DbContext.PATaskDefinitions
+                 where td.TaskId == taskId
                  select new PATaskDefinitionWithStatus
                  {
-                     TaskDefinition = td,
-                     TaskStatus = td.TaskStatuses.OrderByDescending(ts => ts.Timestamp).FirstOrDefault()
+                     Definition = td,
+                     Status = DbContext.PATaskStatuses.Where(ts => ts.TaskId == td.TaskId).OrderByDescending(ts => ts.StartTimeStamp).FirstOrDefault()
                  }).FirstOrDefault();
         }
 
@@ -114,12 +121,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             // definitions of one class the answer depends on whichever row the database returns
             // first.
             var result =
-                contextProvider.PAContext.PATaskDefinitions.FirstOrDefault(task => task.TaskClass == taskClass) is PATaskDefinition foundTask &&
-                (from status in contextProvider.PAContext.PATaskStatuses
-                 where status.Id == foundTask.TaskStatusId
+                DbContext.PATaskDefinitions.FirstOrDefault(task => task.TaskClass == taskClass) is PATaskDefinition foundTask &&
+                (from status in DbContext.PATaskStatuses
+                 where status.TaskId == foundTask.TaskId
+                 orderby status.StartTimeStamp descending
                  select status).FirstOrDefault() is PATaskStatus taskStatus &&
-                        taskStatus.Status == PATaskStatus.TaskStatuses.Completed && 
-                        taskStatus.Status != PATaskStatus.TaskStatuses.Failed;
+                        taskStatus.State == PATaskState.Successful && 
+                        taskStatus.State != PATaskState.Unsuccessful;
             return result;
         }
 
@@ -127,10 +135,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             return
                 Get(taskId) is PATaskDefinition foundTask &&
-                (from status in contextProvider.PAContext.PATaskStatuses
-                 where status.Id == foundTask.TaskStatusId
+                (from status in DbContext.PATaskStatuses
+                 where status.TaskId == foundTask.TaskId
+                 orderby status.StartTimeStamp descending
                  select status).FirstOrDefault() is PATaskStatus taskStatus &&
-                        taskStatus.Status == PATaskStatus.TaskStatuses.Running;
+                        taskStatus.State == PATaskState.Running;
         }
 
         public bool IsRunning(PATaskClass taskClass, int? associatedObjectId = null)
@@ -139,13 +148,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             // class or linked object is not seen.
             if (List(taskClass, associatedObjectId).FirstOrDefault() is PATaskDefinition taskToCheck)
             {
-                int taskStatusId = taskToCheck.TaskStatusId;
-                PATaskStatus taskStatus = (from taskStatuses in contextProvider.PAContext.PATaskStatuses
-                                           where taskStatuses.Id == taskStatusId
-                                           select taskStatuses).SingleOrDefault();
+                int taskId = taskToCheck.TaskId;
+                PATaskStatus taskStatus = (from taskStatuses in DbContext.PATaskStatuses
+                                           where taskStatuses.TaskId == taskId
+                                           orderby taskStatuses.StartTimeStamp descending
+                                           select taskStatuses).FirstOrDefault();
 
                 if (taskStatus != null)
-                    return taskStatus.Status == PATaskStatus.TaskStatuses.Running;
+                    return taskStatus.State == PATaskState.Running;
             }
             
             return false;
@@ -154,7 +164,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> List(PATaskClass taskClass, PagingInfo pagingInfo, out int totalCount)
         {
             var query =
-                from task in contextProvider.PAContext.PATaskDefinitions
+                from task in DbContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 select task;
 
@@ -165,8 +175,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             return
                 query
                 .OrderBy(td => td.Name)
-                .Skip((pagingInfo.RequestedPage - 1) * pagingInfo.ItemsPerPage)
-                .Take(pagingInfo.ItemsPerPage)
+                .Skip(pagingInfo.PageIndex * pagingInfo.PageSize)
+                .Take(pagingInfo.PageSize)
                 .ToList();
         }
 
@@ -177,7 +187,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> List(PATaskClass taskClass, int? associatedObjectId = null)
         {
             var taskList =
-                 from taskSettings in contextProvider.PAContext.PATaskDefinitions
+                 from taskSettings in DbContext.PATaskDefinitions
                  where taskSettings.TaskClass == taskClass
                  select taskSettings;
 
@@ -189,11 +199,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<PATaskDefinition> ListSchedulableTasks()
         {
-            // Any task with a non-null CronSchedule counts as schedulable, even one with an empty
-            // schedule string.
+            // A task counts as schedulable by its stored flag.
             return
-                (from task in contextProvider.PAContext.PATaskDefinitions
-                 where task.CronSchedule != null
+                (from task in DbContext.PATaskDefinitions
+                 where task.IsSchedulable
                  select task).ToList();
         }
 
@@ -205,18 +214,17 @@ namespace BrareTra.RALNOTEC.DataLayer
             // two separate database round trips and can disagree if rows change between them.
             return 
                 FetchTasksWithStatus(taskClass)
-                .OrderByDescending(t => t.TaskDefinition.Favorited)
-                .ThenBy(t => t.TaskStatus.Status)
-                .ThenBy(t => t.TaskDefinition.Name)
-                .Skip((pagingInfo.RequestedPage - 1) * pagingInfo.ItemsPerPage )
-                .Take(pagingInfo.ItemsPerPage)
+                .OrderBy(t => t.Status.State)
+                .ThenBy(t => t.Definition.Name)
+                .Skip(pagingInfo.PageIndex * pagingInfo.PageSize )
+                .Take(pagingInfo.PageSize)
                 .ToList();
         }
 
         public List<PATaskDefinitionWithStatus> ListWithStatus(PATaskClass taskClass)
         {
-            return FetchTasksWithStatus(taskClass).OrderByDescending(t => t.TaskStatus.Status)
-                .ThenBy(t => t.TaskDefinition.Name).ToList();
+            return FetchTasksWithStatus(taskClass).OrderByDescending(t => t.Status.State)
+                .ThenBy(t => t.Definition.Name).ToList();
         }
 
         /// <summary>
@@ -225,48 +233,33 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> Search(TaskSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             var query =
-                from task in contextProvider.PAContext.PATaskDefinitions
-                where (int)task.TaskClass >= (int)PATaskClass.BaseTaskClassId * 100000 && 
-                        (int)task.TaskClass < ((int)PATaskClass.BaseTaskClassId + 1) * 100000 
+                from task in DbContext.PATaskDefinitions
+                where !task.IsTemporary
                 select task;
 
-            if (criteria.Favorited is bool favorited)
-                query = query.Where(task => task.Favorited == favorited);
+            if (criteria.TaskClass is PATaskClass taskClass)
+                query = query.Where(task => task.TaskClass == taskClass);
 
-            if (criteria.LastRunStart is DateTime lastRunStart)
-                query = query.Where(task => DbFunctions.TruncateTime(task.LastRun) >= lastRunStart.Date);
-
-            if (criteria.LastRunEnd is DateTime lastRunEnd)
-                query = query.Where(task => DbFunctions.TruncateTime(task.LastRun) <= lastRunEnd.Date);
-
-            if (criteria.NextRunStart is DateTime nextRunStart)
-                query = query.Where(task => DbFunctions.TruncateTime(task.NextRun) >= nextRunStart.Date);
-
-            if (criteria.NextRunEnd is DateTime nextRunEnd)
-                query = query.Where(task => DbFunctions.TruncateTime(task.NextRun) <= nextRunEnd.Date);
-
-            if (!string.IsNullOrEmpty(criteria.Name))
-                query = query.Where(task => task.Name.Contains(criteria.Name));
-
-            if (!string.IsNullOrEmpty(criteria.Description))
-                query = query.Where(task => task.Description.Contains(criteria.Description));
+            if (!string.IsNullOrEmpty(criteria.FilterText))
+                query = query.Where(task => task.Name.Contains(criteria.FilterText));
 
             totalCount = query.Count();
 
-            return query.OrderByDescending(task => task.Favorited).ThenBy(task => task.Name)
-                        .Skip((pageInfo.RequestedPage - 1) * pageInfo.ItemsPerPage)
-                        .Take(pageInfo.ItemsPerPage)
+            return query.OrderBy(task => task.Name)
+                        .Skip(pageInfo.PageIndex * pageInfo.PageSize)
+                        .Take(pageInfo.PageSize)
                         .ToList();
         }
 
         public void Update(PATaskDefinition toUpdate)
         {
-            base.Update(toUpdate);
+            Modify(toUpdate);
+            DbContext.SaveChanges();
         }
 
         public bool SchedulableTasksExist()
         {
-            return contextProvider.PAContext.PATaskDefinitions.Any(task => task.CronSchedule != null);
+            return DbContext.PATaskDefinitions.Any(task => task.IsSchedulable);
         }
         #endregion IPATaskRepository
     }

@@ -8,6 +8,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class PATaskStatusRepository : BaseRepository<PATaskStatus>, IPATaskStatusRepository
     {
+		public PATaskStatusRepository(BrareTraUnitOfWork unitOfWork)
+			: base(unitOfWork)
+		{
+		}
+
 		/// <summary>
 		/// Save a new PATaskStatus object
 		/// </summary>
@@ -17,9 +22,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 			using (PaServer ctx = new PaServer())
 			{
 			    // If no start date yet...and not in future...use now
-			    if (!toCreate.Start.HasValue && toCreate.State != PATaskState.Future)
+			    if (toCreate.StartTimeStamp == default(DateTime) && toCreate.State != PATaskState.WaitingToRun)
 				{
-					toCreate.Start = DateTime.Now;
+					toCreate.StartTimeStamp = DateTime.Now;
 				}
 
 				ctx.PATaskStatuses.Add(toCreate);
@@ -38,7 +43,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			{
 		        // First throws when no status has this id, so deleting an unknown id raises an
 		        // exception rather than doing nothing.
-		        PATaskStatus toDelete = ctx.PATaskStatuses.First(p => p.PATaskStatusId == taskStatusId);
+		        PATaskStatus toDelete = ctx.PATaskStatuses.First(p => p.TaskStatusId == taskStatusId);
 				ctx.PATaskStatuses.Remove(toDelete);
 				ctx.SaveChanges();
 			}
@@ -72,7 +77,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			using (PaServer ctx = new PaServer())
 			{
 				// First throws when the id is not found, so callers get an exception, not null.
-				return ctx.PATaskStatuses.First(pts => pts.PATaskStatusId == taskStatusId);
+				return ctx.PATaskStatuses.First(pts => pts.TaskStatusId == taskStatusId);
 			}
 		}
 
@@ -88,7 +93,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			{
 				return ctx.PATaskStatuses
 					.Where(ts => ts.TaskId == taskId)
-					.OrderByDescending(ts => ts.Start).FirstOrDefault();
+					.OrderByDescending(ts => ts.StartTimeStamp).FirstOrDefault();
 			}
 		}
 
@@ -120,8 +125,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 			using (PaServer ctx = new PaServer())
 			{
 				return ctx.PATaskStatuses
-					.Where(ts => ts.TaskClass == taskClass && ts.JobId == associatedObjectId)
-					.OrderByDescending(ts => ts.Start).FirstOrDefault();
+					.Where(ts => ts.TaskClass == taskClass && ts.AssociatedObjectId == associatedObjectId)
+					.OrderByDescending(ts => ts.StartTimeStamp).FirstOrDefault();
 			}
 		}
 
@@ -138,9 +143,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 		    using (PaServer ctx = new PaServer())
 			{
 			    IQueryable<PATaskStatus> query = ctx.PATaskStatuses
-				    .Where(es => es.TaskClass == PATaskClass.ReportBuild
+				    .Where(es => es.TaskClass == PATaskClass.CannedReportBuild
 				              && states.Contains(es.State))
-				    .OrderByDescending(es => es.Start);
+				    .OrderByDescending(es => es.StartTimeStamp);
 
 			    // Count runs on the filtered query before Skip and Take, so the grid gets the full
 			    // total alongside one page. For example, an offset of 20 with a page size of 10
@@ -148,7 +153,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			    totalCount = query.Count();
                 // The offset and page size are cast to int for Skip and Take, so they must fit in
                 // an int.
-                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
+                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
 			}
 		}
 
@@ -166,13 +171,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             using (PaServer ctx = new PaServer())
             {
 				IQueryable<PATaskStatus> query = ctx.PATaskStatuses
-					.Where(x => x.InitiatedByUserId == userId
-					&& x.TaskClass == PATaskClass.ReportBuild
+					.Where(x => x.InitiatorId == userId
+					&& x.TaskClass == PATaskClass.CannedReportBuild
 					&& states.Contains(x.State))
-					.OrderByDescending(ts => ts.Start);
+					.OrderByDescending(ts => ts.StartTimeStamp);
 
 				totalCount = query.Count();
-                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
+                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
             }
         }
 
@@ -191,12 +196,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 			using (PaServer ctx = new PaServer())
 			{
 				IQueryable<PATaskStatus> query = ctx.PATaskStatuses
-					.Where(ts => ts.TaskClass == (reportType == EvnoNiaType.FixedFile ? PATaskClass.ReportBuild :  PATaskClass.ReportRender) 
-					          && ts.JobId == reportId && states.Contains(ts.State))
-                    .OrderByDescending(ts => ts.Start);
+					.Where(ts => ts.TaskClass == (reportType == EvnoNiaType.Canned ? PATaskClass.CannedReportBuild :  PATaskClass.AdhocReportBuild) 
+					          && ts.AssociatedObjectId == reportId && states.Contains(ts.State))
+                    .OrderByDescending(ts => ts.StartTimeStamp);
 
 				totalCount = query.Count();
-                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
+                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
 			}
 		}
 
@@ -214,20 +219,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 IQueryable<PATaskStatus> searchResults =
                     ctx.Database.SqlQuery<PATaskStatus>("PaTaskStatusSearch @TaskClass, @InitiatorName, @State, @Start, @End",
-                        criteria.TaskClass.HasValue ? new System.Data.SqlClient.SqlParameter("@TaskClass", criteria.TaskClass) : new System.Data.SqlClient.SqlParameter("@TaskClass", DBNull.Value),
-                        !string.IsNullOrEmpty(criteria.InitiatorName) ? new System.Data.SqlClient.SqlParameter("@InitiatorName", criteria.InitiatorName) : new System.Data.SqlClient.SqlParameter("@InitiatorName", DBNull.Value),
-                        criteria.State.HasValue ? new System.Data.SqlClient.SqlParameter("@State", criteria.State) : new System.Data.SqlClient.SqlParameter("@State", DBNull.Value),
-                        criteria.Start.HasValue ? new System.Data.SqlClient.SqlParameter("@Start", criteria.Start) : new System.Data.SqlClient.SqlParameter("@Start", DBNull.Value),
-                        criteria.End.HasValue ? new System.Data.SqlClient.SqlParameter("@End", criteria.End) : new System.Data.SqlClient.SqlParameter("@End", DBNull.Value)
+                        new System.Data.SqlClient.SqlParameter("@TaskClass", DBNull.Value),
+                        !string.IsNullOrEmpty(criteria.InitiatorNameSearch) ? new System.Data.SqlClient.SqlParameter("@InitiatorName", criteria.InitiatorNameSearch) : new System.Data.SqlClient.SqlParameter("@InitiatorName", DBNull.Value),
+                        criteria.States != null && criteria.States.Count == 1 ? new System.Data.SqlClient.SqlParameter("@State", criteria.States[0]) : new System.Data.SqlClient.SqlParameter("@State", DBNull.Value),
+                        criteria.CompletedRangeStart.HasValue ? new System.Data.SqlClient.SqlParameter("@Start", criteria.CompletedRangeStart) : new System.Data.SqlClient.SqlParameter("@Start", DBNull.Value),
+                        criteria.CompletedRangeEnd.HasValue ? new System.Data.SqlClient.SqlParameter("@End", criteria.CompletedRangeEnd) : new System.Data.SqlClient.SqlParameter("@End", DBNull.Value)
                         )
                         .AsQueryable()
-                        .OrderByDescending(ptso => ptso.Start);
+                        .OrderByDescending(ptso => ptso.StartTimeStamp);
 
 
 				// Count is taken before paging, so totalCount is the full number of matches while
 				// the list holds only one page.
 				totalCount = searchResults.Count();
-				return searchResults.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
+				return searchResults.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
 			}
 		}
 
@@ -258,9 +263,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // Only report build and report render runs are returned; pending runs of other
                 // task classes are left out.
-                return ctx.PATaskStatuses.Where(ts => (ts.TaskClass == PATaskClass.ReportBuild
-                                    || ts.TaskClass == PATaskClass.ReportRender)
-                                    && ts.State == PATaskState.RunPending)
+                return ctx.PATaskStatuses.Where(ts => (ts.TaskClass == PATaskClass.CannedReportBuild
+                                    || ts.TaskClass == PATaskClass.AdhocReportBuild)
+                                    && ts.State == PATaskState.WaitingToRun)
                     .ToList();
             }
         }
@@ -276,13 +281,20 @@ namespace BrareTra.RALNOTEC.DataLayer
 			{
 		        // First throws when the status is gone. Only the fields copied below are written
 		        // back, and the task class, ids and initiator are kept as stored.
-		        PATaskStatus ts = ctx.PATaskStatuses.First(pts => pts.PATaskStatusId == toUpdate.PATaskStatusId);
+		        PATaskStatus ts = ctx.PATaskStatuses.First(pts => pts.TaskStatusId == toUpdate.TaskStatusId);
                 ts.State = toUpdate.State;
-                ts.Start = toUpdate.Start;
-                ts.End = toUpdate.End;
-                ts.HasNotRunReason = toUpdate.HasNotRunReason;
-                ts.ReportFilename = toUpdate.ReportFilename;
-                ts.ReportRenderFormat = toUpdate.ReportRenderFormat;
+                ts.StartTimeStamp = toUpdate.StartTimeStamp;
+                ts.EndTimeStamp = toUpdate.EndTimeStamp;
+                ts.UpdateTimeStamp = toUpdate.UpdateTimeStamp;
+                ts.Message = toUpdate.Message;
+                ts.CurrentProgress = toUpdate.CurrentProgress;
+                ts.MaxProgress = toUpdate.MaxProgress;
+                ts.GeneratedObjectId = toUpdate.GeneratedObjectId;
+                ts.DataDirectory = toUpdate.DataDirectory;
+                ts.PayloadType = toUpdate.PayloadType;
+                ts.PayloadFileName = toUpdate.PayloadFileName;
+                ts.ErrorLogFileName = toUpdate.ErrorLogFileName;
+                ts.EventLogFileName = toUpdate.EventLogFileName;
 				ctx.SaveChanges();
 			}
 		}
@@ -297,7 +309,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			using (PaServer ctx = new PaServer())
 			{
 				// Throws when no status has this id.
-				PATaskStatus ps = ctx.PATaskStatuses.First(p => p.PATaskStatusId == taskStatusId);
+				PATaskStatus ps = ctx.PATaskStatuses.First(p => p.TaskStatusId == taskStatusId);
 				ps.State = state;
 				ctx.SaveChanges();
 			}
@@ -315,10 +327,10 @@ namespace BrareTra.RALNOTEC.DataLayer
       {
         // Only report build and report render runs are moved. Runs of other task classes, such as
         // policy publish, keep their state even when it equals fromState.
-        List<PATaskStatus> ps = ctx.PATaskStatuses.Where(p => p.State == fromState && (p.TaskClass == PATaskClass.ReportBuild || p.TaskClass == PATaskClass.ReportRender) ).ToList();
+        List<PATaskStatus> ps = ctx.PATaskStatuses.Where(p => p.State == fromState && (p.TaskClass == PATaskClass.CannedReportBuild || p.TaskClass == PATaskClass.AdhocReportBuild) ).ToList();
         // Only runs with no start time get now as their start; an existing start is kept, so they
         // still sort by when they began in the history lists, which order newest start first.
-        ps.ForEach(pts => { if (!pts.Start.HasValue) pts.Start= DateTime.Now; pts.State = toState; });
+        ps.ForEach(pts => { if (pts.StartTimeStamp == default(DateTime)) pts.StartTimeStamp = DateTime.Now; pts.State = toState; });
         ctx.SaveChanges();
       }
     }
@@ -336,11 +348,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // Same filter as the plain state move: only report build and report render runs in
             // fromState are rolled up.
-            List<PATaskStatus> ps = ctx.PATaskStatuses.Where(p => p.State == fromState && (p.TaskClass == PATaskClass.ReportBuild || p.TaskClass == PATaskClass.ReportRender)).ToList();
+            List<PATaskStatus> ps = ctx.PATaskStatuses.Where(p => p.State == fromState && (p.TaskClass == PATaskClass.CannedReportBuild || p.TaskClass == PATaskClass.AdhocReportBuild)).ToList();
             // End is set equal to Start, so a run rolled up after the service was down shows zero
             // duration instead of the whole downtime. For example, a start of 09:00 gives an end
             // of 09:00, and a run with no start gets now for both.
-            ps.ForEach(pts => { if (!pts.Start.HasValue) pts.Start = DateTime.Now; pts.End = pts.Start; pts.State = toState; });
+            ps.ForEach(pts => { if (pts.StartTimeStamp == default(DateTime)) pts.StartTimeStamp = DateTime.Now; pts.EndTimeStamp = pts.StartTimeStamp; pts.State = toState; });
             ctx.SaveChanges();
         }
     }
@@ -377,7 +389,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			{
 				// Only the names cached for BrareTra users are updated; other initiator types are
 				// ignored without any error.
-				if (initiatorType == PATaskInitiatorType.BrareTraUser)
+				if (initiatorType == PATaskInitiatorType.User)
 				{
 					ctx.Database.ExecuteSqlCommand("PaTaskStatusUpdateInitiatorName @InitiatingUserId, @InitiatorName, @UpdatedByUserId",
 						new System.Data.SqlClient.SqlParameter("@InitiatingUserId", initiatorId),

@@ -144,3 +144,72 @@ CREATE TABLE License (
     LastNotified    DATETIME,
     DateCreated     DATETIME
 );
+
+-- The task framework: task definitions, their schedules and run statuses (PATaskRunner,
+-- PATaskService), and the report builds report tasks leave.
+CREATE TABLE PATaskDefinition (
+    TaskId          INTEGER PRIMARY KEY AUTOINCREMENT,
+    AssociatedObjectId INTEGER,
+    TaskClass       INTEGER NOT NULL DEFAULT 0,
+    Name            NVARCHAR(256),
+    IsSchedulable   BIT NOT NULL DEFAULT 0,
+    SendEmailNotification BIT NOT NULL DEFAULT 0,
+    TaskDefinitionBlob NTEXT,
+    CreatorId       INTEGER,
+    CreatorName     NVARCHAR(256),
+    IsTemporary     BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PATaskSchedule (
+    TaskScheduleId  INTEGER PRIMARY KEY AUTOINCREMENT,
+    TaskId          INTEGER NOT NULL REFERENCES PATaskDefinition (TaskId) ON DELETE CASCADE,
+    QuarterlyType   INTEGER NOT NULL DEFAULT 0,
+    RepeatDayOfWeek INTEGER NOT NULL DEFAULT 0,
+    RepeatType      INTEGER NOT NULL DEFAULT 0,
+    RepeatMonth     INTEGER NOT NULL DEFAULT 0,
+    RepeatDay       INTEGER NOT NULL DEFAULT 0,
+    RepeatHour      INTEGER NOT NULL DEFAULT 0,
+    RepeatMinute    INTEGER NOT NULL DEFAULT 0,
+    RepeatSecond    INTEGER NOT NULL DEFAULT 0,
+    Name            NVARCHAR(256),
+    Enabled         BIT NOT NULL DEFAULT 1,
+    NextRun         DATETIME,
+    LastRun         DATETIME,
+    CreatorId       INTEGER,
+    CreatorName     NVARCHAR(256),
+    OwnsTask        BIT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE PATaskStatus (
+    TaskStatusId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    TaskId          INTEGER,
+    TaskClass       INTEGER NOT NULL DEFAULT 0,
+    Name            NVARCHAR(256),
+    AssociatedObjectId INTEGER,
+    GeneratedObjectId INTEGER,
+    InitiatorId     INTEGER,
+    InitiatorName   NVARCHAR(256),
+    InitiatorType   INTEGER NOT NULL DEFAULT 0,
+    State           INTEGER NOT NULL DEFAULT 0,
+    StartTimeStamp  DATETIME NOT NULL,
+    UpdateTimeStamp DATETIME,
+    EndTimeStamp    DATETIME,
+    CurrentProgress INTEGER,
+    MaxProgress     INTEGER,
+    Message         NTEXT,
+    DataDirectory   NVARCHAR(260),
+    PayloadType     INTEGER NOT NULL DEFAULT 0,
+    PayloadFileName NVARCHAR(260),
+    ErrorLogFileName NVARCHAR(260),
+    EventLogFileName NVARCHAR(260)
+);
+
+CREATE TABLE ReportBuild (
+    ReportBuildId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    ReportId        INTEGER,
+    ReportType      INTEGER NOT NULL DEFAULT 0,
+    ReportName      NVARCHAR(256),
+    HtmlPayloadPath NVARCHAR(260),
+    PdfPayloadPath  NVARCHAR(260),
+    CompletionTimeStamp DATETIME NOT NULL
+);

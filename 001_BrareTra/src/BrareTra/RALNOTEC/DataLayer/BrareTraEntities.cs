@@ -53,9 +53,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
 
             OnRulesModelCreating(modelBuilder);
+            OnTasksModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
+        partial void OnTasksModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

@@ -10,6 +10,26 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
         private static PATaskScheduleRepository _instance;
 
+        public PATaskScheduleRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
+        private BrareTraEntities Db
+        {
+            get { return DbContext; }
+        }
+
+        /// <summary>
+        /// A schedule the model finds invalid is not stored.
+        /// </summary>
+        private static void Validate(PATaskSchedule schedule)
+        {
+            var result = schedule.Validate();
+            if (result != null && !result.Success)
+                throw new InvalidOperationException(result.ToString());
+        }
+
         public void Create(PATaskSchedule toCreate)
         {
             Validate(toCreate);
@@ -27,7 +47,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void DeleteForTask(int taskId)
         {
             // Removes every schedule of the task in one save; nothing is removed when none match.
-            Db.PATaskSchedules.RemoveRange(Db.PATaskSchedules.Where(s => s.PATaskDefinitionID == taskId));
+            Db.PATaskSchedules.RemoveRange(Db.PATaskSchedules.Where(s => s.TaskId == taskId));
             Db.SaveChanges();
         }
 
@@ -46,15 +66,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public PATaskSchedule GetFirst(PATaskClass taskClass, int associatedObjectId)
         {
-            // The task class is matched through the definition's PATaskClassID, so only schedules
-            // of that kind for the object are candidates. With no ordering, which enabled match
-            // comes back first is up to the database.
+            // The task class and object are matched through the schedule's task definition. With
+            // no ordering, which enabled match comes back first is up to the database.
             return Db.PATaskSchedules
                      .FirstOrDefault(s =>
-                                     s.AssociatedObjectID == associatedObjectId &&
                                      s.Enabled &&
-                                     Db.PATaskDefinitions.Any(td => td.PATaskDefinitionID == s.PATaskDefinitionID &&
-                                                                    td.PATaskClassID == (int) taskClass));
+                                     Db.PATaskDefinitions.Any(td => td.TaskId == s.TaskId &&
+                                                                    td.AssociatedObjectId == associatedObjectId &&
+                                                                    td.TaskClass == taskClass));
         }
 
         public List<PATaskSchedule> List()
@@ -64,75 +83,52 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<PATaskSchedule> ListForTask(int taskId)
         {
-            return Db.PATaskSchedules.Where(s => s.PATaskDefinitionID == taskId).ToList();
+            return Db.PATaskSchedules.Where(s => s.TaskId == taskId).ToList();
         }
 
         public List<TaskScheduleListItem> ListForSearch(TaskScheduledSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
-            // Joining statuses on the task definition gives one row per schedule and status pair,
-            // so a schedule whose definition has several statuses appears several times and counts
-            // toward totalCount for each.
+            // One row per schedule with its task definition; the newest status of the task is
+            // added when the page is built.
             var ret = Db.PATaskSchedules
                         .Join(
                               Db.PATaskDefinitions,
-                              s => s.PATaskDefinitionID,
-                              d => d.PATaskDefinitionID,
+                              s => s.TaskId,
+                              d => d.TaskId,
                               (s, d) => new
                                         {
                                             TaskSchedule = s,
                                             TaskDefinition = d
-                                        })
-                        .Join(
-                              Db.PATaskStatus,
-                              ds => ds.TaskSchedule.PATaskDefinitionID,
-                              ts => ts.PATaskDefinitionID,
-                              (ds, ts) => new
-                                          {
-                                              ds.TaskSchedule,
-                                              ds.TaskDefinition,
-                                              TaskStatus = ts
-                                          });
+                                        });
 
-            if (!string.IsNullOrWhiteSpace(criteria.TaskName))
+            if (!string.IsNullOrWhiteSpace(criteria.SearchText))
             {
-                ret = ret.Where(s => s.TaskDefinition.Name.Contains(criteria.TaskName));
+                ret = ret.Where(s => s.TaskDefinition.Name.Contains(criteria.SearchText) || s.TaskSchedule.Name.Contains(criteria.SearchText));
+            }
+            if (criteria.TaskId != null)
+            {
+                ret = ret.Where(s => s.TaskSchedule.TaskId == criteria.TaskId);
+            }
+            if (criteria.HideDisabled)
+            {
+                ret = ret.Where(s => s.TaskSchedule.Enabled);
+            }
+            if (criteria.SearchClass != PATaskClass.Unknown)
+            {
+                ret = ret.Where(s => s.TaskDefinition.TaskClass == criteria.SearchClass);
             }
 
-            if (criteria.AssociatedObjectID != null)
-            {
-                ret = ret.Where(s => s.TaskSchedule.AssociatedObjectID == criteria.AssociatedObjectID);
-            }
-
-            if (!string.IsNullOrWhiteSpace(criteria.StatusMessage))
-            {
-                ret = ret.Where(s => s.TaskStatus.CurrentStatus.Contains(criteria.StatusMessage));
-            }
-
-            if (criteria.TaskClass != null)
-            {
-                ret = ret.Where(s => s.TaskDefinition.PATaskClassID == (int) criteria.TaskClass);
-            }
-
-            // A stable order is needed before Skip, since Entity Framework rejects Skip on an
-            // unordered query.
-            ret = ret.OrderByDescending(s => s.TaskStatus.DateCreated);
-
-            // Counted after all filters but before paging, so totalCount is the full match count
-            // while at most ten items come back.
+            ret = ret.OrderBy(s => s.TaskSchedule.Name);
             totalCount = ret.Count();
-
-            // Only the rows for this page are loaded; each one's status is re-read as the newest
-            // status row for its task definition, so it can differ from the joined status the
-            // filter and sort used.
-            return ret.Skip(pageInfo.Skip)
-                      .Take(10)
+            return ret.Skip(pageInfo.PageIndex * pageInfo.PageSize)
+                      .Take(pageInfo.PageSize)
                       .Select(s => new
                                    {
                                        TaskSchedule = s.TaskSchedule,
                                        TaskDefinition = s.TaskDefinition,
-                                       TaskStatus = Db.PATaskStatus.OrderByDescending(r => r.DateCreated)
-                                                      .FirstOrDefault(r => r.PATaskDefinitionID ==
-                                                                           s.TaskDefinition.PATaskDefinitionID)
+                                       TaskStatus = Db.PATaskStatuses.Where(r => r.TaskId == s.TaskDefinition.TaskId)
+                                                      .OrderByDescending(r => r.StartTimeStamp)
+                                                      .FirstOrDefault()
                                    })
                       .ToList()
                       .Select(t => new TaskScheduleListItem(t.TaskSchedule, t.TaskDefinition, t.TaskStatus))
@@ -141,17 +137,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<PATaskSchedule> ListPending(DateTime time)
         {
-            // A schedule is due when it is enabled and any status row of its definition has
-            // LastRun at or before NextRun. When NextRun is null, the given time is used as the
-            // bound instead.
+            // A schedule is due when it is enabled and its next run is at or before the given
+            // time; one that has no next run yet is due at once.
             return Db.PATaskSchedules
-                     .Where(
-                            taskSchedule => taskSchedule.Enabled &&
-                                            Db.PATaskStatus.Any(
-                                                                taskStatus => taskSchedule.PATaskDefinitionID ==
-                                                                              taskStatus.PATaskDefinitionID &&
-                                                                              taskStatus.LastRun <=
-                                                                              (taskStatus.NextRun ?? time))).ToList();
+                     .Where(taskSchedule => taskSchedule.Enabled &&
+                                            (taskSchedule.NextRun ?? time) <= time)
+                     .ToList();
         }
 
         public void Update(PATaskSchedule toUpdate)

@@ -17,6 +17,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IRuleRepository":
                     repository = new RuleRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IPATaskRepository":
+                    repository = new PATaskRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IPATaskScheduleRepository":
+                    repository = new PATaskScheduleRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IPATaskStatusRepository":
+                    repository = new PATaskStatusRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
