@@ -272,3 +272,21 @@ CREATE TABLE ReportBuild (
     PdfPayloadPath  NVARCHAR(260),
     CompletionTimeStamp DATETIME NOT NULL
 );
+
+-- The system settings: one row, each settings group as the XML of its object (SettingsRepository).
+CREATE TABLE SystemSettings (
+    SettingsId      INTEGER PRIMARY KEY AUTOINCREMENT,
+    DefaultUserProfileId INTEGER NOT NULL DEFAULT 0,
+    DefaultPrintProfileId INTEGER NOT NULL DEFAULT 0,
+    DefaultUserSecurityProfileId INTEGER NOT NULL DEFAULT 0,
+    GeneralSettingsBlob NTEXT,
+    EmailServerSettingsBlob NTEXT,
+    ClientSettingsBlob NTEXT,
+    SecureSettingsBlob NTEXT,
+    GoogleSettingsBlob NTEXT,
+    RemotePrintServiceSettingsBlob NTEXT,
+    TorvibexSettingsBlob NTEXT,
+    NetworkSettingsBlob NTEXT,
+    TaskSettingsBlob NTEXT,
+    AutoUpdateSettingsBlob NTEXT
+);

@@ -20,6 +20,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IRuleRepository":
                     repository = new RuleRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ISettingsRepository":
+                    repository = new SettingsRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IPATaskRepository":
                     repository = new PATaskRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

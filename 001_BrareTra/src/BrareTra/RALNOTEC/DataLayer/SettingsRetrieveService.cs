@@ -8,22 +8,33 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// repositories: what the services and the web API read (the admin site caches it in
     /// CachedSettings).
     /// </summary>
-    public class SettingsRetrieveService : ISettingsRetrieveService
+    public class SettingsRetrieveService : BaseService, ISettingsRetrieveService
     {
-        private readonly ISettingsRepository _settingsRepository;
-        private readonly ISystemConfigRepository _systemConfigRepository;
-        private readonly IComputerRepository _computerRepository;
-
-        public SettingsRetrieveService(ISettingsRepository settingsRepository, ISystemConfigRepository systemConfigRepository, IComputerRepository computerRepository)
+        public SettingsRetrieveService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
-            _settingsRepository = settingsRepository;
-            _systemConfigRepository = systemConfigRepository;
-            _computerRepository = computerRepository;
+        }
+
+        public SettingsRetrieveService(BrareTra.Common.DataLayer.IUnitOfWorkFactory unitOfWorkFactory, BrareTra.Common.DataLayer.IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        /// <summary>
+        /// Reads through a repository of a fresh unit of work, so every call sees the stored
+        /// values as they are now.
+        /// </summary>
+        private TResult Read<TRepository, TResult>(System.Func<TRepository, TResult> read) where TRepository : class
+        {
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return read(_repositoryFactory.Create<TRepository>(uow));
+            }
         }
 
         public SystemSettings GetAllSettings(bool includeProfiles)
         {
-            return _settingsRepository.GetAll(includeProfiles);
+            return Read<ISettingsRepository, SystemSettings>(repo => repo.GetAll(includeProfiles));
         }
 
         public GeneralSettings GetGeneralSettings()
@@ -84,17 +95,17 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public EmailLogo GetEmailLogo()
         {
-            return new EmailLogo(_systemConfigRepository.GetEmailLogo());
+            return new EmailLogo(Read<ISystemConfigRepository, byte[]>(repo => repo.GetEmailLogo()));
         }
 
         public ReportLogo GetReportLogo()
         {
-            return new ReportLogo(_systemConfigRepository.GetReportLogo());
+            return new ReportLogo(Read<ISystemConfigRepository, byte[]>(repo => repo.GetReportLogo()));
         }
 
         public string GetSystemId()
         {
-            return _systemConfigRepository.Get()?.SystemId.ToString();
+            return Read<ISystemConfigRepository, SystemConfig>(repo => repo.Get())?.SystemId.ToString();
         }
 
         /// <summary>
@@ -103,7 +114,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public PAAuthenticationOption GetAuthOptionForComputer(string computer)
         {
-            var stored = _computerRepository.GetByName(computer);
+            var stored = Read<IComputerRepository, Computer>(repo => repo.GetByName(computer));
             if (stored != null)
                 return stored.AuthOption;
             return GetClientSettings()?.ClientAuthenticate ?? default(PAAuthenticationOption);

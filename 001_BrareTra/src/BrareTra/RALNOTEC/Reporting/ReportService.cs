@@ -9,59 +9,83 @@ namespace BrareTra.RALNOTEC.Reporting
     /// Report builds (the stored results of report tasks) and the task statuses that record how
     /// they ran, through the report build and task status repositories.
     /// </summary>
-    public class ReportService : IReportService
+    public class ReportService : BaseService, IReportService
     {
-        private readonly IReportBuildRepository _buildRepository;
-        private readonly IPATaskStatusRepository _statusRepository;
-
-        public ReportService(IReportBuildRepository buildRepository, IPATaskStatusRepository statusRepository)
+        public ReportService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
-            _buildRepository = buildRepository;
-            _statusRepository = statusRepository;
+        }
+
+        public ReportService(BrareTra.Common.DataLayer.IUnitOfWorkFactory unitOfWorkFactory, BrareTra.Common.DataLayer.IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        /// <summary>
+        /// Runs one operation on a repository of a fresh unit of work.
+        /// </summary>
+        private TResult Use<TRepository, TResult>(System.Func<TRepository, TResult> operation) where TRepository : class
+        {
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return operation(_repositoryFactory.Create<TRepository>(uow));
+            }
         }
 
         public ValidateResult CreateReportBuild(ReportBuild toCreate)
         {
             var result = toCreate.Validate();
             if (result.Success)
-                _buildRepository.Create(toCreate);
+                Use<IReportBuildRepository, bool>(repo => { repo.Create(toCreate); return true; });
             return result;
         }
 
         public ValidateResult DeleteReportBuild(int reportRunId)
         {
-            _buildRepository.Delete(reportRunId);
+            Use<IReportBuildRepository, bool>(repo => { repo.Delete(reportRunId); return true; });
             return new ValidateResult();
         }
 
         public ReportBuild GetReportBuild(int reportRunId)
         {
-            return _buildRepository.Get(reportRunId);
+            return Use<IReportBuildRepository, ReportBuild>(repo => repo.Get(reportRunId));
         }
 
         public List<PATaskStatus> GetReportBuildHistory(List<PATaskState> states, PagingInfo pageInfo, out int totalCount, int userId = 0)
         {
-            return userId == 0
-                ? _statusRepository.ListForReportBuildHistory(states, pageInfo, out totalCount)
-                : _statusRepository.ListForUserReportBuildHistory(userId, states, pageInfo, out totalCount);
+            int count = 0;
+            var found = Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => userId == 0
+                ? repo.ListForReportBuildHistory(states, pageInfo, out count)
+                : repo.ListForUserReportBuildHistory(userId, states, pageInfo, out count));
+            totalCount = count;
+            return found;
         }
 
         public List<ReportBuild> GetReportBuilds(PagingInfo pagingInfo, out int count)
         {
-            return _buildRepository.ListAll(pagingInfo, out count);
+            int total = 0;
+            var found = Use<IReportBuildRepository, List<ReportBuild>>(repo => repo.ListAll(pagingInfo, out total));
+            count = total;
+            return found;
         }
 
         public List<ReportBuildWithDeliveryStatus> GetReportBuildsWithDeliveryStatus(PagingInfo pagingInfo, out int count, int userId = 0)
         {
-            return userId == 0
-                ? _buildRepository.ListWithDeliveryStatus(pagingInfo, out count)
-                : _buildRepository.ListWithDeliveryStatusForUser(userId, pagingInfo, out count);
+            int total = 0;
+            var found = Use<IReportBuildRepository, List<ReportBuildWithDeliveryStatus>>(repo => userId == 0
+                ? repo.ListWithDeliveryStatus(pagingInfo, out total)
+                : repo.ListWithDeliveryStatusForUser(userId, pagingInfo, out total));
+            count = total;
+            return found;
         }
 
         public List<PATaskStatus> GetReportHistory(int documentId, EvnoNiaType reportType, PagingInfo pageInfo, out int totalCount)
         {
             var allStates = System.Enum.GetValues(typeof(PATaskState)).Cast<PATaskState>().ToList();
-            return _statusRepository.ListForReportHistory(documentId, reportType, allStates, pageInfo, out totalCount);
+            int count = 0;
+            var found = Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForReportHistory(documentId, reportType, allStates, pageInfo, out count));
+            totalCount = count;
+            return found;
         }
 
         /// <summary>
@@ -70,13 +94,13 @@ namespace BrareTra.RALNOTEC.Reporting
         public List<ReportBuild> GetOrphanedReportBuilds()
         {
             int count;
-            return _buildRepository.ListAll(null, out count).Where(b => !b.PathsExist()).ToList();
+            return GetReportBuilds(null, out count).Where(b => !b.PathsExist()).ToList();
         }
 
         public void DeleteOrphanedReportBuilds()
         {
             foreach (var build in GetOrphanedReportBuilds())
-                _buildRepository.Delete(build.ReportBuildId);
+                DeleteReportBuild(build.ReportBuildId);
         }
     }
 }
