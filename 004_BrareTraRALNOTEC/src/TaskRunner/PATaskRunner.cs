@@ -72,7 +72,14 @@ namespace BrareTra.RALNOTEC.TaskRunner
         private const int ArchiverWaitMilliseconds = 3600000;
 
         public PATaskRunner()
-            : this(new PATaskService(), new SettingsRetrieveService(), new UserService(), new NotificationService(), new UserProfileService(), new ReportService())
+            : this(new SettingsRetrieveService())
+        {
+        }
+
+        // No user profile service builds yet (004's UserProfileService is written for another
+        // data model), so the user checker has none to call and logs its failure each pass.
+        private PATaskRunner(SettingsRetrieveService settingsService)
+            : this(new PATaskService(), settingsService, new UserService(), new NotificationService(settingsService), null, new ReportService())
         {
         }
 
@@ -182,7 +189,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
         {
             var now = DateTime.Now;
             var generalSettings = settingsService.GetGeneralSettings();
-            var taskSettings = settingsService.GetTaskSettings();
+            // With no settings stored yet, nothing is due for clean-up.
+            var taskSettings = settingsService.GetTaskSettings() ?? new TaskSettings();
             foreach (var schedule in taskService.GetPendingSchedules(now))
             {
                 if (cancellationTokenSource.IsCancellationRequested)
@@ -209,7 +217,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         private void CheckLogsArchiver()
         {
-            var taskSettings = settingsService.GetTaskSettings();
+            // With no settings stored yet, nothing is due for clean-up.
+            var taskSettings = settingsService.GetTaskSettings() ?? new TaskSettings();
             if (taskSettings.AutoCleanupServerLogsDays > 0)
                 new CleanupServerLogs().Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupServerLogsDays));
             if (taskSettings.AutoCleanupTaskHistoryDays > 0)
@@ -336,7 +345,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         private void CheckReportsArchiver()
         {
-            var taskSettings = settingsService.GetTaskSettings();
+            // With no settings stored yet, nothing is due for clean-up.
+            var taskSettings = settingsService.GetTaskSettings() ?? new TaskSettings();
             if (taskSettings.AutoCleanupTaskHistoryDays > 0)
                 new CleanupReportBuilds(reportService).Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupTaskHistoryDays));
         }
