@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.TaskRunner;
+using BrareTra.RALNOTEC.Tasks;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// The task runner's jobs, through PATaskRunner as the task runner service builds it, on a
+    /// database made from the shipped schema.
+    /// </summary>
+    [Collection("Database")]
+    public class TaskRunnerTests : IDisposable
+    {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
+        private readonly string _webLogs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "braretra", "logs", "Web");
+
+        public void Dispose()
+        {
+            _database.Dispose();
+            if (Directory.Exists(_webLogs))
+                Directory.Delete(_webLogs, true);
+        }
+
+        private static void StoreTaskSettings(TaskSettings taskSettings)
+        {
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = taskSettings });
+        }
+
+        /// <summary>
+        /// Runs the runner until the job is seen done, at most ten seconds.
+        /// </summary>
+        private static void RunUntil(Func<bool> done)
+        {
+            var runner = new PATaskRunner();
+            runner.Start();
+            var until = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < until)
+                Thread.Sleep(100);
+            runner.Stop();
+        }
+
+        [Fact]
+        public void LogArchiverRemovesTaskHistoryOlderThanTheSetDays()
+        {
+            StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
+            var tasks = new PATaskService();
+            var old = new PATaskStatus { Name = "Export", State = PATaskState.Successful, StartTimeStamp = DateTime.Now.AddDays(-40) };
+            var recent = new PATaskStatus { Name = "Export", State = PATaskState.Successful, StartTimeStamp = DateTime.Now.AddDays(-1) };
+            tasks.CreateStatus(old);
+            tasks.CreateStatus(recent);
+
+            RunUntil(() => tasks.GetStatusById(old.TaskStatusId) == null);
+
+            Assert.Null(tasks.GetStatusById(old.TaskStatusId));
+            Assert.NotNull(tasks.GetStatusById(recent.TaskStatusId));
+        }
+
+        [Fact]
+        public void LogArchiverRemovesServerLogsOlderThanTheSetDays()
+        {
+            StoreTaskSettings(new TaskSettings { AutoCleanupServerLogsDays = 10 });
+            Directory.CreateDirectory(_webLogs);
+            var old = Path.Combine(_webLogs, "old.log");
+            var recent = Path.Combine(_webLogs, "recent.log");
+            File.WriteAllText(old, "old");
+            File.WriteAllText(recent, "recent");
+            File.SetCreationTime(old, DateTime.Now.AddDays(-20));
+            File.SetLastWriteTime(old, DateTime.Now.AddDays(-20));
+
+            RunUntil(() => !File.Exists(old));
+
+            Assert.False(File.Exists(old));
+            Assert.True(File.Exists(recent));
+        }
+    }
+}
