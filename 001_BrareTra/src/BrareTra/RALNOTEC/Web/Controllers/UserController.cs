@@ -1,14 +1,11 @@
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.RemotePrintIntegration.Constants;
-using BrareTra.RALNOTEC.RemotePrintIntegration.Extensions;
-using BrareTra.RALNOTEC.RemotePrintIntegration.Requests;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Web.Mvc;
 
 
@@ -19,23 +16,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private static NLog.Logger _logger = NLog.LogManager.GetCurrentClassLogger();
 
-        ISecurityProfileService _securityProfileService;
-
         IUserService _userService;
-        IQueueService _queueService;
-        IGroupService _groupService;
 
         ISettingsRetrieveService _settingsService;
-        IUserProfileService _userProfileService;
 
-        public UserController(IUserService userService, IUserProfileService userProfileService, ISecurityProfileService securityProfileService, ISettingsRetrieveService settingsService, IQueueService queueService, IGroupService groupService)
+        public UserController(IUserService userService, ISettingsRetrieveService settingsService)
         {
             _userService = userService;
-            _userProfileService = userProfileService;
-            _securityProfileService = securityProfileService;
             _settingsService = settingsService;
-            _queueService = queueService;
-            _groupService = groupService;
         }
 
         #region Create Action Methods
@@ -45,28 +33,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             CreateViewModel createViewModel = new CreateViewModel();
 
-
-            // Only Manage and None preset the PIN fields; any other option leaves the view model
-            // defaults.
-            if (_settingsService.PINOption == PINOption.Manage)
-            {
-                createViewModel.PINOption = PINOption.Manage;
-                createViewModel.GeneratePINSelected = true;
-                createViewModel.GeneratePIN = true;
-            }
-            else if (_settingsService.PINOption == PINOption.None)
-            {
-                createViewModel.PINOption = PINOption.None;
-                createViewModel.GeneratePINSelected = false;
-                createViewModel.GeneratePIN = false;
-            }
-
-            createViewModel.UserProfileMap = _userProfileService.GetUserProfileMap();
-            createViewModel.SecurityProfileMap = _securityProfileService.GetSecurityProfileMap();
-
-           
-
-            return this.SmartPartialView("user/_Create", createViewModel);
+            return PartialView("Create", createViewModel);
         }
 
         [AjaxOnly]
@@ -74,34 +41,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult Create(CreateViewModel toCreate)
         {
-            int userCreated = 0;
-
             if (ModelState.IsValid)
             {
-                var mapper = new UserMapper();
-                var userToCreate = mapper.Unmap(toCreate);
-
-                // Creation is allowed to exceed licence limits; userCreated receives the new
-                // user's ID through the ref argument.
-                ValidateResult result = _userService.Save(userToCreate, ref userCreated, PAValidationOptions.AllowExceedLicenses);
-
-                if (result.Status == ValidationErrorType.None)
+                // The network name is the user's log-in name; a new user is active and starts
+                // with the balances of their profile.
+                var userToCreate = new Models.User
                 {
-                    result.ModelName = this.GetTypeNameWithoutNamespace();
-                    result.ModelID = userCreated;
+                    UserName = toCreate.NetworkName,
+                    NetworkName = toCreate.NetworkName,
+                    DisplayName = string.IsNullOrWhiteSpace(toCreate.DisplayName) ? toCreate.NetworkName : toCreate.DisplayName,
+                    NetworkType = toCreate.NetworkType,
+                    IsActive = true,
+                    UserModified = User.Identity.Name
+                };
 
-                    return this.AjaxResult(result);
+                ValidateResult result = _userService.CreateUser(userToCreate);
+
+                if (result.Success)
+                {
+                    return Json(new { Success = true, userToCreate.UserId });
                 }
-                else
+
+                foreach (var error in result.Errors)
                 {
-                    foreach (var vr in result.ValidationRulesDictionary)
-                    {
-                        ModelState.AddValidationErrors(vr.Key, vr.Value);
-                    }
+                    ModelState.AddModelError(error.Field ?? "", error.Message);
                 }
             }
 
-            return AjaxForm().Create(toCreate);
+            return PartialView("Create", toCreate);
         }
         #endregion
 
@@ -110,64 +77,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         [ValidateAntiForgeryToken]
         [HttpPost]
-        public async Task<ActionResult> Delete(int id)
+        public ActionResult Delete(int id)
         {
-            var user = GetUser(id);
-
-            if (user == null)
-            {
-                return AjaxForm().Delete(null);
-            }
-
-            var count = 0;
-
-            try
-            {
-                // Sessions are signed out before the record is deleted; a user with no session is
-                // deleted directly.
-                if (user.Session != null)
-                {
-                    await LogoutAll(ApiAccount.RemotePrintApiAccount(), user);
-                    // A successful logout alone sets count to 1, so the success path below runs
-                    // even when Delete returns 0.
-                    count = 1;
-                }
-
-                count += _userService.Delete(id);
-            }
-            catch (Exception ex)
-            {
-                // Logout and delete failures are returned as a validation message, and the licence
-                // heartbeat is not attempted.
-                var errorResult = new ValidateResult($"An unexpected error occurred while deleting the user{ Environment.NewLine }{ ex.Message }");
-                return this.AjaxResult(errorResult);
-            }
-
-            
-
-            if (count > 0)
-            {
-                ValidateResult result = new ValidateResult();
-                result.ModelID = id;
-                result.ModelName = this.GetTypeNameWithoutNamespace();
-
-                try
-                {
-                    // After a deletion the licence check is forced through the result queue; a
-                    // failure only adds a warning, because the user may already have been deleted.
-                    await result.Queue.GetClient().HeartBeat();
-                }
-                catch (Exception ex)
-                {
-                    result.ErrorMessage = new List<string>() { string.Format("Unable to force license checking.  This also may indicate an error with the deletion. Consider checking license usage and reload support sites if needed{0}{1}", Environment.NewLine, ex.Message) };
-                }
-
-                return this.AjaxResult(result);
-            }
-
-            // Reached only when nothing was logged out or deleted, so the delete form is shown
-            // again for the loaded user.
-            return AjaxForm().Delete(user);
+            // A refusal (unknown user, last administrator) comes back in the result.
+            ValidateResult result = _userService.DeleteUser(id);
+            return Json(new { result.Success, Errors = result.Errors.Select(e => e.Message) });
         }
         #endregion
 
@@ -178,49 +92,45 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult BulkUserDelete()
         {
             var vm = new BulkUserDeleteViewModel();
-            vm.UserSelectList = _userService.GetUserListByProgram(_settingsService.RetrieveApplicationProgram()).Select(u => u.Map<UserSelectListViewModel>());
 
-            return this.SmartPartialView("user/_BulkUserDelete", vm);
+            return PartialView("BulkUserDelete", vm);
         }
 
         [AjaxOrChildActionOnly]
         [ActionName("BulkUserDelete")]
         [HttpPost]
-        public async Task<ActionResult> BulkUserDelete(BulkUserDeleteViewModel toDelete)
+        public ActionResult BulkUserDelete(BulkUserDeleteViewModel toDelete)
         {
-            var deleted = 0;
-
-            if (ModelState.IsValid)
+            if (ModelState.IsValid && toDelete.UsersToDelete != null)
             {
-                // Each user is handled on its own: missing ids are skipped, and an exception from
-                // logout or delete is swallowed so the remaining ids are still processed.
-                foreach (var id in toDelete.UserIDList)
+                // Each user is handled on its own: users with jobs are kept unless all are to be
+                // deleted, and a failure on one does not stop the rest.
+                foreach (var id in toDelete.UsersToDelete)
                 {
-                    var user = GetUser(id);
-
-                    if (user == null)
-                    {
-                        continue;
-                    }
-
                     try
                     {
-                        if (user.Session != null)
+                        if (toDelete.InactivateAllUsers)
                         {
-                            await LogoutAll(ApiAccount.RemotePrintApiAccount(), user);
+                            toDelete.InactiveUsers += _userService.DeactivateUser(id, User.Identity.Name).Success ? 1 : 0;
                         }
-
-                        deleted += _userService.Delete(id);
+                        else if (toDelete.DeleteAllUsers || (toDelete.DeleteUsersWithNoJobs && _userService.GetJobCountForUser(id) == 0))
+                        {
+                            if (_userService.DeleteUser(id).Success)
+                                toDelete.DeletedUsers++;
+                            else
+                                toDelete.FailedUsers++;
+                        }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        //isolate further user deletions
+                        _logger.Error(ex);
+                        toDelete.FailedUsers++;
                     }
                 }
+                toDelete.CompletedAction = true;
             }
-            // The message counts as success when at least one deletion happened; partial failures
-            // are not reported separately.
-            return this.AjaxResult(deleted > 0 ? "User(s) Deleted" : "User(s) Could not be deleted - Please contact BrareTra with the circumstance of this problem", deleted);
+
+            return PartialView("BulkUserDelete", toDelete);
         }
         #endregion
 
@@ -230,34 +140,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Edit(int id = 0)
         {
             EditViewModel editViewModel = GetEditViewModel(id);
+            if (editViewModel == null)
+            {
+                return HttpNotFound();
+            }
 
-            return View("User/_Edit", editViewModel);
-        }
-
-        private BrareTra.RALNOTEC.Models.User GetUser(int id)
-        {
-            // Profiles and session queues are loaded eagerly because logout and the edit mapping
-            // both read them; the result is null when the id does not exist.
-            return _userService.Expand("UserProfile,SecurityProfile,Session.Queues").GetById(id);
+            return View("Edit", editViewModel);
         }
 
         private EditViewModel GetEditViewModel(int id)
         {
-            BrareTra.RALNOTEC.Models.User user = this.GetUser(id);
-            UserMapper mapper = new UserMapper();
-            EditViewModel editViewModel = mapper.Map(user);
-
-            editViewModel.PINOption = _settingsService.PINOption;
-
-            // Disable only forces GeneratePIN off; the other options keep whatever the mapper
-            // produced.
-            if (_settingsService.PINOption == PINOption.Disable)
+            // The security profile is loaded with the user; the result is null when the id does
+            // not exist.
+            BrareTra.RALNOTEC.Models.User user = _userService.GetById(id, true);
+            if (user == null)
             {
-                editViewModel.GeneratePIN = false;
+                return null;
             }
 
-            editViewModel.UserProfileMap = _userProfileService.GetUserProfileMap();
-            editViewModel.SecurityProfileMap = _securityProfileService.GetSecurityProfileMap();
+            // Fields of the same name map by name; the others are set here.
+            EditViewModel editViewModel = SafeMapper.Map<Models.User, EditViewModel>(user);
+            editViewModel.PINCode = user.PIN;
+            editViewModel.DomainName = user.Domain;
+            editViewModel.DateLastPrinted = user.DateLastPrint ?? DateTime.MinValue;
+            editViewModel.SelectedSecurityProfile = user.SecurityProfile == null ? 0 : user.SecurityProfile.SecurityProfileId;
+            editViewModel.PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel;
 
             return editViewModel;
         }
@@ -269,8 +176,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GeneratePin(int userId)
         {
-            GeneratePINViewModel vm = new GeneratePINViewModel { UserId = userId };
-            return this.SmartPartialView(vm);
+            GeneratePINViewModel vm = new GeneratePINViewModel { UserId = userId, PINLength = 4 };
+            vm.ShowOverWrite = _userService.GetById(userId, false)?.HasPINOrCard == true;
+            return PartialView("GeneratePin", vm);
         }
 
         [AjaxOnly]
@@ -282,55 +190,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             if (ModelState.IsValid)
             {
-                if (viewModel.GeneratePIN)
+                var user = _userService.GetById(viewModel.UserId, false);
+                if (user == null)
                 {
-                    try
+                    result.AddError("The user does not exist.", "UserId");
+                }
+                else if (!string.IsNullOrEmpty(user.PIN) && !viewModel.OverWrite)
+                {
+                    result.AddError("The user has a PIN already.", "OverWrite");
+                }
+                else
+                {
+                    // The generated PIN is one no other user has.
+                    user.PIN = _userService.GenerateUniquePin(viewModel.PINLength, viewModel.AlphaNumeric);
+                    user.UserModified = User.Identity.Name;
+                    result = _userService.UpdateUser(user);
+                    if (result.Success)
                     {
-                        // The generated PIN is put into the report message so the confirmation
-                        // page can show it.
-                        string testGeneratePIN = this._settingsService.GeneratePIN(viewModel.UserId);
-                        result.AddReportMessageForPin(testGeneratePIN);
-
-                    }
-                    catch (QUASATOSettingsRetrieveServiceException)
-                    {
-                        result.TryAddError("Can't retrieve algorithm settings");
-                    }
-                    catch (QUASATOSettingsStoreServiceException e)
-                    {
-                        // The store exception is told apart only by its exact message text.
-                        if (e.Message.Equals("AlgorithmValueUnmatched"))
-                        {
-                            result.TryAddError("Algorithm value not matched");
-                        }
-                        else
-                        {
-                            result.TryAddError("Failed to generate PIN.");
-                        }
-                    }
-                    catch (GenerationPINLimitReachedException e)
-                    {
-                        result.TryAddError(e.Message);
-
-                    }
-                    catch (Exception ex)
-                    {
-                        result.TryAddError(ex.Message);
+                        return Json(new { Success = true, user.PIN });
                     }
                 }
-
-                if (!viewModel.GeneratePIN)
-                {
-                    result.TryAddError("Generate PIN field not Selected");
-                }
-
             }
 
-            // The result travels in TempData because the action redirects to the confirmation page
-            // instead of returning it directly.
-            TempData["PinResult"] = result;
-
-            return RedirectToAction("Success", "Confirmation");
+            return Json(new { result.Success, Errors = result.Errors.Select(e => e.Message) });
         }
         #endregion
 
@@ -341,12 +223,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult SetPINPassword(int userId = 0)
         {
-            EditViewModel editViewModel = GetEditViewModel(userId);
+            PINPasswordViewModel viewModel = new PINPasswordViewModel
+            {
+                UserId = userId,
+                PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel
+            };
 
-            UserMapper mapper = new UserMapper();
-            PINPasswordViewModel viewModel = mapper.MapForPinPassword(editViewModel);
-
-            return this.SmartPartialView(viewModel);
+            return PartialView("SetPINPassword", viewModel);
         }
 
         [AjaxOnly]
@@ -357,36 +240,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                // The user is fetched without the expanded relations, and the save bypasses
-                // auditing.
-                var user = _userService.GetById(passwordInfo.Id);
+                // The password is stored encoded, and the user is not made to change it.
+                ValidateResult result = _userService.SetPINPassword(passwordInfo.UserId, passwordInfo.PINPassword, false);
 
-                // PIN and password are both overwritten from the form, including with empty
-                // values.
-                user.PIN = passwordInfo.PIN;
-                user.Password = passwordInfo.Password;
-
-                ValidateResult result = _userService.Save(user, PAValidationOptions.BypassAudit);
-
-                if (result.Status == ValidationErrorType.None)
+                if (result.Success)
                 {
-                    result.ModelName = "User";
-                    result.ModelID = user.ID;
-                    return this.AjaxResult(result);
+                    return Json(new { Success = true, passwordInfo.UserId });
                 }
-                else
+
+                foreach (var error in result.Errors)
                 {
-                    foreach (var vr in result.ValidationRulesDictionary)
-                    {
-                        foreach (var msg in vr.Value)
-                        {
-                            ModelState.AddModelError(vr.Key, msg);
-                        }
-                    }
+                    ModelState.AddModelError(error.Field ?? "", error.Message);
                 }
             }
 
-            return AjaxForm().Edit(passwordInfo);
+            return PartialView("SetPINPassword", passwordInfo);
         }
         #endregion
 
@@ -397,9 +265,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             //flag to indicate whether to show licensing alert or not
             ViewData["ResetLicensing"] = false;
 
-            // The first page of 25 users is built with total counting on, so the pager can show
-            // the full size.
-            return View("User/_Index", ViewModelFactory.Create<SearchListViewModel<UserSearchViewModel, UserListingViewModel>, User>(new PagingInfo() { ItemsPerPage = 25, CurrentPage = 1, CountTotal = true }));
+            var criteria = new UserSearchViewModel { ForMemberList = false, ActiveOption = UserActiveSearchOption.All };
+            return View("Index", criteria);
         }
         #endregion
 
@@ -408,128 +275,55 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         [HttpPost]
-        public async Task<ActionResult> UpdateInline(int id, string name, string value)
+        public ActionResult UpdateInline(int id, string name, string value)
         {
             try
             {
-                var mapper = new UserMapper();
-                var user = mapper.UnMapForUpdate(_userService.GetById(id), name, value);
-
-                // The client queue is captured before saving because the save and mapping can
-                // change the session, and the membership branch below needs the queue the session
-                // was on originally.
-                var originalQueue = string.Empty;
-                if(user.Session != null)
+                var user = _userService.GetById(id, false);
+                switch (name)
                 {
-                    originalQueue = user.Session.Queues.GetFirstClientQueueId();
+                    case "DisplayName":
+                        user.DisplayName = value;
+                        break;
+                    case "NetworkName":
+                        user.NetworkName = value;
+                        break;
+                    case "PrimaryEmailAddress":
+                        user.PrimaryEmailAddress = value;
+                        break;
+                    case "GoogleEmailAddresses":
+                        user.GoogleEmailAddresses = value;
+                        break;
+                    case "AccountNo":
+                        user.AccountNo = value;
+                        break;
+                    case "CardData":
+                        user.CardData = value;
+                        break;
+                    case "PINCode":
+                        user.PIN = value;
+                        break;
+                    case "IsActive":
+                        user.IsActive = bool.Parse(value);
+                        break;
+                    case "SelectedSecurityProfile":
+                        user.SecurityProfileId = int.Parse(value);
+                        break;
+                    default:
+                        throw new Exception("field did not map in UserController.UpdateInline");
                 }
 
-                var valResult = _userService.Save(user, PAValidationOptions.AllowExceedLicenses);
+                user.UserModified = User.Identity.Name;
+                var valResult = _userService.UpdateUser(user);
 
-                if (valResult.Status == ValidationErrorType.None)
-                {
-                    string resultValue;
-                    switch (name)
-                    {
-                        case "DisplayName":
-                            resultValue = user.DisplayName;
-                            if (user.Session != null)
-                            {
-                                // A display name change on a user with a session is marked to skip
-                                // the logout on the next dialog, so the heartbeat below is not
-                                // forced for it.
-                                MarkUserToSkipLogoutOnNextDialog(user, ApiAccount.RemotePrintApiAccount());
-                            }
-                            break;
-                        case "FirstName":
-                            resultValue = user.FirstName;
-                            break;
-                        case "LastName":
-                            resultValue = user.LastName;
-                            break;
-                        case "EmailAddress":
-                            resultValue = user.EmailAddress;
-                            break;
-                        case "Active":
-                            resultValue = user.Active.ToString();
-                            // Deactivating a user also signs out their sessions; the message
-                            // reports whether a logout actually happened.
-                            if (user.Active == false)
-                            {
-                                var didLogout = await LogoutUser(id);
-                                valResult.AddMessage(string.Format(Strings.LogoutSuccess, didLogout ? "did" : "did not"), "User");
-                            }
-                            break;
-                        case "Pin":
-                            resultValue = user.PIN;
-                            break;
-                        case "UserProfileID":
-                            resultValue = user.UserProfileID.ToString();
-                            break;
-                        case "SecurityProfileID":
-                            resultValue = user.SecurityProfileID.ToString();
-                            break;
-                        default:
-                            // An unknown field name throws only after the save has already
-                            // succeeded, so the outer catch reports an error even though the value
-                            // was stored.
-                            throw new Exception("field did not map in UserController.UpdateInline");
-                    }
-
-                    valResult.ModelID = id;
-                    valResult.ModelName = this.GetTypeNameWithoutNamespace();
-                    valResult.Value = resultValue;
-
-                    //if membership was updated, return model to update all member count related views
-                    if (string.Compare(name, "UserProfileID", true) == 0)
-                    {
-                        // On a membership change every affected user is marked to skip logout on
-                        // the next dialog, so the heartbeat check below may be skipped.
-                        this.SetUsersToSkipLogoutOnNextDialog(user, ApiAccount.RemotePrintApiAccount());
-
-                        valResult.Data = () => ViewModelFactory.Create<UserIndexMembershipItem, User>(user);
-                        var queueFromClient = user.Session == null || user.Session.Queues == null ? string.Empty : user.Session.Queues.GetFirstClientQueueId();
-                        // The queue that held the session before the save takes priority; the
-                        // queue read after the save is used only when the user had no session
-                        // queue before, and it falls back to an empty string when Session or
-                        // Queues is null.
-                        valResult.Queue = !string.IsNullOrEmpty(originalQueue) ? new QueueCollection(originalQueue) : new QueueCollection(queueFromClient);
-                    }
-
-                    // The forced licence heartbeat runs only for users with a live session that
-                    // have not been marked to skip logout; a heartbeat failure is returned as an
-                    // error message, while the save itself stays successful.
-                    if((user.Session != null) && !HaveUsersSkippedLogout(user))
-                    {
-                        try
-                        {
-                            await valResult.Queue.GetClient().HeartBeat();
-                        }
-                        catch (Exception ex)
-                        {
-                            valResult.ErrorMessage = new List<string>();
-                            valResult.ErrorMessage.Add(string.Format("Unable to force license checking.  This also may indicate an error with the deletion. Consider checking license usage and reload support sites if needed{0}{1}", Environment.NewLine, ex.Message));
-                        }
-                    }
-
-                    return this.AjaxResult(valResult);
-                }
-                else
-                {
-                    foreach (var vr in valResult.ValidationRulesDictionary)
-                    {
-                        ModelState.AddValidationErrors(vr.Key, vr.Value);
-                    }
-                }
+                return Json(new { valResult.Success, Value = value, Errors = valResult.Errors.Select(e => e.Message) });
             }
             catch (Exception ex)
             {
                 // Any failure, including a missing user or an unmapped field, comes back as a
-                // message with a zero count rather than as a validation form.
-                return this.AjaxResult("An unexpected error occurred." + Environment.NewLine + ex.Message, 0);
+                // message rather than as a validation form.
+                return Json(new { Success = false, Errors = new[] { "An unexpected error occurred." + Environment.NewLine + ex.Message } });
             }
-
-            return this.AjaxResult();
         }
         #endregion
 
@@ -539,8 +333,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult UpdateNetworkNameWarning(int id)
         {
-            var vm = new UpdateNetworkNameWarningViewModel(id);
-            return this.SmartPartialView("user/_WarningUpdateNetworkName", vm);
+            // The warning names the user whose network name is about to change.
+            return PartialView("WarningUpdateNetworkName", _userService.GetById(id, false));
         }
         #endregion
 
@@ -551,11 +345,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult BulkUserUpdate()
         {
             var vm = new BulkUserUpdateViewModel();
-            vm.UserSelectList = _userService.GetUserListByProgram(_settingsService.RetrieveApplicationProgram()).Select(u => u.Map<UserSelectListViewModel>());
-            // Filters are limited to the profiles the signed-in identity is allowed to view.
-            vm.FilterToAddList = _userProfileService.GetViewingAccessByUserProfileMap(User.Identity);
 
-            return this.SmartPartialView("user/_BulkUserUpdate", vm);
+            return PartialView("BulkUserUpdate", vm);
         }
 
         [HttpPost]
@@ -566,68 +357,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var updated = 0;
             if (ModelState.IsValid)
             {
-                switch (toUpdate.UpdateType)
+                // The users are listed as a JSON array of ids; each is moved to the new security
+                // profile on its own, so a failure on one does not stop the rest.
+                foreach (var id in Newtonsoft.Json.JsonConvert.DeserializeObject<List<int>>(toUpdate.SerializedUsersIdList ?? "[]"))
                 {
-                    case BulkUpdateType.UpdateMembership:
-                        // Membership updates bypass auditing, while activation and deactivation
-                        // allow licence limits to be exceeded.
-                        foreach (var id in toUpdate.UserIDList)
-                        {
-                            try
-                            {
-                                var user = _userService.GetById(id);
-                                user.UserProfileID = toUpdate.SelectedUserProfileId;
-                                user.SecurityProfileID = toUpdate.SelectedSecurityProfileId;
-                                // updated adds the saved user's ID, not 1, so it is only a nonzero
-                                // marker for success, not a count of users; a failed save adds 0.
-                                updated += _userService.Save(user, PAValidationOptions.BypassAudit).Status == ValidationErrorType.None ? user.ID : 0;
-                            }
-                            catch (Exception ex)
-                            {
-                                _logger.Error(ex);
-                                //isolate further user updates
-                            }
-                        }
-                        break;
-                    case BulkUpdateType.ActivateUsers:
-                        foreach (var id in toUpdate.UserIDList)
-                        {
-                            try
-                            {
-                                var user = _userService.GetById(id);
-                                user.Active = true;
-                                updated += _userService.Save(user, PAValidationOptions.AllowExceedLicenses).Status == ValidationErrorType.None ? user.ID : 0;
-                            }
-                            catch (Exception ex)
-                            {
-                                _logger.Error(ex);
-                                //isolate further user updates
-                            }
-                        }
-                        break;
-                    case BulkUpdateType.DeactivateUsers:
-                        // Deactivating in bulk only saves the flag; unlike inline deactivation, no
-                        // sessions are signed out here.
-                        foreach (var id in toUpdate.UserIDList)
-                        {
-                            try
-                            {
-                                var user = _userService.GetById(id);
-                                user.Active = false;
-                                updated += _userService.Save(user, PAValidationOptions.AllowExceedLicenses).Status == ValidationErrorType.None ? user.ID : 0;
-                            }
-                            catch (Exception ex)
-                            {
-                                _logger.Error(ex);
-                                //isolate further user updates
-                            }
-                        }
-                        break;
-
+                    try
+                    {
+                        var user = _userService.GetById(id, false);
+                        user.SecurityProfileId = toUpdate.NewSecurityProfile;
+                        user.UserModified = User.Identity.Name;
+                        updated += _userService.UpdateUser(user).Success ? 1 : 0;
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.Error(ex);
+                        //isolate further user updates
+                    }
                 }
 
             }
-            return this.AjaxResult(updated > 0 ? "User(s) Updated." : "Error with update - Please contact BrareTra with the circumstance of this problem.", updated);
+            return Json(new { Success = updated > 0, Updated = updated });
         }
         #endregion
 
@@ -639,27 +388,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             //flag to indicate whether to show licensing alert or not
             ViewData["ResetLicensing"] = false;
 
-            var searchResult = _userService.GetMatching(pagingInfo, criteria.FilterValue,criteria.ExactMatch, criteria.Active);
-
-            var searchListViewModel = new SearchListViewModel<UserSearchViewModel, UserListingViewModel>(criteria, searchResult);
-
-            var maxUsersReached = _settingsService.IsLicenseMaximumUsers();
-
-            // An empty result page never reports the licence maximum, so the alert is shown only
-            // when there are rows to flag.
-            maxUsersReached = searchResult.List.Count() <= 0 ? false : maxUsersReached;
-
-            for (int i = 0; i < searchListViewModel.List.Count; i++)
+            if (pagingInfo.PageSize == 0)
             {
-                // LicenseExceeded is set per row by position, so this relies on
-                // searchListViewModel.List and searchResult.List having the same order and length;
-                // the row also counts as exceeded when the signed-in identity is
-                // secure-job-release only and the listed user's security profile grants
-                // CanViewReports.
-                searchListViewModel.List[i].LicenseExceeded = maxUsersReached || (User.Identity.IsSecureJobReleaseOnly() && searchResult.List[i].SecurityProfile.Policies.HasPolicy(PAPolicies.CanViewReports));
+                pagingInfo.PageSize = 25;
             }
 
-            return this.SmartPartialView(searchListViewModel);
+            int totalCount;
+            var searchCriteria = new UserSearchCriteria(criteria.FilterText ?? "")
+            {
+                FilterUserProfileId = criteria.UserProfileId,
+                FilterSecurityProfileId = criteria.SecurityProfileId,
+                ActiveOption = criteria.ActiveOption
+            };
+            List<UserListItem> users = _userService.Search(searchCriteria, pagingInfo, out totalCount);
+
+            return PartialView("Search", new PA7WebGridPage { Info = pagingInfo, Items = users, TotalItemCount = totalCount });
         }
 
 
@@ -672,70 +415,35 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult UserSelect(string search)
         {
-            // Returns at most ten active matches without a total count; this is a prefix/partial
-            // match, not an exact one.
-            var user = _userService.GetMatching(new PagingInfo() { CountTotal = false, ItemsPerPage = 10 }, search, false, true);
+            // Returns at most ten active matches without a total count; this is a partial match,
+            // not an exact one.
+            int totalCount;
+            var users = _userService.Search(new UserSearchCriteria(search ?? "") { ActiveOption = UserActiveSearchOption.ActiveOnly }, new PagingInfo { PageSize = 10 }, out totalCount);
 
-            return Json(user.List.Select(u => u.Map<UserSelectListViewModel>()), JsonRequestBehavior.AllowGet);
+            return Json(users.Select(u => new UserSelectListViewModel { UserId = u.UserId, DisplayName = u.DisplayName, NetworkName = u.NetworkName }), JsonRequestBehavior.AllowGet);
         }
 
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult UserListing(bool forMemberList = false, int userProfileId = 0, int securityProfileId = 0)
         {
-            var listViewModel = new UserSearchListingViewModel { IsForMemberList = forMemberList };
+            var listViewModel = new UserSearchViewModel { ForMemberList = forMemberList, UserProfileId = userProfileId, SecurityProfileId = securityProfileId };
 
-            if (userProfileId > 0)
-            {
-                listViewModel.PreSelectUserProfileId = userProfileId;
-            }
-
-            if (securityProfileId > 0)
-            {
-                listViewModel.PreSelectSecurityProfileId = securityProfileId;
-            }
-
-            return this.SmartPartialView(listViewModel);
+            return PartialView("UserListing", listViewModel);
         }
 
         [AjaxOnly]
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
         public ActionResult TypeaheadUsers(string searchTerm, bool includeAllOption = true, bool includeAnonymous = true, int pageSize = 25)
         {
-            // pageSize caps the matches; counting totals is skipped.
-            SearchResult<User> searchResult = _userService.GetMatching(new PagingInfo(1, pageSize, false), searchTerm);
-            if (includeAnonymous)
-            {
-                // The anonymous account is looked up by name and placed first; this throws if no
-                // match exists, and it can appear twice if the search term also matches it.
-                searchResult.List.Insert(0, _userService.GetMatching(new PagingInfo(1, 1, false), "ANONYMOUS").List[0]);
-            }
+            // pageSize caps the matches.
+            int totalCount;
+            var users = _userService.Search(new UserSearchCriteria(searchTerm ?? "") { IncludeAnonymousUser = includeAnonymous }, new PagingInfo { PageSize = pageSize }, out totalCount);
 
-            return Json(searchResult.List.Select(u => new { value = u.ID, label = u.AccountName.LabelOrId(),  display = u.DisplayName }), JsonRequestBehavior.AllowGet);
+            return Json(users.Select(u => new { value = u.UserId, label = u.NetworkName, display = u.DisplayName }), JsonRequestBehavior.AllowGet);
         }
 
         #endregion
 
-        #region Private methods
-        
-        private List<SelectListItem> GetAccountNameFormatList()
-        {
-            return new List<SelectListItem> {
-                    new SelectListItem { Value = ((int)NetworkTypeSettings.NetworkValueType.NTUserName).ToString(), Text = NetworkTypeSettings.NetworkValueType.NTUserName.GetDescription() },
-                    new SelectListItem { Value = ((int)NetworkTypeSettings.NetworkValueType.NTUserNameById).ToString(), Text = NetworkTypeSettings.NetworkValueType.NTUserNameById.GetDescription() },
-                    new SelectListItem { Value = ((int)NetworkTypeSettings.NetworkValueType.sAMAccountName).ToString(), Text = NetworkTypeSettings.NetworkValueType.sAMAccountName.GetDescription() },
-                    new SelectListItem { Value = ((int)NetworkTypeSettings.NetworkValueType.sAMAccountNameById).ToString(), Text = NetworkTypeSettings.NetworkValueType.sAMAccountNameById.GetDescription() },
-                    new SelectListItem { Value = ((int)NetworkTypeSettings.NetworkValueType.UserPrincipalName).ToString(), Text = NetworkTypeSettings.NetworkValueType.UserPrincipalName.GetDescription() }
-                };
-        }
-
-        private List<SelectListItem> GetCardFormatList()
-        {
-            var cards = _settingsService.GetAvailableCardFormats();
-            // A null format list from settings becomes an empty list, so the view always receives
-            // a list.
-            return (cards != null ? cards.ToSelectListItems() : new List<SelectListItem>());
-        }
-        #endregion
     }
 }

@@ -40,7 +40,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
                 _usersToDelete = value;
 
                 //PROGRAMMER: This is not very pretty, but the attached viewmodel has to be serializable and cannot have a List<Identity>
-                SerializedUsersIdList = JSONSerializer.Serialize<List<int>>(value);
+                SerializedUsersIdList = Newtonsoft.Json.JsonConvert.SerializeObject(value);
             }
         }
 

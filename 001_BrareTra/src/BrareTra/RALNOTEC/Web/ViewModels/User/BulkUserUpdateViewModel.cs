@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Common;
-using BrareTra.RALNOTEC.Common.Security;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.User

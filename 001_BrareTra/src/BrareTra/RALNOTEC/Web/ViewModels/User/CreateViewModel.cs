@@ -3,12 +3,7 @@ using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.WebResources.User;
-using BrareTra.RALNOTEC.WebResources.Data;
-using BrareTra.RALNOTEC.Common.Security;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Web.Mapping;
-using BrareTra.RALNOTEC.BusinessRules.BaseTypes;
-using BrareTra.RALNOTEC.BusinessRules.BusinessLogic;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.User
 {

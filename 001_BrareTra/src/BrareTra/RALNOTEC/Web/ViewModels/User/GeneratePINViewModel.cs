@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
 using BrareTra.RALNOTEC.WebResources.User;
-using BrareTra.RALNOTEC.WebResources.Data;
 using System.Web.Mvc;
-using BrareTra.RALNOTEC.WebResources.Validation;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.User

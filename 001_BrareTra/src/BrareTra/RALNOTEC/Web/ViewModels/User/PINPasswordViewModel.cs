@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using BrareTra.RALNOTEC.WebResources.Account;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.User
 {

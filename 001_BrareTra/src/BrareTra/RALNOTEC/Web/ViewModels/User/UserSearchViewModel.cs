@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Lib;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.User
 {
