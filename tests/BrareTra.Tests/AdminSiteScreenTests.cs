@@ -1,12 +1,19 @@
 using System;
 using System.Data.SQLite;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Routing;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
+using BrareTra.RALNOTEC.Web.ViewModels.User;
+using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
 
@@ -32,6 +39,60 @@ namespace BrareTra.Tests
         public void Dispose()
         {
             _database.Dispose();
+        }
+
+        private class SignedInContext : HttpContextBase
+        {
+            public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+        }
+
+        /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
+        private T Controller<T>() where T : Controller
+        {
+            T controller = _kernel.Get<T>();
+            controller.ControllerContext = new ControllerContext(new SignedInContext(), new RouteData(), controller);
+            return controller;
+        }
+
+        private static object Field(ActionResult json, string name)
+        {
+            object data = ((JsonResult)json).Data;
+            return data.GetType().GetProperty(name).GetValue(data);
+        }
+
+        private List<UserListItem> SearchUsers(UserController users, string text)
+        {
+            var page = (PA7WebGridPage)((PartialViewResult)users.Search(new UserSearchViewModel { FilterText = text }, new PagingInfo())).Model;
+            return page.Items.Cast<UserListItem>().ToList();
+        }
+
+        [Fact]
+        public void UserIsCreatedOnceEditedAndDeleted()
+        {
+            var users = Controller<UserController>();
+
+            int id = (int)Field(users.Create(new CreateViewModel { NetworkName = "jsmith", DisplayName = "J Smith" }), "UserId");
+            Assert.IsType<PartialViewResult>(users.Create(new CreateViewModel { NetworkName = "JSMITH" }));
+            Assert.False(users.ModelState.IsValid);
+
+            Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
+            Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+
+            Assert.True((bool)Field(users.Delete(id), "Success"));
+            Assert.Empty(SearchUsers(users, "smith"));
+        }
+
+        [Fact]
+        public void UserGetsAGeneratedPINAndAPINPassword()
+        {
+            var users = Controller<UserController>();
+            int id = (int)Field(users.Create(new CreateViewModel { NetworkName = "mdoe" }), "UserId");
+
+            string pin = (string)Field(users.GeneratePin(new GeneratePINViewModel { UserId = id, PINLength = 6 }), "PIN");
+            Assert.Equal(6, pin.Length);
+            Assert.True((bool)Field(users.SetPINPassword(new PINPasswordViewModel { UserId = id, PINPassword = "s3cret" }), "Success"));
+
+            Assert.Equal(id, _kernel.Get<IUserService>().GetByPINOrCardAndPassword(pin, "s3cret", false).UserId);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.Web.Infrastructure;
@@ -158,13 +157,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return null;
             }
 
-            // Fields of the same name map by name; the others are set here.
-            EditViewModel editViewModel = SafeMapper.Map<Models.User, EditViewModel>(user);
-            editViewModel.PINCode = user.PIN;
-            editViewModel.DomainName = user.Domain;
-            editViewModel.DateLastPrinted = user.DateLastPrint ?? DateTime.MinValue;
-            editViewModel.SelectedSecurityProfile = user.SecurityProfile == null ? 0 : user.SecurityProfile.SecurityProfileId;
-            editViewModel.PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel;
+            EditViewModel editViewModel = new EditViewModel
+            {
+                UserId = user.UserId,
+                DisplayName = user.DisplayName,
+                NetworkName = user.NetworkName,
+                DomainName = user.Domain,
+                NetworkType = user.NetworkType,
+                UniqueKey = user.UniqueKey,
+                AccountNo = user.AccountNo,
+                IsActive = user.IsActive,
+                PINCode = user.PIN,
+                CardData = user.CardData,
+                BWAllowanceBalance = user.BWAllowanceBalance,
+                BWAdditionalBalance = user.BWAdditionalBalance,
+                ColorAllowanceBalance = user.ColorAllowanceBalance,
+                ColorAdditionalBalance = user.ColorAdditionalBalance,
+                PrimaryEmailAddress = user.PrimaryEmailAddress,
+                GoogleEmailAddresses = user.GoogleEmailAddresses,
+                DateLastPrinted = user.DateLastPrint ?? DateTime.MinValue,
+                UserModified = user.UserModified,
+                DateModified = user.DateModified,
+                SelectedSecurityProfile = user.SecurityProfileId,
+                PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel
+            };
 
             return editViewModel;
         }
