@@ -25,8 +25,22 @@ namespace BrareTra.Tests
         private readonly HttpServer _server;
         private readonly HttpClient _client;
 
+        private static readonly object Started = StartApplication();
+
+        /// <summary>What Application_Start does besides configuring the hosted Web API: the mappers' maps.</summary>
+        private static object StartApplication()
+        {
+            foreach (var mapper in typeof(WebApiApplication).Assembly.GetTypes())
+            {
+                if (mapper.Name.EndsWith("Mapper") && mapper.TypeInitializer != null)
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(mapper.TypeHandle);
+            }
+            return true;
+        }
+
         public ClientServicesTests()
         {
+            Assert.NotNull(Started);
             var kernel = (IKernel)typeof(NinjectWebCommon).GetMethod("CreateKernel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var config = new HttpConfiguration();
             // only the API's own controllers (the test domain also holds the WPF tools' assemblies)
@@ -86,6 +100,32 @@ namespace BrareTra.Tests
             var refused = Token("grant_type", "password", "username", "4711", "password", "wrong");
             Assert.Equal(400, (int)refused["status"]);
             Assert.Equal("invalid_grant", (string)refused["error"]);
+        }
+
+        private HttpResponseMessage Send(HttpMethod method, string path, string token, object body = null)
+        {
+            var request = new HttpRequestMessage(method, path);
+            if (token != null)
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            if (body != null)
+                request.Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json");
+            return _client.SendAsync(request).Result;
+        }
+
+        [Fact]
+        public void SignedInClientFetchesItsSettings()
+        {
+            NewUser("4711", "s3cret");
+            Assert.True(new SettingsService().UpdateClientSettings(new BrareTra.RALNOTEC.Models.ClientSettings { ClientAuthenticate = BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword }).Success);
+            var token = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+
+            var response = Send(HttpMethod.Get, "printapi/settings/PC-1", token);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var settings = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            Assert.Equal((int)BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword, (int)settings["AuthenticationType"]);
+
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", null).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", token + "x").StatusCode);
         }
 
         [Fact]

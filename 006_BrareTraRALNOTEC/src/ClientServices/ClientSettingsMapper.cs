@@ -15,12 +15,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         static ClientSettingsMapper()
         {
-            // The authentication type and license response are not read from the source settings.
-            // Each is looked up by name as a static property on ApplicationSettings and read with
-            // a null target, so a renamed member there fails only when the map runs.
+            // The authentication type and license response are stored under other names in the
+            // settings (ClientAuthenticate, LicenseViolationResponse).
             SafeMapper.CreateMap<Models.ClientSettings, ClientSettings>()
-                .ForMember(x => x.AuthenticationType, opt => opt.MapFrom(src => typeof(ApplicationSettings).GetProperty(nameof(ClientSettings.AuthenticationType)).GetValue(null)))
-                .ForMember(x => x.LicenseResponse, opt => opt.MapFrom(src => typeof(ApplicationSettings).GetProperty(nameof(ClientSettings.LicenseResponse)).GetValue(null)));
+                .ForMember(x => x.AuthenticationType, opt => opt.MapFrom(src => src.ClientAuthenticate))
+                .ForMember(x => x.LicenseResponse, opt => opt.MapFrom(src => src.LicenseViolationResponse));
         }
 
         /// <summary>

@@ -71,7 +71,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 // The services the controllers' constructors take, one per request.
                 kernel.Bind<IRuleService>().To<RuleService>().InRequestScope();
                 kernel.Bind<IUserService>().To<UserService>().InRequestScope();
-                kernel.Bind<ISettingsRetrieveService>().To<SettingsRetrieveService>().InRequestScope();
+                kernel.Bind<ISettingsRetrieveService, ISettingsService>().To<SettingsService>().InRequestScope();
+                kernel.Bind<IComputerService>().To<ComputerService>().InRequestScope();
                 kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
                 kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();

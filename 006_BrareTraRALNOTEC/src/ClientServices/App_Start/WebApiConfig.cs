@@ -34,6 +34,9 @@ namespace BrareTra.RALNOTEC.ClientServices
             config.Routes.MapHttpRoute("Token", PA7OAuthTokenHandler.TokenPath);
 
             config.Services.Replace(typeof(IContentNegotiator), new JsonOnlyNegotiator());
+            // JSON by property name, as the clients read it (JsonConvert's defaults), also for the
+            // [Serializable] client models.
+            config.Formatters.JsonFormatter.SerializerSettings.ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver();
             config.Services.Add(typeof(IExceptionLogger), new PAExceptionLogger());
             config.Filters.Add(new PerformanceActionFilter());
         }

@@ -251,6 +251,19 @@ CREATE TABLE CustomRuleAction (
     Parameter4      NVARCHAR(500)
 );
 
+-- The computers print clients run on (ComputerRepository).
+CREATE TABLE Computer (
+    ComputerId          INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                NVARCHAR(256) NOT NULL,
+    ClientVersion       NVARCHAR(64),
+    LastActivity        DATETIME NOT NULL,
+    AuthOption          INTEGER NOT NULL DEFAULT 0,
+    DisconnectedOption  INTEGER NOT NULL DEFAULT 0,
+    DisableAutoUpdate   BIT NOT NULL DEFAULT 0,
+    DateModified        DATETIME NOT NULL,
+    UserModified        NVARCHAR(128)
+);
+
 CREATE TABLE License (
     LicenseId       INTEGER PRIMARY KEY AUTOINCREMENT,
     LicenseData     BLOB,

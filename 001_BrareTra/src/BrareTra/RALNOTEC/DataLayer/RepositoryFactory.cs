@@ -14,6 +14,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ICustomFieldRepository":
                     repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IComputerRepository":
+                    repository = new ComputerRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IUserRepository":
                     repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// The computers print clients run on, over the computer repository: each call opens its own
+    /// unit of work.
+    /// </summary>
+    public class ComputerService : BaseService, IComputerService
+    {
+        public ComputerService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+        {
+        }
+
+        public ComputerService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        private T Read<T>(Func<IComputerRepository, T> read)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return read(_repositoryFactory.Create<IComputerRepository>(unitOfWork));
+        }
+
+        private void Write(Action<IComputerRepository> write)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(_repositoryFactory.Create<IComputerRepository>(unitOfWork));
+                unitOfWork.Commit();
+            }
+        }
+
+        public ValidateResult Create(Computer toCreate)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(toCreate.Name))
+                result.AddError("Computer Name is required.", "Name");
+            else if (Get(toCreate.Name) != null)
+                result.AddError("A computer with this name exists.", "Name");
+            if (!result.Success)
+                return result;
+
+            toCreate.LastActivity = toCreate.DateModified = DateTime.Now;
+            Write(r => r.Create(toCreate));
+            return result;
+        }
+
+        /// <summary>
+        /// A computer seen for the first time is recorded; a known one gets the client version it
+        /// runs now and its activity time.
+        /// </summary>
+        public ValidateResult AddUpdate(string computerName, string clientVersion)
+        {
+            var existing = string.IsNullOrWhiteSpace(computerName) ? null : Get(computerName);
+            if (existing == null)
+                return Create(new Computer { Name = computerName, ClientVersion = clientVersion });
+
+            Write(r =>
+            {
+                r.UpdateLastClient(existing.ComputerId, clientVersion);
+                existing = r.GetById(existing.ComputerId);
+                existing.LastActivity = DateTime.Now;
+            });
+            return new ValidateResult();
+        }
+
+        public ValidateResult Update(Computer toUpdate)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(toUpdate.Name))
+                result.AddError("Computer Name is required.", "Name");
+            if (!result.Success)
+                return result;
+
+            toUpdate.DateModified = DateTime.Now;
+            Write(r => r.Update(toUpdate));
+            return result;
+        }
+
+        public ValidateResult UpdateAllComputers(PAAuthenticationOption? authOption, PADisconnectedOption? disconnectedOption)
+        {
+            Write(r => r.ResetAuthDisconnectedOptions(authOption, disconnectedOption));
+            return new ValidateResult();
+        }
+
+        public Computer Get(int computerId)
+        {
+            return Read(r => r.GetById(computerId));
+        }
+
+        public Computer Get(string computerName)
+        {
+            return Read(r => r.GetByName(computerName));
+        }
+
+        public List<Computer> SearchComputers(string filter, PagingInfo pageInfo, out int totalCount)
+        {
+            int count = 0;
+            var computers = Read(r => r.ListMatching(filter, pageInfo, out count));
+            totalCount = count;
+            return computers;
+        }
+
+        public ValidateResult DeleteComputers(List<int> ids)
+        {
+            Write(r => ids.ForEach(r.Delete));
+            return new ValidateResult();
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Reads and writes the system settings: each group is validated, then stored with the others
+    /// in the one settings record (SettingsRepository); the logos go to the system configuration.
+    /// </summary>
+    public class SettingsService : SettingsRetrieveService, ISettingsService
+    {
+        public SettingsService()
+        {
+        }
+
+        public SettingsService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        private void Write<TRepository>(Action<TRepository> write) where TRepository : class
+        {
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(_repositoryFactory.Create<TRepository>(uow));
+                uow.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Validates the group, sets it on the stored settings (new settings when none are stored)
+        /// and writes them back.
+        /// </summary>
+        private ValidateResult UpdateGroup(IModelValidate toUpdate, Action<SystemSettings> set)
+        {
+            var result = toUpdate.Validate() ?? new ValidateResult();
+            if (!result.Success)
+                return result;
+            var settings = GetAllSettings(false) ?? new SystemSettings();
+            set(settings);
+            Write<ISettingsRepository>(repo => repo.CreateUpdateAll(settings));
+            return result;
+        }
+
+        public ValidateResult UpdateGeneralSettings(GeneralSettings toUpdate) { return UpdateGroup(toUpdate, s => s.GeneralSettings = toUpdate); }
+
+        public ValidateResult UpdateEmailSettings(EmailServerSettings toUpdate) { return UpdateGroup(toUpdate, s => s.EmailSettings = toUpdate); }
+
+        public ValidateResult UpdateClientSettings(ClientSettings toUpdate) { return UpdateGroup(toUpdate, s => s.ClientSettings = toUpdate); }
+
+        public ValidateResult UpdateGoogleSettings(GoogleSettings toUpdate) { return UpdateGroup(toUpdate, s => s.GoogleSettings = toUpdate); }
+
+        public ValidateResult UpdateTorvibexHubSettings(TorvibexSettings toUpdate) { return UpdateGroup(toUpdate, s => s.TorvibexSettings = toUpdate); }
+
+        public ValidateResult UpdateSecureSettings(SecureSettings toUpdate) { return UpdateGroup(toUpdate, s => s.SecureSettings = toUpdate); }
+
+        public ValidateResult UpdateNetworkSettings(NetworkSettings toUpdate) { return UpdateGroup(toUpdate, s => s.NetworkSettings = toUpdate); }
+
+        public ValidateResult UpdateTaskSettings(TaskSettings toUpdate) { return UpdateGroup(toUpdate, s => s.TaskSettings = toUpdate); }
+
+        public ValidateResult UpdateAutoUpdateSettings(AutoUpdateSettings toUpdate) { return UpdateGroup(toUpdate, s => s.AutoUpdateSettings = toUpdate); }
+
+        public ValidateResult UpdateRemotePrintServiceSettings(RemotePrintServiceSettings toUpdate) { return UpdateGroup(toUpdate, s => s.RemotePrintServiceSettings = toUpdate); }
+
+        public ValidateResult UpdateAllSettings(SystemSettings toUpdate)
+        {
+            var result = toUpdate.Validate() ?? new ValidateResult();
+            if (result.Success)
+                Write<ISettingsRepository>(repo => repo.CreateUpdateAll(toUpdate));
+            return result;
+        }
+
+        public ValidateResult UpdateReportLogo(byte[] imageData)
+        {
+            Write<ISystemConfigRepository>(repo => repo.UpdateReportLogo(imageData));
+            return new ValidateResult();
+        }
+
+        public ValidateResult ResetReportLogo()
+        {
+            return UpdateReportLogo(null);
+        }
+
+        public ValidateResult UpdateEmailLogo(byte[] imageData)
+        {
+            Write<ISystemConfigRepository>(repo => repo.UpdateEmailLogo(imageData));
+            return new ValidateResult();
+        }
+
+        public ValidateResult ResetEamilLogo()
+        {
+            return UpdateEmailLogo(null);
+        }
+
+        public List<User> GetAdministratorUsersWithPIN()
+        {
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IUserRepository>(uow).ListAdminsWithPIN();
+        }
+
+        /// <summary>The client logo has no store in this version (no table or settings member holds it).</summary>
+        public ClientLogo GetClientLogo()
+        {
+            throw new NotSupportedException("No store holds the client logo.");
+        }
+
+        public ValidateResult UpdateClientLogo(ClientLogo toUpdate)
+        {
+            throw new NotSupportedException("No store holds the client logo.");
+        }
+
+        public ValidateResult DisableSingleFactorAuth()
+        {
+            var network = GetNetworkSettings();
+            network.AllowSingleFactor = false;
+            return UpdateNetworkSettings(network);
+        }
+    }
+}
