@@ -84,6 +84,9 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
 
         PrintTicket GetJobPrintTicket(string jobTicket) {
             PrintTicket t = null;
+            // A job with no stored ticket is not printed.
+            if (!string.IsNullOrEmpty(jobTicket))
+                t = new PrintTicket(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(jobTicket)));
             return t;
         }
     }

@@ -27,5 +27,11 @@ namespace BrareTra.RALNOTEC.Models
         public string OperatingSystem { get; set; }
         public string PrintDriverName { get; set; }
         public string PrintDriverVersion { get; set; }
+        // what the release engines print from: the job's description, its print ticket (XPS)
+        // and the printer language of its data
+        public string JobDescription { get; set; }
+        public string JobTicket { get; set; }
+        public PdlType PDLType { get; set; }
+        public bool IsPdl { get; set; }
     }
 }
