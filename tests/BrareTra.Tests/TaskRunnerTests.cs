@@ -62,6 +62,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ReportArchiverRemovesReportBuildsOlderThanTheSetDays()
+        {
+            StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
+            var reports = new BrareTra.RALNOTEC.Reporting.ReportService();
+            var old = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now.AddDays(-40) };
+            var recent = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now.AddDays(-1) };
+            reports.CreateReportBuild(old);
+            reports.CreateReportBuild(recent);
+
+            RunUntil(() => reports.GetReportBuild(old.ReportBuildId) == null);
+
+            Assert.Null(reports.GetReportBuild(old.ReportBuildId));
+            Assert.NotNull(reports.GetReportBuild(recent.ReportBuildId));
+        }
+
+        [Fact]
         public void LogArchiverRemovesServerLogsOlderThanTheSetDays()
         {
             StoreTaskSettings(new TaskSettings { AutoCleanupServerLogsDays = 10 });

@@ -343,7 +343,8 @@ CREATE TABLE ReportBuild (
     ReportName      NVARCHAR(256),
     HtmlPayloadPath NVARCHAR(260),
     PdfPayloadPath  NVARCHAR(260),
-    CompletionTimeStamp DATETIME NOT NULL
+    CompletionTimeStamp DATETIME NOT NULL,
+    MarkedForDelete BIT NOT NULL DEFAULT 0
 );
 
 -- The system settings: one row, each settings group as the XML of its object (SettingsRepository).

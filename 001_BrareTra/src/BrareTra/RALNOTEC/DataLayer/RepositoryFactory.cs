@@ -26,6 +26,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ISettingsRepository":
                     repository = new SettingsRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IReportBuildRepository":
+                    repository = new ReportBuildRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IPATaskRepository":
                     repository = new PATaskRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

@@ -53,6 +53,11 @@ namespace BrareTra.RALNOTEC.Models
         public DateTime CompletionTimeStamp { get; set; }
 
         /// <summary>
+        /// Set on a build waiting to be deleted.
+        /// </summary>
+        public bool MarkedForDelete { get; set; }
+
+        /// <summary>
         /// Check that report build files exist if they are populated
         /// </summary>
         /// <returns></returns>
