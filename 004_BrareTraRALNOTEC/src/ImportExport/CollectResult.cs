@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.XL4.Interface.Models;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {

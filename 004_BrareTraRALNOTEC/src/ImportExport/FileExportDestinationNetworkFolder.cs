@@ -1,21 +1,17 @@
-using NLog;
-using BrareTra.RALNOTEC;
-using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
-using BrareTra.RALNOTEC.Web;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {
     /// <summary>
-    /// Delivers export deliverables to a network folder, using the stored username and password for
-    /// each staged file.
+    /// Delivers export deliverables to a network folder.
     /// </summary>
-    public class FileExportDestinationNetworkFolder : BaseFileExportDestination
+    public class FileExportDestinationNetworkFolder : IFileExportDestination
     {
         #region Constructors
         #endregion
@@ -28,7 +24,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// <summary>
         /// Local (mounted drive) or UNC
         /// </summary>
-        public override PAExportDestinationType DestinationType => PAExportDestinationType.NetworkFolder;
+        public PAExportDestinationType DestinationType => PAExportDestinationType.NetworkFolder;
         public string Password { get => _password; set => _password = value; }
         public string UNCPath { get => _uncpath; set => _uncpath = value; }
         public string Username { get => _username; set => _username = value; }
@@ -36,64 +32,34 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         #region Methods
 
-        public override async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
+        public async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
         {
-            var vr = new ValidateResult() { IsValid = true };
+            var vr = new ValidateResult();
 
-            // Only an ImportExportTaskConcierge carries deliverables; any other concierge returns
-            // a valid result with nothing delivered.
-            if (concierge is ImportExportTaskConcierge exportTaskConcierge)
+            // Each deliverable is copied into the folder (a mounted share or a local folder, read
+            // with the rights of the process running the task); an existing file is overwritten.
+            foreach (var exportSource in results.Deliverables ?? new List<string>())
             {
-                // Copy to local store
-                foreach (var exportSource in exportTaskConcierge.Deliverables)
+                if (concierge.CancelRequested)
                 {
-                    // Trailing slashes are trimmed and one backslash appended, so "\\host\share\"
-                    // and "\\host\share" both yield "\\host\share\".
-                    using (var _workingFile = new StagedScanFile(this.UNCPath.TrimEnd(new char[] {'\\', '/'}) + "\\", exportSource.FileName))
-                    {
-                        _workingFile.Password = this.Password;
-                        _workingFile.Username = this.Username;
-                        // Cancellation is checked per file after staging is set up, so files
-                        // already copied stay and the rest are skipped.
-                        if (concierge.IsCancelled)
-                        {
-                            break;
-                        }
-
-                        // Move to local store, with extract of metadata
-                        FileCopyResult result = await _workingFile.SaveFromLocalFileAsync(exportSource.DeliverableSource, concierge.ImportBackground.Token).ConfigureAwait(false);
-                    }
+                    break;
                 }
+
+                using (var source = File.OpenRead(exportSource))
+                using (var target = File.Create(Path.Combine(this.UNCPath, Path.GetFileName(exportSource))))
+                    await source.CopyToAsync(target).ConfigureAwait(false);
             }
-            // Always reports valid; the copy results are not folded into it.
             return vr;
         }
 
-        /// <summary>
-        /// Always returns invalid with a single "Not Implemented" error.
-        /// </summary>
-        public override ValidateResult Validate()
+        public ValidateResult Validate()
         {
-            return new ValidateResult()
-            {
-                IsValid = false,
-                ValidationErrors = { "Not Implemented" }
-            };
-        }
+            var ret = new ValidateResult();
 
-        private async Task<ValidateResult> TestConnectionAndValidateAsync(List<String> deliverables)
-        {
-            var vr = new ValidateResult()
-            {
-                IsValid = false
-            };
+            if (string.IsNullOrWhiteSpace(this.UNCPath) || !Directory.Exists(this.UNCPath))
+                ret.AddError("The folder cannot be reached.", "UNCPath", ValidationErrorType.General);
 
-            ImpersonateUser.RunAs(() =>
-            {
-
-            });
-
-            return vr;
+            return ret;
         }
 
         #endregion

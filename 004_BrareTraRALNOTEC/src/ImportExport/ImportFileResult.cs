@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Tasks;
@@ -11,5 +10,14 @@ namespace BrareTra.RALNOTEC.ImportExport
     /// </summary>
     public class ImportFileResult: PATaskResult
     {
+        public int FilesProcessed { get; set; }
+        public int Errors { get; set; }
+        public int PotentialUsers { get; set; }
+        public int NewUsers { get; set; }
+        public int LoadedUsers { get; set; }
+        public int ChangedUsers { get; set; }
+        public int SkippedUsers { get; set; }
+        public int MaxUsersRecorded { get; set; }
+        public string NetworkNamesUploaded { get; set; }
     }
 }

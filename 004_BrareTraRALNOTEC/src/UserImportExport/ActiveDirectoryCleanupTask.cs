@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 		public override bool IsSchedulable { get; } = true;
 
-		public override PATaskClass TaskClass { get; }
+		public override PATaskClass TaskClass { get { return PATaskClass.System; } }
 
 		/// <summary>
 		/// Completes synchronously; the concierge and the injected service are not used here.
@@ -29,8 +29,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		{
 			return Task.FromResult(new PATaskResult
 				{
-					State = PATaskResultState.Finished,
-					ShouldReschedule = false
+					State = PATaskResultState.Success
 				});
 		}
 	}

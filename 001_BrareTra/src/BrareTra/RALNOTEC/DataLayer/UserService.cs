@@ -207,7 +207,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            User existing = Read(r => r.GetByNetworkName(toInsert.NetworkName, false, toInsert.CompanyId == 0 ? 1 : toInsert.CompanyId));
+            if (toInsert.CompanyId == 0)
+                toInsert.CompanyId = 1;
+            User existing = Read(r => r.GetByNetworkName(toInsert.NetworkName, false, toInsert.CompanyId));
             if (existing == null)
             {
                 Write(r => r.Create(toInsert));

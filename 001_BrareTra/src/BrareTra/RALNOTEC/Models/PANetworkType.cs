@@ -4,6 +4,7 @@ namespace BrareTra.RALNOTEC.Models
     {
         WindowsPeer = 0,
         WindowsNT,
-        ActiveDirectory
+        ActiveDirectory,
+        PADatabase
     }
 }

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities;
 using System.IO;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Tasks;
-using VPG = BrareTra.RALNOTEC.Tasks.PATasks.TaskParameterKeys;
 
 
 namespace BrareTra.RALNOTEC.UserImportExport {
@@ -24,7 +22,12 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// Creates a new instance of BaseUserExporter
 		/// </summary>
 		/// <param name="userService"></param>
-		public BaseUserExporter (DataLayer.IUserService userService) : base (userService) { }
+		public BaseUserExporter (DataLayer.IUserService userService) { UserService = userService; }
+
+		/// <summary>
+		/// The users to export are read through this service
+		/// </summary>
+		protected DataLayer.IUserService UserService { get; set; }
 
 		IExportDestination _Destination;
 		/// <summary>
@@ -70,7 +73,10 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// </summary>
 		/// <returns></returns>
 		public override ValidateResult Validate () {
-			return UserExporterService.Validate (this, this.DeliverTo, GetValidDestinationTypes (this.UserExporterType));
+			var result = this.DeliverTo == null ? new ValidateResult () : this.DeliverTo.Validate ();
+			if (this.DeliverTo == null || !GetValidDestinationTypes (this.UserExporterType).Contains (this.DeliverTo.DestinationType))
+				result.AddError ("The export destination is not valid for this exporter.", "Destination");
+			return result;
 		}
 
 
@@ -80,10 +86,14 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// <param name="concierge"></param>
 		/// <returns></returns>
 		public override async Task<PATaskResult> ExecuteAsync (IPATaskConcierge concierge) {
-			// PerformExport runs on a worker thread and this method always returns null; the
-			// ExportFileResult and the PATaskResult built there never reach the caller.
-			await Task.Factory.StartNew (() => this.PerformExport (concierge)).ConfigureAwait (false);
-			return null;
+			// PerformExport writes the file on a worker thread; the destination then delivers it.
+			var results = await Task.Factory.StartNew (() => this.PerformExport (concierge)).ConfigureAwait (false);
+			var delivered = await this.DeliverTo.DeliverAsync (results, concierge).ConfigureAwait (false);
+			if (!delivered.Success) {
+				results.State = PATaskResultState.Failed;
+				results.Message = delivered.ToString ();
+			}
+			return results;
 		}
 
 		/// <summary>
@@ -98,14 +108,14 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 
 			// Every user is loaded in one call before any line is written, so memory grows with
 			// the user count.
-			var users = userService.RetrieveAll ();
+			var users = userService.GetAll (false);
 
-			string outputDir = Paths.TempDir;
+			string outputDir = concierge.WorkingPath;
 
 			string outputFile = Path.Combine (outputDir, outputFilename);
 
-			// The fixed file name under the shared temp directory means a second export overwrites
-			// the first unless a subclass changes OutputFilename.
+			// The fixed file name in the task's working folder means a second export there
+			// overwrites the first unless a subclass changes OutputFilename.
 			using (var writer = new StreamWriter (outputFile)) {
 				foreach (var user in users) {
 					this.Write (user, writer);
@@ -114,47 +124,11 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 				writer.Close ();
 			}
 
-			results.Log.Log ("Finished exporting user data.");
+			concierge.Logger.Event ("Finished exporting user data.");
 
-			PATaskResult r = new PATaskResult ();
-
-			IPADataParameter filenameParameter = null;
-
-			// Only FileExportDestination and TempExportDestination are handled; any other
-			// destination leaves the file in the temp directory and the result has no destination
-			// parameter.
-			if (this._Destination is FileExportDestination) {
-				FileExportDestination d = _Destination as FileExportDestination;
-				// Delivery happens after the writer is closed, so the file is complete when handed
-				// over.
-				d.DeliverFile (outputFile);
-				results.Log.Log ("File has been delivered to its destination.");
-
-				r.ResultParameters.Add (new PADataParameter () {
-					UniqueId = VPG.ExportDestination,
-					Value = this._Destination.DisplayName + " (" + d.DeliverTo + ")"
-				});
-			} else if (this._Destination is TempExportDestination) {
-				results.Log.Log ("File is prepared in a temporary location.");
-
-				filenameParameter = new PADataParameter () {
-					UniqueId = VPG.ExportDestination,
-					Value = this._Destination.DisplayName
-				};
-				r.ResultParameters.Add (filenameParameter);
-
-				// The temp path is recorded so the file can be found later and removed by Cleanup.
-				r.ResultParameters.Add (new PADataParameter () {
-					UniqueId = VPG.TempFile,
-					Value = outputFile
-				});
-			}
-
-			// Success is set once the file is written; it is set whether or not a destination
-			// branch ran.
-			r.State = PATaskResultState.Success;
-
-			results.Log.Log (r);
+			// The file is handed to the destination by ExecuteAsync.
+			results.Deliverables = new List<string> { outputFile };
+			results.State = PATaskResultState.Success;
 
 			return results;
 		}
@@ -172,11 +146,8 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// Performs cleanup of temporary files
 		/// </summary>
 		public void Cleanup () {
-			// Only temporary destinations are cleaned up; delivered files stay where they were
-			// sent.
-			if (this.Destination is TempExportDestination) {
-				((TempExportDestination) this.Destination).RemoveFileFromTempDestination ();
-			}
+			// The written file stays in the task's working folder with the task's other files;
+			// delivered files stay where they were sent.
 		}
 
 		/// <summary>
@@ -188,14 +159,13 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// Gets the destinations that are valid for a given user exporter type
 		/// </summary>
 		public static List<PAExportDestinationType> GetValidDestinationTypes (PAUserExporterTypes exporterTypes) {
-			// The exporterTypes argument is not consulted; every exporter type gets the same four
+			// The exporterTypes argument is not consulted; every exporter type gets the same three
 			// destinations.
-			return ImportExport.ImportExportUtils.GetPAEnums<PAExportDestinationType> ().Where ((x) => {
+			return Enum.GetValues (typeof (PAExportDestinationType)).Cast<PAExportDestinationType> ().Where ((x) => {
 				switch (x) {
-					case PAExportDestinationType.WebDownload:
-					case PAExportDestinationType.UNCPath:
-					case PAExportDestinationType.SMTPTemp:
-					case PAExportDestinationType.M1xEmailTemp:
+					case PAExportDestinationType.Download:
+					case PAExportDestinationType.NetworkFolder:
+					case PAExportDestinationType.Email:
 						return true;
 					default:
 						return false;

@@ -26,6 +26,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		protected FileBaseUserImporter() { }
 
 		protected FileBaseUserImporter(IUserService userService, IUserProfileService userProfileService, ISecurityProfileService securityProfileService, ISettingsRetrieveService settingsService, IUserImportExportService userImportExportService, IGroupService groupService)
+			: base(userService, userProfileService, securityProfileService, userImportExportService, groupService)
 		{
 			_settingsService = settingsService;
 		}
@@ -94,18 +95,18 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			var logger = concierge.Logger;
 			var users = new List<User>();
 
-			logger.Commentary(Texts.Processing_LookingForFileForTask);
+			logger.Event(Texts.Processing_LookingForFileForTask);
 
 			foreach (var file in collectedFiles)
 			{
 				// Each file is read whole into memory, and a missing or unreadable file throws out
 				// of the whole import, not just that row.
 				var dataFileLines = File.ReadAllLines(file);
-				// The column that holds the group list comes from settings; a row shorter than
-				// that column throws inside the row loop and is counted as an error.
-				var networkNameColumn = _settingsService.NetworkNameColumn();
+				// The column that holds the group list; a row shorter than that column throws
+				// inside the row loop and is counted as an error.
+				var networkNameColumn = GroupColumn;
 
-				logger.Commentary(string.Format(Texts.Processing_ReadLinesForFile, dataFileLines.Length, file));
+				logger.Event(string.Format(Texts.Processing_ReadLinesForFile, dataFileLines.Length, file));
 
 				if (dataFileLines.Length > 0)
 				{
@@ -119,7 +120,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 						if (!dataLineEntry.Contains(Delimiter))
 						{
 							var fileData = dataLineEntry.Split(new[] { Delimiter }, StringSplitOptions.None);
-							logger.Warning(string.Format(Texts.Processing_IgnoringRowInvalidContentFormat, fileData.Length));
+							logger.Event(string.Format(Texts.Processing_IgnoringRowInvalidContentFormat, fileData.Length));
 							totalErrors++;
 
 							universalMessages.Add(string.Format(Texts.Processing_IgnoringLineInFileInvalidContentFormat, file, (index + 1)));
@@ -137,7 +138,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 						//  Split up the data, and trim the whitespace on each split section.
 						var fileData = dataLineEntry.Split(new[] { Delimiter }, StringSplitOptions.None).Select(s => s.Trim()).ToArray();
 
-						logger.Verbose(string.Format(Texts.Processing_ReadingLineFromFile, fileData.Length, file, dataLineEntry));
+						logger.Event(string.Format(Texts.Processing_ReadingLineFromFile, fileData.Length, file, dataLineEntry));
 
 						try
 						{
@@ -149,7 +150,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 								// The reserved name "_alluser_" is rejected in any letter case;
 								// this exception ends the whole import rather than skipping the
 								// row.
-								if (user.Network.NetworkName.ToLower() == "_alluser_")
+								if (user.NetworkName.ToLower() == "_alluser_")
 								{
 									throw new PAImportUserException(Texts._alluser__NetworkNameNotAllowed);
 								}
@@ -159,34 +160,44 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 								// The name is scrubbed after the reserved-name check, so
 								// "DOMAIN\_alluser_" passes that check.
-								var scrubbedName = ScrubNetworkName(user.Network.NetworkName);
+								var scrubbedName = ScrubNetworkName(user.NetworkName);
 
-								if (scrubbedName != user.Network.NetworkName)
+								if (scrubbedName != user.NetworkName)
 								{
-									logger.Commentary(string.Format(Texts.Processing_ScrubbingName, user.Network.NetworkName, scrubbedName));
+									logger.Event(string.Format(Texts.Processing_ScrubbingName, user.NetworkName, scrubbedName));
 								}
 
 								//  Now continue...
-								user.Network.NetworkName = scrubbedName;
-								logger.Commentary(string.Format(Texts.Processing_CheckForExistingUser, user.Network.NetworkName));
+								user.UserName = user.NetworkName = scrubbedName;
+								logger.Event(string.Format(Texts.Processing_CheckForExistingUser, user.NetworkName));
 								var evaluatedUser = user;
 
 								if (IsAllowableAndNotAdminUser(evaluatedUser))
 								{
-									logger.Verbose(string.Format(Texts.Commentary_CreatedUser, user.Network.NetworkName));
+									logger.Event(string.Format(Texts.Commentary_CreatedUser, user.NetworkName));
 
-									logger.Commentary(string.Format(Texts.Processing_MergingWithExistingUser, user.Network.NetworkName));
+									logger.Event(string.Format(Texts.Processing_MergingWithExistingUser, user.NetworkName));
 									// Merges the user with its own profile and security profile; a
 									// missing profile or security profile throws and the row is
 									// counted as an error.
 									user = MergeUser(evaluatedUser, logger);
+									SetProfileValues(user, user.UserProfile, user.SecurityProfile);
+
+									// Stored by network name: a new name is created, a known one updated.
+									var isNewUser = _userService.GetByNetworkName(user.NetworkName) == null;
+									var saved = _userService.BulkInsertUser(user);
+									if (!saved.Success)
+									{
+										throw new PAImportUserException(saved.ToString());
+									}
+									if (isNewUser) totalNewUsers++; else totalChangedUsers++;
 
 									// Uploaded names are de-duplicated without regard to case,
 									// while the user list below matches names exactly, so "Bob"
 									// and "bob" both stay in the users list.
-									if (networkNamesFromUploadedFile.All(networkName => networkName.ToLower() != user.Network.NetworkName.ToLower()))
+									if (networkNamesFromUploadedFile.All(networkName => networkName.ToLower() != user.NetworkName.ToLower()))
 									{
-										networkNamesFromUploadedFile.Add(user.Network.NetworkName);
+										networkNamesFromUploadedFile.Add(user.NetworkName);
 									}
 
 									// Counts every accepted row, duplicates included, so it can be
@@ -195,7 +206,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 									// A later row with the same exact name replaces the earlier
 									// one, so the last row for a name wins.
-									users.RemoveAll(u => u.Network.NetworkName == user.Network.NetworkName);
+									users.RemoveAll(u => u.NetworkName == user.NetworkName);
 									users.Add(user);
 
 									//perform group membership changes
@@ -206,9 +217,6 @@ namespace BrareTra.RALNOTEC.UserImportExport
 										var existingGroup = !importGroups.Exists(x => x.Name == groupName) ? null : importGroups.FirstOrDefault(x => x.Name == groupName);
 										var group = existingGroup ?? new Group();
 										group.Name = groupName;
-										// A reused group is given a new id every time it is seen,
-										// so only the last id assigned stays on it.
-										group.IdentificationNumber = Guid.NewGuid().ToString();
 										if (!importGroups.Contains(group))
 											importGroups.Add(group);
 									}
@@ -218,9 +226,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 								// In Perform mode a record line is written even for users rejected
 								// by IsAllowableAndNotAdminUser.
-								if (concierge.FormCollection.PerformMode == PerformMode.Perform)
 								{
-									var userRecordEntry = new[] { file, user.Network.NetworkName, "user", Constants.ImportScenario.ImportAction_Load, "unknown", MachineName };
+									var userRecordEntry = new[] { file, user.NetworkName, "user", "Load", "unknown", MachineName };
 									var actedOnByUser = string.Join(Delimiter, userRecordEntry);
 									userImportRecordCache.Add(actedOnByUser);
 								}
@@ -228,7 +235,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 								continue;
 							}
 
-							logger.Warning(string.Format(Texts.Processing_IgnoringRowEmptyNetworkName, fileData.Length));
+							logger.Event(string.Format(Texts.Processing_IgnoringRowEmptyNetworkName, fileData.Length));
 							totalErrors++;
 
 							// IndexOf finds the first identical line, so for duplicate lines the
@@ -240,12 +247,12 @@ namespace BrareTra.RALNOTEC.UserImportExport
 							// Import and export exceptions abort the whole run after telling the
 							// originator; every other exception only skips the row.
 							var abortBecauseOfIssue = String.Format(Texts.AbortBecauseOfIssueF, importEx.Message);
-							concierge.OnBroadcastToOriginator(abortBecauseOfIssue);
+							concierge.NotifyProgress(abortBecauseOfIssue);
 							throw new PAImportUserException(abortBecauseOfIssue, importEx);
 						}
 						catch (Exception e)
 						{
-							logger.Warning(string.Format(Texts.Processing_IgnoringRowWithBadContents, fileData.Length, e.Message));
+							logger.Event(string.Format(Texts.Processing_IgnoringRowWithBadContents, fileData.Length, e.Message));
 							totalErrors++;
 
 							universalMessages.Add(string.Format(Texts.Processing_IgnoringLineInFileInvalidContentFormat, file, (Array.IndexOf(dataFileLines, dataLineEntry) + 1)));
@@ -254,33 +261,32 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				}
 				else
 				{
-					logger.Warning(Texts.Processing_NoDataForFile);
+					logger.Event(Texts.Processing_NoDataForFile);
 				}
 
-				logger.Commentary(string.Format(Texts.Processing_CompletedProcessing, file));
+				logger.Event(string.Format(Texts.Processing_CompletedProcessing, file));
 				importedFiles++;
 			}
 
-			if (concierge.FormCollection.PerformMode == PerformMode.Perform)
 			{
 				if (universalMessages.Count > 0)
 				{
-					logger.Information(string.Format(Texts.Processing_ProcessingMessagesFileHeader));
+					logger.Event(string.Format(Texts.Processing_ProcessingMessagesFileHeader));
 				}
 
 				foreach (var message in universalMessages)
 				{
-					logger.Information(message);
+					logger.Event(message);
 				}
 
-				logger.Information(string.Format(Texts.Processing_ProcessingDetailsHeader));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_FilesProcessed, importedFiles));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_PotententialUsers, users.Count));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalNewUsers, totalNewUsers));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalLoadedUsers, totalLoadedUsers));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalChangedUsers, totalChangedUsers));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalSkippedUsers, totalSkippedUsers));
-				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalErrors, totalErrors));
+				logger.Event(string.Format(Texts.Processing_ProcessingDetailsHeader));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_FilesProcessed, importedFiles));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_PotententialUsers, users.Count));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalNewUsers, totalNewUsers));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalLoadedUsers, totalLoadedUsers));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalChangedUsers, totalChangedUsers));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalSkippedUsers, totalSkippedUsers));
+				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalErrors, totalErrors));
 
 				if (userImportRecordCache.Count > 0)
 				{
@@ -293,7 +299,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					var content = string.Join("\r\n", userImportRecordCache);
 
 					//  Save the details about what we've imported so the history screen/function works.
-					concierge.OnSendUserImportRecords(fileName, content);
+					File.WriteAllText(Path.Combine(concierge.WorkingPath, fileName), content);
+					concierge.NotifyPayload(fileName, PATaskStatusPayloadType.Download);
 				}
 			}
 
@@ -302,6 +309,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				FilesProcessed = importedFiles,
 				Errors = totalErrors,
 				PotentialUsers = users.Count,
+				NewUsers = totalNewUsers,
 				LoadedUsers = totalLoadedUsers,
 				ChangedUsers = totalChangedUsers,
 				SkippedUsers = totalSkippedUsers,
@@ -337,7 +345,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 			// Network is dereferenced without a null check, so a user with no Network throws
 			// NullReferenceException here rather than the named message.
-			if (string.IsNullOrEmpty(actOn.Network.NetworkName))
+			if (string.IsNullOrEmpty(actOn.NetworkName))
 			{
 				throw new PAImportUserException(Texts.UserToActOnNetworkNameIsNull);
 			}
@@ -359,42 +367,15 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			ValidateActions(@using, @using1, security, actionLogger, actOn);
 
 			ApplyUserStatistics(@using, actOn, actionLogger);
-			actOn.Profile = @using1;
+			actOn.UserProfile = @using1;
 			actOn.SecurityProfile = security;
 
 			return actOn;
 		}
 
-		/// <summary>
-		/// While merging, the first call fills ApplicableRestrictions with every User property
-		/// name, then moves each named property into EnactedRestrictions; outside a merge both
-		/// lists are emptied.
-		/// </summary>
-		private void ValidateUserAction(User userToBeMergedInto, string inPropertyName, IPATaskLogger concierge)
-		{
-			if (userToBeMergedInto.IsMerging)
-			{
-				if (userToBeMergedInto.EnactedRestrictions == null)
-				{
-					userToBeMergedInto.EnactedRestrictions = new List<string>();
-					userToBeMergedInto.ApplicableRestrictions = typeof(User).GetProperties().Select(prop => prop.Name).ToList();
-				}
-
-				userToBeMergedInto.ApplicableRestrictions.Remove(inPropertyName);
-				userToBeMergedInto.EnactedRestrictions.Add(inPropertyName);
-			}
-			else
-			{
-				concierge.Commentary(string.Format(Texts.Processing_UserSetForReset, userToBeMergedInto.Network.NetworkName, inPropertyName));
-
-				userToBeMergedInto.ApplicableRestrictions = new List<string>();
-				userToBeMergedInto.EnactedRestrictions = new List<string>();
-			}
-		}
-
 		private void ApplyDisabledStatus(User userToBeMergedInto, string disableStatusText)
 		{
-			userToBeMergedInto.Network.IsDisabled = bool.Parse(disableStatusText);
+			userToBeMergedInto.IsActive = !bool.Parse(disableStatusText);
 		}
 
 		/// <summary>
@@ -403,31 +384,15 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		/// </summary>
 		private void ApplyUserStatistics(User userToUse, User userToBeMergedInto, IPATaskLogger concierge, bool resetPrevious = true, decimal previousBalance = 0m, decimal previousAdditional = 0m, decimal previousColorBalance = 0m, decimal previousAdditionalColor = 0m)
 		{
-			ApplyUserStatistics(userToBeMergedInto, userToUse.Balance, userToUse.Additional, userToUse.ColorBalance, userToUse.AdditionalColor, resetPrevious);
-
-			if (!resetPrevious)
-			{
-				userToBeMergedInto.PreviousBalance = previousBalance;
-				userToBeMergedInto.PreviousAdditional = previousAdditional;
-				userToBeMergedInto.PreviousColorBalance = previousColorBalance;
-				userToBeMergedInto.PreviousAdditionalColor = previousAdditionalColor;
-			}
+			ApplyUserStatistics(userToBeMergedInto, userToUse.BWAllowanceBalance, userToUse.BWAdditionalBalance, userToUse.ColorAllowanceBalance, userToUse.ColorAdditionalBalance, resetPrevious);
 		}
 
 		private void ApplyUserStatistics(User userToBeMergedInto, decimal balance, decimal allowance, decimal colorBalance, decimal colorAllowance, bool resetPrevious)
 		{
-			userToBeMergedInto.Balance = balance;
-			userToBeMergedInto.Additional = allowance;
-			userToBeMergedInto.ColorBalance = colorBalance;
-			userToBeMergedInto.AdditionalColor = colorAllowance;
-
-			if (resetPrevious)
-			{
-				userToBeMergedInto.PreviousAdditional = allowance;
-				userToBeMergedInto.PreviousBalance = balance;
-				userToBeMergedInto.PreviousColorBalance = colorBalance;
-				userToBeMergedInto.PreviousAdditionalColor = colorAllowance;
-			}
+			userToBeMergedInto.BWAllowanceBalance = balance;
+			userToBeMergedInto.BWAdditionalBalance = allowance;
+			userToBeMergedInto.ColorAllowanceBalance = colorBalance;
+			userToBeMergedInto.ColorAdditionalBalance = colorAllowance;
 		}
 
 		/// <summary>
@@ -435,13 +400,13 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		/// </summary>
 		private User MergeUser(User userToUse, IPATaskLogger logger)
 		{
-			return MergeUser(userToUse, userToUse.Profile, userToUse.SecurityProfile, logger, userToUse);
+			return MergeUser(userToUse, userToUse.UserProfile, userToUse.SecurityProfile, logger, userToUse);
 		}
 
 		private void ApplyNetworkType(User userToBeMergedInto, IPATaskLogger concierge)
 		{
-			// Only a NetworkType of None becomes PADatabase; any other type is kept.
-			userToBeMergedInto.Network.NetworkType = userToBeMergedInto.Network.NetworkType == PANetworkType.None ? PANetworkType.PADatabase : userToBeMergedInto.Network.NetworkType;
+			// Only an unset NetworkType (0) becomes PADatabase; any other type is kept.
+			userToBeMergedInto.NetworkType = userToBeMergedInto.NetworkType == default(PANetworkType) ? PANetworkType.PADatabase : userToBeMergedInto.NetworkType;
 		}
 		#endregion
 	}

@@ -50,7 +50,32 @@ namespace BrareTra.RALNOTEC.UserImportExport
         public bool ImportParentOUs { get; set; }
         public List<string> GroupingByGroups { get; set; }
         public bool ApplyGroupingToExistingUsers { get; set; }
+        /// <summary>
+        /// The column separator of the import files, and the column that holds a user's groups.
+        /// </summary>
+        public string Delimiter { get; set; } = ",";
+        public int GroupColumn { get; set; } = 9;
         #endregion
+
+        protected string MachineName
+        {
+            get { return Environment.MachineName; }
+        }
+
+        /// <summary>
+        /// An imported row may not change an administrator: a user that exists and is an admin is
+        /// skipped.
+        /// </summary>
+        protected bool IsAllowableAndNotAdminUser(User user)
+        {
+            var existing = _userService.GetByNetworkName(user.NetworkName);
+            return existing == null || !_userService.IsAdminUser(existing.UserId);
+        }
+
+        protected string ToDescriptiveText(ImportFileResult result)
+        {
+            return string.Format(Texts.ImportSummaryF, result.FilesProcessed, result.NewUsers, result.ChangedUsers, result.Errors);
+        }
 
 
 
@@ -73,7 +98,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
         public override PATaskClass TaskClass
         {
-            get { return PATaskClass.UserImporter; }
+            get { return PATaskClass.UserImport; }
         }
 
         public override bool IsSchedulable
@@ -90,7 +115,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             /*
              * This method is used in the tasks screen to indicate to the user whether the paramaters submitted are valid
              */
-            return ValidateResult.ValidState();
+            return new ValidateResult();
         }
 
         /// <summary>
@@ -108,25 +133,21 @@ namespace BrareTra.RALNOTEC.UserImportExport
             {
                 // The name is copied alongside the id and must be refreshed whenever the profile
                 // description changes, or the two drift apart.
-                userToUpdate.UserProfileId = userProfile.Id;
-                userToUpdate.UserProfileName = userProfile.Description;
+                userToUpdate.UserProfileId = userProfile.UserProfileId;
             }
             else
             {
-                userToUpdate.UserProfileId = null;
-                userToUpdate.UserProfileName = null;
+                userToUpdate.UserProfileId = 0;
             }
 
             // Same rule as the usage profile: id and name are always set or cleared together.
             if (securityProfile != null)
             {
-                userToUpdate.SecurityProfileId = securityProfile.Id;
-                userToUpdate.SecurityProfileName = securityProfile.Description;
+                userToUpdate.SecurityProfileId = securityProfile.SecurityProfileId;
             }
             else
             {
-                userToUpdate.SecurityProfileName = null;
-                userToUpdate.SecurityProfileId = null;
+                userToUpdate.SecurityProfileId = 0;
             }
 
         }
@@ -141,45 +162,26 @@ namespace BrareTra.RALNOTEC.UserImportExport
                  * This is being done as rarely users will have an alternate ID set
                  * When a user is changing their ID to something uniquer they will login with the original - hence users are only checked against their own username
                  */
-                IEnumerable<User> existingUsers = _userService.GetUserByPIN(userToAdd.PIN, userToAdd.Username);
+                User existingUser = _userService.GetByPIN(userToAdd.PIN);
 
                 // A PIN already held by any other account (the call excludes this username) clears
                 // the incoming PIN and all its expiry fields, so the import never creates a second
                 // owner of the same PIN; the user is still imported, just without a PIN.
-                if (existingUsers.Count() > 0)
+                if (existingUser != null && existingUser.UserName != userToAdd.UserName)
                 {
-                    logger.Warning("Cleared duplicate PIN from user to import; {0}", userToAdd.Username);
+                    logger.Event("Cleared duplicate PIN from user to import; {0}", userToAdd.UserName);
                     userToAdd.PIN = null;
-                    userToAdd.PINSetOn = null;
-                    userToAdd.PINExpires = null;
-                    userToAdd.PINExpired = null;
                 }
             }
-        }
-
-        /// <summary>
-        /// Only stages the membership change on the user object; nothing is saved here, so the
-        /// caller must persist the user for the move to take effect.
-        /// </summary>
-        protected void AssignUserToInfiniteUserGroup(User foundUser, IPATaskLogger logger)
-        {
-            SetGroupMembershipAction infiniteGroupAction = new SetGroupMembershipAction()
-            {
-                GroupMembership = PAGroupMembershipType.Infinite,
-                AssociatedGroupId = 1 //Default Infinite Group
-            };
-
-            foundUser.SetGroupMembershipAction = infiniteGroupAction;
-            logger.Information("User exceeded credit limit; re-setting to infinite user group; {0}", foundUser.Username);
         }
 
         protected void AddUserToGroupMembership(User existingUser, Group existingGroup, IPATaskLogger logger)
         {
             // Writes the membership straight through the group service, unlike the infinite-group
             // path, which waits for the user to be saved.
-            var userToGroup = _groupService.AddUserToGroup(existingGroup.Id, existingUser.Id);
+            var userToGroup = _userService.AddToGroup(existingUser.UserId, existingGroup.GroupId);
 
-            logger.Verbose("User {0} added to group {1}", existingUser.Username, existingGroup.Name);
+            logger.Event("User {0} added to group {1}", existingUser.UserName, existingGroup.Name);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using System.IO;
-using BrareTra.RALNOTEC.Utilities;
+using System.Globalization;
 
 namespace BrareTra.RALNOTEC.UserImportExport {
 	/// <summary>
@@ -11,36 +11,28 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 	/// </summary>
 	public class ZalnoBexUserExporter : BaseUserExporter {
 
+		public ZalnoBexUserExporter () { }
+
+		public ZalnoBexUserExporter (DataLayer.IUserService userService) : base (userService) { }
+
 		/// <summary>
 		/// Writes user data to the export file
 		/// </summary>
 		protected override void Write (User user, StreamWriter writer) {
 			List<String> currencyInfo = new List<String> ();
-			List<String> customDataInfo = new List<String> ();
-			currencyInfo.Add (user.CurrencyBalance1.ToString ("N", CurrencyUtils.Currency.NumberFormat));
-			currencyInfo.Add (user.CurrencyBalance2.ToString ("N", CurrencyUtils.Currency.NumberFormat));
-			currencyInfo.Add (user.CurrencyBalance3.ToString ("N", CurrencyUtils.Currency.NumberFormat));
-			currencyInfo.Add (user.CurrencyBalance4.ToString ("N", CurrencyUtils.Currency.NumberFormat));
-			// When CustomData is null the custom columns are left out entirely, so that row has
-			// fewer tab-separated fields than rows that have custom data.
-			if (user.CustomData != null) {
-				for (int i = 0; i < Users.NumberOfIdentificationCodes; i++) {
-					// CustomData must hold at least Users.NumberOfIdentificationCodes entries or
-					// this indexing fails.
-					customDataInfo.Add (user.CustomData[i]);
-				}
-			}
-
-			// The nested joins flatten into one tab-separated line: five identity fields, four
-			// balances, then the codes. Tabs inside a field would shift the columns.
+			currencyInfo.Add (user.BWAllowanceBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
+			currencyInfo.Add (user.ColorAllowanceBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
+			currencyInfo.Add (user.BWAdditionalBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
+			currencyInfo.Add (user.ColorAdditionalBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
+			// The nested joins flatten into one tab-separated line: five identity fields, then four
+			// balances. Tabs inside a field would shift the columns.
 			writer.WriteLine (String.Join ("\t", new String[] {
-				user.UserNumber,
-				user.Username,
-				user.Pin,
-				user.CardNumber,
-				user.AccessIdNumber,
+				user.UniqueKey,
+				user.UserName,
+				user.PIN,
+				user.CardData,
+				user.AccountNo,
 				String.Join("\t", currencyInfo),
-				String.Join("\t", customDataInfo),
 			}));
 		}
 	}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.UserImportExport;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// User import from a CSV file and user export to a folder, run as tasks (PATask.ExecuteAsync).
+    /// </summary>
+    [Collection("Database")]
+    public class UserImportExportTests : IDisposable
+    {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-files-" + Guid.NewGuid().ToString("N"));
+        private readonly TaskConcierge _concierge;
+
+        public UserImportExportTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "share"));
+            Directory.CreateDirectory(Path.Combine(_folder, "work"));
+            _concierge = new TaskConcierge(Path.Combine(_folder, "work"));
+        }
+
+        public void Dispose()
+        {
+            _database.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void CsvFileUsersAreStoredAndBadRowsAreCountedAsErrors()
+        {
+            File.WriteAllLines(Path.Combine(_folder, "share", "users.csv"), new[]
+            {
+                ",CORP\\jsmith,jsmith@example.com,John,Smith,Staff,0,True,CORP,Sales,False,False,False",
+                ",mjones,mjones@example.com,Mary,Jones,Staff,0,False,,Print,False,False,True,x,x,0,True,x,x,ACC-7,12.5",
+                ",short,row",
+            });
+            PATask importer = new LanneTiaUserImporter(new UserService(), null, null, null, null, null)
+            {
+                Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+                SecurityProfileId = 2,
+            };
+
+            var result = importer.ExecuteAsync(_concierge).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            Assert.Contains("new users: 2", result.Message);
+            Assert.Contains("errors: 1", result.Message);
+            var users = new UserService();
+            var john = users.GetByNetworkName("jsmith", true);
+            Assert.Equal("John Smith", john.DisplayName);
+            Assert.Equal("CORP", john.Domain);
+            Assert.Equal("jsmith@example.com", john.PrimaryEmailAddress);
+            Assert.True(john.IsActive);
+            Assert.Equal("Users", john.SecurityProfile.Name);
+            var mary = users.GetByNetworkName("mjones");
+            Assert.False(mary.IsActive);
+            Assert.Equal("ACC-7", mary.AccountNo);
+            Assert.Equal(12.5m, mary.BWAllowanceBalance);
+
+            // A second run updates the users it already holds.
+            result = importer.ExecuteAsync(_concierge).Result;
+            Assert.Contains("new users: 0, changed users: 2", result.Message);
+        }
+
+        [Fact]
+        public void UsersAreExportedToTheDestinationFolder()
+        {
+            var users = new UserService();
+            users.CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711", BWAllowanceBalance = 3 });
+            users.CreateUser(new User { UserName = "mjones", NetworkName = "mjones", CardData = "CARD9" });
+            PATask exporter = new ZalnoBexUserExporter(users)
+            {
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+            };
+
+            var result = exporter.ExecuteAsync(_concierge).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            var lines = File.ReadAllLines(Path.Combine(_folder, "share", "BaseUserExport.txt"));
+            Assert.Equal(2, lines.Length);
+            Assert.Equal(new[] { "jsmith", "4711", "", "" }, lines[0].Split('\t').Skip(1).Take(4));
+            Assert.Equal(3m.ToString("N"), lines[0].Split('\t')[5]);
+            Assert.Equal("CARD9", lines[1].Split('\t')[3]);
+        }
+    }
+
+    /// <summary>
+    /// The task runner's side of a task run, for the tests: a working folder and a logger that
+    /// keeps the events.
+    /// </summary>
+    internal sealed class TaskConcierge : IPATaskConcierge, IPATaskLogger
+    {
+        public readonly List<string> Events = new List<string>();
+
+        public TaskConcierge(string workingPath)
+        {
+            WorkingPath = DataPath = workingPath;
+        }
+
+        public bool CancelRequested { get; private set; }
+        public IPATaskLogger Logger => this;
+        public int TaskStatusId => 1;
+        public string WorkingPath { get; }
+        public string DataPath { get; }
+        public void NotifyFinish(PATaskState state, string message) { }
+        public void NotifyProgress(string message) { }
+        public void NotifyProgress(string message, int currentProgress, int? maxProgress = null) { }
+        public void NotifyStart(string message = null) { }
+        public void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType) { }
+        public void NotifyGeneratedObjectId(int? objectId) { }
+        public void RequestCancel() { CancelRequested = true; }
+        public void Dispose() { }
+
+        public void Error(string message) { Events.Add(message); }
+        public void Error(Exception ex) { Events.Add(ex.Message); }
+        public void Error(string message, params object[] parameters) { Events.Add(string.Format(message, parameters)); }
+        public void Event(string message) { Events.Add(message); }
+        public void Event(string message, params object[] parameters) { Events.Add(string.Format(message, parameters)); }
+        public bool HasErrorLog => false;
+        public bool HasEventLog => true;
+        public string EventLogName => null;
+        public string ErrorLogName => null;
+    }
+}
