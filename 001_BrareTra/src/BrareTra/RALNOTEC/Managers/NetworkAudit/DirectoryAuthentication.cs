@@ -9,8 +9,11 @@ namespace BrareTra.RALNOTEC.Managers.NetworkAudit
     /// </summary>
     public static class DirectoryAuthentication
     {
+        /// <param name="directory">Null when this host has no directory service: sign-in through it is refused.</param>
         public static AuthenticationResult Authenticate(this IDirectoryService directory, string userName, string password)
         {
+            if (directory == null)
+                return AuthenticationResult.Failed("The directory is not available");
             try
             {
                 var parts = (userName ?? "").Split('\\');

@@ -352,7 +352,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ModelState.IsValid == false)
             {
                 resetInfo.MaintainState = true;
-                return ResetPassword(null);
+                return ResetPassword((string)null);
             }
 
             AuthenticationResult result = null;
@@ -368,7 +368,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				{
 					resetInfo.SetErrorMessage(dbResp.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal, dbResp.Exception);
                     resetInfo.MaintainState = PAStatics.ShowElement;
-					return ResetPassword(null);
+					return ResetPassword((string)null);
 				}
             }
             else /*We're here and need to follow the AuthProvider switch */
@@ -417,7 +417,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             resetInfo.SetErrorMessage(result.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal,
                 result.Exception);
-            return ResetPassword(null);
+            return ResetPassword((string)null);
         }
 
         /// <summary>Logout</summary>
