@@ -7,16 +7,38 @@ using System.Web.Routing;
 using System.Web.Security;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Licensing;
+using BrareTra.RALNOTEC.Web.ViewModels.Authentication;
+using BrareTra.RALNOTEC.Web.NinjectPA;
+using BrareTra.RALNOTEC.Web.ViewModels.Licensing;
 using BrareTra.Web.Infrastructure;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin web site: its start, log in, home and licence screens.
+    /// The admin web site: its start, log in, home and licence screens; controllers built by a
+    /// kernel loaded with the site's modules, on a fresh database made from the shipped schema.
     /// </summary>
-    public class AdminSiteTests
+    [Collection("Database")]
+    public class AdminSiteTests : IDisposable
     {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
+        private readonly IKernel _kernel = new StandardKernel();
+
+        public AdminSiteTests()
+        {
+            new PADataLayerNinjectModule().LoadPADataLayerModule(_kernel, null);
+            new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(_kernel, null);
+        }
+
+        public void Dispose()
+        {
+            _database.Dispose();
+        }
+
         // A request as MVC sees it. (A real HttpContext would switch this test run's configuration
         // to System.Web's, hiding the tests' connection string.)
         private class FakeCache : HttpCachePolicyBase
@@ -37,6 +59,7 @@ namespace BrareTra.Tests
         {
             public override string HttpMethod { get { return "GET"; } }
             public override string UserHostAddress { get { return "127.0.0.1"; } }
+            public override bool IsAuthenticated { get { return false; } }
         }
 
         private class FakeContext : HttpContextBase
@@ -80,6 +103,44 @@ namespace BrareTra.Tests
             var home = new HomeController();
             Assert.Null(Authorize(home, "Index", SignedIn("admin", PAPolicies.CanLoginToSite)));
             Assert.IsType<ViewResult>(home.Index());
+        }
+
+        [Fact]
+        public void LicensingScreenShowsTheTrialTheCoreDecides()
+        {
+            var controller = new LicensingController(_kernel.Get<ILicenseService>(), null);
+
+            var model = (LicensingViewModel)((ViewResult)controller.EditAsync().Result).Model;
+
+            Assert.Equal(PALicenseState.Trial, model.LicenseState);
+            Assert.True(model.NoLicense);
+        }
+
+        [Fact]
+        public void LoginRefusesAWrongPassword()
+        {
+            var users = _kernel.Get<IUserService>();
+            var admin = new User { UserName = "admin", NetworkName = "admin", IsActive = true, PIN = "1234", SecurityProfileId = 1 };
+            users.CreateUser(admin);
+            users.SetPINPassword(admin.UserId, "secret", false);
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            CachedSettings.Setup(null, null, _kernel.Get<ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            var controller = _kernel.Get<AuthenticationController>();
+            controller.ControllerContext = new ControllerContext(Request(null), new RouteData(), controller);
+            var result = controller.Login(new LoginViewModel { UserName = "admin", Password = "wrong" });
+
+            Assert.IsType<ViewResult>(result);
+            Assert.Empty(controller.Response.Cookies);
+        }
+
+        [Fact]
+        public void LicensingIsDeniedToAUserWithoutTheAdminPolicy()
+        {
+            var result = Authorize(new LicensingController(null, null), "EditAsync", SignedIn("user", PAPolicies.CanLoginToSite));
+            Assert.Equal("AccessDenied", ((RedirectToRouteResult)result).RouteName);
+
+            Assert.Null(Authorize(new LicensingController(null, null), "EditAsync", SignedIn("admin", PAPolicies.BrareTraAdmin)));
         }
     }
 }

@@ -20,16 +20,19 @@ namespace BrareTra.RALNOTEC.Security
         }
 
         /// <summary>
-        /// The signed-in user's security profile holds the policy or one of its parts. The policies
-        /// travel in the login cookie (see AuthenticationController.SignIn).
+        /// The signed-in user's security profile holds the policy (all its parts); with no policy
+        /// named (NA), any policy at all. The policies travel in the login cookie (see
+        /// AuthenticationController.SignIn).
         /// </summary>
         public static bool HasAnyPolicy(this IPrincipal user, PAPolicies policy)
         {
-            var identity = user == null ? null : user.Identity as FormsIdentity;
+            // IsAuthenticated through IIdentity: Mono's FormsIdentity is no ClaimsIdentity.
+            var identity = user == null || !user.Identity.IsAuthenticated ? null : user.Identity as FormsIdentity;
             int policies;
-            if (identity == null || !identity.IsAuthenticated || !int.TryParse(identity.Ticket.UserData, out policies))
+            if (identity == null || !int.TryParse(identity.Ticket.UserData, out policies))
                 return false;
-            return ((PAPolicies)policies & policy) != 0;
+            var held = (PAPolicies)policies;
+            return policy == PAPolicies.NA ? held != PAPolicies.NA : (held & policy) == policy;
         }
     }
 }

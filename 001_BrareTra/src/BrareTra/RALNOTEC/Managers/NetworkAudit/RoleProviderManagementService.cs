@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             var user = Find(userInfo.Username);
             if (user == null || !user.IsActive || string.IsNullOrEmpty(user.PIN) || string.IsNullOrEmpty(userInfo.Password)
-                || _userService.GetByPINOrCardAndPassword(user.PIN, PasswordEncoder.Encode(userInfo.Password), false) == null)
+                || _userService.GetByPINOrCardAndPassword(user.PIN, userInfo.Password, false) == null)
                 return AuthenticationResult.Failed("The user name or password is not correct");
             return new AuthenticationResult { Success = true };
         }

@@ -713,11 +713,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var user = _userService.GetByNetworkName(userName, true) ?? _userService.GetByPIN(userName, true);
             var policies = user?.SecurityProfile?.Policies ?? PAPolicies.NA;
-            var ticket = new FormsAuthenticationTicket(1, userName, DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout),
-                persistent, ((int)policies).ToString());
-            var cookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
-            if (persistent)
-                cookie.Expires = ticket.Expiration;
+            var cookie = FormsAuthentication.GetAuthCookie(userName, persistent);
+            var issued = FormsAuthentication.Decrypt(cookie.Value);
+            cookie.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(issued.Version, issued.Name,
+                issued.IssueDate, issued.Expiration, issued.IsPersistent, ((int)policies).ToString(), issued.CookiePath));
             Response.Cookies.Add(cookie);
         }
 
