@@ -53,10 +53,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
 
             OnRulesModelCreating(modelBuilder);
+            OnTasksModelCreating(modelBuilder);
             OnScreensModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
+        partial void OnTasksModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

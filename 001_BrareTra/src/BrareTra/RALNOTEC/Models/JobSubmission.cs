@@ -21,10 +21,17 @@ namespace BrareTra.RALNOTEC.Models
         public string DocumentName { get; set; }
         public CostModifier UserModifier { get; set; }
         public CostModifier ProcessModifier { get; set; }
+        public JobCostDrivers CostDrivers { get; set; }
         public int? DeviceId { get; set; }
         public string DeviceName { get; set; }
         public string OperatingSystem { get; set; }
         public string PrintDriverName { get; set; }
         public string PrintDriverVersion { get; set; }
+        // what the release engines print from: the job's description, its print ticket (XPS)
+        // and the printer language of its data
+        public string JobDescription { get; set; }
+        public string JobTicket { get; set; }
+        public PdlType PDLType { get; set; }
+        public bool IsPdl { get; set; }
     }
 }
