@@ -17,6 +17,11 @@ namespace BrareTra.Web.Infrastructure
     [AttributeUsage(AttributeTargets.Property, AllowMultiple=true)]
     public class RequiredIfAttribute : BaseIfAttribute
     {
+        public RequiredIfAttribute(string propertyToCheck, object comparisonValue, bool negate)
+            : base(propertyToCheck, new[] { comparisonValue }, negate)
+        {
+        }
+
         protected override string ClientRuleName
         {
             get { return "requiredif"; }
@@ -160,6 +165,11 @@ namespace BrareTra.Web.Infrastructure
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class RequireFlagsIfAttribute : BaseIfAttribute
     {
+        public RequireFlagsIfAttribute(string propertyToCheck, object comparisonValue, bool negate)
+            : base(propertyToCheck, new[] { comparisonValue }, negate)
+        {
+        }
+
         /// <summary>
         /// Validates the value on the server.
         /// Returns ValidationResult.Success if the field is valid.
@@ -233,6 +243,13 @@ namespace BrareTra.Web.Infrastructure
     {
         private int min;
         private int max;
+
+        public RangeIfAttribute(string propertyToCheck, object comparisonValue, int min, int max, bool negate)
+            : base(propertyToCheck, new[] { comparisonValue }, negate)
+        {
+            this.min = min;
+            this.max = max;
+        }
 
         protected override string ClientRuleName
         {

@@ -43,6 +43,25 @@ namespace BrareTra.Web.Infrastructure
         protected abstract override ValidationResult IsValid(object value, ValidationContext validationContext);
 
         /// <summary>
+        /// The property the condition reads.
+        /// </summary>
+        protected string PropertyName
+        {
+            get { return _propertyToCheck; }
+        }
+
+        /// <summary>
+        /// True when the condition holds: the property's value is one of the comparison values
+        /// (or, negated, none of them).
+        /// </summary>
+        protected bool CheckDependentValue(Type objectType, object objectInstance)
+        {
+            var propertyValue = objectType.GetProperty(_propertyToCheck).GetValue(objectInstance, null);
+            bool isInValues = _compareValues.Any(compareValue => compareValue == null ? propertyValue == null : compareValue.Equals(propertyValue));
+            return _negate ? !isInValues : isInValues;
+        }
+
+        /// <summary>
         /// The named property must exist on the model. GetProperty returns null for an unknown
         /// name, and GetValue on that throws.
         /// </summary>

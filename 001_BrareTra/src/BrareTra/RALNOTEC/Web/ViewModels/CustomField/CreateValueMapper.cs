@@ -14,10 +14,27 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
     {
         public override void MapToDomain(CustomFieldValue existingDomain, CreateValueViewModel model)
         {
+            existingDomain.FieldId = model.FieldId;
+            existingDomain.ParentValueId = model.ParentValueId;
+            existingDomain.Code = model.Code;
+            existingDomain.Description = model.Description;
+            existingDomain.IsActive = model.IsActive;
+            existingDomain.UseBudget = model.UseBudget;
+            existingDomain.BudgetRemaining = model.UseBudget ? model.BudgetRemaining : (decimal?)null;
+            // The form's cost modifier is read as the edit form's is.
+            existingDomain.Modifier = new EditValueMapper().MapToDomain(new EditValueViewModel { CostModifier = model.CostModifier }).Modifier;
         }
 
         public override void MapToModel(CreateValueViewModel existingModel, CustomFieldValue domainModel)
         {
+            existingModel.FieldId = domainModel.FieldId;
+            existingModel.ParentValueId = domainModel.ParentValueId;
+            existingModel.Code = domainModel.Code;
+            existingModel.Description = domainModel.Description;
+            existingModel.IsActive = domainModel.IsActive;
+            existingModel.UseBudget = domainModel.UseBudget;
+            existingModel.BudgetRemaining = domainModel.BudgetRemaining ?? 0;
+            existingModel.CostModifier = new EditValueMapper().MapToModel(domainModel).CostModifier;
         }
     }
 

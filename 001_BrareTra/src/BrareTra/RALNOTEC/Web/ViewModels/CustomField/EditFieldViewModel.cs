@@ -87,14 +87,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         {
             switch (FieldType)
             {
-                // A single field may become any type.
-                case PACustomFieldType.Single:
+                // A single-level list field may become any type.
+                case PACustomFieldType.SimpleDropdown:
                     return true;
-                // Linked and Hierarchical may each become Single or stay as they are, but not turn
+                // Linked and two-level (Dropdown) may each become a single-level list or stay as they are, but not turn
                 // into the other.
                 case PACustomFieldType.Linked:
-                    return (fieldType != PACustomFieldType.Hierarchical);
-                case PACustomFieldType.Hierarchical:
+                    return (fieldType != PACustomFieldType.Dropdown);
+                case PACustomFieldType.Dropdown:
                     return (fieldType != PACustomFieldType.Linked);
                 // Any other current type, including an undefined enum value, throws rather than
                 // answering false.

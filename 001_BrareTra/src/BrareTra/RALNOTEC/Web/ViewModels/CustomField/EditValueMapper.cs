@@ -28,19 +28,61 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// The type enums are cast by number, so the two enums must keep matching underlying
         /// values; an unmatched number passes through as an undefined value instead of failing.
         /// </summary>
-        private static CostModifier MapCostModifier(CostModifierViewModel costModifier) => new CostModifier
+        /// <summary>
+        /// The form holds a pair of costs or of percentages per unit, or one cost or percentage
+        /// per job; the stored modifier keeps the per-job figure in BWModifier.
+        /// </summary>
+        private static CostModifier MapCostModifier(CostModifierViewModel costModifier)
         {
-            CostModifierType = (CostModifierTypes) costModifier.CostModifierType,
-            FixedCostModifier = costModifier.FixedCostModifier,
-            PercentageModifier = costModifier.PercentageModifier
-        };
+            var modifier = new CostModifier();
+            if (costModifier == null)
+                return modifier;
+            modifier.ModifierType = costModifier.SelectedModifierType;
+            switch (costModifier.SelectedModifierType)
+            {
+                case PAModifierOption.UnitCost:
+                    modifier.BWModifier = costModifier.BWCostModifier;
+                    modifier.ColorModifier = costModifier.ColorCostModifier;
+                    break;
+                case PAModifierOption.UnitPercentage:
+                    modifier.BWModifier = costModifier.BWCostModifierPercent;
+                    modifier.ColorModifier = costModifier.ColorCostModifierPercent;
+                    break;
+                case PAModifierOption.AddedCost:
+                    modifier.BWModifier = costModifier.JobModifier;
+                    break;
+                case PAModifierOption.AddedPercentage:
+                    modifier.BWModifier = costModifier.JobModifierPercent;
+                    break;
+            }
+            return modifier;
+        }
 
-        private static CostModifierViewModel MapCostModifier(CostModifier costModifier) => new CostModifierViewModel
+        private static CostModifierViewModel MapCostModifier(CostModifier costModifier)
         {
-            CostModifierType = (CostModifierTypeViewModel) costModifier.CostModifierType,
-            FixedCostModifier = costModifier.FixedCostModifier,
-            PercentageModifier = costModifier.PercentageModifier
-        };
+            var viewModel = new CostModifierViewModel();
+            if (costModifier == null)
+                return viewModel;
+            viewModel.SelectedModifierType = costModifier.ModifierType;
+            switch (costModifier.ModifierType)
+            {
+                case PAModifierOption.UnitCost:
+                    viewModel.BWCostModifier = costModifier.BWModifier;
+                    viewModel.ColorCostModifier = costModifier.ColorModifier;
+                    break;
+                case PAModifierOption.UnitPercentage:
+                    viewModel.BWCostModifierPercent = (int)costModifier.BWModifier;
+                    viewModel.ColorCostModifierPercent = (int)costModifier.ColorModifier;
+                    break;
+                case PAModifierOption.AddedCost:
+                    viewModel.JobModifier = costModifier.BWModifier;
+                    break;
+                case PAModifierOption.AddedPercentage:
+                    viewModel.JobModifierPercent = (int)costModifier.BWModifier;
+                    break;
+            }
+            return viewModel;
+        }
     }
 
 }

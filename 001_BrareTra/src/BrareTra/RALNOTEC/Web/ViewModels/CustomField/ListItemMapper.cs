@@ -10,10 +10,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
     {
         static ListItemMapper()
         {
-            // Built once per type; Caption takes the domain Field property, other members map by
+            // Built once per type; Caption takes the domain Caption property, other members map by
             // matching name.
             SafeMapper.CreateMap<BrareTra.RALNOTEC.Models.CustomField, ListItemViewModel>()
-            .ForMember(v => v.Caption, c => c.MapFrom(m => m.Field));
+            .ForMember(v => v.Caption, c => c.MapFrom(m => m.Caption));
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         public List<ListItemViewModel> MapToModel(List<BrareTra.RALNOTEC.Models.CustomField> fieldList)
         {
             return SafeMapper.Map<List<BrareTra.RALNOTEC.Models.CustomField>, List<ListItemViewModel>>(fieldList)
-                            .Where(m => m.FieldType == PACustomFieldType.List || m.FieldType == PACustomFieldType.HierarchalList).ToList<ListItemViewModel>();
+                            .Where(m => m.FieldType == PACustomFieldType.SimpleDropdown || m.FieldType == PACustomFieldType.Dropdown).ToList<ListItemViewModel>();
         }
     }
 }
