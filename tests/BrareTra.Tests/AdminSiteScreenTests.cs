@@ -13,6 +13,7 @@ using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
+using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -93,6 +94,23 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(users.SetPINPassword(new PINPasswordViewModel { UserId = id, PINPassword = "s3cret" }), "Success"));
 
             Assert.Equal(id, _kernel.Get<IUserService>().GetByPINOrCardAndPassword(pin, "s3cret", false).UserId);
+        }
+
+        [Fact]
+        public void CustomFieldIsDefinedWithValuesAndDeleted()
+        {
+            // Each call is a request of its own, with a controller of its own.
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            Assert.IsType<PartialViewResult>(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }));
+            Assert.True((bool)Field(Controller<CustomFieldController>().CreateValue(new CreateValueViewModel { FieldId = fieldId, Code = "P100", Description = "Roof repair", IsActive = true }), "Success"));
+
+            var fields = Controller<CustomFieldController>();
+
+            var values = (CustomFieldWebGridPage)((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
+            Assert.Equal("P100", values.Items.Cast<CustomFieldValueListItem>().Single().Code);
+
+            Assert.True((bool)Field(fields.DeleteField(fieldId), "Success"));
+            Assert.Empty(((ManageViewModel)((ViewResult)fields.Manage()).Model).Fields);
         }
 
         [Fact]

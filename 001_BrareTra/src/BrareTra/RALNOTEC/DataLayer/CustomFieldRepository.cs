@@ -234,9 +234,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// Values of the criteria's field whose code or description holds the search text: from
-        /// its start, or anywhere with autoContains; restrictToParentValueId keeps the children
-        /// of the criteria's parent value only.
+        /// Values of the criteria's field whose code or description holds the search text, in any
+        /// case: from its start, or anywhere with autoContains; restrictToParentValueId keeps the
+        /// children of the criteria's parent value only.
         /// </summary>
         private IQueryable<CustomFieldValue> FilterValues(System.Data.Entity.DbSet<CustomFieldValue> values, CustomFieldValueSearchCriteria criteria, bool restrictToParentValueId, bool autoContains)
         {
@@ -245,10 +245,10 @@ namespace BrareTra.RALNOTEC.DataLayer
                 filtered = filtered.Where(v => v.ParentValueId == criteria.ParentValueId);
             if (!string.IsNullOrEmpty(criteria.SearchFor))
             {
-                string searchFor = criteria.SearchFor;
+                string searchFor = criteria.SearchFor.ToLower();
                 filtered = autoContains
-                    ? filtered.Where(v => v.Code.Contains(searchFor) || v.Description.Contains(searchFor))
-                    : filtered.Where(v => v.Code.StartsWith(searchFor) || v.Description.StartsWith(searchFor));
+                    ? filtered.Where(v => v.Code.ToLower().Contains(searchFor) || v.Description.ToLower().Contains(searchFor))
+                    : filtered.Where(v => v.Code.ToLower().StartsWith(searchFor) || v.Description.ToLower().StartsWith(searchFor));
             }
             return filtered;
         }
