@@ -2,9 +2,6 @@ using System.Resources;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities.Data.Models;
-using BrareTra.RALNOTEC.Web.Resources.Pages.Account;
-using BrareTra.RALNOTEC.Web.ViewModels.Account;
 using BrareTra.Web.Infrastructure;
 // ReSharper disable UnusedAutoPropertyAccessor.Local
 
