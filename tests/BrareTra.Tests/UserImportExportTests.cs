@@ -43,11 +43,17 @@ namespace BrareTra.Tests
                 ",mjones,mjones@example.com,Mary,Jones,Staff,0,False,,Print,False,False,True,x,x,0,True,x,x,ACC-7,12.5",
                 ",short,row",
             });
-            PATask importer = new LanneTiaUserImporter(new UserService(), null, null, null, null, null)
+            // Stored as the program stores a task, and read back as the task runner reads it.
+            var tasks = new PATaskService();
+            var stored = new LanneTiaUserImporter
             {
+                Name = "Staff import",
+                UserImportType = PAUserImporterTypes.LanneTia,
                 Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
                 SecurityProfileId = 2,
             };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+            PATask importer = tasks.GetTask(stored.TaskId);
 
             var result = importer.ExecuteAsync(_concierge).Result;
 
@@ -77,10 +83,10 @@ namespace BrareTra.Tests
             var users = new UserService();
             users.CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711", BWAllowanceBalance = 3 });
             users.CreateUser(new User { UserName = "mjones", NetworkName = "mjones", CardData = "CARD9" });
-            PATask exporter = new ZalnoBexUserExporter(users)
-            {
-                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
-            };
+            var tasks = new PATaskService();
+            var stored = new ZalnoBexUserExporter { Name = "Users out", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+            PATask exporter = tasks.GetTask(stored.TaskId);
 
             var result = exporter.ExecuteAsync(_concierge).Result;
 

@@ -129,6 +129,12 @@ namespace BrareTra.RALNOTEC.Tasks
         /// Returns a task instance for the definition. Throws an exception if the task class
         /// is not recognized.
         /// </summary>
+        /// <summary>
+        /// The stored JSON names the class of members declared as interfaces (an importer's source,
+        /// an exporter's destination), so they are read back as that class.
+        /// </summary>
+        private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings = new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
+
         public static PATask FromDefinition(PATaskDefinition definition)
         {
             // Can't pass the PATask type directly to Newtonsoft
@@ -137,6 +143,13 @@ namespace BrareTra.RALNOTEC.Tasks
             // class throws, even if ToDefinition could save it.
             switch (definition.TaskClass)
             {
+                case PATaskClass.UserImport:
+                    // The importer's kind picks its class; the file importer is the one built.
+                    if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.LanneTia)
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.LanneTiaUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    throw new InvalidOperationException("Invalid task type!");
+                case PATaskClass.UserExport:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
@@ -189,7 +202,7 @@ namespace BrareTra.RALNOTEC.Tasks
             // The task object itself is stored as the definition, so members marked XmlIgnore,
             // such as TaskId and the creator fields, are stored or left out according to how the
             // definition is serialized, not according to these attributes.
-            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this);
+            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this, DefinitionSettings);
             definition.TaskClass = TaskClass;
 
             return definition;

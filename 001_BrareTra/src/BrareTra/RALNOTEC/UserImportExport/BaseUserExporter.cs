@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// <summary>
 		/// Creates a new instance of BaseUserExporter
 		/// </summary>
-		public BaseUserExporter () : base () { }
+		public BaseUserExporter () : this (new DataLayer.UserService ()) { }
 
 		/// <summary>
 		/// Creates a new instance of BaseUserExporter

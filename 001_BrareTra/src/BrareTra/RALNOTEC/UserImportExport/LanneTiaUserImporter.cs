@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 	/// </summary>
 	public class LanneTiaUserImporter : FileBaseUserImporter, IFileImporter
 	{
-		public LanneTiaUserImporter() { }
+		public LanneTiaUserImporter() : this(new UserService(), null, null, null, null, null) { }
 
 		public LanneTiaUserImporter(IUserService userService, IUserProfileService userProfileService, ISecurityProfileService securityProfileService, ISettingsRetrieveService settingsService, IUserImportExportService userImportExportService, IGroupService groupService) : base(userService, userProfileService, securityProfileService, settingsService, userImportExportService, groupService) { }
 
