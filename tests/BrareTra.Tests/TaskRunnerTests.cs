@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.TaskRunner;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.UserImportExport;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -43,6 +46,36 @@ namespace BrareTra.Tests
             while (!done() && DateTime.Now < until)
                 Thread.Sleep(100);
             runner.Stop();
+        }
+
+        [Fact]
+        public void QueueRunnerRunsADueStoredTaskAndRecordsItsRun()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
+            var share = Path.Combine(folder, "share");
+            Directory.CreateDirectory(share);
+            try
+            {
+                StoreTaskSettings(new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" });
+                new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith" });
+                var tasks = new PATaskService();
+                var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
+                Assert.True(tasks.CreateTemporaryTask(exporter).Success);
+                var schedule = new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, NextRun = DateTime.Now.AddMinutes(-1) };
+                tasks.CreateSchedule(schedule);
+
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Any());
+
+                var run = tasks.GetAllWithState(PATaskState.Successful).Single();
+                Assert.Equal(exporter.TaskId, run.TaskId);
+                Assert.NotNull(run.EndTimeStamp);
+                Assert.Contains("jsmith", File.ReadAllText(Path.Combine(share, "BaseUserExport.txt")));
+                Assert.True(tasks.GetSchedule(schedule.TaskScheduleId).NextRun > DateTime.Now);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

@@ -195,7 +195,15 @@ namespace BrareTra.RALNOTEC.TaskRunner
             {
                 if (cancellationTokenSource.IsCancellationRequested)
                     break;
-                CheckTaskSchedule(taskService.GetTask(schedule.TaskId), schedule, generalSettings, taskSettings);
+                // A schedule whose task can't be built or started does not hold up the others.
+                try
+                {
+                    CheckTaskSchedule(taskService.GetTask(schedule.TaskId), schedule, generalSettings, taskSettings);
+                }
+                catch (Exception ex)
+                {
+                    HandleTaskExecutionException(ex, "Schedule " + schedule.Name + " could not start its task.");
+                }
             }
         }
 
@@ -236,7 +244,9 @@ namespace BrareTra.RALNOTEC.TaskRunner
                 try
                 {
                     InsertTaskLog("Task " + task.Name + " started, status " + taskStatusId + ".");
-                    await task.ExecuteAsync(concierge).ConfigureAwait(false);
+                    concierge.NotifyStart();
+                    var result = await task.ExecuteAsync(concierge).ConfigureAwait(false);
+                    concierge.NotifyFinish(result.State.ToTaskState(), result.Message);
                 }
                 catch (Exception ex)
                 {

@@ -126,6 +126,13 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
+        /// The stored JSON names the classes of interface-typed settings (import sources, export
+        /// destinations), so they can be read back.
+        /// </summary>
+        private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings =
+            new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
+
+        /// <summary>
         /// Returns a task instance for the definition. Throws an exception if the task class
         /// is not recognized.
         /// </summary>
@@ -133,13 +140,23 @@ namespace BrareTra.RALNOTEC.Tasks
         {
             // Can't pass the PATask type directly to Newtonsoft
             if (definition == null || string.IsNullOrEmpty(definition.TaskDefinitionBlob)) return null;
-            // The stored JSON is read back into the task class the definition names; any other
-            // class throws, even if ToDefinition could save it.
+            // The task class the definition names is built with its services, then the stored
+            // JSON fills in its settings; any other class throws, even if ToDefinition could save
+            // it. The importer gets the services the build has; it uses only the user service.
+            PATask task;
             switch (definition.TaskClass)
             {
+                case PATaskClass.UserExport:
+                    task = new UserImportExport.ZalnoBexUserExporter(new DataLayer.UserService());
+                    break;
+                case PATaskClass.UserImport:
+                    task = new UserImportExport.LanneTiaUserImporter(new DataLayer.UserService(), null, null, new DataLayer.SettingsRetrieveService(), null, null);
+                    break;
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
+            Newtonsoft.Json.JsonConvert.PopulateObject(definition.TaskDefinitionBlob, task, DefinitionSettings);
+            return task;
         }
 
         /// <summary>
@@ -189,7 +206,7 @@ namespace BrareTra.RALNOTEC.Tasks
             // The task object itself is stored as the definition, so members marked XmlIgnore,
             // such as TaskId and the creator fields, are stored or left out according to how the
             // definition is serialized, not according to these attributes.
-            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this);
+            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this, DefinitionSettings);
             definition.TaskClass = TaskClass;
 
             return definition;
