@@ -126,37 +126,33 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
-        /// The stored JSON names the classes of interface-typed settings (import sources, export
-        /// destinations), so they can be read back.
-        /// </summary>
-        private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings =
-            new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
-
-        /// <summary>
         /// Returns a task instance for the definition. Throws an exception if the task class
         /// is not recognized.
         /// </summary>
+        /// <summary>
+        /// The stored JSON names the class of members declared as interfaces (an importer's source,
+        /// an exporter's destination), so they are read back as that class.
+        /// </summary>
+        private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings = new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
+
         public static PATask FromDefinition(PATaskDefinition definition)
         {
             // Can't pass the PATask type directly to Newtonsoft
             if (definition == null || string.IsNullOrEmpty(definition.TaskDefinitionBlob)) return null;
-            // The task class the definition names is built with its services, then the stored
-            // JSON fills in its settings; any other class throws, even if ToDefinition could save
-            // it. The importer gets the services the build has; it uses only the user service.
-            PATask task;
+            // The stored JSON is read back into the task class the definition names; any other
+            // class throws, even if ToDefinition could save it.
             switch (definition.TaskClass)
             {
-                case PATaskClass.UserExport:
-                    task = new UserImportExport.ZalnoBexUserExporter(new DataLayer.UserService());
-                    break;
                 case PATaskClass.UserImport:
-                    task = new UserImportExport.LanneTiaUserImporter(new DataLayer.UserService(), null, null, new DataLayer.SettingsRetrieveService(), null, null);
-                    break;
+                    // The importer's kind picks its class; the file importer is the one built.
+                    if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.LanneTia)
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.LanneTiaUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    throw new InvalidOperationException("Invalid task type!");
+                case PATaskClass.UserExport:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
-            Newtonsoft.Json.JsonConvert.PopulateObject(definition.TaskDefinitionBlob, task, DefinitionSettings);
-            return task;
         }
 
         /// <summary>
