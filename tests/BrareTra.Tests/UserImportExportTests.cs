@@ -78,6 +78,27 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void TabSeparatedFileUsersAreStoredWithTheirBalances()
+        {
+            var row = new string[32];
+            for (var i = 0; i < row.Length; i++) row[i] = "";
+            row[1] = "akim"; row[3] = "Ann"; row[4] = "Kim"; row[10] = "1";
+            row[11] = "10"; row[12] = "2"; row[13] = "0"; row[14] = "0"; row[17] = "Staff,x,0,1"; row[31] = "ACC-1";
+            File.WriteAllLines(Path.Combine(_folder, "share", "users.txt"), new[] { string.Join("\t", row), "akim2\tshort" });
+            PATask importer = new ZalnoBexUserImporter { Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+
+            var result = importer.ExecuteAsync(_concierge).Result;
+
+            Assert.Contains("new users: 1, changed users: 0, errors: 1", result.Message);
+            var ann = new UserService().GetByNetworkName("akim");
+            Assert.Equal("Ann Kim", ann.DisplayName);
+            Assert.Equal(10m, ann.BWAllowanceBalance);
+            Assert.Equal(2m, ann.ColorAllowanceBalance);
+            Assert.Equal("ACC-1", ann.AccountNo);
+            Assert.False(ann.MustResetPINPassword);
+        }
+
+        [Fact]
         public void UsersAreExportedToTheDestinationFolder()
         {
             var users = new UserService();

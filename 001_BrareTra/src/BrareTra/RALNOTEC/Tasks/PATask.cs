@@ -144,9 +144,11 @@ namespace BrareTra.RALNOTEC.Tasks
             switch (definition.TaskClass)
             {
                 case PATaskClass.UserImport:
-                    // The importer's kind picks its class; the file importer is the one built.
+                    // The importer's kind picks its class; the file importers are the ones built.
                     if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.LanneTia)
                         return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.LanneTiaUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.ZalnoBex)
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                     throw new InvalidOperationException("Invalid task type!");
                 case PATaskClass.UserExport:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserExporter>(definition.TaskDefinitionBlob, DefinitionSettings);

@@ -12,6 +12,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		internal const string ProcessingBase_ErrorParsingGuidValue = "Error reading the id value: {0}";
 		internal const string Processing_CheckForExistingUser = "Checking for an existing user {0}.";
 		internal const string Processing_CompletedImportingSummaryF = "Import completed. {0}";
+		internal const string Processing_CompletedTask_DetailedF = "Task completed. {0}";
 		internal const string Processing_CompletedProcessing = "Completed processing {0}.";
 		internal const string Processing_IgnoringLineInFileInvalidContentFormat = "Ignored line {1} in file {0}: invalid content.";
 		internal const string Processing_IgnoringRowEmptyNetworkName = "Ignoring a row of {0} columns: no network name.";
