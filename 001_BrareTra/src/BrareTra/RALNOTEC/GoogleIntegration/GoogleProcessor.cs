@@ -20,7 +20,6 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         /// </summary>
         private Dictionary<int, Task> _runningTasks;
 
-        private GoogleNotifier notifier;
         private string _currentMethod;
 
         private System.Threading.CancellationTokenSource cancelTokenSource;
@@ -37,15 +36,15 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         #region Constructor
 
         /// <summary>
-        /// Only checks that the Google app and user keys are set and logs an error if not; no
-        /// services are assigned, so Start would fail on the null settingService.
+        /// Reads the Google settings through the settings service (as the injected constructor's
+        /// callers do) and logs an error if the integration is not set up.
         /// </summary>
         public GoogleProcessor(string serverName) {
             //Validate the Google settings
-            PASettingsResponse psr = new PASettingsRetriever().GetGoogleSettings();
-            PASettings ps = psr.settings;
-            // Null and empty keys are both treated as missing.
-            if (ps.AppKey == null || ps.AppKey == "" || ps.UserKey == null || ps.UserKey == "") {
+            settingService = new SettingsRetrieveService();
+            GoogleSettings ps = settingService.GetGoogleSettings();
+            // The proxy id and the user's token stand for the application and user keys.
+            if (string.IsNullOrEmpty(ps.ProxyId) || ps.UserToken == null || !ps.UserToken.IsValid()) {
                 _logger.Log(LogLevel.Error, "BrareTra TranTracker Application Key is invalid or not available. Please configure the service.");
                 return;
             }
@@ -71,26 +70,10 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         /// </summary>
         public void Start() {
             //Generate updated auth token
-            GoogleSettingsToken googleToken = settingService.GetGoogleToken();
-            // Without a token there is no site to match, so the loop is never started.
-            if (googleToken == null) {
+            GoogleSettingsToken googleToken = settingService.GetGoogleSettings().UserToken;
+            // Without a token the loop is never started.
+            if (googleToken == null || !googleToken.IsValid()) {
                 _logger.Log(LogLevel.Error, $"Unable to obtain Google token. Please contact BrareTra support. ");
-                return;
-            }
-            //APKeys
-            ApiServer server = null;
-            IEnumerable<ApiServer> servers = settingService.GetTrackAuditSettings();
-            // No break, so if several servers share the token's SiteID, the last one in the list
-            // wins.
-            foreach (ApiServer s in servers) {
-                if (s.ServerName == googleToken.SiteID) {
-                    server = s;
-                }
-            }
-            // No server matches the token's site, so the processor stays stopped and Stop has
-            // nothing to cancel.
-            if (server == null) {
-                _logger.Log(LogLevel.Error, $"Unable to connect with provided connection settings.");
                 return;
             }
 
@@ -122,7 +105,6 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
                 // anyway.
                 notificationHandlerTask.Wait(TimeSpan.FromMinutes(1)); //Allow for the notifier to finish any uploads
             }
-            notifier = null;
         }
 
         #endregion Public Functions
@@ -136,57 +118,6 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         private void UsePolling() {
         }
 
-        /// <summary>
-        /// Searches for available printers from Google then reports them to 
-        /// the braretra servers, where they are saved in the database.
-        /// </summary>
-        private void ManagePrinters(string printerId = null) {
-            //Search for printers
-            Printers gPrinters = googleService.SearchPrinters();
-            // A null search result means nothing is registered; an empty list registers nothing
-            // either.
-            if (gPrinters == null) return;
-            //Parse results and send to braretra
-            foreach (var printer in gPrinters.ListPrinters()) {
-                // Each printer is registered once per call, keyed by its Google id; printerId is
-                // not used to filter.
-                processedQueueService.RegisterPrinter(new Printer() {
-                    GoogleId = printer.Id,
-                    LocationName = printer.Name
-                });
-            }
-        }
-
-        /// <summary>
-        /// Processes a queue item received from GCP Proxy
-        /// </summary>
-        /// <param name="server">The server the job is reported to</param>
-        /// <param name="job">Process the Print Job item</param>
-        private void ProcessJob(ApiServer server, MobileQueue job) {
-            // Uses the server's first API key, so ApiKeys must contain at least one entry.
-            QueueService service = new QueueService(server.ServerName, server.WebUrl, server.ApiKeys[0].AppKey, server.ApiKeys[0].Comment);
-            // For now, send a ticket message to the Client
-            service.QueueMessage(job);
-            _logger.Log(LogLevel.Info, "ProcessingQueue printer job {0}", job.JobID);
-            // Queued completion is reported before any print status, so the server sees the job as
-            // queued even when Async is off.
-            service.QueueComplete(job.Email, job.JobID, "GCP queued successfully");
-            // If the job settings request Async, report the completed job
-            if (job.Settings.Async) {
-                var reply = new QueueStatusRequest(job.Email, job.JobID, job.PrinterID, PAQueueStatus.PrintComplete);
-                reply.Message = "Print 7 Send was Successful.";
-                // Page count is the number of page entries in the settings, e.g. three listed
-                // pages gives 3; paper count is taken straight from Copies.
-                reply.PageCount = job.Settings.Pages.Count;
-                reply.PaperCount = job.Settings.Copies;
-                // Empty first argument; the key and site id come from the service built for this
-                // server.
-                JobStatusRequest request = new JobStatusRequest("", service.GetApiKey(), service.GetSiteID());
-                request.Job = reply;
-                request.JobRequest = job;
-                service.CompleteJobAsync(Newtonsoft.Json.JsonConvert.SerializeObject(request));
-            }
-        }
         #endregion Private Functions
 
         #region IGoogleNotificationHandler Implementation
