@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.TaskRunner;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.UserImportExport;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -46,6 +49,36 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void QueueRunnerRunsADueStoredTaskAndRecordsItsRun()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
+            var share = Path.Combine(folder, "share");
+            Directory.CreateDirectory(share);
+            try
+            {
+                StoreTaskSettings(new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" });
+                new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith" });
+                var tasks = new PATaskService();
+                var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
+                Assert.True(tasks.CreateTemporaryTask(exporter).Success);
+                var schedule = new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, NextRun = DateTime.Now.AddMinutes(-1) };
+                tasks.CreateSchedule(schedule);
+
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Any());
+
+                var run = tasks.GetAllWithState(PATaskState.Successful).Single();
+                Assert.Equal(exporter.TaskId, run.TaskId);
+                Assert.NotNull(run.EndTimeStamp);
+                Assert.Contains("jsmith", File.ReadAllText(Path.Combine(share, "BaseUserExport.txt")));
+                Assert.True(tasks.GetSchedule(schedule.TaskScheduleId).NextRun > DateTime.Now);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void LogArchiverRemovesTaskHistoryOlderThanTheSetDays()
         {
             StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
@@ -59,6 +92,22 @@ namespace BrareTra.Tests
 
             Assert.Null(tasks.GetStatusById(old.TaskStatusId));
             Assert.NotNull(tasks.GetStatusById(recent.TaskStatusId));
+        }
+
+        [Fact]
+        public void ReportArchiverRemovesReportBuildsOlderThanTheSetDays()
+        {
+            StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
+            var reports = new BrareTra.RALNOTEC.Reporting.ReportService();
+            var old = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now.AddDays(-40) };
+            var recent = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now.AddDays(-1) };
+            reports.CreateReportBuild(old);
+            reports.CreateReportBuild(recent);
+
+            RunUntil(() => reports.GetReportBuild(old.ReportBuildId) == null);
+
+            Assert.Null(reports.GetReportBuild(old.ReportBuildId));
+            Assert.NotNull(reports.GetReportBuild(recent.ReportBuildId));
         }
 
         [Fact]
