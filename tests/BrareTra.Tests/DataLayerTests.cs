@@ -144,5 +144,33 @@ namespace BrareTra.Tests
                 Assert.False(Context(uow).Queues.Any());
             }
         }
+
+        [Fact]
+        public void PaperSizeServiceListsSizesInTheirOrderAndMovesOne()
+        {
+            var service = new PaperSizeService();
+            Assert.True(service.Create(new BrareTra.RALNOTEC.Models.PaperSize { Description = "Letter", Width = 85, Height = 110 }).Success);
+            Assert.True(service.Create(new BrareTra.RALNOTEC.Models.PaperSize { Description = "A4", Width = 210, Height = 297 }).Success);
+            var a3 = new BrareTra.RALNOTEC.Models.PaperSize { Description = "A3", Width = 297, Height = 420 };
+            Assert.True(service.Create(a3).Success);
+
+            Assert.Equal(new[] { "Letter", "A4", "A3" }, service.GetAllPaperSizes().Select(p => p.Description));
+
+            Assert.True(service.UpdateListPosition(a3.PaperSizeId, BrareTra.RALNOTEC.Models.PAListOrderType.First).Success);
+            Assert.Equal(new[] { "A3", "Letter", "A4" }, service.GetAllPaperSizes().Select(p => p.Description));
+        }
+
+        [Fact]
+        public void PaperSizeServiceRefusesADescriptionAnotherSizeHas()
+        {
+            var service = new PaperSizeService();
+            var letter = new BrareTra.RALNOTEC.Models.PaperSize { Description = "Letter" };
+            Assert.True(service.Create(letter).Success);
+
+            Assert.False(service.Create(new BrareTra.RALNOTEC.Models.PaperSize { Description = "Letter" }).Success);
+            // A size keeps its own description on update.
+            Assert.True(service.Update(letter).Success);
+            Assert.Single(service.GetAllPaperSizes());
+        }
     }
 }

@@ -70,6 +70,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
 
                 // The services the controllers' constructors take, one per request.
                 kernel.Bind<IRuleService>().To<RuleService>().InRequestScope();
+                kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
                 kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();
             }

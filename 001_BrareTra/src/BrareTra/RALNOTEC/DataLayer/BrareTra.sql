@@ -259,7 +259,7 @@ CREATE TABLE License (
     DateCreated     DATETIME
 );
 
--- Paper sizes (model PaperSize; the database migration wizard fills it from a PA6 database).
+-- Paper sizes (model PaperSize, PaperSizeService; the database migration wizard fills it from a PA6 database).
 CREATE TABLE PaperSize (
     PaperSizeId     INTEGER PRIMARY KEY AUTOINCREMENT,
     ListPosition    INTEGER NOT NULL DEFAULT 0,
@@ -363,3 +363,4 @@ CREATE TABLE SystemSettings (
     TaskSettingsBlob NTEXT,
     AutoUpdateSettingsBlob NTEXT
 );
+

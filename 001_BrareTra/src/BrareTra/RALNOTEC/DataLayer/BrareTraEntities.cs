@@ -37,6 +37,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<QueueUser> QueueUsers { get; set; }
         public virtual DbSet<QueueServer> QueueServers { get; set; }
         public virtual DbSet<QueueRemotePrintServiceUsers> QueueRemotePrintServiceUsers { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.PaperSize> PaperSizes { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {

@@ -6,6 +6,16 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class PaperSizeRepository:BaseRepository<PaperSize>, IPaperSizeRepository
     {
+        public PaperSizeRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
+        private BrareTraEntities context
+        {
+            get { return DbContext; }
+        }
+
         public List<PaperSize> ListAll()
         {
             return context.PaperSizes.ToList();
@@ -20,30 +30,28 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// Only the two description fields are copied onto the tracked row. An unknown id throws
+        /// Only the description is copied onto the tracked row. An unknown id throws
         /// from First.
         /// </summary>
         public void Update(PaperSize paperSize)
         {
-            PaperSize u = context.PaperSizes.First(x => x.ID == paperSize.ID);
-            u.PaperDescription = paperSize.PaperDescription;
-            u.UsedDescription = paperSize.UsedDescription;
+            PaperSize u = context.PaperSizes.First(x => x.PaperSizeId == paperSize.PaperSizeId);
+            u.Description = paperSize.Description;
         }
 
         /// <summary>
-        /// Bulk update copies only UsedDescription; PaperDescription is left as stored. An id with
-        /// no matching row throws from First.
+        /// Bulk update copies only the description. An id with no matching row throws from First.
         /// </summary>
         public void Update(List<PaperSize> paperSizeList)
         {
             foreach(var paperSize in paperSizeList)
-                context.PaperSizes.First(x=>x.ID==paperSize.ID).UsedDescription = paperSize.UsedDescription;
+                context.PaperSizes.First(x=>x.PaperSizeId==paperSize.PaperSizeId).Description = paperSize.Description;
             
         }
 
         public PaperSize Get(int id)
         {
-            return context.PaperSizes.FirstOrDefault(x=>x.ID==id);
+            return context.PaperSizes.FirstOrDefault(x=>x.PaperSizeId==id);
         }
 
         public void Delete(int id)
@@ -57,8 +65,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public int CountDescriptionOccurances(string description, int id)
         {
-            return context.PaperSizes.Where(x=>x.PaperDescription==description)
-                .Where(x=>x.ID!=id)
+            return context.PaperSizes.Where(x=>x.Description==description)
+                .Where(x=>x.PaperSizeId!=id)
                 .Count();
         }
     }

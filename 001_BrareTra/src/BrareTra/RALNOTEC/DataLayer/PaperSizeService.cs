@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
-using BrareTra.Common.Models;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Common.DataLayer;
 
@@ -19,6 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         static PaperSizeService Instance;
 
         public PaperSizeService()
+            : this(new UnitOfWorkFactory(), new RepositoryFactory())
         {
 
         }
@@ -29,31 +31,64 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public PaperSizeService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
         {
+            _unitOfWorkFactory = unitOfWorkFactory;
+            _repositoryFactory = repositoryFactory;
         }
         
         public List<PaperSize> GetAllPaperSizes()
         {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return Repository(unitOfWork).ListAll().OrderBy(p => p.ListPosition).ToList();
         }
 
         public PaperSize Get(int id)
         {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return Repository(unitOfWork).Get(id);
         }
 
         public ValidateResult Create(PaperSize paperSize)
         {
-            return null;
+            var result = Validate(paperSize);
+            if (!result.Success)
+                return result;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var repository = Repository(unitOfWork);
+                // A new size goes to the end of the list.
+                paperSize.ListPosition = repository.ListAll().Select(p => p.ListPosition).DefaultIfEmpty(0).Max() + 1;
+                repository.Create(paperSize);
+                unitOfWork.Commit();
+            }
+            return result;
         }     
 
         public ValidateResult Update(PaperSize paperSize)
         {
-            return null;
+            var result = Validate(paperSize);
+            if (!result.Success)
+                return result;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                Repository(unitOfWork).Update(paperSize);
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         public ValidateResult Update(List<PaperSize> paperSizeList)
         {
-            return null;
+            var result = new ValidateResult();
+            foreach (var paperSize in paperSizeList)
+                result.Merge(Validate(paperSize));
+            if (!result.Success)
+                return result;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                Repository(unitOfWork).Update(paperSizeList);
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         /// <summary>
@@ -61,16 +96,65 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public ValidateResult UpdateListPosition(int paperSizeId, PAListOrderType listOrderMove)
         {   
-            return null;
+            var result = new ValidateResult();
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var list = Repository(unitOfWork).ListAll().OrderBy(p => p.ListPosition).ToList();
+                var toMove = list.FirstOrDefault(p => p.PaperSizeId == paperSizeId);
+                if (toMove == null)
+                {
+                    result.AddError("The paper size does not exist.", "PaperSizeId");
+                    return result;
+                }
+                var index = list.IndexOf(toMove);
+                switch (listOrderMove)
+                {
+                    case PAListOrderType.First: index = 0; break;
+                    case PAListOrderType.Up: index = Math.Max(0, index - 1); break;
+                    case PAListOrderType.Down: index = Math.Min(list.Count - 1, index + 1); break;
+                    case PAListOrderType.Last: index = list.Count - 1; break;
+                }
+                list.Remove(toMove);
+                list.Insert(index, toMove);
+                for (var i = 0; i < list.Count; i++)
+                    list[i].ListPosition = i + 1;
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         public void Delete(int id)
         {
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                Repository(unitOfWork).Delete(id);
+                unitOfWork.Commit();
+            }
         }
 
+        /// <summary>
+        /// True when another paper size (not id) already has the description.
+        /// </summary>
         public bool CheckDuplicateDescription(string description, int id)
         {
-            return true;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return Repository(unitOfWork).CountDescriptionOccurances(description, id) > 0;
+        }
+
+        private IPaperSizeRepository Repository(IUnitOfWork unitOfWork)
+        {
+            return _repositoryFactory.Create<IPaperSizeRepository>(unitOfWork);
+        }
+
+        /// <summary>
+        /// The model's own checks, and a description no other paper size has.
+        /// </summary>
+        private ValidateResult Validate(PaperSize paperSize)
+        {
+            var result = paperSize.Validate() ?? new ValidateResult();
+            if (CheckDuplicateDescription(paperSize.Description, paperSize.PaperSizeId))
+                result.AddError("A paper size with this description already exists.", "Description");
+            return result;
         }
     }
 }

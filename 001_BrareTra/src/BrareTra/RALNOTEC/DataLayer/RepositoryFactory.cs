@@ -35,6 +35,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IPATaskStatusRepository":
                     repository = new PATaskStatusRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IPaperSizeRepository":
+                    repository = new PaperSizeRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
