@@ -7,6 +7,7 @@ using System.Web.Http;
 using System.Web.Http.Dispatcher;
 using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.ClientServices.App_Start;
+using BrareTra.RALNOTEC.DataLayer;
 using Newtonsoft.Json.Linq;
 using Ninject;
 using Xunit;
@@ -15,15 +16,31 @@ namespace BrareTra.Tests
 {
     /// <summary>
     /// The client web API as it starts (WebApiConfig.Register, the kernel NinjectWebCommon builds),
-    /// driven in memory over HTTP.
+    /// driven in memory over HTTP, on a database made from the shipped schema.
     /// </summary>
+    [Collection("Database")]
     public class ClientServicesTests : IDisposable
     {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
         private readonly HttpServer _server;
         private readonly HttpClient _client;
 
+        private static readonly object Started = StartApplication();
+
+        /// <summary>What Application_Start does besides configuring the hosted Web API: the mappers' maps.</summary>
+        private static object StartApplication()
+        {
+            foreach (var mapper in typeof(WebApiApplication).Assembly.GetTypes())
+            {
+                if (mapper.Name.EndsWith("Mapper") && mapper.TypeInitializer != null)
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(mapper.TypeHandle);
+            }
+            return true;
+        }
+
         public ClientServicesTests()
         {
+            Assert.NotNull(Started);
             var kernel = (IKernel)typeof(NinjectWebCommon).GetMethod("CreateKernel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var config = new HttpConfiguration();
             // only the API's own controllers (the test domain also holds the WPF tools' assemblies)
@@ -39,6 +56,7 @@ namespace BrareTra.Tests
         {
             _client.Dispose();
             _server.Dispose();
+            _database.Dispose();
         }
 
         private class ApiAssemblies : IAssembliesResolver
@@ -58,6 +76,56 @@ namespace BrareTra.Tests
             var body = JObject.Parse(response.Content.ReadAsStringAsync().Result);
             body["status"] = (int)response.StatusCode;
             return body;
+        }
+
+        private static BrareTra.RALNOTEC.Models.User NewUser(string pin, string password)
+        {
+            var users = new UserService();
+            var user = new BrareTra.RALNOTEC.Models.User { UserName = "jsmith", NetworkName = "jsmith", DisplayName = "J Smith", IsActive = true, PIN = pin, SecurityProfileId = 2 };
+            Assert.True(users.CreateUser(user).Success);
+            Assert.True(users.SetPINPassword(user.UserId, password, false).Success);
+            return user;
+        }
+
+        [Fact]
+        public void ClientGetsATokenWithPINAndPassword()
+        {
+            NewUser("4711", "s3cret");
+
+            var granted = Token("grant_type", "password", "username", "4711", "password", "s3cret");
+            Assert.Equal(200, (int)granted["status"]);
+            Assert.Equal("bearer", (string)granted["token_type"]);
+            Assert.False(string.IsNullOrEmpty((string)granted["access_token"]));
+
+            var refused = Token("grant_type", "password", "username", "4711", "password", "wrong");
+            Assert.Equal(400, (int)refused["status"]);
+            Assert.Equal("invalid_grant", (string)refused["error"]);
+        }
+
+        private HttpResponseMessage Send(HttpMethod method, string path, string token, object body = null)
+        {
+            var request = new HttpRequestMessage(method, path);
+            if (token != null)
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            if (body != null)
+                request.Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json");
+            return _client.SendAsync(request).Result;
+        }
+
+        [Fact]
+        public void SignedInClientFetchesItsSettings()
+        {
+            NewUser("4711", "s3cret");
+            Assert.True(new SettingsService().UpdateClientSettings(new BrareTra.RALNOTEC.Models.ClientSettings { ClientAuthenticate = BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword }).Success);
+            var token = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+
+            var response = Send(HttpMethod.Get, "printapi/settings/PC-1", token);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var settings = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            Assert.Equal((int)BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword, (int)settings["AuthenticationType"]);
+
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", null).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", token + "x").StatusCode);
         }
 
         [Fact]

@@ -14,6 +14,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ICustomFieldRepository":
                     repository = new CustomFieldRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IComputerRepository":
+                    repository = new ComputerRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IUserRepository":
                     repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
@@ -25,6 +28,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                     break;
                 case "ISettingsRepository":
                     repository = new SettingsRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IReportBuildRepository":
+                    repository = new ReportBuildRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
                 case "IPATaskRepository":
                     repository = new PATaskRepository((BrareTraUnitOfWork)unitOfWork);

@@ -352,7 +352,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ModelState.IsValid == false)
             {
                 resetInfo.MaintainState = true;
-                return ResetPassword(null);
+                return ResetPassword((string)null);
             }
 
             AuthenticationResult result = null;
@@ -368,7 +368,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				{
 					resetInfo.SetErrorMessage(dbResp.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal, dbResp.Exception);
                     resetInfo.MaintainState = PAStatics.ShowElement;
-					return ResetPassword(null);
+					return ResetPassword((string)null);
 				}
             }
             else /*We're here and need to follow the AuthProvider switch */
@@ -417,7 +417,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             resetInfo.SetErrorMessage(result.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal,
                 result.Exception);
-            return ResetPassword(null);
+            return ResetPassword((string)null);
         }
 
         /// <summary>Logout</summary>
@@ -713,11 +713,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var user = _userService.GetByNetworkName(userName, true) ?? _userService.GetByPIN(userName, true);
             var policies = user?.SecurityProfile?.Policies ?? PAPolicies.NA;
-            var ticket = new FormsAuthenticationTicket(1, userName, DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout),
-                persistent, ((int)policies).ToString());
-            var cookie = new HttpCookie(FormsAuthentication.FormsCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
-            if (persistent)
-                cookie.Expires = ticket.Expiration;
+            var cookie = FormsAuthentication.GetAuthCookie(userName, persistent);
+            var issued = FormsAuthentication.Decrypt(cookie.Value);
+            cookie.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(issued.Version, issued.Name,
+                issued.IssueDate, issued.Expiration, issued.IsPersistent, ((int)policies).ToString(), issued.CookiePath));
             Response.Cookies.Add(cookie);
         }
 
