@@ -79,6 +79,35 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AStoredTaskThatFailsIsRecordedUnsuccessfulWithItsError()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
+            var share = Path.Combine(folder, "share");
+            Directory.CreateDirectory(share);
+            try
+            {
+                StoreTaskSettings(new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" });
+                var tasks = new PATaskService();
+                var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
+                tasks.CreateTemporaryTask(exporter);
+                tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily });
+                // the destination is gone by the time the task runs
+                Directory.Delete(share);
+
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Unsuccessful).Any());
+
+                var run = tasks.GetAllWithState(PATaskState.Unsuccessful).Single();
+                Assert.Contains("share", run.Message);
+                Assert.NotNull(run.EndTimeStamp);
+                Assert.Contains("share", File.ReadAllText(Path.Combine(folder, run.TaskStatusId.ToString(), "errors.log")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void LogArchiverRemovesTaskHistoryOlderThanTheSetDays()
         {
             StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
