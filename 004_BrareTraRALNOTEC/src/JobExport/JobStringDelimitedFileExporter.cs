@@ -81,12 +81,7 @@ namespace BrareTra.RALNOTEC.JobExport
                 // tabs is rejected.
                 if (string.IsNullOrWhiteSpace(this.CustomRowDelimiter))
                 {
-                    result.IsValid = false;
-                    result.Errors.Add(
-                        new ValidateResult.ValidateError(
-                            "No custom row delimiter specified!",
-                            "CustomRowDelimiter",
-                            "Custom row delimiter is not specified."));
+                    result.AddError("No custom row delimiter specified!", "CustomRowDelimiter");
                 }
             }
 
@@ -94,12 +89,7 @@ namespace BrareTra.RALNOTEC.JobExport
             // cannot pass this check.
             if (string.IsNullOrWhiteSpace(this.FieldDelimiter))
             {
-                result.IsValid = false;
-                result.Errors.Add(
-                    new ValidateResult.ValidateError(
-                        "No field delimiter specified!",
-                        "FieldDelimiter",
-                        "Field delimiter is not specified."));
+                result.AddError("No field delimiter specified!", "FieldDelimiter");
             }
 
             return result;
@@ -149,11 +139,11 @@ namespace BrareTra.RALNOTEC.JobExport
             if (this.WriteColumnHeaders)
             {
                 var columnHeaders = new List<string>();
-                foreach (var column in this.SelectedColumns)
+                foreach (var column in this.Columns)
                 {
                     // Headers are escaped here rather than through FormatValue, so the base
                     // formatting is not applied to column names.
-                    var escapedColumnName = column.ColumnName;
+                    var escapedColumnName = column.DisplayName;
                     if (this.EscapeFields)
                     {
                         escapedColumnName = escapedColumnName.Replace("\"", "\"\"");

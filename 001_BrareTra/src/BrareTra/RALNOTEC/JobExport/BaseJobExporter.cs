@@ -166,7 +166,7 @@ namespace BrareTra.RALNOTEC.JobExport
                 {
                     // Null or empty values return early above, so in fixed-width mode an empty
                     // field is output as "" rather than as Size spaces.
-                    int width = column.Size;
+                    int width = column.Width;
 
                     if (value.Length > width)
                     {
@@ -187,21 +187,16 @@ namespace BrareTra.RALNOTEC.JobExport
         // ----------------------------------------------------------------------------
         public static List<PAExportDestinationType> GetValidDestinationTypes(PAJobExporterType type, bool isAccountingRun)
         {
-            // CSV, fixed-width and XML files may go to any destination, while an e-mail exporter
-            // may only use e-mail; an unlisted type gets null, not an empty list.
+            // CSV, fixed-width and XML files may go to a folder, an FTP server or e-mail; an
+            // unlisted type gets null, not an empty list.
             switch (type)
             {
                 case PAJobExporterType.FixedWidth:
-                case PAJobExporterType.CSVFile:
-                case PAJobExporterType.XMLFile:
+                case PAJobExporterType.StringDelimited:
+                case PAJobExporterType.Xml:
                     return new List<PAExportDestinationType>() {
-                        PAExportDestinationType.Directory,
-                        PAExportDestinationType.FTPServer,
-                        PAExportDestinationType.Email,
-                    };
-
-                case PAJobExporterType.Email:
-                    return new List<PAExportDestinationType>() {
+                        PAExportDestinationType.NetworkFolder,
+                        PAExportDestinationType.FtpUpload,
                         PAExportDestinationType.Email,
                     };
             }
@@ -220,38 +215,37 @@ namespace BrareTra.RALNOTEC.JobExport
 
             // ensure columns assigned
             if (this.Columns == null || !this.Columns.Any())
-                result.Add("You must select at least one column to export.", "Columns");
+                result.AddError("You must select at least one column to export.", "Columns");
 
             // Validate dates
             if (string.IsNullOrWhiteSpace(this.DateFormat))
-                result.Add("You must select a date format to use for job submission date data.", "DateFormat");
+                result.AddError("You must select a date format to use for job submission date data.", "DateFormat");
 
             // Validate time
             if (string.IsNullOrWhiteSpace(this.TimeFormat))
-                result.Add("You must select a time format to use for job submission time data.", "TimeFormat");
+                result.AddError("You must select a time format to use for job submission time data.", "TimeFormat");
 
             // Validate array of valid exporter types
             List<PAJobExporterType> availExporters = new List<PAJobExporterType>() {
-                    PAJobExporterType.CSVFile,
-                    PAJobExporterType.Email,
+                    PAJobExporterType.StringDelimited,
                     PAJobExporterType.FixedWidth,
-                    PAJobExporterType.XMLFile
+                    PAJobExporterType.Xml
                 };
 
-            // Guards against an ExporterType value outside the four supported kinds.
+            // Guards against an ExporterType value outside the three supported kinds.
             if (!availExporters.Contains(this.ExporterType))
-                result.Add("Invalid exporter type.", "ExportType");
+                result.AddError("Invalid exporter type.", "ExportType");
 
             // validate destination
             if (this.Destination == null)
             {
-                result.Add("You must provide a valid destination for this task.", "Destination");
+                result.AddError("You must provide a valid destination for this task.", "Destination");
             }
             else
             {
                 // The destination adds its own messages to the same result, so it is only asked
                 // when one is set.
-                this.Destination.Validate(result);
+                result.Merge(this.Destination.Validate());
             }
 
             return result;

@@ -29,8 +29,7 @@ namespace BrareTra.RALNOTEC.JobExport
         private string _filename;
         public IFileExportDestination DeliverTo
         {
-            // Null when the destination does not implement IFileExportDestination, which skips the
-            // staging reconnect at the end of the export.
+            // Null when the destination does not implement IFileExportDestination.
             get { return base.Destination as IFileExportDestination; }
         }
 
@@ -39,32 +38,14 @@ namespace BrareTra.RALNOTEC.JobExport
         //
         public void Cleanup()
         {
-            // If this task is an accounting run, go ahead and mark the jobs
-            // in this export as accounted.
-            if (base.IsAccountingRun == true)
-            {
-                // An unset IncludedJobsOnly or IncludeBillingInformation counts as true, so with
-                // both unset the run is always purged.
-                bool includedJobsOnly = (base.SearchCriteria.IncludedJobsOnly.HasValue) ? base.SearchCriteria.IncludedJobsOnly.Value : true;
-                bool includeBillingInfo = (base.SearchCriteria.IncludeBillingInformation.HasValue) ? base.SearchCriteria.IncludeBillingInformation.Value : true;
-
-                // Only attempt to account jobs if included jobs or billing information were requested.
-                if (includedJobsOnly == true || includeBillingInfo == true)
-                {
-                    // UserId is read with .Value, so an accounting run requires
-                    // SearchCriteria.UserId to be set or this throws.
-                    _jobAccountingService.PurgeAccountingRun(
-                        base.SearchCriteria.UserId.Value,
-                        includedJobsOnly,
-                        includeBillingInfo
-                        );
-                }
-            }
+            // The written file stays in the task's working folder with the task's other files.
+            // (The accounting-run purge of another version, PurgeAccountingRun with its
+            // IncludedJobsOnly/IncludeBillingInformation criteria, is in no part.)
         }
 
         /// <summary>
         /// Any exception from the export is logged and turned into a Failed result instead of being
-        /// rethrown; the stations are disconnected either way.
+        /// rethrown; the written file is delivered to the destination.
         /// </summary>
         public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
@@ -76,63 +57,38 @@ namespace BrareTra.RALNOTEC.JobExport
                 // ConfigureAwait(false) avoids resuming on the request context.
                 ExportFileResult exportResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);
 
-                state = exportResult.TaskResultState;
+                var delivered = await this.DeliverTo.DeliverAsync(exportResult, concierge).ConfigureAwait(false);
+                state = delivered.Success ? exportResult.State : PATaskResultState.Failed;
             }
             catch (Exception ex)
             {
-                concierge.LogException(ex);
+                concierge.Logger.Error(ex);
 
                 state = PATaskResultState.Failed;
-            }
-            finally
-            {
-                // release any resources we are using to connect to
-                // remote stations
-                this.Destination.DisconnectStations();
             }
 
             PATaskResult result = new PATaskResult();
 
             result.State = state;
-            result.StartTime = concierge.TaskStarted;
-            // EndTime uses local time, unlike any UTC value the concierge may hold for
-            // TaskStarted.
-            result.EndTime = DateTime.Now;
 
             return result;
         }
 
         public ExportFileResult PerformExport(IPATaskConcierge concierge)
         {
-            StreamWriter writer = null;
+            // The file is written in the task's working folder; ExecuteAsync delivers it.
+            string outputFile = Path.Combine(concierge.WorkingPath, this.OutputFilename);
 
-            // Stations must be prepared before OutputStream is read, since the writer is built on
-            // that stream.
-            this.Destination.PrepareStations(null);
-
-            // A job file will *need* a StreamWriter object, since we will be
-            // writing output to the file at some point.
-            if (this.Destination.FileBehavior == PAExporterFileBehavior.append)
+            // Encoding.GetEncoding(0) is the system's default code page, so the file is written
+            // in that encoding.
+            using (StreamWriter writer = new StreamWriter(outputFile, false, Encoding.GetEncoding(0)))
             {
-                // Append mode uses the StreamWriter default of UTF-8 without a byte-order mark, so
-                // no BOM lands in the middle of an existing file.
-                writer = new StreamWriter(this.Destination.OutputStream);
+                this.WriteDocumentStart(writer);
 
+                var result = this.performExportInternal(writer, concierge);
+                result.Deliverables = new List<string> { outputFile };
+                return result;
             }
-            else
-            {
-                // Encoding.GetEncoding(0) is the system's default ANSI code page, so a new or
-                // overwritten file is written in that encoding.
-                writer = new StreamWriter(this.Destination.OutputStream, Encoding.GetEncoding(0));
-            }
-
-            // AutoFlush writes each entry straight to the stream, because the writer is never
-            // flushed or disposed here.
-            writer.AutoFlush = true;
-
-            this.WriteDocumentStart(writer);
-
-            return this.performExportInternal(writer, concierge);
         }
 
         // 
@@ -152,15 +108,15 @@ namespace BrareTra.RALNOTEC.JobExport
         {
             get
             {
-                switch (base.OutputType)
+                switch (this.ExporterType)
                 {
-                    case PAJobExportOutputType.CSV:
+                    case PAJobExporterType.StringDelimited:
                         return "job.csv";
 
-                    case PAJobExportOutputType.FixedWidth:
+                    case PAJobExporterType.FixedWidth:
                         return "job.txt";
 
-                    case PAJobExportOutputType.XML:
+                    case PAJobExporterType.Xml:
                         return "job.xml";
                 }
 
@@ -173,15 +129,14 @@ namespace BrareTra.RALNOTEC.JobExport
             ExportFileResult result = new ExportFileResult();
             int currentJob = 0;
             int totalJobs = 0;
-            PATaskResultState rs = PATaskResultState.Completed;
+            PATaskResultState rs = PATaskResultState.Success;
 
             // The reader holds the query open while rows stream, so the using block releases it
             // even when WriteJobEntry fails partway.
-            using (JobReportingDataReader rdr = new JobReportingDataReader(this._jobSearchService, this.SearchCriteria, this.Columns, this.Destination.StationRoot))
+            using (JobReportingDataReader rdr = new JobReportingDataReader(this._jobSearchService, this.SearchCriteria, this.Columns))
             {
                 totalJobs = rdr.TotalJobs;
-                result.TotalJobs = totalJobs;
-                concierge.RecordEvent(totalJobs, EventLogEntryType.Information);
+                concierge.Logger.Event("Jobs to export: {0}", totalJobs);
 
                 // Iterate through jobs in archive
                 while (rdr.Read())
@@ -192,10 +147,10 @@ namespace BrareTra.RALNOTEC.JobExport
                     {
                         // Values are looked up by the column's database field name, so each column
                         // must map to a field the reader returned.
-                        var rv = rdr[column.DatabaseField(SQLServerVersion.RALNOTEC)];
+                        var rv = rdr[column.ColumnKey];
 
                         // Produce value based on what data type this value is
-                        PAColumnType dataType = column.ColumnDataType();
+                        PAColumnType dataType = column.ColumnType;
                         string value = string.Empty;
 
                         switch (dataType)
@@ -221,7 +176,7 @@ namespace BrareTra.RALNOTEC.JobExport
                                 break;
 
 
-                            case PAColumnType.Date:
+                            case PAColumnType.LocalDate:
                                 // For dates, we use the DateTime.ToString(string) with the user's selected
                                 // format for date display.
                                 if (rv != DBNull.Value)
@@ -250,24 +205,8 @@ namespace BrareTra.RALNOTEC.JobExport
 
                                 break;
 
-                            case PAColumnType.Time:
-                                // Time formatting.
-                                if ((rv as DateTime?).HasValue == true)
-                                {
-                                    DateTime? d = (rv as DateTime?).Value.ToLocalTime();
-
-                                    value = d.Value.ToString(this.TimeFormat);
-                                }
-                                else
-                                {
-                                    value = "";
-                                }
-
-                                break;
-
                             case PAColumnType.Decimal:
-                            case PAColumnType.Float:
-                            case PAColumnType.Money:
+                            case PAColumnType.Cost:
 
                                 // Goes through text and TryParse, so unparsable or null values
                                 // yield an empty field; this assumes ToString and Parse use the
@@ -319,7 +258,7 @@ namespace BrareTra.RALNOTEC.JobExport
                     currentJob++;
                     // Progress is a 0 to 1 fraction; totalJobs is 0 only when no rows are read, so
                     // the division never runs on zero.
-                    concierge.UpdateStatus((Single)currentJob / (Single)totalJobs);
+                    concierge.NotifyProgress("Exporting jobs", currentJob, totalJobs);
                 }
             }
 
@@ -327,10 +266,7 @@ namespace BrareTra.RALNOTEC.JobExport
             // properly.
             this.WriteDocumentEnd(writer);
 
-            if (this.DeliverTo != null)
-                this.DeliverTo.ReconnectStagingDirectory();
-
-            result.TaskResultState = rs;
+            result.State = rs;
 
             return result;
         }

@@ -10,18 +10,14 @@ namespace BrareTra.RALNOTEC.JobExport {
         /// Creates a new dummy-type column.
         /// </summary>
         public static JobExportColumn CreateDummyColumn() {
-            // A dummy column is a meta column of type CustomText, so the fixed-width exporter
-            // writes its CustomName padded to Width rather than a job value.
+            // A dummy column holds no job value, so the fixed-width exporter writes its DummyText
+            // padded to Width.
             return new JobExportColumn {
                 IsDummyColumn = true,
-                IsVisible = true,
-                IsMetaColumn = true,
                 Justification = PAJustificationType.Left,
-                Order = 1,
                 Padding = ' ',
                 SortDirection = PASortDirection.None,
-                SortOrder = 0,
-                Type = PAColumnType.CustomText,
+                ColumnType = PAColumnType.String,
                 Width = 15
             };
         }
@@ -34,15 +30,12 @@ namespace BrareTra.RALNOTEC.JobExport {
             // formatting always resets to left justification, space padding and width 15, and
             // HeaderText, DummyText and IsFixedWidth are left at their defaults.
             return new JobExportColumn {
-                Aggregation = source.Aggregation,
-                ColumnId = source.ColumnId,
-                CustomName = source.CustomName,
-                IsMetaColumn = source.IsMetaColumn,
-                IsVisible = source.IsVisible,
-                Order = source.Order,
+                AggregationType = source.AggregationType,
+                ColumnKey = source.ColumnKey,
+                DisplayName = source.DisplayName,
+                CustomFieldId = source.CustomFieldId,
                 SortDirection = source.SortDirection,
-                SortOrder = source.SortOrder,
-                Type = source.Type,
+                ColumnType = source.ColumnType,
 
                 Justification = PAJustificationType.Left,
                 Padding = ' ',
@@ -169,7 +162,7 @@ namespace BrareTra.RALNOTEC.JobExport {
         /// </summary>
         public override ValidateResult Validate() {
             // No column-specific checks are made; the result always carries no errors added here.
-            var validate = new ValidateResult(this);
+            var validate = new ValidateResult();
             
             return validate;
         }

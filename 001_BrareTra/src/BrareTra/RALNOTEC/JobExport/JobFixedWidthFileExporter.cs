@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.JobExport {
         }
 
         public override PAJobExporterType ExporterType {
-            get { return PAJobExporterType.FixedWidthFile; }
+            get { return PAJobExporterType.FixedWidth; }
         }
 
         private PAJobExportRowDelimiterType rowDelimiterType;
@@ -47,18 +47,10 @@ namespace BrareTra.RALNOTEC.JobExport {
         /// Overridden to add padding support.
         /// </summary>
         protected override string FormatValue(JobExportColumn column, string value) {
-            // Meta columns ignore the incoming value; only CustomText meta columns produce output,
-            // and other meta types pass their value through unpadded.
-            if (column.IsMetaColumn) {
-                switch (column.Type) {
-                    case Models.Enums.PAColumnType.CustomText:
-                        // CustomName must be non-null here or PadRight throws. Example: "ID" with
-                        // Width 6 and no padding set gives "ID    ".
-                        value = column.CustomName.PadRight(column.Width, column.Padding ?? ' ');
-                        break;
-                    default:
-                        break;
-                }
+            // Dummy columns ignore the incoming value and write their DummyText.
+            if (column.IsDummyColumn) {
+                // Example: "ID" with Width 6 and no padding set gives "ID    ".
+                value = (column.DummyText ?? string.Empty).PadRight(column.Width, column.Padding ?? ' ');
             } else {
                 // A null value becomes an empty string, so a width-15 column still takes 15
                 // characters on the line.
@@ -87,7 +79,7 @@ namespace BrareTra.RALNOTEC.JobExport {
 
             // ExporterType is fixed by the override, so this check only fails if a subclass
             // overrides it again.
-            if (ExporterType != PAJobExporterType.FixedWidthFile) {
+            if (ExporterType != PAJobExporterType.FixedWidth) {
                 validate.AddError("Job ExporterType was set incorrectly.");
             }
 
