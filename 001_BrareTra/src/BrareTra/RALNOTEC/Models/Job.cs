@@ -59,7 +59,24 @@ namespace BrareTra.RALNOTEC.Models
 
         public Job(JobSubmission submission)
         {
-            
+            // The job as the client submitted it; a null PopEarly or DeviceId counts as unset.
+            TransactionFrom = submission.TransactionFrom;
+            JobType = submission.JobType;
+            IsColor = submission.ColorMode;
+            DatePrinted = submission.DatePrinted;
+            UserId = submission.UserId;
+            ComputerName = submission.ComputerName;
+            ProcessName = submission.ProcessName;
+            DocumentName = submission.DocumentName;
+            UserModifier = submission.UserModifier;
+            ProcessModifier = submission.ProcessModifier;
+            CostDrivers = submission.CostDrivers;
+            DeviceId = submission.DeviceId ?? 0;
+            OperatingSystem = submission.OperatingSystem;
+            PrintDriverName = submission.PrintDriverName;
+            PrintDriverVersion = submission.PrintDriverVersion;
+            if (submission.PopEarly == true)
+                ModeFlags |= PAJobModeFlags.PopEarly;
         }
 
         /// <summary>
