@@ -43,8 +43,8 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
             //Validate the Google settings
             settingService = new SettingsRetrieveService();
             GoogleSettings ps = settingService.GetGoogleSettings();
-            // The proxy id and the user's token stand for the application and user keys.
-            if (string.IsNullOrEmpty(ps.ProxyId) || ps.UserToken == null || !ps.UserToken.IsValid()) {
+            // No stored settings, no proxy id or no user token: not configured.
+            if (ps == null || string.IsNullOrEmpty(ps.ProxyId) || ps.UserToken == null || !ps.UserToken.IsValid()) {
                 _logger.Log(LogLevel.Error, "BrareTra TranTracker Application Key is invalid or not available. Please configure the service.");
                 return;
             }
@@ -70,7 +70,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         /// </summary>
         public void Start() {
             //Generate updated auth token
-            GoogleSettingsToken googleToken = settingService.GetGoogleSettings().UserToken;
+            GoogleSettingsToken googleToken = settingService.GetGoogleSettings()?.UserToken;
             // Without a token the loop is never started.
             if (googleToken == null || !googleToken.IsValid()) {
                 _logger.Log(LogLevel.Error, $"Unable to obtain Google token. Please contact BrareTra support. ");
