@@ -20,6 +20,9 @@ namespace BrareTra.Web.Infrastructure
 
         protected BaseTaskController(IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService)
         {
+            _taskService = taskService;
+            _notifyService = notifyService;
+            _settingsService = settingsService;
         }
 
         /// <summary>

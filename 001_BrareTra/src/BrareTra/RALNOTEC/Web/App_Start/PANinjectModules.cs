@@ -5,6 +5,7 @@ using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DirectoryServices;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.NinjectPA
@@ -53,7 +54,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         /// <param name="scope">Lifetime of the instances; null makes a new one for each request of the kernel.</param>
         public void LoadPASchedulerServiceModule(IKernel kernel, Func<IContext, object> scope)
         {
-            // TODO(issue 7): INotifyTaskService -> WinEventNotifyTaskService once Notifications is in the core.
+            kernel.Bind<IPATaskService>().To<PATaskService>().InScope(scope);
         }
     }
 }
