@@ -3,6 +3,8 @@ using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Generic;
+using Queue = BrareTra.RALNOTEC.Models.Queue;
+using QueueGroup = BrareTra.RALNOTEC.Models.QueueGroup;
 using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.Secure

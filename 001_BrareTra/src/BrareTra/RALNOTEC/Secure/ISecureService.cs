@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Generic;
+using Queue = BrareTra.RALNOTEC.Models.Queue;
 
 namespace BrareTra.RALNOTEC.Secure
 {
