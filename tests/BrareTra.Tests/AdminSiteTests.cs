@@ -9,6 +9,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;
+using License = BrareTra.RALNOTEC.Licensing.License;
 using BrareTra.RALNOTEC.Web.ViewModels.Authentication;
 using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.Licensing;
@@ -114,6 +115,7 @@ namespace BrareTra.Tests
 
             Assert.Equal(PALicenseState.Trial, model.LicenseState);
             Assert.True(model.NoLicense);
+            Assert.Equal(DateTime.UtcNow.Date.AddDays(License.TrialDays), model.DateExpires);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Licensing
             model.LicenseKey = license.LicenseKey;
             model.Company = license.Company;
             model.ResellerName = license.Reseller;
-            model.DateExpires = license.DateExpires ?? DateTime.MaxValue;
+            model.DateExpires = license.DateExpires ?? license.ValidTo ?? DateTime.MaxValue;
             model.DateActivated = license.DateActivated ?? license.DateIssued;
             model.DateLastValidated = license.DateLastValidated ?? DateTime.MinValue;
             model.DaysInvalid = license.DaysInvalid;
