@@ -92,7 +92,12 @@ namespace BrareTra.RALNOTEC.ClientServices
         {
             // Per its summary, a null DTO is a valid outcome when the job carries a cause such as
             // a cancel reason or RulesFail.
-            return null;
+            if (toProcess == null)
+                return BadRequest("JobSubmission:Can not be null");
+            RuleResults results = _ruleService.GetCustomFieldsForJob(toProcess);
+            if (results.CancelReason != PAJobCancellationReason.None)
+                return Ok<object>(null);
+            return Ok(results.CustomFieldList);
         }
 
         /// <summary>
