@@ -115,7 +115,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
             // A paused loop must wake to see the exit signal.
             ResumeProcess();
             cancellationTokenSource.Cancel();
-            Task.WaitAll(new[] { tasksQueueRunner, tasksUserChecker, tasksReportArchiver, tasksLogArchiver });
+            // A start that failed part way has not started every loop.
+            Task.WaitAll(new[] { tasksQueueRunner, tasksUserChecker, tasksReportArchiver, tasksLogArchiver }.Where(t => t != null).ToArray());
             FinalizeTaskExecution();
             exitEvent.Dispose();
             exitEvent = null;
