@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 
 namespace BrareTra.RALNOTEC.JobQueryBuilder
@@ -20,6 +22,14 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             _dataDictionary = data;
         }
 
+        /// <summary>
+        /// The current row of a job query's reader, keyed by column name.
+        /// </summary>
+        internal JobSearchResult(IDataRecord record)
+            : this(Enumerable.Range(0, record.FieldCount).ToDictionary(record.GetName, i => record.IsDBNull(i) ? null : record.GetValue(i)))
+        {
+        }
+
         ///<summary>Indexer to allow accessing arbitrary result data.</summary>
         /// <param name="key">Result key to access. Often a <see cref="PAJobFieldIndex"/> name.</param>
         public object this[string key]
@@ -35,8 +45,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// <summary>Gets the ID of the job.</summary>
         public int? JobId
         {
-            // Get-only with no setter or assignment, so this is always null.
-            get;
+            // The job queries return it as JobId (an integer column of SQLite comes as a long).
+            get { object value; return TryGetValue("JobId", out value) && value != null ? Convert.ToInt32(value) : (int?)null; }
         }
 
 

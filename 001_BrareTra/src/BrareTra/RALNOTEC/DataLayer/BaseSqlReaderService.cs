@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
+using System.Data.Common;
+using System.Data.SQLite;
+using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Util.DataLayer;
 
 namespace BrareTra.RALNOTEC.DataLayer
@@ -16,7 +19,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         protected BaseSqlReaderService()
                                   => _connectionString = DataLayerUtility.GetValidConnectionString();
 
-        protected SqlDataReader GetDataReader(
+        protected DbDataReader GetDataReader(
             string query,
             IDictionary<string, object> parameters = null,
             int timeoutOverride = 0)
@@ -25,7 +28,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // callers must dispose the reader or the connection leaks.
             var con = OpenConnection();
             var sqlCommand = con.CreateCommand();
-            // A timeout of zero or less keeps the default SqlCommand timeout.
+            // A timeout of zero or less keeps the default command timeout.
             if (timeoutOverride > 0)
                 sqlCommand.CommandTimeout = timeoutOverride;
             sqlCommand.CommandText = query;
@@ -33,15 +36,45 @@ namespace BrareTra.RALNOTEC.DataLayer
             
             // Values are bound as parameters, never joined into the text. A null dictionary means
             // a query without parameters.
-            if (parameters != null) 
-                sqlCommand.Parameters.AddRange(parameters.Select( p => new SqlParameter( p.Key, p.Value ) ).ToArray());
+            if (parameters != null)
+            {
+                foreach (var p in parameters)
+                {
+                    var parameter = sqlCommand.CreateParameter();
+                    parameter.ParameterName = p.Key;
+                    parameter.Value = p.Value ?? DBNull.Value;
+                    sqlCommand.Parameters.Add(parameter);
+                }
+            }
 
             return sqlCommand.ExecuteReader(CommandBehavior.CloseConnection);
         }
 
-        protected SqlConnection OpenConnection()
+        /// <summary>
+        /// Runs a job query: one page of it when pageInfo is given, else all its rows.
+        /// </summary>
+        internal DbDataReader ExecuteQuery(IJobQueryBuilder query, PagingInfo pageInfo)
         {
-            var con = new SqlConnection(_connectionString);
+            var built = pageInfo != null ? query.Build(pageInfo.PageIndex, pageInfo.PageSize) : query.Build();
+            return GetDataReader(built.Query, built.Parameters);
+        }
+
+        /// <summary>
+        /// Runs work on a unit of work of the program's database and commits it.
+        /// </summary>
+        private protected void UnitOfWorkScope(Action<BrareTraUnitOfWork> work)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)new UnitOfWorkFactory().CreateUnitOfWork())
+            {
+                work(unitOfWork);
+                unitOfWork.Commit();
+            }
+        }
+
+        protected DbConnection OpenConnection()
+        {
+            // The program's database (SQLite here; see BrareTraDbConfiguration).
+            var con = new SQLiteConnection(_connectionString);
             con.Open();
             return con;
         }

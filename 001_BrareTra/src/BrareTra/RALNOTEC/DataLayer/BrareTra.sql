@@ -363,3 +363,32 @@ CREATE TABLE SystemSettings (
     TaskSettingsBlob NTEXT,
     AutoUpdateSettingsBlob NTEXT
 );
+
+-- Jobs (job search, reports): one row per tracked job; the names are the Job model's and its
+-- calculated values' (JobCalculations). DeviceId is the printer the job went to.
+CREATE TABLE Job (
+    JobId           INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId       INTEGER NOT NULL DEFAULT 1,
+    UserId          INTEGER,
+    DeviceId        INTEGER,
+    TransactionFrom INTEGER NOT NULL DEFAULT 0,
+    JobType         INTEGER NOT NULL DEFAULT 0,
+    ComputerName    NVARCHAR(256),
+    ProcessName     NVARCHAR(256),
+    Comments        NVARCHAR(1024),
+    DocumentName    NVARCHAR(1024),
+    PaperSize       NVARCHAR(100),
+    PageWidth       INTEGER NOT NULL DEFAULT 0,
+    PageHeight      INTEGER NOT NULL DEFAULT 0,
+    PageUnits       INTEGER NOT NULL DEFAULT 0,
+    IsColor         BIT NOT NULL DEFAULT 0,
+    Copies          INTEGER NOT NULL DEFAULT 1,
+    LogicalPages    INTEGER NOT NULL DEFAULT 0,
+    PhysicalPages   INTEGER NOT NULL DEFAULT 0,
+    TotalCost       DECIMAL(18,4) NOT NULL DEFAULT 0,
+    DatePrinted     DATETIME NOT NULL,
+    DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified    NVARCHAR(128),
+    Accounted       INTEGER NOT NULL DEFAULT 0,
+    AccountedBy     INTEGER
+);

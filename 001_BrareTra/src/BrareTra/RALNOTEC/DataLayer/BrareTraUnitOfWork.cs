@@ -52,6 +52,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             base.Commit();
         }
 
+        /// <summary>
+        /// Runs a statement that returns no rows on this unit of work's database.
+        /// </summary>
+        public void ExecuteWithoutResults(string sql)
+        {
+            DataContext.Database.ExecuteSqlCommand(sql);
+        }
+
 
     }
 }

@@ -1,29 +1,24 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using System.Data.Common;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.JobQueryBuilder.Resources;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Properties;
 using BrareTra.RALNOTEC.Utilities;
 
 namespace BrareTra.RALNOTEC.JobQueryBuilder
 {
     public class JobSearchService : BaseSqlReaderService, IJobSearchService
     {
-        /// <summary>
-        /// The criteria and columns are not used here; DetailList is built without them.
-        /// </summary>
         public List<JobSearchResult> SearchDetail(JobSearchCriteria criteria, List<JobColumn> columns, PagingInfo pageInfo, out int totalJobs)
         {
-            IJobQueryBuilder query = new DetailList();
+            IJobQueryBuilder query = new DetailList(criteria, columns);
 
             return ExecuteSearchCriteria(query, pageInfo, out totalJobs);
         }
 
         public List<JobSearchResult> SearchSummary(JobSearchCriteria criteria, List<JobColumn> columns, PagingInfo pageInfo, out int totalJobs)
         {
-            IJobQueryBuilder query = new SummaryList(columns);
+            IJobQueryBuilder query = new SummaryList(criteria, columns);
 
             return ExecuteSearchCriteria(query, pageInfo, out totalJobs);
         }
@@ -64,7 +59,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         {
             // The reader must return the rows first, then a second result set holding the total
             // count.
-            using (SqlDataReader reader = ExecuteQuery(query, pageInfo))
+            using (DbDataReader reader = ExecuteQuery(query, pageInfo))
             {
                 List<JobSearchResult> jobSearchResults = LoadData(reader);
                 // Must run after LoadData has consumed every row, since it moves the reader on to
@@ -75,7 +70,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             }
         }
 
-        private List<JobSearchResult> LoadData(SqlDataReader reader)
+        private List<JobSearchResult> LoadData(DbDataReader reader)
         {
             var jobSearchResults = new List<JobSearchResult>();
             while (reader.Read())
@@ -84,7 +79,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             return jobSearchResults;
         }
 
-        private int LoadTotalCount(SqlDataReader reader)
+        private int LoadTotalCount(DbDataReader reader)
         {
             // Gives 0 when there is no second result set or it holds no row.
             return reader.NextResult() && reader.Read() ? Convert.ToInt32(reader[0]) : 0;

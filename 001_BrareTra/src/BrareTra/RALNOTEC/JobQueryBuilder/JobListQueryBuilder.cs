@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    /// <summary>
+    /// The job queries JobSearchService runs: the jobs of the Job table (with their user) that
+    /// match the search criteria, with the chosen columns, sorted by the columns' sort directions.
+    /// The query returns the rows first, then a second result set holding the total count. Column
+    /// keys are looked up in a fixed list (unknown keys are not selected); every value is a
+    /// parameter.
+    /// </summary>
+    internal abstract class JobListQueryBuilder : IJobQueryBuilder
+    {
+        private static readonly Dictionary<string, string> SqlColumns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "JobId", "j.JobId" }, { "CompanyId", "j.CompanyId" }, { "UserId", "j.UserId" }, { "DeviceId", "j.DeviceId" },
+            { "TransactionFrom", "j.TransactionFrom" }, { "JobType", "j.JobType" }, { "ComputerName", "j.ComputerName" },
+            { "ProcessName", "j.ProcessName" }, { "Comments", "j.Comments" }, { "DocumentName", "j.DocumentName" },
+            { "PaperSize", "j.PaperSize" }, { "PageWidth", "j.PageWidth" }, { "PageHeight", "j.PageHeight" },
+            { "PageUnits", "j.PageUnits" }, { "IsColor", "j.IsColor" }, { "Copies", "j.Copies" },
+            { "LogicalPages", "j.LogicalPages" }, { "PhysicalPages", "j.PhysicalPages" }, { "TotalCost", "j.TotalCost" },
+            { "DatePrinted", "j.DatePrinted" }, { "Accounted", "j.Accounted" },
+            { "UserName", "u.UserName" }, { "DisplayName", "u.DisplayName" }
+        };
+
+        private const string From = " FROM Job j LEFT JOIN User u ON u.UserId = j.UserId";
+
+        protected readonly JobSearchCriteria _criteria;
+        protected readonly List<JobColumn> _columns;
+
+        protected JobListQueryBuilder(JobSearchCriteria criteria, List<JobColumn> columns)
+        {
+            _criteria = criteria ?? new JobSearchCriteria();
+            _columns = (columns ?? new List<JobColumn>()).Where(c => c.ColumnKey != null && SqlColumns.ContainsKey(c.ColumnKey)).ToList();
+        }
+
+        protected static string Sql(JobColumn column)
+        {
+            return SqlColumns[column.ColumnKey];
+        }
+
+        /// <summary>
+        /// All matching rows.
+        /// </summary>
+        public QueryBuilderResult Build()
+        {
+            return Build(0, 0);
+        }
+
+        /// <summary>
+        /// pageIndex is zero-based (PagingInfo.PageIndex); a pageSize of 0 returns every row.
+        /// </summary>
+        public QueryBuilderResult Build(int pageIndex, int pageSize)
+        {
+            var parameters = new Dictionary<string, object>();
+            var rows = new StringBuilder("SELECT ").Append(SelectList()).Append(From).Append(Where(parameters)).Append(GroupBy());
+            var total = new StringBuilder("SELECT COUNT(*) AS TotalRecords FROM (SELECT 1").Append(From).Append(Where(parameters)).Append(GroupBy()).Append(")");
+
+            var orderBy = string.Join(", ", _columns.Where(c => c.SortDirection != PASortDirection.None && IsSortable(c))
+                .Select(c => Sql(c) + (c.SortDirection == PASortDirection.Descending ? " DESC" : " ASC")));
+            rows.Append(" ORDER BY ").Append(orderBy.Length > 0 ? orderBy : DefaultOrder);
+
+            if (pageSize > 0)
+            {
+                rows.Append(" LIMIT @PageSize OFFSET @FirstRecord");
+                parameters["PageSize"] = pageSize;
+                parameters["FirstRecord"] = pageIndex * pageSize;
+            }
+
+            return new QueryBuilderResult(rows + ";\n" + total + ";", parameters);
+        }
+
+        protected abstract string SelectList();
+
+        protected abstract string GroupBy();
+
+        protected abstract string DefaultOrder { get; }
+
+        protected virtual bool IsSortable(JobColumn column)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The criteria as a WHERE clause: printed date range (a date-range type other than All or
+        /// Custom gives the range; else the start and end dates), user, user group, printer,
+        /// company, job type and jobs not yet accounted.
+        /// </summary>
+        private string Where(Dictionary<string, object> parameters)
+        {
+            var conditions = new List<string>();
+            DateTime? start = _criteria.DatePrintedStart, end = _criteria.DatePrintedEnd;
+            if (_criteria.RangeType != PADateRangeType.All && _criteria.RangeType != PADateRangeType.Custom)
+            {
+                DateTime fromDate, toDate;
+                _criteria.RangeType.Range(_criteria.RangeTimeZone ?? TimeZoneInfo.Local, out fromDate, out toDate, false);
+                start = fromDate;
+                end = toDate;
+            }
+
+            Add(conditions, parameters, start, "j.DatePrinted >= @DatePrintedStart", "DatePrintedStart");
+            Add(conditions, parameters, end, "j.DatePrinted <= @DatePrintedEnd", "DatePrintedEnd");
+            Add(conditions, parameters, _criteria.UserId, "j.UserId = @UserId", "UserId");
+            Add(conditions, parameters, _criteria.UserGroupId, "j.UserId IN (SELECT ObjectId FROM GroupMember WHERE GroupId = @UserGroupId AND Type = @UserMemberType)", "UserGroupId");
+            if (_criteria.UserGroupId.HasValue)
+                parameters["UserMemberType"] = (int)PAGroupMembershipType.User;
+            Add(conditions, parameters, _criteria.PrinterId, "j.DeviceId = @PrinterId", "PrinterId");
+            Add(conditions, parameters, _criteria.CompanyId, "j.CompanyId = @CompanyId", "CompanyId");
+            Add(conditions, parameters, _criteria.JobType.HasValue ? (int?)_criteria.JobType.Value : null, "j.JobType = @JobType", "JobType");
+            if (_criteria.OnlyAccountingPending)
+                conditions.Add("j.Accounted = 0");
+
+            return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
+        }
+
+        private static void Add(List<string> conditions, Dictionary<string, object> parameters, object value, string condition, string name)
+        {
+            if (value == null)
+                return;
+            conditions.Add(condition);
+            parameters[name] = value;
+        }
+    }
+
+    /// <summary>
+    /// One row per job: the chosen columns and the job's id.
+    /// </summary>
+    internal class DetailList : JobListQueryBuilder
+    {
+        public DetailList(JobSearchCriteria criteria, List<JobColumn> columns) : base(criteria, columns)
+        {
+        }
+
+        protected override string SelectList()
+        {
+            return string.Join(", ", new[] { "j.JobId AS JobId" }.Concat(_columns.Where(c => !c.ColumnKey.Equals("JobId", StringComparison.OrdinalIgnoreCase)).Select(c => Sql(c) + " AS " + c.ColumnKey)));
+        }
+
+        protected override string GroupBy()
+        {
+            return string.Empty;
+        }
+
+        protected override string DefaultOrder
+        {
+            get { return "j.JobId ASC"; }
+        }
+    }
+
+    /// <summary>
+    /// One row per distinct value of the chosen columns that have no aggregation, with the
+    /// aggregated columns (Sum, Min, Max, Average, Count) and the number of jobs (JobCount).
+    /// </summary>
+    internal class SummaryList : JobListQueryBuilder
+    {
+        public SummaryList(JobSearchCriteria criteria, List<JobColumn> columns) : base(criteria, columns)
+        {
+        }
+
+        private IEnumerable<JobColumn> Grouped
+        {
+            get { return _columns.Where(c => c.AggregationType == PAAggregationType.None); }
+        }
+
+        protected override string SelectList()
+        {
+            return string.Join(", ", _columns.Select(c => c.AggregationType == PAAggregationType.None
+                    ? Sql(c) + " AS " + c.ColumnKey
+                    : string.Format("{0}({1}) AS {2}", c.AggregationType == PAAggregationType.Average ? "AVG" : c.AggregationType.ToString().ToUpperInvariant(), Sql(c), c.ColumnKey))
+                .Concat(new[] { "COUNT(*) AS JobCount" }));
+        }
+
+        protected override string GroupBy()
+        {
+            return Grouped.Any() ? " GROUP BY " + string.Join(", ", Grouped.Select(Sql)) : string.Empty;
+        }
+
+        protected override bool IsSortable(JobColumn column)
+        {
+            return column.AggregationType == PAAggregationType.None;
+        }
+
+        protected override string DefaultOrder
+        {
+            get { return "JobCount DESC"; }
+        }
+    }
+}
