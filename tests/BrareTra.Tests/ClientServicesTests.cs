@@ -126,6 +126,8 @@ namespace BrareTra.Tests
 
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", null).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", token + "x").StatusCode);
+            var expired = BrareTra.RALNOTEC.ClientServices.Infrastructure.PA7OAuthTokenHandler.WriteToken(1, "jsmith", DateTime.UtcNow.AddMinutes(-1));
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", expired).StatusCode);
         }
 
         [Fact]

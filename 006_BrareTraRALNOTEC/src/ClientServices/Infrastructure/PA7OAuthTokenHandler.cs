@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                 // Another API server or the release service, known by its server id, acting for a user.
                 var serverService = (IApiServerService)request.GetDependencyScope().GetService(typeof(IApiServerService));
                 Guid serverId;
-                if (!Guid.TryParse(form["client_id"], out serverId) || serverService.GetServer(serverId) == null)
+                if (serverService == null || !Guid.TryParse(form["client_id"], out serverId) || serverService.GetServer(serverId) == null)
                     return Error(request, "invalid_client", string.Format("Client '{0}' is not registered in the system.", form["client_id"]));
                 int userId;
                 int.TryParse(form["impersonate_user_id"], out userId);
