@@ -60,7 +60,7 @@ namespace BrareTra.Tests
                 var prompt = Encoding.ASCII.GetBytes("\n\rCustomer:");
                 stream.Write(prompt, 0, prompt.Length);
                 // the reader reads the prompt after its start-up wait, then the swipes
-                System.Threading.Thread.Sleep(6000);
+                System.Threading.Thread.Sleep(8000);
                 var swipe = Encoding.ASCII.GetBytes("0042");
                 stream.Write(swipe, 0, swipe.Length);
                 stream.Write(Encoding.ASCII.GetBytes("17\r"), 0, 3);
