@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.JobExport
         /// <summary>
         /// Initializes a new instance of the BaseJobExporter class.
         /// </summary>
-        protected BaseJobExporter()
+        protected BaseJobExporter() : this(new JobQueryBuilder.JobSearchService(), null, null)
         {
         }
 

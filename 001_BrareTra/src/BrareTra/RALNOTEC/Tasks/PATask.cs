@@ -152,6 +152,16 @@ namespace BrareTra.RALNOTEC.Tasks
                     throw new InvalidOperationException("Invalid task type!");
                 case PATaskClass.UserExport:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                case PATaskClass.JobExport:
+                    // The exporter's kind picks its class.
+                    switch ((JobExport.PAJobExporterType)Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("ExporterType"))
+                    {
+                        case JobExport.PAJobExporterType.StringDelimited:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobStringDelimitedFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case JobExport.PAJobExporterType.FixedWidth:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobFixedWidthFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    }
+                    throw new InvalidOperationException("Invalid task type!");
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
