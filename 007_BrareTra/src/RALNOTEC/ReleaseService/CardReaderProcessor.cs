@@ -159,7 +159,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
 			try
 			{
 				// Authenticate the user
-				User user = this._userService.GetByPINOrCard(cardData, false);
+				Models.User user = this._userService.GetByPINOrCard(cardData, false);
 				// A null user means the card matched nobody, so nothing is released and nothing is
 				// logged.
 				if (user != null)

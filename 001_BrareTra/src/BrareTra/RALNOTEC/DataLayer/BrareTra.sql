@@ -133,7 +133,9 @@ CREATE TABLE QueueGroup (
 
 CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
-    ApiServerType   INTEGER NOT NULL DEFAULT 0
+    ApiServerType   INTEGER NOT NULL DEFAULT 0,
+    Host            NVARCHAR(256),
+    ServicesUrl     NVARCHAR(512)
 );
 
 CREATE TABLE Queue (
@@ -150,6 +152,8 @@ CREATE TABLE Queue (
     Offline         BIT NOT NULL DEFAULT 0,
     IsCommunityHub  BIT NOT NULL DEFAULT 0,
     CardReaderId    INTEGER,
+    ReleaseCardReaderIPAddress NVARCHAR(256),
+    ReleaseCardReaderIPPort INTEGER,
     PcLogin         NVARCHAR(128),
     PcPassword      NVARCHAR(128),
     DateModified    DATETIME,
@@ -405,4 +409,25 @@ CREATE TABLE Job (
     UserModified    NVARCHAR(128),
     Accounted       INTEGER NOT NULL DEFAULT 0,
     AccountedBy     INTEGER
+);
+
+-- Release jobs: held (secure) jobs released to a queue, printed by the release service of the
+-- queue's server; the names are the ReleaseJob model's.
+CREATE TABLE ReleaseJob (
+    ReleaseJobId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    SecureJobId     INTEGER NOT NULL,
+    SubmittedToQueueId INTEGER NOT NULL,
+    ReleasedToQueueId INTEGER NOT NULL,
+    SpoolerJobId    INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    ReleaseStatus   INTEGER NOT NULL DEFAULT 0,
+    ReleasedByUserId INTEGER NOT NULL DEFAULT 0,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    PayloadOwner    NVARCHAR(256),
+    ReleaseToPrinterId INTEGER NOT NULL DEFAULT 0,
+    ReleaseToPrintSpoolName NVARCHAR(260),
+    ReleaseDate     DATETIME NOT NULL,
+    ReleaseDocName  NVARCHAR(1024),
+    TotalPages      INTEGER NOT NULL DEFAULT 0
 );

@@ -38,6 +38,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<QueueServer> QueueServers { get; set; }
         public virtual DbSet<QueueRemotePrintServiceUsers> QueueRemotePrintServiceUsers { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.PaperSize> PaperSizes { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.ReleaseJob> ReleaseJobs { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
@@ -52,6 +53,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueOwner).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.Logical2Physical).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
+
+            // The job's submission details travel with the release, they are not stored.
+            modelBuilder.Entity<BrareTra.RALNOTEC.Models.ReleaseJob>().Ignore(j => j.JobDetails);
 
             OnRulesModelCreating(modelBuilder);
             OnTasksModelCreating(modelBuilder);

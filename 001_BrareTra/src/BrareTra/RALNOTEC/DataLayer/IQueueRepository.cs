@@ -95,6 +95,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         int CountForServer(int queueServerId);
 
+        List<QueueServer> ListServers();
+
 
         List<MobileQueue> ListMobileGoogleForServer(int queueServerId);
 

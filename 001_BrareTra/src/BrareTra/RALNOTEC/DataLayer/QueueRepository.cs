@@ -370,6 +370,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         /// <param name="apiServerId">ID of queue server to get counts for.</param>
         /// <returns>Count of queues that are on the API Server.</returns>
+        public List<QueueServer> ListServers()
+        {
+            return DbContext.QueueServers.ToList();
+        }
+
         public int CountForServer(int apiServerId)
         {
             IQueryable<Queue> queues = DbContext.Queues;

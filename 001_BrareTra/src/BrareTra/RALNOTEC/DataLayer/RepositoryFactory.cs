@@ -20,6 +20,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IUserRepository":
                     repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IReleaseJobRepository":
+                    repository = new ReleaseJobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

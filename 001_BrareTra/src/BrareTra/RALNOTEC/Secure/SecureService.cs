@@ -11,6 +11,8 @@ using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Notifications;
 using BrareTra.RALNOTEC.Rules;
+using Queue = BrareTra.RALNOTEC.Models.Queue;
+using QueueGroup = BrareTra.RALNOTEC.Models.QueueGroup;
 
 namespace BrareTra.RALNOTEC.Secure
 {

@@ -27,6 +27,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public bool Offline { get; set; }
         public bool IsCommunityHub { get; set; }
         public int? CardReaderId { get; set; }
+        public string ReleaseCardReaderIPAddress { get; set; }
+        public int? ReleaseCardReaderIPPort { get; set; }
         public string PcLogin { get; set; }
         public string PcPassword { get; set; }
         public DateTime? DateModified { get; set; }
@@ -80,6 +82,11 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
         public int QueueServerId { get; set; }
         public int ApiServerType { get; set; }
+        /// <summary>
+        /// The machine the release service runs on, and the address of its client web API.
+        /// </summary>
+        public string Host { get; set; }
+        public string ServicesUrl { get; set; }
     }
 
     public class QueueUser

@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Queues, their aliases, Google queues and queue servers over the queue repository: each call
+    /// opens its own unit of work. A queue server is a QueueServer row (its host and the address of
+    /// its client web API).
+    /// </summary>
+    public class QueueService : BaseService, IQueueService
+    {
+        public QueueService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+        {
+        }
+
+        public QueueService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        private T Read<T>(Func<IQueueRepository, T> read)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return read(_repositoryFactory.Create<IQueueRepository>(unitOfWork));
+        }
+
+        private ValidateResult Write(Action<IQueueRepository> write)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(_repositoryFactory.Create<IQueueRepository>(unitOfWork));
+                unitOfWork.Commit();
+            }
+            return new ValidateResult();
+        }
+
+        public bool QueuesDefined()
+        {
+            return Read(r => r.ExistsAny());
+        }
+
+        // Queue groups: the queue table holds only a group id; groups with types and members are
+        // not stored by this database.
+        public ValidateResult CreateGroup(QueueGroup toAdd) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public ValidateResult AddQueueToGroup(int queueId, int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public ValidateResult RemoveQueueFromGroup(int queueId, PAQueueGroupType groupType) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public ValidateResult UpdateGroup(QueueGroup toUpdate) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public ValidateResult DeleteGroup(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public QueueGroup GetGroup(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null) { throw new NotSupportedException("Queue groups are not stored."); }
+
+        public ValidateResult AddAliasToQueue(QueueAlias alias)
+        {
+            return Write(r => r.CreateAlias(alias));
+        }
+
+        public ValidateResult DeleteAlias(int printerId)
+        {
+            return Write(r => r.DeleteAlias(printerId));
+        }
+
+        public ValidateResult CreateQueue(Queue toAdd)
+        {
+            var result = new ValidateResult();
+            if (Read(r => r.CardReaderExists(toAdd)))
+                result.AddError("Another queue uses this card reader.", "CardReaderId");
+            if (!result.Success)
+                return result;
+            toAdd.DateModified = DateTime.Now;
+            return Write(r => r.Create(toAdd));
+        }
+
+        public ValidateResult UpdateQueue(Queue toUpdate)
+        {
+            var result = new ValidateResult();
+            if (Read(r => r.CardReaderExists(toUpdate)))
+                result.AddError("Another queue uses this card reader.", "CardReaderId");
+            if (!result.Success)
+                return result;
+            toUpdate.DateModified = DateTime.Now;
+            return Write(r => r.Update(toUpdate));
+        }
+
+        public ValidateResult DeleteQueue(int queueId)
+        {
+            var result = new ValidateResult();
+            if (Read(r => r.IsRouteDestination(queueId)))
+                result.AddError("The queue is the destination of a route.", "QueueId");
+            if (!result.Success)
+                return result;
+            return Write(r => r.Delete(queueId));
+        }
+
+        public ValidateResult ClearAllGoogleQueues(int forServerId = 0)
+        {
+            if (forServerId == 0)
+                return Write(r => r.UpdateAllClearGoogle());
+            return Write(r => r.UpdateClearGoogleForServer(forServerId));
+        }
+
+        public Queue GetQueueOrRoute(int queueId)
+        {
+            return Read(r => r.Get(queueId, true));
+        }
+
+        public Queue GetQueue(int queueId, bool deepLoad)
+        {
+            return Read(r => r.Get(queueId, deepLoad));
+        }
+
+        public Queue GetQueueByLogicalPrinterId(int logicalPrinterId, bool includeGroups)
+        {
+            return Read(r => r.GetByLogicalPrinter(logicalPrinterId, includeGroups));
+        }
+
+        public MobileQueue GetQueueAsMobile(int queueId)
+        {
+            return Read(r => r.GetAsMobileById(queueId));
+        }
+
+        public MobileQueue GetGoogleQueue(int serverId, string googleId, bool activeOnly = true)
+        {
+            var queue = Read(r => r.GetMobileByGoogleId(serverId, googleId));
+            return queue == null || (activeOnly && queue.Offline) ? null : queue;
+        }
+
+        public List<Queue> GetPublicActiveQueuesForUser(int userId)
+        {
+            return Read(r => r.ListForUser(userId)).Where(q => !q.Offline).ToList();
+        }
+
+        public List<MobileQueue> GetGoogleQueuesWithPublicLinks()
+        {
+            return Read(r => r.ListMobileGoogle());
+        }
+
+        public List<MobileQueue> GetGoogleQueuesForServer(int serverId, bool activeOnly = true)
+        {
+            return Read(r => r.ListMobileGoogleForServer(serverId)).Where(q => !activeOnly || !q.Offline).ToList();
+        }
+
+        public List<Queue> GetQueues(bool includeGroups = false)
+        {
+            return Read(r => r.ListAll(includeGroups));
+        }
+
+        public List<Queue> GetQueuesForServer(int serverId, bool includeGroups = false)
+        {
+            return Read(r => r.ListForServer(serverId, null, includeGroups));
+        }
+
+        public List<Queue> GetQueuesWithReadersForServer(int serverId)
+        {
+            return Read(r => r.ListForServer(serverId)).Where(q => !string.IsNullOrEmpty(q.ReleaseCardReaderIPAddress)).ToList();
+        }
+
+        public List<Queue> SearchQueues(QueueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool includeGroups = false)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IQueueRepository>(unitOfWork).ListForSearch(criteria, pageInfo, out totalCount, includeGroups);
+        }
+
+        public List<QueueAliasListItem> GetQueueAliases(int queueId)
+        {
+            return Read(r => r.ListAliasesForQueue(queueId));
+        }
+
+        public List<Queue> GetModifiedQueues(DateTime dateModifiedStart, DateTime dateModifiedEnd)
+        {
+            return Read(r => r.ListModifiedQueues(dateModifiedStart, dateModifiedEnd));
+        }
+
+        public List<QueueRemotePrintServiceUsers> GetAllRemotePrintServiceUsers(int queueId, int userId = 0, DateTime? modifiedTime = null)
+        {
+            return Read(r => r.GetAllRemotePrintServiceUsers(queueId, userId, modifiedTime));
+        }
+
+        public List<QueueRemotePrintServiceUserItem> GetDistinctQueueRemotePrintServiceUsers(int queueId, PaQueueRemotePrintServiceUsersType? type = null)
+        {
+            return Read(r => r.ListDistinctRemotePrintServiceUsers(queueId, type));
+        }
+
+        public ValidateResult AddQueueRemotePrintServiceUser(List<QueueRemotePrintServiceUsers> toAdd, string modifiedUser = "")
+        {
+            return Write(r => toAdd.ForEach(r.AddRemotePrintServiceUser));
+        }
+
+        public ValidateResult RemoveQueueRemotePrintServiceUser(List<QueueRemotePrintServiceUsers> toRemove)
+        {
+            return Write(r => toRemove.ForEach(r.RemoveRemotePrintServiceUser));
+        }
+
+        public ApiServer GetQueueServer(string serverName)
+        {
+            return GetQueueServers().FirstOrDefault(s => string.Equals(s.Host, serverName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public ApiServer GetQueueServer(int serverId)
+        {
+            return GetQueueServers().FirstOrDefault(s => s.ApiServerId == serverId);
+        }
+
+        public ApiServer GetQueueServerForQueue(int queueId)
+        {
+            var queue = GetQueue(queueId, false);
+            return queue == null ? null : GetQueueServer(queue.QueueServerId);
+        }
+
+        public List<ApiServer> GetQueueServers()
+        {
+            return Read(r => r.ListServers()).Select(s => new ApiServer
+            {
+                ApiServerId = s.QueueServerId,
+                Host = s.Host,
+                ServicesUrl = s.ServicesUrl,
+                IsQueueServer = true
+            }).ToList();
+        }
+    }
+}
