@@ -155,6 +155,19 @@ namespace BrareTra.Tests
             }
         }
 
+        public string Query(string sql)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    return Convert.ToString(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+        }
+
         public void Dispose()
         {
             SQLiteConnection.ClearAllPools();

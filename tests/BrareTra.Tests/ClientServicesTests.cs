@@ -137,5 +137,38 @@ namespace BrareTra.Tests
             Assert.Equal(400, (int)answer["status"]);
             Assert.Equal("unsupported_grant_type", (string)answer["error"]);
         }
+
+        private static object PrintJob(string document, int bwPages, decimal bwUnitCost)
+        {
+            return new
+            {
+                DocumentName = document,
+                ComputerName = "PC-1",
+                DatePrinted = new DateTime(2026, 12, 1, 9, 30, 0),
+                CostDrivers = new { BaseBWUnitCost = bwUnitCost, IsDuplex = false, PageSets = new[] { new { SizeName = "A4", BWPages = bwPages, ColorPages = 0 } } }
+            };
+        }
+
+        private string SignIn(decimal bwAllowance)
+        {
+            var user = NewUser("4711", "s3cret");
+            user = new UserService().GetById(user.UserId, false);
+            user.BWAllowanceBalance = bwAllowance;
+            Assert.True(new UserService().UpdateUser(user).Success);
+            return (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+        }
+
+        [Fact]
+        public void SignedInClientSavesAJobForLaterAndListsIt()
+        {
+            var token = SignIn(0);
+
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Post, "printapi/pendingjobs/savependingjob", token, PrintJob("later.pdf", 2, 0.10m)).StatusCode);
+
+            var response = Send(HttpMethod.Get, "printapi/pendingjobs/getpendingjobs", token);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var pending = Assert.Single(JArray.Parse(response.Content.ReadAsStringAsync().Result));
+            Assert.Equal("later.pdf", (string)pending["DocumentName"]);
+        }
     }
 }

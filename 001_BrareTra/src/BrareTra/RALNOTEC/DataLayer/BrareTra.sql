@@ -404,5 +404,45 @@ CREATE TABLE Job (
     DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified    NVARCHAR(128),
     Accounted       INTEGER NOT NULL DEFAULT 0,
-    AccountedBy     INTEGER
+    AccountedBy     INTEGER,
+    OperatingSystem    NVARCHAR(64),
+    PrintDriverName    NVARCHAR(256),
+    PrintDriverVersion NVARCHAR(128),
+    TrackOption     INTEGER NOT NULL DEFAULT 0,
+    ModeFlags       INTEGER NOT NULL DEFAULT 0
+);
+
+-- Jobs a client saved for later (PendingJobsController, JobService); the names are PendingJob's.
+CREATE TABLE PendingJob (
+    PendingJobId       INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserId             INTEGER NOT NULL,
+    DeviceDisplayName  NVARCHAR(256),
+    TransactionFrom    INTEGER NOT NULL DEFAULT 0,
+    JobType            INTEGER NOT NULL DEFAULT 0,
+    ColorMode          BIT NOT NULL DEFAULT 1,
+    ComputerName       NVARCHAR(256),
+    ProcessName        NVARCHAR(256),
+    DocumentName       NVARCHAR(1024),
+    ToFile             BIT NOT NULL DEFAULT 0,
+    PopEarly           BIT NOT NULL DEFAULT 0,
+    DatePrinted        DATETIME NOT NULL,
+    OperatingSystem    NVARCHAR(64),
+    PrintDriverName    NVARCHAR(256),
+    PrintDriverVersion NVARCHAR(128)
+);
+
+-- A job's steps (printed, cancelled by the rules, ...) as JobService records them; the names are JobEvent's.
+CREATE TABLE JobEvent (
+    JobEventId          INTEGER PRIMARY KEY AUTOINCREMENT,
+    EventType           INTEGER NOT NULL,
+    UserId              INTEGER NOT NULL DEFAULT 0,
+    EventDate           DATETIME NOT NULL,
+    UserName            NVARCHAR(128),
+    DocumentName        NVARCHAR(1024),
+    BWPages             INTEGER NOT NULL DEFAULT 0,
+    ColorPages          INTEGER NOT NULL DEFAULT 0,
+    EstCost             DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ReferenceId         INTEGER NOT NULL DEFAULT 0,
+    CancelReason        INTEGER NOT NULL DEFAULT 0,
+    CustomCancelMessage NVARCHAR(1024)
 );

@@ -3,10 +3,34 @@ using System.Data.Entity;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The tables the client web API's services read and write (table Computer).
+    /// The tables the client web API's services read and write (tables Computer, Job, PendingJob,
+    /// JobEvent).
     /// </summary>
     public partial class BrareTraEntities
     {
         public virtual DbSet<BrareTra.RALNOTEC.Models.Computer> Computers { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.Job> Jobs { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.PendingJob> PendingJobs { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.JobEvent> JobEvents { get; set; }
+
+        partial void OnClientServicesModelCreating(DbModelBuilder modelBuilder)
+        {
+            // A job keeps its user and printer by id; its cost drivers, modifiers, calculated values
+            // and custom values are not columns (JobService writes the counts and the cost).
+            var job = modelBuilder.Entity<Models.Job>();
+            job.HasKey(j => j.JobId);
+            job.Property(j => j.UserId);
+            job.Property(j => j.DeviceId);
+            job.Ignore(j => j.User).Ignore(j => j.Device).Ignore(j => j.CostDrivers).Ignore(j => j.CalculatedValues)
+                .Ignore(j => j.ProcessModifier).Ignore(j => j.UserModifier).Ignore(j => j.CustomFieldValues);
+
+            // The device is kept by the name the client gave (its constructor keeps only the name).
+            var pending = modelBuilder.Entity<Models.PendingJob>();
+            pending.HasKey(p => p.PendingJobId);
+            pending.Ignore(p => p.DeviceId).Ignore(p => p.PendingCustomFields).Ignore(p => p.CostDrivers)
+                .Ignore(p => p.ProcessModifier).Ignore(p => p.UserModifier);
+
+            modelBuilder.Entity<Models.JobEvent>().HasKey(e => e.JobEventId);
+        }
     }
 }

@@ -56,10 +56,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             OnRulesModelCreating(modelBuilder);
             OnTasksModelCreating(modelBuilder);
             OnScreensModelCreating(modelBuilder);
+            OnClientServicesModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
         partial void OnTasksModelCreating(DbModelBuilder modelBuilder);
+        partial void OnClientServicesModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

@@ -33,6 +33,21 @@ namespace BrareTra.RALNOTEC.Models
         public JobEvent() { }
         public JobEvent(PAJobEventType eventType, int userId, string userName, JobSubmission jobDetails, JobCalculations calcs = null, int referenceId = 0, PAJobCancellationReason cancelReason = PAJobCancellationReason.None, string customCancelMessage = null)
         {
+            // The event happens now; pages and cost are the job's calculated ones, when given.
+            _eventType = eventType;
+            _userId = userId;
+            _userName = userName;
+            _date = DateTime.Now;
+            _documentName = jobDetails == null ? null : jobDetails.DocumentName;
+            if (calcs != null)
+            {
+                _bwPages = calcs.PhysicalBWPages;
+                _colorPages = calcs.PhysicalColorPages;
+                _estCost = calcs.TotalCost;
+            }
+            _referenceId = referenceId;
+            _cancelReason = cancelReason;
+            _customCancelMsg = customCancelMessage;
         }
 
         #endregion Constructors

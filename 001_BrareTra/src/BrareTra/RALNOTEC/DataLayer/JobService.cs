@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// Jobs, pending jobs and job events on the BrareTra context (tables Job, PendingJob, JobEvent),
+    /// written from the client web API's calls (JobsController, PendingJobsController) after 004's
+    /// JobService (another design, see README): a job is costed from its cost drivers, checked
+    /// against and charged to its user's page allowance, stored and logged as a JobPrinted event.
+    /// Each call opens its own unit of work. The members nothing in the build calls (activities,
+    /// commits of pending jobs, price overrides, searches) answer NotSupportedException.
+    /// </summary>
+    public class JobService : BaseService, IJobService
+    {
+        public JobService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+        {
+        }
+
+        public JobService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        private T Read<T>(Func<BrareTraEntities, T> read)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return read(((BrareTraUnitOfWork)unitOfWork).DataContext);
+        }
+
+        private void Write(Action<BrareTraEntities> write)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                write(((BrareTraUnitOfWork)unitOfWork).DataContext);
+                unitOfWork.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Pages and cost of a job from its cost drivers and the user's and process's modifiers:
+        /// the imposed black-and-white and colour pages, priced at the drivers' unit costs plus
+        /// the added cost.
+        /// </summary>
+        private static JobCalculations Calculate(JobCostDrivers drivers, params CostModifier[] modifiers)
+        {
+            if (drivers == null)
+                return new JobCalculations();
+            var calcs = drivers.Calculate(modifiers.Where(m => m != null).ToList());
+            calcs.PhysicalBWPages = calcs.BWImposedCount;
+            calcs.PhysicalColorPages = calcs.ColorImposedCount;
+            calcs.PhysicalPages = calcs.ImposedCount;
+            calcs.LogicalPages = calcs.BWImposedCount + calcs.ColorImposedCount;
+            calcs.TotalCost = calcs.BWImposedCount * calcs.BWUnitCost + calcs.ColorImposedCount * calcs.ColorUnitCost + calcs.AddedCost;
+            return calcs;
+        }
+
+        #region Create methods
+
+        public ValidateResult CreateJob(Job toCreate, PAJobBalanceOption balanceOption = PAJobBalanceOption.CheckAndUpdate, int previousPendingId = 0)
+        {
+            var result = new ValidateResult();
+            var calcs = toCreate.CalculatedValues = Calculate(toCreate.CostDrivers, toCreate.UserModifier, toCreate.ProcessModifier);
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var db = ((BrareTraUnitOfWork)unitOfWork).DataContext;
+                var user = db.Users.Find(toCreate.UserId);
+                if (user == null)
+                {
+                    result.AddError("User Not Found", "UserId");
+                    return result;
+                }
+
+                // The allowance is checked (CheckAndUpdate) and charged (and UpdateOnly) before the
+                // job is saved; a job over the allowance is not saved.
+                if (balanceOption == PAJobBalanceOption.CheckAndUpdate && user.BalanceExceeded(calcs))
+                {
+                    result.AddError("No allowance remaining", "BWCost", ValidationErrorType.Balance);
+                    return result;
+                }
+                if (balanceOption != PAJobBalanceOption.Ignore)
+                    user.DeductFromBalance(calcs.PhysicalBWPages, calcs.PhysicalColorPages);
+                user.DateLastPrint = toCreate.DatePrinted;
+
+                if (toCreate.CompanyId == 0)
+                    toCreate.CompanyId = user.CompanyId;
+                toCreate.DateModified = DateTime.Now;
+                db.Jobs.Add(toCreate);
+                unitOfWork.Commit();
+
+                db.Database.ExecuteSqlCommand("UPDATE Job SET Copies = @copies, LogicalPages = @logical, PhysicalPages = @physical, TotalCost = @cost WHERE JobId = @jobId",
+                    new System.Data.SQLite.SQLiteParameter("@copies", toCreate.CostDrivers == null ? 1 : Math.Max(1, toCreate.CostDrivers.Copies)),
+                    new System.Data.SQLite.SQLiteParameter("@logical", calcs.LogicalPages),
+                    new System.Data.SQLite.SQLiteParameter("@physical", calcs.PhysicalPages),
+                    new System.Data.SQLite.SQLiteParameter("@cost", calcs.TotalCost),
+                    new System.Data.SQLite.SQLiteParameter("@jobId", toCreate.JobId));
+
+                // The pending job it was saved as is committed now.
+                var pending = previousPendingId > 0 ? db.PendingJobs.Find(previousPendingId) : null;
+                if (pending != null)
+                    db.PendingJobs.Remove(pending);
+                db.JobEvents.Add(new JobEvent(PAJobEventType.JobPrinted, user.UserId, user.UserName,
+                    new JobSubmission { DocumentName = toCreate.DocumentName }, calcs, toCreate.JobId));
+                unitOfWork.Commit();
+            }
+            return result;
+        }
+
+        public ValidateResult CreatePendingJob(PendingJob toCreate)
+        {
+            var result = new ValidateResult();
+            if (Read(db => db.Users.Find(toCreate.UserId)) == null)
+            {
+                result.AddError("User Not Found", "UserId");
+                return result;
+            }
+            Write(db => db.PendingJobs.Add(toCreate));
+            return result;
+        }
+
+        public void CreateEvent(JobEvent toCreate)
+        {
+            if (toCreate.EventDate == default(DateTime))
+                toCreate.EventDate = DateTime.Now;
+            Write(db => db.JobEvents.Add(toCreate));
+        }
+
+        public void CreateEvent(PAJobEventType eventType, int userId, JobSubmission jobDetails, int referenceId = 0, JobCalculations previouslyCalced = null, PAJobCancellationReason cancelReason = PAJobCancellationReason.None, string customCancelMessage = null)
+        {
+            var user = Read(db => db.Users.Find(userId));
+            CreateEvent(eventType, userId, user == null ? null : user.UserName, jobDetails, referenceId, previouslyCalced, cancelReason, customCancelMessage);
+        }
+
+        public void CreateEvent(PAJobEventType eventType, int userId, string userName, JobSubmission jobDetails, int referenceId = 0, JobCalculations previouslyCalced = null, PAJobCancellationReason cancelReason = PAJobCancellationReason.None, string customCancelEvent = null)
+        {
+            // Without figures of its own, the event carries those of the job as submitted.
+            var calcs = previouslyCalced ?? (jobDetails == null ? null : Calculate(jobDetails.CostDrivers, jobDetails.UserModifier, jobDetails.ProcessModifier));
+            CreateEvent(new JobEvent(eventType, userId, userName, jobDetails, calcs, referenceId, cancelReason, customCancelEvent));
+        }
+
+        public ValidateResult BulkCreateJob(Job toCreate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult BulkCreatePendingJob(PendingJob toCreate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult CreateActivity(JobActivity toCreate)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Select methods
+
+        public List<JobEvent> GetEvents(int forUserId = 0, DateTime? newerThan = null, PAJobEventType? eventType = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<JobEvent> GetEvents(int pageNumber, int pageSize, out int totalCount, int forUserId = 0, DateTime? newerThan = null, PAJobEventType? eventType = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<JobEvent> SearchJobEvents(JobEventSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalCount)
+        {
+            throw new NotSupportedException();
+        }
+
+        public JobActivity GetDeleteMatchingActivity(JobActivity toMatch)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Job GetJob(int jobId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<PendingJob> GetPendingJobsForUser(int userId)
+        {
+            return Read(db => db.PendingJobs.Where(p => p.UserId == userId).OrderBy(p => p.DatePrinted).ToList());
+        }
+
+        public PendingJob GetPendingJob(int pendingJobId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<PendingJobListItem> SearchPendingJobs(PendingJobSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalJobs)
+        {
+            throw new NotSupportedException();
+        }
+
+        public List<PendingJob> GetPendingJobs()
+        {
+            throw new NotSupportedException();
+        }
+
+        public int GetJobCountForPrinter(int id)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Delete methods
+
+        public void DeleteJob(int jobId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void DeletePendingJob(int pendingJobId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void DeletePendingJobs(int[] pendingJobIds)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void DeleteAllPendingJobs()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void DeleteEvents(DateTime olderThan)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void DeleteAllActivities()
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Misc. methods
+
+        public ValidateResult VerifyJobBalances(Job toVerify)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool IgnoreDisconnectedJob(DateTime printedOn, string logicalKey, ClientSettings settings = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Commit methods
+
+        public ValidateResult BulkCreateJobFromPending(List<int> pendingJobIds, List<CustomFieldValue> customFieldValues)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult CreateJobFromPending(PendingJob pendingJob, List<CustomFieldValue> customFieldValues, out int createdJobId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult CommitAllPendingJobs(List<CustomFieldValue> customFieldValues)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool CheckPendingJobsBelongToUser(List<int> pendingJobIds, int userId)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Update methods
+
+        public void UpdatePrinterLastJob(Job job)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult UpdateJob(Job toUpdate)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult UpdateJobCustomFields(Job toUpdate, List<CustomFieldValue> customFieldValues)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult UpdateJobProcess(int deviceId, string computerName, DateTime datePrinted, string documentName, string processName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult UpdatePriceOverrides(IEnumerable<int> jobIds, decimal? bwCost, decimal? colorCost, string updatedBy)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ValidateResult RemovePriceOverrides(IEnumerable<int> jobIds, string updatedBy)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+    }
+}
