@@ -52,9 +52,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal("ann", jobs[0]["UserName"]);
             Assert.Equal("memo.docx", jobs[2]["DocumentName"]);
 
-            var page = new JobSearchService().SearchDetail(criteria, columns, new PagingInfo { PageIndex = 1, PageSize = 2 }, out total);
+            var page = new JobSearchService().SearchDetail(criteria, columns, new PagingInfo { PageIndex = 1, PageSize = 2, SortColumn = "DocumentName", SortDirection = "DESC" }, out total);
             Assert.Equal(3, total);
-            Assert.Equal(new int?[] { 2 }, page.Select(j => j.JobId));
+            Assert.Equal(new int?[] { 5 }, page.Select(j => j.JobId));
         }
 
         [Fact]

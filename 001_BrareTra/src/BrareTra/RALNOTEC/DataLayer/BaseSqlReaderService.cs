@@ -51,10 +51,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// Runs a job query: one page of it when pageInfo is given, else all its rows.
+        /// Runs a job query: one page of it, sorted by the page's sort column first, when pageInfo is
+        /// given, else all its rows.
         /// </summary>
         internal DbDataReader ExecuteQuery(IJobQueryBuilder query, PagingInfo pageInfo)
         {
+            if (pageInfo != null)
+                (query as JobListQueryBuilder)?.SortBy(pageInfo.SortColumn, pageInfo.SortDirection);
             var built = pageInfo != null ? query.Build(pageInfo.PageIndex, pageInfo.PageSize) : query.Build();
             return GetDataReader(built.Query, built.Parameters);
         }

@@ -2,7 +2,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 {
     /// <summary>
     /// The condition JobSearchService.MarkAccounted adds to its job-option join: the jobs whose
-    /// accounted state is the one given (0: not yet accounted).
+    /// accounted state is the one given (0: not yet accounted, else accounted).
     /// </summary>
     internal class AccountingContentPlaceHolderThin
     {
@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
         public string WhereText
         {
-            get { return "AND jo.Accounted = " + _accounted; }
+            get { return _accounted == 0 ? "AND jo.Accounted = 0" : "AND jo.Accounted <> 0"; }
         }
     }
 }

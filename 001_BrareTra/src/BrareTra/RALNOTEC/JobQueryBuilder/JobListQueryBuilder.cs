@@ -31,11 +31,23 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
         protected readonly JobSearchCriteria _criteria;
         protected readonly List<JobColumn> _columns;
+        private string _sortColumn;
+        private bool _sortDescending;
 
         protected JobListQueryBuilder(JobSearchCriteria criteria, List<JobColumn> columns)
         {
             _criteria = criteria ?? new JobSearchCriteria();
             _columns = (columns ?? new List<JobColumn>()).Where(c => c.ColumnKey != null && SqlColumns.ContainsKey(c.ColumnKey)).ToList();
+        }
+
+        /// <summary>
+        /// The page's sort (PagingInfo.SortColumn, SortDirection "ASC"/"DESC"): sorts by that column
+        /// first, before the columns' own sort directions.
+        /// </summary>
+        internal void SortBy(string columnKey, string direction)
+        {
+            _sortColumn = columnKey != null && _columns.Any(c => c.ColumnKey.Equals(columnKey, StringComparison.OrdinalIgnoreCase) && IsSortable(c)) ? columnKey : null;
+            _sortDescending = string.Equals(direction, "DESC", StringComparison.OrdinalIgnoreCase);
         }
 
         protected static string Sql(JobColumn column)
@@ -60,8 +72,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             var rows = new StringBuilder("SELECT ").Append(SelectList()).Append(From).Append(Where(parameters)).Append(GroupBy());
             var total = new StringBuilder("SELECT COUNT(*) AS TotalRecords FROM (SELECT 1").Append(From).Append(Where(parameters)).Append(GroupBy()).Append(")");
 
-            var orderBy = string.Join(", ", _columns.Where(c => c.SortDirection != PASortDirection.None && IsSortable(c))
-                .Select(c => Sql(c) + (c.SortDirection == PASortDirection.Descending ? " DESC" : " ASC")));
+            var sorts = _columns.Where(c => c.SortDirection != PASortDirection.None && IsSortable(c))
+                .Select(c => Sql(c) + (c.SortDirection == PASortDirection.Descending ? " DESC" : " ASC"));
+            if (_sortColumn != null)
+                sorts = new[] { SqlColumns[_sortColumn] + (_sortDescending ? " DESC" : " ASC") }.Concat(sorts);
+            var orderBy = string.Join(", ", sorts);
             rows.Append(" ORDER BY ").Append(orderBy.Length > 0 ? orderBy : DefaultOrder);
 
             if (pageSize > 0)
