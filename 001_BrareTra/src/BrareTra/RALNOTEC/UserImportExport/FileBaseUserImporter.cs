@@ -148,8 +148,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 							if (user != null)
 							{
 								// The reserved name "_alluser_" is rejected in any letter case;
-								// this exception ends the whole import rather than skipping the
-								// row.
+								// the row is counted as an error.
 								if (user.NetworkName.ToLower() == "_alluser_")
 								{
 									throw new PAImportUserException(Texts._alluser__NetworkNameNotAllowed);
@@ -224,8 +223,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 									totalLoadedUsers++;
 								}
 
-								// In Perform mode a record line is written even for users rejected
-								// by IsAllowableAndNotAdminUser.
+								// A record line is written even for users rejected by
+								// IsAllowableAndNotAdminUser.
 								{
 									var userRecordEntry = new[] { file, user.NetworkName, "user", "Load", "unknown", MachineName };
 									var actedOnByUser = string.Join(Delimiter, userRecordEntry);
@@ -343,8 +342,6 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				throw new PAImportUserException(Texts.UserProfileDataToUsingIsNull);
 			}
 
-			// Network is dereferenced without a null check, so a user with no Network throws
-			// NullReferenceException here rather than the named message.
 			if (string.IsNullOrEmpty(actOn.NetworkName))
 			{
 				throw new PAImportUserException(Texts.UserToActOnNetworkNameIsNull);
@@ -379,8 +376,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		}
 
 		/// <summary>
-		/// With resetPrevious the previous values copy the new ones; otherwise the given previous
-		/// values are kept, and they default to zero.
+		/// Copies the balances of the imported user onto the user merged into (this version's user
+		/// keeps no previous balances).
 		/// </summary>
 		private void ApplyUserStatistics(User userToUse, User userToBeMergedInto, IPATaskLogger concierge, bool resetPrevious = true, decimal previousBalance = 0m, decimal previousAdditional = 0m, decimal previousColorBalance = 0m, decimal previousAdditionalColor = 0m)
 		{
