@@ -28,7 +28,7 @@ namespace BrareTra.RALNOTEC.JobExport {
         }
 
         public override PAJobExporterType ExporterType {
-            get { return PAJobExporterType.XmlFile; }
+            get { return PAJobExporterType.Xml; }
         }
 
         private string itemNodeName;
@@ -72,11 +72,11 @@ namespace BrareTra.RALNOTEC.JobExport {
 
             var i = 0;
             // formattedValues is read by position, so it must hold one entry per column in the
-            // same order as base.columns or the indexer throws or mismatches values.
-            foreach (var column in base.columns) {
-                // Element names come from the column heading in the current Language and are not
+            // same order as base.Columns or the indexer throws or mismatches values.
+            foreach (var column in base.Columns) {
+                // Element names come from the column's display name and are not
                 // escaped; a heading that converts to an invalid XML name yields malformed output.
-                var element = to_camel_case(column.Headings[Language]);
+                var element = to_camel_case(column.DisplayName);
                 WriteElement(writer, element, formattedValues[i]);
 
                 i++;
@@ -84,13 +84,35 @@ namespace BrareTra.RALNOTEC.JobExport {
 
             WriteLineOptionalIndent(writer, $"</{ItemNodeName}>");
 
-            // The base result is returned after the item is already written, so a false from the
-            // base still leaves the item in the file.
-            return base.WriteJobEntry(writer, concierge, formattedValues);
+            return true;
+        }
+
+        /// <summary>
+        /// Indent item lines (and, with IndentValues, value lines one level deeper) with a tab.
+        /// </summary>
+        public bool IndentRows { get; set; }
+
+        public bool IndentValues { get; set; }
+
+        private static void WriteIndent(StreamWriter writer) {
+            writer.Write('\t');
+        }
+
+        /// <summary>
+        /// "Document Name" becomes "documentName": words joined, the first lower-case, the others
+        /// capitalized.
+        /// </summary>
+        private static string to_camel_case(string heading) {
+            var words = (heading ?? string.Empty).Split(new[] { ' ', '_', '-' }, System.StringSplitOptions.RemoveEmptyEntries);
+            var name = new System.Text.StringBuilder();
+            foreach (var word in words) {
+                name.Append(name.Length == 0 ? char.ToLowerInvariant(word[0]) : char.ToUpperInvariant(word[0])).Append(word.Substring(1));
+            }
+            return name.ToString();
         }
 
         private void WriteLineOptionalIndent(StreamWriter writer, string value) {
-            if (Options.IndentRows) WriteIndent(writer);
+            if (IndentRows) WriteIndent(writer);
 
             writer.WriteLine(value);
         }
@@ -104,10 +126,10 @@ namespace BrareTra.RALNOTEC.JobExport {
         }
 
         private void WriteValueLineOptionalIndent(StreamWriter writer, string value) {
-            if (Options.IndentRows) WriteIndent(writer);
+            if (IndentRows) WriteIndent(writer);
             // With both options set a value line gets two indents, one level deeper than its item
             // tags.
-            if (Options.IndentValues) WriteIndent(writer);
+            if (IndentValues) WriteIndent(writer);
             writer.WriteLine(value);
         }
         #endregion Base Worker Overrides

@@ -160,6 +160,8 @@ namespace BrareTra.RALNOTEC.Tasks
                             return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobStringDelimitedFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                         case JobExport.PAJobExporterType.FixedWidth:
                             return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobFixedWidthFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case JobExport.PAJobExporterType.Xml:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobXmlFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                     }
                     throw new InvalidOperationException("Invalid task type!");
                 default:
