@@ -64,6 +64,11 @@ namespace BrareTra.RALNOTEC.Models
 			return string.Join("\n", _errorList.Select(e => e.Message));
 		}
 
+		/// <summary>
+		/// The id of the record a successful save stored.
+		/// </summary>
+		public int SavedId { get; set; }
+
 		public virtual bool Success
 		{
 			get

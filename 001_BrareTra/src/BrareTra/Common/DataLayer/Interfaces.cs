@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Data.Entity;
+using System.Data.SqlClient;
 
 namespace BrareTra.Common.DataLayer
 {
@@ -9,6 +11,24 @@ namespace BrareTra.Common.DataLayer
     public interface IRepositoryFactory
     {
         T Create<T>(IUnitOfWork unitOfWork) where T : class;
+
+        /// <summary>
+        /// The repository of an entity type, on a database context of its own.
+        /// </summary>
+        IRepository<T> Create<T>() where T : class;
+    }
+
+    /// <summary>
+    /// Reads and writes one entity type; the named procedures take the parameters given.
+    /// </summary>
+    public interface IRepository<T> where T : class
+    {
+        List<T> GetAll();
+        T Retrieve(string procedure, List<SqlParameter> parameters);
+        int ExecuteScalar(string procedure, List<SqlParameter> parameters);
+        void Insert(T toInsert, string procedure, List<SqlParameter> parameters);
+        void SaveOrUpdate(T toSave, string procedure, List<SqlParameter> parameters);
+        void Delete(int id);
     }
 
     /// <summary>

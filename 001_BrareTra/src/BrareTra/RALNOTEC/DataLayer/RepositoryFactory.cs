@@ -58,5 +58,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             return repository as T;
             
         }
+
+        public IRepository<T> Create<T>() where T : class
+        {
+            return new Repository<T>();
+        }
     }
 }

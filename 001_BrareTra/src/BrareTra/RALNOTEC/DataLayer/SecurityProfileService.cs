@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // and the database is not touched.
             ValidateResult result = ValidateSecurityProfile(toCreate, ValidationType.Create);
 
-            if (result.IsValid)
+            if (result.Success)
             {
                 var parameters = new List<SqlParameter>() {
                     new SqlParameter {ParameterName = "Name", Value = toCreate.Name },
@@ -85,13 +85,6 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // SavedId is read from the object after Insert, so it carries whatever Id Insert
                 // left on toCreate.
                 result.SavedId = toCreate.Id;
-
-                // Settings are copied only after the insert, so the copy runs with the Id that the
-                // insert set.
-                if (toCreate.RetainSettings)
-                {
-                    CopyPASettingsValues(toCreate);
-                }
             }
 
             return result;
@@ -104,7 +97,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // on success.
             ValidateResult result = ValidateSecurityProfile(toUpdate, ValidationType.Update);
 
-            if (result.IsValid)
+            if (result.Success)
             {
                 var parameters = new List<SqlParameter>() {
                     new SqlParameter {ParameterName = "Name", Value = toUpdate.Name },
@@ -153,13 +146,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // No row is deleted on this branch. The caller gets the error in the result rather
                 // than an exception.
-                result.ValidationErrors.Add(
-                    new ValidationError()
-                    {
-                        UIControlName = "Id",
-                        ErrorType = ValidationErrorType.SecurityProfileHasResources,
-                        Message = __PAResources._SecurityProfile_CouldNotDelete
-                    });
+                result.AddError(__PAResources._SecurityProfile_CouldNotDelete, "Id", ValidationErrorType.SecurityProfileHasResources);
             }
             else
             {
@@ -197,6 +184,25 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The procedure's scalar result is not used; the call is made only for its effect of
             // moving the users.
             securityProfileRepo.ExecuteScalar("spMoveUsersToNewSecurityProfile", parameters);
+        }
+
+        private enum ValidationType
+        {
+            Create,
+            Update
+        }
+
+        /// <summary>
+        /// A profile needs a name that no other profile has (a new one is checked against all).
+        /// </summary>
+        private ValidateResult ValidateSecurityProfile(SecurityProfile toValidate, ValidationType validationType)
+        {
+            ValidateResult result = toValidate.Validate();
+            if (string.IsNullOrWhiteSpace(toValidate.Name))
+                result.AddError(__PAResources._SecurityProfile_NameRequired, "Name");
+            else if (CheckDuplicateName(toValidate.Name, validationType == ValidationType.Create ? 0 : toValidate.Id))
+                result.AddError(__PAResources._SecurityProfile_NameTaken, "Name");
+            return result;
         }
     }
 }

@@ -22,6 +22,26 @@ namespace BrareTra.RALNOTEC.Models
 		public string UserModified { get; set; }
 
 		/// <summary>
+		/// The names the security profile service and screen use: the key, the user who
+		/// created or changed the profile (UserModified), and the read-only and directory flags,
+		/// which are not stored.
+		/// </summary>
+		[NotMapped]
+		public int Id { get { return SecurityProfileId; } set { SecurityProfileId = value; } }
+
+		[NotMapped]
+		public string CreatedBy { get { return UserModified; } set { UserModified = value; } }
+
+		[NotMapped]
+		public string ModifiedBy { get { return UserModified; } set { UserModified = value; } }
+
+		[NotMapped]
+		public bool IsReadOnly { get; set; }
+
+		[NotMapped]
+		public bool IsActiveDirectory { get; set; }
+
+		/// <summary>
 		/// Always returns a fresh ValidateResult without inspecting any field.
 		/// </summary>
 		public ValidateResult Validate()

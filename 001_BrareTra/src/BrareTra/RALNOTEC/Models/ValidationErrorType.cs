@@ -12,6 +12,7 @@ namespace BrareTra.RALNOTEC.Models
         LicensingInvalid,
         LicensingNoUsers,
         UserInactive,
-        LicensingNoConnectors
+        LicensingNoConnectors,
+        SecurityProfileHasResources
     }
 }

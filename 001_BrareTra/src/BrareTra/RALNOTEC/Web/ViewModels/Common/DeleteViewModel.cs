@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using BrareTra.RALNOTEC.WebResources;
 using System.Web.Mvc;
 using System.Web.Routing;
-using BrareTra.RALNOTEC.Web.ViewModels.Model;
 using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Common
