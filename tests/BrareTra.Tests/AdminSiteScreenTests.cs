@@ -14,6 +14,7 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -94,6 +95,16 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(users.SetPINPassword(new PINPasswordViewModel { UserId = id, PINPassword = "s3cret" }), "Success"));
 
             Assert.Equal(id, _kernel.Get<IUserService>().GetByPINOrCardAndPassword(pin, "s3cret", false).UserId);
+        }
+
+        [Fact]
+        public void SecurityProfilesAreListedFromTheFirstPage()
+        {
+            // The other jobs of the screen run stored procedures (SQL Server only).
+            var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;
+
+            Assert.Equal(new[] { "Administrators", "Users" }, list.SecurityProfiles.Select(p => p.ProfileName));
+            Assert.Equal(2, list.PagingInfo.TotalItems);
         }
 
         [Fact]

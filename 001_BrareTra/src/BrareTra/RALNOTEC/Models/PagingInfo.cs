@@ -20,6 +20,11 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The number of items of all pages.
+        /// </summary>
+        public int TotalItems { get; set; }
+
+        /// <summary>
         /// Return page count
         /// </summary>
         /// <returns></returns>

@@ -19,6 +19,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         public void LoadPADataLayerModule(IKernel kernel, Func<IContext, object> scope)
         {
             kernel.Bind<IUnitOfWorkFactory>().To<UnitOfWorkFactory>().InScope(scope);
+            kernel.Bind<IRepositoryFactory>().To<RepositoryFactory>().InScope(scope);
         }
     }
 
@@ -43,6 +44,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
             kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
+            kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }
     }
 

@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     public partial class SecurityProfileController : InlineUpdateController
     {
         private readonly ISecurityProfileService _securityProfileService;
+        private readonly IUserService _userService;
         static Logger logger = LogManager.GetCurrentClassLogger();
 
         [HttpGet]
@@ -20,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             const string viewModelInfo = "..." + "...";
             logger.Info("Action security profile index requested. ViewData:" + viewModelInfo);
-            // Only pageSize is passed, so pageIndex takes the default of 1.
+            // Only pageSize is passed, so pageIndex takes the default of 0, the first page.
             var viewData = GetSecurityProfileViewModel(pageSize: PagingInfoJson.DEFAULT_PAGE_SIZE);
             var securityProfiles = viewData.SecurityProfiles.Select(item => item.ProfileName).ToList();
             logger.Info("Action security profile index complete. ViewModel->SecurityProfiles:" + String.Join(",", securityProfiles));
@@ -31,13 +32,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// The service is injected and checked here, so every action can use
         /// _securityProfileService without a null check.
         /// </summary>
-        public SecurityProfileController(ISecurityProfileService securityProfileService)
+        public SecurityProfileController(ISecurityProfileService securityProfileService, IUserService userService)
         {
             if (securityProfileService == null)
             {
                 throw new ArgumentNullException("securityProfileService");
             }
             _securityProfileService = securityProfileService;
+            _userService = userService;
         }
 
         [AjaxOrChildActionOnly]
@@ -67,7 +69,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(
                 new
                 {
-                    tip = string.Format(message, _securityProfileService.GetSecurityProfileById(value).Name)
+                    tip = string.Format(message, _securityProfileService.GetById(value).Name)
                 });
         }
 
@@ -92,28 +94,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 };
                 
                 logger.Info("Create profile request with policies: " + toCreate.Policies);
-                var createResult = _securityProfileService.CreateSecurityProfile(profileToCreate);
-                if (createResult.ResultType == ValidateResultType.Success)
+                var createResult = _securityProfileService.Create(profileToCreate);
+                if (createResult.Success)
                 {
                     logger.Info("Created profile request with policies: " + toCreate.Policies);
                     // A new profile becomes the default only when the service reports zero users.
-                    if (_securityProfileService.UserCount == 0)
+                    if (_userService.GetAll(false).Count == 0)
                     {
-                        // The default is changed only when ResultObject is a SecurityProfile; any
-                        // other result leaves the default as it was.
-                        var profileToMakeDefault = createResult.ResultObject as SecurityProfile;
+                        // The profile the service stored (its id is the result's SavedId).
+                        var profileToMakeDefault = _securityProfileService.GetById(createResult.SavedId);
                         if (profileToMakeDefault != null)
                         {
                             logger.Info("Defaulting profile: " + profileToCreate.Policies);
-                            _securityProfileService.ChangeDefaultProfile(profileToMakeDefault.Id);
+                            _securityProfileService.SetDefault(profileToMakeDefault.Id);
                         }
                     }
                     return RedirectToAction("Index");
                 }
-                logger.Warn(createResult.Message);
+                logger.Warn(createResult.ToString());
                 // The service's rejection message is attached to ProfileName so the Create form
                 // shows it beside the name field.
-                ModelState.AddModelError("ProfileName", createResult.Message);
+                ModelState.AddModelError("ProfileName", createResult.ToString());
             }
             // This line is reached both when model binding fails and when the service rejects the
             // profile.
@@ -132,7 +133,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             logger.Info(string.Format("Action security profile edit requested for profile {1} request model state: {0}. ViewData:" + viewModelInfo, ModelState.IsValid ? "Valid" : "Invalid", id));
             if (ModelState.IsValid)
             {
-                var profile = _securityProfileService.GetSecurityProfileById(id);
+                var profile = _securityProfileService.GetById(id);
                 var viewData = new SecurityProfileViewModel
                 {
                     ExistingProfile = profile
@@ -153,7 +154,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            SecurityProfile profileToEdit = _securityProfileService.GetSecurityProfileById(id);
+            SecurityProfile profileToEdit = _securityProfileService.GetById(id);
             switch (name)
             {
                 case "ProfileName":
@@ -171,7 +172,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The profile is read again after the update so the response carries the stored name.
             // If the rename was rejected or the field was unknown, the client gets the unchanged
             // name back.
-            SecurityProfile updatedProfile = _securityProfileService.GetSecurityProfileById(id);
+            SecurityProfile updatedProfile = _securityProfileService.GetById(id);
             var profileName = updatedProfile.Name;
             logger.Info("Action security profile list requested edit on " + name + ". New Value is:" + profileName);
             return Json(new
@@ -186,7 +187,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdateInlinePolicies(int id, string name, string value)
         {
             logger.Info(string.Format("Update Inline Policies for id {0} - Policies {1} ", id, value));
-            SecurityProfile profileToEdit = _securityProfileService.GetSecurityProfileById(id);
+            SecurityProfile profileToEdit = _securityProfileService.GetById(id);
             if (name == "ProfilePolicies")
             {
                 logger.Info("Update Policies request. Field:ProfilePolicies. New Value:" + value + ". Current Value:" + profileToEdit.Name);
@@ -214,7 +215,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             logger.Info("Get Policies for SecurityProfile id: "+ id);
             var viewModelInfo = "..." + "...";
-            var profile = _securityProfileService.GetSecurityProfileById(id);
+            var profile = _securityProfileService.GetById(id);
             var viewData = new SecurityProfileViewModel
             {
                 ExistingProfile = profile
@@ -231,7 +232,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult Delete(int id)
         {
-            return GetSecurityProfileViewModelAsJson(_securityProfileService.DeleteSecurityProfile(id));
+            return GetSecurityProfileViewModelAsJson(_securityProfileService.Delete(id));
         }
 
 
@@ -252,7 +253,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ProfileMembers(int profileId, string profileName = "")
         {
-            var profile = _securityProfileService.GetSecurityProfileById(profileId);
+            var profile = _securityProfileService.GetById(profileId);
             var viewData = GetSecurityProfileUserListViewModel(profile);
             // The title comes from the query string, not from the loaded profile; its default is
             // an empty string.
@@ -263,7 +264,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Protected Member Functions
         protected object GetProfile(int id)
         {
-            return _securityProfileService.GetSecurityProfileById(id);
+            return _securityProfileService.GetById(id);
         }
 
         /// <summary>
@@ -272,7 +273,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         protected ValidateResult UpdateProfile(dynamic profile)
         {
-            return _securityProfileService.UpdateSecurityProfile(profile);
+            return UpdateSecurityProfile((object)profile);
         }
 
         #endregion
@@ -280,11 +281,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Private Member Functions
 
         /// <summary>
-        /// Paging selects items pageIndex*pageSize up to pageIndex*pageSize+pageSize-1. For
-        /// example, pageIndex 2 and pageSize 10 give items 20 to 29. Indices at or past the total
+        /// Paging selects items pageIndex*pageSize up to pageIndex*pageSize+pageSize-1 (pageIndex is
+        /// zero-based). For example, pageIndex 2 and pageSize 10 give items 20 to 29. Indices at or past the total
         /// count are dropped, so a page beyond the end comes back empty.
         /// </summary>
-        private SecurityProfileViewModel GetSecurityProfileViewModel(int pageIndex = 1, int pageSize = 10)
+        private SecurityProfileViewModel GetSecurityProfileViewModel(int pageIndex = 0, int pageSize = 10)
         {
             var viewModel = ObtainSecurityProfileViewModel();
 
@@ -318,11 +319,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // Membership rows are filtered by profile id and ordered by user name before they are
             // turned into display names.
-            var users = (from m in _securityProfileService.DBModel.AuthUserSecurityProfiles where m.SecurityProfileId == profile.Id select m).OrderBy(p => p.User.UserName);
+            var users = (from m in _userService.GetAll(false) where m.SecurityProfileId == profile.Id select m).OrderBy(p => p.UserName);
             var viewModel = new SecurityProfileUserListViewModel()
             {
                 Profile = profile,
-                Users=(new LanraRixSecurityService(_securityProfileService.DBModel)).GetUserList(users).Select(u=>u.CondencedDisplayName)
+                Users = users.Select(u => u.DisplayName ?? u.UserName)
             };
 
             // This list starts empty and nothing is added to it, so TotalItems is always 0 here.

@@ -36,6 +36,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         public string UpdateGroupLabel { get; set; }
         public string UpdateGroupsMsg { get; set; }
         public string DeleteGroupTitle { get; set; }
+
+        /// <summary>
+        /// The change that goes with the delete: a new default profile when the default is deleted.
+        /// </summary>
+        public object Updates
+        {
+            get { return IsDeletingDefault ? new { Id = NewDefaultProfile, IsDefault = true } : null; }
+        }
         /// <summary>
         /// Always reports true; no profile or flag on this model is consulted.
         /// </summary>

@@ -12,5 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
         public string Description { get; set; }
 
         public bool IsDefault { get; set; }
+
+        public string ProfileName { get { return Name; } set { Name = value; } }
     }
 }

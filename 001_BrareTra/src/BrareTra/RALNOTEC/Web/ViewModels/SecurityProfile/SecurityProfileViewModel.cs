@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BrareTra.RALNOTEC.WebResources.SecurityProfile;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
@@ -38,5 +39,33 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
         public DateTime DateModified { get; set; }
 
         public string UserModified { get; set; }
+
+        /// <summary>
+        /// The screen's names: the profile's name and policies, the stored profile shown (which
+        /// sets them), and the page of the profile list.
+        /// </summary>
+        public string ProfileName { get { return Name; } set { Name = value; } }
+
+        public Models.PAPolicies Policies { get; set; }
+
+        public Models.SecurityProfile ExistingProfile
+        {
+            get { return _existingProfile; }
+            set
+            {
+                _existingProfile = value;
+                if (value == null)
+                    return;
+                Id = value.SecurityProfileId;
+                Name = value.Name;
+                Description = value.Description;
+                Policies = value.Policies;
+            }
+        }
+        private Models.SecurityProfile _existingProfile;
+
+        public List<SecurityProfileListItemViewModel> SecurityProfiles { get; set; }
+
+        public Models.PagingInfo PagingInfo { get; set; }
     }
 }
