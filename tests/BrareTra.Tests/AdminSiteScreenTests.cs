@@ -14,6 +14,7 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -97,6 +98,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SecurityProfilesAreListedFromTheFirstPage()
+        {
+            // The other jobs of the screen run stored procedures (SQL Server only).
+            var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;
+
+            Assert.Equal(new[] { "Administrators", "Users" }, list.SecurityProfiles.Select(p => p.ProfileName));
+            Assert.Equal(2, list.PagingInfo.TotalItems);
+        }
+
+        [Fact]
         public void CustomFieldIsDefinedWithValuesAndDeleted()
         {
             // Each call is a request of its own, with a controller of its own.
@@ -151,6 +162,19 @@ namespace BrareTra.Tests
                 {
                     command.CommandText = sql;
                     command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        public string Query(string sql)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    return Convert.ToString(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }
