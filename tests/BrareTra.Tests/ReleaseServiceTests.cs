@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -7,7 +9,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using BrareTra.RALNOTEC.Authentication;
+using BrareTra.RALNOTEC.ClientServices;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Secure;
 using BrareTra.RALNOTEC.ReleaseProcessor;
 using BrareTra.RALNOTEC.ReleaseService;
 using Xunit;
@@ -21,7 +27,7 @@ namespace BrareTra.Tests
     public class ReleaseServiceTests : IDisposable
     {
         private readonly string _work = Path.Combine(Path.GetTempPath(), "braretra-release-" + Guid.NewGuid().ToString("N"));
-        private readonly string _printers = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers");
+        private readonly string _printer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers", "Floor2");
 
         public ReleaseServiceTests()
         {
@@ -31,8 +37,8 @@ namespace BrareTra.Tests
         public void Dispose()
         {
             Directory.Delete(_work, true);
-            if (Directory.Exists(_printers))
-                Directory.Delete(_printers, true);
+            if (Directory.Exists(_printer))
+                Directory.Delete(_printer, true);
         }
 
         private class SwipeHandler : ICardHandler
@@ -91,9 +97,73 @@ namespace BrareTra.Tests
 
             Assert.NotEqual(0u, spoolJobId);
             Assert.Equal(PdlType.Pcl, submission.PDLType);
-            var printed = Directory.GetFiles(Path.Combine(_printers, "Floor2")).Single();
+            var printed = Directory.GetFiles(_printer).Single();
             Assert.Equal("EMF DATA", File.ReadAllText(printed));
             Assert.Empty(Directory.GetFiles(_work));
+        }
+    }
+
+    /// <summary>
+    /// The release of held jobs on the programs' database: a release to a queue and the releaser
+    /// of the queue's server printing it.
+    /// </summary>
+    [Collection("Database")]
+    public class ReleaserTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-releaser-" + Guid.NewGuid().ToString("N"));
+        private readonly string _printer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers", "Floor3");
+
+        public ReleaserTests()
+        {
+            Directory.CreateDirectory(_folder);
+            AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")) +
+                        "INSERT INTO QueueServer (QueueServerId, Host, PayloadPath) VALUES (4, 'relhost', @payloads);" +
+                        "INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3');";
+                    command.Parameters.AddWithValue("@payloads", _folder);
+                    command.ExecuteNonQuery();
+                }
+            }
+            if (NLog.LogManager.Configuration == null)
+                NLog.LogManager.Configuration = new NLog.Config.LoggingConfiguration();
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
+            if (Directory.Exists(_printer))
+                Directory.Delete(_printer, true);
+        }
+
+        [Fact]
+        public void AReleasedHeldJobIsPrintedToTheQueuePrinterByTheReleaser()
+        {
+            var job = new SecureJob { SecureJobId = 11, JobIdentifier = Guid.NewGuid(), SubmittedToQueueId = 7, DocumentName = "Report.docx", DataType = PASecureJobDataType.Raw, TotalPageCount = 2 };
+            Directory.CreateDirectory(Path.Combine(_folder, "Queue-7"));
+            File.WriteAllText(Path.Combine(_folder, "Queue-7", "job_" + job.JobIdentifier + ".GhostScript"), "RAW DATA");
+            var releaseService = new RALNOTEC.Secure.ReleaseService();
+
+            var result = releaseService.ReleaseMultipleJobs(new List<SecureJob> { job }, new RALNOTEC.Models.Queue { QueueId = 7, PrinterSpoolName = "Floor3" }, new AuthenticatedUser { UserId = 5 });
+            Assert.Equal(1, result.ReleasedCount);
+
+            var releaser = new Releaser("relhost", releaseService, new QueueService(), new WebApiServiceFactory(), null);
+            releaser.Start(new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset));
+            for (int i = 0; i < 100 && !(Directory.Exists(_printer) && Directory.GetFiles(_printer).Any()); i++)
+                System.Threading.Thread.Sleep(100);
+            releaser.Stop();
+
+            Assert.Equal("RAW DATA", File.ReadAllText(Directory.GetFiles(_printer).Single()));
+            var printed = releaseService.GetReleaseJobsForServer("relhost", false).Single();
+            Assert.Equal(FenvoVoJobStatus.Complete, printed.ReleaseStatus);
+            Assert.NotEqual(0, printed.SpoolerJobId);
+            Assert.Equal(5, printed.ReleasedByUserId);
+            Assert.Empty(releaseService.GetReleaseJobsForServer("relhost", true));
         }
     }
 }

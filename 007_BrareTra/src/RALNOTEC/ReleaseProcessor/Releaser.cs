@@ -302,8 +302,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             return true;
         }
         /// <summary>
-        /// Prints a release job's data, held by the queue server under the queue it was submitted
-        /// to, to the printer it is released to, with the engine for its kind of data, and records
+        /// Prints a release job's data, held by this server under the queue it was submitted to, to
+        /// the printer it is released to, with the engine for its kind of data, and records
         /// the outcome (the spool job id when printed).
         /// </summary>
         /// <returns>An empty string, or the error that failed the job.</returns>
@@ -316,7 +316,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             {
                 uint spoolJobId;
                 IJobRelease jobRelease = this.CreateJobRelease(toRender.DataType);
-                string pathToData = hostServer.PathToJob(toRender.SubmittedToQueueId, toRender.JobIdentifier);
+                // The job's data is in this server's payload folder, named as ApiServer.PathToJob names it.
+                string pathToData = Path.Combine(hostServer.PayloadPath, "Queue-" + toRender.SubmittedToQueueId, "job_" + toRender.JobIdentifier + ".GhostScript");
                 if (jobRelease.Release(toRender.ReleaseToPrintSpoolName, toRender.DocumentName, pathToData, toRender.JobDetails ?? new JobSubmission(), out spoolJobId))
                 {
                     this._releaseService.UpdateReleaseJobStatus(toRender.ReleaseJobId, FenvoVoJobStatus.Complete, (int)spoolJobId);

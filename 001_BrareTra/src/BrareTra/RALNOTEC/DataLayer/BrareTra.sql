@@ -135,7 +135,8 @@ CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
     ApiServerType   INTEGER NOT NULL DEFAULT 0,
     Host            NVARCHAR(256),
-    ServicesUrl     NVARCHAR(512)
+    ServicesUrl     NVARCHAR(512),
+    PayloadPath     NVARCHAR(512)
 );
 
 CREATE TABLE Queue (

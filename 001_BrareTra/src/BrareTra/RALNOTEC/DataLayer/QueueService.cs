@@ -226,6 +226,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 ApiServerId = s.QueueServerId,
                 Host = s.Host,
                 ServicesUrl = s.ServicesUrl,
+                PayloadPath = s.PayloadPath,
                 IsQueueServer = true
             }).ToList();
         }

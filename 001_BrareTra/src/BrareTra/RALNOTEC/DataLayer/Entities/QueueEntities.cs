@@ -83,10 +83,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         public int QueueServerId { get; set; }
         public int ApiServerType { get; set; }
         /// <summary>
-        /// The machine the release service runs on, and the address of its client web API.
+        /// The machine the release service runs on, the address of its client web API and the
+        /// folder the jobs' data (payloads) are kept in.
         /// </summary>
         public string Host { get; set; }
         public string ServicesUrl { get; set; }
+        public string PayloadPath { get; set; }
     }
 
     public class QueueUser
