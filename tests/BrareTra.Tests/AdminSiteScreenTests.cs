@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
@@ -14,6 +15,9 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
+using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Tasks;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -35,6 +39,7 @@ namespace BrareTra.Tests
             _database = new SchemaDatabase();
             new PADataLayerNinjectModule().LoadPADataLayerModule(_kernel, null);
             new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(_kernel, null);
+            new PASchedulerServiceNinjectModule().LoadPASchedulerServiceModule(_kernel, null);
         }
 
         public void Dispose()
@@ -124,6 +129,44 @@ namespace BrareTra.Tests
             var codes = ((IndexViewModel)((ViewResult)controller.Index()).Model).AccountingCodeList;
             Assert.Equal("CP-200", codes.Single(c => c.JobType == PAJobType.Copy).AccountingCode);
             Assert.Null(codes.Single(c => c.JobType == PAJobType.Print).AccountingCode);
+        }
+
+        [Fact]
+        public void CompleteReportBuildIsListedDownloadedAndDeleted()
+        {
+            string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
+            File.WriteAllText(pdf, "%PDF-1.4 usage");
+            File.WriteAllText(html, "<p>usage</p>");
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = pdf, HtmlPayloadPath = html, CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var listed = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.CompletedListItemViewModel>().Single();
+            Assert.Equal("Usage", listed.ReportName);
+            Assert.True(listed.PathsAreValid);
+
+            var download = (FileContentResult)Controller<ReportBuildController>().Download(build.ReportBuildId);
+            Assert.Equal("Usage.zip", download.FileDownloadName);
+            using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
+                Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            File.Delete(pdf);
+            File.Delete(html);
+
+            Assert.True((bool)Field(Controller<ReportBuildController>().Delete(build.ReportBuildId), "Success"));
+            Assert.Empty(((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model).ReportBuilds.Cast<object>());
+        }
+
+        [Fact]
+        public void RunningReportBuildIsListedInProgressAndCancelled()
+        {
+            var running = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(running);
+
+            var inProgress = (ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model;
+            Assert.Equal(running.TaskStatusId, inProgress.TaskStatuses.Single().BuildId);
+
+            Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
+            Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
         }
     }
 

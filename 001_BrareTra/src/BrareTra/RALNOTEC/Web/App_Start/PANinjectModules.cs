@@ -43,6 +43,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
             kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
         }
     }
 

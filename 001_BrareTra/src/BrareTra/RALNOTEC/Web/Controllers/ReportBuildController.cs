@@ -1,14 +1,12 @@
 using Microsoft.CSharp.RuntimeBinder;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Enums;
-using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
-using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using BrareTra.Web.Infrastructure;
 using System;
-using System.Configuration;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -22,7 +20,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         private readonly IReportService _reportService;
         private readonly ISettingsRetrieveService _settingsService;
 
-        public ReportBuildController(IReportService reportService, ISettingsRetrieveService settingsService){
+        public ReportBuildController(IReportService reportService, ISettingsRetrieveService settingsService, IPATaskService taskService)
+            : base(taskService, null, settingsService){
             _reportService = reportService;
             _settingsService = settingsService;
         }
@@ -30,7 +29,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageReports)]
         [AjaxOrChildActionOnly]
         public ActionResult CancelBuild(int buildId){
-            ReportBuild build = _reportService.GetReportBuild(buildId);
+            PATaskStatus build = _taskService.GetStatusById(buildId);
             if (build == null){
                 return Json(new {
                     Message = "No build was found for the supplied identifier",
@@ -38,16 +37,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
-            _reportService.CancelBuild(build);
+            _taskService.CancelStatus(buildId);
             return Json(new {
                 Success = true,
-                Status = build.Status.GetDescription()
+                Status = _taskService.GetStatusById(buildId).State.ToString()
             });
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult CancelDelivery(int taskStatusId){
-            PATaskStatus taskStatus = TaskManager.GetTaskStatus(taskStatusId);
+            PATaskStatus taskStatus = _taskService.GetStatusById(taskStatusId);
             if (taskStatus == null){
                 return Json(new {
                     Message = "No delivery task was found for the supplied identifier",
@@ -55,17 +54,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
-            TaskManager.CancelTaskStatus(taskStatus);
+            _taskService.CancelStatus(taskStatusId);
             return Json(new {
                 Success = true,
-                Status = taskStatus.State.GetDescription()
+                Status = _taskService.GetStatusById(taskStatusId).State.ToString()
             });
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CheckBuildStatus(int taskStatusId){
-            PATaskStatus taskStatus = TaskManager.GetTaskStatus(taskStatusId);
+            PATaskStatus taskStatus = _taskService.GetStatusById(taskStatusId);
             if (taskStatus == null){
                 return Json(new{
                     Message = "No build task was found for the supplied identifier",
@@ -74,36 +73,37 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             }
             
             switch (taskStatus.State){
-            	case PATaskState.Waiting:
+            	case PATaskState.WaitingToRun:
             		return Json(new {
             			ReportBuildId = 0,
-            			Status = taskStatus.TaskType.GetDescription()
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
             	case PATaskState.Running:
             		return Json(new {
-            			ReportBuildId = taskStatus.TargetReportBuildId(),
-            			Status = taskStatus.TaskType.GetDescription()
+            			ReportBuildId = taskStatus.GeneratedObjectId ?? 0,
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
-            	case PATaskState.Complete:
-            		var build = _reportService.GetReportBuild(taskStatus.TargetReportBuildId());
+            	case PATaskState.Successful:
+            	case PATaskState.SuccessfulWithErrors:
+            		var build = _reportService.GetReportBuild(taskStatus.GeneratedObjectId ?? 0);
             		return Json(new {
             			ReportBuildId = build.ReportBuildId,
-            			Status = build.Status.GetDescription()
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
-            	case PATaskState.Failed:
+            	case PATaskState.Unsuccessful:
             		return Json(new {
             			ReportBuildId = 0,
-            			Status = taskStatus.TaskClass.GetDescription()
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
-            	case PATaskState.Aborted:
+            	case PATaskState.Cancelled:
             		return Json(new {
             			ReportBuildId = 0,
-            			Status = taskStatus.TaskClass.GetDescription()
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
             	default:
             		return Json(new {
-            			ReportBuildId = taskStatus.TargetReportBuildId(),
-            			Status = taskStatus.TaskType.GetDescription()
+            			ReportBuildId = taskStatus.GeneratedObjectId ?? 0,
+            			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
             }
         }
@@ -118,9 +118,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult CompleteList(PagingInfo pagingInfo){
-            var builds = _reportService.GetCompleteReportBuilds(pagingInfo);
+            int count;
+            var builds = _reportService.GetReportBuildsWithDeliveryStatus(pagingInfo, out count);
             var viewModel = new ListViewModel {
-                ReportBuilds = builds,
+                ReportBuilds = new CompletedListItemMapper().MapToModel(builds),
                 PagingInfo = pagingInfo
             };
             return View(viewModel);
@@ -138,11 +139,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
-            _reportService.DeleteReportBuild(build);
+            _reportService.DeleteReportBuild(buildId);
 
             return Json(new {
-                Success = true,
-                Status = build.Status.GetDescription()
+                Success = true
             });
         }
 
@@ -152,12 +152,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpPost]
         public ActionResult BulkDeleteCompletedReportBuilds(string toDelete)
         {
-            _reportService.DeleteReportBuilds(toDelete.Split(','));
+            foreach (string buildId in toDelete.Split(','))
+                _reportService.DeleteReportBuild(int.Parse(buildId));
             return Json(new {
                 Succes = true
             });
         }
 
+#if REPORT_DELIVERY
+        // Delivery of a build by e-mail runs through a Reporting.ExportReport facade and export-destination
+        // view models of another version (README, "Files left out of the build").
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Deliver(int buildId, PAExportDestinationType destinationType = PAExportDestinationType.Email) {
@@ -207,6 +211,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             return PartialView("DeliveryConfig_" + destinationType, viewModel);
         }
+#endif
 
         [HttpGet]
         public ActionResult Download(int buildId) {
@@ -218,33 +223,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            if (build.Status != ReportBuildStatus.Complete) {
+            // A stored build is a complete one; its result is the PDF and HTML payload it names.
+            if (!build.PathsExist()) {
                 return Json(new {
-                    Message = string.Format("The report build \"{0}\" is not yet complete, it is marked as \"{1}\".", build.Name, build.Status.GetDescription()),
-                    Success = false
-                }, JsonRequestBehavior.AllowGet);
-            }
-
-            EvnoNiaType reportType = build.Type.GetReportType();
-
-            string filename = build.Result.FileStoreKey;
-
-            //toss path if present since it fails the file open
-            if(filename.IndexOf(@"\") != -1) {
-                int i = filename.LastIndexOf(@"\");
-                filename = filename.Substring(i + 1);
-            }
-
-            //same check for forward slash, toss path if present
-            if(filename.IndexOf(@"/") != -1) {
-                int i = filename.LastIndexOf(@"/");
-                filename = filename.Substring(i + 1);
-            }
-
-            string resultFile = Path.Combine(ConfigurationManager.AppSettings["WebFolder"], filename);
-            if (!System.IO.File.Exists(resultFile)) {
-                return Json(new {
-                    Message = string.Format("The report build \"{0}\" is marked as complete, but no result file could be found.", build.Name),
+                    Message = string.Format("The report build \"{0}\" is marked as complete, but no result file could be found.", build.ReportName),
                     Success = false
                 }, JsonRequestBehavior.AllowGet);
             }
@@ -252,20 +234,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             const string contentType = "application/zip";
 
             string downloadFilename =
-                build.Name.ReplaceChars("_", Path.GetInvalidFileNameChars())
-                    .ReplaceChars("_", Path.GetInvalidPathChars()) + ".zip";
+                string.Join("_", build.ReportName.Split(Path.GetInvalidFileNameChars().Concat(Path.GetInvalidPathChars()).ToArray())) + ".zip";
 
-            return File(System.IO.File.ReadAllBytes(resultFile), contentType, downloadFilename);
+            using (var zipped = new MemoryStream()) {
+                using (var zip = new ZipArchive(zipped, ZipArchiveMode.Create, true)) {
+                    zip.CreateEntryFromFile(build.PdfPayloadPath, Path.GetFileName(build.PdfPayloadPath));
+                    zip.CreateEntryFromFile(build.HtmlPayloadPath, Path.GetFileName(build.HtmlPayloadPath));
+                }
+                return File(zipped.ToArray(), contentType, downloadFilename);
+            }
         }
 
         [HttpGet]
         public ActionResult HtmlPreview(int buildId) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
-            model.ActionName = "Preview";
-
-            var path = Path.Combine(build.WorkingDirectory, "files", "HTML", build.Name, "Preview.htm");
-            model.Content = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
+            model.PageContent = AddBaseToAnchors(System.IO.File.ReadAllText(build.HtmlPayloadPath), buildId);
             return View(model);
         }
 
@@ -273,9 +257,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult HtmlPreviewImage(int buildId, string imageName) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
-            model.ActionName = "GetPreviewImage";
-
-            var path = Path.Combine(build.WorkingDirectory, "files", "HTML", build.Name, Path.GetFileName(imageName));
+            var path = Path.Combine(Path.GetDirectoryName(build.HtmlPayloadPath), Path.GetFileName(imageName));
             return File(path, MimeMapping.GetMimeMapping(path));
         }
 
@@ -284,10 +266,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult HtmlPreviewPage(int buildId, int pageNumber) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
-            model.ActionName = "GetPreviewPage";
+            model.CurrentPage = pageNumber;
 
-            var path = Path.Combine(build.WorkingDirectory, "files", "HTML", build.Name, "Page" + (pageNumber - 1) + ".htm");
-            model.Content = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
+            var path = Path.Combine(Path.GetDirectoryName(build.HtmlPayloadPath), "Page" + (pageNumber - 1) + ".htm");
+            model.PageContent = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
             return PartialView(model);
         }
 
@@ -301,9 +283,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult IncompleteList(PagingInfo pagingInfo){
-            PagedCollection<ReportBuild> builds = _reportService.GetIncompleteReportBuilds(pagingInfo);
+            int count;
+            List<PATaskStatus> builds = _reportService.GetReportBuildHistory(
+                new List<PATaskState> { PATaskState.Unsuccessful, PATaskState.Cancelled }, pagingInfo, out count);
             var viewModel = new ListViewModel {
-                ReportBuilds = builds,
+                ReportBuilds = new IncompleteListItemMapper().MapToModel(builds),
                 PagingInfo = pagingInfo
             };
             return View(viewModel);
@@ -316,12 +300,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult InProgressList(PagingInfo pagingInfo){
-            PagedCollection<PATaskStatus> inProgressTasks = TaskManager.GetReportTasksByState(
-                pagingInfo, PATaskState.Waiting, PATaskState.Running);
+            int count;
+            List<PATaskStatus> inProgressTasks = _reportService.GetReportBuildHistory(
+                new List<PATaskState> { PATaskState.WaitingToRun, PATaskState.Running }, pagingInfo, out count);
             var viewModel = new InProgressListViewModel {
-                TaskStatuses = inProgressTasks,
-                Runnable = GetRunnableReports(),
-                Deliverable = Reporting.GetDeliverableReportBuilds(),
+                TaskStatuses = new InProgressListItemMapper().MapToModel(inProgressTasks),
                 PagingInfo = pagingInfo
             };
             return View(viewModel);
@@ -329,7 +312,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [HttpGet]
         public ActionResult PdfPreview(int buildId) {
-            return File(Reporting.GetReportBuildPdfPreview(buildId), "application/pdf");
+            return File(_reportService.GetReportBuild(buildId).PdfPayloadPath, "application/pdf");
         }
 
         private string AddBaseToAnchors(string html, int buildId) {
@@ -349,12 +332,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 throw new Exception(string.Format("No build was found for the identifier {0}.", buildId));
             }
 
-            //check for empty ReportWorkingDirectoy. \1\HTML - if missing anything return error
-            if(!Directory.Exists(Path.Combine(build.WorkingDirectory, "files", "HTML"))) {
+            //check for the HTML payload - if missing return error
+            if(!System.IO.File.Exists(build.HtmlPayloadPath)) {
                 throw new Exception("The report results were not generated correctly. This report will have an Error status.");
             }
 
-            return new HtmlPreviewModel();
+            return new HtmlPreviewModel { ReportBuildId = buildId, Name = build.ReportName };
         }
 
         private bool ShowMineOnly(bool? showMineOnly) {

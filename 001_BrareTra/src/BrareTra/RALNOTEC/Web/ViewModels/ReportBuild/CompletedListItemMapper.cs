@@ -1,5 +1,4 @@
 using System;
-using BrareTra.RALNOTEC.Binder;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 
@@ -13,6 +12,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
 
         public override void MapToModel(CompletedListItemViewModel existingModel, ReportBuildWithDeliveryStatus domainModel)
         {
+            existingModel.ReportBuildId = domainModel.ReportBuild.ReportBuildId;
+            existingModel.ReportId = domainModel.ReportBuild.ReportId;
+            existingModel.ReportType = domainModel.ReportBuild.ReportType;
+            existingModel.ReportName = domainModel.ReportBuild.ReportName;
+            existingModel.EndTimeStamp = domainModel.ReportBuild.CompletionTimeStamp;
+            existingModel.PathsAreValid = domainModel.ReportBuild.PathsExist();
+            if (domainModel.DeliveryStatus != null)
+            {
+                existingModel.ReportDeliveryId = domainModel.DeliveryStatus.TaskStatusId;
+                existingModel.ReportDeliveryState = domainModel.DeliveryStatus.State;
+            }
         }
     }
 

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Binder;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 

@@ -15,16 +15,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// </summary>
         public override void MapToDomain(PATaskStatus existingDomain, InProgressListItemViewModel model)
         {
-            existingDomain.Id = model.BuildId;
+            existingDomain.TaskStatusId = model.BuildId;
             existingDomain.CurrentProgress = model.CurrentProgress;
             existingDomain.MaxProgress = model.MaxProgress;
             existingDomain.Message = model.Message;
-            existingDomain.PATask.Name = model.Name;
+            existingDomain.Name = model.Name;
             existingDomain.StartTimeStamp = model.StartTimeStamp;
             existingDomain.State = model.State;
             // A null ReportId becomes 0 here.
-            existingDomain.ReportBuild.Id = model.ReportId.GetValueOrDefault();
-            existingDomain.PATask.PATaskClass = CreateDomainFromModel(model.ReportType);
+            existingDomain.AssociatedObjectId = model.ReportId.GetValueOrDefault();
+            existingDomain.TaskClass = model.ReportType == EvnoNiaType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
         }
 
         /// <summary>
@@ -33,16 +33,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// </summary>
         public override void MapToModel(InProgressListItemViewModel existingModel, PATaskStatus domainModel)
         {
-            existingModel.BuildId = domainModel.Id;
+            existingModel.BuildId = domainModel.TaskStatusId;
             existingModel.CurrentProgress = domainModel.CurrentProgress ?? 0;
             existingModel.MaxProgress = domainModel.MaxProgress ?? 0;
             existingModel.Message = domainModel.Message;
-            existingModel.Name = domainModel.PATask.Name;
+            existingModel.Name = domainModel.Name;
             existingModel.StartTimeStamp = domainModel.StartTimeStamp;
             existingModel.State = domainModel.State;
-            existingModel.ReportId = domainModel.ReportBuild.Id;
-            // Requires PATask.PATaskClass to be non-null.
-            existingModel.ReportType = domainModel.PATask.PATaskClass.AsReportTypeClassDefinition();
+            existingModel.ReportId = domainModel.AssociatedObjectId;
+            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? EvnoNiaType.AdHoc : EvnoNiaType.Canned;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.ReportBuild;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
 {

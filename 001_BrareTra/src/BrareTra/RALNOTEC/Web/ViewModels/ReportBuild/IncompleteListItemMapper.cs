@@ -17,11 +17,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         {
             existingDomain.EndTimeStamp = model.EndTimeStamp;
             existingDomain.Message = model.Message;
-            existingDomain.PATask.Name = model.ReportName;
-            existingDomain.Id = model.TaskStatusId;
+            existingDomain.Name = model.ReportName;
+            existingDomain.TaskStatusId = model.TaskStatusId;
             // GetValueOrDefault turns a missing report id into 0 instead of throwing.
-            existingDomain.ReportBuild.Id = model.ReportId.GetValueOrDefault();
-            existingDomain.PATask.PATaskClass = CreateDomainFromModel(model.ReportType);
+            existingDomain.AssociatedObjectId = model.ReportId.GetValueOrDefault();
+            existingDomain.TaskClass = model.ReportType == EvnoNiaType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
             existingDomain.State = model.TaskState;
         }
 
@@ -31,12 +31,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// </summary>
         public override void MapToModel(IncompleteListItemViewModel existingModel, PATaskStatus domainModel)
         {
-            existingModel.EndTimeStamp = domainModel.EndTimeStamp;
+            existingModel.EndTimeStamp = domainModel.EndTimeStamp.GetValueOrDefault();
             existingModel.Message = domainModel.Message;
-            existingModel.ReportName = domainModel.PATask.Name;
-            existingModel.TaskStatusId = domainModel.Id;
-            existingModel.ReportId = domainModel.ReportBuild.Id;
-            existingModel.ReportType = domainModel.PATask.PATaskClass.AsReportTypeClassDefinition();
+            existingModel.ReportName = domainModel.Name;
+            existingModel.TaskStatusId = domainModel.TaskStatusId;
+            existingModel.ReportId = domainModel.AssociatedObjectId;
+            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? EvnoNiaType.AdHoc : EvnoNiaType.Canned;
             existingModel.TaskState = domainModel.State;
         }
     }
