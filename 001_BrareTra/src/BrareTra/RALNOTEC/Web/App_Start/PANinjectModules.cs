@@ -19,6 +19,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         public void LoadPADataLayerModule(IKernel kernel, Func<IContext, object> scope)
         {
             kernel.Bind<IUnitOfWorkFactory>().To<UnitOfWorkFactory>().InScope(scope);
+            kernel.Bind<IRepositoryFactory>().To<RepositoryFactory>().InScope(scope);
         }
     }
 
@@ -44,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
+            kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }
     }
 
