@@ -170,5 +170,28 @@ namespace BrareTra.Tests
             var pending = Assert.Single(JArray.Parse(response.Content.ReadAsStringAsync().Result));
             Assert.Equal("later.pdf", (string)pending["DocumentName"]);
         }
+
+        [Fact]
+        public void SignedInClientHasAJobEvaluatedByTheRules()
+        {
+            var token = SignIn(0);
+            Assert.True(new BrareTra.RALNOTEC.Rules.RuleService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(new BrareTra.RALNOTEC.Models.Rule
+            {
+                Name = "Lab computer prints free",
+                RuleOrder = 1,
+                Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" } },
+                Actions = new List<BrareTra.RALNOTEC.Models.RuleAction> { new BrareTra.RALNOTEC.Rules.RuleActionDoNotDeductFromBalance() }
+            }).Success);
+
+            var response = Send(HttpMethod.Put, "printapi/rules/process?startStage=JobInitialization&stopAfterStage=JobSave", token, new { ComputerName = "LAB-PC", DocumentName = "lab.pdf" });
+            Assert.True(response.IsSuccessStatusCode, response.Content.ReadAsStringAsync().Result);
+            var result = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            Assert.True((bool)result["IgnoreBalances"]);
+            Assert.Equal((int)BrareTra.RALNOTEC.Models.PAJobProcessingStage.JobSave, (int)result["ProcessedToStage"]);
+
+            var other = JObject.Parse(Send(HttpMethod.Put, "printapi/rules/process?startStage=JobInitialization&stopAfterStage=JobSave", token, new { ComputerName = "DESK-1" }).Content.ReadAsStringAsync().Result);
+            Assert.False((bool)other["IgnoreBalances"]);
+        }
     }
 }

@@ -74,6 +74,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<ISettingsRetrieveService, ISettingsService>().To<SettingsService>().InRequestScope();
                 kernel.Bind<IComputerService>().To<ComputerService>().InRequestScope();
                 kernel.Bind<IJobService>().To<JobService>().InRequestScope();
+                kernel.Bind<IQueueService>().To<QueueService>().InRequestScope();
                 kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InRequestScope();
                 kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
