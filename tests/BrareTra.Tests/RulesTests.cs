@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
@@ -90,6 +92,52 @@ namespace BrareTra.Tests
             var results = _service.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
                 PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
             Assert.Equal(PATrackOption.Ignore, results.TrackOption);
+        }
+        [Fact]
+        public void ConditionsReadTheJobMadeFromTheSubmission()
+        {
+            _service.Create(NewRule("Many copies print at once", 1,
+                new RuleConditionCopies { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 10 },
+                new RuleActionDoNotHold()));
+            _service.Create(NewRule("Printing to a file has no limits", 2,
+                new RuleConditionPrintedToFile { Operator = NorlaRiaOperatorType.Is, PrintedToFile = true },
+                new RuleActionIgnoreAllLimits()));
+
+            var results = _service.ProcessRulesForJob(
+                new JobSubmission { ComputerName = "DESK-1", CostDrivers = new JobCostDrivers { Copies = 20 } },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            // 20 copies match the copies condition; the job went to a printer, not a file.
+            Assert.True(results.IgnoreSecureHold);
+            Assert.False(results.IgnoreAllLimits);
+        }
+
+        [Fact]
+        public void SendEmailActionDeliversThroughTheConfiguredMailServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            new SettingsService().UpdateEmailSettings(new EmailServerSettings
+            {
+                EmailServer = "127.0.0.1",
+                EmailServerPort = (ushort)((IPEndPoint)listener.LocalEndpoint).Port,
+                EmailAddressSystem = "braretra@localhost",
+                EmailAddressNotifications = "admin@localhost"
+            });
+            _service.Create(NewRule("Tell the print room", 1,
+                new RuleConditionDocumentTitle { Operator = NorlaRiaOperatorType.Contains, MatchToValue = "poster" },
+                new RuleActionSendEmail { From = "rules@localhost", To = "printroom@localhost", Subject = "Poster printed", Message = "A poster was printed." }));
+
+            _service.ProcessRulesForJob(new JobSubmission { DocumentName = "Big poster.pdf", ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            var delivered = receiving.Wait(TimeSpan.FromSeconds(30));
+            listener.Stop();
+
+            Assert.True(delivered);
+            var mail = receiving.Result;
+            Assert.Contains("RCPT TO:<printroom@localhost>", mail);
+            Assert.Contains("Subject: Poster printed", mail);
         }
     }
 }

@@ -248,7 +248,9 @@ CREATE TABLE CustomRuleAction (
     Parameter1      NVARCHAR(500),
     Parameter2      NVARCHAR(500),
     Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
-    Parameter4      NVARCHAR(500)
+    Parameter4      NVARCHAR(500),
+    Parameter5      NVARCHAR(500),
+    Parameter6      NVARCHAR(500)
 );
 
 -- The computers print clients run on (ComputerRepository).
@@ -359,6 +361,16 @@ CREATE TABLE ReportBuild (
     CompletionTimeStamp DATETIME NOT NULL,
     MarkedForDelete BIT NOT NULL DEFAULT 0
 );
+
+-- The system's id, schema version and logos: one row (SystemConfigRepository).
+CREATE TABLE SystemConfig (
+    Id              INTEGER PRIMARY KEY AUTOINCREMENT,
+    SchemaVersion   INTEGER NOT NULL DEFAULT 0,
+    SystemId        UNIQUEIDENTIFIER NOT NULL,
+    EmailLogo       BLOB,
+    ReportLogo      BLOB
+);
+INSERT INTO SystemConfig (SystemId) VALUES (randomblob(16));
 
 -- The system settings: one row, each settings group as the XML of its object (SettingsRepository).
 CREATE TABLE SystemSettings (

@@ -33,6 +33,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             action.Property(a => a.Parameter2);
             action.Property(a => a.Parameter3);
             action.Property(a => a.Parameter4);
+            action.Property(a => a.Parameter5);
+            action.Property(a => a.Parameter6);
         }
     }
 }

@@ -13,12 +13,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.PATaskStatus> PATaskStatuses { get; set; }
         public virtual DbSet<Models.ReportBuild> ReportBuilds { get; set; }
         public virtual DbSet<Models.SystemSettings> SystemSettings { get; set; }
+        public virtual DbSet<Models.SystemConfig> SystemConfig { get; set; }
 
         partial void OnTasksModelCreating(DbModelBuilder modelBuilder)
         {
             modelBuilder.Entity<Models.PATaskDefinition>().HasKey(d => d.TaskId);
             modelBuilder.Entity<Models.PATaskSchedule>().HasKey(s => s.TaskScheduleId);
             modelBuilder.Entity<Models.PATaskStatus>().HasKey(s => s.TaskStatusId);
+            // The system's id, schema version and logos (SystemConfigRepository).
+            modelBuilder.Entity<Models.SystemConfig>().ToTable("SystemConfig").Ignore(c => c.SetupState).Ignore(c => c.ClientLogo);
 
             // The settings row keeps each settings group as an XML blob (SettingsRepository
             // reads and writes them); the group objects and profiles are not columns.

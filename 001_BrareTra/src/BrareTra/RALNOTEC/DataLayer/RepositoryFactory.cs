@@ -44,6 +44,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IPaperSizeRepository":
                     repository = new PaperSizeRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ISystemConfigRepository":
+                    repository = new SystemConfigRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

@@ -5,16 +5,21 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class SystemConfigRepository : BaseRepository<SystemConfig>, ISystemConfigRepository
     {
+        public SystemConfigRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region ISystemConfigRepository Members
 
         public SystemConfig Get()
         {
-            return _context.SystemConfig.FirstOrDefault();
+            return DbContext.SystemConfig.FirstOrDefault();
         }
 
         public byte[] GetEmailLogo()
         {
-            SystemConfig sysConfig = _context.SystemConfig.FirstOrDefault();
+            SystemConfig sysConfig = DbContext.SystemConfig.FirstOrDefault();
             // Returns a copy of the stored logo, or null when there is no config row or no logo.
             if (sysConfig != null && sysConfig.EmailLogo != null)
                 return sysConfig.EmailLogo.ToArray();
@@ -24,7 +29,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public byte[] GetReportLogo()
         {
-            SystemConfig sysConfig = _context.SystemConfig.FirstOrDefault();
+            SystemConfig sysConfig = DbContext.SystemConfig.FirstOrDefault();
 
             if (sysConfig != null && sysConfig.ReportLogo != null)
                 return sysConfig.ReportLogo.ToArray();
@@ -34,14 +39,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(SystemConfig toUpdate)
         {
-            Update(Context.SystemConfig, toUpdate, r => r.Id == toUpdate.Id);
+            Modify(toUpdate);
         }
 
         public void UpdateEmailLogo(byte[] imageData)
         {
             // Assumes a config row exists; a null row throws here, and the change is applied only
             // to the tracked entity, not saved in this method.
-            SystemConfig config = Context.SystemConfig.FirstOrDefault();
+            SystemConfig config = DbContext.SystemConfig.FirstOrDefault();
             config.EmailLogo = imageData;
         }
 
@@ -49,7 +54,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void UpdateReportLogo(byte[] imageData)
         {
             // Same as the e-mail logo: needs an existing config row and does not save.
-            SystemConfig config = Context.SystemConfig.FirstOrDefault();
+            SystemConfig config = DbContext.SystemConfig.FirstOrDefault();
             config.ReportLogo = imageData;
         }
         #endregion

@@ -75,6 +75,7 @@ namespace BrareTra.RALNOTEC.Models
             OperatingSystem = submission.OperatingSystem;
             PrintDriverName = submission.PrintDriverName;
             PrintDriverVersion = submission.PrintDriverVersion;
+            ModeFlags = submission.ModeFlags;
             if (submission.PopEarly == true)
                 ModeFlags |= PAJobModeFlags.PopEarly;
         }

@@ -14,6 +14,7 @@ namespace BrareTra.RALNOTEC.Models
         public PAJobType JobType { get; set; }
         public bool ColorMode { get; set; }
         public bool? PopEarly { get; set; }
+        public PAJobModeFlags ModeFlags { get; set; }
         public DateTime DatePrinted { get; set; }
         public int UserId { get; set; }
         public string ComputerName { get; set; }

@@ -20,6 +20,8 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         private decimal _parameter3;
         private String _parameter4;
+        private String _parameter5;
+        private String _parameter6;
 
         /// <summary>
         /// Clones the model
@@ -46,6 +48,8 @@ namespace BrareTra.RALNOTEC.Models
             ret.Parameter2         = this.Parameter2;
             ret.Parameter3         = this.Parameter3;
             ret.Parameter4         = this.Parameter4;
+            ret.Parameter5         = this.Parameter5;
+            ret.Parameter6         = this.Parameter6;
             return ret;
         }
 
@@ -96,6 +100,18 @@ namespace BrareTra.RALNOTEC.Models
         {
             get { return _parameter4; }
             set { _parameter4 = value; }
+        }
+
+        protected internal String Parameter5
+        {
+            get { return _parameter5; }
+            set { _parameter5 = value; }
+        }
+
+        protected internal String Parameter6
+        {
+            get { return _parameter6; }
+            set { _parameter6 = value; }
         }
 
         /// <summary>

@@ -20,6 +20,8 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		public int Id { get; set; }
+
 		public int SchemaVersion { get; set; }
 
 		public PASetupState SetupState { get; set; }
@@ -27,6 +29,10 @@ namespace BrareTra.RALNOTEC.Models
 		public Guid SystemId { get; set; }
 
 		public ClientLogo ClientLogo { get; set; }
+
+		public byte[] EmailLogo { get; set; }
+
+		public byte[] ReportLogo { get; set; }
 	}
 
 }

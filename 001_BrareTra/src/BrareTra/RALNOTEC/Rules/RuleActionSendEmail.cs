@@ -1,4 +1,6 @@
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Notifications;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -24,11 +26,15 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
-        public string From { get; set; }
-        public string To { get; set; }
-        public string CC { get; set; }
-        public string Subject { get; set; }
-        public string Message { get; set; }
+        /// <summary>
+        /// Stored as the message actions store their text (Subject, Message in the first two
+        /// slots), the addresses comma-separated in the other three.
+        /// </summary>
+        public string From { get { return Parameter4; } set { Parameter4 = value; } }
+        public string To { get { return Parameter5; } set { Parameter5 = value; } }
+        public string CC { get { return Parameter6; } set { Parameter6 = value; } }
+        public string Subject { get { return Parameter1; } set { Parameter1 = value; } }
+        public string Message { get { return Parameter2; } set { Parameter2 = value; } }
 
 
         public override PAJobProcessingStage EarliestRuleStage
@@ -39,8 +45,21 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
+        /// <summary>
+        /// Hands the mail to the notification service, which sends it through the mail server of
+        /// the stored settings; a mail that can't be sent doesn't stop the rules.
+        /// </summary>
         internal override bool Execute(Rules.RuleResults result, RuleCriteria criteria)
         {
+            var info = EmailInfo;
+            new NotificationService(new SettingsRetrieveService()).SendCustomEmail(new CustomEmailInfo
+            {
+                From = info.From,
+                To = info.To ?? new List<string>(),
+                CC = info.CC ?? new List<string>(),
+                Subject = info.Subject,
+                Message = info.Message
+            });
             return true;
         }
 

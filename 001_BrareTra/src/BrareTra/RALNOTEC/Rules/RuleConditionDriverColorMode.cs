@@ -23,7 +23,7 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
 	        // The job's driver was either in colour mode or in black and white.
-var matches = criteria.Job.ColorMode == InColorMode;
+var matches = criteria.Job.IsColor == InColorMode;
 	        return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }
 

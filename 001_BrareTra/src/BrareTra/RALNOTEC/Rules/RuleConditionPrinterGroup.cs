@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Rules
             if (ValidValues.Count == 0)
                 return true;
             // A job with no printer never matches, for Is and IsNot alike.
-if (!criteria.Job.DeviceId.HasValue)
+if (criteria.Job.DeviceId == 0)
                 return false;
 
             //Get groups this printer is a member of

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         internal override bool Evaluate(RuleCriteria criteria)
         {
-var user = criteria.User;
+var user = criteria.Job.User;
             bool matches = user != null && user.UserProfileId == MatchToObjectId;
             return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
         }

@@ -11,16 +11,12 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     class RuleCriteria
     {
-        /// <summary>
-        /// The job as it was submitted.
-        /// </summary>
-        JobSubmission job;
-        public JobSubmission Job { get { return job; } set { job = value; } }
+        Job job;
+        public Job Job { get { return job; } set { job = value; } }
         /// <summary>
         /// The job's counted pages, units and costs (all zero until the job has been priced).
         /// </summary>
         public JobCalculations Calculations { get; set; }
-        public User User { get; set; }
         bool securing_job;
         public bool SecuringJob { get { return securing_job; } set { securing_job = value; } }
         bool suppress_popup;

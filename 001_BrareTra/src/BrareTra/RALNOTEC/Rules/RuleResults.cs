@@ -187,5 +187,170 @@ namespace BrareTra.RALNOTEC.Rules
             set { authentication_option = value; }
         }
 
+        // Pricing by cost model (impressions, microjet, paper, size, full scan) on the job's
+        // render metadata and page sets: nothing calls it, and this version has none of what it
+        // reads (PATrackOption.CostModel, PriceProfile.ImpressionPrice, JobSubmission page sets,
+        // JobCostDrivers.TotalValue/CostDriverPages, PAConverter); it prices through
+        // JobCostDrivers.Calculate instead.
+#if RULE_COST_MODELS
+        #region Things that the calling module needs to know
+        /// <summary>
+        /// Prices the whole job into its first render metadata record. Prices are per hundred
+        /// units, so 250 impressions at a price of 4 give 2.5 × 4 = 10.
+        /// </summary>
+        public void UpdateCosts(JobSubmission job)
+        {
+            // A job without render metadata yields null here, and the assignments below then
+            // throw.
+            JobSubmissionRenderMetaData rmd = job.JobSubmissionRenderMetaData.FirstOrDefault();
+
+            switch (this.TrackOption.CostModel)
+            {
+                case PATrackOption.COST_MODEL_IMPRESSIONS:
+                    rmd.TotalValue = ((decimal)job.impressions / 100) * this.PriceProfile.ImpressionPrice;
+                    break;
+
+                case PATrackOption.COST_MODEL_MICROJET:
+                    rmd.TotalValue = ((decimal)job.sheets / 100) * this.PriceProfile.ImpressionPrice; ;
+                    break;
+
+                case PATrackOption.COST_MODEL_PAPER_COLOR:
+                    {
+                        // This model expects both a colour and a mono page set. If either is
+                        // missing, the impressions read below throw.
+                        PageSet ps = job.page_sets.Where(s => s.color == true).FirstOrDefault();
+                        PageSet pss =  job.page_sets.Where(s => s.color == false).FirstOrDefault();
+
+                        rmd.ColorValue = ((decimal)ps.impressions / 100) * this.PriceProfile.ImpressionPriceColor;
+                        decimal bw_value = ((decimal)pss.impressions / 100) * this.PriceProfile.ImpressionPrice;
+
+                        // The per-sheet mono and colour values are stored alongside the impression
+                        // totals but do not feed TotalValue.
+                        rmd.mono_value = ((decimal)pss.sheets / 100) * this.PriceProfile.ImpressionPrice;
+                        rmd.color_value = ((decimal)ps.sheets / 100) * this.PriceProfile.ImpressionPriceColor;
+
+                        rmd.TotalValue = rmd.ColorValue + bw_value;
+
+
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_PAPER:
+                    {
+                        // Sheets are averaged across page sets and truncated, so sets of 3 and 4
+                        // sheets give 3. An empty page_sets list throws here.
+                        int sheets = (int)job.page_sets.Average(s => s.sheets);
+
+                        rmd.TotalValue = ((decimal)sheets / 100) * this.PriceProfile.ImpressionPrice;
+                        rmd.sheet_value = rmd.TotalValue;
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_SIZE:
+                    {
+                        foreach (PageSet ps in job.page_sets)
+                        {
+                            decimal size_price;
+
+                            // Sizes match by trimmed, lower-cased description. More than one
+                            // matching entry throws, and an unmatched size falls back to the base
+                            // impression price.
+                            PaperSize size = this.PriceProfileSizes.SingleOrDefault(s => s.description.ToLower().Trim() == ps.size.ToLower().Trim());
+
+                            if (size == null)
+                                size_price = this.PriceProfile.ImpressionPrice;
+                            else
+                                size_price = size.price;
+
+                            ps.sheet_value = ((decimal)ps.sheets / 100) * size_price;
+                            ps.imp_value = ((decimal)ps.impressions / 100) * size_price;
+                            // SizeValue and TotalValue are added to, not reset, so they carry over
+                            // from any value already held.
+                            rmd.SizeValue += ps.imp_value;
+                            rmd.TotalValue += ps.imp_value;
+                        }
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_FULL_SCAN:
+                    {
+                        PageSet ps = job.page_sets.FirstOrDefault();
+                        // Unlike the other models, the scan price is not divided by 100: it is
+                        // charged per impression of the first page set.
+                        rmd.TotalValue = ps.impressions * PriceProfile.ImpressionPrice;
+                    }
+                    break;
+
+                default:
+                    rmd.TotalValue = ((decimal)job.impressions / 100) * this.PriceProfile.ImpressionPrice;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Prices a single cost-driver record by the same models. The colour model leaves
+        /// TotalValue unchanged.
+        /// </summary>
+        public void UpdateCosts(JobCostDrivers toUpdate)
+        {
+            PAConverter convert = new PAConverter();
+
+            switch (this.TrackOption.CostModel)
+            {
+                case PATrackOption.COST_MODEL_IMPRESSIONS:
+                    // The page count is converted as a multiply-by-100 operation and then divided
+                    // by 100 before pricing.
+                    toUpdate.TotalValue = ((decimal)convert.Convert(toUpdate.CostDriverPages, PAConverter.OP_MULTIPLY, 100) / 100) * this.PriceProfile.ImpressionPrice;
+                    break;
+
+                case PATrackOption.COST_MODEL_MICROJET:
+                    toUpdate.TotalValue = ((decimal)toUpdate.CostDriverSheets / 100) * this.PriceProfile.ImpressionPrice;
+                    break;
+
+                case PATrackOption.COST_MODEL_PAPER_COLOR:
+                    {
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_PAPER:
+                    {
+                        toUpdate.TotalValue = ((decimal)convert.Convert(toUpdate.CostDriverPages, PAConverter.OP_MULTIPLY, 100) / 100) * this.PriceProfile.ImpressionPrice;
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_SIZE:
+                    {
+                        // Size lookup follows the same trimmed, case-insensitive match as the job
+                        // overload: a duplicate throws, and a missing size uses the base price.
+                        PaperSize size = this.PriceProfileSizes.SingleOrDefault(s => s.description.ToLower().Trim() == toUpdate.CostDriverSize.ToLower().Trim());
+                        decimal size_price;
+
+                        if (size == null)
+                            size_price = this.PriceProfile.ImpressionPrice;
+                        else
+                            size_price = size.price;
+
+                        toUpdate.TotalValue = ((decimal)toUpdate.CostDriverPages / 100) * size_price;
+                    }
+                    break;
+
+                case PATrackOption.COST_MODEL_FULL_SCAN:
+                    {
+                        // Adds to the existing TotalValue rather than replacing it, at a price per
+                        // page with no division by 100.
+                        toUpdate.TotalValue += toUpdate.CostDriverPages * PriceProfile.ImpressionPrice;
+                    }
+                    break;
+
+                default:
+                    {
+                        toUpdate.TotalValue = ((decimal)toUpdate.CostDriverPages / 100) * this.PriceProfile.ImpressionPrice;
+                    }
+                    break;
+            }
+        }
+
+        #endregion
+#endif
     }
 }

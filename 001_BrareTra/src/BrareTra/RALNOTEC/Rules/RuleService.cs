@@ -177,7 +177,7 @@ namespace BrareTra.RALNOTEC.Rules {
             return null;
         }
 
-private bool ShouldRuleStopProcessing(RuleResults results, JobSubmission job, PAJobProcessingStage currStage) {
+        private bool ShouldRuleStopProcessing(RuleResults results, Job job, PAJobProcessingStage currStage) {
             return results.StopProcessing;
         }
 
@@ -188,8 +188,7 @@ private bool ShouldRuleStopProcessing(RuleResults results, JobSubmission job, PA
                                              RuleCriteria overrideCriteria = null) {
             var criteria = overrideCriteria ?? new RuleCriteria
             {
-                Job = job,
-                User = job.UserId > 0 ? GetUserFromId(job.UserId) : null,
+                Job = new Job(job) { User = job.UserId > 0 ? GetUserFromId(job.UserId) : null },
                 Calculations = new JobCalculations(),
                 RulesStarted = DateTime.Now
             };

@@ -81,6 +81,10 @@ namespace BrareTra.RALNOTEC.Rules
                         retVal = conditionToConvert.Clone<RuleConditionComputerName>();
                         break;
 
+                    case NorlaRiaConditionType.Copies:
+                        retVal = conditionToConvert.Clone<RuleConditionCopies>();
+                        break;
+
                     case NorlaRiaConditionType.DayOfWeek:
                         retVal = conditionToConvert.Clone<RuleConditionDayOfWeek>();
                         break;
@@ -93,8 +97,16 @@ namespace BrareTra.RALNOTEC.Rules
                         retVal = conditionToConvert.Clone<RuleConditionDriverColorMode>();
                         break;
 
+                    case NorlaRiaConditionType.JobDuplexed:
+                        retVal = conditionToConvert.Clone<RuleConditionJobDuplexed>();
+                        break;
+
                     case NorlaRiaConditionType.JobFrom:
                         retVal = conditionToConvert.Clone<RuleConditionJobFrom>();
+                        break;
+
+                    case NorlaRiaConditionType.JobNupValue:
+                        retVal = conditionToConvert.Clone<RuleConditionJobNupValue>();
                         break;
 
                     case NorlaRiaConditionType.JobType:
@@ -115,12 +127,20 @@ namespace BrareTra.RALNOTEC.Rules
                         retVal = conditionToConvert.Clone<RuleConditionOtherRule>();
                         break;
 
+                    case NorlaRiaConditionType.PrintedToFile:
+                        retVal = conditionToConvert.Clone<RuleConditionPrintedToFile>();
+                        break;
+
                     case NorlaRiaConditionType.Printer:
                         retVal = conditionToConvert.Clone<RuleConditionPrinter>();
                         break;
 
                     case NorlaRiaConditionType.PrinterGroup:
                         retVal = conditionToConvert.Clone<RuleConditionPrinterGroup>();
+                        break;
+
+                    case NorlaRiaConditionType.PrinterProfile:
+                        retVal = conditionToConvert.Clone<RuleConditionPrinterProfile>();
                         break;
 
                     case NorlaRiaConditionType.Secure:
