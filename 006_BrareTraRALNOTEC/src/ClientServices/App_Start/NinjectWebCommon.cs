@@ -75,6 +75,9 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<IComputerService>().To<ComputerService>().InRequestScope();
                 kernel.Bind<IJobService>().To<JobService>().InRequestScope();
                 kernel.Bind<IQueueService>().To<QueueService>().InRequestScope();
+                kernel.Bind<Secure.ISecureService>().To<Secure.SecureService>().InRequestScope();
+                kernel.Bind<Secure.IReleaseService>().To<Secure.ReleaseService>().InRequestScope();
+                kernel.Bind<IWebApiServiceFactory>().To<WebApiServiceFactory>().InSingletonScope();
                 kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InRequestScope();
                 kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();

@@ -5,6 +5,8 @@ using BrareTra.RALNOTEC.Secure;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
+using Queue = BrareTra.RALNOTEC.Models.Queue;
+using QueueGroup = BrareTra.RALNOTEC.Models.QueueGroup;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
@@ -91,7 +93,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var toRelease = _secureService.GetSecureJobById(secureJobId);
             if (toRelease == null || toRelease.SubmittedByUserId != CurrentUser.UserId)
                 return NotFound();
-            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            var releaseTo = GetQueueOrRoute(releaseToQueueId);
             if (releaseTo == null)
                 return NotFound();
             QueueGroup compatibilityGroup = null;
@@ -103,7 +105,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/release/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseJobs(int releaseToQueueId, [FromBody] List<int> secureJobIds)
         {
-            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            var releaseTo = GetQueueOrRoute(releaseToQueueId);
             if (releaseTo == null || secureJobIds == null)
                 return NotFound();
             return Ok(_releaseService.ReleaseMultipleJobs(secureJobIds, releaseTo, CurrentUser));
@@ -114,7 +116,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/releaseall/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseAllJobs(int releaseToQueueId)
         {
-            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            var releaseTo = GetQueueOrRoute(releaseToQueueId);
             if (releaseTo == null)
                 return NotFound();
             return Ok(_releaseService.ReleaseMultipleJobs(_secureService.GetReleasableJobsForUser(CurrentUser.UserId), releaseTo, CurrentUser));
@@ -128,7 +130,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/releasecode/{releaseToQueueId}")]
         public async Task<IHttpActionResult> ReleaseJobForCode(int releaseToQueueId, string code)
         {
-            var releaseTo = _queueService.GetQueueOrRoute(releaseToQueueId);
+            var releaseTo = GetQueueOrRoute(releaseToQueueId);
             if (releaseTo == null || string.IsNullOrEmpty(code))
                 return NotFound();
             // Without a signed-in caller the code alone releases the job.
@@ -193,9 +195,19 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             return ValidateActionResult(result);
         }
 
+        /// <summary>
+        /// The queue service keeps queues as the data layer's rows; the secure and release
+        /// services take the model.
+        /// </summary>
+        private Queue GetQueueOrRoute(int queueId)
+        {
+            var queue = _queueService.GetQueueOrRoute(queueId);
+            return queue == null ? null : Common.SafeMapper.Map<DataLayer.Queue, Queue>(queue);
+        }
+
         private async Task<ValidateResult> DeleteSecureJobAsync(SecureJob toDelete)
         {
-            return DeleteSecureJobImpl(_queueService.GetQueueOrRoute(toDelete.SubmittedToQueueId), toDelete);
+            return DeleteSecureJobImpl(GetQueueOrRoute(toDelete.SubmittedToQueueId), toDelete);
         }
     }
 }
