@@ -18,6 +18,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -165,6 +166,20 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<ReportBuildController>().Delete(build.ReportBuildId), "Success"));
             Assert.Empty(((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model).ReportBuilds.Cast<object>());
+        }
+
+        [Fact]
+        public void JobEventsAreSearchedByTypeAndDate()
+        {
+            var jobs = _kernel.Get<IJobService>();
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "report.pdf", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobCancelledRules, UserId = 1, UserName = "admin", DocumentName = "photo.jpg", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "old.doc", EventDate = DateTime.Now.AddDays(-10) });
+
+            var found = (JobEventListViewModel)((ViewResult)Controller<JobEventController>().JobEventList(
+                new JobEventSearchCriteria { EventType = PAJobEventType.JobPrinted, FromUtcDate = DateTime.Now.AddDays(-1) }, new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal(1, found.TotalCount);
+            Assert.Equal("report.pdf", found.Events.Single().DocumentName);
         }
 
         [Fact]

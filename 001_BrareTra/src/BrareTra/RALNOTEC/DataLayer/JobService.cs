@@ -173,7 +173,26 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<JobEvent> SearchJobEvents(JobEventSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalCount)
         {
-            throw new NotSupportedException();
+            int count = 0;
+            var found = Read(db =>
+            {
+                IQueryable<JobEvent> events = db.JobEvents;
+                if (searchCriteria.UserId != null)
+                    events = events.Where(e => e.UserId == searchCriteria.UserId);
+                if (searchCriteria.EventType != null)
+                    events = events.Where(e => e.EventType == searchCriteria.EventType);
+                if (searchCriteria.FromUtcDate != DateTime.MinValue)
+                    events = events.Where(e => e.EventDate >= searchCriteria.FromUtcDate);
+                if (searchCriteria.ToUtcDate != DateTime.MinValue)
+                    events = events.Where(e => e.EventDate <= searchCriteria.ToUtcDate);
+                count = events.Count();
+                events = events.OrderByDescending(e => e.EventDate).ThenByDescending(e => e.JobEventId);
+                if (pageInfo != null && pageInfo.PageSize > 0)
+                    events = events.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+                return events.ToList();
+            });
+            totalCount = count;
+            return found;
         }
 
         public JobActivity GetDeleteMatchingActivity(JobActivity toMatch)

@@ -45,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
+            kernel.Bind<IJobService>().To<JobService>().InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -32,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult JobEventList(JobEventSearchCriteria searchCriteria, PagingInfo pagingInfo)
         {
-            var model = new JobEventListViewModel(searchCriteria, pagingInfo);
+            var model = new JobEventListViewModel(_jobService, searchCriteria, pagingInfo);
             return View(model);
         }
     }
