@@ -139,5 +139,23 @@ namespace BrareTra.Tests
             Assert.Contains("RCPT TO:<printroom@localhost>", mail);
             Assert.Contains("Subject: Poster printed", mail);
         }
+        [Fact]
+        public void GroupConditionsSeeTheGroupsOfTheJobsUserAndPrinter()
+        {
+            new UserService().AddToGroup(4, 50);
+            _service.Create(NewRule("Staff print at once", 1,
+                new RuleConditionUserGroup { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 50 },
+                new RuleActionDoNotHold()));
+            _service.Create(NewRule("Plotters have no limits", 2,
+                new RuleConditionPrinterGroup { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 70 },
+                new RuleActionIgnoreAllLimits()));
+
+            var results = _service.ProcessRulesForJob(new JobSubmission { UserId = 4, DeviceId = 3, ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            // User 4 is in group 50; printer 3 is in no group.
+            Assert.True(results.IgnoreSecureHold);
+            Assert.False(results.IgnoreAllLimits);
+        }
     }
 }

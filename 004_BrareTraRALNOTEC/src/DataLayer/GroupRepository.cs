@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Models.Exceptions;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -12,6 +11,11 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     internal class GroupRepository : BaseRepository<Group>, IGroupRepository
     {
+        public GroupRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region Interface Methods
         /// <summary>
         /// Every move is allowed here, including moving a group into itself, while Move makes no
@@ -90,12 +94,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<Group> ListAllForPrinter(int printerId)
         {
-            return null;
+            return ListAllForObject(printerId, PAGroupMembershipType.Printer);
         }
 
         public List<Group> ListAllForUser(int userId)
         {
-            return null;
+            return ListAllForObject(userId, PAGroupMembershipType.User);
         }
 
         /// <summary>
@@ -143,9 +147,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         #endregion
         #region Override Methods
 
+        /// <summary>
+        /// The groups the object is a member of, from its GroupMember rows (the build stores no
+        /// group rows, so no parent groups are added).
+        /// </summary>
         protected List<Group> ListAllForObject(int id, PAGroupMembershipType membershipType)
         {
-            return null;
+            return DbContext.GroupMembers.Where(m => m.ObjectId == id && m.Type == membershipType).AsNoTracking().ToList()
+                .Select(m => new Group { GroupId = m.GroupId, Type = m.Type }).ToList();
         }
 
         protected List<Group> ListImmediateForObject(int id, PAGroupMembershipType membershipType)

@@ -47,6 +47,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IPaperSizeRepository":
                     repository = new PaperSizeRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IGroupRepository":
+                    repository = new GroupRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ISystemConfigRepository":
                     repository = new SystemConfigRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

@@ -192,6 +192,13 @@ namespace BrareTra.RALNOTEC.Rules {
                 Calculations = new JobCalculations(),
                 RulesStarted = DateTime.Now
             };
+            if (overrideCriteria == null) {
+                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                    var groups = _repositoryFactory.Create<IGroupRepository>(unitOfWork);
+                    criteria.UserGroups = groups.ListAllForUser(job.UserId);
+                    criteria.PrinterGroups = groups.ListAllForPrinter(job.DeviceId ?? 0);
+                }
+            }
             criteria.CustomRules = rules;
             criteria.Stage = currStage;
             return criteria;
