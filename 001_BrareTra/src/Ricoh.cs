@@ -1,8 +1,5 @@
 using System.Web;
 using System.Web.Mvc;
-using BrareTra.RALNOTEC.DTO.Device;
-using myAPI;
-using myAPI.JsonEntities;
 using Ninject;
 using Newtonsoft.Json;
 using System.Net.Http;

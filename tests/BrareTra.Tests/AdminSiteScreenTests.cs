@@ -14,6 +14,9 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
+using System.Net;
+using System.Net.Sockets;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -21,7 +24,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's screens (issues 9-10), each controller built by a kernel loaded with the
+    /// The admin site's screens (issues 8-10), each controller built by a kernel loaded with the
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
@@ -124,6 +127,33 @@ namespace BrareTra.Tests
             var codes = ((IndexViewModel)((ViewResult)controller.Index()).Model).AccountingCodeList;
             Assert.Equal("CP-200", codes.Single(c => c.JobType == PAJobType.Copy).AccountingCode);
             Assert.Null(codes.Single(c => c.JobType == PAJobType.Print).AccountingCode);
+        }
+
+        [Fact]
+        public void SystemSettingsAreSavedAndATestMailGoesToTheServerSet()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            // the site's settings cache on the stored settings, as Global.asax sets it up
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServer", "127.0.0.1"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServerPort", port), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
+            Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
+
+            var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
+            Assert.Equal("127.0.0.1", model.EmailServer);
+            Assert.Equal(30, _kernel.Get<ISettingsService>().GetTaskSettings().AutoCleanupTaskHistoryDays);
+            Assert.Equal(0, model.AutoCleanupServerLogsDays);
+
+            Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
+            Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
+            listener.Stop();
         }
     }
 

@@ -23,7 +23,7 @@ namespace BrareTra.Tests
         /// <summary>
         /// A local SMTP listener: answers one session and returns what the client sent.
         /// </summary>
-        private static async Task<string> ReceiveOneMail(TcpListener listener)
+        internal static async Task<string> ReceiveOneMail(TcpListener listener)
         {
             using (var client = await listener.AcceptTcpClientAsync())
             using (var stream = client.GetStream())

@@ -43,6 +43,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ITransactionCodeService>().To<TransactionCodeService>().InScope(scope);
             kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InScope(scope);
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
+            // settings screens: the stored settings, and notification mail (settings through the site's cache)
+            kernel.Bind<ISettingsService>().To<SettingsService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
         }
     }
 

@@ -1,7 +1,7 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Data;  using System;
+using System;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
@@ -26,10 +26,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         }
         public override void MapToDomain(EmailServerSettings existingDomain, SystemSettingsViewModel model)
         {
+            SafeMapper.Map(model, existingDomain);
         }
 
         public override void MapToModel(SystemSettingsViewModel existingModel, EmailServerSettings domainModel)
         {
+            SafeMapper.Map(domainModel, existingModel);
         }
     }
 }

@@ -1,7 +1,7 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Data;  using System;
+using System;
 using System.Web;
 using System.Linq;
 
@@ -16,42 +16,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         static GeneralSettingsMapper()
         {
             #region   CreateMap
+            // The view model names the percentage modifier option by its number; the other members
+            // have the same names on both sides.
             SafeMapper.CreateMap<SystemSettingsViewModel, GeneralSettings>()
-                .ForMember(dest => dest.CloudPrintingConfigured, opt => opt.MapFrom(o => o.IsCloudPrintingConfigured))
-                .ForMember(dest => dest.CloudPrintingJobs, opt => opt.MapFrom(o => o.IsCloudPrintingEnabled))
-                .ForMember(dest => dest.FileTypesFoAnalytics, opt => opt.MapFrom(o => o.UploadFileTypes))
-                .ForMember(dest => dest.ManagePrinterDrivers, opt => opt.MapFrom(o => o.IsManagePrinterDrivers))
-                .ForMember(dest => dest.Language, opt => opt.MapFrom(o => o.Language.LanguageCulture))
-                .ForMember(dest => dest.Country, opt => opt.MapFrom(o => o.Country.CountryCode))
-                .ForMember(dest => dest.LocalPathForAnalyticFiles, opt => opt.MapFrom(o => o.LocalRootPathForAnalyticFiles))
-                .ForMember(dest => dest.LocalPathForPrintDrivers, opt => opt.MapFrom(o => o.LocalRootPathForPrintDrivers))
-                .ForMember(dest => dest.LocalPathForPrinterFiles, opt => opt.MapFrom(o => o.LocalRootPathForPrinterFiles))
-                .ForMember(dest => dest.UseNativeADDrivers, opt => opt.MapFrom(o => o.UseVBSForActiveDirectoryAccess))
-                .ForMember(dest => dest.PDFConverterAvailable, opt => opt.MapFrom(o => o.IsPdfConversionForEmailsAvailable));
+                .ForMember(dest => dest.PercentageModifierOption, opt => opt.MapFrom(o => (PAPercentageModifierOption)o.SelectedPercentageModifierType));
 
-            // Each view model member here mirrors a member above under a different name. Keep the
-            // two lists paired so that a save followed by a load returns the same form values.
             SafeMapper.CreateMap<GeneralSettings, SystemSettingsViewModel>()
-                .ForMember(dest => dest.IsCloudPrintingConfigured, opt => opt.MapFrom(o => o.CloudPrintingConfigured))
-                .ForMember(dest => dest.IsCloudPrintingEnabled, opt => opt.MapFrom(o => o.CloudPrintingJobs))
-                .ForMember(dest => dest.UploadFileTypes, opt => opt.MapFrom(o => o.FileTypesFoAnalytics))
-                .ForMember(dest => dest.IsManagePrinterDrivers, opt => opt.MapFrom(o => o.ManagePrinterDrivers))
-                .ForMember(dest => dest.Language, opt => opt.MapFrom(o => CalneDexApplicationContext.Current.Languages.FirstOrDefault(l => l.LanguageCulture == o.Language)))
-                .ForMember(dest => dest.Country, opt => opt.MapFrom(o => CalneDexApplicationContext.Current.Countries.FirstOrDefault(c => c.CountryCode == o.Country)))
-                .ForMember(dest => dest.LocalRootPathForAnalyticFiles, opt => opt.MapFrom(o => o.LocalPathForAnalyticFiles))
-                .ForMember(dest => dest.LocalRootPathForPrintDrivers, opt => opt.MapFrom(o => o.LocalPathForPrintDrivers))
-                .ForMember(dest => dest.LocalRootPathForPrinterFiles, opt => opt.MapFrom(o => o.LocalPathForPrinterFiles))
-                .ForMember(dest => dest.UseVBSForActiveDirectoryAccess, opt => opt.MapFrom(o => o.UseNativeADDrivers))
-                .ForMember(dest => dest.IsPdfConversionForEmailsAvailable, opt => opt.MapFrom(o => o.PDFConverterAvailable));
+                .ForMember(dest => dest.SelectedPercentageModifierType, opt => opt.MapFrom(o => (int)o.PercentageModifierOption));
             #endregion
 
         }
         public override void MapToDomain(GeneralSettings existingDomain, SystemSettingsViewModel model)
         {
+            SafeMapper.Map(model, existingDomain);
         }
 
         public override void MapToModel(SystemSettingsViewModel existingModel, GeneralSettings domainModel)
         {
+            SafeMapper.Map(domainModel, existingModel);
         }
     }
 }

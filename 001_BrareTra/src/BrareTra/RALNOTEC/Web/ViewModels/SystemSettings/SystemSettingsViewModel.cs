@@ -1,10 +1,6 @@
 using BrareTra.RALNOTEC.Common;
-using BrareTra.RALNOTEC.Common.BusinessLogic;
-using BrareTra.RALNOTEC.Common.Resources;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Resources;
-using BrareTra.RALNOTEC.Web.ViewModels.Printer;
-using BrareTra.RALNOTEC.Web.VirtualPrinter;
 using BrareTra.RALNOTEC.WebResources.SystemSettings;
 using BrareTra.Web.Infrastructure;
 using System;
@@ -67,12 +63,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         private string _taskEventLogName;
 
         /// <summary>
-        /// The custom field search starts at None and all cleanup periods at 0 until real settings
+        /// The custom field search starts at Contains (the first option) and all cleanup periods at 0 until real settings
         /// are loaded.
         /// </summary>
         public SystemSettingsViewModel()
         {
-            this._customFieldSearchDefault = PACustomFieldSearchDefault.None;
+            this._customFieldSearchDefault = PACustomFieldSearchDefault.Contains;
             this._autoCleanupTaskHistoryDays = 0;
             this._autoCleanupServerLogsDays = 0;
             this._autoCleanupJobEventsDays = 0;
@@ -254,22 +250,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         }
 
         /// <summary>
-        /// Shows the current server time in the chosen time zone as a preview. Use24HourClock alone
-        /// picks the 12- or 24-hour long format.
-        /// </summary>
-        public string GetFormattedDateTime()
-        {
-            DateTime date = DateTime.Now;
-            PADateTimeFormatOption option = this.Use24HourClock ? PADateTimeFormatOption.LongDate24Hour : PADateTimeFormatOption.LongDate12Hour;
-
-            return ViewModelConfigurationResource.GetDateTimeDisplayFormat(
-                this.DefaultTimeZoneName,
-                date,
-                option
-            );
-        }
-
-        /// <summary>
         /// Whitespace-only input counts as empty, the same as null.
         /// </summary>
         public bool IsNotificationRecipientsEmpty()
@@ -300,6 +280,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
             get { return this._emailServer; }
             set { this._emailServer = value; }
         }
+
+        /// <summary>
+        /// Port of the e-mail server (EmailServerSettings.EmailServerPort, 0 for 25).
+        /// </summary>
+        public ushort EmailServerPort { get; set; }
 
         public string EmailServerLogin
         {
@@ -358,21 +343,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         /// <summary>
         /// Limits are 0 to 365 inclusive. The constructor defaults all three cleanup periods to 0.
         /// </summary>
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
         public int AutoCleanupTaskHistoryDays
         {
             get { return this._autoCleanupTaskHistoryDays; }
             set { this._autoCleanupTaskHistoryDays = value; }
         }
 
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
         public int AutoCleanupServerLogsDays
         {
             get { return this._autoCleanupServerLogsDays; }
             set { this._autoCleanupServerLogsDays = value; }
         }
 
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
         public int AutoCleanupJobEventsDays
         {
             get { return this._autoCleanupJobEventsDays; }

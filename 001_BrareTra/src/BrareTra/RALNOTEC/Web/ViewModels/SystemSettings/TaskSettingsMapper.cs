@@ -22,16 +22,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
 		}
 
 		/// <summary>
-		/// Copies the day count unchecked; zero or negative values pass through as given.
+		/// Copies the clean-up day counts unchecked; the folders and log names are named Task… on
+		/// the view model.
 		/// </summary>
 		public override void MapToDomain(TaskSettings existingDomain, SystemSettingsViewModel model)
 		{
-			existingDomain.DataPurgeInDays = model.TaskSettingsDataPurgeInDays;
+			SafeMapper.Map(model, existingDomain);
+			existingDomain.WorkingFolderPath = model.TaskWorkingDirectoryPath;
+			existingDomain.PayloadDirectoryPath = model.TaskPayloadDirectoryPath;
+			existingDomain.ErrorLogName = model.TaskErrorLogName;
+			existingDomain.EventLogName = model.TaskEventLogName;
 		}
 
 		public override void MapToModel(SystemSettingsViewModel existingModel, TaskSettings domainModel)
 		{
-			existingModel.TaskSettingsDataPurgeInDays = domainModel.DataPurgeInDays;
+			SafeMapper.Map(domainModel, existingModel);
+			existingModel.TaskWorkingDirectoryPath = domainModel.WorkingFolderPath;
+			existingModel.TaskPayloadDirectoryPath = domainModel.PayloadDirectoryPath;
+			existingModel.TaskErrorLogName = domainModel.ErrorLogName;
+			existingModel.TaskEventLogName = domainModel.EventLogName;
 		}
 
 		#endregion
