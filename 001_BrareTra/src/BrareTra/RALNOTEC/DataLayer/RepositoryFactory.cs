@@ -20,6 +20,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IUserRepository":
                     repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IReleaseJobRepository":
+                    repository = new ReleaseJobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
@@ -44,6 +47,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IPaperSizeRepository":
                     repository = new PaperSizeRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ISystemConfigRepository":
+                    repository = new SystemConfigRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
@@ -57,6 +63,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             // throwing.
             return repository as T;
             
+        }
+
+        public IRepository<T> Create<T>() where T : class
+        {
+            return new Repository<T>();
         }
     }
 }

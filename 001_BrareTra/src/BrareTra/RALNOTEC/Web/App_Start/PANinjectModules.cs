@@ -19,6 +19,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
         public void LoadPADataLayerModule(IKernel kernel, Func<IContext, object> scope)
         {
             kernel.Bind<IUnitOfWorkFactory>().To<UnitOfWorkFactory>().InScope(scope);
+            kernel.Bind<IRepositoryFactory>().To<RepositoryFactory>().InScope(scope);
         }
     }
 
@@ -46,6 +47,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // settings screens: the stored settings, and notification mail (settings through the site's cache)
             kernel.Bind<ISettingsService>().To<SettingsService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
+            kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }
     }
 
