@@ -174,6 +174,28 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void QueueGroupsKeepQueuesThatHaveUsers()
+        {
+            int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
+            int visitors = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Visitors" }), "Id");
+            var queues = _kernel.Get<IQueueService>();
+            var withUsers = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = staff, PcLogin = "floor2" };
+            withUsers.Users.Add(new QueueUser { QmId = 5 });
+            queues.CreateQueue(withUsers);
+            var hub = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = staff, PcLogin = "lobby", IsCommunityHub = true };
+            queues.CreateQueue(hub);
+
+            Assert.False((bool)Field(Controller<QueueGroupController>().ChangeMembership(withUsers.QueueId, PAQueueGroupType.Compatibility, visitors), "Success"));
+            Assert.True((bool)Field(Controller<QueueGroupController>().ChangeMembership(hub.QueueId, PAQueueGroupType.Compatibility, visitors), "Success"));
+            Assert.Equal(visitors, queues.GetQueue(hub.QueueId, false).QueueGroupId);
+
+            Assert.False((bool)Field(Controller<QueueGroupController>().Delete(staff), "Success"));
+            Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "Success"));
+            var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
+            Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
+        }
+
+        [Fact]
         public void CompleteReportBuildIsListedDownloadedAndDeleted()
         {
             string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();

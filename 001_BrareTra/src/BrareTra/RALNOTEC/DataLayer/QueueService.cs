@@ -44,23 +44,71 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ExistsAny());
         }
 
-        // Queue groups: the queue table holds only a group id; groups with types and members are
-        // not stored by this database.
-        public ValidateResult CreateGroup(QueueGroup toAdd) { throw new NotSupportedException("Queue groups are not stored."); }
+        // Queue groups: rows of QueueGroup; a queue holds the id of its one group (no group types
+        // or member lists are stored).
+        public ValidateResult CreateGroup(QueueGroup toAdd)
+        {
+            return Write(r => r.CreateGroup(toAdd));
+        }
 
-        public ValidateResult AddQueueToGroup(int queueId, int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+        /// <summary>
+        /// Moves the queue into the group; the repository refuses the move (PaUserException) for a
+        /// queue that keeps users or isn't to be a community hub, and that comes back as the error.
+        /// </summary>
+        public ValidateResult AddQueueToGroup(int queueId, int groupId)
+        {
+            var queue = GetQueue(queueId, false);
+            queue.QueueGroupId = groupId;
+            try
+            {
+                return Write(r => r.Update(queue));
+            }
+            catch (PaUserException e)
+            {
+                var result = new ValidateResult();
+                result.AddError(e.Message, "QueueGroupId");
+                return result;
+            }
+        }
 
-        public ValidateResult RemoveQueueFromGroup(int queueId, PAQueueGroupType groupType) { throw new NotSupportedException("Queue groups are not stored."); }
+        public ValidateResult RemoveQueueFromGroup(int queueId, PAQueueGroupType groupType) { throw new NotSupportedException("A queue always belongs to a group."); }
 
-        public ValidateResult UpdateGroup(QueueGroup toUpdate) { throw new NotSupportedException("Queue groups are not stored."); }
+        public ValidateResult UpdateGroup(QueueGroup toUpdate)
+        {
+            return Write(r => r.UpdateGroup(toUpdate));
+        }
 
-        public ValidateResult DeleteGroup(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+        /// <summary>
+        /// A group that still holds queues is kept.
+        /// </summary>
+        public ValidateResult DeleteGroup(int groupId)
+        {
+            var result = new ValidateResult();
+            if (Read(r => r.ListForGroup(groupId)).Any())
+            {
+                result.AddError("The group still holds queues.", "QueueGroupId");
+                return result;
+            }
+            return Write(r => r.DeleteGroup(groupId));
+        }
 
-        public QueueGroup GetGroup(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+        public QueueGroup GetGroup(int groupId)
+        {
+            return Read(r => r.GetGroup(groupId));
+        }
 
-        public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("Queue groups are not stored."); }
+        public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("A group's queues are listed by GetQueues (QueueGroupId)."); }
 
-        public List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null) { throw new NotSupportedException("Queue groups are not stored."); }
+        /// <summary>
+        /// All groups, or the group of the queue given (no group types are stored).
+        /// </summary>
+        public List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null)
+        {
+            if (forQueueId == 0)
+                return Read(r => r.ListGroups());
+            var queue = GetQueue(forQueueId, false);
+            return Read(r => r.ListGroups()).Where(g => g.QueueGroupId == queue.QueueGroupId).ToList();
+        }
 
         public ValidateResult AddAliasToQueue(QueueAlias alias)
         {

@@ -47,6 +47,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // settings screens: the stored settings, and notification mail (settings through the site's cache)
             kernel.Bind<ISettingsService>().To<SettingsService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
+            kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);

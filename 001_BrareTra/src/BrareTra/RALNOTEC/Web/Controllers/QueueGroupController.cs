@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Infrastructure.Utilities;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.QueueGroup;
 using BrareTra.Web.Infrastructure;
+using QueueGroup = BrareTra.RALNOTEC.DataLayer.QueueGroup;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -20,181 +21,109 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult Index()
         {
-            var servers = _queueService.FetchServers().OrderBy(o => o.DisplayName).Select(s => new SelectListItem
-            {
-                Value = s.Id.ToString(),
-                Text = s.DisplayName
-            }).ToList();
-            // Value "0" is the "All Servers" sentinel. MemberList treats serverFilterId 0 as no
-            // filter, so real server ids must never be 0.
-            servers.Insert(0, new SelectListItem { Value = "0", Text = "All Servers", Selected = true });
-            ViewData["Servers"] = servers;
-            return View();
+            return View(_queueService.GetGroups().Select(g => new GroupListItemViewModel { QueueGroupId = g.QueueGroupId, Name = g.Name }).ToList());
         }
 
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult Create()
         {
-            // Every queue is listed, tagged with its current Private group (if any), so the form
-            // can show which queues are already grouped.
-            var members = _queueService.FetchQueues().Select(q => new GroupMembershipViewModel
-            {
-                MemberId = q.Id,
-                ParentGroupId = GetParentGroupId(PAQueueGroupType.Private, q),
-                ParentGroupType = GetParentGroupType(PAQueueGroupType.Private, q)
-            }).ToArray();
-            var model = new CreateViewModel
-            {
-                Members = members,
-                Shares = AccessControlHelper.GetCurrentSubjectFullControlShares()
-            };
-
-            return PartialView(model);
+            return PartialView(new CreateViewModel());
         }
 
         [HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
         public ActionResult Create(CreateViewModel toCreate)
         {
-            if (ModelState.IsValid)
-            {
-                // Only rows the form marks with the Private type string become members. Each is
-                // saved as a Derived membership with no parent id, so any ParentGroupId posted
-                // back is ignored.
-                _queueService.CreateQueueGroup(new QueueGroup
-                {
-                    Name = toCreate.Name,
-                    ApiServer = _queueService.GetApiServer(toCreate.ApiServerId),
-                    Members = toCreate.Members
-                        .Where(q => q.ParentGroupType == PAQueueGroupType.Private.ToString())
-                        .Select(q => new QueueGroupMembership
-                        {
-                            MemberId = q.MemberId,
-                            ParentGroupId = null,
-                            ParentGroupType = PAQueueGroupType.Derived
-                        })
-                        .ToArray()
-                });
-            }
-
-            // Callers get only a success flag, with no error details when validation fails.
-            return Json(new {success = ModelState.IsValid});
+            if (!ModelState.IsValid)
+                return PartialView(toCreate);
+            var group = new QueueGroup { Name = toCreate.Name };
+            return Result(_queueService.CreateGroup(group), group.QueueGroupId);
         }
 
+        /// <summary>
+        /// The group with its queues, and the other queues with their groups (to move one in).
+        /// </summary>
         [HttpGet]
         public ActionResult Edit(int id)
         {
-            var group = _queueService.FindQueueGroup(id);
-            var members = _queueService.FetchQueues().Select(q => new GroupMembershipViewModel
-            {
-                MemberId = q.Id,
-                ParentGroupId = GetParentGroupId(PAQueueGroupType.Private, q),
-                ParentGroupType = GetParentGroupType(PAQueueGroupType.Private, q)
-            }).ToArray();
-
-            // The form is sent back as rendered HTML inside JSON. AllowGet is required because
-            // this action answers GET requests.
-            return Json(new
-            {
-                success = true,
-                html = RenderPartialViewToString("_EditGroup", new EditViewModel
-                {
-                    Name = group.Name,
-                    Members = members,
-                    Shares = AccessControlHelper.GetCurrentSubjectFullControlShares()
-                })
-            }, JsonRequestBehavior.AllowGet);
+            var group = _queueService.GetGroup(id);
+            if (group == null)
+                return HttpNotFound();
+            ViewData["Queues"] = Members(0);
+            return View(new EditViewModel { QueueGroupId = group.QueueGroupId, Name = group.Name });
         }
 
         [HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            if (ModelState.IsValid)
-            {
-                // Only the Id is set on this entity, so the service is given nothing to identify
-                // the group except its key.
-                _queueService.DeleteQueueGroup(new QueueGroup {Id = id});
-            }
-
-            return Json(new { success = ModelState.IsValid });
+            // A group that still holds queues is kept (the service says why).
+            return Result(_queueService.DeleteGroup(id), id);
         }
 
         [ValidateAntiForgeryToken, AjaxOnly, HttpPost]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            if (ModelState.IsValid)
-            {
-                // The name argument is not applied here. The new value always goes to the group's
-                // Name and is looked up as a Private group.
-                _queueService.UpdateQueueGroup(PAQueueGroupType.Private, id, q => q.Name = value);
-            }
-
-            return Json(new
-            {
-                success = ModelState.IsValid,
-                message = ModelState.FirstValidationError(string.Format("{0} is not a valid {1}", value, name))
-            });
+            // The name argument is not applied here. The new value always goes to the group's
+            // Name.
+            var group = _queueService.GetGroup(id);
+            group.Name = value;
+            return Result(_queueService.UpdateGroup(group), id);
         }
 
+        /// <summary>
+        /// Moves the queue into the group; a queue that keeps users can't change group (the
+        /// service's error comes back).
+        /// </summary>
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
         public ActionResult ChangeMembership(int queueId, PAQueueGroupType groupType, int groupId)
         {
-            _queueService.ChangeGroupMembership(queueId, groupId, groupType);
-
-            // Returns an empty body whatever the outcome, so the client gets no confirmation
-            // payload.
-            return new EmptyResult();
+            return Result(_queueService.AddQueueToGroup(queueId, groupId), groupId);
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult MemberList(int groupId, int serverFilterId, PagingInfo pagingInfo)
         {
-            var group = _queueService.FetchQueueGroup(groupId);
-            var items = _queueService
-                .FetchQueues()
-                .Where(m => ((serverFilterId == 0) || (m.ApiServer.Id == serverFilterId)))
-                .Select(m => new MemberListItemViewModel(m, GetParentGroupId(group.Type, m),
-                                                         GetParentGroupType(group.Type, m)));
-            return PartialView(items.AsPagedResultsViewModel(pagingInfo));
+            return PartialView(Page(Members(serverFilterId).Where(m => m.CurrentGroupId == groupId), groupId, pagingInfo));
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult ChangeMemberList(int groupId, int serverFilterId, PagingInfo pagingInfo)
         {
-            return PartialView(new MemberListViewModel(_queueService.FetchApiServers(), pagingInfo));
+            return PartialView(Page(Members(serverFilterId).Where(m => m.CurrentGroupId != groupId), groupId, pagingInfo));
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult QueueGroupList(PagingInfo pagingInfo)
         {
-            var groups = _queueService
-                .FetchQueueGroups(pagingInfo)
-                .Select(g => new GroupListItemViewModel(g));
-            return PartialView(groups.AsPagedResultsViewModel(pagingInfo));
-        }
-
-
-        /// <summary>
-        /// Returns the parent id of the first membership of the given type. A queue with no such
-        /// membership and a membership with a null parent id both give 0, so callers cannot tell
-        /// these cases apart.
-        /// </summary>
-        private int GetParentGroupId(PAQueueGroupType groupType, Queue member)
-        {
-            return (from m in member.Groups
-                    where m.ParentGroupType == groupType
-                    select m.ParentGroupId.GetValueOrDefault()).FirstOrDefault();
+            return PartialView(_queueService.GetGroups().Select(g => new GroupListItemViewModel { QueueGroupId = g.QueueGroupId, Name = g.Name }).ToList());
         }
 
         /// <summary>
-        /// Returns the type's enum name, such as "Private", or null when the queue has no
-        /// membership of that type. Create compares against this string.
+        /// Every queue (of the server given; 0 for all) with its group.
         /// </summary>
-        private string GetParentGroupType(PAQueueGroupType groupType, Queue member)
+        private List<MemberListItemViewModel> Members(int serverFilterId)
         {
-            return (from m in member.Groups
-                    where m.ParentGroupType == groupType
-                    select m.ParentGroupType.ToString()).FirstOrDefault();
+            var groups = _queueService.GetGroups().ToDictionary(g => g.QueueGroupId, g => g.Name);
+            return _queueService.GetQueues()
+                .Where(q => serverFilterId == 0 || q.QueueServerId == serverFilterId)
+                .Select(q => new MemberListItemViewModel
+                {
+                    QueueId = q.QueueId,
+                    PrinterSpoolName = q.PrintSpoolName,
+                    CurrentGroupId = q.QueueGroupId,
+                    CurrentGroupName = groups.TryGetValue(q.QueueGroupId, out var name) ? name : null
+                }).ToList();
         }
 
+        private static MemberListViewModel Page(IEnumerable<MemberListItemViewModel> items, int groupId, PagingInfo pagingInfo)
+        {
+            var all = items.ToList();
+            var paged = pagingInfo == null || pagingInfo.PageSize <= 0 ? all : all.Skip(pagingInfo.PageSize * pagingInfo.PageIndex).Take(pagingInfo.PageSize).ToList();
+            return new MemberListViewModel { GroupId = groupId, Info = pagingInfo, Items = paged, TotalItemCount = all.Count };
+        }
+
+        private ActionResult Result(ValidateResult result, int id)
+        {
+            return Json(new { result.Success, Id = id, Errors = result.Errors.Select(e => e.Message) });
+        }
     }
 }
