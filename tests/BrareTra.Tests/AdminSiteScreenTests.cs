@@ -19,6 +19,7 @@ using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
+using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -180,6 +181,45 @@ namespace BrareTra.Tests
                 new JobEventSearchCriteria { EventType = PAJobEventType.JobPrinted, FromUtcDate = DateTime.Now.AddDays(-1) }, new PagingInfo { PageSize = 25 })).Model;
             Assert.Equal(1, found.TotalCount);
             Assert.Equal("report.pdf", found.Events.Single().DocumentName);
+        }
+
+        private void InsertReleaseJob(int id, FenvoVoJobStatus status, int releasedBy)
+        {
+            _database.Execute("INSERT INTO ReleaseJob (ReleaseJobId, SecureJobId, SubmittedToQueueId, ReleasedToQueueId, DocumentName, ReleaseStatus, ReleasedByUserId, JobIdentifier, ReleaseDate) " +
+                "VALUES (" + id + ", 1, 1, 1, 'doc" + id + ".pdf', " + (int)status + ", " + releasedBy + ", '" + Guid.NewGuid() + "', CURRENT_TIMESTAMP)");
+        }
+
+        private List<ReleaseJobListItem> ReleaseJobs(FenvoVoJobStatus status)
+        {
+            var list = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().ReleaseJobList(new ReleaseJobSearchCriteria { JobStatus = status }, new PagingInfo())).Model;
+            return list.JobList;
+        }
+
+        [Fact]
+        public void FailedReleaseJobIsRetriedThenDeleted()
+        {
+            InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
+            InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
+            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+
+            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
+            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
+
+            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
+            Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
+        }
+
+        [Fact]
+        public void MyReleasesListTheSignedInUsersJobs()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            InsertReleaseJob(1, FenvoVoJobStatus.Complete, admin);
+            InsertReleaseJob(2, FenvoVoJobStatus.Complete, admin + 1);
+
+            var mine = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().MyReleaseJobList(new PagingInfo())).Model;
+            Assert.Equal(1, mine.JobList.Single().ReleaseJobId);
         }
 
         [Fact]

@@ -46,6 +46,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IUserService>().To<UserService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
+            kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }
     }

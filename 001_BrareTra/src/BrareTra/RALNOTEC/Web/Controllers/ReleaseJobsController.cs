@@ -29,6 +29,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private readonly IQueueService queueService;
 
+        private readonly IUserService userService;
+
         #endregion
 
         #region Constructors
@@ -38,12 +40,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         /// <param name="jobService">The <see cref="IReleaseService"/> dependency</param>
         /// <param name="queueService">The <see cref="IQueueService"/> dependency</param>
-        public ReleaseJobsController(IReleaseService jobService, IQueueService queueService)
+        public ReleaseJobsController(IReleaseService jobService, IQueueService queueService, IUserService userService)
         {
             // Both services arrive through the constructor from the container; neither is checked
             // for null, so a missing binding fails only when an action first uses it.
             this.jobService = jobService;
             this.queueService = queueService;
+            this.userService = userService;
         }
 
         #endregion
@@ -92,7 +95,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // Only the jobs for the current user's group are returned, so no CanManageSecureJobs
             // policy is required here, unlike the all-jobs list below.
-            return View("_MyReleaseJobList", MyReleaseJobListViewModel.From(this.jobService.GetReleaseJobsForMyGroup(CurrentUser, pagingInfo.CurrentPage, pagingInfo.PageSize)));
+            // No user groups are stored here: the list holds the jobs the signed-in user released.
+            var user = this.userService.GetByNetworkName(CurrentUser.UserName) ?? this.userService.GetByPIN(CurrentUser.UserName);
+            return View("_MyReleaseJobList", CreateJobListViewModel(new ReleaseJobSearchCriteria { ReleasedByUserId = user == null ? -1 : user.UserId }, pagingInfo));
         }
 
         /// <summary>
@@ -107,7 +112,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {           
             // Both the current user and the criteria go to the service, so any filtering or
             // scoping by user is decided there.
-            return View("_ReleaseJobList", ReleaseJobListViewModel.From(this.jobService.GetListOfJobs(CurrentUser, pagingInfo.CurrentPage, pagingInfo.PageSize, criteria)));
+            return View("_ReleaseJobList", CreateJobListViewModel(criteria, pagingInfo));
         }
 
         /// <summary>
@@ -135,10 +140,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult RetryFailedJobs(List<int> failedJobIds)
         {
-            this.jobService.RetryFailedJobs(this.CurrentUser, failedJobIds);
+            foreach (int failedJobId in failedJobIds)
+                this.jobService.UpdateReleaseJobStatus(failedJobId, FenvoVoJobStatus.Pending);
             // Calls the action method directly, so the policy and Ajax attributes on FailedJobList
             // are not evaluated again here; this action carries the same ones itself.
-            return FailedJobList(new ReleaseJobSearchCriteria(), PagingInfo.Default);
+            return FailedJobList(new ReleaseJobSearchCriteria(), new PagingInfo());
         }
 
         /// <summary>
@@ -151,10 +157,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult DeleteFailedJobs(List<int> failedJobIds)
         {
-            this.jobService.DeleteFailedJobs(this.CurrentUser, failedJobIds);
+            foreach (int failedJobId in failedJobIds)
+                this.jobService.DeleteReleaseJob(failedJobId);
             // Same as after a retry: the list is rebuilt with empty criteria and default paging,
             // so the user lands back on the first page.
-            return FailedJobList(new ReleaseJobSearchCriteria(), PagingInfo.Default);
+            return FailedJobList(new ReleaseJobSearchCriteria(), new PagingInfo());
         }
 
         #endregion
@@ -167,9 +174,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <returns>The <see cref="ReleaseJobListViewModel"/></returns>
         private ReleaseJobListViewModel CreateFailedJobListViewModel()
         {
-            // The queue name is the posted value and the friendly name is only display text, so
-            // the name must be unique among queues for the choice to be unambiguous.
-            return new ReleaseJobListViewModel(this.queueService.GetAllQueues().Select(q => new SelectListItem { Value = q.QueueName, Text = q.FriendlyName }));
+            // The queue id is the posted value (the criteria's ReleasedToQueueId) and the spool
+            // name is only display text.
+            return new ReleaseJobListViewModel { QueueList = this.queueService.GetQueues().Select(q => new SelectListItem { Value = q.QueueId.ToString(), Text = q.PrintSpoolName }).ToList() };
+        }
+
+        private ReleaseJobListViewModel CreateJobListViewModel(ReleaseJobSearchCriteria criteria, PagingInfo pagingInfo)
+        {
+            int totalCount;
+            return new ReleaseJobListViewModel
+            {
+                ReleasedByUserId = criteria.ReleasedByUserId,
+                ReleasedToQueueId = criteria.ReleasedToQueueId,
+                JobStatus = criteria.JobStatus,
+                JobList = this.jobService.GetReleaseJobItemsForSearch(criteria, pagingInfo, out totalCount)
+            };
         }
         #endregion
     }
