@@ -17,7 +17,6 @@ namespace BrareTra.RALNOTEC.JobMerge
     using Newtonsoft.Json.Linq;
     using System.Runtime.Caching;
     using System.Transactions;
-    using System.Windows.Forms;
     using BrareTra.RALNOTEC.Tasks;
 
     /// <summary>

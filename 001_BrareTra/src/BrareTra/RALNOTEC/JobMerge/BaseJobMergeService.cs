@@ -6,7 +6,6 @@ using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
-using BrareTra.RALNOTEC.Utilities.ExtensionMethods;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
@@ -14,7 +13,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 	/// Base for the job-merge services; builds the merge code list for custom fields and applies
 	/// per-import overrides to it.
 	/// </summary>
-	public abstract class BaseJobMergeService : BasePATaskService
+	public abstract class BaseJobMergeService : BaseService
 	{
 
 		/// <summary>

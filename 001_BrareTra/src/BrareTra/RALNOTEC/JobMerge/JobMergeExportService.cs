@@ -1,88 +1,73 @@
-using BrareTra.RALNOTEC.Shared;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Tasks;
-using BrareTra.RALNOTEC.EntityFramework.Repositories;
+using BrareTra.RALNOTEC.DataLayer;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
     public class JobMergeExportService : BaseJobMergeService, IJobMergeExportService
     {
         #region Ctor
-        public JobMergeExportService()
+        public JobMergeExportService() : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
         }
 
         public JobMergeExportService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
           : base(unitOfWorkFactory, repositoryFactory)
         {
-            RepositoryFactory = repositoryFactory ?? new DefaultRepositoryFactory();
         }
         #endregion Ctor
 
         #region Data Retrival
         public List<User> GetUsersForExport(DateTime exportFor)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var userRepo = this.CreateUserRepo(uow);
-                var results = userRepo.GetActiveUsers();
+                var userRepo = _repositoryFactory.Create<IUserRepository>(uow);
+                var results = userRepo.ListHasJobs(exportFor);
                 return results;
             }            
         }
 
         public List<Copier> GetCopiersForExport(DateTime exportFor)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var copierRepo = this.CreateCopierRepo(uow);
-                var results = copierRepo.GetActiveCopiers();
+                var copierRepo = _repositoryFactory.Create<ICopierRepository>(uow);
+                var results = copierRepo.ListHasJobs(exportFor);
                 return results;
             }            
         }
 
         public List<Printer> GetPrintersForExport(DateTime exportFor)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var printerRepo = this.CreatePrinterRepo(uow);
-                var results = printerRepo.GetActivePrinters();
-                if (results != null)
-                {
-                    foreach (var printer in results)
-                    {
-                        this.HydrateDomainProperties(printer, printerRepo, uow);
-                    }
-                }
-            
-                // Virtual printers are removed only after every printer has been hydrated. A null
-                // list from the repository stays null.
-                results = results?.Where(o => !o.IsVirtualPrinter).ToList();
-                return results ?? null;
+                var printerRepo = _repositoryFactory.Create<IPrinterRepository>(uow);
+                var results = printerRepo.ListHasJobs(exportFor);
+                return results;
             }            
         }
 
         public List<CustomFieldValue> GetFieldValuesForExport(DateTime exportFor)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var repo = this.CreateCustomFieldRepo(uow);
-                var results = repo.GetCustomFieldValuesForExport();
+                var repo = _repositoryFactory.Create<ICustomFieldRepository>(uow);
+                var results = repo.ListFieldValuesForJobExport(exportFor);
                 return results;
             }
         }
 
         public int GetTotalJobExportCount(DateTime exportFor)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var jobRepo = this.CreateJobRepo(uow);
-                // The count uses the seeded-export query; exportFor is not used for either the
-                // count or the job batches.
-                var results = jobRepo.GetSeededJobCountForFileExport();
+                var jobRepo = _repositoryFactory.Create<IJobRepository>(uow);
+                var results = jobRepo.CountJobsForMerge(exportFor);
                 return results;
             }            
         }
@@ -93,233 +78,165 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         public List<Job> GetJobsForExport(DateTime exportFor, int greaterThanId, int batchSize)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var jobRepo = this.CreateJobRepo(uow);
-                var results = jobRepo.GetSeededJobsForFileExport(greaterThanId, batchSize);
+                var jobRepo = _repositoryFactory.Create<IJobRepository>(uow);
+                var results = jobRepo.ListJobsForMerge(exportFor, greaterThanId, batchSize);
 
-                if (results != null)
-                {
-                    foreach (var job in results)
-                    {
-                        // Custom values and page sets are loaded separately for each job, so every
-                        // batch makes two more queries per job.
-                        job.JobCustomValues = jobRepo.GetCustomJobValuesForJobId(job.JobId);
-                        job.JobPageSets = jobRepo.GetJobPageSetsForJobId(job.JobId); ;
-                    }
-                }
-
-                                
+                // The repository loads each job's custom values with the batch.
                 return results;
             }            
         }
         #endregion Data Retrival
 
         #region Exporter Service Management
+        // Exporters are stored as task definitions (class JobMergeExport), the JSON of the exporter.
         public ValidateResult CreateExport(JobMergeExporter toCreate)
         {
-            var result = new ValidateResult();
-            // The task class is forced to ExportJobMerge before validation, so whatever the caller
-            // set is overwritten.
-            toCreate.Task.TaskClass = PATaskClass.ExportJobMerge;
-
-            using (var uow = CreateUnitOfWork())
+            var result = toCreate.Validate();
+            if (!result.Success)
             {
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                var validateResult = toCreate.Validate(repo);
-                if (validateResult.IsSuccess == false)
-                {
-                    // Validation runs against the repository before anything is created. A failed
-                    // validation is returned as it is and nothing is saved.
-                    return validateResult;
-                }
-                
-                repo.Create(toCreate);
-                uow.Save();
-
-                // ExportId can only be read after uow.Save, once the database has assigned it.
-                result.Id = toCreate.ExportId;
                 return result;
-            }            
+            }
+
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var definition = toCreate.ToDefinition();
+                definition.Name = toCreate.Name;
+                definition.IsSchedulable = toCreate.IsSchedulable;
+                repo.Create(definition);
+
+                // The id is known once the definition is stored.
+                toCreate.TaskId = definition.TaskId;
+                result.SavedId = definition.TaskId;
+                return result;
+            }
         }
 
         public ValidateResult UpdateExport(JobMergeExporter toUpdate)
         {
-            using (var uow = CreateUnitOfWork())
+            var validateResult = toUpdate.Validate();
+            if (!validateResult.Success)
             {
-                var repo = this.CreateJobMergeExporterRepo(uow);
+                return validateResult;
+            }
 
-                // Only the listed fields are copied onto the stored record; other fields on
-                // toUpdate are ignored.
-                var existing = repo.Get(toUpdate.ExportId);
-                var validateResult = toUpdate.Validate(repo);
-                if (validateResult.IsSuccess == false)
-                {
-                    return validateResult;
-                }
-                
-                existing.FilenameFormat = toUpdate.FilenameFormat;
-                existing.ExportType = toUpdate.ExportType;
-                existing.IncludedCompanyId = toUpdate.IncludedCompanyId;
-                existing.OutputDestination = toUpdate.OutputDestination;
-                existing.OutputSchedule = toUpdate.OutputSchedule;
-                existing.IsSqlLike = toUpdate.IsSqlLike;
-                existing.FileEncoding = toUpdate.FileEncoding;
-
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var existing = repo.Get(toUpdate.TaskId);
+                existing.Name = toUpdate.Name;
+                existing.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
                 repo.Update(existing);
-                uow.Save();
 
-                var result = new ValidateResult();
-                return result;
-            }            
+                return new ValidateResult();
+            }
         }
 
         public ValidateResult UpdateLastExported(int exportId, DateTime lastExported)
         {
-            using (var uow = CreateUnitOfWork())
-            {
-                var repo = this.CreateJobMergeExporterRepo(uow);
-
-                var existing = repo.Get(exportId);
-                // The check uses only the timestamp and does not involve the export being updated.
-                var validateResult = repo.ValidateLastExportedUpdate(lastExported);
-                if (validateResult.IsSuccess == false)
-                {
-                    return validateResult;
-                }
-                
-                existing.LastRun = lastExported;
-
-                repo.Update(existing);
-                uow.Save();
-
-                var result = new ValidateResult();
-                return result;
-            }            
+            var existing = GetExport(exportId);
+            existing.LastExported = lastExported;
+            return UpdateExport(existing);
         }
 
         public ValidateResult OverrideExportFieldMergeCode(int exportId, int fieldId, string mergeCode)
         {
-            using (var uow = CreateUnitOfWork())
-            {
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                // The upsert is not followed by uow.Save here, so whether it is stored depends on
-                // the repository.
-                repo.UpsertExportOverrideField(exportId, fieldId, mergeCode);
-
-                var result = new ValidateResult();
-                return result;
-            }            
+            var existing = GetExport(exportId);
+            existing.OverriddenFieldMergeCodes = existing.OverriddenFieldMergeCodes ?? new List<CustomFieldMergeCode>();
+            var result = UpdateFieldMergeCodeOverrides(fieldId, mergeCode, existing.OverriddenFieldMergeCodes);
+            return result.Success ? UpdateExport(existing) : result;
         }
 
         public ValidateResult DeleteExport(int taskId)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                repo.Delete(taskId);
-                uow.Save();
-
-                var result = new ValidateResult();
-                return result;
+                _repositoryFactory.Create<IPATaskRepository>(uow).Delete(taskId);
+                return new ValidateResult();
             }
         }
 
         public List<PATaskWithStatus> GetExportersWithStatus()
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var taskRepo = this.CreateJobMergeExporterRepo(uow);
-                var statusRepo = this.CreateTaskStatusRepo(uow);
-
-                var exporters = taskRepo.GetAllOfTaskClass(PATaskClass.ExportJobMerge);
-                return this.AssignPATaskWithStatus(exporters, statusRepo);
-            }            
+                var taskRepo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                return taskRepo.ListWithStatus(PATaskClass.JobMergeExport).Select(o => new PATaskWithStatus(o)).ToList();
+            }
         }
 
         public PATaskWithStatus GetExportWithStatus(int exportId)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                var statusRepo = this.CreateTaskStatusRepo(uow);
-
-                var task = repo.Get(exportId);
-                return this.AssignPATaskWithStatus(task, statusRepo);
+                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var task = repo.GetWithNewestStatus(exportId);
+                return task == null ? null : new PATaskWithStatus(task);
             }
         }
 
 
         public JobMergeExporter GetExport(int exportId)
         {
-            using (var uow = CreateUnitOfWork())
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var destinationRepo = this.CreateTaskOutputDestinationRepo(uow);
-                var scheduleRepo = this.CreateTaskOutputScheduleRepo(uow);
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                var result = repo.Get(exportId);
-
-                // The destination and schedule are reloaded by id, so the stored export must
-                // already have both set or this fails with a null reference.
-                result.OutputDestination = destinationRepo.Get(result.OutputDestination.TaskOutputId);
-                result.OutputSchedule = scheduleRepo.Get(result.OutputSchedule.TaskOutputId);
+                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var definition = repo.Get(exportId);
+                var result = PATask.FromDefinition<JobMergeExporter>(definition);
+                if (result != null)
+                {
+                    result.TaskId = definition.TaskId;
+                    result.Name = definition.Name;
+                }
 
                 return result;
-            }            
+            }
         }
 
         public JobMergeExporter GetExportWithFieldMergeCodes(int exportId, out List<CustomFieldMergeCode> mergeCodes)
         {
-            using (var uow = CreateUnitOfWork())
-            {
-                var mergeRepo = this.CreateCustomFieldMergeCodeRepo(uow);
-                var destinationRepo = this.CreateTaskOutputDestinationRepo(uow);
-                var scheduleRepo = this.CreateTaskOutputScheduleRepo(uow);
-                var repo = this.CreateJobMergeExporterRepo(uow);
-                var result = repo.Get(exportId);
-
-                result.OutputDestination = destinationRepo.Get(result.OutputDestination.TaskOutputId);
-                result.OutputSchedule = scheduleRepo.Get(result.OutputSchedule.TaskOutputId);
-
-                mergeCodes = mergeRepo.GetCustomFieldMergeCodesForExport(exportId);
-                return result;
-            }
+            var result = GetExport(exportId);
+            mergeCodes = GetExportFieldMergeCodesAll(result);
+            return result;
         }
         #endregion Exporter Service Management
 
         #region Custom Fields
+        /// <summary>
+        /// The defaults with the exporter's overrides laid over them; the overridden ones only when
+        /// the exporter includes custom fields.
+        /// </summary>
         public List<CustomFieldMergeCode> GetExportFieldMergeCodes(JobMergeExporter exporter)
         {
-            using (var uow = CreateUnitOfWork())
+            var results = GetExportFieldMergeCodesAll(exporter);
+            if (!exporter.IncludeCustomFields)
             {
-                var repo = this.CreateCustomFieldMergeCodeRepo(uow);
-                var results = repo.GetCustomFieldMergeCodesForExport(exporter.ExportId);
+                results = results.Where(o => !o.Overridden).ToList();
+            }
 
-                var overrideFields = exporter.IncludeOverrideFieldMergeCodes();
-                // With no override fields, only codes that match the field's own merge code are
-                // kept. The comparison ignores case, so "ABC" matches "abc".
-                if (!overrideFields.Any())
-                {
-                    results = results.Where(o => o.MergeCode.ToLower().Equals(o.CustomField.MergeCode.ToLower())).ToList();
-                }
-
-                return results;
-            }           
+            return results;
         }
 
         /// <summary>
-        /// Unlike GetExportFieldMergeCodes, this returns every stored code whether or not overrides
-        /// are enabled.
+        /// Unlike GetExportFieldMergeCodes, this returns every code whether or not custom fields
+        /// are included.
         /// </summary>
         public List<CustomFieldMergeCode> GetExportFieldMergeCodesAll(JobMergeExporter exporter)
         {
-            using (var uow = CreateUnitOfWork())
+            var results = GetDefaultFieldMergeCodes();
+            foreach (var o in exporter.OverriddenFieldMergeCodes ?? new List<CustomFieldMergeCode>())
             {
-                var repo = this.CreateCustomFieldMergeCodeRepo(uow);
-                var results = repo.GetCustomFieldMergeCodesForExport(exporter.ExportId);
+                var merge = results.FirstOrDefault(m => m.FieldId == o.FieldId);
+                if (merge != null)
+                {
+                    merge.MergeCode = o.MergeCode;
+                    merge.Overridden = true;
+                }
+            }
 
-                return results;
-            }            
+            return results;
         }
         #endregion Custom Fields
     }

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.JobMerge
     /// Scheduled export that writes one tab-separated text file per run, holding job, user,
     /// printer, copier and cost rule rows under the merge code, plus a JSON summary beside it.
     /// </summary>
-    public class JobMergeExporter : FileExportTask
+    public class JobMergeExporter : PATask, IFileExporter
     {
     #region public properties
 
@@ -148,7 +148,7 @@ namespace BrareTra.RALNOTEC.JobMerge
             return result;
         }
 
-        public override IFileExportDestination DeliverTo
+        public IFileExportDestination DeliverTo
         {
             get
             {
@@ -190,7 +190,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// users, custom users and custom field values, then users, printers, copiers and cost
         /// rules. The consumer of the file relies on that order and on each row's column order.
         /// </summary>
-        public override ExportFileResult PerformExport(IPATaskConcierge concierge)
+        public ExportFileResult PerformExport(IPATaskConcierge concierge)
         {
             // Taken before PrepareExport, so the text file keeps the plain merge code. The .mfo
             // summary and destination paths use the decorated one.
@@ -381,7 +381,7 @@ namespace BrareTra.RALNOTEC.JobMerge
             return result;
         }
 
-        public override void Cleanup()
+        public void Cleanup()
         {
             // Removes the zip output after the task is done. Errors are swallowed so cleanup never
             // fails the task.

@@ -1,9 +1,6 @@
-using BrareTra.Common.Database;
 using BrareTra.Common.DataLayer;
-using BrareTra.RALNOTEC.EntityFramework.Repositories;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Shared;
 using BrareTra.RALNOTEC.Tasks;
 using System;
 using System.Collections.Generic;
@@ -13,7 +10,7 @@ using System.Linq;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
-    public partial class JobMergeImporter : RALNOTEC.ImportExport.FileImportTask
+    public partial class JobMergeImporter : PATask, IFileImporter
     {
         #region Fields
         private PAJobMergeImportDuplicateOption _duplicateOption = PAJobMergeImportDuplicateOption.Cancel;
@@ -70,11 +67,11 @@ namespace BrareTra.RALNOTEC.JobMerge
         #endregion PATask Requirements
 
         #region Abstract Implementations
-        public override IFileImportSource ImportFrom
+        public IFileImportSource ImportFrom
         {
             get { return this.Source; }
         }
-        public override ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
+        public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
         {
             this.ImportFileInformation("---- start ----", true);
 
@@ -180,7 +177,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// Cleanup releases the merge service and the current reader. After this the importer
         /// cannot save until a new service is created.
         /// </summary>
-        public override void Cleanup()
+        public void Cleanup()
         {
             SafeDisposal.TryDisposeThis(ref _mergeService);
             SafeDisposal.TryDisposeThis(ref _sr);
