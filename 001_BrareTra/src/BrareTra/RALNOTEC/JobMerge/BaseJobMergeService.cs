@@ -22,6 +22,15 @@ namespace BrareTra.RALNOTEC.JobMerge
 		/// </summary>
 		internal static BaseJobMergeService Instance = null;
 
+		// The header and section lines of a merge file: comment lines, the first of which the
+		// importer reads up to the import version.
+		internal const string _overallCommentDeclaration = "--";
+		internal const string _importVersionDeclaration = "-- import version: ";
+		internal const string _importCompanyIdDeclaration = "-- import company id: ";
+		internal const string _importMergeCodeDeclaration = "-- merge code: ";
+		internal const string _importSkipStaticDataDeclaration = "-- import static data: ";
+		internal const string _tableDeclaration = "-- table: ";
+
 		public BaseJobMergeService()
 		{
 
@@ -38,17 +47,18 @@ namespace BrareTra.RALNOTEC.JobMerge
 		/// </summary>
 		public List<CustomFieldMergeCode> GetDefaultFieldMergeCodes()
 		{
-			using (IRepository<CustomField, int> fieldRepo = RepositoryFactory.GetRepository<CustomField, int>(UnitOfWork))
+			using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
 			{
+				ICustomFieldRepository fieldRepo = _repositoryFactory.Create<ICustomFieldRepository>(uow);
 				List<CustomFieldMergeCode> mergeCodes = new List<CustomFieldMergeCode>();
-				List<CustomField> fields = fieldRepo.List(0, 0);
+				List<CustomField> fields = fieldRepo.ListAll();
 				foreach (CustomField f in fields)
 				{
 					mergeCodes.Add(new CustomFieldMergeCode()
 					{
 						FieldId = f.FieldId,
-						Caption = f.FieldCaption,
-						MergeCode = f.FieldMergeCode,
+						Caption = f.Caption,
+						MergeCode = f.MergeCode,
 						Overridden = false
 					});
 				}
@@ -127,16 +137,16 @@ namespace BrareTra.RALNOTEC.JobMerge
 			// Strip out code in fields with ID < 200
 			if (fieldId < 200)
 			{
-				result.ValidationError(fieldId, mergeCode, ValidationErrorType.Excluded);
+				result.AddError(mergeCode, fieldId.ToString());
 			}
 
 			// Check to see if the field merge code is already in the default ones
-			if (result.Valid && Instance.GetDefaultFieldMergeCodes().Any(o => o.MergeCode == mergeCode))
+			if (result.Success && (Instance ?? this).GetDefaultFieldMergeCodes().Any(o => o.MergeCode == mergeCode))
 			{
-				result.ValidationError(fieldId, mergeCode, ValidationErrorType.Excluded);
+				result.AddError(mergeCode, fieldId.ToString());
 			}
 
-			if (result.Valid)
+			if (result.Success)
 			{
 				// Overrides are keyed by field ID, so Single relies on there being at most one
 				// entry per field in the list.
@@ -162,6 +172,19 @@ namespace BrareTra.RALNOTEC.JobMerge
 			return result;
 		}
 
+	}
+
+	/// <summary>
+	/// The built-in fields every merge carries besides the stored custom fields; their IDs are
+	/// below 200, the range no override may use.
+	/// </summary>
+	public enum CommonCustomFieldID
+	{
+		Username = 1,
+		InitialCost,
+		FinalCost,
+		CostCenterGuid,
+		CostCenter
 	}
 
 	/// <summary>

@@ -66,8 +66,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var jobRepo = _repositoryFactory.Create<IJobRepository>(uow);
-                var results = jobRepo.CountJobsForMerge(exportFor);
+                // The jobs printed since the date, in the unit of work's context.
+                var results = ((BrareTraUnitOfWork)uow).DataContext.Jobs.Count(j => j.DatePrinted >= exportFor);
                 return results;
             }            
         }
@@ -80,12 +80,41 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var jobRepo = _repositoryFactory.Create<IJobRepository>(uow);
-                var results = jobRepo.ListJobsForMerge(exportFor, greaterThanId, batchSize);
+                var context = ((BrareTraUnitOfWork)uow).DataContext;
+                var results = context.Jobs.Where(j => j.JobId > greaterThanId && j.DatePrinted >= exportFor)
+                    .OrderBy(j => j.JobId).Take(batchSize).ToList();
 
-                // The repository loads each job's custom values with the batch.
+                foreach (var job in results)
+                {
+                    // Custom values are loaded separately for each job.
+                    job.CustomFieldValues = GetCustomJobValuesForJobId(context, job.JobId);
+                }
+
                 return results;
             }            
+        }
+        private static List<JobCustomValue> GetCustomJobValuesForJobId(BrareTraEntities context, int jobId)
+        {
+            var values = new List<JobCustomValue>();
+            var connection = context.Database.Connection;
+            if (connection.State != System.Data.ConnectionState.Open) connection.Open();
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT FieldId, ValueId, Code, Description FROM JobCustomValue WHERE JobId = @jobId";
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "@jobId";
+                parameter.Value = jobId;
+                command.Parameters.Add(parameter);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        values.Add(new JobCustomValue { JobId = jobId, FieldId = Convert.ToInt32(reader[0]), ValueId = Convert.ToInt32(reader[1]), Code = reader[2] as string, Description = reader[3] as string });
+                    }
+                }
+            }
+
+            return values;
         }
         #endregion Data Retrival
 

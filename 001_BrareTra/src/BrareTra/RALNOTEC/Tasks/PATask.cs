@@ -164,6 +164,8 @@ namespace BrareTra.RALNOTEC.Tasks
                             return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobXmlFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                     }
                     throw new InvalidOperationException("Invalid task type!");
+                case PATaskClass.JobMergeExport:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
