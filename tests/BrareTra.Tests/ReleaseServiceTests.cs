@@ -144,13 +144,18 @@ namespace BrareTra.Tests
         [Fact]
         public void AReleasedHeldJobIsPrintedToTheQueuePrinterByTheReleaser()
         {
-            var job = new SecureJob { SecureJobId = 11, JobIdentifier = Guid.NewGuid(), SubmittedToQueueId = 7, DocumentName = "Report.docx", DataType = PASecureJobDataType.Raw, TotalPageCount = 2 };
+            var job = new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = 5, DocumentName = "Report.docx", DataType = PASecureJobDataType.Raw, TotalPageCount = 2, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) };
             Directory.CreateDirectory(Path.Combine(_folder, "Queue-7"));
             File.WriteAllText(Path.Combine(_folder, "Queue-7", "job_" + job.JobIdentifier + ".GhostScript"), "RAW DATA");
+            var queue = new RALNOTEC.Models.Queue { QueueId = 7, PrinterSpoolName = "Floor3" };
+            ISecureService secureService = new SecureService();
+            secureService.CreateSecureJob(job, queue);
             var releaseService = new RALNOTEC.Secure.ReleaseService();
 
-            var result = releaseService.ReleaseMultipleJobs(new List<SecureJob> { job }, new RALNOTEC.Models.Queue { QueueId = 7, PrinterSpoolName = "Floor3" }, new AuthenticatedUser { UserId = 5 });
+            // what the client web API's securejobs/releaseall does for the user at a card reader
+            var result = releaseService.ReleaseMultipleJobs(secureService.GetReleasableJobsForUser(5), queue, new AuthenticatedUser { UserId = 5 });
             Assert.Equal(1, result.ReleasedCount);
+            Assert.Empty(secureService.GetReleasableJobsForUser(5));
 
             var releaser = new Releaser("relhost", releaseService, new QueueService(), new WebApiServiceFactory(), null);
             releaser.Start(new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset));

@@ -56,7 +56,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return 0;
+                return MaxReleaseCount - ReleaseCount;
             }
         }
 
@@ -71,7 +71,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return true;
+                return SubmissionStatus == PASecureSubmissionState.ReadyToRelease && ReleasesRemaining > 0 && DateExpires > DateTime.Now;
             }
         }
 
@@ -79,7 +79,7 @@ namespace BrareTra.RALNOTEC.Models
         {
             get
             {
-                return true;
+                return SubmittedByUserId == 0;
             }
         }
 

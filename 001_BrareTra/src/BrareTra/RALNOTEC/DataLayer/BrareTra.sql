@@ -484,3 +484,23 @@ CREATE TABLE ReleaseJob (
     ReleaseDocName  NVARCHAR(1024),
     TotalPages      INTEGER NOT NULL DEFAULT 0
 );
+
+-- Held (secure) jobs waiting at a queue for their user to release them; the names are the
+-- SecureJob model's. Their data is in the queue server's payload folder.
+CREATE TABLE SecureJob (
+    SecureJobId     INTEGER PRIMARY KEY AUTOINCREMENT,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    SubmittedByUserId INTEGER NOT NULL DEFAULT 0,
+    SubmittedToQueueId INTEGER NOT NULL,
+    SubmittedFrom   NVARCHAR(256),
+    SubmissionStatus INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    TotalPageCount  INTEGER NOT NULL DEFAULT 0,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    DateSubmitted   DATETIME NOT NULL,
+    DateExpires     DATETIME NOT NULL,
+    LastReleaseDate DATETIME,
+    ReleaseCode     NVARCHAR(32),
+    ReleaseCount    INTEGER NOT NULL DEFAULT 0,
+    MaxReleaseCount INTEGER NOT NULL DEFAULT 1
+);

@@ -39,6 +39,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<QueueRemotePrintServiceUsers> QueueRemotePrintServiceUsers { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.PaperSize> PaperSizes { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.ReleaseJob> ReleaseJobs { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.SecureJob> SecureJobs { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
@@ -56,6 +57,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // The job's submission details travel with the release, they are not stored.
             modelBuilder.Entity<BrareTra.RALNOTEC.Models.ReleaseJob>().Ignore(j => j.JobDetails);
+            modelBuilder.Entity<BrareTra.RALNOTEC.Models.SecureJob>().Ignore(j => j.JobDetails);
 
             OnRulesModelCreating(modelBuilder);
             OnTasksModelCreating(modelBuilder);

@@ -111,7 +111,8 @@ namespace BrareTra.RALNOTEC.Secure
         }
 
         /// <summary>
-        /// A job with no release left is not released; each other job gets a pending release job.
+        /// A job that can't be released (expired, not ready, no release left) is not released; each
+        /// other job gets a pending release job and counts one release.
         /// </summary>
         private ReleaseJobResult Release(List<SecureJob> jobList, int releaseToQueueId, string releaseToPrintSpoolName, AuthenticatedUser user)
         {
@@ -138,7 +139,19 @@ namespace BrareTra.RALNOTEC.Secure
                     TotalPages = job.TotalPageCount,
                     JobDetails = job.JobDetails
                 };
-                Write(r => r.Create(releaseJob));
+                using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                {
+                    _repositoryFactory.Create<IReleaseJobRepository>(unitOfWork).Create(releaseJob);
+                    // The held job has one release fewer left.
+                    var db = ((BrareTraUnitOfWork)unitOfWork).DataContext;
+                    var held = db.SecureJobs.Find(job.SecureJobId);
+                    if (held != null)
+                    {
+                        held.ReleaseCount++;
+                        held.LastReleaseDate = releaseJob.ReleaseDate;
+                        db.SaveChanges();
+                    }
+                }
                 result.ReleaseJob = releaseJob;
                 result.ReleasedCount++;
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 using AutoMapper.QueryableExtensions;
 using NLog;
@@ -31,8 +32,9 @@ namespace BrareTra.RALNOTEC.Secure
 
 
         public SecureService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
-
+            _settingsService = new SettingsRetrieveService();
         }
 
         public SecureService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory,
@@ -41,7 +43,32 @@ namespace BrareTra.RALNOTEC.Secure
             INotificationService notificationService,
             ISettingsRetrieveService settingsService,
             IUserService userService)
+            : base(unitOfWorkFactory, repositoryFactory)
         {
+            _ruleService = ruleService;
+            _jobService = jobService;
+            _notificationService = notificationService;
+            _settingsService = settingsService;
+            _userService = userService;
+        }
+
+        /// <summary>
+        /// Reads (or changes and saves) the held jobs of table SecureJob in one unit of work.
+        /// </summary>
+        private T Jobs<T>(Func<BrareTraEntities, T> use)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return use(((BrareTraUnitOfWork)unitOfWork).DataContext);
+        }
+
+        /// <summary>
+        /// The user's jobs that can still be released: ready, not expired, releases left.
+        /// </summary>
+        private static IQueryable<SecureJob> Releasable(BrareTraEntities db, int userId)
+        {
+            var now = DateTime.Now;
+            return db.SecureJobs.Where(j => j.SubmittedByUserId == userId && j.SubmissionStatus == PASecureSubmissionState.ReadyToRelease
+                && j.DateExpires > now && j.ReleaseCount < j.MaxReleaseCount);
         }
 
         #region CRUD
@@ -52,7 +79,13 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public ValidateResult CreateSecureJob(SecureJob toCreate, Queue submittedTo, SystemSettings settings)
         {
-            return null;
+            toCreate.SubmittedToQueueId = submittedTo.QueueId;
+            return Jobs(db =>
+            {
+                db.SecureJobs.Add(toCreate);
+                db.SaveChanges();
+                return new ValidateResult();
+            });
         }
 
         public ValidateResult UpdateReleaseOptions(SecureJob toUpdate, SecureSettings secureSettings)
@@ -90,7 +123,16 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public ValidateResult DeleteSecureJob(SecureJob toDelete, AuthenticatedUser deletedBy, bool systemAction = false)
         {
-            return null;
+            return Jobs(db =>
+            {
+                var job = db.SecureJobs.Find(toDelete.SecureJobId);
+                if (job != null)
+                {
+                    db.SecureJobs.Remove(job);
+                    db.SaveChanges();
+                }
+                return new ValidateResult();
+            });
         }
 
         public ValidateResult DeleteSecureJobsForQueue(int queueId)
@@ -100,7 +142,7 @@ namespace BrareTra.RALNOTEC.Secure
 
         public SecureJob GetSecureJobById(int jobId)
         {
-            return null;
+            return Jobs(db => db.SecureJobs.Find(jobId));
         }
 
         public SecureJob GetSecureJobByIdentifier(string jobIdentifier)
@@ -110,7 +152,7 @@ namespace BrareTra.RALNOTEC.Secure
 
         public SecureJob GetSecureJobByReleaseCode(string releaseCode)
         {
-            return null;
+            return Jobs(db => db.SecureJobs.FirstOrDefault(j => j.ReleaseCode == releaseCode));
         }
 
         /// <summary>
@@ -119,7 +161,7 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public List<SecureJob> GetReleasableJobsForUser(int userId)
         {
-            return null;
+            return Jobs(db => Releasable(db, userId).OrderBy(j => j.DateSubmitted).ToList());
         }
 
         public List<SecureJob> GetReleasableJobsForUser(int userId, ReleaseSortOption sortOption)
@@ -139,12 +181,18 @@ namespace BrareTra.RALNOTEC.Secure
 
         public List<SecureJob> GetSecureJobsForQueue(int queueId)
         {
-            return null;
+            return Jobs(db => db.SecureJobs.Where(j => j.SubmittedToQueueId == queueId).ToList());
         }
 
+        /// <summary>
+        /// The queue's expired jobs.
+        /// </summary>
         public List<SecureCleanupJob> GetCleanupJobsForQueue(int queueId)
         {
-            return null;
+            var now = DateTime.Now;
+            return Jobs(db => db.SecureJobs.Where(j => j.SubmittedToQueueId == queueId && j.DateExpires <= now).ToList())
+                .Select(j => new SecureCleanupJob { SecureJobId = j.SecureJobId, SubmittedToQueueId = j.SubmittedToQueueId, SubmittedByUserId = j.SubmittedByUserId, JobIdentifier = j.JobIdentifier })
+                .ToList();
         }
 
         /// <summary>
@@ -177,7 +225,7 @@ namespace BrareTra.RALNOTEC.Secure
 
         public void DeleteCleanupJob(SecureCleanupJob toDelete)
         {
-
+            DeleteSecureJob(new SecureJob { SecureJobId = toDelete.SecureJobId }, null, true);
         }
         #endregion
 
