@@ -15,9 +15,13 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
+using System.Net;
+using System.Net.Sockets;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -26,7 +30,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's screens (issues 9-10), each controller built by a kernel loaded with the
+    /// The admin site's screens (issues 8-10), each controller built by a kernel loaded with the
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
@@ -143,6 +147,33 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SystemSettingsAreSavedAndATestMailGoesToTheServerSet()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            // the site's settings cache on the stored settings, as Global.asax sets it up
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServer", "127.0.0.1"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServerPort", port), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
+            Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
+
+            var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
+            Assert.Equal("127.0.0.1", model.EmailServer);
+            Assert.Equal(30, _kernel.Get<ISettingsService>().GetTaskSettings().AutoCleanupTaskHistoryDays);
+            Assert.Equal(0, model.AutoCleanupServerLogsDays);
+
+            Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
+            Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
+            listener.Stop();
+        }
+
+        [Fact]
         public void CompleteReportBuildIsListedDownloadedAndDeleted()
         {
             string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
@@ -165,6 +196,20 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<ReportBuildController>().Delete(build.ReportBuildId), "Success"));
             Assert.Empty(((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model).ReportBuilds.Cast<object>());
+        }
+
+        [Fact]
+        public void JobEventsAreSearchedByTypeAndDate()
+        {
+            var jobs = _kernel.Get<IJobService>();
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "report.pdf", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobCancelledRules, UserId = 1, UserName = "admin", DocumentName = "photo.jpg", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "old.doc", EventDate = DateTime.Now.AddDays(-10) });
+
+            var found = (JobEventListViewModel)((ViewResult)Controller<JobEventController>().JobEventList(
+                new JobEventSearchCriteria { EventType = PAJobEventType.JobPrinted, FromUtcDate = DateTime.Now.AddDays(-1) }, new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal(1, found.TotalCount);
+            Assert.Equal("report.pdf", found.Events.Single().DocumentName);
         }
 
         [Fact]
