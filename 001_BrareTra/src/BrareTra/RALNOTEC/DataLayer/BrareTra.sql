@@ -133,7 +133,10 @@ CREATE TABLE QueueGroup (
 
 CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
-    ApiServerType   INTEGER NOT NULL DEFAULT 0
+    ApiServerType   INTEGER NOT NULL DEFAULT 0,
+    Host            NVARCHAR(256),
+    ServicesUrl     NVARCHAR(512),
+    PayloadPath     NVARCHAR(512)
 );
 
 CREATE TABLE Queue (
@@ -150,6 +153,8 @@ CREATE TABLE Queue (
     Offline         BIT NOT NULL DEFAULT 0,
     IsCommunityHub  BIT NOT NULL DEFAULT 0,
     CardReaderId    INTEGER,
+    ReleaseCardReaderIPAddress NVARCHAR(256),
+    ReleaseCardReaderIPPort INTEGER,
     PcLogin         NVARCHAR(128),
     PcPassword      NVARCHAR(128),
     DateModified    DATETIME,
@@ -248,7 +253,9 @@ CREATE TABLE CustomRuleAction (
     Parameter1      NVARCHAR(500),
     Parameter2      NVARCHAR(500),
     Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
-    Parameter4      NVARCHAR(500)
+    Parameter4      NVARCHAR(500),
+    Parameter5      NVARCHAR(500),
+    Parameter6      NVARCHAR(500)
 );
 
 -- The computers print clients run on (ComputerRepository).
@@ -360,6 +367,16 @@ CREATE TABLE ReportBuild (
     MarkedForDelete BIT NOT NULL DEFAULT 0
 );
 
+-- The system's id, schema version and logos: one row (SystemConfigRepository).
+CREATE TABLE SystemConfig (
+    Id              INTEGER PRIMARY KEY AUTOINCREMENT,
+    SchemaVersion   INTEGER NOT NULL DEFAULT 0,
+    SystemId        UNIQUEIDENTIFIER NOT NULL,
+    EmailLogo       BLOB,
+    ReportLogo      BLOB
+);
+INSERT INTO SystemConfig (SystemId) VALUES (randomblob(16));
+
 -- The system settings: one row, each settings group as the XML of its object (SettingsRepository).
 CREATE TABLE SystemSettings (
     SettingsId      INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -445,4 +462,45 @@ CREATE TABLE JobEvent (
     ReferenceId         INTEGER NOT NULL DEFAULT 0,
     CancelReason        INTEGER NOT NULL DEFAULT 0,
     CustomCancelMessage NVARCHAR(1024)
+);
+
+-- Release jobs: held (secure) jobs released to a queue, printed by the release service of the
+-- queue's server; the names are the ReleaseJob model's.
+CREATE TABLE ReleaseJob (
+    ReleaseJobId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    SecureJobId     INTEGER NOT NULL,
+    SubmittedToQueueId INTEGER NOT NULL,
+    ReleasedToQueueId INTEGER NOT NULL,
+    SpoolerJobId    INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    ReleaseStatus   INTEGER NOT NULL DEFAULT 0,
+    ReleasedByUserId INTEGER NOT NULL DEFAULT 0,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    PayloadOwner    NVARCHAR(256),
+    ReleaseToPrinterId INTEGER NOT NULL DEFAULT 0,
+    ReleaseToPrintSpoolName NVARCHAR(260),
+    ReleaseDate     DATETIME NOT NULL,
+    ReleaseDocName  NVARCHAR(1024),
+    TotalPages      INTEGER NOT NULL DEFAULT 0
+);
+
+-- Held (secure) jobs waiting at a queue for their user to release them; the names are the
+-- SecureJob model's. Their data is in the queue server's payload folder.
+CREATE TABLE SecureJob (
+    SecureJobId     INTEGER PRIMARY KEY AUTOINCREMENT,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    SubmittedByUserId INTEGER NOT NULL DEFAULT 0,
+    SubmittedToQueueId INTEGER NOT NULL,
+    SubmittedFrom   NVARCHAR(256),
+    SubmissionStatus INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    TotalPageCount  INTEGER NOT NULL DEFAULT 0,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    DateSubmitted   DATETIME NOT NULL,
+    DateExpires     DATETIME NOT NULL,
+    LastReleaseDate DATETIME,
+    ReleaseCode     NVARCHAR(32),
+    ReleaseCount    INTEGER NOT NULL DEFAULT 0,
+    MaxReleaseCount INTEGER NOT NULL DEFAULT 1
 );

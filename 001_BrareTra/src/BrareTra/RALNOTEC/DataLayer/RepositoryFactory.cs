@@ -20,6 +20,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IUserRepository":
                     repository = new UserRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IReleaseJobRepository":
+                    repository = new ReleaseJobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "IQueueRepository": 
                     repository = new QueueRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
@@ -43,6 +46,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                     break;
                 case "IPaperSizeRepository":
                     repository = new PaperSizeRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IGroupRepository":
+                    repository = new GroupRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "ISystemConfigRepository":
+                    repository = new SystemConfigRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
