@@ -159,6 +159,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SignedInClientRecordsAPrintedJobChargedToItsAllowance()
+        {
+            var token = SignIn(10);
+
+            var recorded = Send(HttpMethod.Post, "printapi/jobs/createjob", token, PrintJob("report.docx", 3, 0.10m));
+            Assert.True(recorded.IsSuccessStatusCode, recorded.Content.ReadAsStringAsync().Result);
+            // over the remaining allowance (7 pages): refused, nothing recorded
+            Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Post, "printapi/jobs/createjob", token, PrintJob("book.pdf", 8, 0.10m)).StatusCode);
+
+            var user = new UserService().GetByPINOrCard("4711", false);
+            Assert.Equal(7m, user.BWAllowanceBalance);
+            Assert.Equal("report.docx|3|0.3", _database.Query("SELECT DocumentName || '|' || PhysicalPages || '|' || TotalCost FROM Job WHERE UserId = " + user.UserId));
+            Assert.Equal("1|3", _database.Query("SELECT COUNT(*) || '|' || MAX(BWPages) FROM JobEvent WHERE EventType = " + (int)BrareTra.RALNOTEC.Models.PAJobEventType.JobPrinted));
+        }
+
+        [Fact]
         public void SignedInClientSavesAJobForLaterAndListsIt()
         {
             var token = SignIn(0);
@@ -192,6 +208,32 @@ namespace BrareTra.Tests
 
             var other = JObject.Parse(Send(HttpMethod.Put, "printapi/rules/process?startStage=JobInitialization&stopAfterStage=JobSave", token, new { ComputerName = "DESK-1" }).Content.ReadAsStringAsync().Result);
             Assert.False((bool)other["IgnoreBalances"]);
+        }
+
+        [Fact]
+        public void SignedInClientReportsAJobTheSpoolerCouldNotCancel()
+        {
+            var token = SignIn(0);
+
+            var response = Send(HttpMethod.Post, "printapi/jobs/cancelevent/" + (int)BrareTra.RALNOTEC.Models.PAJobCancellationReason.Application + "?eventMesg=blocked", token, PrintJob("game.exe", 1, 0m));
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Equal("game.exe|blocked", _database.Query("SELECT DocumentName || '|' || CustomCancelMessage FROM JobEvent WHERE EventType = " + (int)BrareTra.RALNOTEC.Models.PAJobEventType.JobCancelledRules));
+        }
+
+        [Fact]
+        public void ClientReportsAPrinterItSawOnce()
+        {
+            var token = SignIn(0);
+            var seen = new { Name = "HP LaserJet", Host = "PRINTSRV", Port = "IP_10.1.2.3" };
+
+            var first = Send(HttpMethod.Post, "printapi/printers/processprinter", token, seen);
+            Assert.True(first.IsSuccessStatusCode, first.Content.ReadAsStringAsync().Result);
+            var again = Send(HttpMethod.Post, "printapi/printers/processprinter", token, new { Name = "hp laserjet", Host = "printsrv", Port = "IP_10.9.9.9" });
+            Assert.True(again.IsSuccessStatusCode, again.Content.ReadAsStringAsync().Result);
+
+            // the second report matched the first printer (host and name), whose port it answers with
+            Assert.Equal("1|IP_10.1.2.3", _database.Query("SELECT COUNT(*) || '|' || MAX(Port) FROM Printer"));
+            Assert.Equal("IP_10.1.2.3", (string)JObject.Parse(again.Content.ReadAsStringAsync().Result)["Port"]);
         }
     }
 }

@@ -74,6 +74,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<ISettingsRetrieveService, ISettingsService>().To<SettingsService>().InRequestScope();
                 kernel.Bind<IComputerService>().To<ComputerService>().InRequestScope();
                 kernel.Bind<IJobService>().To<JobService>().InRequestScope();
+                kernel.Bind<IPrinterService>().To<PrinterService>().InRequestScope();
                 kernel.Bind<IQueueService>().To<QueueService>().InRequestScope();
                 kernel.Bind<Secure.ISecureService>().To<Secure.SecureService>().InRequestScope();
                 kernel.Bind<Secure.IReleaseService>().To<Secure.ReleaseService>().InRequestScope();

@@ -483,3 +483,34 @@ CREATE TABLE ReleaseJob (
     ReleaseDocName  NVARCHAR(1024),
     TotalPages      INTEGER NOT NULL DEFAULT 0
 );
+
+-- Printers the clients report (PrintersController, PrinterService); the names are Printer's (and its
+-- base Device's). A job's DeviceId is a PrinterId here.
+CREATE TABLE Printer (
+    DeviceId              INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId             INTEGER NOT NULL DEFAULT 1,
+    Name                  NVARCHAR(256),
+    Port                  NVARCHAR(256),
+    Host                  NVARCHAR(256),
+    DateLastJob           DATETIME,
+    AssetNumber           NVARCHAR(100),
+    AdvancedMatching      BIT NOT NULL DEFAULT 0,
+    PrinterType           INTEGER NOT NULL DEFAULT 0,
+    ConnectionType        INTEGER NOT NULL DEFAULT 0,
+    ManuallyCreatedPrinter BIT NOT NULL DEFAULT 0,
+    ColorDevice           BIT NOT NULL DEFAULT 0,
+    DuplexDevice          BIT NOT NULL DEFAULT 0,
+    ManufacturerModel     NVARCHAR(256),
+    DeviceName            NVARCHAR(256),
+    MACAddress            NVARCHAR(32),
+    Location              NVARCHAR(256),
+    AccountNo             NVARCHAR(100),
+    BehaviorFlags         INTEGER NOT NULL DEFAULT 0,
+    SheetCountBW          INTEGER NOT NULL DEFAULT 0,
+    SheetCountColor       INTEGER NOT NULL DEFAULT 0,
+    ImpressionCountBW     INTEGER NOT NULL DEFAULT 0,
+    ImpressionCountColor  INTEGER NOT NULL DEFAULT 0,
+    DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified          NVARCHAR(128),
+    PrintProfileId        INTEGER NOT NULL DEFAULT 0
+);

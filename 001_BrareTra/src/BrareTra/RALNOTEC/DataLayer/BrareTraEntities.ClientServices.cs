@@ -4,7 +4,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
     /// The tables the client web API's services read and write (tables Computer, Job, PendingJob,
-    /// JobEvent).
+    /// JobEvent, Printer).
     /// </summary>
     public partial class BrareTraEntities
     {
@@ -12,6 +12,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<BrareTra.RALNOTEC.Models.Job> Jobs { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.PendingJob> PendingJobs { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.JobEvent> JobEvents { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.Printer> Printers { get; set; }
 
         partial void OnClientServicesModelCreating(DbModelBuilder modelBuilder)
         {
@@ -31,6 +32,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                 .Ignore(p => p.ProcessModifier).Ignore(p => p.UserModifier);
 
             modelBuilder.Entity<Models.JobEvent>().HasKey(e => e.JobEventId);
+
+            // A printer is one row with its Device columns; its profile, match details and port
+            // engine are not columns.
+            modelBuilder.Ignore<Models.Device>();
+            var printer = modelBuilder.Entity<Models.Printer>();
+            printer.HasKey(p => p.DeviceId);
+            printer.Property(p => p.PrintProfileId);
+            printer.Ignore(p => p.PrintProfile).Ignore(p => p.PrinterMatch).Ignore(p => p.ConfigurationSetting);
         }
     }
 }

@@ -85,6 +85,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (balanceOption != PAJobBalanceOption.Ignore)
                     user.DeductFromBalance(calcs.PhysicalBWPages, calcs.PhysicalColorPages);
                 user.DateLastPrint = toCreate.DatePrinted;
+                var printer = db.Printers.Find(toCreate.DeviceId);
+                if (printer != null)
+                    printer.DateLastJob = toCreate.DatePrinted;
 
                 if (toCreate.CompanyId == 0)
                     toCreate.CompanyId = user.CompanyId;
