@@ -23,6 +23,7 @@ using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -56,6 +57,7 @@ namespace BrareTra.Tests
         private class SignedInContext : HttpContextBase
         {
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            public override HttpRequestBase Request { get; } = new HttpRequestWrapper(new HttpRequest("", "http://127.0.0.1/", ""));
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -272,6 +274,29 @@ namespace BrareTra.Tests
 
             var mine = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().MyReleaseJobList(new PagingInfo())).Model;
             Assert.Equal(1, mine.JobList.Single().ReleaseJobId);
+        }
+
+        private List<PendingJobListItem> PendingJobs()
+        {
+            var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            return page.Items.Cast<PendingJobListItem>().ToList();
+        }
+
+        [Fact]
+        public void PendingJobsAreListedAndDeleted()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            foreach (string document in new[] { "held.pdf", "photo.jpg", "notes.txt" })
+                Assert.True(jobs.CreatePendingJob(new PendingJob { UserId = userId, DocumentName = document }).Success);
+            Assert.Equal(new[] { "held.pdf", "notes.txt", "photo.jpg" }, PendingJobs().Select(j => j.DocumentName).OrderBy(d => d));
+            Assert.All(PendingJobs(), j => Assert.Equal("jsmith", j.UserNetworkName));
+
+            Controller<PendingJobController>().BulkJobDelete(new[] { PendingJobs().Single(j => j.DocumentName == "photo.jpg").PendingJobId });
+            Assert.Equal(new[] { "held.pdf", "notes.txt" }, PendingJobs().Select(j => j.DocumentName).OrderBy(d => d));
+
+            Controller<PendingJobController>().DeleteAll();
+            Assert.Empty(PendingJobs());
         }
 
         [Fact]

@@ -220,7 +220,36 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<PendingJobListItem> SearchPendingJobs(PendingJobSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalJobs)
         {
-            throw new NotSupportedException();
+            int count = 0;
+            var found = Read(db =>
+            {
+                IQueryable<PendingJob> pending = db.PendingJobs;
+                if (searchCriteria.UserId != 0)
+                    pending = pending.Where(p => p.UserId == searchCriteria.UserId);
+                if (searchCriteria.FromUtcDate != DateTime.MinValue)
+                    pending = pending.Where(p => p.DatePrinted >= searchCriteria.FromUtcDate);
+                if (searchCriteria.ToUtcDate != DateTime.MinValue)
+                    pending = pending.Where(p => p.DatePrinted <= searchCriteria.ToUtcDate);
+                count = pending.Count();
+                var items = from p in pending
+                            join u in db.Users on p.UserId equals u.UserId into owners
+                            from u in owners.DefaultIfEmpty()
+                            orderby p.DatePrinted descending
+                            select new PendingJobListItem
+                            {
+                                PendingJobId = p.PendingJobId,
+                                UserId = p.UserId,
+                                UserNetworkName = u.NetworkName,
+                                DeviceName = p.DeviceDisplayName,
+                                SubmittedDate = p.DatePrinted,
+                                DocumentName = p.DocumentName
+                            };
+                if (pageInfo != null && pageInfo.PageSize > 0)
+                    items = items.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+                return items.ToList();
+            });
+            totalJobs = count;
+            return found;
         }
 
         public List<PendingJob> GetPendingJobs()
@@ -249,12 +278,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void DeletePendingJobs(int[] pendingJobIds)
         {
-            throw new NotSupportedException();
+            Write(db => db.PendingJobs.RemoveRange(db.PendingJobs.Where(p => pendingJobIds.Contains(p.PendingJobId))));
         }
 
         public void DeleteAllPendingJobs()
         {
-            throw new NotSupportedException();
+            Write(db => db.PendingJobs.RemoveRange(db.PendingJobs));
         }
 
         public void DeleteEvents(DateTime olderThan)

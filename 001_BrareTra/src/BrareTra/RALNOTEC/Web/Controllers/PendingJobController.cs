@@ -1,4 +1,4 @@
-using BrareTra.Models;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Notifications;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
@@ -19,6 +19,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
     public class PendingJobController : BasePendingJobController
     {
+        public PendingJobController(IJobService jobService)
+            : base(jobService)
+        {
+        }
 
         /// <summary>
         /// Assembles pending job items from the view model and paging info.
@@ -75,6 +79,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_DeleteAll", pendingJobDeleteViewModel);
         }
 
+#if PENDING_JOB_CUSTOM_FIELDS
         /// <summary>
         /// Gets the pending job update all modal on the index page.
         /// </summary>
@@ -85,6 +90,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var addCustomFieldViewModel = new AddCustomFieldViewModel(mRepository);
             return PartialView("_UpdateAll", addCustomFieldViewModel);
         }
+
+#endif
 
         /// <summary>
         /// Makes a delete call on an array of job IDs.
@@ -98,12 +105,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The IDs go straight to the repository; nothing here checks for a null or empty array
             // or for duplicate IDs.
-            mRepository.DeleteJobsByIdList(jobIds);
+            _jobService.DeletePendingJobs(jobIds);
             return new EmptyResult();
         }
 
         /// <summary>
-        /// Deletes all pending jobs matching the current search filter.
+        /// Deletes all pending jobs.
         /// </summary>
         // POST: /PendingJob/DeleteAll
         [ValidateAntiForgeryToken]
@@ -113,9 +120,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             try
             {
-                // No IDs are passed; the repository alone decides which jobs the current search
-                // filter covers.
-                mRepository.DeleteJobsBySearchFilter();
+                // No IDs are passed and no search filter is kept between requests: every pending
+                // job is deleted.
+                _jobService.DeleteAllPendingJobs();
                 return new EmptyResult();
 
             }
@@ -128,6 +135,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         }
 
+#if PENDING_JOB_CUSTOM_FIELDS
+        // Bulk custom-field updates of pending jobs run through another version's ParameterUpdateManager
+        // (search-filter batch updates and their broadcast), in no part (README, "Files left out of the build").
         /// <summary>
         /// Updates the selected custom fields on all pending jobs matching the current search filter.
         /// </summary>
@@ -205,11 +215,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
           
         }
-
-
-
-
-
-
+#endif
     }
 }

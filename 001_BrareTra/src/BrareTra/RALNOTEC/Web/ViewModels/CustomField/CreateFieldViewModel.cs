@@ -24,8 +24,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// <summary>
         /// caption
         /// </summary>
-        [MaxLength(15, ErrorMessageResourceName = "CaptionTooLongError", ErrorMessageResourceType = typeof(Shared))]
-        [Required(ErrorMessageResourceName = "CaptionMissingError", ErrorMessageResourceType = typeof(Shared))]
+        [MaxLength(15, ErrorMessageResourceName = "CaptionTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
+        [Required(ErrorMessageResourceName = "CaptionMissingError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string Caption {
             // Reads return the caption trimmed, so validation sees it without outer spaces. For "
             // Dept " the result is "Dept", 4 of the 15 allowed characters. A null caption stays
@@ -37,8 +37,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// <summary>
         /// child caption
         /// </summary>
-        [RequiredIf("FieldType", PACustomFieldType.Linked, false, ErrorMessageResourceName = "ChildCaptionMissingError", ErrorMessageResourceType = typeof(Shared))]
-        [MaxLength(15, ErrorMessageResourceName = "ChildCaptionTooLongError", ErrorMessageResourceType = typeof(Shared))]
+        [RequiredIf("FieldType", PACustomFieldType.Linked, false, ErrorMessageResourceName = "ChildCaptionMissingError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
+        [MaxLength(15, ErrorMessageResourceName = "ChildCaptionTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string ChildCaption {
             // Unlike Caption, ChildCaption is not trimmed, so spaces count toward its limit of 15.
             // It is required only when FieldType is Linked.

@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// <summary>
         /// Code in ValueEditForm
         /// </summary>
-        [MaxLength(50, ErrorMessageResourceName = "CodeTooLongError", ErrorMessageResourceType = typeof(Shared))]
+        [MaxLength(50, ErrorMessageResourceName = "CodeTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string Code { get; set; }
 
         /// <summary>

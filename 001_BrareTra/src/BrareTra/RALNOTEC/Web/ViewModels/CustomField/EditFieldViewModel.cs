@@ -39,8 +39,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// Caption must be present and at most 15 characters; the messages come from the Shared
         /// resources.
         /// </summary>
-        [Required(ErrorMessageResourceName = "CaptionMissingError", ErrorMessageResourceType = typeof(Shared))]
-        [MaxLength(15, ErrorMessageResourceName = "CaptionTooLongError", ErrorMessageResourceType = typeof(Shared))]
+        [Required(ErrorMessageResourceName = "CaptionMissingError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
+        [MaxLength(15, ErrorMessageResourceName = "CaptionTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string Caption
         {
             get { return caption; }
@@ -53,8 +53,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// </summary>
         [RequiredIf("FieldType", PACustomFieldType.Linked, false, 
             ErrorMessageResourceName = "ChildCaptionMissingError", 
-            ErrorMessageResourceType = typeof(Shared))]
-        [MaxLength(15, ErrorMessageResourceName = "ChildCaptionTooLongError", ErrorMessageResourceType = typeof(Shared))]
+            ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
+        [MaxLength(15, ErrorMessageResourceName = "ChildCaptionTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string ChildCaption
         {
             get { return childCaption; }

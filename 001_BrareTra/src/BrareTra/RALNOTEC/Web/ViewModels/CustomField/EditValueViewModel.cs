@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         /// Code is limited to 50 characters; a longer value fails validation with the shared
         /// CodeTooLongError resource message.
         /// </summary>
-        [MaxLength(50, ErrorMessageResourceName = "CodeTooLongError", ErrorMessageResourceType = typeof(Shared))]
+        [MaxLength(50, ErrorMessageResourceName = "CodeTooLongError", ErrorMessageResourceType = typeof(WebResources.CustomField.Shared))]
         public string Code { get; set; }
 
         public string Description { get; set; }
