@@ -10,9 +10,11 @@ using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;
 using License = BrareTra.RALNOTEC.Licensing.License;
+using ValidateResult = BrareTra.RALNOTEC.Models.ValidateResult;
 using BrareTra.RALNOTEC.Web.ViewModels.Authentication;
 using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.Licensing;
+using BrareTra.RALNOTEC.Web.ViewModels.MyAccount;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -134,6 +136,66 @@ namespace BrareTra.Tests
 
             Assert.IsType<ViewResult>(result);
             Assert.Empty(controller.Response.Cookies);
+        }
+
+        /// <summary>The account controller as the site's kernel builds it, in a request of the signed-in user.</summary>
+        private AccountController Account(string name)
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var controller = _kernel.Get<AccountController>();
+            controller.ControllerContext = new ControllerContext(Request(SignedIn(name, PAPolicies.CanLoginToSite)), new RouteData(), controller);
+            return controller;
+        }
+
+        private int CreateUser(string networkName, string pin)
+        {
+            var user = new User { UserName = networkName, NetworkName = networkName, IsActive = true, PIN = pin, SecurityProfileId = 2 };
+            _kernel.Get<IUserService>().CreateUser(user);
+            return user.UserId;
+        }
+
+        [Fact]
+        public void AccountSettingsOfTheSignedInUserAreSavedAndShown()
+        {
+            CreateUser("jdoe", "4321");
+
+            Assert.True(((ValidateResult)((JsonResult)Account("jdoe").UpdateUserSettingsInline("PrimaryEmail", "j@example.com")).Data).Success);
+            Assert.False(((ValidateResult)((JsonResult)Account("jdoe").UpdateUserSettingsInline("GoogleAccounts", "not an address")).Data).Success);
+
+            var model = (AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model;
+            Assert.Equal("j@example.com", model.PrimaryEmail);
+            Assert.Null(model.GoogleAccounts);
+            Assert.True(model.HasPINOrCard);
+        }
+
+        [Fact]
+        public void AccountShowsTheSignedInUsersPIN()
+        {
+            CreateUser("jdoe", "4321");
+            CreateUser("asmith", "9876");
+
+            object data = ((JsonResult)Account("asmith").ShowUserPin()).Data;
+            Assert.Equal("9876", data.GetType().GetProperty("PIN").GetValue(data));
+        }
+
+        [Fact]
+        public void AccountDatePreferencesAreStoredUntilTheDefaultsAreChosen()
+        {
+            CreateUser("jdoe", "4321");
+
+            Assert.True(((ValidateResult)((JsonResult)Account("jdoe").UpdatePreferencesInline("DateFormat", "yyyy-M-d")).Data).Success);
+            Assert.True(((ValidateResult)((JsonResult)Account("jdoe").UpdatePreferencesInline("Use24HourClock", "true")).Data).Success);
+            Assert.False(((ValidateResult)((JsonResult)Account("jdoe").UpdatePreferencesInline("DateFormat", "dd MMMM")).Data).Success);
+            var model = (AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model;
+            Assert.False(model.UseDefaultDateTime);
+            Assert.Equal("yyyy-M-d", model.DateFormat);
+            Assert.True(model.Use24HourClock);
+
+            Account("jdoe").UpdatePreferencesInline("UseDefaultDateTime", "true");
+            model = (AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model;
+            Assert.True(model.UseDefaultDateTime);
+            Assert.Equal(new GeneralSettings().DefaultDateFormat, model.DateFormat);
         }
 
         [Fact]

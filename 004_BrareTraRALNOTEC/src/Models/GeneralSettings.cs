@@ -65,14 +65,14 @@ public CultureInfo SystemCulture { get; }
         /// </summary>
         /// <value>The supported date formats.</value>
         /// <seealso cref="http://php.net/manual/en/function.date.php">Used for formatting times properly.</seealso>
-        public static List<string> SupportedDateFormats { get; }
+        public static List<string> SupportedDateFormats { get; } = new List<string> { "M/d/yyyy", "d/M/yyyy", "yyyy-M-d", "yyyy/M/d", "M/yyyy", "yyyy/M" };
 /// <summary>
 /// The time formats that the system knows about. This is a PHP compatible
 /// list of Time Formats.
 /// </summary>
 /// <value>The supported time formats.</value>
 /// <seealso cref="http://php.net/manual/en/function.date.php">Used for formatting times properly.</seealso>
-        public static List<string> SupportedTimeFormats { get; }
+        public static List<string> SupportedTimeFormats { get; } = new List<string> { "hh:mm", "HH:mm", "hh:mm:ss", "HH:mm:ss", "hh:mm:ss tt", "hh:mm tt", "HH:mm:ss zz", "HH:mm:ss z", "HH:mm:ss.fff" };
         /// <summary>
         /// Common localeids for easy view
         /// </summary>

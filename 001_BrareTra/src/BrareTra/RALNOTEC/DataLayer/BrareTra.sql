@@ -63,7 +63,9 @@ CREATE TABLE UserPreference (
     EnableEmailNotificationProjectChanged   BIT NOT NULL DEFAULT 0,
     EnableEmailNotificationReachLimit       BIT NOT NULL DEFAULT 0,
     ViewArchives                            BIT NOT NULL DEFAULT 0,
-    PageSize                                INTEGER NOT NULL DEFAULT 0
+    PageSize                                INTEGER NOT NULL DEFAULT 0,
+    DateFormat                              NVARCHAR(64),
+    TimeFormat                              NVARCHAR(64)
 );
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,

@@ -25,10 +25,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.User>().Ignore(u => u.UserProfile).Ignore(u => u.SecurityProfile);
             modelBuilder.Entity<Models.UserLicense>().HasKey(l => l.UserId)
                 .Property(l => l.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
-            // The date-time preference, last-used values and favourites are not stored.
+            // The last-used values and favourites are not stored; of the date-time preference, the
+            // date and time formats (the account page's preferences).
             modelBuilder.Entity<Models.UserPreference>().HasKey(p => p.UserId)
                 .Property(p => p.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
-            modelBuilder.Entity<Models.UserPreference>().Ignore(p => p.DateTimePreference).Ignore(p => p.LastUsedValues).Ignore(p => p.Favorites);
+            modelBuilder.Entity<Models.UserPreference>().Ignore(p => p.LastUsedValues).Ignore(p => p.Favorites);
+            modelBuilder.ComplexType<Models.DateTimePreference>().Ignore(d => d.TimeZoneName);
+            modelBuilder.Entity<Models.UserPreference>().Property(p => p.DateTimePreference.DateFormat).HasColumnName("DateFormat");
+            modelBuilder.Entity<Models.UserPreference>().Property(p => p.DateTimePreference.TimeFormat).HasColumnName("TimeFormat");
             modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
         }
     }

@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.Models
         public bool EnableEmailNotificationReachLimit { get; set; }
         public bool ViewArchives { get; set; }
         public int PageSize { get; set; }
-        public DateTimePreference DateTimePreference { get; set; }
+        public DateTimePreference DateTimePreference { get; set; } = new DateTimePreference();
         /// <summary>The custom field values the user chose last (IUserService.GetLastUsedValues).</summary>
         public System.Collections.Generic.List<LastUsedFieldValue> LastUsedValues { get; set; }
         public UserFavorites Favorites { get; set; }

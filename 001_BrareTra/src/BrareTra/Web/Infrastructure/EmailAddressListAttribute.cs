@@ -19,7 +19,7 @@ namespace BrareTra.Web.Infrastructure
     [AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
     public class EmailAddressListAttribute : ValidationAttribute, IClientValidatable 
     {
-        private static Regex _regexMatchArray = new Regex(@"^(?:[^@\.\s]([a-z0-9!#$%&'*+-/=?^_`{|}~][\.+_-]?)+@(?:([a-z0-9!#$%&'*+-/=?^_`{|}~])(([\.+_-]?)([a-z0-9!#$%&'*+-/=?^_`{|}~]))+;{0,1})+$",
+        private static Regex _regexMatchArray = new Regex(@"^(?:[^@\.\s]([a-z0-9!#$%&'*+-/=?^_`{|}~][\.+_-]?)+@(?:([a-z0-9!#$%&'*+-/=?^_`{|}~])(([\.+_-]?)([a-z0-9!#$%&'*+-/=?^_`{|}~]))+;{0,1})+)$",
     RegexOptions.Compiled);
         private static Regex _regex = new Regex(@"^(([\w-]+\.)+[\w-]+|([a-zA-Z]{1}|[\w-]{2,}))@"
             + @"((([0-1]?[0-9]{1,2}|25[0-5]|2[0-4][0-9])\.([0-1]?"
@@ -60,6 +60,11 @@ namespace BrareTra.Web.Infrastructure
             if (value == null)
                 return true;
 
+            foreach (string address in value.ToString().Split(';'))
+            {
+                if (address.Trim().Length > 0 && !_regex.IsMatch(address.Trim()))
+                    return false;
+            }
             return true;
         }
     }

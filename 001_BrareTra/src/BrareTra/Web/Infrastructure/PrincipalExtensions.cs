@@ -1,5 +1,6 @@
 using System.Security.Principal;
 using System.Web.Security;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
 
@@ -33,6 +34,17 @@ namespace BrareTra.RALNOTEC.Security
                 return false;
             var held = (PAPolicies)policies;
             return policy == PAPolicies.NA ? held != PAPolicies.NA : (held & policy) == policy;
+        }
+    
+        /// <summary>
+        /// The signed-in user's id: the user their login name (network name or PIN) names, as
+        /// AuthenticationController.SignIn finds them; 0 when there is none.
+        /// </summary>
+        public static int IntId(this IPrincipal user)
+        {
+            IUserService users = DataLayerFactory.UserService();
+            User found = users.GetByNetworkName(user.Identity.Name) ?? users.GetByPIN(user.Identity.Name);
+            return found == null ? 0 : found.UserId;
         }
     }
 }

@@ -8,7 +8,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using System.Web.UI.WebControls;
 using System.Web.WebPages;
-using BrareTra.RALNOTEC.WebResources.SignIn;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.MyAccount
 {
