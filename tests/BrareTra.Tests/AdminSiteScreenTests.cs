@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
@@ -14,6 +15,14 @@ using BrareTra.RALNOTEC.Web.NinjectPA;
 using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
+using System.Net;
+using System.Net.Sockets;
+using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
+using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
+using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -22,7 +31,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's screens (issues 9-10), each controller built by a kernel loaded with the
+    /// The admin site's screens (issues 8-10), each controller built by a kernel loaded with the
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
@@ -36,6 +45,7 @@ namespace BrareTra.Tests
             _database = new SchemaDatabase();
             new PADataLayerNinjectModule().LoadPADataLayerModule(_kernel, null);
             new PABusinessServicesNinjectModule().LoadPABusinessServicesModule(_kernel, null);
+            new PASchedulerServiceNinjectModule().LoadPASchedulerServiceModule(_kernel, null);
         }
 
         public void Dispose()
@@ -135,6 +145,146 @@ namespace BrareTra.Tests
             var codes = ((IndexViewModel)((ViewResult)controller.Index()).Model).AccountingCodeList;
             Assert.Equal("CP-200", codes.Single(c => c.JobType == PAJobType.Copy).AccountingCode);
             Assert.Null(codes.Single(c => c.JobType == PAJobType.Print).AccountingCode);
+        }
+
+        [Fact]
+        public void SystemSettingsAreSavedAndATestMailGoesToTheServerSet()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            // the site's settings cache on the stored settings, as Global.asax sets it up
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServer", "127.0.0.1"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServerPort", port), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
+            Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
+
+            var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
+            Assert.Equal("127.0.0.1", model.EmailServer);
+            Assert.Equal(30, _kernel.Get<ISettingsService>().GetTaskSettings().AutoCleanupTaskHistoryDays);
+            Assert.Equal(0, model.AutoCleanupServerLogsDays);
+
+            Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
+            Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
+            listener.Stop();
+        }
+
+        [Fact]
+        public void QueueGroupsKeepQueuesThatHaveUsers()
+        {
+            int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
+            int visitors = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Visitors" }), "Id");
+            var queues = _kernel.Get<IQueueService>();
+            var withUsers = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = staff, PcLogin = "floor2" };
+            withUsers.Users.Add(new QueueUser { QmId = 5 });
+            queues.CreateQueue(withUsers);
+            var hub = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = staff, PcLogin = "lobby", IsCommunityHub = true };
+            queues.CreateQueue(hub);
+
+            Assert.False((bool)Field(Controller<QueueGroupController>().ChangeMembership(withUsers.QueueId, PAQueueGroupType.Compatibility, visitors), "Success"));
+            Assert.True((bool)Field(Controller<QueueGroupController>().ChangeMembership(hub.QueueId, PAQueueGroupType.Compatibility, visitors), "Success"));
+            Assert.Equal(visitors, queues.GetQueue(hub.QueueId, false).QueueGroupId);
+
+            Assert.False((bool)Field(Controller<QueueGroupController>().Delete(staff), "Success"));
+            Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "Success"));
+            var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
+            Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
+        }
+
+        [Fact]
+        public void CompleteReportBuildIsListedDownloadedAndDeleted()
+        {
+            string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
+            File.WriteAllText(pdf, "%PDF-1.4 usage");
+            File.WriteAllText(html, "<p>usage</p>");
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = pdf, HtmlPayloadPath = html, CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var listed = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.CompletedListItemViewModel>().Single();
+            Assert.Equal("Usage", listed.ReportName);
+            Assert.True(listed.PathsAreValid);
+
+            var download = (FileContentResult)Controller<ReportBuildController>().Download(build.ReportBuildId);
+            Assert.Equal("Usage.zip", download.FileDownloadName);
+            using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
+                Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            File.Delete(pdf);
+            File.Delete(html);
+
+            Assert.True((bool)Field(Controller<ReportBuildController>().Delete(build.ReportBuildId), "Success"));
+            Assert.Empty(((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model).ReportBuilds.Cast<object>());
+        }
+
+        [Fact]
+        public void JobEventsAreSearchedByTypeAndDate()
+        {
+            var jobs = _kernel.Get<IJobService>();
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "report.pdf", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobCancelledRules, UserId = 1, UserName = "admin", DocumentName = "photo.jpg", EventDate = DateTime.Now });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "old.doc", EventDate = DateTime.Now.AddDays(-10) });
+
+            var found = (JobEventListViewModel)((ViewResult)Controller<JobEventController>().JobEventList(
+                new JobEventSearchCriteria { EventType = PAJobEventType.JobPrinted, FromUtcDate = DateTime.Now.AddDays(-1) }, new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal(1, found.TotalCount);
+            Assert.Equal("report.pdf", found.Events.Single().DocumentName);
+        }
+
+        private void InsertReleaseJob(int id, FenvoVoJobStatus status, int releasedBy)
+        {
+            _database.Execute("INSERT INTO ReleaseJob (ReleaseJobId, SecureJobId, SubmittedToQueueId, ReleasedToQueueId, DocumentName, ReleaseStatus, ReleasedByUserId, JobIdentifier, ReleaseDate) " +
+                "VALUES (" + id + ", 1, 1, 1, 'doc" + id + ".pdf', " + (int)status + ", " + releasedBy + ", '" + Guid.NewGuid() + "', CURRENT_TIMESTAMP)");
+        }
+
+        private List<ReleaseJobListItem> ReleaseJobs(FenvoVoJobStatus status)
+        {
+            var list = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().ReleaseJobList(new ReleaseJobSearchCriteria { JobStatus = status }, new PagingInfo())).Model;
+            return list.JobList;
+        }
+
+        [Fact]
+        public void FailedReleaseJobIsRetriedThenDeleted()
+        {
+            InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
+            InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
+            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+
+            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
+            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
+
+            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
+            Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
+        }
+
+        [Fact]
+        public void MyReleasesListTheSignedInUsersJobs()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            InsertReleaseJob(1, FenvoVoJobStatus.Complete, admin);
+            InsertReleaseJob(2, FenvoVoJobStatus.Complete, admin + 1);
+
+            var mine = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().MyReleaseJobList(new PagingInfo())).Model;
+            Assert.Equal(1, mine.JobList.Single().ReleaseJobId);
+        }
+
+        [Fact]
+        public void RunningReportBuildIsListedInProgressAndCancelled()
+        {
+            var running = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(running);
+
+            var inProgress = (ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model;
+            Assert.Equal(running.TaskStatusId, inProgress.TaskStatuses.Single().BuildId);
+
+            Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
+            Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
         }
     }
 

@@ -135,7 +135,10 @@ CREATE TABLE QueueGroup (
 
 CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
-    ApiServerType   INTEGER NOT NULL DEFAULT 0
+    ApiServerType   INTEGER NOT NULL DEFAULT 0,
+    Host            NVARCHAR(256),
+    ServicesUrl     NVARCHAR(512),
+    PayloadPath     NVARCHAR(512)
 );
 
 CREATE TABLE Queue (
@@ -152,6 +155,8 @@ CREATE TABLE Queue (
     Offline         BIT NOT NULL DEFAULT 0,
     IsCommunityHub  BIT NOT NULL DEFAULT 0,
     CardReaderId    INTEGER,
+    ReleaseCardReaderIPAddress NVARCHAR(256),
+    ReleaseCardReaderIPPort INTEGER,
     PcLogin         NVARCHAR(128),
     PcPassword      NVARCHAR(128),
     DateModified    DATETIME,
@@ -250,7 +255,9 @@ CREATE TABLE CustomRuleAction (
     Parameter1      NVARCHAR(500),
     Parameter2      NVARCHAR(500),
     Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
-    Parameter4      NVARCHAR(500)
+    Parameter4      NVARCHAR(500),
+    Parameter5      NVARCHAR(500),
+    Parameter6      NVARCHAR(500)
 );
 
 -- The computers print clients run on (ComputerRepository).
@@ -362,6 +369,16 @@ CREATE TABLE ReportBuild (
     MarkedForDelete BIT NOT NULL DEFAULT 0
 );
 
+-- The system's id, schema version and logos: one row (SystemConfigRepository).
+CREATE TABLE SystemConfig (
+    Id              INTEGER PRIMARY KEY AUTOINCREMENT,
+    SchemaVersion   INTEGER NOT NULL DEFAULT 0,
+    SystemId        UNIQUEIDENTIFIER NOT NULL,
+    EmailLogo       BLOB,
+    ReportLogo      BLOB
+);
+INSERT INTO SystemConfig (SystemId) VALUES (randomblob(16));
+
 -- The system settings: one row, each settings group as the XML of its object (SettingsRepository).
 CREATE TABLE SystemSettings (
     SettingsId      INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -447,4 +464,76 @@ CREATE TABLE JobEvent (
     ReferenceId         INTEGER NOT NULL DEFAULT 0,
     CancelReason        INTEGER NOT NULL DEFAULT 0,
     CustomCancelMessage NVARCHAR(1024)
+);
+
+-- Release jobs: held (secure) jobs released to a queue, printed by the release service of the
+-- queue's server; the names are the ReleaseJob model's.
+CREATE TABLE ReleaseJob (
+    ReleaseJobId    INTEGER PRIMARY KEY AUTOINCREMENT,
+    SecureJobId     INTEGER NOT NULL,
+    SubmittedToQueueId INTEGER NOT NULL,
+    ReleasedToQueueId INTEGER NOT NULL,
+    SpoolerJobId    INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    ReleaseStatus   INTEGER NOT NULL DEFAULT 0,
+    ReleasedByUserId INTEGER NOT NULL DEFAULT 0,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    PayloadOwner    NVARCHAR(256),
+    ReleaseToPrinterId INTEGER NOT NULL DEFAULT 0,
+    ReleaseToPrintSpoolName NVARCHAR(260),
+    ReleaseDate     DATETIME NOT NULL,
+    ReleaseDocName  NVARCHAR(1024),
+    TotalPages      INTEGER NOT NULL DEFAULT 0
+);
+
+-- Printers the clients report (PrintersController, PrinterService); the names are Printer's (and its
+-- base Device's). A job's DeviceId is a PrinterId here.
+CREATE TABLE Printer (
+    DeviceId              INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId             INTEGER NOT NULL DEFAULT 1,
+    Name                  NVARCHAR(256),
+    Port                  NVARCHAR(256),
+    Host                  NVARCHAR(256),
+    DateLastJob           DATETIME,
+    AssetNumber           NVARCHAR(100),
+    AdvancedMatching      BIT NOT NULL DEFAULT 0,
+    PrinterType           INTEGER NOT NULL DEFAULT 0,
+    ConnectionType        INTEGER NOT NULL DEFAULT 0,
+    ManuallyCreatedPrinter BIT NOT NULL DEFAULT 0,
+    ColorDevice           BIT NOT NULL DEFAULT 0,
+    DuplexDevice          BIT NOT NULL DEFAULT 0,
+    ManufacturerModel     NVARCHAR(256),
+    DeviceName            NVARCHAR(256),
+    MACAddress            NVARCHAR(32),
+    Location              NVARCHAR(256),
+    AccountNo             NVARCHAR(100),
+    BehaviorFlags         INTEGER NOT NULL DEFAULT 0,
+    SheetCountBW          INTEGER NOT NULL DEFAULT 0,
+    SheetCountColor       INTEGER NOT NULL DEFAULT 0,
+    ImpressionCountBW     INTEGER NOT NULL DEFAULT 0,
+    ImpressionCountColor  INTEGER NOT NULL DEFAULT 0,
+    DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified          NVARCHAR(128),
+    PrintProfileId        INTEGER NOT NULL DEFAULT 0
+);
+
+-- Held (secure) jobs waiting at a queue for their user to release them; the names are the
+-- SecureJob model's. Their data is in the queue server's payload folder.
+CREATE TABLE SecureJob (
+    SecureJobId     INTEGER PRIMARY KEY AUTOINCREMENT,
+    JobIdentifier   UNIQUEIDENTIFIER NOT NULL,
+    SubmittedByUserId INTEGER NOT NULL DEFAULT 0,
+    SubmittedToQueueId INTEGER NOT NULL,
+    SubmittedFrom   NVARCHAR(256),
+    SubmissionStatus INTEGER NOT NULL DEFAULT 0,
+    DocumentName    NVARCHAR(1024),
+    TotalPageCount  INTEGER NOT NULL DEFAULT 0,
+    DataType        INTEGER NOT NULL DEFAULT 0,
+    DateSubmitted   DATETIME NOT NULL,
+    DateExpires     DATETIME NOT NULL,
+    LastReleaseDate DATETIME,
+    ReleaseCode     NVARCHAR(32),
+    ReleaseCount    INTEGER NOT NULL DEFAULT 0,
+    MaxReleaseCount INTEGER NOT NULL DEFAULT 1
 );
