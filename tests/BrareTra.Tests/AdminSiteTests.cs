@@ -160,11 +160,11 @@ namespace BrareTra.Tests
         {
             CreateUser("jdoe", "4321");
 
-            Assert.True(((ValidateResult)((JsonResult)Account("jdoe").UpdateUserSettingsInline("PrimaryEmail", "j@example.com")).Data).Success);
+            Assert.True(((ValidateResult)((JsonResult)Account("jdoe").UpdateUserSettingsInline("PrimaryEmail", "jdoe@example.com")).Data).Success);
             Assert.False(((ValidateResult)((JsonResult)Account("jdoe").UpdateUserSettingsInline("GoogleAccounts", "not an address")).Data).Success);
 
             var model = (AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model;
-            Assert.Equal("j@example.com", model.PrimaryEmail);
+            Assert.Equal("jdoe@example.com", model.PrimaryEmail);
             Assert.Null(model.GoogleAccounts);
             Assert.True(model.HasPINOrCard);
         }

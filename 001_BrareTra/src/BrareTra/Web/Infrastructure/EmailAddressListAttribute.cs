@@ -60,12 +60,7 @@ namespace BrareTra.Web.Infrastructure
             if (value == null)
                 return true;
 
-            foreach (string address in value.ToString().Split(';'))
-            {
-                if (address.Trim().Length > 0 && !_regex.IsMatch(address.Trim()))
-                    return false;
-            }
-            return true;
+            return string.IsNullOrWhiteSpace(value.ToString()) || _regexMatchArray.IsMatch(value.ToString());
         }
     }
 }
