@@ -173,12 +173,9 @@ namespace BrareTra.RALNOTEC.ReleaseService
 			}
 			else
 			{
-				// disconnected stop timer if enabled...
-				if (null != timerTask)
-				{
-					timerTask.Dispose();
-					timerTask = null;
-				}
+				// disconnected: the connection monitor is let go (a running task can't be disposed);
+				// it reconnects after a silent period or ends with the connection.
+				timerTask = null;
 			}
 		}
 
@@ -209,12 +206,9 @@ namespace BrareTra.RALNOTEC.ReleaseService
 				oLabel.SyncParameters();
 				oLabel.FlashOn();
 
-				// disconnected stop timer if enabled...
-				if (null != timerTask)
-				{
-					timerTask.Dispose();
-					timerTask = null;
-				}
+				// disconnected: the connection monitor is let go (a running task can't be disposed);
+				// it reconnects after a silent period or ends with the connection.
+				timerTask = null;
 			}
 			else
 			{

@@ -113,7 +113,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Queue GetQueueOrRoute(int queueId)
         {
-            return Read(r => r.Get(queueId, true));
+            return Read(r => r.Get(queueId));
         }
 
         public Queue GetQueue(int queueId, bool deepLoad)

@@ -17,6 +17,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(ReleaseJob toCreate)
         {
+            // The job prints to the release queue's printer (its spool name on the queue row).
+            toCreate.ReleaseToPrintSpoolName = DbContext.Queues.Where(q => q.QueueId == toCreate.ReleasedToQueueId).Select(q => q.PrintSpoolName).FirstOrDefault() ?? toCreate.ReleaseToPrintSpoolName;
             DbContext.ReleaseJobs.Add(toCreate);
             DbContext.SaveChanges();
         }
