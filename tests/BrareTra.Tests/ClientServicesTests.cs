@@ -235,5 +235,46 @@ namespace BrareTra.Tests
             Assert.Equal("1|IP_10.1.2.3", _database.Query("SELECT COUNT(*) || '|' || MAX(Port) FROM Printer"));
             Assert.Equal("IP_10.1.2.3", (string)JObject.Parse(again.Content.ReadAsStringAsync().Result)["Port"]);
         }
+
+        /// <summary>A job held at queue 7 for the signed-in user (the one SignIn made).</summary>
+        private BrareTra.RALNOTEC.Models.SecureJob HoldJob(string document, int userId)
+        {
+            _database.Execute("INSERT OR IGNORE INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT OR IGNORE INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT OR IGNORE INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3');");
+            var job = new BrareTra.RALNOTEC.Models.SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = userId, DocumentName = document, TotalPageCount = 2, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) };
+            BrareTra.RALNOTEC.Secure.ISecureService secure = new BrareTra.RALNOTEC.Secure.SecureService();
+            Assert.True(secure.CreateSecureJob(job, new BrareTra.RALNOTEC.Models.Queue { QueueId = 7 }).Success);
+            return job;
+        }
+
+        [Fact]
+        public void SignedInClientReleasesItsHeldJobsToAQueue()
+        {
+            var token = SignIn(0);
+            var userId = new UserService().GetByPINOrCard("4711", false).UserId;
+            HoldJob("held.pdf", userId);
+            HoldJob("someone else's.pdf", userId + 1);
+            Assert.Equal("1", Send(HttpMethod.Get, "printapi/securejobs/count", token).Content.ReadAsStringAsync().Result);
+
+            var released = JObject.Parse(Send(HttpMethod.Post, "printapi/securejobs/releaseall/7", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal(1, (int)released["ReleasedCount"]);
+
+            // the release service prints it from the pending release job at queue 7's spooler
+            Assert.Equal("1|Floor3", _database.Query("SELECT COUNT(*) || '|' || MAX(q.PrintSpoolName) FROM ReleaseJob r JOIN Queue q ON q.QueueId = r.ReleasedToQueueId"));
+            Assert.Equal("0", Send(HttpMethod.Get, "printapi/securejobs/count", token).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void SignedInClientDeletesOnlyItsOwnHeldJob()
+        {
+            var token = SignIn(0);
+            var userId = new UserService().GetByPINOrCard("4711", false).UserId;
+            var mine = HoldJob("mine.pdf", userId);
+            var theirs = HoldJob("theirs.pdf", userId + 1);
+
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Delete, "printapi/securejobs/delete/" + theirs.SecureJobId, token).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, "printapi/securejobs/delete/" + mine.SecureJobId, token).StatusCode);
+
+            Assert.Equal("theirs.pdf", _database.Query("SELECT group_concat(DocumentName) FROM SecureJob"));
+        }
     }
 }
