@@ -16,6 +16,8 @@ using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
+using BrareTra.RALNOTEC.Web.ViewModels.PaperSize;
 using System.Net;
 using System.Net.Sockets;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
@@ -194,6 +196,29 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "Success"));
             var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
             Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
+        }
+
+        [Fact]
+        public void PaperSizeIsCreatedInInchesEditedMovedAndDeleted()
+        {
+            var letter = new PaperSizeViewModel { Description = "Letter", SelectedUnitType = (int)PAPaperSizeUnits.Inches, Width = 8.5m, Height = 11m, FromWidth = 8.4m, ToWidth = 8.6m, FromHeight = 10.9m, ToHeight = 11.1m, BWPageCost = 0.05m };
+            int letterId = ((PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Create(letter)).Model).PaperSizeId;
+            var a4 = new PaperSizeViewModel { Description = "A4", SelectedUnitType = (int)PAPaperSizeUnits.Millimetres, Width = 210, Height = 297, FromWidth = 209, ToWidth = 211, FromHeight = 296, ToHeight = 298 };
+            int a4Id = ((PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Create(a4)).Model).PaperSizeId;
+            Assert.Equal(216, _kernel.Get<IPaperSizeService>().Get(letterId).Width);
+
+            var edit = (PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Edit(letterId)).Model;
+            Assert.Equal(8.5m, edit.Width);
+            edit.BWPageCost = 0.07m;
+            Controller<PaperSizeController>().Update(edit);
+            Controller<PaperSizeController>().UpdateListPosition(a4Id, "up");
+
+            var list = ((PaperSizeList)((ViewResult)Controller<PaperSizeController>().PaperSizeList(new PagingInfo())).Model).PaperSizes;
+            Assert.Equal(new[] { "A4", "Letter" }, list.Select(p => p.Description));
+            Assert.Equal(0.07m, list[1].BWPageCost);
+
+            Controller<PaperSizeController>().Delete(letterId);
+            Assert.Equal(new[] { a4Id }, _kernel.Get<IPaperSizeService>().GetAllPaperSizes().Select(p => p.PaperSizeId));
         }
 
         [Fact]

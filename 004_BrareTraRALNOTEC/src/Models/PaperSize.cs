@@ -230,24 +230,35 @@ namespace BrareTra.RALNOTEC.Models
 			return (null);
 			}
 
+		/// <summary>
+		/// Sizes are stored in millimetres: inches are scaled by 25.4 and rounded to a whole
+		/// millimetre, other units taken as millimetres.
+		/// </summary>
 		public static int FromUnits(decimal toConvert, PAPaperSizeUnits unitType)
 			{
-			return (0);
+			if (unitType == PAPaperSizeUnits.Inches)
+				return Convert.ToInt32(Decimal.Round(toConvert * 25.4m));
+			return Convert.ToInt32(toConvert);
 			}
 
 		public int FromUnits(decimal toConvert)
 			{
-			return (0);
+			return FromUnits(toConvert, UnitType);
 			}
 
+		/// <summary>
+		/// Millimetres back to the unit: inches rounded to 2 decimals.
+		/// </summary>
 		public static decimal ToUnits(int toConvert, PAPaperSizeUnits unitType)
 			{
-			return (0);
+			if (unitType == PAPaperSizeUnits.Inches && toConvert != 0)
+				return Decimal.Round(toConvert / 25.4m, 2);
+			return toConvert;
 			}
 
 		public decimal ToUnits(int toConvert)
 			{
-			return (0);
+			return ToUnits(toConvert, UnitType);
 			}
 
 		public PaperSize Clone()

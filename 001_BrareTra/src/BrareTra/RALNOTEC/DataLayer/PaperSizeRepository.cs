@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void Update(PaperSize paperSize)
         {
             PaperSize u = context.PaperSizes.First(x => x.PaperSizeId == paperSize.PaperSizeId);
-            u.Description = paperSize.Description;
+            context.Entry(u).CurrentValues.SetValues(paperSize);
         }
 
         /// <summary>

@@ -9,5 +9,12 @@ namespace BrareTra.Web.Infrastructure
     /// </summary>
     public abstract class InlineUpdateController : BaseController
     {
+        /// <summary>
+        /// The list move a list screen posts (First, Up, Down, Last, any case).
+        /// </summary>
+        protected PAListOrderType GetOrderActionEnumValue(string orderAction)
+        {
+            return (PAListOrderType)System.Enum.Parse(typeof(PAListOrderType), orderAction, true);
+        }
     }
 }

@@ -48,9 +48,11 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ISettingsService>().To<SettingsService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
+            kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
+            kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }

@@ -3,6 +3,8 @@ using NLog;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
+using BrareTra.RALNOTEC.Web.ViewModels.PaperSize;
+using System.Linq;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -30,7 +32,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult PaperSizeList(PagingInfo pagingInfo)
         {
-            return View(_paperSizeService.GetPaperSizeListViewModel(pagingInfo));
+            return View(new PaperSizeList { PaperSizes = _paperSizeService.GetAllPaperSizes().Select(p => new PaperSizeMapper().MapToModel(p)).ToList() });
         }
 
         [AjaxOrChildActionOnly]
@@ -38,7 +40,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Create()
         {
             // A new entry always starts as a Standard paper size.
-            return View(_paperSizeService.GetNewPaperSizeByType(PaperSizeType.Standard));
+            return View(new PaperSizeViewModel());
         }
 
         [ValidateAntiForgeryToken]
@@ -50,7 +52,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // form shows its validation messages.
             if (ModelState.IsValid)
             {
-                _paperSizeService.Create(toCreate);
+                var paperSize = new PaperSizeMapper().MapToDomain(toCreate);
+                paperSize.DateModified = System.DateTime.Now;
+                paperSize.UserModified = User.Identity.Name;
+                AddErrors(_paperSizeService.Create(paperSize));
+                toCreate.PaperSizeId = paperSize.PaperSizeId;
             }
 
             return View(toCreate);
@@ -64,7 +70,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             
             // The raw orderAction string is turned into an enum by the base controller before the
             // service moves the row.
-            _paperSizeService.UpdatePosition(paperSizeId, GetOrderActionEnumValue(orderAction));
+            _paperSizeService.UpdateListPosition(paperSizeId, GetOrderActionEnumValue(orderAction));
 
             // The plain "Success" body is what the Ajax caller receives after a reorder or delete.
             return Content("Success", "text/html");
@@ -74,7 +80,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int id)
         {
-            return View(_paperSizeService.GetPaperSizeViewModel(id));
+            return View(new PaperSizeMapper().MapToModel(_paperSizeService.Get(id)));
         }
 
         [ValidateAntiForgeryToken]
@@ -95,10 +101,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // unchanged.
             if (ModelState.IsValid)
             {
-                _paperSizeService.Update(toUpdate);
+                var paperSize = _paperSizeService.Get(toUpdate.PaperSizeId);
+                new PaperSizeMapper().MapToDomain(paperSize, toUpdate);
+                paperSize.DateModified = System.DateTime.Now;
+                paperSize.UserModified = User.Identity.Name;
+                AddErrors(_paperSizeService.Update(paperSize));
             }
 
             return View(toUpdate);
+        }
+
+        /// <summary>
+        /// The service's validation errors go to the form.
+        /// </summary>
+        private void AddErrors(ValidateResult result)
+        {
+            foreach (var error in result.Errors)
+                ModelState.AddModelError(error.Field ?? "", error.Message);
         }
     }
 }

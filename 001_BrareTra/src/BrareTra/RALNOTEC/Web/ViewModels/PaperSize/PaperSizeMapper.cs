@@ -1,7 +1,6 @@
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
-using BrareTra.Web.Common.Constants;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.PaperSize
 {
@@ -29,12 +28,31 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PaperSize
 
     }
 
+    /// <summary>
+    /// The sizes are stored in millimetres and shown in the size's unit.
+    /// </summary>
     public override void MapToModel(PaperSizeViewModel existingModel, BrareTra.RALNOTEC.Models.PaperSize domainModel)
     {
+      SafeMapper.Map(domainModel, existingModel);
+      existingModel.SelectedUnitType = (int)domainModel.UnitType;
+      existingModel.FromWidth = domainModel.ToUnits(domainModel.FromWidth);
+      existingModel.ToWidth = domainModel.ToUnits(domainModel.ToWidth);
+      existingModel.FromHeight = domainModel.ToUnits(domainModel.FromHeight);
+      existingModel.ToHeight = domainModel.ToUnits(domainModel.ToHeight);
+      existingModel.Width = domainModel.ToUnits(domainModel.Width);
+      existingModel.Height = domainModel.ToUnits(domainModel.Height);
     }
 
     public override void MapToDomain(BrareTra.RALNOTEC.Models.PaperSize existingDomain, PaperSizeViewModel model)
     {
+      SafeMapper.Map(model, existingDomain);
+      existingDomain.UnitType = (PAPaperSizeUnits)model.SelectedUnitType;
+      existingDomain.FromWidth = existingDomain.FromUnits(model.FromWidth);
+      existingDomain.ToWidth = existingDomain.FromUnits(model.ToWidth);
+      existingDomain.FromHeight = existingDomain.FromUnits(model.FromHeight);
+      existingDomain.ToHeight = existingDomain.FromUnits(model.ToHeight);
+      existingDomain.Width = existingDomain.FromUnits(model.Width);
+      existingDomain.Height = existingDomain.FromUnits(model.Height);
     }
 
   }
