@@ -131,6 +131,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CardReaderSignsInTheCardsOwnerOnly()
+        {
+            var user = NewUser("4711", "s3cret");
+            user = new UserService().GetById(user.UserId, false);
+            user.CardData = "CARD-77";
+            Assert.True(new UserService().UpdateUser(user).Success);
+            var cardReader = ((int)BrareTra.RALNOTEC.Models.PAAuthenticationOption.CardReader).ToString();
+
+            Assert.Equal(200, (int)Token("grant_type", "password", "username", "jsmith", "password", "CARD-77", "auth_type", cardReader)["status"]);
+            Assert.Equal("invalid_grant", (string)Token("grant_type", "password", "username", "someone", "password", "CARD-77", "auth_type", cardReader)["error"]);
+        }
+
+        [Fact]
         public void TokenRequestWithAnotherGrantTypeIsRefused()
         {
             var answer = Token("grant_type", "authorization_code", "code", "x");

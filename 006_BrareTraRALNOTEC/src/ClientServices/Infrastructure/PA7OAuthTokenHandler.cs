@@ -18,7 +18,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
     /// <summary>
     /// The token endpoint and bearer check of the client web API, in place of the Katana OAuth
     /// server that PA7OAuthProvider was written for (Owin is not available here). POST {root}/token
-    /// with grant_type=password, username (PIN or card) and password, or, for another server,
+    /// with grant_type=password, username (PIN or card) and password (at a card reader, auth_type
+    /// CardReader: the owner's network name and the card), or, for another server,
     /// grant_type=client_credentials, client_id (the server's id) and impersonate_user_id, answers
     /// { access_token, token_type, expires_in } or { error, error_description }, as the web API
     /// clients read it. A request carrying "Authorization: Bearer {token}" gets the token's user as
@@ -62,8 +63,17 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             User user;
             if (grantType == "password")
             {
-                user = string.IsNullOrEmpty(form["username"]) ? null
-                    : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
+                // At a card reader (auth_type CardReader) the card is the password and the user
+                // name is the card owner's network name.
+                if (form["auth_type"] == ((int)PAAuthenticationOption.CardReader).ToString())
+                {
+                    user = string.IsNullOrEmpty(form["password"]) ? null : userService.GetByPINOrCard(form["password"], false);
+                    if (user != null && !string.Equals(user.NetworkName, form["username"], StringComparison.OrdinalIgnoreCase))
+                        user = null;
+                }
+                else
+                    user = string.IsNullOrEmpty(form["username"]) ? null
+                        : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
                 if (user == null || !user.IsActive)
                     return Error(request, "invalid_grant", "The user name or password is incorrect.");
             }
