@@ -28,33 +28,57 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void JobsExportedFromOneServerAreWrittenToTheMergeFile()
+        public void JobsExportedFromOneServerAreMergedIntoAnother()
         {
+            var tasks = new PATaskService();
             using (var source = new SchemaDatabase())
             {
                 source.Execute(@"
-INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified, DateLastPrint) VALUES (1, 'ann', 'ann', 'Ann', '2026-01-01', '2026-11-02');
+INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified, DateLastPrint) VALUES (7, 'ann', 'ann', 'Ann', '2026-01-01', '2026-11-02');
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES
- (1, 1, 10, 1, 'plan.pdf', '2026-11-02 09:00:00'),
- (2, 1, 10, 1, 'memo.docx', '2026-11-03 10:00:00');");
-                var tasks = new PATaskService();
-                var stored = new JobMergeExporter
+ (1, 7, 10, 1, 'plan.pdf', '2026-11-02 09:00:00'),
+ (2, 7, 10, 1, 'memo.docx', '2026-11-03 10:00:00');
+INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (2, 201, 5, 'P-17', 'Project 17');");
+                var exporter = new JobMergeExporter
                 {
                     Name = "Merge to head office",
                     MergeCode = "BR1",
                     ExportType = PAJobMergeExportType.All,
                     Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
                 };
-                Assert.True(tasks.CreateTemporaryTask(stored).Success);
-
-                var concierge = new TaskConcierge(Path.Combine(_folder, "work"));
-                var result = tasks.GetTask(stored.TaskId).ExecuteAsync(concierge).Result;
-
-                Assert.True(result.State == PATaskResultState.Success, string.Join(Environment.NewLine, concierge.Events));
-                var lines = File.ReadAllLines(Path.Combine(_folder, "share", "BR1.txt"));
-                Assert.Equal(new[] { "plan.pdf", "memo.docx" }, lines.Where(l => !l.StartsWith("--")).Select(l => l.Split('\t')).Where(c => c.Length > 20).Select(c => c[9]));
-                Assert.Contains(lines, l => l.StartsWith("1\tann\t"));
+                Assert.True(tasks.CreateTemporaryTask(exporter).Success);
+                Run(tasks.GetTask(exporter.TaskId), "work");
             }
+
+            using (var target = new SchemaDatabase())
+            {
+                // The head office already has a user and a job of its own.
+                target.Execute(@"
+INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified) VALUES (1, 'zoe', 'zoe', 'Zoe', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 1, 3, 1, 'own.pdf', '2026-11-01 08:00:00');");
+                var importer = new JobMergeImporter
+                {
+                    Name = "Merge from branch 1",
+                    Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+                };
+                Assert.True(tasks.CreateTemporaryTask(importer).Success);
+                Run(tasks.GetTask(importer.TaskId), "import");
+
+                Assert.Equal("own.pdf|zoe;plan.pdf|ann;memo.docx|ann", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName, ';') FROM (SELECT j.DocumentName, j.UserId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId"));
+                Assert.Equal("P-17", target.Query("SELECT v.Code FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DocumentName = 'memo.docx'"));
+
+                // The same file merged again: the jobs already stored are not duplicated.
+                Run(tasks.GetTask(importer.TaskId), "again");
+                Assert.Equal("3", target.Query("SELECT count(*) FROM Job"));
+            }
+        }
+
+        private void Run(PATask task, string workFolder)
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, workFolder));
+            var concierge = new TaskConcierge(Path.Combine(_folder, workFolder));
+            var result = task.ExecuteAsync(concierge).Result;
+            Assert.True(result.State == PATaskResultState.Success, string.Join(Environment.NewLine, concierge.Events));
         }
     }
 }

@@ -21,8 +21,8 @@ namespace BrareTra.RALNOTEC.JobMerge
 
     /// <summary>
     /// Imports one merge file's records (users, copiers, printers, custom field values, jobs) by
-    /// mapping each record's company, department, user, copier and NCR references to ids that exist
-    /// in the database before it is stored.
+    /// mapping each record's company and user references to ids that exist in the database before
+    /// it is stored.
     /// </summary>
     public class JobMergeImportService : BaseJobMergeService, IJobMergeImportService
     {
@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public JobMergeImportService()
-            : base()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
             this.MissingCompanyIds = new Dictionary<int, int>();
             this.MissingBudgetIds = new Dictionary<int, int>();
@@ -60,8 +60,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             this.MissingPrinterIds = new Dictionary<int, int>();
             this._fieldService = new CustomFieldService();
             this._userService = new UserService();
-            this._copierService = new CopierService();
-            this._printerService = new PrinterService();
+            // No copier or printer service is in the build; copiers and printers are written
+            // through their repositories.
         }
 
         /// <summary>
@@ -115,10 +115,10 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // Selects an anonymous Id and Name pair first so only those two columns are
                     // loaded. The Company objects are built in memory after ToList, because LINQ
                     // to Entities cannot construct a mapped entity type inside a query.
-                    return unit.DataContext.Companies.Query()
-                        .Select(x => new { x.Id, x.Name })
+                    return unit.DataContext.Companies
+                        .Select(x => new { x.CompanyId, x.Name })
                         .ToList()
-                        .Select(x => new Models.Company { Id = x.Id, Name = x.Name })
+                        .Select(x => new Models.Company { CompanyId = x.CompanyId, Name = x.Name })
                         .ToList();
                 }
             }
@@ -150,7 +150,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                     if (string.IsNullOrEmpty(newCompanyMergeCode))
                     {
                         // User didn't enter a new code, just use the selected company.
-                        company = unit.DataContext.Companies.Find(x => x.Id == toCreate.CompanyId);
+                        company = unit.DataContext.Companies.FirstOrDefault(x => x.CompanyId == toCreate.ImportAsCompany);
                     }
                     else
                     {
@@ -158,36 +158,37 @@ namespace BrareTra.RALNOTEC.JobMerge
                         var lookupResult = this.TryLookupImportCompanyByMergeCode(newCompanyMergeCode, newCompanyName, out company);
                         // A failed lookup is returned as is, so no company or importer row is
                         // written.
-                        if (lookupResult.Status != ePAValidationStatus.PageOk)
+                        if (!lookupResult.Success)
                         {
                             return lookupResult;
                         }
                         // No company uses the merge code yet, create a new company.
                         if (company == null)
                         {
-                            // The new company starts active with a cost of 0. Save is called here
-                            // so the database assigns company.Id before it is copied onto the
-                            // importer.
-                            company = new Models.Company { Cost = 0, Active = true, Name = newCompanyName, MergeCode = newCompanyMergeCode };
-                            unit.DataContext.Companies.Insert(company);
-                            unit.Save();
+                            // Save is called here so the database assigns company.CompanyId before
+                            // it is copied onto the importer.
+                            company = new Models.Company { Name = newCompanyName, MergeCode = newCompanyMergeCode };
+                            unit.DataContext.Companies.Add(company);
+                            unit.DataContext.SaveChanges();
                         }
                     }
                     // Only reached with null when the selected CompanyId matches no company.
                     if (company == null)
                     {
-                        return new ValidateResult(ePAValidationStatus.ExecutionFailure);
+                        return new ValidateResult(ValidateResultType.insufficientData, "ImportAsCompany");
                     }
 
                     // The importer always takes the resolved company id, replacing whatever id the
                     // caller set.
-                    toCreate.CompanyId = company.Id;
-                    toCreate.DateCreated = DateTime.Now;
-                    toCreate.StatusMessage = "Initialized import using a file.";
-                    unit.DataContext.JobMergeImporters.Insert(toCreate);
-                    unit.Save();
-                    // The result carries the new importer id, which is assigned by the Save above.
-                    return new ValidateResult(true, toCreate.Id);
+                    toCreate.ImportAsCompany = company.CompanyId;
+                    // Importers are stored as task definitions (class JobMergeImport).
+                    var definition = toCreate.ToDefinition();
+                    definition.Name = toCreate.Name;
+                    definition.IsSchedulable = toCreate.IsSchedulable;
+                    _repositoryFactory.Create<IPATaskRepository>(unit).Create(definition);
+                    toCreate.TaskId = definition.TaskId;
+                    // The result carries the new importer id, which is assigned when it is stored.
+                    return new ValidateResult { SavedId = definition.TaskId };
                 }
             }
             catch (Exception ex)
@@ -209,19 +210,18 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    var existing = unit.DataContext.JobMergeImporters.Find(x => x.Id == toUpdate.Id);
+                    var repo = _repositoryFactory.Create<IPATaskRepository>(unit);
+                    var existing = repo.Get(toUpdate.TaskId);
                     if (existing == null)
                     {
-                        return new ValidateResult(false, "Found no existing import with the specified ID.");
+                        var notFound = new ValidateResult();
+                        notFound.AddError("Found no existing import with the specified ID.");
+                        return notFound;
                     }
-                    // Only Status, Imported and StatusMessage are copied. Every other field on
-                    // toUpdate is ignored.
-                    existing.Status = toUpdate.Status;
-                    existing.Imported = toUpdate.Imported;
-                    existing.StatusMessage = toUpdate.StatusMessage;
-                    unit.DataContext.JobMergeImporters.Update(existing);
-                    unit.Save();
-                    return new ValidateResult(true, existing.Id); 
+                    existing.Name = toUpdate.Name;
+                    existing.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
+                    repo.Update(existing);
+                    return new ValidateResult { SavedId = existing.TaskId }; 
                 }
             }
             catch (Exception ex)
@@ -246,25 +246,11 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             try
             {
-                using (var unit = base.NewUnitOfWork())
-                {
-                    // Keeps at most one merge code row per import and field pair: an existing row
-                    // is updated, otherwise a new one is inserted.
-                    var lookup = unit.DataContext.CustomFieldMergeCodes.Find(x => x.JobMergeImporterId == importId && x.CustomFieldId == fieldId);
-                    if (lookup != null)
-                    {
-                        lookup.PreferredMergeCode = mergeCode;
-                        unit.DataContext.CustomFieldMergeCodes.Update(lookup);
-                    }
-                    else
-                    {
-                        lookup = new CustomFieldMergeCode { JobMergeImporterId = importId, CustomFieldId = fieldId, PreferredMergeCode = mergeCode };
-                        unit.DataContext.CustomFieldMergeCodes.Insert(lookup); 
-                    }
-                    unit.Save();
-                    // After Save, lookup.Id holds the generated id for an inserted row.
-                    return new ValidateResult(true, lookup.Id);
-                }
+                // Keeps at most one merge code per import and field: an existing override is
+                // updated, otherwise a new one is added to the importer's overrides.
+                var importer = this.GetImport(importId);
+                var result = UpdateFieldMergeCodeOverrides(fieldId, mergeCode, importer.OverriddenFieldMergeCodes);
+                return result.Success ? this.UpdateImport(importer) : result;
             }
             catch (Exception ex)
             {
@@ -285,16 +271,12 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    var found = unit.DataContext.JobMergeImporters.Find(x => x.Id == importId);
-                    // CompanyName is filled in only for display. It stays unset when the company
-                    // has since been deleted.
-                    if (found != null && found.CompanyId != null)
+                    var definition = _repositoryFactory.Create<IPATaskRepository>(unit).Get(importId);
+                    var found = PATask.FromDefinition<JobMergeImporter>(definition);
+                    if (found != null)
                     {
-                        var company = unit.DataContext.Companies.Find(x => x.Id == found.CompanyId);
-                        if (company != null)
-                        {
-                            found.CompanyName = company.Name;
-                        }
+                        found.TaskId = definition.TaskId;
+                        found.Name = definition.Name;
                     }
                     return found; 
                 }
@@ -315,14 +297,17 @@ namespace BrareTra.RALNOTEC.JobMerge
         public PATaskWithStatus GetImportWithStatus(int importId)
         {
             // lookup importer
-            var found = this.GetImport(importId);
-            // A missing importer gives null rather than a task that wraps null.
-            if (found == null)
+            using (var unit = base.NewUnitOfWork())
             {
-                return null;
-            }
+                var found = _repositoryFactory.Create<IPATaskRepository>(unit).GetWithNewestStatus(importId);
+                // A missing importer gives null rather than a task that wraps null.
+                if (found == null)
+                {
+                    return null;
+                }
 
-            return new PATaskWithStatus(found);
+                return new PATaskWithStatus(found);
+            }
         }
 
         /// <summary>
@@ -338,7 +323,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 {
                     // Returns the 25 highest ids, which are the most recently created importers,
                     // newest first.
-                    var list = unit.DataContext.JobMergeImporters.Query().OrderByDescending(x => x.Id).Take(25).ToList();
+                    var list = _repositoryFactory.Create<IPATaskRepository>(unit).ListWithStatus(PATaskClass.JobMergeImport).OrderByDescending(x => x.Definition.TaskId).Take(25).ToList();
                     return list.Select(x => new PATaskWithStatus(x)).ToList(); 
                 }
             }
@@ -363,23 +348,15 @@ namespace BrareTra.RALNOTEC.JobMerge
             mergeCodes = null;
             try
             {
-                using (var unit = base.NewUnitOfWork())
+                // Get the importer.
+                var importer = this.GetImport(importId);
+                if (importer == null)
                 {
-                    // Get the importer.
-                    var importer = unit.DataContext.JobMergeImporters.Find(x => x.Id == importId);
-                    if (importer == null)
-                    {
-                        return null;
-                    }
-
-                    // Merge codes for Options-type fields are left out, matching
-                    // GetImportFieldMergeCodes.
-                    mergeCodes = (from t1 in unit.DataContext.CustomFieldMergeCodes.Query()
-                                  join t2 in unit.DataContext.CustomFields.Query() on t1.CustomFieldId equals t2.Id
-                                  where t1.JobMergeImporterId == importer.Id && t2.FieldType != (int)FieldType.Options
-                                  select t1).ToList();
-                    return importer; 
+                    return null;
                 }
+
+                mergeCodes = this.GetImportFieldMergeCodes(importer);
+                return importer; 
             }
             catch (Exception ex)
             {
@@ -398,14 +375,18 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             try
             {
-                using (var unit = base.NewUnitOfWork())
+                // The defaults with the importer's overrides laid over them.
+                var results = GetDefaultFieldMergeCodes();
+                foreach (var o in importer.OverriddenFieldMergeCodes)
                 {
-                    var results = from t1 in unit.DataContext.CustomFieldMergeCodes.Query()
-                                  join t2 in unit.DataContext.CustomFields.Query() on t1.CustomFieldId equals t2.Id
-                                  where t1.JobMergeImporterId == importer.Id && t2.FieldType != (int)FieldType.Options
-                                   select t1;
-                    return results.ToList(); 
+                    var merge = results.FirstOrDefault(m => m.FieldId == o.FieldId);
+                    if (merge != null)
+                    {
+                        merge.MergeCode = o.MergeCode;
+                        merge.Overridden = true;
+                    }
                 }
+                return results; 
             }
             catch (Exception ex)
             {
@@ -426,29 +407,28 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             try
             {
-                // First ensure a mergecode field record exists.
-                fieldMergeCode = this._fieldService.UpsertCustomFieldMergeCode(fieldMergeCode);
-                importValue.CustomFieldMergeCodeId = fieldMergeCode.Id;
+                // The value's field is the one the merge code names.
+                importValue.FieldId = fieldMergeCode.FieldId;
 
-                // Next check for existing value
-                var previous = this._fieldService.LookupCustomFieldValue(importValue.CustomFieldId, importValue.ForEntityId);
-                var ret = new ValidateResult(false);
+                // Check for existing value
+                var previous = this._fieldService.GetFieldValue(importValue.FieldId, importValue.ParentValueId, importValue.Code);
+                var ret = new ValidateResult();
                 if (previous == null)
                 {
-                    ret = this._fieldService.CreateCustomFieldValue(importValue);
+                    ret = this._fieldService.CreateFieldValue(importValue);
                 }
                 else if (overwriteExisting)
                 {
                     // The stored row's id is reused so the update replaces it instead of adding a
                     // second value.
-                    importValue.Id = previous.Id;
-                    ret = this._fieldService.UpdateCustomFieldValue(importValue);
+                    importValue.ValueId = previous.ValueId;
+                    ret = this._fieldService.UpdateFieldValue(importValue);
                 }
                 else
                 {
                     // When overwrite is off and a value already exists, nothing is written but the
                     // result still reports success.
-                    ret = new ValidateResult(true);
+                    ret = new ValidateResult();
                 }
 
                 return ret; 
@@ -472,34 +452,33 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // Lookup existing company and budget. Entirely possible they don't exist yet, so use the provided names as fall back values.
-                    var ret = this.CompanyLookup(unit, importUser.CompanyId, importUser.CompanyName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
+                    // Lookup existing company.
+                    var ret = this.CompanyLookup(unit, importUser.CompanyId);
+                    if (!ret.Success)
                     {
                         Log.Trace(ret.ToString());
                         return ret;
                     }
-                    importUser.CompanyId = (int)ret.Data;
-
-                    // Now the department / parent
-                    ret = this.ParentBudgetLookup(unit, importUser.ParentId, importUser.ParentName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(ret.ToString());
-                        return ret;
-                    }
-                    // The unit of work is disposed before UpsertUser, which writes through its own
-                    // service.
-                    importUser.ParentId = (int)ret.Data;
+                    // The unit of work is disposed before BulkInsertUser, which writes through its
+                    // own service.
+                    importUser.CompanyId = ret.SavedId;
                 }
 
-                // Parent & company have been mapped to definite ids, action the user import
-                return this._userService.UpsertUser(importUser);
+                // Company has been mapped to a definite id, action the user import (a user with
+                // the same network name is updated). The file's id maps to the stored one.
+                var importId = importUser.UserId;
+                importUser.UserId = 0;
+                var result = this._userService.BulkInsertUser(importUser);
+                if (result.Success)
+                {
+                    this.MissingUserIds[importId] = importUser.UserId;
+                }
+                return result;
             }
             catch (Exception ex)
             {
                 // The username is logged to identify which record failed.
-                LogException(Log, importUser.Username, ex);
+                LogException(Log, importUser.NetworkName, ex);
                 throw;
             }
         }
@@ -517,44 +496,18 @@ namespace BrareTra.RALNOTEC.JobMerge
                 using (var unit = base.NewUnitOfWork())
                 {
                     // Lookup existing copier's company
-                    var ret = this.CompanyLookup(unit, importCopier.CompanyId, importCopier.CompanyName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
+                    var ret = this.CompanyLookup(unit, importCopier.CompanyId);
+                    if (!ret.Success)
                     {
                         Log.Trace(ret.ToString());
                         return ret;
                     }
-                    importCopier.CompanyId = (int)ret.Data;
+                    importCopier.CompanyId = ret.SavedId;
 
-                    // Lookup copier department
-                    ret = this.ParentBudgetLookup(unit, importCopier.ParentId, importCopier.ParentName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(ret.ToString());
-                        return ret;
-                    }
-                    importCopier.ParentId = (int)ret.Data;
-
-                    // Lookup copier NCR
-                    ret = this.NcrLookup(unit, importCopier.NcrId, importCopier.NcrName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(ret.ToString());
-                        return ret;
-                    }
-                    importCopier.NcrId = (int)ret.Data;
-
-                    // Lookup mono NCR
-                    ret = this.NcrLookup(unit, importCopier.BNcrId, importCopier.BNcrName);
-                    if (ret.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(ret.ToString());
-                        return ret;
-                    }
-                    importCopier.BNcrId = (int)ret.Data;
+                    // Company has been mapped to a definite id, action the copier import
+                    _repositoryFactory.Create<ICopierRepository>(unit).Create(importCopier);
+                    return new ValidateResult { SavedId = importCopier.DeviceId };
                 }
-
-                // Company, department and both NCR ids have been mapped to definite ids, action the copier import
-                return this._copierService.UpsertCopier(importCopier);
             }
             catch (Exception ex)
             {
@@ -565,15 +518,8 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         /// <summary>
         /// Check if toImport already has an id, try to locate printer by id if it does.
-        /// If not found by id, lookup by name and copier.
-        /// If toImport still has no id, create printer.
+        /// If toImport is not found, create printer.
         /// </summary>
-        /// <remarks>
-        /// Maps printer by name or creates printer for printers with no id.
-        /// 
-        /// Steps as follows:
-        /// 1) Map the printer's copier id by reference name. If the printer exists but not the copier the import fails.
-        /// </remarks>
         /// <param name="toImport">Unsaved printer to import.</param>
         /// <returns>ValidateResult</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -581,40 +527,22 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             try
             {
-                // id may have been set externally, try to locate first, before changing copier id which is required to locate.
-                var foundById = this._printerService.LookupPrinterById(toImport.Id);
-                if (foundById != null)
-                {
-                    Log.Trace("Printer already exists with id " + toImport.Id);
-                    return new ValidateResult(true, foundById.Id);
-                }
-
-                // Lookup copier first, the printer name alone is not globally unique.
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // lookup copier for printer
-                    var ret = this.CopierLookup(unit, toImport.CopierId, toImport.CopierName);
-                    // A printer whose copier cannot be resolved is not imported.
-                    if (ret.Status != ePAValidationStatus.PageOk)
+                    var printerRepo = _repositoryFactory.Create<IPrinterRepository>(unit);
+                    // id may have been set externally, try to locate first.
+                    var foundById = printerRepo.Get(toImport.DeviceId);
+                    if (foundById != null)
                     {
-                        Log.Trace(ret.ToString());
-                        return ret;
+                        Log.Trace("Printer already exists with id " + toImport.DeviceId);
+                        return new ValidateResult { SavedId = foundById.DeviceId };
                     }
-                    toImport.CopierId = (int)ret.Data;
 
-                    // Lookup printer by short name once the copier id is known
-                    var found = this._printerService.LookupPrinterByShortNameAndCopier(toImport.ShortName, toImport.CopierId);
-                    if (found != null)
-                    {
-                        // Use the existing printer's id so it gets updated
-                        toImport.Id = found.Id;
-                        // Reusing the found id turns the upsert into an update of that printer.
-                        return this._printerService.UpsertPrinter(toImport);
-                    }
+                    // Neither id lookup has yielded results
+                    toImport.DeviceId = 0;
+                    printerRepo.Create(toImport);
+                    return new ValidateResult { SavedId = toImport.DeviceId };
                 }
-
-                // Neither id nor short-name (and copier) lookup have yielded results
-                return this._printerService.UpsertPrinter(toImport);
             }
             catch (Exception ex)
             {
@@ -637,87 +565,63 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // verify given ids for user, company, department, and copier
-                    var exists = this.CompanyLookup(unit, toImport.CompanyId, toImport.CompanyName);
-                    if (exists.Status != ePAValidationStatus.PageOk)
+                    // verify given ids for company and user
+                    var exists = this.CompanyLookup(unit, toImport.CompanyId);
+                    if (!exists.Success)
                     {
                         Log.Trace(exists.ToString());
                         return exists;
                     }
-                    toImport.CompanyId = (int)exists.Data;
-                    exists = this.UserLookup(unit, toImport.UserId, toImport.UserName);
-                    if (exists.Status != ePAValidationStatus.PageOk)
+                    toImport.CompanyId = exists.SavedId;
+                    exists = this.UserLookup(unit, toImport.UserId);
+                    if (!exists.Success)
                     {
                         Log.Trace(exists.ToString());
                         return exists;
                     }
-                    toImport.UserId = (int)exists.Data;
-                    exists = this.BudgetLookup(unit, toImport.BudgetId, toImport.BudgetName);
-                    if (exists.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(exists.ToString());
-                        return exists;
-                    }
-                    toImport.BudgetId = (int)exists.Data;
-                    exists = this.CopierLookup(unit, toImport.CopierId, toImport.CopierName);
-                    if (exists.Status != ePAValidationStatus.PageOk)
-                    {
-                        Log.Trace(exists.ToString());
-                        return exists;
-                    }
-                    toImport.CopierId = (int)exists.Data;
+                    toImport.UserId = exists.SavedId;
                 }
 
                 // Check we don't already have a job before importing new job.
                 var jobExists = this.TryLookupJobWithSameImportId(toImport);
-                // Only ExecutionFailure stops the import here. A success with null Data means no
-                // duplicate was found.
-                if (jobExists.Status == ePAValidationStatus.ExecutionFailure)
-                {
-                    Log.Trace(jobExists.ToString());
-                    return jobExists; // Error retrieving job, return immediately.
-                }
-                if (jobExists.Data != null)
+                if (jobExists.SavedId != 0 && duplicateOption != PAJobMergeImportDuplicateOption.Allow)
                 {
                     // Job already exists, abort or overwrite
-                    if (duplicateOption == PAJobMergeImportDuplicateOption.AbortCurrent)
+                    if (duplicateOption == PAJobMergeImportDuplicateOption.Ignore)
                     {
-                        return new ValidateResult(false, "A job with the same import id already exists.", "ImportId");
+                        var duplicate = new ValidateResult();
+                        duplicate.AddError("A job with the same import id already exists.", "ImportId");
+                        return duplicate;
                     }
                     using (var unit = base.NewUnitOfWork())
                     {
-                        var jobId = (int)jobExists.Data;
-                        // For a replace, the existing job's Copies row and PrintQueueImports row
-                        // are each removed if present. The Jobs row itself is left in place, and
+                        var jobId = jobExists.SavedId;
+                        // For a replace, the existing job and its custom values are removed, and
                         // the new job is inserted as a separate row.
-                        var existing = unit.DataContext.Copies.Find(x => x.JobId == jobId);
-                        if (existing != null)
-                        {
-                            unit.DataContext.Copies.Delete(existing); 
-                        }
-                        var existingImports = unit.DataContext.PrintQueueImports.Find(x => x.JobId == jobId);
-                        if (existingImports != null)
-                        {
-                            unit.DataContext.PrintQueueImports.Delete(existingImports); 
-                        }
-                        unit.Save();
+                        unit.DataContext.Database.ExecuteSqlCommand("DELETE FROM JobCustomValue WHERE JobId = @p0", jobId);
+                        unit.DataContext.Jobs.Remove(unit.DataContext.Jobs.First(x => x.JobId == jobId));
+                        unit.DataContext.SaveChanges();
                     }
                 }
 
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // Every inserted job is stamped active with the import time, whatever the file
-                    // held.
-                    toImport.DateCreated = DateTime.Now;
-                    toImport.Active = true;
-                    unit.DataContext.Jobs.Insert(toImport);
-                    unit.Save();
-                    return new ValidateResult(true, toImport.Id);
+                    // Every inserted job is stamped with the import time, whatever the file held.
+                    toImport.JobId = 0;
+                    toImport.DateModified = DateTime.Now;
+                    unit.DataContext.Jobs.Add(toImport);
+                    unit.DataContext.SaveChanges();
+                    foreach (var value in toImport.CustomFieldValues ?? new List<JobCustomValue>())
+                    {
+                        unit.DataContext.Database.ExecuteSqlCommand("INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                            toImport.JobId, value.FieldId, value.ValueId, value.Code, value.Description);
+                    }
+                    return new ValidateResult { SavedId = toImport.JobId };
                 }
             }
             catch (Exception ex)
             {
-                LogException(Log, toImport.UserName, ex);
+                LogException(Log, toImport.DocumentName, ex);
                 throw;
             }
         }
@@ -755,15 +659,15 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // The merge code is matched first. The name is only tried when nothing matches
                     // and a name is given. If several companies share the value, Find decides
                     // which one is returned.
-                    found = unit.DataContext.Companies.Find(x => x.MergeCode == mergeCode);
+                    found = unit.DataContext.Companies.FirstOrDefault(x => x.MergeCode == mergeCode);
                     if (found == null && !string.IsNullOrEmpty(name))
                     {
-                        found = unit.DataContext.Companies.Find(x => x.Name == name);
+                        found = unit.DataContext.Companies.FirstOrDefault(x => x.Name == name);
                     }
                 }
                 // Success is returned even when nothing is found. Callers treat a null company as
                 // "create one".
-                return new ValidateResult(true, found); 
+                return new ValidateResult(); 
             }
             catch (Exception ex)
             {
@@ -773,10 +677,11 @@ namespace BrareTra.RALNOTEC.JobMerge
         }
 
         /// <summary>
-        /// Check if job can be imported based on duplicate records by ICDId.
+        /// Check if job can be imported based on duplicate records: the same user, printer,
+        /// document and print time in the same company.
         /// </summary>
         /// <param name="import">Job to check for existing records of.</param>
-        /// <returns>ValidateResult</returns>
+        /// <returns>ValidateResult, SavedId the existing job's id (0 when none)</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private ValidateResult TryLookupJobWithSameImportId(Models.Job import)
         {
@@ -784,37 +689,54 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // Duplicates are found through Copies rows that include their
-                    // PrintQueueImport, so a job without a Copies row is not detected here.
-                    var query = unit.DataContext.Copies.Query(new Dictionary<string, bool> { { "PrintQueueImport", true } });
-                    // ICDIds are compared as strings so that the server-prefixed form can be
-                    // matched in the same list.
-                    var jobIds = new List<string> { import.ICDId.ToString() };
-                    // When JobMergeMatchServerPrefixedIds is on, an id such as 42 also matches
-                    // "<this machine's name>-42". Only the name of the machine running the import
-                    // is tried.
-                    if (BrareTra.RALNOTEC.Configuration.AppSettings.AsBool("JobMergeMatchServerPrefixedIds", false))
-                    {
-                        // Try to find jobs that would have the same identifier, but this was prepended with the server id.
-                        jobIds.Add(Environment.MachineName + "-" + import.ICDId);
-                    }
-                    var foundExisting = query.FirstOrDefault(x => jobIds.Contains(x.Job.ICDId.ToString()));
+                    var foundExisting = unit.DataContext.Jobs.FirstOrDefault(x => x.CompanyId == import.CompanyId && x.UserId == import.UserId
+                        && x.DeviceId == import.DeviceId && x.DocumentName == import.DocumentName && x.DatePrinted == import.DatePrinted);
                     if (foundExisting != null)
                     {
-                        // Data is the existing JobId, which ImportJob uses to remove the old copy
-                        // and print queue rows.
-                        return new ValidateResult(true, foundExisting.JobId);
+                        // SavedId is the existing JobId, which ImportJob uses to remove the old job.
+                        return new ValidateResult { SavedId = foundExisting.JobId };
                     }
                 }
 
-                // Outcome is we didn't find any job with matched ICD Id
-                return new ValidateResult(true);
+                // Outcome is we didn't find any job with the same fields
+                return new ValidateResult();
             }
             catch (Exception ex)
             {
                 LogException(Log, null, ex);
                 throw;
             }
+        }
+
+        /// <summary>
+        /// The stored company the record belongs to: the given id when that company exists, else
+        /// the default company (1) when the record names none.
+        /// </summary>
+        private ValidateResult CompanyLookup(BrareTraUnitOfWork unit, int companyId)
+        {
+            var id = companyId == 0 ? 1 : companyId;
+            if (!unit.DataContext.Companies.Any(x => x.CompanyId == id))
+            {
+                var missing = new ValidateResult();
+                missing.AddError("Company " + id + " does not exist.", "CompanyId");
+                return missing;
+            }
+            return new ValidateResult { SavedId = id };
+        }
+
+        /// <summary>
+        /// The stored user for the file's user id, mapped by ImportUser in this run.
+        /// </summary>
+        private ValidateResult UserLookup(BrareTraUnitOfWork unit, int userId)
+        {
+            int id;
+            if (!this.MissingUserIds.TryGetValue(userId, out id))
+            {
+                var missing = new ValidateResult();
+                missing.AddError("User " + userId + " of the merge file was not imported.", "UserId");
+                return missing;
+            }
+            return new ValidateResult { SavedId = id };
         }
     }
 }

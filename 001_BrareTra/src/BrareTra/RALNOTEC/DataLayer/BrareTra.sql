@@ -504,3 +504,12 @@ CREATE TABLE SecureJob (
     ReleaseCount    INTEGER NOT NULL DEFAULT 0,
     MaxReleaseCount INTEGER NOT NULL DEFAULT 1
 );
+
+-- Companies (Company model); users and jobs belong to one by CompanyId, 1 the default. A job
+-- merge imports into the company with the merge code of the exporting server.
+CREATE TABLE Company (
+    CompanyId       INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name            NVARCHAR(256) NOT NULL,
+    MergeCode       NVARCHAR(64)
+);
+INSERT INTO Company (CompanyId, Name) VALUES (1, 'Default');

@@ -35,6 +35,21 @@ namespace BrareTra.RALNOTEC.JobMerge
 		{
 
 		}
+
+		protected static readonly NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
+
+		/// <summary>
+		/// A unit of work on the data layer's context (BrareTraEntities, its DataContext).
+		/// </summary>
+		internal BrareTraUnitOfWork NewUnitOfWork()
+		{
+			return (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork();
+		}
+
+		protected static void LogException(NLog.Logger log, string item, System.Exception ex)
+		{
+			log.Error(ex, item);
+		}
 		public BaseJobMergeService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory)
 		{
 

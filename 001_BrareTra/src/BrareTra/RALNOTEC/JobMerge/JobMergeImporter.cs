@@ -7,13 +7,14 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
     public partial class JobMergeImporter : PATask, IFileImporter
     {
         #region Fields
-        private PAJobMergeImportDuplicateOption _duplicateOption = PAJobMergeImportDuplicateOption.Cancel;
+        private PAJobMergeImportDuplicateOption _duplicateOption = PAJobMergeImportDuplicateOption.Ignore;
         private bool _includeCustomFields = true;
 
         private bool _overwriteFieldValues = true;
@@ -34,7 +35,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public JobMergeImporter(IJobMergeImportService mergeService)
         {
-
+            _mergeService = mergeService;
         }
 
         #region Properties
@@ -49,14 +50,14 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Static
         public static List<PAImportSourceType> GetValidSourceTypes()
         {
-            var sources = PAEnum.GetAll<PAImportSourceType>().Where(o => o != PAImportSourceType.None).ToList();
+            var sources = Enum.GetValues(typeof(PAImportSourceType)).Cast<PAImportSourceType>().Where(o => o != PAImportSourceType.CustomService).ToList();
 
             return sources;
         }
         #endregion Static
 
         #region PATask Requirements
-        public override PATaskClass TaskClass { get { return PATaskClass.ImportJobMerge; } }
+        public override PATaskClass TaskClass { get { return PATaskClass.JobMergeImport; } }
         public override bool IsSchedulable { get { return true; } }
 
         public override ValidateResult Validate()
@@ -69,7 +70,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Abstract Implementations
         public IFileImportSource ImportFrom
         {
-            get { return this.Source; }
+            get { return this.Source as IFileImportSource; }
         }
         public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
         {
@@ -77,40 +78,8 @@ namespace BrareTra.RALNOTEC.JobMerge
 
             try
             {
-                ImportFileResult result;
-                if (this.ImportFrom.SourceType == PAImportSourceType.PA64SimpleCsv)
-                {
-                    result = DoPa64SimpleCsv();
-                }
-                else
-                {
-                    result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
-                }
-
-                // Nothing is written to the database unless the file pass reports Success; any
-                // other result leaves the merge service's pending changes unsaved.
-                if (result == ImportFileResult.Success)
-                {
-                    var save = _mergeService.SaveChanges();
-                    if (save.IsSuccess == false)
-                    {
-                        // If saving to the database fails, find out what the issue is (commonly due to trying to 
-                        // save UTF8 in a non-UTF8 comparable space.
-                        if (save.Message.Contains("The string contained a character or sequence that has no Latin") &&
-                            save.Message.Contains("Cannot translate this Unicode"))
-                        {
-                            result = ImportFileResult.VarcharMismatch;
-                        }
-                        else
-                        {
-                            result = ImportFileResult.Failure;
-                        }
-
-                        // The save message is kept whether the failure was a varchar mismatch or
-                        // not.
-                        this.ImportFailureMessage = save.Message;
-                    }
-                }
+                // The merge service stores each record as it is imported.
+                ImportFileResult result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
 
                 return result;
             }
@@ -125,7 +94,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
                 this.ErrorMessage += ex.Message + Environment.NewLine + ex.StackTrace;
 
-                return ImportFileResult.Failure;
+                return new ImportFileResult { State = PATaskResultState.Failed, Message = this.ErrorMessage };
             }
             finally
             {
@@ -133,54 +102,14 @@ namespace BrareTra.RALNOTEC.JobMerge
             }
         }
         /// <summary>
-        /// Every file is read the same way: the first line holds the headers and each later line is
-        /// one record. Processing stops at the first line that does not return Success.
-        /// </summary>
-        private ImportFileResult DoPa64SimpleCsv()
-        {
-            var result = ImportFileResult.Success;
-            var mergeCodes = MergeCodeList.GetDefaultMergeCodeList();
-            foreach (var mergeFile in this.ImportFrom.ImportFiles)
-            {
-                this.ImportFileInformation("DoPa64SimpleCsv: reading file: " + mergeFile.FilePath, true);
-                // Each file opens a new reader in _sr and the reader for the previous file is not
-                // disposed here. Cleanup disposes only the last one.
-                _sr = new StreamReader(mergeFile.FilePath);
-                var headerLine = _sr.ReadLine();
-                var headerCodes = new List<PA64JobImporter.CsvFieldCodes>();
-                // Header names must match CsvFieldCodes values, because each data line is read by
-                // position against this list.
-                var headers = headerLine.Split(MergeCodeList.MergeCodeDelimiter);
-                foreach (var header in headers)
-                {
-                    var code = PAEnum.Get<PA64JobImporter.CsvFieldCodes>(header);
-                    headerCodes.Add(code);
-                }
-
-                while (!_sr.EndOfStream)
-                {
-                    var pa64Line = _sr.ReadLine();
-                    result = DoPa64SimpleCsv(pa64Line, mergeCodes, headerCodes, _duplicateOption);
-                    if (result != ImportFileResult.Success)
-                    {
-                        break;
-                    }
-                }
-            }
-
-            // With no import files the result stays Success. Otherwise it is the result of the
-            // last line processed.
-            return result;
-        }
-
-        /// <summary>
         /// Cleanup releases the merge service and the current reader. After this the importer
         /// cannot save until a new service is created.
         /// </summary>
         public void Cleanup()
         {
-            SafeDisposal.TryDisposeThis(ref _mergeService);
-            SafeDisposal.TryDisposeThis(ref _sr);
+            _mergeService = null;
+            _sr?.Dispose();
+            _sr = null;
             _tableNamesInScript = null;
         }
         #endregion Abstract Implementations
@@ -194,17 +123,16 @@ namespace BrareTra.RALNOTEC.JobMerge
 
             // Set up the service instance            
             this.ImportFileInformation("CreateUpdateMergeServiceFromFiles: Creating Merge service", true);
-            _mergeService = new JobMergeImportService();
-            // The service is set up first with the configured duplicate option and the override
-            // codes. A null override list is replaced with an empty one.
-            _mergeService.SetupSourceAndController(this.DuplicateOption, overrideFieldMergeCodes ?? new List<CustomFieldMergeCode>());
+            _mergeService = _mergeService ?? new JobMergeImportService();
+            // The service's id maps start empty for this run.
+            _mergeService.ResetCache();
 
             // Get the import files 
             if (!GetMergeFiles(collectFiles, out List<string> mergeFilePaths))
             {
                 // When no merge files are found, the run returns NoFilesFound before any data is
                 // touched.
-                result = ImportFileResult.NoFilesFound;
+                result = new ImportFileResult { State = PATaskResultState.Failed, Message = "No merge files found." };
                 return result;
             }
 
@@ -245,12 +173,9 @@ namespace BrareTra.RALNOTEC.JobMerge
                         {
                             var versionInformation = line.TrimStart().Replace(BaseJobMergeService._importVersionDeclaration, String.Empty).Split(',');
 
-                            // Re-create the job merge service/controller to suit the version.
-                            var jobMergeController = JobMergeImportControllerFactory.CreateController(versionInformation[0]);
-                            // The controller is replaced to match the file's version, and only the
-                            // first comma-separated field is used as the version. For example, a
-                            // version value of "3,1" passes "3" to the factory.
-                            _mergeService.SetupSourceAndController(jobMergeController, _duplicateOption);
+                            // Only the first comma-separated field is the version; version 1 is
+                            // the only one written.
+                            ImportFileInformation("Import version " + versionInformation[0]);
                             versionInformationComplete = true;
                         }
 
@@ -268,8 +193,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                         if (line.TrimStart().StartsWith(BaseJobMergeService._importMergeCodeDeclaration))
                         {
                             var mergeCode = line.TrimStart().Replace(BaseJobMergeService._importMergeCodeDeclaration, String.Empty);
-                            MergeCodeList c = new MergeCodeList(mergeCode);
-                            _mergeService.MergeCodeList = c.MergeCodes;
+                            ImportFileInformation("Merge code " + mergeCode);
                         }
 
                         if (line.TrimStart().StartsWith(BaseJobMergeService._importSkipStaticDataDeclaration))
@@ -278,7 +202,6 @@ namespace BrareTra.RALNOTEC.JobMerge
                             // If TryParse fails, importData becomes false and static data is
                             // skipped. The raw text is still passed to SetupStaticImport.
                             Boolean.TryParse(writeStaticData, out importData);
-                            _mergeService.SetupStaticImport(writeStaticData);
                         }
                     }
 
@@ -288,24 +211,12 @@ namespace BrareTra.RALNOTEC.JobMerge
                         // The file is reopened before each pass because every step reads it from
                         // the start. The replaced readers are not disposed here.
                         _sr = new StreamReader(mergeFilePath);
-                        if (!DeleteStaticData())
-                        {
-                            result = ImportFileResult.Failure;
-                            return result;
-                        }
 
                         // Reference data is imported before tracking data because the tracking
                         // records depend on the reference rows that already exist.
                         result = ImportReferenceData(importAsCompanyId);
-                        if (result != ImportFileResult.Success)
+                        if (result.State != PATaskResultState.Success)
                         {
-                            return result;
-                        }
-
-                        _sr = new StreamReader(mergeFilePath);
-                        if (!DeleteTrackingData())
-                        {
-                            result = ImportFileResult.Failure;
                             return result;
                         }
                     }
@@ -313,189 +224,68 @@ namespace BrareTra.RALNOTEC.JobMerge
                     //...move the stream reading back to the first line, and do the import... 
                     _sr = new StreamReader(mergeFilePath);
                     result = ImportTrackingData(importAsCompanyId);
-                    if (result != ImportFileResult.Success)
+                    if (result.State != PATaskResultState.Success)
                     {
                         return result;
-                    }
-
-                    //...and if we need to go back to the static_data.sql to remove the reference data we added ... 
-                    if (importData == true)
-                    {
-                        _sr = new StreamReader(mergeFilePath);
-                        if (!DeleteStaticData())
-                        {
-                            result = ImportFileResult.Failure;
-                            return result;
-                        }
                     }
                 }
             }
 
             // A failure in any file returns straight away, so files after it are not processed.
-            result = ImportFileResult.Success;
+            result = new ImportFileResult { State = PATaskResultState.Success, FilesProcessed = mergeFilePaths.Count };
             return result;
         }
 
-        private CustomFieldValue GetCustomFieldValueFromFile(List<string> lineColumns)
-        {
-            var s = _mergeService as IJobMergeImportService;
-
-            var customValue = s.CreateCustomFieldValueObjectFromValues(lineColumns);
-            return customValue;
-        }
         #endregion
 
         #region Resource Create Methods
-        private ImportFileResult CreateCustomFieldsFromFile(List<string> lineColumns)
-        {
-            var result = ImportFileResult.Success;
-            var cf = _mergeService.CreateCustomFieldObjectFromValues(lineColumns);
-            if (cf != null)
-            {
-                _mergeService.SaveCustomField(cf);
-            }
-
-            return result;
-        }
-
-        private ImportFileResult CreateCustomFieldValuesFromFile(List<string> lineColumns, int importAtCompanyId)
-        {
-            var result = ImportFileResult.Success;
-            var cfv = GetCustomFieldValueFromFile(lineColumns);
-            if (cfv != null)
-            {
-                _mergeService.SaveCustomFieldValue(cfv);
-            }
-
-            return result;
-        }
-
         private ImportFileResult CreateUsersFromFile(List<string> lineColumns)
         {
-            var result = ImportFileResult.Success;
+            var result = new ImportFileResult { State = PATaskResultState.Success };
             var user = CreateUserFromFile(lineColumns);
             if (user != null)
             {
-                _mergeService.SaveUser(user);
-            }
-            else
-            {
-                user = _mergeService.GetUser(lineColumns);
-                if (user != null)
+                // A user with the same network name is updated by the service.
+                var imported = _mergeService.ImportUser(user);
+                if (!imported.Success)
                 {
-                    CreateOrModifyUserByDuplicateStrategy(user, lineColumns);
+                    ImportFileInformation("User " + user.NetworkName + ": " + imported);
+                    result.Errors++;
                 }
-            }
-
-            return result;
-        }
-
-        private ImportFileResult CreateCopiersFromFile(List<string> lineColumns, int importAtCompanyId)
-        {
-            var result = ImportFileResult.Success;
-            var copier = CreateCopierFromFile(lineColumns);
-            if (copier != null)
-            {
-                _mergeService.SaveCopier(copier);
-            }
-            else
-            {
-                copier = _mergeService.GetCopier(lineColumns);
-                if (copier != null)
-                {
-                    CreateOrModifyCopierByDuplicateStrategy(copier, lineColumns);
-                }
-            }
-
-            return result;
-        }
-
-        private ImportFileResult CreatePrintersFromFile(List<string> lineColumns, int importAtCompanyId)
-        {
-            var result = ImportFileResult.Success;
-            var printer = CreatePrinterFromFile(lineColumns);
-            if (printer != null)
-            {
-                CreatePrinterAndReturnResult(printer);
-            }
-            else
-            {
-                printer = ModifyPrinterFromFile(lineColumns);
-                if (printer != null)
-                {
-                    CreatePrinterAndReturnResult(printer);
-                }
-            }
-
-            // ForceNoFolders is reset after every printer line, so a value set while processing
-            // one printer does not carry over to the next.
-            this.ForceNoFolders = false;
-
-            return result;
-        }
-
-        private ImportFileResult CreatePrinterAndReturnResult(Printer printer)
-        {
-            var result = ImportFileResult.Success; ;
-            // Printers that have a non-empty name get CONVERSION_IDENTIFIER added to the end when
-            // v1.0.x name support is on. An empty name is left unchanged.
-            if (PrinterName_v1_0_x_Support && printer.Name.Length > 0)
-            {
-                printer.Name += CONVERSION_IDENTIFIER;
-            }
-
-            if (_mergeService.SavePrinter(printer, this.ForceNoFolders) == false)
-            {
-                result = ImportFileResult.Failure;
             }
 
             return result;
         }
 
         /// <summary>
-        /// A job from the file is first tried as a new job and then as a change to an existing one.
-        /// If neither applies, null is returned and nothing is saved.
+        /// A job from the file is imported as a new job; the duplicate option decides what
+        /// happens when the same job is already stored.
         /// </summary>
         private Job CreateOrModifyJobFromFile(List<string> lineColumns)
         {
             Job currentJob = CreateJobFromFile(lineColumns);
-            if (currentJob == null)
+            var imported = _mergeService.ImportJob(currentJob, this.DuplicateOption);
+            if (!imported.Success)
             {
-                currentJob = ModifyJobFromFile(lineColumns);
-                if (currentJob == null)
-                {
-                    // Job not found is a valid case where the job occurred after the report was run
-                    return null;
-                }
-                else
-                {
-                    _mergeService.SaveJob(currentJob);
-                }
-            }
-            else
-            {
-                _mergeService.SaveJob(currentJob);
+                // Job not imported, e.g. a duplicate the option ignores.
+                ImportFileInformation("Job " + lineColumns[0] + ": " + imported);
+                return null;
             }
 
             return currentJob;
         }
 
-        private JobPageSet CreateJobPageSetsFromFile(List<string> lineColumns)
-        {
-            var jobPageSet = _mergeService.CreateJobPageSetObjectFromValues(lineColumns);
-            if (jobPageSet != null)
-            {
-                _mergeService.SaveJobPageSet(jobPageSet);
-            }
-
-            return jobPageSet;
-        }
-
         private JobCustomValue CreateJobCustomValueFromFile(List<string> lineColumns)
         {
-            var jobCustomValue = _mergeService.CreateJobCustomValueObjectFromValues(lineColumns);
-            // The value is saved even when the create call returns null.
-            _mergeService.SaveJobCustomValue(jobCustomValue);
+            // Merge code, field, value, code, description, the file's job id.
+            var jobCustomValue = new JobCustomValue
+            {
+                FieldId = Int32.Parse(lineColumns[1]),
+                ValueId = Int32.Parse(lineColumns[2]),
+                Code = lineColumns[3],
+                Description = lineColumns[4],
+                JobId = Int32.Parse(lineColumns[5])
+            };
             return jobCustomValue;
         }
 
@@ -504,25 +294,70 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Deep Create Methods
 
         #region User
+        /// <summary>
+        /// The user row the exporter writes: id, network name, user name, e-mail, domain, display
+        /// name, account, unique key, active (1 or 0). The user goes to the import company.
+        /// </summary>
         private User CreateUserFromFile(List<string> lineColumns)
         {
-            return _mergeService.CreateUserFromFile(lineColumns);
+            return new User
+            {
+                UserId = Int32.Parse(lineColumns[0]),
+                NetworkName = lineColumns[1],
+                UserName = lineColumns[2],
+                PrimaryEmailAddress = lineColumns[3],
+                Domain = lineColumns[4],
+                DisplayName = lineColumns[5],
+                AccountNo = lineColumns[6],
+                UniqueKey = lineColumns[7],
+                IsActive = lineColumns[8] == "1",
+                CompanyId = this.ImportAsCompany,
+                DateModified = DateTime.Now,
+                UserModified = "JobMerge"
+            };
         }
         #endregion User
 
-        #region Copier
-        private Copier CreateCopierFromFile(List<string> lineColumns)
+        #region Job
+        /// <summary>
+        /// The job row the exporter writes, by position (JobMergeExporter.WriteJob); the job goes to
+        /// the import company, or keeps the file's company when none is set.
+        /// </summary>
+        private Job CreateJobFromFile(List<string> lineColumns)
         {
-            return _mergeService.CreateCopierFromFile(lineColumns);
+            var c = lineColumns;
+            var job = new Job
+            {
+                JobId = Int32.Parse(c[0]),
+                CompanyId = this.ImportAsCompany > 0 ? this.ImportAsCompany : Int32.Parse(c[1]),
+                TransactionFrom = (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), c[4]),
+                JobType = (PAJobType)Enum.Parse(typeof(PAJobType), c[5]),
+                ComputerName = c[6],
+                ProcessName = c[7],
+                Comments = c[8],
+                DocumentName = c[9],
+                PaperSize = c[10],
+                PageWidth = Int32.Parse(c[11]),
+                PageHeight = Int32.Parse(c[12]),
+                PageUnits = (PAPaperSizeUnits)Enum.Parse(typeof(PAPaperSizeUnits), c[13]),
+                OperatingSystem = c[14],
+                PrintDriverName = c[15],
+                PrintDriverVersion = c[16],
+                TrackOption = (PATrackOption)Enum.Parse(typeof(PATrackOption), c[17]),
+                IsColor = Boolean.Parse(c[18]),
+                DatePrinted = DateTime.Parse(c[19], null, System.Globalization.DateTimeStyles.RoundtripKind),
+                DateModified = DateTime.Parse(c[20], null, System.Globalization.DateTimeStyles.RoundtripKind),
+                UserModified = c[21],
+                Accounted = Int32.Parse(c[22]),
+                AccountedBy = c[23].Length == 0 ? (int?)null : Int32.Parse(c[23]),
+                ModeFlags = (PAJobModeFlags)Enum.Parse(typeof(PAJobModeFlags), c[24])
+            };
+            job.UserId = Int32.Parse(c[2]);
+            job.DeviceId = Int32.Parse(c[3]);
+            job.CustomFieldValues = _jobCustomValues.ContainsKey(job.JobId) ? _jobCustomValues[job.JobId] : new List<JobCustomValue>();
+            return job;
         }
-        #endregion Copier
-
-        #region Printer
-        private Printer CreatePrinterFromFile(List<string> lineColumns)
-        {
-            return _mergeService.CreatePrinterFromFile(lineColumns);
-        }
-        #endregion Printer
+        #endregion Job
 
         #endregion Deep Create Methods
     }

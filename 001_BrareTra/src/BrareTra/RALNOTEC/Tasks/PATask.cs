@@ -166,6 +166,8 @@ namespace BrareTra.RALNOTEC.Tasks
                     throw new InvalidOperationException("Invalid task type!");
                 case PATaskClass.JobMergeExport:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                case PATaskClass.JobMergeImport:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+
+namespace BrareTra.RALNOTEC.JobMerge
+{
+    /// <summary>
+    /// The importer's file pass: the merge files JobMergeExporter writes are collected from the
+    /// source; their User rows are the reference data, their Job rows (with the JobCustomValue rows
+    /// of each job) the tracking data, each handed to the merge import service.
+    /// </summary>
+    public partial class JobMergeImporter
+    {
+        private IPATaskConcierge _concierge;
+        private Dictionary<int, List<JobCustomValue>> _jobCustomValues = new Dictionary<int, List<JobCustomValue>>();
+
+        /// <summary>
+        /// The errors of the last run.
+        /// </summary>
+        public string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// Collects the files from the source, then imports them; the importer is cleaned up after.
+        /// </summary>
+        public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
+        {
+            _concierge = concierge;
+            var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
+            if (!collected.Success)
+            {
+                return new ImportFileResult { State = PATaskResultState.Failed, Message = collected.ToString() };
+            }
+
+            try
+            {
+                return PerformImport(concierge, collected.CollectedFiles);
+            }
+            finally
+            {
+                Cleanup();
+            }
+        }
+
+        private void ImportFileInformation(string message, bool start = false)
+        {
+            _concierge?.Logger.Event(message);
+        }
+
+        private bool GetMergeFiles(List<string> collectFiles, out List<string> mergeFilePaths)
+        {
+            // The merge data files; the .mfo summaries beside them are not imported.
+            mergeFilePaths = (collectFiles ?? new List<string>()).Where(f => f.EndsWith(".txt", StringComparison.OrdinalIgnoreCase)).ToList();
+            return mergeFilePaths.Count > 0;
+        }
+
+        /// <summary>
+        /// The rows of each table section of the current file (_sr), by table name.
+        /// </summary>
+        private IEnumerable<KeyValuePair<string, List<string>>> ReadTableRows()
+        {
+            _tableNamesInScript = new HashSet<string>();
+            string table = null;
+            string line;
+            while ((line = _sr.ReadLine()) != null)
+            {
+                if (line.StartsWith(BaseJobMergeService._tableDeclaration))
+                {
+                    table = line.Substring(BaseJobMergeService._tableDeclaration.Length);
+                    _tableNamesInScript.Add(table);
+                }
+                else if (table != null && !line.StartsWith(BaseJobMergeService._overallCommentDeclaration))
+                {
+                    yield return new KeyValuePair<string, List<string>>(table, line.Split('\t').ToList());
+                }
+            }
+        }
+
+        private ImportFileResult ImportReferenceData(int importAsCompanyId)
+        {
+            var result = new ImportFileResult { State = PATaskResultState.Success };
+            foreach (var row in ReadTableRows().Where(r => r.Key == "User"))
+            {
+                result.Errors += CreateUsersFromFile(row.Value).Errors;
+            }
+
+            return result;
+        }
+
+        private ImportFileResult ImportTrackingData(int importAsCompanyId)
+        {
+            var result = new ImportFileResult { State = PATaskResultState.Success };
+            var jobRows = new List<List<string>>();
+            _jobCustomValues = new Dictionary<int, List<JobCustomValue>>();
+            foreach (var row in ReadTableRows())
+            {
+                if (row.Key == "Job")
+                {
+                    jobRows.Add(row.Value);
+                }
+                else if (row.Key == "JobCustomValue" && IncludeCustomFields)
+                {
+                    var value = CreateJobCustomValueFromFile(row.Value);
+                    if (!_jobCustomValues.ContainsKey(value.JobId)) _jobCustomValues[value.JobId] = new List<JobCustomValue>();
+                    _jobCustomValues[value.JobId].Add(value);
+                }
+            }
+
+            // Jobs are imported once their custom values are read.
+            foreach (var row in jobRows)
+            {
+                if (CreateOrModifyJobFromFile(row) == null)
+                {
+                    result.Errors++;
+                }
+            }
+
+            ImportFileInformation(string.Format("Jobs imported: {0}, not imported: {1}", jobRows.Count - result.Errors, result.Errors));
+            return result;
+        }
+    }
+}
