@@ -60,7 +60,7 @@ namespace BrareTra.Web.Infrastructure
             if (value == null)
                 return true;
 
-            return true;
+            return string.IsNullOrWhiteSpace(value.ToString()) || _regexMatchArray.IsMatch(value.ToString());
         }
     }
 }
