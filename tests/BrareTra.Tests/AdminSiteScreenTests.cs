@@ -16,6 +16,8 @@ using BrareTra.RALNOTEC.Web.ViewModels.JobAccountingCodes;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
+using BrareTra.RALNOTEC.Web.ViewModels.PaperSize;
 using System.Net;
 using System.Net.Sockets;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
@@ -23,6 +25,7 @@ using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -56,6 +59,7 @@ namespace BrareTra.Tests
         private class SignedInContext : HttpContextBase
         {
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
+            public override HttpRequestBase Request { get; } = new HttpRequestWrapper(new HttpRequest("", "http://127.0.0.1/", ""));
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -197,6 +201,29 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PaperSizeIsCreatedInInchesEditedMovedAndDeleted()
+        {
+            var letter = new PaperSizeViewModel { Description = "Letter", SelectedUnitType = (int)PAPaperSizeUnits.Inches, Width = 8.5m, Height = 11m, FromWidth = 8.4m, ToWidth = 8.6m, FromHeight = 10.9m, ToHeight = 11.1m, BWPageCost = 0.05m };
+            int letterId = ((PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Create(letter)).Model).PaperSizeId;
+            var a4 = new PaperSizeViewModel { Description = "A4", SelectedUnitType = (int)PAPaperSizeUnits.Millimetres, Width = 210, Height = 297, FromWidth = 209, ToWidth = 211, FromHeight = 296, ToHeight = 298 };
+            int a4Id = ((PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Create(a4)).Model).PaperSizeId;
+            Assert.Equal(216, _kernel.Get<IPaperSizeService>().Get(letterId).Width);
+
+            var edit = (PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Edit(letterId)).Model;
+            Assert.Equal(8.5m, edit.Width);
+            edit.BWPageCost = 0.07m;
+            Controller<PaperSizeController>().Update(edit);
+            Controller<PaperSizeController>().UpdateListPosition(a4Id, "up");
+
+            var list = ((PaperSizeList)((ViewResult)Controller<PaperSizeController>().PaperSizeList(new PagingInfo())).Model).PaperSizes;
+            Assert.Equal(new[] { "A4", "Letter" }, list.Select(p => p.Description));
+            Assert.Equal(0.07m, list[1].BWPageCost);
+
+            Controller<PaperSizeController>().Delete(letterId);
+            Assert.Equal(new[] { a4Id }, _kernel.Get<IPaperSizeService>().GetAllPaperSizes().Select(p => p.PaperSizeId));
+        }
+
+        [Fact]
         public void CompleteReportBuildIsListedDownloadedAndDeleted()
         {
             string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
@@ -272,6 +299,29 @@ namespace BrareTra.Tests
 
             var mine = (ReleaseJobListViewModel)((ViewResult)Controller<ReleaseJobsController>().MyReleaseJobList(new PagingInfo())).Model;
             Assert.Equal(1, mine.JobList.Single().ReleaseJobId);
+        }
+
+        private List<PendingJobListItem> PendingJobs()
+        {
+            var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            return page.Items.Cast<PendingJobListItem>().ToList();
+        }
+
+        [Fact]
+        public void PendingJobsAreListedAndDeleted()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            foreach (string document in new[] { "held.pdf", "photo.jpg", "notes.txt" })
+                Assert.True(jobs.CreatePendingJob(new PendingJob { UserId = userId, DocumentName = document }).Success);
+            Assert.Equal(new[] { "held.pdf", "notes.txt", "photo.jpg" }, PendingJobs().Select(j => j.DocumentName).OrderBy(d => d));
+            Assert.All(PendingJobs(), j => Assert.Equal("jsmith", j.UserNetworkName));
+
+            Controller<PendingJobController>().BulkJobDelete(new[] { PendingJobs().Single(j => j.DocumentName == "photo.jpg").PendingJobId });
+            Assert.Equal(new[] { "held.pdf", "notes.txt" }, PendingJobs().Select(j => j.DocumentName).OrderBy(d => d));
+
+            Controller<PendingJobController>().DeleteAll();
+            Assert.Empty(PendingJobs());
         }
 
         [Fact]
