@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -14,8 +15,10 @@ namespace BrareTra.RALNOTEC.IDMIntegration
     /// </summary>
     /// <seealso cref="BrareTra.RALNOTEC.Tasks.BasePATaskService" />
     /// <seealso cref="BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService" />
-    public class IDMIntegrationService : BasePATaskService, IIDMIntegrationService
+    public class IDMIntegrationService : BaseService, IIDMIntegrationService
     {
+        private static readonly NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
+
         #region Private Properties
 
         /// <summary>
@@ -78,7 +81,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             }
             catch (Exception exception)
             {
-                Log.LogException(exception);
+                Log.Error(exception);
                 throw exception;
             }
         }
@@ -88,27 +91,13 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public PATaskStatus GetLastStatus()
         {
-            using (UnitOfWorkFactory.Create())
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var taskRepo = RepositoryFactory.GetRepository<PATask>();
-                // Exact string comparison against the enum name, so a TaskType stored in different
-                // casing is not found here.
-                var task = taskRepo.FirstOrDefault(x => string.Equals(x.TaskType, PATaskType.IDMIntegration.ToString()));
+                var task = GetIntegrationTask(unitOfWork);
 
-                // With no IDMIntegration task row, the caller gets a default schedule rather than
-                // null.
-                var taskSchedule = new PATaskSchedule();
-                if (task != null) taskSchedule = JsonConvert.DeserializeObject<PATaskSchedule>(task.Schedule);
-
-                // Enabled is false whenever the task row is missing, so callers never need a null
-                // check.
-                var patStatus = new PATaskStatus
-                {
-                    Enabled = task != null && task.Enabled,
-                    Schedule = taskSchedule
-                };
-
-                return patStatus;
+                // With no IDMIntegration task row, or no run yet, the caller gets a new status
+                // rather than null.
+                return (task == null ? null : _repositoryFactory.Create<IPATaskRepository>(unitOfWork).GetWithNewestStatus(task.TaskId)?.Status) ?? new PATaskStatus { TaskClass = PATaskClass.IDMIntegration };
             }
         }
 
@@ -118,7 +107,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="settings">The settings.</param>
         public ValidateResult UpdateLocalDeviceSettings(LocalDeviceUpload settings)
         {
-            return new ValidateResult { ErrorList = new List<ValidationError>(), Success = false };
+            return new ValidateResult(ValidateResultType.badData);
         }
 
         /// <summary>
@@ -126,15 +115,13 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public PATaskSchedule GetLocalDeviceSchedule()
         {
-			using (var unitOfWork = UnitOfWorkFactory.Create())
+			using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var taskRepo = RepositoryFactory.GetRepository<PATask>();
-                // Uses the same exact-case lookup as GetLastStatus.
-                var task = taskRepo.FirstOrDefault(x => x.TaskType == PATaskType.IDMIntegration.ToString());
+                var task = GetIntegrationTask(unitOfWork);
 
                 // Returns a default schedule when no task row exists, never null.
                 var taskSchedule = new PATaskSchedule();
-                if (task != null) taskSchedule = JsonConvert.DeserializeObject<PATaskSchedule>(task.Schedule);
+                if (task != null) taskSchedule = _repositoryFactory.Create<IPATaskScheduleRepository>(unitOfWork).ListForTask(task.TaskId).FirstOrDefault() ?? taskSchedule;
 
                 return taskSchedule;
             }
@@ -149,28 +136,27 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="clientLocation">The client location.</param>
         public async Task<ValidateResult> RegisterAsync(string idmLogin, string idmPassword, string idmActivationKey, string clientLocation)
         {
-            // ErrorList is created up front so every exit path, including the catch blocks, can
-            // add to it.
-            var result = new ValidateResult { ErrorList = new List<ValidationError>() };
+            var result = new ValidateResult();
             try
             {
-                using (var unitOfWork = UnitOfWorkFactory.Create())
+                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
                 {
-                    RegisterResult registerResult = null;
-                    // The web API call is synchronous, so it runs on a thread-pool thread to keep
-                    // the caller's context free. GetWebApiService can throw here if the task row
-                    // is missing or disabled; that lands in the general catch below.
-                    await Task.Run(() => registerResult = GetWebApiService().RegisterProductKey(idmLogin, idmPassword, idmActivationKey, clientLocation));
-                    
+                    // GetWebApiService can throw here if the task row is missing or disabled; that
+                    // lands in the general catch below.
+                    var registerResult = await GetWebApiService().RegisterAsync(new RegisterRequest { AccountName = idmLogin, Password = idmPassword, SiteActivationKey = idmActivationKey, Location = clientLocation }).ConfigureAwait(false);
+
                     if (registerResult.Success)
                     {
-                        result.Success = true;
+                        // The integration token the IDM gives is kept in the task for the uploads.
+                        var task = GetIntegrationTask(unitOfWork);
+                        var upload = PATask.FromDefinition<LocalDeviceUpload>(task);
+                        upload.IntegrationToken = registerResult.Data.IntegrationToken;
+                        SaveIntegrationTask(unitOfWork, task, upload);
                         return result;
                     }
-                    result.Success = false;
-                    
-                    result.ErrorList.Add(new ValidationError( "Message", ValidationErrorType.UnknownError ));
-                    
+
+                    result.AddError(string.Format(Resources.IDMIntegrationService.IDMApiFailedFormat, registerResult.Message));
+
                     return result;
                 }
             }
@@ -178,16 +164,15 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             {
                 // A missing web API instance is reported the same way as any other failure, but it
                 // is caught separately so it can be logged on its own.
-                result.ErrorList.Add(new ValidationError( "Message", ValidationErrorType.UnknownError ));
-                Log.LogException(ex);
+                result.AddError(ex.Message);
+                Log.Error(ex);
             }
             catch (Exception ex)
             {
-                result.ErrorList.Add(new ValidationError( "Message", ValidationErrorType.UnknownError ));
-                Log.LogException(ex);
+                result.AddError(ex.Message);
+                Log.Error(ex);
             }
-            // Reached only after an exception. Success is never set on this path, so it keeps its
-            // default value.
+            // Reached only after an exception, whose message the result holds.
             return result;
         }
 
@@ -196,7 +181,46 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public async Task<UploadDeviceResult> UploadLocalDevicesAsync()
         {
-            return new UploadDeviceResult();
+            var result = new UploadDeviceResult();
+            LocalDeviceUpload upload;
+            List<Printer> printers;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var task = GetIntegrationTask(unitOfWork);
+                upload = task == null ? null : PATask.FromDefinition<LocalDeviceUpload>(task);
+                printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.ToList();
+            }
+            // Without a registration there is no token to authorize the upload with.
+            if (upload == null || string.IsNullOrEmpty(upload.IntegrationToken))
+            {
+                result.AddError(Resources.IDMIntegrationService.NoToken);
+                return result;
+            }
+
+            var webApi = GetWebApiService();
+            var authorized = await webApi.AuthorizeAsync(upload.IntegrationToken).ConfigureAwait(false);
+            if (!authorized.Success)
+            {
+                result.AddError(string.Format(Resources.IDMIntegrationService.AuthorizationFailedFormat, authorized.Message));
+                return result;
+            }
+
+            // The devices go as compressed JSON; the upload closes the stream.
+            var devices = GetLocalPrinters(printers);
+            var stream = new System.IO.MemoryStream();
+            using (var writer = new System.IO.StreamWriter(new System.IO.Compression.GZipStream(stream, System.IO.Compression.CompressionMode.Compress, true)))
+            {
+                JsonSerializer.Create().Serialize(writer, devices);
+            }
+            stream.Position = 0;
+            var uploaded = await webApi.UploadAsync(stream).ConfigureAwait(false);
+            if (!uploaded.Success)
+            {
+                result.AddError(string.Format(Resources.IDMIntegrationService.IDMApiFailedFormat, uploaded.Message));
+                return result;
+            }
+            result.TotalUploaded = devices.Count;
+            return result;
         }
 
         /// <summary>
@@ -204,7 +228,19 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public ValidateResult UnRegister()
         {
-            return new ValidateResult { ErrorList = new List<ValidationError>(), Success = false };
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var task = GetIntegrationTask(unitOfWork);
+                if (task == null)
+                {
+                    return new ValidateResult(ValidateResultType.insufficientData);
+                }
+                // The token is dropped, so no upload goes out until the server is registered again.
+                var upload = PATask.FromDefinition<LocalDeviceUpload>(task);
+                upload.IntegrationToken = null;
+                SaveIntegrationTask(unitOfWork, task, upload);
+                return new ValidateResult();
+            }
         }
 
         #endregion Public Methods
@@ -222,35 +258,47 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             var authenticatedApi = _webApiService;
             if (authenticatedApi != null) return authenticatedApi;
 
-            using (var unitOfWork = UnitOfWorkFactory.Create())
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var repository = RepositoryFactory.GetRepository<PATask>();
-                // Matching here ignores case, unlike the schedule and status lookups.
-                var task = repository.FirstOrDefault(x => string.Equals(x.TaskType, PATaskType.IDMIntegration.ToString(), StringComparison.CurrentCultureIgnoreCase));
+                var task = GetIntegrationTask(unitOfWork);
 
                 // Registration needs the IDMIntegration task row to exist; without it no client is
                 // resolved.
                 if (task == null)
                 {
                     var message =
-                        $"Task of type '{PATaskType.IDMIntegration}' does not exist in the database.";
+                        $"Task of type '{PATaskClass.IDMIntegration}' does not exist in the database.";
                     throw new InvalidOperationException(message);
                 }
 
                 // A disabled task blocks resolving the client, so registration fails until the
                 // task is enabled.
-                if (task.Enabled == false)
+                if (PATask.FromDefinition<LocalDeviceUpload>(task).IntegrationEnabled == false)
                 {
-                    throw new InvalidOperationException(Resources.StringResource.Message_IDMIntegrationService_IDMIntegration_not_enabled);
+                    throw new InvalidOperationException(Resources.IDMIntegrationService.IntegrationDisabled);
                 }
 
                 authenticatedApi = WebApiHelper.ResolveIDMWebApiService();
                 // The client is cached only when resolution succeeds. A null result throws and
                 // leaves the field null, so the next call tries again.
-                _webApiService = authenticatedApi ?? throw new InvalidOperationException(Resources.StringResource.IDMIntegrationService_GetWebApiService_Unable_to_resolve_your_IDM_API__);
+                _webApiService = authenticatedApi ?? throw new InvalidOperationException(string.Format(Resources.IDMIntegrationService.IDMApiFailedFormat, nameof(IIDMIntegrationWebApiService)));
             }
 
             return authenticatedApi;
+        }
+
+        /// <summary>
+        /// The IDM integration task: the stored LocalDeviceUpload whose settings hold the registration.
+        /// </summary>
+        private PATaskDefinition GetIntegrationTask(IUnitOfWork unitOfWork)
+        {
+            return _repositoryFactory.Create<IPATaskRepository>(unitOfWork).List(PATaskClass.IDMIntegration).FirstOrDefault();
+        }
+
+        private void SaveIntegrationTask(IUnitOfWork unitOfWork, PATaskDefinition task, LocalDeviceUpload upload)
+        {
+            task.TaskDefinitionBlob = upload.ToDefinition().TaskDefinitionBlob;
+            _repositoryFactory.Create<IPATaskRepository>(unitOfWork).Update(task);
         }
 
         /// <summary>
@@ -259,11 +307,11 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="printers">The printers.</param>
         private List<IDMLocalPrinter> GetLocalPrinters(List<Printer> printers)
         {
-            using (var unitOfWork = UnitOfWorkFactory.Create())
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
                 // The generator uses this unit of work's DbContext, so the conversion must finish
                 // before the using block disposes it.
-                var pag = new PrintersAbstractedGenerator(unitOfWork.GetDbContext());
+                var pag = new PrintersAbstractedGenerator(((BrareTraUnitOfWork)unitOfWork).DataContext);
 
                 var localPrinters = pag.ConvertModelToPrinterList(printers);
 
@@ -277,17 +325,15 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         private ValidateResult CheckTaskSchedule(PATaskSchedule schedule)
         {
-            var validateResult = new ValidateResult { ErrorList = new List<ValidationError>() };
-            // A schedule with Occurance None never repeats, so it is rejected as an invalid
+            var validateResult = new ValidateResult();
+            // A schedule with repeat type Never never repeats, so it is rejected as an invalid
             // configuration.
-            if (schedule.Occurance == PADateTimeRepeatType.None)
+            if (schedule.RepeatType == PADateTimeRepeatType.Never)
             {
-                validateResult.Success = false;
-                validateResult.ErrorList.Add(new ValidationError( "Message", ValidationErrorType.InvalidConfiguration ));
+                validateResult.AddError(ValidateResultType.badData.ToString(), nameof(schedule.RepeatType));
 
                 return validateResult;
             }
-            validateResult.Success = true;
             return validateResult;
         }
 

@@ -37,6 +37,10 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
     internal class IDMIntegrationWebApiService : BaseAPIService, IIDMIntegrationWebApiService
     {
+        public IDMIntegrationWebApiService(string uri) : base(uri)
+        {
+        }
+
         public async Task<APIResult> AuthorizeAsync(string integrationToken)
         {
             // The token is inserted into the query string as-is, with no URL encoding, so

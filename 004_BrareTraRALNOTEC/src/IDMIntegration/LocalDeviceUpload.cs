@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.IDMIntegration.Resources;
-using BrareTra.RALNOTEC.Logging;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -51,7 +50,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public override bool IsSchedulable => false;
 
-        public override PATaskClass TaskClass => null;
+        public override PATaskClass TaskClass => PATaskClass.IDMIntegration;
 
 
         /// <summary>
@@ -63,7 +62,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             // Task.Yield makes the method really asynchronous, so the rest of the method runs
             // after control returns to the caller.
             await Task.Yield(); // yield, just so we are an asynchronous method
-            var result = new PATaskResult(this);
+            var result = new PATaskResult();
             result.State = PATaskResultState.Success;
             return result;
         }
@@ -77,7 +76,9 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         {
             // No checks add to this list, so validation always passes with an empty error array.
             List<string> errors = new List<string>();
-            return new ValidateResult(errors.ToArray(), null);
+            var result = new ValidateResult();
+            errors.ForEach(error => result.AddError(error));
+            return result;
         }
     }
 }

@@ -18,7 +18,8 @@ namespace BrareTra.RALNOTEC.Models
         AdhocReportBuild,
         ScheduledCannedReport,
         ScheduledAdHocReport,
-        System
+        System,
+        IDMIntegration
     }
 
     /// <summary>

@@ -168,6 +168,8 @@ namespace BrareTra.RALNOTEC.Tasks
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 case PATaskClass.JobMergeImport:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                case PATaskClass.IDMIntegration:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<IDMIntegration.LocalDeviceUpload>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
