@@ -336,6 +336,45 @@ namespace BrareTra.Tests
             Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
             Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
         }
+
+        private List<Group> TopLevelGroups()
+        {
+            return (List<Group>)((PartialViewResult)Controller<GroupsController>().ChildList(0)).Model;
+        }
+
+        [Fact]
+        public void GroupIsCreatedRenamedAndDeleted()
+        {
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int id = TopLevelGroups().Single(g => g.Name == "Staff").GroupId;
+
+            Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
+            Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+
+            Controller<GroupsController>().Delete(id);
+            Assert.Empty(TopLevelGroups());
+        }
+
+        [Fact]
+        public void UserIsAddedToAGroupAndRemoved()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int groupId = TopLevelGroups().Single().GroupId;
+            Func<string, ActionResult> list = action => action == "Members"
+                ? Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)
+                : Controller<GroupsController>().ChangeMembers(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
+            Func<ActionResult, IEnumerable<int>> userIds = result => ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)result).Model).MembershipItems.Cast<User>().Select(u => u.UserId);
+
+            Assert.Equal(new[] { userId }, userIds(list("ChangeMembers")));
+            Controller<GroupsController>().AddMember(userId, groupId);
+            Assert.Equal(new[] { userId }, userIds(list("Members")));
+            Assert.Empty(userIds(list("ChangeMembers")));
+            Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
+
+            Controller<GroupsController>().RemoveMember(userId, groupId);
+            Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
+        }
     }
 
     /// <summary>

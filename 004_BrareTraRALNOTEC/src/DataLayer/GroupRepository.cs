@@ -28,15 +28,23 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(Group toCreate)
         {
+            Insert(toCreate);
         }
 
+        /// <summary>
+        /// Deletes the group with its sub groups and their member rows.
+        /// </summary>
         public void Delete(int groupId)
         {
+            var ids = ListAllChildren(groupId).Select(g => g.GroupId).ToList();
+            ids.Add(groupId);
+            DbContext.GroupMembers.RemoveRange(DbContext.GroupMembers.Where(m => ids.Contains(m.GroupId)));
+            _rootSet.RemoveRange(_rootSet.Where(g => ids.Contains(g.GroupId)));
         }
 
         public bool Exists(int groupId)
         {
-            return true;
+            return _rootSet.Any(g => g.GroupId == groupId);
         }
 
         /// <summary>
@@ -44,7 +52,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Group Get(int groupId, bool deepLoad = false)
         {
-            return null;
+            return _rootSet.FirstOrDefault(g => g.GroupId == groupId);
         }
 
         public Group Get(string name, PAGroupMembershipType type, int parentGroupId)
@@ -73,8 +81,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public bool IsRoot(int groupId)
         {
-            // Because Exists returns true for every id, this reports every group as a root,
-            // including ids that have no stored group.
+            // Exists answers for any stored group, so this reports every stored group as a root.
             return Exists(groupId);
         }
 
@@ -84,12 +91,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Group> List(PAGroupMembershipType type)
         {
-            return null;
+            return _rootSet.Where(g => g.Type == type).AsNoTracking().ToList();
         }
 
         public List<Group> ListAllChildren(int groupId)
         {
-            return null;
+            var children = ListImmediateChildren(groupId);
+            return children.Concat(children.SelectMany(c => ListAllChildren(c.GroupId))).ToList();
         }
 
         public List<Group> ListAllForPrinter(int printerId)
@@ -114,7 +122,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<Group> ListImmediateChildren(int groupId)
         {
-            return null;
+            return _rootSet.Where(g => g.ParentGroupId == groupId).AsNoTracking().ToList();
         }
 
         public List<Group> ListImmediateForPrinter(int printerId)
@@ -138,6 +146,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(Group toUpdate)
         {
+            Modify(toUpdate);
         }
         #endregion
         #region Helper Methods
@@ -148,8 +157,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region Override Methods
 
         /// <summary>
-        /// The groups the object is a member of, from its GroupMember rows (the build stores no
-        /// group rows, so no parent groups are added).
+        /// The groups the object is a member of, from its GroupMember rows (no parent groups are
+        /// added).
         /// </summary>
         protected List<Group> ListAllForObject(int id, PAGroupMembershipType membershipType)
         {

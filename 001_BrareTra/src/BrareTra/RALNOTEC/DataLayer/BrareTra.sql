@@ -67,6 +67,17 @@ CREATE TABLE UserPreference (
     DateFormat                              NVARCHAR(64),
     TimeFormat                              NVARCHAR(64)
 );
+-- User and printer groups (Type = PAGroupMembershipType; ParentGroupId 0: a top-level group).
+CREATE TABLE "Group" (
+    GroupId         INTEGER PRIMARY KEY AUTOINCREMENT,
+    ParentGroupId   INTEGER NOT NULL DEFAULT 0,
+    OwnerId         INTEGER NOT NULL DEFAULT 0,
+    Name            NVARCHAR(255) NOT NULL,
+    Type            INTEGER NOT NULL DEFAULT 0,
+    LeftExtent      INTEGER NOT NULL DEFAULT 0,
+    RightExtent     INTEGER NOT NULL DEFAULT 0,
+    IsDirectoryGroup BIT NOT NULL DEFAULT 0
+);
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,
     ObjectId        INTEGER NOT NULL,

@@ -15,6 +15,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.UserPreference> UserPreferences { get; set; }
         public virtual DbSet<Models.SecurityProfile> SecurityProfiles { get; set; }
         public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
+        public virtual DbSet<Models.Group> Groups { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -34,6 +35,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.UserPreference>().Property(p => p.DateTimePreference.DateFormat).HasColumnName("DateFormat");
             modelBuilder.Entity<Models.UserPreference>().Property(p => p.DateTimePreference.TimeFormat).HasColumnName("TimeFormat");
             modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
+            // A group's directory settings and its tree are not columns.
+            modelBuilder.Entity<Models.Group>().Ignore(g => g.DirectoryGroupSettings).Ignore(g => g.Depth).Ignore(g => g.ParentGroup).Ignore(g => g.SubGroups);
         }
     }
 }

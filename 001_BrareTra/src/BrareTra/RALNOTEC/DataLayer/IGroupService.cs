@@ -113,5 +113,41 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         /// <remarks>this method is typically used in importing scenarios, where we need to determine if a Windows Group Name exists in multiple domains.</remarks>
         List<Group> FindGroupsWithName(string name);
+
+        /// <summary>
+        /// Gets every <see cref="Group"/> of both membership types, each with its depth, parent and sub groups.
+        /// </summary>
+        List<Group> GetAllGroups();
+
+        /// <summary>
+        /// Adds a member (a user to a user group, a printer to a printer group); false when the group does not exist.
+        /// </summary>
+        bool AddPrinterToGroup(int objectId, int groupId);
+
+        /// <summary>
+        /// Removes a member from a group; false when it was no member.
+        /// </summary>
+        bool RemovePrinterFromGroup(int objectId, int groupId);
+
+        /// <summary>
+        /// Moves every member of one group into another.
+        /// </summary>
+        void MovePrintersToGroup(int sourceGroupId, int destinationGroupId);
+
+        // Pages of a group's members and of the users/printers outside it (pageNumber counts from 1;
+        // query matches part of a user's network or display name, a printer's name).
+        List<IBrareTraModelBase> GetUsersInGroup(int groupId, bool immediateOnly, string query, int pageNumber, int pageSize);
+        List<IBrareTraModelBase> GetUsersWithPrintersInGroup(int groupId, string query, int pageNumber, int pageSize);
+        List<IBrareTraModelBase> GetUsersWithPrintersInGroupAndSubGroups(int groupId, string query, int pageNumber, int pageSize);
+        int GetCountUsersWithPrintersInGroup(int groupId, string query);
+        int GetCountUsersWithPrintersInGroupAndSubGroups(int groupId, string query);
+        List<IBrareTraModelBase> GetUsersNotInGroup(int groupId, bool immediateOnly, string query, int pageNumber, int pageSize);
+        int GetCountUsersNotInGroup(int groupId, bool immediateOnly, string query);
+        List<IBrareTraModelBase> GetPrintersInGroup(int groupId, string query, int pageNumber, int pageSize);
+        List<IBrareTraModelBase> GetPrintersInGroupAndSubGroups(int groupId, string query, int pageNumber, int pageSize);
+        int GetCountPrintersInGroup(int groupId, string query);
+        int GetCountPrintersInGroupAndSubGroups(int groupId, string query);
+        List<IBrareTraModelBase> GetPrintersNotInGroup(int groupId, string query, int pageNumber, int pageSize);
+        int GetCountPrintersNotInGroup(int groupId, string query);
 	}
 }

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Models
     /// This is the base record for printer devices. Subclasses can override Port, so its stored
     /// form may differ from the _port field.
     /// </summary>
-    public abstract class Device
+    public abstract class Device : IBrareTraModelBase
     {
         private int _deviceId;
         private int _companyId;

@@ -2,7 +2,7 @@ namespace BrareTra.RALNOTEC.Models
 {
     using System.DirectoryServices.AccountManagement;
 
-    public class NetworkUser : IModelValidate
+    public class NetworkUser : IModelValidate, IBrareTraModelBase
     {
         public NetworkUser()
         {

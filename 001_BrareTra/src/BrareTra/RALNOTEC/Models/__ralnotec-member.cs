@@ -32,6 +32,11 @@ namespace BrareTra.RALNOTEC.Models {
 
         public Boolean IsDirectoryGroup { get; set; }
         public DirectoryGroupSettings DirectoryGroupSettings { get; set; }
+
+        /// <summary>The tree around the group (not stored: the group service fills them from ParentGroupId).</summary>
+        public Int32 Depth { get; set; }
+        public Group ParentGroup { get; set; }
+        public List<Group> SubGroups { get; set; }
     }
     public class GroupMember {
         public Int32    GroupId  { get; set; }

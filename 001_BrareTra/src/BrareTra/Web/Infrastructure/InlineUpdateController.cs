@@ -16,5 +16,29 @@ namespace BrareTra.Web.Infrastructure
         {
             return (PAListOrderType)System.Enum.Parse(typeof(PAListOrderType), orderAction, true);
         }
+
+        /// <summary>
+        /// A message for the next page the user sees (TempData "Notification", with its type).
+        /// </summary>
+        protected void SetNotification(string message, NotificationType type)
+        {
+            TempData["Notification"] = message;
+            TempData["NotificationType"] = type;
+        }
+
+        /// <summary>
+        /// Drops the site's cached copies of changed data; the site caches only settings and the
+        /// licence, so there is nothing to drop for the screens that call it.
+        /// </summary>
+        protected void ClearAppDataCache()
+        {
+        }
+    }
+
+    public enum NotificationType
+    {
+        Success,
+        Warning,
+        Error
     }
 }

@@ -55,6 +55,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
+            kernel.Bind<IGroupService>().To<GroupService>().InScope(scope);
+            kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);
+            // The groups screen takes a company service it never calls; no company service is built.
+            kernel.Bind<ICompanyService>().ToMethod(context => null).InScope(scope);
         }
     }
 

@@ -5,13 +5,10 @@ using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Web.Areas.Administration.ViewModels.Department;
-using BrareTra.RALNOTEC.Web.Helpers;
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.Utilities;
 using NLog;
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Web.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Group;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.DirectoryServices;
@@ -61,7 +58,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ChildList(int groupId)
         {
-            List<Group> model = _groupService.GetChildrenOfGroup(groupId);
+            List<Group> model = _groupService.ListChildrenForGroup(groupId, true);
             return PartialView("_GroupList", model);
         }
 
@@ -92,7 +89,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.TreeNodes = GetSimpleGroupStructure();
             // This is a new group, so the lookup uses the parent's view model. Settings stay at
             // their defaults when the parent has none.
+#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
+#endif
             ClearAppDataCache();
 
             return PartialView("_GroupForm", model);
@@ -106,14 +105,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 var newGroup = new Group
                 {
-                    ParentId = model.Group.Parent.GroupId,
+                    ParentGroupId = model.Group.ParentGroupId,
                     Name = model.Group.Name,
-                    GroupType = model.Group.GroupType
+                    Type = model.Group.Type
                 };
 
                 try
                 {
-                    _groupService.CreateGroup(newGroup);
+                    _groupService.Create(newGroup);
                     SetNotification("New group created successfully.", NotificationType.Success);
                     ClearAppDataCache();
                 }
@@ -136,10 +135,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The group is read before it is deleted so that its name is still available for the
             // success message.
-            var group = _groupService.GetGroup(groupId);
+            var group = _groupService.Get(groupId);
             try
             {
-                _groupService.DeleteGroup(groupId);
+                _groupService.Delete(groupId);
                 SetNotification(string.Format("Group '{0}' deleted successfully.", group.Name), NotificationType.Success);
                 ClearAppDataCache();
             }
@@ -156,7 +155,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int groupId)
         {
-            var group = _groupService.GetGroup(groupId);
+            var group = _groupService.Get(groupId);
 
             var mapper = new GroupListItemMapper();
             var listItemViewModel = mapper.MapItem(group);
@@ -166,7 +165,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.SubGroups = new List<GroupListItemViewModel>();
             GetAllGroupTypes(true, model);
             model.TreeNodes = GetSimpleGroupStructure();
+#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
+#endif
             ClearAppDataCache();
 
             return View("_GroupForm", model);
@@ -178,14 +179,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var group = _groupService.GetGroup(model.Group.GroupId);
-                group.ParentId = model.Group.Parent.GroupId;
+                var group = _groupService.Get(model.Group.GroupId);
+                group.ParentGroupId = model.Group.ParentGroupId;
                 group.Name = model.Group.Name;
-                group.GroupType = model.Group.GroupType;
+                group.Type = model.Group.Type;
 
                 try
                 {
-                    _groupService.UpdateGroup(group);
+                    _groupService.Update(group);
                     SetNotification("Group changes saved successfully.", NotificationType.Success);
                     ClearAppDataCache();
                 }
@@ -217,14 +218,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // top of its ancestry.
             model.Group = GetTreeListStructure(groupId);
             var parentId = groupId;
-            var parent = _groupService.GetGroup(parentId);
-            // This stops at the group whose ParentId is null. parentId is then the root of the
+            var parent = _groupService.Get(parentId);
+            // This stops at the group that is top level. parentId is then the root of the
             // requested group's tree. A request for a root group makes no iterations and returns
             // its own id.
-            while (parent.ParentId != null)
+            while (!parent.IsTopLevelGroup)
             {
-                parentId = parent.ParentId.Value;
-                parent = _groupService.GetGroup(parentId);
+                parentId = parent.ParentGroupId;
+                parent = _groupService.Get(parentId);
             }
             model.Group.ParentGroupId = parentId;
 
@@ -238,7 +239,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ChangeMembers(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)
         {
-            var group = _groupService.GetGroup(groupId);
+            var group = _groupService.Get(groupId);
             var model = new MemberListViewModel();
             var noItems = false;
             var totalMembers = 0;
@@ -247,17 +248,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             List<IBrareTraModelBase> members;
             // This lists candidates that are not yet in the group. Printer groups offer printers,
             // and every other group type offers users.
-            switch (group.GroupType)
+            switch (group.Type)
             {
-                case PAGroupMembershipType.Printers:
-                    members = _groupService.GetPrintersNotInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
-                    totalMembers = _groupService.GetCountPrintersNotInGroup(groupId, searchCriteria.Query);
+                case PAGroupMembershipType.Printer:
+                    members = _groupService.GetPrintersNotInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                    totalMembers = _groupService.GetCountPrintersNotInGroup(groupId, searchCriteria.SearchText);
                     noItems = members.Count <= 0;
                     model.ColumnMap = new MemberListMapper().PrinterMap;
                     break;
                 default:
-                    members = _groupService.GetUsersNotInGroup(groupId, searchCriteria.ToGroupMemberSearchOption(), searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
-                    totalMembers = _groupService.GetCountUsersNotInGroup(groupId, searchCriteria.ToGroupMemberSearchOption(), searchCriteria.Query);
+                    members = _groupService.GetUsersNotInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                    totalMembers = _groupService.GetCountUsersNotInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText);
                     noItems = members.Count <= 0;
                     model.ColumnMap = new MemberListMapper().UserMap;
                     break;
@@ -287,7 +288,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Members(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)
         {
-            var group = _groupService.GetGroup(groupId);
+            var group = _groupService.Get(groupId);
             var model = new MemberListViewModel();
             var noItems = false;
             var totalMembers = 0;
@@ -297,34 +298,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Users groups list users with printers; all other types list printers. SearchDepth
             // picks between the group alone and the group with its sub-groups, for both the page
             // and the count.
-            switch (group.GroupType)
+            switch (group.Type)
             {
-                case PAGroupMembershipType.Users:
-                    members = searchCriteria.SearchDepth == GroupMemberSearchOption.GroupAndChildren ?
-                        _groupService.GetUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage)
+                case PAGroupMembershipType.User:
+                    members = !searchCriteria.ImmediateGroupOnly ?
+                        _groupService.GetUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize)
                         :
-                        _groupService.GetUsersWithPrintersInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
-                    totalMembers = searchCriteria.SearchDepth == GroupMemberSearchOption.GroupAndChildren ?
-                        _groupService.GetCountUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.Query)
+                        _groupService.GetUsersWithPrintersInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                    totalMembers = !searchCriteria.ImmediateGroupOnly ?
+                        _groupService.GetCountUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText)
                         :
-                        _groupService.GetCountUsersWithPrintersInGroup(groupId, searchCriteria.Query);
+                        _groupService.GetCountUsersWithPrintersInGroup(groupId, searchCriteria.SearchText);
                     // The empty check always reads page 1 of the group's own members with the same
                     // query. It does not depend on the requested page number or on the sub-group
                     // setting.
-                    noItems = !_groupService.GetUsersInGroup(groupId, searchCriteria.ToGroupMemberSearchOption(), searchCriteria.Query,
-                        1, pagingInfo.ItemsPerPage).Any();
+                    noItems = !_groupService.GetUsersInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText,
+                        1, pagingInfo.PageSize).Any();
                     model.ColumnMap = new MemberListMapper().UserMap;
                     break;
                 default:
-                    members = searchCriteria.SearchDepth == GroupMemberSearchOption.GroupAndChildren ?
-                        _groupService.GetPrintersInGroupAndSubGroups(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage)
+                    members = !searchCriteria.ImmediateGroupOnly ?
+                        _groupService.GetPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize)
                         :
-                        _groupService.GetPrintersInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
-                    totalMembers = searchCriteria.SearchDepth == GroupMemberSearchOption.GroupAndChildren ?
-                        _groupService.GetCountPrintersInGroupAndSubGroups(groupId, searchCriteria.Query)
+                        _groupService.GetPrintersInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                    totalMembers = !searchCriteria.ImmediateGroupOnly ?
+                        _groupService.GetCountPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText)
                         :
-                        _groupService.GetCountPrintersInGroup(groupId, searchCriteria.Query);
-                    noItems = !_groupService.GetPrintersInGroup(groupId, searchCriteria.Query, 1, pagingInfo.ItemsPerPage).Any();
+                        _groupService.GetCountPrintersInGroup(groupId, searchCriteria.SearchText);
+                    noItems = !_groupService.GetPrintersInGroup(groupId, searchCriteria.SearchText, 1, pagingInfo.PageSize).Any();
                     model.ColumnMap = new MemberListMapper().PrinterMap;
                     break;
             }
@@ -408,7 +409,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult Select2Search(PAGroupMembershipType groupType, bool allowAll = false, string searchTerm = null)
         {
-            var groups = _groupService.GetGroupsOfType(groupType)
+            var groups = _groupService.List(groupType)
                 .OrderBy(g => g.Depth)
                 .ThenBy(g => g.GroupId)
                 .ToList();
@@ -421,7 +422,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 switch (groupType)
                 {
-                    case PAGroupMembershipType.Printers:
+                    case PAGroupMembershipType.Printer:
                         groups.Insert(0, new Group
                         {
                             GroupId = 0,
@@ -458,14 +459,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 id = i.GroupId,
                 itemName = i.Name,
-                groupType = i.GroupType,
-                description = i.Description
+                groupType = i.Type
             }).ToList(), totalRecords = model.Count }, JsonRequestBehavior.AllowGet);
         }
 
         #endregion
         
         #region ImportExport
+#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
         /// <summary>
         /// Copies the stored directory settings for the group into settingsModel. When no settings
         /// exist, settingsModel is left unchanged. A null RoleMappings leaves the model's existing
@@ -582,6 +583,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("GroupsDirectoryImport", model);
         }
+#endif
 		#endregion
         
         #region Utilities
@@ -716,7 +718,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 // The children are taken from allGroups rather than from parentGroup.SubGroups, so
                 // the mapped items come from the same ordered list as the rest of the tree.
-                var subGroups = allGroups.Where(g => g.ParentId == parentGroup.GroupId).ToList();
+                var subGroups = allGroups.Where(g => g.ParentGroupId == parentGroup.GroupId).ToList();
                 subGroups.Sort((g1, g2) => g1.GroupId.CompareTo(g2.GroupId));
                 foreach (var group in subGroups)
                 {
@@ -734,6 +736,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.TreeNodes = GetSimpleGroupStructure();
         }
 
+#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
         private void AddErrorsToModel(GroupImportViewModel model)
         {
             model.AvailableDomains = GetFindDomainComputers(model.AvailableDomains.Select(ad => ad.Text).ToList());
@@ -767,6 +770,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
             return domainSelectList;
         }
+#endif
 
         #endregion
     }

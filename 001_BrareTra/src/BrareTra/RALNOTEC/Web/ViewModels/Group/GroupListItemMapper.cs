@@ -2,6 +2,7 @@ using AutoMapper;
 using System;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
+using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Group
 {
@@ -16,12 +17,44 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
             // Each member is mapped explicitly, so renaming a property on either side shows up
             // here rather than leaving it silently unmapped.
             var mapping = SafeMapper.CreateMap<Models.Group, GroupListItemViewModel>()
-                .ForMember(vm => vm.GroupId, opt => { opt.ResolveUsing(src => src.GroupId); })
-                .ForMember(vm => vm.Name, opt => { opt.ResolveUsing(src => src.Name); })
-                .ForMember(vm => vm.Type, opt => { opt.ResolveUsing(src => src.Type); })
-                .ForMember(vm => vm.ParentGroupId, opt => { opt.ResolveUsing(src => src.ParentGroupId); })
-                .ForMember(vm => vm.IsDirectoryGroup, opt => { opt.ResolveUsing(src => src.IsDirectoryGroup); })
+                .ForMember(vm => vm.GroupId, opt => { opt.MapFrom(src => src.GroupId); })
+                .ForMember(vm => vm.Name, opt => { opt.MapFrom(src => src.Name); })
+                .ForMember(vm => vm.Type, opt => { opt.MapFrom(src => src.Type); })
+                .ForMember(vm => vm.ParentGroupId, opt => { opt.MapFrom(src => src.ParentGroupId); })
+                .ForMember(vm => vm.IsDirectoryGroup, opt => { opt.MapFrom(src => src.IsDirectoryGroup); })
                 ;
+        }
+
+        private readonly Dictionary<GroupListItemViewModel, GroupListItemViewModel> _parents = new Dictionary<GroupListItemViewModel, GroupListItemViewModel>();
+
+        /// <summary>The item new items are added under: the first item mapped, until BackToParent moves up.</summary>
+        public GroupListItemViewModel ActiveItem { get; private set; }
+
+        /// <summary>Every item mapped, in order.</summary>
+        public List<GroupListItemViewModel> SearchResults { get; } = new List<GroupListItemViewModel>();
+
+        /// <summary>Maps a group (none gives an empty item) and adds it under the active item.</summary>
+        public GroupListItemViewModel MapItem(Models.Group group)
+        {
+            var item = group == null ? new GroupListItemViewModel() : MapToModel(group);
+            item.Children = new List<GroupListItemViewModel>();
+            if (ActiveItem == null)
+                ActiveItem = item;
+            else
+            {
+                ActiveItem.Children.Add(item);
+                _parents[item] = ActiveItem;
+            }
+            SearchResults.Add(item);
+            return item;
+        }
+
+        /// <summary>Makes the item's parent the active item; the top item stays active.</summary>
+        public void BackToParent(GroupListItemViewModel item)
+        {
+            GroupListItemViewModel parent;
+            if (_parents.TryGetValue(item, out parent))
+                ActiveItem = parent;
         }
     }
 }

@@ -21,5 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// New entries count as directory groups unless a caller sets this to false.
         /// </summary>
         public bool IsDirectoryGroup { get; set; } = true;
+
+        public bool IsCollapsed { get; set; } = true;
     }
 }

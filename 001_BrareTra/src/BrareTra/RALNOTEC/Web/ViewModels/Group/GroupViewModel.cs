@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
@@ -24,7 +25,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// <summary>
         /// The name of the group
         /// </summary>
-        [Required(ErrorMessageResourceName = "NameRequiredError", ErrorMessageResourceType = typeof(Shared))]
+        [Required(ErrorMessageResourceName = "NameRequiredError", ErrorMessageResourceType = typeof(WebResources.Groups.Shared))]
         public string Name { get; set; }
 
         /// <summary>
@@ -51,5 +52,20 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// The settings for a directory group
         /// </summary>
         public DirectoryGroupSettingsViewModel DirectoryGroupSettings { get; set; }
+
+        /// <summary>The group the form edits (on create: its parent)</summary>
+        public GroupListItemViewModel Group { get; set; }
+
+        public List<GroupListItemViewModel> SubGroups { get; set; }
+
+        /// <summary>The action Cancel returns to</summary>
+        public string CancelAction { get; set; }
+
+        public bool ReturnToParent { get; set; }
+
+        public List<SelectListItem> GroupTypes { get; set; }
+
+        /// <summary>Every group, indented by depth, for choosing the parent</summary>
+        public List<SelectListItem> TreeNodes { get; set; }
     }
 }

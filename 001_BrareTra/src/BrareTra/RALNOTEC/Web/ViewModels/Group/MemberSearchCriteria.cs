@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Web.ViewModels.Shared.Generic;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 
