@@ -179,6 +179,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void NetworkSettingsAreSavedInlineAndTheNetworkTypeChanged()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            Assert.True((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "PINLabel", "Staff no."), "Success"));
+            Assert.False((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "TokenExpiry", "48"), "Success"));
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().ChangeNetworkType(new BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.ChangeNetworkTypeViewModel { NetworkType = PANetworkType.PADatabase, Name = "admin", Password = "x" }));
+
+            var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
+            Assert.Equal("Staff no.", stored.PINLabel);
+            Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
+            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+        }
+
+        [Fact]
         public void QueueGroupsKeepQueuesThatHaveUsers()
         {
             int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
