@@ -300,6 +300,29 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UsersPendingJobIsSavedAsAPrintedJob()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            var mine = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
+            jobs.CreatePendingJob(mine);
+            jobs.CreatePendingJob(theirs);
+
+            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+
+            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
+            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+
+            Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
+            Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
+            int printed;
+            Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
+        }
+
+        [Fact]
         public void RunningReportBuildIsListedInProgressAndCancelled()
         {
             var running = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Running, StartTimeStamp = DateTime.Now };

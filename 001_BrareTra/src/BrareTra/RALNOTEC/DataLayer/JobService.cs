@@ -215,7 +215,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public PendingJob GetPendingJob(int pendingJobId)
         {
-            throw new NotSupportedException();
+            return Read(db => db.PendingJobs.Find(pendingJobId));
         }
 
         public List<PendingJobListItem> SearchPendingJobs(PendingJobSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalJobs)
@@ -316,12 +316,31 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult BulkCreateJobFromPending(List<int> pendingJobIds, List<CustomFieldValue> customFieldValues)
         {
-            throw new NotSupportedException();
+            var result = new ValidateResult();
+            foreach (int pendingJobId in pendingJobIds)
+            {
+                var pendingJob = GetPendingJob(pendingJobId);
+                if (pendingJob == null)
+                {
+                    result.AddError("Pending job not found", "PendingJobId");
+                    continue;
+                }
+                int createdJobId;
+                result.Merge(CreateJobFromPending(pendingJob, customFieldValues, out createdJobId));
+            }
+            return result;
         }
 
+        /// <summary>
+        /// The pending job is saved as a job (costed and charged as CreateJob does) and removed; the
+        /// custom field values are not stored (the job's custom values are no column here).
+        /// </summary>
         public ValidateResult CreateJobFromPending(PendingJob pendingJob, List<CustomFieldValue> customFieldValues, out int createdJobId)
         {
-            throw new NotSupportedException();
+            var job = new Job(PendingJob.ToSubmission(pendingJob));
+            var result = CreateJob(job, PAJobBalanceOption.CheckAndUpdate, pendingJob.PendingJobId);
+            createdJobId = job.JobId;
+            return result;
         }
 
         public ValidateResult CommitAllPendingJobs(List<CustomFieldValue> customFieldValues)
@@ -331,7 +350,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public bool CheckPendingJobsBelongToUser(List<int> pendingJobIds, int userId)
         {
-            throw new NotSupportedException();
+            return Read(db => !db.PendingJobs.Any(p => pendingJobIds.Contains(p.PendingJobId) && p.UserId != userId));
         }
 
         #endregion

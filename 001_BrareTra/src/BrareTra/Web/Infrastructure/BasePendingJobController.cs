@@ -1,9 +1,13 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using Newtonsoft.Json;
 using NLog;
 
 namespace BrareTra.Web.Infrastructure
@@ -18,9 +22,40 @@ namespace BrareTra.Web.Infrastructure
 
         protected readonly IJobService _jobService;
 
-        protected BasePendingJobController(IJobService jobService)
+        protected readonly ICustomFieldService _customFieldService;
+
+        private readonly IUserService _userService;
+
+        protected BasePendingJobController(IJobService jobService, ICustomFieldService customFieldService, IUserService userService)
         {
             _jobService = jobService;
+            _customFieldService = customFieldService;
+            _userService = userService;
+        }
+
+        /// <summary>
+        /// The signed-in user (the login name is a network name or a PIN).
+        /// </summary>
+        protected User _activeUserInfo
+        {
+            get { return _userService.GetByNetworkName(CurrentUser.UserName) ?? _userService.GetByPIN(CurrentUser.UserName); }
+        }
+
+        /// <summary>
+        /// Saves the pending jobs listed (a JSON array of ids) as jobs with the chosen custom field
+        /// values; with forCurrentUserOnly, only when all of them are the signed-in user's.
+        /// </summary>
+        protected Task<ActionResult> BulkAddCustomFields(string serializedJobsToUpdate, List<ChangeCustomFieldViewModel> fields, bool forCurrentUserOnly)
+        {
+            var jobIds = JsonConvert.DeserializeObject<List<int>>(serializedJobsToUpdate ?? "[]") ?? new List<int>();
+            if (forCurrentUserOnly && !_jobService.CheckPendingJobsBelongToUser(jobIds, _activeUserInfo.UserId))
+                return Task.FromResult<ActionResult>(new HttpStatusCodeResult(403));
+
+            var values = (fields ?? new List<ChangeCustomFieldViewModel>())
+                .Select(f => new CustomFieldValue { FieldId = f.FieldId, ValueId = f.SelectedValueId, ParentValueId = f.ParentValueId, Code = f.Code })
+                .ToList();
+            var result = _jobService.BulkCreateJobFromPending(jobIds, values);
+            return Task.FromResult<ActionResult>(Json(new { Success = result.Success, Errors = result.Errors.Select(e => e.Message) }));
         }
 
         [HttpGet]
@@ -36,17 +71,9 @@ namespace BrareTra.Web.Infrastructure
         protected PA7WebGridPage BuildIndexViewModel(JobSearchCriteriaViewModel criteriaViewModel, PagingInfo pagingInfo, string url, ViewModelStatsCounter counter)
         {
             var watch = Stopwatch.StartNew();
-            var criteria = new PendingJobSearchCriteria
-            {
-                UserId = criteriaViewModel.UserId ?? 0,
-                DateRange = criteriaViewModel.RangeType,
-                FromUtcDate = criteriaViewModel.CustomFromDate,
-                ToUtcDate = criteriaViewModel.CustomToDate
-            };
-            int totalCount;
-            var jobs = _jobService.SearchPendingJobs(criteria, pagingInfo, out totalCount);
-            Logger.Debug("{0}: {1} of {2} pending jobs in {3} ms ({4})", counter.Name, jobs.Count, totalCount, watch.ElapsedMilliseconds, url);
-            return new PA7WebGridPage { Info = pagingInfo, Items = jobs.Cast<object>(), TotalItemCount = totalCount };
+            var page = _JobListViewModel.CreateAsync(_jobService, criteriaViewModel, pagingInfo).Result;
+            Logger.Debug("{0}: {1} of {2} pending jobs in {3} ms ({4})", counter.Name, page.Items.Count(), page.TotalItemCount, watch.ElapsedMilliseconds, url);
+            return page;
         }
     }
 

@@ -1,4 +1,6 @@
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
@@ -7,6 +9,10 @@ using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.Controllers {
     public class MyPendingJobsController : BasePendingJobController {
+
+        public MyPendingJobsController(IJobService jobService, ICustomFieldService customFieldService, IUserService userService)
+            : base(jobService, customFieldService, userService) {
+        }
 
         #region PUBLIC
 
@@ -24,6 +30,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult JobList(JobSearchCriteriaViewModel criteriaViewModel, PagingInfo pagingInfo) {
+            // Only the signed-in user's own pending jobs are listed.
+            criteriaViewModel.UserId = _activeUserInfo.UserId;
             _JobListViewModel jobList = _JobListViewModel.CreateAsync(_jobService, criteriaViewModel,
                 pagingInfo).Result;
             return View(jobList);

@@ -19,8 +19,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
     public class PendingJobController : BasePendingJobController
     {
-        public PendingJobController(IJobService jobService)
-            : base(jobService)
+        public PendingJobController(IJobService jobService, ICustomFieldService customFieldService, IUserService userService)
+            : base(jobService, customFieldService, userService)
         {
         }
 
