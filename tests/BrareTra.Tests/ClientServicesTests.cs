@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
@@ -250,10 +251,10 @@ namespace BrareTra.Tests
         }
 
         /// <summary>A job held at queue 7 for the signed-in user (the one SignIn made).</summary>
-        private BrareTra.RALNOTEC.Models.SecureJob HoldJob(string document, int userId)
+        private BrareTra.RALNOTEC.Models.SecureJob HoldJob(string document, int userId, int minutesAgo = 0)
         {
             _database.Execute("INSERT OR IGNORE INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT OR IGNORE INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT OR IGNORE INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3');");
-            var job = new BrareTra.RALNOTEC.Models.SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = userId, DocumentName = document, TotalPageCount = 2, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) };
+            var job = new BrareTra.RALNOTEC.Models.SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = userId, DocumentName = document, TotalPageCount = 2, MaxReleaseCount = 1, DateSubmitted = DateTime.Now.AddMinutes(-minutesAgo), DateExpires = DateTime.Now.AddDays(1) };
             BrareTra.RALNOTEC.Secure.ISecureService secure = new BrareTra.RALNOTEC.Secure.SecureService();
             Assert.True(secure.CreateSecureJob(job, new BrareTra.RALNOTEC.Models.Queue { QueueId = 7 }).Success);
             return job;
@@ -274,6 +275,25 @@ namespace BrareTra.Tests
             // the release service prints it from the pending release job at queue 7's spooler
             Assert.Equal("1|Floor3", _database.Query("SELECT COUNT(*) || '|' || MAX(q.PrintSpoolName) FROM ReleaseJob r JOIN Queue q ON q.QueueId = r.ReleasedToQueueId"));
             Assert.Equal("0", Send(HttpMethod.Get, "printapi/securejobs/count", token).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void SignedInClientListsItsHeldJobsAtAQueueNewestFirst()
+        {
+            var token = SignIn(0);
+            var userId = new UserService().GetByPINOrCard("4711", false).UserId;
+            HoldJob("first.pdf", userId, 5);
+            var second = HoldJob("second.pdf", userId);
+            HoldJob("theirs.pdf", userId + 1);
+
+            var listed = JObject.Parse(Send(HttpMethod.Get, "printapi/securejobs/list/queue/7", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal(2, (int)listed["totalCount"]);
+            Assert.Equal(new[] { "second.pdf", "first.pdf" }, listed["jobs"].Select(j => (string)j["DocumentName"]));
+            var page = JObject.Parse(Send(HttpMethod.Get, "printapi/securejobs/list/queue/7/1/1", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal("first.pdf", (string)page["jobs"].Single()["DocumentName"]);
+
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Get, "printapi/securejobs/queue/7/" + second.SecureJobId, token).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/securejobs/queue/8/" + second.SecureJobId, token).StatusCode);
         }
 
         [Fact]

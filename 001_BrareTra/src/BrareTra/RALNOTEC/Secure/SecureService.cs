@@ -210,8 +210,18 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public List<SecureQueueJob> GetReleasableJobsForUserAndQueue(int userId, int releaseToQueueId, PagingInfo pageInfo, out int totalCount)
         {
-            totalCount = 0;
-            return null;
+            // The user's releasable jobs held at the queue, newest first unless sorted ascending;
+            // a page size of 0 lists them all.
+            var jobs = Jobs(db => Releasable(db, userId).Where(j => j.SubmittedToQueueId == releaseToQueueId).ToList());
+            totalCount = jobs.Count;
+            var sorted = pageInfo != null && pageInfo.SortDirection == "ASC" ? jobs.OrderBy(j => j.DateSubmitted) : jobs.OrderByDescending(j => j.DateSubmitted);
+            var page = pageInfo == null || pageInfo.PageSize <= 0 ? sorted : sorted.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+            return page.Select(ToQueueJob).ToList();
+        }
+
+        private static SecureQueueJob ToQueueJob(SecureJob job)
+        {
+            return new SecureQueueJob { SecureJobId = job.SecureJobId, DocumentName = job.DocumentName, TotalPageCount = job.TotalPageCount, ReleasesRemaining = job.ReleasesRemaining, DateSubmitted = job.DateSubmitted };
         }
 
         /// <summary>
@@ -220,7 +230,8 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public SecureQueueJob GetReleasableJobForUserAndQueue(int userId, int releaseToQueueId, int secureJobId)
         {
-            return null;
+            var job = Jobs(db => Releasable(db, userId).FirstOrDefault(j => j.SubmittedToQueueId == releaseToQueueId && j.SecureJobId == secureJobId));
+            return job == null ? null : ToQueueJob(job);
         }
 
         public void DeleteCleanupJob(SecureCleanupJob toDelete)
