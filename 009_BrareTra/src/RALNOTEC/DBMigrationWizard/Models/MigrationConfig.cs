@@ -1,5 +1,6 @@
 using System;
 using System.Data.Common;
+using System.Security;
 using BrareTra.RALNOTEC.Common;
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
@@ -32,6 +33,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
         public string SourceConnectionString { get; set; }
         public string DestinationProviderName { get; set; }
         public string DestinationConnectionString { get; set; }
+
+        /// <summary>
+        /// The password set on the wizard's password page; the migrated users' PIN password.
+        /// </summary>
+        public SecureString PAPassword { get; set; }
 
         public Lazy<DbProviderFactory> SourceProviderConnectionSettings { get; }
         public Lazy<string> SourceConnectionSettings { get; }

@@ -185,6 +185,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         }
 
         /// <summary>
+        /// True once the migration has finished without failing.
+        /// </summary>
+        public bool Succeeded { get; private set; }
+
+        /// <summary>
         /// Handlers subscribe through this event but are stored in _RequestMigration.
         /// </summary>
         public event EventHandler MigrationComplete
@@ -252,6 +257,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
                 Description = "The migration failed.";
             else
             {
+                Succeeded = true;
                 Description = "The migration is finished.";
                 _RequestMigration?.Invoke(this, EventArgs.Empty);
             }

@@ -61,9 +61,9 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         }
 
         /// <summary>
-        /// Always reports success.
+        /// True once the migration has finished without failing.
         /// </summary>
-        public bool WizardSuccess { get { return true; } }
+        public bool WizardSuccess { get { return (CurrentPage as ExecuteMigrationViewModel)?.Succeeded == true; } }
 
         /// <summary>
         /// The command properties have private setters, so only this class assigns them.

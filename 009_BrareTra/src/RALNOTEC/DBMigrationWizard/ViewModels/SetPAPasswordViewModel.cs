@@ -13,10 +13,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         private SecureString _paPassword;
 
         /// <summary>
-        /// Any value passes, including a null password.
+        /// Any value passes, including a null password; it is handed on to the migration.
         /// </summary>
         public override bool Validate()
         {
+            Config.PAPassword = PAPassword;
             return true;
         }
 
