@@ -179,6 +179,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void NetworkSettingsAreSavedInlineAndTheNetworkTypeChanged()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            Assert.True((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "PINLabel", "Staff no."), "Success"));
+            Assert.False((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "TokenExpiry", "48"), "Success"));
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().ChangeNetworkType(new BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.ChangeNetworkTypeViewModel { NetworkType = PANetworkType.PADatabase, Name = "admin", Password = "x" }));
+
+            var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
+            Assert.Equal("Staff no.", stored.PINLabel);
+            Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
+            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+        }
+
+        [Fact]
         public void QueueGroupsKeepQueuesThatHaveUsers()
         {
             int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
@@ -322,6 +337,29 @@ namespace BrareTra.Tests
 
             Controller<PendingJobController>().DeleteAll();
             Assert.Empty(PendingJobs());
+        }
+
+        [Fact]
+        public void UsersPendingJobIsSavedAsAPrintedJob()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            var mine = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
+            jobs.CreatePendingJob(mine);
+            jobs.CreatePendingJob(theirs);
+
+            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+
+            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
+            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+
+            Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
+            Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
+            int printed;
+            Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
         }
 
         [Fact]
