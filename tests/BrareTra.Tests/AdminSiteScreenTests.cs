@@ -256,6 +256,10 @@ namespace BrareTra.Tests
             Assert.Equal("Usage.zip", download.FileDownloadName);
             using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
                 Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            Assert.Equal(pdf, ((FilePathResult)Controller<ReportBuildController>().PdfPreview(build.ReportBuildId)).FileName);
+            var previews = Controller<ReportBuildController>();
+            previews.Url = new UrlHelper(previews.ControllerContext.RequestContext, new RouteCollection());
+            Assert.Equal("<p>usage</p>", ((ReportBuilds.HtmlPreviewModel)((ViewResult)previews.HtmlPreview(build.ReportBuildId)).Model).PageContent);
             File.Delete(pdf);
             File.Delete(html);
 
@@ -360,6 +364,25 @@ namespace BrareTra.Tests
             Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
             int printed;
             Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
+        }
+
+        [Fact]
+        public void FinishedReportTasksAreReportedByState()
+        {
+            var build = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+            var tasks = _kernel.Get<IPATaskService>();
+            var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
+            var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            tasks.CreateStatus(failed);
+            tasks.CreateStatus(done);
+
+            var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
+            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
+            Assert.Equal("no data", incomplete.Message);
+
+            Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
         }
 
         [Fact]
