@@ -179,6 +179,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void NetworkSettingsAreSavedInlineAndTheNetworkTypeChanged()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            Assert.True((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "PINLabel", "Staff no."), "Success"));
+            Assert.False((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "TokenExpiry", "48"), "Success"));
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().ChangeNetworkType(new BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.ChangeNetworkTypeViewModel { NetworkType = PANetworkType.PADatabase, Name = "admin", Password = "x" }));
+
+            var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
+            Assert.Equal("Staff no.", stored.PINLabel);
+            Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
+            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+        }
+
+        [Fact]
         public void QueueGroupsKeepQueuesThatHaveUsers()
         {
             int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
@@ -241,6 +256,10 @@ namespace BrareTra.Tests
             Assert.Equal("Usage.zip", download.FileDownloadName);
             using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
                 Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            Assert.Equal(pdf, ((FilePathResult)Controller<ReportBuildController>().PdfPreview(build.ReportBuildId)).FileName);
+            var previews = Controller<ReportBuildController>();
+            previews.Url = new UrlHelper(previews.ControllerContext.RequestContext, new RouteCollection());
+            Assert.Equal("<p>usage</p>", ((ReportBuilds.HtmlPreviewModel)((ViewResult)previews.HtmlPreview(build.ReportBuildId)).Model).PageContent);
             File.Delete(pdf);
             File.Delete(html);
 
@@ -322,6 +341,48 @@ namespace BrareTra.Tests
 
             Controller<PendingJobController>().DeleteAll();
             Assert.Empty(PendingJobs());
+        }
+
+        [Fact]
+        public void UsersPendingJobIsSavedAsAPrintedJob()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            var mine = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
+            jobs.CreatePendingJob(mine);
+            jobs.CreatePendingJob(theirs);
+
+            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+
+            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
+            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+
+            Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
+            Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
+            int printed;
+            Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
+        }
+
+        [Fact]
+        public void FinishedReportTasksAreReportedByState()
+        {
+            var build = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+            var tasks = _kernel.Get<IPATaskService>();
+            var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
+            var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            tasks.CreateStatus(failed);
+            tasks.CreateStatus(done);
+
+            var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
+            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
+            Assert.Equal("no data", incomplete.Message);
+
+            Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
         }
 
         [Fact]
