@@ -73,6 +73,34 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             }
         }
 
+        [Fact]
+        public void AnExportSinceTheLastExportWritesOnlyTheJobsPrintedSinceTheStoredRun()
+        {
+            var tasks = new PATaskService();
+            using (var source = new SchemaDatabase())
+            {
+                source.Execute(@"
+INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified, DateLastPrint) VALUES (7, 'ann', 'ann', 'Ann', '2026-01-01', '2026-11-02');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 7, 10, 1, 'plan.pdf', '2026-11-02 09:00:00');");
+                var exporter = new JobMergeExporter
+                {
+                    Name = "Merge to head office",
+                    MergeCode = "BR1",
+                    ExportType = PAJobMergeExportType.SinceLastExport,
+                    LastExported = new DateTime(2026, 11, 1),
+                    Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+                };
+                Assert.True(tasks.CreateTemporaryTask(exporter).Success);
+                Run(tasks.GetTask(exporter.TaskId), "first");
+                source.Execute("INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (2, 7, 10, 1, 'memo.docx', '" + DateTime.Now.AddMinutes(5).ToString("yyyy-MM-dd HH:mm:ss") + "');");
+
+                Run(tasks.GetTask(exporter.TaskId), "second");
+
+                var jobRows = File.ReadAllLines(Path.Combine(_folder, "share", "BR1.txt")).Select(l => l.Split('\t')).Where(c => c.Length > 20);
+                Assert.Equal(new[] { "memo.docx" }, jobRows.Select(c => c[9]));
+            }
+        }
+
         private void Run(PATask task, string workFolder)
         {
             Directory.CreateDirectory(Path.Combine(_folder, workFolder));

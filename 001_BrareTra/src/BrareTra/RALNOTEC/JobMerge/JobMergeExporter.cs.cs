@@ -319,8 +319,12 @@ namespace BrareTra.RALNOTEC.JobMerge
                 }
 
                 // Only a successful run moves the watermark, so a failed New export is retried
-                // from the same point.
-                if (result.State == PATaskResultState.Success) LastExported = exportStartTime;
+                // from the same point. The stored exporter keeps it for the next run.
+                if (result.State == PATaskResultState.Success)
+                {
+                    LastExported = exportStartTime;
+                    mergeService.UpdateLastExported(TaskId, exportStartTime);
+                }
 
             }
             catch (Exception ex)
