@@ -139,7 +139,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             // this point without having read it.
             TaskRunSchedule = ConfigurationManager.AppSettings["TaskRunScheduleInMillisec"];
 
-            //Loads any pending jobs from the database.
+            //Jobs left printing when the service last stopped are pending again; loads any pending jobs from the database.
+            this._releaseService.ResetReleaseJobStatus(this._serverName);
             this._jobsToAssign = this._releaseService.GetReleaseJobsForServer(this._serverName, true);
             
             this._tasks = new ConcurrentDictionary<Int64, Task>();
