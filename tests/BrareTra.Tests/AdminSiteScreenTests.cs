@@ -194,6 +194,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SecureSettingsAreSavedInline()
+        {
+            Assert.True((bool)Field(Controller<SecureSettingsController>().UpdateInline(1, "ReleaseCodeLength", "6"), "success"));
+            Assert.False((bool)Field(Controller<SecureSettingsController>().UpdateInline(1, "DefaultJobsExpireInDays", "soon"), "success"));
+
+            Assert.Equal(6, _kernel.Get<ISettingsService>().GetSecureSettings().ReleaseCodeLength);
+            Assert.Equal(6, ((SecureSettings)((ViewResult)Controller<SecureSettingsController>().Edit()).Model).ReleaseCodeLength);
+        }
+
+        [Fact]
         public void QueueGroupsKeepQueuesThatHaveUsers()
         {
             int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");

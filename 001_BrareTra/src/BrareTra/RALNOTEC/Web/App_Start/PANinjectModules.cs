@@ -49,10 +49,16 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
+            // No Google API service (Google Cloud Print ended; GoogleAPIService is another model's
+            // and stays out): the secure settings screen saves the Google settings only.
+            kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
+            // No Google API service (Google Cloud Print ended; GoogleAPIService is another model's
+            // and stays out): the secure settings screen saves the Google settings only.
+            kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
         }

@@ -1,7 +1,9 @@
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.GoogleIntegration;
 using BrareTra.RALNOTEC.Models;
+#if GOOGLE_CLOUD_PRINT
 using BrareTra.RALNOTEC.Web.ViewModels.SecureSettings;
+#endif
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Linq;
@@ -68,6 +70,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(model);
         }
 
+#if GOOGLE_CLOUD_PRINT
+        // Google Cloud Print (ended 2020): the test, enable and disable calls go to a Google API
+        // service of another version (Test/Validate/Enable/DisableAsync), which no part holds;
+        // the Google settings themselves are saved by UpdateInlineGoogle.
         /// <summary>
         /// Test the Google API impersonation.
         /// </summary>
@@ -192,6 +198,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }, JsonRequestBehavior.DenyGet);
         }
 
+#endif
+
         /// <summary>
         /// Updates the inline.
         /// </summary>
@@ -279,7 +287,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             
             // The save runs whether or not a conversion exception was caught above. Any property
             // set before the exception stays on the cached model and is saved with it.
-            _service.UpdateAsync(model);
+            _service.UpdateSecureSettings(model);
 
             return Json(new
             {
@@ -370,7 +378,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // As in UpdateInline, the Google settings are saved whether or not the conversion
             // succeeded.
-            _googleService.UpdateAsync(googleModel);
+            _service.UpdateGoogleSettings(googleModel);
 
             return Json(new
             {
@@ -389,11 +397,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private SecureSettings GetSecureSettings(int id)
         {
             // TempData entries are removed once read, so the settings are stored back right after
+            // (defaults while none are stored)
             // being read. This keeps one cached object alive across requests, and each inline edit
             // changes that same object. While TempData holds a value, the id argument is not used
             // and the service is not called. The .Result call blocks the request thread until the
             // service returns.
-            var returnValue = TempData["SecureSettings"] as SecureSettings ?? _service.GetSettingsAsync(id).Result;
+            var returnValue = TempData["SecureSettings"] as SecureSettings ?? _service.GetSecureSettings() ?? new SecureSettings();
             TempData["SecureSettings"] = returnValue;
 
             return returnValue;
@@ -409,7 +418,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // This works like GetSecureSettings, using the "GoogleModel" key. Edit writes to the
             // same key, so inline Google edits apply to the object that Edit loaded, and the id is
             // not used while that entry exists.
-            var returnValue = TempData["GoogleModel"] as GoogleSettings ?? _service.GetGoogleSettingsAsync(id).Result;
+            var returnValue = TempData["GoogleModel"] as GoogleSettings ?? _service.GetGoogleSettings() ?? new GoogleSettings();
             TempData["GoogleModel"] = returnValue;
 
             return returnValue;
