@@ -397,11 +397,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private SecureSettings GetSecureSettings(int id)
         {
             // TempData entries are removed once read, so the settings are stored back right after
-            // (defaults while none are stored)
             // being read. This keeps one cached object alive across requests, and each inline edit
             // changes that same object. While TempData holds a value, the id argument is not used
-            // and the service is not called. The .Result call blocks the request thread until the
-            // service returns.
+            // and the service is not called; with no settings stored, the defaults apply.
             var returnValue = TempData["SecureSettings"] as SecureSettings ?? _service.GetSecureSettings() ?? new SecureSettings();
             TempData["SecureSettings"] = returnValue;
 
