@@ -14,8 +14,9 @@ namespace BrareTra.Web.Infrastructure
 {
     /// <summary>
     /// Base of the pending (held) job screens: the page and the list of pending jobs a search
-    /// finds, through the job service.
+    /// finds, through the job service. The screens are a signed-in user's.
     /// </summary>
+    [AuthorizeQUASATOSecurity]
     public abstract class BasePendingJobController : BaseController
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
