@@ -266,6 +266,10 @@ namespace BrareTra.Tests
             Assert.Equal("Usage.zip", download.FileDownloadName);
             using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
                 Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            Assert.Equal(pdf, ((FilePathResult)Controller<ReportBuildController>().PdfPreview(build.ReportBuildId)).FileName);
+            var previews = Controller<ReportBuildController>();
+            previews.Url = new UrlHelper(previews.ControllerContext.RequestContext, new RouteCollection());
+            Assert.Equal("<p>usage</p>", ((ReportBuilds.HtmlPreviewModel)((ViewResult)previews.HtmlPreview(build.ReportBuildId)).Model).PageContent);
             File.Delete(pdf);
             File.Delete(html);
 
@@ -373,6 +377,25 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void FinishedReportTasksAreReportedByState()
+        {
+            var build = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+            var tasks = _kernel.Get<IPATaskService>();
+            var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
+            var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            tasks.CreateStatus(failed);
+            tasks.CreateStatus(done);
+
+            var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
+            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
+            Assert.Equal("no data", incomplete.Message);
+
+            Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
+        }
+
+        [Fact]
         public void RunningReportBuildIsListedInProgressAndCancelled()
         {
             var running = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
@@ -383,6 +406,45 @@ namespace BrareTra.Tests
 
             Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
             Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
+        }
+
+        private List<Group> TopLevelGroups()
+        {
+            return (List<Group>)((PartialViewResult)Controller<GroupsController>().ChildList(0)).Model;
+        }
+
+        [Fact]
+        public void GroupIsCreatedRenamedAndDeleted()
+        {
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int id = TopLevelGroups().Single(g => g.Name == "Staff").GroupId;
+
+            Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
+            Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+
+            Controller<GroupsController>().Delete(id);
+            Assert.Empty(TopLevelGroups());
+        }
+
+        [Fact]
+        public void UserIsAddedToAGroupAndRemoved()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int groupId = TopLevelGroups().Single().GroupId;
+            Func<string, ActionResult> list = action => action == "Members"
+                ? Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)
+                : Controller<GroupsController>().ChangeMembers(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
+            Func<ActionResult, IEnumerable<int>> userIds = result => ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)result).Model).MembershipItems.Cast<User>().Select(u => u.UserId);
+
+            Assert.Equal(new[] { userId }, userIds(list("ChangeMembers")));
+            Controller<GroupsController>().AddMember(userId, groupId);
+            Assert.Equal(new[] { userId }, userIds(list("Members")));
+            Assert.Empty(userIds(list("ChangeMembers")));
+            Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
+
+            Controller<GroupsController>().RemoveMember(userId, groupId);
+            Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
         }
     }
 

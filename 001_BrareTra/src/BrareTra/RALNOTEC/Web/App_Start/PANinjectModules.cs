@@ -61,6 +61,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
+            kernel.Bind<IGroupService>().To<GroupService>().InScope(scope);
+            kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);
+            // The groups screen takes a company service it never calls; no company service is built.
+            kernel.Bind<ICompanyService>().ToMethod(context => null).InScope(scope);
         }
     }
 
