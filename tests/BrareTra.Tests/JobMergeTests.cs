@@ -38,7 +38,8 @@ INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified, Date
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES
  (1, 7, 10, 1, 'plan.pdf', '2026-11-02 09:00:00'),
  (2, 7, 10, 1, 'memo.docx', '2026-11-03 10:00:00');
-INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (2, 201, 5, 'P-17', 'Project 17');");
+INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (2, 201, 5, 'P-17', 'Project 17');
+INSERT INTO Printer (DeviceId, Name, Host, MACAddress) VALUES (10, 'Branch laser', 'br1-print', '00:11:22:33:44:55');");
                 var exporter = new JobMergeExporter
                 {
                     Name = "Merge to head office",
@@ -55,6 +56,7 @@ INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (
                 // The head office already has a user and a job of its own.
                 target.Execute(@"
 INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified) VALUES (1, 'zoe', 'zoe', 'Zoe', '2026-01-01');
+INSERT INTO Printer (DeviceId, Name, Host) VALUES (3, 'Head office laser', 'ho-print');
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 1, 3, 1, 'own.pdf', '2026-11-01 08:00:00');");
                 var importer = new JobMergeImporter
                 {
@@ -64,12 +66,13 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
                 Assert.True(tasks.CreateTemporaryTask(importer).Success);
                 Run(tasks.GetTask(importer.TaskId), "import");
 
-                Assert.Equal("own.pdf|zoe;plan.pdf|ann;memo.docx|ann", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName, ';') FROM (SELECT j.DocumentName, j.UserId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId"));
+                Assert.Equal("own.pdf|zoe|Head office laser;plan.pdf|ann|Branch laser;memo.docx|ann|Branch laser", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName || '|' || p.Name, ';') FROM (SELECT j.DocumentName, j.UserId, j.DeviceId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId JOIN Printer p ON p.DeviceId = j.DeviceId"));
                 Assert.Equal("P-17", target.Query("SELECT v.Code FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DocumentName = 'memo.docx'"));
 
                 // The same file merged again: the jobs already stored are not duplicated.
                 Run(tasks.GetTask(importer.TaskId), "again");
                 Assert.Equal("3", target.Query("SELECT count(*) FROM Job"));
+                Assert.Equal("2", target.Query("SELECT count(*) FROM Printer"));
             }
         }
 

@@ -60,8 +60,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             this.MissingPrinterIds = new Dictionary<int, int>();
             this._fieldService = new CustomFieldService();
             this._userService = new UserService();
-            // No copier or printer service is in the build; copiers and printers are written
-            // through their repositories.
+            this._printerService = new PrinterService();
+            // No copier service is in the build; copiers are written through their repository.
         }
 
         /// <summary>
@@ -517,8 +517,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         }
 
         /// <summary>
-        /// Check if toImport already has an id, try to locate printer by id if it does.
-        /// If toImport is not found, create printer.
+        /// Locate the printer by its MAC address, else by host and name; if toImport is not found,
+        /// create printer.
         /// </summary>
         /// <param name="toImport">Unsaved printer to import.</param>
         /// <returns>ValidateResult</returns>
@@ -529,20 +529,28 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    var printerRepo = _repositoryFactory.Create<IPrinterRepository>(unit);
-                    // id may have been set externally, try to locate first.
-                    var foundById = printerRepo.Get(toImport.DeviceId);
-                    if (foundById != null)
+                    // Lookup existing printer's company
+                    var ret = this.CompanyLookup(unit, toImport.CompanyId);
+                    if (!ret.Success)
                     {
-                        Log.Trace("Printer already exists with id " + toImport.DeviceId);
-                        return new ValidateResult { SavedId = foundById.DeviceId };
+                        Log.Trace(ret.ToString());
+                        return ret;
                     }
-
-                    // Neither id lookup has yielded results
-                    toImport.DeviceId = 0;
-                    printerRepo.Create(toImport);
-                    return new ValidateResult { SavedId = toImport.DeviceId };
+                    toImport.CompanyId = ret.SavedId;
                 }
+
+                // The file's id is the other server's: the printer is located by its MAC address,
+                // else by host and name, and created when not found. The file's id maps to it.
+                var importId = toImport.DeviceId;
+                toImport.DeviceId = 0;
+                var found = this._printerService.FindExistingPrinter(toImport);
+                var result = found != null ? new ValidateResult() : this._printerService.Create(toImport);
+                if (result.Success)
+                {
+                    this.MissingPrinterIds[importId] = (found ?? toImport).DeviceId;
+                    result.SavedId = (found ?? toImport).DeviceId;
+                }
+                return result;
             }
             catch (Exception ex)
             {
@@ -580,6 +588,13 @@ namespace BrareTra.RALNOTEC.JobMerge
                         return exists;
                     }
                     toImport.UserId = exists.SavedId;
+                    exists = this.PrinterLookup(unit, toImport.DeviceId);
+                    if (!exists.Success)
+                    {
+                        Log.Trace(exists.ToString());
+                        return exists;
+                    }
+                    toImport.DeviceId = exists.SavedId;
                 }
 
                 // Check we don't already have a job before importing new job.
@@ -719,6 +734,21 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 var missing = new ValidateResult();
                 missing.AddError("Company " + id + " does not exist.", "CompanyId");
+                return missing;
+            }
+            return new ValidateResult { SavedId = id };
+        }
+
+        /// <summary>
+        /// The stored printer for the file's printer id, mapped by ImportPrinter in this run.
+        /// </summary>
+        private ValidateResult PrinterLookup(BrareTraUnitOfWork unit, int deviceId)
+        {
+            int id;
+            if (!this.MissingPrinterIds.TryGetValue(deviceId, out id))
+            {
+                var missing = new ValidateResult();
+                missing.AddError("Printer " + deviceId + " of the merge file was not imported.", "DeviceId");
                 return missing;
             }
             return new ValidateResult { SavedId = id };

@@ -46,8 +46,9 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                var printerRepo = _repositoryFactory.Create<IPrinterRepository>(uow);
-                var results = printerRepo.ListHasJobs(exportFor);
+                // The printers with jobs printed since the date.
+                var context = ((BrareTraUnitOfWork)uow).DataContext;
+                var results = context.Printers.Where(p => context.Jobs.Any(j => j.DeviceId == p.DeviceId && j.DatePrinted >= exportFor)).ToList();
                 return results;
             }            
         }

@@ -205,8 +205,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         }
 
         /// <summary>
-        /// Sections are written in a fixed order: jobs, each followed by its custom field values,
-        /// then users. Each section starts with its table line; the consumer of the file relies on
+        /// Sections are written in a fixed order: jobs, their custom field values, then users and
+        /// the printers the jobs were printed on. Each section starts with its table line; the consumer of the file relies on
         /// each row's column order.
         /// </summary>
         public ExportFileResult PerformExport(IPATaskConcierge concierge)
@@ -311,6 +311,12 @@ namespace BrareTra.RALNOTEC.JobMerge
                         WriteUser(user);
                     }
 
+                    writer.WriteLine(BaseJobMergeService._tableDeclaration + "Printer");
+                    foreach (var printer in mergeService.GetPrintersForExport(exportFor))
+                    {
+                        WritePrinter(printer);
+                    }
+
                     // Must close before the file is registered so buffered rows are flushed to
                     // disk.
                     writer.Close();
@@ -345,6 +351,12 @@ namespace BrareTra.RALNOTEC.JobMerge
         }
         
         #region Private Methods
+
+        private void WritePrinter(Printer p)
+        {
+            writer.WriteLine(string.Join("\t", p.DeviceId, p.CompanyId, p.Name, p.Port, p.Host, p.MACAddress, p.Location, p.DeviceName,
+                                p.ManufacturerModel, p.AssetNumber, p.AccountNo, p.ColorDevice, p.DuplexDevice, p.PrinterType));
+        }
 
         /// <summary>
         /// Changes state that persists on this instance: exportSince and the merge code itself.

@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 {
     /// <summary>
     /// The importer's file pass: the merge files JobMergeExporter writes are collected from the
-    /// source; their User rows are the reference data, their Job rows (with the JobCustomValue rows
+    /// source; their User and Printer rows are the reference data, their Job rows (with the JobCustomValue rows
     /// of each job) the tracking data, each handed to the merge import service.
     /// </summary>
     public partial class JobMergeImporter
@@ -83,9 +83,51 @@ namespace BrareTra.RALNOTEC.JobMerge
         private ImportFileResult ImportReferenceData(int importAsCompanyId)
         {
             var result = new ImportFileResult { State = PATaskResultState.Success };
-            foreach (var row in ReadTableRows().Where(r => r.Key == "User"))
+            foreach (var row in ReadTableRows())
             {
-                result.Errors += CreateUsersFromFile(row.Value).Errors;
+                if (row.Key == "User")
+                {
+                    result.Errors += CreateUsersFromFile(row.Value).Errors;
+                }
+                else if (row.Key == "Printer")
+                {
+                    result.Errors += CreatePrintersFromFile(row.Value, importAsCompanyId).Errors;
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// The printer row the exporter writes (JobMergeExporter.WritePrinter); the printer goes to
+        /// the import company, or keeps the file's company when none is set.
+        /// </summary>
+        private ImportFileResult CreatePrintersFromFile(List<string> c, int importAtCompanyId)
+        {
+            var result = new ImportFileResult { State = PATaskResultState.Success };
+            var printer = new Printer
+            {
+                DeviceId = Int32.Parse(c[0]),
+                CompanyId = importAtCompanyId > 0 ? importAtCompanyId : Int32.Parse(c[1]),
+                Name = c[2],
+                Port = c[3],
+                Host = c[4],
+                MACAddress = c[5].Length == 0 ? null : c[5],
+                Location = c[6],
+                DeviceName = c[7],
+                ManufacturerModel = c[8],
+                AssetNumber = c[9],
+                AccountNo = c[10],
+                ColorDevice = Boolean.Parse(c[11]),
+                DuplexDevice = Boolean.Parse(c[12]),
+                PrinterType = (ElmeNixDeviceType)Enum.Parse(typeof(ElmeNixDeviceType), c[13]),
+                UserModified = "JobMerge"
+            };
+            var imported = _mergeService.ImportPrinter(printer);
+            if (!imported.Success)
+            {
+                ImportFileInformation("Printer " + printer.Name + ": " + imported);
+                result.Errors++;
             }
 
             return result;

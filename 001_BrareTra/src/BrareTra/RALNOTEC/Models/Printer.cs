@@ -89,7 +89,7 @@ namespace BrareTra.RALNOTEC.Models
                 base.Port = value;
                 // A leading double backslash marks a UNC share path, which always counts as Shared
                 // regardless of PrinterType.
-                if (Port.TrimStart().StartsWith("\\\\"))
+                if ((Port ?? "").TrimStart().StartsWith("\\\\"))
                 {
                     _connectionType = ElmeNixConnectType.Shared;
                 }
