@@ -179,6 +179,31 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void NetworkSettingsAreSavedInlineAndTheNetworkTypeChanged()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+
+            Assert.True((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "PINLabel", "Staff no."), "Success"));
+            Assert.False((bool)Field(Controller<NetworkSettingsController>().UpdateInline(1, "TokenExpiry", "48"), "Success"));
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().ChangeNetworkType(new BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.ChangeNetworkTypeViewModel { NetworkType = PANetworkType.PADatabase, Name = "admin", Password = "x" }));
+
+            var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
+            Assert.Equal("Staff no.", stored.PINLabel);
+            Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
+            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+        }
+
+        [Fact]
+        public void SecureSettingsAreSavedInline()
+        {
+            Assert.True((bool)Field(Controller<SecureSettingsController>().UpdateInline(1, "ReleaseCodeLength", "6"), "success"));
+            Assert.False((bool)Field(Controller<SecureSettingsController>().UpdateInline(1, "DefaultJobsExpireInDays", "soon"), "success"));
+
+            Assert.Equal(6, _kernel.Get<ISettingsService>().GetSecureSettings().ReleaseCodeLength);
+            Assert.Equal(6, ((SecureSettings)((ViewResult)Controller<SecureSettingsController>().Edit()).Model).ReleaseCodeLength);
+        }
+
+        [Fact]
         public void QueueGroupsKeepQueuesThatHaveUsers()
         {
             int staff = (int)Field(Controller<QueueGroupController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.CreateViewModel { Name = "Staff" }), "Id");
@@ -241,6 +266,10 @@ namespace BrareTra.Tests
             Assert.Equal("Usage.zip", download.FileDownloadName);
             using (var zip = new ZipArchive(new MemoryStream(download.FileContents)))
                 Assert.Equal(new[] { Path.GetFileName(pdf), Path.GetFileName(html) }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
+            Assert.Equal(pdf, ((FilePathResult)Controller<ReportBuildController>().PdfPreview(build.ReportBuildId)).FileName);
+            var previews = Controller<ReportBuildController>();
+            previews.Url = new UrlHelper(previews.ControllerContext.RequestContext, new RouteCollection());
+            Assert.Equal("<p>usage</p>", ((ReportBuilds.HtmlPreviewModel)((ViewResult)previews.HtmlPreview(build.ReportBuildId)).Model).PageContent);
             File.Delete(pdf);
             File.Delete(html);
 
@@ -325,6 +354,48 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UsersPendingJobIsSavedAsAPrintedJob()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            var jobs = _kernel.Get<IJobService>();
+            var mine = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
+            jobs.CreatePendingJob(mine);
+            jobs.CreatePendingJob(theirs);
+
+            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+
+            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
+            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+
+            Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
+            Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
+            int printed;
+            Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
+        }
+
+        [Fact]
+        public void FinishedReportTasksAreReportedByState()
+        {
+            var build = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+            var tasks = _kernel.Get<IPATaskService>();
+            var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
+            var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            tasks.CreateStatus(failed);
+            tasks.CreateStatus(done);
+
+            var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
+            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
+            Assert.Equal("no data", incomplete.Message);
+
+            Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
+        }
+
+        [Fact]
         public void RunningReportBuildIsListedInProgressAndCancelled()
         {
             var running = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
@@ -335,6 +406,45 @@ namespace BrareTra.Tests
 
             Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
             Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
+        }
+
+        private List<Group> TopLevelGroups()
+        {
+            return (List<Group>)((PartialViewResult)Controller<GroupsController>().ChildList(0)).Model;
+        }
+
+        [Fact]
+        public void GroupIsCreatedRenamedAndDeleted()
+        {
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int id = TopLevelGroups().Single(g => g.Name == "Staff").GroupId;
+
+            Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
+            Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+
+            Controller<GroupsController>().Delete(id);
+            Assert.Empty(TopLevelGroups());
+        }
+
+        [Fact]
+        public void UserIsAddedToAGroupAndRemoved()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
+            int groupId = TopLevelGroups().Single().GroupId;
+            Func<string, ActionResult> list = action => action == "Members"
+                ? Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)
+                : Controller<GroupsController>().ChangeMembers(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
+            Func<ActionResult, IEnumerable<int>> userIds = result => ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)result).Model).MembershipItems.Cast<User>().Select(u => u.UserId);
+
+            Assert.Equal(new[] { userId }, userIds(list("ChangeMembers")));
+            Controller<GroupsController>().AddMember(userId, groupId);
+            Assert.Equal(new[] { userId }, userIds(list("Members")));
+            Assert.Empty(userIds(list("ChangeMembers")));
+            Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
+
+            Controller<GroupsController>().RemoveMember(userId, groupId);
+            Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
         }
     }
 
