@@ -1,8 +1,12 @@
+using System;
 using System.Configuration;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.IDMIntegration;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.TaskRunner;
 using BrareTra.RALNOTEC.Tasks;
 using IDMCloudStandIn;
 using Xunit;
@@ -10,12 +14,12 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The IDM integration's registration, device upload and unregistration through
-    /// IDMIntegrationService, against the IDM cloud stand-in at the IDMServerUrl setting, with the
+    /// The IDM integration's registration and unregistration through IDMIntegrationService and its
+    /// device upload as the task runner runs the integration task, against the IDM cloud stand-in at the IDMServerUrl setting, with the
     /// integration task (LocalDeviceUpload, enabled) stored as the program stores tasks.
     /// </summary>
     [Collection("Database")]
-    public class IDMIntegrationTests : System.IDisposable
+    public class IDMIntegrationTests : IDisposable
     {
         private readonly SchemaDatabase _database = new SchemaDatabase();
         private readonly IDMCloud _cloud = new IDMCloud(ConfigurationManager.AppSettings["IDMServerUrl"]);
@@ -48,20 +52,36 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UploadSendsTheServersPrintersToTheRegisteredSite()
+        public void TheScheduledUploadSendsTheServersPrintersToTheRegisteredSite()
         {
-            new PrinterService().Create(new Printer { Name = "Floor2", Host = "srv1", Port = "USB001", ManufacturerModel = "HP M402", ImpressionCountBW = 120, ImpressionCountColor = 7 });
-            var service = new IDMIntegrationService();
-            Assert.True(service.RegisterAsync("dealer", "secret", "SITE-KEY", "Floor 2").Result.Success);
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                    new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" } });
+                new PrinterService().Create(new Printer { Name = "Floor2", Host = "srv1", Port = "USB001", ManufacturerModel = "HP M402", ImpressionCountBW = 120, ImpressionCountColor = 7 });
+                Assert.True(new IDMIntegrationService().RegisterAsync("dealer", "secret", "SITE-KEY", "Floor 2").Result.Success);
+                var tasks = new PATaskService();
+                tasks.CreateSchedule(new PATaskSchedule { TaskId = _task.TaskId, Name = "Device upload", RepeatType = PADateTimeRepeatType.Hourly, NextRun = DateTime.Now.AddMinutes(-1) });
 
-            var result = service.UploadLocalDevicesAsync().Result;
+                var runner = new PATaskRunner();
+                runner.Start();
+                var until = DateTime.Now.AddSeconds(10);
+                while (!tasks.GetAllWithState(PATaskState.Successful).Any() && DateTime.Now < until)
+                    Thread.Sleep(100);
+                runner.Stop();
 
-            Assert.True(result.Success);
-            Assert.Equal(1, result.TotalUploaded);
-            var device = _cloud.Uploads[StoredToken()].Single();
-            Assert.Equal("Floor2", (string)device["PrinterKey"]);
-            Assert.Equal("HP M402", (string)device["ManufacturerModel"]);
-            Assert.Equal(120, (int)device["ImpressionCountBW"]);
+                Assert.Equal("Stored 1/1 devices.", tasks.GetAllWithState(PATaskState.Successful).Single().Message);
+                var device = _cloud.Uploads[StoredToken()].Single();
+                Assert.Equal("Floor2", (string)device["PrinterKey"]);
+                Assert.Equal("HP M402", (string)device["ManufacturerModel"]);
+                Assert.Equal(120, (int)device["ImpressionCountBW"]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

@@ -54,16 +54,14 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
 
         /// <summary>
-        /// Always completes with a Success result; neither the settings nor the IDM service are
-        /// read here.
+        /// Uploads the server's devices to the IDM the server is registered with.
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            // Task.Yield makes the method really asynchronous, so the rest of the method runs
-            // after control returns to the caller.
-            await Task.Yield(); // yield, just so we are an asynchronous method
+            var upload = await (_idmService ?? new IDMIntegrationService()).UploadLocalDevicesAsync().ConfigureAwait(false);
             var result = new PATaskResult();
-            result.State = PATaskResultState.Success;
+            result.State = upload.Success ? PATaskResultState.Success : PATaskResultState.Failed;
+            result.Message = upload.Success ? string.Format(Resources.IDMIntegrationService.UploadedDevicesFormat, upload.TotalUploaded, upload.TotalUploaded) : upload.ToString();
             return result;
         }
 
