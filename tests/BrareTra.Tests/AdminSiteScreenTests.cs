@@ -436,6 +436,42 @@ namespace BrareTra.Tests
             Controller<GroupsController>().RemoveMember(userId, groupId);
             Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
         }
+
+        private int CreateGroup(string name, PAGroupMembershipType type, int parentGroupId)
+        {
+            Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = name, Type = type, ParentGroupId = parentGroupId } });
+            return ((List<Group>)((PartialViewResult)Controller<GroupsController>().ChildList(parentGroupId)).Model).Single(g => g.Name == name).GroupId;
+        }
+
+        [Fact]
+        public void SubGroupIsManagedUnderItsParentAndDeletedWithItsMembers()
+        {
+            int staff = CreateGroup("Staff", PAGroupMembershipType.User, 0);
+            int floor = CreateGroup("Floor 2", PAGroupMembershipType.User, staff);
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            Controller<GroupsController>().AddMember(userId, floor);
+
+            var manage = (BrareTra.RALNOTEC.Web.ViewModels.Group.ManageGroupsViewModel)((ViewResult)Controller<GroupsController>().Manage(floor)).Model;
+            Assert.Equal(staff, manage.Group.ParentGroupId);
+            Assert.Equal(new[] { "Floor 2" }, manage.Group.Children.Select(g => g.Name));
+
+            Controller<GroupsController>().Delete(staff);
+            Assert.Empty(TopLevelGroups());
+            Assert.Empty(_kernel.Get<IGroupService>().ListMembershipsForUser(userId));
+        }
+
+        [Fact]
+        public void PrinterIsAddedToAPrinterGroup()
+        {
+            _database.Execute(@"INSERT INTO Printer (DeviceId, Name, Host, Port) VALUES (7, 'Floor 2 laser', 'print01', '\\print01\laser')");
+            int printers = CreateGroup("Floor 2", PAGroupMembershipType.Printer, 0);
+
+            Controller<GroupsController>().AddMember(7, printers);
+
+            var members = (BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), printers)).Model;
+            Assert.Equal("Floor 2 laser", members.MembershipItems.Cast<Printer>().Single().Name);
+            Assert.Equal(new[] { printers }, _kernel.Get<IGroupService>().ListMembershipsForPrinter(7).Select(g => g.GroupId));
+        }
     }
 
     /// <summary>
