@@ -59,7 +59,20 @@ namespace BrareTra.Tests
         private class SignedInContext : HttpContextBase
         {
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
-            public override HttpRequestBase Request { get; } = new HttpRequestWrapper(new HttpRequest("", "http://127.0.0.1/", ""));
+            public override HttpRequestBase Request { get; } = new LocalRequest();
+        }
+
+        /// <summary>
+        /// A request to this machine. No System.Web.HttpRequest: under Mono its first one turns the
+        /// process's configuration to the web's, and the connection string of the test config is lost.
+        /// </summary>
+        private class LocalRequest : HttpRequestBase
+        {
+            public override Uri Url { get; } = new Uri("http://127.0.0.1/");
+            public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override string this[string key] { get { return null; } }
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -351,6 +364,20 @@ namespace BrareTra.Tests
 
             Controller<PendingJobController>().DeleteAll();
             Assert.Empty(PendingJobs());
+        }
+
+        [Fact]
+        public void MyJobsListsTheSignedInUsersJobsOnly()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            _database.Execute("INSERT INTO Job (JobId, UserId, JobType, DocumentName, PhysicalPages, TotalCost, DatePrinted) VALUES " +
+                "(1, " + admin + ", 1, 'plan.pdf', 4, 0.4, '2026-11-02 09:00:00'), (2, " + other + ", 1, 'memo.docx', 1, 0.1, '2026-11-03 10:00:00'), (3, " + admin + ", 1, 'draft.pdf', 2, 0.2, '2026-11-04 11:00:00')");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().JobList(new JobSearchCriteriaViewModel(), 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "draft.pdf", "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+            Assert.Equal(2, list.ViewData["TotalJobs"]);
         }
 
         [Fact]

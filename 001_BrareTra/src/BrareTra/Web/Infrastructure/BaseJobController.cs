@@ -5,11 +5,15 @@ namespace BrareTra.Web.Infrastructure
     using System.Linq;
     using BrareTra.RALNOTEC.DataLayer;
     using BrareTra.RALNOTEC.JobQueryBuilder;
+#if JOB_DATA_VIEWS
     using BrareTra.RALNOTEC.JobReport;
+#endif
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web.ViewModels;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if JOB_DATA_VIEWS
     using BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
+#endif
     using System.Web.UI;
     using System.Web.Mvc;
     using BrareTra.RALNOTEC.Security;
@@ -22,19 +26,27 @@ namespace BrareTra.Web.Infrastructure
     public abstract class BaseJobController : InlineUpdateController
     {
         protected readonly ICustomFieldService _customFieldService;
+#if JOB_DATA_VIEWS
         protected readonly IJobDataViewService _jobDataViewService;
+#endif
         protected readonly IJobSearchService _jobSearchService;
         protected readonly ISettingsRetrieveService _settingsService;
         protected readonly IJobService _jobService;
+#if JOB_DATA_VIEWS
         protected readonly IJobColumnService _columnService;
 
         public BaseJobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService)
+#else
+        public BaseJobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService)
+#endif
         {
             _jobService = jobService;
             _customFieldService = customFieldService;
             _jobSearchService = jobSearchService;
+#if JOB_DATA_VIEWS
             _jobDataViewService = jobDataViewService;
             _columnService = columnService;
+#endif
             _settingsService = settingsService;
 
         }
@@ -51,11 +63,13 @@ namespace BrareTra.Web.Infrastructure
         {
             int startingIndex = 0;
 
-            if (User.GetUserSettings().RecordSystemWide == false)
+            // A user who may not manage job accounting sees only their own jobs.
+            if (!User.HasAnyPolicy(PAPolicies.CanManageJobAccounting))
             {
                 criteriaViewModel.UserId = User.IntId();
             }
 
+#if JOB_DATA_VIEWS
             if (pagingInfo.Skip == null && pagingInfo.PageIndex == null)
             {
                 pagingInfo.Skip = (_settingsService.GetRecentUserPageNumber(User.IntId()) - 1) * pagingInfo.PageSize;
@@ -95,6 +109,18 @@ namespace BrareTra.Web.Infrastructure
             var columns = _jobDataViewService.GetColumns(new { jobDataViewId = jobDataViewId });
 
             _jobSearchService.SearchJobs(jobDataViewId, criteriaViewModel, pagingInfo, columns);
+#else
+            ViewBag.RecordSystemWide = User.HasAnyPolicy(PAPolicies.CanManageJobAccounting);
+
+            // No job data views in this build: the printed jobs' main columns, newest first.
+            var columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
+                .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
+            int totalJobs;
+            ViewBag.Columns = columns;
+            ViewBag.Jobs = _jobSearchService.SearchDetail(ToSearchCriteria(criteriaViewModel), columns, pagingInfo, out totalJobs);
+            ViewBag.TotalJobs = totalJobs;
+#endif
+#if JOB_DATA_VIEWS
 
             bool hasText = false;
             if (_jobSearchService.SearchParameters.SelectColumns.Count > 0)
@@ -179,8 +205,26 @@ namespace BrareTra.Web.Infrastructure
                     return PartialView("Partials/_JobViewHandlerSliced", criteriaViewModel);
                 }
             }
+#endif
             return PartialView("Partials/_JobViewHandlerSliced", criteriaViewModel);
         }
+
+        /// <summary>
+        /// The job search's criteria for the search form's (a date range only when it is Custom's).
+        /// </summary>
+        private static JobSearchCriteria ToSearchCriteria(JobSearchCriteriaViewModel model)
+        {
+            bool custom = model.RangeType == PADateRangeType.Custom;
+            return new JobSearchCriteria
+            {
+                UserId = model.UserId, UserGroupId = model.UserGroupId, PrinterId = model.PrinterId, PrinterGroupId = model.PrinterGroupId,
+                CompanyId = model.CompanyId, JobType = model.JobType, EnhancedMatchingDevice = model.EnhancedColorMatching,
+                ColorDevice = model.Color, DuplexDevice = model.Duplex, OnlyAccountingPending = model.OnlyAccountingPending,
+                RangeType = model.RangeType, DatePrintedStart = custom ? model.CustomFromDate : (DateTime?)null, DatePrintedEnd = custom ? model.CustomToDate : (DateTime?)null
+            };
+        }
+
+#if JOB_DATA_VIEWS
 
 
 
@@ -278,5 +322,6 @@ namespace BrareTra.Web.Infrastructure
                 })
             }, JsonRequestBehavior.AllowGet);
         }
+#endif
     }
 }

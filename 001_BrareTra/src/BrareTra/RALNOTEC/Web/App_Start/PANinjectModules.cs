@@ -54,6 +54,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobSearchService>().To<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
             // No Google API service (Google Cloud Print ended; GoogleAPIService is another model's

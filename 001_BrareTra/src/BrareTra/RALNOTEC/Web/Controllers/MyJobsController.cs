@@ -1,10 +1,12 @@
 using System;
 using System.Data.Entity;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Utilities.Data;
-using BrareTra.RALNOTEC.Utilities.Logging;
-using BrareTra.RALNOTEC.Web.ViewModels.Jobs;
+using BrareTra.RALNOTEC.Security;
+using BrareTra.RALNOTEC.Web.ViewModels.MyJobs;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -15,11 +17,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequireFeature = PALicenseFeatures.Analyze)]
     public class MyJobsController : BaseJobController
     {
+        public MyJobsController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService)
+            : base(jobService, customFieldService, jobSearchService, settingsService)
+        {
+        }
+
         // GET: /MyJobs
         [HttpGet]
         public ActionResult Index()
         {
-            return default(ActionResult);
+            // the signed-in user's jobs (the list is JobList's)
+            return View("MyJobList", new IndexViewModel { ActiveSearchCriteria = new JobSearchCriteriaViewModel { UserId = User.IntId() } });
         }
 
         /// <summary>
