@@ -21,6 +21,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.PaperSize;
 using System.Net;
 using System.Net.Sockets;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
+using Printers = BrareTra.RALNOTEC.Web.ViewModels.Printer;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
@@ -481,6 +482,54 @@ namespace BrareTra.Tests
             var members = (BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), printers)).Model;
             Assert.Equal("Floor 2 laser", members.MembershipItems.Cast<Printer>().Single().Name);
             Assert.Equal(new[] { printers }, _kernel.Get<IGroupService>().ListMembershipsForPrinter(7).Select(g => g.GroupId));
+        }
+
+        private int AddPrinter(string name, string host)
+        {
+            var printer = new Printer { Name = name, Host = host };
+            _kernel.Get<IPrinterService>().Create(printer);
+            return printer.DeviceId;
+        }
+
+        private List<PrinterListItem> SearchPrinters(string text)
+        {
+            return ((Printers.IndexViewModel)((ViewResult)Controller<PrinterController>().Search(new PagingInfo(), text, 0, -1, 0, 0, 0)).Model).Printers;
+        }
+
+        [Fact]
+        public void PrintersAreListedByNameAndFoundByHost()
+        {
+            AddPrinter("Floor2", "ps1");
+            AddPrinter("Annex", "ps2");
+
+            Assert.Equal(new[] { "Annex", "Floor2" }, SearchPrinters("").Select(p => p.Name));
+            Assert.Equal("Floor2", SearchPrinters("PS1").Single().Name);
+        }
+
+        [Fact]
+        public void PrinterConnectionSettingsAreEdited()
+        {
+            int id = AddPrinter("Floor2", "ps1");
+            var edit = (Printers.EditViewModel)((ViewResult)Controller<PrinterController>().Edit(id)).Model;
+            Assert.Equal("Floor2", edit.Name);
+
+            edit.ConnectionSettings.Host = "ps9";
+            edit.ConnectionSettings.MACAddress = "00-11-22-33-44-55";
+            Controller<PrinterController>().EditConnectionSettings(edit.ConnectionSettings, id);
+
+            var saved = _kernel.Get<IPrinterService>().GetPrinterById(id);
+            Assert.Equal("ps9", saved.Host);
+            Assert.Equal("00-11-22-33-44-55", saved.MACAddress);
+            Assert.Equal("Floor2", saved.Name);
+        }
+
+        [Fact]
+        public void PrinterIsDeleted()
+        {
+            int id = AddPrinter("Floor2", "ps1");
+
+            Assert.Equal("Floor2", ((Printers.EditViewModel)((PartialViewResult)Controller<PrinterController>().Delete(id)).Model).Name);
+            Assert.Null(_kernel.Get<IPrinterService>().GetPrinterById(id));
         }
     }
 

@@ -78,6 +78,16 @@ CREATE TABLE "Group" (
     RightExtent     INTEGER NOT NULL DEFAULT 0,
     IsDirectoryGroup BIT NOT NULL DEFAULT 0
 );
+-- Printers' print (cost) profiles (Printer.PrintProfileId).
+CREATE TABLE PrintProfile (
+    PrintProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name             NVARCHAR(50) NOT NULL,
+    TrackOption      INTEGER NOT NULL DEFAULT 0,
+    TrackPrintToFile BIT NOT NULL DEFAULT 0,
+    CountAsPhysical  BIT NOT NULL DEFAULT 0,
+    DateModified     DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified     NVARCHAR(128)
+);
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,
     ObjectId        INTEGER NOT NULL,

@@ -16,6 +16,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.SecurityProfile> SecurityProfiles { get; set; }
         public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
         public virtual DbSet<Models.Group> Groups { get; set; }
+        public virtual DbSet<Models.PrintProfile> PrintProfiles { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -37,6 +38,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
             // A group's directory settings and its tree are not columns.
             modelBuilder.Entity<Models.Group>().Ignore(g => g.DirectoryGroupSettings).Ignore(g => g.Depth).Ignore(g => g.ParentGroup).Ignore(g => g.SubGroups);
+            // A print profile's basic rules are not columns.
+            modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.BasicRules);
         }
     }
 }

@@ -10,7 +10,8 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// The printers clients report and print to, on the BrareTra context (table Printer), written
     /// from the client web API's calls (PrintersController, JobsController); 001's and 004's
     /// PrinterService are other designs (see README). A printer is known by its MAC address, else
-    /// by its host and name. Each call opens its own unit of work. The members nothing in the
+    /// by its host and name. Each call opens its own unit of work. The admin site's printers
+    /// screen lists (Search), shows, updates and deletes them. The members nothing in the
     /// build calls (logical printers, searches, groups, merges, local devices) answer
     /// NotSupportedException.
     /// </summary>
@@ -28,7 +29,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Printer GetPrinterById(int id)
         {
-            throw new NotSupportedException();
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.Find(id);
+            }
         }
 
         public Printer FindExistingPrinter(Printer printerToMatch, bool deepLoad = false)
@@ -89,9 +93,41 @@ namespace BrareTra.RALNOTEC.DataLayer
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// Printers whose name, host or port hold the filter text, of the profile (when above 0)
+        /// and connection type (when one of the type's values) asked for, ordered by name.
+        /// </summary>
         public List<PrinterListItem> Search(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int numberOfPrinters)
         {
-            throw new NotSupportedException();
+            List<Printer> printers;
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.ToList();
+            }
+            var text = (criteria.FilterText ?? "").ToLower();
+            var found = printers.Where(p => text == ""
+                    || new[] { p.Name, p.Host, p.Port }.Any(v => (v ?? "").ToLower().Contains(text)))
+                .Where(p => criteria.PrinterProfileId <= 0 || p.PrintProfileId == criteria.PrinterProfileId)
+                .Where(p => !Enum.IsDefined(typeof(ElmeNixConnectType), criteria.ConnectionType) || p.ConnectionType == criteria.ConnectionType)
+                .OrderBy(p => p.Name)
+                .ToList();
+            numberOfPrinters = found.Count;
+            return found.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize)
+                .Select(p => new PrinterListItem
+                {
+                    CompanyId = p.CompanyId,
+                    DeviceId = p.DeviceId,
+                    ConnectionType = p.ConnectionType,
+                    Name = p.Name,
+                    Host = p.Host,
+                    Port = p.Port,
+                    MACAddress = p.MACAddress,
+                    AssetNumber = p.AssetNumber,
+                    Location = p.Location,
+                    ManuallyCreatedPrinter = p.ManuallyCreatedPrinter,
+                    ManufacturerModel = p.ManufacturerModel,
+                    PrinterProfileId = p.PrintProfileId
+                }).ToList();
         }
 
         public List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount)
@@ -121,7 +157,16 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult Update(Printer printer)
         {
-            throw new NotSupportedException();
+            var result = new ValidateResult();
+            printer.DateModified = DateTime.Now;
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var context = ((BrareTraUnitOfWork)unitOfWork).DataContext;
+                context.Printers.Attach(printer);
+                context.Entry(printer).State = System.Data.Entity.EntityState.Modified;
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         public void SetLastJobTime(int id)
@@ -131,7 +176,17 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult Delete(int id)
         {
-            throw new NotSupportedException();
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers;
+                var printer = printers.Find(id);
+                if (printer != null)
+                {
+                    printers.Remove(printer);
+                    unitOfWork.Commit();
+                }
+            }
+            return new ValidateResult();
         }
 
         public ValidateResult DeleteLogical(int id)

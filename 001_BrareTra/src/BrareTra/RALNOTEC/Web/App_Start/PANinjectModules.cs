@@ -63,6 +63,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
             kernel.Bind<IGroupService>().To<GroupService>().InScope(scope);
             kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);
+            kernel.Bind<IPrintProfileService>().To<PrintProfileService>().InScope(scope);
+            // The printers screen takes the web API services for linking printers (another
+            // version's, left out); it calls none of them, so none is built.
+            kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);
             // The groups screen takes a company service it never calls; no company service is built.
             kernel.Bind<ICompanyService>().ToMethod(context => null).InScope(scope);
         }

@@ -5,12 +5,12 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.ClientServices;
+using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Printer;
 using BrareTra.Web.Infrastructure;
 using NLog;
-using BrareTra.RALNOTEC.Web.ViewModels.Queue;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
+#if PRINTER_DEVICE_PROPERTIES
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult Create()
@@ -100,6 +101,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_UnmatchPrinterModal", this.BuildEditViewModel(id));
         }
 
+#endif
         [AjaxOrChildActionOnly]
         public ActionResult LogicalPrintersList(int deviceId)
         {
@@ -113,14 +115,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                this._printerService.Remove(id);
+                // The modal shows the printer as it was: its view model is built before the delete.
+                var deleted = this.BuildEditViewModel(id);
+                this._printerService.Delete(id);
+                return PartialView("_DeleteModal", deleted);
             }
             else
             {
                 ModelState.AddModelError("NoDelete", "Delete_Error");
             }
-            // BuildEditViewModel runs after Remove; it reads printer.DeviceProperties straight
-            // away, so it relies on Get still returning the printer after the delete.
             return PartialView("_DeleteModal", this.BuildEditViewModel(id));
         }
 
@@ -131,6 +134,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(this.BuildEditViewModel(id));
         }
 
+#if PRINTER_DEVICE_PROPERTIES
         [HttpGet]
         [AjaxOnly]
         public ActionResult EditPrinterMatchSettings(int id)
@@ -163,6 +167,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_PrinterMatchSettings", this.BuildEditViewModel(id));
         }
 
+#endif
         [HttpGet]
         [AjaxOnly]
         public ActionResult EditConnectionSettings(int id)
@@ -170,7 +175,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Get's result is mapped with no null check, so an unknown id makes the mapping
             // receive null.
             return PartialView("_PrinterConnectionSettings",
-                _printerService.Get(id).MapToViewModel<ConnectionSettingsViewModel>());
+                SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(_printerService.GetPrinterById(id)));
         }
 
         [HttpPost]
@@ -180,13 +185,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The printer is loaded before validation so the view can be rebuilt from stored
             // values even when the post is rejected.
-            var printer = _printerService.Get(id);
+            var printer = _printerService.GetPrinterById(id);
             if (ModelState.IsValid)
             {
-                printer = _printerService.UpdateConnectionSettings(printer, toUpdate);
+                SafeMapper.Map(toUpdate, printer);
+                _printerService.Update(printer);
             }
 
-            return PartialView("_PrinterConnectionSettings", printer.MapToViewModel<ConnectionSettingsViewModel>());
+            return PartialView("_PrinterConnectionSettings", SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(printer));
         }
 
         [HttpGet]
@@ -194,16 +200,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             return View(new IndexViewModel
             {
-                PrinterProfile =
-                    this._printerProfileService.List()
-                        .Where(x => x.Id > 1)
-                        .Select(
-                            p =>
-                                new SelectListItem {Text = p.Name, Value = p.Id.ToString()})
-                        .ToList(),
-                SearchPagingInfo = new PagingInfo {Term = string.Empty},
-                Settings = new IndexViewModel.GridSettings(),
-                ConnectionTypeFilter = -1,
+                SearchCriteria = string.Empty,
+                ConnectionType = (ElmeNixConnectType)(-1),
             });
         }
 
@@ -211,80 +209,46 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult PrinterListing(bool isFiltered = false, int printerProfileFilterId = 0, int connectionTypeFilter = -1)
         {
-            ViewBag.SortByColumn = (int)PrinterSortableColumn.Name;
-            ViewBag.SortByAscending = true;
             if (isFiltered)
             {
-                return this.Search(new PagingInfo { Term = string.Empty }, string.Empty, printerProfileFilterId, connectionTypeFilter, 0, 0, 0);
+                return this.Search(new PagingInfo(), string.Empty, printerProfileFilterId, connectionTypeFilter, 0, 0, 0);
             }
-            return CheckedPartialView("_GridPartialView");
+            return PartialView("_GridPartialView");
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult Search(PagingInfo pagingInfo, string textFilter, int printerProfileIdFilter, int connectionTypeFilter,
             int enhancedColorMatching, int colorDevice, int duplexDevice)
         {
-            var currentSearchNumberOfRowsPerPage = pagingInfo.NumberOfRowsPerPage;
+            var currentSearchNumberOfRowsPerPage = pagingInfo.PageSize;
 
             // The service is always asked for the first page of 25 rows, whatever paging the
             // client sent; the client's rows-per-page is put back on pagingInfo before returning
             // so the grid keeps its own setting.
-            pagingInfo.NumberOfRowsPerPage = 25;
-            pagingInfo.CurrentPage = 0;
-            pagingInfo.Term = textFilter;
+            pagingInfo.PageSize = 25;
+            pagingInfo.PageIndex = 0;
 
-            Sorting sort = null;
-            if (this.HttpContext.Request != null && this.HttpContext.Request.Params.AllKeys.Contains("sortcolumn"))
-            {
-                // Convert.ToInt32 and Convert.ToBoolean throw FormatException on a non-numeric or
-                // non-boolean value, so a malformed sort parameter fails the request rather than
-                // falling back to the default sort.
-                var field = Convert.ToInt32(Request.Params["sortcolumn"]);
-                var asc = Convert.ToBoolean(Request.Params["sortascending"]);
-
-                // An integer outside PrinterSortableColumn still casts without error; its ToString
-                // is then the number itself, and the Enum.Parse further down parses it back to the
-                // same value.
-                var fieldName = (PrinterSortableColumn)field;
-
-                var sortDirection = asc ? SortingDirection.Ascending : SortingDirection.Descending;
-
-                sort = new Sorting
-                {
-                    ColumnName = fieldName.ToString(),
-                    Direction = sortDirection
-                };
-            }
-
-            var printerListItems = this._printerService.List(null, pagingInfo,
-                new PrinterSearchInfo
+            int totalItems;
+            var printerListItems = this._printerService.Search(
+                new PrinterSearchCriteria(textFilter)
                 {
                     PrinterProfileId = printerProfileIdFilter,
-                    ConnectionType = (ElmeNixConnectType)connectionTypeFilter,
-                    EnhancedColorMatchingQuality = enhancedColorMatching,
-                    ColorDevice = colorDevice > -1,
-                    DuplexCapable = duplexDevice > -1
-                });
-            foreach (var printerListItem in printerListItems.Items)
-            {
-                printerListItem.IsPrinterMatchingEnabled = this.CanUpdatePrinters;
-            }
-            // Reads the sort chosen from the request parameters; with no "sortcolumn" the grid
-            // falls back to Name, and the direction then reports descending because sort is null.
-            ViewBag.SortByColumn = (int)(sort?.ColumnName != null ? (PrinterSortableColumn)Enum.Parse(typeof(PrinterSortableColumn), sort.ColumnName) : PrinterSortableColumn.Name);
-            ViewBag.SortByAscending = sort != null && sort.Direction == SortingDirection.Ascending;
+                    ConnectionType = (ElmeNixConnectType)connectionTypeFilter
+                }, pagingInfo, out totalItems);
+            pagingInfo.TotalItems = totalItems;
 
-            pagingInfo.NumberOfRowsPerPage = currentSearchNumberOfRowsPerPage;
+            pagingInfo.PageSize = currentSearchNumberOfRowsPerPage;
 
-            return this.View(new PADataGridViewModel
+            return this.View(new IndexViewModel
             {
-                Results = printerListItems.Items,
-                ResultsCount = printerListItems.TotalItems,
-                PagingInfo = pagingInfo
+                Printers = printerListItems,
+                SearchCriteria = textFilter,
+                ConnectionType = (ElmeNixConnectType)connectionTypeFilter
             });
         }
 
 
+#if PRINTER_DEVICE_PROPERTIES
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult BulkPrinterUpdate()
@@ -546,49 +510,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
+#endif
         private EditViewModel BuildEditViewModel(int id)
         {
-            var printer = this._printerService.Get(id);
-            var hasPrinterMatchingRules = _printerService.HasPrinterMatchingRules(id);
-            var globalMatchingRulesEnabled = _printerService.IsPrinterAutoMatchingOn();
-            var linkedPrinters = new List<LogicalPrinterViewModel>();
+            var printer = this._printerService.GetPrinterById(id);
 
-            // Linked printers are listed only from the first device property's device.
-            if (printer.DeviceProperties.Any())
-            {
-                 linkedPrinters = GetLogicalPrinters(printer.DeviceProperties.FirstOrDefault().PrintDeviceId);
-            }
-
-            ViewBag.IsPrinterMatchingEnabled = CanUpdatePrinters;
-
-            // Outside an HTTP context, as in tests, a fixed format is used for the dates.
-            var dateFormat = HttpContext != null ? HttpContext.CurrentUICultureDateFormat() : "yyyy-MM-dd hh:mm:ss tt";
-
-            return new EditViewModel
-            {
-                Id = printer.Id,
-                Name = printer.Name,
-                Profile = printer.PrinterProfileId,
-                Description = printer.Description,
-                EnhancedColorMatchingQuality = printer.EnhancedColorMatchingQuality,
-                DateModified = (printer.Modified ?? printer.Created).ToString(dateFormat),
-                DateCreated = printer.Created.ToString(dateFormat),
-                IsColorCapable = printer.DeviceProperties.Any(x => x.ColorCode == (int)ElmeNixerColor.Color),
-                IsDuplexCapable = printer.DeviceProperties.Any(x => x.DuplexCode == (int)ElmeNixerDuplex.Duplex),
-                PrinterProfile = (this._printerProfileService.List().Where(x => x.Id != 1).Select(p => new SelectListItem { Text = p.Name, Value = p.Id.ToString() }).ToList()),
-                HasLabel = printer.HasLabel,
-                HasInvoice = printer.HasInvoice,
-                HasSpool = printer.HasSpool,
-                //PrinterMatching Stuffs
-                AutomaticMatchingRuleUpdateEnabled = hasPrinterMatchingRules,
-                GlobalMatchingRulesEnabled = globalMatchingRulesEnabled,
-                CanOverwriteExisting = this.CanUpdatePrinters,
-                SupplementalType = printer.SupplementalPrinterType,
-                LinkedPrinters = linkedPrinters,
-                AutomaticProfileUpdateEnabled = printer.UpdateProfile
-            };
+            // The form's fields carry the printer's own names; profile, connection and linked
+            // printers are filled here.
+            var model = SafeMapper.Map<Models.Printer, EditViewModel>(printer);
+            model.PrinterProfileId = printer.PrintProfileId;
+            model.PrinterProfiles = this._printerProfileService.GetAll().Where(x => x.PrintProfileId != 1).Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
+            model.ConnectionSettings = SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(printer);
+            model.LogicalPrinters = GetLogicalPrinters(printer.DeviceId);
+            return model;
         }
 
+#if PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// Values 0, 10 and 20 are the stored EnhancedColorMatchingQuality levels; the bulk pages
         /// skip the first entry.
@@ -615,6 +552,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
         }
 
+#endif
         /// <summary>
         /// Returns an empty list for every deviceId, so LinkedPrinters and LogicalPrintersList
         /// always show no entries.

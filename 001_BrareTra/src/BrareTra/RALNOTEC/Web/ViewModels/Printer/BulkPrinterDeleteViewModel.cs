@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Printers;
 using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Printer

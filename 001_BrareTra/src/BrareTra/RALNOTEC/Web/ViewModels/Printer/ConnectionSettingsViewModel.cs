@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Direct IP
         /// Network
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "DeviceNameMissingError")]
+        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "DeviceNameMissingError")]
         public string DeviceName
         {
             get
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// The object array lets one rule cover both DirectIP and Local.
         /// </summary>
-        [RequiredIf("ConnectionType", new object[] { ElmeNixConnectType.DirectIP, ElmeNixConnectType.Local }, false, ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "HostMissingError")]
+        [RequiredIf("ConnectionType", new object[] { ElmeNixConnectType.DirectIP, ElmeNixConnectType.Local }, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "HostMissingError")]
         public string Host
         {
             get
@@ -82,8 +82,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Format check only: DataAnnotations treats a null or empty value as valid here, so a
         /// missing address is left to RequiredIf.
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.DirectIP, false, ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "IpAddressMissingError")]
-        [RegularExpression("^(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$", ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "IpAddressFormatError")]
+        [RequiredIf("ConnectionType", ElmeNixConnectType.DirectIP, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "IpAddressMissingError")]
+        [RegularExpression("^(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$", ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "IpAddressFormatError")]
         public string IpAddress
         {
             get
@@ -114,7 +114,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// Network
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Network, false, ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "PathMissingError")]
+        [RequiredIf("ConnectionType", ElmeNixConnectType.Network, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PathMissingError")]
         public string UncPath
         {
             get
@@ -131,7 +131,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Direct IP
         /// Local
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(Shared), ErrorMessageResourceName = "PortMissingError")]
+        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PortMissingError")]
         public string Port
         {
             get
@@ -148,12 +148,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         #endregion
 
         /// <summary>
-        /// Returns a result built with IsValid set to true; the attribute checks above run
+        /// Returns a result with no errors; the attribute checks above run
         /// separately during model binding.
         /// </summary>
         public ValidateResult Validate()
         {
-            ValidateResult result = new ValidateResult() { IsValid = true };
+            ValidateResult result = new ValidateResult();
 
             return result;
         }

@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Name is the one field this class itself requires; connection rules live in
         /// ConnectionSettings.
         /// </summary>
-        [Required(ErrorMessageResourceType =  typeof(Create), ErrorMessageResourceName = "NameMissingError")]
+        [Required(ErrorMessageResourceType =  typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "NameMissingError")]
         public string Name
         {
             get

@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Web.Legacy;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
 {

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Web.Models;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.WebResources.Printer;
 
