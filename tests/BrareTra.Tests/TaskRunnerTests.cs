@@ -108,6 +108,43 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ADueTaskWithNoTaskSettingsStoredIsRecordedUnsuccessful()
+        {
+            var tasks = new PATaskService();
+            var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            tasks.CreateTemporaryTask(exporter);
+            tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily });
+
+            RunUntil(() => tasks.GetAllWithState(PATaskState.Unsuccessful).Any());
+
+            var run = tasks.GetAllWithState(PATaskState.Unsuccessful).Single();
+            Assert.Equal(exporter.TaskId, run.TaskId);
+            Assert.NotNull(run.EndTimeStamp);
+        }
+
+        [Fact]
+        public void UserCheckerResetsTheAllowancesOfTheUsersOfAProfileDueForReset()
+        {
+            var user = new User { UserName = "jsmith", NetworkName = "jsmith", IsActive = true, BWAllowanceBalance = 3, ColorAllowanceBalance = -2 };
+            new UserService().CreateUser(user);
+            var due = DateTime.Now.AddMinutes(-5);
+            using (var db = new BrareTraEntities())
+            {
+                db.Database.ExecuteSqlCommand("INSERT INTO UserProfile (UserProfileId, Name, BWAllowanceDefault, ColorAllowanceDefault, AutoResetAllowance, AutoResetAllowanceWhen, DateModified) VALUES (5, 'Staff', 100, 20, @p0, @p1, @p1)",
+                    (int)PADateTimeRepeatType.Monthly, due);
+                db.Database.ExecuteSqlCommand("UPDATE User SET UserProfileId = 5");
+            }
+
+            RunUntil(() => new UserService().GetById(user.UserId, false).BWAllowanceBalance == 100);
+
+            var reset = new UserService().GetById(user.UserId, false);
+            Assert.Equal(100, reset.BWAllowanceBalance);
+            Assert.Equal(20, reset.ColorAllowanceBalance);
+            using (var db = new BrareTraEntities())
+                Assert.Equal(due.AddMonths(1), db.UserProfiles.Single().AutoResetAllowanceWhen.Value, TimeSpan.FromSeconds(1));
+        }
+
+        [Fact]
         public void LogArchiverRemovesTaskHistoryOlderThanTheSetDays()
         {
             StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });

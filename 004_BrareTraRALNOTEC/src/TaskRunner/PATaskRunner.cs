@@ -76,10 +76,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
         {
         }
 
-        // No user profile service builds yet (004's UserProfileService is written for another
-        // data model), so the user checker has none to call and logs its failure each pass.
         private PATaskRunner(SettingsRetrieveService settingsService)
-            : this(new PATaskService(), settingsService, new UserService(), new NotificationService(settingsService), null, new ReportService())
+            : this(new PATaskService(), settingsService, new UserService(), new NotificationService(settingsService), new UserProfileService(), new ReportService())
         {
         }
 
@@ -236,8 +234,23 @@ namespace BrareTra.RALNOTEC.TaskRunner
 
         private async Task CreateProcessTaskAsync(BrareTra.RALNOTEC.Tasks.PATask task, int taskStatusId, BrareTra.RALNOTEC.Models.GeneralSettings generalSettings, BrareTra.RALNOTEC.Models.TaskSettings taskSettings)
         {
-            var workingPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.WorkingFolderPath, taskStatusId);
-            var dataPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.PayloadDirectoryPath, taskStatusId);
+            string workingPath, dataPath;
+            try
+            {
+                workingPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.WorkingFolderPath, taskStatusId);
+                dataPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.PayloadDirectoryPath, taskStatusId);
+            }
+            catch (Exception ex)
+            {
+                // No task folders (e.g. no task settings stored): the task can't run, its status ends unsuccessful.
+                HandleTaskExecutionException(ex, "Task " + task.Name + " failed: its task folders could not be made.");
+                var status = taskService.GetStatusById(taskStatusId);
+                status.State = PATaskState.Unsuccessful;
+                status.Message = ex.Message;
+                status.EndTimeStamp = DateTime.Now;
+                taskService.UpdateStatus(status);
+                return;
+            }
             var logger = new PATaskLogger(workingPath, taskSettings.EventLogName, taskSettings.ErrorLogName, null);
             using (var concierge = new PATaskConcierge(taskService, logger, taskStatusId, workingPath, dataPath))
             {

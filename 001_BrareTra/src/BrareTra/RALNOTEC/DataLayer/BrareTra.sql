@@ -51,6 +51,33 @@ CREATE TABLE UserLicense (
     License         BLOB,
     LicensedOn      DATETIME NOT NULL
 );
+-- User profiles (User.UserProfileId): tracking, allowances and their automatic reset
+-- (AutoResetAllowance = PADateTimeRepeatType, 0: never; AutoResetAllowanceWhen: the next reset).
+CREATE TABLE UserProfile (
+    UserProfileId           INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                    NVARCHAR(100) NOT NULL DEFAULT '',
+    TrackOption             INTEGER NOT NULL DEFAULT 0,
+    AllowanceType           INTEGER NOT NULL DEFAULT 0,
+    BWAllowanceDefault      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorAllowanceDefault   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    BWOverDraft             DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorOverDraft          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    AutoResetAllowance      INTEGER NOT NULL DEFAULT 0,
+    AutoResetAllowanceDay   INTEGER NOT NULL DEFAULT 0,
+    AutoResetAllowanceWhen  DATETIME,
+    UseAdditionalBalances   BIT NOT NULL DEFAULT 0,
+    SnoozeMode              BIT NOT NULL DEFAULT 0,
+    MaxSnooze               INTEGER NOT NULL DEFAULT 0,
+    AddValuesFromPopup      BIT NOT NULL DEFAULT 1,
+    OverridePopupCosts      BIT NOT NULL DEFAULT 0,
+    ShowPopupCosts          BIT NOT NULL DEFAULT 0,
+    TrackJobUser            BIT NOT NULL DEFAULT 0,
+    TrackJobDocument        BIT NOT NULL DEFAULT 0,
+    SecureJobsExpireInDays  INTEGER,
+    CanEditReleaseOptions   BIT NOT NULL DEFAULT 1,
+    DateModified            DATETIME NOT NULL,
+    UserModified            NVARCHAR(128)
+);
 CREATE TABLE UserPreference (
     UserId                                  INTEGER PRIMARY KEY,
     Username                                NVARCHAR(256),

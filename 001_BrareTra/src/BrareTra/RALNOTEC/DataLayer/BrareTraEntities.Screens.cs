@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.User> Users { get; set; }
         public virtual DbSet<Models.UserLicense> UserLicenses { get; set; }
         public virtual DbSet<Models.UserPreference> UserPreferences { get; set; }
+        public virtual DbSet<Models.UserProfile> UserProfiles { get; set; }
         public virtual DbSet<Models.SecurityProfile> SecurityProfiles { get; set; }
         public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
         public virtual DbSet<Models.Group> Groups { get; set; }
@@ -24,6 +25,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.User>().Property(u => u.UserProfileId);
             modelBuilder.Entity<Models.User>().Property(u => u.SecurityProfileId);
             modelBuilder.Entity<Models.User>().Ignore(u => u.UserProfile).Ignore(u => u.SecurityProfile);
+            // A user profile's cost modifier and rules are not columns.
+            modelBuilder.Entity<Models.UserProfile>().Ignore(p => p.CostModifier).Ignore(p => p.BasicRules);
             modelBuilder.Entity<Models.UserLicense>().HasKey(l => l.UserId)
                 .Property(l => l.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             // The last-used values and favourites are not stored; of the date-time preference, the

@@ -281,9 +281,26 @@ namespace BrareTra.RALNOTEC.Models
         /// <returns>The next allowance reset date.</returns>
         public DateTime? CalculateNextAllowanceResetDate()
         {
-            // Always returns null whatever the reset settings, so callers must handle a missing
-            // date.
-            return null;
+            // The first reset after now on the cycle of the last one; a profile that never resets
+            // (or has no reset date) has none. xDays repeats every AutoResetAllowanceDay days.
+            if (AutoResetAllowance == PADateTimeRepeatType.Never || !AutoResetAllowanceWhen.HasValue)
+                return null;
+            var next = AutoResetAllowanceWhen.Value;
+            while (next <= DateTime.Now)
+            {
+                switch (AutoResetAllowance)
+                {
+                    case PADateTimeRepeatType.Hourly: next = next.AddHours(1); break;
+                    case PADateTimeRepeatType.Daily: next = next.AddDays(1); break;
+                    case PADateTimeRepeatType.Weekly: next = next.AddDays(7); break;
+                    case PADateTimeRepeatType.Monthly: next = next.AddMonths(1); break;
+                    case PADateTimeRepeatType.Quarterly: next = next.AddMonths(3); break;
+                    case PADateTimeRepeatType.Yearly: next = next.AddYears(1); break;
+                    case PADateTimeRepeatType.xMinutes: next = next.AddMinutes(Math.Max(1, AutoResetAllowanceDay)); break;
+                    default: next = next.AddDays(Math.Max(1, AutoResetAllowanceDay)); break;
+                }
+            }
+            return next;
         }
         /// <summary>
         /// Validates this instance.
