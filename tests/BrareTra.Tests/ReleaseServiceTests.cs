@@ -170,5 +170,46 @@ namespace BrareTra.Tests
             Assert.Equal(5, printed.ReleasedByUserId);
             Assert.Empty(releaseService.GetReleaseJobsForServer("relhost", true));
         }
+
+        [Fact]
+        public void TheSecureJobCleanUpCancelsThePendingSyncTaskOfAnExpiredHeldJob()
+        {
+            var job = new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = 5, DocumentName = "Old.docx", MaxReleaseCount = 1, DateSubmitted = DateTime.Now.AddDays(-30), DateExpires = DateTime.Now.AddDays(-1) };
+            ((ISecureService)new SecureService()).CreateSecureJob(job, new RALNOTEC.Models.Queue { QueueId = 8, PrinterSpoolName = "Cleanup1" });
+            new SettingsService().UpdateSecureSettings(new SecureSettings { DeviceType = KioskType.ctSecureServer, AutoCleanupEnabled = true });
+            var taskId = Guid.NewGuid();
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    // this machine's queue server and the queue named by the QueueName app setting
+                    command.CommandText = "INSERT INTO QueueServer (QueueServerId, Host) VALUES (5, @host);" +
+                        "INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (8, 1, 5, 'Cleanup1');";
+                    command.Parameters.AddWithValue("@host", Environment.MachineName);
+                    command.ExecuteNonQuery();
+                }
+            }
+
+            using (var db = new BrareTraEntities())
+            {
+                db.CloudSyncTasks.Add(new CloudSyncTask { TaskId = taskId, QueueId = 8, SecureId = job.SecureJobId, DocumentName = "Old.docx", StatusId = (byte)RALNOTEC.TaskStatus.Pending });
+                db.SaveChanges();
+            }
+
+            // as ReleaseService.OnStart builds and starts it
+            var cleanup = new SecureJobCleanupTask(Environment.MachineName);
+            cleanup.Start();
+            var queueService = new QueueService();
+            for (int i = 0; i < 100 && queueService.GetTaskByStatus(8, RALNOTEC.TaskStatus.Cancelled, true) == null; i++)
+                System.Threading.Thread.Sleep(100);
+            cleanup.Stop();
+
+            var task = queueService.GetTaskByStatus(8, RALNOTEC.TaskStatus.Cancelled, true);
+            Assert.Equal(taskId, task.TaskId);
+            Assert.Equal("Job expired.", task.LogMessage);
+            Assert.Equal(1, task.RetryCount);
+            Assert.True(task.IsSecureJobProcessed);
+        }
     }
 }

@@ -33,7 +33,6 @@ namespace BrareTra.RALNOTEC.ReleaseService
 
         public SecureJobCleanupTask(string hostServerName, IQueueService queueService, ISecureService secureService, ISettingsRetrieveService settingsService)
         {
-            _hostServerName = hostServerName;
             _queueService = queueService;
             _secureService = secureService;
             _settingsRetrieveService = settingsService;
@@ -89,11 +88,11 @@ namespace BrareTra.RALNOTEC.ReleaseService
             var queuName = _settingsRetrieveService.GetQueueName();
             // Queue names must match exactly, including case. If nothing matches, the pass ends
             // without cleaning anything.
-            var queues = _queueService.GetAllQueues().Where(q => q.Name == queuName);
+            var queues = _queueService.GetQueues().Where(q => q.PrintSpoolName == queuName);
 
-            foreach (BrareTra.RALNOTEC.Models.Queue q in queues)
+            foreach (BrareTra.RALNOTEC.DataLayer.Queue q in queues)
             {
-                Logger.Debug($"Cleanup queue {q.Name}");
+                Logger.Debug($"Cleanup queue {q.PrintSpoolName}");
                 // The server id is read and converted on every loop pass. A non-numeric value
                 // throws FormatException here.
                 CleanTask(settings, Convert.ToInt32(_settingsRetrieveService.GetServerId()), q , _maxRetries);
@@ -102,7 +101,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
             Logger.Trace("Secure job clean up finished.");
         }
 
-        private void CheckTask(SecureSettings settings, int installationId, List<CloudSyncTask> cloudSyncQueue, int tenantId, Guid queueId)
+        private void CheckTask(SecureSettings settings, int installationId, List<CloudSyncTask> cloudSyncQueue, int tenantId, int queueId)
         {
             Logger.Debug($"Check tasks on queue {queueId} of tenant {tenantId}");
 
@@ -158,9 +157,9 @@ namespace BrareTra.RALNOTEC.ReleaseService
             return PrintJobActionManager.SecureJobProcess(theTask, _settingsRetrieveService, _queueService, settings, false, _secureService, CloudSyncTask.JobProcessType.SecureOne);
         }
 
-        private void CleanTask(SecureSettings settings, int installationId, BrareTra.RALNOTEC.Models.Queue theQueue, int maxRetries)
+        private void CleanTask(SecureSettings settings, int installationId, BrareTra.RALNOTEC.DataLayer.Queue theQueue, int maxRetries)
         {
-            Logger.Debug($"Clean tasks on queue {theQueue.QueueId} of tenant {theQueue.TenantId}");
+            Logger.Debug($"Clean tasks on queue {theQueue.QueueId} of tenant {installationId}");
 
             var count = 0;
             CloudSyncTask task = null;
@@ -236,7 +235,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
                         }
 
                         // Clean up successful tasks
-                        CheckTask(settings, installationId, null, theQueue.TenantId, theQueue.QueueId);
+                        CheckTask(settings, installationId, null, installationId, theQueue.QueueId);
                     }
                     else
                     {
@@ -266,7 +265,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
                 Logger.Error("This instance of CloudSync is not configured to work with a BrareTra Secure Server");
                 return false;
             }
-            if (!settings.Enabled)
+            if (!settings.AutoCleanupEnabled)
             {
                 Logger.Error("Secure Cloud Sync disabled.");
                 return false;

@@ -549,6 +549,21 @@ CREATE TABLE SecureJob (
     MaxReleaseCount INTEGER NOT NULL DEFAULT 1
 );
 
+-- Sync tasks of held jobs (CloudSyncTask model), walked by the release service's secure job
+-- clean-up; StatusId is a TaskStatus.
+CREATE TABLE CloudSyncTask (
+    TaskId          UNIQUEIDENTIFIER PRIMARY KEY,
+    QueueId         INTEGER NOT NULL,
+    SecureId        INTEGER NOT NULL,
+    DocumentName    NVARCHAR(1024),
+    StatusId        INTEGER NOT NULL DEFAULT 0,
+    RetryCount      INTEGER NOT NULL DEFAULT 0,
+    IsSecureJobProcessed BIT NOT NULL DEFAULT 0,
+    ExpiresAt       DATETIME,
+    LastUpdateTime  DATETIME,
+    LogMessage      NVARCHAR(1024)
+);
+
 -- Companies (Company model); users and jobs belong to one by CompanyId, 1 the default. A job
 -- merge imports into the company with the merge code of the exporting server.
 CREATE TABLE Company (

@@ -40,6 +40,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<BrareTra.RALNOTEC.Models.PaperSize> PaperSizes { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.ReleaseJob> ReleaseJobs { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.SecureJob> SecureJobs { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.CloudSyncTask> CloudSyncTasks { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {

@@ -108,5 +108,24 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         List<ApiServer> GetQueueServers();
 
+        /// <summary>
+        /// The queue's oldest sync task with the status; with includeProcessed false, only one the
+        /// secure job clean-up has not flagged yet.
+        /// </summary>
+        CloudSyncTask GetTaskByStatus(int queueId, TaskStatus status, bool includeProcessed);
+
+        /// <summary>
+        /// The queue's oldest pending sync task, or one submitted longer than syncStartedNextRetryAt
+        /// ago; except the task excludeTaskId and, with includeProcessed false, flagged ones.
+        /// </summary>
+        CloudSyncTask GetNextTaskReadyForSync(int queueId, TimeSpan syncStartedNextRetryAt, Guid? excludeTaskId, bool includeProcessed);
+
+        /// <summary>
+        /// Stores the status change; false when there is no such task.
+        /// </summary>
+        bool UpdateTaskStatus(Guid taskId, CloudSyncTaskQueueStatus status);
+
+        ValidateResult Update(CloudSyncTask task);
+
     }
 }

@@ -42,6 +42,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         string GetSystemId();
 
         /// <summary>
+        /// The queue server row of this machine, its id, and the name of the queue (its spool
+        /// name) the release service's secure job clean-up walks (app setting QueueName).
+        /// </summary>
+        ApiServer GetApiServer();
+        string GetServerId();
+        string GetQueueName();
+
+        /// <summary>
         /// Retrieves the active PAAuthOption for the given computer.
         /// </summary>
         /// <param name="computer"></param>

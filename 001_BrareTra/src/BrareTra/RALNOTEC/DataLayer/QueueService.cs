@@ -278,5 +278,58 @@ namespace BrareTra.RALNOTEC.DataLayer
                 IsQueueServer = true
             }).ToList();
         }
+
+        #region Sync tasks (table CloudSyncTask)
+
+        private T Tasks<T>(Func<BrareTraEntities, T> use)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return use(((BrareTraUnitOfWork)unitOfWork).DataContext);
+        }
+
+        public CloudSyncTask GetTaskByStatus(int queueId, TaskStatus status, bool includeProcessed)
+        {
+            return Tasks(db => db.CloudSyncTasks.Where(t => t.QueueId == queueId && t.StatusId == (byte)status && (includeProcessed || !t.IsSecureJobProcessed))
+                .OrderBy(t => t.LastUpdateTime).FirstOrDefault());
+        }
+
+        public CloudSyncTask GetNextTaskReadyForSync(int queueId, TimeSpan syncStartedNextRetryAt, Guid? excludeTaskId, bool includeProcessed)
+        {
+            var retryBefore = DateTime.UtcNow - syncStartedNextRetryAt;
+            return Tasks(db => db.CloudSyncTasks.Where(t => t.QueueId == queueId && (includeProcessed || !t.IsSecureJobProcessed)
+                    && (t.StatusId == (byte)TaskStatus.Pending || (t.StatusId == (byte)TaskStatus.Submitted && t.LastUpdateTime < retryBefore)))
+                .OrderBy(t => t.LastUpdateTime).AsEnumerable().FirstOrDefault(t => t.TaskId != excludeTaskId));
+        }
+
+        public bool UpdateTaskStatus(Guid taskId, CloudSyncTaskQueueStatus status)
+        {
+            return Tasks(db =>
+            {
+                // Task ids are compared here, not in SQL: in a query the SQLite provider doesn't
+                // match a Guid parameter to the stored id.
+                var task = db.CloudSyncTasks.AsEnumerable().FirstOrDefault(t => t.TaskId == taskId);
+                if (task == null)
+                    return false;
+                task.StatusId = status.StatusId;
+                task.ExpiresAt = status.ExpiresAt ?? task.ExpiresAt;
+                task.LastUpdateTime = status.LastUpdateTime ?? task.LastUpdateTime;
+                task.RetryCount = status.RetryCount ?? task.RetryCount;
+                task.LogMessage = status.LogMessage ?? task.LogMessage;
+                db.SaveChanges();
+                return true;
+            });
+        }
+
+        public ValidateResult Update(CloudSyncTask task)
+        {
+            return Tasks(db =>
+            {
+                db.Entry(task).State = System.Data.Entity.EntityState.Modified;
+                db.SaveChanges();
+                return new ValidateResult();
+            });
+        }
+
+        #endregion
     }
 }

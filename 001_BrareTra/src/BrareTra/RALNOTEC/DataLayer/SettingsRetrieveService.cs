@@ -108,6 +108,21 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read<ISystemConfigRepository, SystemConfig>(repo => repo.Get())?.SystemId.ToString();
         }
 
+        public ApiServer GetApiServer()
+        {
+            return new QueueService(_unitOfWorkFactory, _repositoryFactory).GetQueueServer(System.Environment.MachineName);
+        }
+
+        public string GetServerId()
+        {
+            return GetApiServer()?.ApiServerId.ToString();
+        }
+
+        public string GetQueueName()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["QueueName"];
+        }
+
         /// <summary>
         /// The option stored for the computer, else the one the client settings give every
         /// computer.

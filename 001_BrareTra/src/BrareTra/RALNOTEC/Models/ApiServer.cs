@@ -35,6 +35,7 @@ namespace BrareTra.RALNOTEC.Models
 
         public String NetworkUserName { get; set; }
         public String NetworkPassword { get; set; }
+        public System.Net.NetworkCredential Credentials => new System.Net.NetworkCredential(NetworkUserName, NetworkPassword);
 
         public DateTime DateModified { get; set; }
         public String UserModified { get; set; }

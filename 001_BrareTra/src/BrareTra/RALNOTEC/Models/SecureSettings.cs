@@ -30,6 +30,11 @@ namespace BrareTra.RALNOTEC.Models
 		public DateTime AutoCleanupTime { get; set; }
 
 		/// <summary>
+		/// The kind of CloudSync device this server works with; None when it is no kiosk.
+		/// </summary>
+		public KioskType DeviceType { get; set; }
+
+		/// <summary>
 		/// Accepts any values; no range or ordering check on lengths or expiry days.
 		/// </summary>
 		public override ValidateResult Validate()

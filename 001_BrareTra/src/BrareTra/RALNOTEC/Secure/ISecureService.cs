@@ -38,6 +38,11 @@ namespace BrareTra.RALNOTEC.Secure
 
         SecureJob GetSecureJobById(int jobId);
 
+        /// <summary>
+        /// True when the held job is still stored and has not expired.
+        /// </summary>
+        bool IsPrintJobValid(int secureJobId);
+
         SecureJob GetSecureJobByIdentifier(string jobIdentifier);
 
         SecureJob GetSecureJobByReleaseCode(string releaseCode);

@@ -145,6 +145,12 @@ namespace BrareTra.RALNOTEC.Secure
             return Jobs(db => db.SecureJobs.Find(jobId));
         }
 
+        public bool IsPrintJobValid(int secureJobId)
+        {
+            var now = DateTime.Now;
+            return Jobs(db => db.SecureJobs.Any(j => j.SecureJobId == secureJobId && j.DateExpires > now));
+        }
+
         public SecureJob GetSecureJobByIdentifier(string jobIdentifier)
         {
             return null;

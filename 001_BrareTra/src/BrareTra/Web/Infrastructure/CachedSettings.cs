@@ -253,6 +253,21 @@ namespace BrareTra.Web.Infrastructure
             return null;
         }
 
+        public ApiServer GetApiServer()
+        {
+            return _dataService.GetApiServer();
+        }
+
+        public string GetServerId()
+        {
+            return _dataService.GetServerId();
+        }
+
+        public string GetQueueName()
+        {
+            return _dataService.GetQueueName();
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SystemSettings GetAllSettings(bool includeProfiles)
         {
