@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.IDMIntegration.Resources;
-using BrareTra.RALNOTEC.Logging;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -51,20 +50,18 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public override bool IsSchedulable => false;
 
-        public override PATaskClass TaskClass => null;
+        public override PATaskClass TaskClass => PATaskClass.IDMIntegration;
 
 
         /// <summary>
-        /// Always completes with a Success result; neither the settings nor the IDM service are
-        /// read here.
+        /// Uploads the server's devices to the IDM the server is registered with.
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            // Task.Yield makes the method really asynchronous, so the rest of the method runs
-            // after control returns to the caller.
-            await Task.Yield(); // yield, just so we are an asynchronous method
-            var result = new PATaskResult(this);
-            result.State = PATaskResultState.Success;
+            var upload = await (_idmService ?? new IDMIntegrationService()).UploadLocalDevicesAsync().ConfigureAwait(false);
+            var result = new PATaskResult();
+            result.State = upload.Success ? PATaskResultState.Success : PATaskResultState.Failed;
+            result.Message = upload.Success ? string.Format(Resources.IDMIntegrationService.UploadedDevicesFormat, upload.TotalUploaded, upload.TotalUploaded) : upload.ToString();
             return result;
         }
 
@@ -77,7 +74,9 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         {
             // No checks add to this list, so validation always passes with an empty error array.
             List<string> errors = new List<string>();
-            return new ValidateResult(errors.ToArray(), null);
+            var result = new ValidateResult();
+            errors.ForEach(error => result.AddError(error));
+            return result;
         }
     }
 }
