@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Routing;
@@ -568,8 +569,16 @@ namespace BrareTra.Tests
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
 
+        // The test config as the run began. Under Mono the site's first use of System.Web (its
+        // settings cache) turns the whole run's configuration to System.Web's, which lacks the
+        // tests' connection string; each test starts again on the test config.
+        private static readonly FieldInfo ConfigSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly object TestConfig = ConfigSystem?.GetValue(null);
+
         public SchemaDatabase()
         {
+            if (ConfigSystem != null)
+                ConfigSystem.SetValue(null, TestConfig);
             Directory.CreateDirectory(_folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
             Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
