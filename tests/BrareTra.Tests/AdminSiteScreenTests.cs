@@ -383,6 +383,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobsAreSearchedByDateRangeUserAndPrinter()
+        {
+            _database.Execute("INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES " +
+                "(1, 1, 7, 1, 'plan.pdf', '2026-11-02 09:00:00'), (2, 2, 7, 1, 'memo.docx', '2026-11-03 10:00:00'), (3, 1, 8, 1, 'draft.pdf', '2026-11-04 11:00:00'), (4, 1, 7, 1, 'old.txt', '2026-10-30 12:00:00')");
+            var jobs = Controller<JobController>();
+            var ticket = new System.Web.Security.FormsAuthenticationTicket(1, "admin", DateTime.Now, DateTime.Now.AddHours(1), false, ((int)PAPolicies.CanManageJobAccounting).ToString());
+            jobs.ControllerContext.HttpContext.User = new GenericPrincipal(new System.Web.Security.FormsIdentity(ticket), new string[0]);
+
+            var criteria = new JobSearchCriteriaViewModel { UserId = 1, PrinterId = 7, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30) };
+            var list = (PartialViewResult)jobs.JobList(criteria, 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+        }
+
+        [Fact]
         public void UsersPendingJobIsSavedAsAPrintedJob()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");

@@ -6,7 +6,10 @@ using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+#if JOB_SEARCH_CRITERIA_SERVICE
 using BrareTra.RALNOTEC.JobReport.Service;
+#endif
+using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Web.ViewModels.Job;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
@@ -18,9 +21,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private readonly IGroupService _groupService;
         private readonly IPrinterService _printerService;
+#if JOB_SEARCH_CRITERIA_SERVICE
         private readonly IJobSearchCriteriaService _jobSearchCriteriaService;
+#endif
         private readonly ICompanyService _companyService;
+#if JOB_SEARCH_CRITERIA_SERVICE
         private readonly ICopierService _copierService;
+#endif
+
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService)
+            : base(jobService, customFieldService, jobSearchService, settingsService)
+        {
+            _groupService = groupService;
+            _printerService = printerService;
+            _companyService = companyService;
+        }
 
         [HttpGet, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Index(int searchCriteriaId = 0)
@@ -34,6 +49,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(toReturn);
         }
 
+#if JOB_SEARCH_CRITERIA_SERVICE
         [HttpGet, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Edit(int id)
         {
@@ -661,5 +677,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion Private Methods
+#endif
     }
 }
