@@ -25,6 +25,8 @@ namespace BrareTra.Tests
         private readonly SchemaDatabase _database = new SchemaDatabase();
         private readonly HttpServer _server;
         private readonly HttpClient _client;
+        // the queue server's payload folder of the held job tests
+        private readonly string _payloads = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "braretra-payloads-" + Guid.NewGuid().ToString("N"));
 
         private static readonly object Started = StartApplication();
 
@@ -42,6 +44,8 @@ namespace BrareTra.Tests
         public ClientServicesTests()
         {
             Assert.NotNull(Started);
+            // in memory on Mono, an action that awaits leaves its caller's principal on the test thread
+            System.Threading.Thread.CurrentPrincipal = null;
             var kernel = (IKernel)typeof(NinjectWebCommon).GetMethod("CreateKernel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var config = new HttpConfiguration();
             // only the API's own controllers (the test domain also holds the WPF tools' assemblies)
@@ -58,6 +62,8 @@ namespace BrareTra.Tests
             _client.Dispose();
             _server.Dispose();
             _database.Dispose();
+            if (System.IO.Directory.Exists(_payloads))
+                System.IO.Directory.Delete(_payloads, true);
         }
 
         private class ApiAssemblies : IAssembliesResolver
@@ -308,6 +314,45 @@ namespace BrareTra.Tests
             Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, "printapi/securejobs/delete/" + mine.SecureJobId, token).StatusCode);
 
             Assert.Equal("theirs.pdf", _database.Query("SELECT group_concat(DocumentName) FROM SecureJob"));
+        }
+
+        /// <summary>A held job submitted by the signed-in user for printer 12 (queue 7's), with its data; the file it is in.</summary>
+        private string SubmitHeldJob(string token, out JObject submitted)
+        {
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, LogicalQueueId) VALUES (7, 1, 4, 'Floor3', 12);" +
+                "INSERT INTO QueueServer (QueueServerId, Host, PayloadPath) VALUES (4, 'relhost', '" + _payloads + "');");
+            var response = Send(HttpMethod.Post, "printapi/securejobs/Raw", token, new { DeviceId = 12, DocumentName = "held.pdf", ComputerName = "PC-1" });
+            Assert.True(response.IsSuccessStatusCode, response.Content.ReadAsStringAsync().Result);
+            submitted = JObject.Parse(response.Content.ReadAsStringAsync().Result);
+            var put = new HttpRequestMessage(HttpMethod.Put, (string)submitted["PayloadUrl"]) { Content = new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("RAW DATA")) };
+            put.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            Assert.Equal(HttpStatusCode.OK, _client.SendAsync(put).Result.StatusCode);
+            return System.IO.Path.Combine(_payloads, "Queue-7", "job_" + submitted["JobIdentifier"] + ".GhostScript");
+        }
+
+        [Fact]
+        public void SignedInClientHoldsAJobAndItsDataWhereTheReleaserReadsIt()
+        {
+            var token = SignIn(0);
+            JObject submitted;
+            var payload = SubmitHeldJob(token, out submitted);
+
+            Assert.Equal("RAW DATA", System.IO.File.ReadAllText(payload));
+            Assert.Equal("1", Send(HttpMethod.Get, "printapi/securejobs/count", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal("held.pdf|7|PC-1", _database.Query("SELECT DocumentName || '|' || SubmittedToQueueId || '|' || SubmittedFrom FROM SecureJob"));
+            Assert.Equal("RAW DATA", Send(HttpMethod.Get, (string)submitted["PayloadUrl"], token).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void DeletingAHeldJobRemovesItsData()
+        {
+            var token = SignIn(0);
+            JObject submitted;
+            var payload = SubmitHeldJob(token, out submitted);
+
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Delete, "printapi/securejobs/delete/" + submitted["SecureJobId"], token).StatusCode);
+            Assert.False(System.IO.File.Exists(payload));
+            Assert.Equal("0", _database.Query("SELECT COUNT(*) FROM SecureJob"));
         }
     }
 }

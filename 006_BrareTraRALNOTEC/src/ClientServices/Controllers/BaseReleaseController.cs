@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Http;
 using NLog;
 using BrareTra.RALNOTEC.ClientServices.Infrastructure;
@@ -31,6 +32,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         /// </summary>
         protected void DeleteJobPayload(Queue submittedTo, Guid jobIdentifier)
         {
+            var payload = SecurePayloadWriter.PathToPayload(submittedTo?.Server, submittedTo?.QueueId ?? 0, jobIdentifier);
+            if (File.Exists(payload))
+                File.Delete(payload);
         }
 
         /// <summary>

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using BrareTra.RALNOTEC.ClientServices.Infrastructure;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;
@@ -65,7 +68,22 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/{dataType}")]
         public IHttpActionResult CreateJob([FromBody] JobSubmission toSecure, PASecureJobDataType dataType = PASecureJobDataType.Raw)
         {
-            return null;
+            // Held at the queue of the printer it was printed to, until its data comes (SubmitJobPayload).
+            var printedTo = toSecure?.DeviceId == null ? null : _queueService.GetQueueByLogicalPrinterId(toSecure.DeviceId.Value, false);
+            if (printedTo == null)
+                return NotFound();
+            int bwPages, colorPages;
+            var expireInDays = _settingsService.GetSecureSettings()?.DefaultJobsExpireInDays ?? 0;
+            var toCreate = new SecureJob
+            {
+                JobIdentifier = Guid.NewGuid(), SubmittedByUserId = CurrentUser.UserId, SubmittedFrom = toSecure.ComputerName, SubmissionStatus = PASecureSubmissionState.WaitingForPayload,
+                DocumentName = toSecure.DocumentName, TotalPageCount = toSecure.CostDrivers?.PageSets == null ? 0 : toSecure.CostDrivers.CalculateImpressions(out bwPages, out colorPages),
+                DataType = dataType, DateSubmitted = DateTime.Now, DateExpires = expireInDays > 0 ? DateTime.Now.AddDays(expireInDays) : DateTime.MaxValue, MaxReleaseCount = 1, JobDetails = toSecure
+            };
+            var result = _secureService.CreateSecureJob(toCreate, GetQueueOrRoute(printedTo.QueueId));
+            if (!result.Success)
+                return ValidateActionResult(result);
+            return Ok(new SecureSubmitResult { SecureJobId = toCreate.SecureJobId, JobIdentifier = toCreate.JobIdentifier.ToString(), PayloadUrl = "printapi/securejobs/payload/" + toCreate.JobIdentifier });
         }
 
         [Authorize]
@@ -73,7 +91,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/payload/{jobIdentifier}")]
         public IHttpActionResult GetJobPayload(string jobIdentifier)
         {
-            return null;
+            var job = _secureService.GetSecureJobByIdentifier(jobIdentifier);
+            var payload = job == null || job.SubmittedByUserId != CurrentUser.UserId ? null : SecurePayloadWriter.PathToPayload(_queueService.GetQueueServerForQueue(job.SubmittedToQueueId), job.SubmittedToQueueId, job.JobIdentifier);
+            if (!File.Exists(payload))
+                return NotFound();
+            return ResponseMessage(new HttpResponseMessage { Content = new StreamContent(File.OpenRead(payload)) });
         }
 
         [Authorize]
@@ -81,7 +103,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("printapi/securejobs/payload/{jobIdentifier}")]
         public async Task<IHttpActionResult> SubmitJobPayload(string jobIdentifier)
         {
-            return null;
+            var job = _secureService.GetSecureJobByIdentifier(jobIdentifier);
+            if (job == null || job.SubmittedByUserId != CurrentUser.UserId)
+                return NotFound();
+            var result = await new SecurePayloadWriter().StorePayloadAsync(Request, job, _queueService.GetQueueServerForQueue(job.SubmittedToQueueId));
+            if (result.Success)
+                _secureService.UpdatePayloadAvailable(job, CurrentUser);
+            return ValidateActionResult(result);
         }
 
         [Authorize]
@@ -197,12 +225,16 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
         /// <summary>
         /// The queue service keeps queues as the data layer's rows; the secure and release
-        /// services take the model.
+        /// services take the model, with its server (whose payload folder holds the jobs' data).
         /// </summary>
         private Queue GetQueueOrRoute(int queueId)
         {
             var queue = _queueService.GetQueueOrRoute(queueId);
-            return queue == null ? null : Common.SafeMapper.Map<DataLayer.Queue, Queue>(queue);
+            if (queue == null)
+                return null;
+            var mapped = Common.SafeMapper.Map<DataLayer.Queue, Queue>(queue);
+            mapped.Server = _queueService.GetQueueServer(queue.QueueServerId);
+            return mapped;
         }
 
         private async Task<ValidateResult> DeleteSecureJobAsync(SecureJob toDelete)

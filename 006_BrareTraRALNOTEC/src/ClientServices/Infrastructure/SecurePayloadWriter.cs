@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.Models;
@@ -12,7 +14,21 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
         /// </summary>
         public async Task<ValidateResult> StorePayloadAsync(HttpRequestMessage request, SecureJob job, ApiServer hostServer)
         {
-            return null;
+            var path = PathToPayload(hostServer, job.SubmittedToQueueId, job.JobIdentifier);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var file = File.Create(path))
+                await request.Content.CopyToAsync(file);
+            return new ValidateResult();
+        }
+
+        /// <summary>
+        /// The file in the host server's payload folder that the release service's Releaser prints
+        /// the job from: PayloadPath/Queue-queueId/job_jobIdentifier.GhostScript; null when the
+        /// server has no payload folder.
+        /// </summary>
+        public static string PathToPayload(ApiServer hostServer, int queueId, Guid jobIdentifier)
+        {
+            return string.IsNullOrEmpty(hostServer?.PayloadPath) ? null : Path.Combine(hostServer.PayloadPath, "Queue-" + queueId, "job_" + jobIdentifier + ".GhostScript");
         }
     }
 }

@@ -101,7 +101,12 @@ namespace BrareTra.RALNOTEC.Secure
 
         public void UpdatePayloadAvailable(SecureJob toUpdate, AuthenticatedUser user)
         {
-
+            toUpdate.SubmissionStatus = PASecureSubmissionState.ReadyToRelease;
+            Jobs(db =>
+            {
+                db.SecureJobs.Find(toUpdate.SecureJobId).SubmissionStatus = toUpdate.SubmissionStatus;
+                return db.SaveChanges();
+            });
         }
 
         /// <summary>
@@ -147,7 +152,9 @@ namespace BrareTra.RALNOTEC.Secure
 
         public SecureJob GetSecureJobByIdentifier(string jobIdentifier)
         {
-            return null;
+            Guid identifier;
+            // compared as read: the SQLite provider stores a Guid as a blob and binds it as text in a query
+            return Guid.TryParse(jobIdentifier, out identifier) ? Jobs(db => db.SecureJobs.AsEnumerable().FirstOrDefault(j => j.JobIdentifier == identifier)) : null;
         }
 
         public SecureJob GetSecureJobByReleaseCode(string releaseCode)
