@@ -51,6 +51,33 @@ CREATE TABLE UserLicense (
     License         BLOB,
     LicensedOn      DATETIME NOT NULL
 );
+-- User profiles (User.UserProfileId): tracking, allowances and their automatic reset
+-- (AutoResetAllowance = PADateTimeRepeatType, 0: never; AutoResetAllowanceWhen: the next reset).
+CREATE TABLE UserProfile (
+    UserProfileId           INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                    NVARCHAR(100) NOT NULL DEFAULT '',
+    TrackOption             INTEGER NOT NULL DEFAULT 0,
+    AllowanceType           INTEGER NOT NULL DEFAULT 0,
+    BWAllowanceDefault      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorAllowanceDefault   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    BWOverDraft             DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorOverDraft          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    AutoResetAllowance      INTEGER NOT NULL DEFAULT 0,
+    AutoResetAllowanceDay   INTEGER NOT NULL DEFAULT 0,
+    AutoResetAllowanceWhen  DATETIME,
+    UseAdditionalBalances   BIT NOT NULL DEFAULT 0,
+    SnoozeMode              BIT NOT NULL DEFAULT 0,
+    MaxSnooze               INTEGER NOT NULL DEFAULT 0,
+    AddValuesFromPopup      BIT NOT NULL DEFAULT 1,
+    OverridePopupCosts      BIT NOT NULL DEFAULT 0,
+    ShowPopupCosts          BIT NOT NULL DEFAULT 0,
+    TrackJobUser            BIT NOT NULL DEFAULT 0,
+    TrackJobDocument        BIT NOT NULL DEFAULT 0,
+    SecureJobsExpireInDays  INTEGER,
+    CanEditReleaseOptions   BIT NOT NULL DEFAULT 1,
+    DateModified            DATETIME NOT NULL,
+    UserModified            NVARCHAR(128)
+);
 CREATE TABLE UserPreference (
     UserId                                  INTEGER PRIMARY KEY,
     Username                                NVARCHAR(256),
@@ -77,6 +104,16 @@ CREATE TABLE "Group" (
     LeftExtent      INTEGER NOT NULL DEFAULT 0,
     RightExtent     INTEGER NOT NULL DEFAULT 0,
     IsDirectoryGroup BIT NOT NULL DEFAULT 0
+);
+-- Printers' print (cost) profiles (Printer.PrintProfileId).
+CREATE TABLE PrintProfile (
+    PrintProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name             NVARCHAR(50) NOT NULL,
+    TrackOption      INTEGER NOT NULL DEFAULT 0,
+    TrackPrintToFile BIT NOT NULL DEFAULT 0,
+    CountAsPhysical  BIT NOT NULL DEFAULT 0,
+    DateModified     DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified     NVARCHAR(128)
 );
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,
@@ -547,6 +584,21 @@ CREATE TABLE SecureJob (
     ReleaseCode     NVARCHAR(32),
     ReleaseCount    INTEGER NOT NULL DEFAULT 0,
     MaxReleaseCount INTEGER NOT NULL DEFAULT 1
+);
+
+-- Sync tasks of held jobs (CloudSyncTask model), walked by the release service's secure job
+-- clean-up; StatusId is a TaskStatus.
+CREATE TABLE CloudSyncTask (
+    TaskId          UNIQUEIDENTIFIER PRIMARY KEY,
+    QueueId         INTEGER NOT NULL,
+    SecureId        INTEGER NOT NULL,
+    DocumentName    NVARCHAR(1024),
+    StatusId        INTEGER NOT NULL DEFAULT 0,
+    RetryCount      INTEGER NOT NULL DEFAULT 0,
+    IsSecureJobProcessed BIT NOT NULL DEFAULT 0,
+    ExpiresAt       DATETIME,
+    LastUpdateTime  DATETIME,
+    LogMessage      NVARCHAR(1024)
 );
 
 -- Companies (Company model); users and jobs belong to one by CompanyId, 1 the default. A job
