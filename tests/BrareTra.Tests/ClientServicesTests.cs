@@ -354,5 +354,19 @@ namespace BrareTra.Tests
             Assert.False(System.IO.File.Exists(payload));
             Assert.Equal("0", _database.Query("SELECT COUNT(*) FROM SecureJob"));
         }
+
+        [Fact]
+        public void AHeldJobWithAReleaseCodeIsReleasedByItsCodeWithoutSignIn()
+        {
+            Assert.True(new SettingsService().UpdateSecureSettings(new BrareTra.RALNOTEC.Models.SecureSettings { UseReleaseCodes = true, ReleaseCodeLength = 6 }).Success);
+            JObject submitted;
+            SubmitHeldJob(SignIn(0), out submitted);
+            var code = (string)submitted["ReleaseCode"];
+            Assert.Matches("^[0-9]{6}$", code);
+
+            var released = JObject.Parse(Send(HttpMethod.Post, "printapi/securejobs/releasecode/7?code=" + code, null).Content.ReadAsStringAsync().Result);
+            Assert.Equal(1, (int)released["ReleasedCount"]);
+            Assert.Equal("Floor3", _database.Query("SELECT ReleaseToPrintSpoolName FROM ReleaseJob"));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BrareTra.RALNOTEC.ClientServices.Infrastructure;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -73,17 +74,30 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             if (printedTo == null)
                 return NotFound();
             int bwPages, colorPages;
-            var expireInDays = _settingsService.GetSecureSettings()?.DefaultJobsExpireInDays ?? 0;
+            var secureSettings = _settingsService.GetSecureSettings() ?? new SecureSettings();
+            var expireInDays = secureSettings.DefaultJobsExpireInDays;
             var toCreate = new SecureJob
             {
                 JobIdentifier = Guid.NewGuid(), SubmittedByUserId = CurrentUser.UserId, SubmittedFrom = toSecure.ComputerName, SubmissionStatus = PASecureSubmissionState.WaitingForPayload,
                 DocumentName = toSecure.DocumentName, TotalPageCount = toSecure.CostDrivers?.PageSets == null ? 0 : toSecure.CostDrivers.CalculateImpressions(out bwPages, out colorPages),
-                DataType = dataType, DateSubmitted = DateTime.Now, DateExpires = expireInDays > 0 ? DateTime.Now.AddDays(expireInDays) : DateTime.MaxValue, MaxReleaseCount = 1, JobDetails = toSecure
+                DataType = dataType, DateSubmitted = DateTime.Now, DateExpires = expireInDays > 0 ? DateTime.Now.AddDays(expireInDays) : DateTime.MaxValue, MaxReleaseCount = 1, JobDetails = toSecure,
+                ReleaseCode = secureSettings.UseReleaseCodes ? NewReleaseCode(secureSettings.ReleaseCodeLength) : null
             };
             var result = _secureService.CreateSecureJob(toCreate, GetQueueOrRoute(printedTo.QueueId));
             if (!result.Success)
                 return ValidateActionResult(result);
-            return Ok(new SecureSubmitResult { SecureJobId = toCreate.SecureJobId, JobIdentifier = toCreate.JobIdentifier.ToString(), PayloadUrl = "printapi/securejobs/payload/" + toCreate.JobIdentifier });
+            return Ok(new SecureSubmitResult { SecureJobId = toCreate.SecureJobId, JobIdentifier = toCreate.JobIdentifier.ToString(), PayloadUrl = "printapi/securejobs/payload/" + toCreate.JobIdentifier, ReleaseCode = toCreate.ReleaseCode });
+        }
+
+        /// <summary>
+        /// Digits that release the job without sign-in (ReleaseJobForCode).
+        /// </summary>
+        private static string NewReleaseCode(int length)
+        {
+            var random = new byte[length];
+            using (var generator = System.Security.Cryptography.RandomNumberGenerator.Create())
+                generator.GetBytes(random);
+            return string.Concat(random.Select(b => (char)('0' + b % 10)));
         }
 
         [Authorize]
