@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Routing;
@@ -60,7 +61,20 @@ namespace BrareTra.Tests
         private class SignedInContext : HttpContextBase
         {
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
-            public override HttpRequestBase Request { get; } = new HttpRequestWrapper(new HttpRequest("", "http://127.0.0.1/", ""));
+            public override HttpRequestBase Request { get; } = new LocalRequest();
+        }
+
+        /// <summary>
+        /// A request to this machine. No System.Web.HttpRequest: under Mono its first one turns the
+        /// process's configuration to the web's, and the connection string of the test config is lost.
+        /// </summary>
+        private class LocalRequest : HttpRequestBase
+        {
+            public override Uri Url { get; } = new Uri("http://127.0.0.1/");
+            public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override string this[string key] { get { return null; } }
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -355,6 +369,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void MyJobsListsTheSignedInUsersJobsOnly()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            _database.Execute("INSERT INTO Job (JobId, UserId, JobType, DocumentName, PhysicalPages, TotalCost, DatePrinted) VALUES " +
+                "(1, " + admin + ", 1, 'plan.pdf', 4, 0.4, '2026-11-02 09:00:00'), (2, " + other + ", 1, 'memo.docx', 1, 0.1, '2026-11-03 10:00:00'), (3, " + admin + ", 1, 'draft.pdf', 2, 0.2, '2026-11-04 11:00:00')");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().JobList(new JobSearchCriteriaViewModel(), 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "draft.pdf", "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+            Assert.Equal(2, list.ViewData["TotalJobs"]);
+        }
+
+        [Fact]
         public void UsersPendingJobIsSavedAsAPrintedJob()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
@@ -541,8 +569,16 @@ namespace BrareTra.Tests
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-" + Guid.NewGuid().ToString("N"));
 
+        // The test config as the run began. Under Mono the site's first use of System.Web (its
+        // settings cache) turns the whole run's configuration to System.Web's, which lacks the
+        // tests' connection string; each test starts again on the test config.
+        private static readonly FieldInfo ConfigSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+        private static readonly object TestConfig = ConfigSystem?.GetValue(null);
+
         public SchemaDatabase()
         {
+            if (ConfigSystem != null)
+                ConfigSystem.SetValue(null, TestConfig);
             Directory.CreateDirectory(_folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
             Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
