@@ -22,6 +22,7 @@ using System.Net;
 using System.Net.Sockets;
 using ReportBuilds = BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using Printers = BrareTra.RALNOTEC.Web.ViewModels.Printer;
+using BrareTra.RALNOTEC.Web.ViewModels.ClientSettings;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
@@ -521,6 +522,15 @@ namespace BrareTra.Tests
             Assert.Equal("ps9", saved.Host);
             Assert.Equal("00-11-22-33-44-55", saved.MACAddress);
             Assert.Equal("Floor2", saved.Name);
+        }
+
+        [Fact]
+        public void ClientSettingIsSavedInPlace()
+        {
+            Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
+
+            Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
         }
 
         [Fact]

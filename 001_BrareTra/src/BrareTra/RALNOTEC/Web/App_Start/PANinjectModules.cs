@@ -64,6 +64,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IGroupService>().To<GroupService>().InScope(scope);
             kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);
             kernel.Bind<IPrintProfileService>().To<PrintProfileService>().InScope(scope);
+            kernel.Bind<IComputerService>().To<ComputerService>().InScope(scope);
             // The printers screen takes the web API services for linking printers (another
             // version's, left out); it calls none of them, so none is built.
             kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);

@@ -1,11 +1,12 @@
 using NLog;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.ClientSettings;
-using BrareTra.Security;
-using BrareTra.Service;
+using BrareTra.RALNOTEC.Common;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.IO.Compression;
 using System.Linq;
@@ -32,34 +33,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit()
         {
-            var settings = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.Setting));
-            // "0:normal" is the default theme when no CustomTheme setting is present;
-            // UpdateAutoUpdateInline uses the same default.
-            var theme = settings.FirstOrDefault(x => x.Name == "CustomTheme")?.Value ?? "0:normal";
-            
-            return View(new ClientSettingsViewModel()
-            {
-                Settings = settings,
-                ClientFeatures = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.ClientFeature)),
-                LocalPrinterCenters = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.LocalPrinterCenter)),
-                AdminPasswords = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.AdminPassword)),
-                DatabaseModifier = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.DatabaseModifier)),
-                TonerCartridges = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.TonerCartridge)),
-                ProtectedKeys = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.SettingsProtectedKeys)),
-                HardwareDetection = _safeSettings(_settingsService.GetListOfSettingsForEdit(PAClientSetting.Type.HardwareDetection)),
-                PAMServiceLogoData = _settingsService.GetPAMServiceLogoData(),
-                QUASATOWebLogoData = _settingsService.GetQUASATOWebLogoData(),
-                ClientLogoData = _settingsService.GetClientLogoData(),
-                ComputersPendingAuthorisation = _computerService.GetComputersPendingAuthorisationCount(),
-                ComputersPendingConfiguration = _computerService.GetComputersPendingConfigurationCount(),
-                LatestQUASATOVersion = _settingsService.GetLatestQUASATOWebVersion(),
-                LatestPAMVersion = _settingsService.GetLatestPAMServiceVersion(),
-                LatestPALVersion = _settingsService.GetLatestPAMLocalVersion(),
-                AutoUpdateSettings = _settingsService.GetAutoUpdateSettings(),
-                CustomTheme = theme
-            });
+            return View(GetViewModel());
         }
 
+#if CLIENT_SETTINGS_TABLE
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -207,6 +184,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#endif
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -216,30 +194,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // plain-text reply.
             if (id == 0) // Used elsewhere
             {
-                var setting = _settingsService.FindSetting(name);
-                if (setting == null)
+                // The field named is set on the stored client settings' view model and the client
+                // settings saved.
+                var model = GetViewModel();
+                TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture));
+                // The settings take any value (ClientSettings.Validate); the form's ranges are
+                // checked here.
+                if (!ModelState.IsValidField(name))
                 {
-                    new PAClientSetting
-                    {
-                        Key = name,
-                        PassedValidation = false,
-                        Data = value,
-                        SettingType = (int)PAClientSetting.Type.Setting
-                    }.Set(name, _settingsService);
+                    Response.StatusCode = (int)HttpStatusCode.Conflict;
+                    return Content(string.Join(" ", ModelState[name].Errors.Select(e => e.ErrorMessage)));
                 }
-                else
-                {
-                    setting.Data = value;
-                    _settingsService.Store(setting, Convert.ToInt32(User.Identity.GetPASUser().Id));
-                }
-
-                // If values are updated from this list, push new values to all computers, also changing their validation status
-                if (name == "DisconnectedOption")
-                {
-                    // These settings are in the table ClientSettings
-                    _settingsService.ApplyChanges();
-                    _computerService.UpdateAllComputers("DisconnectedOption", value, ServiceHelpers.GenerateGuid().ToString());
-                }
+                var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
+                SafeMapper.Map(model, settings);
+                _settingsService.UpdateClientSettings(settings);
 
                 return Content(value);
             }
@@ -247,6 +215,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Content($"Not implemented for Id: {id}.");
         }
 
+        private ClientSettingsViewModel GetViewModel()
+        {
+            return SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
+        }
+
+#if CLIENT_SETTINGS_TABLE
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -516,5 +490,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             else
                 return new ValidateResult(ValidationErrorType.UnknownRevisionError, $"Internal Error: id '{id}' not found.");
         }
+#endif
     }
 }
