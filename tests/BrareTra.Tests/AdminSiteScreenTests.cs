@@ -583,6 +583,27 @@ namespace BrareTra.Tests
             Assert.Equal("Floor2", ((Printers.EditViewModel)((PartialViewResult)Controller<PrinterController>().Delete(id)).Model).Name);
             Assert.Null(_kernel.Get<IPrinterService>().GetPrinterById(id));
         }
+
+        [Fact]
+        public void StoredJobExportIsRunNowByTheTaskRunnersSchedule()
+        {
+            var exporter = new BrareTra.RALNOTEC.JobExport.JobStringDelimitedFileExporter
+            {
+                Name = "Monthly jobs",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new List<BrareTra.RALNOTEC.JobExport.JobExportColumn> { new BrareTra.RALNOTEC.JobExport.JobExportColumn { ColumnKey = "UserName", DisplayName = "User" } },
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                FieldDelimiter = ",",
+                Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            Assert.True(_kernel.Get<BrareTra.RALNOTEC.JobExport.IJobExportService>().Create(exporter).Success);
+
+            var started = (PartialViewResult)Controller<JobExportController>().ExportStart(exporter.TaskId);
+
+            Assert.Equal(PATaskState.WaitingToRun, ((PATaskStatus)started.Model).State);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == exporter.TaskId);
+        }
     }
 
     /// <summary>

@@ -26,5 +26,8 @@ namespace BrareTra.RALNOTEC.JobExport
         List<PATaskWithStatus> ListWithStatus();
         ValidateResult Update(BaseJobExporter toUpdate);
         bool AccountingExportExists();
+        PATaskStatus GetTaskStatusOfExport(int exportId);
+        PATaskWithStatus StartTask(int exportId);
+        ValidateResult StopTask(int taskStatusId);
     }
 }

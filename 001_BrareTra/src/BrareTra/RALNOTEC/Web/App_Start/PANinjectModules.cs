@@ -71,6 +71,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);
             // The groups screen takes a company service it never calls; no company service is built.
             kernel.Bind<ICompanyService>().ToMethod(context => null).InScope(scope);
+            // job export screen: stored exporters on the task service; the run-now actions notify no one
+            kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
+            kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
         }
     }
 

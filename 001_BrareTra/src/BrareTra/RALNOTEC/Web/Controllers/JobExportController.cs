@@ -7,18 +7,30 @@ using System.Web;
 using System.Web.Mvc;
 using NLog;
 using BrareTra.RALNOTEC.DataLayer;
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.DataService;
+#endif
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.RALNOTEC.JobQueryBuilder;
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.JobReport;
+#endif
 using BrareTra.RALNOTEC.Models;
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.QueueService;
+#endif
 using BrareTra.RALNOTEC.Tasks;
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+#endif
+#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.WebSecurity;
+#endif
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -29,10 +41,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	{
 		#region Fields
 
+#if JOB_EXPORT_EDITORS
 		private readonly IJobAccountingRunService _accountingRunService;
 		private readonly IJobColumnService _columnService;
+#endif
 		private readonly ICustomFieldService _customFieldService;
+#if JOB_EXPORT_EDITORS
 		private readonly IJobDataViewService _dataViewService;
+#endif
 		private readonly IJobExportService _exportService;
 		private readonly IGroupService _groupService;
 		private readonly IPrinterService _printerService;
@@ -43,14 +59,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#region Constructors
 
+#if JOB_EXPORT_EDITORS
 		public JobExportController():
 		    this(null, null, null, null, null, null, null, null, null, null, null, null)
 		{
 		}
+#endif
 
 		public JobExportController(
 			IJobExportService exportService,
+#if JOB_EXPORT_EDITORS
 			IJobColumnService columnService,
+#endif
 			IPATaskService taskService,
 			ISettingsRetrieveService settingsService,
 			IUserService userService,
@@ -58,26 +78,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			IGroupService groupService,
 			ICustomFieldService customFieldService,
 			INotifyTaskService notifyService,
+#if JOB_EXPORT_EDITORS
 			IJobDataViewService dataViewService,
 			IJobAccountingRunService accountingRunService,
+#endif
 			ICompanyService companyService)
-			: base(taskService, settingsService)
+			: base(taskService, notifyService, settingsService)
 		{
-			// Each missing dependency is resolved from the container, so the parameterless
-			// constructor works without injection.
-			this._exportService = exportService ?? PAIOC.Resolve<IJobExportService>();
+			// The site's kernel hands in every service.
+			this._exportService = exportService;
+#if JOB_EXPORT_EDITORS
 			this._columnService = columnService ?? PAIOC.Resolve<IJobColumnService>();
-			this._printerService = printerService ?? PAIOC.Resolve<IPrinterService>();
-			this._groupService = groupService ?? PAIOC.Resolve<IGroupService>();
-			this._customFieldService = customFieldService ?? PAIOC.Resolve<ICustomFieldService>();
+#endif
+			this._printerService = printerService;
+			this._groupService = groupService;
+			this._customFieldService = customFieldService;
+#if JOB_EXPORT_EDITORS
 			this._dataViewService = dataViewService ?? PAIOC.Resolve<IJobDataViewService>();
 			this._accountingRunService = accountingRunService ?? PAIOC.Resolve<IJobAccountingRunService>();
-		    this._companyService = companyService ?? PAIOC.Resolve<ICompanyService>();
+#endif
+		    this._companyService = companyService;
 		}
 
 		#endregion
 
 		#region Actions
+#if JOB_EXPORT_EDITORS
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
@@ -483,13 +509,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(ToViewModel(exporter));
 		}
 
+#endif
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ExportStart(int exportId, bool redirect = false)
 		{
 			
 			// A running export is not started again; the current status is returned.
-			if (_exportService.GetTaskStatusOfExport(exportId).TaskState == PATaskState.Running)
+			if (_exportService.GetTaskStatusOfExport(exportId)?.State == PATaskState.Running)
 			{
 				var model1 = ExportStatus(exportId);
 				return model1;
@@ -512,6 +539,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ExportStatus(int exportId)
         {
             var taskStatus = _exportService.GetTaskStatusOfExport(exportId);
+#if JOB_EXPORT_EDITORS
             var export = _exportService.GetExportById(exportId);
 
             // For a real (non-Placeholder) export, a missing status or a true result from
@@ -522,6 +550,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return PartialView("_BadExportModal");
             }
+#endif
             
             return PartialView("Status", taskStatus);
         }
@@ -541,6 +570,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View();
 		}
 
+#if JOB_EXPORT_EDITORS
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
 		public ActionResult JobAccountingRunList()
 		{
@@ -637,9 +667,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return toReturn;
         }
 
+#endif
 		#endregion
 
 		#region Private Helper Methods
+#if JOB_EXPORT_EDITORS
         private AjaxResult UpdateExportGeneralSettingsError()
         {
             return ConstructResult(
@@ -686,6 +718,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return toReturn;
 		}
 
+#endif
 	    #endregion
 	}
 }

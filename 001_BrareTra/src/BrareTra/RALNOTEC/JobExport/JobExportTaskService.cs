@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+
+namespace BrareTra.RALNOTEC.JobExport
+{
+    /// <summary>
+    /// Stored job exporters: each is a task definition of class JobExport that the task runner
+    /// runs on its schedules (004's JobExportService is another task model and stays out).
+    /// </summary>
+    public class JobExportService : IJobExportService
+    {
+        private readonly IPATaskService _taskService;
+        private readonly IUnitOfWorkFactory _unitOfWorkFactory;
+        private readonly IRepositoryFactory _repositoryFactory;
+
+        public JobExportService(IPATaskService taskService)
+        {
+            _taskService = taskService;
+            _unitOfWorkFactory = new UnitOfWorkFactory();
+            _repositoryFactory = new RepositoryFactory();
+        }
+
+        public ValidateResult Create(BaseJobExporter toCreate)
+        {
+            ValidateResult result = toCreate.Validate();
+            if (!result.Success)
+                return result;
+            PATaskDefinition definition = toCreate.ToDefinition();
+            definition.Name = toCreate.Name;
+            definition.IsSchedulable = toCreate.IsSchedulable;
+            definition.SendEmailNotification = toCreate.SendEmailNotification;
+            definition.CreatorId = toCreate.CreatorId;
+            definition.CreatorName = toCreate.CreatorName;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                _repositoryFactory.Create<IPATaskRepository>(uow).Create(definition);
+            toCreate.TaskId = definition.TaskId;
+            return result;
+        }
+
+        public ValidateResult Delete(int id)
+        {
+            return _taskService.DeleteTask(id);
+        }
+
+        public BaseJobExporter Get(int id)
+        {
+            return _taskService.GetTask(id) as BaseJobExporter;
+        }
+
+        /// <summary>
+        /// The export's latest run; null when it never ran.
+        /// </summary>
+        public PATaskStatus GetTaskStatusOfExport(int exportId)
+        {
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IPATaskStatusRepository>(uow).GetNewest(exportId);
+        }
+
+        /// <summary>
+        /// Runs the export now: a one-off schedule due now, which the task runner starts; null when
+        /// no export has the id.
+        /// </summary>
+        public PATaskWithStatus StartTask(int exportId)
+        {
+            BaseJobExporter export = Get(exportId);
+            if (export == null)
+                return null;
+            _taskService.CreateSchedule(new PATaskSchedule
+            {
+                TaskId = exportId,
+                Name = export.Name,
+                RepeatType = PADateTimeRepeatType.Never,
+                Enabled = true,
+                NextRun = DateTime.Now,
+                OwnsTask = false
+            });
+            return new PATaskWithStatus(null)
+            {
+                Task = export,
+                Status = new PATaskStatus { TaskId = exportId, Name = export.Name, TaskClass = export.TaskClass, State = PATaskState.WaitingToRun }
+            };
+        }
+
+        public ValidateResult StopTask(int taskStatusId)
+        {
+            return _taskService.CancelStatus(taskStatusId);
+        }
+
+        public BaseJobExporter GetAccountingExport() { throw new NotSupportedException(); }
+        public PATaskWithStatus GetAccountingExportWithStatus() { throw new NotSupportedException(); }
+        public PATaskWithStatus GetExportWithStatus(int id) { throw new NotSupportedException(); }
+        public List<PATaskWithStatus> ListWithStatus() { throw new NotSupportedException(); }
+        public ValidateResult Update(BaseJobExporter toUpdate) { throw new NotSupportedException(); }
+        public bool AccountingExportExists() { throw new NotSupportedException(); }
+    }
+}
