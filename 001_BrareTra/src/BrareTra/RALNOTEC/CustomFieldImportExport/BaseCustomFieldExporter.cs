@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         {
             get
             {
-                return PATaskClass.Exporter;
+                return PATaskClass.CustomFieldExport;
             }
         }
 

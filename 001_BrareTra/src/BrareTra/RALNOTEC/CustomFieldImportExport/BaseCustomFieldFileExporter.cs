@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
@@ -41,8 +43,58 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         {
             get
             {
-                return _fileName ?? (_fileName = String.Format("{0}.csv", taskConfig.Id));
+                return _fileName ?? (_fileName = String.Format("{0}.csv", Id));
             }
+        }
+
+        /// <summary>
+        /// Writes the file on a worker thread, then the destination delivers it.
+        /// </summary>
+        public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
+        {
+            var results = await Task.Factory.StartNew(() => PerformExport(concierge)).ConfigureAwait(false);
+            var delivered = await DeliverTo.DeliverAsync(results, concierge).ConfigureAwait(false);
+            if (!delivered.Success)
+            {
+                results.State = PATaskResultState.Failed;
+                results.Message = delivered.ToString();
+            }
+            return results;
+        }
+
+        /// <summary>
+        /// Writes every value of the field, each value's child values after it, into the task's working folder.
+        /// </summary>
+        public ExportFileResult PerformExport(IPATaskConcierge concierge)
+        {
+            var results = new ExportFileResult();
+            var field = _customFieldService.GetField(FieldId);
+            if (field == null)
+            {
+                results.State = PATaskResultState.Failed;
+                results.Message = String.Format("Custom field {0} does not exist.", FieldId);
+                return results;
+            }
+
+            string outputFile = Path.Combine(concierge.WorkingPath, OutputFilename);
+            using (var writer = new StreamWriter(outputFile))
+            {
+                foreach (var value in _customFieldService.GetFieldValues(field.FieldId, 0))
+                {
+                    Write(writer, field, value);
+                    foreach (var child in _customFieldService.GetFieldValues(field.FieldId, value.ValueId))
+                        Write(writer, field, child, value);
+                }
+            }
+
+            concierge.Logger.Event("Finished exporting custom field values.");
+            results.Deliverables = new List<string> { outputFile };
+            results.State = PATaskResultState.Success;
+            return results;
+        }
+
+        public void Cleanup()
+        {
         }
 
         /// <summary>

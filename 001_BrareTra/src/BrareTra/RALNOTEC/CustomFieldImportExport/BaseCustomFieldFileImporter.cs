@@ -1,4 +1,3 @@
-using BrareTra.DB2.Service;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
@@ -23,16 +22,18 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         protected const Int32 ERROR_TOLERANCE = 10;
 
-        private ICustomFieldService _customFieldService;
+        protected ICustomFieldService _customFieldService;
         private List<String> _entries;
         protected IPATaskLogger _logger;
 
         private IPATaskConcierge _concierge;
         protected int _customValueIndex;
+        protected List<String> _errors = new List<String>();
+        protected Int32 CurrentRow;
 
         // Default to base constructor.
         public BaseCustomFieldFileImporter()
-            : this(DBServiceFactory.GetService<ICustomFieldService>(ServiceFactoryMode.Submission))
+            : this(new CustomFieldService())
         {
         }
 
@@ -68,7 +69,13 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            concierge.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
+            concierge.Logger.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
+
+            // The files are collected from the import source first.
+            var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
+            if (!collected.Success)
+                return new PATaskResult { State = PATaskResultState.Failed, Message = collected.ToString() };
+            this._entries = collected.CollectedFiles;
 
             // Create or update the existing custom fields.
             ImportFileResult _customFieldChangesResult = await Task.Factory.StartNew(() =>
@@ -76,41 +83,52 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                 return this.PerformImport(concierge, this._entries);
             }).ConfigureAwait(false);
 
-            return new PATaskResult(true, PATaskResultState.Complete, _customFieldChangesResult.Errors); ;
+            return _customFieldChangesResult;
         }
 
         public ImportFileResult PerformImport(IPATaskConcierge concierge, List<String> collectedFiles)
         {
-            List<String> errors = new List<String>();
+            this._concierge = concierge;
+            this._logger = concierge.Logger;
+            CustomField field = this._customFieldService.GetField(this.FieldId);
+            if (field == null)
+                return new ImportFileResult { State = PATaskResultState.Failed, Message = String.Format("Custom field {0} does not exist.", this.FieldId) };
 
-            return new ImportFileResult(false, collectedFiles.Count, errors);
+            // Values the files leave out end inactive.
+            if (this.SetMissingInactive)
+                this._customFieldService.SetAllValuesInactive(field.FieldId, this.DisplayName);
+
+            foreach (String file in collectedFiles)
+            {
+                this._logger.AddLine("Importing custom field values from " + file);
+                this.CurrentRow = 0;
+                using (StreamReader reader = new StreamReader(file))
+                {
+                    if (field.FieldType == PACustomFieldType.Linked)
+                        this.ImportLinkedValues(field, reader);
+                    else
+                        this.ImportNonLinkedValues(field, reader);
+                }
+            }
+
+            return new ImportFileResult
+            {
+                FilesProcessed = collectedFiles.Count,
+                Errors = this._errors.Count,
+                State = this._errors.Count == 0 ? PATaskResultState.Success : PATaskResultState.SuccessWithErrors,
+                Message = String.Join(Environment.NewLine, this._errors)
+            };
         }
 
         public override ValidateResult Validate()
         {
-            List<String> errors = new List<String>();
+            // The file source checks its own folder.
+            if (this.ImportFrom != null)
+                return this.ImportFrom.Validate();
 
-            // Sources obtained any other way pass validation with no checks. A remote URI is only
-            // checked for being present, never fetched.
-            switch (this.Source.ObtainmentMethod)
-            {
-                case PAImportSourceObtainmentMethod.Local:
-                    // A path of only whitespace counts as undefined, so it never reaches
-                    // File.Exists.
-                    if (this.Source.LocalPath == null || this.Source.LocalPath.Trim() == String.Empty)
-                        errors.Add("Source local path is not defined.");
-                    else if (!File.Exists(this.Source.LocalPath))
-                        errors.Add("Source local path is not valid.");
-                    break;
-
-                case PAImportSourceObtainmentMethod.Remote:
-                    if (this.Source.RemoteURI == null || this.Source.RemoteURI.Trim() == String.Empty)
-                        errors.Add("Source remote URI is not defined.");
-                    break;
-            }
-
-            // Validation succeeds only when no error was collected.
-            return new ValidateResult(errors.Count == 0, errors);
+            ValidateResult result = new ValidateResult();
+            result.AddError("Source is not a file source.", "Source");
+            return result;
         }
 
         #endregion
@@ -118,11 +136,56 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         #region Subclass Hooks
 
         /// <summary>
-        /// Default hooks do nothing and return the enum's default state; subclasses override the
-        /// ones their format needs.
+        /// A linked row is read as a child value, or as a parent value when it has no child, so
+        /// both kinds are stored the same way.
         /// </summary>
-        protected virtual PATaskResultState ImportLinkedValues(CustomField field, StreamReader reader) { return default(PATaskResultState); }
-        protected virtual PATaskResultState ImportNonLinkedValues(CustomField field, StreamReader reader) { return default(PATaskResultState); }
+        protected virtual PATaskResultState ImportLinkedValues(CustomField field, StreamReader reader) { return this.ImportNonLinkedValues(field, reader); }
+
+        /// <summary>
+        /// Reads row by row to the end of the file: a new code is created, an existing one is
+        /// updated when OverrideExisting is set (or made active again after SetMissingInactive).
+        /// </summary>
+        protected virtual PATaskResultState ImportNonLinkedValues(CustomField field, StreamReader reader)
+        {
+            Int32 errorsBefore = this._errors.Count;
+            while (true)
+            {
+                this.CurrentRow++;
+                ReadResult read = this.Read(field, reader);
+                if (read == null)
+                    return PATaskResultState.Failed;
+                if (read.CustomFieldValue != null)
+                    this.Save(read.CustomFieldValue);
+                else if (!read.Success)
+                    this._errors.Add("Line " + this.CurrentRow + " could not be read.");
+                if (read.EndOfFile)
+                    break;
+            }
+            return this._errors.Count == errorsBefore ? PATaskResultState.Success : PATaskResultState.SuccessWithErrors;
+        }
+
+        private void Save(CustomFieldValue value)
+        {
+            ValidateResult result = null;
+            if (this.IsTrackingValueUnique(value))
+            {
+                value.IsActive = true;
+                value.UserModified = this.DisplayName;
+                result = this._customFieldService.CreateFieldValue(value);
+            }
+            else if (this.OverrideExisting || this.SetMissingInactive)
+            {
+                CustomFieldValue existing = this._customFieldService.GetFieldValue(value.FieldId, value.ParentValueId, value.Code);
+                if (this.OverrideExisting)
+                    existing.Description = value.Description;
+                existing.IsActive = true;
+                existing.UserModified = this.DisplayName;
+                result = this._customFieldService.UpdateFieldValue(existing);
+            }
+
+            if (result != null && !result.Success)
+                this._errors.Add("Line " + this.CurrentRow + ": " + result.ToString());
+        }
 
         protected abstract ReadResult Read(CustomField field, StreamReader reader);
         #endregion
@@ -132,12 +195,12 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         #region Methods
 
         /// <summary>
-        /// A blank tracking value always counts as unique; otherwise the service is asked whether
-        /// another value, excluding this ID, already uses it.
+        /// A blank code always counts as unique; otherwise the service is asked whether another
+        /// value of the field under the same parent already uses it.
         /// </summary>
         private Boolean IsTrackingValueUnique(CustomFieldValue value)
         {
-            return String.IsNullOrWhiteSpace(value.TrackingValue) || !this._customFieldService.CustomFieldValueTrackingNumberExists(id: value.ID, trackingValue: value.TrackingValue);
+            return String.IsNullOrWhiteSpace(value.Code) || this._customFieldService.GetFieldValue(value.FieldId, value.ParentValueId, value.Code) == null;
         }
 
         #endregion

@@ -1,5 +1,4 @@
 using BrareTra.RALNOTEC.ImportExport;
-using BrareTra.RALNOTEC.ImportExport.CustomFieldValues;
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
@@ -38,7 +37,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             get { return this._source; }
             set { this._source = value; }
         }
-        public override PATaskClass TaskClass { get { return PATaskClass.CustomFieldValueImport; } }
+        public override PATaskClass TaskClass { get { return PATaskClass.CustomFieldImport; } }
 
         #endregion
 
@@ -55,15 +54,15 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
             switch (type)
             {
-                case PACustomFieldType.Checkbox:
-                case PACustomFieldType.MultiSelectDropDown:
-                    types.Add(PACustomFieldImporterType.CSV);
+                case PACustomFieldType.Option:
+                case PACustomFieldType.SimpleDropdown:
+                    types.Add(PACustomFieldImporterType.GenericCSVFile);
                     break;
-                case PACustomFieldType.MultiSelectLinkedList:
-                    types.Add(PACustomFieldImporterType.CSVLinked);
+                case PACustomFieldType.Linked:
+                    types.Add(PACustomFieldImporterType.ZalnoBexFile);
                     break;
                 default:
-                    types.Add(PACustomFieldImporterType.PA5CSV);
+                    types.Add(PACustomFieldImporterType.BrareTra5File);
                     break;
             }
 
@@ -79,10 +78,10 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
             switch (type)
             {
-                case PACustomFieldImporterType.PA5CSV:
-                case PACustomFieldImporterType.CSV:
-                case PACustomFieldImporterType.CSVLinked:
-                    sources.Add(PAImportSourceType.CSV);
+                case PACustomFieldImporterType.BrareTra5File:
+                case PACustomFieldImporterType.GenericCSVFile:
+                case PACustomFieldImporterType.ZalnoBexFile:
+                    sources.Add(PAImportSourceType.NetworkFolder);
                     break;
             }
 

@@ -1,7 +1,7 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
-using BrareTra.RALNOTEC.ImportExport.CustomFieldValues;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
 using System;
 using System.IO;
 using System.Linq;
@@ -164,13 +164,13 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                         }
 
                         // Upon retrieval of the initial data layout, perform a sanity check now.
-                        PACustomFieldType _formatType = (PA7.Models.PACustomFieldType)_formatId;
+                        PACustomFieldType _formatType = (PACustomFieldType)_formatId;
                         
-                        this._logger.AddLine(String.Format("Line expected as field type {0}, parsed as {1}", field.GetFieldType(), _formatType.ToFriendlyString()));
+                        this._logger.AddLine(String.Format("Line expected as field type {0}, parsed as {1}", field.FieldType, _formatType));
                         
                         // If the configured custom field has a field type of a Linked Multi-Select and the
                         // line's content type isn't the same type, then this is not the file we're looking for.
-                        if (field.FieldType == PACustomFieldType.MultiSelectLinkedList && _formatType != field.FieldType)
+                        if (field.FieldType == PACustomFieldType.Linked && _formatType != field.FieldType)
                         {
                             this._logger.AddLine(
                                 "MultiSelectLinkedList is configured for this custom field, which requires a corresponding entry type on every line! The file provided does not contain the required format!",
@@ -186,14 +186,14 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                         // first... if this is the first row of single select field, then let it pass
                         // second, if this is a value row, check the length is 3
                         // otherwise, don't let it pass
-                        if (!(_rowIndex==0 && field.FieldType == PACustomFieldType.SingleSelectDropDown) &&
+                        if (!(_rowIndex==0 && field.FieldType == PACustomFieldType.SimpleDropdown) &&
                             !
                             (
-                              (_formatType == PACustomFieldType.MultiSelectLinkedList
+                              (_formatType == PACustomFieldType.Linked
                                && _entry.Length == 3
                               )
                               || 
-                              (_formatType != PACustomFieldType.MultiSelectLinkedList)
+                              (_formatType != PACustomFieldType.Linked)
                              )
                          )
                         {
@@ -231,21 +231,21 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                                     // lists column 1 yields nothing and the loop moves on to
                                     // column 2.
                                     case 1:
-                                        if (field.FieldType != PACustomFieldType.MultiSelectLinkedList)
+                                        if (field.FieldType != PACustomFieldType.Linked)
                                         {
                                             CustomFieldValue _value = null;
 
                                             if (!TryParseValue(_entry, _fieldId, _formatType, out _value) || _value == null)
                                             {
-                                                this._logger.AddLine("Unable to parse value for [" + field.Name + "] on line " + this.CurrentRow + ".");
+                                                this._logger.AddLine("Unable to parse value for [" + field.Caption + "] on line " + this.CurrentRow + ".");
 
                                                 _result.IsEmpty = true;
                                             }
                                             else
                                             {
-                                                this._logger.AddLine("Parsed custom field value. Name=" + _value.Name + ", Sort=" + _value.SortOrder + ", TrackingValue=" + _value.TrackingValue, PATaskLoggerMessageType.Information);
+                                                this._logger.AddLine("Parsed custom field value. Code=" + _value.Code + ", Description=" + _value.Description, PATaskLoggerMessageType.Information);
 
-                                                _value.CustomFieldID = field.ID;
+                                                _value.FieldId = field.FieldId;
                                                 _customFieldValue = _value;
                                             }
                                         }
@@ -254,7 +254,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                                     // Linked multi-select entries only; any other configured field type is not supported here.
                                     case 2:
                                         {
-                                            if (field.FieldType != PACustomFieldType.MultiSelectLinkedList) throw new NotSupportedException("Modifications?");
+                                            if (field.FieldType != PACustomFieldType.Linked) throw new NotSupportedException("Modifications?");
 
                                             Int32 _valueFieldId = -1;
                                             // A failed parse here only breaks out of the switch,
@@ -276,9 +276,9 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                                                     this._logger.AddLine("Unable to parse entry as a child custom field or a/a parent custom field on line " + this.CurrentRow + ".");
                                                 else
                                                 {
-                                                    this._logger.AddLine("Created custom field value as parent [" + _parentValue.Name + "]", PATaskLoggerMessageType.Information);
+                                                    this._logger.AddLine("Created custom field value as parent [" + _parentValue.Code + "]", PATaskLoggerMessageType.Information);
 
-                                                    _parentValue.CustomFieldID = field.ID;
+                                                    _parentValue.FieldId = field.FieldId;
                                                     _customFieldValue = _parentValue;
                                                 }
                                             }
@@ -286,7 +286,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                                             {
                                                 this._logger.AddLine("Parsed custom field value");
 
-                                                _value.CustomFieldID = field.ID;
+                                                _value.FieldId = field.FieldId;
                                                 _customFieldValue = _value;
                                             }
                                         }

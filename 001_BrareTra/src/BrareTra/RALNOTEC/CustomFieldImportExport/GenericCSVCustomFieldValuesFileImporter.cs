@@ -7,6 +7,6 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public class GenericCSVCustomFieldValuesFileImporter : PA5CustomFieldValuesFileImporter
         {
-            public override PACustomFieldImporterType ImportType { get { return PACustomFieldImporterType.CSV; } }
+            public override PACustomFieldImporterType ImportType { get { return PACustomFieldImporterType.GenericCSVFile; } }
         }
 }

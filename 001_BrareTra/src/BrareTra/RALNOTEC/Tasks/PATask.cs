@@ -168,6 +168,24 @@ namespace BrareTra.RALNOTEC.Tasks
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 case PATaskClass.JobMergeImport:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                case PATaskClass.CustomFieldImport:
+                    // The importer's file format picks its class.
+                    switch ((CustomFieldImportExport.PACustomFieldImporterType)Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("ImportType"))
+                    {
+                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra4File:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA4CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra5File:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA5CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case CustomFieldImportExport.PACustomFieldImporterType.LanneTiaFile:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA6CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case CustomFieldImportExport.PACustomFieldImporterType.ZalnoBexFile:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PACustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case CustomFieldImportExport.PACustomFieldImporterType.GenericCSVFile:
+                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    }
+                    throw new InvalidOperationException("Invalid task type!");
+                case PATaskClass.CustomFieldExport:
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA7CustomFieldValuesFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
                 case PATaskClass.IDMIntegration:
                     return Newtonsoft.Json.JsonConvert.DeserializeObject<IDMIntegration.LocalDeviceUpload>(definition.TaskDefinitionBlob, DefinitionSettings);
                 default:
