@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         {
             get
             {
-                return _fileName ?? (_fileName = String.Format("{0}.csv", Id));
+                return _fileName ?? (_fileName = String.Format("{0}.csv", TaskId));
             }
         }
 

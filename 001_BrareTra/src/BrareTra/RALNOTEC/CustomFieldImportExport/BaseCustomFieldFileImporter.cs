@@ -156,7 +156,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                     return PATaskResultState.Failed;
                 if (read.CustomFieldValue != null)
                     this.Save(read.CustomFieldValue);
-                else if (!read.Success)
+                else if (!read.Success && !read.EndOfFile)
                     this._errors.Add("Line " + this.CurrentRow + " could not be read.");
                 if (read.EndOfFile)
                     break;

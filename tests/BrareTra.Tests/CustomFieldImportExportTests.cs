@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using BrareTra.RALNOTEC.CustomFieldImportExport;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Custom field values imported from a CSV file and exported to a folder, as stored tasks read
+    /// back the way the task runner reads them.
+    /// </summary>
+    [Collection("Database")]
+    public class CustomFieldImportExportTests : IDisposable
+    {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-cf-" + Guid.NewGuid().ToString("N"));
+        private readonly TaskConcierge _concierge;
+        private readonly CustomFieldService _fields = new CustomFieldService();
+        private readonly CustomField _field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+
+        public CustomFieldImportExportTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "share"));
+            Directory.CreateDirectory(Path.Combine(_folder, "work"));
+            _concierge = new TaskConcierge(Path.Combine(_folder, "work"));
+            Assert.True(_fields.CreateField(_field).Success);
+        }
+
+        public void Dispose()
+        {
+            _database.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void CsvFileValuesAreCreatedAndExistingOnesUpdated()
+        {
+            _fields.CreateFieldValue(new CustomFieldValue { FieldId = _field.FieldId, Code = "P1", Description = "Old", IsActive = true });
+            File.WriteAllLines(Path.Combine(_folder, "share", "values.csv"), new[]
+            {
+                "1," + _field.FieldId + ",P1,\"Roof, north\"",
+                "1," + _field.FieldId + ",P2,Basement",
+                "",
+                "1," + _field.FieldId + ",P3,Garage,P2",
+            });
+            var tasks = new PATaskService();
+            var stored = new GenericCSVCustomFieldValuesFileImporter
+            {
+                Name = "Projects in",
+                FieldId = _field.FieldId,
+                OverrideExisting = true,
+                Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+            };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+            PATask importer = tasks.GetTask(stored.TaskId);
+
+            var result = importer.ExecuteAsync(_concierge).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            var values = _fields.GetFieldValues(_field.FieldId, 0);
+            Assert.Equal(new[] { "P1", "P2" }, values.Select(v => v.Code).OrderBy(c => c));
+            Assert.Equal("Roof, north", values.Single(v => v.Code == "P1").Description);
+            var child = _fields.GetFieldValues(_field.FieldId, values.Single(v => v.Code == "P2").ValueId).Single();
+            Assert.Equal("Garage", child.Description);
+        }
+
+        [Fact]
+        public void ValuesAreExportedInTheFormTheImporterReads()
+        {
+            _fields.CreateFieldValue(new CustomFieldValue { FieldId = _field.FieldId, Code = "P1", Description = "Roof", IsActive = true });
+            var tasks = new PATaskService();
+            var stored = new PA7CustomFieldValuesFileExporter
+            {
+                Name = "Projects out",
+                FieldId = _field.FieldId,
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+            };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+            PATask exporter = tasks.GetTask(stored.TaskId);
+
+            var result = exporter.ExecuteAsync(_concierge).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            var lines = File.ReadAllLines(Path.Combine(_folder, "share", stored.TaskId + ".csv"));
+            Assert.Equal(new[] { "\"1\",\"" + _field.FieldId + "\",\"P1\",\"Roof\"" }, lines);
+        }
+    }
+}
