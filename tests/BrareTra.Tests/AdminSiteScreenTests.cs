@@ -604,6 +604,27 @@ namespace BrareTra.Tests
             Assert.Equal(PATaskState.WaitingToRun, ((PATaskStatus)started.Model).State);
             Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == exporter.TaskId);
         }
+
+        [Fact]
+        public void RunningJobExportIsAskedToStop()
+        {
+            var exporter = new BrareTra.RALNOTEC.JobExport.JobXmlFileExporter
+            {
+                Name = "Jobs as XML",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new List<BrareTra.RALNOTEC.JobExport.JobExportColumn> { new BrareTra.RALNOTEC.JobExport.JobExportColumn { ColumnKey = "UserName", DisplayName = "User" } },
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<BrareTra.RALNOTEC.JobExport.IJobExportService>().Create(exporter);
+            var run = new PATaskStatus { TaskId = exporter.TaskId, Name = exporter.Name, TaskClass = exporter.TaskClass, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (PartialViewResult)Controller<JobExportController>().ExportStop(exporter.TaskId, run.TaskStatusId);
+
+            Assert.Equal(PATaskState.CancelPending, ((PATaskStatus)shown.Model).State);
+        }
     }
 
     /// <summary>
