@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Web;
 
-using Validator = System.Web.UI.WebControls.Validator;
 
 // example usage: [IPAddress(AllowEmpty = true)]
 namespace BrareTra.Web.Infrastructure

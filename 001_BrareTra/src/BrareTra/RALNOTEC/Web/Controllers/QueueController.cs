@@ -9,41 +9,58 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	using System.Web.Mvc;
 	using System.Web.SessionState;
 
+#if QUEUE_SPOOLER_SERVERS
 	using AutoMapper.QueryableExtensions;
+#endif
 
 	using NLog;
 
 	using BrareTra.RALNOTEC.ClientServices;
 	using BrareTra.RALNOTEC.DataLayer;
 	using BrareTra.RALNOTEC.GoogleIntegration;
+#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.MessageLanguage;
+#endif
 	using BrareTra.RALNOTEC.Models;
+#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.Web.ViewModels.BulkChange;
+#endif
 	using BrareTra.RALNOTEC.Web.ViewModels.Group;
 	using BrareTra.RALNOTEC.Web.ViewModels.Queue;
+#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.Web.ViewModels.UI;
+#endif
+#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.Web.Configuration;
+#endif
 	using BrareTra.Web.Infrastructure;
+#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.Web.ViewModels;
+#endif
+	using Queue = BrareTra.RALNOTEC.DataLayer.Queue;
+	using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.Queue.EditViewModel;
 
 	/// <summary>
 	/// Every action requires the admin policy and an Analyze or Secure license unless its own
 	/// attribute overrides this.
 	/// </summary>
 	[SessionState(SessionStateBehavior.ReadOnly), AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.BrareTraAdmin, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure)]
-	public class QueueController : Web.Infrastructure.InlineUpdateController
+	public class QueueController : InlineUpdateController
 	{
 		private readonly IGroupService groupService;
 		private readonly IQueueService queueService;
 		private readonly IPrinterService printerService;
 		private readonly ISettingsRetrieveService settingsService;
+#if QUEUE_SPOOLER_SERVERS
 		private readonly IGoogleAPIService googleAPIService;
 		private readonly IEmbeddedService embeddedService;
 		private readonly IWebApiServiceFactory webApiServiceFactory;
+#endif
 
 		private static readonly ILogger logger;
 
 
+#if QUEUE_SPOOLER_SERVERS
 		public QueueController(IQueueService queueService, IUserService userService, IPrinterService printerService, ISettingsRetrieveService settingsService, IGroupService groupService, IGoogleAPIService googleService, IEmbeddedService embeddedService, IWebApiServiceFactory webApiFactory)
 		{
 			this.queueService = queueService;
@@ -54,6 +71,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			this.embeddedService = embeddedService;
 			this.webApiServiceFactory = webApiFactory;
 		}
+#else
+		public QueueController(IQueueService queueService, IUserService userService, IPrinterService printerService, ISettingsRetrieveService settingsService, IGroupService groupService)
+		{
+			this.queueService = queueService;
+			this.printerService = printerService;
+			this.settingsService = settingsService;
+			this.groupService = groupService;
+		}
+#endif
 
 		static QueueController()
 		{
@@ -69,7 +95,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			// A null server list is treated as empty, so it redirects to setup instead of
 			// throwing.
-			List<ApiServer> servers = queueService.GetForViewQueueSearchServers() ?? new List<ApiServer>();
+			List<ApiServer> servers = queueService.GetQueueServers() ?? new List<ApiServer>();
 
 			if (!servers.Any())
 			{
@@ -83,6 +109,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(model);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Render list of queues associated with google account
 		/// </summary>
@@ -95,6 +122,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return View(model);
 		}
+#endif
 
 		/// <summary>
 		/// Load edit screen for selected queue
@@ -114,6 +142,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(viewModel);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Load queues edit screen.
 		/// </summary>
@@ -1031,7 +1060,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
-		#region Table Metods
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1084,18 +1112,80 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("SpoolPrinterList", spoolGridOutput);
 		}
 
+#else
+		/// <summary>
+		/// Queue inline update: the fields of this version's edit form. A group change goes
+		/// through the service's group move, which refuses a queue that keeps users.
+		/// </summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		[AjaxOnly]
+		public Task<ActionResult> UpdateInlineAsync(int id, string name, string value)
+		{
+			var q = GetQueue(id);
+			var result = new ValidateResult();
+
+			switch (name)
+			{
+				case "PrinterSpoolName":
+					q.PrintSpoolName = value;
+					result = queueService.UpdateQueue(q);
+					break;
+				case "Offline":
+					q.Offline = bool.Parse(value);
+					result = queueService.UpdateQueue(q);
+					break;
+				case "CompatibilityGroupId":
+					result = queueService.AddQueueToGroup(id, int.Parse(value));
+					break;
+				default:
+					result.AddError("This field can't be changed.", name);
+					break;
+			}
+
+			return Task.FromResult<ActionResult>(Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }));
+		}
+
+		/// <summary>
+		/// Create a queue for each spool name on the chosen server, in the chosen group.
+		/// </summary>
+		[HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
+		public Task<ActionResult> BulkCreateAsync(List<string> names, BulkCreateViewModel settings)
+		{
+			var created = new List<int>();
+
+			foreach (var name in names ?? new List<string>())
+			{
+				var queue = new Queue { PrintSpoolName = name, QueueServerId = settings.QueueServerId, QueueType = settings.QueueType, QueueGroupId = settings.CompatibilityGroupId };
+				var result = queueService.CreateQueue(queue);
+
+				if (!result.Success)
+				{
+					return Task.FromResult<ActionResult>(Json(new { success = false, errors = result.Errors.Select(e => e.Message), data = created }));
+				}
+				created.Add(queue.QueueId);
+			}
+
+			return Task.FromResult<ActionResult>(Json(new { success = true, data = created }));
+		}
+#endif
+		#region Table Metods
+
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> QueueListAsync(QueueSearchViewModel viewModel, PagingInfo pagingInfo)
 		{
+#if QUEUE_SPOOLER_SERVERS
 			// Spooler statuses are queried for every visible server, not only the filtered one.
 			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetForViewQueueSearchServers().Select(s => s.id).ToList());
+#endif
 
 			// The total count is taken separately from the page query so paging can be calculated
 			// from it.
-			int resultCount = queueService.CountQueues(viewModel.ServerId, pagingInfo.Sort);
+			int resultCount;
 
-			var queues = queueService.GetForViewQueues(viewModel.ServerId, pagingInfo.NeedPaging, pagingInfo.PageNo, pagingInfo.AdjustPageSize,pagingInfo.Sort);
+			var queues = queueService.SearchQueues(new QueueSearchCriteria { QueueServerId = viewModel.QueueServerId, SearchFor = viewModel.SearchFor, OffLineOnly = viewModel.OffLineOnly }, pagingInfo, out resultCount);
 
+#if QUEUE_SPOOLER_SERVERS
 			var viewModelResult = new
 			{
 				Data = queues,
@@ -1113,11 +1203,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			gridOutput.SortedOn = pagingInfo.Sort;
 			gridOutput.GroupedOn = pagingInfo.GroupByColumn;
 
+#else
+			var gridOutput = QueueListViewModel.Map(queues, queueService.GetGroups());
+			gridOutput.Info = pagingInfo;
+			gridOutput.TotalItemCount = resultCount;
+#endif
+
 			return PartialView("QueueList", gridOutput);
 		}
 
 		#endregion
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Render list of queues associated with google account
 		/// </summary>
@@ -1131,6 +1228,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("PublicQueues", model);
 		}
 
+#endif
 		/// <summary>
 		/// Queue delete
 		/// </summary>
@@ -1141,14 +1239,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			var q = GetQueue(id);
 			// q is passed by reference and may be replaced by the service. The later validation
-			// uses whatever q holds afterwards.
-			var result = queueService.DeleteQueue(ref q);
+			// The google deregistration below uses the queue as it was before the delete.
+			var result = queueService.DeleteQueue(id);
 
 			if (result.Success)
 			{
 				// The queue is already deleted at this point. Google failures therefore still
 				// return success: validation errors come back as a warning, and exceptions are
 				// swallowed.
+#if QUEUE_SPOOLER_SERVERS
 				try
 				{
 					var validateResult = await ValidateQueueAsync(q);
@@ -1165,6 +1264,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 					// exception that may be thrown when doing google deregistration should be ignored,
 					// we still want to send a success message, since queue has been deleted already.
 				}
+#endif
 
 				return Json(new { success = true });
 			}
@@ -1192,6 +1292,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 				if (result.Success)
 				{
+#if QUEUE_SPOOLER_SERVERS
 					try
 					{
 						// This runs after DeleteQueue, so the queue lookup inside it happens
@@ -1209,10 +1310,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						// exception that may be thrown when doing google deregistration should be ignored,
 						// we still want to send a success message, since queue has been deleted already.
 					}
+#endif
 				}
 				else
 				{
-					return Json(new { success = false, errors = result.ModelState.Values.SelectMany(v => v.Errors).Select(v => v.ErrorMessage).ToList() });
+					return Json(new { success = false, errors = result.Errors.Select(e => e.Message).ToList() });
 				}
 			}
 
@@ -1223,12 +1325,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#region helper methods
 
+#if QUEUE_SPOOLER_SERVERS
 		protected override ValidateResult InlineValidate(IModelValidate model, string fieldName = null)
 		{
 			// Inline edits are validated with full queue validation. A model that is not a Queue
 			// is passed as null.
 			return queueService.QueueValidate(model as Queue);
 		}
+#endif
 
 		/// <summary>
 		/// Retrieve queue with its status and supported capabilities.
@@ -1237,9 +1341,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		/// <returns></returns>
 		private Queue GetQueue(int id)
 		{
-			return queueService.GetQueueWithStatusSupportedCapabilities(id);
+			return queueService.GetQueue(id, false);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Queue edit with view model
 		/// </summary>
@@ -1586,8 +1691,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return spoolerStatusResult.Result;
 		}
 
+#else
+		/// <summary>
+		/// The edit form of this version: the queue's own fields and its group (a queue is in one
+		/// group).
+		/// </summary>
+		private Task<EditViewModel> GetEditViewModelAsync(Queue queue)
+		{
+			return Task.FromResult(new EditViewModel
+			{
+				QueueId = queue.QueueId,
+				QueueType = queue.QueueType,
+				Offline = queue.Offline,
+				PrinterSpoolName = queue.PrintSpoolName,
+				CompatibilityGroupId = queue.QueueGroupId,
+				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name, Selected = g.QueueGroupId == queue.QueueGroupId }).ToList()
+			});
+		}
+#endif
+
 		#endregion
 
+#if QUEUE_SPOOLER_SERVERS
 		#region Remote Print Service
 
 		/// <summary>
@@ -2028,5 +2153,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#endregion
+#endif
     }
 }

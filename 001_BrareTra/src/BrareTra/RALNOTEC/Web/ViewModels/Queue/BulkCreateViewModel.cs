@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Models.Queues.BulkActions;
 using BrareTra.RALNOTEC.Web.ViewModels.Queue;
 using BrareTra.Web.Infrastructure;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.Mvc;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Optimization;
-using BrareTra.RALNOTEC.Web.Infrastructure;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Resources;
 using BrareTra.Web.Infrastructure;
@@ -60,7 +59,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         
         
         //Remote Print
+#if QUEUE_SPOOLER_SERVERS
         public List<RemotePrintServiceUserViewModel> RemotePrintServiceUsers { get; set; }
+#endif
 
         public int ReleaseEmbeddedId { get; set; }
         public string ReleaseEmbeddedName { get; set; }
@@ -83,6 +84,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public DateTime DateModified { get; set; }
     }
 
+#if QUEUE_SPOOLER_SERVERS
     /// <summary>
     /// Carries both the validation outcome and the matched logical, physical and spool printer
     /// records, so callers can report a failure and show the match in one reply.
@@ -94,4 +96,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public RALNOTEC.Models.Printer PhysicalPrinter { get; set; }
         public ClientServices.SpoolPrinter SpoolInfo { get; set; }
     }
+#endif
 }

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Language.Resources;
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Generic;
 
