@@ -241,6 +241,62 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
         }
 
+        private int QueueGroup(string name)
+        {
+            var group = new BrareTra.RALNOTEC.DataLayer.QueueGroup { Name = name };
+            _kernel.Get<IQueueService>().CreateGroup(group);
+            return group.QueueGroupId;
+        }
+
+        [Fact]
+        public void QueueScreenCreatesQueues()
+        {
+            int staff = QueueGroup("Staff");
+            var created = (List<int>)Field(Controller<QueueController>().BulkCreateAsync(new List<string> { "Floor 3" }, new BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel { QueueServerId = 1, CompatibilityGroupId = staff }).Result, "data");
+
+            var queue = _kernel.Get<IQueueService>().GetQueue(created.Single(), false);
+            Assert.Equal("Floor 3", queue.PrintSpoolName);
+            Assert.Equal(staff, queue.QueueGroupId);
+        }
+
+        [Fact]
+        public void QueueScreenListsQueuesWithTheirGroup()
+        {
+            var queues = _kernel.Get<IQueueService>();
+            queues.CreateQueue(new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" });
+
+            var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListViewModel)((PartialViewResult)Controller<QueueController>().QueueListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel(), new PagingInfo()).Result).Model;
+            var row = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListItemViewModel)list.Items.Single();
+            Assert.Equal(new[] { "Floor 2", "Staff" }, new[] { row.PrinterSpoolName, row.Groups });
+        }
+
+        [Fact]
+        public void QueueScreenEditsAQueueButKeepsOneWithUsersInItsGroup()
+        {
+            int staff = QueueGroup("Staff"), visitors = QueueGroup("Visitors");
+            var queues = _kernel.Get<IQueueService>();
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = staff, PcLogin = "floor2" };
+            queue.Users.Add(new QueueUser { QmId = 5 });
+            queues.CreateQueue(queue);
+
+            Assert.True((bool)Field(Controller<QueueController>().UpdateInlineAsync(queue.QueueId, "PrinterSpoolName", "Floor 2 colour").Result, "success"));
+            Assert.False((bool)Field(Controller<QueueController>().UpdateInlineAsync(queue.QueueId, "CompatibilityGroupId", visitors.ToString()).Result, "success"));
+
+            var edit = (BrareTra.RALNOTEC.Web.ViewModels.Queue.EditViewModel)((ViewResult)Controller<QueueController>().EditAsync(queue.QueueId).Result).Model;
+            Assert.Equal(new object[] { "Floor 2 colour", staff }, new object[] { edit.PrinterSpoolName, edit.CompatibilityGroupId });
+        }
+
+        [Fact]
+        public void QueueScreenDeletesAQueue()
+        {
+            var queues = _kernel.Get<IQueueService>();
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" };
+            queues.CreateQueue(queue);
+
+            Assert.True((bool)Field(Controller<QueueController>().DeleteAsync(queue.QueueId).Result, "success"));
+            Assert.Null(queues.GetQueue(queue.QueueId, false));
+        }
+
         [Fact]
         public void PaperSizeIsCreatedInInchesEditedMovedAndDeleted()
         {
