@@ -576,6 +576,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterIsAddedWithItsPrintProfile()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            var form = (Printers.CreateViewModel)((ViewResult)Controller<PrinterController>().Create()).Model;
+            Assert.Equal(new[] { "Colour at cost" }, form.PrinterProfiles.Select(p => p.Text));
+
+            form.Name = "Floor3";
+            form.PrinterProfileId = 2;
+            form.ConnectionSettings.Host = "ps3";
+            var added = (Printer)((PartialViewResult)Controller<PrinterController>().Create(form)).Model;
+
+            var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
+            Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");

@@ -33,7 +33,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
-#if PRINTER_DEVICE_PROPERTIES
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult Create()
@@ -42,10 +41,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 View(
                     new CreateViewModel
                     {
-                        PrinterProfile = (this._printerProfileService.List().Where(x => x.Id > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.Id.ToString()})
+                        PrinterProfiles = (this._printerProfileService.GetAll().Where(x => x.PrintProfileId > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.PrintProfileId.ToString()})
                             .ToList()),
-                        Address = "0:0:0:0",
-                        CanOverwriteExisting = this.CanUpdatePrinters
+                        ConnectionSettings = new ConnectionSettingsViewModel()
                     });
         }
 
@@ -56,22 +54,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                if (string.IsNullOrWhiteSpace(toCreate.Address))
+                // The printer takes the form's name and its print (cost) profile, then its
+                // connection settings as the connection settings form maps them.
+                var printer = SafeMapper.Map<CreateViewModel, Models.Printer>(toCreate);
+                printer.PrintProfileId = toCreate.PrinterProfileId;
+                SafeMapper.Map(toCreate.ConnectionSettings, printer);
+                var result = this._printerService.Create(printer);
+                if (result.Success)
                 {
-                    // A blank address is swapped for the same "0:0:0:0" default the GET form
-                    // shows, so the service always gets a non-empty address.
-                    toCreate.Address = "0:0:0:0";
+                    return PartialView("_CreateSuccess", printer);
                 }
-                var result = this._printerService.Add(toCreate.UpdateModel(null));
-                if (result.IsSuccess)
-                {
-                    return PartialView("_CreateSuccess", result.Data);
-                }
-                ModelState.AddModelError("ValidateResult", result);
+                ModelState.AddModelError("ValidateResult", result.ToString());
                 return PartialView("_CreateModal", toCreate);
             }
             return PartialView("_CreateModal", toCreate);
         }
+
+#if PRINTER_DEVICE_PROPERTIES
 
         [HttpPost]
         [AjaxOnly]
