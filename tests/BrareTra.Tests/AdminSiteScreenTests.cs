@@ -625,6 +625,49 @@ namespace BrareTra.Tests
 
             Assert.Equal(PATaskState.CancelPending, ((PATaskStatus)shown.Model).State);
         }
+
+        private int StoredCustomFieldImport()
+        {
+            var import = new BrareTra.RALNOTEC.CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter
+            {
+                Name = "Projects in",
+                FieldId = 1,
+                Source = new BrareTra.RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            return import.TaskId;
+        }
+
+        private CustomFieldImportExportController CustomFieldImports()
+        {
+            var imports = Controller<CustomFieldImportExportController>();
+            imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
+            return imports;
+        }
+
+        [Fact]
+        public void StoredCustomFieldImportIsRunNowByTheTaskRunnersSchedule()
+        {
+            int importId = StoredCustomFieldImport();
+
+            var started = (ViewResult)CustomFieldImports().ImportStart(importId);
+
+            Assert.Equal("AjaxOperationStart", started.ViewName);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == importId);
+        }
+
+        [Fact]
+        public void CustomFieldImportStatusShowsItsLatestRun()
+        {
+            int importId = StoredCustomFieldImport();
+            var run = new PATaskStatus { TaskId = importId, Name = "Projects in", TaskClass = PATaskClass.CustomFieldImport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (AjaxOperationStatusOptions)((ViewResult)CustomFieldImports().ImportStatus(importId)).Model;
+
+            Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
+            Assert.Equal("Projects in", shown.TaskDefinition.Name);
+        }
     }
 
     /// <summary>

@@ -69,15 +69,7 @@ namespace BrareTra.RALNOTEC.JobExport
             BaseJobExporter export = Get(exportId);
             if (export == null)
                 return null;
-            _taskService.CreateSchedule(new PATaskSchedule
-            {
-                TaskId = exportId,
-                Name = export.Name,
-                RepeatType = PADateTimeRepeatType.Never,
-                Enabled = true,
-                NextRun = DateTime.Now,
-                OwnsTask = false
-            });
+            _taskService.Schedule(exportId);
             return new PATaskWithStatus(null)
             {
                 Task = export,

@@ -126,6 +126,12 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <returns>The searched task schedules. Null if search was not successful.</returns>
         List<TaskScheduleListItem> SearchSchedules(TaskScheduledSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
 
+        /// <summary>
+        /// Runs a stored task now: a one-off schedule due now, which the task runner starts.
+        /// </summary>
+        /// <returns>The new schedule's id; 0 when no task has the id.</returns>
+        int Schedule(int taskId);
+
         #endregion
 
         #region Status
@@ -210,6 +216,16 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <param name="totalCount">Output variable to get the total number of items matching the given <paramref name="criteria"/>.</param>
         /// <returns>The searched station task statuses. Null if search was not successful.</returns>
         List<PATaskStatus> SearchStatus(TaskStatusSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
+
+        /// <summary>
+        /// The stored task with its latest run (0 when it never ran) and whether a schedule repeats it.
+        /// </summary>
+        PATaskDefinition GetStatus(int taskId, out int taskStatusId, out bool repeatJob);
+
+        /// <summary>
+        /// Asks the task's run with the status id to stop.
+        /// </summary>
+        ValidateResult Stop(int taskId, int taskStatusId);
         
         #endregion
     }

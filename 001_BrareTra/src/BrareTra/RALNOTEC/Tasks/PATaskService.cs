@@ -188,6 +188,28 @@ namespace BrareTra.RALNOTEC.Tasks
             return found;
         }
 
+        /// <summary>
+        /// Runs a stored task now: a one-off schedule due now, which the task runner starts; 0
+        /// when no task has the id.
+        /// </summary>
+        public int Schedule(int taskId)
+        {
+            PATaskDefinition task = Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId));
+            if (task == null)
+                return 0;
+            var schedule = new PATaskSchedule
+            {
+                TaskId = taskId,
+                Name = task.Name,
+                RepeatType = PADateTimeRepeatType.Never,
+                Enabled = true,
+                NextRun = DateTime.Now,
+                OwnsTask = false
+            };
+            CreateSchedule(schedule);
+            return schedule.TaskScheduleId;
+        }
+
         #endregion
 
         #region Status
@@ -293,6 +315,23 @@ namespace BrareTra.RALNOTEC.Tasks
             ValidateResult result = new ValidateResult();
             Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.CancelPending));
             return result;
+        }
+
+        /// <summary>
+        /// The stored task (null when none has the id), its newest status's id (0 when it never
+        /// ran) and whether one of its schedules repeats.
+        /// </summary>
+        public PATaskDefinition GetStatus(int taskId, out int taskStatusId, out bool repeatJob)
+        {
+            PATaskStatus newest = Use<IPATaskStatusRepository, PATaskStatus>(repo => repo.GetNewest(taskId));
+            taskStatusId = newest == null ? 0 : newest.TaskStatusId;
+            repeatJob = GetSchedulesForTask(taskId).Any(s => s.RepeatType != PADateTimeRepeatType.Never);
+            return Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId));
+        }
+
+        public ValidateResult Stop(int taskId, int taskStatusId)
+        {
+            return CancelStatus(taskStatusId);
         }
 
         public List<PATaskStatus> SearchStatus(TaskStatusSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)

@@ -8,21 +8,29 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using AutoMapper;
+#endif
 using Microsoft.CSharp.RuntimeBinder;
 using BrareTra.RALNOTEC.CustomFieldImportExport;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Logic;
 using BrareTra.RALNOTEC.Logic.Tools;
+#endif
 using BrareTra.RALNOTEC.Models;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Tasks.Schedulers;
 using BrareTra.RALNOTEC.Tasks.Tools;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ValidationSetConfig;
+#endif
 using BrareTra.Web.Infrastructure;
 
 #endregion
@@ -31,6 +39,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 {
     public partial class CustomFieldImportExportController
     {
+#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Change Importer
 
         [HttpGet]
@@ -169,7 +178,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
+#endif
         #region CTAs (Describe Headers, Start Import, Import Status, Stop Import)
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [AjaxOrChildActionOnly]
         [HttpGet]
@@ -190,15 +201,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
+#endif
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ImportStart(int importId, bool redirect = false)
         {
             Contract.Requires(importId > 0);
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
             CustomFieldImport import = _service.GetImport(importId, include: src => src.TaskDefinition);
             // Here ViewBag.TaskId holds the task definition id, not the import id.
             ViewBag.TaskId = import.TaskDefinitionId;
+#else
+            // The import is its stored task definition.
+            ViewBag.TaskId = importId;
+#endif
 
             // Only one branch of the conditional is evaluated, so Schedule runs once per request.
             return View("AjaxOperationStart", redirect
@@ -213,6 +230,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 });
         }
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult ImportStart(TaskUploadAndRunViewModel model)
@@ -265,6 +283,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#endif
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ImportStatus(int importId)
@@ -275,7 +294,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             PATaskDefinition taskDefinition = _taskService.GetStatus(importId, out taskStatusId, out repeatJob);
 
             // Here ViewBag.TaskId holds the task definition id taken from the status.
-            ViewBag.TaskId = taskDefinition.Id;
+            ViewBag.TaskId = taskDefinition.TaskId;
 
             return View("AjaxOperationStatus", new AjaxOperationStatusOptions
             {
@@ -306,6 +325,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Source Config
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -364,5 +384,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
         #endregion
+#endif
     }
 }

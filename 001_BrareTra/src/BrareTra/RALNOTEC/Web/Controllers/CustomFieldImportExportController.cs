@@ -8,25 +8,35 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
+#endif
 using Microsoft.CSharp.RuntimeBinder;
 using BrareTra.RALNOTEC.CustomFieldImportExport;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Logic;
 using BrareTra.RALNOTEC.Logic.Tools;
+#endif
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Tasks.Schedulers;
 using BrareTra.RALNOTEC.Tasks.Tools;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ValidationSetConfig;
+#endif
 using BrareTra.Web.Infrastructure;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.Web.Infrastructure.Menu;
+#endif
 
 #endregion
 
@@ -36,7 +46,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "This controller is allowed to be big.")]
     public partial class CustomFieldImportExportController : BaseTaskController
     {
+#if CUSTOM_FIELD_IMPORT_RECORDS
         private readonly ICustomFieldImportExportService _service;
+#endif
         private readonly ICustomFieldService _customFieldService;
 
         #region Constructor, Controller Actions
@@ -45,15 +57,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// Both services are required; task, settings and notification services go to the base
         /// controller.
         /// </summary>
-        public CustomFieldImportExportController(ICustomFieldImportExportService service, ICustomFieldService customFieldService,
-            IPATaskService taskService, ISettingsRetrieveService settingsService, INotifyTaskService notifyService) : base(taskService, settingsService, notifyService)
+        public CustomFieldImportExportController(
+#if CUSTOM_FIELD_IMPORT_RECORDS
+            ICustomFieldImportExportService service,
+#endif
+            ICustomFieldService customFieldService,
+            IPATaskService taskService, ISettingsRetrieveService settingsService, INotifyTaskService notifyService) : base(taskService, notifyService, settingsService)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             Contract.Requires(service != null);
+#endif
             Contract.Requires(customFieldService != null);
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
             _service = service;
+#endif
             _customFieldService = customFieldService;
         }
+
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         public ActionResult Index()
@@ -234,6 +256,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_ExportExporterConfig", exporterViewModel);
         }
 
+#endif
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ExportStart(int exportId, bool redirect = false)
@@ -300,6 +323,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("AjaxOperationStop", (object)redirectUrl);
         }
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
         [AjaxOnly]
         [ValidateAntiForgeryToken]
         [HttpPost]
@@ -317,10 +341,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(SaveExportName(id, value));
         }
+#endif
 
         #endregion
 
         #region Support Methods
+#if CUSTOM_FIELD_IMPORT_RECORDS
         private AjaxResult SaveExportName(int id, string value)
         {
             _service.UpdateExportName(id, value);
@@ -350,6 +376,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (fields != null && existingField != null)
                 exporterViewModel.PACustomField = Mapper.Map<ListItemViewModel>(existingField);
         }
+#endif
         #endregion
 
     }
