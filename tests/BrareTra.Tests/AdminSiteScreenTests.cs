@@ -625,6 +625,47 @@ namespace BrareTra.Tests
 
             Assert.Equal(PATaskState.CancelPending, ((PATaskStatus)shown.Model).State);
         }
+
+        [Fact]
+        public void RuleCreatedOnTheRulesScreenIsAppliedToAMatchingJob()
+        {
+            var rules = Controller<RuleController>();
+            rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
+            {
+                Name = "Lab prints at once", RuleOrder = 1, Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold } }
+            });
+
+            var listed = (List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleListItem>)((PartialViewResult)rules.RuleList(new PagingInfo())).Model;
+            Assert.Equal(new[] { "Lab prints at once" }, listed.Select(r => r.Name));
+            var engine = _kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>();
+            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+
+            // deleted on the screen, the rule no longer applies
+            rules.Delete(listed[0].RuleID);
+            Assert.Empty(engine.GetRules());
+            Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+        }
+
+        [Fact]
+        public void RuleWithoutAnActionIsRefusedOnTheRulesScreen()
+        {
+            var rules = Controller<RuleController>();
+            var shown = (ViewResult)rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
+            {
+                Name = "No action", RuleOrder = 1, Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } }
+            });
+
+            Assert.False(rules.ModelState.IsValid);
+            Assert.Equal("~/Views/Rule/_Create.cshtml", shown.ViewName);
+            Assert.Empty(_kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>().GetRules());
+        }
     }
 
     /// <summary>

@@ -66,6 +66,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);
             kernel.Bind<IPrintProfileService>().To<PrintProfileService>().InScope(scope);
             kernel.Bind<IComputerService>().To<ComputerService>().InScope(scope);
+            // rules screen
+            kernel.Bind<BrareTra.RALNOTEC.Rules.IRuleService>().To<BrareTra.RALNOTEC.Rules.RuleService>().InScope(scope);
+            kernel.Bind<IUserProfileService>().To<UserProfileService>().InScope(scope);
             // The printers screen takes the web API services for linking printers (another
             // version's, left out); it calls none of them, so none is built.
             kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);

@@ -39,6 +39,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _groupService = groupService;
         }
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         #region Partial Views
 
         /// <summary>
@@ -108,6 +109,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
+#endif
 
         #region Parent controller
 
@@ -123,6 +125,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_List", GetRuleListItems());
         }
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Toggles IsActive and saves only if the whole rule still validates. Either way the
         /// refreshed list is returned, so a failed validation just shows the old state.
@@ -191,6 +194,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
         }
+#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -213,23 +217,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             int itemId = 0;
             CommonModels.WindowResponseViewModel response;
 
+#if RULE_EDITORS
             // The posted model is prepared before ModelState is checked, so the checks see the
             // normalised values.
             AssignDefaults(toCreate);
+#endif
 
             //validate rule and show response
             if (ModelState.IsValid)
             { // Insert the item into the database 
                 var domainRule = RuleConversion.RuleFrom(toCreate);
-                _ruleService.InsertRule(domainRule);
-                itemId = domainRule.ID;
+                var result = _ruleService.Create(domainRule);
+                itemId = domainRule.CustomRuleId;
 
                 // return the confirmation response
                 response = new CommonModels.WindowResponseViewModel
                 {
                     RedirectTo = editUrl + itemId
                 };
-                return PartialView("~/Areas/Library/Views/Common/_WindowResponseForm.cshtml", response);
+                if (result.Success)
+                    return PartialView("~/Areas/Library/Views/Common/_WindowResponseForm.cshtml", response);
+                // a rule needs a name, a condition and an action (Rule.Validate)
+                foreach (var error in result.Errors)
+                    ModelState.AddModelError(error.Field ?? "", error.Message);
             }
 
             // return the input form
@@ -242,7 +252,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult Delete(int id)
         {
-            _ruleService.DeleteRule(id);
+            _ruleService.Delete(id);
 
             // return the rule list
             var ruleItems = GetRuleListItems();
@@ -251,6 +261,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         #region Main Editing Controller Actions
 
         /// <summary>
@@ -600,9 +611,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
+#endif
 
         #region Private Methods
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Turns null message fields into empty strings and folds each custom-field count into its
         /// text before the action is converted and saved.
@@ -631,15 +644,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
         /// <summary>
         /// Builds the rule list sorted by Order and attaches the post-action dropdowns each row
         /// needs.
         /// </summary>
         private List<RuleListItem> GetRuleListItems()
         {
-            var rules = _ruleService.GetRuleList();
+            var rules = _ruleService.GetRules();
             var items = rules.Select(RuleConversion.ListItemFrom).OrderBy(o => o.Order).ToList();
 
+#if RULE_EDITORS
             // Max stays 0 for an empty list because Max would throw on an empty sequence.
             var max = 0;
             if (items.Any()) max = items.Max(o => o.Order);
@@ -660,6 +675,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The last row has no row below it, so it gets the post-action list with Accept
             // selected instead. The guard skips this on an empty list, where Last would throw.
             if (items.Any()) items.Last().SecondPostActionDropDown = PostActionList();
+#endif
 
             return items;
         }
@@ -672,7 +688,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var ruleViewModel = new RuleViewModel
             {
-                OrderOptions = OrderList(_ruleService.CountRules()),
+                RuleOrderOptions = OrderList(_ruleService.GetRules().Count),
+#if RULE_EDITORS
                 ColorModeOptions = ColorModeList(),
                 DuplexModeOptions = DuplexModeList(),
                 OrientationOptions = OrientationList(),
@@ -682,11 +699,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Use4LineMessagesOptions = Use4LineMessageList(),
                 HoldJobOptions = HoldJobList(),
                 HoldSendJobOptions = HoldSendJobList(),
-                IsActive = true
+#endif
+                Enabled = true
             };
             return ruleViewModel;
         }
 
+        /// <summary>
+        /// Fills the form's lists again for a posted rule that is shown once more.
+        /// </summary>
+        private void SetAddFormValues(RuleViewModel toCreate)
+        {
+            toCreate.RuleOrderOptions = OrderList(_ruleService.GetRules().Count);
+        }
 
 
         /// <summary>
@@ -705,6 +730,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return orders;
         }
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Lists every colour mode except Jobsetting, with the numeric enum value as the option
         /// value. The duplex, orientation and paper type lists below follow the same pattern.
@@ -1145,6 +1171,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
         #endregion
     }
 }
