@@ -576,6 +576,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterIsAddedWithItsPrintProfile()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            var form = (Printers.CreateViewModel)((ViewResult)Controller<PrinterController>().Create()).Model;
+            Assert.Equal(new[] { "Colour at cost" }, form.PrinterProfiles.Select(p => p.Text));
+
+            form.Name = "Floor3";
+            form.PrinterProfileId = 2;
+            form.ConnectionSettings.Host = "ps3";
+            var added = (Printer)((PartialViewResult)Controller<PrinterController>().Create(form)).Model;
+
+            var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
+            Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");
@@ -665,6 +681,49 @@ namespace BrareTra.Tests
             Assert.False(rules.ModelState.IsValid);
             Assert.Equal("~/Views/Rule/_Create.cshtml", shown.ViewName);
             Assert.Empty(_kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>().GetRules());
+        }
+
+        private int StoredCustomFieldImport()
+        {
+            var import = new BrareTra.RALNOTEC.CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter
+            {
+                Name = "Projects in",
+                FieldId = 1,
+                Source = new BrareTra.RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            return import.TaskId;
+        }
+
+        private CustomFieldImportExportController CustomFieldImports()
+        {
+            var imports = Controller<CustomFieldImportExportController>();
+            imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
+            return imports;
+        }
+
+        [Fact]
+        public void StoredCustomFieldImportIsRunNowByTheTaskRunnersSchedule()
+        {
+            int importId = StoredCustomFieldImport();
+
+            var started = (ViewResult)CustomFieldImports().ImportStart(importId);
+
+            Assert.Equal("AjaxOperationStart", started.ViewName);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == importId);
+        }
+
+        [Fact]
+        public void CustomFieldImportStatusShowsItsLatestRun()
+        {
+            int importId = StoredCustomFieldImport();
+            var run = new PATaskStatus { TaskId = importId, Name = "Projects in", TaskClass = PATaskClass.CustomFieldImport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (AjaxOperationStatusOptions)((ViewResult)CustomFieldImports().ImportStatus(importId)).Model;
+
+            Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
+            Assert.Equal("Projects in", shown.TaskDefinition.Name);
         }
     }
 
