@@ -632,6 +632,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterIsAddedWithItsPrintProfile()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            var form = (Printers.CreateViewModel)((ViewResult)Controller<PrinterController>().Create()).Model;
+            Assert.Equal(new[] { "Colour at cost" }, form.PrinterProfiles.Select(p => p.Text));
+
+            form.Name = "Floor3";
+            form.PrinterProfileId = 2;
+            form.ConnectionSettings.Host = "ps3";
+            var added = (Printer)((PartialViewResult)Controller<PrinterController>().Create(form)).Model;
+
+            var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
+            Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");
@@ -680,6 +696,90 @@ namespace BrareTra.Tests
             var shown = (PartialViewResult)Controller<JobExportController>().ExportStop(exporter.TaskId, run.TaskStatusId);
 
             Assert.Equal(PATaskState.CancelPending, ((PATaskStatus)shown.Model).State);
+        }
+
+        [Fact]
+        public void RuleCreatedOnTheRulesScreenIsAppliedToAMatchingJob()
+        {
+            var rules = Controller<RuleController>();
+            rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
+            {
+                Name = "Lab prints at once", RuleOrder = 1, Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold } }
+            });
+
+            var listed = (List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleListItem>)((PartialViewResult)rules.RuleList(new PagingInfo())).Model;
+            Assert.Equal(new[] { "Lab prints at once" }, listed.Select(r => r.Name));
+            var engine = _kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>();
+            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+
+            // deleted on the screen, the rule no longer applies
+            rules.Delete(listed[0].RuleID);
+            Assert.Empty(engine.GetRules());
+            Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+        }
+
+        [Fact]
+        public void RuleWithoutAnActionIsRefusedOnTheRulesScreen()
+        {
+            var rules = Controller<RuleController>();
+            var shown = (ViewResult)rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
+            {
+                Name = "No action", RuleOrder = 1, Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } }
+            });
+
+            Assert.False(rules.ModelState.IsValid);
+            Assert.Equal("~/Views/Rule/_Create.cshtml", shown.ViewName);
+            Assert.Empty(_kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>().GetRules());
+        }
+
+        private int StoredCustomFieldImport()
+        {
+            var import = new BrareTra.RALNOTEC.CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter
+            {
+                Name = "Projects in",
+                FieldId = 1,
+                Source = new BrareTra.RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            return import.TaskId;
+        }
+
+        private CustomFieldImportExportController CustomFieldImports()
+        {
+            var imports = Controller<CustomFieldImportExportController>();
+            imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
+            return imports;
+        }
+
+        [Fact]
+        public void StoredCustomFieldImportIsRunNowByTheTaskRunnersSchedule()
+        {
+            int importId = StoredCustomFieldImport();
+
+            var started = (ViewResult)CustomFieldImports().ImportStart(importId);
+
+            Assert.Equal("AjaxOperationStart", started.ViewName);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == importId);
+        }
+
+        [Fact]
+        public void CustomFieldImportStatusShowsItsLatestRun()
+        {
+            int importId = StoredCustomFieldImport();
+            var run = new PATaskStatus { TaskId = importId, Name = "Projects in", TaskClass = PATaskClass.CustomFieldImport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (AjaxOperationStatusOptions)((ViewResult)CustomFieldImports().ImportStatus(importId)).Model;
+
+            Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
+            Assert.Equal("Projects in", shown.TaskDefinition.Name);
         }
     }
 
