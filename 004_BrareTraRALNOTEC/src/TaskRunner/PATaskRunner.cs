@@ -235,15 +235,17 @@ namespace BrareTra.RALNOTEC.TaskRunner
         private async Task CreateProcessTaskAsync(BrareTra.RALNOTEC.Tasks.PATask task, int taskStatusId, BrareTra.RALNOTEC.Models.GeneralSettings generalSettings, BrareTra.RALNOTEC.Models.TaskSettings taskSettings)
         {
             string workingPath, dataPath;
+            PATaskLogger logger;
             try
             {
                 workingPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.WorkingFolderPath, taskStatusId);
                 dataPath = BrareTra.RALNOTEC.Tasks.PATask.CreateDirectoryForTask(taskSettings.PayloadDirectoryPath, taskStatusId);
+                logger = new PATaskLogger(workingPath, taskSettings.EventLogName, taskSettings.ErrorLogName, null);
             }
             catch (Exception ex)
             {
-                // No task folders (e.g. no task settings stored): the task can't run, its status ends unsuccessful.
-                HandleTaskExecutionException(ex, "Task " + task.Name + " failed: its task folders could not be made.");
+                // No task folders or log names (e.g. no task settings stored): the task can't run, its status ends unsuccessful.
+                HandleTaskExecutionException(ex, "Task " + task.Name + " failed: its task folders and logs could not be made.");
                 var status = taskService.GetStatusById(taskStatusId);
                 status.State = PATaskState.Unsuccessful;
                 status.Message = ex.Message;
@@ -251,7 +253,6 @@ namespace BrareTra.RALNOTEC.TaskRunner
                 taskService.UpdateStatus(status);
                 return;
             }
-            var logger = new PATaskLogger(workingPath, taskSettings.EventLogName, taskSettings.ErrorLogName, null);
             using (var concierge = new PATaskConcierge(taskService, logger, taskStatusId, workingPath, dataPath))
             {
                 tasksConciergeStatus[taskStatusId] = concierge;
