@@ -402,6 +402,33 @@ namespace BrareTra.Tests
             Assert.Equal(1, mine.JobList.Single().ReleaseJobId);
         }
 
+        private List<BrareTra.RALNOTEC.Web.ViewModels.SecureRelease.SecureJobListItemViewModel> HeldJobs(int queueId)
+        {
+            var page = (PA7WebGridPage)((PartialViewResult)Controller<SecureReleaseController>().SecureJobList(queueId, new PagingInfo())).Model;
+            return page.Items.Cast<BrareTra.RALNOTEC.Web.ViewModels.SecureRelease.SecureJobListItemViewModel>().ToList();
+        }
+
+        [Fact]
+        public void SecureReleaseListsReleasesAndDeletesTheUsersHeldJobs()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
+            _kernel.Get<IQueueService>().CreateQueue(queue);
+            var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
+            foreach (var name in new[] { "report.pdf", "photo.jpg" })
+                secure.CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = name, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+
+            var held = HeldJobs(queue.QueueId);
+            Assert.Equal(new[] { "photo.jpg", "report.pdf" }, held.Select(j => j.DocumentName).OrderBy(n => n));
+            int report = held.Single(j => j.DocumentName == "report.pdf").SecureJobId;
+            int photo = held.Single(j => j.DocumentName == "photo.jpg").SecureJobId;
+
+            Controller<SecureReleaseController>().ReleaseAsync(queue.QueueId, new List<int> { report }).Wait();
+            Assert.Single(ReleaseJobs(FenvoVoJobStatus.Pending));
+            Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
+            Assert.Empty(HeldJobs(queue.QueueId));
+        }
+
         private List<PendingJobListItem> PendingJobs()
         {
             var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;

@@ -61,6 +61,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // and stays out): the secure settings screen saves the Google settings only.
             kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Secure.ISecureService>().To<BrareTra.RALNOTEC.Secure.SecureService>().InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);
             kernel.Bind<IGroupService>().To<GroupService>().InScope(scope);
             kernel.Bind<IPrinterService>().To<PrinterService>().InScope(scope);

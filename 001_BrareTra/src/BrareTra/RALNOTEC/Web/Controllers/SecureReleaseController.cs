@@ -26,20 +26,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private IQueueService queueService;
         private ISecureService secureService;
         private IWebApiServiceFactory webApiFactory;
+        private IReleaseService releaseService;
+        private IUserService userService;
 
         private ILogger logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// The user service is accepted so the container can resolve this constructor, but it is
-        /// not kept.
+        /// The user service finds the signed-in user the releases and deletes act for.
         /// </summary>
         public SecureReleaseController(IQueueService queueService,
             ISecureService secureService,
             IUserService userService,
             ISettingsRetrieveService settingsService,
-            IWebApiServiceFactory webApiFactory)
+            IWebApiServiceFactory webApiFactory,
+            IReleaseService releaseService)
         {
             this.queueService = queueService;
+            this.releaseService = releaseService;
+            this.userService = userService;
             this.secureService = secureService;
             this.settingsService = settingsService;
             this.webApiFactory = webApiFactory;
@@ -48,10 +52,41 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> IndexAsync(int selectedQueueId = -1)
         {
-            IndexViewModel vm = null;
             return View();
         }
 
+        /// <summary>
+        /// The signed-in user as the secure and release services take it.
+        /// </summary>
+        private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
+        {
+            var user = userService.GetByNetworkName(CurrentUser.UserName);
+            return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
+        }
+
+        /// <summary>
+        /// The queue a release goes to, with its server, as the release service takes it.
+        /// </summary>
+        private BrareTra.RALNOTEC.Models.Queue GetQueueOrRoute(int queueId)
+        {
+            var queue = queueService.GetQueueOrRoute(queueId);
+            if (queue == null)
+                return null;
+            var mapped = BrareTra.RALNOTEC.Common.SafeMapper.Map<BrareTra.RALNOTEC.DataLayer.Queue, BrareTra.RALNOTEC.Models.Queue>(queue);
+            mapped.Server = queueService.GetQueueServer(queue.QueueServerId);
+            return mapped;
+        }
+
+        /// <summary>
+        /// Connected pages would be told of the change; no part has a hub that pushes to them, so the
+        /// update is logged.
+        /// </summary>
+        private void NotifyUpdate(object update = null)
+        {
+            logger.Info("Secure release update: {0}", update);
+        }
+
+#if SECURE_RELEASE_WEB_API
         [AjaxOnly, HttpPost]
         public async Task<ActionResult> ReleaseJobForCodeAsync(int queueId, string releaseCode)
         {
@@ -87,13 +122,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             logger.Warn("ReleaseJob Validation Failed {0} at {1}", result.Message, result.Location);
             return Json(new { success = false, message = result.Message});
         }
+#endif
 
         [AjaxOrChildActionOnly, HttpPost]
         public async Task<ActionResult> DeleteAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult validateResult = null;
-
-            IReleaseWebApiService releaseService = null;
+            var user = SignedInUser();
 
             // selectedJobs must not be null, because Count is read before the loop runs.
             logger.Info("Request to delete {0} jobs from queue: {1}", selectedJobs.Count, queueId);
@@ -103,16 +138,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             foreach (int jobId in selectedJobs)
             {
                 logger.Info("DELETE Job: {0}", jobId);
-                APIResult result = await releaseService.ReleaseJobToJobCancelledAsync(queueId, jobId);
+                var toDelete = secureService.GetSecureJobById(jobId);
+                ValidateResult result = toDelete == null ? new ValidateResult(ValidateResultType.badData) : secureService.DeleteSecureJob(toDelete, user, false);
 
                 if (!result.Success)
                 {
-                    logger.Warn("DELETE Job Failed for Job: {0}", result.Message);
+                    logger.Warn("DELETE Job Failed for Job: {0}", result);
 
                     return Json(new
                     {
                         success = false,
-                        message = result.Message
+                        message = result.ToString()
                     });
                 }
             }
@@ -131,14 +167,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> ReleaseAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult result = null;
-            IReleaseWebApiService releaseService = null;
+            var user = SignedInUser();
+            var queue = GetQueueOrRoute(queueId);
+            BrareTra.RALNOTEC.Models.QueueGroup compatibilityGroup = null;
 
             // selectedJobs must not be null. An empty list releases nothing and still sends an
             // empty update.
             logger.Info("Releasing {0} selected Jobs from Queue: {1}", selectedJobs.Count, queueId);
 
             List<int> jobsReleased = new List<int>();
-            List<PAJobRecord> releasedJobs = new List<PAJobRecord>();
+            List<ReleaseJob> releasedJobs = new List<ReleaseJob>();
 
             // Jobs are released one at a time and a failure is only logged, so the loop keeps
             // going and the remaining jobs are still tried.
@@ -146,20 +184,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 logger.Info("Retireiving and releasing Job: {0}", jobId);
 
-                var releaseResult = await releaseService.ReleaseJobToQueueAsync(queueId, jobId);
+                var toRelease = secureService.GetReleasableJobForUserAndQueue(user.UserId, queueId, jobId);
+                var releaseResult = toRelease == null ? null : releaseService.ReleaseJob(secureService.GetSecureJobById(jobId), queue, user, ref compatibilityGroup);
 
-                if (releaseResult.Success)
+                if (releaseResult != null && releaseResult.Result == FenvoVoJobResult.Success)
                 {
                     logger.Info("Released Job: {0}", jobId);
 
-                    // Each single-job release is expected to return at least one job and one
-                    // released id; First() throws if either list is empty.
-                    releasedJobs.Add(releaseResult.Result.Jobs.First());
-                    jobsReleased.Add(releaseResult.Result.JobsReleased.First());
+                    releasedJobs.Add(releaseResult.ReleaseJob);
+                    jobsReleased.Add(jobId);
                 }
                 else
                 {
-                    logger.Warn("Error Releasing Job {0}: {1}", jobId, releaseResult.Message);
+                    logger.Warn("Error Releasing Job {0}: {1}", jobId, releaseResult == null ? "not releasable" : releaseResult.Result.ToString());
                 }
             }
 
@@ -185,17 +222,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly, HttpPost]
         public async Task<ActionResult> ReleaseAllAsync(int queueId)
         {
-            IReleaseWebApiService releaseService = null;
             ValidateResult result = null;
+            var user = SignedInUser();
 
             logger.Info("Request to release all Jobs from queue: {0}", queueId);
             // A single call releases every held job in the queue, so there is no partial-success
             // handling here, unlike the per-job loop in ReleaseAsync.
-            var releaseResult = await releaseService.ReleaseJobsToQueueAsync(queueId);
+            var releaseResult = releaseService.ReleaseMultipleJobs(secureService.GetReleasableJobsForUser(user.UserId), GetQueueOrRoute(queueId), user);
 
-            if (releaseResult.Success)
+            if (releaseResult.Result == FenvoVoJobResult.Success)
             {
-                var jobs = releaseResult.Result.Jobs;
+                var jobs = new List<ReleaseJob> { releaseResult.ReleaseJob };
 
                 logger.Info("{0} Jobs Released", jobs.Count);
 
@@ -204,7 +241,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 NotifyUpdate(new
                 {
                      lastrelease = jobs.ToList(),
-                     released = releaseResult.Result.JobsReleased
+                     released = jobs.Count
                 });
 
                 var response = new
@@ -220,7 +257,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new
                 {
                     success = false,
-                    message = releaseResult.Message
+                    message = releaseResult.Result.ToString()
                 });
             }
         }
@@ -231,7 +268,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult SecureJobList(int queueId, PagingInfo pagingInfo)
         {
-            return PartialView();
+            int totalCount;
+            var jobs = secureService.GetReleasableJobsForUserAndQueue(SignedInUser().UserId, queueId, pagingInfo, out totalCount);
+            return PartialView(new SecureJobListViewModel { Info = pagingInfo, Items = new SecureJobListMapper().MapToModel(jobs), TotalItemCount = totalCount, CompatibleQueueId = queueId });
         }
 
         [HttpGet]
