@@ -781,6 +781,41 @@ namespace BrareTra.Tests
             Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
             Assert.Equal("Projects in", shown.TaskDefinition.Name);
         }
+
+        [Fact]
+        public void StoredJobMergeExportIsRunNowByTheTaskRunnersSchedule()
+        {
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter
+            {
+                Name = "Merge to head office",
+                MergeCode = "BR1",
+                Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+
+            var started = (ViewResult)Controller<JobMergeController>().ExportStart(export.TaskId);
+
+            Assert.Equal("AjaxOperationStart", started.ViewName);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == export.TaskId);
+        }
+
+        [Fact]
+        public void JobMergeImportStatusShowsItsLatestRun()
+        {
+            var import = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter
+            {
+                Name = "Merge from branch 1",
+                Source = new BrareTra.RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            var run = new PATaskStatus { TaskId = import.TaskId, Name = import.Name, TaskClass = PATaskClass.JobMergeImport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (AjaxOperationStatusOptions)((ViewResult)Controller<JobMergeController>().ImportStatus(import.TaskId, null)).Model;
+
+            Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
+            Assert.Equal("Merge from branch 1", shown.TaskDefinition.Name);
+        }
     }
 
     /// <summary>

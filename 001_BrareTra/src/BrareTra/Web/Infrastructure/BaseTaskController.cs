@@ -76,6 +76,44 @@ namespace BrareTra.Web.Infrastructure
             return null;
         }
 
+        /// <summary>
+        /// Runs the stored task now (a one-off schedule through the task service) and shows that it
+        /// started; operation names the action the start stands for.
+        /// </summary>
+        protected ActionResult TaskStart(int taskId, bool redirect, string operation)
+        {
+            ViewBag.TaskId = taskId;
+            return View("AjaxOperationStart", new AjaxResult { Data = new { TaskStatusId = _taskService.Schedule(taskId) } });
+        }
+
+        /// <summary>
+        /// The stored task with its latest run; updateUrl runs it again.
+        /// </summary>
+        protected ActionResult TaskStatus(int taskId, string updateUrl, string stopUrl)
+        {
+            int taskStatusId;
+            bool repeatJob;
+            PATaskDefinition taskDefinition = _taskService.GetStatus(taskId, out taskStatusId, out repeatJob);
+            ViewBag.TaskId = taskId;
+            return View("AjaxOperationStatus", new AjaxOperationStatusOptions
+            {
+                TaskDefinition = taskDefinition,
+                TaskStatusId = taskStatusId,
+                RetryJobStartPartialId = updateUrl,
+                StopTaskPartialId = stopUrl,
+                RepeatJob = repeatJob
+            });
+        }
+
+        /// <summary>
+        /// Asks the task's run with the status id to stop.
+        /// </summary>
+        protected ActionResult TaskStop(int taskId, int taskStatusId)
+        {
+            _taskService.Stop(taskId, taskStatusId);
+            return View("AjaxOperationStop", (object)string.Empty);
+        }
+
         private string UploadFiles(IEnumerable<HttpPostedFileBase> fileUploads, string folder)
         {
             return null;

@@ -1,23 +1,39 @@
 using System;
 using System.Collections.Generic;
+#if JOB_MERGE_RECORDS
 using System.IO.Compression;
+#endif
 using System.Linq;
+#if JOB_MERGE_RECORDS
 using System.Data.Entity.Validation;
+#endif
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
+#if JOB_MERGE_RECORDS
 using AutoMapper;
+#endif
+#if JOB_MERGE_RECORDS
 using AutoMapper.QueryableExtensions;
+#endif
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobMerge;
 using BrareTra.RALNOTEC.Models;
+#if JOB_MERGE_RECORDS
 using BrareTra.RALNOTEC.Models.JobMerge;
+#endif
 using BrareTra.RALNOTEC.Tasks;
+#if JOB_MERGE_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+#endif
+#if JOB_MERGE_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.JobMerge;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if JOB_MERGE_RECORDS
 using BrareTra.Web.Helpers;
+#endif
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -29,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting, RequireFeature = PALicenseFeatures.Analyze)]
     public class JobMergeController : BaseTaskController
     {
+#if JOB_MERGE_RECORDS
         private ICustomFieldService customFieldService;
         private ICompanyService companyService;
         private IJobMergeExportService exportService;
@@ -50,18 +67,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             
         }
 
+#endif
         /// <summary>
         /// The task, notify and settings services go to the base controller. The four merge-related
         /// services stay on this class.
         /// </summary>
+#if JOB_MERGE_RECORDS
         public JobMergeController(IJobMergeImportService importService, IJobMergeExportService exportService, ICustomFieldService fieldService, ICompanyService companyService, 
+#else
+        public JobMergeController(
+#endif
             IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService) : base(taskService, notifyService, settingsService)
         {
+#if JOB_MERGE_RECORDS
             this.importService = importService;
             this.exportService = exportService;
             this.customFieldService = fieldService;
             this.companyService = companyService;
+#endif
         }
+
+#if JOB_MERGE_RECORDS
 
         [HttpGet]
         public ActionResult Index()
@@ -801,12 +827,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion
 
+#endif
         #region Task Management
 
         /// <summary>
         /// This overload supplies an empty string for the third argument of the base TaskStatus.
         /// </summary>
-        private AjaxResult TaskStatus(int id, string updateUrl)
+        private ActionResult TaskStatus(int id, string updateUrl)
         {
             return TaskStatus(id, updateUrl, string.Empty);
         }
@@ -825,6 +852,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return TaskStart(id, redirect, "ITaskManager.ImportStart");
         }
 
+#if JOB_MERGE_RECORDS
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult ImportStart(TaskUploadAndRunViewModel model)
         {
@@ -833,6 +861,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return TaskStart(model, "ITaskManager.ImportStart");
         }
         
+#endif
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportStop(int id, int taskStatusId)
         {
@@ -841,6 +870,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return TaskStop(id, taskStatusId);
         }
 
+#if JOB_MERGE_RECORDS
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportUploadDialog(int id, bool redirect = false)
         {
@@ -982,6 +1012,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ExportStatus(int id, string updateUrl)
         {
@@ -1004,6 +1035,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion        
 
+#if JOB_MERGE_RECORDS
         #region Private
 
         /// <summary>
@@ -1060,5 +1092,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
+#endif
     }
 }
