@@ -706,14 +706,20 @@ namespace BrareTra.Tests
             {
                 Name = "Lab prints at once", RuleOrder = 1, Enabled = true,
                 Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
-                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold } }
+                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel>
+                {
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold },
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at the lab desk" }
+                }
             });
 
             var listed = (List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleListItem>)((PartialViewResult)rules.RuleList(new PagingInfo())).Model;
             Assert.Equal(new[] { "Lab prints at once" }, listed.Select(r => r.Name));
             var engine = _kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>();
-            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
-                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            var applied = engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.True(applied.IgnoreSecureHold);
+            Assert.Equal(new[] { "Collect it at the lab desk" }, applied.Messages.Select(m => m.Message));
             Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
                 PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
 

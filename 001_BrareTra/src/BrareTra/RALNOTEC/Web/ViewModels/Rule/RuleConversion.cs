@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
+using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 {
@@ -65,12 +66,36 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     {
         public static RuleAction RuleActionFrom(RuleActionViewModel model)
         {
-            return new RuleAction
+            var action = new RuleAction
             {
                 CustomRuleActionId = model.CustomRuleActionId,
                 CustomRuleId = model.CustomRuleId,
                 ActionType = (int)model.ActionType
             }.ToDerived();
+
+            // the form's fields into the parameters each action class reads
+            if (action is RuleActionSendEmail email)
+            {
+                email.Subject = model.Subject;
+                email.Message = model.Message;
+                email.From = model.From;
+                email.To = model.To;
+                email.CC = model.CC;
+            }
+            else if (action is RuleActionImplMessage message)
+            {
+                message.Title = model.Title;
+                message.Message = model.Message;
+                if (action is RuleActionImplCancelMessage cancel)
+                    cancel.EventMessage = model.EventMessage;
+            }
+            else if (action is RuleActionSetAuthType auth)
+                auth.AuthOption = model.AuthOption;
+            else if (action is RuleActionSetTrackOption track)
+                track.TrackOption = model.TrackOption;
+            else if (action is RuleActionSetCustomFields fields)
+                fields.IncludedCustomFields = (model.IncludedCustomFields ?? new List<ListItemViewModel>()).Where(f => f.Included).Select(f => f.FieldId).ToList();
+            return action;
         }
     }
 }
