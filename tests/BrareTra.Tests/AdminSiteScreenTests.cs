@@ -733,14 +733,20 @@ namespace BrareTra.Tests
             {
                 Name = "Lab prints at once", RuleOrder = 1, Enabled = true,
                 Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
-                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold } }
+                Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel>
+                {
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold },
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at the lab desk" }
+                }
             });
 
             var listed = (List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleListItem>)((PartialViewResult)rules.RuleList(new PagingInfo())).Model;
             Assert.Equal(new[] { "Lab prints at once" }, listed.Select(r => r.Name));
             var engine = _kernel.Get<BrareTra.RALNOTEC.Rules.IRuleService>();
-            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
-                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            var applied = engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.True(applied.IgnoreSecureHold);
+            Assert.Equal(new[] { "Collect it at the lab desk" }, applied.Messages.Select(m => m.Message));
             Assert.False(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
                 PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
 
@@ -807,6 +813,41 @@ namespace BrareTra.Tests
 
             Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
             Assert.Equal("Projects in", shown.TaskDefinition.Name);
+        }
+
+        [Fact]
+        public void StoredJobMergeExportIsRunNowByTheTaskRunnersSchedule()
+        {
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter
+            {
+                Name = "Merge to head office",
+                MergeCode = "BR1",
+                Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+
+            var started = (ViewResult)Controller<JobMergeController>().ExportStart(export.TaskId);
+
+            Assert.Equal("AjaxOperationStart", started.ViewName);
+            Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now), s => s.TaskId == export.TaskId);
+        }
+
+        [Fact]
+        public void JobMergeImportStatusShowsItsLatestRun()
+        {
+            var import = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter
+            {
+                Name = "Merge from branch 1",
+                Source = new BrareTra.RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            var run = new PATaskStatus { TaskId = import.TaskId, Name = import.Name, TaskClass = PATaskClass.JobMergeImport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
+
+            var shown = (AjaxOperationStatusOptions)((ViewResult)Controller<JobMergeController>().ImportStatus(import.TaskId, null)).Model;
+
+            Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
+            Assert.Equal("Merge from branch 1", shown.TaskDefinition.Name);
         }
     }
 
