@@ -115,6 +115,15 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CompaniesAreFoundByPartOfTheirName()
+        {
+            _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");
+            var found = (IEnumerable<object>)((JsonResult)Controller<CompanyController>().TypeAheadSearch(" wind ")).Data;
+
+            Assert.Equal(new[] { "Northwind" }, found.Select(c => (string)c.GetType().GetProperty("name").GetValue(c)));
+        }
+
+        [Fact]
         public void UserGetsAGeneratedPINAndAPINPassword()
         {
             var users = Controller<UserController>();

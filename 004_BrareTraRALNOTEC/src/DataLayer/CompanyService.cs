@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using BrareTra.Common;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -103,8 +104,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Company> Search(string searchTerm)
         {
-            // Returns null for any searchTerm, including null or empty.
-            return null;
+            using (var context = new BrareTraEntities())
+            {
+                string term = (searchTerm ?? string.Empty).Trim();
+                return context.Companies.Where(c => c.Name.Contains(term)).OrderBy(c => c.Name).ToList();
+            }
         }
 
         #endregion

@@ -73,8 +73,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // The printers screen takes the web API services for linking printers (another
             // version's, left out); it calls none of them, so none is built.
             kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);
-            // The groups screen takes a company service it never calls; no company service is built.
-            kernel.Bind<ICompanyService>().ToMethod(context => null).InScope(scope);
+            // company type-ahead (the groups screen takes it too, uncalled)
+            kernel.Bind<ICompanyService>().To<CompanyService>().InScope(scope);
             // job export screen: stored exporters on the task service; the run-now actions notify no one
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);

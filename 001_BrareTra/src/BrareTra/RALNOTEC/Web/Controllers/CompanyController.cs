@@ -1,6 +1,7 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -11,6 +12,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public CompanyController(ICompanyService companyService)
         {
+            this.companyService = companyService;
         }
 
         /// <summary>
@@ -21,7 +23,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public JsonResult TypeAheadSearch(string searchTerm, bool includeAnyLocation = false)
         {
-            return null;
+            var companies = companyService.Search(searchTerm).Select(c => new { id = c.CompanyId, name = c.Name });
+            return Json(companies, JsonRequestBehavior.AllowGet);
         }
     }
 }
