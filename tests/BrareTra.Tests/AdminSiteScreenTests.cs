@@ -124,6 +124,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ApplicationIsCreatedListedEditedAndDeleted()
+        {
+            var applications = Controller<ApplicationController>();
+            int id = (int)Field(applications.Create(new BrareTra.RALNOTEC.Web.ViewModels.Application.EditViewModel { ProcessName = "winword.exe", TrackOption = PATrackOption.Ignore }), "Id");
+            Assert.False((bool)Field(applications.Create(new BrareTra.RALNOTEC.Web.ViewModels.Application.EditViewModel { ProcessName = "winword.exe" }), "Success"));
+
+            Assert.True((bool)Field(applications.UpdateInline(id, "Description", "Word"), "Success"));
+            var edit = (BrareTra.RALNOTEC.Web.ViewModels.Application.EditViewModel)((ViewResult)applications.Edit(id)).Model;
+            Assert.Equal(new object[] { "winword.exe", "Word", PATrackOption.Ignore }, new object[] { edit.ProcessName, edit.Description, edit.TrackOption });
+
+            Assert.True((bool)Field(applications.Delete(id), "Success"));
+            Assert.Empty((List<BrareTra.RALNOTEC.Web.ViewModels.Application.ListItemViewModel>)((PartialViewResult)applications.ApplicationList(new PagingInfo())).Model);
+        }
+
+        [Fact]
         public void UserGetsAGeneratedPINAndAPINPassword()
         {
             var users = Controller<UserController>();

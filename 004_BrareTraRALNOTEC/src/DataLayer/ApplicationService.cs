@@ -47,9 +47,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public ValidateResult CreateApplication(Application toCreate)
         {
-            // Returns null for every input, so callers cannot tell success from failure by the
-            // result alone.
-            return null;
+            ValidateResult validateResult = toCreate.Validate();
+            if (!validateResult.Success)
+                return validateResult;
+
+            using (var context = new BrareTraEntities())
+            {
+                // The process name identifies the application.
+                if (context.Applications.Any(a => a.ProcessName == toCreate.ProcessName))
+                {
+                    validateResult.AddError("The specified Application Name already exists.", "ProcessName");
+                    return validateResult;
+                }
+                context.Applications.Add(toCreate);
+                context.SaveChanges();
+            }
+            validateResult.SavedId = toCreate.ApplicationId;
+            return validateResult;
         }
 
         /// <summary>
@@ -72,8 +86,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public ValidateResult UpdateApplication(Application toUpdate)
         {
-            // Like create, returns null for any entity, including a null one.
-            return null;
+            ValidateResult validateResult = toUpdate.Validate();
+            if (!validateResult.Success)
+                return validateResult;
+
+            using (var context = new BrareTraEntities())
+            {
+                Application original = context.Applications.Find(toUpdate.ApplicationId);
+                if (original == null)
+                {
+                    validateResult.AddError("The Application passed in is not a valid application.", "Application");
+                    return validateResult;
+                }
+                context.Entry(original).CurrentValues.SetValues(toUpdate);
+                context.SaveChanges();
+            }
+            validateResult.SavedId = toUpdate.ApplicationId;
+            return validateResult;
         }
 
         #endregion
@@ -87,8 +116,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public Application GetApplication(int id)
         {
-            // Any id, including zero or negative values, yields null.
-            return null;
+            using (var context = new BrareTraEntities())
+                return context.Applications.Find(id);
         }
 
 
@@ -98,9 +127,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public List<Application> GetAllApplications()
         {
-            // Returns null rather than an empty list, so callers iterating the result must check
-            // for null first.
-            return null;
+            using (var context = new BrareTraEntities())
+                return context.Applications.OrderBy(a => a.ProcessName).ToList();
         }
 
         /// <summary>
@@ -124,6 +152,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="applicationId"></param>
         public void DeleteApplication(int applicationId)
         {
+            using (var context = new BrareTraEntities())
+            {
+                Application stored = context.Applications.Find(applicationId);
+                if (stored == null)
+                    return;
+                context.Applications.Remove(stored);
+                context.SaveChanges();
+            }
         }
         #endregion
     }

@@ -609,3 +609,15 @@ CREATE TABLE Company (
     MergeCode       NVARCHAR(64)
 );
 INSERT INTO Company (CompanyId, Name) VALUES (1, 'Default');
+
+-- Tracked applications (Application model): a process name with its track option and behaviour
+-- flags (PAAppBehaviorFlags), the applications screen of the admin site.
+CREATE TABLE Application (
+    ApplicationId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    ProcessName     NVARCHAR(256) NOT NULL,
+    Description     NVARCHAR(512),
+    TrackOption     INTEGER NOT NULL DEFAULT 0,
+    BehaviorFlags   INTEGER NOT NULL DEFAULT 0,
+    DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified    NVARCHAR(256)
+);

@@ -18,6 +18,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
         public virtual DbSet<Models.Group> Groups { get; set; }
         public virtual DbSet<Models.PrintProfile> PrintProfiles { get; set; }
+        public virtual DbSet<Models.Application> Applications { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -43,6 +44,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.Group>().Ignore(g => g.DirectoryGroupSettings).Ignore(g => g.Depth).Ignore(g => g.ParentGroup).Ignore(g => g.SubGroups);
             // A print profile's basic rules are not columns.
             modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.BasicRules);
+            // An application's cost modifier and rules are not columns.
+            modelBuilder.Entity<Models.Application>().Ignore(a => a.CostModifier).Ignore(a => a.BasicRules);
         }
     }
 }

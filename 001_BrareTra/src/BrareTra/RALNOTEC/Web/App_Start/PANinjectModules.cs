@@ -75,6 +75,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);
             // company type-ahead (the groups screen takes it too, uncalled)
             kernel.Bind<ICompanyService>().To<CompanyService>().InScope(scope);
+            kernel.Bind<IApplicationService>().To<ApplicationService>().InScope(scope);
             // job export screen: stored exporters on the task service; the run-now actions notify no one
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -18,6 +19,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       private readonly IApplicationService applicationService;
       private readonly ISettingsService settingsService;
 
+      public ApplicationController(IApplicationService applicationService, ISettingsService settingsService)
+      {
+         this.applicationService = applicationService;
+         this.settingsService = settingsService;
+      }
+
       /// <summary>
       /// Can only be reached by an AJAX request or as a child action, not by browsing to it
       /// directly.
@@ -25,14 +32,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       [AjaxOrChildActionOnly]
       public ActionResult ApplicationList(PagingInfo pagingInfo)
       {
-         return null;
+         var items = applicationService.GetAllApplications().Select(a => new ListItemViewModel { ApplicationId = a.ApplicationId, ProcessName = a.ProcessName, TrackOption = a.TrackOption }).ToList();
+         return PartialView(items);
       }
 
       [HttpGet]
       [AjaxOrChildActionOnly]
       public ActionResult Create()
       {
-         return null;
+         return PartialView(new EditViewModel());
       }
 
       [AjaxOrChildActionOnly]
@@ -40,7 +48,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       [ValidateAntiForgeryToken]
       public ActionResult Create(EditViewModel toCreate)
       {
-         return null;
+         if (!ModelState.IsValid)
+            return PartialView(toCreate);
+         var application = new Models.Application { ProcessName = toCreate.ProcessName, Description = toCreate.Description, TrackOption = toCreate.TrackOption, BehaviorFlags = toCreate.TrackSubmit ? PAAppBehaviorFlags.TrackSubmit : PAAppBehaviorFlags.None, DateModified = System.DateTime.Now, UserModified = User.Identity.Name };
+         return Result(applicationService.CreateApplication(application));
       }
 
       /// <summary>
@@ -51,19 +62,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       [ValidateAntiForgeryToken]
       public ActionResult Delete(int id)
       {
-         return null;
+         applicationService.DeleteApplication(id);
+         return Json(new { Success = true });
       }
 
       [HttpGet]
       public ActionResult Edit(int id = 0)
       {
-         return null;
+         var application = applicationService.GetApplication(id);
+         if (application == null)
+            return HttpNotFound();
+         return View(new EditViewModel { OwnerId = application.ApplicationId, ProcessName = application.ProcessName, Description = application.Description, TrackOption = application.TrackOption, TrackSubmit = application.BehaviorFlags.HasFlag(PAAppBehaviorFlags.TrackSubmit), DateModified = application.DateModified, UserModified = application.UserModified });
       }
 
       [HttpGet]
       public ActionResult Index()
       {
-         return null;
+         var general = settingsService.GetAllSettings(false)?.GeneralSettings ?? new GeneralSettings();
+         return View(new IndexViewModel { TrackOnlyListed = general.AppTrackOnly });
       }
 
       [HttpPost]
@@ -71,9 +87,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       [AjaxOnly]
       public ActionResult UpdateInline(int id, string name, string value)
       {
-         return null;
+         var application = applicationService.GetApplication(id);
+         if (application == null)
+            return HttpNotFound();
+         switch (name)
+         {
+            case "ProcessName": application.ProcessName = value; break;
+            case "Description": application.Description = value; break;
+            case "TrackOption": application.TrackOption = (PATrackOption)System.Enum.Parse(typeof(PATrackOption), value); break;
+            case "TrackSubmit": application.BehaviorFlags = bool.Parse(value) ? PAAppBehaviorFlags.TrackSubmit : PAAppBehaviorFlags.None; break;
+            default: return HttpNotFound();
+         }
+         application.DateModified = System.DateTime.Now;
+         application.UserModified = User.Identity.Name;
+         return Result(applicationService.UpdateApplication(application));
       }
 
+#if APP_TRACK_OPTION
+      // another version's switch: here GeneralSettings.AppTrackOnly is always true (README)
       [HttpPost]
       [AjaxOnly]
       [ValidateAntiForgeryToken]
@@ -81,10 +112,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       {
          return null;
       }
+#endif
 
       protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
       {
-         return null;
+         return applicationService.GetApplication(id);
       }
 
       protected override BasicRulesOwner GetRulesOwnerAndModifier(int id, out CostModifier modifier, string key = "")
@@ -101,7 +133,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
       protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
       {
-         return null;
+         return applicationService.UpdateApplication((Models.Application)updated);
+      }
+
+      private ActionResult Result(ValidateResult result)
+      {
+         return Json(new { result.Success, Id = result.SavedId, Errors = result.Errors.Select(e => e.Message) });
       }
    }
 }

@@ -1,5 +1,3 @@
-using BrareTra.RALNOTEC.Web.ViewModels.Model;
-using BrareTra.RALNOTEC.Web.ViewModels.Policy;
 using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Common
