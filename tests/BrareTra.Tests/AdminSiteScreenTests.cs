@@ -30,6 +30,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
+using Profiles = BrareTra.RALNOTEC.Web.ViewModels.UserProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -125,6 +126,46 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(users.SetPINPassword(new PINPasswordViewModel { UserId = id, PINPassword = "s3cret" }), "Success"));
 
             Assert.Equal(id, _kernel.Get<IUserService>().GetByPINOrCardAndPassword(pin, "s3cret", false).UserId);
+        }
+
+        [Fact]
+        public void UserProfileIsCreatedOnceAndListed()
+        {
+            var profiles = Controller<UserProfileController>();
+
+            Assert.True((bool)Field(profiles.Create(new Profiles.UserProfileViewModel { Name = "Staff", BWOverdraft = 5 }), "success"));
+            Assert.False((bool)Field(profiles.Create(new Profiles.UserProfileViewModel { Name = "STAFF" }), "success"));
+
+            var list = (Profiles.UserProfileListViewModel)((PartialViewResult)profiles.UserProfileList(new PagingInfo())).Model;
+            Assert.Equal(5m, list.UserProfileList.Single(p => p.Name == "Staff").BWOverDraft);
+        }
+
+        [Fact]
+        public void UserProfileAllowancesAreEdited()
+        {
+            var profiles = Controller<UserProfileController>();
+            profiles.Create(new Profiles.UserProfileViewModel { Name = "Staff" });
+            int id = _kernel.Get<IUserProfileService>().GetAll().Single().UserProfileId;
+
+            var form = (Profiles.UserProfileViewModel)((PartialViewResult)profiles.EditAllowances(id)).Model;
+            form.Name = "Staff floor 2";
+            form.ColorOverdraft = 7;
+            Assert.True((bool)Field(profiles.EditAllowances(id, form), "success"));
+
+            var stored = _kernel.Get<IUserProfileService>().GetById(id);
+            Assert.Equal("Staff floor 2", stored.Name);
+            Assert.Equal(7m, stored.ColorOverDraft);
+        }
+
+        [Fact]
+        public void UserProfileIsDeleted()
+        {
+            var profiles = Controller<UserProfileController>();
+            profiles.Create(new Profiles.UserProfileViewModel { Name = "Visitors" });
+            int id = _kernel.Get<IUserProfileService>().GetAll().Single().UserProfileId;
+
+            Assert.True((bool)Field(profiles.Delete(id), "success"));
+            Assert.Empty(_kernel.Get<IUserProfileService>().GetAll());
         }
 
         [Fact]

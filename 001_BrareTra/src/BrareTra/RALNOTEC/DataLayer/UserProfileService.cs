@@ -10,6 +10,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// User profiles on the UserProfile table. The task runner's user checker calls
     /// AutoResetMemberBalances: the active users of each profile whose allowance reset is due get
     /// the profile's allowances again, and the profile's reset date moves to the next one. The
+    /// profiles screen lists, creates, edits and deletes them; the
     /// members nothing in the build calls are not supported.
     /// </summary>
     public class UserProfileService : IUserProfileService
@@ -44,16 +45,84 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        public List<UserProfile> GetAll() { throw new NotSupportedException(); }
-        public UserProfile GetById(int id) { throw new NotSupportedException(); }
-        public ValidateResult Create(UserProfile userProfile) { throw new NotSupportedException(); }
-        public ValidateResult Update(UserProfile userProfile) { throw new NotSupportedException(); }
-        public ValidateResult Delete(int id) { throw new NotSupportedException(); }
+        public List<UserProfile> GetAll()
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return unitOfWork.DataContext.UserProfiles.OrderBy(p => p.Name).ToList();
+            }
+        }
+
+        public UserProfile GetById(int id)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return unitOfWork.DataContext.UserProfiles.Find(id);
+            }
+        }
+
+        /// <summary>
+        /// A profile without a name, or with the name of another profile, is refused.
+        /// </summary>
+        public ValidateResult Create(UserProfile userProfile)
+        {
+            return Save(userProfile);
+        }
+
+        public ValidateResult Update(UserProfile userProfile)
+        {
+            return Save(userProfile);
+        }
+
+        public ValidateResult Delete(int id)
+        {
+            var result = new ValidateResult();
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var profile = unitOfWork.DataContext.UserProfiles.Find(id);
+                if (profile == null)
+                {
+                    result.AddError("Not found");
+                    return result;
+                }
+                unitOfWork.DataContext.UserProfiles.Remove(profile);
+                unitOfWork.Commit();
+            }
+            return result;
+        }
+
+        private ValidateResult Save(UserProfile userProfile)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(userProfile.Name))
+            {
+                result.AddError("Name is required", "Name");
+            }
+            else if (CheckDuplicateName(userProfile.Name, userProfile.UserProfileId))
+            {
+                result.AddError("Name already exists", "Name");
+            }
+            if (!result.Success)
+            {
+                return result;
+            }
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                userProfile.DateModified = DateTime.Now;
+                unitOfWork.DataContext.Entry(userProfile).State = userProfile.UserProfileId == 0 ? System.Data.Entity.EntityState.Added : System.Data.Entity.EntityState.Modified;
+                unitOfWork.Commit();
+            }
+            result.SavedId = userProfile.UserProfileId;
+            return result;
+        }
         public void ResetMemberBalances(int profileId, PABalanceResetOption option, decimal newBWBalance, decimal newColorBalance, bool resetAdditional) { throw new NotSupportedException(); }
         public int GetNumberOfUsersInProfile(int profileId) { throw new NotSupportedException(); }
         public UserProfile GetDefault() { throw new NotSupportedException(); }
         public void SetDefault(int id) { throw new NotSupportedException(); }
         public void MoveUsersToNewProfile(int currentProfileId, int newProfileId, string userModifid) { throw new NotSupportedException(); }
-        public bool CheckDuplicateName(string name, int id) { throw new NotSupportedException(); }
+        public bool CheckDuplicateName(string name, int id)
+        {
+            return GetAll().Any(p => p.UserProfileId != id && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
     }
 }

@@ -1,5 +1,4 @@
 using NLog;
-using BrareTra.BusinessServices;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
@@ -55,7 +54,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 ShowPrepaidBalance = PAConfiguration.GetWebConfigurationParamBool("ShowPrepaidBalance"),
 
-                UserProfileList = this.profileSvc.GetPagedUserProfileList(pagingInfo, true),
+                UserProfileList = this.profileSvc.GetAll(),
                 DeleteForm = new DeleteViewModel(),
                 PagingInfo = pagingInfo,
 
@@ -70,23 +69,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         List<ProfileListItemViewModel> GetDefaultProfileList()
         {
-            return this.profileSvc.ListUserProfiles()
-                .Select(new Func<UserProfile, ProfileListItemViewModel>(profileListItemMapper.MapObject))
+            return this.profileSvc.GetAll()
+                .Select(new Func<UserProfile, ProfileListItemViewModel>(profileListItemMapper.MapToModel))
                 .OrderBy(a => a.Name).ToList();
         }
 
         UserProfileViewModel GetListItem(int id)
         {
-            UserProfile item = this.profileSvc.GetUserProfile(id);
+            UserProfile item = this.profileSvc.GetById(id);
 
             if (item == null)
             {
                 return null;
             }
 
-            return this.profileMapper.MapObject(item);
+            return this.profileMapper.MapToModel(item);
         }
 
+#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -111,6 +111,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
+
         [HttpGet]
         public ActionResult Edit(int id = 0)
         {
@@ -121,7 +123,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("ItemNotFound");
             }
 
+#if USER_PROFILE_OTHER_VERSION
             viewModel.IsReadOnly = false;
+#endif
 
             return View(viewModel);
         }
@@ -145,7 +149,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 try
                 {
                     // check for existing profile with same name
-                    var itemWithSameName = this.profileSvc.ListUserProfiles(new UserProfileListOptions() { Name = toCreate.Name });
+                    var itemWithSameName = this.profileSvc.GetAll().FindAll(p => string.Equals(p.Name, toCreate.Name, StringComparison.OrdinalIgnoreCase));
                     // The name is checked through a list filter, so any match blocks the create;
                     // whether the match ignores case depends on the service.
                     if (itemWithSameName != null && itemWithSameName.Count > 0)
@@ -155,14 +159,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     //we don't want users to be able to set some fields at crotion
                     //they are values that only the billing system can touch
+#if USER_PROFILE_OTHER_VERSION
                     toCreate.Balance = 0;
                     toCreate.PostpaidBalance = 0;
                     toCreate.IsDefault = false;
+#endif
 
-                    UserProfile modelItem = this.profileMapper.CreateFrom(toCreate);
-                    modelItem.AddedByUsername = PAIdentityClaims.GetUsername(this.HttpContext.User.Identity);
+                    UserProfile modelItem = this.profileMapper.MapToDomain(toCreate);
+                    modelItem.UserModified = this.HttpContext.User.Identity.Name;
 
-                    this.profileSvc.CreateUserProfile(modelItem);
+                    this.profileSvc.Create(modelItem);
 
                     //reset the cache
                     PAConfiguration.ResetPACacheItem("CoreAdminCache_GetUserProfileSelectList");
@@ -179,6 +185,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = PAStrings.VALIDATION_EXPLANATION_TITLE });
         }
 
+#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -204,7 +211,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return Json(new { success = false, responseText = "Invalid field. No action taken." });
                 }
 
-                UserProfile item = this.profileSvc.GetUserProfile(id);
+                UserProfile item = this.profileSvc.GetById(id);
 
                 if (item != null)
                 {
@@ -286,6 +293,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = true, responseText = "" });
         }
 
+#endif
+
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -297,13 +306,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 try
                 {
-                    UserProfile profile = this.profileSvc.GetUserProfile(id);
+                    UserProfile profile = this.profileSvc.GetById(id);
                     if (profile == null)
                     {
                         return Json(new { success = false, responseText = PAStrings.ERR_DELETE_OBJECT_GENERAL });
                     }
 
-                    this.profileSvc.DeleteUserProfile(id);
+                    this.profileSvc.Delete(id);
 
                     //reset the cache
                     PAConfiguration.ResetPACacheItem("CoreAdminCache_GetUserProfileSelectList");
@@ -320,6 +329,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = PAStrings.ERR_DELETE_OBJECT_GENERAL });
         }
 
+#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -349,6 +359,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
+
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult EditAllowances(int id)
@@ -360,7 +372,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("ItemNotFound");
             }
 
+#if USER_PROFILE_OTHER_VERSION
             viewModel.IsReadOnly = false;
+#endif
 
             return PartialView("_EditAllowances", viewModel);
         }
@@ -374,10 +388,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 try
                 {                    
-                    UserProfile item = this.profileSvc.GetUserProfile(id);
+                    UserProfile item = this.profileSvc.GetById(id);
 
                     if (item != null && toUpdate != null)
                     {
+#if USER_PROFILE_OTHER_VERSION
                         // These names decide which properties are copied from the form and which
                         // columns are saved; a property missing from this list is never saved by
                         // this dialog.
@@ -393,8 +408,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             toUpdate.TrackAllowanceForScanSend = false;
                         }
 
-                        this.profileMapper.Copy(item, toUpdate, fieldsToUpdate);
-                        this.profileSvc.UpdateUserProfile(item, fieldsToUpdate);
+#endif
+
+                        this.profileMapper.MapToDomain(item, toUpdate);
+                        this.profileSvc.Update(item);
 
                         //reset the cache
                         PAConfiguration.ResetPACacheItem("CoreAdminCache_GetUserProfileSelectList");
@@ -416,6 +433,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = "Invalid input. Please check and try again." });
         }
 
+#if USER_PROFILE_OTHER_VERSION
         [AjaxOrChildActionOnly][HttpGet]
         public ActionResult DeleteDefaultModal()
         {
@@ -439,11 +457,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("_ViewMembers", result);
         }
+#endif
 
         #region Implement BasicRulesController abstract methods
         protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
         {
-            return this.profileSvc.GetUserProfile(id);
+            return this.profileSvc.GetById(id);
         }
 
         protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
@@ -451,22 +470,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             UserProfile m = updated as UserProfile;
             if (m == null)
             {
-                return new ValidateResult(exception: new ArgumentException("updated is not instance of UserProfile."));
+                return new ValidateResult(ValidateResultType.badData, "updated");
             }
 
-            // The profile's allowances are passed as the list of names to update.
-            var result = this.profileSvc.UpdateUserProfile(m, m.Allowances.ToArray());
-
-            // A null result from the service is reported as a failure.
-            return new ValidateResult(updated: result, message: null, success: result != null);
+            return this.profileSvc.Update(m);
         }
 
         protected override BasicRulesOwner GetRulesOwnerAndModifier(int id, out CostModifier modifier, string key = "")
         {
-            CostModifier cm;
-            // The cost modifier comes back from the same lookup as the profile.
-            var itemInterface = this.profileSvc.GetUserProfile(id, out cm);
-            modifier = cm;
+            var itemInterface = this.profileSvc.GetById(id);
+            modifier = itemInterface != null ? itemInterface.CostModifier : null;
             return itemInterface;
         }
         #endregion

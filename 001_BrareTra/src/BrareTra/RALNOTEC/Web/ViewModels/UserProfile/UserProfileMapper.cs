@@ -16,23 +16,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
         private static UserProfileMapper _mapper;
         public override void MapToDomain(Models.UserProfile existingDomain, UserProfileViewModel model)
         {
-            // Mapper.Initialize replaces the global AutoMapper configuration, so every mapping
-            // method here sets up its own map right before calling Map.
-            Mapper.Initialize(cfg => cfg.CreateMap<UserProfileViewModel, Models.UserProfile>()
+            // Every mapping method here sets up its own map right before calling Map.
+            new MapperConfiguration(cfg => cfg.CreateMap<UserProfileViewModel, Models.UserProfile>()
                 .ForMember(option => option.UserProfileId, option => option.Ignore())
-                .ForMember(option => option.AccountID, option => option.Ignore())
-                .ForMember(option => option.Account, option => option.Ignore())
-                .ForMember(option => option.LDAPDomainID, option => option.Ignore())
-                .ForMember(option => option.LDAPDomain, option => option.Ignore())
-                .ForMember(option => option.Allowance, option => option.Ignore())
-                .ForMember(option => option.AllowanceCounters, option => option.Ignore())
-                .ForMember(option => option.Groups, option => option.Ignore())
-                .ForMember(option => option.Printers, option => option.Ignore())
-            );
-            // Keys, account, domain, groups, printers and allowance are ignored so a form post
-            // cannot overwrite them; the allowance is copied separately.
-            Mapper.Map(model, existingDomain);
+                .ForMember(option => option.CostModifier, option => option.Ignore())
+                .ForMember(option => option.BasicRules, option => option.Ignore())
+            // The key, cost modifier and rules are ignored so a form post cannot overwrite them.
+            ).CreateMapper().Map(model, existingDomain);
         }
+#if USER_PROFILE_OTHER_VERSION
         public void MapAllowanceToDomain(Models.UserProfile existingDomain, UserProfileViewModel model)
         {
             // The allowance is copied onto the stored allowance object before the override flag,
@@ -40,23 +32,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             MapModelToDomain(model, existingDomain);
             existingDomain.OverridePolicy = model.PolicyOverride;
         }
+#endif
         /// <summary>
         /// UserProfileId and the dropdown lists are ignored so the form's own values and lists stay
         /// as they are.
         /// </summary>
         public override void MapToModel(UserProfileViewModel existingModel, Models.UserProfile domainModel)
         {
-            Mapper.Initialize(cfg => cfg.CreateMap<Models.UserProfile, UserProfileViewModel>()
-                .ForMember(option => option.UserProfileId, option => option.Ignore())
-                .ForMember(option => option.LDAPDomainList, option => option.Ignore())
-                .ForMember(option => option.AccountGroupList, option => option.Ignore())
-                .ForMember(option => option.LDAPDomainID, option => option.Ignore())
-            );
-            Mapper.Map(domainModel, existingModel);
-            // Profile fields are mapped first; the allowance and default policy are then loaded,
-            // which reconfigures the mapper again.
-            LoadModelAllowance(existingModel, domainModel);
+            new MapperConfiguration(cfg => cfg.CreateMap<Models.UserProfile, UserProfileViewModel>()
+                .ForMember(option => option.OwnerId, option => option.MapFrom(p => p.UserProfileId))
+                .ForMember(option => option.CostModifier, option => option.Ignore())
+            ).CreateMapper().Map(domainModel, existingModel);
         }
+#if USER_PROFILE_OTHER_VERSION
         private void LoadModelAllowance(UserProfileViewModel model, Models.UserProfile domainModel)
         {
             MapDomainToModel(domainModel, model);
@@ -163,5 +151,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             b.UserAllowance.BWMediaList = (a.Allowance.FormatBW != null) ? a.Allowance.FormatBW.ToList(a.Allowance.FormatType) : PAMediaType.DefaultMediaList(a.Allowance.FormatType);
             b.UserAllowance.ColorMediaList = (a.Allowance.FormatColor != null) ? a.Allowance.FormatColor.ToList(a.Allowance.FormatType) : PAMediaType.DefaultMediaList(a.Allowance.FormatType);
         }
+#endif
     }
 }

@@ -5,11 +5,8 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.Resources;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.WebResources.UserProfile;
-using BrareTra.Web.Extensions;
 using BrareTra.Web.Infrastructure;
-using BrareTra.RALNOTEC.Web.Extensions;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
-using BrareTra.Entities.Server;
 
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
