@@ -429,6 +429,26 @@ namespace BrareTra.Tests
             Assert.Empty(HeldJobs(queue.QueueId));
         }
 
+        [Fact]
+        public void IDMIntegrationRegistersShowsAndUnregistersTheServer()
+        {
+            using (var cloud = new IDMCloudStandIn.IDMCloud(System.Configuration.ConfigurationManager.AppSettings["IDMServerUrl"]))
+            {
+                cloud.AddAccount("dealer", "secret");
+                new PATaskService().CreateTemporaryTask(new BrareTra.RALNOTEC.IDMIntegration.LocalDeviceUpload { IntegrationEnabled = true });
+                var idm = Controller<IDMIntegrationController>();
+                var register = new BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration.EnableIntegrationViewModel { IDMUserName = "dealer", IDMPassword = "secret", IDMSiteActivationKey = "SITE-KEY", ClientLocation = "Floor 2" };
+
+                Assert.True((bool)Field(idm.EnableIntegrationAsync(register).Result, "success"));
+                var edit = (ViewResult)Controller<IDMIntegrationController>().Edit();
+                Assert.True((bool)edit.ViewBag.Registered);
+                Assert.True(((BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration.EditViewModel)edit.Model).IntegrationSettings.IntegrationEnabled);
+
+                Assert.True((bool)Field(Controller<IDMIntegrationController>().DisableIntegration(), "success"));
+                Assert.False((bool)((ViewResult)Controller<IDMIntegrationController>().Edit()).ViewBag.Registered);
+            }
+        }
+
         private List<PendingJobListItem> PendingJobs()
         {
             var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;

@@ -74,10 +74,13 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <exception cref="Exception"></exception>
         public LocalDeviceUpload GetLocalDeviceSettings()
         {
-            var result = new LocalDeviceUpload();
             try
             {
-                return result;
+                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                {
+                    var task = GetIntegrationTask(unitOfWork);
+                    return task == null ? new LocalDeviceUpload() : PATask.FromDefinition<LocalDeviceUpload>(task);
+                }
             }
             catch (Exception exception)
             {

@@ -1,14 +1,11 @@
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Errors;
 using BrareTra.RALNOTEC.IDMIntegration;
-using BrareTra.RALNOTEC.Infrastructure;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration;
 using BrareTra.Web.Infrastructure;
-using BrareTra.Web.Infrastructure.Mailers;
 using System.Web;
 using System.Web.Mvc;
 
@@ -27,22 +24,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ISettingsRetrieveService settingsService,
             IPATaskService taskService,
             INotifyTaskService notifyService
-            )
+            ) : base(taskService, notifyService, settingsService)
         {
-
+            this.idmService = idmService;
         }
 
 
         [HttpGet]
         public ActionResult Edit()
         {
-            return null;
+            var upload = idmService.GetLocalDeviceSettings();
+            ViewBag.Registered = !string.IsNullOrEmpty(upload.IntegrationToken);
+            return View(new EditViewModel { IntegrationSettings = new IDMIntegrationSettingsMapper(idmService).MapToModel(upload) });
         }
 
         [HttpGet]
         public ActionResult EnableIntegration()
         {
-            return null;
+            return PartialView(new EnableIntegrationViewModel());
         }
 
         /// <summary>
@@ -54,7 +53,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public async Task<ActionResult> EnableIntegrationAsync(EnableIntegrationViewModel viewModel)
         {
-            return null;
+            var result = ModelState.IsValid ? await idmService.RegisterAsync(viewModel.IDMUserName, viewModel.IDMPassword, viewModel.IDMSiteActivationKey, viewModel.ClientLocation) : new ValidateResult(ValidateResultType.badData);
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         [ValidateAntiForgeryToken]
@@ -62,7 +62,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult DisableIntegration()
         {
-            return null;
+            var result = idmService.UnRegister();
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         /// <summary>
@@ -85,7 +86,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult UploadNow()
         {
-            return null;
+            var result = idmService.UploadLocalDevicesAsync().Result;
+            return Json(new { success = result.Success, errors = result.Errors, uploaded = result.TotalUploaded }, JsonRequestBehavior.AllowGet);
         }
 
         private LocalDeviceUpload getUpload(int id)

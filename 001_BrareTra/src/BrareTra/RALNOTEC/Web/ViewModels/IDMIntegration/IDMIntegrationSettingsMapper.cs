@@ -6,7 +6,7 @@ using AutoMapper;
 namespace BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration
 {
 	/// <summary>
-	/// Only the record-to-form direction is overridden, and it copies nothing into the form.
+	/// Only the record-to-form direction is overridden: the stored settings and the next scheduled upload.
 	/// </summary>
 	public class IDMIntegrationSettingsMapper : BaseModelMapper<IntegrationSettingsViewModel, LocalDeviceUpload>
 	{
@@ -22,6 +22,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration
 
 		public override void MapToModel(IntegrationSettingsViewModel existingModel, LocalDeviceUpload domainModel)
 		{
+			base.MapToModel(existingModel, domainModel);
+			existingModel.NextUploadAttempt = IDMService.GetLocalDeviceSchedule().NextRun.GetValueOrDefault();
 		}
 	}
 }
