@@ -116,6 +116,15 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CompaniesAreFoundByPartOfTheirName()
+        {
+            _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");
+            var found = (IEnumerable<object>)((JsonResult)Controller<CompanyController>().TypeAheadSearch(" wind ")).Data;
+
+            Assert.Equal(new[] { "Northwind" }, found.Select(c => (string)c.GetType().GetProperty("name").GetValue(c)));
+        }
+
+        [Fact]
         public void UserGetsAGeneratedPINAndAPINPassword()
         {
             var users = Controller<UserController>();
@@ -468,6 +477,26 @@ namespace BrareTra.Tests
             Assert.Single(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
             Assert.Empty(HeldJobs(queue.QueueId));
+        }
+
+        [Fact]
+        public void IDMIntegrationRegistersShowsAndUnregistersTheServer()
+        {
+            using (var cloud = new IDMCloudStandIn.IDMCloud(System.Configuration.ConfigurationManager.AppSettings["IDMServerUrl"]))
+            {
+                cloud.AddAccount("dealer", "secret");
+                new PATaskService().CreateTemporaryTask(new BrareTra.RALNOTEC.IDMIntegration.LocalDeviceUpload { IntegrationEnabled = true });
+                var idm = Controller<IDMIntegrationController>();
+                var register = new BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration.EnableIntegrationViewModel { IDMUserName = "dealer", IDMPassword = "secret", IDMSiteActivationKey = "SITE-KEY", ClientLocation = "Floor 2" };
+
+                Assert.True((bool)Field(idm.EnableIntegrationAsync(register).Result, "success"));
+                var edit = (ViewResult)Controller<IDMIntegrationController>().Edit();
+                Assert.True((bool)edit.ViewBag.Registered);
+                Assert.True(((BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration.EditViewModel)edit.Model).IntegrationSettings.IntegrationEnabled);
+
+                Assert.True((bool)Field(Controller<IDMIntegrationController>().DisableIntegration(), "success"));
+                Assert.False((bool)((ViewResult)Controller<IDMIntegrationController>().Edit()).ViewBag.Registered);
+            }
         }
 
         private List<PendingJobListItem> PendingJobs()
