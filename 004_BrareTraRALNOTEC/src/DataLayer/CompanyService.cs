@@ -107,7 +107,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             using (var context = new BrareTraEntities())
             {
                 string term = (searchTerm ?? string.Empty).Trim();
-                return context.Companies.Where(c => c.Name.Contains(term)).OrderBy(c => c.Name).ToList();
+                return context.Companies.Where(c => c.Name.ToLower().Contains(term.ToLower())).OrderBy(c => c.Name).ToList();
             }
         }
 
