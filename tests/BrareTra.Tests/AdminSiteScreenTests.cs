@@ -458,6 +458,19 @@ namespace BrareTra.Tests
             }
         }
 
+        [Fact]
+        public void IDMIntegrationSettingsAreEditedInPlace()
+        {
+            var upload = new BrareTra.RALNOTEC.IDMIntegration.LocalDeviceUpload();
+            new PATaskService().CreateTemporaryTask(upload);
+
+            Assert.True((bool)Field(Controller<IDMIntegrationController>().UpdateInline(upload.TaskId, "UploadFrequency", "120"), "success"));
+            Assert.False((bool)Field(Controller<IDMIntegrationController>().UpdateInline(upload.TaskId, "UploadFrequency", "5"), "success"));
+
+            var edit = (BrareTra.RALNOTEC.Web.ViewModels.IDMIntegration.EditViewModel)((ViewResult)Controller<IDMIntegrationController>().Edit()).Model;
+            Assert.Equal(120, edit.IntegrationSettings.UploadFrequency);
+        }
+
         private List<PendingJobListItem> PendingJobs()
         {
             var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;

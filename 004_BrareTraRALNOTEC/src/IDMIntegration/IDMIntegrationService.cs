@@ -110,7 +110,14 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="settings">The settings.</param>
         public ValidateResult UpdateLocalDeviceSettings(LocalDeviceUpload settings)
         {
-            return new ValidateResult(ValidateResultType.badData);
+            var result = settings.Validate();
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var task = GetIntegrationTask(unitOfWork);
+                if (task == null) return new ValidateResult(ValidateResultType.insufficientData);
+                if (result.Success) SaveIntegrationTask(unitOfWork, task, settings);
+            }
+            return result;
         }
 
         /// <summary>

@@ -1,3 +1,6 @@
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.IDMIntegration;
@@ -75,7 +78,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            return null;
+            // the field is set on the settings' form model (its checks), then copied onto the stored task
+            var upload = getUpload(id);
+            var mapper = new IDMIntegrationSettingsMapper(idmService);
+            var model = mapper.MapToModel(upload);
+            if (!TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture)))
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage) });
+            mapper.MapToDomain(upload, model);
+            var result = idmService.UpdateLocalDeviceSettings(upload);
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         /// <summary>
@@ -92,7 +103,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private LocalDeviceUpload getUpload(int id)
         {
-            return null;
+            return (LocalDeviceUpload)_taskService.GetTask(id);
         }
     }
 }
