@@ -31,6 +31,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile;
 using Profiles = BrareTra.RALNOTEC.Web.ViewModels.UserProfile;
+using PrintProfiles = BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile;
 using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
@@ -190,6 +191,36 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(profiles.Delete(id), "success"));
             Assert.Empty(_kernel.Get<IUserProfileService>().GetAll());
+        }
+
+        [Fact]
+        public void PrinterProfileIsCreatedOnceAndListed()
+        {
+            var profiles = Controller<PrinterProfileController>();
+
+            Assert.True((bool)Field(profiles.Create(new PrintProfiles.CreateViewModel { Name = "Colour", TrackOption = PATrackOption.TrackOnly }), "success"));
+            Assert.False((bool)Field(profiles.Create(new PrintProfiles.CreateViewModel { Name = "COLOUR" }), "success"));
+
+            var list = (List<PrintProfiles.ProfileListItemViewModel>)((PartialViewResult)profiles.PrinterProfileList(new PagingInfo())).Model;
+            Assert.Equal(PATrackOption.TrackOnly, list.Single(p => p.ProfileName == "Colour").TrackOption);
+        }
+
+        [Fact]
+        public void PrinterProfileIsEditedAndDeleted()
+        {
+            var profiles = Controller<PrinterProfileController>();
+            profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
+            int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
+
+            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
+            profiles.UpdateInline(id, "Name", "Mono floor 2");
+            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            var stored = _kernel.Get<IPrintProfileService>().Get(id);
+            Assert.Equal("Mono floor 2", stored.Name);
+            Assert.True(stored.CountAsPhysical);
+
+            Assert.True((bool)Field(profiles.Delete(id), "success"));
+            Assert.Empty(_kernel.Get<IPrintProfileService>().GetAll());
         }
 
         [Fact]

@@ -9,7 +9,8 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// <summary>
     /// The printers' print (cost) profiles on the BrareTra context (table PrintProfile), written
     /// from the admin site's printers screen, which lists them to pick a printer's profile; 001's
-    /// PrintProfileService is another design (see README). The members nothing in the build calls
+    /// PrintProfileService is another design (see README); the printer profiles screen creates, edits
+    /// and deletes them. The members nothing in the build calls
     /// answer NotSupportedException.
     /// </summary>
     public class PrintProfileService : BaseService, IPrintProfileService
@@ -35,19 +36,59 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        /// <summary>
+        /// A profile without a name, or with the name of another profile, is refused.
+        /// </summary>
         public ValidateResult Create(PrintProfile profile)
         {
-            throw new NotSupportedException();
+            return Save(profile);
         }
 
         public ValidateResult Delete(int id)
         {
-            throw new NotSupportedException();
+            var result = new ValidateResult();
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var profile = unitOfWork.DataContext.PrintProfiles.Find(id);
+                if (profile == null)
+                {
+                    result.AddError("Not found");
+                    return result;
+                }
+                unitOfWork.DataContext.PrintProfiles.Remove(profile);
+                unitOfWork.Commit();
+            }
+            return result;
         }
 
         public ValidateResult Update(PrintProfile profile)
         {
-            throw new NotSupportedException();
+            return Save(profile);
+        }
+
+        private ValidateResult Save(PrintProfile profile)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(profile.Name))
+            {
+                result.AddError("Name is required", "Name");
+            }
+            else if (CheckDuplicateName(profile.Name, profile.PrintProfileId))
+            {
+                result.AddError("Name already exists", "Name");
+            }
+            if (!result.Success)
+            {
+                return result;
+            }
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                profile.DateModified = DateTime.Now;
+                unitOfWork.DataContext.Entry(profile).State = profile.PrintProfileId == 0 ? System.Data.Entity.EntityState.Added : System.Data.Entity.EntityState.Modified;
+                unitOfWork.Commit();
+            }
+            result.SavedId = profile.PrintProfileId;
+            return result;
         }
 
         public PrintProfile GetDefault()
@@ -62,7 +103,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public bool CheckDuplicateName(string name, int excludeId)
         {
-            throw new NotSupportedException();
+            return GetAll().Any(p => p.PrintProfileId != excludeId && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         public int GetNumberOfPrintersInProfile(int id)

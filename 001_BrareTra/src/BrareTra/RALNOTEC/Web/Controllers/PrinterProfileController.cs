@@ -21,6 +21,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly IPrintProfileService _printProfileService;
         private static readonly Logger Log = LogManager.GetLogger(nameof(PrinterProfileController));
 
+        public PrinterProfileController(IPrintProfileService printProfileService)
+        {
+            _printProfileService = printProfileService;
+        }
+
         // GET: PrinterProfile
         [HttpGet]
         public ActionResult Index()
@@ -34,6 +39,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult PrinterProfileList(PagingInfo pagingInfo)
         {
+#if PRINTER_PROFILE_OTHER_VERSION
             ViewBag.CanManage = AssignedPolicies.Contains(PAPolicies.CanManagePrinters);
             ViewBag.Bookmark = EncodeBookmark(PAPolicies.CanManagePrinters, Request.RawUrl);
             List<ProfileListItemViewModel> rd = GetProfileList();
@@ -46,8 +52,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ProfileList = items
             };
             return PartialView("_PrinterProfileList", vm);
+#else
+            return PartialView("_PrinterProfileList", _printProfileService.GetAll().Select(p => new ProfileListItemViewModel
+            {
+                PrintProfileId = p.PrintProfileId,
+                ProfileName = p.Name,
+                TrackOption = p.TrackOption
+            }).ToList());
+#endif
         }
 
+#if PRINTER_PROFILE_OTHER_VERSION
         // This method updates the default profile for the organization
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateDefaultProfile(int value)
@@ -63,13 +78,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return null;
         }
+#endif
         #endregion
 
         // Standard Edit Form GET
         [HttpGet]
         public ActionResult Edit(int id = 0)
         {
+#if PRINTER_PROFILE_OTHER_VERSION
             ViewBag.EditorId = GetEditorId(id);
+#endif
             return View("Edit", CreateViewModel(id));
         }
 
@@ -77,6 +95,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateInline(int id, string name, string value)
         {
+#if PRINTER_PROFILE_OTHER_VERSION
             new BaseService().DoExecute(u =>
             {
                 var profile = u.Profiles.Single(p => p.ProfileId == id);
@@ -116,10 +135,39 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
 
             }, preserveAuditCurrentState: true);
+#else
+            if (value == null)
+                throw new ArgumentException("Empty value");
+
+            var profile = _printProfileService.Get(id);
+            if (profile == null)
+                throw new ArgumentException("PrintProfile not found");
+
+            switch (name)
+            {
+                case "Name":
+                    profile.Name = value;
+                    break;
+                case "TrackOption":
+                    profile.TrackOption = (PATrackOption)Enum.Parse(typeof(PATrackOption), value);
+                    break;
+                case "TrackPrintToFile":
+                    profile.TrackPrintToFile = Convert.ToBoolean(value);
+                    break;
+                case "CountAsPhysical":
+                    profile.CountAsPhysical = Convert.ToBoolean(value);
+                    break;
+            }
+
+            var result = _printProfileService.Update(profile);
+            if (!result.Success)
+                throw new InvalidOperationException(result.Errors.First().Message);
+#endif
 
             return null;
         }
 
+#if PRINTER_PROFILE_OTHER_VERSION
         //For processing batch updates
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
         public ActionResult UpdateProfileCosts(List<ProfileListItemViewModel> toUpdate)
@@ -145,6 +193,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(updatedProfiles.Any() ? updatedProfiles : null);
         }
+#endif
 
         #region Edit Inline
         //CREATE
@@ -154,6 +203,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             ViewBag.HideDeviceProfile = true;
             var model = new CreateViewModel();
+#if PRINTER_PROFILE_OTHER_VERSION
             model.HoldProtocols.Add(new SelectListItem
             {
                 Value = "UTF8",
@@ -169,6 +219,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Value = "USASCII",
                 Text = "USASCII",
             });
+#endif
             return PartialView("_ProfileEditModal", model);
         }
 
@@ -177,6 +228,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult Create(CreateViewModel toCreate)
         {
+#if PRINTER_PROFILE_OTHER_VERSION
             PrintProfile newProfile;
             new BaseService().DoExecute(u =>
             {
@@ -218,6 +270,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 success = true
             });
+#else
+            var result = _printProfileService.Create(new PrintProfile { Name = toCreate.Name, TrackOption = toCreate.TrackOption });
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+#endif
         }
         #endregion
 
@@ -225,6 +285,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult Delete(int id)
         {
+#if PRINTER_PROFILE_OTHER_VERSION
             new BaseService().DoExecute(u =>
                 {
                     if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
@@ -242,9 +303,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 success = true
             });
+#else
+            var result = _printProfileService.Delete(id);
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+#endif
         }
         #endregion
 
+#if PRINTER_PROFILE_OTHER_VERSION
         public ActionResult ProfileMembers(int profileId, string profileName = "")
         {
             List<BasicRulesVm> pList = new List<BasicRulesVm>();
@@ -350,8 +420,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             preserveAuditCurrentState: true);
             return result;
         }
+#else
+        // The profiles' rules (members, policies) are another version's; see README.
+        protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
+        {
+            throw new NotSupportedException();
+        }
+#endif
 
         #region Private Methods
+#if PRINTER_PROFILE_OTHER_VERSION
 
         private List<ProfileListItemViewModel> GetProfileList()
         {
@@ -381,9 +464,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         }
 
+#endif
+
         // This method is bound to the edit action
         private EditViewModel CreateViewModel(int id)
         {
+#if !PRINTER_PROFILE_OTHER_VERSION
+            var profile = _printProfileService.Get(id);
+            return new EditViewModel
+            {
+                OwnerId = profile.PrintProfileId,
+                Name = profile.Name,
+                TrackOption = profile.TrackOption,
+                TrackPrintToFile = profile.TrackPrintToFile,
+                CountAsPhysical = profile.CountAsPhysical,
+                DateModified = profile.DateModified,
+                UserModified = profile.UserModified
+            };
+#else
             using (var u = new PAUnitOfWork())
             {
                 var org = (from o in u.Organizations
@@ -415,7 +513,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 result.OrgName = organizationName;
                 return result;
             }
+#endif
         }
+
+#if PRINTER_PROFILE_OTHER_VERSION
 
         // Gets profiles sorted and paged
         private static IEnumerable<ProfileListItemViewModel> GetSortedList(PagingInfo pagingInfo, List<ProfileListItemViewModel> items)
@@ -440,6 +541,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 items.AsQueryable().OrderBy(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage) :
                 items.AsQueryable().OrderByDescending(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage);
         }
+#endif
         #endregion
     }
 
