@@ -6,31 +6,5 @@
 set -euo pipefail
 site="$(cd "$(dirname "$0")" && pwd)"
 port="${API_PORT:-8000}"; fcgi="${FASTCGI_PORT:-9000}"; run="${RUN_DIR:-/tmp/braretra-api}"
-mkdir -p "$run"
-# the database of all programs (Web.config), made from the shipped schema when absent
-mkdir -p /var/lib/braretra
-[ -f /var/lib/braretra/BrareTra.db ] || sqlite3 /var/lib/braretra/BrareTra.db < "$site/bin/BrareTra.sql"
-cat > "$run/nginx.conf" <<CONF
-pid $run/nginx.pid;
-error_log $run/nginx-error.log;
-events {}
-http {
-  access_log $run/nginx-access.log;
-  client_max_body_size 100m;
-  client_body_temp_path $run; fastcgi_temp_path $run; proxy_temp_path $run; uwsgi_temp_path $run; scgi_temp_path $run;
-  server {
-    listen 127.0.0.1:$port;
-    root $site;
-    location / {
-      fastcgi_pass 127.0.0.1:$fcgi;
-      include /etc/nginx/fastcgi_params;
-      fastcgi_param PATH_INFO "";
-      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
-    }
-  }
-}
-CONF
-nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi > "$run/fastcgi.log" 2>&1 &
-echo $! > "$run/fastcgi.pid"
-nginx -c "$run/nginx.conf"
+"$site/../serve-fastcgi.sh" "$site" "$port" "$fcgi" "$run" "client_max_body_size 100m;"
 echo "client web API: http://127.0.0.1:$port/printapi/  (logs in $run)"
