@@ -17,22 +17,22 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region IPATaskRepository implementation
 
         /// <summary>
-        /// Pairs each definition with the status row its TaskStatusId points to, not the newest
-        /// status; TaskStatus is null when no such row exists.
+        /// Pairs each definition of the class with its newest status (null when it never ran), as a
+        /// left join on the status no other of the task's statuses started after: the SQLite
+        /// provider cannot translate a per-task subquery that takes the first row (an OUTER APPLY).
         /// </summary>
         private IQueryable<PATaskDefinitionWithStatus> FetchTasksWithStatus(PATaskClass taskClass)
         {
             return
                 from task in DbContext.PATaskDefinitions
                 where task.TaskClass == taskClass
+                from taskStatus in DbContext.PATaskStatuses
+                    .Where(taskStatus => taskStatus.TaskId == task.TaskId && !DbContext.PATaskStatuses.Any(later => later.TaskId == task.TaskId && later.StartTimeStamp > taskStatus.StartTimeStamp))
+                    .DefaultIfEmpty()
                 select new PATaskDefinitionWithStatus
                 {
                     Definition = task,
-                    Status = (from taskStatus in DbContext.PATaskStatuses
-                        where taskStatus.TaskId == task.TaskId
-                        orderby taskStatus.StartTimeStamp descending
-                        select taskStatus)
-                    .FirstOrDefault()
+                    Status = taskStatus
                 };
         }
 

@@ -1,29 +1,33 @@
 using System.Collections.Generic;
+using System.Linq;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
 
 namespace BrareTra.RALNOTEC.CustomFieldImportExport
 {
     /// <summary>
-    /// Manages the importer and exporter tasks and their status through the shared task service
-    /// base.
+    /// Manages the importer and exporter tasks and their status: each is a stored task definition
+    /// (class CustomFieldImport or CustomFieldExport) that the task runner runs on its schedules.
     /// </summary>
-    public class CustomFieldImportExportService : Tasks.BasePATaskService, ICustomFieldImportExportService
+    public class CustomFieldImportExportService : BaseService, ICustomFieldImportExportService
     {
         #region Constructor
 
         public CustomFieldImportExportService() : base() { }
-        public CustomFieldImportExportService(Common.DataLayer.IUnitOfWorkFactory unitOfWorkFactory, Common.DataLayer.IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory) { }
+        public CustomFieldImportExportService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory) { }
 
         #endregion
 
         #region Public Methods
 
         /// <summary>
-        /// Returns null rather than a ValidateResult, so callers must handle a null result.
+        /// Stores a validated importer as a task definition; the importer gets its new id.
         /// </summary>
         public ValidateResult CreateImporter(BaseCustomFieldImporter toCreate)
         {
-            return null;
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Store(toCreate, false);
         }
 
         public ValidateResult UpdateImporter(BaseCustomFieldImporter toUpdate)
@@ -32,11 +36,12 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// Returns null for any id, including an id that exists.
+        /// The stored importer with the id; null when no importer has it.
         /// </summary>
         public BaseCustomFieldImporter GetImporter(int id)
         {
-            return null;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldImporter;
         }
 
         public Tasks.PATaskWithStatus GetImporterWithStatus(int id)
@@ -53,11 +58,13 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// Returns null, not an empty list, so callers must check before iterating.
+        /// Every stored importer with its latest run (Status null when it never ran).
         /// </summary>
         public List<Tasks.PATaskWithStatus> ListImportersWithStatus()
         {
-            return null;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<IPATaskRepository>(uow).ListWithStatus(PATaskClass.CustomFieldImport)
+                    .Select(t => new PATaskWithStatus(t) { Task = PATaskService.FromDefinition(t.Definition), Status = t.Status }).ToList();
         }
 
         public ValidateResult CreateExporter(BaseCustomFieldExporter toCreate)

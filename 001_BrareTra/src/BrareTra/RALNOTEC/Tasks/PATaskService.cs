@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <summary>
         /// The task a stored definition holds, with the definition's stored fields.
         /// </summary>
-        private static PATask FromDefinition(PATaskDefinition definition)
+        internal static PATask FromDefinition(PATaskDefinition definition)
         {
             PATask task = PATask.FromDefinition(definition);
             if (task != null)
@@ -124,6 +124,17 @@ namespace BrareTra.RALNOTEC.Tasks
         {
             if (toCreate == null)
                 throw new ArgumentNullException("toCreate");
+            ValidateResult result = Store(toCreate, true);
+            if (result.Success)
+                toCreate.IsTemporary = true;
+            return result;
+        }
+
+        /// <summary>
+        /// Stores a validated task as a definition, temporary or kept; the task gets its new id.
+        /// </summary>
+        internal ValidateResult Store(PATask toCreate, bool temporary)
+        {
             ValidateResult result = toCreate.Validate();
             if (!result.Success)
                 return result;
@@ -133,10 +144,9 @@ namespace BrareTra.RALNOTEC.Tasks
             definition.SendEmailNotification = toCreate.SendEmailNotification;
             definition.CreatorId = toCreate.CreatorId;
             definition.CreatorName = toCreate.CreatorName;
-            definition.IsTemporary = true;
+            definition.IsTemporary = temporary;
             Use<IPATaskRepository>(repo => repo.Create(definition));
             toCreate.TaskId = definition.TaskId;
-            toCreate.IsTemporary = true;
             return result;
         }
 

@@ -79,6 +79,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // job export screen: stored exporters on the task service; the run-now actions notify no one
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.CustomFieldImportExport.ICustomFieldImportExportService>().To<BrareTra.RALNOTEC.CustomFieldImportExport.CustomFieldImportExportService>().InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
         }

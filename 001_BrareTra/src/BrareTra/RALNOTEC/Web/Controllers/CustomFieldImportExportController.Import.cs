@@ -24,7 +24,9 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks.Schedulers;
 using BrareTra.RALNOTEC.Tasks.Tools;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 #endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
@@ -92,6 +94,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
+#endif
         #region Create Import
 
 
@@ -99,6 +102,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CreateImport()
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // The create page carries one importer model per importer type and one source model
             // per source type: FTP, directory and uploaded template file.
             CreateImportViewModel viewModel = new CreateImportViewModel(_settingsService);
@@ -118,6 +122,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             viewModel.File = SourceViewModelSetupHelper(BuildImportSourceViewModel(PAImportSourceType.ImportTemplate));
 
             return View(viewModel);
+#else
+            // This version's create form: a name, the importer kind, the field it fills and the
+            // network folder its files come from; the fields to choose from go to the view.
+            return View(_customFieldService.GetAllFields());
+#endif
         }
 
         [HttpPost]
@@ -126,6 +135,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult CreateImport(CreateImportViewModel viewModel, PACustomFieldImporterType importerType,
             PAImportSourceType sourceType)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // An invalid model returns a data-integrity error before any type or contract checks
             // run.
             if (!ModelState.IsValid) return TaskErrResult(PAErrorType.DataIntegrity);
@@ -154,9 +164,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var id = _taskService.Schedule(viewModel.Import, viewModel.Import.Source);
 
             return RedirectToAction("ImportStart", new { importId = viewModel.Import.ImportId, redirect = true });
+#else
+            // This version's importer is a stored task: the kind's importer with the posted field
+            // and options (Import.*) and the network folder its files come from (Import.Source.*),
+            // stored through the import/export service and then run by ImportStart.
+            BaseCustomFieldImporter import = ImporterFactory.CreateDomainModel(importerType);
+            var source = new FileImportSourceNetworkFolder();
+            TryUpdateModel(import, "Import", new[] { "FieldId", "OverrideExisting", "SetMissingInactive", "SendEmailNotification" });
+            TryUpdateModel(source, "Import.Source", new[] { "UNCPath", "Username" });
+            import.Name = viewModel.Name;
+            import.Source = source;
+            import.CreatorName = User.Identity.Name;
+
+            if (!BaseCustomFieldImporter.GetValidSourceTypes(importerType).Contains(sourceType))
+                ModelState.AddModelError("sourceType", "This importer does not read files from that source.");
+            ValidateResult result = ModelState.IsValid ? _service.CreateImporter(import) : new ValidateResult();
+            if (!ModelState.IsValid || !result.Success)
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage).Concat(result.Errors.Select(e => e.Message)) });
+
+            return RedirectToAction("ImportStart", new { importId = import.TaskId, redirect = true });
+#endif
         }
         #endregion
 
+#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Edit Import
 
         [HttpGet]

@@ -26,7 +26,9 @@ using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Tasks.Schedulers;
 using BrareTra.RALNOTEC.Tasks.Tools;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
+#if CUSTOM_FIELD_IMPORT_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 #endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
@@ -46,9 +48,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "This controller is allowed to be big.")]
     public partial class CustomFieldImportExportController : BaseTaskController
     {
-#if CUSTOM_FIELD_IMPORT_RECORDS
         private readonly ICustomFieldImportExportService _service;
-#endif
         private readonly ICustomFieldService _customFieldService;
 
         #region Constructor, Controller Actions
@@ -58,28 +58,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// controller.
         /// </summary>
         public CustomFieldImportExportController(
-#if CUSTOM_FIELD_IMPORT_RECORDS
             ICustomFieldImportExportService service,
-#endif
             ICustomFieldService customFieldService,
             IPATaskService taskService, ISettingsRetrieveService settingsService, INotifyTaskService notifyService) : base(taskService, notifyService, settingsService)
         {
-#if CUSTOM_FIELD_IMPORT_RECORDS
             Contract.Requires(service != null);
-#endif
             Contract.Requires(customFieldService != null);
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
             _service = service;
-#endif
             _customFieldService = customFieldService;
         }
-
-#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         public ActionResult Index()
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // The manage page lists every export, plus the custom fields split by source type into
             // reportable fields and user fields.
             CustomFieldExportManagePageViewModel viewModel = new CustomFieldExportManagePageViewModel
@@ -91,7 +84,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             return View(viewModel);
+#else
+            // This version's manage page: the stored imports (task definitions) with their latest runs.
+            var fields = _customFieldService.GetAllFields();
+            return View(new IndexViewModel
+            {
+                Imports = new ImportListItemMapper(_customFieldService, fields).MapToModel(_service.ListImportersWithStatus()),
+                HasCustomFields = fields.Count > 0
+            });
+#endif
         }
+
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [ValidateAntiForgeryToken]
         [AjaxOnly]

@@ -3,10 +3,11 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using System.Collections.Generic;
-using BrareTra.RALNOTEC.Common.Utils;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
+using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 {
@@ -14,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
     /// Type arguments are in view model, domain order. MapToDomain and MapToModel take their
     /// arguments in opposite orders.
     /// </summary>
-    public class ImportListItemMapper : Common.BaseAbstractDomainModelMapper<ImportListItemViewModel, PATaskWithStatus>
+    public class ImportListItemMapper : BaseAbstractDomainModelMapper<ImportListItemViewModel, PATaskWithStatus>
     {
         private ICustomFieldService _fieldService;
         private List<RALNOTEC.Models.CustomField> _allFields;
@@ -25,19 +26,34 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// </summary>
         public ImportListItemMapper(ICustomFieldService fieldService, List<RALNOTEC.Models.CustomField> allFields = null)
         {
+            _fieldService = fieldService;
+            _allFields = allFields;
         }
 
         public override void MapToDomain(PATaskWithStatus existingDomain, ImportListItemViewModel model)
         {
         }
 
+        /// <summary>
+        /// The row of a stored importer: its task id and name, the caption of the field it fills,
+        /// where its files come from and its latest run (null when it never ran).
+        /// </summary>
         public override void MapToModel(ImportListItemViewModel existingModel, PATaskWithStatus domainModel)
         {
+            var importer = (BaseCustomFieldImporter)domainModel.Task;
+            existingModel.TaskId = importer.TaskId;
+            existingModel.TaskName = importer.Name;
+            existingModel.FieldCaption = GetFieldNames(importer);
+            existingModel.ImportSourceType = importer.Source.SourceType;
+            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<PATaskStatus, TaskStatusViewModel>(domainModel.Status);
         }
 
         private string GetFieldNames(BaseCustomFieldImporter importer)
         {
-            return null;
+            if (_allFields == null)
+                _allFields = _fieldService.GetAllFields();
+            var field = _allFields.Find(f => f.FieldId == importer.FieldId);
+            return field == null ? null : field.Caption;
         }
     }
 }

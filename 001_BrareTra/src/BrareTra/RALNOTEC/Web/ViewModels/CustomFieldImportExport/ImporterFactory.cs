@@ -32,12 +32,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         {
             switch (importerType)
             {
-                case PACustomFieldImporterType.PA4ValuesFile:
+                case PACustomFieldImporterType.BrareTra4File:
                     return new PA4ValuesFileImporterMapper();
-                case PACustomFieldImporterType.PA5ValuesFile:
+                case PACustomFieldImporterType.BrareTra5File:
                     return new PA5ValuesFileImporterMapper();
-                case PACustomFieldImporterType.PA6ValuesFile:
+                case PACustomFieldImporterType.LanneTiaFile:
                     return new PA6ValuesFileImporterMapper();
+                case PACustomFieldImporterType.ZalnoBexFile:
+                    return new PA7ValuesFileImporterMapper();
+                case PACustomFieldImporterType.GenericCSVFile:
+                    return new GenericCSVValuesFileImporterMapper();
                 default:
                     return null;
             }
@@ -54,20 +58,20 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
             string basename;
             switch (importerType)
             {
-                case PACustomFieldImporterType.PA4ValuesFile:
+                case PACustomFieldImporterType.BrareTra4File:
                     basename = "ImporterConfigurations/_PA4ValuesFile";
                     break;
-                case PACustomFieldImporterType.PA5ValuesFile:
+                case PACustomFieldImporterType.BrareTra5File:
                     basename = "ImporterConfigurations/_PA5ValuesFile";
                     break;
-                case PACustomFieldImporterType.PA6ValuesFile:
+                case PACustomFieldImporterType.LanneTiaFile:
                     basename = "ImporterConfigurations/_PA6ValuesFile";
                     break;
                 default:
                     // Unlisted types return null here rather than a view name missing its suffix.
                     return null;
             }
-            // The suffix picks the edit or create variant, e.g. PA5ValuesFile with forEdit true
+            // The suffix picks the edit or create variant, e.g. BrareTra5File with forEdit true
             // gives "ImporterConfigurations/_PA5ValuesFileEdit".
             return basename + (forEdit ? "Edit" : "Create");
         }
@@ -81,12 +85,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         {
             switch (importerType)
             {
-                case PACustomFieldImporterType.PA4ValuesFile:
+                case PACustomFieldImporterType.BrareTra4File:
                     return new PA4ValuesFileImporterViewModel();
-                case PACustomFieldImporterType.PA5ValuesFile:
+                case PACustomFieldImporterType.BrareTra5File:
                     return new PA5ValuesFileImporterViewModel();
-                case PACustomFieldImporterType.PA6ValuesFile:
+                case PACustomFieldImporterType.LanneTiaFile:
                     return new PA6ValuesFileImporterViewModel();
+                case PACustomFieldImporterType.ZalnoBexFile:
+                    return new PA7ValuesFileImporterViewModel();
+                case PACustomFieldImporterType.GenericCSVFile:
+                    return new GenericCSVValuesFileImporterViewModel();
                 default:
                     return null;
             }
@@ -101,12 +109,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         {
             switch (importerType)
             {
-                case PACustomFieldImporterType.PA4ValuesFile:
+                case PACustomFieldImporterType.BrareTra4File:
                     return new PA4CustomFieldValuesFileImporter();
-                case PACustomFieldImporterType.PA5ValuesFile:
+                case PACustomFieldImporterType.BrareTra5File:
                     return new PA5CustomFieldValuesFileImporter();
-                case PACustomFieldImporterType.PA6ValuesFile:
+                case PACustomFieldImporterType.LanneTiaFile:
                     return new PA6CustomFieldValuesFileImporter();
+                case PACustomFieldImporterType.ZalnoBexFile:
+                    return new PACustomFieldValuesFileImporter();
+                case PACustomFieldImporterType.GenericCSVFile:
+                    return new GenericCSVCustomFieldValuesFileImporter();
                 default:
                     return null;
             }

@@ -7,6 +7,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// <summary>
         /// This value selects the PA4 entries in the importer factory.
         /// </summary>
-        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.PA4ValuesFile;
+        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.BrareTra4File;
     }
 }

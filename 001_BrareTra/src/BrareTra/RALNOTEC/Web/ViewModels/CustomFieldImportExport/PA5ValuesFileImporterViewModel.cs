@@ -7,6 +7,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// <summary>
         /// This value selects the PA5 entries in the importer factory.
         /// </summary>
-        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.PA5ValuesFile;
+        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.BrareTra5File;
     }
 }

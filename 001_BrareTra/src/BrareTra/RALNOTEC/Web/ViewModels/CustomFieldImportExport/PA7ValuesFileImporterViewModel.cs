@@ -7,6 +7,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// <summary>
         /// Fixed, so this view model always selects the RALNOTEC values file importer.
         /// </summary>
-        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.PA7ValuesFile;
+        public override PACustomFieldImporterType ImporterType => PACustomFieldImporterType.ZalnoBexFile;
     }
 }

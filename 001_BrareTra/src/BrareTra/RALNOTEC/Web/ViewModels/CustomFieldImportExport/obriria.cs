@@ -50,14 +50,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 	public class PA6ValuesFileImporterViewModel : BaseCustomFieldImporterViewModel
 	{
 		/// <summary>
-		/// Always reports FromPAv6ValuesFile; this fixed value is what sets this importer apart
+		/// Always reports LanneTiaFile; this fixed value is what sets this importer apart
 		/// from other BaseCustomFieldImporterViewModel types.
 		/// </summary>
 		public override PACustomFieldImporterType ImporterType
 		{
 			get
 			{
-				return PACustomFieldImporterType.FromPAv6ValuesFile;
+				return PACustomFieldImporterType.LanneTiaFile;
 			}
 		}
 
@@ -70,12 +70,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 	{
 		private ICustomFieldService fieldService;
 
-		private List<CustomField> allFields;
+		private List<RALNOTEC.Models.CustomField> allFields;
 
 		/// <summary>
 		/// allFields defaults to null, so callers that pass only the field service leave it unset.
 		/// </summary>
-		public ExportListItemMapper(ICustomFieldService fieldService, List<CustomField> allFields = null)
+		public ExportListItemMapper(ICustomFieldService fieldService, List<RALNOTEC.Models.CustomField> allFields = null)
 		{
 			this.fieldService = fieldService;
 			this.allFields = allFields;
@@ -91,7 +91,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 
 		private string GetCreatedBy(BaseCustomFieldExporter cfi)
 		{
-			return cfi.TaskStatus.CreatedBy;
+			return cfi.CreatorName;
 		}
 	}
 

@@ -1,7 +1,6 @@
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.CustomFieldImportExport;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// The stored task definitions created on the admin site's screens (issues 9 and 10, web-editors).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        /// <summary>The custom field import screen with the posted form fields.</summary>
+        private CustomFieldImportExportController CustomFieldImportForm(params string[] fields)
+        {
+            var form = new NameValueCollection();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(fields[i], fields[i + 1]);
+            var imports = CustomFieldImports();
+            imports.ValueProvider = new NameValueCollectionValueProvider(form, CultureInfo.InvariantCulture);
+            return imports;
+        }
+
+        [Fact]
+        public void CustomFieldImportCreatedOnTheScreenIsListedAndReadBackByTheTaskRunner()
+        {
+            var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            _kernel.Get<ICustomFieldService>().CreateField(field);
+            var imports = CustomFieldImportForm("Import.FieldId", field.FieldId.ToString(), "Import.OverrideExisting", "true", "Import.Source.UNCPath", Path.GetTempPath());
+
+            var created = (RedirectToRouteResult)imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.GenericCSVFile, PAImportSourceType.NetworkFolder);
+
+            Assert.Equal("ImportStart", created.RouteValues["action"]);
+            var tasks = _kernel.Get<IPATaskService>();
+            foreach (var run in new[] { PATaskState.Running, PATaskState.Successful })
+                tasks.CreateStatus(new PATaskStatus { TaskId = (int)created.RouteValues["importId"], Name = "Projects in", TaskClass = PATaskClass.CustomFieldImport, State = run, StartTimeStamp = run == PATaskState.Running ? DateTime.Now : DateTime.Now.AddHours(-1) });
+            var listed = ((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports.Single();
+            Assert.Equal(new object[] { created.RouteValues["importId"], "Projects in", "Project", PATaskState.Running }, new object[] { listed.TaskId, listed.TaskName, listed.FieldCaption, listed.Status.State });
+            int runId; bool repeats;
+            var import = (GenericCSVCustomFieldValuesFileImporter)PATask.FromDefinition(tasks.GetStatus(listed.TaskId, out runId, out repeats));
+            Assert.Equal(field.FieldId, import.FieldId);
+            Assert.True(import.OverrideExisting);
+            Assert.Equal(Path.GetTempPath(), ((FileImportSourceNetworkFolder)import.Source).UNCPath);
+        }
+
+        [Fact]
+        public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
+        {
+            var imports = CustomFieldImportForm("Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
+
+            var refused = imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.LanneTiaFile, PAImportSourceType.NetworkFolder);
+
+            Assert.False((bool)Field(refused, "success"));
+            Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports);
+        }
+    }
+}
