@@ -24,6 +24,15 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		/// <summary>
+		/// A successful result, or a failed one with the message as its error.
+		/// </summary>
+		public ValidateResult(bool success, string message = "")
+		{
+			if (!success)
+				AddError(message);
+		}
+
+		/// <summary>
 		/// Both Merge overloads are virtual and return a ValidateResult, so derived results can
 		/// change how merging combines errors.
 		/// </summary>

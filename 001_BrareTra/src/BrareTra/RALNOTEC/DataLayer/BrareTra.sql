@@ -113,7 +113,8 @@ CREATE TABLE PrintProfile (
     TrackPrintToFile BIT NOT NULL DEFAULT 0,
     CountAsPhysical  BIT NOT NULL DEFAULT 0,
     DateModified     DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-    UserModified     NVARCHAR(128)
+    UserModified     NVARCHAR(128),
+    BasicRuleId      INTEGER REFERENCES BasicRules (BasicRuleId)
 );
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,
@@ -345,6 +346,32 @@ CREATE TABLE PaperSize (
     ColorPageCost   DECIMAL(18,4) NOT NULL DEFAULT 0,
     DateModified    DATETIME,
     UserModified    NVARCHAR(100)
+);
+
+-- A printer (print) profile's basic rules and its price profile: unit costs and the black-and-white
+-- and colour page prices per paper size (PrintProfile.BasicRuleId -> BasicRules.PriceProfileId).
+CREATE TABLE PriceProfile (
+    PriceProfileId  INTEGER PRIMARY KEY AUTOINCREMENT,
+    PriceOption     INTEGER NOT NULL DEFAULT 0,
+    BWUnitCost      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorUnitCost   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    JobType         INTEGER NOT NULL DEFAULT 0
+);
+CREATE TABLE PriceProfileSizeOverride (
+    PriceProfileId  INTEGER NOT NULL REFERENCES PriceProfile (PriceProfileId) ON DELETE CASCADE,
+    PaperSizeId     INTEGER NOT NULL REFERENCES PaperSize (PaperSizeId),
+    BWPageCost      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorPageCost   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (PriceProfileId, PaperSizeId)
+);
+CREATE TABLE BasicRules (
+    BasicRuleId            INTEGER PRIMARY KEY AUTOINCREMENT,
+    ColorOptions           INTEGER NOT NULL DEFAULT 0,
+    RequireDuplex          BIT NOT NULL DEFAULT 0,
+    RequireNUp             BIT NOT NULL DEFAULT 0,
+    IgnoreAllLimits        BIT NOT NULL DEFAULT 0,
+    CustomFieldsOverridden BIT NOT NULL DEFAULT 0,
+    PriceProfileId         INTEGER REFERENCES PriceProfile (PriceProfileId)
 );
 
 -- The task framework: task definitions, their schedules and run statuses (PATaskRunner,

@@ -42,8 +42,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
             // A group's directory settings and its tree are not columns.
             modelBuilder.Entity<Models.Group>().Ignore(g => g.DirectoryGroupSettings).Ignore(g => g.Depth).Ignore(g => g.ParentGroup).Ignore(g => g.SubGroups);
-            // A print profile's basic rules are not columns.
-            modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.BasicRules);
+            // A print profile's basic rules (table BasicRules, by PrintProfile.BasicRuleId) hold its
+            // price profile (by BasicRules.PriceProfileId) and that one its paper-size prices, one
+            // row per paper size; limits and custom fields are not columns.
+            modelBuilder.Entity<Models.PrintProfile>().HasOptional(p => p.BasicRules).WithOptionalDependent().Map(m => m.MapKey("BasicRuleId"));
+            modelBuilder.Entity<Models.BasicRules>().HasKey(r => r.BasicRuleId).Ignore(r => r.Limits).Ignore(r => r.CustomFieldList)
+                .HasOptional(r => r.PriceProfile).WithOptionalDependent().Map(m => m.MapKey("PriceProfileId"));
+            modelBuilder.Entity<Models.PriceProfile>().HasMany(p => p.SizeOverrides).WithRequired().HasForeignKey(o => o.PriceProfileId);
+            modelBuilder.Entity<Models.PriceProfileSizeOverride>().HasKey(o => new { o.PriceProfileId, o.PaperSizeId }).Ignore(o => o.OverriddenSize);
             // An application's cost modifier and rules are not columns.
             modelBuilder.Entity<Models.Application>().Ignore(a => a.CostModifier).Ignore(a => a.BasicRules);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -10,8 +11,8 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// The printers' print (cost) profiles on the BrareTra context (table PrintProfile), written
     /// from the admin site's printers screen, which lists them to pick a printer's profile; 001's
     /// PrintProfileService is another design (see README); the printer profiles screen creates, edits
-    /// and deletes them. The members nothing in the build calls
-    /// answer NotSupportedException.
+    /// and deletes them, with their price profile (BasicRules.PriceProfile: unit costs and prices per
+    /// paper size). The members nothing in the build calls answer NotSupportedException.
     /// </summary>
     public class PrintProfileService : BaseService, IPrintProfileService
     {
@@ -24,8 +25,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                return ((BrareTraUnitOfWork)unitOfWork).DataContext.PrintProfiles.Find(id);
+                return Load(((BrareTraUnitOfWork)unitOfWork).DataContext, id);
             }
+        }
+
+        private static PrintProfile Load(BrareTraEntities db, int id)
+        {
+            return db.PrintProfiles.Include("BasicRules.PriceProfile.SizeOverrides").SingleOrDefault(p => p.PrintProfileId == id);
         }
 
         public List<PrintProfile> GetAll(bool deepLoad = false)
@@ -49,13 +55,22 @@ namespace BrareTra.RALNOTEC.DataLayer
             var result = new ValidateResult();
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
-                var profile = unitOfWork.DataContext.PrintProfiles.Find(id);
+                var db = unitOfWork.DataContext;
+                var profile = Load(db, id);
                 if (profile == null)
                 {
                     result.AddError("Not found");
                     return result;
                 }
-                unitOfWork.DataContext.PrintProfiles.Remove(profile);
+                var price = profile.BasicRules?.PriceProfile;
+                if (price != null)
+                {
+                    db.Set<PriceProfileSizeOverride>().RemoveRange(price.SizeOverrides.ToList());
+                    db.Set<PriceProfile>().Remove(price);
+                }
+                if (profile.BasicRules != null)
+                    db.Set<BasicRules>().Remove(profile.BasicRules);
+                db.PrintProfiles.Remove(profile);
                 unitOfWork.Commit();
             }
             return result;
@@ -77,18 +92,63 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 result.AddError("Name already exists", "Name");
             }
+            // The price profile's own check: e.g. a negative unit cost without size prices is refused.
+            var price = profile.BasicRules?.PriceProfile;
+            if (price != null)
+            {
+                result.Merge(price.Validate());
+            }
             if (!result.Success)
             {
                 return result;
             }
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
+                var db = unitOfWork.DataContext;
                 profile.DateModified = DateTime.Now;
-                unitOfWork.DataContext.Entry(profile).State = profile.PrintProfileId == 0 ? System.Data.Entity.EntityState.Added : System.Data.Entity.EntityState.Modified;
+                if (profile.PrintProfileId == 0)
+                {
+                    db.PrintProfiles.Add(profile);
+                }
+                else
+                {
+                    var stored = Load(db, profile.PrintProfileId);
+                    db.Entry(stored).CurrentValues.SetValues(profile);
+                    if (price != null)
+                        SetPriceProfile(stored, price);
+                }
                 unitOfWork.Commit();
             }
             result.SavedId = profile.PrintProfileId;
             return result;
+        }
+
+        /// <summary>
+        /// The stored profile takes the given unit costs and paper-size prices: a size's price is
+        /// changed in place, added, or removed when the given ones no longer hold it.
+        /// </summary>
+        private static void SetPriceProfile(PrintProfile stored, PriceProfile price)
+        {
+            if (stored.BasicRules == null)
+                stored.BasicRules = new BasicRules();
+            var storedPrice = stored.BasicRules.PriceProfile;
+            if (storedPrice == null)
+                stored.BasicRules.PriceProfile = storedPrice = new PriceProfile { SizeOverrides = new List<PriceProfileSizeOverride>() };
+            storedPrice.PriceOption = price.PriceOption;
+            storedPrice.JobType = price.JobType;
+            storedPrice.BWUnitCost = price.BWUnitCost;
+            storedPrice.ColorUnitCost = price.ColorUnitCost;
+            var sizes = price.SizeOverrides ?? new List<PriceProfileSizeOverride>();
+            foreach (var removed in storedPrice.SizeOverrides.Where(o => sizes.All(s => s.PaperSizeId != o.PaperSizeId)).ToList())
+                storedPrice.SizeOverrides.Remove(removed);
+            foreach (var size in sizes)
+            {
+                var storedSize = storedPrice.SizeOverrides.FirstOrDefault(o => o.PaperSizeId == size.PaperSizeId);
+                if (storedSize == null)
+                    storedPrice.SizeOverrides.Add(storedSize = new PriceProfileSizeOverride { PaperSizeId = size.PaperSizeId });
+                storedSize.BWPageCost = size.BWPageCost;
+                storedSize.ColorPageCost = size.ColorPageCost;
+            }
         }
 
         public PrintProfile GetDefault()

@@ -1,6 +1,7 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile;
 using BrareTra.Web.Infrastructure;
 using System;
@@ -19,11 +20,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     public class PrinterProfileController : BasicRulesController
     {
         private readonly IPrintProfileService _printProfileService;
+        private readonly IPaperSizeService _paperSizeService;
         private static readonly Logger Log = LogManager.GetLogger(nameof(PrinterProfileController));
 
-        public PrinterProfileController(IPrintProfileService printProfileService)
+        public PrinterProfileController(IPrintProfileService printProfileService, IPaperSizeService paperSizeService)
         {
             _printProfileService = printProfileService;
+            _paperSizeService = paperSizeService;
         }
 
         // GET: PrinterProfile
@@ -194,6 +197,35 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(updatedProfiles.Any() ? updatedProfiles : null);
         }
 #endif
+
+        // The profile's price profile from its edit form: unit costs and the black-and-white and
+        // colour page prices of each paper size (a size left at 0 and 0 has no price of its own).
+        [HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdatePriceProfile(PriceProfileViewModel toUpdate)
+        {
+            if (!ModelState.IsValid)
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage) });
+
+            var owner = GetRulesOwner(toUpdate.OwnerId, toUpdate.SecondaryKey);
+            owner.BasicRules = owner.BasicRules ?? new BasicRules();
+            owner.BasicRules.PriceProfile = new PriceProfile
+            {
+                PriceOption = (PAPriceOption)toUpdate.SelectedPriceOption,
+                JobType = (PAJobType)toUpdate.SelectedJobType,
+                BWUnitCost = toUpdate.BWUnitCost,
+                ColorUnitCost = toUpdate.ColorUnitCost,
+                SizeOverrides = (toUpdate.SizeOverrides ?? new List<SizeOverrideViewModel>())
+                    .Where(o => o.BWPageCost != 0 || o.ColorPageCost != 0)
+                    .Select(o => new PriceProfileSizeOverride { PaperSizeId = o.PaperSizeId, BWPageCost = o.BWPageCost, ColorPageCost = o.ColorPageCost })
+                    .ToList()
+            };
+            var result = UpdateRulesOwner(owner, toUpdate.OwnerId, toUpdate.SecondaryKey);
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+        }
 
         #region Edit Inline
         //CREATE
@@ -421,15 +453,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return result;
         }
 #else
-        // The profiles' rules (members, policies) are another version's; see README.
+        // The profile with its basic rules (its price profile); members and policies are another
+        // version's, see README.
         protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
         {
-            throw new NotSupportedException();
+            return _printProfileService.Get(id);
         }
 
         protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
         {
-            throw new NotSupportedException();
+            return _printProfileService.Update((PrintProfile)updated);
         }
 #endif
 
@@ -471,6 +504,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
 #if !PRINTER_PROFILE_OTHER_VERSION
             var profile = _printProfileService.Get(id);
+            var price = profile.BasicRules?.PriceProfile ?? new PriceProfile();
+            var sizePrices = price.SizeOverrides ?? new List<PriceProfileSizeOverride>();
             return new EditViewModel
             {
                 OwnerId = profile.PrintProfileId,
@@ -479,7 +514,36 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 TrackPrintToFile = profile.TrackPrintToFile,
                 CountAsPhysical = profile.CountAsPhysical,
                 DateModified = profile.DateModified,
-                UserModified = profile.UserModified
+                UserModified = profile.UserModified,
+                // every paper size, with the profile's prices for it (0 when it has none)
+                BasicRules = new BasicRulesViewModel
+                {
+                    PriceProfile = new PriceProfileViewModel
+                    {
+                        OwnerId = profile.PrintProfileId,
+                        PriceProfileId = price.PriceProfileId,
+                        BWUnitCost = price.BWUnitCost,
+                        ColorUnitCost = price.ColorUnitCost,
+                        SelectedPriceOption = (int)price.PriceOption,
+                        SelectedJobType = (int)price.JobType,
+                        SizeOverrides = _paperSizeService.GetAllPaperSizes().Select(p =>
+                        {
+                            var sizePrice = sizePrices.FirstOrDefault(o => o.PaperSizeId == p.PaperSizeId) ?? new PriceProfileSizeOverride();
+                            return new SizeOverrideViewModel
+                            {
+                                PriceProfileId = price.PriceProfileId,
+                                PaperSizeId = p.PaperSizeId,
+                                BWPageCost = sizePrice.BWPageCost,
+                                ColorPageCost = sizePrice.ColorPageCost,
+                                OriginalBWPageCost = sizePrice.BWPageCost,
+                                OriginalColorPageCost = sizePrice.ColorPageCost,
+                                Description = p.Description,
+                                Size = string.Format("{0} x {1} {2}", p.ToUnits(p.Width), p.ToUnits(p.Height), p.UnitType),
+                                ListPosition = p.ListPosition
+                            };
+                        }).ToList()
+                    }
+                }
             };
 #else
             using (var u = new PAUnitOfWork())

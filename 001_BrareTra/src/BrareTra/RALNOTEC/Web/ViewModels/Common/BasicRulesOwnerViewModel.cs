@@ -13,9 +13,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         public PATrackOption TrackOption { get; set; }
         public bool AdvancedPricing { get; set; }
         public CostModifierViewModel CostModifier { get; set; }
-#if USER_PROFILE_OTHER_VERSION
         public BasicRulesViewModel BasicRules { get; set; }
-#endif
 
         /// <summary>
         /// Audit stamp, paired with UserModified.
