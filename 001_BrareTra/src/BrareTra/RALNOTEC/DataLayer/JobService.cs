@@ -205,7 +205,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Job GetJob(int jobId)
         {
-            throw new NotSupportedException();
+            return Read(db => db.Jobs.Find(jobId));
         }
 
         public List<PendingJob> GetPendingJobsForUser(int userId)
@@ -364,7 +364,16 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult UpdateJob(Job toUpdate)
         {
-            throw new NotSupportedException();
+            // As at CreateJob, the job's user must exist; its counts and cost stay as stored.
+            var result = new ValidateResult();
+            if (Read(db => db.Users.Find(toUpdate.UserId)) == null)
+            {
+                result.AddError("User Not Found", "UserId");
+                return result;
+            }
+            toUpdate.DateModified = DateTime.Now;
+            Write(db => db.Entry(toUpdate).State = System.Data.Entity.EntityState.Modified);
+            return result;
         }
 
         public ValidateResult UpdateJobCustomFields(Job toUpdate, List<CustomFieldValue> customFieldValues)

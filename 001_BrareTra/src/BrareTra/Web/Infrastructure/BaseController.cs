@@ -1,5 +1,7 @@
 using System.Globalization;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.Web.Infrastructure
 {
@@ -39,5 +41,18 @@ namespace BrareTra.Web.Infrastructure
         }
 
         public string UserName { get; private set; }
+
+        /// <summary>
+        /// The company of the user the login name (network name or PIN) names; 0 when there is none.
+        /// </summary>
+        public int SelectedCompanyId
+        {
+            get
+            {
+                IUserService users = DataLayerFactory.UserService();
+                User found = users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
+                return found == null ? 0 : found.CompanyId;
+            }
+        }
     }
 }

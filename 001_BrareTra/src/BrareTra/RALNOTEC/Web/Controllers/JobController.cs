@@ -66,12 +66,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
             return View("Index", model);
         }
+#endif
         [AjaxOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateInline(int id, string name, string value)
         {
             Job toUpdate = _jobService.GetJob(id);
-            if (toUpdate == null || toUpdate.CompanyID != CurrentUser.SelectedCompanyId)
+            if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("id");
 
             ValidateResult result = null;
@@ -88,13 +89,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     result = UpdateJobUser(toUpdate, userId);
                     break;
+#if JOB_SEARCH_CRITERIA_SERVICE
                 case "group":
                     if (!ParseUserOrGroupId(value, out groupId))
                         throw new ApplicationException("Invalid value format");
 
                     result = UpdateJobGroup(toUpdate, groupId);
                     break;
+#endif
                 default:
+#if JOB_SEARCH_CRITERIA_SERVICE
                     if (name.StartsWith("customField"))
                     {
                         // new name = customField_#
@@ -120,6 +124,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                         result = UpdateCustomFieldCost(toUpdate, splitName[1], costListItemPosition, costOverride);
                     }
+#endif
                     break;
             }
 
@@ -129,9 +134,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(new
             {
-                success = result.IsSuccess
+                success = result.Success
             });
         }
+#if JOB_SEARCH_CRITERIA_SERVICE
 
         [AjaxOnly]
         [HttpGet]
@@ -505,7 +511,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
+#endif
         #region Private Methods
+#if JOB_SEARCH_CRITERIA_SERVICE
 
         private ValidateResult UpdateCustomFieldCost(Job toUpdate, string fieldName, int cfCostListPosition, decimal updateValue)
         {
@@ -571,11 +579,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return result;
         }
 
+#endif
         private bool ParseUserOrGroupId(string value, out int userId)
         {
             var splitargs = value.Split('_');
             return int.TryParse(splitargs.LastOrDefault(), out userId) && splitargs.FirstOrDefault() == "users";
         }
+
+        /// <summary>
+        /// The job's name is its document name.
+        /// </summary>
+        private ValidateResult UpdateJobName(Job toUpdate, string name)
+        {
+            toUpdate.DocumentName = name;
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJob(toUpdate);
+        }
+
+        private ValidateResult UpdateJobUser(Job toUpdate, int userId)
+        {
+            toUpdate.UserId = userId;
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJob(toUpdate);
+        }
+#if JOB_SEARCH_CRITERIA_SERVICE
 
         private IndexViewModel GetIndexViewModel(int jobId)
         {
@@ -676,7 +703,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return model;
         }
 
-        #endregion Private Methods
 #endif
+        #endregion Private Methods
     }
 }

@@ -1,5 +1,7 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Security;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
 using System.Web.Mvc;
@@ -39,9 +41,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         /// </summary>
         [AjaxOrChildActionOnly]
         public ActionResult JobEventList(PagingInfo pagingInfo) {
-            // JobEventList always searches with a fresh, empty criteria object, so only the paging
-            // values sent by the caller change which events appear.
-            _JobListViewModel viewModel = _JobListViewModel.CreateAsync(_jobService, new JobSearchCriteriaViewModel(), pagingInfo).Result;
+            // The criteria name only the signed-in user, so only the paging values sent by the
+            // caller change which of their events appear.
+            JobEventListViewModel viewModel = new JobEventListViewModel(_jobService, new JobEventSearchCriteria { UserId = User.IntId() }, pagingInfo);
             return View(viewModel);
         }
 

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
+using BrareTra.RALNOTEC.Web.ViewModels.User;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Job edit on the job search and the signed-in user's job events (issue 10).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        /// <summary>The signed-in "admin" and another user; the job 1 of company 1 is admin's.</summary>
+        private int[] AdminJobAndAnotherUser()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            _database.Execute("INSERT INTO Job (JobId, CompanyId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 1, " + admin + ", 7, 1, 'plan.pdf', '2026-11-02 09:00:00')");
+            return new[] { admin, other };
+        }
+
+        [Fact]
+        public void JobIsRenamedAndGivenToAnotherUserInPlace()
+        {
+            int other = AdminJobAndAnotherUser()[1];
+
+            Assert.True((bool)Field(Controller<JobController>().UpdateInline(1, "name", "plan-final.pdf"), "success"));
+            Assert.True((bool)Field(Controller<JobController>().UpdateInline(1, "user", "users_" + other), "success"));
+
+            Assert.Equal("plan-final.pdf", _database.Query("SELECT DocumentName FROM Job WHERE JobId = 1"));
+            Assert.Equal(other.ToString(), _database.Query("SELECT UserId FROM Job WHERE JobId = 1"));
+            Assert.Equal("admin", _database.Query("SELECT UserModified FROM Job WHERE JobId = 1"));
+        }
+
+        [Fact]
+        public void JobEditRefusesAnUnknownUserABadValueAndAnotherCompanysJob()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            _database.Execute("INSERT INTO Job (JobId, CompanyId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (2, 2, " + admin + ", 7, 1, 'theirs.pdf', '2026-11-02 09:00:00')");
+
+            Assert.False((bool)Field(Controller<JobController>().UpdateInline(1, "user", "users_999"), "success"));
+            Assert.Throws<ApplicationException>(() => Controller<JobController>().UpdateInline(1, "user", admin.ToString()));
+            Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UpdateInline(2, "name", "mine.pdf"));
+            Assert.Equal(admin.ToString(), _database.Query("SELECT UserId FROM Job WHERE JobId = 1"));
+            Assert.Equal("theirs.pdf", _database.Query("SELECT DocumentName FROM Job WHERE JobId = 2"));
+        }
+
+        [Fact]
+        public void MyJobEventsListsOnlyTheSignedInUsersEvents()
+        {
+            int[] users = AdminJobAndAnotherUser();
+            var jobs = _kernel.Get<IJobService>();
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = users[0], UserName = "admin", DocumentName = "mine.pdf" });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = users[1], UserName = "jsmith", DocumentName = "theirs.pdf" });
+
+            var found = (JobEventListViewModel)((ViewResult)Controller<MyJobEventsController>().JobEventList(new PagingInfo { PageSize = 25 })).Model;
+            Assert.Equal("mine.pdf", found.Events.Single().DocumentName);
+        }
+    }
+}
