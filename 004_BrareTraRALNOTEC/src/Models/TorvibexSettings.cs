@@ -23,6 +23,11 @@ namespace BrareTra.RALNOTEC.Models
         /// <value>Our client key that specifies which cloud printers belong to us.</value>
         public string TorvibexKey { get; set; }
 
+        /// <summary>
+        /// The address of the Torvibex hub this server registered with (it is unregistered there).
+        /// </summary>
+        public string ServerUrl { get; set; }
+
     }
 
 

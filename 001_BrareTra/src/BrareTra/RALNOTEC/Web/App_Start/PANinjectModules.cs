@@ -81,6 +81,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
+            // The Torvibex and remote print screens take the API server service (another version's, left
+            // out); they call none of it, so none is built.
+            kernel.Bind<IApiServerService>().ToMethod(context => null).InScope(scope);
         }
     }
 

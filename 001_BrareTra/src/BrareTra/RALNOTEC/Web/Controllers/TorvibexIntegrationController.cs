@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Globalization;
+using System.Linq;
+using System.Net;
 using System.Web.Mvc;
 using AutoMapper;
 using BrareTra.RALNOTEC.DataLayer;
@@ -32,8 +38,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit()
         {
-            
-            return null;
+            var settings = _settingsService.GetTorvibexSettings() ?? new TorvibexSettings();
+            ViewBag.Registered = !string.IsNullOrEmpty(settings.TorvibexKey);
+            return View(new EditViewModel { SettingsViewModel = new TorvibexSettingsMapper().MapToModel(settings) });
         }
 
         /// <summary>
@@ -42,14 +49,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult EnableIntegration(int id = 0)
         {
-            return null;
+            return PartialView(new EnableIntegrationViewModel());
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult EnableIntegration(EnableIntegrationViewModel viewModel)
         {
-            return null;
+            if (!ModelState.IsValid)
+                return PartialView(viewModel);
+            // the hub answers this server's client key for the activation key; with no address given, the TorvibexServerUrl setting's
+            string serverUrl = string.IsNullOrEmpty(viewModel.ServerUrl) ? ConfigurationManager.AppSettings["TorvibexServerUrl"] : viewModel.ServerUrl;
+            string token;
+            try
+            {
+                token = GetIntegrationToken(new Uri(new Uri(serverUrl), "api/register?activationKey=" + Uri.EscapeDataString(viewModel.ActivationKey) + "&siteId=" + _settingsService.GetSystemId()).ToString());
+            }
+            catch (WebException exception)
+            {
+                ModelState.AddModelError("ActivationKey", exception.Message);
+                return PartialView(viewModel);
+            }
+            var settings = _settingsService.GetTorvibexSettings() ?? new TorvibexSettings();
+            settings.IntegrationEnabled = true;
+            settings.Filter = viewModel.DeviceFilter;
+            settings.TorvibexKey = token;
+            settings.ServerUrl = serverUrl;
+            _settingsService.UpdateTorvibexHubSettings(settings);
+            return RedirectToAction("Edit");
         }
 
         /// <summary>
@@ -61,7 +88,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult DisableIntegration()
         {
-            return null;
+            var settings = _settingsService.GetTorvibexSettings() ?? new TorvibexSettings();
+            if (!string.IsNullOrEmpty(settings.TorvibexKey))
+            {
+                try
+                {
+                    using (var client = new WebClient())
+                        client.UploadString(new Uri(new Uri(settings.ServerUrl), "api/unregister?key=" + Uri.EscapeDataString(settings.TorvibexKey)), string.Empty);
+                }
+                catch (WebException exception)
+                {
+                    return Json(new { success = false, errors = new[] { exception.Message } });
+                }
+            }
+            settings.IntegrationEnabled = false;
+            settings.TorvibexKey = null;
+            var result = _settingsService.UpdateTorvibexHubSettings(settings);
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         [HttpPost]
@@ -69,7 +112,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            return null;
+            // the field is set on the settings' form model, then copied onto the stored settings
+            var settings = _settingsService.GetTorvibexSettings() ?? new TorvibexSettings();
+            var mapper = new TorvibexSettingsMapper();
+            var model = mapper.MapToModel(settings);
+            if (!TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture)))
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage) });
+            mapper.MapToDomain(settings, model);
+            var result = _settingsService.UpdateTorvibexHubSettings(settings);
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         /// <summary>
@@ -84,7 +135,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private string GetIntegrationToken(string parameterString)
         {
-            return null;
+            using (var client = new WebClient())
+                return client.UploadString(parameterString, string.Empty);
         }
 
         private bool ValidateSettings(string userName, string token)
