@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Models
 
                     break;
 
-                case PADateRangeType.LastDay:
+                case PADateRangeType.Yesterday:
                     // Midnight today minus one day; the swap below never fires for this case since
                     // from is always before to.
                     from = new DateTime(designatedLocalTime.Year, designatedLocalTime.Month, designatedLocalTime.Day, 0, 0, 0, DateTimeKind.Unspecified) - new TimeSpan(1, 0, 0, 0);
@@ -77,7 +77,7 @@ namespace BrareTra.RALNOTEC.Models
                     sortResult = true;
                     break;
 
-                case PADateRangeType.ThisDay:
+                case PADateRangeType.Today:
                 default:
 
                     from = new DateTime(designatedLocalTime.Year, designatedLocalTime.Month, designatedLocalTime.Day, 0, 0, 0, DateTimeKind.Unspecified);

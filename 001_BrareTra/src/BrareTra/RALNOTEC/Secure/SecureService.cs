@@ -214,8 +214,27 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public List<SecureJobListItem> SearchForSecureJobs(SecureJobSearchCriteria criteria, PagingInfo pageInfo, int queueId, out int totalCount)
         {
-            totalCount = 0;
-            return null;
+            // Every user's held jobs (a user or queue id of 0 takes all), newest first unless
+            // sorted ascending; a page size of 0 lists them all.
+            var now = DateTime.Now;
+            var jobs = Jobs(db => (from j in db.SecureJobs
+                                   where (criteria.SubmittedByUserId == 0 || j.SubmittedByUserId == criteria.SubmittedByUserId)
+                                       && (criteria.SubmittedToQueueId == 0 || j.SubmittedToQueueId == criteria.SubmittedToQueueId)
+                                       && (queueId == 0 || j.SubmittedToQueueId == queueId)
+                                       && (!criteria.ReleasableOnly || (j.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && j.DateExpires > now && j.ReleaseCount < j.MaxReleaseCount))
+                                       && (!criteria.UseDateRange || (j.DateSubmitted >= criteria.FromUtcDate && j.DateSubmitted <= criteria.ToUtcDate))
+                                   join u in db.Users on j.SubmittedByUserId equals u.UserId into submitters
+                                   from u in submitters.DefaultIfEmpty()
+                                   select new { Job = j, SubmittedBy = u.NetworkName }).ToList());
+            totalCount = jobs.Count;
+            var sorted = pageInfo != null && pageInfo.SortDirection == "ASC" ? jobs.OrderBy(j => j.Job.DateSubmitted) : jobs.OrderByDescending(j => j.Job.DateSubmitted);
+            var page = pageInfo == null || pageInfo.PageSize <= 0 ? sorted : sorted.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+            return page.Select(j => new SecureJobListItem
+            {
+                SecureJobId = j.Job.SecureJobId, SubmittedBy = j.SubmittedBy, SubmittedByUserId = j.Job.SubmittedByUserId, SubmittedToQueueId = j.Job.SubmittedToQueueId,
+                DocumentName = j.Job.DocumentName, TotalPageCount = j.Job.TotalPageCount, ReleaseCount = j.Job.ReleaseCount, MaxReleaseCount = j.Job.MaxReleaseCount,
+                CanRelease = j.Job.IsReleaseable, DataType = j.Job.DataType, SubmissionStatus = j.Job.SubmissionStatus, DateSubmitted = j.Job.DateSubmitted, DateExpires = j.Job.DateExpires
+            }).ToList();
         }
 
         /// <summary>

@@ -8,15 +8,11 @@ using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;
-using BrareTra.RALNOTEC.Web.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.SecureJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Rules;
-using BrareTra.Rules;
-using BrareTra.Rules.Extensions;
 using BrareTra.Web.Infrastructure;
-using BrareTra.RALNOTEC.Web.Extensions;
-using BrareTra.List;
+using JobSearchCriteriaViewModel = BrareTra.RALNOTEC.Web.ViewModels.SecureJobs.JobSearchCriteriaViewModel;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -29,10 +25,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly IQueueService _qService;
         private readonly IRuleService _ruleService;
         private readonly IWebApiServiceFactory _wafactory;
+        private readonly IReleaseService _releaseService;
+        private readonly IUserService _userService;
         private static ILogger _logger = LogManager.GetCurrentClassLogger();
 
-        public SecureJobsController(IUserService userService, ISecureService secureService, IQueueService queueService, ISettingsRetrieveService settingsService, IRuleService ruleService, ICustomFieldService fieldService, IWebApiServiceFactory webApiFactory)
+        public SecureJobsController(IUserService userService, ISecureService secureService, IQueueService queueService, ISettingsRetrieveService settingsService, IRuleService ruleService, ICustomFieldService fieldService, IWebApiServiceFactory webApiFactory, IReleaseService releaseService)
         {
+            _releaseService = releaseService;
+            _userService = userService;
             _settingsService = settingsService;
             _fieldService = fieldService;
             _secureService = secureService;
@@ -60,6 +60,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(model);
         }
 
+#if SECURE_JOB_CUSTOM_FIELDS
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
@@ -104,12 +105,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }, JsonRequestBehavior.AllowGet);
         }
 
+#endif
+
 		private BrareTra.RALNOTEC.Models.SecureJob ValidateSecureRelease(int id)
         {
-            var e = _secureService.ValidateReleaseRequest(id);
-            return e.Content;
+            return _secureService.GetSecureJobById(id);
         }
 
+        /// <summary>
+        /// The signed-in administrator as the secure and release services take it.
+        /// </summary>
+        private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
+        {
+            var user = _userService.GetByNetworkName(CurrentUser.UserName);
+            return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
+        }
+
+#if SECURE_JOBS_QUEUE_HEALTH
         public async Task<string> GetQueueHealth(int id)
         {
             var queueHealthRW = _wafactory.GetReleaseWebService(id, handleExceptions: true);
@@ -121,47 +133,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return "Queue Health check failed to communicate with client server.";
         }
+#endif
 
         #region Private Methods
 
         private EditViewModel BuildModel(SecureJob job, bool onlyAvailable = true)
         {
-            var allQueues = _qService.GetQueues(onlyAvailable);
+            var queue = _qService.GetQueueOrRoute(job.SubmittedToQueueId);
             var model = new EditViewModel()
             {
-                SecureJob = new SecureJobViewModel()
-                {
-                    JobId = job.JobId,
-                    UserName = job.UserName,
-                    DomainName = job.DomainName,
-                    FullDomain = job.FullDomain,
-                    HostName = job.HostName,
-                    ClientIP = job.ClientIP,
-                    LocalUserName = job.LocalUserName,
-                    Printer = job.Printer,
-                    PrintQueue = job.PrintQueue,
-                    JobName = job.JobName,
-                    JobTime = job.JobTime,
-                    JobSize = job.JobSize,
-                    DocumentType = job.DocumentType,
-                    Client = job.Client,
-                    Field01 = job.Field01,
-                    Field02 = job.Field02,
-                    Field03 = job.Field03,
-                    Field04 = job.Field04,
-                    Field05 = job.Field05,
-                    Field06 = job.Field06,
-                    Field07 = job.Field07,
-                    Field08 = job.Field08,
-                    Field09 = job.Field09,
-                    Field10 = job.Field10
-                },
-                Queues = allQueues == null ? new List<SelectListItem>() : allQueues.OrderBy(q => q.Name).Select(q => new SelectListItem() { Text = q.Name, Value = q.QueueId.ToString() })
+                SecureJobId = job.SecureJobId,
+                DocumentName = job.DocumentName,
+                ReleaseCount = job.ReleaseCount,
+                MaxReleaseCount = job.MaxReleaseCount,
+                ReleaseCode = job.ReleaseCode,
+                SubmittedTo = queue == null ? null : queue.PrintSpoolName,
+                SubmittedFrom = job.SubmittedFrom,
+                DateSubmitted = job.DateSubmitted,
+                DateExpires = job.DateExpires
             };
 
             return model;
         }
 
+#if SECURE_JOB_CUSTOM_FIELDS
         private ValidateResult ValidateJob(SecureJob job)
         {
             var result = new ValidateResult(job != null);
@@ -172,6 +167,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return result;
         }
+#endif
 
         private async Task<IndexViewModel> BuildIndexModel()
         {
@@ -182,21 +178,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             model = new IndexViewModel
             {
-                Queues = allQueues == null ? new List<SelectListItem>() : allQueues
-                .OrderBy(q => q.Name)
-                .Select(q => new SelectListItem { Text = $"{q.Name} ({q.Location})", Value = q.QueueId.ToString() }),
-                CriteriaViewModel = new JobSearchCriteriaViewModel
-                {
-                    DateRangeType = PADateRangeType.Today,
-                    FromDate = DateTime.Now,
-                    ToDate = DateTime.Now,
-                    Host = string.Empty,
-                    Printer = string.Empty,
-                    User = string.Empty,
-                    JobName = string.Empty
-                }
+                QueueList = allQueues == null ? new List<SelectListItem>() : allQueues
+                .OrderBy(q => q.PrintSpoolName)
+                .Select(q => new SelectListItem { Text = q.PrintSpoolName, Value = q.QueueId.ToString() }).ToList(),
+                UserList = _userService.GetAll(false).OrderBy(u => u.NetworkName).Select(u => new SelectListItem { Text = u.NetworkName, Value = u.UserId.ToString() }).ToList(),
+                RangeType = PADateRangeType.Today,
+                CustomFromDate = DateTime.Now,
+                CustomToDate = DateTime.Now,
+                ReleasableOnly = false
             };
 
+#if SECURE_JOBS_QUEUE_HEALTH
             var firstQueue = allQueues?.FirstOrDefault();
             if (firstQueue != null)
             {
@@ -207,6 +199,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     model.QueueHealth = healthOfQueue.Content.Health;
                 }
             }
+#endif
 
             return model;
         } 
@@ -219,111 +212,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult SecureJobList(JobSearchCriteriaViewModel criteria, PagingInfo pagingInfo)
         {
-            
-            var selectedQueueIds = new List<int>();
-            var selectedAllQueues = false;
-            var selectedNoQueues = false;
+            // Every user's held jobs: a user or queue id of 0 takes all; the custom range runs
+            // from the first day's start to the last day's end.
+            var qResult = _qService.GetQueues(false);
+            DateTime fromDate = criteria.CustomFromDate.Date.Add(TimeSpan.Parse("00:00:00"));
+            DateTime toDate = criteria.CustomToDate.Date.Add(TimeSpan.Parse("23:59:59"));
+            if (criteria.RangeType != PADateRangeType.Custom)
+                criteria.RangeType.Range(TimeZoneInfo.Local, out fromDate, out toDate, false);
+            var search = new SecureJobSearchCriteria { SubmittedByUserId = criteria.SubmittedByUserId, SubmittedToQueueId = criteria.SubmittedToQueueId, ReleasableOnly = criteria.ReleasableOnly, UseDateRange = criteria.RangeType != PADateRangeType.All, FromUtcDate = fromDate, ToUtcDate = toDate };
 
-            if (criteria.SelectedQueueIds != null)
+            int totalCount;
+            var model = _secureService.SearchForSecureJobs(search, pagingInfo, criteria.SubmittedToQueueId, out totalCount);
+
+            model.ForEach(row =>
             {
-                if (criteria.SelectedQueueIds.Any(id => id == ((int)QueueSelectOptions.All).ToString()))
-                    selectedAllQueues = true;
+                var queue = qResult.FirstOrDefault(q => q.QueueId == row.SubmittedToQueueId);
+
+                if (queue != null)
+                {
+                    row.SubmittedToQueue = queue.PrintSpoolName;
+                }
                 else
-                {
-                    foreach (var sId in criteria.SelectedQueueIds)
-                    {
-                        int queueId = 0;
-                        if (int.TryParse(sId, out queueId))
-                            selectedQueueIds.Add(queueId);
-                    }
-                }
-            }
-            else
-                selectedNoQueues = true;
+                    row.SubmittedToQueue = "UNKNOWN!";
+            });
 
-            var qResult = selectedAllQueues ? _qService.GetQueues(false) : _qService.GetQueues(false).Where(q => selectedQueueIds.Contains(q.QueueId));
-            if (!selectedNoQueues)
+            if (Request.IsAjaxRequest())
             {
-                if (qResult != null)
-                {
-                    var queueIds = qResult.Select(q => q.QueueId).ToList();
-                    var dateRange = DateTimeRange.FromTypeOrDefaults(criteria.DateRangeType, criteria.FromDate, criteria.ToDate).WithTimeSpan(TimeSpan.Parse("00:00:00"), TimeSpan.Parse("23:59:59"));
-
-                    var users = !criteria.User.Contains(",") ? new List<string>() { criteria.User } : criteria.User.Split(',').ToList();
-                    users = users.Select(u5 => u5.Trim()).ToList();
-                    var hosts = !criteria.Host.Contains(",") ? new List<string>() { criteria.Host } : criteria.Host.Split(',').ToList();
-                    hosts = hosts.Select(u5 => u5.Trim()).ToList();
-                    var printers = !criteria.Printer.Contains(",") ? new List<string>() { criteria.Printer } : criteria.Printer.Split(',').ToList();
-                    printers = printers.Select(u5 => u5.Trim()).ToList();
-
-                    var secureJobs = _secureService.GetSecureJobs(dateRange, queueIds, users, hosts, printers, criteria.JobName, pagingInfo).ToList();
-
-                    var model = secureJobs.Select(j =>
-                        {
-                            string thumbnail = "https://images.example/portal/default-thumbnail";
-
-                            if (j.FileThumbnail != null && j.FileThumbnail.Length > 0)
-                            {
-                                thumbnail = $@"data:image/png;base64,{Convert.ToBase64String(j.FileThumbnail)}";
-                            }
-
-                            return new SecureJobViewModel
-                            {
-                                JobId = j.JobId,
-                                JobTime = string.Format("{0:g}", j.JobTime),
-                                JobSize = j.JobSize,
-                                JobName = j.JobName,
-                                Client = j.Client,
-                                ClientIP = j.ClientIP,
-                                DocumentType = j.DocumentType,
-                                Host = j.HostName,
-                                User = j.FullUserName,
-                                Printer = j.Printer,
-                                QueueId = j.QueueId,
-                                Field01 = j.Field01,
-                                Field02 = j.Field02,
-                                Field03 = j.Field03,
-                                Field04 = j.Field04,
-                                Field05 = j.Field05,
-                                Field06 = j.Field06,
-                                Field07 = j.Field07,
-                                Field08 = j.Field08,
-                                Field09 = j.Field09,
-                                Field10 = j.Field10,
-                                Thumbnail = thumbnail,
-                                Pages = j.Details.Pages,
-                                BillingCode = j.Details.BillingCode,
-                                ColorPagesA = j.Details.ColorPagesA,
-                                ColorPagesLetter = j.Details.ColorPagesLetter,
-                                ColorPagesLegal = j.Details.ColorPagesLegal,
-                                DuplexSheetsCount = j.Details.DuplexSheetsCount,
-                                LongAToLong4Planar = j.Details.LongAToLong4Planar,
-                                Sheets = j.Details.Sheets,
-                                ShortAToShort4Planar = j.Details.ShortAToShort4Planar,
-                                IsDuplex = j.Details.IsDuplex
-                            };
-                        })
-                        .ToList();
-
-                    model.ForEach(row =>
-                    {
-                        var queue = qResult.FirstOrDefault(q => q.QueueId == row.QueueId);
-
-                        if (queue != null)
-                        {
-                            row.QueueName = queue.Name;
-                        }
-                        else
-                            row.QueueName = "UNKNOWN!";
-                    });
-
-                    if (Request.IsAjaxRequest())
-                    {
-                        return PartialView("_SecureJobGridView", model);
-                    }
-
-                    return View();
-                }
+                return PartialView("_SecureJobGridView", model);
             }
 
             return View();
@@ -351,7 +266,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
+            var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
             if (!allValid)
             {
                 status = "Error";
@@ -366,31 +281,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
+            var user = SignedInUser();
+
             //Group by the Queue so that we can delete large number of jobs without multiple calls
             foreach (var jobGroup in jobs.GroupBy(q => q.QueueId))
             {
 
-                var deleteWebService = _wafactory.GetReleaseWebService(jobGroup.Key, handleExceptions: true);
                 var deleteJobIds = jobGroup.Select(j => j.JobId).ToList();
 
-                var apiResult = await deleteWebService.DeleteJobs(deleteJobIds);
+                // the first delete that fails, if any
+                var apiResult = deleteJobIds.Select(jobId => _secureService.DeleteSecureJob(_secureService.GetSecureJobById(jobId), user, false)).FirstOrDefault(r => !r.Success);
 
                 status = "Error";
                 errorMessage = "Internal Error Occurred";
-                if (apiResult != null)
+                if (apiResult == null)
                 {
-                    if (apiResult.Status == APIStatus.OK)
-                    {
-                        status = "Success";
-                    }
-                    if (apiResult.Status == APIStatus.Other)
-                    {
-                        errorMessage = apiResult.ErrorMessage;
-                    }
-                    else if (apiResult.Status == APIStatus.ClientError)
-                    {
-                        errorMessage = "Client Error, " + apiResult.ErrorMessage;
-                    }
+                    status = "Success";
+                }
+                else
+                {
+                    errorMessage = apiResult.ToString();
                 }
             }
             return Json(new
@@ -411,9 +321,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string status = string.Empty;
             string errorMessage = String.Empty;
 
-            var rts = _settingsService.GetSystemSettings();
-            var rvm = rts.ToViewModel();
-
             if (selectedJobIds == null || selectedJobIds.Count == 0)
             {
                 status = "Error";
@@ -428,7 +335,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var allValid = selectedJobIds.Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
+            var allValid = selectedJobIds.Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
             if (!allValid)
             {
                 status = "Error";
@@ -443,24 +350,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var releaseWebService = _wafactory.GetReleaseWebService(queueId, handleExceptions: true);
-            var apiResult = await releaseWebService.ReleaseJobs(selectedJobIds, rvm);
+            // each released job becomes a pending release job that the release service of the
+            // queue's server prints
+            var queue = _qService.GetQueueOrRoute(queueId);
+            var apiResult = queue == null ? null : _releaseService.ReleaseMultipleJobs(selectedJobIds, BrareTra.RALNOTEC.Common.SafeMapper.Map<BrareTra.RALNOTEC.DataLayer.Queue, BrareTra.RALNOTEC.Models.Queue>(queue), SignedInUser());
 
             status = "Error";
             errorMessage = "Internal Error Occurred";
             if (apiResult != null)
             {
-                if (apiResult.Content != null && apiResult.Status == APIStatus.OK)
+                if (apiResult.Result == FenvoVoJobResult.Success)
                 {
                     status = "Success";
                 }
-                if (apiResult.Status == APIStatus.Other)
+                else
                 {
-                    errorMessage = apiResult.ErrorMessage;
-                }
-                else if (apiResult.Status == APIStatus.ClientError)
-                {
-                    errorMessage = "Client Error, " + apiResult.ErrorMessage;
+                    errorMessage = "No Job to Release";
                 }
             }
 
@@ -474,6 +379,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }, JsonRequestBehavior.AllowGet);
         }
 
+#if SECURE_JOB_CUSTOM_FIELDS
         [ValidateAntiForgeryToken]
         [HttpPost]
         [AjaxOnly]
@@ -535,6 +441,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 url = string.Empty
             }, JsonRequestBehavior.AllowGet);
         }
+#endif
         #endregion
     }
 }
