@@ -43,7 +43,7 @@ namespace BrareTra.Tests
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
-    public class AdminSiteScreenTests : IDisposable
+    public partial class AdminSiteScreenTests : IDisposable
     {
         private readonly SchemaDatabase _database;
         private readonly IKernel _kernel = new StandardKernel();
@@ -226,7 +226,6 @@ namespace BrareTra.Tests
         [Fact]
         public void SecurityProfilesAreListedFromTheFirstPage()
         {
-            // The other jobs of the screen run stored procedures (SQL Server only).
             var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;
 
             Assert.Equal(new[] { "Administrators", "Users" }, list.SecurityProfiles.Select(p => p.ProfileName));
@@ -600,9 +599,9 @@ namespace BrareTra.Tests
         {
             _database.Execute("INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES " +
                 "(1, 1, 7, 1, 'plan.pdf', '2026-11-02 09:00:00'), (2, 2, 7, 1, 'memo.docx', '2026-11-03 10:00:00'), (3, 1, 8, 1, 'draft.pdf', '2026-11-04 11:00:00'), (4, 1, 7, 1, 'old.txt', '2026-10-30 12:00:00')");
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _kernel.Get<IUserService>().CreateUser(new User { UserName = "admin", NetworkName = "admin", IsActive = true, SecurityProfileId = 1 });
             var jobs = Controller<JobController>();
-            var ticket = new System.Web.Security.FormsAuthenticationTicket(1, "admin", DateTime.Now, DateTime.Now.AddHours(1), false, ((int)PAPolicies.CanManageJobAccounting).ToString());
-            jobs.ControllerContext.HttpContext.User = new GenericPrincipal(new System.Web.Security.FormsIdentity(ticket), new string[0]);
 
             var criteria = new JobSearchCriteriaViewModel { UserId = 1, PrinterId = 7, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30) };
             var list = (PartialViewResult)jobs.JobList(criteria, 0, new PagingInfo { PageSize = 25 });

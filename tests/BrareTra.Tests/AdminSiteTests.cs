@@ -81,10 +81,10 @@ namespace BrareTra.Tests
             return new FakeContext { User = user ?? new GenericPrincipal(new GenericIdentity(""), new string[0]) };
         }
 
-        /// <summary>A signed-in user as the login cookie carries them: name and policies.</summary>
-        private static IPrincipal SignedIn(string name, PAPolicies policies)
+        /// <summary>A signed-in user as the login cookie carries them.</summary>
+        private static IPrincipal SignedIn(string name)
         {
-            var ticket = new FormsAuthenticationTicket(1, name, DateTime.Now, DateTime.Now.AddHours(1), false, ((int)policies).ToString());
+            var ticket = new FormsAuthenticationTicket(1, name, DateTime.Now, DateTime.Now.AddHours(1), false, "");
             return new GenericPrincipal(new FormsIdentity(ticket), new string[0]);
         }
 
@@ -104,7 +104,7 @@ namespace BrareTra.Tests
             Assert.IsType<HttpUnauthorizedResult>(Authorize(new HomeController(), "Index", null));
 
             var home = new HomeController();
-            Assert.Null(Authorize(home, "Index", SignedIn("admin", PAPolicies.CanLoginToSite)));
+            Assert.Null(Authorize(home, "Index", SignedIn("admin")));
             Assert.IsType<ViewResult>(home.Index());
         }
 
@@ -144,7 +144,7 @@ namespace BrareTra.Tests
             DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
             var controller = _kernel.Get<AccountController>();
-            controller.ControllerContext = new ControllerContext(Request(SignedIn(name, PAPolicies.CanLoginToSite)), new RouteData(), controller);
+            controller.ControllerContext = new ControllerContext(Request(SignedIn(name)), new RouteData(), controller);
             return controller;
         }
 
@@ -201,10 +201,13 @@ namespace BrareTra.Tests
         [Fact]
         public void LicensingIsDeniedToAUserWithoutTheAdminPolicy()
         {
-            var result = Authorize(new LicensingController(null, null), "EditAsync", SignedIn("user", PAPolicies.CanLoginToSite));
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _kernel.Get<IUserService>().CreateUser(new User { UserName = "user", NetworkName = "user", IsActive = true, SecurityProfileId = 2 });
+            _kernel.Get<IUserService>().CreateUser(new User { UserName = "admin", NetworkName = "admin", IsActive = true, SecurityProfileId = 1 });
+            var result = Authorize(new LicensingController(null, null), "EditAsync", SignedIn("user"));
             Assert.Equal("AccessDenied", ((RedirectToRouteResult)result).RouteName);
 
-            Assert.Null(Authorize(new LicensingController(null, null), "EditAsync", SignedIn("admin", PAPolicies.BrareTraAdmin)));
+            Assert.Null(Authorize(new LicensingController(null, null), "EditAsync", SignedIn("admin")));
         }
     }
 }

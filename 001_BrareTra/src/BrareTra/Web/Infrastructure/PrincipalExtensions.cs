@@ -1,5 +1,4 @@
 using System.Security.Principal;
-using System.Web.Security;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
@@ -21,18 +20,16 @@ namespace BrareTra.RALNOTEC.Security
         }
 
         /// <summary>
-        /// The signed-in user's security profile holds the policy (all its parts); with no policy
-        /// named (NA), any policy at all. The policies travel in the login cookie (see
-        /// AuthenticationController.SignIn).
+        /// The signed-in user's security profile, as stored now, holds the policy (all its parts);
+        /// with no policy named (NA), any policy at all.
         /// </summary>
         public static bool HasAnyPolicy(this IPrincipal user, PAPolicies policy)
         {
-            // IsAuthenticated through IIdentity: Mono's FormsIdentity is no ClaimsIdentity.
-            var identity = user == null || !user.Identity.IsAuthenticated ? null : user.Identity as FormsIdentity;
-            int policies;
-            if (identity == null || !int.TryParse(identity.Ticket.UserData, out policies))
+            if (user == null || !user.Identity.IsAuthenticated)
                 return false;
-            var held = (PAPolicies)policies;
+            IUserService users = DataLayerFactory.UserService();
+            User found = users.GetByNetworkName(user.Identity.Name, true) ?? users.GetByPIN(user.Identity.Name, true);
+            var held = found?.SecurityProfile?.Policies ?? PAPolicies.NA;
             return policy == PAPolicies.NA ? held != PAPolicies.NA : (held & policy) == policy;
         }
     

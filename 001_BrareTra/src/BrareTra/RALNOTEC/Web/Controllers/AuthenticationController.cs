@@ -707,17 +707,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        ///     Issues the login cookie; it carries the user's policies (see PrincipalExtensions.HasAnyPolicy).
+        ///     Issues the login cookie; what the user may do is read from their security profile at
+        ///     each request (see PrincipalExtensions.HasAnyPolicy).
         /// </summary>
         private void SignIn(string userName, bool persistent)
         {
-            var user = _userService.GetByNetworkName(userName, true) ?? _userService.GetByPIN(userName, true);
-            var policies = user?.SecurityProfile?.Policies ?? PAPolicies.NA;
-            var cookie = FormsAuthentication.GetAuthCookie(userName, persistent);
-            var issued = FormsAuthentication.Decrypt(cookie.Value);
-            cookie.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(issued.Version, issued.Name,
-                issued.IssueDate, issued.Expiration, issued.IsPersistent, ((int)policies).ToString(), issued.CookiePath));
-            Response.Cookies.Add(cookie);
+            Response.Cookies.Add(FormsAuthentication.GetAuthCookie(userName, persistent));
         }
 
         /// <summary>
