@@ -3,13 +3,15 @@ using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.RemotePrint;
 using BrareTra.RALNOTEC.Web.ViewModels.TorvibexIntegration;
 using Xunit;
 
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's cloud integration screens (issue 8): Torvibex, against the hub stand-in.
+    /// The admin site's cloud integration screens (issue 8): Torvibex, against the hub stand-in; remote print's
+    /// stored settings.
     /// </summary>
     public partial class AdminSiteScreenTests
     {
@@ -51,6 +53,14 @@ namespace BrareTra.Tests
                 Assert.False(registered);
                 Assert.Empty(hub.Sites);
             }
+        }
+
+        [Fact]
+        public void RemotePrintSettingIsSavedAndReadBack()
+        {
+            Assert.True((bool)Field(Controller<RemotePrintController>().UpdateInlineRemotePrintService(0, "RemotePrintServiceEnabled", "true"), "success"));
+
+            Assert.True(((RemotePrintSettingViewModel)((ViewResult)Controller<RemotePrintController>().Setting()).Model).RemotePrintServiceEnabled);
         }
     }
 }

@@ -3,8 +3,11 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.RemotePrintIntegration;
 using BrareTra.RALNOTEC.RemotePrintIntegration.Models;
-using BrareTra.RALNOTEC.RemotePrintIntegration.Requests;
+using BrareTra.RALNOTEC.Web.ViewModels.RemotePrint;
 using System;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
@@ -43,7 +46,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult Setting()
         {
-            return null;
+            var settings = _settingsService.GetRemotePrintServiceSettings() ?? new RemotePrintServiceSettings();
+            var model = new RemotePrintSettingMapper().MapToModel(settings);
+            model.RemotePrintServiceChromeSupportMessage = settings.ChromeSupportMessage;
+            ViewBag.Registered = settings.IsSiteRegistered;
+            return View(model);
         }
 
         [AjaxOnly]
@@ -89,8 +96,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateInlineRemotePrintService(int id, string name, string value)
         {
-            return null;
-           
+            // the field is set on the settings' form model, then copied onto the stored settings
+            var settings = _settingsService.GetRemotePrintServiceSettings() ?? new RemotePrintServiceSettings();
+            var mapper = new RemotePrintSettingMapper();
+            var model = mapper.MapToModel(settings);
+            if (!TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture)))
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage) });
+            mapper.MapToDomain(settings, model);
+            var result = _settingsService.UpdateRemotePrintServiceSettings(settings);
+            return Json(new { success = result.Success, errors = result.Errors });
         }
 
         private async Task<ValidateResult> ValidateAuthServer(bool isEnable)

@@ -1,13 +1,12 @@
 using System.Web;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Models.RemotePrintService;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
 {
     /// <summary>
-    /// Maps only the two enable flags; other settings on the domain object are left untouched when
-    /// saving.
+    /// Maps only the enable flags (the gateway's has no setting in this version's settings model);
+    /// other settings on the domain object are left untouched when saving.
     /// </summary>
     public class RemotePrintSettingMapper : BaseModelMapper<RemotePrintSettingViewModel, RemotePrintServiceSettings>
     {
@@ -16,8 +15,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
         {
             // Writes into the existing domain object rather than creating one, so unmapped fields
             // keep their stored values.
-            existingDomain.EnableRemotePrintService = model.RemotePrintServiceEnabled;
+            existingDomain.IsEnabled = model.RemotePrintServiceEnabled;
+#if REMOTE_PRINT_GATEWAY_SETTING
             existingDomain.EnableRemotePrintGateway = model.RemotePrintGatewayEnabled;
+#endif
         }
 
         /// <summary>
@@ -26,8 +27,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
         /// </summary>
         public override void MapToModel(RemotePrintSettingViewModel existingModel, RemotePrintServiceSettings domainModel)
         {
-            existingModel.RemotePrintServiceEnabled = domainModel.EnableRemotePrintService;
+            existingModel.RemotePrintServiceEnabled = domainModel.IsEnabled;
+#if REMOTE_PRINT_GATEWAY_SETTING
             existingModel.RemotePrintGatewayEnabled = domainModel.EnableRemotePrintGateway;
+#endif
         }
         #endregion
     }

@@ -1,5 +1,4 @@
 using System.Web;
-using BrareTra.RALNOTEC.WebResources.RemotePrintSettings;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
 {
