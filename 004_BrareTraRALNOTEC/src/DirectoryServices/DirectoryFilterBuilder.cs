@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
             return "(&" + string.Join("",FilterConditions) + ")";
         }
 
-        static string EscapeFilterValue(string value)
+        internal static string EscapeFilterValue(string value)
         {
             // Null or empty input is returned unchanged, so a null value produces "(name=)".
             if (string.IsNullOrEmpty(value))

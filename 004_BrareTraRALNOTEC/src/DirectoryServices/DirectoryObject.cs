@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
     /// A plain holder for one directory entry's name, path, hierarchy text and guid, all stored as
     /// strings with no checks.
     /// </summary>
-    public class DirectoryObject
+    public partial class DirectoryObject
     {
         string m_Name;
         string m_Path;

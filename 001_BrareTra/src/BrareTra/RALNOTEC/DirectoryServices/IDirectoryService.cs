@@ -57,5 +57,13 @@ namespace BrareTra.RALNOTEC.DirectoryServices
         /// True only when the username and password are valid in the given domain.
         /// </summary>
         bool ValidateUserCredentials(string username, string password, string domain);
+        /// <summary>
+        /// The domains this computer uses (the groups screen's directory import offers them).
+        /// </summary>
+        List<string> GetAllLocalComputerDomains();
+        /// <summary>
+        /// Each group of the domain with its direct members; a user name and password bind as that account.
+        /// </summary>
+        Dictionary<DirectoryObject, List<DirectoryObject>> GetDomainGroupStructure(string domain, string username = null, string password = null);
     }
 }

@@ -10,7 +10,9 @@ namespace BrareTra.RALNOTEC.Models
         OrganizationalUnitOnly,
         SecurityGroupsOnly,
         OrgUnitAndSecurityGroups,
-        DirectoryAttribute
+        DirectoryAttribute,
+        MyDomain,
+        ChangeDomain
     }
 
     public enum PAImportGroupingOptions

@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.Models
         LicensingNoUsers,
         UserInactive,
         LicensingNoConnectors,
-        SecurityProfileHasResources
+        SecurityProfileHasResources,
+        Warning
     }
 }

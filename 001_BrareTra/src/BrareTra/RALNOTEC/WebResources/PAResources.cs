@@ -9,5 +9,7 @@ namespace BrareTra.RALNOTEC.Web
         public static string Global_AllTypes { get { return "All types"; } }
         public static string Global_PrintersOnly { get { return "Printers only"; } }
         public static string Global_UsersOnly { get { return "Users only"; } }
+        public static string Validation_GroupExport_InvalidDomainFilter { get { return "The domain is not one of this computer's domains"; } }
+        public static string Validation_GroupExport_EnterHostDomain { get { return "Choose a domain"; } }
     }
 }

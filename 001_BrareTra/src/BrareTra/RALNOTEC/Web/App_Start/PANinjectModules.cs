@@ -35,9 +35,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<ISettingsRetrieveService>().To<CachedSettings>().InScope(scope);
             kernel.Bind<INotificationSettingsProvider>().To<CachedSettings>().InScope(scope);
             kernel.Bind<IDirectoryCredentialsSource>().To<CachedSettings>().InScope(scope);
-            // No directory service on this host (DirectoryService needs System.DirectoryServices.AccountManagement,
-            // which Mono lacks): sign-in through the directory is refused (DirectoryAuthentication).
-            kernel.Bind<IDirectoryService>().ToMethod(context => null).InScope(scope);
+            // the directory over LDAP (AccountManagement replacement in stubs/): the groups screen's directory
+            // import; the server is the configured AppDomain (server.settings.xml) or the one the form names
+            kernel.Bind<IDirectoryService>().To<DirectoryService>().InScope(scope);
             // the licence decision the licence cache asks for (CachedSettings.Setup in Global.asax)
             kernel.Bind<BrareTra.RALNOTEC.Licensing.ILicenseService>().ToMethod(context =>
                 new BrareTra.RALNOTEC.Licensing.LicensingService(context.Kernel.Get<IUnitOfWorkFactory>(), new RepositoryFactory(), null, null, null, null)).InScope(scope);

@@ -89,7 +89,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.TreeNodes = GetSimpleGroupStructure();
             // This is a new group, so the lookup uses the parent's view model. Settings stay at
             // their defaults when the parent has none.
-#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
+#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
 #endif
             ClearAppDataCache();
@@ -165,7 +165,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.SubGroups = new List<GroupListItemViewModel>();
             GetAllGroupTypes(true, model);
             model.TreeNodes = GetSimpleGroupStructure();
-#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
+#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
 #endif
             ClearAppDataCache();
@@ -466,7 +466,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
         
         #region ImportExport
-#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
+#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
         /// <summary>
         /// Copies the stored directory settings for the group into settingsModel. When no settings
         /// exist, settingsModel is left unchanged. A null RoleMappings leaves the model's existing
@@ -497,6 +497,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             }
         }
+#endif
 
         [HttpGet]
         public ActionResult ImportDirectoryStructure()
@@ -515,6 +516,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 model.Groups = GetSimpleGroupStructure();
                 var adDomains = _adService.GetAllLocalComputerDomains().ToList();
                 model.AvailableDomains = GetFindDomainComputers(adDomains);
+                // the POST reads the offered domains back from here
+                Session[Global.PAGROUPIMPORTEXPORTSESSION] = model;
                 // With exactly one domain there is nothing to choose, so its group structure is
                 // loaded straight away for DefaultDomain.
                 if(adDomains.Count() == 1)
@@ -583,7 +586,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("GroupsDirectoryImport", model);
         }
-#endif
 		#endregion
         
         #region Utilities
@@ -736,7 +738,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.TreeNodes = GetSimpleGroupStructure();
         }
 
-#if DIRECTORY_GROUPS // Active Directory group import and directory group settings: another version (DirectoryGroupSettings view model, IDirectoryService members, TreeNode), see README
         private void AddErrorsToModel(GroupImportViewModel model)
         {
             model.AvailableDomains = GetFindDomainComputers(model.AvailableDomains.Select(ad => ad.Text).ToList());
@@ -770,7 +771,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
             return domainSelectList;
         }
-#endif
+
+        /// <summary>
+        /// The domain's groups as tree nodes (by name), each with its members under it.
+        /// </summary>
+        private List<TreeNode> GetSimpleDomainGroupStructure(Dictionary<DirectoryObject, List<DirectoryObject>> structure)
+        {
+            return structure.Select(g => new TreeNode
+            {
+                Id = g.Key.Guid,
+                Text = g.Key.Name,
+                Children = g.Value.Select(m => new TreeNode { Id = m.Guid, Text = m.Name, Children = new List<TreeNode>() }).ToList()
+            }).ToList();
+        }
 
         #endregion
     }

@@ -1,5 +1,6 @@
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Group
@@ -22,5 +23,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         public bool DeleteExistingDirectoryGroups { get; set; }
         public string Domain { get; set; }
         public List<SelectListItem> DomainList { get; set; }
+
+        // the directory import of the groups screen: the site's groups, this computer's domains and
+        // the chosen domain's groups (with their members) as a tree
+        public List<SelectListItem> Groups { get; set; }
+        public List<SelectListItem> AvailableDomains { get; set; }
+        public List<TreeNode> DomainGroups { get; set; }
+        /// <summary>The first domain offered.</summary>
+        public string DefaultDomain
+        {
+            get { return AvailableDomains == null ? null : AvailableDomains.Select(d => d.Value).FirstOrDefault(v => !string.IsNullOrEmpty(v)); }
+        }
+        public PAImportExportADSourceFilterType SelectedDomainFilterType { get; set; }
+        public string SelectedDomain { get; set; }
+        public string ChangedDomainName { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
     }
 }

@@ -1,0 +1,17 @@
+using System;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.Web.Infrastructure
+{
+    public static class ModelStateExtensions
+    {
+        /// <summary>
+        /// Shows the exception's message at the field; a warning is shown the same way as an error.
+        /// </summary>
+        public static void AddModelError(this ModelStateDictionary modelState, Exception exception, ValidationErrorType type, string key)
+        {
+            modelState.AddModelError(key, exception.Message);
+        }
+    }
+}
