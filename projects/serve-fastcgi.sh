@@ -6,6 +6,7 @@
 set -euo pipefail
 site="$1"; port="$2"; fcgi="$3"; run="$4"; extra="${5:-}"
 mkdir -p "$run"
+run="$(cd "$run" && pwd)"
 mkdir -p /var/lib/braretra
 [ -f /var/lib/braretra/BrareTra.db ] || sqlite3 /var/lib/braretra/BrareTra.db < "$site/bin/BrareTra.sql"
 cat > "$run/nginx.conf" <<CONF
@@ -28,6 +29,8 @@ http {
   }
 }
 CONF
-nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi > "$run/fastcgi.log" 2>&1 &
+# from the site folder: Mono's AppDomain.RelativeSearchPath is "bin", relative to the current folder
+# (DirectoryService looks for server.settings.xml from there upwards)
+(cd "$site" && exec nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi > "$run/fastcgi.log" 2>&1) &
 echo $! > "$run/fastcgi.pid"
 nginx -c "$run/nginx.conf"
