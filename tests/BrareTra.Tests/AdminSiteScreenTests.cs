@@ -43,7 +43,7 @@ namespace BrareTra.Tests
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
-    public class AdminSiteScreenTests : IDisposable
+    public partial class AdminSiteScreenTests : IDisposable
     {
         private readonly SchemaDatabase _database;
         private readonly IKernel _kernel = new StandardKernel();

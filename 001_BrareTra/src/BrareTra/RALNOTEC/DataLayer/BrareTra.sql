@@ -621,3 +621,24 @@ CREATE TABLE Application (
     DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified    NVARCHAR(256)
 );
+
+-- Embedded copiers (Copier model, its Device columns), the admin site's embedded device screen
+-- (EmbeddedService); a copier is known by its type (PACopierType) and copier key (serial number).
+CREATE TABLE Copier (
+    DeviceId          INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId         INTEGER NOT NULL DEFAULT 1,
+    Name              NVARCHAR(256),
+    Port              NVARCHAR(256),
+    Host              NVARCHAR(256),
+    DateLastJob       DATETIME,
+    ReportAsPrinterId INTEGER,
+    ReportAsUserId    INTEGER,
+    CopierProfileId   INTEGER,
+    CopierKey         NVARCHAR(256),
+    ParentKey         NVARCHAR(256),
+    ReleaseToQueueId  INTEGER,
+    Description       NVARCHAR(512),
+    CopierType        INTEGER NOT NULL,
+    ConfigFormatVersion INTEGER NOT NULL DEFAULT 0,
+    Config            BLOB
+);

@@ -19,6 +19,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.Group> Groups { get; set; }
         public virtual DbSet<Models.PrintProfile> PrintProfiles { get; set; }
         public virtual DbSet<Models.Application> Applications { get; set; }
+        public virtual DbSet<Models.Copier> Copiers { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -46,6 +47,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.BasicRules);
             // An application's cost modifier and rules are not columns.
             modelBuilder.Entity<Models.Application>().Ignore(a => a.CostModifier).Ignore(a => a.BasicRules);
+            // An embedded copier is one row with its Device columns (the embedded device screen).
+            modelBuilder.Entity<Models.Copier>().HasKey(c => c.DeviceId);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Embedded;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -59,6 +60,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 
 
+#if EMBEDDED_PROFILES
 		///<summary>Creates an <see cref="EmbeddedProfile"/> in the data store.</summary>
 		ValidateResult CreateProfile(EmbeddedProfile toCreate, int assignToDeviceId = 0);
 
@@ -77,5 +79,6 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 		///<summary>Gets a specific <see cref="EmbeddedProfile"/> from the data store.</summary>
 		EmbeddedProfile GetProfile(int profileId);
+#endif
 	}
 }

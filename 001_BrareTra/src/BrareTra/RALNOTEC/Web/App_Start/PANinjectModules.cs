@@ -81,6 +81,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
+            // embedded devices screen
+            kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
         }
     }
 

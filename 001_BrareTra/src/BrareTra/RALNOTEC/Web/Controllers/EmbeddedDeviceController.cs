@@ -4,18 +4,22 @@ using System.Linq;
 using System.Globalization;
 using System.Web.Mvc;
 using BrareTra.Web.Infrastructure;
+#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.Web.Controllers;
 using BrareTra.RALNOTEC.Web.Infrastructure;
+#endif
 using Ninject;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using AutoMapper.QueryableExtensions;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
+#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded.CreateOptions;
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.Enums;
+#endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -34,12 +38,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private IEmbeddedService _embeddedService;
         private IQueueService _queueService;
 
+        public EmbeddedDeviceController(IEmbeddedService embeddedService)
+        {
+            _embeddedService = embeddedService;
+        }
+
         #region Page methods
         // A 'quick stats' table for copiers
         // GET: /EmbeddedDevice/
         [HttpGet]
         public ActionResult Index()
         {
+#if EMBEDDED_DEVICE_OTHER_VERSION
             // Get the page html
             var html = GetGridData();
 
@@ -56,6 +66,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 GridData = html
             });
+#else
+            return View();
+#endif
         }
 
         // GET: /EmbeddedDevice/Create
@@ -66,6 +79,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Return type stuff
             ViewBag.Types = GetTypeSelectList(type);
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
             // Get ApiServers
             var servers = new AaApiServer(CurrentUser).GetApiServers();
 
@@ -95,6 +109,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ViewBag.OptionSetSettings = copierOptions;
 
             return View(new PA7Views.EmbeddedDevice.Create() { IsValid = true, GroupId = 0 });
+#else
+            return PartialView("Create", new CreateViewModel() { Type = type });
+#endif
         }
 
         // POST: /EmbeddedDevice/Create
@@ -108,6 +125,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // Copier to create
                 var copier = model.AsCopier();
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
                 // Validate
                 var v = copier.Validate();
                 if (v == ValidateResult.OK)
@@ -171,17 +189,36 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     // "Server" key.
                     ModelState.AddModelError("Server", v.GetEnumDescription());
                 }
+#else
+                // Validate and create
+                var v = _embeddedService.CreateEmbedded(copier);
+                if (v.Success)
+                {
+                    return Json(new
+                    {
+                        OperationSucceeded = true,
+                        EditId = copier.DeviceId,
+                        Close = true
+                    });
+                }
+                ModelState.AddModelError("Server", v.ToString());
+#endif
 
             }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
             // Something failed, return the form with errors
             return Json(new
             {
                 OperationSucceeded = false,
                 Html = RenderPartialView("Create", model)
             });
+#else
+            return PartialView("Create", model);
+#endif
         }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         /// <summary>
         /// The form posts its current choices to the POST overload, which stores them in TempData
         /// and calls this action again. TempData holds the model for one read, so an ordinary GET
@@ -343,9 +380,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("EditTabs/CustomConfiguration", copier);
         }
 
+#endif
+
         [HttpPost]
         public ActionResult Delete(int id)
         {
+#if EMBEDDED_DEVICE_OTHER_VERSION
             PA7.Models.Printer copier = (PA7.Models.Printer)DataFactory.Instance().GetPrinter(id);
             if (copier == null || !CanManage(copier.Label))
             {
@@ -353,6 +393,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             copier.Delete();
+#else
+            var copier = GetEmbedded(id);
+            if (copier == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            _embeddedService.DeleteEmbedded(id);
+#endif
             return Json(new
             {
                 Success = "True",
@@ -360,6 +409,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CopierToProfile(int id)
@@ -426,10 +476,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#endif
+
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult EmbeddedList()
         {
+#if EMBEDDED_DEVICE_OTHER_VERSION
             var factory = new AaPrinter(CurrentUser);
 
             factory.SetObjectMap(new EmbeddedCopierTableRowObjectMapping());
@@ -450,6 +503,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Label = c.Label,
                 ApiServer = c.ApiServerName
             });
+#else
+            var copierList = _embeddedService.GetEmbeddedListItems();
+
+            // An empty list gives an empty body, not an empty table, so the caller shows nothing.
+            if (copierList.Count() == 0) { return new EmptyResult(); }
+
+            var copierListAsViewModel = copierList.Select(c => new CopierListItemViewModel()
+            {
+                DeviceId = c.DeviceId,
+                Type = c.CopierType,
+                ProfileId = c.ProfileId,
+                ProfileName = c.ProfileName,
+                Name = c.Name,
+                SerialNumber = c.CopierKey
+            });
+#endif
 
             ViewBag.PopMessage = true;
             ViewBag.Title = "Pulling Last Month's Stats";
@@ -458,6 +527,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_CopierListPartial", copierListAsViewModel);
         }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult SetReleaseQueue(int id, int serverId = 0)
@@ -504,23 +574,37 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             printer.UpdateDetail(name, value);
              return Json(new { Success = "True" });
         }
+#endif
         #endregion
 
         #region Protected Overrides
+#if EMBEDDED_DEVICE_OTHER_VERSION
         protected override PA7.Embedded.EmbeddedCopier GetEmbedded(int id)
         {
             // Get a copier given an id
             return DataFactory.Instance().GetCopier(id) as PA7.Embedded.EmbeddedCopier;
         }
+#else
+        protected override EmbeddedCopier GetEmbedded(int id)
+        {
+            // Get a copier given an id
+            return _embeddedService.GetEmbedded(id);
+        }
+#endif
 
         /// <summary>
         /// Here updating only validates the copier; it saves nothing.
         /// </summary>
+#if EMBEDDED_DEVICE_OTHER_VERSION
         protected override ValidateResult UpdateEmbedded(PA7.Embedded.EmbeddedCopier toUpdate)
+#else
+        protected override ValidateResult UpdateEmbedded(EmbeddedCopier toUpdate)
+#endif
         {
             return toUpdate.Validate();
         }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         protected override EmbeddedViewModel MapToViewModel(PA7.Embedded.EmbeddedCopier toMap)
         {
             return new EmbeddedViewModel()
@@ -531,9 +615,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 OptionsHtml = new PA7.Web.Helpers.EmbeddedOptionsHtmlHelper(toMap).HtmlSet()
             };
         }
+#endif
         #endregion
 
         #region privates
+#if EMBEDDED_DEVICE_OTHER_VERSION
         private BrareTra.Web.Infrastructure.PA7WebGridPage GetGridData()
         {
             // Return a kendo grid mvc list of copiers as LanraRixGridPage
@@ -631,6 +717,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return viewModel;
         }
 
+
+#endif
 
         /// <summary>
         /// Each value is the enum as a long, formatted with the invariant culture, so model binding

@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using BrareTra.RALNOTEC.BLL.Common;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
@@ -17,6 +16,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         public string Name { get; set; }
         public string SerialNumber { get; set; }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         /// <summary>
         /// True only for brands ControllerForType can handle; false means opening the brand
         /// settings page would throw.
@@ -35,5 +35,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
                        Type == PACopierType.Savin;
             }
         }
+#endif
     }
 }

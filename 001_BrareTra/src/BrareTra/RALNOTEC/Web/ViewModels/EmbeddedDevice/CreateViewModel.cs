@@ -1,6 +1,5 @@
 using BrareTra.RALNOTEC.Embedded.Resources;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -46,7 +45,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         /// The error text comes from the Embedded resource under the key InvalidName, so renaming
         /// that key breaks the message.
         /// </summary>
-        [Required(ErrorMessageResourceType = typeof(Embedded), ErrorMessageResourceName = "InvalidName")]
+        [Required(ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Embedded.Resources.Embedded), ErrorMessageResourceName = "InvalidName")]
         public String Name
         {
             get { return _name; }
@@ -73,6 +72,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         {
             get { return _copierPassword; }
             set { _copierPassword = value; }
+        }
+
+        /// <summary>
+        /// The copier this form registers.
+        /// </summary>
+        public BrareTra.RALNOTEC.Embedded.EmbeddedCopier AsCopier()
+        {
+            return new BrareTra.RALNOTEC.Embedded.EmbeddedCopier(Type) { Name = Name, SerialNumber = SerialNumber, ProfileId = ProfileId };
         }
 
         /// <summary>

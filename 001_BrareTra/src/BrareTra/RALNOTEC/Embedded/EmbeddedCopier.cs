@@ -1,0 +1,50 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Embedded
+{
+    /// <summary>
+    /// An embedded copier (a terminal on a copier or MFP), as the embedded service stores it: the
+    /// copier's type, its name and serial number (the key that tells one device from another) and
+    /// its profile. Written from its callers; only the members they use.
+    /// </summary>
+    public class EmbeddedCopier : IModelValidate
+    {
+        public EmbeddedCopier()
+        {
+        }
+
+        public EmbeddedCopier(PACopierType type)
+        {
+            Type = type;
+        }
+
+        /// <summary>
+        /// The stored copier's id; 0 until it is created.
+        /// </summary>
+        public int DeviceId { get; set; }
+
+        public PACopierType Type { get; set; }
+
+        public string Name { get; set; }
+
+        public string SerialNumber { get; set; }
+
+        /// <summary>
+        /// The copier's profile; 0 when it has none.
+        /// </summary>
+        public int ProfileId { get; set; }
+
+        public string ProfileName { get; set; }
+
+        /// <summary>
+        /// A copier needs a name.
+        /// </summary>
+        public ValidateResult Validate()
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(Name))
+                result.AddError(Resources.Embedded.InvalidName, "Name");
+            return result;
+        }
+    }
+}

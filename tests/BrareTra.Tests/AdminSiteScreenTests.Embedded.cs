@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// The embedded devices screen (issue 8): register, list and delete copiers.
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        private ActionResult RegisterCopier(PACopierType type, string name, string serialNumber)
+        {
+            return Controller<EmbeddedDeviceController>().Create(new CreateViewModel { Type = type, Name = name, SerialNumber = serialNumber });
+        }
+
+        private List<CopierListItemViewModel> EmbeddedDevices()
+        {
+            var list = Controller<EmbeddedDeviceController>().EmbeddedList();
+            return list is PartialViewResult view ? ((IEnumerable<CopierListItemViewModel>)view.Model).ToList() : new List<CopierListItemViewModel>();
+        }
+
+        [Fact]
+        public void EmbeddedDeviceIsRegisteredListedAndDeleted()
+        {
+            var registered = RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123");
+
+            Assert.True((bool)Field(registered, "OperationSucceeded"));
+            var listed = EmbeddedDevices().Single();
+            Assert.Equal((int)Field(registered, "EditId"), listed.DeviceId);
+            Assert.Equal(("Floor 2 MFP", PACopierType.XeroxEmbedded, "X123"), (listed.Name, listed.Type, listed.SerialNumber));
+
+            Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().Delete(listed.DeviceId), "Success"));
+            Assert.IsType<EmptyResult>(Controller<EmbeddedDeviceController>().EmbeddedList());
+            Assert.IsType<HttpUnauthorizedResult>(Controller<EmbeddedDeviceController>().Delete(listed.DeviceId));
+        }
+
+        [Fact]
+        public void EmbeddedDeviceRegistrationRefusesATakenSerialNumberOfItsTypeAndAMissingName()
+        {
+            RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123");
+
+            var devices = Controller<EmbeddedDeviceController>();
+            Assert.IsType<PartialViewResult>(devices.Create(new CreateViewModel { Type = PACopierType.XeroxEmbedded, Name = "Floor 3 MFP", SerialNumber = "x123" }));
+            Assert.False(devices.ModelState.IsValid);
+            Assert.IsType<PartialViewResult>(RegisterCopier(PACopierType.KyoceraEmbedded, " ", "K1"));
+            // the same serial number on another maker's copier is another device
+            Assert.True((bool)Field(RegisterCopier(PACopierType.HPEmbedded, "Floor 3 MFP", "X123"), "OperationSucceeded"));
+
+            Assert.Equal(new[] { "Floor 2 MFP", "Floor 3 MFP" }, EmbeddedDevices().Select(d => d.Name));
+        }
+    }
+}
