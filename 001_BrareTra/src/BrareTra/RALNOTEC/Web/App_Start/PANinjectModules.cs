@@ -84,6 +84,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // The Torvibex and remote print screens take the API server service (another version's, left
             // out); they call none of it, so none is built.
             kernel.Bind<IApiServerService>().ToMethod(context => null).InScope(scope);
+            // embedded devices screen
+            kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
         }
     }
 
