@@ -89,15 +89,18 @@ namespace BrareTra.Tests
         public void ReleaseAndDeleteRefuseNoJobsUnknownJobsAndJobsThatCannotBeReleased()
         {
             int floor2 = HeldJobQueue("Floor 2");
-            int expired = HoldJob(NewUser("jsmith"), floor2, "expired.pdf", DateTime.Now.AddDays(-2), -1);
+            int jsmith = NewUser("jsmith");
+            int expired = HoldJob(jsmith, floor2, "expired.pdf", DateTime.Now.AddDays(-2), -1);
+            int ready = HoldJob(jsmith, floor2, "ready.pdf", DateTime.Now);
             var controller = Controller<SecureJobsController>();
 
             Assert.Equal("No Job to Release", Field(controller.ReleaseAsync(floor2, new List<int>()).Result, "errormessage"));
-            Assert.Equal("No Job to Release", Field(controller.ReleaseAsync(floor2, new List<int> { expired + 1 }).Result, "errormessage"));
+            Assert.Equal("No Job to Release", Field(controller.ReleaseAsync(floor2, new List<int> { ready + 1 }).Result, "errormessage"));
+            Assert.Equal("Internal Error Occurred", Field(controller.ReleaseAsync(floor2 + 1, new List<int> { ready }).Result, "errormessage"));
             Assert.Equal("No Job to Release", Field(controller.ReleaseAsync(floor2, new List<int> { expired }).Result, "errormessage"));
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.Equal("No Job to Delete", Field(controller.DeleteAsync(null).Result, "errormessage"));
-            Assert.Equal("No Job to Delete", Field(controller.DeleteAsync(new List<JobDeleteRequestViewModel> { new JobDeleteRequestViewModel { JobId = expired + 1, QueueId = floor2 } }).Result, "errormessage"));
+            Assert.Equal("No Job to Delete", Field(controller.DeleteAsync(new List<JobDeleteRequestViewModel> { new JobDeleteRequestViewModel { JobId = ready + 1, QueueId = floor2 } }).Result, "errormessage"));
         }
     }
 }
