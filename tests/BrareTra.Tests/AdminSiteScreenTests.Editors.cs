@@ -55,6 +55,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldImportIsRenamedAndDeletedOnTheScreen()
+        {
+            int importId = StoredCustomFieldImport();
+            var otherTask = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter { Name = "Merge in", Source = new FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(otherTask);
+            var imports = CustomFieldImports();
+
+            Assert.True((bool)Field(imports.UpdateImportInline(importId, "Name", "Projects 2025"), "success"));
+            Assert.Equal("Projects 2025", ((BaseCustomFieldImporter)((ViewResult)imports.EditImport(importId)).Model).Name);
+            Assert.False((bool)Field(imports.Delete(otherTask.TaskId), "success"));
+            Assert.True((bool)Field(imports.Delete(importId), "success"));
+            Assert.Empty(((IndexViewModel)((ViewResult)imports.Index()).Model).Imports);
+            Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask.TaskId));
+        }
+
+        [Fact]
         public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
         {
             var imports = CustomFieldImportForm("Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());

@@ -30,9 +30,29 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Store(toCreate, false);
         }
 
+        /// <summary>
+        /// Stores a validated importer's settings and name on its task definition.
+        /// </summary>
         public ValidateResult UpdateImporter(BaseCustomFieldImporter toUpdate)
         {
-            return null;
+            ValidateResult result = toUpdate.Validate();
+            if (!result.Success)
+                return result;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                IPATaskRepository tasks = _repositoryFactory.Create<IPATaskRepository>(uow);
+                PATaskDefinition definition = tasks.Get(toUpdate.TaskId);
+                if (definition == null || definition.TaskClass != PATaskClass.CustomFieldImport)
+                {
+                    result.AddError("No custom field import has the id.", "TaskId");
+                    return result;
+                }
+                definition.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
+                definition.Name = toUpdate.Name;
+                definition.SendEmailNotification = toUpdate.SendEmailNotification;
+                tasks.Update(definition);
+            }
+            return result;
         }
 
         /// <summary>
@@ -105,11 +125,21 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// One call serves both importers and exporters, looked up by id alone; it returns null.
+        /// One call serves both importers and exporters, looked up by id alone: the task
+        /// definition with its schedules goes; any other task is left.
         /// </summary>
         public ValidateResult DeleteImporterExporter(int id)
         {
-            return null;
+            PATaskDefinition definition;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                definition = _repositoryFactory.Create<IPATaskRepository>(uow).Get(id);
+            if (definition == null || (definition.TaskClass != PATaskClass.CustomFieldImport && definition.TaskClass != PATaskClass.CustomFieldExport))
+            {
+                ValidateResult result = new ValidateResult();
+                result.AddError("No custom field import or export has the id.", "id");
+                return result;
+            }
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).DeleteTask(id);
         }
 
         #endregion

@@ -187,12 +187,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Edit Import
 
         [HttpGet]
         public ActionResult EditImport(int id)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             CustomFieldImport import = _service.GetImport(id, include: src => src.TaskDefinition);
 
             // Missing or non-schedulable imports cannot be edited, so the user goes back to the
@@ -206,10 +206,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             viewModel.Importer = importer;
 
             return View("EditImport", viewModel);
+#else
+            // This version's import is its stored task: the view shows its settings.
+            BaseCustomFieldImporter import = _service.GetImporter(id);
+            if (import == null || !import.IsSchedulable)
+                return RedirectToAction("Index");
+
+            return View("EditImport", import);
+#endif
         }
         #endregion
 
-#endif
         #region CTAs (Describe Headers, Start Import, Import Status, Stop Import)
 #if CUSTOM_FIELD_IMPORT_RECORDS
 
@@ -364,12 +371,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             return PartialView("_ImportSourceConfig", BuildImportSourceViewModel(sourceType, false));
         }
+        #endregion
 
+#endif
+        #region Update Import
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         public ActionResult UpdateImportInline(int id, string name, string value)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             if (string.IsNullOrWhiteSpace(name))
                 return TaskErrResult();
 
@@ -381,8 +392,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return TaskErrResult();
 
             return Json(SaveImportName(id, value));
+#else
+            // This version: only the name is edited inline, saved on the stored task.
+            var import = _service.GetImporter(id);
+            if (import == null || !string.Equals(nameof(import.Name), name))
+                return Json(new { success = false, errors = new[] { "Only an import's name can be changed here." } });
+
+            import.Name = value;
+            ValidateResult result = _service.UpdateImporter(import);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+#endif
         }
         #endregion
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         #region Support Methods
 

@@ -95,13 +95,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
-
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         [HttpPost]
         public ActionResult Delete(int id)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // An export is deleted only if its whole chain from task definition to work queue,
             // category and default task settings is present. If any link is null, an error comes
             // back and nothing is removed.
@@ -121,7 +120,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ResultStatus = AjaxResultStatus.Success,
                 StatusMessage = Resources.Tasks.CustomFieldImportExport.Export.ManageExports.DeleteExport.Success
             });
+#else
+            // This version's imports and exports are task definitions; one call deletes either.
+            ValidateResult result = _service.DeleteImporterExporter(id);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+#endif
         }
+
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [AjaxOrChildActionOnly]
         [HttpGet]
