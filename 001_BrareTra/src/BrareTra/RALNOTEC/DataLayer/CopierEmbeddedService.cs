@@ -39,8 +39,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
+                // the default company (a copier is known by its type and key within its company)
                 var copier = new Copier
                 {
+                    CompanyId = 1,
                     Name = toCreate.Name,
                     CopierType = toCreate.Type,
                     CopierKey = toCreate.SerialNumber,
