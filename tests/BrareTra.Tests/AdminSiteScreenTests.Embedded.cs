@@ -53,5 +53,20 @@ namespace BrareTra.Tests
 
             Assert.Equal(new[] { "Floor 2 MFP", "Floor 3 MFP" }, EmbeddedDevices().Select(d => d.Name));
         }
+
+        [Fact]
+        public void EmbeddedDeviceIsEditedInPlaceButNotOntoAnotherCopiersSerialNumber()
+        {
+            int floor2 = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123"), "EditId");
+            int floor3 = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 3 MFP", "X456"), "EditId");
+
+            Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().UpdateInline(floor2, "Name", "Lobby MFP"), "Success"));
+            Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().UpdateInline(floor2, "SerialNumber", "X123"), "Success"));
+            Assert.False((bool)Field(Controller<EmbeddedDeviceController>().UpdateInline(floor3, "SerialNumber", "X123"), "Success"));
+
+            var copier = (BrareTra.RALNOTEC.Embedded.EmbeddedCopier)((ViewResult)Controller<EmbeddedDeviceController>().Edit(floor2)).Model;
+            Assert.Equal(("Lobby MFP", "X123"), (copier.Name, copier.SerialNumber));
+            Assert.Equal("X456", EmbeddedDevices().Single(d => d.DeviceId == floor3).SerialNumber);
+        }
     }
 }

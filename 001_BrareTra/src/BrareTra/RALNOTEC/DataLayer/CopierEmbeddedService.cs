@@ -31,9 +31,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public ValidateResult CreateEmbedded(EmbeddedCopier toCreate)
         {
-            var result = toCreate.Validate();
-            if (!string.IsNullOrWhiteSpace(toCreate.SerialNumber) && GetEmbedded(toCreate.Type, toCreate.SerialNumber) != null)
-                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+            var result = Validate(toCreate);
             if (!result.Success)
                 return result;
 
@@ -56,9 +54,31 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        /// <summary>
+        /// A copier without a name, or with the type and serial number of another copier, is refused.
+        /// </summary>
         public ValidateResult UpdateEmbedded(EmbeddedCopier toUpdate)
         {
-            throw new NotSupportedException();
+            var result = Validate(toUpdate);
+            if (!result.Success)
+                return result;
+
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var copier = unitOfWork.DataContext.Copiers.Find(toUpdate.DeviceId);
+                if (copier == null)
+                {
+                    result.AddError("Not found");
+                    return result;
+                }
+                copier.Name = toUpdate.Name;
+                copier.CopierType = toUpdate.Type;
+                copier.CopierKey = toUpdate.SerialNumber;
+                copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
+                unitOfWork.Commit();
+            }
+            result.SavedId = toUpdate.DeviceId;
+            return result;
         }
 
         public ValidateResult DeleteEmbedded(int deviceId)
@@ -124,6 +144,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<EmbeddedCopier> GetEmbeddedsForProfile(int profileId)
         {
             throw new NotSupportedException();
+        }
+
+        private ValidateResult Validate(EmbeddedCopier copier)
+        {
+            var result = copier.Validate();
+            var sameKey = string.IsNullOrWhiteSpace(copier.SerialNumber) ? null : GetEmbedded(copier.Type, copier.SerialNumber);
+            if (sameKey != null && sameKey.DeviceId != copier.DeviceId)
+                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+            return result;
         }
 
         private static EmbeddedCopier AsEmbedded(Copier copier)

@@ -17,9 +17,9 @@ using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
 #if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded.CreateOptions;
+#endif
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.Enums;
-#endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -279,11 +279,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return CreateOptions();
         }
+#endif
 
         [HttpGet]
         public ActionResult Edit(int id, PostRegistrationMessage messages = PostRegistrationMessage.None)
         {
             var copier = GetEmbedded(id);
+#if EMBEDDED_DEVICE_OTHER_VERSION
             if (copier == null || !CanManage(copier.Label))
             {
                 return BrareTra.RALNOTEC.Web.Infrastructure.HttpStatusCodeResult.UnhautorisedResult;
@@ -330,7 +332,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // Return
             return PartialView("_Edit", vm);
+#else
+            if (copier == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            return View("Edit", copier);
+#endif
         }
+
+#if EMBEDDED_DEVICE_OTHER_VERSION
 
         List<string> GetPostRegistrationMessages(PostRegistrationMessage a)
         {
@@ -558,11 +570,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { Success = true});
         }
 
+#endif
+
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value)
         {
+#if EMBEDDED_DEVICE_OTHER_VERSION
             var printer = DataFactory.Instance().GetPrinter(id);
             if (printer == null || !CanManage(printer.Label))
             {
@@ -572,9 +587,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The field name and value are passed straight to UpdateDetail; which fields are
             // accepted is decided there.
             printer.UpdateDetail(name, value);
+#else
+            var copier = GetEmbedded(id);
+            if (copier == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            // The copier's name and serial number are edited in place; the service refuses a copier
+            // without a name or with the serial number of another copier of its type.
+            switch (name)
+            {
+                case "Name":
+                    copier.Name = value;
+                    break;
+                case "SerialNumber":
+                    copier.SerialNumber = value;
+                    break;
+            }
+            var result = _embeddedService.UpdateEmbedded(copier);
+            if (!result.Success)
+            {
+                return Json(new { Success = false, Errors = result.Errors.Select(e => e.Message) });
+            }
+#endif
              return Json(new { Success = "True" });
         }
-#endif
         #endregion
 
         #region Protected Overrides
