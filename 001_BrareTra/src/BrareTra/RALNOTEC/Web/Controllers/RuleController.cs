@@ -125,9 +125,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_List", GetRuleListItems());
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
-        /// Toggles IsActive and saves only if the whole rule still validates. Either way the
+        /// Toggles Enabled and saves only if the whole rule still validates. Either way the
         /// refreshed list is returned, so a failed validation just shows the old state.
         /// </summary>
         [ValidateAntiForgeryToken]
@@ -135,15 +134,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateEnabledStatus(int ruleId, bool active)
         {
-            var currentRule = _ruleService.GetRule(ruleId);
+            var currentRule = _ruleService.Get(ruleId);
             if (currentRule != null)
             {
-                currentRule.IsActive = active;
+                currentRule.Enabled = active;
 
                 // make sure the object is still valid, and save it
                 TryValidateModel(currentRule);
                 if (ModelState.IsValid)
-                    _ruleService.UpdateRule(currentRule);
+                    _ruleService.Update(currentRule);
             }
 
             // return the rule list
@@ -153,6 +152,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_List", ruleItems);
         }
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Sets one named field on a rule and saves it. The client gets 404 for an unknown id and
         /// 409 with the model-state errors when the value cannot be applied or the save throws.
@@ -261,6 +261,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion
 
+        /// <summary>
+        /// Moves a rule using an order-change name matched case-insensitively against
+        /// NorlaRiaOrderChangeType. A name that does not parse is ignored and no error is reported.
+        /// </summary>
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        [AjaxOnly]
+        public void ChangeOrder(int ruleId, string orderAction)
+        {
+            NorlaRiaOrderChangeType action;
+            if (!Enum.TryParse(orderAction, true, out action)) return;
+
+            _ruleService.UpdateRuleOrder(ruleId, action);
+        }
+
 #if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         #region Main Editing Controller Actions
 
@@ -288,21 +303,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // initialize any dropdowns/controls and return the final view
             SetEditFormValues(viewModel);
             return View("~/Views/Rule/_Edit.cshtml", viewModel);
-        }
-
-        /// <summary>
-        /// Moves a rule using an order-change name matched case-insensitively against
-        /// NorlaRiaOrderChangeType. A name that does not parse is ignored and no error is reported.
-        /// </summary>
-        [ValidateAntiForgeryToken]
-        [HttpPost]
-        [AjaxOnly]
-        public void ChangeOrder(int ruleId, string orderAction)
-        {
-            NorlaRiaOrderChangeType action;
-            if (!Enum.TryParse(orderAction, true, out action)) return;
-
-            _ruleService.UpdateRuleOrder(ruleId, action);
         }
 
         /// <summary>
