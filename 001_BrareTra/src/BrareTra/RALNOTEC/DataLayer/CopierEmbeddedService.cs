@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// copier is known by its type and serial number (its copier key). The members nothing in the
     /// build calls answer NotSupportedException.
     /// </summary>
-    public class EmbeddedService : BaseService, IEmbeddedService
+    public partial class EmbeddedService : BaseService, IEmbeddedService
     {
         public EmbeddedService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
             : base(unitOfWorkFactory, repositoryFactory)
@@ -44,6 +44,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     Name = toCreate.Name,
                     CopierType = toCreate.Type,
                     CopierKey = toCreate.SerialNumber,
+                    Host = toCreate.Host,
                     CopierProfileId = toCreate.ProfileId > 0 ? toCreate.ProfileId : (int?)null
                 };
                 unitOfWork.DataContext.Copiers.Add(copier);
@@ -74,6 +75,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 copier.Name = toUpdate.Name;
                 copier.CopierType = toUpdate.Type;
                 copier.CopierKey = toUpdate.SerialNumber;
+                copier.Host = toUpdate.Host;
                 copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
                 unitOfWork.Commit();
             }
@@ -164,6 +166,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 DeviceId = copier.DeviceId,
                 Name = copier.Name,
                 SerialNumber = copier.CopierKey,
+                Host = copier.Host,
                 ProfileId = copier.CopierProfileId ?? 0
             };
         }

@@ -30,6 +30,11 @@ namespace BrareTra.RALNOTEC.Embedded
         public string SerialNumber { get; set; }
 
         /// <summary>
+        /// The copier's IP address or host name, where the maker screens reach the device.
+        /// </summary>
+        public string Host { get; set; }
+
+        /// <summary>
         /// The copier's profile; 0 when it has none.
         /// </summary>
         public int ProfileId { get; set; }

@@ -87,6 +87,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IApiServerService>().ToMethod(context => null).InScope(scope);
             // embedded devices screen
             kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
+            // embedded maker device screens: the clients that reach the devices
+            kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKyoceraService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KyoceraService>().InScope(scope);
         }
     }
 

@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
+#if KYOCERA_PRINT_SERVER
 using System.Xml.Linq;
 using NLog;
+#endif
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera;
+#if KYOCERA_PRINT_SERVER
 using BrareTra.RALNOTEC.Common;
+#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
@@ -37,6 +41,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (viewModel == null)
                 return Json(new { success = false, message = Loc.Dictionary.EmbeddedDeviceKyoceraController_Null_ViewModel }, JsonRequestBehavior.AllowGet);
 
+#if KYOCERA_PRINT_SERVER
             KyoceraEmbeddedCopier cop = new KyoceraEmbeddedCopier();
             var result = cop.ValidateCreateViewModel(viewModel);
             if (!result.Valid) return Json(new { success = false, message = result.ErrorMessage }, JsonRequestBehavior.AllowGet);
@@ -147,6 +152,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Saved only after the name check, encryption and installer all succeed, so a failed
             // create leaves no row behind.
             _embeddedService.Save(entity);
+#else
+            // the form's rules, then the copier's
+            var cop = new KyoceraEmbeddedCopier { Type = PACopierType.KyoceraEmbedded, Name = viewModel.Name, SerialNumber = viewModel.SerialNumber, Host = viewModel.MFPIPOrHost, ProfileId = viewModel.ProfileId };
+            var result = cop.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+            if (!result.Success) return Json(new { success = false, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+
+            //check for duplicates (a copier is known by its type and serial number)
+            if (!string.IsNullOrWhiteSpace(cop.SerialNumber) && _embeddedService.GetEmbedded(cop.Type, cop.SerialNumber) != null)
+                return Json(new { success = false, message = Embedded.Resources.Embedded.DuplicateCopier }, JsonRequestBehavior.AllowGet);
+
+            //point the device at the client services
+            var apiResult = await _kyoceraService.ConfigureAsync(viewModel.MFPIPOrHost, viewModel.ClientServicesUrl);
+            if (!apiResult.Success)
+                return Json(new { success = false, message = Loc.Dictionary.Generic_Uno + ", " + Loc.Dictionary.Error_Communication_Server + ": " + apiResult.Message }, JsonRequestBehavior.AllowGet);
+
+            // saved only once the device has taken the configuration, so a failed create leaves no row behind
+            result = _embeddedService.CreateEmbedded(cop);
+            if (!result.Success) return Json(new { success = false, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
 
             return Json(new
             {
@@ -160,6 +186,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly, HttpGet]
         public ActionResult CreateOptions()
         {
+#if KYOCERA_PRINT_SERVER
             // Only servers with a non-empty API token that checked in within the last 24 hours can
             // be chosen; an older LastCheckIn hides the server.
             var servers = _serverService.GetAll().Where(s => s.APIToken != null && s.APIToken != "" && s.LastCheckIn > DateTime.Now.AddHours(-24)).ToList();
@@ -179,7 +206,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LanguageLCID = KyoceraConstants.CultureInfoEnglish.LCID
 
             });
+#else
+            return PartialView("_Create", new CreateViewModel { Type = PACopierType.KyoceraEmbedded });
+#endif
         }
+#if KYOCERA_PRINT_SERVER
         //-------------------------------------------
         // Kyocera
         //-------------------------------------------
@@ -475,6 +506,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         //-------------------------------------------
         //【Helpers】
         //-------------------------------------------
+#endif
         private string GetDeviceType()
         {
             // Stored in DeviceType when a device is created and compared on every read, so

@@ -1,0 +1,19 @@
+namespace BrareTra.Web.Infrastructure
+{
+    /// <summary>
+    /// The site's localized messages by key (Loc.Dictionary.Key), written from the Kyocera screen
+    /// that reads them; only the keys its built actions use.
+    /// </summary>
+    public static class Loc
+    {
+        public static readonly LocDictionary Dictionary = new LocDictionary();
+    }
+
+    public class LocDictionary
+    {
+        public string EmbeddedDeviceKyoceraController_Null_ViewModel { get { return "No device was posted."; } }
+        public string EmbeddedDeviceKyoceraController_Create_Success { get { return "The Kyocera device was registered."; } }
+        public string Generic_Uno { get { return "Unable to register the device"; } }
+        public string Error_Communication_Server { get { return "the device could not be configured"; } }
+    }
+}
