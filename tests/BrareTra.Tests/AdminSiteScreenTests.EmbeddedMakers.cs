@@ -5,6 +5,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using Xunit;
 using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.CreateViewModel;
+using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
 
 namespace BrareTra.Tests
 {
@@ -47,6 +48,48 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(await RegisterKyocera("Floor 2 Kyocera", "K200", KyoceraMfpAddress), "success"));
 
             Assert.Equal(new[] { "Lobby Kyocera" }, EmbeddedDevices().Select(d => d.Name));
+        }
+
+        private static string KonicaServerAddress { get { return ConfigurationManager.AppSettings["KonicaServerAddress"]; } }
+
+        private async Task<bool> RegisterKonica(string name, string device, string adminPassword, bool authWarning = true)
+        {
+            var registered = await Controller<EmbeddedDeviceKMController>().CreateAsync(new KonicaCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, KonicaServerIPOrHost = KonicaServerAddress, AuthWarning = authWarning });
+            return (bool)Field(registered, "success");
+        }
+
+        [Fact]
+        public async Task KonicaDeviceIsRegisteredThroughItsServerUnderTheSerialNumberItHands()
+        {
+            using (var server = new KonicaServerStandIn.KonicaServer("http://" + KonicaServerAddress + "/"))
+            {
+                server.AddDevice("km-lobby", "KM-555", "admin1");
+
+                Assert.True(await RegisterKonica("Lobby KM", "km-lobby", "admin1"));
+
+                Assert.Contains("km-lobby", server.Registered.Keys);
+                var listed = EmbeddedDevices().Single();
+                Assert.Equal(("Lobby KM", PACopierType.KonicaEmbedded, "KM-555"), (listed.Name, listed.Type, listed.SerialNumber));
+            }
+        }
+
+        [Fact]
+        public async Task KonicaRegistrationRefusesAWrongPasswordExistingAuthenticationUnlessAllowedAndADeviceRegisteredAlready()
+        {
+            using (var server = new KonicaServerStandIn.KonicaServer("http://" + KonicaServerAddress + "/"))
+            {
+                server.AddDevice("km-lobby", "KM-555", "admin1", authPresent: true);
+
+                Assert.False(await RegisterKonica("Lobby KM", "km-lobby", "wrong"));
+                Assert.False(await RegisterKonica("Lobby KM", "km-lobby", "admin1"));
+                Assert.Empty(server.Registered);
+                Assert.True(await RegisterKonica("Lobby KM", "km-lobby", "admin1", authWarning: false));
+                int appNumber = server.Registered["km-lobby"];
+
+                Assert.False(await RegisterKonica("Lobby KM again", "km-lobby", "admin1", authWarning: false));
+                Assert.Equal(appNumber, server.Registered["km-lobby"]);
+                Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
+            }
         }
     }
 }

@@ -89,6 +89,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
             // embedded maker device screens: the clients that reach the devices
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKyoceraService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KyoceraService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKonicaService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KonicaService>().InScope(scope);
         }
     }
 

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+#if KONICA_DEFAULT_LOGIN
 using System.Data.Entity;
+#endif
+using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
@@ -32,6 +35,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         
         public async Task<ActionResult> CreateAsync(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel viewModel)
         {
+#if KONICA_DEFAULT_LOGIN
             var copier = new KonicaEmbeddedCopier(viewModel.ContractID, viewModel.CopierType, viewModel.CopierIpAddress);
             var result = copier.Validate();
 
@@ -141,8 +145,59 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
+#else
+            // (004's KonicaEmbeddedCopier names a configuration of another version; its serial number comes from the device)
+            var copier = new EmbeddedCopier(PACopierType.KonicaEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, ProfileId = viewModel.ProfileId };
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success)
+            {
+                var regInfo = new KonicaRegInfo
+                {
+                    IPAddress = viewModel.MFPIPOrHost,
+                    AdminPassword = viewModel.MFPAdminPassword,
+                    CheckExistingAuth = viewModel.AuthWarning
+                };
+
+                // the device's serial number, through the Konica server
+                APIResult<string> regResult = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
+
+                if (regResult.HttpStatus != System.Net.HttpStatusCode.OK)
+                {
+                    result.AddError("There was an issue identifying the device: " + regResult.Message, "MFPIPOrHost");
+                }
+                else
+                {
+                    copier.SerialNumber = regResult.Data;
+
+                    // a device registered already is refused before it is touched
+                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
+                    {
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    }
+                    else
+                    {
+                        var konicaSuccess = await _konicaService.RegisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
+
+                        if (!konicaSuccess.Success)
+                            result.AddError(konicaSuccess.HttpStatus == System.Net.HttpStatusCode.Unauthorized
+                                ? "Default login is not set, correct credentials were not provided"
+                                : string.Format("Default login was not set: {0}", konicaSuccess.Message));
+                        else if (konicaSuccess.Data.Result == KonicaRegResultType.AuthPresent)
+                            result.AddError("Authentication is already set on the device; register without the warning to replace it", "AuthWarning", ValidationErrorType.Warning);
+                        else
+                            result = _embeddedService.CreateEmbedded(copier);
+                    }
+                }
+            }
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
+#if KONICA_DEFAULT_LOGIN
         private List<SelectListItem> GetCopierTypes()
         {
             return new List<SelectListItem>
@@ -177,12 +232,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         [HttpGet]
         [AjaxOrChildActionOnly]
+#endif
         public ActionResult CreateOptions()
         {
+#if KONICA_DEFAULT_LOGIN
             var result =  Json(GetCopierTypes(), JsonRequestBehavior.AllowGet);
 
             return result;
+#else
+            return PartialView("_Create", new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel { Type = PACopierType.KonicaEmbedded });
+#endif
         }
+
+#if KONICA_DEFAULT_LOGIN
 
         [HttpPost]
         [AjaxOrChildActionOnly]
@@ -195,9 +257,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(output, JsonRequestBehavior.AllowGet);
         }
+#endif
 
         #endregion
 
+#if KONICA_DEFAULT_LOGIN
         #region Registration
 
         [HttpGet]
@@ -425,5 +489,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(info.ToJsonResult(this.GetSettingsModelMapping(), HttpContext.Response), JsonRequestBehavior.AllowGet);
         }
         #endregion
+#endif
     }
 }

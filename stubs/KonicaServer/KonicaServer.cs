@@ -1,0 +1,125 @@
+// Stand-in for a Konica Minolta (IUM) server and the KM devices it manages (which can't be had): a
+// plain HTTP server on this machine for the admin site's KM screen. It knows the devices it is given
+// (address, serial number, administrator password, whether authentication is already set on them).
+// Each call posts ip= and adminPassword= as a form: /serialnumber answers the device's serial number;
+// /register installs the authentication application (answers "Success:{app number}", or "AuthPresent"
+// when checkExistingAuth=true and the device already has authentication); /unregister removes it.
+// An unknown device is not found (404), a wrong password unauthorized (401).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Web;
+
+namespace KonicaServerStandIn
+{
+    public class KonicaServer : IDisposable
+    {
+        private class Device
+        {
+            public string SerialNumber;
+            public string AdminPassword;
+            public bool AuthPresent;
+        }
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly Thread _thread;
+        private readonly Dictionary<string, Device> _devices = new Dictionary<string, Device>();
+        private int _nextAppNumber = 1;
+
+        /// <summary>
+        /// The app number installed on each registered device, by its address.
+        /// </summary>
+        public Dictionary<string, int> Registered { get; } = new Dictionary<string, int>();
+
+        /// <summary>
+        /// Serves at the prefix (e.g. http://127.0.0.1:18562/).
+        /// </summary>
+        public KonicaServer(string prefix)
+        {
+            _listener.Prefixes.Add(prefix);
+            _listener.Start();
+            _thread = new Thread(Serve) { IsBackground = true };
+            _thread.Start();
+        }
+
+        /// <summary>
+        /// A device the server manages.
+        /// </summary>
+        public void AddDevice(string ip, string serialNumber, string adminPassword, bool authPresent = false)
+        {
+            lock (_devices) _devices[ip] = new Device { SerialNumber = serialNumber, AdminPassword = adminPassword, AuthPresent = authPresent };
+        }
+
+        private void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = _listener.GetContext(); }
+                catch (HttpListenerException) { return; }
+                catch (ObjectDisposedException) { return; }
+                lock (_devices) Answer(context.Request, context.Response);
+                context.Response.Close();
+            }
+        }
+
+        private void Answer(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            string body;
+            using (var reader = new StreamReader(request.InputStream)) body = reader.ReadToEnd();
+            var form = HttpUtility.ParseQueryString(body);
+            var ip = form["ip"] ?? "";
+            Device device;
+            if (request.HttpMethod != "POST" || !_devices.TryGetValue(ip, out device))
+            {
+                response.StatusCode = 404;
+                return;
+            }
+            if (device.AdminPassword != form["adminPassword"])
+            {
+                response.StatusCode = 401;
+                return;
+            }
+            string answer;
+            switch (request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant())
+            {
+                case "/serialnumber":
+                    answer = device.SerialNumber;
+                    break;
+                case "/register":
+                    if (device.AuthPresent && form["checkExistingAuth"] == "true")
+                    {
+                        answer = "AuthPresent";
+                        break;
+                    }
+                    device.AuthPresent = true;
+                    Registered[ip] = _nextAppNumber++;
+                    answer = "Success:" + Registered[ip];
+                    break;
+                case "/unregister":
+                    if (!Registered.Remove(ip))
+                    {
+                        response.StatusCode = 404;
+                        return;
+                    }
+                    device.AuthPresent = false;
+                    answer = "";
+                    break;
+                default:
+                    response.StatusCode = 404;
+                    return;
+            }
+            response.StatusCode = 200;
+            var bytes = Encoding.UTF8.GetBytes(answer);
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+    }
+}
