@@ -669,3 +669,16 @@ CREATE TABLE Copier (
     ConfigFormatVersion INTEGER NOT NULL DEFAULT 0,
     Config            BLOB
 );
+
+-- Job data views (JobDataView model): a user's named column set for the job grid; its columns
+-- (the JobColumn list: key, sort direction …) are kept in order in JobDataViewColumns as JSON.
+CREATE TABLE JobDataView (
+    JobDataViewId      INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name               NVARCHAR(256) NOT NULL,
+    IsDefault          BIT NOT NULL DEFAULT 0,
+    Description        NVARCHAR(512),
+    UserId             INTEGER NOT NULL,
+    UserModified       NVARCHAR(256),
+    DateModified       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    JobDataViewColumns TEXT
+);

@@ -20,6 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.PrintProfile> PrintProfiles { get; set; }
         public virtual DbSet<Models.Application> Applications { get; set; }
         public virtual DbSet<Models.Copier> Copiers { get; set; }
+        public virtual DbSet<Models.JobDataView> JobDataViews { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -55,6 +56,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.Application>().Ignore(a => a.CostModifier).Ignore(a => a.BasicRules);
             // An embedded copier is one row with its Device columns (the embedded device screen).
             modelBuilder.Entity<Models.Copier>().HasKey(c => c.DeviceId);
+            // A job data view's columns are stored in their raw form (JobDataViewColumns).
+            modelBuilder.Entity<Models.JobDataView>().Ignore(v => v.JobColumns);
         }
     }
 }

@@ -1,12 +1,19 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
 using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
 
 namespace BrareTra.RALNOTEC.JobReport
 {
+    /// <summary>
+    /// The users' job data views on the BrareTra context (table JobDataView); a view's columns are
+    /// stored in order as JSON in JobDataViewColumns and read back into JobColumns.
+    /// </summary>
     public class JobDataViewService : BaseService, IJobDataViewService
     {
         private IJobColumnService ColumnService { get; set; }
@@ -27,49 +34,186 @@ namespace BrareTra.RALNOTEC.JobReport
             : base(unitOfWorkFactory, repositoryFactory) { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetColumnService(IJobColumnService columnService) { }
+        public void SetColumnService(IJobColumnService columnService)
+        {
+            ColumnService = columnService;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ValidateResult Create(JobDataView toCreate) => default;
+        public ValidateResult Create(JobDataView toCreate)
+        {
+            var result = new ValidateResult();
+            if (!ValidateDataView(toCreate))
+            {
+                result.AddError("A data view needs a name.", "Name");
+                return result;
+            }
+
+            CloneColumns(toCreate);
+            NormaliseModifiedDateTimes(toCreate);
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                unitOfWork.DataContext.JobDataViews.Add(toCreate);
+                unitOfWork.Commit();
+            }
+            result.SavedId = toCreate.JobDataViewId;
+            return result;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ValidateResult Update(JobDataView toUpdate) => default;
+        public ValidateResult Update(JobDataView toUpdate)
+        {
+            var result = new ValidateResult();
+            if (!ValidateDataView(toUpdate))
+            {
+                result.AddError("A data view needs a name.", "Name");
+                return result;
+            }
+
+            CloneColumns(toUpdate);
+            NormaliseModifiedDateTimes(toUpdate);
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var stored = unitOfWork.DataContext.JobDataViews.Find(toUpdate.JobDataViewId);
+                if (stored == null)
+                {
+                    result.AddError("Not found");
+                    return result;
+                }
+                stored.Name = toUpdate.Name;
+                stored.Description = toUpdate.Description;
+                stored.IsDefault = toUpdate.IsDefault;
+                stored.UserModified = toUpdate.UserModified;
+                stored.DateModified = toUpdate.DateModified;
+                stored.JobDataViewColumns = toUpdate.JobDataViewColumns;
+                unitOfWork.Commit();
+            }
+            result.SavedId = toUpdate.JobDataViewId;
+            return result;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Delete(int jobDataViewId) { }
+        public void Delete(int jobDataViewId)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var stored = unitOfWork.DataContext.JobDataViews.Find(jobDataViewId);
+                if (stored == null)
+                    return;
+                unitOfWork.DataContext.JobDataViews.Remove(stored);
+                unitOfWork.Commit();
+            }
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public JobDataView GetById(int id) => default;
+        public JobDataView GetById(int id)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var dataView = unitOfWork.DataContext.JobDataViews.AsNoTracking().FirstOrDefault(v => v.JobDataViewId == id);
+                if (dataView != null)
+                    ResetEntityList(dataView);
+                return dataView;
+            }
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public List<JobDataView> GetAllDataViewsForUser(int userId) => default;
+        public List<JobDataView> GetAllDataViewsForUser(int userId)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var dataViews = unitOfWork.DataContext.JobDataViews.AsNoTracking().Where(v => v.UserId == userId).OrderBy(v => v.Name).ToList();
+                dataViews.ForEach(ResetEntityList);
+                return dataViews;
+            }
+        }
 
-        private bool ValidateDataView(JobDataView dataView) => default;
+        private bool ValidateDataView(JobDataView dataView)
+        {
+            return dataView != null && !string.IsNullOrWhiteSpace(dataView.Name);
+        }
 
         /// <summary>
         /// Columns are addressed by their position in the view, not by a column id.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange) { }
+        public void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange)
+        {
+            if (typeOfChange != PAOrderChangeType.NoChange)
+                MoveColumn(jobDataViewId, currentIndex, typeOfChange);
+        }
 
-        private void MoveColumn(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange) { }
+        private void MoveColumn(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange)
+        {
+            var dataView = GetById(jobDataViewId);
+            if (dataView == null || currentIndex < 0 || currentIndex >= dataView.JobColumns.Count)
+                return;
 
-        private void CloneColumns(JobDataView dataView) { }
+            var column = dataView.JobColumns[currentIndex];
+            int newIndex = typeOfChange == PAOrderChangeType.First ? 0
+                : typeOfChange == PAOrderChangeType.Up ? Math.Max(currentIndex - 1, 0)
+                : typeOfChange == PAOrderChangeType.Down ? Math.Min(currentIndex + 1, dataView.JobColumns.Count - 1)
+                : dataView.JobColumns.Count - 1;
+            dataView.JobColumns.RemoveAt(currentIndex);
+            dataView.JobColumns.Insert(newIndex, column);
+            Update(dataView);
+        }
 
-        private void NormaliseModifiedDateTimes(JobDataView dataView) { }
+        /// <summary>
+        /// The columns into their stored form.
+        /// </summary>
+        private void CloneColumns(JobDataView dataView)
+        {
+            dataView.JobDataViewColumns = JsonConvert.SerializeObject(dataView.JobColumns ?? new List<JobColumn>());
+        }
 
-        private void ResetEntityList(JobDataView dataView) { }
+        private void NormaliseModifiedDateTimes(JobDataView dataView)
+        {
+            dataView.DateModified = DateTime.Now;
+        }
+
+        /// <summary>
+        /// The columns from their stored form.
+        /// </summary>
+        private void ResetEntityList(JobDataView dataView)
+        {
+            dataView.JobColumns = string.IsNullOrEmpty(dataView.JobDataViewColumns) ? new List<JobColumn>()
+                : JsonConvert.DeserializeObject<List<JobColumn>>(dataView.JobDataViewColumns);
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RemoveColumn(int jobDataViewId, int indexToRemove) { }
+        public void RemoveColumn(int jobDataViewId, int indexToRemove)
+        {
+            var dataView = GetById(jobDataViewId);
+            if (dataView == null || indexToRemove < 0 || indexToRemove >= dataView.JobColumns.Count)
+                return;
+            dataView.JobColumns.RemoveAt(indexToRemove);
+            Update(dataView);
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void AddColumn(int jobDataViewId, JobColumn column) { }
+        public void AddColumn(int jobDataViewId, JobColumn column)
+        {
+            var dataView = GetById(jobDataViewId);
+            if (dataView == null || column == null)
+                return;
+            dataView.JobColumns.Add(column);
+            Update(dataView);
+        }
 
         /// <summary>
         /// Reports its outcome through ValidateResult rather than by throwing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ValidateResult UpdateColumnSortDirection(int jobDataViewId, PASortDirection sortDirection, int columnIndex) => default;
+        public ValidateResult UpdateColumnSortDirection(int jobDataViewId, PASortDirection sortDirection, int columnIndex)
+        {
+            var dataView = GetById(jobDataViewId);
+            if (dataView == null || columnIndex < 0 || columnIndex >= dataView.JobColumns.Count)
+                return new ValidateResult(false, "No such column.");
+            if (!Enum.IsDefined(typeof(PASortDirection), sortDirection))
+                return new ValidateResult(false, "No such sort direction.");
+            dataView.JobColumns[columnIndex].SortDirection = sortDirection;
+            return Update(dataView);
+        }
     }
 }

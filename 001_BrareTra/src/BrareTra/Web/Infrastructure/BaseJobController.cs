@@ -5,9 +5,7 @@ namespace BrareTra.Web.Infrastructure
     using System.Linq;
     using BrareTra.RALNOTEC.DataLayer;
     using BrareTra.RALNOTEC.JobQueryBuilder;
-#if JOB_DATA_VIEWS
     using BrareTra.RALNOTEC.JobReport;
-#endif
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web.ViewModels;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
@@ -26,27 +24,19 @@ namespace BrareTra.Web.Infrastructure
     public abstract class BaseJobController : InlineUpdateController
     {
         protected readonly ICustomFieldService _customFieldService;
-#if JOB_DATA_VIEWS
         protected readonly IJobDataViewService _jobDataViewService;
-#endif
         protected readonly IJobSearchService _jobSearchService;
         protected readonly ISettingsRetrieveService _settingsService;
         protected readonly IJobService _jobService;
-#if JOB_DATA_VIEWS
         protected readonly IJobColumnService _columnService;
 
         public BaseJobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService)
-#else
-        public BaseJobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService)
-#endif
         {
             _jobService = jobService;
             _customFieldService = customFieldService;
             _jobSearchService = jobSearchService;
-#if JOB_DATA_VIEWS
             _jobDataViewService = jobDataViewService;
             _columnService = columnService;
-#endif
             _settingsService = settingsService;
 
         }
@@ -112,9 +102,12 @@ namespace BrareTra.Web.Infrastructure
 #else
             ViewBag.RecordSystemWide = User.HasAnyPolicy(PAPolicies.CanManageJobAccounting);
 
-            // No job data views in this build: the printed jobs' main columns, newest first.
-            var columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
-                .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
+            // The chosen job data view's columns; without one (or with none in it), the printed jobs'
+            // main columns, newest first.
+            var columns = jobDataViewId != 0 ? _jobDataViewService.GetById(jobDataViewId)?.JobColumns : null;
+            if (columns == null || columns.Count == 0)
+                columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
+                    .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
             int totalJobs;
             ViewBag.Columns = columns;
             ViewBag.Jobs = _jobSearchService.SearchDetail(ToSearchCriteria(criteriaViewModel), columns, pagingInfo, out totalJobs);

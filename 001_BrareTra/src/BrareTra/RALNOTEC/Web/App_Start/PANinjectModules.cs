@@ -87,6 +87,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IApiServerService>().ToMethod(context => null).InScope(scope);
             // embedded devices screen
             kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
+            // job data views (the job grid's column sets); the column service belongs to the query
+            // builders left out, and the screens call none of it, so none is built
+            kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => null).InScope(scope);
         }
     }
 

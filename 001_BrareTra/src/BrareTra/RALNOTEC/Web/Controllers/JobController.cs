@@ -10,6 +10,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.JobReport.Service;
 #endif
 using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.Web.ViewModels.Job;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
@@ -29,8 +30,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICopierService _copierService;
 #endif
 
-        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService)
-            : base(jobService, customFieldService, jobSearchService, settingsService)
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService)
+            : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
             _groupService = groupService;
             _printerService = printerService;

@@ -5,18 +5,33 @@ using System.Web;
 using System.Web.Mvc;
 using NLog;
 using BrareTra.RALNOTEC.Models;
+#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Attributes;
+#endif
 using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
 using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 using BrareTra.Web.Infrastructure;
+#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.Web.ViewModels;
 using BrareTra.RALNOTEC.Services;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels;
+#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Semantics;
+#endif
 using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.Security;
+using CreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.JobDataView.CreateViewModel;
+using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.JobDataView.EditViewModel;
 
 namespace BrareTra.RALNOTEC.Web.Controllers {
+    /// <summary>
+    /// The signed-in user's job data views (column sets for the job grid): create (a name, the
+    /// columns of another view to start from), list, rename, delete, and the columns added, removed,
+    /// moved and sorted. Views shared with other users and the column settings of another version
+    /// are inside #if JOB_DATA_VIEW_OTHER_VERSION (README).
+    /// </summary>
     public class JobDataViewController : InlineUpdateController {
         private static Logger logger = LogManager.GetCurrentClassLogger();
         private readonly IJobDataViewService jobDataViewService;
@@ -30,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             this.jobColumnService = jobColumnService;
         }
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Index() {
             jobColumnService.EnsureDefaultColumnsAreSet();
@@ -43,7 +59,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             return View(viewModel);
         }
 
+#endif
+
         public ActionResult MyDataViews() {
+#if JOB_DATA_VIEW_OTHER_VERSION
             var viewModel = new ListViewModel
             {
                 AssignedUsers = jobDataViewService.GetAssignedUsers("AssignedUserId = " + CurrentUser.UserID.ToString()),
@@ -51,20 +70,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             };
 
             return View(viewModel);
+#else
+            return View(jobDataViewService.GetAllDataViewsForUser(User.IntId()));
+#endif
         }
 
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [HttpGet]
         public ActionResult JobDataViewList(NavigationHeaders nav) {
             return View(nav);
         }
+#endif
 
 
         [ValidateAntiForgeryToken]
         [HttpPost]
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value) {
-            JobDataView jobDataViewToUpdate = jobDataViewService.GetJobDataView(id);
+            JobDataView jobDataViewToUpdate = jobDataViewService.GetById(id);
 
             switch (name) {
                 case "Name":
@@ -75,15 +99,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                     break;
             }
 
-            jobDataViewService.UpdateJobDataView(jobDataViewToUpdate);
+            jobDataViewToUpdate.UserModified = User.Identity.Name;
+            ValidateResult result = jobDataViewService.Update(jobDataViewToUpdate);
 
-            return Json(new { success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
         }
 
 
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult Create(NavigationHeaders navigation) {
+#if !JOB_DATA_VIEW_OTHER_VERSION
+            CreateViewModel viewModel = new CreateViewModel();
+#else
             CreateViewModel viewModel = new CreateViewModel {
                 JobDataView = new JobDataView {
                     IsPublic = false
@@ -93,6 +121,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             };
 
             viewModel.JobDataView.JobDataViewUsers.Add(new JobDataViewUser { UserId = CurrentUser.UserID, User = CurrentUser });
+#endif
 
             return View("Create", viewModel);
         }
@@ -103,6 +132,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult Create(CreateViewModel toCreate) {
             CreateViewModel viewModel = toCreate;
 
+#if !JOB_DATA_VIEW_OTHER_VERSION
+            // a new view of the signed-in user, with the columns of the view it is copied from
+            if (ModelState.IsValidField("Name")) {
+                JobDataView copyFrom = toCreate.CopyFromId != 0 ? jobDataViewService.GetById(toCreate.CopyFromId) : null;
+                ValidateResult result = jobDataViewService.Create(new JobDataView {
+                    Name = toCreate.Name, UserId = User.IntId(), UserModified = User.Identity.Name, JobColumns = copyFrom?.JobColumns
+                });
+
+                return Json(new { success = result.Success, id = result.SavedId, errors = result.Errors.Select(e => e.Message) });
+            }
+#else
             if (ModelState.IsValidField("JobDataView.Name")) {
                 viewModel.JobDataView.CreatedByUser = this.CurrentUser;
                 viewModel.NewId = jobDataViewService.CreateJobDataView(toCreate, viewModel.JobDataView, 0, User.Identity.Name);
@@ -112,6 +152,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
                 jobColumnService.EnsureDefaultColumnsAreSet();
             }
+#endif
 
             return View(viewModel);
         }
@@ -121,21 +162,37 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             return View("Edit", this.GetEditViewModel(id));
         }
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [HttpGet]
         public ActionResult MyDataViewsEdit(int id) {
             return View("MyDataViewsEdit", this.GetEditViewModel(id));
         }
+#endif
 
         [HttpPost]
         [AjaxOnly]
         public ActionResult DeleteJobDataView(int id) {
-            jobDataViewService.DeleteJobDataView(this.CurrentUser, id);
+            // the signed-in user's own view only
+            if (jobDataViewService.GetById(id)?.UserId == User.IntId())
+                jobDataViewService.Delete(id);
             
             return Json(new { success = true }, "text/json", JsonRequestBehavior.AllowGet);
         }
 
         private EditViewModel GetEditViewModel(int id) {
-            var jobDataView = jobDataViewService.GetJobDataView(id);
+            var jobDataView = jobDataViewService.GetById(id);
+#if !JOB_DATA_VIEW_OTHER_VERSION
+            EditViewModel viewModel = new EditViewModel() {
+                JobDataViewId = jobDataView.JobDataViewId,
+                Name = jobDataView.Name,
+                UserId = jobDataView.UserId,
+                UserModified = jobDataView.UserModified,
+                DateModified = jobDataView.DateModified,
+                JobColumns = jobDataView.JobColumns.Select(c => new JobColumnViewModel {
+                    ColumnKey = c.ColumnKey, DisplayName = c.DisplayName, SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId, ColumnType = c.ColumnType, CanTotal = c.IsTotalable
+                }).ToList()
+            };
+#else
             var selectableJobDataView = jobDataViewService.GetJobDataViewForEdit(id);
 
             EditViewModel viewModel = new EditViewModel() {
@@ -145,11 +202,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             };
 
             viewModel.JobDataView.DateModified = DateTime.Now;
+#endif
 
             return viewModel;
         }
 
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ManageColumns(int jobDataViewId) {
@@ -190,57 +249,51 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             return View(viewModel);
         }
+#endif
 
         [AjaxOnly]
         [HttpPost]
         public void ChangeOrder(int jobDataViewId, int currentIndex, string orderAction) {
+#if JOB_DATA_VIEW_OTHER_VERSION
             JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
+#endif
             PAOrderChangeType orderChangeType;
 
             switch (orderAction) {
                 case "Up":
-                    orderChangeType = PAOrderChangeType.MoveUp;
+                    orderChangeType = PAOrderChangeType.Up;
                     break;
                 case "Down":
-                    orderChangeType = PAOrderChangeType.MoveDown;
+                    orderChangeType = PAOrderChangeType.Down;
                     break;
                 case "Far-Left":
-                    orderChangeType = PAOrderChangeType.ToFirst;
+                    orderChangeType = PAOrderChangeType.First;
                     break;
                 case "Far-Right":
-                    orderChangeType = PAOrderChangeType.ToLast;
+                    orderChangeType = PAOrderChangeType.Last;
                     break;
                 default:
                     throw new Exception("Unknown order Action " + orderAction);
             }
 
-            settings.ChangeColumnOrder(currentIndex + 1, currentIndex + 1, orderChangeType);
-            jobDataViewService.EnsureColumnsInDatabase(jobDataViewId, settings);
+            jobDataViewService.UpdateColumnOrder(jobDataViewId, currentIndex, orderChangeType);
         }
 
         [AjaxOnly]
         [HttpPost]
         public void RemoveColumn(int jobDataViewId, int indexToRemove) {
-            JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
-
-            settings.RemoveColumn(jc => (jc.ColumnOrder - 1) == indexToRemove);
-            jobDataViewService.EnsureColumnsInDatabase(jobDataViewId, settings);
+            jobDataViewService.RemoveColumn(jobDataViewId, indexToRemove);
         }
 
         [AjaxOnly]
         [HttpPost]
         public void AddColumn(int jobDataViewId, string columnName) {
-            JobDataView thisView = jobDataViewService.GetJobDataView(jobDataViewId);
-            JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
-
-            settings.AddColumnAtLast(jc => (jc.Settings.GetReadableName(
-                    thisView.CreatedByUser.FullName,
-                    jc.HeaderText
-                ) == columnName));
-            jobDataViewService.EnsureColumnsInDatabase(jobDataViewId, settings);
+            // a column of the job search by its key (JobListQueryBuilder), unsorted
+            jobDataViewService.AddColumn(jobDataViewId, new JobColumn { ColumnKey = columnName, DisplayName = columnName, SortDirection = PASortDirection.None });
         }
 
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult CopyJobDataView(int jobDataViewId, NavigationHeaders navigation) {
@@ -270,18 +323,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             return View("Create", viewModel);
         }
+#endif
 
         
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         [HttpPost]
         public ActionResult ChangeSortDirection(int jobDataViewId, PASortDirection sortDirection, int columnIndex) {
-            jobDataViewService.ChangeSortDirection(jobDataViewId, sortDirection, columnIndex);
+            ValidateResult result = jobDataViewService.UpdateColumnSortDirection(jobDataViewId, sortDirection, columnIndex);
 
-            return Json(new { success = true }, JsonRequestBehavior.AllowGet);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
         }
 
 
+#if JOB_DATA_VIEW_OTHER_VERSION
         [HttpGet]
         public ActionResult TypeaheadJobColumnSearch(int id, string searchTerm = "") {
             List<object> result = new List<object>();
@@ -305,5 +360,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             var sampleArray = result.ToArray();
             return Json(sampleArray, JsonRequestBehavior.AllowGet);
         }
+#endif
     }
 }

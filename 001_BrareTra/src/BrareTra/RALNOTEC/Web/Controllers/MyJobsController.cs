@@ -3,6 +3,7 @@ using System.Data.Entity;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Security;
 using BrareTra.RALNOTEC.Web.ViewModels.MyJobs;
@@ -17,8 +18,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequireFeature = PALicenseFeatures.Analyze)]
     public class MyJobsController : BaseJobController
     {
-        public MyJobsController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, ISettingsRetrieveService settingsService)
-            : base(jobService, customFieldService, jobSearchService, settingsService)
+        public MyJobsController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService)
+            : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
         }
 

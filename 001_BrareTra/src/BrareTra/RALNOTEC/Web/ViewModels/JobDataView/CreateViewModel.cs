@@ -1,6 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
+#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Dependency;
+#endif
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.WebResources.JobDataView;
@@ -47,10 +49,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
 
         public CreateViewModel()
         {
+#if JOB_DATA_VIEW_OTHER_VERSION
             // Uses the enum member name as the page class.
             this.PageClass = NavigationHeaders.AdhocReport.ToString();
             // Shares its title with the report index page.
             this.PageName = HeaderTitle.JobDataView_Index;
+#endif
         }
     }
 }

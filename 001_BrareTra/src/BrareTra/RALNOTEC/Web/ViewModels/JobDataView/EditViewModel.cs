@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using BrareTra.RALNOTEC.WebResources.JobDataView;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
+using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
 {

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.JobReport;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using Ninject;
+using Xunit;
+using DataViews = BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Job data views, the job grid's column sets (issue 10).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        /// <summary>A data view of the signed-in user made on the screen, with the columns named.</summary>
+        private int CreateDataView(string name, params string[] columns)
+        {
+            var views = Controller<JobDataViewController>();
+            int id = (int)Field(views.Create(new DataViews.CreateViewModel { Name = name }), "id");
+            foreach (string column in columns)
+                views.AddColumn(id, column);
+            return id;
+        }
+
+        private List<JobDataView> MyDataViews()
+        {
+            return (List<JobDataView>)((ViewResult)Controller<JobDataViewController>().MyDataViews()).Model;
+        }
+
+        [Fact]
+        public void DataViewIsCreatedWithColumnsAndListedForItsUserOnly()
+        {
+            int other = AdminJobAndAnotherUser()[1];
+            _kernel.Get<IJobDataViewService>().Create(new JobDataView { Name = "Theirs", UserId = other });
+            int costs = CreateDataView("Costs", "DocumentName", "TotalCost");
+
+            var copied = Controller<JobDataViewController>().Create(new DataViews.CreateViewModel { Name = "Costs 2", CopyFromId = costs });
+            Assert.True((bool)Field(copied, "success"));
+
+            Assert.Equal(new[] { "Costs", "Costs 2" }, MyDataViews().Select(v => v.Name));
+            Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
+        }
+
+        [Fact]
+        public void DataViewIsRenamedItsColumnsMovedSortedRemovedAndItIsDeleted()
+        {
+            int other = AdminJobAndAnotherUser()[1];
+            int id = CreateDataView("Costs", "DocumentName", "TotalCost", "UserName");
+            var views = Controller<JobDataViewController>();
+
+            Assert.True((bool)Field(views.UpdateInline(id, "Name", "Cost view"), "success"));
+            views.ChangeOrder(id, 1, "Far-Left");
+            Assert.True((bool)Field(views.ChangeSortDirection(id, PASortDirection.Descending, 0), "success"));
+            views.RemoveColumn(id, 2);
+            var edited = (DataViews.EditViewModel)((ViewResult)views.Edit(id)).Model;
+            Assert.Equal("Cost view", edited.Name);
+            Assert.Equal(new[] { "TotalCost", "DocumentName" }, edited.JobColumns.Select(c => c.ColumnKey));
+            Assert.Equal(PASortDirection.Descending, edited.JobColumns[0].SortDirection);
+
+            var theirs = new JobDataView { Name = "Theirs", UserId = other };
+            _kernel.Get<IJobDataViewService>().Create(theirs);
+            views.DeleteJobDataView(theirs.JobDataViewId);
+            views.DeleteJobDataView(id);
+            Assert.Empty(MyDataViews());
+            Assert.NotNull(_kernel.Get<IJobDataViewService>().GetById(theirs.JobDataViewId));
+        }
+
+        [Fact]
+        public void DataViewRefusesNoNameAndAColumnItDoesNotHave()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Costs", "DocumentName");
+            var views = Controller<JobDataViewController>();
+
+            Assert.False((bool)Field(views.Create(new DataViews.CreateViewModel { Name = " " }), "success"));
+            Assert.False((bool)Field(views.UpdateInline(id, "Name", ""), "success"));
+            Assert.False((bool)Field(views.ChangeSortDirection(id, PASortDirection.Descending, 1), "success"));
+            Assert.Equal("Costs", MyDataViews().Single().Name);
+        }
+
+        [Fact]
+        public void JobListShowsTheChosenDataViewsColumnsInItsSortOrder()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            _database.Execute("INSERT INTO Job (JobId, UserId, JobType, DocumentName, PhysicalPages, DatePrinted) VALUES " +
+                "(2, " + admin + ", 1, 'memo.docx', 1, '2026-11-03 10:00:00'), (3, " + admin + ", 1, 'draft.pdf', 4, '2026-11-01 10:00:00')");
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+            Controller<JobDataViewController>().ChangeSortDirection(id, PASortDirection.Ascending, 1);
+
+            var list = (PartialViewResult)Controller<MyJobsController>().JobList(new JobSearchCriteriaViewModel(), id, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((List<JobColumn>)list.ViewData["Columns"]).Select(c => c.ColumnKey));
+            Assert.Equal(new object[] { "plan.pdf", "memo.docx", "draft.pdf" }, ((List<JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+        }
+    }
+}
