@@ -32,17 +32,17 @@ namespace BrareTra.RALNOTEC.Embedded
         /// <summary>
         /// Each read builds a new PriceProfile, so this value does not come from Pricing.
         /// </summary>
-        public decimal BWCost => new PriceProfile().GetValue(PriceProfile.PA_PRICE_BW);
+        public decimal BWCost => new PriceProfile().BWUnitCost;
 
-        public decimal ColorCost => new PriceProfile().GetValue(PriceProfile.PA_PRICE_COLOR);
+        public decimal ColorCost => new PriceProfile().ColorUnitCost;
 
         public bool Track { get; set; }
 
-        public PAJobType JobType => PAJobType.BWCopy;
+        public PAJobType JobType => PAJobType.Copy;
 
         public ValidateResult Validate()
         {
-            return new ValidateResult { Result = true, Message = "Valid" };
+            return new ValidateResult(true, "Valid");
         }
 
         public BasicRulesOwner ToBasicRulesOwner()

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Extensions;
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
@@ -45,16 +44,16 @@ namespace BrareTra.RALNOTEC.Embedded
         public override List<RestrictionFunctionType> SupportedRestrictions { get { return null; } }
 
         /// <summary>
-        /// Serialize and Deserialize both return null for any input.
+        /// Serialize and Deserialize store the settings as the base configuration does.
         /// </summary>
         public override byte[] Serialize()
         {
-            return null;
+            return base.Serialize();
         }
 
         public override EmbeddedConfiguration Deserialize(byte[] configBytes)
         {
-            return null;
+            return base.Deserialize(configBytes);
         }
     }
 }

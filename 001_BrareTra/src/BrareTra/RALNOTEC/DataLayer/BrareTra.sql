@@ -649,6 +649,16 @@ CREATE TABLE Application (
     UserModified    NVARCHAR(256)
 );
 
+-- Embedded profiles (CopierProfile model), the admin site's embedded profiles screen (EmbeddedService):
+-- a profile's copier type, name and its configuration as the profile serializes it; a copier names
+-- its profile in Copier.CopierProfileId.
+CREATE TABLE CopierProfile (
+    CopierProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    CopierType        INTEGER NOT NULL,
+    Name              NVARCHAR(256) NOT NULL,
+    Config            BLOB
+);
+
 -- Embedded copiers (Copier model, its Device columns), the admin site's embedded device screen
 -- (EmbeddedService); a copier is known by its type (PACopierType) and copier key (serial number).
 CREATE TABLE Copier (

@@ -15,6 +15,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.UserPreference> UserPreferences { get; set; }
         public virtual DbSet<Models.UserProfile> UserProfiles { get; set; }
         public virtual DbSet<Models.SecurityProfile> SecurityProfiles { get; set; }
+        public virtual DbSet<Models.CopierProfile> CopierProfiles { get; set; }
         public virtual DbSet<Models.GroupMember> GroupMembers { get; set; }
         public virtual DbSet<Models.Group> Groups { get; set; }
         public virtual DbSet<Models.PrintProfile> PrintProfiles { get; set; }

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// copier is known by its type and serial number (its copier key). The members nothing in the
     /// build calls answer NotSupportedException.
     /// </summary>
-    public class EmbeddedService : BaseService, IEmbeddedService
+    public partial class EmbeddedService : BaseService, IEmbeddedService
     {
         public EmbeddedService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
             : base(unitOfWorkFactory, repositoryFactory)

@@ -60,7 +60,6 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 
 
-#if EMBEDDED_PROFILES
 		///<summary>Creates an <see cref="EmbeddedProfile"/> in the data store.</summary>
 		ValidateResult CreateProfile(EmbeddedProfile toCreate, int assignToDeviceId = 0);
 
@@ -79,6 +78,5 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 		///<summary>Gets a specific <see cref="EmbeddedProfile"/> from the data store.</summary>
 		EmbeddedProfile GetProfile(int profileId);
-#endif
 	}
 }

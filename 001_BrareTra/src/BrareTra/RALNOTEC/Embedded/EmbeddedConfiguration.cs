@@ -71,6 +71,7 @@ namespace BrareTra.RALNOTEC.Embedded
         public bool AllowCardRegistration { get; set; }
         public string Domains { get; set; }
 
+#if EMBEDDED_BASIC_RULES
         public virtual BasicRulesOwner ToBasicRulesOwner()
         {
             // Fills any null Activities, Restrictions or LimitSettings first, so reading
@@ -98,6 +99,7 @@ namespace BrareTra.RALNOTEC.Embedded
             Restrictions = updateFrom.Restrictions ?? new List<Restriction>();
             ApplyLimits(updateFrom.Limits);
         }
+#endif
 
         /// <summary>
         /// Clears every restriction and limit while keeping the activities and other settings.
@@ -112,12 +114,12 @@ namespace BrareTra.RALNOTEC.Embedded
         {
             var result = new ValidateResult();
 
-            // Duplicates are checked by activity type, and for restrictions by the activity and
+            // Duplicates are checked by activity type, and for restrictions by the group and
             // function pair; a null list passes.
             if (Activities != null && Activities.GroupBy(a => a.ActivityType).Any(g => g.Count() > 1))
                 result.AddError("Each activity may only be configured once.");
 
-            if (Restrictions != null && Restrictions.GroupBy(r => new { Activity = (int)r.ActivityType, r.FunctionType }).Any(g => g.Count() > 1))
+            if (Restrictions != null && Restrictions.GroupBy(r => new { r.GroupId, r.Function }).Any(g => g.Count() > 1))
                 result.AddError("Each restriction may only be configured once.");
 
             return result;

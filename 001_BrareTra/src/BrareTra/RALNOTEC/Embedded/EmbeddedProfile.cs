@@ -43,31 +43,33 @@ namespace BrareTra.RALNOTEC.Embedded
             ValidateResult result = new ValidateResult();
 
             if (string.IsNullOrEmpty(_profileName))
-                result.AddError("Name", "Name must be specified.");
+                result.AddError("Name must be specified.", "Name");
 
             // Zero passes as a valid ID; only negative values are rejected.
             if (_copierProfileId < 0)
-                result.AddError("CopierProfileId", "Profile ID must be specified.");
+                result.AddError("Profile ID must be specified.", "CopierProfileId");
 
             return result;
         }
 
         /// <summary>
-        /// Configuration must be set first, since its runtime type picks ProfileType; a null
-        /// configuration throws here. All host flags are always written false.
+        /// Configuration must be set first, since it gives the copier type and the stored settings;
+        /// a null configuration throws here.
         /// </summary>
         public CopierProfile ToProfile()
         {
             return (new CopierProfile()
             {
-                ProfileID = _copierProfileId,
-                ProfileName = _profileName,
-                ProfileType = (int)ProtocolFactory.GetDefaultCopierType(Configuration.GetType()),
-                ProfileSettings = Configuration,
+                CopierProfileId = _copierProfileId,
+                Name = _profileName,
+                CopierType = Configuration.Type,
+                Config = Configuration.Serialize(),
+#if COPIER_PROFILE_HOST_FLAGS
                 HostActivity = false,
                 HostReplication = false,
                 HostCodeProxyCounters = false,
                 HostKeystrokeProxyCounters = false
+#endif
             });
         }
 
@@ -94,7 +96,7 @@ namespace BrareTra.RALNOTEC.Embedded
         {
             EmbeddedProfile settings = null;
 
-            if (profile.ProfileSettings != null)
+            if (profile.Config != null)
             {
                 switch (profile.CopierType)
                 {
@@ -106,11 +108,10 @@ namespace BrareTra.RALNOTEC.Embedded
 
             if (settings != null)
             {
-                settings._copierProfileId = profile.ProfileID;
-                settings._profileName = profile.ProfileName;
-                // Throws InvalidCastException if the stored settings are not an
-                // EmbeddedConfiguration.
-                settings._configuration = (EmbeddedConfiguration)profile.ProfileSettings;
+                settings._copierProfileId = profile.CopierProfileId;
+                settings._profileName = profile.Name;
+                // The stored settings are read back as the profile's own configuration type.
+                settings._configuration = settings._configuration.Deserialize(profile.Config);
             }
 
             return settings;

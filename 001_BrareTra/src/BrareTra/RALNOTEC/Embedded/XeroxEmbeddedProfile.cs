@@ -3,10 +3,10 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Embedded {
     /// <summary>
-    /// Adds nothing to the base profile; the concrete type is what Create returns for Xerox
-    /// copiers.
+    /// The base profile with a Xerox configuration; the concrete type is what Create returns for
+    /// Xerox copiers.
     /// </summary>
     public class XeroxEmbeddedProfile : EmbeddedProfile {
-        public XeroxEmbeddedProfile() { }
+        public XeroxEmbeddedProfile() { Configuration = new XeroxEmbeddedConfiguration(); }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
@@ -20,18 +22,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private readonly IGroupService _groupService;
         private readonly IEmbeddedService _embeddedService;
+        private readonly ProfileMapper _profileMapper;
+
+        public EmbeddedProfileController(IEmbeddedService embeddedService, IGroupService groupService, IPaperSizeService paperSizeService)
+        {
+            _embeddedService = embeddedService;
+            _groupService = groupService;
+            _profileMapper = new ProfileMapper(groupService, paperSizeService);
+        }
 
         [HttpGet]
         public ActionResult Index()
         {
-            return null;
+            return View();
         }
        
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Create()
         {
-            return null;
+            // Xerox is the copier type EmbeddedProfile.Create makes profiles for.
+            return PartialView("Create", new CreateViewModel() { Type = PACopierType.Xerox });
         }
 
         /// <summary>
@@ -43,7 +54,36 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult Create(CreateViewModel model)
         {
-            return null;
+            if (ModelState.IsValid)
+            {
+                EmbeddedProfile profile = null;
+                try
+                {
+                    profile = EmbeddedProfile.Create(model.Type);
+                }
+                catch (ArgumentException e)
+                {
+                    ModelState.AddModelError("Type", e.Message);
+                }
+
+                if (profile != null)
+                {
+                    profile.Name = model.Name;
+                    var v = _embeddedService.CreateProfile(profile);
+                    if (v.Success)
+                    {
+                        return Json(new
+                        {
+                            OperationSucceeded = true,
+                            EditId = profile.CopierProfileId,
+                            Close = true
+                        });
+                    }
+                    ModelState.AddModelError("Server", v.ToString());
+                }
+            }
+
+            return PartialView("Create", model);
         }
        
         /// <summary>
@@ -53,7 +93,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int id)
         {
-            return null;
+            var profile = GetEmbedded(id);
+            if (profile == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            return View("Edit", MapToViewModel(profile));
         }
 
         /// <summary>
@@ -62,14 +108,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult Delete(int id)
         {
-            return null;
+            if (GetEmbedded(id) == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            // A profile that copiers use is refused by the service.
+            var result = _embeddedService.DeleteProfile(id);
+            if (!result.Success)
+            {
+                return Json(new { Success = false, Errors = result.Errors.Select(e => e.Message) });
+            }
+            return Json(new
+            {
+                Success = "True",
+                URL = ""
+            });
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CopyProfile(int id)
         {
-            return null;
+            if (GetEmbedded(id) == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            return PartialView("CopyProfile", new CopyViewModel() { EmbeddedId = id });
         }
 
         [HttpPost]
@@ -77,14 +143,47 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CopyProfile(CopyViewModel copyFrom)
         {
-            return null;
+            if (ModelState.IsValid)
+            {
+                var source = GetEmbedded(copyFrom.EmbeddedId);
+                if (source == null)
+                {
+                    return new HttpUnauthorizedResult();
+                }
+
+                // The copy is read back from the source's stored form, so it shares no settings
+                // with it; the service refuses a name another profile has.
+                var copy = EmbeddedProfile.Create(source.ToProfile());
+                copy.CopierProfileId = 0;
+                copy.Name = copyFrom.Name;
+                var v = _embeddedService.CreateProfile(copy);
+                if (v.Success)
+                {
+                    return Json(new
+                    {
+                        OperationSucceeded = true,
+                        EditId = copy.CopierProfileId,
+                        Close = true
+                    });
+                }
+                ModelState.AddModelError("Server", v.ToString());
+            }
+
+            return PartialView("CopyProfile", copyFrom);
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ProfileList()
         {
-            return null;
+            var profiles = _embeddedService.GetProfileListItems().Select(p => new ProfileListItemViewModel()
+            {
+                ProfileId = p.CopierProfileId,
+                Type = p.CopierType,
+                Name = p.Name
+            });
+
+            return PartialView("_ProfileList", profiles);
         }
 
         /// <summary>
@@ -96,7 +195,44 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            return null;
+            var profile = GetEmbedded(id);
+            if (profile == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            // The profile's name and its configuration's plain settings are edited in place, through
+            // the edit model and back by the profile mapper.
+            var model = (EditViewModel)MapToViewModel(profile);
+            switch (name)
+            {
+                case "Name":
+                    model.Name = value;
+                    break;
+                case "AuthOption":
+                    CopierAuthOption authOption;
+                    if (Enum.TryParse(value, out authOption))
+                        model.AuthOption = authOption;
+                    break;
+                case "RequirePassword":
+                    model.RequirePassword = value == "true";
+                    break;
+                case "ReleaseAuto":
+                    model.ReleaseAuto = value == "true";
+                    break;
+                case "Domains":
+                    model.Domains = value;
+                    break;
+            }
+            _profileMapper.MapToDomain(profile, model);
+            SafeMapper.Map<EditViewModel, EmbeddedConfiguration>(model, profile.Configuration);
+
+            var result = UpdateEmbedded(profile);
+            if (!result.Success)
+            {
+                return Json(new { Success = false, Errors = result.Errors.Select(e => e.Message) });
+            }
+            return Json(new { Success = "True" });
         }
 
         private PA7WebGridPage GetPanels()
@@ -110,17 +246,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         protected override EmbeddedProfile GetEmbedded(int id)
         {
-            return null;
+            return _embeddedService.GetProfile(id);
         }
         
         protected override ValidateResult UpdateEmbedded(EmbeddedProfile toUpdate)
         {
-            return null;
+            return _embeddedService.UpdateProfile(toUpdate);
         }
         
-        protected override EmbeddedViewModel MapToViewModel(EmbeddedProfile toMap)
+        protected EmbeddedViewModel MapToViewModel(EmbeddedProfile toMap)
         {
-            return null;
+            var model = new EditViewModel();
+            _profileMapper.MapToModel(model, toMap);
+            SafeMapper.Map<EmbeddedConfiguration, EditViewModel>(toMap.Configuration, model);
+            return model;
         }
     }
 }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Web.Mvc;
+#if EMBEDDED_PROFILE_RULES
 using BrareTra.RALNOTEC.Configuration;
+#endif
 using BrareTra.RALNOTEC.Embedded;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
@@ -25,6 +27,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
         public bool ReleaseAuto { get; set; }
         public ReleaseSortOption ReleaseListOrder { get; set; }
         public PromptSettings PromptSettings { get; set; }
+#if EMBEDDED_PROFILE_RULES
         public LimitsViewModel LimitSettings { get; set; }
         /// <summary>
         /// Summary rows for the activity list, one per activity.
@@ -35,5 +38,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
         /// Order.
         /// </summary>
         public List<RestrictionViewModel> Restrictions { get; set; }
+#endif
     }
 }

@@ -1,7 +1,9 @@
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.ComponentModel.DataAnnotations;
+#if EMBEDDED_PROFILE_RULES
 using BrareTra.RALNOTEC.Language.Resources;
+#endif
 using BrareTra.RALNOTEC.Embedded.Resources;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
@@ -17,6 +19,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
         [Required(ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Embedded.Resources.Embedded), ErrorMessageResourceName = "InvalidName")]
         public string Name { get; set; }
 
+#if EMBEDDED_PROFILE_OTHER_BRANDS
         /// <summary>
         /// Only Riso, Gestetner and Ricoh return true; every other copier type returns false.
         /// </summary>
@@ -28,5 +31,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
             }
             return false;
         }
+#endif
     }
 }

@@ -34,18 +34,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
 
             //Because these configuration items are exploded onto the model, handle them like this
             SafeMapper.CreateMap<EmbeddedConfiguration, EditViewModel>()
+#if EMBEDDED_PROFILE_RULES
                 .ForMember(x => x.Activities, opt => opt.ResolveUsing(y => y.Activities.Any(a => a == CopierAuthOption.Automatically)))
                 .ForMember(x => x.Restrictions, opt => opt.ResolveUsing(y => y.Restrictions))
-                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings));
+                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings))
+#endif
+                ;
 
             SafeMapper.CreateMap<EditViewModel, BrareTra.RALNOTEC.Embedded.EmbeddedProfile>();
 
             // Reverse of the read map: true becomes Automatically and false Manually, so any other
             // stored option is lost after one round trip.
             SafeMapper.CreateMap<EditViewModel, EmbeddedConfiguration>()
+#if EMBEDDED_PROFILE_RULES
                 .ForMember(x => x.Activities, opt => opt.ResolveUsing(y => y.Activities ? CopierAuthOption.Automatically : CopierAuthOption.Manually))
                 .ForMember(x => x.Restrictions, opt => opt.ResolveUsing(y => y.Restrictions))
-                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings));
+                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings))
+#endif
+                ;
         }
 
         /// <summary>

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Embedded;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
+using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// The embedded profiles screen (issue 8): create, list, edit, copy and delete profiles.
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        private ActionResult CreateEmbeddedProfile(string name)
+        {
+            return Controller<EmbeddedProfileController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile.CreateViewModel { Type = PACopierType.Xerox, Name = name });
+        }
+
+        private List<ProfileListItemViewModel> EmbeddedProfiles()
+        {
+            return ((IEnumerable<ProfileListItemViewModel>)((PartialViewResult)Controller<EmbeddedProfileController>().ProfileList()).Model).ToList();
+        }
+
+        private EditViewModel EmbeddedProfilePage(int id)
+        {
+            return (EditViewModel)((ViewResult)Controller<EmbeddedProfileController>().Edit(id)).Model;
+        }
+
+        [Fact]
+        public void EmbeddedProfileIsCreatedListedAndEditedInPlace()
+        {
+            var created = CreateEmbeddedProfile("Reception");
+
+            Assert.True((bool)Field(created, "OperationSucceeded"));
+            var listed = EmbeddedProfiles().Single();
+            Assert.Equal(((int)Field(created, "EditId"), "Reception", PACopierType.Xerox), (listed.ProfileId, listed.Name, listed.Type));
+
+            Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(listed.ProfileId, "Name", "Front desk"), "Success"));
+            Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(listed.ProfileId, "AuthOption", "CardReaderOrPin"), "Success"));
+            var page = EmbeddedProfilePage(listed.ProfileId);
+            Assert.Equal(("Front desk", CopierAuthOption.CardReaderOrPin), (page.Name, page.AuthOption));
+        }
+
+        [Fact]
+        public void EmbeddedProfileIsCopiedWithItsSettingsAndDeleted()
+        {
+            int reception = (int)Field(CreateEmbeddedProfile("Reception"), "EditId");
+            Controller<EmbeddedProfileController>().UpdateInline(reception, "AuthOption", "PIN");
+
+            var copied = Controller<EmbeddedProfileController>().CopyProfile(new CopyViewModel { EmbeddedId = reception, Name = "Lobby" });
+            int lobby = (int)Field(copied, "EditId");
+            Assert.Equal(CopierAuthOption.PIN, EmbeddedProfilePage(lobby).AuthOption);
+            Controller<EmbeddedProfileController>().UpdateInline(lobby, "AuthOption", "CardReader");
+            Assert.Equal(CopierAuthOption.PIN, EmbeddedProfilePage(reception).AuthOption);
+
+            Assert.Equal("True", Field(Controller<EmbeddedProfileController>().Delete(reception), "Success"));
+            Assert.Equal(new[] { "Lobby" }, EmbeddedProfiles().Select(p => p.Name));
+            Assert.IsType<HttpUnauthorizedResult>(Controller<EmbeddedProfileController>().Edit(reception));
+        }
+
+        [Fact]
+        public void EmbeddedProfileRefusesAnotherProfilesNameAndTheDeleteOfAProfileACopierUses()
+        {
+            int reception = (int)Field(CreateEmbeddedProfile("Reception"), "EditId");
+            int lobby = (int)Field(CreateEmbeddedProfile("Lobby"), "EditId");
+
+            Assert.IsType<PartialViewResult>(CreateEmbeddedProfile("reception"));
+            Assert.IsType<PartialViewResult>(Controller<EmbeddedProfileController>().CopyProfile(new CopyViewModel { EmbeddedId = lobby, Name = "Reception" }));
+            Assert.False((bool)Field(Controller<EmbeddedProfileController>().UpdateInline(lobby, "Name", "RECEPTION"), "Success"));
+            // a profile keeps its own name
+            Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(reception, "Name", "Reception"), "Success"));
+
+            Controller<EmbeddedDeviceController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.CreateViewModel { Type = PACopierType.XeroxEmbedded, Name = "Floor 2 MFP", SerialNumber = "X123", ProfileId = reception });
+            Assert.False((bool)Field(Controller<EmbeddedProfileController>().Delete(reception), "Success"));
+            Assert.Equal(new[] { "Lobby", "Reception" }, EmbeddedProfiles().Select(p => p.Name));
+        }
+    }
+}
