@@ -80,5 +80,29 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(refused, "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports);
         }
+
+        [Fact]
+        public void StoredJobExportIsListedAndDeletedOnTheScreen()
+        {
+            var exporter = new BrareTra.RALNOTEC.JobExport.JobXmlFileExporter
+            {
+                Name = "Monthly jobs",
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new System.Collections.Generic.List<BrareTra.RALNOTEC.JobExport.JobExportColumn> { new BrareTra.RALNOTEC.JobExport.JobExportColumn { ColumnKey = "UserName", DisplayName = "User" } },
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            Assert.True(_kernel.Get<BrareTra.RALNOTEC.JobExport.IJobExportService>().Create(exporter).Success);
+            int otherTask = StoredCustomFieldImport();
+            var exports = Controller<JobExportController>();
+
+            var listed = ((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
+            Assert.Equal(new object[] { exporter.TaskId, "Monthly jobs", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.ExportDestinationType });
+            Assert.False((bool)Field(exports.Delete(otherTask), "success"));
+            Assert.True((bool)Field(exports.Delete(exporter.TaskId), "success"));
+            Assert.Empty(((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+            Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask));
+        }
     }
 }

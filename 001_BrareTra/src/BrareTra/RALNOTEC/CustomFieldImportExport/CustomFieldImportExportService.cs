@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -82,9 +81,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public List<Tasks.PATaskWithStatus> ListImportersWithStatus()
         {
-            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
-                return _repositoryFactory.Create<IPATaskRepository>(uow).ListWithStatus(PATaskClass.CustomFieldImport)
-                    .Select(t => new PATaskWithStatus(t) { Task = PATaskService.FromDefinition(t.Definition), Status = t.Status }).ToList();
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).ListWithStatus(PATaskClass.CustomFieldImport);
         }
 
         public ValidateResult CreateExporter(BaseCustomFieldExporter toCreate)

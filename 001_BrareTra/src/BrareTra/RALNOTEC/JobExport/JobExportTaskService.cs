@@ -77,6 +77,14 @@ namespace BrareTra.RALNOTEC.JobExport
             };
         }
 
+        /// <summary>
+        /// Every stored exporter with its latest run.
+        /// </summary>
+        public List<PATaskWithStatus> ListWithStatus()
+        {
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).ListWithStatus(PATaskClass.JobExport);
+        }
+
         public ValidateResult StopTask(int taskStatusId)
         {
             return _taskService.CancelStatus(taskStatusId);
@@ -85,7 +93,6 @@ namespace BrareTra.RALNOTEC.JobExport
         public BaseJobExporter GetAccountingExport() { throw new NotSupportedException(); }
         public PATaskWithStatus GetAccountingExportWithStatus() { throw new NotSupportedException(); }
         public PATaskWithStatus GetExportWithStatus(int id) { throw new NotSupportedException(); }
-        public List<PATaskWithStatus> ListWithStatus() { throw new NotSupportedException(); }
         public ValidateResult Update(BaseJobExporter toUpdate) { throw new NotSupportedException(); }
         public bool AccountingExportExists() { throw new NotSupportedException(); }
     }

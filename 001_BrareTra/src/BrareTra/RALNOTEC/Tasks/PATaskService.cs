@@ -131,6 +131,15 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
+        /// Every stored task of the class with its latest run (Status null when it never ran).
+        /// </summary>
+        internal List<PATaskWithStatus> ListWithStatus(PATaskClass taskClass)
+        {
+            return Use<IPATaskRepository, List<PATaskDefinitionWithStatus>>(repo => repo.ListWithStatus(taskClass))
+                .Select(t => new PATaskWithStatus(t) { Task = FromDefinition(t.Definition), Status = t.Status }).ToList();
+        }
+
+        /// <summary>
         /// Stores a validated task as a definition, temporary or kept; the task gets its new id.
         /// </summary>
         internal ValidateResult Store(PATask toCreate, bool temporary)

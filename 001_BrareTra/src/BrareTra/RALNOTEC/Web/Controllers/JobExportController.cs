@@ -21,9 +21,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.QueueService;
 #endif
 using BrareTra.RALNOTEC.Tasks;
-#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 #if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
@@ -459,11 +457,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return ConstructResult(MvcApplication.ActionMessages.Create("CreateExport"), AjaxResult.Success);			
 		}
 
+#endif
 		[HttpPost]
 		[AjaxOnly]
 		[ValidateAntiForgeryToken]
 		public ActionResult Delete(int id)
 		{
+#if JOB_EXPORT_EDITORS
 			try
 			{
 				// An export still referenced elsewhere raises a foreign key violation, which is
@@ -476,7 +476,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				return ConstructResult(ViewActionResult.Failure, 
 					MvcApplication.StateMessages.Create(ForeignKeyViolationMessage()));
 			}
+#else
+			// This version's exports are task definitions, deleted with their schedules; another
+			// task's id is refused.
+			ValidateResult result = new ValidateResult();
+			if (_exportService.Get(id) == null)
+				result.AddError("No job export has the id.", "id");
+			else
+				result = _exportService.Delete(id);
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+#endif
 		}
+#if JOB_EXPORT_EDITORS
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
@@ -567,7 +578,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	    [HttpGet]
 		public ActionResult Index()
 		{
-			return View();
+			// The stored exports with their latest runs.
+			return View(new IndexViewModel { Exports = new ExportListItemMapper().MapToModel(_exportService.ListWithStatus()) });
 		}
 
 #if JOB_EXPORT_EDITORS

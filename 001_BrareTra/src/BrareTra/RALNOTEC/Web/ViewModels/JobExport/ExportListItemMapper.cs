@@ -16,12 +16,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
 
         public override void MapToModel(ExportListItemViewModel existingModel, PATaskWithStatus domainModel)
         {
-            existingModel.TaskName = domainModel.TaskName;
-            existingModel.TaskId = domainModel.TaskId;
-            existingModel.ExportDestinationType = domainModel.ExportDestinationType;
-            // Status goes through the shared model mapper, so a mapping from the task status type
-            // to TaskStatusViewModel must be registered there.
-            existingModel.Status = ModelMapper.Map<TaskStatusViewModel>(domainModel.Status);
+            existingModel.TaskName = domainModel.Task.Name;
+            existingModel.TaskId = domainModel.Task.TaskId;
+            existingModel.ExportDestinationType = ((RALNOTEC.JobExport.BaseJobExporter)domainModel.Task).Destination.DestinationType;
+            // Status goes through the shared model mapper (null when the export never ran).
+            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<Models.PATaskStatus, TaskStatusViewModel>(domainModel.Status);
         }
     }
 }
