@@ -55,6 +55,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldImportIsRenamedAndDeletedOnTheScreen()
+        {
+            int importId = StoredCustomFieldImport();
+            var otherTask = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter { Name = "Merge in", Source = new FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(otherTask);
+            var imports = CustomFieldImports();
+
+            Assert.True((bool)Field(imports.UpdateImportInline(importId, "Name", "Projects 2025"), "success"));
+            Assert.Equal("Projects 2025", ((BaseCustomFieldImporter)((ViewResult)imports.EditImport(importId)).Model).Name);
+            Assert.False((bool)Field(imports.Delete(otherTask.TaskId), "success"));
+            Assert.True((bool)Field(imports.Delete(importId), "success"));
+            Assert.Empty(((IndexViewModel)((ViewResult)imports.Index()).Model).Imports);
+            Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask.TaskId));
+        }
+
+        [Fact]
         public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
         {
             var imports = CustomFieldImportForm("Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
@@ -63,6 +79,30 @@ namespace BrareTra.Tests
 
             Assert.False((bool)Field(refused, "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports);
+        }
+
+        [Fact]
+        public void StoredJobExportIsListedAndDeletedOnTheScreen()
+        {
+            var exporter = new BrareTra.RALNOTEC.JobExport.JobXmlFileExporter
+            {
+                Name = "Monthly jobs",
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new System.Collections.Generic.List<BrareTra.RALNOTEC.JobExport.JobExportColumn> { new BrareTra.RALNOTEC.JobExport.JobExportColumn { ColumnKey = "UserName", DisplayName = "User" } },
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            Assert.True(_kernel.Get<BrareTra.RALNOTEC.JobExport.IJobExportService>().Create(exporter).Success);
+            int otherTask = StoredCustomFieldImport();
+            var exports = Controller<JobExportController>();
+
+            var listed = ((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
+            Assert.Equal(new object[] { exporter.TaskId, "Monthly jobs", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.ExportDestinationType });
+            Assert.False((bool)Field(exports.Delete(otherTask), "success"));
+            Assert.True((bool)Field(exports.Delete(exporter.TaskId), "success"));
+            Assert.Empty(((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+            Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask));
         }
     }
 }
