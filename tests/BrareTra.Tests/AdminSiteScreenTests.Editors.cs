@@ -104,5 +104,26 @@ namespace BrareTra.Tests
             Assert.Empty(((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
             Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask));
         }
+
+        [Fact]
+        public void StoredJobMergesAreListedAndDeletedOnTheScreen()
+        {
+            var tasks = _kernel.Get<IPATaskService>();
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter { Name = "Merge to head office", MergeCode = "BR1", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            var import = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter { Name = "Merge from branch 1", Source = new FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() } };
+            tasks.CreateTemporaryTask(export);
+            tasks.CreateTemporaryTask(import);
+            int otherTask = StoredCustomFieldImport();
+            var merges = Controller<JobMergeController>();
+
+            Assert.Equal(new[] { "Merge to head office" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model).Select(m => m.Task.Name));
+            Assert.Equal(new[] { "Merge from branch 1" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model).Select(m => m.Task.Name));
+            Assert.False((bool)Field(merges.Delete(otherTask), "success"));
+            Assert.True((bool)Field(merges.Delete(export.TaskId), "success"));
+            Assert.True((bool)Field(merges.Delete(import.TaskId), "success"));
+            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model);
+            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model);
+            Assert.NotNull(tasks.GetTask(otherTask));
+        }
     }
 }

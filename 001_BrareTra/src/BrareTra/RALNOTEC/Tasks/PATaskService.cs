@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.Tasks
         internal List<PATaskWithStatus> ListWithStatus(PATaskClass taskClass)
         {
             return Use<IPATaskRepository, List<PATaskDefinitionWithStatus>>(repo => repo.ListWithStatus(taskClass))
-                .Select(t => new PATaskWithStatus(t) { Task = FromDefinition(t.Definition), Status = t.Status }).ToList();
+                .Select(t => new PATaskWithStatus(t)).ToList();
         }
 
         /// <summary>

@@ -5,10 +5,14 @@ namespace BrareTra.RALNOTEC.Tasks
     public class PATaskWithStatus
     {
         /// <summary>
-        /// The source argument is not read, so Status and Task start null until assigned.
+        /// The stored task and its latest run; both stay null without a source.
         /// </summary>
         public PATaskWithStatus(PATaskDefinitionWithStatus source)
         {
+            if (source == null)
+                return;
+            Task = PATaskService.FromDefinition(source.Definition);
+            Status = source.Status;
         }
 
         public PATaskStatus Status { get; set; }

@@ -80,6 +80,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.CustomFieldImportExport.ICustomFieldImportExportService>().To<BrareTra.RALNOTEC.CustomFieldImportExport.CustomFieldImportExportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeExportService>().To<BrareTra.RALNOTEC.JobMerge.JobMergeExportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeImportService>().ToMethod(context => new BrareTra.RALNOTEC.JobMerge.JobMergeImportService()).InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
             // The Torvibex and remote print screens take the API server service (another version's, left

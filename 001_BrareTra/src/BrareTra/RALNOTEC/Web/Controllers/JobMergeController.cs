@@ -45,11 +45,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting, RequireFeature = PALicenseFeatures.Analyze)]
     public class JobMergeController : BaseTaskController
     {
+        private IJobMergeExportService exportService;
+        private IJobMergeImportService importService;
 #if JOB_MERGE_RECORDS
         private ICustomFieldService customFieldService;
         private ICompanyService companyService;
-        private IJobMergeExportService exportService;
-        private IJobMergeImportService importService;
 
         /// <summary>
         /// The parameterless constructor wires in the default service implementations. The other
@@ -75,24 +75,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #if JOB_MERGE_RECORDS
         public JobMergeController(IJobMergeImportService importService, IJobMergeExportService exportService, ICustomFieldService fieldService, ICompanyService companyService, 
 #else
-        public JobMergeController(
+        public JobMergeController(IJobMergeImportService importService, IJobMergeExportService exportService,
 #endif
             IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService) : base(taskService, notifyService, settingsService)
         {
-#if JOB_MERGE_RECORDS
             this.importService = importService;
             this.exportService = exportService;
+#if JOB_MERGE_RECORDS
             this.customFieldService = fieldService;
             this.companyService = companyService;
 #endif
         }
 
-#if JOB_MERGE_RECORDS
-
         [HttpGet]
         public ActionResult Index()
         {
+#if JOB_MERGE_RECORDS
             return DefaultView();
+#else
+            // This version's page: the stored merge exports and imports (ExporterList, ImporterList).
+            return View();
+#endif
         }
 
         #region Configuration
@@ -100,6 +103,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
+#if JOB_MERGE_RECORDS
             // The same id is read as a task type to choose the branch and is then passed on
             // unchanged as the record id to look up.
             var type = (PATaskType)id;
@@ -115,7 +119,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Any id whose value is neither ExportJobs nor ImportJobs ends up here, and nothing is
             // changed.
             return AjaxErrorNotification("Failed to delete because the task type is not supported.", id);
+#else
+            // This version's merges are task definitions: an export or import goes with its
+            // schedules, so it no longer runs; another task's id is refused.
+            ValidateResult result = new ValidateResult();
+            PATask merge = _taskService.GetTask(id);
+            if (merge is JobMergeExporter || merge is JobMergeImporter)
+                result = _taskService.DeleteTask(id);
+            else
+                result.AddError("No job merge export or import has the id.", "id");
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+#endif
         }
+#if JOB_MERGE_RECORDS
 
         /// <summary>
         /// This is a soft delete. The export row stays in place but is disabled and flagged
@@ -169,9 +185,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return AjaxSuccessNotification(successMessage, id);
         }
 
+#endif
         #endregion
 
         #region Export
+#if JOB_MERGE_RECORDS
 
         [HttpGet]
         public ActionResult Config()
@@ -179,17 +197,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return NotImplemented();
         }
 
+#endif
         [HttpGet]
         public ActionResult ExporterList()
         {
+#if JOB_MERGE_RECORDS
             return NotImplemented();
+#else
+            // The stored merge exports with their latest runs.
+            return PartialView("ImporterExporterList", exportService.GetExportersWithStatus());
+#endif
         }
 
         [HttpGet]
         public ActionResult ImporterList()
         {
+#if JOB_MERGE_RECORDS
             return NotImplemented();
+#else
+            // The stored merge imports (the newest 25) with their latest runs.
+            return PartialView("ImporterExporterList", importService.GetImportersWithStatus());
+#endif
         }
+#if JOB_MERGE_RECORDS
 
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult CreateExport()
@@ -432,7 +462,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return new EmptyResult();
         }
 
+#endif
         #endregion
+#if JOB_MERGE_RECORDS
 
         #region Import
 
