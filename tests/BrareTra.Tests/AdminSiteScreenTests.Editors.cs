@@ -37,9 +37,9 @@ namespace BrareTra.Tests
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
             _kernel.Get<ICustomFieldService>().CreateField(field);
-            var imports = CustomFieldImportForm("Import.FieldId", field.FieldId.ToString(), "Import.OverrideExisting", "true", "Import.Source.UNCPath", Path.GetTempPath());
+            var imports = CustomFieldImportForm("Name", "Projects in", "Import.FieldId", field.FieldId.ToString(), "Import.OverrideExisting", "true", "Import.Source.UNCPath", Path.GetTempPath());
 
-            var created = (RedirectToRouteResult)imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.GenericCSVFile, PAImportSourceType.NetworkFolder);
+            var created = (RedirectToRouteResult)imports.CreateImport(PACustomFieldImporterType.GenericCSVFile, PAImportSourceType.NetworkFolder);
 
             Assert.Equal("ImportStart", created.RouteValues["action"]);
             var tasks = _kernel.Get<IPATaskService>();
@@ -73,9 +73,9 @@ namespace BrareTra.Tests
         [Fact]
         public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
         {
-            var imports = CustomFieldImportForm("Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
+            var imports = CustomFieldImportForm("Name", "Projects in", "Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
 
-            var refused = imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.LanneTiaFile, PAImportSourceType.NetworkFolder);
+            var refused = imports.CreateImport(PACustomFieldImporterType.LanneTiaFile, PAImportSourceType.NetworkFolder);
 
             Assert.False((bool)Field(refused, "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports);

@@ -132,9 +132,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         [AjaxOnly]
         [ValidateAntiForgeryToken]
+#if CUSTOM_FIELD_IMPORT_RECORDS
         public ActionResult CreateImport(CreateImportViewModel viewModel, PACustomFieldImporterType importerType,
             PAImportSourceType sourceType)
         {
+#else
+        public ActionResult CreateImport(PACustomFieldImporterType importerType, PAImportSourceType sourceType)
+        {
+#endif
 #if CUSTOM_FIELD_IMPORT_RECORDS
             // An invalid model returns a data-integrity error before any type or contract checks
             // run.
@@ -165,9 +170,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return RedirectToAction("ImportStart", new { importId = viewModel.Import.ImportId, redirect = true });
 #else
-            // This version's importer is a stored task: the kind's importer with the posted field
-            // and options (Import.*) and the network folder its files come from (Import.Source.*),
-            // stored through the import/export service and then run by ImportStart.
+            // This version's form model reads its importer kind through its importer view model, so
+            // it is made with the posted kind's before the form (the name) is bound into it.
+            var viewModel = new CreateImportViewModel { ImporterViewModel = ImporterFactory.CreateViewModel(importerType) };
+            TryUpdateModel(viewModel);
+
+            // The importer is a stored task: the kind's importer with the posted field and options
+            // (Import.*) and the network folder its files come from (Import.Source.*), stored
+            // through the import/export service and then run by ImportStart.
             BaseCustomFieldImporter import = ImporterFactory.CreateDomainModel(importerType);
             var source = new FileImportSourceNetworkFolder();
             TryUpdateModel(import, "Import", new[] { "FieldId", "OverrideExisting", "SetMissingInactive", "SendEmailNotification" });
