@@ -71,6 +71,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
+        {
+            var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            _kernel.Get<ICustomFieldService>().CreateField(field);
+            var export = new PA7CustomFieldValuesFileExporter { Name = "Projects out", FieldId = field.FieldId, Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+            var exports = CustomFieldImports();
+
+            var listed = ((IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
+            Assert.Equal(new object[] { export.TaskId, "Projects out", "Project", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.FieldCaption, listed.ExportDestinationType });
+            Assert.True((bool)Field(exports.Delete(export.TaskId), "success"));
+            Assert.Empty(((IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+        }
+
+        [Fact]
         public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
         {
             var imports = CustomFieldImportForm("Name", "Projects in", "Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());

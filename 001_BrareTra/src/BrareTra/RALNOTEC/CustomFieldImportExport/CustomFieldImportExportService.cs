@@ -103,11 +103,11 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// Returns null, not an empty list, so callers must check before iterating.
+        /// Every stored exporter with its latest run (Status null when it never ran).
         /// </summary>
         public List<Tasks.PATaskWithStatus> ListExportersWithStatus()
         {
-            return null;
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).ListWithStatus(PATaskClass.CustomFieldExport);
         }
 
 

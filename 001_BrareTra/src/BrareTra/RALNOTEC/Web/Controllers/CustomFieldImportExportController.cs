@@ -85,11 +85,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View(viewModel);
 #else
-            // This version's manage page: the stored imports (task definitions) with their latest runs.
+            // This version's manage page: the stored imports and exports (task definitions) with
+            // their latest runs.
             var fields = _customFieldService.GetAllFields();
             return View(new IndexViewModel
             {
                 Imports = new ImportListItemMapper(_customFieldService, fields).MapToModel(_service.ListImportersWithStatus()),
+                Exports = new ExportListItemMapper(_customFieldService, fields).MapToModel(_service.ListExportersWithStatus()),
                 HasCustomFields = fields.Count > 0
             });
 #endif

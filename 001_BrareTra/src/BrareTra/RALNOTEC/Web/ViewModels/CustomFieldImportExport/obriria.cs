@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AutoMapper;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Common;
@@ -85,8 +86,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 		{
 		}
 
+		/// <summary>
+		/// The row of a stored exporter: its task id and name, the caption of the field it writes,
+		/// where its files go and its latest run (null when it never ran).
+		/// </summary>
 		public override void MapToModel(ExportListItemViewModel existingModel, PATaskWithStatus domainModel)
 		{
+			var exporter = (BaseCustomFieldExporter)domainModel.Task;
+			existingModel.TaskId = exporter.TaskId;
+			existingModel.TaskName = exporter.Name;
+			existingModel.FieldCaption = (allFields ?? (allFields = fieldService.GetAllFields())).Where(f => f.FieldId == exporter.FieldId).Select(f => f.Caption).FirstOrDefault();
+			existingModel.ExportDestinationType = exporter.Destination.DestinationType;
+			existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<PATaskStatus, TaskStatusViewModel>(domainModel.Status);
 		}
 
 		private string GetCreatedBy(BaseCustomFieldExporter cfi)
