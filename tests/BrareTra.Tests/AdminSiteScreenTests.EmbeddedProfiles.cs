@@ -74,9 +74,14 @@ namespace BrareTra.Tests
             // a profile keeps its own name
             Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(reception, "Name", "Reception"), "Success"));
 
-            Controller<EmbeddedDeviceController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.CreateViewModel { Type = PACopierType.XeroxEmbedded, Name = "Floor 2 MFP", SerialNumber = "X123", ProfileId = reception });
+            // a copier's page sets its profile; a profile a copier uses stays
+            int copier = (int)Field(Controller<EmbeddedDeviceController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.CreateViewModel { Type = PACopierType.XeroxEmbedded, Name = "Floor 2 MFP", SerialNumber = "X123" }), "EditId");
+            Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().UpdateInline(copier, "ProfileId", reception.ToString()), "Success"));
             Assert.False((bool)Field(Controller<EmbeddedProfileController>().Delete(reception), "Success"));
             Assert.Equal(new[] { "Lobby", "Reception" }, EmbeddedProfiles().Select(p => p.Name));
+
+            Controller<EmbeddedDeviceController>().UpdateInline(copier, "ProfileId", "0");
+            Assert.Equal("True", Field(Controller<EmbeddedProfileController>().Delete(reception), "Success"));
         }
     }
 }

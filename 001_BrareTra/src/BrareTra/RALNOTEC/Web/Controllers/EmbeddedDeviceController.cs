@@ -110,7 +110,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View(new PA7Views.EmbeddedDevice.Create() { IsValid = true, GroupId = 0 });
 #else
-            return PartialView("Create", new CreateViewModel() { Type = type });
+            return PartialView("Create", new CreateViewModel() { Type = type, ProfileList = GetProfileSelectList(0) });
 #endif
         }
 
@@ -338,6 +338,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return new HttpUnauthorizedResult();
             }
 
+            ViewBag.Profiles = GetProfileSelectList(copier.ProfileId);
             return View("Edit", copier);
 #endif
         }
@@ -604,6 +605,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 case "SerialNumber":
                     copier.SerialNumber = value;
                     break;
+                case "ProfileId":
+                    int profileId;
+                    if (int.TryParse(value, out profileId))
+                        copier.ProfileId = profileId;
+                    break;
             }
             var result = _embeddedService.UpdateEmbedded(copier);
             if (!result.Success)
@@ -763,6 +769,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// parses it back the same way in any culture. The list always contains HP, Xerox and
         /// Kyocera, with only the matching one selected.
         /// </summary>
+        /// <summary>
+        /// The embedded profiles a copier can use, after "no profile" (0).
+        /// </summary>
+        private List<SelectListItem> GetProfileSelectList(int selected)
+        {
+            var profiles = new List<SelectListItem>() { new SelectListItem() { Text = "(no profile)", Value = "0", Selected = selected == 0 } };
+            profiles.AddRange(_embeddedService.GetProfileListItems().Select(p => new SelectListItem()
+            {
+                Text = p.Name,
+                Value = p.CopierProfileId.ToString(CultureInfo.InvariantCulture),
+                Selected = p.CopierProfileId == selected
+            }));
+            return profiles;
+        }
+
         private List<SelectListItem> GetTypeSelectList(PACopierType a)
         {
             return new List<SelectListItem>()
