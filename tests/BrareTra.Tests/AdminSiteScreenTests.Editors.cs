@@ -37,9 +37,9 @@ namespace BrareTra.Tests
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
             _kernel.Get<ICustomFieldService>().CreateField(field);
-            var imports = CustomFieldImportForm("Import.FieldId", field.FieldId.ToString(), "Import.OverrideExisting", "true", "Import.Source.UNCPath", Path.GetTempPath());
+            var imports = CustomFieldImportForm("Name", "Projects in", "Import.FieldId", field.FieldId.ToString(), "Import.OverrideExisting", "true", "Import.Source.UNCPath", Path.GetTempPath());
 
-            var created = (RedirectToRouteResult)imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.GenericCSVFile, PAImportSourceType.NetworkFolder);
+            var created = (RedirectToRouteResult)imports.CreateImport(PACustomFieldImporterType.GenericCSVFile, PAImportSourceType.NetworkFolder);
 
             Assert.Equal("ImportStart", created.RouteValues["action"]);
             var tasks = _kernel.Get<IPATaskService>();
@@ -71,14 +71,74 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
+        {
+            var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            _kernel.Get<ICustomFieldService>().CreateField(field);
+            var export = new PA7CustomFieldValuesFileExporter { Name = "Projects out", FieldId = field.FieldId, Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+            var exports = CustomFieldImports();
+
+            var listed = ((IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
+            Assert.Equal(new object[] { export.TaskId, "Projects out", "Project", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.FieldCaption, listed.ExportDestinationType });
+            Assert.True((bool)Field(exports.Delete(export.TaskId), "success"));
+            Assert.Empty(((IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+        }
+
+        [Fact]
         public void CustomFieldImportOfAKindThatReadsNoFolderIsRefused()
         {
-            var imports = CustomFieldImportForm("Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
+            var imports = CustomFieldImportForm("Name", "Projects in", "Import.FieldId", "1", "Import.Source.UNCPath", Path.GetTempPath());
 
-            var refused = imports.CreateImport(new CreateImportViewModel { Name = "Projects in" }, PACustomFieldImporterType.LanneTiaFile, PAImportSourceType.NetworkFolder);
+            var refused = imports.CreateImport(PACustomFieldImporterType.LanneTiaFile, PAImportSourceType.NetworkFolder);
 
             Assert.False((bool)Field(refused, "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Imports);
+        }
+
+        [Fact]
+        public void StoredJobExportIsListedAndDeletedOnTheScreen()
+        {
+            var exporter = new BrareTra.RALNOTEC.JobExport.JobXmlFileExporter
+            {
+                Name = "Monthly jobs",
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new System.Collections.Generic.List<BrareTra.RALNOTEC.JobExport.JobExportColumn> { new BrareTra.RALNOTEC.JobExport.JobExportColumn { ColumnKey = "UserName", DisplayName = "User" } },
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() },
+            };
+            Assert.True(_kernel.Get<BrareTra.RALNOTEC.JobExport.IJobExportService>().Create(exporter).Success);
+            int otherTask = StoredCustomFieldImport();
+            var exports = Controller<JobExportController>();
+
+            var listed = ((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
+            Assert.Equal(new object[] { exporter.TaskId, "Monthly jobs", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.ExportDestinationType });
+            Assert.False((bool)Field(exports.Delete(otherTask), "success"));
+            Assert.True((bool)Field(exports.Delete(exporter.TaskId), "success"));
+            Assert.Empty(((BrareTra.RALNOTEC.Web.ViewModels.JobExport.IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+            Assert.NotNull(_kernel.Get<IPATaskService>().GetTask(otherTask));
+        }
+
+        [Fact]
+        public void StoredJobMergesAreListedAndDeletedOnTheScreen()
+        {
+            var tasks = _kernel.Get<IPATaskService>();
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter { Name = "Merge to head office", MergeCode = "BR1", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            var import = new BrareTra.RALNOTEC.JobMerge.JobMergeImporter { Name = "Merge from branch 1", Source = new FileImportSourceNetworkFolder { UNCPath = Path.GetTempPath() } };
+            tasks.CreateTemporaryTask(export);
+            tasks.CreateTemporaryTask(import);
+            int otherTask = StoredCustomFieldImport();
+            var merges = Controller<JobMergeController>();
+
+            Assert.Equal(new[] { "Merge to head office" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model).Select(m => m.Task.Name));
+            Assert.Equal(new[] { "Merge from branch 1" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model).Select(m => m.Task.Name));
+            Assert.False((bool)Field(merges.Delete(otherTask), "success"));
+            Assert.True((bool)Field(merges.Delete(export.TaskId), "success"));
+            Assert.True((bool)Field(merges.Delete(import.TaskId), "success"));
+            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model);
+            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model);
+            Assert.NotNull(tasks.GetTask(otherTask));
         }
     }
 }

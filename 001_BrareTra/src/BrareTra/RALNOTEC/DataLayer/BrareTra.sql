@@ -649,6 +649,16 @@ CREATE TABLE Application (
     UserModified    NVARCHAR(256)
 );
 
+-- Embedded profiles (CopierProfile model), the admin site's embedded profiles screen (EmbeddedService):
+-- a profile's copier type, name and its configuration as the profile serializes it; a copier names
+-- its profile in Copier.CopierProfileId.
+CREATE TABLE CopierProfile (
+    CopierProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    CopierType        INTEGER NOT NULL,
+    Name              NVARCHAR(256) NOT NULL,
+    Config            BLOB
+);
+
 -- Embedded copiers (Copier model, its Device columns), the admin site's embedded device screen
 -- (EmbeddedService); a copier is known by its type (PACopierType) and copier key (serial number).
 CREATE TABLE Copier (
@@ -668,4 +678,17 @@ CREATE TABLE Copier (
     CopierType        INTEGER NOT NULL,
     ConfigFormatVersion INTEGER NOT NULL DEFAULT 0,
     Config            BLOB
+);
+
+-- Job data views (JobDataView model): a user's named column set for the job grid; its columns
+-- (the JobColumn list: key, sort direction …) are kept in order in JobDataViewColumns as JSON.
+CREATE TABLE JobDataView (
+    JobDataViewId      INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name               NVARCHAR(256) NOT NULL,
+    IsDefault          BIT NOT NULL DEFAULT 0,
+    Description        NVARCHAR(512),
+    UserId             INTEGER NOT NULL,
+    UserModified       NVARCHAR(256),
+    DateModified       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    JobDataViewColumns TEXT
 );

@@ -80,6 +80,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.CustomFieldImportExport.ICustomFieldImportExportService>().To<BrareTra.RALNOTEC.CustomFieldImportExport.CustomFieldImportExportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeExportService>().To<BrareTra.RALNOTEC.JobMerge.JobMergeExportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeImportService>().ToMethod(context => new BrareTra.RALNOTEC.JobMerge.JobMergeImportService()).InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
             // The Torvibex and remote print screens take the API server service (another version's, left
@@ -90,6 +92,10 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // embedded maker device screens: the clients that reach the devices
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKyoceraService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KyoceraService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKonicaService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KonicaService>().InScope(scope);
+            // job data views (the job grid's column sets); the column service belongs to the query
+            // builders left out, and the screens call none of it, so none is built
+            kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => null).InScope(scope);
         }
     }
 
