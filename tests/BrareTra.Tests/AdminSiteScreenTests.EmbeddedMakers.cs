@@ -6,6 +6,7 @@ using BrareTra.RALNOTEC.Web.Controllers;
 using Xunit;
 using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.CreateViewModel;
 using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
+using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
 
 namespace BrareTra.Tests
 {
@@ -50,18 +51,18 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "Lobby Kyocera" }, EmbeddedDevices().Select(d => d.Name));
         }
 
-        private static string KonicaServerAddress { get { return ConfigurationManager.AppSettings["KonicaServerAddress"]; } }
+        private static string IumServerAddress { get { return ConfigurationManager.AppSettings["IumServerAddress"]; } }
 
         private async Task<bool> RegisterKonica(string name, string device, string adminPassword, bool authWarning = true)
         {
-            var registered = await Controller<EmbeddedDeviceKMController>().CreateAsync(new KonicaCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, KonicaServerIPOrHost = KonicaServerAddress, AuthWarning = authWarning });
+            var registered = await Controller<EmbeddedDeviceKMController>().CreateAsync(new KonicaCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, KonicaServerIPOrHost = IumServerAddress, AuthWarning = authWarning });
             return (bool)Field(registered, "success");
         }
 
         [Fact]
         public async Task KonicaDeviceIsRegisteredThroughItsServerUnderTheSerialNumberItHands()
         {
-            using (var server = new KonicaServerStandIn.KonicaServer("http://" + KonicaServerAddress + "/"))
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
                 server.AddDevice("km-lobby", "KM-555", "admin1");
 
@@ -76,7 +77,7 @@ namespace BrareTra.Tests
         [Fact]
         public async Task KonicaRegistrationRefusesAWrongPasswordExistingAuthenticationUnlessAllowedAndADeviceRegisteredAlready()
         {
-            using (var server = new KonicaServerStandIn.KonicaServer("http://" + KonicaServerAddress + "/"))
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
                 server.AddDevice("km-lobby", "KM-555", "admin1", authPresent: true);
 
@@ -89,6 +90,45 @@ namespace BrareTra.Tests
                 Assert.False(await RegisterKonica("Lobby KM again", "km-lobby", "admin1", authWarning: false));
                 Assert.Equal(appNumber, server.Registered["km-lobby"]);
                 Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
+            }
+        }
+
+        private async Task<bool> RegisterXerox(string name, string device, string adminPassword)
+        {
+            var registered = await Controller<EmbeddedDeviceXeroxController>().CreateAsync(new XeroxCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, XeroxServerIPOrHost = IumServerAddress });
+            return (bool)Field(registered, "success");
+        }
+
+        [Fact]
+        public async Task XeroxDeviceIsRegisteredThroughItsServerUnderTheSerialNumberItHands()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+
+                Assert.True(await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1"));
+
+                Assert.Contains("xerox-lobby", server.Registered.Keys);
+                var listed = EmbeddedDevices().Single();
+                Assert.Equal(("Lobby Xerox", PACopierType.XeroxEmbedded, "XRX-42"), (listed.Name, listed.Type, listed.SerialNumber));
+            }
+        }
+
+        [Fact]
+        public async Task XeroxRegistrationRefusesAWrongPasswordAndADeviceRegisteredAlready()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+
+                Assert.False(await RegisterXerox("Lobby Xerox", "xerox-lobby", "wrong"));
+                Assert.Empty(server.Registered);
+                Assert.True(await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1"));
+                int appNumber = server.Registered["xerox-lobby"];
+
+                Assert.False(await RegisterXerox("Lobby Xerox again", "xerox-lobby", "admin1"));
+                Assert.Equal(appNumber, server.Registered["xerox-lobby"]);
+                Assert.Equal(new[] { "Lobby Xerox" }, EmbeddedDevices().Select(d => d.Name));
             }
         }
     }

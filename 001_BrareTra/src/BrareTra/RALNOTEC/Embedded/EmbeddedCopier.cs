@@ -42,6 +42,16 @@ namespace BrareTra.RALNOTEC.Embedded
         public string ProfileName { get; set; }
 
         /// <summary>
+        /// Whether the copier can be registered from the server; each maker's copier says.
+        /// </summary>
+        public virtual bool CanRemoteRegister { get { return false; } }
+
+        /// <summary>
+        /// Whether the copier hands its serial number itself (when it is registered); each maker's copier says.
+        /// </summary>
+        public virtual bool AutoSerialNumber { get { return false; } }
+
+        /// <summary>
         /// A copier needs a name.
         /// </summary>
         public ValidateResult Validate()

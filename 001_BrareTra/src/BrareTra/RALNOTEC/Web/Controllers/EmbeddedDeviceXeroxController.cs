@@ -12,7 +12,9 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
+#if XEROX_OAUTH_REGISTRATION
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceCommon;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox;
 using BrareTra.Web.Infrastructure;
 
@@ -44,6 +46,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <returns>updated <see cref="SettingsViewModel"/></returns>
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
+#if XEROX_OAUTH_REGISTRATION
             MFPAuthInfo authInfoForSig = null;
             ValidateResult validateResult = null;
             var translate = Request.Headers.GetValues(DataTranslationMiddlewareConstant.MIDDLEWARE_XHEADER_NAME);
@@ -215,6 +218,46 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 };
                 return Json(returnObject);
             }
+#else
+            // the device hands its serial number itself, through the Xerox server that manages it
+            var embeddedCopier = new XeroxEmbeddedCopier { Type = PACopierType.XeroxEmbedded, Name = viewModel.Name, SerialNumber = viewModel.SerialNumber, Host = viewModel.MFPIPOrHost, ProfileId = viewModel.ProfileId };
+            var validateResult = embeddedCopier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
+
+            if (validateResult.Success)
+            {
+                var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
+                var serialNumber = await xerowelveFen.GetSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo);
+                if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
+                    validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
+                else if (!serialNumber.Success)
+                    validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
+                else
+                {
+                    if (embeddedCopier.AutoSerialNumber)
+                        embeddedCopier.SerialNumber = serialNumber.Data;
+
+                    // a device registered already is refused before it is touched
+                    if (embeddedService.GetEmbedded(embeddedCopier.Type, embeddedCopier.SerialNumber) != null)
+                    {
+                        validateResult.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    }
+                    else
+                    {
+                        var result = await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
+                        if (!result.Success)
+                            validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
+                                ? "Invalid administrator ID or password"
+                                : "Unknown registration error, please try reboot the printer and try again");
+                        else
+                            validateResult = this.embeddedService.CreateEmbedded(embeddedCopier);
+                    }
+                }
+            }
+
+            return Json(new { success = validateResult.Success, message = validateResult.ToString() });
+#endif
         }
 
         /// <summary>
@@ -240,6 +283,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_Create", model);
         }
 
+#if XEROX_OAUTH_REGISTRATION
         /// <summary>
         /// Action to show customconfiguration modal if requested via ajax
         /// </summary>
@@ -669,5 +713,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return items;
         }
+#endif
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for a Konica Minolta (IUM) server and the KM devices it manages (which can't be had): a
-// plain HTTP server on this machine for the admin site's KM screen. It knows the devices it is given
+// Stand-in for a Konica Minolta or Xerox IUM server and the devices it manages (which can't be had): a
+// plain HTTP server on this machine for the admin site's KM and Xerox screens. It knows the devices it is given
 // (address, serial number, administrator password, whether authentication is already set on them).
 // Each call posts ip= and adminPassword= as a form: /serialnumber answers the device's serial number;
 // /register installs the authentication application (answers "Success:{app number}", or "AuthPresent"
@@ -13,9 +13,9 @@ using System.Text;
 using System.Threading;
 using System.Web;
 
-namespace KonicaServerStandIn
+namespace IumServerStandIn
 {
-    public class KonicaServer : IDisposable
+    public class IumServer : IDisposable
     {
         private class Device
         {
@@ -37,7 +37,7 @@ namespace KonicaServerStandIn
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18562/).
         /// </summary>
-        public KonicaServer(string prefix)
+        public IumServer(string prefix)
         {
             _listener.Prefixes.Add(prefix);
             _listener.Start();
