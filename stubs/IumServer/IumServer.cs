@@ -11,7 +11,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
-using System.Web;
+using System.Linq;
 
 namespace IumServerStandIn
 {
@@ -70,15 +70,18 @@ namespace IumServerStandIn
         {
             string body;
             using (var reader = new StreamReader(request.InputStream)) body = reader.ReadToEnd();
-            var form = HttpUtility.ParseQueryString(body);
-            var ip = form["ip"] ?? "";
+            var form = Form(body);
+            string ip, adminPassword, checkExistingAuth;
+            form.TryGetValue("ip", out ip);
+            form.TryGetValue("adminPassword", out adminPassword);
+            form.TryGetValue("checkExistingAuth", out checkExistingAuth);
             Device device;
-            if (request.HttpMethod != "POST" || !_devices.TryGetValue(ip, out device))
+            if (request.HttpMethod != "POST" || !_devices.TryGetValue(ip ?? "", out device))
             {
                 response.StatusCode = 404;
                 return;
             }
-            if (device.AdminPassword != form["adminPassword"])
+            if (device.AdminPassword != adminPassword)
             {
                 response.StatusCode = 401;
                 return;
@@ -90,7 +93,7 @@ namespace IumServerStandIn
                     answer = device.SerialNumber;
                     break;
                 case "/register":
-                    if (device.AuthPresent && form["checkExistingAuth"] == "true")
+                    if (device.AuthPresent && checkExistingAuth == "true")
                     {
                         answer = "AuthPresent";
                         break;
@@ -115,6 +118,16 @@ namespace IumServerStandIn
             response.StatusCode = 200;
             var bytes = Encoding.UTF8.GetBytes(answer);
             response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>
+        /// The fields of a posted form (name=value pairs; System.Web's parser would set up the web
+        /// configuration in the process that serves the stand-in).
+        /// </summary>
+        private static System.Collections.Generic.Dictionary<string, string> Form(string body)
+        {
+            return body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(pair => pair.Split(new[] { '=' }, 2))
+                .ToDictionary(pair => Uri.UnescapeDataString(pair[0].Replace('+', ' ')), pair => pair.Length > 1 ? Uri.UnescapeDataString(pair[1].Replace('+', ' ')) : "");
         }
 
         public void Dispose()

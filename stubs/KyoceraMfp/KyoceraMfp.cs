@@ -6,7 +6,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading;
-using System.Web;
+using System.Linq;
 
 namespace KyoceraMfpStandIn
 {
@@ -53,7 +53,8 @@ namespace KyoceraMfpStandIn
             }
             string body;
             using (var reader = new StreamReader(request.InputStream)) body = reader.ReadToEnd();
-            var url = HttpUtility.ParseQueryString(body)["url"];
+            string url;
+            Form(body).TryGetValue("url", out url);
             if (string.IsNullOrWhiteSpace(url))
             {
                 response.StatusCode = 400;
@@ -61,6 +62,16 @@ namespace KyoceraMfpStandIn
             }
             ClientServicesUrl = url;
             response.StatusCode = 200;
+        }
+
+        /// <summary>
+        /// The fields of a posted form (name=value pairs; System.Web's parser would set up the web
+        /// configuration in the process that serves the stand-in).
+        /// </summary>
+        private static System.Collections.Generic.Dictionary<string, string> Form(string body)
+        {
+            return body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(pair => pair.Split(new[] { '=' }, 2))
+                .ToDictionary(pair => Uri.UnescapeDataString(pair[0].Replace('+', ' ')), pair => pair.Length > 1 ? Uri.UnescapeDataString(pair[1].Replace('+', ' ')) : "");
         }
 
         public void Dispose()

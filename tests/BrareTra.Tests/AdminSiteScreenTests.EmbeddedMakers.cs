@@ -1,10 +1,12 @@
 using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using Xunit;
 using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.CreateViewModel;
+using KyoceraConfigureViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ConfigureViewModel;
 using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
 using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
 
@@ -17,7 +19,7 @@ namespace BrareTra.Tests
     {
         private static string KyoceraMfpAddress { get { return ConfigurationManager.AppSettings["KyoceraMfpAddress"]; } }
 
-        private Task<System.Web.Mvc.ActionResult> RegisterKyocera(string name, string serialNumber, string address)
+        private Task<ActionResult> RegisterKyocera(string name, string serialNumber, string address)
         {
             return Controller<EmbeddedDeviceKyoceraController>().CreateAsync(new KyoceraCreateViewModel { Name = name, SerialNumber = serialNumber, MFPIPOrHost = address, ClientServicesUrl = "http://printserver/ClientServices" });
         }
@@ -32,6 +34,25 @@ namespace BrareTra.Tests
                 Assert.Equal("http://printserver/ClientServices", mfp.ClientServicesUrl);
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Kyocera", PACopierType.KyoceraEmbedded, "K100"), (listed.Name, listed.Type, listed.SerialNumber));
+            }
+        }
+
+        [Fact]
+        public async Task KyoceraDeviceIsPointedAtAnotherClientServicesUrl()
+        {
+            using (var mfp = new KyoceraMfpStandIn.KyoceraMfp("http://" + KyoceraMfpAddress + "/"))
+            {
+                await RegisterKyocera("Lobby Kyocera", "K100", KyoceraMfpAddress);
+                int id = EmbeddedDevices().Single().DeviceId;
+                var configure = new KyoceraConfigureViewModel { DeviceId = id, MFPIPOrHost = KyoceraMfpAddress, ClientServicesUrl = "http://printserver2/ClientServices" };
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ConfigureAsync(configure), "success"));
+
+                Assert.Equal("http://printserver2/ClientServices", mfp.ClientServicesUrl);
+                Assert.Equal(KyoceraMfpAddress, ((KyoceraConfigureViewModel)((PartialViewResult)Controller<EmbeddedDeviceKyoceraController>().Configure(id)).Model).MFPIPOrHost);
+                // another maker's copier is no Kyocera device
+                configure.DeviceId = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123"), "EditId");
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ConfigureAsync(configure), "success"));
             }
         }
 

@@ -13,7 +13,9 @@ namespace BrareTra.Web.Infrastructure
     {
         public string EmbeddedDeviceKyoceraController_Null_ViewModel { get { return "No device was posted."; } }
         public string EmbeddedDeviceKyoceraController_Create_Success { get { return "The Kyocera device was registered."; } }
-        public string Generic_Uno { get { return "Unable to register the device"; } }
+        public string EmbeddedDeviceKyoceraController_Configure_Embedded_device { get { return "The Kyocera device was configured."; } }
+        public string Generic_Service_not_found { get { return "No such Kyocera device."; } }
+        public string Generic_Uno { get { return "The request failed"; } }
         public string Error_Communication_Server { get { return "the device could not be configured"; } }
     }
 }

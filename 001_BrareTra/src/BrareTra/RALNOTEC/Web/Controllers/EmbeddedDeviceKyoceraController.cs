@@ -300,10 +300,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
             return PartialView("_DisplayCustomConfiguration", changeLogging);
         }
+#endif
 
         [AjaxOrChildActionOnly, HttpGet]
         public ActionResult Configure(int id)
         {
+#if KYOCERA_PRINT_SERVER
             var service = _embeddedService.GetById(id);
             if (service == null) return Json(new { error = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
 
@@ -332,6 +334,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 DeviceTimeZoneOffset = new KyoceraDateTimeOffset(TimeSpan.Parse(configEl.Descendants("DeviceTimeZoneOffset").First().Value)),
                 LanguageLCID = Int32.Parse(configEl.Descendants("LanguageLcid").First().Value)
             };
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.KyoceraEmbedded) return Json(new { error = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
+
+            var viewModel = new ConfigureViewModel { DeviceId = id, MFPIPOrHost = copier.Host };
+#endif
             return PartialView("_Update", viewModel);
         }
 
@@ -340,6 +348,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (viewModel == null) return Json(new { success = false, message = Loc.Dictionary.EmbeddedDeviceKyoceraController_Null_ViewModel }, JsonRequestBehavior.AllowGet);
 
+#if KYOCERA_PRINT_SERVER
             EmbeddedCopier cop = new KyoceraEmbeddedCopier();
             var result = cop.ValidateConfigureViewModel(viewModel);
             if (!result.Valid) return Json(new { success = false, message = result.ErrorMessage }, JsonRequestBehavior.AllowGet);
@@ -367,9 +376,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // message; other text throws FormatException.
             if(httpResult.Value != null && !Boolean.Parse(httpResult.Value.ToString()))
                 return Json(new { success = false, message = httpResult.Message }, JsonRequestBehavior.AllowGet);
+#else
+            var cop = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (cop == null || cop.Type != PACopierType.KyoceraEmbedded) return Json(new { success = false, message = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            // the device is pointed at the client services URL, then its address stored
+            var httpResult = await _kyoceraService.ConfigureAsync(viewModel.MFPIPOrHost, viewModel.ClientServicesUrl);
+            if (!httpResult.Success)
+                return Json(new { success = false, message = Loc.Dictionary.Generic_Uno + ", " + Loc.Dictionary.Error_Communication_Server + ": " + httpResult.Message }, JsonRequestBehavior.AllowGet);
+
+            cop.Host = viewModel.MFPIPOrHost;
+            var result = _embeddedService.UpdateEmbedded(cop);
+            if (!result.Success) return Json(new { success = false, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
 
             return Json(new { success = true, message = Loc.Dictionary.EmbeddedDeviceKyoceraController_Configure_Embedded_device }, JsonRequestBehavior.AllowGet);
         }
+
+#if KYOCERA_PRINT_SERVER
 
         [AjaxOrChildActionOnly, HttpGet]
         public ActionResult ChangeLogging(int id)
