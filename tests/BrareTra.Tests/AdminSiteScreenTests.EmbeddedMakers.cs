@@ -114,6 +114,25 @@ namespace BrareTra.Tests
             }
         }
 
+        [Fact]
+        public async Task KonicaDeviceIsUnregisteredThroughItsServerAndStaysListed()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("km-lobby", "KM-555", "admin1");
+                await RegisterKonica("Lobby KM", "km-lobby", "admin1");
+                var unregister = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, MFPIPOrHost = "km-lobby", MFPAdminPassword = "wrong", KonicaServerIPOrHost = IumServerAddress };
+
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(unregister), "success"));
+                Assert.NotEmpty(server.Registered);
+                unregister.MFPAdminPassword = "admin1";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(unregister), "success"));
+
+                Assert.Empty(server.Registered);
+                Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
+            }
+        }
+
         private async Task<bool> RegisterXerox(string name, string device, string adminPassword)
         {
             var registered = await Controller<EmbeddedDeviceXeroxController>().CreateAsync(new XeroxCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, XeroxServerIPOrHost = IumServerAddress });
@@ -150,6 +169,25 @@ namespace BrareTra.Tests
                 Assert.False(await RegisterXerox("Lobby Xerox again", "xerox-lobby", "admin1"));
                 Assert.Equal(appNumber, server.Registered["xerox-lobby"]);
                 Assert.Equal(new[] { "Lobby Xerox" }, EmbeddedDevices().Select(d => d.Name));
+            }
+        }
+
+        [Fact]
+        public async Task XeroxDeviceIsUnregisteredThroughItsServerAndRemoved()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+                var unregister = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, MFPIPOrHost = "xerox-lobby", MFPAdminPassword = "wrong", XeroxServerIPOrHost = IumServerAddress };
+
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceXeroxController>().UnRegisterAsync(unregister), "success"));
+                Assert.Single(EmbeddedDevices());
+                unregister.MFPAdminPassword = "admin1";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceXeroxController>().UnRegisterAsync(unregister), "success"));
+
+                Assert.Empty(server.Registered);
+                Assert.Empty(EmbeddedDevices());
             }
         }
     }

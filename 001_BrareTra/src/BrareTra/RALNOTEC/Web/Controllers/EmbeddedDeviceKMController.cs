@@ -261,8 +261,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion
 
-#if KONICA_DEFAULT_LOGIN
         #region Registration
+#if KONICA_DEFAULT_LOGIN
 
         [HttpGet]
         public ActionResult Register(int id)
@@ -393,12 +393,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
         }
+#endif
 
         [HttpGet]
         
         public ActionResult Unregister(int id)
         {
+#if KONICA_DEFAULT_LOGIN
             return PartialView("~/areas/viewModels/EmbeddedDeviceKM/Unregister.cshtml", new RegisterViewModel { EmbeddedDeviceID = id });
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return HttpNotFound();
+            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host });
+#endif
         }
 
         [HttpPost]
@@ -407,7 +415,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
 
 
-
+#if KONICA_DEFAULT_LOGIN
             var copier = new KonicaEmbeddedCopier(viewModel.EmbeddedDeviceID);
             var result = copier.Validate();
 
@@ -471,8 +479,39 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return HttpNotFound();
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success)
+            {
+                var regInfo = new KonicaRegInfo
+                {
+                    IPAddress = viewModel.MFPIPOrHost,
+                    AdminPassword = viewModel.MFPAdminPassword
+                };
+
+                var unregResult2 = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
+
+                if (unregResult2.HttpStatus != System.Net.HttpStatusCode.OK)
+                {
+                    result.AddError("There was an issue identifying the device: " + unregResult2.Message, "MFPIPOrHost");
+                    return Json(new { success = false, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+                }
+
+                // the authentication is removed from the device; the copier stays registered here
+                APIResult unregResult = await _konicaService.UnregisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
+            }
+
+            return Json(new { success = result.Success, message = result.Success ? "The device was successfully un-registered." : result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
         #endregion
+#if KONICA_DEFAULT_LOGIN
         #region Configuration
 
         [HttpGet]

@@ -504,6 +504,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { RedirectUrl = Url.Action("Edit", "PrinterDetails", new { id = viewModel.Id }) });
             }
         }
+#endif
 
         /// <summary>
         ///  Action to show Unregister modal if requested by ajax
@@ -513,7 +514,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Unregister(int id)
         {
+#if XEROX_OAUTH_REGISTRATION
             return PartialView("_UnregisterModal", new LoginViewModel { DeviceID = id });
+#else
+            var device = embeddedService.GetEmbedded(id);
+            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+                return HttpNotFound();
+            return PartialView("_UnregisterModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host, Unregistering = true });
+#endif
         }
 
         /// <summary>
@@ -525,6 +533,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public async Task<ActionResult> UnRegisterAsync(RegisterViewModel viewModel)
         {
+#if XEROX_OAUTH_REGISTRATION
             var device = this.xerowelveFen.GetDevice(viewModel.Id, true);
 
             if (device != null)
@@ -690,8 +699,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 catch { }
                 return Json(new { AllowOverride = false, Message = Web.Resources.Strings.Embedded_GeneralPrinterValidationError });
             }
+#else
+            var device = embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+                return HttpNotFound();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
+
+            var result = await xerowelveFen.UnregisterAsync(viewModel.XeroxServerIPOrHost, new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword });
+            if (!result.Success)
+                return Json(new { success = false, AllowOverride = true, message = "Failed to remove properly from program install tool, delete it from the list to remove it from braretra anyway" });
+
+            // unregistered from the device, so removed here too
+            var validateResult = embeddedService.DeleteEmbedded(viewModel.DeviceId);
+            return Json(new { success = validateResult.Success, message = validateResult.Success ? "Unregistration success" : validateResult.ToString() });
+#endif
         }
 
+#if XEROX_OAUTH_REGISTRATION
         private List<SelectListItem> GetFeatureItems()
         {
             var items = new List<SelectListItem>();
