@@ -115,7 +115,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task KonicaDeviceIsUnregisteredThroughItsServerAndStaysListed()
+        public async Task KonicaDeviceIsUnregisteredThroughItsServerAndRegisteredAgainFromItsPage()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
@@ -129,6 +129,10 @@ namespace BrareTra.Tests
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(unregister), "success"));
 
                 Assert.Empty(server.Registered);
+                Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().RegisterAsync(unregister), "success"));
+                Assert.Contains("km-lobby", server.Registered.Keys);
                 Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
             }
         }

@@ -262,11 +262,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         #region Registration
-#if KONICA_DEFAULT_LOGIN
 
         [HttpGet]
         public ActionResult Register(int id)
         {
+#if KONICA_DEFAULT_LOGIN
             return PartialView("~/areas/viewModels/EmbeddedDeviceKM/Register.cshtml",
                 new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel
                 {
@@ -278,12 +278,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     AdminPassword = string.IsNullOrEmpty(GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword) ? "" : GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword
                 }
                 );
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return HttpNotFound();
+            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = false });
+#endif
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel viewModel)
         {
+#if KONICA_DEFAULT_LOGIN
 
             var copier = new KonicaEmbeddedCopier(viewModel.EmbeddedDeviceID);
             var result = copier.Validate();
@@ -392,8 +399,59 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             }
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
-        }
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return HttpNotFound();
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success)
+            {
+                var regInfo = new KonicaRegInfo
+                {
+                    IPAddress = viewModel.MFPIPOrHost,
+                    AdminPassword = viewModel.MFPAdminPassword,
+                    CheckExistingAuth = viewModel.AuthWarning
+                };
+
+                APIResult<string> regResult = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
+
+                if (regResult.HttpStatus != System.Net.HttpStatusCode.OK)
+                {
+                    result.AddError("There was an issue identifying the device: " + regResult.Message, "MFPIPOrHost");
+                }
+                else
+                {
+                    // the copier takes the serial number of the device at that address; another copier's is refused first
+                    var response = regResult.Data;
+                    var other = _embeddedService.GetEmbedded(copier.Type, response);
+                    if (other != null && other.DeviceId != copier.DeviceId)
+                    {
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    }
+                    else
+                    {
+                        APIResult<KonicaRegResult> result2 = await _konicaService.RegisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
+
+                        if (!result2.Success)
+                            result.AddError("There was an issue registering the device: " + result2.Message);
+                        else if (result2.Data.Result == KonicaRegResultType.AuthPresent)
+                            result.AddError("Authentication is already set on the device; register without the warning to replace it", "AuthWarning", ValidationErrorType.Warning);
+                        else
+                        {
+                            copier.SerialNumber = response;
+                            copier.Host = viewModel.MFPIPOrHost;
+                            result = _embeddedService.UpdateEmbedded(copier);
+                        }
+                    }
+                }
+            }
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
+        }
 
         [HttpGet]
         
