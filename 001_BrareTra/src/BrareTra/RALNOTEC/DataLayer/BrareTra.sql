@@ -692,3 +692,29 @@ CREATE TABLE JobDataView (
     DateModified       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     JobDataViewColumns TEXT
 );
+
+-- Custom job reports (JobCustomReport model): a user's named report of a job search; its criteria
+-- (JobSearchCriteria) and its columns (the JobColumn lists) are kept as JSON in the *Blob columns.
+CREATE TABLE JobCustomReport (
+    JobCustomReportId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    CreatorId           INTEGER,
+    CreatorName         NVARCHAR(256),
+    IsPrivate           BIT NOT NULL DEFAULT 0,
+    ReportName          NVARCHAR(256) NOT NULL,
+    ReportDescription   NVARCHAR(512),
+    ReportType          INTEGER NOT NULL DEFAULT 0,
+    ShowJobCostTotals   BIT NOT NULL DEFAULT 0,
+    ShowJobCountTotals  BIT NOT NULL DEFAULT 0,
+    ShowGrandTotals     BIT NOT NULL DEFAULT 0,
+    UnitTotal           INTEGER NOT NULL DEFAULT 0,
+    SearchCriteriaBlob  TEXT,
+    SelectedColumnsBlob TEXT,
+    TotalOnColumnsBlob  TEXT,
+    TotalOnColumnOne    BIT NOT NULL DEFAULT 0,
+    TotalOnColumnTwo    BIT NOT NULL DEFAULT 0,
+    UserModified        NVARCHAR(256),
+    DateModified        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PaperType           INTEGER NOT NULL DEFAULT 0,
+    PageBreakOnColumnOne BIT NOT NULL DEFAULT 0,
+    PageBreakOnColumnTwo BIT NOT NULL DEFAULT 0
+);

@@ -22,6 +22,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.Application> Applications { get; set; }
         public virtual DbSet<Models.Copier> Copiers { get; set; }
         public virtual DbSet<Models.JobDataView> JobDataViews { get; set; }
+        public virtual DbSet<Models.JobCustomReport> JobCustomReports { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -59,6 +60,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.Copier>().HasKey(c => c.DeviceId);
             // A job data view's columns are stored in their raw form (JobDataViewColumns).
             modelBuilder.Entity<Models.JobDataView>().Ignore(v => v.JobColumns);
+            // A custom job report's criteria and columns are stored in their raw form (the *Blob columns).
+            modelBuilder.Entity<Models.JobCustomReport>().Ignore(r => r.SearchCriteria).Ignore(r => r.SelectedColumns).Ignore(r => r.TotalOnColumns);
         }
     }
 }

@@ -205,7 +205,7 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>
         /// The job search's criteria for the search form's (a date range only when it is Custom's).
         /// </summary>
-        private static JobSearchCriteria ToSearchCriteria(JobSearchCriteriaViewModel model)
+        internal static JobSearchCriteria ToSearchCriteria(JobSearchCriteriaViewModel model)
         {
             bool custom = model.RangeType == PADateRangeType.Custom;
             return new JobSearchCriteria

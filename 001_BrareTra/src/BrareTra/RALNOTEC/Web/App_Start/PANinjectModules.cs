@@ -97,6 +97,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // builders left out, and the screens call none of it, so none is built
             kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => null).InScope(scope);
+            // custom job reports (the report definitions)
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.IJobCustomReportService>().To<BrareTra.RALNOTEC.Reporting.JobCustomReportService>().InScope(scope);
         }
     }
 

@@ -6,26 +6,47 @@ using System.Security.Policy;
 using System.Web;
 using System.Web.Mvc;
 using NLog;
+#if JOB_REPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.Converters;
 using BrareTra.RALNOTEC.Converters.ExtenstionMethods;
+#endif
 using BrareTra.RALNOTEC.DataLayer;
+#if JOB_REPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.Helpers;
+#endif
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Enums;
+#if JOB_REPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.Models.PaAppSettings;
 using BrareTra.RALNOTEC.Web.Models.Settings;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+#if JOB_REPORT_OTHER_VERSION
 using BrareTra.Reporting.Developer;
+#endif
 using BrareTra.Web.Infrastructure;
+#if JOB_REPORT_OTHER_VERSION
 using TimeZoneInfoEx;
+#endif
+using BrareTra.RALNOTEC.Security;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
+    /// <summary>
+    /// The signed-in user's custom job reports: created from a job search's criteria and a job data
+    /// view's columns, listed, renamed, their columns and criteria changed, deleted. Building a report
+    /// in the Telerik viewer is inside #if JOB_REPORT_VIEWER, another version's bodies and helpers
+    /// inside #if JOB_REPORT_OTHER_VERSION (README).
+    /// </summary>
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageReports, RequireFeature = PALicenseFeatures.Analyze)]
+#if JOB_REPORT_OTHER_VERSION
     public class JobReportController : BaseReportController
+#else
+    public class JobReportController : InlineUpdateController
+#endif
     {
         private readonly IJobColumnService _jobColumnService;
         private readonly ICustomFieldService _customFieldService;
@@ -35,8 +56,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly Reporting.IJobCustomReportService _jobReportService;
         private readonly IJobDataViewService _jobDataViewService;
         private readonly ICompanyService _companyService;
+#if JOB_REPORT_OTHER_VERSION
         private readonly Reporting.IReportDataService _reportDataService;
+#endif
         private Logger Logger = LogManager.GetCurrentClassLogger();
+
+        public JobReportController(Reporting.IJobCustomReportService jobReportService, IJobDataViewService jobDataViewService)
+        {
+            _jobReportService = jobReportService;
+            _jobDataViewService = jobDataViewService;
+        }
 
         #region Actions
 
@@ -45,6 +74,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Index(bool? showMineOnly = null)
         {
             ViewBag.Title = "Job Reports";
+#if !JOB_REPORT_OTHER_VERSION
+            // the signed-in user's reports
+            return View(_jobReportService.GetAllForUser(User.IntId()));
+#else
 
             ViewBag.RedirectUrl = Url.Action("Index");
             ViewBag.ShowMineOnly = showMineOnly.GetValueOrDefault();
@@ -53,11 +86,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             JobReportListViewModel viewModel = new JobReportListViewModel(_userState.SecurityState.IsAdmin);
 
             return View(viewModel);
+#endif
         }
         
         [HttpGet]
         public ActionResult JobReportList()
         {
+#if !JOB_REPORT_OTHER_VERSION
+            // the signed-in user's reports for the list
+            return Json(_jobReportService.GetAllForUser(User.IntId()).Select(r => new { r.JobCustomReportId, r.ReportName, r.ReportDescription, r.ReportType, r.DateModified }), JsonRequestBehavior.AllowGet);
+#else
             string sortBy = Request.Params["sorting[0][field]"] ?? Request.Params["sort"];
             var sortDir = Request.Params["sorting[0][dir]"] ?? Request.Params["order"];
             var pageIndex = Convert.ToInt32(Request.Params["page"]);
@@ -115,8 +153,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ContentEncoding = System.Text.Encoding.UTF8,
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet
             };
+#endif
         }
 
+#if JOB_REPORT_VIEWER
         // GET: /JobReport/Build/5
         [HttpGet]
         public ActionResult Build(int reportId)
@@ -136,6 +176,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return new HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
         }
+#endif
 
         // GET: /JobReport/Create
         [HttpGet]
@@ -144,6 +185,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             JobSearchCriteriaViewModel searchViewModel = null,
             Int32 jobDataViewId = 0)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            // the criteria of the search it is made from, the columns of the signed-in user's data view chosen
+            ViewBag.DataViews = _jobDataViewService.GetAllDataViewsForUser(User.IntId());
+            return PartialView(new CreateViewModel { SearchViewModel = searchViewModel ?? new JobSearchCriteriaViewModel(), JobDataViewId = jobDataViewId });
+#else
             var editViewModel = new CreateViewModel();
 
             if (searchViewModel == null)
@@ -163,6 +209,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             editViewModel.Criteria = searchViewModel;
 
             return PartialView(editViewModel);
+#endif
         }
 
         [HttpPost]
@@ -170,6 +217,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult CreateJobReport(CreateViewModel createViewModel)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            // a report of the signed-in user: the search's criteria and the data view's columns
+            var dataView = createViewModel.JobDataViewId > 0 ? _jobDataViewService.GetById(createViewModel.JobDataViewId) : null;
+            var result = _jobReportService.Create(new JobCustomReport
+            {
+                ReportName = createViewModel.ReportName, ReportType = createViewModel.ReportType,
+                CreatorId = User.IntId(), CreatorName = User.Identity.Name, UserModified = User.Identity.Name,
+                SearchCriteria = BaseJobController.ToSearchCriteria(createViewModel.SearchViewModel ?? new JobSearchCriteriaViewModel()),
+                SelectedColumns = dataView?.JobColumns
+            });
+
+            return Json(new { success = result.Success, id = result.SavedId, errors = result.Errors.Select(e => e.Message) });
+#else
             var newJobCustomReport = CreateNewJobCustomReportFromViewModel(createViewModel);
 
             if (newJobCustomReport.JobColumns.Count > 0)
@@ -195,6 +255,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LogManager.GetCurrentClassLogger().Error(e.Message, e);
                 return HttpStatusCodeResult(HttpStatusCode.InternalServerError, e.Message);
             }
+#endif
         }
 
         // POST: /JobReport/Delete/5
@@ -203,6 +264,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            var jobReport = _jobReportService.GetById(id);
+            var deleted = _jobReportService.Delete(id);
+            if (!deleted.Success)
+                return new HttpStatusCodeResult(HttpStatusCode.BadRequest, deleted.Errors.First().Message);
+
+            return Json(new { success = true, message = string.Format("Job Audit {0} deleted", jobReport.ReportName) });
+#else
             try
             {
                 var jobReport = _jobReportService.GetJobReport(id);
@@ -224,6 +293,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LogException(exc);
                 return HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
+#endif
         }
 
         [AjaxOnly]
@@ -231,6 +301,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult BulkDelete(string toDelete)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            foreach (var id in Array.ConvertAll(toDelete.Split(','), int.Parse))
+            {
+                var jobReport = _jobReportService.GetById(id);
+
+                if (_jobReportService.GetAll().Count > 1)
+                {
+                    if (!_jobReportService.Delete(id).Success)
+                        return Json(new { success = false, message = String.Format("Attempt to delete {0} failed.", jobReport?.ReportName) });
+                }
+                else
+                {
+                    return Json(new { success = false, message = "You must have at least one report" });
+                }
+            }
+
+            return Json(new { success = true, message = "Selected job audits or deleted" });
+#else
             try
             {
                 string[] ids = toDelete.Split(',');
@@ -268,6 +356,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LogException(exc);
                 return HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
+#endif
         }
 
 
@@ -290,6 +379,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateJobCriteriaFilters(int JobCustomReportId, JobSearchCriteriaViewModel SearchCriteriaModel)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            var jobReport = GetJobCustomReport(JobCustomReportId);
+            jobReport.SearchCriteria = BaseJobController.ToSearchCriteria(SearchCriteriaModel);
+            jobReport.UserModified = User.Identity.Name;
+            var updated = _jobReportService.Update(jobReport);
+
+            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+#else
             try
             {
                 var jobCustomReport = GetJobCustomReport(JobCustomReportId);
@@ -337,6 +434,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LogManager.GetCurrentClassLogger().Error(exc, exc.Message);
                 return HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
+#endif
         }
 
         [HttpGet]
@@ -347,12 +445,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             if (id > 0)
             {
+#if !JOB_REPORT_OTHER_VERSION
+                viewModel = ToJobColumnViewModels(_jobReportService.GetById(id));
+#else
                 JobCustomReport jobReport = _jobReportService.GetJobReport(id);
 
                 if (jobReport != null)
                 {
                     viewModel = ConvertToJobColumViewModel(jobReport.JobColumns);
                 }
+#endif
             }
 
             return PartialView("EditColumns", viewModel);
@@ -366,10 +468,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult FinishEditColumns(int JobCustomReportId, List<JobColumnViewModel> columns)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            // the report's columns as posted, in their order (a row without a key is left out), and those it totals on
+            columns = (columns ?? new List<JobColumnViewModel>()).Where(c => !String.IsNullOrWhiteSpace(c.ColumnKey)).ToList();
+            var jobReport = GetJobCustomReport(JobCustomReportId);
+            jobReport.SelectedColumns = columns.Select(c => new JobColumn
+            {
+                ColumnKey = c.ColumnKey.Trim(), DisplayName = String.IsNullOrWhiteSpace(c.DisplayName) ? c.ColumnKey.Trim() : c.DisplayName,
+                SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId, ColumnType = c.ColumnType, IsTotalable = c.CanTotal
+            }).ToList();
+            jobReport.TotalOnColumns = jobReport.SelectedColumns.Where((c, i) => columns[i].TotalOn).ToList();
+            jobReport.UserModified = User.Identity.Name;
+            var updated = _jobReportService.Update(jobReport);
+
+            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+#else
             JsonResultData message = new JsonResultData(true, "Columns");
             return new JsonNetResult(JsonRequestBehavior.AllowGet) { Data = message };
+#endif
         }
 
+#if JOB_REPORT_OTHER_VERSION
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult EditColumnTemplate(int index, string columnKey)
@@ -389,16 +508,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var result = new JsonResultData(true, "columns", null, columns.Take(3));
             return new JsonNetResult(result, System.Text.Encoding.UTF8);
         }
+#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult TotalOnList(int jobreportId)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            return Json(_jobReportService.GetById(jobreportId).TotalOnColumns.Any(), JsonRequestBehavior.AllowGet);
+#else
             var jobReport = _jobReportService.GetJobReport(jobreportId);
 
             var result = jobReport.JobColumns.Any(jc => jc.ColumnTotal);
 
             return new JsonNetResult { Data = result, ContentEncoding = System.Text.Encoding.UTF8 };
+#endif
         }
 
         [AjaxOnly]
@@ -406,6 +530,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateInline(int id, string name, string value)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            // the report's name or description
+            var jobReport = GetJobCustomReport(id);
+            switch (name)
+            {
+                case "ReportName":
+                    jobReport.ReportName = value;
+                    break;
+                case "ReportDescription":
+                    jobReport.ReportDescription = value;
+                    break;
+            }
+            jobReport.UserModified = User.Identity.Name;
+            var updated = _jobReportService.Update(jobReport);
+
+            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+#else
             try
             {
                 var data = new
@@ -420,11 +561,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 LogException(exc);
                 return new HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
+#endif
         }
 
         private EditViewModel CreateEditViewModel(int id, List<JobColumnViewModel> jobColumns = null,
             JobSearchCriteriaViewModel searchModel = null)
         {
+#if !JOB_REPORT_OTHER_VERSION
+            var jobReport = _jobReportService.GetById(id);
+            var criteria = jobReport.SearchCriteria;
+
+            return new EditViewModel
+            {
+                JobCustomReportId = jobReport.JobCustomReportId, UserId = jobReport.CreatorId ?? 0, ReportName = jobReport.ReportName,
+                ReportDescription = jobReport.ReportDescription, ReportType = jobReport.ReportType,
+                DateModified = jobReport.DateModified, UserModified = jobReport.UserModified,
+                Columns = ToJobColumnViewModels(jobReport),
+                SearchCriteriaModel = new JobSearchCriteriaViewModel
+                {
+                    UserId = criteria.UserId, UserGroupId = criteria.UserGroupId, PrinterId = criteria.PrinterId, PrinterGroupId = criteria.PrinterGroupId,
+                    CompanyId = criteria.CompanyId, JobType = criteria.JobType, EnhancedColorMatching = criteria.EnhancedMatchingDevice,
+                    Color = criteria.ColorDevice, Duplex = criteria.DuplexDevice, OnlyAccountingPending = criteria.OnlyAccountingPending,
+                    RangeType = criteria.RangeType, CustomFromDate = criteria.DatePrintedStart ?? default(DateTime), CustomToDate = criteria.DatePrintedEnd ?? default(DateTime)
+                }
+            };
+#else
             List<JobColumnViewModel> jobColumnViewModel = null;
             if (jobColumns == null)
             {
@@ -449,6 +610,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             return viewModel;
+#endif
         }
 
         private JobCustomReport GetJobCustomReport(int id)
@@ -457,12 +619,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             if (id > 0)
             {
+#if !JOB_REPORT_OTHER_VERSION
+                jobReport = _jobReportService.GetById(id);
+#else
                 jobReport = _jobReportService.GetJobReport(id);
+#endif
             }
 
             return jobReport;
         }
 
+#if JOB_REPORT_OTHER_VERSION
         private JobCustomReport CreateNewJobCustomReportFromViewModel(CreateViewModel v)
         {
             var users = v.Criteria.SelectedUserOptions;
@@ -511,8 +678,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return m;
         }
+#endif
         #endregion
 
+        /// <summary>
+        /// A report's columns for its column editor, with those it totals on.
+        /// </summary>
+        private static List<JobColumnViewModel> ToJobColumnViewModels(JobCustomReport jobReport)
+        {
+            return jobReport.SelectedColumns.Select(c => new JobColumnViewModel
+            {
+                ColumnKey = c.ColumnKey, DisplayName = c.DisplayName, SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId,
+                ColumnType = c.ColumnType, CanTotal = c.IsTotalable, TotalOn = jobReport.TotalOnColumns.Any(t => t.ColumnKey == c.ColumnKey)
+            }).ToList();
+        }
+
+#if JOB_REPORT_OTHER_VERSION
         private List<JobColumnViewModel> ConvertToJobColumViewModel(List<JobColumn> jobColumn)
         {
             var viewModel = jobColumn.Select((x, i) =>
@@ -541,6 +722,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return viewModel;
         }
+#endif
 
         #region Validations
 
@@ -551,6 +733,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return result;
         }
 
+#if JOB_REPORT_OTHER_VERSION
         private bool ValidateColumns(List<JobColumnViewModel> columns)
         {
             var standardJobColumns = _jobColumnService.GetAvailableJobReportColumns(true);
@@ -559,6 +742,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return columns.All(ValidateColumn);
         }
+#endif
 
         private bool ValidateColumn(JobColumnViewModel column)
         {

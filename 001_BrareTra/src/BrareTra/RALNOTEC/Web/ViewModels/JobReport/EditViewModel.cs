@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
 
       public int UserId { get; set; }
 
-      [Required(ErrorMessageResourceType = typeof(Resources), ErrorMessageResourceName = "NameMissingError")]
+      [Required(ErrorMessageResourceType = typeof(WebResources.JobReport.Create), ErrorMessageResourceName = "NameMissingError")]
       public string ReportName { get; set; }
 
       public string ReportDescription { get; set; }
@@ -74,6 +74,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
 
       public bool PageBreakOnColumnTwo { get; set; } = true;
 
+#if JOB_REPORT_TOTAL_ON_COLUMNS
       /// <summary>
       /// Rebuilt from Columns on every read, so it follows visibility changes; Columns must not be
       /// null or Where throws. Only visible columns are offered, in Columns order. Value is
@@ -124,5 +125,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
                }
             )
             .ToList();
+#endif
    }
 }

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Custom job reports: the signed-in user's report definitions (issue 10).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        /// <summary>A report of the signed-in user made on the screen, from a search's criteria and a data view.</summary>
+        private int CreateJobReport(string name, int jobDataViewId, JobSearchCriteriaViewModel criteria = null)
+        {
+            var created = Controller<JobReportController>().CreateJobReport(new CreateViewModel { ReportName = name, JobDataViewId = jobDataViewId, SearchViewModel = criteria });
+            Assert.True((bool)Field(created, "success"));
+            return (int)Field(created, "id");
+        }
+
+        private IEnumerable<string> MyJobReportNames()
+        {
+            var list = (IEnumerable<object>)((JsonResult)Controller<JobReportController>().JobReportList()).Data;
+            return list.Select(r => (string)r.GetType().GetProperty("ReportName").GetValue(r));
+        }
+
+        private EditViewModel JobReportEdit(int id)
+        {
+            return (EditViewModel)((ViewResult)Controller<JobReportController>().Edit(id)).Model;
+        }
+
+        [Fact]
+        public void JobReportIsCreatedFromADataViewAndCriteriaAndListedForItsUserOnly()
+        {
+            int other = AdminJobAndAnotherUser()[1];
+            _kernel.Get<IJobCustomReportService>().Create(new JobCustomReport { ReportName = "Theirs", CreatorId = other });
+            int costs = CreateDataView("Costs", "DocumentName", "TotalCost");
+
+            int id = CreateJobReport("November", costs, new JobSearchCriteriaViewModel
+            {
+                PrinterId = 7, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30)
+            });
+
+            Assert.Equal(new[] { "November" }, MyJobReportNames());
+            var report = JobReportEdit(id);
+            Assert.Equal(new[] { "DocumentName", "TotalCost" }, report.Columns.Select(c => c.ColumnKey));
+            Assert.Equal(7, report.SearchCriteriaModel.PrinterId);
+            Assert.Equal(PADateRangeType.Custom, report.SearchCriteriaModel.RangeType);
+            Assert.Equal(new DateTime(2026, 11, 30), report.SearchCriteriaModel.CustomToDate);
+        }
+
+        [Fact]
+        public void JobReportIsRenamedItsColumnsAndCriteriaChangedAndItIsDeleted()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateJobReport("November", CreateDataView("Costs", "DocumentName", "TotalCost"));
+            var reports = Controller<JobReportController>();
+
+            Assert.True((bool)Field(reports.UpdateInline(id, "ReportName", "Costs by page"), "success"));
+            Assert.True((bool)Field(reports.FinishEditColumns(id, new List<JobColumnViewModel>
+            {
+                new JobColumnViewModel { ColumnKey = "TotalCost", TotalOn = true },
+                new JobColumnViewModel { ColumnKey = "" },
+                new JobColumnViewModel { ColumnKey = "PhysicalPages", SortDirection = PASortDirection.Descending }
+            }), "success"));
+            Assert.True((bool)Field(reports.UpdateJobCriteriaFilters(id, new JobSearchCriteriaViewModel { RangeType = PADateRangeType.LastMonth, UserId = 3 }), "success"));
+
+            var report = JobReportEdit(id);
+            Assert.Equal("Costs by page", report.ReportName);
+            Assert.Equal(new[] { "TotalCost", "PhysicalPages" }, report.Columns.Select(c => c.ColumnKey));
+            Assert.Equal(new[] { true, false }, report.Columns.Select(c => c.TotalOn));
+            Assert.Equal(PASortDirection.Descending, report.Columns[1].SortDirection);
+            Assert.True((bool)((JsonResult)reports.TotalOnList(id)).Data);
+            Assert.Equal(PADateRangeType.LastMonth, report.SearchCriteriaModel.RangeType);
+            Assert.Equal(3, report.SearchCriteriaModel.UserId);
+
+            Assert.True((bool)Field(reports.Delete(id), "success"));
+            Assert.Empty(MyJobReportNames());
+        }
+
+        [Fact]
+        public void JobReportRefusesNoNameAnUnknownReportAndDeletingTheLastOne()
+        {
+            AdminJobAndAnotherUser();
+            int first = CreateJobReport("November", 0);
+            int second = CreateJobReport("December", 0);
+            var reports = Controller<JobReportController>();
+
+            Assert.False((bool)Field(reports.CreateJobReport(new CreateViewModel { ReportName = " " }), "success"));
+            Assert.False((bool)Field(reports.UpdateInline(first, "ReportName", ""), "success"));
+            Assert.Equal(400, ((HttpStatusCodeResult)reports.Delete(999)).StatusCode);
+
+            var bulk = reports.BulkDelete(first + "," + second);
+            Assert.False((bool)Field(bulk, "success"));
+            Assert.Equal("You must have at least one report", Field(bulk, "message"));
+            Assert.Equal(new[] { "December" }, MyJobReportNames());
+        }
+    }
+}
