@@ -11,20 +11,18 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
+using HttpStandIns;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace IDMCloudStandIn
 {
-    public class IDMCloud : IDisposable
+    public class IDMCloud : HttpStandIn
     {
         private const string SessionCookie = "IDMSession";
-        private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, string> _accounts = new Dictionary<string, string>();
         private readonly Dictionary<string, JObject> _sites = new Dictionary<string, JObject>();
         private readonly Dictionary<string, string> _sessions = new Dictionary<string, string>();
-        private readonly Thread _thread;
 
         /// <summary>
         /// The devices uploaded, by site token; the newest upload of a site replaces the one before.
@@ -34,12 +32,8 @@ namespace IDMCloudStandIn
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18541/).
         /// </summary>
-        public IDMCloud(string prefix)
+        public IDMCloud(string prefix) : base(prefix)
         {
-            _listener.Prefixes.Add(prefix);
-            _listener.Start();
-            _thread = new Thread(Serve) { IsBackground = true };
-            _thread.Start();
         }
 
         /// <summary>
@@ -47,7 +41,7 @@ namespace IDMCloudStandIn
         /// </summary>
         public void AddAccount(string accountName, string password)
         {
-            lock (_sites) _accounts[accountName] = password;
+            lock (Gate) _accounts[accountName] = password;
         }
 
         /// <summary>
@@ -55,34 +49,11 @@ namespace IDMCloudStandIn
         /// </summary>
         public IEnumerable<string> Tokens
         {
-            get { lock (_sites) return _sites.Keys.ToList(); }
+            get { lock (Gate) return _sites.Keys.ToList(); }
         }
 
-        private void Serve()
+        protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                try
-                {
-                    lock (_sites) Answer(context);
-                }
-                catch (Exception ex)
-                {
-                    context.Response.StatusCode = 500;
-                    Write(context.Response, ex.Message);
-                }
-                context.Response.Close();
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
-        {
-            var request = context.Request;
-            var response = context.Response;
             var path = request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant();
             var session = request.Cookies[SessionCookie];
             string token = session != null && _sessions.ContainsKey(session.Value) ? _sessions[session.Value] : null;
@@ -105,7 +76,7 @@ namespace IDMCloudStandIn
                         ["IntegrationToken"] = Guid.NewGuid().ToString("N")
                     };
                     _sites[(string)site["IntegrationToken"]] = site;
-                    Write(response, site.ToString());
+                    WriteJson(response, site.ToString());
                     return;
                 case "/api/idm/authorizeintegrationtoken":
                     var given = request.QueryString["token"];
@@ -122,7 +93,7 @@ namespace IDMCloudStandIn
                     if (token == null) { response.StatusCode = 401; return; }
                     var info = (JObject)_sites[token].DeepClone();
                     info.Remove("IntegrationToken");
-                    Write(response, info.ToString());
+                    WriteJson(response, info.ToString());
                     return;
                 case "/api/idm/upload":
                     if (token == null) { response.StatusCode = 401; return; }
@@ -160,17 +131,10 @@ namespace IDMCloudStandIn
             return null;
         }
 
-        private static void Write(HttpListenerResponse response, string text)
+        private static void WriteJson(HttpListenerResponse response, string text)
         {
-            var bytes = Encoding.UTF8.GetBytes(text);
             response.ContentType = "application/json";
-            response.OutputStream.Write(bytes, 0, bytes.Length);
-        }
-
-        public void Dispose()
-        {
-            _listener.Stop();
-            _listener.Close();
+            Write(response, text);
         }
     }
 }

@@ -9,13 +9,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Text;
-using System.Threading;
+using HttpStandIns;
 using System.Linq;
 
 namespace IumServerStandIn
 {
-    public class IumServer : IDisposable
+    public class IumServer : HttpStandIn
     {
         private class Device
         {
@@ -24,8 +23,6 @@ namespace IumServerStandIn
             public bool AuthPresent;
         }
 
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly Thread _thread;
         private readonly Dictionary<string, Device> _devices = new Dictionary<string, Device>();
         private int _nextAppNumber = 1;
 
@@ -37,12 +34,8 @@ namespace IumServerStandIn
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18562/).
         /// </summary>
-        public IumServer(string prefix)
+        public IumServer(string prefix) : base(prefix)
         {
-            _listener.Prefixes.Add(prefix);
-            _listener.Start();
-            _thread = new Thread(Serve) { IsBackground = true };
-            _thread.Start();
         }
 
         /// <summary>
@@ -50,23 +43,10 @@ namespace IumServerStandIn
         /// </summary>
         public void AddDevice(string ip, string serialNumber, string adminPassword, bool authPresent = false)
         {
-            lock (_devices) _devices[ip] = new Device { SerialNumber = serialNumber, AdminPassword = adminPassword, AuthPresent = authPresent };
+            lock (Gate) _devices[ip] = new Device { SerialNumber = serialNumber, AdminPassword = adminPassword, AuthPresent = authPresent };
         }
 
-        private void Serve()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                lock (_devices) Answer(context.Request, context.Response);
-                context.Response.Close();
-            }
-        }
-
-        private void Answer(HttpListenerRequest request, HttpListenerResponse response)
+        protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
             string body;
             using (var reader = new StreamReader(request.InputStream)) body = reader.ReadToEnd();
@@ -116,23 +96,7 @@ namespace IumServerStandIn
                     return;
             }
             response.StatusCode = 200;
-            var bytes = Encoding.UTF8.GetBytes(answer);
-            response.OutputStream.Write(bytes, 0, bytes.Length);
-        }
-
-        /// <summary>
-        /// The fields of a posted form (name=value pairs; System.Web's parser would set up the web
-        /// configuration in the process that serves the stand-in).
-        /// </summary>
-        private static System.Collections.Generic.Dictionary<string, string> Form(string body)
-        {
-            return body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(pair => pair.Split(new[] { '=' }, 2))
-                .ToDictionary(pair => Uri.UnescapeDataString(pair[0].Replace('+', ' ')), pair => pair.Length > 1 ? Uri.UnescapeDataString(pair[1].Replace('+', ' ')) : "");
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
+            Write(response, answer);
         }
     }
 }

@@ -5,16 +5,13 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Threading;
+using HttpStandIns;
 using System.Linq;
 
 namespace KyoceraMfpStandIn
 {
-    public class KyoceraMfp : IDisposable
+    public class KyoceraMfp : HttpStandIn
     {
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly Thread _thread;
-
         /// <summary>
         /// The client services URL the device was last pointed at; null until then.
         /// </summary>
@@ -23,28 +20,11 @@ namespace KyoceraMfpStandIn
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18547/).
         /// </summary>
-        public KyoceraMfp(string prefix)
+        public KyoceraMfp(string prefix) : base(prefix)
         {
-            _listener.Prefixes.Add(prefix);
-            _listener.Start();
-            _thread = new Thread(Serve) { IsBackground = true };
-            _thread.Start();
         }
 
-        private void Serve()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                lock (_listener) Answer(context.Request, context.Response);
-                context.Response.Close();
-            }
-        }
-
-        private void Answer(HttpListenerRequest request, HttpListenerResponse response)
+        protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
             if (request.HttpMethod != "POST" || request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant() != "/clientservices")
             {
@@ -62,21 +42,6 @@ namespace KyoceraMfpStandIn
             }
             ClientServicesUrl = url;
             response.StatusCode = 200;
-        }
-
-        /// <summary>
-        /// The fields of a posted form (name=value pairs; System.Web's parser would set up the web
-        /// configuration in the process that serves the stand-in).
-        /// </summary>
-        private static System.Collections.Generic.Dictionary<string, string> Form(string body)
-        {
-            return body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(pair => pair.Split(new[] { '=' }, 2))
-                .ToDictionary(pair => Uri.UnescapeDataString(pair[0].Replace('+', ' ')), pair => pair.Length > 1 ? Uri.UnescapeDataString(pair[1].Replace('+', ' ')) : "");
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 }

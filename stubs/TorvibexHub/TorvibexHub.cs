@@ -6,16 +6,13 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Text;
-using System.Threading;
+using HttpStandIns;
 
 namespace TorvibexHubStandIn
 {
-    public class TorvibexHub : IDisposable
+    public class TorvibexHub : HttpStandIn
     {
-        private readonly HttpListener _listener = new HttpListener();
         private readonly HashSet<string> _activationKeys = new HashSet<string>();
-        private readonly Thread _thread;
 
         /// <summary>
         /// The registered sites' ids, by the client key handed out.
@@ -25,12 +22,8 @@ namespace TorvibexHubStandIn
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18545/).
         /// </summary>
-        public TorvibexHub(string prefix)
+        public TorvibexHub(string prefix) : base(prefix)
         {
-            _listener.Prefixes.Add(prefix);
-            _listener.Start();
-            _thread = new Thread(Serve) { IsBackground = true };
-            _thread.Start();
         }
 
         /// <summary>
@@ -38,23 +31,10 @@ namespace TorvibexHubStandIn
         /// </summary>
         public void AddActivationKey(string activationKey)
         {
-            lock (Sites) _activationKeys.Add(activationKey);
+            lock (Gate) _activationKeys.Add(activationKey);
         }
 
-        private void Serve()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                lock (Sites) Answer(context.Request, context.Response);
-                context.Response.Close();
-            }
-        }
-
-        private void Answer(HttpListenerRequest request, HttpListenerResponse response)
+        protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
             response.StatusCode = 200;
             switch (request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant())
@@ -69,8 +49,7 @@ namespace TorvibexHubStandIn
                     }
                     var clientKey = Guid.NewGuid().ToString("N");
                     Sites[clientKey] = siteId;
-                    var bytes = Encoding.UTF8.GetBytes(clientKey);
-                    response.OutputStream.Write(bytes, 0, bytes.Length);
+                    Write(response, clientKey);
                     return;
                 case "/api/unregister":
                     if (!Sites.Remove(request.QueryString["key"] ?? string.Empty))
@@ -80,12 +59,6 @@ namespace TorvibexHubStandIn
                     response.StatusCode = 404;
                     return;
             }
-        }
-
-        public void Dispose()
-        {
-            _listener.Stop();
-            _listener.Close();
         }
     }
 }
