@@ -12,7 +12,15 @@ using BrareTra.RALNOTEC.Web.ViewModels.SecureJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.Web.Infrastructure;
+#if SECURE_JOBS_OTHER_VERSION // another version: the print servers' release web service, ISecureService.GetSecureJobs/ValidateReleaseRequest and their job model, in no part (README)
+using BrareTra.RALNOTEC.Web.Models;
+using BrareTra.Rules;
+using BrareTra.Rules.Extensions;
+using BrareTra.RALNOTEC.Web.Extensions;
+using BrareTra.List;
+#else
 using JobSearchCriteriaViewModel = BrareTra.RALNOTEC.Web.ViewModels.SecureJobs.JobSearchCriteriaViewModel;
+#endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -29,7 +37,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly IUserService _userService;
         private static ILogger _logger = LogManager.GetCurrentClassLogger();
 
+#if SECURE_JOBS_OTHER_VERSION
+        public SecureJobsController(IUserService userService, ISecureService secureService, IQueueService queueService, ISettingsRetrieveService settingsService, IRuleService ruleService, ICustomFieldService fieldService, IWebApiServiceFactory webApiFactory)
+#else
         public SecureJobsController(IUserService userService, ISecureService secureService, IQueueService queueService, ISettingsRetrieveService settingsService, IRuleService ruleService, ICustomFieldService fieldService, IWebApiServiceFactory webApiFactory, IReleaseService releaseService)
+#endif
         {
             _releaseService = releaseService;
             _userService = userService;
@@ -109,7 +121,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		private BrareTra.RALNOTEC.Models.SecureJob ValidateSecureRelease(int id)
         {
+#if SECURE_JOBS_OTHER_VERSION
+            var e = _secureService.ValidateReleaseRequest(id);
+            return e.Content;
+#else
             return _secureService.GetSecureJobById(id);
+#endif
         }
 
         /// <summary>
@@ -139,6 +156,39 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private EditViewModel BuildModel(SecureJob job, bool onlyAvailable = true)
         {
+#if SECURE_JOBS_OTHER_VERSION
+            var allQueues = _qService.GetQueues(onlyAvailable);
+            var model = new EditViewModel()
+            {
+                SecureJob = new SecureJobViewModel()
+                {
+                    JobId = job.JobId,
+                    UserName = job.UserName,
+                    DomainName = job.DomainName,
+                    FullDomain = job.FullDomain,
+                    HostName = job.HostName,
+                    ClientIP = job.ClientIP,
+                    LocalUserName = job.LocalUserName,
+                    Printer = job.Printer,
+                    PrintQueue = job.PrintQueue,
+                    JobName = job.JobName,
+                    JobTime = job.JobTime,
+                    JobSize = job.JobSize,
+                    DocumentType = job.DocumentType,
+                    Client = job.Client,
+                    Field01 = job.Field01,
+                    Field02 = job.Field02,
+                    Field03 = job.Field03,
+                    Field04 = job.Field04,
+                    Field05 = job.Field05,
+                    Field06 = job.Field06,
+                    Field07 = job.Field07,
+                    Field08 = job.Field08,
+                    Field09 = job.Field09,
+                    Field10 = job.Field10
+                },
+                Queues = allQueues == null ? new List<SelectListItem>() : allQueues.OrderBy(q => q.Name).Select(q => new SelectListItem() { Text = q.Name, Value = q.QueueId.ToString() })
+#else
             var queue = _qService.GetQueueOrRoute(job.SubmittedToQueueId);
             var model = new EditViewModel()
             {
@@ -151,6 +201,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 SubmittedFrom = job.SubmittedFrom,
                 DateSubmitted = job.DateSubmitted,
                 DateExpires = job.DateExpires
+#endif
             };
 
             return model;
@@ -178,6 +229,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             model = new IndexViewModel
             {
+#if SECURE_JOBS_OTHER_VERSION
+                Queues = allQueues == null ? new List<SelectListItem>() : allQueues
+                .OrderBy(q => q.Name)
+                .Select(q => new SelectListItem { Text = $"{q.Name} ({q.Location})", Value = q.QueueId.ToString() }),
+                CriteriaViewModel = new JobSearchCriteriaViewModel
+                {
+                    DateRangeType = PADateRangeType.Today,
+                    FromDate = DateTime.Now,
+                    ToDate = DateTime.Now,
+                    Host = string.Empty,
+                    Printer = string.Empty,
+                    User = string.Empty,
+                    JobName = string.Empty
+                }
+#else
                 QueueList = allQueues == null ? new List<SelectListItem>() : allQueues
                 .OrderBy(q => q.PrintSpoolName)
                 .Select(q => new SelectListItem { Text = q.PrintSpoolName, Value = q.QueueId.ToString() }).ToList(),
@@ -186,6 +252,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 CustomFromDate = DateTime.Now,
                 CustomToDate = DateTime.Now,
                 ReleasableOnly = false
+#endif
             };
 
 #if SECURE_JOBS_QUEUE_HEALTH
@@ -212,6 +279,113 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult SecureJobList(JobSearchCriteriaViewModel criteria, PagingInfo pagingInfo)
         {
+#if SECURE_JOBS_OTHER_VERSION
+            
+            var selectedQueueIds = new List<int>();
+            var selectedAllQueues = false;
+            var selectedNoQueues = false;
+
+            if (criteria.SelectedQueueIds != null)
+            {
+                if (criteria.SelectedQueueIds.Any(id => id == ((int)QueueSelectOptions.All).ToString()))
+                    selectedAllQueues = true;
+                else
+                {
+                    foreach (var sId in criteria.SelectedQueueIds)
+                    {
+                        int queueId = 0;
+                        if (int.TryParse(sId, out queueId))
+                            selectedQueueIds.Add(queueId);
+                    }
+                }
+            }
+            else
+                selectedNoQueues = true;
+
+            var qResult = selectedAllQueues ? _qService.GetQueues(false) : _qService.GetQueues(false).Where(q => selectedQueueIds.Contains(q.QueueId));
+            if (!selectedNoQueues)
+            {
+                if (qResult != null)
+                {
+                    var queueIds = qResult.Select(q => q.QueueId).ToList();
+                    var dateRange = DateTimeRange.FromTypeOrDefaults(criteria.DateRangeType, criteria.FromDate, criteria.ToDate).WithTimeSpan(TimeSpan.Parse("00:00:00"), TimeSpan.Parse("23:59:59"));
+
+                    var users = !criteria.User.Contains(",") ? new List<string>() { criteria.User } : criteria.User.Split(',').ToList();
+                    users = users.Select(u5 => u5.Trim()).ToList();
+                    var hosts = !criteria.Host.Contains(",") ? new List<string>() { criteria.Host } : criteria.Host.Split(',').ToList();
+                    hosts = hosts.Select(u5 => u5.Trim()).ToList();
+                    var printers = !criteria.Printer.Contains(",") ? new List<string>() { criteria.Printer } : criteria.Printer.Split(',').ToList();
+                    printers = printers.Select(u5 => u5.Trim()).ToList();
+
+                    var secureJobs = _secureService.GetSecureJobs(dateRange, queueIds, users, hosts, printers, criteria.JobName, pagingInfo).ToList();
+
+                    var model = secureJobs.Select(j =>
+                        {
+                            string thumbnail = "https://images.example/portal/default-thumbnail";
+
+                            if (j.FileThumbnail != null && j.FileThumbnail.Length > 0)
+                            {
+                                thumbnail = $@"data:image/png;base64,{Convert.ToBase64String(j.FileThumbnail)}";
+                            }
+
+                            return new SecureJobViewModel
+                            {
+                                JobId = j.JobId,
+                                JobTime = string.Format("{0:g}", j.JobTime),
+                                JobSize = j.JobSize,
+                                JobName = j.JobName,
+                                Client = j.Client,
+                                ClientIP = j.ClientIP,
+                                DocumentType = j.DocumentType,
+                                Host = j.HostName,
+                                User = j.FullUserName,
+                                Printer = j.Printer,
+                                QueueId = j.QueueId,
+                                Field01 = j.Field01,
+                                Field02 = j.Field02,
+                                Field03 = j.Field03,
+                                Field04 = j.Field04,
+                                Field05 = j.Field05,
+                                Field06 = j.Field06,
+                                Field07 = j.Field07,
+                                Field08 = j.Field08,
+                                Field09 = j.Field09,
+                                Field10 = j.Field10,
+                                Thumbnail = thumbnail,
+                                Pages = j.Details.Pages,
+                                BillingCode = j.Details.BillingCode,
+                                ColorPagesA = j.Details.ColorPagesA,
+                                ColorPagesLetter = j.Details.ColorPagesLetter,
+                                ColorPagesLegal = j.Details.ColorPagesLegal,
+                                DuplexSheetsCount = j.Details.DuplexSheetsCount,
+                                LongAToLong4Planar = j.Details.LongAToLong4Planar,
+                                Sheets = j.Details.Sheets,
+                                ShortAToShort4Planar = j.Details.ShortAToShort4Planar,
+                                IsDuplex = j.Details.IsDuplex
+                            };
+                        })
+                        .ToList();
+
+                    model.ForEach(row =>
+                    {
+                        var queue = qResult.FirstOrDefault(q => q.QueueId == row.QueueId);
+
+                        if (queue != null)
+                        {
+                            row.QueueName = queue.Name;
+                        }
+                        else
+                            row.QueueName = "UNKNOWN!";
+                    });
+
+                    if (Request.IsAjaxRequest())
+                    {
+                        return PartialView("_SecureJobGridView", model);
+                    }
+
+                    return View();
+                }
+#else
             // Every user's held jobs: a user or queue id of 0 takes all; the custom range runs
             // from the first day's start to the last day's end.
             var qResult = _qService.GetQueues(false);
@@ -239,6 +413,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (Request.IsAjaxRequest())
             {
                 return PartialView("_SecureJobGridView", model);
+#endif
             }
 
             return View();
@@ -266,7 +441,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
+#if SECURE_JOBS_OTHER_VERSION
+            var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
+#else
             var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
+#endif
             if (!allValid)
             {
                 status = "Error";
@@ -287,6 +466,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             foreach (var jobGroup in jobs.GroupBy(q => q.QueueId))
             {
 
+#if SECURE_JOBS_OTHER_VERSION
+                var deleteWebService = _wafactory.GetReleaseWebService(jobGroup.Key, handleExceptions: true);
+                var deleteJobIds = jobGroup.Select(j => j.JobId).ToList();
+
+                var apiResult = await deleteWebService.DeleteJobs(deleteJobIds);
+
+                status = "Error";
+                errorMessage = "Internal Error Occurred";
+                if (apiResult != null)
+                {
+                    if (apiResult.Status == APIStatus.OK)
+                    {
+                        status = "Success";
+                    }
+                    if (apiResult.Status == APIStatus.Other)
+                    {
+                        errorMessage = apiResult.ErrorMessage;
+                    }
+                    else if (apiResult.Status == APIStatus.ClientError)
+                    {
+                        errorMessage = "Client Error, " + apiResult.ErrorMessage;
+                    }
+#else
                 var deleteJobIds = jobGroup.Select(j => j.JobId).ToList();
 
                 // the first delete that fails, if any
@@ -301,6 +503,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 else
                 {
                     errorMessage = apiResult.ToString();
+#endif
                 }
             }
             return Json(new
@@ -321,6 +524,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string status = string.Empty;
             string errorMessage = String.Empty;
 
+#if SECURE_JOBS_OTHER_VERSION
+            var rts = _settingsService.GetSystemSettings();
+            var rvm = rts.ToViewModel();
+
+#endif
             if (selectedJobIds == null || selectedJobIds.Count == 0)
             {
                 status = "Error";
@@ -335,7 +543,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
+#if SECURE_JOBS_OTHER_VERSION
+            var allValid = selectedJobIds.Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
+#else
             var allValid = selectedJobIds.Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
+#endif
             if (!allValid)
             {
                 status = "Error";
@@ -350,6 +562,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
+#if SECURE_JOBS_OTHER_VERSION
+            var releaseWebService = _wafactory.GetReleaseWebService(queueId, handleExceptions: true);
+            var apiResult = await releaseWebService.ReleaseJobs(selectedJobIds, rvm);
+
+            status = "Error";
+            errorMessage = "Internal Error Occurred";
+            if (apiResult != null)
+            {
+                if (apiResult.Content != null && apiResult.Status == APIStatus.OK)
+                {
+                    status = "Success";
+                }
+                if (apiResult.Status == APIStatus.Other)
+                {
+                    errorMessage = apiResult.ErrorMessage;
+                }
+                else if (apiResult.Status == APIStatus.ClientError)
+                {
+                    errorMessage = "Client Error, " + apiResult.ErrorMessage;
+#else
             // each released job becomes a pending release job that the release service of the
             // queue's server prints
             var queue = _qService.GetQueueOrRoute(queueId);
@@ -366,6 +598,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 else
                 {
                     errorMessage = "No Job to Release";
+#endif
                 }
             }
 
