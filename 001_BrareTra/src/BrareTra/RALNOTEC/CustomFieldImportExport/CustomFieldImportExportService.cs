@@ -34,6 +34,15 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public ValidateResult UpdateImporter(BaseCustomFieldImporter toUpdate)
         {
+            return Update(toUpdate, "No custom field import has the id.");
+        }
+
+        /// <summary>
+        /// Stores a validated importer's or exporter's settings and name on its task definition,
+        /// which must be of the task's own class.
+        /// </summary>
+        private ValidateResult Update(BaseCustomFieldImportExportTask toUpdate, string notFound)
+        {
             ValidateResult result = toUpdate.Validate();
             if (!result.Success)
                 return result;
@@ -41,9 +50,9 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             {
                 IPATaskRepository tasks = _repositoryFactory.Create<IPATaskRepository>(uow);
                 PATaskDefinition definition = tasks.Get(toUpdate.TaskId);
-                if (definition == null || definition.TaskClass != PATaskClass.CustomFieldImport)
+                if (definition == null || definition.TaskClass != toUpdate.TaskClass)
                 {
-                    result.AddError("No custom field import has the id.", "TaskId");
+                    result.AddError(notFound, "TaskId");
                     return result;
                 }
                 definition.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
@@ -84,14 +93,20 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             return new PATaskService(_unitOfWorkFactory, _repositoryFactory).ListWithStatus(PATaskClass.CustomFieldImport);
         }
 
+        /// <summary>
+        /// Stores a validated exporter as a task definition; the exporter gets its new id.
+        /// </summary>
         public ValidateResult CreateExporter(BaseCustomFieldExporter toCreate)
         {
-            return null;
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Store(toCreate, false);
         }
 
+        /// <summary>
+        /// Stores a validated exporter's settings and name on its task definition.
+        /// </summary>
         public ValidateResult UpdateExporter(BaseCustomFieldExporter toUpdate)
         {
-            return null;
+            return Update(toUpdate, "No custom field export has the id.");
         }
 
         /// <summary>
@@ -111,9 +126,13 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
 
+        /// <summary>
+        /// The stored exporter with the id; null when no exporter has it.
+        /// </summary>
         public BaseCustomFieldExporter GetExporter(int id)
         {
-            return null;
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldExporter;
         }
 
         public Tasks.PATaskWithStatus GetExporterWithStatus(int id)

@@ -129,12 +129,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
-
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult CreateExport()
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // The create page carries one exporter model per exporter type and one destination
             // model per destination type, so the client can switch between them without another
             // request.
@@ -155,13 +154,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             viewModel.Email = DestinationViewModelSetupHelper(BuildExportDestinationViewModel(PAExportDestinationType.Email));
 
             return View(viewModel);
+#else
+            // This version's create form: a name, the exporter kind, the field it writes and the
+            // network folder its file goes to; the fields to choose from go to the view.
+            return View(_customFieldService.GetAllFields());
+#endif
         }
 
         [ValidateAntiForgeryToken]
         [HttpPost]
+#if CUSTOM_FIELD_IMPORT_RECORDS
         public ActionResult CreateExport(CreateExportViewModel viewModel,
             PACustomFieldExporterType exporterType, PAExportDestinationType destinationType)
         {
+#else
+        public ActionResult CreateExport(PACustomFieldExporterType exporterType, PAExportDestinationType destinationType)
+        {
+#endif
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // These contracts run before the ModelState check, so a missing Exporter or
             // Destination is never caught by model validation here.
             Contract.Requires(viewModel != null);
@@ -175,7 +185,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             int taskStatusId = _taskService.Schedule(viewModel.Exporter, viewModel.Destination);
 
             return RedirectToAction("ExportStart", new { exportId = viewModel.Exporter.ExportId, redirect = true });
+#else
+            // This version's form model reads its exporter kind through its exporter view model, so
+            // it is made with the posted kind's before the form (the name) is bound into it.
+            var viewModel = new CreateExportViewModel { ExporterViewModel = ExporterFactory.CreateViewModel(exporterType) };
+            TryUpdateModel(viewModel);
+
+            // The exporter is a stored task: the kind's exporter with the posted field (Export.*)
+            // and the network folder its file goes to (Export.Destination.*), stored through the
+            // import/export service and then run by ExportStart.
+            BaseCustomFieldExporter export = ExporterFactory.CreateDomainModel(exporterType);
+            var destination = new FileExportDestinationNetworkFolder();
+            TryUpdateModel(export, "Export", new[] { "FieldId", "SendEmailNotification" });
+            TryUpdateModel(destination, "Export.Destination", new[] { "UNCPath", "Username" });
+            export.Name = viewModel.Name;
+            export.Destination = destination;
+            export.CreatorName = User.Identity.Name;
+
+            if (destination.DestinationType != destinationType)
+                ModelState.AddModelError("destinationType", "This export does not deliver its file to that destination.");
+            ValidateResult result = ModelState.IsValid ? _service.CreateExporter(export) : new ValidateResult();
+            if (!ModelState.IsValid || !result.Success)
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage).Concat(result.Errors.Select(e => e.Message)) });
+
+            return RedirectToAction("ExportStart", new { exportId = export.TaskId, redirect = true });
+#endif
         }
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -232,9 +268,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_ExportDestinationConfig", BuildExportDestinationViewModel(destinationType, false));
         }
 
+#endif
         [HttpGet]
         public ActionResult EditExport(int id)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             CustomFieldExport export = _service.GetExport(id, include: src => src.TaskDefinition);
 
             // Missing or non-schedulable exports cannot be edited, so the user goes back to the
@@ -248,7 +286,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             viewModel.Exporter = exporter;
 
             return View("EditExport", viewModel);
+#else
+            // This version's export is its stored task: the view shows its settings.
+            BaseCustomFieldExporter export = _service.GetExporter(id);
+            if (export == null || !export.IsSchedulable)
+                return RedirectToAction("Index");
+
+            return View("EditExport", export);
+#endif
         }
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -335,12 +382,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("AjaxOperationStop", (object)redirectUrl);
         }
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
         [AjaxOnly]
         [ValidateAntiForgeryToken]
         [HttpPost]
         public ActionResult UpdateExportInline(int id, string name, string value)
         {
+#if CUSTOM_FIELD_IMPORT_RECORDS
             if (string.IsNullOrWhiteSpace(name))
                 return TaskErrResult();
 
@@ -352,8 +399,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return TaskErrResult();
 
             return Json(SaveExportName(id, value));
-        }
+#else
+            // This version: only the name is edited inline, saved on the stored task.
+            var export = _service.GetExporter(id);
+            if (export == null || !string.Equals(nameof(export.Name), name))
+                return Json(new { success = false, errors = new[] { "Only an export's name can be changed here." } });
+
+            export.Name = value;
+            ValidateResult result = _service.UpdateExporter(export);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
 #endif
+        }
 
         #endregion
 

@@ -5,19 +5,13 @@ using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.ImportExport;
 using Ninject;
-using Ninject.Infrastructure.Language;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Resources;
 using System.ComponentModel.DataAnnotations;
-using BrareTra.SELVIVO.EntityFramework;
-using BrareTra.RALNOTEC.Permissions;
 using System.Data.SqlClient;
-using BrareTra.RALNOTEC.Infrastructure;
-using Microsoft.Owin;
 using System.Web.Security;
 using AutoMapper;
 using BrareTra.RALNOTEC.CustomFieldImportExport;
-using BrareTra.RALNOTEC.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
@@ -32,15 +26,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         public override void MapToDomain(TDomain existingDomain, TModel model)
         {
             existingDomain.FieldId = model.FieldId;
+#if CUSTOM_FIELD_IMPORT_RECORDS
             // The destination is stored as a configuration built by the destination view model,
             // not as the view model itself.
             existingDomain.DestinationConfiguration = model.DestinationModel.GetDestinationConfiguration();
             existingDomain.DestinationType = model.DestinationType;
+#endif
         }
 
         public override void MapToModel(TModel existingModel, TDomain domainModel)
         {
             existingModel.FieldId = domainModel.FieldId;
+#if CUSTOM_FIELD_IMPORT_RECORDS
             existingModel.FieldType = domainModel.FieldType;
             // Order matters: the destination is loaded from its stored configuration, then
             // OnLoaded runs, then the file name is rebuilt from the loaded values.
@@ -48,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
             // The destination model must already be set on the form; it is never created here.
             existingModel.DestinationModel.OnLoaded();
             existingModel.DestinationModel.RebuildFileName();
+#endif
         }
 
         public BaseCustomFieldExporterMapper()

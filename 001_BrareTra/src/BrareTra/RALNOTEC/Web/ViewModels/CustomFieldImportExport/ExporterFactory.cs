@@ -48,7 +48,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// </summary>
         public static dynamic CreateViewModel(RALNOTEC.CustomFieldImportExport.PACustomFieldExporterType exporterType)
         {
-            return null;
+            switch (exporterType)
+            {
+                case RALNOTEC.CustomFieldImportExport.PACustomFieldExporterType.ZalnoBexFile:
+                    return new PA7ValuesFileExporterViewModel();
+                default:
+                    return null;
+            }
         }
 
         /// <summary>
@@ -56,7 +62,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// </summary>
         public static dynamic CreateDomainModel(RALNOTEC.CustomFieldImportExport.PACustomFieldExporterType exporterType)
         {
-            return null;
+            switch (exporterType)
+            {
+                case RALNOTEC.CustomFieldImportExport.PACustomFieldExporterType.ZalnoBexFile:
+                    return new RALNOTEC.CustomFieldImportExport.PA7CustomFieldValuesFileExporter();
+                default:
+                    return null;
+            }
         }
     }
 }

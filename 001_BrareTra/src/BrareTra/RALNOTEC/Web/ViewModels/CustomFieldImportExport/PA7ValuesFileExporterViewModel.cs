@@ -7,6 +7,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// <summary>
         /// Fixed, so this view model always selects the RALNOTEC values file exporter.
         /// </summary>
-        public override PACustomFieldExporterType ExporterType => PACustomFieldExporterType.PA7ValuesFile;
+        public override PACustomFieldExporterType ExporterType => PACustomFieldExporterType.ZalnoBexFile;
     }
 }

@@ -1,7 +1,6 @@
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
-using BrareTra.RALNOTEC.Web.ViewModels.ReportingCatalog.Design.Filters;
 using System.Web;
 using System.Web.Mvc;
 
