@@ -64,6 +64,7 @@ namespace BrareTra.Tests
             var refused = exports.CreateExport(PACustomFieldExporterType.ZalnoBexFile, PAExportDestinationType.NetworkFolder);
 
             Assert.False((bool)Field(refused, "success"));
+            Assert.Equal(new[] { "An export name is required." }, (System.Collections.Generic.IEnumerable<string>)Field(refused, "errors"));
             Assert.Empty(((IndexViewModel)((ViewResult)CustomFieldImports().Index()).Model).Exports);
         }
     }
