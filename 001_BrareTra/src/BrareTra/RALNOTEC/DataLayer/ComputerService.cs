@@ -23,17 +23,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private T Read<T>(Func<IComputerRepository, T> read)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return read(_repositoryFactory.Create<IComputerRepository>(unitOfWork));
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
         }
 
         private void Write(Action<IComputerRepository> write)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                write(_repositoryFactory.Create<IComputerRepository>(unitOfWork));
-                unitOfWork.Commit();
-            }
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
         }
 
         public ValidateResult Create(Computer toCreate)

@@ -29,17 +29,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private T Read<T>(Func<ICustomFieldRepository, T> read)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return read(_repositoryFactory.Create<ICustomFieldRepository>(unitOfWork));
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
         }
 
         private void Write(Action<ICustomFieldRepository> write)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                write(_repositoryFactory.Create<ICustomFieldRepository>(unitOfWork));
-                unitOfWork.Commit();
-            }
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
         }
 
         #region Fields

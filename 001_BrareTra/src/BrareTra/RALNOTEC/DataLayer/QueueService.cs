@@ -25,17 +25,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private T Read<T>(Func<IQueueRepository, T> read)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return read(_repositoryFactory.Create<IQueueRepository>(unitOfWork));
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
         }
 
         private ValidateResult Write(Action<IQueueRepository> write)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                write(_repositoryFactory.Create<IQueueRepository>(unitOfWork));
-                unitOfWork.Commit();
-            }
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
             return new ValidateResult();
         }
 

@@ -28,17 +28,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private T Read<T>(Func<IUserRepository, T> read)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return read(_repositoryFactory.Create<IUserRepository>(unitOfWork));
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
         }
 
         private void Write(Action<IUserRepository> write)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                write(_repositoryFactory.Create<IUserRepository>(unitOfWork));
-                unitOfWork.Commit();
-            }
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
         }
 
         #region Special Retrieval

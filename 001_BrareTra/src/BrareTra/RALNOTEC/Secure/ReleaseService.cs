@@ -35,17 +35,12 @@ namespace BrareTra.RALNOTEC.Secure
 
         private T Read<T>(Func<IReleaseJobRepository, T> read)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return read(_repositoryFactory.Create<IReleaseJobRepository>(unitOfWork));
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
         }
 
         private void Write(Action<IReleaseJobRepository> write)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                write(_repositoryFactory.Create<IReleaseJobRepository>(unitOfWork));
-                unitOfWork.Commit();
-            }
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
         }
 
         public List<ReleaseJob> GetReleaseJobsForServer(string serverName, bool pendingOnly)
