@@ -126,71 +126,73 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
-        /// Returns a task instance for the definition. Throws an exception if the task class
-        /// is not recognized.
-        /// </summary>
-        /// <summary>
         /// The stored JSON names the class of members declared as interfaces (an importer's source,
         /// an exporter's destination), so they are read back as that class.
         /// </summary>
         private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings = new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
 
+        /// <summary>
+        /// Returns a task instance for the definition. Throws an exception if the task class
+        /// is not recognized.
+        /// </summary>
         public static PATask FromDefinition(PATaskDefinition definition)
         {
             // Can't pass the PATask type directly to Newtonsoft
             if (definition == null || string.IsNullOrEmpty(definition.TaskDefinitionBlob)) return null;
+            var blob = definition.TaskDefinitionBlob;
             // The stored JSON is read back into the task class the definition names; any other
             // class throws, even if ToDefinition could save it.
+            Type taskType;
             switch (definition.TaskClass)
             {
                 case PATaskClass.UserImport:
                     // The importer's kind picks its class; the file importers are the ones built.
-                    if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.LanneTia)
-                        return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.LanneTiaUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                    if (Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("UserImportType") == (int)UserImportExport.PAUserImporterTypes.ZalnoBex)
-                        return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                    throw new InvalidOperationException("Invalid task type!");
-                case PATaskClass.UserExport:
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<UserImportExport.ZalnoBexUserExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    switch ((UserImportExport.PAUserImporterTypes)Kind(blob, "UserImportType"))
+                    {
+                        case UserImportExport.PAUserImporterTypes.LanneTia: taskType = typeof(UserImportExport.LanneTiaUserImporter); break;
+                        case UserImportExport.PAUserImporterTypes.ZalnoBex: taskType = typeof(UserImportExport.ZalnoBexUserImporter); break;
+                        default: throw new InvalidOperationException("Invalid task type!");
+                    }
+                    break;
+                case PATaskClass.UserExport: taskType = typeof(UserImportExport.ZalnoBexUserExporter); break;
                 case PATaskClass.JobExport:
                     // The exporter's kind picks its class.
-                    switch ((JobExport.PAJobExporterType)Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("ExporterType"))
+                    switch ((JobExport.PAJobExporterType)Kind(blob, "ExporterType"))
                     {
-                        case JobExport.PAJobExporterType.StringDelimited:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobStringDelimitedFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case JobExport.PAJobExporterType.FixedWidth:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobFixedWidthFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case JobExport.PAJobExporterType.Xml:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<JobExport.JobXmlFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case JobExport.PAJobExporterType.StringDelimited: taskType = typeof(JobExport.JobStringDelimitedFileExporter); break;
+                        case JobExport.PAJobExporterType.FixedWidth: taskType = typeof(JobExport.JobFixedWidthFileExporter); break;
+                        case JobExport.PAJobExporterType.Xml: taskType = typeof(JobExport.JobXmlFileExporter); break;
+                        default: throw new InvalidOperationException("Invalid task type!");
                     }
-                    throw new InvalidOperationException("Invalid task type!");
-                case PATaskClass.JobMergeExport:
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                case PATaskClass.JobMergeImport:
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<JobMerge.JobMergeImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    break;
+                case PATaskClass.JobMergeExport: taskType = typeof(JobMerge.JobMergeExporter); break;
+                case PATaskClass.JobMergeImport: taskType = typeof(JobMerge.JobMergeImporter); break;
                 case PATaskClass.CustomFieldImport:
                     // The importer's file format picks its class.
-                    switch ((CustomFieldImportExport.PACustomFieldImporterType)Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob).Value<int>("ImportType"))
+                    switch ((CustomFieldImportExport.PACustomFieldImporterType)Kind(blob, "ImportType"))
                     {
-                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra4File:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA4CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra5File:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA5CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case CustomFieldImportExport.PACustomFieldImporterType.LanneTiaFile:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA6CustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case CustomFieldImportExport.PACustomFieldImporterType.ZalnoBexFile:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PACustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                        case CustomFieldImportExport.PACustomFieldImporterType.GenericCSVFile:
-                            return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter>(definition.TaskDefinitionBlob, DefinitionSettings);
+                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra4File: taskType = typeof(CustomFieldImportExport.PA4CustomFieldValuesFileImporter); break;
+                        case CustomFieldImportExport.PACustomFieldImporterType.BrareTra5File: taskType = typeof(CustomFieldImportExport.PA5CustomFieldValuesFileImporter); break;
+                        case CustomFieldImportExport.PACustomFieldImporterType.LanneTiaFile: taskType = typeof(CustomFieldImportExport.PA6CustomFieldValuesFileImporter); break;
+                        case CustomFieldImportExport.PACustomFieldImporterType.ZalnoBexFile: taskType = typeof(CustomFieldImportExport.PACustomFieldValuesFileImporter); break;
+                        case CustomFieldImportExport.PACustomFieldImporterType.GenericCSVFile: taskType = typeof(CustomFieldImportExport.GenericCSVCustomFieldValuesFileImporter); break;
+                        default: throw new InvalidOperationException("Invalid task type!");
                     }
-                    throw new InvalidOperationException("Invalid task type!");
-                case PATaskClass.CustomFieldExport:
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomFieldImportExport.PA7CustomFieldValuesFileExporter>(definition.TaskDefinitionBlob, DefinitionSettings);
-                case PATaskClass.IDMIntegration:
-                    return Newtonsoft.Json.JsonConvert.DeserializeObject<IDMIntegration.LocalDeviceUpload>(definition.TaskDefinitionBlob, DefinitionSettings);
+                    break;
+                case PATaskClass.CustomFieldExport: taskType = typeof(CustomFieldImportExport.PA7CustomFieldValuesFileExporter); break;
+                case PATaskClass.IDMIntegration: taskType = typeof(IDMIntegration.LocalDeviceUpload); break;
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
+            return (PATask)Newtonsoft.Json.JsonConvert.DeserializeObject(blob, taskType, DefinitionSettings);
+        }
+
+        /// <summary>
+        /// The number a stored definition holds under the name (the kind of importer or exporter).
+        /// </summary>
+        private static int Kind(string blob, string name)
+        {
+            return Newtonsoft.Json.Linq.JObject.Parse(blob).Value<int>(name);
         }
 
         /// <summary>
