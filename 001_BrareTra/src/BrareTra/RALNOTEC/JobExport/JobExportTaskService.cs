@@ -26,19 +26,7 @@ namespace BrareTra.RALNOTEC.JobExport
 
         public ValidateResult Create(BaseJobExporter toCreate)
         {
-            ValidateResult result = toCreate.Validate();
-            if (!result.Success)
-                return result;
-            PATaskDefinition definition = toCreate.ToDefinition();
-            definition.Name = toCreate.Name;
-            definition.IsSchedulable = toCreate.IsSchedulable;
-            definition.SendEmailNotification = toCreate.SendEmailNotification;
-            definition.CreatorId = toCreate.CreatorId;
-            definition.CreatorName = toCreate.CreatorName;
-            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
-                _repositoryFactory.Create<IPATaskRepository>(uow).Create(definition);
-            toCreate.TaskId = definition.TaskId;
-            return result;
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Store(toCreate, false);
         }
 
         public ValidateResult Delete(int id)
