@@ -45,18 +45,20 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var context = new BrareTraEntities())
             {
+                bool known = Procedures.ContainsKey(procedure);
                 SqlParameter output = parameters.FirstOrDefault(p => p.Direction == ParameterDirection.Output);
-                if (output != null && Procedures.ContainsKey(procedure))
+                if (output != null && known)
                 {
                     output.Value = Convert.ToInt32(Scalar(context, procedure, parameters, null));
                     return null;
                 }
-                if (Procedures.ContainsKey(procedure) && !Statement(procedure, parameters).StartsWith("SELECT"))
+                string statement = Statement(procedure, parameters);
+                if (known && !statement.StartsWith("SELECT"))
                 {
-                    context.Database.ExecuteSqlCommand(Statement(procedure, parameters), Parameters(procedure, parameters, null));
+                    context.Database.ExecuteSqlCommand(statement, Parameters(procedure, parameters, null));
                     return null;
                 }
-                return context.Database.SqlQuery<T>(Statement(procedure, parameters), Parameters(procedure, parameters, null)).FirstOrDefault();
+                return context.Database.SqlQuery<T>(statement, Parameters(procedure, parameters, null)).FirstOrDefault();
             }
         }
 
