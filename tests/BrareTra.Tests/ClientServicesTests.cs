@@ -368,5 +368,45 @@ namespace BrareTra.Tests
             Assert.Equal(1, (int)released["ReleasedCount"]);
             Assert.Equal("Floor3", _database.Query("SELECT ReleaseToPrintSpoolName FROM ReleaseJob"));
         }
+    
+
+        [Fact]
+        public void SignedInClientListsTheSpoolPrintersOfTheQueues()
+        {
+            var token = SignIn(0);
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3'), (8, 1, 4, 'Floor3'), (9, 1, 4, 'Lobby');");
+
+            var printers = JArray.Parse(Send(HttpMethod.Get, "printapi/spoolprinters/getall", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "Floor3|relhost|2", "Lobby|relhost|1" }, printers.Select(p => p["PrinterName"] + "|" + p["PrinterHostName"] + "|" + ((JArray)p["Queues"]).Count).OrderBy(p => p));
+            Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Get, "printapi/spoolprinters/getall", null).StatusCode);
+        }
+
+        [Fact]
+        public void SignedInClientSearchesTheValuesOfACustomField()
+        {
+            var token = SignIn(0);
+            var fields = new CustomFieldService();
+            var field = new BrareTra.RALNOTEC.Models.CustomField { Caption = "Project", FieldType = BrareTra.RALNOTEC.Models.PACustomFieldType.SimpleDropdown };
+            Assert.True(fields.CreateField(field).Success);
+            foreach (var code in new[] { "ACME-1", "ACME-2", "OTHER" })
+                Assert.True(fields.CreateFieldValue(new BrareTra.RALNOTEC.Models.CustomFieldValue { FieldId = field.FieldId, Code = code, Description = code, IsActive = true }).Success);
+            var search = new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 10 };
+
+            var found = JArray.Parse(Send(HttpMethod.Put, "printapi/customfields/values/search", token, search).Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v));
+            Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Put, "printapi/customfields/values/search", token, new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 1000 }).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Put, "printapi/customfields/values/search", null, search).StatusCode);
+        }
+
+        [Fact]
+        public void SignedInClientGetsItsUserInfo()
+        {
+            var token = SignIn(0);
+
+            var info = JObject.Parse(Send(HttpMethod.Get, "printapi/users/info", token).Content.ReadAsStringAsync().Result);
+            Assert.Empty((JArray)info["Groups"]);
+            Assert.Empty((JArray)info["LastUsedValues"]);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/users/info", null).StatusCode);
+        }
     }
 }

@@ -16,7 +16,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <param name="domainModel">The EF domain to be updated.</param>
         public override void MapToModel(CustomField existingModel, BrareTra.RALNOTEC.Models.CustomField domainModel)
         {
-            
+            existingModel.Id = domainModel.FieldId;
+            existingModel.Name = domainModel.Caption;
+            existingModel.Type = domainModel.FieldType;
+            existingModel.ParentId = domainModel.LinkParentId;
+            existingModel.ChildId = domainModel.LinkChildId;
         }
 
         /// <summary>

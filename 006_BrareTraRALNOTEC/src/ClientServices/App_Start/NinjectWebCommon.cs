@@ -81,6 +81,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<IWebApiServiceFactory>().To<WebApiServiceFactory>().InSingletonScope();
                 kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InRequestScope();
                 kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();
+                kernel.Bind<IGroupService>().To<GroupService>().InRequestScope();
+                kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
                 kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();
             }

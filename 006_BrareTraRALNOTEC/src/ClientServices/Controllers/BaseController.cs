@@ -53,5 +53,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         {
             get { return Request?.Headers.Authorization?.Parameter; }
         }
+
+        /// <summary>The signed-in user's session: the bearer token of the request.</summary>
+        protected string GetUserSessionToken()
+        {
+            return CurrentToken;
+        }
     }
 }

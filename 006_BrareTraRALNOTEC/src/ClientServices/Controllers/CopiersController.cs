@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web.Http;
 using BrareTra.RALNOTEC.Common;
@@ -12,6 +13,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
     /// segment to PACopierType.
     /// </summary>
     [RoutePrefix("printapi/copiers")]
+    [Authorize]
     public class CopiersController : BaseController
     {
         private ICopierService _copierService;
@@ -55,7 +57,18 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("{copierType}/{copierKey}/session")]
         public async Task<IHttpActionResult> GetCopierSessionAsync(PACopierType copierType, string copierKey)
         {
-            return null;
+            // The copier with what a session at it needs: the custom fields, the priced paper
+            // sizes and the settings the client's screens show.
+            var copier = GetCopierImpl(copierType, copierKey);
+            if (copier == null)
+                return NotFound();
+            return Ok(await Task.Run(() => new CopierSession
+            {
+                Copier = copier,
+                AllFields = new CustomFieldMapper().MapToModel(_customFieldService.GetAllFields()),
+                AllSizes = SafeMapper.Map<List<PaperSize>, List<PricingPaperSize>>(_paperSizeService.GetAllPaperSizes()),
+                Settings = SafeMapper.Map<SystemSettings, CommonSettings>(_settingsService.GetAllSettings(false)),
+            }).ConfigureAwait(false));
         }
 
         /// <summary>

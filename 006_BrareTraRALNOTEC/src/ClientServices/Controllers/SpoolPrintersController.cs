@@ -4,7 +4,9 @@ using System.Web.Http;
 using BrareTra.RALNOTEC.DataLayer;
 using System.Data.SqlClient;
 using BrareTra.RALNOTEC.Models;
+#if CLIENT_API_OTHER_VERSION
 using BrareTra.RALNOTEC.OfflineLogging;
+#endif
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers {
   [NoPerformance]
@@ -24,21 +26,21 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers {
     /// result.
     /// </summary>
     public IHttpActionResult GetAll() {
-      var queues = _queueService.GetAll();
+      var queues = _queueService.GetQueues();
       if(queues == null) { return NotFound(); }
-      var spoolPrinters = SpoolPrinter.FromQueues(queues);
+      var spoolPrinters = SpoolPrinter.FromQueues(queues, _queueService.GetQueueServers());
       return Ok(spoolPrinters);
     }
 
     public IHttpActionResult Get(string printerName) {
-      var queues = _queueService.GetAll();
+      var queues = _queueService.GetQueues();
       if(queues == null) { return NotFound(); }
       // Printer names match exactly and case-sensitively; with duplicate names the first queue
       // wins.
-      var q = queues.Where(p => p.PrinterName == printerName).FirstOrDefault();
+      var q = queues.Where(p => p.PrintSpoolName == printerName).FirstOrDefault();
       if(q == null) { return NotFound(); }
 
-      var spoolPrinter = SpoolPrinter.FromQueue(q);
+      var spoolPrinter = SpoolPrinter.FromQueue(q, _queueService.GetQueueServers());
       return Ok(spoolPrinter);
 
     }
@@ -46,20 +48,23 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers {
     public IHttpActionResult Search(SpoolPrinterSearchCriteria criteria) {
       // Whitespace-only search text is rejected the same way as a null criteria.
       if(criteria == null
-        || string.IsNullOrWhiteSpace(criteria.SearchText)) {
+        || string.IsNullOrWhiteSpace(criteria.SearchFor)) {
         return BadRequest("Criteria:Can not be null");
       }
-      var queues = _queueService.Search(criteria.SearchText);
+      int totalCount;
+      var queues = _queueService.SearchQueues(new QueueSearchCriteria { SearchFor = criteria.SearchFor, QueueServerId = criteria.QueueServerId }, criteria.PagingInfo, out totalCount);
       if(queues == null) { return NotFound(); }
-      var results = SpoolPrinter.FromQueues(queues);
+      var results = SpoolPrinter.FromQueues(queues, _queueService.GetQueueServers());
       // The service search may return loose matches; only exact printer name or host name matches
       // are kept, compared case-sensitively.
-      var spoolPrinters =results.Where(p => p.PrinterName == criteria.SearchText || p.PrinterHostName == criteria.SearchText).ToList();
+      var spoolPrinters =results.Where(p => p.PrinterName == criteria.SearchFor || p.PrinterHostName == criteria.SearchFor).ToList();
+#if CLIENT_API_OTHER_VERSION
       if(criteria.ExcludeGlobalPrinters) {
         // Drops printers whose queues are all global; a printer with no queues is also dropped,
         // because All is true on an empty list.
         spoolPrinters = spoolPrinters.Where(p => !p.Queues.All(q=>q.IsGlobalQueue)).ToList();
       }
+#endif
       return Ok(spoolPrinters);
     }
     #endregion

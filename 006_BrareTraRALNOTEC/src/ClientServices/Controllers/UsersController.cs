@@ -11,13 +11,15 @@ using BrareTra.RALNOTEC.DataLayer;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
+    using User = BrareTra.RALNOTEC.Models.User;
+
     [RoutePrefix("printapi/users")]
     public class UsersController : BaseController
     {
         private IUserService _userService;
         private ISettingsRetrieveService _settingsService;
         private IGroupService _groupService;
-        private static NLog.ILogger _logger = CommonLogger.GetLog();
+        private static NLog.ILogger _logger = NLog.LogManager.GetCurrentClassLogger();
 
         public UsersController(IUserService userService, ISettingsRetrieveService settingsService, IGroupService groupService)
         {
@@ -36,6 +38,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Authorize]
         public IHttpActionResult GetInfo()
         {
+#if CLIENT_API_OTHER_VERSION
             try
             {
                 User user = GetActiveUser();
@@ -81,6 +84,19 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
                 InternalErrorResponseMessage.ThrowHttpResponseException(Request, string.Format("Error occured while processing request from User #{0}", GetActiveUser().ID), ex);
                 return InternalServerError();
             }
+#else
+            // The signed-in user's groups and last used custom field values, as the print client
+            // shows them.
+            User user = _userService.GetById(CurrentUser.UserId, true);
+            if (user == null)
+                return NotFound();
+            _logger.Debug("Returning user info for {0}", user.NetworkName);
+            return Ok(new UserInfo
+            {
+                Groups = _groupService.ListMembershipsForUser(user.UserId).Select(g => g.GroupId).ToList(),
+                LastUsedValues = _userService.GetLastUsedValues(user.UserId),
+            });
+#endif
         }
 
         [Authorize]
@@ -103,6 +119,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         {
             // A null or empty password is rejected before any user lookup, returning a failed
             // result with no message.
+#if CLIENT_API_OTHER_VERSION
             if (string.IsNullOrEmpty(newPassword))
                 return new ResultWithError(false, string.Empty);
 
@@ -120,6 +137,12 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             }
 
             return new ResultWithError(result, result ? string.Empty : "Error setting user PIN");
+#else
+            if (string.IsNullOrEmpty(newPassword))
+                return BadRequest();
+            _logger.Debug("Setting PIN password for user {0}", CurrentUser.UserId);
+            return ValidateActionResult(_userService.SetPINPassword(CurrentUser.UserId, newPassword, false));
+#endif
         }
 
         [HttpPost]
@@ -130,16 +153,21 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             if (credentials == null)
                 return BadRequest();
 
+#if CLIENT_API_OTHER_VERSION
             string username;
             // Success returns the username produced by the service; any failure is reported as 409
             // Conflict.
             return _userService.RegisterCard(credentials.UserCard, credentials.Password, out username) ? Ok(username) : (IHttpActionResult)Conflict();
+#else
+            return _userService.RegisterCard(CurrentUser.UserId, credentials.UserCard, credentials.Password).Success ? Ok(CurrentUser.NetworkName) : (IHttpActionResult)Conflict();
+#endif
         }
 
         /// <summary>
         /// Builds the client payload from the stored user, while the role flags come from the
         /// claims identity when there is one.
         /// </summary>
+#if CLIENT_API_OTHER_VERSION
         private UserInfo PopulateUserInfo(User dataUser)
         {
             _logger.Debug("Populating user info");
@@ -181,5 +209,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
             return returnUserInfo;
         }
+#endif
     }
 }

@@ -8,10 +8,6 @@ namespace BrareTra.RALNOTEC.ClientServices
 
     #endregion
 
-    /// <summary>
-    /// Settable members of this class return null (or true) whatever is assigned; the backing
-    /// fields are never read or written here.
-    /// </summary>
     public class CopierSession
     {
         /// <summary>
@@ -33,23 +29,23 @@ namespace BrareTra.RALNOTEC.ClientServices
         private CommonSettings _settings;
         public Copier Copier
         {
-            get { return null; }
-            set { }
+            get { return _copier; }
+            set { _copier = value; }
         }
         public List<CustomField> AllFields
         {
-            get { return null; }
-            set { }
+            get { return _customFields; }
+            set { _customFields = value; }
         }
         public List<PricingPaperSize> AllSizes
         {
-            get { return null; }
-            set { }
+            get { return _allSizes; }
+            set { _allSizes = value; }
         }
         public CommonSettings Settings
         {
-            get { return null; }
-            set { }
+            get { return _settings; }
+            set { _settings = value; }
         }
     }
 }

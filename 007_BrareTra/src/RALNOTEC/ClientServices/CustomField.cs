@@ -18,35 +18,31 @@ namespace BrareTra.RALNOTEC.ClientServices
         private string              _name;
         private PACustomFieldType   _type;
         private double              _lastUpdated;
-        /// <summary>
-        /// Getters in this class return zero, null or the enum default, and setters discard the
-        /// value.
-        /// </summary>
         public int Id
         {
-            get { return 0; }
-            set { }
+            get { return _id; }
+            set { _id = value; }
         }
         public int ParentId
         {
-            get { return 0; }
-            set { }
+            get { return _parentId; }
+            set { _parentId = value; }
         }
         public int ChildId
         {
-            get { return 0; }
-            set { }
+            get { return _childId; }
+            set { _childId = value; }
         }
         public string Name
         {
-            get { return null; }
-            set { }
+            get { return _name; }
+            set { _name = value; }
         }
         [XmlIgnore()]
         public PACustomFieldType Type
         {
-            get { return default(PACustomFieldType);}
-            set { }
+            get { return _type; }
+            set { _type = value; }
         }
         /// <summary>
         /// Type is left out of XML, and this int is written as the "Type" element instead. It is
@@ -56,19 +52,15 @@ namespace BrareTra.RALNOTEC.ClientServices
         [EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
         public int                  TypeSerialize
         {
-            get { return 0; }
-            set { }
+            get { return (int)_type; }
+            set { _type = (PACustomFieldType)value; }
         }
         public double LastUpdated
         {
-            get { return 0; }
-            set { }
+            get { return _lastUpdated; }
+            set { _lastUpdated = value; }
         }
-        /// <summary>
-        /// Both flags always return true, so a field reads as a linked parent and a linked child at
-        /// once.
-        /// </summary>
-        public bool                 IsLinkedParent                      { get { return true; } }
-        public bool                 IsLinkedChild                       { get { return true; } }
+        public bool                 IsLinkedParent                      { get { return _childId != 0; } }
+        public bool                 IsLinkedChild                       { get { return _parentId != 0; } }
     }
 }

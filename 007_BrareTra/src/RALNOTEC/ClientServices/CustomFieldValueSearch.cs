@@ -19,45 +19,40 @@ namespace BrareTra.RALNOTEC.ClientServices
         private int                             _pageSize;
         private int                             _pageCount;
         private List<CustomFieldValue>          _matchingValues;
-        /// <summary>
-        /// Every member returns zero or null and ignores assignments. A search therefore always
-        /// reports page 0 of 0 pages with no matching values, whatever FieldId, SearchFor or
-        /// PageSize is given.
-        /// </summary>
         public int FieldId
         {
-            get { return 0; }
-            set { }
+            get { return _fieldId; }
+            set { _fieldId = value; }
         }
         public int ParentValueId
         {
-            get { return 0; }
-            set { }
+            get { return _parentValueId; }
+            set { _parentValueId = value; }
         }
         public string SearchFor
         {
-            get { return null; }
-            set { }
+            get { return _searchFor; }
+            set { _searchFor = value; }
         }
         public int PageNumber
         {
-            get { return 0; }
-            set { }
+            get { return _pageNumber; }
+            set { _pageNumber = value; }
         }
         public int PageSize
         {
-            get { return 0; }
-            set { }
+            get { return _pageSize; }
+            set { _pageSize = value; }
         }
         public int PageCount
         {
-            get { return 0; }
-            set { }
+            get { return _pageCount; }
+            set { _pageCount = value; }
         }
         public List<CustomFieldValue> MatchingValues
         {
-            get { return null; }
-            set { }
+            get { return _matchingValues; }
+            set { _matchingValues = value; }
         }
     }
 }

@@ -1,0 +1,34 @@
+namespace BrareTra.RALNOTEC.ClientServices
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using BrareTra.RALNOTEC.Models;
+    using Queue = BrareTra.RALNOTEC.DataLayer.Queue;
+
+    /// <summary>
+    /// A printer of a print server's spooler as the client web API lists it (SpoolPrintersController):
+    /// its spool name, the host that serves it and the queues that print to it.
+    /// </summary>
+    public class SpoolPrinter
+    {
+        public string Name { get; set; }
+        public string PrinterName { get; set; }
+        public string PrinterHostName { get; set; }
+        public List<MobileQueue> Queues { get; set; }
+
+        public static SpoolPrinter FromQueue(Queue queue, IEnumerable<ApiServer> servers)
+        {
+            return FromQueues(new[] { queue }, servers).First();
+        }
+
+        /// <summary>One spool printer per spool name and host (of the queue's server among servers),
+        /// with the queues that print to it.</summary>
+        public static List<SpoolPrinter> FromQueues(IEnumerable<Queue> queues, IEnumerable<ApiServer> servers)
+        {
+            var hosts = servers.ToDictionary(s => s.ApiServerId, s => s.Host);
+            return queues.GroupBy(q => new { q.PrintSpoolName, Host = hosts.ContainsKey(q.QueueServerId) ? hosts[q.QueueServerId] : null })
+                .Select(g => new SpoolPrinter { Name = g.Key.PrintSpoolName, PrinterName = g.Key.PrintSpoolName, PrinterHostName = g.Key.Host, Queues = g.Select(q => q.ToMobileQueue()).ToList() })
+                .ToList();
+        }
+    }
+}
