@@ -2,17 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.UserImportExport;
+using FileServerStandIn;
 using Xunit;
 
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// User import from a CSV file and user export to a folder, run as tasks (PATask.ExecuteAsync).
+    /// User import from a CSV file (in a folder or on a web server) and user export to a folder, by
+    /// mail or for download, run as tasks (PATask.ExecuteAsync).
     /// </summary>
     [Collection("Database")]
     public class UserImportExportTests : IDisposable
@@ -118,6 +123,70 @@ namespace BrareTra.Tests
             Assert.Equal(3m.ToString("N"), lines[0].Split('\t')[5]);
             Assert.Equal("CARD9", lines[1].Split('\t')[3]);
         }
+
+        /// <summary>
+        /// Stored as the program stores a task, and read back as the task runner reads it.
+        /// </summary>
+        private static PATask StoredAndReadBack(PATask task)
+        {
+            var tasks = new PATaskService();
+            Assert.True(tasks.CreateTemporaryTask(task).Success);
+            return tasks.GetTask(task.TaskId);
+        }
+
+        [Fact]
+        public void UsersAreExportedByMailWithTheFileAttached()
+        {
+            new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711" });
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            var exporter = StoredAndReadBack(new ZalnoBexUserExporter
+            {
+                Name = "Users by mail",
+                Destination = new FileExportDestinationEmail { SmtpServer = "127.0.0.1", PortNumber = ((IPEndPoint)listener.LocalEndpoint).Port, From = "braretra@localhost", To = "hr@localhost; it@localhost" },
+            });
+
+            var result = exporter.ExecuteAsync(_concierge).Result;
+            var mail = receiving.Result;
+            listener.Stop();
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            Assert.Contains("RCPT TO:<hr@localhost>", mail);
+            Assert.Contains("RCPT TO:<it@localhost>", mail);
+            Assert.Contains("BaseUserExport.txt", mail);
+        }
+
+        [Fact]
+        public void UsersExportedForDownloadAreTheRunsPayload()
+        {
+            new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711" });
+            var exporter = StoredAndReadBack(new ZalnoBexUserExporter { Name = "Users to download", Destination = new FileExportDestinationDownload { CustomFilename = "users" } });
+
+            var result = exporter.ExecuteAsync(_concierge).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            Assert.Equal("users.txt", _concierge.Payload);
+            Assert.Contains("jsmith\t4711", File.ReadAllText(Path.Combine(_folder, "work", "users.txt")));
+        }
+
+        [Fact]
+        public void UsersAreImportedFromAFileOnAWebServer()
+        {
+            using (var server = new FileServer("http://127.0.0.1:18563/", "import", "secret"))
+            {
+                server.Files["/in/users.csv"] = Encoding.UTF8.GetBytes(",mjones,mjones@example.com,Mary,Jones,Staff,0,True,CORP,Sales,False,False,False\n");
+                var importer = new LanneTiaUserImporter { Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "secret" } };
+
+                var result = importer.ExecuteAsync(_concierge).Result;
+
+                Assert.Contains("new users: 1", result.Message);
+                Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);
+
+                importer.Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "wrong" };
+                Assert.Equal(PATaskResultState.Failed, importer.ExecuteAsync(_concierge).Result.State);
+            }
+        }
     }
 
     /// <summary>
@@ -142,7 +211,8 @@ namespace BrareTra.Tests
         public void NotifyProgress(string message) { }
         public void NotifyProgress(string message, int currentProgress, int? maxProgress = null) { }
         public void NotifyStart(string message = null) { }
-        public void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType) { }
+        public string Payload;
+        public void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType) { Payload = payloadFileName; }
         public void NotifyGeneratedObjectId(int? objectId) { }
         public void RequestCancel() { CancelRequested = true; }
         public void Dispose() { }

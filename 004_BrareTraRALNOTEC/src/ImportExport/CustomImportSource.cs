@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.ImportExport
     {
         public PAImportSourceType SourceType
         {
-            get { return PAImportSourceType.Custom; }
+            get { return PAImportSourceType.CustomService; }
         }
 
         /// <summary>

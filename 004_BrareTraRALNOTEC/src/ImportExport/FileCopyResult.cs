@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.ImportExport
 {
     public class FileCopyResult : ValidateResult
     {
-        public FileCopyResult() : base(null, null)
+        public FileCopyResult() : base()
         {
 
         }

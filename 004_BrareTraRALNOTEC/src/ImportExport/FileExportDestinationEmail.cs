@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Extensions;
 using BrareTra.RALNOTEC.Models;
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.Notifications;
@@ -20,7 +19,7 @@ namespace BrareTra.RALNOTEC.ImportExport
             {
                 // Each getter replaces a missing value with a fixed default and stores it, so
                 // later reads return that default.
-                if (_subject.IsMissing())
+                if (string.IsNullOrWhiteSpace(_subject))
                 {
                     _subject = "Exported Files from";
                 }
@@ -37,7 +36,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (_from.IsMissing())
+                if (string.IsNullOrWhiteSpace(_from))
                 {
                     _from = "admin@mailhost.example";
                 }
@@ -54,7 +53,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (_to.IsMissing())
+                if (string.IsNullOrWhiteSpace(_to))
                 {
                     _to = "admin@mailhost.example";
                 }
@@ -71,7 +70,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (_message.IsMissing())
+                if (string.IsNullOrWhiteSpace(_message))
                 {
                     _message = "Please view attached files.";
                 }
@@ -83,53 +82,54 @@ namespace BrareTra.RALNOTEC.ImportExport
             }
         }
 
-        INotificationService _notificationService;
+        /// <summary>
+        /// The mail server the files are sent through; with none, the system's e-mail settings.
+        /// </summary>
+        public string SmtpServer { get; set; }
+        public int PortNumber { get; set; } = 25;
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public bool EnableSsl { get; set; }
 
         public override PAExportDestinationType DestinationType { get { return PAExportDestinationType.Email; } }
 
         /// <summary>
-        /// Sends one email per report result, so a job with several reports produces several
-        /// emails.
+        /// Sends one email with the exported files attached (none when the export failed) to the
+        /// recipients in To (separated by ; or ,).
         /// </summary>
         public override async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
         {
-
-            var allResults = results.Results.ToList();
-            foreach (var result in allResults)
+            await Task.Yield();
+            var files = new List<string>();
+            // Files are attached only for an export that succeeded; a failed one still gets an
+            // email, just without attachments.
+            if (results.State == PATaskResultState.Success && results.Deliverables != null)
             {
-                var files = new List<string>();
-                // Files are attached only for reports that fully succeeded; other reports still
-                // get an email, just without attachments.
-                if (result.State == PATaskResultState.CompleteSuccess)
-                {
-                    files.AddRange(result.GetExportFiles());
-                }
-                var request = new CustomEmailInfo()
-                {
-                    FromEmailAddress = From,
-                    ToEmailAddress = To,
-                    Subject = Subject,
-                    Message = Message,
-                    HtmlFormatted = false,
-                };
+                files.AddRange(results.Deliverables);
+            }
+            var request = new CustomEmailInfo()
+            {
+                From = From,
+                To = To.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Trim()).ToList(),
+                Subject = Subject,
+                Message = Message,
+            };
 
-                //only attach if there are results
-                if (files.Any())
-                {
-                    request.FileAttachments.AddRange(files);
-                }
-
-                // The first failed send stops the loop and is returned, so emails for later
-                // results are not sent and earlier ones are not taken back.
-                var validateResult = await concierge.NotificationService.SendCustomMessageAsync(request).ConfigureAwait(false);
-                if (!validateResult.Success)
-                {
-                    return validateResult;
-                }
+            //only attach if there are results
+            if (files.Any())
+            {
+                request.FileAttachments.AddRange(files);
             }
 
-            return ValidateResult.Passed();
+            var sent = string.IsNullOrWhiteSpace(SmtpServer)
+                ? new NotificationService(new DataLayer.SettingsRetrieveService()).SendCustomEmail(request)
+                : new SystemNetMailSender().SendCustomEmail(new EmailServerSettings { EmailServer = SmtpServer, EmailServerPort = (ushort)PortNumber, EmailServerLogin = Username, EmailServerPassword = Password, EmailServerRequiresSSL = EnableSsl, EmailAddressSystem = From }, null, request);
+            return sent ? new ValidateResult() : new ValidateResult(false, "The e-mail with the exported files could not be sent.");
+        }
 
+        public override ValidateResult Validate()
+        {
+            return ValidateDestination(new CustomEmailInfo { To = (_to ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).ToList() });
         }
 
         /// <summary>
@@ -146,9 +146,10 @@ namespace BrareTra.RALNOTEC.ImportExport
                 return result;
             }
 
-            return ValidateResult.Passed();
+            return new ValidateResult();
 
         }
+
 
     }
 

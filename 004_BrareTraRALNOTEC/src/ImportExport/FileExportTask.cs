@@ -28,24 +28,17 @@ namespace BrareTra.RALNOTEC.ImportExport
             };
 
             // PerformExport is synchronous; running it on the thread pool keeps the caller
-            // unblocked.
-            var spoolResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);
+            // unblocked. The strategy exports, then delivers to DeliverTo.
+            var spoolResult = await Task.Run(() => new FileExportStrategy().ExecuteAsync(concierge, this)).ConfigureAwait(false);
 
             if (CheckCancelled(spoolResult))
             {
                 returnValue.State = PATaskResultState.Cancelled;
-                PreviousState = PATaskResultState.Cancelled;
             }
-            else if (spoolResult.State != FileExportState.Success)
+            else if (spoolResult.State != PATaskResultState.Success)
             {
-                returnValue.State = PATaskResultState.Failure;
-                returnValue.Details[TaskDetailPropertyKeys.Error] = spoolResult.Details;
-                PreviousState = PATaskResultState.Failure;
-            }
-            else
-            {
-                // Only success advances LastCompleted; PreviousState is left unchanged.
-                LastCompleted = spoolResult.CompleteTime;
+                returnValue.State = PATaskResultState.Failed;
+                returnValue.Message = spoolResult.Message;
             }
 
             return returnValue;
@@ -53,12 +46,12 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         protected bool CheckCancelled(ExportFileResult result)
         {
-            // Returns true on cancellation even when nothing is logged.
-            if (result.State == FileExportState.Cancelled)
+            // Returns true on cancellation; the message, if any, is logged.
+            if (result.State == PATaskResultState.Cancelled || _concierge.CancelRequested)
             {
-                if (_concierge.LoggingManager != null && result.Exception != null)
+                if (result.Message != null)
                 {
-                    _concierge.LoggingManager.ReportException(result.Exception);
+                    _concierge.Logger.Error(result.Message);
                 }
 
                 return true;

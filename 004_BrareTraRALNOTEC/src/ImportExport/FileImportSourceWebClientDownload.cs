@@ -6,7 +6,6 @@ using System.Net;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
-using BrareTra.XL4.Interface.Import;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {
@@ -94,15 +93,15 @@ namespace BrareTra.RALNOTEC.ImportExport
                             break;
                         case WebExceptionStatus.ProxyNameResolutionFailure:
                             unauthenticatedResult.AddError("The RALNOTEC server name was not resolved. Please see details.");
-                            unauthenticatedResult.AddAttachment(new ActionError(ActionErrorType.Serious, error.Message));
+                            unauthenticatedResult.AddError(error.Message);
                             break;
                         case WebExceptionStatus.UnknownError:
                             unauthenticatedResult.AddError("There was an unknown error contacting the RALNOTEC server. Please see details.");
-                            unauthenticatedResult.AddAttachment(new ActionError(ActionErrorType.Serious, error.Message));
+                            unauthenticatedResult.AddError(error.Message);
                             break;
                         default:
                             unauthenticatedResult.AddError("FTP or HTTP error. Please enable full error logging for more details.");
-                            unauthenticatedResult.AddAttachment(new ActionError(ActionErrorType.Serious, error.Message));
+                            unauthenticatedResult.AddError(error.Message);
                             break;
                     }
                     // On failure CollectedFiles stays null, so callers must check for errors
@@ -127,7 +126,7 @@ namespace BrareTra.RALNOTEC.ImportExport
 
             // A substring test, unlike the Uri.Scheme check in CollectAsync: "ftp" anywhere in the
             // url passes, and a null Url throws here.
-            if (!this._url.ContainsAny(this.ValidSchemes.ToArray()))
+            if (!this.ValidSchemes.Any(this._url.Contains))
             {
                 result.AddError($"The url address is invalid. Please prefix the address with either {string.Join(" or ", this.ValidSchemes.Select(x => $"{x}://"))}.");
                 return result;

@@ -1,10 +1,9 @@
 using NLog;
-using NLog.Targets;
-using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.ImportExport
@@ -14,13 +13,17 @@ namespace BrareTra.RALNOTEC.ImportExport
         #region Methods
 
         /// <summary>
-        /// Runs the importer against the concierge and returns its result as an import result.
+        /// Collects the files from the importer's source, then imports them; a source that
+        /// collects nothing fails the import with its errors.
         /// </summary>
         public async Task<ImportFileResult> ExecuteAsync(IPATaskConcierge concierge, IFileImporter importer)
         {
-            // The "as" cast yields null when the importer returns a result that is not an
-            // ImportFileResult.
-            ImportFileResult result = await importer.ExecuteAsync(concierge).ConfigureAwait(false) as ImportFileResult;
+            CollectResult collected = await importer.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
+            if (!collected.Success)
+            {
+                return new ImportFileResult { State = PATaskResultState.Failed, Message = collected.ToString() };
+            }
+            ImportFileResult result = importer.PerformImport(concierge, collected.CollectedFiles ?? new List<string>());
 
             return result;
         }

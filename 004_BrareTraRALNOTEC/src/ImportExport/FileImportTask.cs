@@ -2,15 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
-using BrareTra.RALNOTEC.Extensions;
-using BrareTra.RALNOTEC;
-using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.Tasks;
-using BrareTra.RALNOTEC.ImportExport;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Web;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {
@@ -27,10 +19,10 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            // Stores the concierge for later CheckCancelled calls, then runs the import
-            // synchronously with no collected files; a non-ImportExportTaskConcierge arrives as
-            // null.
-            return PerformImport((_concierge = concierge) as ImportExportTaskConcierge, null);
+            // Stores the concierge for later CheckCancelled calls, then collects the source's
+            // files and imports them.
+            _concierge = concierge;
+            return await new FileImportStrategy().ExecuteAsync(concierge, this).ConfigureAwait(false);
         }
 
         public abstract ImportFileResult PerformImport(IPATaskConcierge concierge, List<String> collectedFiles);
@@ -42,7 +34,7 @@ namespace BrareTra.RALNOTEC.ImportExport
             return new ImportFileResult()
             {
                 State = PATaskResultState.Failed,
-                ResultMessage = error
+                Message = error
             };
         }
 
@@ -54,28 +46,19 @@ namespace BrareTra.RALNOTEC.ImportExport
             return new ImportFileResult()
             {
                 State = PATaskResultState.Failed,
-                Exception = ex,
-                ResultMessage = error
+                Message = error + " " + ex.Message
             };
         }
 
         /// <summary>
-        /// On cancellation, cleans up and records the Cancelled flag on this task's row; returns
-        /// true so the caller can stop.
+        /// On cancellation, cleans up; returns true so the caller can stop (the task runner
+        /// records the run as cancelled).
         /// </summary>
         protected Boolean CheckCancelled(ExportFileResult result)
         {
-            if (_concierge.IsCancelled)
+            if (_concierge.CancelRequested)
             {
-                using (var c = new BrareTraDbContext())
-                {
-                    Cleanup();
-                    // Requires Id to match an existing task row; Find returns null otherwise.
-                    var taskEntity = c.PATasks.Find(Id);
-                    taskEntity.ResultFlag = (int)PATaskResultState.Cancelled;
-                    c.SaveChanges();
-                }
-
+                Cleanup();
                 return true;
             }
             return false;

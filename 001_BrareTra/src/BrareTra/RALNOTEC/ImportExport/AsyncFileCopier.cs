@@ -46,14 +46,12 @@ namespace BrareTra.RALNOTEC.ImportExport
                     // Only the folder and bare file name are passed on, so the combined path is
                     // split again here.
                     ValidateResult copyResult = await CopyStreamAsync(sourceStream, parentDir, Path.GetFileName(destinationFile), appendFile).ConfigureAwait(false);
-                    result.Success = copyResult.Success;
-                    foreach (var error in copyResult.Errors) result.Errors.Add(error);
+                    result.Merge(copyResult);
                 }
             }
             catch (Exception ex)
             {
-                result.Success = false;
-                result.Errors.Add(new ValidationError(ValidationErrorType.Error, ex));
+                result.AddError(ex.Message);
             }
 
             return result;
@@ -79,14 +77,12 @@ namespace BrareTra.RALNOTEC.ImportExport
                     sourceStream.Seek(0, SeekOrigin.Begin);
                     await sourceStream.CopyToAsync(destinationStream).ConfigureAwait(false);
                 }
-
-                result.Success = true;
             }
             catch (Exception ex)
             {
                 // Success is left false on failure, so callers see the error list without an
                 // exception.
-                result.Errors.Add(new ValidationError(ValidationErrorType.Error, ex));
+                result.AddError(ex.Message);
             }
 
             return result;
@@ -111,13 +107,8 @@ namespace BrareTra.RALNOTEC.ImportExport
                 }
                 catch (Exception exDelete)
                 {
-                    // A failed delete still reports Success as true, with the delete error added
-                    // to the list.
-                    if (result.Errors == null)
-                    {
-                        result.Errors = new ValidationErrorCollection();
-                    }
-                    result.Errors.Add(new ValidationError(ValidationErrorType.Error, exDelete));
+                    // A failed delete is reported as an error of the move; the copy stays.
+                    result.AddError(exDelete.Message);
                 }
             }
             return result;

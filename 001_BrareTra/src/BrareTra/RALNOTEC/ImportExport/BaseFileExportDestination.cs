@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -16,6 +17,8 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         #region Constructors
 
+        protected BaseFileExportDestination() : this(null) { }
+
         protected BaseFileExportDestination(ISettingsRetrieveService settingsService)
         {
             _fileOptions = new ExportFileOptions();
@@ -31,13 +34,12 @@ namespace BrareTra.RALNOTEC.ImportExport
         public string CustomFilename
         {
             get => _customFilename;
-            // Assigning null throws here, since Trim is called on the value.
-            set => _customFilename = value.Trim();
+            set => _customFilename = value?.Trim();
         }
 
         public bool AppendDateTime
         {
-            set => _fileOptions.AppendDateTime = value;
+            set => _fileOptions = value ? ExportFileOptions.CreateWithDateTime : ExportFileOptions.Overwrite;
         }
 
         public ExportFileOptions FileOptions
@@ -91,11 +93,11 @@ namespace BrareTra.RALNOTEC.ImportExport
                 // custom "Audit Summary" with "report.csv" and no timestamp gives "Audit
                 // Summary.csv".
                 return CustomFilename
-                    + (FileOptions.AppendDateTime ? "_" + FileOptions.DateTime.ToString(FileOptions.DateTimeType) : "") + extension;
+                    + (FileOptions == ExportFileOptions.CreateWithDateTime ? "_" + DateTime.Now.ToString("yyyyMMddHHmmss") : "") + extension;
             }
             // With AppendDateTime the timestamp, formatted by DateTimeType, goes between the name
             // and the extension, e.g. "report_<timestamp>.csv".
-            return name + (FileOptions.AppendDateTime ? "_" + FileOptions.DateTime.ToString(FileOptions.DateTimeType) : "") + extension;
+            return name + (FileOptions == ExportFileOptions.CreateWithDateTime ? "_" + DateTime.Now.ToString("yyyyMMddHHmmss") : "") + extension;
         }
 
         protected async Task<ValidateResult> StoreDeliverablesAsync(IPATaskConcierge concierge, List<string> deliverables)
@@ -115,15 +117,12 @@ namespace BrareTra.RALNOTEC.ImportExport
                 //So this may be what you want. We may never move these based on type, but I wanted to note that
 
                 //save it to temp dir, keeping the name (we already made sure the deliverables are sanitized upstream)
-                var copyResult = await AsyncFileCopier.CopyFileAsync(deliverable, ExportFileResult.GetTempDirectoryName(), destinationFilename);
+                var copyResult = await AsyncFileCopier.CopyFileAsync(deliverable, concierge.DataPath, destinationFilename);
                 // The first failed copy stops the loop; files already copied and tracked stay in
                 // place.
                 if (!copyResult.Success)
                 {
-                    var rv = new ValidateResult();
-                    foreach (var error in copyResult.Errors) rv.Errors.Add(error);
-                    rv.Success = false;
-                    return rv;
+                    return new ValidateResult().Merge(copyResult);
                 }
                 //we track used files so we can clean them up later, in a removable media "casting" scenario
                 //the client has the ability to %usb% a file over to the USB drive instead of circumventing
@@ -140,25 +139,17 @@ namespace BrareTra.RALNOTEC.ImportExport
                     //retrieve this thing later we won't have the custom filename anymore and therefore the paths will all be wrong
                     deliverables[nLocal] = Path.GetFileName(path: deliverable);
 
-                    // The full source path is tracked, while the list entry now holds only the
-                    // bare name.
-                    concierge.TrackedDeliverables.Add(deliverable);
+                    // The stored copy is the run's payload, which the site serves for download,
+                    // while the list entry now holds only the bare name.
+                    concierge.NotifyPayload(destinationFilename, PATaskStatusPayloadType.Download);
                 }
 
-                if (concierge.TaskMessage != null)
-                {
-                    // Progress is taken before counting the current file, so it runs 0 up to below
-                    // 100, e.g. 4 files give 0, 25, 50, 75.
-                    concierge.TaskMessage.Payload.Progress = 100 * n / deliverables.Count;
-                }
-                else
-                {
-                    //remote "message" on tracking it, so the handler doesn't have to call back here for every file
-                    concierge.UpdateTaskStatusProgress(100 * n / deliverables.Count, PATaskStatusPayloadType.Process);
-                }
+                // Progress is taken before counting the current file, so it runs 0 up to below
+                // 100, e.g. 4 files give 0, 25, 50, 75.
+                concierge.NotifyProgress(destinationFilename, 100 * n / deliverables.Count, 100);
             }
 
-            return new ValidateResult {Success = true};
+            return new ValidateResult();
         }
 
         public abstract ValidateResult Validate();

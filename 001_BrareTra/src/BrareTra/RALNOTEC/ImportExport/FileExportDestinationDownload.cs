@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                return PAExportDestinationType.DirectDownload;
+                return PAExportDestinationType.Download;
             }
         }
 
@@ -19,10 +19,10 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             var validateResult = this.Validate();
 
-            // Validate always passes here, so delivery is left entirely to the concierge and its
-            // result is returned as is.
-            if (validateResult.IsValid)
-                return await concierge.DownloadFile(results).ConfigureAwait(false);
+            // Validate always passes here; the files are stored as the run's payload, which the
+            // site serves for download.
+            if (validateResult.Success)
+                return await StoreDeliverablesAsync(concierge, results.Deliverables).ConfigureAwait(false);
 
             return validateResult;
         }

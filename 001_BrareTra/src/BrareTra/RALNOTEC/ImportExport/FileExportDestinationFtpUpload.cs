@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Net;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.ImportExport {
@@ -8,7 +9,7 @@ namespace BrareTra.RALNOTEC.ImportExport {
     public class FileExportDestinationFtpUpload
         : FileExportDestinationWebClientUpload
     {
-        private PAHttpUploadMethod _method = PAHttpUploadMethod.POST;
+        private PAHttpUploadMethod _method = PAHttpUploadMethod.Post;
 
         #region Properties
 
@@ -16,7 +17,7 @@ namespace BrareTra.RALNOTEC.ImportExport {
         /// FileExportDestinationWebClientUpload handles the upload; this class only supplies its
         /// settings.
         /// </summary>
-        public override PAExportDestinationType DestinationType => PAExportDestinationType.DestinationFtpUpload;
+        public override PAExportDestinationType DestinationType => PAExportDestinationType.FtpUpload;
 
         public PAHttpUploadMethod HttpMethod
         {
@@ -25,9 +26,10 @@ namespace BrareTra.RALNOTEC.ImportExport {
         }
 
         /// <summary>
-        /// The method name is passed on as text, with POST used unless HttpMethod is set.
+        /// An FTP server takes a file by STOR whatever HttpMethod holds (WebClient refuses an HTTP
+        /// verb on an ftp address).
         /// </summary>
-        public override string Method => _method.ToString();
+        public override string Method => WebRequestMethods.Ftp.UploadFile;
 
         /// <summary>
         /// Only ftp addresses pass the scheme check.

@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                return HttpMethod == PAHttpUploadMethod.POST ? WebRequestMethods.Http.Post : WebRequestMethods.Http.Put;
+                return HttpMethod == PAHttpUploadMethod.Post ? WebRequestMethods.Http.Post : WebRequestMethods.Http.Put;
             }
         }
 
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                return HttpMethod == PAHttpUploadMethod.POST ? "Could not submit {0} using Http Post upload" : "Could not submit {0} using Http Put upload";
+                return HttpMethod == PAHttpUploadMethod.Post ? "Could not submit {0} using Http Post upload" : "Could not submit {0} using Http Put upload";
             }                
         }
     }

@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             ValidateResult instanceValidation = this.Validate();
 
-            if (!instanceValidation.IsValid)
+            if (!instanceValidation.Success)
                 return instanceValidation;
 
             // Only the first deliverable is uploaded; an empty list makes First() throw.
@@ -98,7 +98,7 @@ namespace BrareTra.RALNOTEC.ImportExport
                     // The server response is assumed to be UTF-8 text and is passed on only as
                     // feedback; it never affects the result.
                     var responseText = System.Text.Encoding.UTF8.GetString(response);
-                    RaiseTaskFeedbackAdded(this, responseText, PATask.PALogEntryType.Information);
+                    concierge.Logger.Event(responseText);
 
                     return new ValidateResult(true);
                 }

@@ -1,10 +1,6 @@
 using System;
-using System.Data.Entity;
-using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 
-using BrareTra.RALNOTEC.DomainModel;
 using BrareTra.RALNOTEC.Exceptions;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
@@ -20,37 +16,32 @@ namespace BrareTra.RALNOTEC.ImportExport
             // ensure we can't export something that can't be deliered to its destination
             // as this check is something all strategies have to do, it did not make sense
             // to repeat this code.
-            var validateResult = exporter.Destination.Validate();
-            if (validateResult.IsValid == false)
+            var validateResult = exporter.DeliverTo.Validate();
+            if (validateResult.Success == false)
             {
-                result.Message = validateResult.Message;
-                result.State = PATaskResultState.ValidationFailed;
+                result.Message = validateResult.ToString();
+                result.State = PATaskResultState.Failed;
                 return result;
             }
 
             try
             {
-                string tempPath;
-                // Disposing the exporter's temporary-file object before the move relies on the
-                // path outliving it. The renamed file is left in the temp folder afterwards.
-                using (var temporaryFile = exporter.Export(PAExportModes.Driver))
+                // The exporter writes its files (in the task's working folder), then they are
+                // delivered.
+                result = exporter.PerformExport(concierge);
+                if (result.State != PATaskResultState.Success)
                 {
-                    // Path.Combine returns temporaryFile unchanged when it is already rooted, so
-                    // the ".report" file then ends up beside the original.
-                    tempPath = string.Format("{0}.report", Path.Combine(Path.GetTempPath(), temporaryFile));
-                    File.Move(temporaryFile, tempPath);
+                    return result;
                 }
 
-                result.Deliverables = new[] { tempPath }.ToList();
-
-                var deliverResult = await exporter.Destination.DeliverAsync(result, concierge).ConfigureAwait(false);
+                var deliverResult = await exporter.DeliverTo.DeliverAsync(result, concierge).ConfigureAwait(false);
 
                 // A delivery-time validation failure is reported the same way as an up-front one,
                 // not as an error.
-                if (deliverResult.IsValid == false)
+                if (deliverResult.Success == false)
                 {
-                    result.Message = deliverResult.Message;
-                    result.State = PATaskResultState.ValidationFailed;
+                    result.Message = deliverResult.ToString();
+                    result.State = PATaskResultState.Failed;
                     return result;
                 }
 
@@ -68,13 +59,13 @@ namespace BrareTra.RALNOTEC.ImportExport
                 // Only the first inner exception's message is kept; any further inner exceptions
                 // are dropped.
                 result.Message = string.Format("Exception in {0}: {1}", this.GetType().Name, aggregateEx.InnerException.Message);
-                result.State = PATaskResultState.Errored;
+                result.State = PATaskResultState.Failed;
                 return result;
             }
             catch (Exception ex)
             {
                 result.Message = string.Format("Exception in {0}: {1}", this.GetType().Name, ex.Message);
-                result.State = PATaskResultState.Errored;
+                result.State = PATaskResultState.Failed;
                 return result;
             }
         }

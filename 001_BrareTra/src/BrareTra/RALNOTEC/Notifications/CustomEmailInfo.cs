@@ -22,6 +22,17 @@ namespace BrareTra.RALNOTEC.Notifications
 
         public List<string> FileAttachments { get; set; } = new List<string>();
 
+        /// <summary>
+        /// A mail needs at least one recipient.
+        /// </summary>
+        public Models.ValidateResult OnValidate()
+        {
+            var result = new Models.ValidateResult();
+            if (To == null || To.Count == 0)
+                result.AddError("At least one recipient is required.", "To");
+            return result;
+        }
+
         #endregion
     }
 }
