@@ -254,6 +254,10 @@ namespace BrareTra.Tests
             // the second report matched the first printer (host and name), whose port it answers with
             Assert.Equal("1|IP_10.1.2.3", _database.Query("SELECT COUNT(*) || '|' || MAX(Port) FROM Printer"));
             Assert.Equal("IP_10.1.2.3", (string)JObject.Parse(again.Content.ReadAsStringAsync().Result)["Port"]);
+            // both answers carry the stored printer's id: the created one's, then the matched one's
+            var stored = _database.Query("SELECT DeviceId FROM Printer");
+            Assert.Equal(stored, (string)JObject.Parse(first.Content.ReadAsStringAsync().Result)["Id"]);
+            Assert.Equal(stored, (string)JObject.Parse(again.Content.ReadAsStringAsync().Result)["Id"]);
         }
 
         /// <summary>A job held at queue 7 for the signed-in user (the one SignIn made).</summary>

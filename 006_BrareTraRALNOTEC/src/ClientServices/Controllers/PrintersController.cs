@@ -24,7 +24,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var result = _printerService.MatchCreatePrinter(ref toMatch);
             if (!result.Success)
                 return ValidateActionResult(result);
-            return Ok(Common.SafeMapper.Map<Models.Printer, Printer>(toMatch));
+            var answer = Common.SafeMapper.Map<Models.Printer, Printer>(toMatch);
+            // the stored printer's key (the model's DeviceId) is the Id the client submits held jobs with
+            answer.Id = toMatch.DeviceId;
+            return Ok(answer);
         }
     }
 }
