@@ -63,6 +63,11 @@ namespace BrareTra.Tests
             public override string HttpMethod { get { return "GET"; } }
             public override string UserHostAddress { get { return "127.0.0.1"; } }
             public override bool IsAuthenticated { get { return false; } }
+            // what the view engine's display modes read
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
+            public override string UserAgent { get { return ""; } }
+            public override HttpBrowserCapabilitiesBase Browser { get; } = new HttpBrowserCapabilitiesWrapper(
+                new HttpBrowserCapabilities { Capabilities = new Hashtable { { "isMobileDevice", "false" } } });
         }
 
         private class FakeContext : HttpContextBase
@@ -208,6 +213,20 @@ namespace BrareTra.Tests
             Assert.Equal("AccessDenied", ((RedirectToRouteResult)result).RouteName);
 
             Assert.Null(Authorize(new LicensingController(null, null), "EditAsync", SignedIn("admin")));
+        }
+
+        [Fact]
+        public void ViewEngineServesThePrecompiledViewOfAPathAndLeavesTheOthersToRazor()
+        {
+            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ErrorController).Assembly);
+            var routeData = new RouteData();
+            routeData.Values["controller"] = "Error";
+            var context = new ControllerContext(Request(null), routeData, new ErrorController());
+
+            Assert.NotNull(engine.FindView(context, "AuthorizedError", null, false).View);
+            Assert.True(engine.Exists("~/Views/Error/AnonymousError.cshtml"));
+            // a screen whose view is still a plain .cshtml is not the precompiled engine's
+            Assert.Null(engine.FindView(context, "Login", null, false).View);
         }
     }
 }

@@ -40,7 +40,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Web;
     
     #line 6 "..\..\Views\Shared\DisplayTemplates\DateTime.cshtml"
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     
     #line default
     #line hidden

@@ -19,7 +19,9 @@ namespace ASP
     using BrareTra.RALNOTEC.UserImportExport;
     using BrareTra.RALNOTEC.Utils;
     using BrareTra.RALNOTEC.Web;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using Telerik.Reporting;
     
     #line 29 "..\..\Views\UserImportExport\DestinationSettingsEdit.cshtml"

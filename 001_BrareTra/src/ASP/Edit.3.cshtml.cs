@@ -63,7 +63,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Models.Search;
     using BrareTra.RALNOTEC.Repos;
     using BrareTra.RALNOTEC.Web.ViewModels;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.ViewModels.System;
+#endif
     using BrareTra.RALNOTEC.Web.ViewModels.Utility;
     using BrareTra.Reporting.Controllers;
     using BrareTra.Services;

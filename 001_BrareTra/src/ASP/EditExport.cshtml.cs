@@ -18,7 +18,9 @@ namespace ASP
     using BrareTra.RALNOTEC.ImportExport;
     using BrareTra.RALNOTEC.Utils;
     using BrareTra.RALNOTEC.Web;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using Telerik.Reporting;
     
     #line 31 "..\..\Views\JobExport\EditExport.cshtml"

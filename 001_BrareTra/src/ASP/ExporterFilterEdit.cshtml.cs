@@ -15,7 +15,9 @@ namespace ASP
     using WebGrease.Css.Extensions;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web.Extensions;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using BrareTra.RALNOTEC.Web.Utilities;
     using AutoMapper;
     using Ninject;

@@ -24,7 +24,9 @@ namespace ASP
     using BrareTra.RALNOTEC.ImportExport;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldDataImport;
     using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
     using BrareTra.RALNOTEC.Web.ViewModels.FleetMapping;

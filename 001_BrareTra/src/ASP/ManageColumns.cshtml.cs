@@ -39,7 +39,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Web;
     
     #line 6 "..\..\Views\JobDataView\ManageColumns.cshtml"
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     
     #line default
     #line hidden

@@ -5,13 +5,27 @@ namespace ASP
     using BrareTra.RALNOTEC.Data.Models.V2;
     using BrareTra.RALNOTEC.ExtMethods;
     using BrareTra.RALNOTEC.Web.Extensions;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.BaseViewModels.Base;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.BaseViewModels.Helpers;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.BaseViewModels.Partial;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.BaseViewModels.Partial.Controlsr5;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.BaseViewModels.Widgets;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.Tenant;
+#endif
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.User;
+#endif
     using BrareTra.RALNOTEC.Web.Permissions;
     using BrareTra.RALNOTEC.Web.Resources;
     using BrareTra.RALNOTEC.Web.Resources.Pages;

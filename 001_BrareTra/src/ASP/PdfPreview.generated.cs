@@ -16,7 +16,9 @@ using BrareTra.RALNOTEC.Web.Extensions.Helpers;
 #line hidden
 
 #line 2 "..\..\Views\ReportBuild\PdfPreview.cshtml"
+#if VIEW_IMPORTS_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Models;
+#endif
 
 #line default
 #line hidden

@@ -23,7 +23,9 @@ namespace ASP
     using Microsoft.Owin.Security;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using BrareTra.RALNOTEC.Web.ViewModels.Task;
     
     #line 1 "..\..\Views\Task\RecentListStateColumn.cshtml"

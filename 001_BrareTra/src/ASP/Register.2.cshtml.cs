@@ -39,7 +39,9 @@ namespace ASP {
     #line hidden
     
     #line 7 "..\..\Views\EmbeddedDeviceLexmark\Register.cshtml"
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models.DeviceManagement;
+#endif
     
     #line default
     #line hidden

@@ -10,7 +10,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Web;
     using BrareTra.RALNOTEC.Web.Controllers;
     using BrareTra.RALNOTEC.Web.Extensions;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using BrareTra.RALNOTEC.Web.Resources;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
     

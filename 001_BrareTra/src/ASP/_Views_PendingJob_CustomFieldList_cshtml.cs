@@ -11,7 +11,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web;
     using BrareTra.RALNOTEC.Web.Controllers;
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     using BrareTra.RALNOTEC.Web.ViewModels.CostCenter;
     using BrareTra.RALNOTEC.Web.ViewModels.Reports;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;

@@ -38,7 +38,9 @@ namespace ASP
     using BrareTra.RALNOTEC.Web;
     
     #line 6 "..\..\Views\Shared\_jobDataViews.cshtml"
+#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
+#endif
     
     #line default
     #line hidden

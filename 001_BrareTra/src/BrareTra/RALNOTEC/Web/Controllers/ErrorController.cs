@@ -9,18 +9,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     public partial class ErrorController : BaseController
     {
         /// <summary>
-        /// Signed-in and anonymous users get the same "Error" view and model. Only the
+        /// Signed-in and anonymous users get the same model, each in the view of its action. Only the
         /// authorization requirement differs.
         /// </summary>
         [Authorize]
         public ActionResult AuthorizedError()
         {
-            return View("Error", GetModel());
+            return View("AuthorizedError", GetModel());
         }
 
         public ActionResult AnonymousError()
         {
-            return View("Error", GetModel());
+            return View("AnonymousError", GetModel());
         }
 
         /// <summary>
