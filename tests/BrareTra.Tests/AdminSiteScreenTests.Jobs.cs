@@ -5,6 +5,7 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.JobEvent;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using Ninject;
 using Xunit;
@@ -50,6 +51,35 @@ namespace BrareTra.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UpdateInline(2, "name", "mine.pdf"));
             Assert.Equal(admin.ToString(), _database.Query("SELECT UserId FROM Job WHERE JobId = 1"));
             Assert.Equal("theirs.pdf", _database.Query("SELECT DocumentName FROM Job WHERE JobId = 2"));
+        }
+
+        [Fact]
+        public void JobSearchIsSavedOnceAndRunAgain()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            var jobs = Controller<JobController>();
+            var search = new JobSearchCriteriaViewModel { Name = "Mine", UserId = admin, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30) };
+
+            int id = (int)Field(jobs.CreateSearchCriteria(search), "value");
+            Assert.False((bool)Field(jobs.CreateSearchCriteria(search), "success"));
+
+            var run = (ViewResult)Controller<JobController>().Edit(id);
+            var model = (BrareTra.RALNOTEC.Web.ViewModels.Job.IndexViewModel)run.Model;
+            Assert.Equal("Index", run.ViewName);
+            Assert.Equal(new object[] { admin, new DateTime(2026, 11, 30) }, new object[] { model.ActiveSearchCriteria.UserId, model.ActiveSearchCriteria.CustomToDate });
+            Assert.Equal("Mine", model.SavedJobSearchCriteriaForUser.Single().Name);
+        }
+
+        [Fact]
+        public void JobsCustomFieldValueIsSetInPlace()
+        {
+            AdminJobAndAnotherUser();
+            _database.Execute("INSERT INTO CustomField (FieldId, FieldType, Caption, ListPosition, DateModified) VALUES (4, 1, 'Project', 2, CURRENT_TIMESTAMP)");
+            _database.Execute("INSERT INTO CustomFieldValue (ValueId, FieldId, Code, Description, DateModified) VALUES (9, 4, 'P9', 'Bridge', CURRENT_TIMESTAMP)");
+
+            Assert.True((bool)Field(Controller<JobController>().UpdateInline(1, "customField_2", "9"), "success"));
+            Assert.Equal("9 P9", _database.Query("SELECT ValueId || ' ' || Code FROM JobCustomValue WHERE JobId = 1 AND FieldId = 4"));
+            Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UpdateInline(1, "customField_3", "9"));
         }
 
         [Fact]

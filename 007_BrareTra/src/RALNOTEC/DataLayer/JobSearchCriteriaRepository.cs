@@ -13,6 +13,25 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     class JobSearchCriteriaRepository : BaseRepository<JobSearchCriteria>, IJobSearchCriteriaRepository
     {
+        public JobSearchCriteriaRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
+        private BrareTraEntities _BrareTra
+        {
+            get { return DBContext; }
+        }
+
+        /// <summary>
+        /// The unit of work must hold its context.
+        /// </summary>
+        private void CheckDbIsValid()
+        {
+            if (_BrareTra == null)
+                throw new InvalidOperationException("The unit of work has no database context.");
+        }
+
         public void Create(JobSearchCriteria toCreate)
         {
             CheckDbIsValid();
@@ -52,7 +71,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             CheckDbIsValid();
             List<JobSearchCriteria> toRet = new List<JobSearchCriteria>();
-            toRet = _BrareTra.JobSearchCriterias.Where(j => j.OwnerId == ownerId).ToList();
+            toRet = _BrareTra.JobSearchCriterias.Where(j => j.OwnerUserId == ownerId).ToList();
             return toRet;
         }
 
@@ -70,7 +89,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // Excluding the current id lets a search being edited keep its own name; pass an id no
             // row has when creating. A result above zero means the name is taken.
-            return _BrareTra.JobSearchCriterias.Where(j => j.OwnerId == ownerId && j.Name == nameToCheck && j.JobSearchCriteriaId != currentSearchcriteriaId).Count();
+            return _BrareTra.JobSearchCriterias.Where(j => j.OwnerUserId == ownerId && j.Name == nameToCheck && j.JobSearchCriteriaId != currentSearchcriteriaId).Count();
 
         }
 

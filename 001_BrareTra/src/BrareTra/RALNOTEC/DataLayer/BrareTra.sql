@@ -718,3 +718,15 @@ CREATE TABLE JobCustomReport (
     PageBreakOnColumnOne BIT NOT NULL DEFAULT 0,
     PageBreakOnColumnTwo BIT NOT NULL DEFAULT 0
 );
+
+-- Saved job searches (JobSearchCriteria model): a user's named job search; its criteria (user,
+-- printer, groups, date range …) are kept as JSON in JobSearchCriteriaBlob.
+CREATE TABLE JobSearchCriteria (
+    JobSearchCriteriaId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    CompanyId             INTEGER,
+    Name                  NVARCHAR(256) NOT NULL,
+    OwnerUserId           INTEGER NOT NULL,
+    UserModified          NVARCHAR(256),
+    DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    JobSearchCriteriaBlob TEXT
+);

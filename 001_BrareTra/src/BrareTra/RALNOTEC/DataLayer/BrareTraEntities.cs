@@ -64,11 +64,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             OnTasksModelCreating(modelBuilder);
             OnScreensModelCreating(modelBuilder);
             OnClientServicesModelCreating(modelBuilder);
+            OnJobsModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
         partial void OnTasksModelCreating(DbModelBuilder modelBuilder);
         partial void OnClientServicesModelCreating(DbModelBuilder modelBuilder);
+        partial void OnJobsModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

@@ -376,9 +376,28 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        /// <summary>
+        /// The job's values of the fields given are replaced by those values (table JobCustomValue,
+        /// one a field); none (null) removes all of the job's values.
+        /// </summary>
         public ValidateResult UpdateJobCustomFields(Job toUpdate, List<CustomFieldValue> customFieldValues)
         {
-            throw new NotSupportedException();
+            var result = new ValidateResult();
+            Write(db =>
+            {
+                var job = new System.Data.SQLite.SQLiteParameter("@jobId", toUpdate.JobId);
+                if (customFieldValues == null)
+                    db.Database.ExecuteSqlCommand("DELETE FROM JobCustomValue WHERE JobId = @jobId", job);
+                foreach (var value in customFieldValues ?? new List<CustomFieldValue>())
+                    db.Database.ExecuteSqlCommand("INSERT OR REPLACE INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (@jobId, @fieldId, @valueId, @code, @description)",
+                        new System.Data.SQLite.SQLiteParameter("@jobId", toUpdate.JobId), new System.Data.SQLite.SQLiteParameter("@fieldId", value.FieldId),
+                        new System.Data.SQLite.SQLiteParameter("@valueId", value.ValueId), new System.Data.SQLite.SQLiteParameter("@code", value.Code),
+                        new System.Data.SQLite.SQLiteParameter("@description", value.Description));
+                db.Database.ExecuteSqlCommand("UPDATE Job SET DateModified = @now, UserModified = @user WHERE JobId = @jobId",
+                    new System.Data.SQLite.SQLiteParameter("@now", DateTime.Now), new System.Data.SQLite.SQLiteParameter("@user", toUpdate.UserModified),
+                    new System.Data.SQLite.SQLiteParameter("@jobId", toUpdate.JobId));
+            });
+            return result;
         }
 
         public ValidateResult UpdateJobProcess(int deviceId, string computerName, DateTime datePrinted, string documentName, string processName)

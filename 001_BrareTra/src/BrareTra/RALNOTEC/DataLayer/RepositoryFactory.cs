@@ -53,6 +53,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ISystemConfigRepository":
                     repository = new SystemConfigRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IJobSearchCriteriaRepository":
+                    repository = new JobSearchCriteriaRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;

@@ -98,6 +98,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => null).InScope(scope);
             // custom job reports (the report definitions)
+            kernel.Bind<BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService>().To<BrareTra.RALNOTEC.JobReport.Service.JobSearchCriteriaService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IJobCustomReportService>().To<BrareTra.RALNOTEC.Reporting.JobCustomReportService>().InScope(scope);
         }
     }

@@ -6,11 +6,11 @@ using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-#if JOB_SEARCH_CRITERIA_SERVICE
 using BrareTra.RALNOTEC.JobReport.Service;
-#endif
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.JobReport;
+using BrareTra.RALNOTEC.Security;
+using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Job;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
@@ -22,26 +22,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private readonly IGroupService _groupService;
         private readonly IPrinterService _printerService;
-#if JOB_SEARCH_CRITERIA_SERVICE
         private readonly IJobSearchCriteriaService _jobSearchCriteriaService;
-#endif
         private readonly ICompanyService _companyService;
-#if JOB_SEARCH_CRITERIA_SERVICE
         private readonly ICopierService _copierService;
-#endif
+        private readonly IUserService _userService;
 
-        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService)
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService)
             : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
             _groupService = groupService;
             _printerService = printerService;
             _companyService = companyService;
+            _jobSearchCriteriaService = jobSearchCriteriaService;
+            _userService = userService;
         }
 
         [HttpGet, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Index(int searchCriteriaId = 0)
         {
             IndexViewModel toReturn = new IndexViewModel();
+            toReturn.SavedJobSearchCriteriaForUser = _jobSearchCriteriaService.ListAllForUser(User.IntId()).Select(ModelConverter).ToList();
             if (searchCriteriaId != 0)
             {
                 return RedirectToAction("Edit", new { id = searchCriteriaId });
@@ -50,10 +50,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(toReturn);
         }
 
-#if JOB_SEARCH_CRITERIA_SERVICE
         [HttpGet, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Edit(int id)
         {
+#if JOB_SEARCH_OTHER_VERSION
             JobSearchCriteria selectedSearch = _jobSearchCriteriaService.GetJobSearchCriteria(id);
             JobSearch selectedSearchCriteria = ModelConverter(selectedSearch);
             PaginatedResults<JobListItem> results = _jobSearchCriteriaService.GetJobSearchResults(selectedSearch);
@@ -66,8 +66,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ResultView = (JobListView)selectedSearchCriteria.ResultView
             };
             return View("Index", model);
-        }
+#else
+            // The saved search is run again: the job search page with its criteria.
+            JobSearchCriteria selectedSearch = _jobSearchCriteriaService.GetById(id);
+            if (selectedSearch == null || selectedSearch.OwnerUserId != User.IntId())
+                throw new ArgumentOutOfRangeException("id");
+            IndexViewModel model = new IndexViewModel
+            {
+                ActiveSearchCriteria = ModelConverter(selectedSearch),
+                SavedJobSearchCriteriaForUser = _jobSearchCriteriaService.ListAllForUser(selectedSearch.OwnerUserId).Select(ModelConverter).ToList()
+            };
+            return View("Index", model);
 #endif
+        }
         [AjaxOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateInline(int id, string name, string value)
@@ -90,7 +101,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     result = UpdateJobUser(toUpdate, userId);
                     break;
-#if JOB_SEARCH_CRITERIA_SERVICE
+#if JOB_SEARCH_OTHER_VERSION
                 case "group":
                     if (!ParseUserOrGroupId(value, out groupId))
                         throw new ApplicationException("Invalid value format");
@@ -99,7 +110,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     break;
 #endif
                 default:
-#if JOB_SEARCH_CRITERIA_SERVICE
                     if (name.StartsWith("customField"))
                     {
                         // new name = customField_#
@@ -110,6 +120,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                         result = UpdateJobCustomField(toUpdate, fieldPosition, value);
                     }
+#if JOB_SEARCH_OTHER_VERSION
                     if (name.StartsWith("UpdateCustomFieldCost_"))
                     {
                         // new name = UpdateCustomFieldCost_<cf position>_<cost list item posiion>
@@ -138,7 +149,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 success = result.Success
             });
         }
-#if JOB_SEARCH_CRITERIA_SERVICE
 
         [AjaxOnly]
         [HttpGet]
@@ -148,6 +158,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return JavaScript(string.Format("location.href = '{0}'", url));
         }
+#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult RemovePriceOverrides(string jobIds)
         {
@@ -167,16 +178,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var response = ResetPriceSource(jobIds);
             return Json(response);
         }
+#endif
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult CommitCustomFields(int ownerId, List<ChangeCustomFieldViewModel> fields)
         {
+#if JOB_SEARCH_OTHER_VERSION
             UpdateCustomFields(ownerId, fields.Select(cf => new CustomFieldValue()
             {
                 CustomField = new CustomField() { Position = cf.Position },
                 Name = cf.Name,
                 ValueID = cf.NewValueId
             }).ToList());
+#else
+            // Each field's chosen value becomes the job's value of that field.
+            UpdateCustomFields(ownerId, fields.Select(cf => _customFieldService.GetFieldValue(cf.SelectedValueId)).Where(v => v != null).ToList());
+#endif
 
             return Json(new { success = true });
         }
@@ -189,6 +206,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = true });
         }
 
+#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult UpdateCustomFieldCost(int id, string name, string value)
         {
@@ -266,10 +284,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return ResolveAnonymousPriceOverrideView(model, true);
         }
+#endif
 
         [HttpGet]
         public JsonResult CustomFieldTypeahead(string searchTerm, int fieldId, int parentValueId = 0, int pageSize = 25)
         {
+#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             var values = _customFieldValueService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
                 pager, searchTerm).Select(v => new
@@ -285,11 +305,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 items = values,
                 total = pager.TotalItems
             }, JsonRequestBehavior.AllowGet);
+#else
+            // The field's values (under the parent value of a linked field) whose code or
+            // description holds the term.
+            int total;
+            var values = _customFieldService.SearchFieldValues(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchTerm ?? "" },
+                new PagingInfo { PageIndex = 0, PageSize = pageSize }, out total)
+                .Select(v => new { valueId = v.ValueId, Name = v.FormattedCodeDescription, parent = v.ParentValueId });
+            return Json(new { items = values, total = total }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         public JsonResult UsersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
+#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
             var users = _userService.ListUsersForTypeahead(companyId.Value, pager, searchTerm)
@@ -316,11 +346,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = users.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
+#else
+            // The users (of the company, the signed-in user's by default) and the user groups whose
+            // names hold the term.
+            int totalUsers, totalGroups;
+            var users = _userService.Search(new UserSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalUsers)
+                .Select(u => new { key = u.UserId, value = u.NetworkName, isgroup = false });
+            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.User }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
+                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
+            return Json(new { items = users.Concat(groups.ToList()), total = totalUsers + totalGroups }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         public JsonResult PrintersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
+#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
 
@@ -346,6 +387,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = printers.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
+#else
+            // The printers (of the company, the signed-in user's by default) and the printer groups
+            // whose names hold the term.
+            int totalPrinters, totalGroups;
+            var printers = _printerService.Search(new PrinterSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalPrinters)
+                .Select(d => new { key = d.DeviceId, value = d.Name, isgroup = false });
+            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.Printer }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
+                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
+            return Json(new { items = printers.Concat(groups.ToList()), total = totalPrinters + totalGroups }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         #region Search Criteria Methods
@@ -353,6 +404,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GetSavedSearchCriteria(string searchTerm = "")
         {
+#if JOB_SEARCH_OTHER_VERSION
             int pageSize = CurrentUser.SelectedCompany.Options.JobsPerPage;
 
             var pager = new Pager();
@@ -377,6 +429,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             return PartialView("~/Views/Shared/_SavedSearchesPartial.cshtml", viewModel);
+#else
+            // The signed-in user's saved searches whose names hold the term, by name.
+            var viewModel = _jobSearchCriteriaService.ListAllForUser(User.IntId())
+                .Where(s => s.Name.IndexOf(searchTerm ?? "", StringComparison.OrdinalIgnoreCase) >= 0).Select(ModelConverter).ToList();
+            return PartialView("~/Views/Shared/_SavedSearchesPartial.cshtml", viewModel);
+#endif
         }
 
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOnly, HttpPost]
@@ -391,8 +449,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                JobSearchCriteria created = _jobSearchCriteriaService.Create(ModelConverter(toCreate));
-                return new JsonResult { Data = new { key = created.Name, value = created.JobSearchCriteriaID } };
+                JobSearchCriteria created = ModelConverter(toCreate);
+                ValidateResult result = _jobSearchCriteriaService.Create(created);
+                if (!result.Success)
+                    return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
+                return new JsonResult { Data = new { key = created.Name, value = created.JobSearchCriteriaId } };
             }
 
             throw new ApplicationException("Bad serialization - model");
@@ -401,18 +462,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult GetSearchCriteria(int searchCriteriaId)
         {
-            return Json(_jobSearchCriteriaService.GetJobSearchCriteria(searchCriteriaId), JsonRequestBehavior.AllowGet);
+            return Json(_jobSearchCriteriaService.GetById(searchCriteriaId), JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult UpdateSearchCriteria(JobSearchCriteriaViewModel toUpdate)
         {
-            JobSearchCriteria updated = _jobSearchCriteriaService.Update(ModelConverter(toUpdate));
-            return new JsonResult { Data = new { key = updated.Name, value = updated.JobSearchCriteriaID } };
+            JobSearchCriteria updated = ModelConverter(toUpdate);
+            ValidateResult result = _jobSearchCriteriaService.Update(updated);
+            if (!result.Success)
+                return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
+            return new JsonResult { Data = new { key = updated.Name, value = updated.JobSearchCriteriaId } };
         }
 
         private JobSearchCriteriaViewModel ModelConverter(JobSearchCriteria jobSearchObject)
         {
+#if JOB_SEARCH_OTHER_VERSION
             var jobSearchViewModel = new JobSearchCriteriaViewModel()
             {
                 JobSearchCriteriaID = jobSearchObject.JobSearchCriteriaID,
@@ -509,12 +574,38 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 jobSearchViewModel.CopierTypeaheadData = copierIds;
             }
             return jobSearchViewModel;
+#else
+            bool custom = jobSearchObject.RangeType == PADateRangeType.Custom;
+            return new JobSearchCriteriaViewModel
+            {
+                JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId, Name = jobSearchObject.Name, OwnerUserId = jobSearchObject.OwnerUserId,
+                UserModified = jobSearchObject.UserModified, DateModified = jobSearchObject.DateModified,
+                UserId = jobSearchObject.UserId, UserGroupId = jobSearchObject.UserGroupId, PrinterId = jobSearchObject.PrinterId, PrinterGroupId = jobSearchObject.PrinterGroupId,
+                CompanyId = jobSearchObject.CompanyId, JobType = jobSearchObject.JobType, EnhancedColorMatching = jobSearchObject.EnhancedMatchingDevice,
+                Color = jobSearchObject.ColorDevice, Duplex = jobSearchObject.DuplexDevice, OnlyAccountingPending = jobSearchObject.OnlyAccountingPending,
+                RangeType = jobSearchObject.RangeType,
+                CustomFromDate = custom ? jobSearchObject.DatePrintedStart ?? DateTime.MinValue : DateTime.MinValue,
+                CustomToDate = custom ? jobSearchObject.DatePrintedEnd ?? DateTime.MinValue : DateTime.MinValue
+            };
+#endif
+        }
+
+        /// <summary>
+        /// The search of the form saved under its name for the signed-in user.
+        /// </summary>
+        private JobSearchCriteria ModelConverter(JobSearchCriteriaViewModel jobSearchViewModel)
+        {
+            JobSearchCriteria criteria = ToSearchCriteria(jobSearchViewModel);
+            criteria.JobSearchCriteriaId = jobSearchViewModel.JobSearchCriteriaId;
+            criteria.Name = jobSearchViewModel.Name;
+            criteria.OwnerUserId = User.IntId();
+            criteria.UserModified = CurrentUser.UserName;
+            return criteria;
         }
 
         #endregion
-#endif
         #region Private Methods
-#if JOB_SEARCH_CRITERIA_SERVICE
+#if JOB_SEARCH_OTHER_VERSION
 
         private ValidateResult UpdateCustomFieldCost(Job toUpdate, string fieldName, int cfCostListPosition, decimal updateValue)
         {
@@ -603,7 +694,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             toUpdate.UserModified = CurrentUser.UserName;
             return _jobService.UpdateJob(toUpdate);
         }
-#if JOB_SEARCH_CRITERIA_SERVICE
+
+        /// <summary>
+        /// The job's value of the custom field at the position (its list position) becomes the
+        /// value of the id given.
+        /// </summary>
+        private ValidateResult UpdateJobCustomField(Job toUpdate, int fieldPosition, string value)
+        {
+            int valueId;
+            CustomFieldValue fieldValue = int.TryParse(value, out valueId) ? _customFieldService.GetFieldValue(valueId) : null;
+            CustomField field = fieldValue == null ? null : _customFieldService.GetField(fieldValue.FieldId);
+            if (field == null || field.ListPosition != fieldPosition)
+                throw new ArgumentOutOfRangeException("value");
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJobCustomFields(toUpdate, new List<CustomFieldValue> { fieldValue });
+        }
+
+        /// <summary>
+        /// The job's custom field values become those given, one a field; none (null) clears them.
+        /// </summary>
+        private ValidateResult UpdateCustomFields(int jobId, List<CustomFieldValue> values)
+        {
+            Job toUpdate = _jobService.GetJob(jobId);
+            if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
+                throw new ArgumentOutOfRangeException("ownerId");
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJobCustomFields(toUpdate, values);
+        }
+#if JOB_SEARCH_OTHER_VERSION
 
         private IndexViewModel GetIndexViewModel(int jobId)
         {

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using Newtonsoft.Json;
+
+namespace BrareTra.RALNOTEC.JobReport.Service
+{
+    /// <summary>
+    /// The users' saved job searches (the job screen's saved searches) on table JobSearchCriteria
+    /// through the job search criteria repository; the criteria travel as JSON in the blob.
+    /// </summary>
+    public class JobSearchCriteriaService : BaseService, IJobSearchCriteriaService
+    {
+        public JobSearchCriteriaService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
+        {
+        }
+
+        public ValidateResult Create(JobSearchCriteria toCreate)
+        {
+            return Save(toCreate, r => r.Create(toCreate));
+        }
+
+        public ValidateResult Update(JobSearchCriteria toUpdate)
+        {
+            if (GetById(toUpdate.JobSearchCriteriaId) == null)
+            {
+                var result = new ValidateResult();
+                result.AddError("No saved job search has the id.", "JobSearchCriteriaId");
+                return result;
+            }
+            return Save(toUpdate, r => r.Update(toUpdate));
+        }
+
+        public void Delete(int id)
+        {
+            _unitOfWorkFactory.Write<IJobSearchCriteriaRepository>(_repositoryFactory, r => r.Delete(id));
+        }
+
+        public JobSearchCriteria GetById(int id)
+        {
+            return Load(_unitOfWorkFactory.Read<IJobSearchCriteriaRepository, JobSearchCriteria>(_repositoryFactory, r => r.Get(id)));
+        }
+
+        public List<JobSearchCriteria> ListAllForUser(int userId)
+        {
+            return _unitOfWorkFactory.Read<IJobSearchCriteriaRepository, List<JobSearchCriteria>>(_repositoryFactory, r => r.ListAllForUser(userId))
+                .Select(Load).OrderBy(c => c.Name).ToList();
+        }
+
+        /// <summary>
+        /// A saved search needs a name that no other search of its owner has.
+        /// </summary>
+        private ValidateResult Validate(JobSearchCriteria criteria)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(criteria.Name))
+                result.AddError("A saved job search needs a name.", "Name");
+            else if (_unitOfWorkFactory.Read<IJobSearchCriteriaRepository, int>(_repositoryFactory, r => r.CountNameOccurancesForUser(criteria.OwnerUserId, criteria.Name, criteria.JobSearchCriteriaId)) > 0)
+                result.AddError("Another saved job search of yours has this name.", "Name");
+            return result;
+        }
+
+        /// <summary>
+        /// A valid search is stored with its criteria as JSON.
+        /// </summary>
+        private ValidateResult Save(JobSearchCriteria criteria, Action<IJobSearchCriteriaRepository> store)
+        {
+            var result = Validate(criteria);
+            if (!result.Success)
+                return result;
+            criteria.DateModified = DateTime.Now;
+            criteria.JobSearchCriteriaBlob = JsonConvert.SerializeObject(criteria);
+            _unitOfWorkFactory.Write(_repositoryFactory, store);
+            result.SavedId = criteria.JobSearchCriteriaId;
+            return result;
+        }
+
+        /// <summary>
+        /// The stored search with its criteria read back from the blob.
+        /// </summary>
+        private static JobSearchCriteria Load(JobSearchCriteria stored)
+        {
+            if (stored == null || string.IsNullOrEmpty(stored.JobSearchCriteriaBlob))
+                return stored;
+            var criteria = JsonConvert.DeserializeObject<JobSearchCriteria>(stored.JobSearchCriteriaBlob);
+            criteria.JobSearchCriteriaId = stored.JobSearchCriteriaId;
+            criteria.JobSearchCriteriaBlob = stored.JobSearchCriteriaBlob;
+            criteria.Name = stored.Name;
+            criteria.OwnerUserId = stored.OwnerUserId;
+            criteria.CompanyId = stored.CompanyId;
+            criteria.UserModified = stored.UserModified;
+            criteria.DateModified = stored.DateModified;
+            return criteria;
+        }
+    }
+}
