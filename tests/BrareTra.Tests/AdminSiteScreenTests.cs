@@ -343,15 +343,57 @@ namespace BrareTra.Tests
             return group.QueueGroupId;
         }
 
-        [Fact]
-        public void QueueScreenCreatesQueues()
+        /// <summary>A queue server whose services are the spool server stand-in, with two printers.</summary>
+        private SpoolServerStandIn.SpoolServer SpoolServer()
         {
-            int staff = QueueGroup("Staff");
-            var created = (List<int>)Field(Controller<QueueController>().BulkCreateAsync(new List<string> { "Floor 3" }, new BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel { QueueServerId = 1, CompatibilityGroupId = staff }).Result, "data");
+            string url = System.Configuration.ConfigurationManager.AppSettings["SpoolServerUrl"];
+            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + url + "');");
+            var server = new SpoolServerStandIn.SpoolServer(url);
+            server.AddPrinter("Floor 3", "IP_10.0.0.3", "HP M402", "Floor3");
+            server.AddPrinter("Plotter", "USB001", "HP T120");
+            return server;
+        }
 
-            var queue = _kernel.Get<IQueueService>().GetQueue(created.Single(), false);
-            Assert.Equal("Floor 3", queue.PrintSpoolName);
-            Assert.Equal(staff, queue.QueueGroupId);
+        [Fact]
+        public void QueueScreenAddsQueuesForAPrintServersPrinters()
+        {
+            using (SpoolServer())
+            {
+                int staff = QueueGroup("Staff");
+                var queues = Controller<QueueController>();
+                var shared = (BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListViewModel)((PartialViewResult)queues.SpoolPrinterListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterSearchViewModel { QueueServerId = 4, SharedOnly = true }, new PagingInfo()).Result).Model;
+                Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListItemViewModel)shared.Items.Single()).LocalName);
+
+                var settings = new BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel { QueueServerId = 4, CompatibilityGroupId = staff };
+                Assert.False((bool)Field(queues.BulkCreateAsync(new List<string> { "Floor 9" }, settings).Result, "success"));
+                var created = (List<int>)Field(queues.BulkCreateAsync(new List<string> { "floor 3" }, settings).Result, "data");
+
+                var queue = _kernel.Get<IQueueService>().GetQueue(created.Single(), false);
+                Assert.Equal(new object[] { "Floor 3", staff, 4 }, new object[] { queue.PrintSpoolName, queue.QueueGroupId, queue.QueueServerId });
+                Assert.True((bool)Field(queues.ChangeSpoolPrinterAsync(queue.QueueId, "Plotter").Result, "success"));
+                Assert.Equal("Plotter", _kernel.Get<IQueueService>().GetQueue(queue.QueueId, false).PrintSpoolName);
+            }
+        }
+
+        [Fact]
+        public void QueueScreenAddsAPrinterAsAliasOfOneQueue()
+        {
+            var queues = _kernel.Get<IQueueService>();
+            var lobby = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = QueueGroup("Staff"), PcLogin = "lobby" };
+            var floor = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = lobby.QueueGroupId, PcLogin = "floor2" };
+            queues.CreateQueue(lobby);
+            queues.CreateQueue(floor);
+            var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
+            _kernel.Get<IPrinterService>().Create(printer);
+
+            var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
+            Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
+            Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
+            Assert.False((bool)Field(Controller<QueueController>().AddAlias(new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(floor.QueueId) { PhysicalPrinterId = printer.DeviceId }), "success"));
+            Assert.Equal(printer.DeviceId, queues.GetQueueAliases(lobby.QueueId).Single().PhysicalPrinterId);
+
+            Assert.True((bool)Field(Controller<QueueController>().DeleteAlias(lobby.QueueId, printer.DeviceId), "success"));
+            Assert.Empty(queues.GetQueueAliases(lobby.QueueId));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -212,6 +213,85 @@ namespace BrareTra.RALNOTEC.ClientServices
                 _lastException = ex;
                 _lastAuthError = ex.Message;
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// The method a call is sent with when its client names no other.
+        /// </summary>
+        protected readonly HttpMethod default_method = HttpMethod.Get;
+
+        /// <summary>
+        /// A call without parameters.
+        /// </summary>
+        protected readonly Dictionary<string, object> default_params = new Dictionary<string, object>();
+
+        /// <summary>
+        /// A client for the server's own routes: paths relative to the address the service was made
+        /// with (not under printapi/), sent with the service's token.
+        /// </summary>
+        protected ApiClient _getClient()
+        {
+            return new ApiClient(CreateClient(_token));
+        }
+
+        /// <summary>
+        /// Sends one call: a GET's parameters go in the query string (values that are no text or
+        /// number as JSON), another method's as a JSON body. The answer is read as T; when the
+        /// call fails, T (an APIResult) carries the status and the error.
+        /// </summary>
+        protected class ApiClient : IDisposable
+        {
+            private readonly HttpClient _client;
+
+            public ApiClient(HttpClient client)
+            {
+                _client = client;
+            }
+
+            public async Task<T> ExecuteAsync<T>(string path, HttpMethod method, IDictionary<string, object> parameters) where T : new()
+            {
+                HttpRequestMessage request;
+                if (method == HttpMethod.Get)
+                {
+                    var query = string.Join("&", parameters.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(
+                        p.Value == null ? "" : p.Value is string || p.Value.GetType().IsPrimitive ? Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture) : JsonConvert.SerializeObject(p.Value))));
+                    request = new HttpRequestMessage(method, query.Length == 0 ? path : path + "?" + query);
+                }
+                else
+                {
+                    request = new HttpRequestMessage(method, path) { Content = ToJson(parameters) };
+                }
+                HttpStatusCode status = HttpStatusCode.BadRequest;
+                string error;
+                try
+                {
+                    using (var response = await _client.SendAsync(request).ConfigureAwait(false))
+                    {
+                        status = response.StatusCode;
+                        string body = response.Content == null ? null : await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                        if (response.IsSuccessStatusCode)
+                            return string.IsNullOrEmpty(body) ? new T() : JsonConvert.DeserializeObject<T>(body);
+                        error = string.IsNullOrEmpty(body) ? response.ReasonPhrase : body;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex.Message;
+                }
+                var failed = new T();
+                var result = failed as APIResult;
+                if (result != null)
+                {
+                    result.HttpStatus = status;
+                    result.ErrorMessage = error;
+                }
+                return failed;
+            }
+
+            public void Dispose()
+            {
+                _client.Dispose();
             }
         }
 

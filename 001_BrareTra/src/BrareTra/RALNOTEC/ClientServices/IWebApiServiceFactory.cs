@@ -35,6 +35,13 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <returns>IServerWebApiService implementation</returns>
         IServerWebApiService CreateServerService(string uri);
 
+        /// <summary>
+        /// creates a SpoolPrinterWebApiService
+        /// </summary>
+        /// <param name="uri">URI to the print server's services</param>
+        /// <returns>ISpoolPrinterWebApiService implementation</returns>
+        ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri);
+
 
 
         /// <summary>

@@ -10,6 +10,10 @@ namespace BrareTra.RALNOTEC.ClientServices
     /// </summary>
     public class SpoolPrinterWebApiService : BaseAPIService, ISpoolPrinterWebApiService, IWebApiService
     {
+        public SpoolPrinterWebApiService(string uri) : base(uri)
+        {
+        }
+
         /// <summary>
         /// Get the list of printers that exist on the OS.
         /// </summary>

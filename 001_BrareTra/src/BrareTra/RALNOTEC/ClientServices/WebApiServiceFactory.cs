@@ -34,6 +34,11 @@ namespace BrareTra.RALNOTEC.ClientServices
             return new ServerWebApiService(uri);
         }
 
+        public ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri)
+        {
+            return new SpoolPrinterWebApiService(uri);
+        }
+
 
 
         public IRulesWebApiService CreateRulesService(string uri)

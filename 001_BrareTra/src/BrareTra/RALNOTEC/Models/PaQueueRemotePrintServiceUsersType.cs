@@ -13,6 +13,14 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// A single job per group
         /// </summary>
-        Group
+        Group,
+
+        /// <summary>
+        /// The users of a domain, an e-mail address, and any other entry the remote print service
+        /// names (RemotePrintServiceUserViewModel.DisplayType).
+        /// </summary>
+        Domain,
+        Email,
+        Any
     }
 }

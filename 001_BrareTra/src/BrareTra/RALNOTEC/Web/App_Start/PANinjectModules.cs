@@ -70,9 +70,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // rules screen
             kernel.Bind<BrareTra.RALNOTEC.Rules.IRuleService>().To<BrareTra.RALNOTEC.Rules.RuleService>().InScope(scope);
             kernel.Bind<IUserProfileService>().To<UserProfileService>().InScope(scope);
-            // The printers screen takes the web API services for linking printers (another
-            // version's, left out); it calls none of them, so none is built.
-            kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().ToMethod(context => null).InScope(scope);
+            // the client-side web API classes (the queue screen's spool printer client, the release clients)
+            kernel.Bind<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>().To<BrareTra.RALNOTEC.ClientServices.WebApiServiceFactory>().InScope(scope);
             // company type-ahead (the groups screen takes it too, uncalled)
             kernel.Bind<ICompanyService>().To<CompanyService>().InScope(scope);
             kernel.Bind<IApplicationService>().To<ApplicationService>().InScope(scope);

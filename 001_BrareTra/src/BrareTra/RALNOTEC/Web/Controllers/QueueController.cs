@@ -51,16 +51,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		private readonly IQueueService queueService;
 		private readonly IPrinterService printerService;
 		private readonly ISettingsRetrieveService settingsService;
-#if QUEUE_SPOOLER_SERVERS
 		private readonly IGoogleAPIService googleAPIService;
 		private readonly IEmbeddedService embeddedService;
 		private readonly IWebApiServiceFactory webApiServiceFactory;
-#endif
 
 		private static readonly ILogger logger;
 
 
-#if QUEUE_SPOOLER_SERVERS
 		public QueueController(IQueueService queueService, IUserService userService, IPrinterService printerService, ISettingsRetrieveService settingsService, IGroupService groupService, IGoogleAPIService googleService, IEmbeddedService embeddedService, IWebApiServiceFactory webApiFactory)
 		{
 			this.queueService = queueService;
@@ -71,15 +68,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			this.embeddedService = embeddedService;
 			this.webApiServiceFactory = webApiFactory;
 		}
-#else
-		public QueueController(IQueueService queueService, IUserService userService, IPrinterService printerService, ISettingsRetrieveService settingsService, IGroupService groupService)
-		{
-			this.queueService = queueService;
-			this.printerService = printerService;
-			this.settingsService = settingsService;
-			this.groupService = groupService;
-		}
-#endif
 
 		static QueueController()
 		{
@@ -122,6 +110,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return View(model);
 		}
+#else
+		/// <summary>
+		/// The queues registered with Google Cloud Print that have a public link.
+		/// </summary>
+		[HttpGet]
+		[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanLoginToSite, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure)]
+		public ActionResult PublicGoogleQueues()
+		{
+			return View();
+		}
 #endif
 
 		/// <summary>
@@ -140,6 +138,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			viewModel = await GetEditViewModelAsync(q);
 
 			return View(viewModel);
+		}
+
+		/// <summary>
+		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
+		/// </summary>
+		/// <param name="id">Queue identifier.</param>
+		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult AddAlias(int id)
+		{
+			var viewModel = new AddAliasViewModel(id);
+
+			return PartialView("AddAlias", viewModel);
 		}
 
 #if QUEUE_SPOOLER_SERVERS
@@ -333,19 +344,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		#endregion
 
 		#region Alias
-
-		/// <summary>
-		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
-		/// </summary>
-		/// <param name="id">Queue identifier.</param>
-		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
-		[HttpGet, AjaxOrChildActionOnly]
-		public ActionResult AddAlias(int id)
-		{
-			var viewModel = new AddAliasViewModel(id);
-
-			return PartialView("AddAlias", viewModel);
-		}
 
 		/// <summary>
 		/// Create a new queue alias.
@@ -1147,27 +1145,354 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// Create a queue for each spool name on the chosen server, in the chosen group.
+		/// The bulk edit form of this version: the queue types and groups to choose from, and the
+		/// Google registration when the Google integration is on.
+		/// </summary>
+		[HttpGet]
+		public ActionResult BulkEdit()
+		{
+			return View(new BulkEditViewModel
+			{
+				QueueTypeList = Enum.GetValues(typeof(PAQueueType)).Cast<PAQueueType>().Select(t => new SelectListItem { Value = ((int)t).ToString(), Text = t.ToString() }).ToList(),
+				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList(),
+				ShowGoogle = settingsService.GetGoogleSettings().IntegrationEnabled
+			});
+		}
+
+		/// <summary>
+		/// Applies the chosen changes (offline, queue type, group, Google registration) to each
+		/// queue; a change is left out where it is NoChange or 0. Stops at the first refusal.
+		/// </summary>
+		[AjaxOrChildActionOnly, HttpPost, ValidateAntiForgeryToken]
+		public async Task<ActionResult> BulkEditAsync(BulkEditViewModel viewModel, List<int> ids)
+		{
+			foreach (var id in ids ?? new List<int>())
+			{
+				var queue = GetQueue(id);
+				var result = new ValidateResult();
+				if (queue == null)
+				{
+					result.AddError("The queue " + id + " could not be found.");
+				}
+				else
+				{
+					if (viewModel.ChangeOffline != BulkChangeOffline.NoChange || viewModel.ChangeQueueType != 0)
+					{
+						if (viewModel.ChangeOffline != BulkChangeOffline.NoChange) queue.Offline = viewModel.ChangeOffline == BulkChangeOffline.Offline;
+						if (viewModel.ChangeQueueType != 0) queue.QueueType = (PAQueueType)viewModel.ChangeQueueType;
+						result = queueService.UpdateQueue(queue);
+					}
+					if (result.Success && viewModel.ChangeCompatibilityGroupId != 0 && viewModel.ChangeCompatibilityGroupId != queue.QueueGroupId)
+					{
+						result = queueService.AddQueueToGroup(id, viewModel.ChangeCompatibilityGroupId);
+					}
+					if (result.Success && viewModel.ChangeGoogleRegister == BulkChangeGoogleRegister.Register)
+					{
+						result = await googleAPIService.RegisterQueueAsync(queueService.GetQueueAsMobile(id));
+					}
+					else if (result.Success && viewModel.ChangeGoogleRegister == BulkChangeGoogleRegister.Unregister)
+					{
+						result = await googleAPIService.UnregisterQueueAsync(queueService.GetQueueAsMobile(id));
+					}
+				}
+				if (!result.Success)
+				{
+					return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
+				}
+			}
+			return Json(new { success = true });
+		}
+
+		/// <summary>
+		/// The printers of the queue's print server, but the one the queue prints to.
+		/// </summary>
+		[HttpGet, AjaxOrChildActionOnly]
+		public async Task<ActionResult> RefreshPrinterSpoolListAsync(int queueId)
+		{
+			var queue = GetQueue(queueId);
+			var printers = await SpoolPrinters(queue.QueueServerId).GetPrintersAsync();
+
+			return Json((printers.Data ?? new List<SpoolPrinter>()).Select(p => p.Name).Where(n => !string.Equals(n, queue.PrintSpoolName, StringComparison.OrdinalIgnoreCase)).ToList(), JsonRequestBehavior.AllowGet);
+		}
+
+		/// <summary>
+		/// The mobile settings of a queue: this version stores none of them (no anonymous option or
+		/// custom field requirement on its queues), so each is refused.
+		/// </summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		[AjaxOnly]
+		public ActionResult UpdateMobileInline(int id, string name, string value)
+		{
+			var result = new ValidateResult();
+			result.AddError("This field can't be changed.", name);
+
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+		}
+
+		/// <summary>
+		/// Makes a printer an alias of the queue: jobs printed to the printer go to the queue. A
+		/// printer is the alias of one queue at most.
+		/// </summary>
+		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+		public ActionResult AddAlias(AddAliasViewModel viewModel)
+		{
+			if (ModelState.IsValid)
+			{
+				if (printerService.GetPrinterById(viewModel.PhysicalPrinterId) == null)
+				{
+					ModelState.AddModelError("PhysicalPrinterId", "The printer could not be found.");
+				}
+				else if (queueService.GetQueueAliases(viewModel.QueueId).Any(a => a.PhysicalPrinterId == viewModel.PhysicalPrinterId))
+				{
+					ModelState.AddModelError("PhysicalPrinterId", "This alias is already added.");
+				}
+				else if (queueService.GetQueues().Any(q => queueService.GetQueueAliases(q.QueueId).Any(a => a.PhysicalPrinterId == viewModel.PhysicalPrinterId)))
+				{
+					ModelState.AddModelError("PhysicalPrinterId", "The printer is an alias of another queue.");
+				}
+			}
+
+			if (ModelState.IsValid)
+			{
+				var result = queueService.AddAliasToQueue(new DataLayer.QueueAlias { QueueId = viewModel.QueueId, PrinterId = viewModel.PhysicalPrinterId });
+				if (result.Success)
+				{
+					return Json(new { success = true, data = new { queueId = viewModel.QueueId, printerId = viewModel.PhysicalPrinterId, printerName = printerService.GetPrinterById(viewModel.PhysicalPrinterId).Name } });
+				}
+				foreach (var e in result.Errors) ModelState.AddModelError("PhysicalPrinterId", e.Message);
+			}
+
+			return Json(new { success = false, errors = QueueAlias_GetModelStateErrors(ModelState) });
+		}
+
+		/// <summary>
+		/// The printer is no longer an alias of the queue.
+		/// </summary>
+		[HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
+		public ActionResult DeleteAlias(int id, int printerId)
+		{
+			if (!queueService.GetQueueAliases(id).Any(a => a.PhysicalPrinterId == printerId))
+			{
+				ModelState.AddModelError("PhysicalPrinterId", "The printer is no alias of this queue.");
+				return Json(new { success = false, errors = DeleteAlias_GetModelStateErrors(ModelState) });
+			}
+			var result = queueService.DeleteAlias(printerId);
+
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => new { err = e.Message }) });
+		}
+
+		/// <summary>
+		/// The printers that can become an alias: the printers that are no queue, by name.
+		/// </summary>
+		[HttpGet, AjaxOnly]
+		public ActionResult AliasPrinterSelect(string search)
+		{
+			int total;
+			var printers = printerService.FilterNonQueue(search ?? string.Empty, new PagingInfo { PageSize = 50 }, out total);
+
+			return PartialView("AliasPrinterSelect", printers);
+		}
+
+		/// <summary>
+		/// The page that adds queues for the printers of a print server: the queue servers, and for
+		/// the chosen one the form of the queues' settings (its printers come from SpoolPrinterListAsync).
+		/// </summary>
+		[HttpGet]
+		public ActionResult AddQueues(int serverId = -1)
+		{
+			List<ApiServer> servers = queueService.GetQueueServers();
+
+			if (!servers.Any())
+			{
+				return RedirectToActionPermanent("InstallationSummary", "Setup");
+			}
+
+			if (serverId != -1 && queueService.GetQueueServer(serverId) == null)
+			{
+				ModelState.AddModelError(string.Empty, string.Format("The queue server {0} does not exist.", serverId));
+			}
+
+			return View(new ViewQueueViewModel(servers) { SelectedServerId = serverId });
+		}
+
+		/// <summary>
+		/// The form that moves a queue to another printer of its print server.
+		/// </summary>
+		[HttpGet]
+		public ActionResult ChangeSpoolPrinter(int id)
+		{
+			var q = GetQueue(id);
+
+			return View(new ChangeSpoolPrinterViewModel { QueueId = q.QueueId, QueueServerId = q.QueueServerId, PrinterSpoolName = q.PrintSpoolName });
+		}
+
+		/// <summary>
+		/// The queue prints to the printer queueName of its print server from now on; a printer the
+		/// print server doesn't have is refused.
 		/// </summary>
 		[HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
-		public Task<ActionResult> BulkCreateAsync(List<string> names, BulkCreateViewModel settings)
+		public async Task<ActionResult> ChangeSpoolPrinterAsync(int id, string queueName)
+		{
+			var queue = GetQueue(id);
+			var printer = await SpoolPrinters(queue.QueueServerId).GetPrinterInfoAsync(queueName);
+
+			if (printer.Data == null)
+			{
+				ModelState.AddModelError("QueueName", string.Format("The print server has no printer {0}.", queueName));
+				return Json(new { success = false, errors = ChangeSpoolPrinter_GetModelStateErrors(ModelState) });
+			}
+
+			queue.PrintSpoolName = printer.Data.Name;
+			var result = queueService.UpdateQueue(queue);
+
+			return Json(new { success = result.Success, data = new { name = queue.PrintSpoolName, id = id } });
+		}
+
+		/// <summary>
+		/// The settings form of the queues to add for a print server's printers; with addAll, for all
+		/// of them.
+		/// </summary>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult BulkCreate(int serverId, bool addAll = false)
+		{
+			if (serverId > -1)
+			{
+				var viewModel = new BulkCreateViewModel
+				{
+					QueueServerId = serverId,
+					AddEntireServer = addAll ? 1 : 0,
+					CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList()
+				};
+
+				return PartialView("BulkCreate", viewModel);
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Create a queue for each printer named on the chosen print server (with AddEntireServer,
+		/// for each of its printers), in the chosen group. A name the print server has no printer
+		/// of is refused.
+		/// </summary>
+		[HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
+		public async Task<ActionResult> BulkCreateAsync(List<string> names, BulkCreateViewModel settings)
 		{
 			var created = new List<int>();
+			var printers = await SpoolPrinters(settings.QueueServerId).GetPrintersAsync();
+
+			if (printers.Data == null)
+			{
+				return Json(new { success = false, errors = printers.Errors.Select(e => e.Message), data = created });
+			}
+			if (settings.AddEntireServer != 0)
+			{
+				names = printers.Data.Select(p => p.Name).ToList();
+			}
 
 			foreach (var name in names ?? new List<string>())
 			{
-				var queue = new Queue { PrintSpoolName = name, QueueServerId = settings.QueueServerId, QueueType = settings.QueueType, QueueGroupId = settings.CompatibilityGroupId };
-				var result = queueService.CreateQueue(queue);
+				var printer = printers.Data.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+				var queue = new Queue { PrintSpoolName = printer == null ? name : printer.Name, QueueServerId = settings.QueueServerId, QueueType = settings.QueueType, QueueGroupId = settings.CompatibilityGroupId };
+				var result = new ValidateResult();
+				if (printer == null)
+				{
+					result.AddError(string.Format("The print server has no printer {0}.", name), "QueueNames");
+				}
+				else
+				{
+					result = queueService.CreateQueue(queue);
+				}
 
 				if (!result.Success)
 				{
-					return Task.FromResult<ActionResult>(Json(new { success = false, errors = result.Errors.Select(e => e.Message), data = created }));
+					return Json(new { success = false, errors = result.Errors.Select(e => e.Message), data = created });
 				}
 				created.Add(queue.QueueId);
 			}
 
-			return Task.FromResult<ActionResult>(Json(new { success = true, data = created }));
+			return Json(new { success = true, data = created });
 		}
+
+		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+		public async Task<ActionResult> RegisterGoogleQueueAsync(int id)
+		{
+			var result = await googleAPIService.RegisterQueueAsync(queueService.GetQueueAsMobile(id));
+
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+		}
+
+		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+		public async Task<ActionResult> DeregisterGoogleQueueAsync(int id)
+		{
+			var result = await googleAPIService.UnregisterQueueAsync(queueService.GetQueueAsMobile(id));
+
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+		}
+
+		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+		public async Task<ActionResult> UpdateGoogleQueueAsync(int id)
+		{
+			var result = await googleAPIService.UpdateQueueRegistrationAsync(queueService.GetQueueAsMobile(id));
+
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
+		}
+
+		/// <summary>
+		/// The status the print server reports for the queue's printer; null when it has none.
+		/// </summary>
+		[HttpGet, AjaxOnly]
+		public async Task<ActionResult> QueueStatusAsync(int id)
+		{
+			var queue = GetQueue(id);
+			var printer = await SpoolPrinters(queue.QueueServerId).GetPrinterInfoAsync(queue.PrintSpoolName);
+
+			return Json(printer.Data == null ? null : (object)printer.Data.Status.ToString(), JsonRequestBehavior.AllowGet);
+		}
+
+		/// <summary>
+		/// One page of the printers of a print server that the search finds (name, share or port;
+		/// shared ones only; the print server's own queues left out).
+		/// </summary>
+		[AjaxOrChildActionOnly]
+		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
+		{
+			var result = await SpoolPrinters(viewModel.QueueServerId).SearchPrintersAsync(new SpoolPrinterSearchCriteria
+			{
+				SearchFor = viewModel.SearchFor ?? string.Empty,
+				SharedOnly = viewModel.SharedOnly,
+				QueueServerId = viewModel.QueueServerId,
+				PagingInfo = pagingInfo
+			});
+
+			var page = new SpoolPrinterListViewModel
+			{
+				QueueServerId = viewModel.QueueServerId,
+				HasError = result.Data == null,
+				Info = pagingInfo,
+				TotalItemCount = result.Data == null ? 0 : result.Data.TotalResultCount,
+				Items = result.Data == null ? new List<SpoolPrinterListItemViewModel>() : result.Data.PageResults.Select(p => new SpoolPrinterListItemViewModel
+				{
+					LocalName = p.LocalName ?? p.Name,
+					Port = p.Port,
+					Model = p.Model,
+					ShareName = p.ShareName,
+					Status = p.Status.ToString()
+				}).ToList()
+			};
+
+			return PartialView("SpoolPrinterList", page);
+		}
+
+		/// <summary>
+		/// The spool printer client of a queue server: the services at its ServicesUrl.
+		/// </summary>
+		private ISpoolPrinterWebApiService SpoolPrinters(int serverId)
+		{
+			return webApiServiceFactory.CreateSpoolPrinterService(queueService.GetQueueServer(serverId).ServicesUrl);
+		}
+
 #endif
 		#region Table Metods
 
@@ -1227,7 +1552,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return PartialView("PublicQueues", model);
 		}
+#else
+		/// <summary>
+		/// One page of the queues registered with Google Cloud Print that have a public link.
+		/// </summary>
+		[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanLoginToSite, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure),
+		AjaxOrChildActionOnly]
+		public ActionResult PublicGoogleQueueList(PagingInfo pagingInfo)
+		{
+			int pageCount;
+			var queues = queueService.GetGoogleQueuesWithPublicLinks();
+			if (pagingInfo.PageSize == 0) pagingInfo.PageSize = 20;
 
+			return PartialView("PublicQueues", new PA7WebGridPage { Info = pagingInfo, Items = pagingInfo.PageFromList(queues, out pageCount).ToList(), TotalItemCount = queues.Count });
+		}
 #endif
 		/// <summary>
 		/// Queue delete
@@ -1264,6 +1602,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 					// exception that may be thrown when doing google deregistration should be ignored,
 					// we still want to send a success message, since queue has been deleted already.
 				}
+#else
+				await UnregisterDeletedGoogleQueueAsync(q);
 #endif
 
 				return Json(new { success = true });
@@ -1288,6 +1628,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// earlier iterations stay deleted.
 			foreach (var id in toDelete)
 			{
+				var deleted = GetQueue(id);
 				result = queueService.DeleteQueue(id);
 
 				if (result.Success)
@@ -1310,6 +1651,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						// exception that may be thrown when doing google deregistration should be ignored,
 						// we still want to send a success message, since queue has been deleted already.
 					}
+#else
+					await UnregisterDeletedGoogleQueueAsync(deleted);
 #endif
 				}
 				else
@@ -1324,6 +1667,81 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#region helper methods
+
+		#region Validations
+
+		/// <summary>
+		/// List of error messages based on changes made on queue alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+						.Where((v) => v.Errors.Count > 0)
+						.Select((v) => new {
+							name = "Name",
+							err = v.Errors.ToList()
+						});
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with delete alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+							.SelectMany((modelStateErrors) => modelStateErrors.Errors
+							.Select((errorMessages) => new {
+								err = (errorMessages.ErrorMessage)
+							}));
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with changing spool printer.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Keys
+				.Select(v => new {
+					name = v
+				});
+		}
+
+		/// <summary>
+		/// List of errors associated with create queue.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
+		{
+			return modelState.Select((state) => new {
+				name = "QueueNames",
+				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
+			});
+		}
+		#endregion
+
+		/// <summary>
+		/// A deleted queue that was registered with Google Cloud Print is unregistered there too. A
+		/// failure there is ignored: the queue is deleted already.
+		/// </summary>
+		private async Task UnregisterDeletedGoogleQueueAsync(Queue deleted)
+		{
+			if (deleted == null || !deleted.GoogleAdded) return;
+			try
+			{
+				await googleAPIService.UnregisterQueueAsync(deleted.ToMobileQueue());
+			}
+			catch (Exception ex)
+			{
+				logger.Warn(ex, "The deleted queue {0} could not be unregistered from Google Cloud Print.", deleted.QueueId);
+			}
+		}
 
 #if QUEUE_SPOOLER_SERVERS
 		protected override ValidateResult InlineValidate(IModelValidate model, string fieldName = null)
@@ -1705,7 +2123,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				Offline = queue.Offline,
 				PrinterSpoolName = queue.PrintSpoolName,
 				CompatibilityGroupId = queue.QueueGroupId,
-				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name, Selected = g.QueueGroupId == queue.QueueGroupId }).ToList()
+				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name, Selected = g.QueueGroupId == queue.QueueGroupId }).ToList(),
+				Aliases = queueService.GetQueueAliases(queue.QueueId).Select(a => new AliasListItemViewModel { QueueId = queue.QueueId, PhysicalPrinterId = a.PhysicalPrinterId, PhysicalPrinterName = printerService.GetPrinterById(a.PhysicalPrinterId)?.Name }).ToList()
 			});
 		}
 #endif
@@ -1999,63 +2418,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 		#endregion
 
-		#region Validations
-
-		/// <summary>
-		/// List of error messages based on changes made on queue alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-						.Where((v) => v.Errors.Count > 0)
-						.Select((v) => new {
-							name = "Name",
-							err = v.Errors.ToList()
-						});
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with delete alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-							.SelectMany((modelStateErrors) => modelStateErrors.Errors
-							.Select((errorMessages) => new {
-								err = (errorMessages.ErrorMessage)
-							}));
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with changing spool printer.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Keys
-				.Select(v => new {
-					name = v
-				});
-		}
-
-		/// <summary>
-		/// List of errors associated with create queue.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
-		{
-			return modelState.Select((state) => new {
-				name = "QueueNames",
-				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
-			});
-		}
-		#endregion
 
 		#region Remote Print Service
 

@@ -9,6 +9,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
 {
     public class AddAliasViewModel
     {
+        public AddAliasViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The form of a new alias of the queue.
+        /// </summary>
+        public AddAliasViewModel(int queueId)
+        {
+            QueueId = queueId;
+        }
+
         #region Properties
         public int QueueId { get; set; }
         /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
-using BrareTra.RALNOTEC.DataAccess.Contracts;
-using BrareTra.RALNOTEC.DataAccess.Impl;
 using BrareTra.RALNOTEC.Models;
 
 using BrareTra.RALNOTEC.WebResources.Queue;
