@@ -67,6 +67,23 @@ namespace BrareTra.Tests
             return migrate;
         }
 
+        /// <summary>
+        /// The legacy (PA6) tables the migrators read, empty.
+        /// </summary>
+        const string LegacyTables = "CREATE TABLE PageSizes (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Width INT, Height INT); " +
+            "CREATE TABLE Users (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), PIN NVARCHAR(10), CardNumber NVARCHAR(50), EmployeeID NVARCHAR(20)); " +
+            "CREATE TABLE Companies (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Code NVARCHAR(20)); " +
+            "CREATE TABLE Computers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), LastTransaction DATETIME); " +
+            "CREATE TABLE CustomFields (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), FieldType INT, LoadLevelingIndex INT); " +
+            "CREATE TABLE Applications (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Description NVARCHAR(50), TrackOptions INT); " +
+            "CREATE TABLE PrintProfiles (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), TrackOptions INT); " +
+            "CREATE TABLE UserProfiles (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), TrackOptions INT); " +
+            "CREATE TABLE BasicRules (ObjectID INT, ColorDefault INT); " +
+            "CREATE TABLE Printers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Port NVARCHAR(50), Host NVARCHAR(50), Location NVARCHAR(50)); " +
+            "CREATE TABLE Copiers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Description NVARCHAR(50)); " +
+            "CREATE TABLE Groups (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Type INT); " +
+            "CREATE TABLE GroupMembers (GroupID INT, ObjectID INT); ";
+
         [Fact]
         public void LegacyDatabaseIsMigratedThroughTheWizardPages()
         {
@@ -81,10 +98,14 @@ namespace BrareTra.Tests
                 var exited = new ManualResetEventSlim();
                 wizard.RequestExit += (sender, e) => exited.Set();
 
-                var migrate = Migrate(wizard, folder, destination, "CREATE TABLE PageSizes (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Width INT, Height INT); " +
+                var migrate = Migrate(wizard, folder, destination, LegacyTables +
                     "INSERT INTO PageSizes VALUES (3, 'Letter', 216, 279), (7, 'A4', 210, 297); " +
-                    "CREATE TABLE Users (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), PIN NVARCHAR(10), CardNumber NVARCHAR(50), EmployeeID NVARCHAR(20)); " +
-                    "INSERT INTO Users VALUES (12, 'jsmith', '4711', 'C0FFEE', 'E-17')", "s3cret");
+                    "INSERT INTO Users VALUES (12, 'jsmith', '4711', 'C0FFEE', 'E-17'); " +
+                    "INSERT INTO Companies VALUES (4, 'Acme', 'AC'); INSERT INTO Computers VALUES (6, 'WS-06', '2020-05-01 08:00:00'); " +
+                    "INSERT INTO CustomFields VALUES (9, 'Department', 0, 3); INSERT INTO Applications VALUES (2, 'winword.exe', 'Word', 2); " +
+                    "INSERT INTO PrintProfiles VALUES (8, 'Colour', 1); INSERT INTO BasicRules VALUES (8, 2); INSERT INTO UserProfiles VALUES (5, 'Staff', 1); " +
+                    "INSERT INTO Printers VALUES (21, 'HP-2', 'IP_10.0.0.2', 'srv', '2nd floor'); INSERT INTO Copiers VALUES (30, 'Copy room', 'Ricoh'); " +
+                    "INSERT INTO Groups VALUES (40, 'Sales', 0), (41, 'Floor 2', 1); INSERT INTO GroupMembers VALUES (40, 12), (41, 21)", "s3cret");
 
                 Assert.True(exited.Wait(TimeSpan.FromSeconds(60)), migrate.Description);
                 Assert.Equal("Migration Done", answers.Shown);
@@ -92,7 +113,17 @@ namespace BrareTra.Tests
                 Assert.Equal("A4", Execute(destination, "SELECT Description FROM PaperSize WHERE Width = 210 AND Height = 297 AND ListPosition = 2"));
                 Assert.Equal("2", Execute(destination, "SELECT COUNT(*) FROM PaperSize"));
                 Assert.Equal("1", Execute(destination, "SELECT NewId FROM TM_PaperSizes WHERE OldId = 3"));
-                Assert.Equal(2, migrate.MigrateStepCount);
+                Assert.Equal(12, migrate.MigrateStepCount);
+                Assert.Equal("AC", Execute(destination, "SELECT MergeCode FROM Company c JOIN TM_Companies t ON t.NewId = c.CompanyId WHERE t.OldId = 4 AND c.Name = 'Acme'"));
+                Assert.Equal(new DateTime(2020, 5, 1, 8, 0, 0), DateTime.Parse(Execute(destination, "SELECT LastActivity FROM Computer WHERE Name = 'WS-06'")));
+                Assert.Equal("Department", Execute(destination, "SELECT Caption FROM CustomField c JOIN TM_CustomFields t ON t.NewId = c.FieldId WHERE t.OldId = 9 AND ListPosition = 3"));
+                Assert.Equal("2", Execute(destination, "SELECT TrackOption FROM Application WHERE ProcessName = 'winword.exe'"));
+                Assert.Equal("2", Execute(destination, "SELECT ColorOptions FROM PrintProfile p JOIN BasicRules b ON b.BasicRuleId = p.BasicRuleId WHERE p.Name = 'Colour'"));
+                Assert.Equal("1", Execute(destination, "SELECT TrackOption FROM UserProfile WHERE Name = 'Staff'"));
+                Assert.Equal("Ricoh", Execute(destination, "SELECT Description FROM Copier WHERE Name = 'Copy room' AND CopierType = 1"));
+                // each group with its member, the migrated user or printer
+                int printerId = int.Parse(Execute(destination, "SELECT DeviceId FROM Printer WHERE Name = 'HP-2' AND Port = 'IP_10.0.0.2' AND Location = '2nd floor'"));
+                Assert.Equal(printerId.ToString(), Execute(destination, "SELECT ObjectId FROM GroupMember m JOIN [Group] g ON g.GroupId = m.GroupId WHERE g.Name = 'Floor 2' AND g.Type = 1"));
 
                 // the legacy user, its new id mapped, signs in with its card and the wizard's password
                 int userId = int.Parse(Execute(destination, "SELECT NewId FROM TM_Users WHERE OldId = 12"));
@@ -101,6 +132,7 @@ namespace BrareTra.Tests
                 Assert.Equal("jsmith", user.NetworkName);
                 Assert.Equal("4711", user.PIN);
                 Assert.Equal("E-17", user.AccountNo);
+                Assert.Equal(userId.ToString(), Execute(destination, "SELECT ObjectId FROM GroupMember m JOIN [Group] g ON g.GroupId = m.GroupId WHERE g.Name = 'Sales' AND g.Type = 0"));
             }
         }
 
@@ -113,10 +145,10 @@ namespace BrareTra.Tests
             string destination = "Data Source=" + Path.Combine(folder, "BrareTra.db");
             Execute(destination, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
 
-            // a legacy database without users
-            var migrate = Migrate(wizard, folder, destination, "CREATE TABLE PageSizes (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Width INT, Height INT)", "");
+            // a legacy group without a name
+            var migrate = Migrate(wizard, folder, destination, LegacyTables + "INSERT INTO Groups VALUES (5, NULL, 0)", "");
 
-            Assert.StartsWith("The migration failed", migrate.Description);
+            Assert.Equal("The migration failed: Group 5 (): Name is a required field", migrate.Description);
             Assert.False(wizard.WizardSuccess);
         }
     }

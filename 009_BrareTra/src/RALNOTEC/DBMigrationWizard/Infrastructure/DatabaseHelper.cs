@@ -10,7 +10,6 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure
   using System.Linq;
   using System.Runtime.CompilerServices;
   using DUtils;
-  using BrareTra.RALNOTEC.DBMigrationWizard.Properties;
 
   /// <summary>
   /// DatabaseHelper class.

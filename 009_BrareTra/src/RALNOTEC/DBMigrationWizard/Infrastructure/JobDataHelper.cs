@@ -8,7 +8,6 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure
   using NLog;
   using RALNOTEC;
   using BrareTra.RALNOTEC.DBMigrationWizard.Models;
-  using BrareTra.RALNOTEC.DBMigrationWizard.Properties;
 
   /// <summary>
   /// JobDataHelper class.

@@ -1,6 +1,9 @@
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Runtime.CompilerServices;
 
@@ -8,7 +11,12 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     partial class ApplicationMigrator : BaseRulesMigrator
     {
+        public ApplicationMigrator(MigrationConfig config) : base(config, "TM_Applications")
+        {
+        }
+
         #region BaseMigrator Members
+#if MIGRATORS_OTHER_VERSION
 
         /// <summary>
         /// Loads the destination's public application names for the configured rater before reading
@@ -77,9 +85,29 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
             }
         }
 
+#else
+        /// <summary>
+        /// Each legacy application becomes a tracked application of its name (the process name),
+        /// description and track option; the new id is kept in the migration table.
+        /// </summary>
+        public override bool Migrate(IMigrationProgressHandler handler)
+        {
+            return MigrateTable(handler, "Applications", (reader, destination) =>
+            {
+                var application = MigrateDataReaderValues(reader);
+                return Insert(destination, "Application", "ApplicationId", new Dictionary<string, object>
+                {
+                    { "ProcessName", application.ProcessName }, { "Description", application.Description }, { "TrackOption", (int)application.TrackOption },
+                    { "DateModified", DateTime.Now }, { "UserModified", SYSTEM_USER_NAME }
+                });
+            });
+        }
+#endif
+
         #endregion
 
         #region Private Methods
+#if MIGRATORS_OTHER_VERSION
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Application MigrateDataReaderValues(DbDataReader reader)
         {
@@ -110,6 +138,17 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 Description = reader.GetOrDefault<string>("Description", false)
             };
         }
+#else
+        private Application MigrateDataReaderValues(DbDataReader reader)
+        {
+            return new Application
+            {
+                ProcessName = reader.MapToString("Name"),
+                Description = reader.MapToString("Description"),
+                TrackOption = (PATrackOption)reader.MapToInteger("TrackOptions")
+            };
+        }
+#endif
 
         #endregion
     }

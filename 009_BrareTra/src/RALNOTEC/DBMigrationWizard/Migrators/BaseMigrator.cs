@@ -1,7 +1,9 @@
 using NLog;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -115,6 +117,53 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 {
                     connection.Close();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Moves every row of a legacy table, in ID order: insert adds the row to the destination
+        /// (on the open destination connection it is given) and returns its new id, which is mapped
+        /// to the row's ID in the migration table. Each row is a step of the progress.
+        /// </summary>
+        protected bool MigrateTable(IMigrationProgressHandler handler, string sourceTable, Func<DbDataReader, DbConnection, int> insert)
+        {
+            CreateMigrateTable();
+            using (var source = _config.SourceProviderConnectionSettings.Value.GetConnection(_config.SourceConnectionSettings.Value))
+            using (var countCommand = source.CreateCommand($"SELECT COUNT(*) FROM {sourceTable}"))
+            using (var sourceCommand = source.CreateCommand($"SELECT * FROM {sourceTable} ORDER BY ID"))
+            using (var destination = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            {
+                source.Open();
+                destination.Open();
+                int total = Convert.ToInt32(countCommand.ExecuteScalar());
+                int index = 0;
+                using (var sourceReader = sourceCommand.ExecuteReader())
+                {
+                    while (sourceReader.Read())
+                    {
+                        handler.ProgressChange(sourceTable, ++index, total);
+                        AddMappedId(Convert.ToInt32(sourceReader["ID"]), insert(sourceReader, destination));
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Adds a row of the given column values to a destination table and returns its new id.
+        /// </summary>
+        protected static int Insert(DbConnection destination, string table, string idColumn, IDictionary<string, object> values)
+        {
+            var columns = string.Join(", ", values.Keys);
+            using (var command = destination.CreateCommand($"INSERT INTO [{table}] ({columns}) VALUES (@{columns.Replace(", ", ", @")})"))
+            {
+                foreach (var value in values)
+                    command.AddParameter(value.Key, value.Value ?? DBNull.Value);
+                command.ExecuteNonQuery();
+            }
+            using (var command = destination.CreateCommand($"SELECT MAX({idColumn}) FROM [{table}]"))
+            {
+                return Convert.ToInt32(command.ExecuteScalar());
             }
         }
 

@@ -20,6 +20,10 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         protected PA6RulePriority _priority;
 
+        protected BaseRulesMigrator(MigrationConfig config, string tempTableName) : base(config, tempTableName)
+        {
+        }
+
         #region Common Methods
         /// <summary>
         /// Dtermines the mapped column numbers based on a list of column names

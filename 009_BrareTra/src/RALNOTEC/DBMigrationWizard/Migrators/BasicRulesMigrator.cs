@@ -1,7 +1,13 @@
+#if MIGRATORS_OTHER_VERSION
 using PAUtilities.Objects;
+#endif
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
+#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
+#endif
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -15,6 +21,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
     /// </summary>
     internal abstract class BasicRulesMigrator : BaseRulesMigrator
     {
+        protected BasicRulesMigrator(MigrationConfig config, string tempTableName) : base(config, tempTableName)
+        {
+        }
+
+#if MIGRATORS_OTHER_VERSION
         /// <summary>
         /// Expects exactly one BasicRules row for the object ID; the rule keeps the object ID as
         /// its own ID so the limits can be found by it later.
@@ -101,5 +112,31 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 
             return Model.Database.GetValue<string>(Connection, query, "Description", param);
         }
+#else
+        /// <summary>
+        /// Adds the legacy basic rule of the object ID as a basic rule of its colour option (its
+        /// limits, group and page size stay behind: a basic rule here holds none of them); null
+        /// when the object has none.
+        /// </summary>
+        protected BasicRules MapBasicRules(int objectId)
+        {
+            using (var source = _config.SourceProviderConnectionSettings.Value.GetConnection(_config.SourceConnectionSettings.Value))
+            using (var command = source.CreateCommand("SELECT * FROM BasicRules WHERE ObjectID = @Value"))
+            using (var destination = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            {
+                command.AddParameter("Value", objectId);
+                source.Open();
+                using (var rd = command.ExecuteReader())
+                {
+                    if (!rd.Read())
+                        return null;
+                    BasicRules b = new BasicRules { ColorOptions = (PABasicColorOptions)rd.MapToInteger("ColorDefault") };
+                    destination.Open();
+                    b.BasicRuleId = Insert(destination, "BasicRules", "BasicRuleId", new Dictionary<string, object> { { "ColorOptions", (int)b.ColorOptions } });
+                    return b;
+                }
+            }
+        }
+#endif
     }
 }

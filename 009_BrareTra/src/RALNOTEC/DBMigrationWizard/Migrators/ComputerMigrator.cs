@@ -1,17 +1,27 @@
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
+#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
+#endif
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
+using System;
 using System.Collections.Generic;
 using System.Data.Common;
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     /// <summary>
-    /// Copies workstation rows with their old IDs; this step fills the band from 50% to 70% of
-    /// progress.
+    /// Copies workstation rows, their old IDs mapped to the new ones; in the other version this step
+    /// fills the band from 50% to 70% of progress.
     /// </summary>
     internal class ComputerMigrator : BaseMigrator
     {
+        public ComputerMigrator(MigrationConfig config) : base(config, "TM_Computers")
+        {
+        }
+
+#if MIGRATORS_OTHER_VERSION
         public override bool Migrate(IMigrationProgressHandler handler)
         {
             string query = "SELECT * FROM Computers";
@@ -83,5 +93,38 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                     return PAAuthenticationOption.None;
             }
         }
+#else
+        /// <summary>
+        /// Each legacy workstation becomes a computer of its name, last active at its last
+        /// transaction; the new id is kept in the migration table.
+        /// </summary>
+        public override bool Migrate(IMigrationProgressHandler handler)
+        {
+            return MigrateTable(handler, "Computers", (rd, destination) =>
+            {
+                Computer item = MoveComputerData(rd);
+                return Insert(destination, "Computer", "ComputerId", new Dictionary<string, object>
+                {
+                    { "Name", item.Name }, { "LastActivity", item.LastActivity }, { "AuthOption", (int)item.AuthOption },
+                    { "DisconnectedOption", (int)item.DisconnectedOption }, { "DateModified", item.DateModified }, { "UserModified", item.UserModified }
+                });
+            });
+        }
+
+        /// <summary>
+        /// Authentication and disconnected options are not read from the old row; every migrated
+        /// computer starts at the defaults.
+        /// </summary>
+        private Computer MoveComputerData(DbDataReader rd)
+        {
+            return new Computer
+            {
+                Name = rd.MapToString("Name"),
+                LastActivity = rd.MapToNullableDateTime("LastTransaction", false) ?? DateTime.Now,
+                DateModified = DateTime.Now,
+                UserModified = SYSTEM_USER_NAME
+            };
+        }
+#endif
     }
 }

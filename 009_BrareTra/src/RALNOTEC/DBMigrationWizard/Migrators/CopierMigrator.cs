@@ -1,17 +1,26 @@
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
+#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
+#endif
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using System.Collections.Generic;
 using System.Data.Common;
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     /// <summary>
-    /// Turns each old copier row into a copier, page size and basic rule link; this step fills the
-    /// band from 60% to 70% of progress.
+    /// Turns each old copier row into a copier (in the other version a copier, page size and basic
+    /// rule link, filling the band from 60% to 70% of progress).
     /// </summary>
     internal class CopierMigrator : BaseMigrator
     {
+        public CopierMigrator(MigrationConfig config) : base(config, "TM_Copiers")
+        {
+        }
+
+#if MIGRATORS_OTHER_VERSION
         public override bool Migrate(IMigrationProgressHandler handler)
         {
             string query = "SELECT * FROM Copiers";
@@ -82,5 +91,19 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
             }
             return pageSize;
         }
+#else
+        /// <summary>
+        /// Each legacy copier becomes a copy audit copier of its name and description (its page
+        /// size and basic rule stay behind: a copier here holds neither); the new id is kept in the
+        /// migration table.
+        /// </summary>
+        public override bool Migrate(IMigrationProgressHandler handler)
+        {
+            return MigrateTable(handler, "Copiers", (rd, destination) => Insert(destination, "Copier", "DeviceId", new Dictionary<string, object>
+            {
+                { "Name", rd.MapToString("Name") }, { "Description", rd.MapToString("Description") }, { "CopierType", (int)PACopierType.CopyAudit }
+            }));
+        }
+#endif
     }
 }

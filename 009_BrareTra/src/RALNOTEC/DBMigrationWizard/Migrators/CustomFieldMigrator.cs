@@ -1,17 +1,27 @@
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
+#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
+#endif
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
+using System;
 using System.Collections.Generic;
 using System.Data.Common;
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     /// <summary>
-    /// Copies custom fields, then turns on the built-in printer fields and links them to popup
-    /// columns; this step fills the band from 90% to 100%.
+    /// Copies custom fields (the other version then turns on the built-in printer fields and links
+    /// them to popup columns, filling the band from 90% to 100%).
     /// </summary>
     internal class CustomFieldMigrator : BaseMigrator
     {
+        public CustomFieldMigrator(MigrationConfig config) : base(config, "TM_CustomFields")
+        {
+        }
+
+#if MIGRATORS_OTHER_VERSION
         public override bool Migrate(IMigrationProgressHandler handler)
         {
             string query = "SELECT * FROM CustomFields";
@@ -117,5 +127,47 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                     return PACustomFieldType.UserEntry;
             }
         }
+#else
+        /// <summary>
+        /// Each legacy custom field becomes a custom field of its description, in its load leveling
+        /// order; the new id is kept in the migration table and in the configuration's Fields, where
+        /// the rule migrators look fields up.
+        /// </summary>
+        public override bool Migrate(IMigrationProgressHandler handler)
+        {
+            return MigrateTable(handler, "CustomFields", (rd, destination) =>
+            {
+                CustomField item = MoveCustomFieldData(rd);
+                int fieldId = Insert(destination, "CustomField", "FieldId", new Dictionary<string, object>
+                {
+                    { "FieldType", (int)item.FieldType }, { "Caption", item.Caption }, { "ListPosition", item.ListPosition },
+                    { "DateModified", item.DateModified }, { "UserModified", item.UserModified }
+                });
+                _config.Fields.Add(new MigratedField { ID = rd.MapToInteger("ID"), Name = item.Caption, PA7Id = fieldId });
+                return fieldId;
+            });
+        }
+
+        private CustomField MoveCustomFieldData(DbDataReader rd)
+        {
+            return new CustomField
+            {
+                Caption = rd.MapToString("Description"),
+                FieldType = Move((PA6CustomFieldType)rd.MapToInteger("FieldType")),
+                ListPosition = rd.MapToInteger("LoadLevelingIndex"),
+                DateModified = DateTime.Now,
+                UserModified = SYSTEM_USER_NAME
+            };
+        }
+
+        /// <summary>
+        /// Maps an old field type to the new one: a field the user types in takes any value, a
+        /// provided field picks from its list; any unknown value takes any value.
+        /// </summary>
+        internal static PACustomFieldType Move(PA6CustomFieldType oldType)
+        {
+            return oldType == PA6CustomFieldType.Provided ? PACustomFieldType.SimpleDropdown : PACustomFieldType.NonValidated;
+        }
+#endif
     }
 }

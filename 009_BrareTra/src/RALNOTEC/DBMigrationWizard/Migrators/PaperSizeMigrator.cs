@@ -5,6 +5,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using System;
+using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
@@ -25,30 +26,13 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         public override bool Migrate(IMigrationProgressHandler handler)
         {
-            CreateMigrateTable();
-            using (var source = _config.SourceProviderConnectionSettings.Value.GetConnection(_config.SourceConnectionSettings.Value))
-            using (var countCommand = source.CreateCommand())
-            using (var sourceCommand = source.CreateCommand())
-            using (var destination = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
+            int listPosition = 0;
+            return MigrateTable(handler, "PageSizes", (sourceReader, destination) =>
             {
-                countCommand.CommandText = "SELECT COUNT(*) FROM PageSizes";
-                sourceCommand.CommandText = "SELECT * FROM PageSizes ORDER BY ID";
-                source.Open();
-                destination.Open();
-                int total = Convert.ToInt32(countCommand.ExecuteScalar());
-                int index = 0;
-                using (var sourceReader = sourceCommand.ExecuteReader())
-                {
-                    while (sourceReader.Read())
-                    {
-                        var paperSize = GenerateModelFromDbRecord(sourceReader);
-                        paperSize.ListPosition = ++index;
-                        handler.ProgressChange(paperSize.Description, index, total);
-                        AddMappedId(Convert.ToInt32(sourceReader["ID"]), Insert(destination, paperSize));
-                    }
-                }
-            }
-            return true;
+                var paperSize = GenerateModelFromDbRecord(sourceReader);
+                paperSize.ListPosition = ++listPosition;
+                return Insert(destination, paperSize);
+            });
         }
 
         private PaperSize GenerateModelFromDbRecord(DbDataReader sourceReader)
@@ -74,28 +58,12 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         private int Insert(DbConnection destination, PaperSize paperSize)
         {
-            using (var command = destination.CreateCommand())
+            return Insert(destination, "PaperSize", "PaperSizeId", new Dictionary<string, object>
             {
-                command.CommandText = "INSERT INTO PaperSize (ListPosition, Description, UnitType, FromWidth, FromHeight, ToWidth, ToHeight, Width, Height, DateModified, UserModified) " +
-                    "VALUES (@ListPosition, @Description, @UnitType, @FromWidth, @FromHeight, @ToWidth, @ToHeight, @Width, @Height, @DateModified, @UserModified)";
-                command.AddParameter("ListPosition", paperSize.ListPosition);
-                command.AddParameter("Description", paperSize.Description);
-                command.AddParameter("UnitType", (int)paperSize.UnitType);
-                command.AddParameter("FromWidth", paperSize.FromWidth);
-                command.AddParameter("FromHeight", paperSize.FromHeight);
-                command.AddParameter("ToWidth", paperSize.ToWidth);
-                command.AddParameter("ToHeight", paperSize.ToHeight);
-                command.AddParameter("Width", paperSize.Width);
-                command.AddParameter("Height", paperSize.Height);
-                command.AddParameter("DateModified", paperSize.DateModified);
-                command.AddParameter("UserModified", paperSize.UserModified);
-                command.ExecuteNonQuery();
-            }
-            using (var command = destination.CreateCommand())
-            {
-                command.CommandText = "SELECT MAX(PaperSizeId) FROM PaperSize";
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
+                { "ListPosition", paperSize.ListPosition }, { "Description", paperSize.Description }, { "UnitType", (int)paperSize.UnitType },
+                { "FromWidth", paperSize.FromWidth }, { "FromHeight", paperSize.FromHeight }, { "ToWidth", paperSize.ToWidth }, { "ToHeight", paperSize.ToHeight },
+                { "Width", paperSize.Width }, { "Height", paperSize.Height }, { "DateModified", paperSize.DateModified }, { "UserModified", paperSize.UserModified }
+            });
         }
 
         #endregion

@@ -2,13 +2,18 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using NLog;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
+using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
+using System;
+using System.Collections.Generic;
 
 
 namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 {
     /// <summary>
-    /// Migrates printers and their printer match rules. Migrate always returns true to the wizard.
+    /// Migrates printers: each PA6 printer becomes a printer of its name, port, host and location,
+    /// its new id kept in the migration table.
     /// </summary>
     class PrinterMigrator : BaseMigrator
     {
@@ -17,6 +22,10 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         private int _migratedRecordCount;
 
+        public PrinterMigrator(MigrationConfig config) : base(config, "TM_Printers")
+        {
+        }
+
         #region Migrate
 
         /// <summary>
@@ -24,15 +33,28 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         public override bool Migrate(IMigrationProgressHandler handler)
         {
-            return true;
+            return MigrateTable(handler, "Printers", (sourceReader, destination) =>
+            {
+                var printer = GenerateModelFromDbRecord(sourceReader);
+                return Insert(destination, "Printer", "DeviceId", new Dictionary<string, object>
+                {
+                    { "Name", printer.Name }, { "Port", printer.Port }, { "Host", printer.Host }, { "Location", printer.Location },
+                    { "DateModified", printer.DateModified }, { "UserModified", printer.UserModified }
+                });
+            });
         }
 
-        /// <summary>
-        /// Returns null for every reader row, so callers must check for null before saving.
-        /// </summary>
         private Printer GenerateModelFromDbRecord(DbDataReader sourceReader)
         {
-            return null;
+            return new Printer
+            {
+                Name = sourceReader.MapToString("Name"),
+                Port = sourceReader.MapToString("Port"),
+                Host = sourceReader.MapToString("Host"),
+                Location = sourceReader.MapToString("Location"),
+                DateModified = DateTime.Now,
+                UserModified = SYSTEM_USER_NAME
+            };
         }
 
         /// <summary>

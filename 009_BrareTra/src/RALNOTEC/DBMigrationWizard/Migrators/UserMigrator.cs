@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
@@ -26,29 +27,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         public override bool Migrate(IMigrationProgressHandler handler)
         {
-            CreateMigrateTable();
-            using (var source = _config.SourceProviderConnectionSettings.Value.GetConnection(_config.SourceConnectionSettings.Value))
-            using (var countCommand = source.CreateCommand())
-            using (var sourceCommand = source.CreateCommand())
-            using (var destination = _config.DestinationProviderConnectionSettings.Value.GetConnection(_config.DestinationConnectionSettings.Value))
-            {
-                countCommand.CommandText = "SELECT COUNT(*) FROM Users";
-                sourceCommand.CommandText = "SELECT * FROM Users ORDER BY ID";
-                source.Open();
-                destination.Open();
-                int total = Convert.ToInt32(countCommand.ExecuteScalar());
-                int index = 0;
-                using (var sourceReader = sourceCommand.ExecuteReader())
-                {
-                    while (sourceReader.Read())
-                    {
-                        var user = FromUserDataReader(sourceReader);
-                        handler.ProgressChange(user.UserName, ++index, total);
-                        AddMappedId(Convert.ToInt32(sourceReader["ID"]), Insert(destination, user));
-                    }
-                }
-            }
-            return true;
+            return MigrateTable(handler, "Users", (sourceReader, destination) => Insert(destination, FromUserDataReader(sourceReader)));
         }
 
         #endregion
@@ -85,27 +64,12 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         /// </summary>
         private int Insert(DbConnection destination, User user)
         {
-            using (var command = destination.CreateCommand())
+            return Insert(destination, "User", "UserId", new Dictionary<string, object>
             {
-                command.CommandText = "INSERT INTO [User] (CompanyId, UserName, DisplayName, NetworkName, PIN, CardData, Password, AccountNo, DateModified, UserModified) " +
-                    "VALUES (@CompanyId, @UserName, @DisplayName, @NetworkName, @PIN, @CardData, @Password, @AccountNo, @DateModified, @UserModified)";
-                command.AddParameter("CompanyId", user.CompanyId);
-                command.AddParameter("UserName", user.UserName);
-                command.AddParameter("DisplayName", user.DisplayName);
-                command.AddParameter("NetworkName", user.NetworkName);
-                command.AddParameter("PIN", (object)user.PIN ?? DBNull.Value);
-                command.AddParameter("CardData", (object)user.CardData ?? DBNull.Value);
-                command.AddParameter("Password", (object)user.Password ?? DBNull.Value);
-                command.AddParameter("AccountNo", (object)user.AccountNo ?? DBNull.Value);
-                command.AddParameter("DateModified", user.DateModified);
-                command.AddParameter("UserModified", user.UserModified);
-                command.ExecuteNonQuery();
-            }
-            using (var command = destination.CreateCommand())
-            {
-                command.CommandText = "SELECT MAX(UserId) FROM [User]";
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
+                { "CompanyId", user.CompanyId }, { "UserName", user.UserName }, { "DisplayName", user.DisplayName }, { "NetworkName", user.NetworkName },
+                { "PIN", user.PIN }, { "CardData", user.CardData }, { "Password", user.Password }, { "AccountNo", user.AccountNo },
+                { "DateModified", user.DateModified }, { "UserModified", user.UserModified }
+            });
         }
 
         /// <summary>

@@ -34,7 +34,10 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Services
 
         public bool Migrate(MigrationConfig config, IMigrationProgressHandler handler)
         {
-            var migrators = new BaseMigrator[] { new PaperSizeMigrator(config), new UserMigrator(config) };
+            // the groups last: their members are mapped through the users' and printers' migration tables
+            var migrators = new BaseMigrator[] { new PaperSizeMigrator(config), new CompanyMigrator(config), new ComputerMigrator(config),
+                new CustomFieldMigrator(config), new ApplicationMigrator(config), new PrintProfileMigrator(config), new UserProfileMigrator(config),
+                new UserMigrator(config), new PrinterMigrator(config), new CopierMigrator(config), new UserGroupMigrator(config), new PrinterGroupMigrator(config) };
             for (int i = 0; i < migrators.Length; i++)
             {
                 handler.StepChange(migrators[i].GetType().Name, i + 1, migrators.Length);

@@ -8,5 +8,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Services
         bool StepChange(string description, int index, int total);
 
         bool ProgressChange(string description = "", int index = 0, int total = 0);
+
+        /// <summary>
+        /// An item of a group migrated (ok) or not: the group's place among the groups and the
+        /// item's among the group's items.
+        /// </summary>
+        bool ReportMigration(string description, bool ok, int groupNumber, int groupCount, int itemNumber, int itemCount, string headerMessage);
     }
 }

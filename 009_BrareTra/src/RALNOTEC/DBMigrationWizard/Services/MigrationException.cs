@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BrareTra.Enums;
 using BrareTra.RALNOTEC.Models;
 
@@ -26,11 +27,11 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Services
         /// </summary>
         public MigrationException(string errorFormat, ValidateResult result, int objectId = 0)
         {
-            var errorMessage = LocHelpers.FormatError(result.Error);
-            // The format string receives three arguments: {0} is the object id, {1} the object
-            // name from the result and {2} the localized error text, e.g. "Object {0} ({1}): {2}"
-            // with id 7 gives "Object 7 (Orders): " followed by the error text.
-            _message = string.Format(errorFormat, objectId, result.ObjectName, errorMessage);
+            var errorMessage = LocHelpers.FormatError(result.Errors);
+            // The format string receives three arguments: {0} is the object id, {1} the field in
+            // error from the result and {2} the error text, e.g. "Object {0} ({1}): {2}" with id 7
+            // gives "Object 7 (Name): " followed by the error text.
+            _message = string.Format(errorFormat, objectId, result.Errors.FirstOrDefault()?.Field, errorMessage);
             ObjectId = objectId;
         }
 

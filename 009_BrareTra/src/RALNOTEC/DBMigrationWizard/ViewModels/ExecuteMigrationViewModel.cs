@@ -291,6 +291,18 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             return true;
         }
 
+        /// <summary>
+        /// Called by the group migrators for each member: the header and the group's place are the
+        /// step's text, the member's place its progress.
+        /// </summary>
+        public bool ReportMigration(string description, bool ok, int groupNumber, int groupCount, int itemNumber, int itemCount, string headerMessage)
+        {
+            StepDescription = $"{headerMessage} ({groupNumber}/{groupCount})";
+            if (!ok)
+                Logger.Warn("{0} {1} of group {2} not migrated", description, itemNumber, groupNumber);
+            return ProgressChange(description, itemNumber, itemCount);
+        }
+
         #endregion
     }
 }

@@ -47,6 +47,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
                 return false;
             Config.SourceProviderName = "System.Data.SqlClient";
             Config.SourceConnectionString = _sqlConnectionInfo.ConnectionString;
+            MigrationConfig.ZalnoBexConnectionString = Config.SourceConnectionString;
             return true;
         }
 

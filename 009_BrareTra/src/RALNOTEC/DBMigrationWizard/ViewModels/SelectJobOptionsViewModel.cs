@@ -16,6 +16,8 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         /// </summary>
         public override bool Validate()
         {
+            Config.JobMigrationOption = JobOption;
+            Config.StartTime = JobOptionDate;
             return true;
         }
 
