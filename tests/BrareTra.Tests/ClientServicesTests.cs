@@ -147,7 +147,7 @@ namespace BrareTra.Tests
             var cardReader = ((int)BrareTra.RALNOTEC.Models.PAAuthenticationOption.CardReader).ToString();
 
             Assert.Equal(200, (int)Token("grant_type", "password", "username", "jsmith", "password", "CARD-77", "auth_type", cardReader)["status"]);
-            Assert.Equal("invalid_grant", (string)Token("grant_type", "password", "username", "someone", "password", "CARD-77", "auth_type", cardReader)["error"]);
+            Assert.Equal("unknown or invalid card", (string)Token("grant_type", "password", "username", "someone", "password", "CARD-77", "auth_type", cardReader)["error_description"]);
         }
 
         [Fact]

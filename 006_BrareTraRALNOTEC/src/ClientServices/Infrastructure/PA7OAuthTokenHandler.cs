@@ -70,6 +70,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                     user = string.IsNullOrEmpty(form["password"]) ? null : userService.GetByPINOrCard(form["password"], false);
                     if (user != null && !string.Equals(user.NetworkName, form["username"], StringComparison.OrdinalIgnoreCase))
                         user = null;
+                    if (user == null)
+                        return Error(request, "invalid_grant", Resources.AuthErrors.invalid_card);
                 }
                 else
                     user = string.IsNullOrEmpty(form["username"]) ? null
