@@ -33,6 +33,7 @@ namespace System.DirectoryServices.AccountManagement
         public string DisplayName { get { return Value("displayName"); } }
         public string SamAccountName { get { return Value("sAMAccountName") ?? Value("uid"); } }
         public string UserPrincipalName { get { return Value("userPrincipalName") ?? Value("mail"); } }
+        public string EmailAddress { get { return Value("mail"); } }
         public string DistinguishedName { get { return _result != null ? Value("distinguishedName") ?? DnOf(_result.Path) : null; } }
 
         public Guid? Guid

@@ -139,5 +139,38 @@ namespace BrareTra.Tests
                     Assert.NotEmpty(result.ViewData.ModelState["SelectedDomain"].Errors);
                 }
         }
+
+        [Fact]
+        public void DirectoryUsersOfAnOrganizationalUnitAreImportedWithTheirGroups()
+        {
+            using (var directory = new TestDirectory())
+            {
+                var groups = new BrareTra.RALNOTEC.DataLayer.GroupService(new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory(), new BrareTra.RALNOTEC.DataLayer.RepositoryFactory());
+                var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
+                Assert.True(groups.Create(sales).Success);
+                var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService();
+                var stored = new BrareTra.RALNOTEC.UserImportExport.ActiveDirectoryUserImporter
+                {
+                    Name = "Directory users",
+                    DomainName = directory.Server,
+                    SourceFilterType = PAImportExportADSourceFilterType.OrganizationalUnitOnly,
+                    ActiveDirectoryOrganizationalUnits = new List<string> { "ou=People,dc=braretra,dc=test" },
+                    SecurityProfileId = 2,
+                };
+                Assert.True(tasks.CreateTemporaryTask(stored).Success);
+                var importer = tasks.GetTask(stored.TaskId);
+
+                var result = importer.ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result;
+
+                Assert.Contains("new users: 2", result.Message);
+                var users = new BrareTra.RALNOTEC.DataLayer.UserService();
+                var bob = users.GetByNetworkName("bob", true);
+                Assert.Equal("Bob Baker", bob.DisplayName);
+                Assert.Equal("Users", bob.SecurityProfile.Name);
+                Assert.True(users.IsMemberOfGroup(bob.UserId, sales.GroupId));
+                Assert.False(users.IsMemberOfGroup(users.GetByNetworkName("alice").UserId, sales.GroupId));
+                Assert.Contains("new users: 0, changed users: 2", importer.ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result.Message);
+            }
+        }
     }
 }

@@ -109,8 +109,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
     /// <returns>An enumerable containing all users in the current domain</returns>
     public IEnumerable<UserPrincipal> GetAllUsers(string domain, bool includeGroups = true, int pageSize = 300)
     {
-      // This returns the lowercase forest name matching the input, null when the input names no
-      // domain in the forest, and an empty string when the input is empty.
+      // This returns the lowercase forest name matching the input, the input itself when it names
+      // no domain in the forest, and an empty string when the input is empty.
       domain = GetActualPageableDomain(domain);
 
       using (var context = GetContext(domain))
@@ -853,9 +853,13 @@ namespace BrareTra.RALNOTEC.DirectoryServices
     /// <param name="domain"></param>
     private string GetActualPageableDomain(string domain)
     {
-      // Input is lowercased to match the cached forest list, and a non-null result is always
-      // lowercase.
-      return !string.IsNullOrEmpty(domain) ? GetDomainsInForest().FirstOrDefault(d => d == domain.ToLower()) : string.Empty;
+      // Input is lowercased to match the cached forest list. A name the forest doesn't hold (or
+      // a host joined to no domain) names the directory server itself, e.g. "ldap.example:389".
+      if (string.IsNullOrEmpty(domain))
+        return string.Empty;
+      List<string> forest;
+      try { forest = GetDomainsInForest(); } catch (PrincipalServerDownException) { forest = null; }
+      return (forest != null ? forest.FirstOrDefault(d => d == domain.ToLower()) : null) ?? domain;
     }
 
     private bool ValidateMachineCredentials(out string machineName, out string machineUpn)

@@ -13,6 +13,13 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public NetworkUser(UserPrincipal principal, PANetworkType networkType)
         {
+            DisplayName = principal.DisplayName;
+            NetworkName = principal.SamAccountName;
+            Domain = principal.Context.Name;
+            SamCompatibleName = principal.Name;
+            PrimaryEmailAddress = principal.EmailAddress;
+            UniqueKey = principal.Guid?.ToString();
+            NetworkType = networkType;
         }
 
         public string UniqueKey { get; set; }

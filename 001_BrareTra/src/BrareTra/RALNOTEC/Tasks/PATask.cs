@@ -146,9 +146,10 @@ namespace BrareTra.RALNOTEC.Tasks
             switch (definition.TaskClass)
             {
                 case PATaskClass.UserImport:
-                    // The importer's kind picks its class; the file importers are the ones built.
+                    // The importer's kind picks its class.
                     switch ((UserImportExport.PAUserImporterTypes)Kind(blob, "UserImportType"))
                     {
+                        case UserImportExport.PAUserImporterTypes.ActiveDirectory: taskType = typeof(UserImportExport.ActiveDirectoryUserImporter); break;
                         case UserImportExport.PAUserImporterTypes.LanneTia: taskType = typeof(UserImportExport.LanneTiaUserImporter); break;
                         case UserImportExport.PAUserImporterTypes.ZalnoBex: taskType = typeof(UserImportExport.ZalnoBexUserImporter); break;
                         default: throw new InvalidOperationException("Invalid task type!");

@@ -13,6 +13,10 @@ namespace BrareTra.RALNOTEC.Tasks
         private PATaskResultState _state;
         private string _message;
 
+        public PATaskResult() { }
+
+        public PATaskResult(PATaskResultState state) { _state = state; }
+
         /// <summary>
         /// Resulting state enum for the task.
         /// </summary>
