@@ -4,8 +4,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
@@ -14,8 +16,8 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Report layouts rendered: one given the rows of a job search, one whose data set is a stored
-    /// procedure on SQL Server.
+    /// Report layouts rendered: one given the rows a stored custom job report's criteria and columns
+    /// select through the job search, one whose data set is a stored procedure on SQL Server.
     /// </summary>
     [Collection("Database")]
     public class ReportLayoutTests : IDisposable
@@ -28,20 +30,28 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void ALayoutGivenTheJobSearchRowsRendersThem()
+        public void ACustomJobReportsRowsFromTheJobSearchRenderThroughALayout()
         {
             _database.Execute(@"
 INSERT INTO User (UserId, UserName, DisplayName, DateModified) VALUES (1, 'ann', 'Ann', '2026-01-01');
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, PhysicalPages, TotalCost, DatePrinted) VALUES
- (1, 1, 10, 1, 'plan.pdf', 4, 4, 0.40, '2026-11-02 09:00:00'), (2, 1, 10, 1, 'memo, draft', 2, 1, 0.10, '2026-11-03 10:00:00');");
+ (1, 1, 10, 1, 'plan.pdf', 4, 4, 0.40, '2026-11-02 09:00:00'), (2, 1, 10, 1, 'memo, draft', 2, 1, 0.10, '2026-11-03 10:00:00'), (3, 1, 10, 2, 'scan', 1, 1, 0, '2026-11-04 10:00:00');");
+            var reports = new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory());
+            var saved = reports.Create(new JobCustomReport
+            {
+                ReportName = "Prints",
+                SearchCriteria = new JobSearchCriteria { JobType = PAJobType.Print },
+                SelectedColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName", SortDirection = PASortDirection.Ascending } }
+            });
+            var report = reports.GetById(saved.SavedId);
+
             int total;
-            var columns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName", SortDirection = PASortDirection.Ascending } };
-            var jobs = new JobSearchService().SearchDetail(new JobSearchCriteria(), columns, null, out total);
+            var jobs = new JobSearchService().SearchDetail(report.SearchCriteria, report.SelectedColumns, null, out total);
             var rows = new DataTable("EvnoNiaData");
-            rows.Columns.Add("UserName");
-            rows.Columns.Add("DocumentName");
+            foreach (var column in report.SelectedColumns)
+                rows.Columns.Add(column.ColumnKey);
             foreach (var job in jobs)
-                rows.Rows.Add(job["UserName"], job["DocumentName"]);
+                rows.Rows.Add(report.SelectedColumns.Select(c => job[c.ColumnKey]).ToArray());
 
             var layout = new TopXUsersCostAndVolumeLayout { DataSource = rows };
             var csv = new ReportProcessor().RenderReport("CSV", new InstanceReportSource { ReportDocument = layout }, null);
