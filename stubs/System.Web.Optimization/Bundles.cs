@@ -21,6 +21,21 @@ namespace System.Web.Optimization
         }
     }
 
+    /// <summary>Puts a bundle's files in the order they are written out.</summary>
+    public interface IBundleOrderer
+    {
+        IEnumerable<BundleFile> OrderFiles(BundleContext context, IEnumerable<BundleFile> files);
+    }
+
+    public class BundleFile
+    {
+        public BundleFile(string virtualPath) { VirtualPath = virtualPath; }
+
+        public string VirtualPath { get; private set; }
+    }
+
+    public class BundleContext { }
+
     public class ScriptBundle : Bundle
     {
         public ScriptBundle(string virtualPath) : base(virtualPath) { }

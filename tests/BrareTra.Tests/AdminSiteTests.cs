@@ -228,5 +228,18 @@ namespace BrareTra.Tests
             // a screen whose view is still a plain .cshtml is not the precompiled engine's
             Assert.Null(engine.FindView(context, "Login", null, false).View);
         }
+
+        [Fact]
+        public void PanelWrapsTheContentWithItsHeadingBodyAndFooterButtons()
+        {
+            var writer = new System.IO.StringWriter();
+            var html = new HtmlHelper(new ViewContext { Writer = writer }, new ViewPage());
+
+            using (html.Panel(title: "Queues", buttons: item => new System.Web.WebPages.HelperResult(w => w.Write("<button>Save</button>"))))
+                writer.Write("content");
+
+            Assert.Equal("<div class=\"panel panel-default\"><div class=\"panel-heading\">Queues</div><div class=\"panel-body\">content</div>"
+                + "<div class=\"panel-footer\"><button>Save</button></div></div>", writer.ToString());
+        }
     }
 }

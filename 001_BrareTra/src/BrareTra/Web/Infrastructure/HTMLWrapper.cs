@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web.Mvc;
 
 namespace BrareTra.Web.Infrastructure
@@ -34,6 +35,21 @@ namespace BrareTra.Web.Infrastructure
         private bool _disposed = false;
 
         /// <summary>
+        /// The view's output, where the wrapper writes its tags.
+        /// </summary>
+        protected TextWriter writer;
+
+        /// <summary>
+        /// What a panel shows in its heading, body and footer; null leaves that part out.
+        /// </summary>
+        protected Func<object> headerContent, bodyContent, footerContent;
+
+        /// <summary>
+        /// The CSS classes of the wrapped body.
+        /// </summary>
+        protected string additionalClasses = string.Empty;
+
+        /// <summary>
         /// Perform the start of the html tag
         /// </summary>
         public abstract void StartWrapper();
@@ -47,8 +63,28 @@ namespace BrareTra.Web.Infrastructure
         /// Construct a HTML Wrapper object
         /// </summary>
         /// <param name="html">The html being wrapped</param>
-        protected HTMLWrapper(HtmlHelper html)
+        protected HTMLWrapper(HtmlHelper html) : this(html.ViewContext)
         {
+        }
+
+        /// <summary>
+        /// Construct a HTML Wrapper object that writes to the given view
+        /// </summary>
+        protected HTMLWrapper(ViewContext viewContext)
+        {
+            writer = viewContext.Writer;
+        }
+
+        /// <summary>
+        /// One tag of the wrapper: its start or end, with the classes and attributes given.
+        /// </summary>
+        protected string TagBuilder(string tag, string classes, TagRenderMode tagRenderMode, object htmlAttributes)
+        {
+            var builder = new System.Web.Mvc.TagBuilder(tag);
+            if (!string.IsNullOrEmpty(classes))
+                builder.AddCssClass(classes);
+            builder.MergeAttributes(HtmlHelper.AnonymousObjectToHtmlAttributes(htmlAttributes));
+            return builder.ToString(tagRenderMode);
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.Web.Areas.FlexAdmin.Models;
-using BrareTra.Web.Controllers;
 
 namespace BrareTra.Web.Infrastructure
 {

@@ -6,7 +6,7 @@ using System.Web.Mvc;
 
 namespace BrareTra.Web.Infrastructure
 {
-	public class IgnoreValidationProvider : AssociatedValidatorProvider
+	public class IgnoreValidationProvider : DataAnnotationsModelValidatorProvider
 	{
 
 		/// <summary>
@@ -15,7 +15,7 @@ namespace BrareTra.Web.Infrastructure
 		protected override IEnumerable<ModelValidator> GetValidators(ModelMetadata metadata, ControllerContext context, IEnumerable<Attribute> attributes)
 		{
 			// Find any attributes that are of type IgnoreErrorsIfNotAttribute
-			var foundAttributes = from attribute in Attribute.GetCustomAttributes(metadata.ContainerType, typeof(IgnoreErrorsIfNotAttribute))
+			var foundAttributes = from attribute in (metadata.ContainerType == null ? new Attribute[0] : Attribute.GetCustomAttributes(metadata.ContainerType, typeof(IgnoreErrorsIfNotAttribute)))
 								  where attribute as IgnoreErrorsIfNotAttribute != null
 								  select attribute as IgnoreErrorsIfNotAttribute;
 

@@ -9,6 +9,11 @@ namespace BrareTra.Web.Infrastructure
 	/// </summary>
 	public class InlineEditContainerWrapper : HTMLWrapper
 	{
+		public InlineEditContainerWrapper(ViewContext viewContext, string formOpeningTag, TagBuilder container) : base(viewContext)
+		{
+			StartWrapper();
+		}
+
 		public override void StartWrapper()
 		{
 			this.writer.Write(base.TagBuilder(

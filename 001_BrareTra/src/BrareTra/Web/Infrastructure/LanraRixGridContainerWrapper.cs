@@ -8,6 +8,11 @@ namespace BrareTra.Web.Infrastructure
     /// </summary>
     public class LanraRixGridContainerWrapper<TModel> : HTMLWrapper<TModel>
     {
+        public LanraRixGridContainerWrapper(HtmlHelper<TModel> html, string id, string updateUrl, string criteriaId, object htmlAttributes, string busyMessage) : base(html)
+        {
+            StartWrapper();
+        }
+
         public override void StartWrapper()
         {
             this.writer.Write(base.TagBuilder(

@@ -16,6 +16,16 @@ namespace BrareTra.Web.Infrastructure
     public partial class PA7WebGrid : WebGrid
     {
         /// <summary>
+        /// Whether a column without a header takes its name as the header.
+        /// </summary>
+        private bool includeSpans = true;
+
+        /// <summary>
+        /// The class every styled column's cells get before their own.
+        /// </summary>
+        private string defaultThClass = "webgrid-cell";
+
+        /// <summary>
         /// Renders the grid without its built-in header or caption. When autoSortAndPage is false,
         /// only the next and previous pager links are shown.
         /// </summary>

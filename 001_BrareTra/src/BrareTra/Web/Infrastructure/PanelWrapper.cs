@@ -9,6 +9,22 @@ namespace BrareTra.Web.Infrastructure
     public class PanelWrapper : HTMLWrapper
     {
         /// <summary>
+        /// A panel with the title (and icon) as its heading, a body unless renderBodyDiv is false,
+        /// and the buttons as its footer.
+        /// </summary>
+        public PanelWrapper(HtmlHelper html, string id, string title, string icon, System.Func<object, System.Web.WebPages.HelperResult> buttons, bool renderBodyDiv) : base(html)
+        {
+            if (title != null)
+                headerContent = () => (icon == null ? "" : "<span class=\"" + HttpUtility.HtmlAttributeEncode(icon) + "\"></span> ") + HttpUtility.HtmlEncode(title);
+            if (renderBodyDiv)
+                bodyContent = () => null;
+            if (buttons != null)
+                footerContent = () => { buttons(null).WriteTo(writer); return null; };
+            additionalClasses = "panel-body";
+            StartWrapper();
+        }
+
+        /// <summary>
         /// Start the bootstrap panel tags.
         /// </summary>
         public override void StartWrapper()

@@ -8,6 +8,11 @@ namespace BrareTra.Web.Infrastructure
     /// </summary>
     public class SearchPanelWrapper<TModel> : HTMLWrapper<TModel>
     {
+        public SearchPanelWrapper(HtmlHelper<TModel> html, string id, bool showSearchButton, bool autoSearch, bool useFormElement, bool showHeader) : base(html)
+        {
+            StartWrapper();
+        }
+
         /// <summary>
         /// Start the search panel bootstrap tags.
         /// </summary>

@@ -8,6 +8,11 @@ namespace BrareTra.Web.Infrastructure
     /// </summary>
     public class SimpleCollapseWrapper<TModel> : HTMLWrapper<TModel>
     {
+        public SimpleCollapseWrapper(HtmlHelper<TModel> html, string text, string id) : base(html)
+        {
+            StartWrapper();
+        }
+
         public override void StartWrapper()
         {
             this.writer.Write(base.TagBuilder(
