@@ -172,5 +172,50 @@ namespace BrareTra.Tests
             Assert.True(service.Update(letter).Success);
             Assert.Single(service.GetAllPaperSizes());
         }
+
+        [Fact]
+        public void UnitOfWorkReportsAConcurrencyConflictAndADuplicateKey()
+        {
+            var factory = new UnitOfWorkFactory();
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                // a group saved over one that is gone
+                new RepositoryFactory().Create<IGroupRepository>(uow).Update(new BrareTra.RALNOTEC.Models.Group { GroupId = 42, Name = "Gone" });
+                Assert.Throws<BrareTraDataConcurrencyException>(() => uow.Commit());
+            }
+            using (var uow = factory.CreateUnitOfWork())
+            {
+                Context(uow).GroupMembers.Add(new BrareTra.RALNOTEC.Models.GroupMember { GroupId = 1, ObjectId = 7 });
+                uow.Commit();
+                Context(uow).GroupMembers.Add(new BrareTra.RALNOTEC.Models.GroupMember { GroupId = 1, ObjectId = 7 });
+                Assert.Throws<BrareTraDuplicateException>(() => uow.Commit());
+            }
+        }
+
+        [Fact]
+        public void ApiServerServiceRegistersAHostOnceAndCountsItsQueuesAndReadyHeldJobs()
+        {
+            var servers = new ApiServerService();
+            var server = new BrareTra.RALNOTEC.Models.ApiServer { Host = "relhost", IsQueueServer = true };
+            Assert.True(servers.CreateServer(server).Success);
+            Assert.False(servers.CreateServer(new BrareTra.RALNOTEC.Models.ApiServer { Host = "relhost" }).Success);
+            Assert.Equal("relhost", servers.GetServer(server.ServerIdentifier).Host);
+
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+            {
+                Context(uow).Database.ExecuteSqlCommand("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 1')");
+                Queues(uow).Create(new Queue { PrintSpoolName = "Floor 1", QueueGroupId = 1, QueueServerId = server.ApiServerId });
+            }
+            var queue = new BrareTra.RALNOTEC.Models.Queue { QueueId = 1 };
+            var secure = new BrareTra.RALNOTEC.Secure.SecureService();
+            Func<string, BrareTra.RALNOTEC.Models.SecureJob> job = code => new BrareTra.RALNOTEC.Models.SecureJob { JobIdentifier = Guid.NewGuid(), ReleaseCode = code, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1), MaxReleaseCount = 1 };
+            Assert.True(secure.CreateSecureJob(job("1234"), queue, null).Success);
+            // a release code belongs to one held job
+            Assert.False(secure.CreateSecureJob(job("1234"), queue, null).Success);
+
+            var info = servers.GetSecureInfo(server.ApiServerId);
+            Assert.Equal(1, info.NumQueues);
+            Assert.Equal(1, info.NumUnreleasedSecureJobs);
+        }
     }
 }

@@ -6,6 +6,8 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
+#if API_SERVER_REPOSITORY_OTHER_VERSION
+    // another version of IApiServerRepository (on an IBaseRepository no part holds); 001's is built
     interface IApiServerRepository : IBaseRepository<ApiServer>
     {
         void Create(ApiServer toCreate);
@@ -18,6 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         ApiServer GetByQueueId(int queueId);
         List<ApiServer> ListAll(bool queueServerOnly);
     }
+#endif
 
     /// <summary>
     /// Each method opens its own context and disposes it before returning, so returned entities are
@@ -25,11 +28,16 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     internal class ApiServerRepository : BaseRepository<ApiServer>, IApiServerRepository
     {
+        public ApiServerRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         public void Create(ApiServer toCreate)
         {
             using (var _db = new BrareTraEntities())
             {
-                _db.ApiServers.Add(toCreate);
+                _db.QueueServers.Add(toCreate);
                 _db.SaveChanges();
             }
         }
@@ -51,7 +59,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // Find returns null for an unknown id, and Remove then throws rather than doing
                 // nothing.
-                _db.ApiServers.Remove(_db.ApiServers.Find(serverId));
+                _db.QueueServers.Remove(_db.QueueServers.Find(serverId));
                 _db.SaveChanges();
             }
         }
@@ -63,9 +71,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // The IsQueueServer filter runs in the same query, so a matching non-queue server
                 // yields null rather than being skipped to another record.
                 if (queueServerOnly)
-                    return _db.ApiServers.Where(s => s.IsQueueServer).FirstOrDefault(s => s.ServerName == serverName);
+                    return _db.QueueServers.Where(s => s.IsQueueServer).FirstOrDefault(s => s.Host == serverName);
                 // Host names are not known to be unique here; only the first match is returned.
-                return _db.ApiServers.FirstOrDefault(s => s.ServerName == serverName);
+                return _db.QueueServers.FirstOrDefault(s => s.Host == serverName);
             }
         }
 
@@ -74,8 +82,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             using (var _db = new BrareTraEntities())
             {
                 if (queueServerOnly)
-                    return _db.ApiServers.Where(s => s.IsQueueServer).FirstOrDefault(s => s.ServerId == serverId);
-                return _db.ApiServers.FirstOrDefault(s => s.ServerId == serverId);
+                    return _db.QueueServers.Where(s => s.IsQueueServer).FirstOrDefault(s => s.ApiServerId == serverId);
+                return _db.QueueServers.FirstOrDefault(s => s.ApiServerId == serverId);
             }
         }
 
@@ -83,9 +91,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var _db = new BrareTraEntities())
             {
+                // compared as read: the SQLite provider stores a Guid as a blob and binds it as text in a query
                 if (queueServerOnly)
-                    return _db.ApiServers.Where(s => s.IsQueueServer).FirstOrDefault(s => s.ServerIdentifier == serverIdentifier);
-                return _db.ApiServers.FirstOrDefault(s => s.ServerIdentifier == serverIdentifier);
+                    return _db.QueueServers.Where(s => s.IsQueueServer).AsEnumerable().FirstOrDefault(s => s.ServerIdentifier == serverIdentifier);
+                return _db.QueueServers.AsEnumerable().FirstOrDefault(s => s.ServerIdentifier == serverIdentifier);
             }
         }
 
@@ -93,9 +102,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var _db = new BrareTraEntities())
             {
-                // Matches a server through its Queues collection; if several servers list the
-                // queue, whichever the database returns first wins.
-                return _db.ApiServers.FirstOrDefault(s => s.Queues.Any(q => q.QueueId == queueId));
+                // Matches the server the queue is on.
+                return _db.QueueServers.FirstOrDefault(s => _db.Queues.Any(q => q.QueueId == queueId && q.QueueServerId == s.ApiServerId));
             }
         }
 
@@ -106,8 +114,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // ToList runs the query before the context is disposed; returning the IQueryable
                 // would fail on use.
                 if (queueServerOnly)
-                    return _db.ApiServers.Where(s => s.IsQueueServer).ToList();
-                return _db.ApiServers.ToList();
+                    return _db.QueueServers.Where(s => s.IsQueueServer).ToList();
+                return _db.QueueServers.ToList();
             }
         }
     }

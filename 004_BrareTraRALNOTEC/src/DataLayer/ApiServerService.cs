@@ -17,12 +17,37 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     public class ApiServerService : IApiServerService
     {
-        /// <summary>
-        /// No constructor in this class assigns these fields, so both stay null for the lifetime of
-        /// an instance.
-        /// </summary>
         private IUnitOfWorkFactory _unitOfWorkFactory;
         private IRepositoryFactory _repositoryFactory;
+
+        public ApiServerService()
+            : this(new UnitOfWorkFactory(), new RepositoryFactory())
+        {
+        }
+
+        public ApiServerService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
+        {
+            _unitOfWorkFactory = unitOfWorkFactory;
+            _repositoryFactory = repositoryFactory;
+        }
+
+        private T Read<T>(Func<IApiServerRepository, T> read)
+        {
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
+        }
+
+        /// <summary>
+        /// Stores the server when it passed its checks.
+        /// </summary>
+        private ValidateResult Save(ValidateResult validateResult, ApiServer server, Action<IApiServerRepository> write)
+        {
+            if (!validateResult.Success)
+                return validateResult;
+            server.DateModified = DateTime.Now;
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
+            validateResult.SavedId = server.ApiServerId;
+            return validateResult;
+        }
 
         /// <summary>
         /// Creates a new server API entity.
@@ -30,9 +55,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="toAdd"></param>
         public ValidateResult CreateServer(ApiServer toAdd)
         {
-            // Returns null rather than a ValidateResult, so callers must handle null before
-            // reading any validation outcome.
-            return null;
+            // A new server gets an identifier of its own; a taken identifier or host is refused.
+            var validateResult = toAdd.Validate() ?? new ValidateResult();
+            if (toAdd.ServerIdentifier == Guid.Empty)
+                toAdd.ServerIdentifier = Guid.NewGuid();
+            if (Read(repo => repo.GetByIdentifier(toAdd.ServerIdentifier, false)) != null)
+                validateResult.AddError("The specified Machine Identifier already exists.", "MachineIdentifier");
+            if (Read(repo => repo.GetByHost(toAdd.Host, false)) != null)
+                validateResult.AddError("The specified HostName already exists.", "MachineName");
+            return Save(validateResult, toAdd, repo => repo.Create(toAdd));
         }
 
         /// <summary>
@@ -42,7 +73,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public ValidateResult UpdateServer(ApiServer toUpdate)
         {
-            return null;
+            var validateResult = toUpdate.Validate() ?? new ValidateResult();
+            if (Read(repo => repo.GetById(toUpdate.ApiServerId, false)) == null)
+                validateResult.AddError("The Server passed in is not a valid Server.", "Server");
+            return Save(validateResult, toUpdate, repo => repo.Update(toUpdate));
         }
 
         /// <summary>
@@ -51,7 +85,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="serverId"></param>
         public ValidateResult DeleteServer(int serverId)
         {
-            return null;
+            _unitOfWorkFactory.Write<IApiServerRepository>(_repositoryFactory, repo => repo.Delete(serverId));
+            return new ValidateResult { SavedId = serverId };
         }
 
         /// <summary>
@@ -60,8 +95,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="hostName"></param>
         public ApiServer GetServer(string hostName)
         {
-            // Returns null for any host name, including null or empty.
-            return null;
+            return Read(repo => repo.GetByHost(hostName, false));
         }
 
         /// <summary>
@@ -70,7 +104,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="serverId"></param>
         public ApiServer GetServer(int serverId)
         {
-            return null;
+            return Read(repo => repo.GetById(serverId, false));
         }
         /// <summary>
         /// Identifier-based overload; the compiler picks between the string, int and Guid overloads
@@ -78,7 +112,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public ApiServer GetServer(Guid serverIdentifier)
         {
-            return null;
+            return Read(repo => repo.GetByIdentifier(serverIdentifier, false));
         }
 
         /// <summary>
@@ -87,9 +121,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns>servers</returns>
         public List<ApiServer> GetServers()
         {
-            // Returns null, not an empty list, so enumerating the result without a null check
-            // throws.
-            return null;
+            return Read(repo => repo.ListAll(false));
         }
 
         /// <summary>
@@ -99,8 +131,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public ApiServerSecureInfo GetSecureInfo(int apiServerId)
         {
-            // Returns null for any id, so callers reading secure info must handle null.
-            return null;
+            // How many queues the server holds and how many held jobs wait on them for release.
+            return new ApiServerSecureInfo
+            {
+                NumQueues = _unitOfWorkFactory.Read(_repositoryFactory, (IQueueRepository repo) => repo.ListForServer(apiServerId).Count),
+                NumUnreleasedSecureJobs = _unitOfWorkFactory.Read(_repositoryFactory, (ISecureJobRepository repo) => repo.CountWaitingReleaseForServer(apiServerId))
+            };
         }
 
     }

@@ -6,9 +6,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
   internal class SecureJobRepository : BaseRepository<SecureJob>, ISecureJobRepository
   {
+    public SecureJobRepository(BrareTraUnitOfWork unitOfWork)
+      : base(unitOfWork)
+    {
+    }
+
     public void Create(SecureJob toCreate)
     {
-      AddEntity(toCreate, CreateUpdateMode.All);
+      AddEntity(toCreate);
       SaveChanges();
     }
     
@@ -17,14 +22,11 @@ namespace BrareTra.RALNOTEC.DataLayer
       SecureJob originalToUpdate = Get(jobIdentifier);
       if (originalToUpdate != null)
       {
-        // The state moves to Processed only when it still equals the expected value, so a job
-        // already moved to another state is left alone.
-        if (originalToUpdate.SubmissionState == toClear)
+        // The state moves to ReadyToRelease only when it still equals the expected value, so a
+        // job already moved to another state is left alone.
+        if (originalToUpdate.SubmissionStatus == toClear)
         {
-          // The Processed state and its UTC timestamp are written together so the last-update time
-          // always matches the state change.
-          originalToUpdate.SubmissionState = PASecureSubmissionState.Processed;
-          originalToUpdate.SubmissionStateLastUpdate = System.DateTime.UtcNow;
+          originalToUpdate.SubmissionStatus = PASecureSubmissionState.ReadyToRelease;
           SaveChanges();
         }
       }
@@ -37,19 +39,12 @@ namespace BrareTra.RALNOTEC.DataLayer
       SecureJob originalToUpdate = Get(toUpdate.SecureJobId);
       if (originalToUpdate != null)
       {
-        originalToUpdate.ComputerName = toUpdate.ComputerName;
-        originalToUpdate.FriendlyName = toUpdate.FriendlyName;
-        //MUST NOT UPDATE THIS SO WE DON"T SWITCH ON APIKEYS ON WHO CAN RELEASE
-        originalToUpdate.HoldForRelease = toUpdate.HoldForRelease;
+        originalToUpdate.DocumentName = toUpdate.DocumentName;
         originalToUpdate.ReleaseCode = toUpdate.ReleaseCode;
         //MUST NOT UPDATE THIS SO WE DON"T INCREASE IT
-        originalToUpdate.PurgeAfterTime = toUpdate.PurgeAfterTime;
-        originalToUpdate.AlternateAllowRelease = toUpdate.AlternateAllowRelease;
-        originalToUpdate.AlternateAllowRecall = toUpdate.AlternateAllowRecall;
-        originalToUpdate.AlternateAllowRetain = toUpdate.AlternateAllowRetain;
-        originalToUpdate.LastReleased = toUpdate.LastReleased;
-        originalToUpdate.RecallRetrieveCount = toUpdate.RecallRetrieveCount;
-        originalToUpdate.HightlightColour = toUpdate.HightlightColour;
+        originalToUpdate.DateExpires = toUpdate.DateExpires;
+        originalToUpdate.MaxReleaseCount = toUpdate.MaxReleaseCount;
+        originalToUpdate.LastReleaseDate = toUpdate.LastReleaseDate;
 
         SaveChanges();
       }
@@ -58,17 +53,14 @@ namespace BrareTra.RALNOTEC.DataLayer
     public void UpdateReleaseOptions(SecureJob toUpdate)
     {
       // Unlike Update, this copies the queue id too, so it can move a job to another queue;
-      // computer and friendly names are left unchanged.
+      // the document name is left unchanged.
       SecureJob originalToUpdate = Get(toUpdate.SecureJobId);
       if (originalToUpdate != null)
       {
-        originalToUpdate.SecureQueueId = toUpdate.SecureQueueId;
-        originalToUpdate.HoldForRelease = toUpdate.HoldForRelease;
+        originalToUpdate.SubmittedToQueueId = toUpdate.SubmittedToQueueId;
         originalToUpdate.ReleaseCode = toUpdate.ReleaseCode;
-        originalToUpdate.PurgeAfterTime = toUpdate.PurgeAfterTime;
-        originalToUpdate.AlternateAllowRelease = toUpdate.AlternateAllowRelease;
-        originalToUpdate.AlternateAllowRecall = toUpdate.AlternateAllowRecall;
-        originalToUpdate.AlternateAllowRetain = toUpdate.AlternateAllowRetain;
+        originalToUpdate.DateExpires = toUpdate.DateExpires;
+        originalToUpdate.MaxReleaseCount = toUpdate.MaxReleaseCount;
 
         SaveChanges();
       }
@@ -79,14 +71,14 @@ namespace BrareTra.RALNOTEC.DataLayer
       // Only jobs with no user account that came from exactly this machine are handed over; jobs
       // already owned by a user are never reassigned.
       var result = from sj in dbSet
-        where sj.UserAccount == null &&
+        where sj.SubmittedByUserId == 0 &&
               sj.SubmittedFrom == submittedFrom
         select sj;
 
-      foreach (SecureJob job in result)
+      foreach (SecureJob job in result.ToList())
       {
-        job.UserAccount_UserId = userId;
-        job.PurgeAfterTime = newExpiryDate;
+        job.SubmittedByUserId = userId;
+        job.DateExpires = newExpiryDate;
       }
       // One save covers every reassigned job, so they are all committed together; with no matching
       // jobs the save has nothing to write.
@@ -95,11 +87,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public SecureJob Get(System.Guid jobIdentifier)
     {
-      var result = from sj in IncludeReferences(dbSet)
-        where sj.JobIdentifier == jobIdentifier
-        select sj;
-
-      return result.FirstOrDefault();
+      // compared as read: the SQLite provider stores a Guid as a blob and binds it as text in a query
+      return IncludeReferences(dbSet).AsEnumerable().FirstOrDefault(sj => sj.JobIdentifier == jobIdentifier);
 
     }
 
@@ -129,7 +118,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     public SecureJob GetReleaseable(int userId, int jobId)
     {
       var result = from sj in IncludeReferences(dbSet)
-        where sj.SecureJobId == jobId && sj.UserAccount_UserId == userId
+        where sj.SecureJobId == jobId && sj.SubmittedByUserId == userId
         select sj;
 
       return result.FirstOrDefault();
@@ -137,8 +126,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public SecureJob GetWaitingForAuthentication(string anonToken)
     {
+      // An anonymous job waiting for its user to authenticate carries the anonymous client's
+      // token as where it was submitted from.
       var result = from sj in IncludeReferences(dbSet)
-        where sj.AnonymousToken == anonToken
+        where sj.SubmittedByUserId == 0 && sj.SubmissionStatus == PASecureSubmissionState.WaitingForAuthentication && sj.SubmittedFrom == anonToken
         select sj;
 
       return result.FirstOrDefault();
@@ -146,8 +137,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public System.Collections.Generic.List<SecureJob> ListReleasableForUser(int userId, PagingInfo pageInfo, out int totalCount)
     {
+      // Ready, not expired and with releases left, oldest first.
+      System.DateTime now = System.DateTime.Now;
       var result = from sj in IncludeReferences(dbSet)
-                   where sj.UserAccount_UserId == userId
+                   where sj.SubmittedByUserId == userId && sj.SubmissionStatus == PASecureSubmissionState.ReadyToRelease
+                         && sj.DateExpires > now && sj.ReleaseCount < sj.MaxReleaseCount
+                   orderby sj.DateSubmitted
         select sj;
 
       return GetPaginatedResult(result, pageInfo, out totalCount);
@@ -155,141 +150,57 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public System.Collections.Generic.List<SecureCleanupJob> ListAllCleanupForQueue(int queueId)
     {
-      // Uses a separate context disposed at the end, so the returned cleanup items are plain
-      // projections not tracked by the repository's own context.
-      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
-      {
-        var result = from sj in IncludeReferences(context.SecureJob)
-          where sj.SecureQueueId == queueId
-          select new SecureCleanupJob
-          {
-            SecureJobId = sj.SecureJobId,
-            JobIdentifier = sj.JobIdentifier,
-            FileLocation = sj.FileLocation,
-            FenvoVo = sj.FenvoVo,
-            ReleaseCode = sj.ReleaseCode,
-            ReleaseCount = sj.ReleaseCount,
-            HoldForRelease = sj.HoldForRelease,
-            PurgeAfterTime = sj.PurgeAfterTime,
-            SecureJobData =  sj.SecureJobData
-          };
-
-
-        return result.ToList();
-      }
+      return ToCleanupJobs(IncludeReferences(dbSet).Where(sj => sj.SubmittedToQueueId == queueId), SecureCleanupType.Completed);
     }
 
     public System.Collections.Generic.List<SecureCleanupJob> ListCleanupForQueue(int queueId, System.DateTime cleanupOlderThan)
     {
-      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
-      {
-        var result = from sj in IncludeReferences(context.SecureJob)
-          where sj.SecureQueueId == queueId && sj.PurgeAfterTime <= cleanupOlderThan
-          select new SecureCleanupJob
-          {
-            SecureJobId = sj.SecureJobId,
-            JobIdentifier = sj.JobIdentifier,
-            FileLocation = sj.FileLocation,
-            FenvoVo = sj.FenvoVo,
-            ReleaseCode = sj.ReleaseCode,
-            ReleaseCount = sj.ReleaseCount,
-            HoldForRelease = sj.HoldForRelease,
-            PurgeAfterTime = sj.PurgeAfterTime,
-            SecureJobData = sj.SecureJobData 
-          };
-
-        return result.ToList();
-      }
+      return ToCleanupJobs(IncludeReferences(dbSet).Where(sj => sj.SubmittedToQueueId == queueId && sj.DateExpires <= cleanupOlderThan), SecureCleanupType.Expired);
     }
 
-    /// <summary>
-    /// These entities come from a context disposed before return; only the included user and queue
-    /// references are loaded, and other lazy navigations cannot be reached afterwards.
-    /// </summary>
     public System.Collections.Generic.List<SecureJob> ListForQueue(int queueId)
     {
-      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
-      {
-        var result = from sj in IncludeReferences(context.SecureJob)
-          where sj.SecureQueueId == queueId
-          select sj;
+      var result = from sj in IncludeReferences(dbSet)
+        where sj.SubmittedToQueueId == queueId
+        select sj;
 
-        return result.ToList();
-      }
+      return result.ToList();
     }
 
     public System.Collections.Generic.List<SecureJobListItem> ListForSearch(SecureJobSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
     {
-      var result = from sj in ToListItems(dbSet)
+      // A user or queue id of 0 takes all; newest first unless sorted ascending.
+      System.DateTime now = System.DateTime.Now;
+      var result = from sj in dbSet
+                   where (criteria.SubmittedByUserId == 0 || sj.SubmittedByUserId == criteria.SubmittedByUserId)
+                         && (criteria.SubmittedToQueueId == 0 || sj.SubmittedToQueueId == criteria.SubmittedToQueueId)
+                         && (!criteria.ReleasableOnly || (sj.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && sj.DateExpires > now && sj.ReleaseCount < sj.MaxReleaseCount))
+                         && (!criteria.UseDateRange || (sj.DateSubmitted >= criteria.FromUtcDate && sj.DateSubmitted <= criteria.ToUtcDate))
                    select sj;
-                        
-      result = result.Where(
-        j =>
-          (criteria.SecureQueueId == 0 || j.SecureQueue.SecureQueueId == criteria.SecureQueueId)
-                    
-          && (criteria.SubmittedFrom == null || j.SubmittedFrom == criteria.SubmittedFrom)
+      result = pageInfo != null && pageInfo.SortDirection == "ASC" ? result.OrderBy(sj => sj.DateSubmitted) : result.OrderByDescending(sj => sj.DateSubmitted);
 
-          && (criteria.SubmittedTo == null || j.SubmittedTo == criteria.SubmittedTo)
-
-          && (criteria.UserId == 0 || j.UserId == criteria.UserId)
-
-          && (criteria.DocumentName == null || j.DocumentFile == criteria.DocumentName)
-          
-          && (criteria.DateSubmittedFrom == null || j.SubmittedDateTime >= criteria.DateSubmittedFrom.Value)
-
-          && (criteria.DateSubmittedTo == null || j.SubmittedDateTime <= criteria.DateSubmittedTo.Value)
-
-          && (criteria.DateReleasedFrom == null || (j.LastReleased != null && j.LastReleased >= criteria.DateReleasedFrom.Value))
-
-          && (criteria.DateReleasedTo == null || (j.LastReleased != null && j.LastReleased <= criteria.DateReleasedTo.Value))
-
-          && (criteria.DateLastReleaseAttemptFrom == null || (j.LastReleaseAttempt != null && j.LastReleaseAttempt >= criteria.DateLastReleaseAttemptFrom.Value))
-
-          && (criteria.DateLastReleaseAttemptTo == null || (j.LastReleaseAttempt != null && j.LastReleaseAttempt <= criteria.DateLastReleaseAttemptTo.Value))
-      );
-
-      return GetPaginatedResult(result, pageInfo, out totalCount);
+      var page = GetPaginatedResult(ToListItems(result), pageInfo, out totalCount);
+      foreach (var item in page)
+        item.CanRelease = item.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && item.ReleaseCount < item.MaxReleaseCount && item.DateExpires > now;
+      return page;
     }
 
     public System.Collections.Generic.List<SecureCleanupJob> ListOrphansForQueue(int queueId)
     {
-      // orphans are jobs that are no longer on any queue
-      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
-      {
-        // Orphans are read from their own SecureQueueOrphanedJob set, not from SecureJob, yet are
-        // projected into the same SecureCleanupJob shape.
-        var result = from sj in IncludeReferences(context.SecureQueueOrphanedJob)
-          where sj.SecureQueueId == queueId
-          select new SecureCleanupJob
-          {
-            SecureJobId = sj.SecureJobId,
-            JobIdentifier = sj.JobIdentifier,
-            FileLocation = sj.FileLocation,
-            FenvoVo = sj.FenvoVo,
-            ReleaseCode = sj.ReleaseCode,
-            ReleaseCount = sj.ReleaseCount,
-            HoldForRelease = sj.HoldForRelease,
-            PurgeAfterTime = sj.PurgeAfterTime,
-            SecureJobData = sj.SecureJobData
-          };
-
-        return result.ToList();
-      }
+      // orphans are jobs that are no longer on any queue: held for a queue that is gone
+      return ToCleanupJobs(dbSet.Where(sj => sj.SubmittedToQueueId == queueId && !DbContext.Queues.Any(q => q.QueueId == sj.SubmittedToQueueId)), SecureCleanupType.Orphan);
     }
     
     public void DeleteOrphanJob(int orphanJobId)
     {
-      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
-      {
-        var orpanedJob = from j in IncludeReferences(context.SecureQueueOrphanedJob)
-          where j.SecureJobId == orphanJobId
-          select j;
+      var orpanedJob = from j in IncludeReferences(dbSet)
+        where j.SecureJobId == orphanJobId
+        select j;
 
-        // First throws when no orphan has this id, so callers must pass an id returned by
-        // ListOrphansForQueue.
-        context.SecureQueueOrphanedJob.Remove(orpanedJob.First());
-        context.SaveChanges();
-      }
+      // First throws when no orphan has this id, so callers must pass an id returned by
+      // ListOrphansForQueue.
+      Remove(orpanedJob.First());
+      SaveChanges();
     }
 
     public void Delete(int secureJobId)
@@ -301,12 +212,12 @@ namespace BrareTra.RALNOTEC.DataLayer
     public void DeleteForQueue(int queueId)
     {
       var result = from sj in IncludeReferences(dbSet)
-                   where sj.SecureQueueId == queueId
+                   where sj.SubmittedToQueueId == queueId
                    select sj;
 
       // Every matching job is marked for delete first and saved once at the end, so nothing is
       // removed unless the final save runs.
-      foreach (SecureJob job in result)
+      foreach (SecureJob job in result.ToList())
       {
         DeleteEntity(job.SecureJobId);
       }
@@ -318,7 +229,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     public bool ExistForQueue(int queueId)
     {
       var result = from sj in IncludeReferences(dbSet)
-        where sj.SecureQueueId == queueId
+        where sj.SubmittedToQueueId == queueId
         select sj.SecureJobId;
 
       if (result.Count() == 0)
@@ -331,7 +242,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public bool ExistForReleaseCode(string releaseCode, int excludeJobId)
     {
-      System.IQueryable<SecureJob> result;
+      IQueryable<SecureJob> result;
 
       // A positive excludeJobId skips that job so an unchanged code on the job being updated does
       // not count as a clash; zero or less checks every job.
@@ -397,67 +308,68 @@ namespace BrareTra.RALNOTEC.DataLayer
     public int CountWaitingReleaseForServer(int apiServerId)
     {
       // Now is read once so every row is compared against the same instant.
-      System.DateTime now = System.DateTime.UtcNow;
-      // Counts only jobs on queues that belong to this API server, whose purge time is still in
-      // the future and that are still being verified.
+      System.DateTime now = System.DateTime.Now;
+      // Counts only jobs on queues that belong to this API server, whose expiry is still in
+      // the future and that are ready to be released.
       var result = from job in IncludeReferences(dbSet)
                    join queue in
-                     from queue in IncludeReferences(DataLayerStatics.ApplicationSecurityContext.SecureQueue)
-                  where queue.APIServerId == apiServerId
+                     from queue in DbContext.Queues
+                  where queue.QueueServerId == apiServerId
                   select queue
-                     on job.SecureQueueId equals queue.SecureQueueId
+                     on job.SubmittedToQueueId equals queue.QueueId
                      where
-                     job.PurgeAfterTime > now &&
-                     job.SubmissionState == PASecureSubmissionState.Verifying
+                     job.DateExpires > now &&
+                     job.SubmissionStatus == PASecureSubmissionState.ReadyToRelease
                   select job.SecureJobId;
 
       return result.Count();
     }
 
     /// <summary>
-    /// Loads the user, queue and queue type along with each job so callers can read them without
-    /// further queries.
+    /// A held job here has no navigations to load: its user and queue are read by id.
     /// </summary>
     private IQueryable<SecureJob> IncludeReferences(IQueryable<SecureJob> query)
     {
-      return query.Include("UserAccount")
-              .Include("SecureQueue")
-              .Include("SecureQueue.SecureQueueType");
+      return query;
+    }
+
+    /// <summary>
+    /// The returned cleanup items are plain projections, not tracked by the context.
+    /// </summary>
+    private System.Collections.Generic.List<SecureCleanupJob> ToCleanupJobs(IQueryable<SecureJob> query, SecureCleanupType cleanupType)
+    {
+      var result = from sj in query
+        select new SecureCleanupJob
+        {
+          SecureJobId = sj.SecureJobId,
+          JobIdentifier = sj.JobIdentifier,
+          SubmittedToQueueId = sj.SubmittedToQueueId,
+          SubmittedByUserId = sj.SubmittedByUserId,
+          CleanupType = cleanupType
+        };
+
+      return result.ToList();
     }
 
     private IQueryable<SecureJobListItem> ToListItems(IQueryable<SecureJob> query)
     {
       return from sj in query
+             join u in DbContext.Users on sj.SubmittedByUserId equals u.UserId into submitters
+             from u in submitters.DefaultIfEmpty()
              select new SecureJobListItem
                     {
                       SecureJobId = sj.SecureJobId,
-                      ComputerName = sj.ComputerName,
-                      JobIdentifier = sj.JobIdentifier,
-                      FriendlyName = sj.FriendlyName,
-                      SecureQueueId = sj.SecureQueueId,
-                      SecureQueueName = sj.SecureQueue.QueueName,
-                      HoldForRelease = sj.HoldForRelease,
-                      ReleaseCode = sj.ReleaseCode,
-                      AnonymousToken = sj.AnonymousToken,
-                      SubmittedFrom = sj.SubmittedFrom,
-                      SubmittedTo = sj.SubmittedTo,
-                      DocumentFile = sj.DocumentFile,
-                      FileLocation = sj.FileLocation,
-                      DocumentSizeBytes = sj.DocumentSizeBytes,
-                      PagesSubmitted = sj.PagesSubmitted,
+                      SubmittedBy = u.NetworkName,
+                      SubmittedByUserId = sj.SubmittedByUserId,
+                      SubmittedToQueueId = sj.SubmittedToQueueId,
+                      DocumentName = sj.DocumentName,
+                      TotalPageCount = sj.TotalPageCount,
                       ReleaseCount = sj.ReleaseCount,
-                      MinimumReleaseQuantity = sj.MinimumReleaseQuantity,
-                      AlternateAllowRetain = sj.AlternateAllowRetain,
-                      AlternateAllowRecall = sj.AlternateAllowRecall,
-                      AlternateAllowRelease = sj.AlternateAllowRelease,
-                      UserId = (sj.UserAccount == null? 0 : sj.UserAccount.UserId),
-                      UserName = (sj.UserAccount == null ? "Anonymous" : sj.UserAccount.UserName),
-                      SubmittedDateTime = sj.SubmittedDateTime,
-                      LastReleaseAttempt = sj.LastReleaseAttempt,
-                      LastReleased = sj.LastReleased,
-                      RecallRetrieveCount = sj.RecallRetrieveCount,
-                      HightlightColour = sj.HightlightColour,
-                      FenvoVo = sj.FenvoVo
+                      MaxReleaseCount = sj.MaxReleaseCount,
+                      DataType = sj.DataType,
+                      SubmissionStatus = sj.SubmissionStatus,
+                      DateSubmitted = sj.DateSubmitted,
+                      DateExpires = sj.DateExpires
                     };
     }
   }

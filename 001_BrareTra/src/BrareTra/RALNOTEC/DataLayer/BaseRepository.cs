@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Linq;
+using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -43,6 +45,44 @@ namespace BrareTra.RALNOTEC.DataLayer
         protected DbSet<Y> NewSet<Y>() where Y : class
         {
             return DBContext.Set<Y>();
+        }
+
+        /// <summary>
+        /// The base API the repositories of the other context base call (004's): the root set,
+        /// an add, a delete by key, a save through the unit of work, a page of a query.
+        /// </summary>
+        protected DbSet<T> dbSet
+        {
+            get { return _rootSet; }
+        }
+
+        protected void AddEntity(T entity)
+        {
+            Insert(entity);
+        }
+
+        protected void DeleteEntity(int id)
+        {
+            var entity = _rootSet.Find(id);
+            if (entity != null)
+                Remove(entity);
+        }
+
+        protected void SaveChanges()
+        {
+            _unitOfWork.Commit();
+        }
+
+        /// <summary>
+        /// The query's rows on the page asked for (all when there is no page size); totalCount is
+        /// the count of every row.
+        /// </summary>
+        protected List<Y> GetPaginatedResult<Y>(IQueryable<Y> query, PagingInfo pageInfo, out int totalCount)
+        {
+            totalCount = query.Count();
+            if (pageInfo == null || pageInfo.PageSize <= 0)
+                return query.ToList();
+            return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
         }
 
 

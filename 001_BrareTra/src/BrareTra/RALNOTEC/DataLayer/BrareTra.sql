@@ -182,12 +182,27 @@ CREATE TABLE QueueGroup (
     Name            NVARCHAR(128)
 );
 
+-- The API servers (ApiServer model; queue servers have IsQueueServer): the host a release service
+-- or client web API runs on, its identifier and the folder the jobs' data is kept in.
 CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
     ApiServerType   INTEGER NOT NULL DEFAULT 0,
     Host            NVARCHAR(256),
     ServicesUrl     NVARCHAR(512),
-    PayloadPath     NVARCHAR(512)
+    PayloadPath     NVARCHAR(512),
+    ServerIdentifier UNIQUEIDENTIFIER NOT NULL DEFAULT (randomblob(16)),
+    Description     NVARCHAR(256),
+    IsQueueServer   BIT NOT NULL DEFAULT 1,
+    IsSpoolerMonitor BIT NOT NULL DEFAULT 0,
+    IsRemotePrintMonitor BIT NOT NULL DEFAULT 0,
+    iOSEnabled      BIT NOT NULL DEFAULT 0,
+    iOSDomain       NVARCHAR(256),
+    iOSUri          NVARCHAR(512),
+    iOSWideDiscovery BIT NOT NULL DEFAULT 0,
+    NetworkUserName NVARCHAR(256),
+    NetworkPassword NVARCHAR(256),
+    DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UserModified    NVARCHAR(128)
 );
 
 CREATE TABLE Queue (

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// program's config.
     /// </summary>
     [DbConfigurationType(typeof(BrareTraDbConfiguration))]
-    public partial class BrareTraEntities : DbContext
+    internal partial class BrareTraEntities : BrareTra.Common.DataLayer.EFDbContext
     {
         public BrareTraEntities()
             : base("name=BrareTraEntities")
@@ -35,7 +35,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<QueueAlias> QueueAliases { get; set; }
         public virtual DbSet<QueueRoute> QueueRoutes { get; set; }
         public virtual DbSet<QueueUser> QueueUsers { get; set; }
-        public virtual DbSet<QueueServer> QueueServers { get; set; }
+        public virtual DbSet<BrareTra.RALNOTEC.Models.ApiServer> QueueServers { get; set; }
         public virtual DbSet<QueueRemotePrintServiceUsers> QueueRemotePrintServiceUsers { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.PaperSize> PaperSizes { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.ReleaseJob> ReleaseJobs { get; set; }
@@ -44,6 +44,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
+            new BrareTraModelBuilder().ConfigureBuilder(modelBuilder);
             // Tables are named after the entity classes, as in BrareTra.sql.
             modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
 
@@ -55,6 +56,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueOwner).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.Logical2Physical).WithRequired();
             modelBuilder.Entity<Queue>().HasOptional(q => q.QueueSecurity).WithRequired();
+
+            // The API servers, queue servers among them, are the rows of table QueueServer.
+            modelBuilder.Entity<BrareTra.RALNOTEC.Models.ApiServer>().ToTable("QueueServer").Property(s => s.ApiServerId).HasColumnName("QueueServerId");
+            modelBuilder.Entity<Queue>().HasRequired(q => q.QueueServer).WithMany().HasForeignKey(q => q.QueueServerId);
 
             // The job's submission details travel with the release, they are not stored.
             modelBuilder.Entity<BrareTra.RALNOTEC.Models.ReleaseJob>().Ignore(j => j.JobDetails);

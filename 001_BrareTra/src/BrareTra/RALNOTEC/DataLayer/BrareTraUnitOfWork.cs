@@ -47,9 +47,39 @@ namespace BrareTra.RALNOTEC.DataLayer
             base.Attach(entity);
         }
 
+        /// <summary>
+        /// Saves the changes; a write that found its row changed or gone is reported as a
+        /// BrareTraDataConcurrencyException, a row that breaks a unique key as a
+        /// BrareTraDuplicateException, so callers need not know the database's errors.
+        /// </summary>
         public override void Commit()
         {
-            base.Commit();
+            try
+            {
+                base.Commit();
+            }
+            catch (System.Data.Entity.Infrastructure.DbUpdateConcurrencyException ex)
+            {
+                throw new BrareTraDataConcurrencyException(ex.Message, ex);
+            }
+            catch (System.Data.Entity.Infrastructure.DbUpdateException ex) when (IsDuplicateKey(ex))
+            {
+                throw new BrareTraDuplicateException(ex.GetBaseException().Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// A unique or primary key violation: SQL Server's errors 2627/2601, SQLite's constraint
+        /// error naming one.
+        /// </summary>
+        internal static bool IsDuplicateKey(System.Exception ex)
+        {
+            var sql = ex.GetBaseException() as SqlException;
+            if (sql != null)
+                return sql.Number == 2627 || sql.Number == 2601;
+            var lite = ex.GetBaseException() as System.Data.SQLite.SQLiteException;
+            return lite != null && lite.ResultCode == System.Data.SQLite.SQLiteErrorCode.Constraint
+                && (lite.Message.Contains("UNIQUE") || lite.Message.Contains("PRIMARY KEY"));
         }
 
         /// <summary>

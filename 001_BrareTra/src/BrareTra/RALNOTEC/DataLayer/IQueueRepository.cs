@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
+// the queue server is the API server it runs on (table QueueServer)
+using QueueServer = BrareTra.RALNOTEC.Models.ApiServer;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {

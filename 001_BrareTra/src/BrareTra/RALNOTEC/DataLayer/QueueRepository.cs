@@ -1,4 +1,6 @@
 using BrareTra.RALNOTEC.Models;
+// the queue server is the API server it runs on (table QueueServer)
+using QueueServer = BrareTra.RALNOTEC.Models.ApiServer;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity;

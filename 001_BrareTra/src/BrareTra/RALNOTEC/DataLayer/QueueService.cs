@@ -264,14 +264,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<ApiServer> GetQueueServers()
         {
-            return Read(r => r.ListServers()).Select(s => new ApiServer
-            {
-                ApiServerId = s.QueueServerId,
-                Host = s.Host,
-                ServicesUrl = s.ServicesUrl,
-                PayloadPath = s.PayloadPath,
-                IsQueueServer = true
-            }).ToList();
+            return Read(r => r.ListServers());
         }
 
         #region Sync tasks (table CloudSyncTask)

@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             return from j in DbContext.ReleaseJobs
                    join q in DbContext.Queues on j.ReleasedToQueueId equals q.QueueId
-                   join s in DbContext.QueueServers on q.QueueServerId equals s.QueueServerId
+                   join s in DbContext.QueueServers on q.QueueServerId equals s.ApiServerId
                    where s.Host == serverName
                    select j;
         }

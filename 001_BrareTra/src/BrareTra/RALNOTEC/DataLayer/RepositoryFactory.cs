@@ -56,6 +56,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ILicenseRepository":
                     repository = new LicenseRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IApiServerRepository":
+                    repository = new ApiServerRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "ISecureJobRepository":
+                    repository = new SecureJobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:

@@ -24,6 +24,10 @@ namespace BrareTra.RALNOTEC.Models
         public String PayloadPath { get; set; }
 
         public Boolean IsQueueServer { get; set; }
+        /// <summary>
+        /// The server's kind as a queue's PrintReleases value (QueueRepository.CountForServer).
+        /// </summary>
+        public int ApiServerType { get; set; }
         public Boolean IsSpoolerMonitor { get; set; }
         public Boolean IsRemotePrintMonitor { get; set; }
 

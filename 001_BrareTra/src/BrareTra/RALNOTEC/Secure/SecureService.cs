@@ -53,22 +53,27 @@ namespace BrareTra.RALNOTEC.Secure
         }
 
         /// <summary>
-        /// Reads (or changes and saves) the held jobs of table SecureJob in one unit of work.
+        /// Reads (or changes and saves) the held jobs of table SecureJob through their repository,
+        /// in one unit of work.
         /// </summary>
-        private T Jobs<T>(Func<BrareTraEntities, T> use)
+        private T Jobs<T>(Func<ISecureJobRepository, T> use)
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-                return use(((BrareTraUnitOfWork)unitOfWork).DataContext);
+            {
+                var result = use(_repositoryFactory.Create<ISecureJobRepository>(unitOfWork));
+                unitOfWork.Commit();
+                return result;
+            }
         }
 
         /// <summary>
-        /// The user's jobs that can still be released: ready, not expired, releases left.
+        /// The user's jobs that can still be released (ready, not expired, releases left), oldest
+        /// first.
         /// </summary>
-        private static IQueryable<SecureJob> Releasable(BrareTraEntities db, int userId)
+        private List<SecureJob> Releasable(int userId)
         {
-            var now = DateTime.Now;
-            return db.SecureJobs.Where(j => j.SubmittedByUserId == userId && j.SubmissionStatus == PASecureSubmissionState.ReadyToRelease
-                && j.DateExpires > now && j.ReleaseCount < j.MaxReleaseCount);
+            int totalCount;
+            return Jobs(repo => repo.ListReleasableForUser(userId, null, out totalCount));
         }
 
         #region CRUD
@@ -80,11 +85,18 @@ namespace BrareTra.RALNOTEC.Secure
         public ValidateResult CreateSecureJob(SecureJob toCreate, Queue submittedTo, SystemSettings settings)
         {
             toCreate.SubmittedToQueueId = submittedTo.QueueId;
-            return Jobs(db =>
+            return Jobs(repo =>
             {
-                db.SecureJobs.Add(toCreate);
-                db.SaveChanges();
-                return new ValidateResult();
+                // A release code belongs to one held job only.
+                var result = new ValidateResult();
+                if (!string.IsNullOrEmpty(toCreate.ReleaseCode) && repo.ExistForReleaseCode(toCreate.ReleaseCode, 0))
+                {
+                    result.AddError(Resources.SecureService.DuplicateReleaseCode, "ReleaseCode");
+                    return result;
+                }
+                repo.Create(toCreate);
+                result.SavedId = toCreate.SecureJobId;
+                return result;
             });
         }
 
@@ -101,11 +113,12 @@ namespace BrareTra.RALNOTEC.Secure
 
         public void UpdatePayloadAvailable(SecureJob toUpdate, AuthenticatedUser user)
         {
+            // The payload is in: a job waiting for it becomes ready to release.
             toUpdate.SubmissionStatus = PASecureSubmissionState.ReadyToRelease;
-            Jobs(db =>
+            Jobs(repo =>
             {
-                db.SecureJobs.Find(toUpdate.SecureJobId).SubmissionStatus = toUpdate.SubmissionStatus;
-                return db.SaveChanges();
+                repo.ClearSubmissionState(toUpdate.JobIdentifier, PASecureSubmissionState.WaitingForPayload);
+                return true;
             });
         }
 
@@ -115,7 +128,19 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public ValidateResult UpdateAnonymousJobsIdentity(int userId, string anonToken)
         {
-            return null;
+            // The anonymous jobs waiting for their user to authenticate become the user's.
+            return Jobs(repo =>
+            {
+                var result = new ValidateResult();
+                var waiting = repo.GetWaitingForAuthentication(anonToken);
+                if (waiting == null)
+                {
+                    result.AddError(Resources.SecureService.CannotFindAnonymousJob);
+                    return result;
+                }
+                repo.UpdateAnonymousJobsToUser(userId, anonToken, waiting.DateExpires);
+                return result;
+            });
         }
 
 
@@ -128,44 +153,42 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public ValidateResult DeleteSecureJob(SecureJob toDelete, AuthenticatedUser deletedBy, bool systemAction = false)
         {
-            return Jobs(db =>
+            return Jobs(repo =>
             {
-                var job = db.SecureJobs.Find(toDelete.SecureJobId);
-                if (job != null)
-                {
-                    db.SecureJobs.Remove(job);
-                    db.SaveChanges();
-                }
+                repo.Delete(toDelete.SecureJobId);
                 return new ValidateResult();
             });
         }
 
         public ValidateResult DeleteSecureJobsForQueue(int queueId)
         {
-            return null;
+            return Jobs(repo =>
+            {
+                repo.DeleteForQueue(queueId);
+                return new ValidateResult();
+            });
         }
 
         public SecureJob GetSecureJobById(int jobId)
         {
-            return Jobs(db => db.SecureJobs.Find(jobId));
+            return Jobs(repo => repo.Get(jobId));
         }
 
         public bool IsPrintJobValid(int secureJobId)
         {
-            var now = DateTime.Now;
-            return Jobs(db => db.SecureJobs.Any(j => j.SecureJobId == secureJobId && j.DateExpires > now));
+            var job = GetSecureJobById(secureJobId);
+            return job != null && job.DateExpires > DateTime.Now;
         }
 
         public SecureJob GetSecureJobByIdentifier(string jobIdentifier)
         {
             Guid identifier;
-            // compared as read: the SQLite provider stores a Guid as a blob and binds it as text in a query
-            return Guid.TryParse(jobIdentifier, out identifier) ? Jobs(db => db.SecureJobs.AsEnumerable().FirstOrDefault(j => j.JobIdentifier == identifier)) : null;
+            return Guid.TryParse(jobIdentifier, out identifier) ? Jobs(repo => repo.Get(identifier)) : null;
         }
 
         public SecureJob GetSecureJobByReleaseCode(string releaseCode)
         {
-            return Jobs(db => db.SecureJobs.FirstOrDefault(j => j.ReleaseCode == releaseCode));
+            return Jobs(repo => repo.GetReleasable(releaseCode));
         }
 
         /// <summary>
@@ -174,7 +197,7 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public List<SecureJob> GetReleasableJobsForUser(int userId)
         {
-            return Jobs(db => Releasable(db, userId).OrderBy(j => j.DateSubmitted).ToList());
+            return Releasable(userId);
         }
 
         public List<SecureJob> GetReleasableJobsForUser(int userId, ReleaseSortOption sortOption)
@@ -188,13 +211,15 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public List<SecureJob> GetReleasableJobsForUser(int userId, PagingInfo pageInfo, out int totalCount)
         {
-            totalCount = 0;
-            return null;
+            int count = 0;
+            var jobs = Jobs(repo => repo.ListReleasableForUser(userId, pageInfo, out count));
+            totalCount = count;
+            return jobs;
         }
 
         public List<SecureJob> GetSecureJobsForQueue(int queueId)
         {
-            return Jobs(db => db.SecureJobs.Where(j => j.SubmittedToQueueId == queueId).ToList());
+            return Jobs(repo => repo.ListForQueue(queueId));
         }
 
         /// <summary>
@@ -203,9 +228,7 @@ namespace BrareTra.RALNOTEC.Secure
         public List<SecureCleanupJob> GetCleanupJobsForQueue(int queueId)
         {
             var now = DateTime.Now;
-            return Jobs(db => db.SecureJobs.Where(j => j.SubmittedToQueueId == queueId && j.DateExpires <= now).ToList())
-                .Select(j => new SecureCleanupJob { SecureJobId = j.SecureJobId, SubmittedToQueueId = j.SubmittedToQueueId, SubmittedByUserId = j.SubmittedByUserId, JobIdentifier = j.JobIdentifier })
-                .ToList();
+            return Jobs(repo => repo.ListCleanupForQueue(queueId, now));
         }
 
         /// <summary>
@@ -216,25 +239,12 @@ namespace BrareTra.RALNOTEC.Secure
         {
             // Every user's held jobs (a user or queue id of 0 takes all), newest first unless
             // sorted ascending; a page size of 0 lists them all.
-            var now = DateTime.Now;
-            var jobs = Jobs(db => (from j in db.SecureJobs
-                                   where (criteria.SubmittedByUserId == 0 || j.SubmittedByUserId == criteria.SubmittedByUserId)
-                                       && (criteria.SubmittedToQueueId == 0 || j.SubmittedToQueueId == criteria.SubmittedToQueueId)
-                                       && (queueId == 0 || j.SubmittedToQueueId == queueId)
-                                       && (!criteria.ReleasableOnly || (j.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && j.DateExpires > now && j.ReleaseCount < j.MaxReleaseCount))
-                                       && (!criteria.UseDateRange || (j.DateSubmitted >= criteria.FromUtcDate && j.DateSubmitted <= criteria.ToUtcDate))
-                                   join u in db.Users on j.SubmittedByUserId equals u.UserId into submitters
-                                   from u in submitters.DefaultIfEmpty()
-                                   select new { Job = j, SubmittedBy = u.NetworkName }).ToList());
-            totalCount = jobs.Count;
-            var sorted = pageInfo != null && pageInfo.SortDirection == "ASC" ? jobs.OrderBy(j => j.Job.DateSubmitted) : jobs.OrderByDescending(j => j.Job.DateSubmitted);
-            var page = pageInfo == null || pageInfo.PageSize <= 0 ? sorted : sorted.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
-            return page.Select(j => new SecureJobListItem
-            {
-                SecureJobId = j.Job.SecureJobId, SubmittedBy = j.SubmittedBy, SubmittedByUserId = j.Job.SubmittedByUserId, SubmittedToQueueId = j.Job.SubmittedToQueueId,
-                DocumentName = j.Job.DocumentName, TotalPageCount = j.Job.TotalPageCount, ReleaseCount = j.Job.ReleaseCount, MaxReleaseCount = j.Job.MaxReleaseCount,
-                CanRelease = j.Job.IsReleaseable, DataType = j.Job.DataType, SubmissionStatus = j.Job.SubmissionStatus, DateSubmitted = j.Job.DateSubmitted, DateExpires = j.Job.DateExpires
-            }).ToList();
+            if (queueId != 0)
+                criteria.SubmittedToQueueId = queueId;
+            int count = 0;
+            var jobs = Jobs(repo => repo.ListForSearch(criteria, pageInfo, out count));
+            totalCount = count;
+            return jobs;
         }
 
         /// <summary>
@@ -244,7 +254,7 @@ namespace BrareTra.RALNOTEC.Secure
         {
             // The user's releasable jobs held at the queue, newest first unless sorted ascending;
             // a page size of 0 lists them all.
-            var jobs = Jobs(db => Releasable(db, userId).Where(j => j.SubmittedToQueueId == releaseToQueueId).ToList());
+            var jobs = Releasable(userId).Where(j => j.SubmittedToQueueId == releaseToQueueId).ToList();
             totalCount = jobs.Count;
             var sorted = pageInfo != null && pageInfo.SortDirection == "ASC" ? jobs.OrderBy(j => j.DateSubmitted) : jobs.OrderByDescending(j => j.DateSubmitted);
             var page = pageInfo == null || pageInfo.PageSize <= 0 ? sorted : sorted.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
@@ -262,7 +272,7 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         public SecureQueueJob GetReleasableJobForUserAndQueue(int userId, int releaseToQueueId, int secureJobId)
         {
-            var job = Jobs(db => Releasable(db, userId).FirstOrDefault(j => j.SubmittedToQueueId == releaseToQueueId && j.SecureJobId == secureJobId));
+            var job = Releasable(userId).FirstOrDefault(j => j.SubmittedToQueueId == releaseToQueueId && j.SecureJobId == secureJobId);
             return job == null ? null : ToQueueJob(job);
         }
 

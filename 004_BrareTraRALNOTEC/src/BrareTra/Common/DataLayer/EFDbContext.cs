@@ -8,6 +8,11 @@ namespace BrareTra.Common.DataLayer
     /// </summary>
     internal class EFDbContext : DbContext
     {
+        protected EFDbContext(string nameOrConnectionString)
+            : base(nameOrConnectionString)
+        {
+        }
+
         #region Methods
         /// <inheritdoc />
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public int QueueGroupId { get; set; }
         public virtual QueueGroup QueueGroup { get; set; }
         public int QueueServerId { get; set; }
-        public virtual QueueServer QueueServer { get; set; }
+        public virtual ApiServer QueueServer { get; set; }
         public PAQueueType QueueType { get; set; }
         public string PrintSpoolName { get; set; }
         public int? PrinterId { get; set; }
@@ -78,18 +78,6 @@ namespace BrareTra.RALNOTEC.DataLayer
         public string Name { get; set; }
     }
 
-    public class QueueServer
-    {
-        public int QueueServerId { get; set; }
-        public int ApiServerType { get; set; }
-        /// <summary>
-        /// The machine the release service runs on, the address of its client web API and the
-        /// folder the jobs' data (payloads) are kept in.
-        /// </summary>
-        public string Host { get; set; }
-        public string ServicesUrl { get; set; }
-        public string PayloadPath { get; set; }
-    }
 
     public class QueueUser
     {
