@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// The tables the client web API's services read and write (tables Computer, Job, PendingJob,
     /// JobEvent, Printer).
     /// </summary>
-    internal partial class BrareTraEntities
+    public partial class BrareTraEntities
     {
         public virtual DbSet<BrareTra.RALNOTEC.Models.Computer> Computers { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.Job> Jobs { get; set; }

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// BrareTra.sql), read and written by RuleRepository. Rule, RuleCondition and RuleAction map
     /// one to one to these rows; their parameter slots are not public, so they are named here.
     /// </summary>
-    internal partial class BrareTraEntities
+    public partial class BrareTraEntities
     {
         public virtual DbSet<Rule> Rules { get; set; }
         public virtual DbSet<RuleCondition> RuleConditions { get; set; }

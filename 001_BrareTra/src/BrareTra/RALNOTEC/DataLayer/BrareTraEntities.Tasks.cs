@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// The sets of the task framework (task definitions, their schedules and run statuses), of
     /// the report builds the tasks leave and of the system settings, on the tables of BrareTra.sql.
     /// </summary>
-    internal partial class BrareTraEntities
+    public partial class BrareTraEntities
     {
         public virtual DbSet<Models.PATaskDefinition> PATaskDefinitions { get; set; }
         public virtual DbSet<Models.PATaskSchedule> PATaskSchedules { get; set; }

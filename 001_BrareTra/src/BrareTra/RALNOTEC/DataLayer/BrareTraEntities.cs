@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// program's config.
     /// </summary>
     [DbConfigurationType(typeof(BrareTraDbConfiguration))]
-    internal partial class BrareTraEntities : BrareTra.Common.DataLayer.EFDbContext
+    public partial class BrareTraEntities : BrareTra.Common.DataLayer.EFDbContext
     {
         public BrareTraEntities()
             : base("name=BrareTraEntities")

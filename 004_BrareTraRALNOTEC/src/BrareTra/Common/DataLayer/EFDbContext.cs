@@ -4,9 +4,9 @@ using System.Runtime.CompilerServices;
 namespace BrareTra.Common.DataLayer
 {
     /// <summary>
-    /// Internal, so only code in this assembly can create or reference this context directly.
+    /// The base of the data layer's context (BrareTraEntities).
     /// </summary>
-    internal class EFDbContext : DbContext
+    public class EFDbContext : DbContext
     {
         protected EFDbContext(string nameOrConnectionString)
             : base(nameOrConnectionString)
