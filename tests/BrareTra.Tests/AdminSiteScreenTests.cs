@@ -829,6 +829,31 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ClientSettingsAreSavedForAComputer()
+        {
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            int id = computers.Get("LAB-PC").ComputerId;
+
+            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
+            page.AuthOption = (int)PAAuthenticationOption.PINCode;
+            page.DisableAutoUpdate = true;
+            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+
+            Assert.True(computers.Get(id).DisableAutoUpdate);
+            Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
+        }
+
+        [Fact]
+        public void ClientLogoIsStoredFromItsImageData()
+        {
+            Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
+
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
+        }
+
+        [Fact]
         public void PrinterIsAddedWithItsPrintProfile()
         {
             _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");

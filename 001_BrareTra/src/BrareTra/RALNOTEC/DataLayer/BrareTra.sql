@@ -450,7 +450,10 @@ CREATE TABLE SystemConfig (
     SchemaVersion   INTEGER NOT NULL DEFAULT 0,
     SystemId        UNIQUEIDENTIFIER NOT NULL,
     EmailLogo       BLOB,
-    ReportLogo      BLOB
+    ReportLogo      BLOB,
+    ClientLogo      BLOB,
+    ClientLogoName  NVARCHAR(256),
+    ClientLogoChanged DATETIME
 );
 INSERT INTO SystemConfig (SystemId) VALUES (randomblob(16));
 

@@ -20,8 +20,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.PATaskDefinition>().HasKey(d => d.TaskId);
             modelBuilder.Entity<Models.PATaskSchedule>().HasKey(s => s.TaskScheduleId);
             modelBuilder.Entity<Models.PATaskStatus>().HasKey(s => s.TaskStatusId);
-            // The system's id, schema version and logos (SystemConfigRepository).
-            modelBuilder.Entity<Models.SystemConfig>().ToTable("SystemConfig").Ignore(c => c.SetupState).Ignore(c => c.ClientLogo);
+            // The system's id, schema version and logos (SystemConfigRepository); the client logo's
+            // members are columns ClientLogo, ClientLogoName and ClientLogoChanged.
+            var config = modelBuilder.Entity<Models.SystemConfig>();
+            config.ToTable("SystemConfig").Ignore(c => c.SetupState);
+            config.Property(c => c.ClientLogo.Logo).HasColumnName("ClientLogo");
+            config.Property(c => c.ClientLogo.Name).HasColumnName("ClientLogoName");
+            config.Property(c => c.ClientLogo.LastChanged).HasColumnName("ClientLogoChanged");
 
             // The settings row keeps each settings group as an XML blob (SettingsRepository
             // reads and writes them); the group objects and profiles are not columns.

@@ -130,6 +130,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateClientLogo(ClientLogo toUpdate);
 
         /// <summary>
+        /// Stores the client logo from the image data the client settings page sends (base64, as a
+        /// data URL or plain).
+        /// </summary>
+        ValidateResult SetClientLogoData(string logoData);
+
+        /// <summary>
         /// Removes any client-side authentication requirements that were set to require a 2FA method.
         /// </summary>
         ValidateResult DisableSingleFactorAuth();

@@ -100,15 +100,33 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return _repositoryFactory.Create<IUserRepository>(uow).ListAdminsWithPIN();
         }
 
-        /// <summary>The client logo has no store in this version (no table or settings member holds it).</summary>
+        /// <summary>The client logo is kept in the system configuration row (SystemConfig.ClientLogo*).</summary>
         public ClientLogo GetClientLogo()
         {
-            throw new NotSupportedException("No store holds the client logo.");
+            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+                return _repositoryFactory.Create<ISystemConfigRepository>(uow).Get().ClientLogo;
         }
 
         public ValidateResult UpdateClientLogo(ClientLogo toUpdate)
         {
-            throw new NotSupportedException("No store holds the client logo.");
+            Write<ISystemConfigRepository>(repo => repo.Get().ClientLogo = toUpdate);
+            return new ValidateResult();
+        }
+
+        public ValidateResult SetClientLogoData(string logoData)
+        {
+            var result = new ValidateResult();
+            byte[] logo;
+            try
+            {
+                logo = Convert.FromBase64String(logoData.Substring(logoData.IndexOf(',') + 1));
+            }
+            catch (FormatException)
+            {
+                result.AddError("The logo is no base64 image data.", "logoData");
+                return result;
+            }
+            return UpdateClientLogo(new ClientLogo { Logo = logo, LastChanged = DateTime.UtcNow });
         }
 
         public ValidateResult DisableSingleFactorAuth()

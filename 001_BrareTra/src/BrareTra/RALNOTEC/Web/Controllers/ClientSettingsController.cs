@@ -36,7 +36,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(GetViewModel());
         }
 
-#if CLIENT_SETTINGS_TABLE
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -56,6 +55,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#if CLIENT_SETTINGS_TABLE
         [HttpGet]
         public ActionResult EditComputer(int id)
         {
@@ -184,6 +184,122 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#else
+        /// <summary>
+        /// A computer's page: the client settings kept for that computer (authentication,
+        /// disconnected jobs, automatic update).
+        /// </summary>
+        [HttpGet]
+        public ActionResult EditComputer(int id)
+        {
+            return View(ComputerViewModelOf(_computerService.Get(id)));
+        }
+
+        /// <summary>
+        /// Saves the settings of one computer (its name stays as the client reported it).
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditComputer(ComputerViewModel toUpdate)
+        {
+            var computer = _computerService.Get(toUpdate.ComputerId);
+            computer.AuthOption = (PAAuthenticationOption)toUpdate.AuthOption;
+            computer.DisconnectedOption = (PADisconnectedOption)toUpdate.DisconnectedOption;
+            computer.DisableAutoUpdate = toUpdate.DisableAutoUpdate;
+            var result = _computerService.Update(computer);
+
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+        }
+
+        /// <summary>
+        /// The form that changes several computers at once: the computers whose name holds the
+        /// filter (none without one), with the choices.
+        /// </summary>
+        [HttpGet]
+        public ActionResult EditComputers()
+        {
+            var computers = _computerService.SearchComputers(Request.QueryString["filter"], new PagingInfo { PageSize = int.MaxValue }, out int total);
+            return PartialView("_EditComputerList", computers.Select(ComputerViewModelOf).ToList());
+        }
+
+        /// <summary>
+        /// Applies the changes to each computer: the authentication and disconnected options where
+        /// they are 0 or more (-1: no change), automatic update by BatchDisableAutoUpdateOption (0:
+        /// no change, 1: off, 2: on). Stops at the first computer refused.
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditComputers(List<int> ids, ComputerViewModel changes)
+        {
+            var vm = new List<ComputerViewModel>();
+
+            foreach (int id in ids ?? new List<int>())
+            {
+                var computer = _computerService.Get(id);
+                if (changes.AuthOption >= 0)
+                    computer.AuthOption = (PAAuthenticationOption)changes.AuthOption;
+                if (changes.DisconnectedOption >= 0)
+                    computer.DisconnectedOption = (PADisconnectedOption)changes.DisconnectedOption;
+                if (changes.BatchDisableAutoUpdateOption != 0)
+                    computer.DisableAutoUpdate = changes.BatchDisableAutoUpdateOption == 1;
+
+                var result = _computerService.Update(computer);
+                vm.Add(ComputerViewModelOf(computer));
+                if (!result.Success)
+                    break;
+            }
+
+            return PartialView("_EditComputerList", vm);
+        }
+
+        /// <summary>
+        /// The computers whose name holds the filter, a page of them (page size 0: all).
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        [HttpGet]
+        public ActionResult ComputerList(string filter, PagingInfo pagingInfo)
+        {
+            if (pagingInfo.PageSize <= 0) pagingInfo.PageSize = int.MaxValue;
+
+            var computers = _computerService.SearchComputers(filter, pagingInfo, out int total);
+            return PartialView("ComputerList", new PA7WebGridPage { Info = pagingInfo, Items = computers.Select(ComputerViewModelOf).ToList(), TotalItemCount = total });
+        }
+
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult DeleteComputers(List<int> ids)
+        {
+            if (ids != null && ids.Count > 0)
+            {
+                var result = _computerService.DeleteComputers(ids);
+                return Json(new
+                {
+                    success = result.Success,
+                    count = ids.Count
+                });
+            }
+            return Json(new
+            {
+                success = false
+            });
+        }
+
+        private ComputerViewModel ComputerViewModelOf(Computer computer)
+        {
+            var vm = new ComputerMapper().MapToModel(computer);
+            vm.AuthOptionsList = Enum.GetValues(typeof(PAAuthenticationOption)).Cast<PAAuthenticationOption>().Take((int)PAAuthenticationOption.Standard)
+                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.AuthOption }).ToList();
+            vm.DisconnectedOptionsList = Enum.GetValues(typeof(PADisconnectedOption)).Cast<PADisconnectedOption>()
+                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.DisconnectedOption }).ToList();
+            return vm;
+        }
 #endif
         [AjaxOnly]
         [HttpPost]
@@ -217,7 +333,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private ClientSettingsViewModel GetViewModel()
         {
-            return SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
+            var model = SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
+            model.ClientLogo = new ClientLogoMapper().MapToModel(_settingsService.GetClientLogo());
+            return model;
+        }
+
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult ApplyToAllComputers(int authOption, int disconnectedOption)
+        {
+            // The integers are cast to the enums without a range check, so values outside the enum
+            // are passed on unchanged.
+            var authenticationOption = (PAAuthenticationOption)authOption;
+            _computerService.UpdateAllComputers(authenticationOption, (PADisconnectedOption)disconnectedOption);
+
+            return Json(new
+            {
+                success = true,
+                authenticationOption = authenticationOption
+            });
         }
 
 #if CLIENT_SETTINGS_TABLE
@@ -283,23 +418,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return Content($"Not implemented for Id: {id}.");
-        }
-
-        [AjaxOnly]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        public ActionResult ApplyToAllComputers(int authOption, int disconnectedOption)
-        {
-            // The integers are cast to the enums without a range check, so values outside the enum
-            // are passed on unchanged.
-            var authenticationOption = (PAAuthenticationOption)authOption;
-            _computerService.ApplyChangesToAll(authenticationOption, (PADisconnectedOption)disconnectedOption);
-
-            return Json(new
-            {
-                success = true,
-                authenticationOption = authenticationOption
-            });
         }
 
         [HttpGet]
@@ -489,6 +607,100 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             else
                 return new ValidateResult(ValidationErrorType.UnknownRevisionError, $"Internal Error: id '{id}' not found.");
+        }
+#else
+        /// <summary>
+        /// Saves one automatic update setting (by its name) into the stored settings; id 0 is the
+        /// settings of every client.
+        /// </summary>
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult UpdateAutoUpdateInline(int id, string name, string value)
+        {
+            if (id == 0)
+            {
+                var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
+                var model = SafeMapper.Map<AutoUpdateSettings, AutoUpdateSettingsViewModel>(settings);
+                TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture));
+                if (!ModelState.IsValidField(name))
+                {
+                    Response.StatusCode = (int)HttpStatusCode.Conflict;
+                    return Content(string.Join(" ", ModelState[name].Errors.Select(e => e.ErrorMessage)));
+                }
+                var result = _settingsService.UpdateAutoUpdateSettings(AutoUpdateSettingsOf(model, settings));
+                if (!result.Success)
+                {
+                    Response.StatusCode = (int)HttpStatusCode.Conflict;
+                    return Content(string.Join(" ", result.Errors.Select(e => e.Message)));
+                }
+
+                return Content(value);
+            }
+
+            return Content($"Not implemented for Id: {id}.");
+        }
+
+        /// <summary>
+        /// The automatic update form: the stored settings (the download hours as dates of today).
+        /// </summary>
+        [HttpGet]
+        public ActionResult ChangeAutoUpdateDownload()
+        {
+            var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
+            var viewModel = SafeMapper.Map<AutoUpdateSettings, AutoUpdateSettingsViewModel>(settings);
+            viewModel.FromDate = DateTime.Today.AddHours(settings.FromHours);
+            viewModel.ToDate = DateTime.Today.AddHours(settings.ToHours);
+            return PartialView("ChangeAutoUpdateDownload", viewModel);
+        }
+
+        /// <summary>
+        /// Stores the automatic update settings of every client.
+        /// </summary>
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult ChangeAutoUpdateDownload(AutoUpdateSettingsViewModel viewModel)
+        {
+            var result = _settingsService.UpdateAutoUpdateSettings(AutoUpdateSettingsOf(viewModel, _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings()));
+
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+        }
+
+        /// <summary>
+        /// Sends a client machine to the installer of the client: the download address of the
+        /// automatic update settings (none: not found).
+        /// </summary>
+        [AllowAnonymous]
+        [HttpGet]
+        public ActionResult DownloadClient()
+        {
+            var downloadUrl = (_settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings()).DownloadUrl;
+            if (string.IsNullOrEmpty(downloadUrl))
+                return HttpNotFound("No client download address is set.");
+
+            return Redirect(downloadUrl);
+        }
+
+        /// <summary>
+        /// The form's values on the stored settings (the password only when one was entered).
+        /// </summary>
+        private static AutoUpdateSettings AutoUpdateSettingsOf(AutoUpdateSettingsViewModel model, AutoUpdateSettings settings)
+        {
+            settings.Enabled = model.Enabled;
+            settings.Version = model.Version;
+            settings.FromHours = model.FromDate.Hour;
+            settings.ToHours = model.ToDate.Hour;
+            settings.DownloadUrl = model.DownloadUrl;
+            settings.UseCustomUrl = model.UseCustomUrl;
+            settings.CustomUrlUserName = model.CustomUrlUserName;
+            if (!string.IsNullOrEmpty(model.CustomUrlPassword?.Password) && model.CustomUrlPassword.Password != ViewModels.Shared.EncryptedPasswordViewModel.DummyPasswordValue)
+                settings.CustomUrlPassword = model.CustomUrlPassword.Password;
+            return settings;
         }
 #endif
     }
