@@ -1,7 +1,12 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Windows;
 using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.DBConnectionWizard.Models;
+using BrareTra.RALNOTEC.DBConnectionWizard.ViewModels;
+using BrareTra.RALNOTEC.DBConnectionWizard.Wizards;
+using BrareTra.Setup.Engines;
 using DbMaint.Models;
 using DbMaint.Services;
 using DbMaint.UI;
@@ -16,10 +21,27 @@ namespace BrareTra.Tests
             public MessageBoxResult ShowMessage(string message, MessageBoxButton buttons = MessageBoxButton.OK) { throw new InvalidOperationException(message); }
         }
 
-        static DatabaseConfig NewConfig()
+        static DatabaseSettings NewConfig()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dbwizard-" + Guid.NewGuid().ToString("N"));
-            return new DatabaseConfig { ServerName = folder, DatabaseName = "PAINFINITE", ConnectPath = Path.Combine(folder, "connect") };
+            return new DatabaseSettings { ServerName = folder, DatabaseName = "PAINFINITE", ConnectPath = Path.Combine(folder, "connect") };
+        }
+
+        /// <summary>
+        /// The page the interactive wizard (its main window) starts at for the database.
+        /// </summary>
+        static WizardStep StartPage(DatabaseSettings settings, bool firstTimeInstall)
+        {
+            WizardPage shown = null;
+            DBConnWizard.Settings = settings;
+            new WizardViewModel(settings, new WizardContext { FirstTimeInstall = firstTimeInstall, PageShown = page => shown = page }, DBConnWizard.Database);
+            return shown.Step;
+        }
+
+        static string SavedConnection(DatabaseConfig config)
+        {
+            var saved = new ConnectionInfo();
+            return saved.Load(Path.Combine(config.ConnectPath, "pa7connect.xml")) ? saved.ConnectionString : null;
         }
 
         [Fact]
@@ -41,6 +63,44 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void FirstTimeSetupCreatesTheDatabaseOnTheConnectionPage()
+        {
+            var settings = NewConfig();
+            Assert.Equal(WizardStep.DatabaseName, StartPage(settings, true));
+            var wizard = new DBMaintenance.WizardViewModel(new DBMaintenance.Data.WizardContext { Settings = settings, Database = DBConnWizard.Database });
+            bool quit = false;
+            wizard.QuitRequested += (sender, e) => quit = true;
+            var page = (DBMaintenance.SqlLoginInfoPage)wizard.CurrentPage;
+            string folder = page.ServerName;
+
+            // a server is required
+            page.ServerName = "";
+            Assert.False(wizard.CanMoveNext);
+            page.ServerName = folder;
+            page.DatabaseName = "Accounting";
+            ((System.Windows.Input.ICommand)wizard.MoveNextCommand).Execute(null);
+
+            Assert.True(quit);
+            Assert.True(DBConnWizard.Database.IsValidDatabase(settings));
+            Assert.Equal("Data Source=" + Path.Combine(folder, "Accounting.db") + ";FailIfMissing=True", SavedConnection(settings));
+        }
+
+        [Fact]
+        public void AdministratorGateBeforeTheDatabasePasswordChanges()
+        {
+            var settings = NewConfig();
+            Assert.True(DBConnWizard.Database.CreateDatabase(settings, false));
+            Assert.True(DBConnWizard.Database.RunScript(settings, "INSERT INTO User (UserName, IsActive, Password, DateModified, SecurityProfileId) VALUES ('admin', 1, '" +
+                BrareTra.RALNOTEC.DataLayer.PasswordEncoder.Encode("secret") + "', CURRENT_TIMESTAMP, 1)"));
+            Assert.Equal(WizardStep.AdminCredentials, StartPage(settings, false));
+
+            Assert.False(LoginHelper.CheckAdminPassword(new NetworkCredential("", "wrong").SecurePassword));
+            Assert.True(LoginHelper.CheckAdminPassword(new NetworkCredential("", "secret").SecurePassword));
+            Assert.True(DatabaseOps.ChangeDatabasePassword(new NetworkCredential("", "n3w").SecurePassword));
+            Assert.Equal(settings.ConnectionString, SavedConnection(settings));
+        }
+
+        [Fact]
         public void DatabaseWithoutVersionIsUpgraded()
         {
             var config = NewConfig();
@@ -55,6 +115,25 @@ namespace BrareTra.Tests
 
             Assert.Equal(DatabaseService.RequiredVersion, upgradedTo);
             Assert.False(service.NeedsUpgrade(config));
+        }
+
+        [Fact]
+        public void UpgradeWizardAsksTheDatabasePasswordThenUpgrades()
+        {
+            var settings = NewConfig();
+            settings.Action = MaintenanceAction.UpgradeDatabase;
+            Assert.True(DBConnWizard.Database.CreateDatabase(settings, false));
+            Assert.True(DBConnWizard.Database.RunScript(settings, "PRAGMA user_version = 0", null, false));
+            Assert.Equal(WizardStep.PAPassword, StartPage(settings, false));
+            Assert.True(DBConnWizard.UpgradesAvailable);
+
+            // AskPAPassword, ChangePAPassword and UpgradeHDB
+            UpdateSysInfoHelper.SetPAPassword("");
+            Assert.True(UpdateSysInfoHelper.UpdateDatabasePasswordCipherText_During_Upgrade(new NetworkCredential("", "n3w").SecurePassword));
+            Assert.True(DatabaseOps.UpgradeDatabase());
+
+            Assert.False(DBConnWizard.Database.NeedsUpgrade(settings));
+            Assert.Equal(settings.ConnectionString, SavedConnection(settings));
         }
     }
 }

@@ -15,25 +15,27 @@ namespace DBMaintenance
 
     public override PageId PageType
     {
-      get { return default(PageId); }
+      get { return PageId.SqlLoginInfo; }
     }
 
     public override void Initialize()
     {
+      Instructions = "The folder of the database file (the server) and the database's name.";
     }
 
     /// <summary>
-    /// Always true as written, so this page never blocks the next step.
+    /// The page's values pass their checks (a server is named).
     /// </summary>
     public override bool CanMoveNext()
     {
-      return true;
+      ValidateModel();
+      return !HasErrors;
     }
 
     public string Instructions
     {
-      get { return null; }
-      set { }
+      get { return _instructions; }
+      set { ChangeNotifyProperty(ref _instructions, value); }
     }
 
     /// <summary>
@@ -43,20 +45,20 @@ namespace DBMaintenance
     [Required(ErrorMessageResourceName = "InvalidServerNameRequired", ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.DBConnectionWizard.Resources.SQLLoginInfo))]
     public string ServerName
     {
-      get { return null; }
-      set { }
+      get { return _serverName; }
+      set { SetValidateModelProperty(ref _serverName, value); }
     }
 
     public string DatabaseName
     {
-      get { return null; }
-      set { }
+      get { return _databaseName; }
+      set { ChangeNotifyProperty(ref _databaseName, value); }
     }
 
     public string LoginName
     {
-      get { return null; }
-      set { }
+      get { return _loginName; }
+      set { ChangeNotifyProperty(ref _loginName, value); }
     }
 
     /// <summary>
@@ -64,22 +66,19 @@ namespace DBMaintenance
     /// </summary>
     public SecureString SecurePassword
     {
-      get { return null; }
-      set { }
+      get { return _password; }
+      set { _password = value; }
     }
 
     public bool UseWindowsAuth
     {
-      get { return true; }
-      set { }
+      get { return _useWindowsAuth; }
+      set { ChangeNotifyProperty(ref _useWindowsAuth, value); OnPropertyChanged("UseSQLAuth"); }
     }
 
-    /// <summary>
-    /// Returns true regardless of UseWindowsAuth, so both flags can read true at once.
-    /// </summary>
     public bool UseSQLAuth
     {
-      get { return true; }
+      get { return !_useWindowsAuth; }
     }
 
     public bool NeedDatabase

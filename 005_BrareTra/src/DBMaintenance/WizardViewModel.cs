@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using BrareTra.Common.Engines;
 using BrareTra.Common.WPF;
+using DBMaintenance.Pages;
 using DBMaintenance.Data;
 using DBMaintenance.Validation;
 
@@ -8,33 +11,34 @@ namespace DBMaintenance
 {
   internal class WizardViewModel : BaseViewModel, IWizard
   {
-    private object _context;
-    private object _pages;
-    private object _currentPage;
+    private WizardContext _context;
+    private List<WizardPageBase> _pages;
+    private WizardPageBase _currentPage;
 
+    /// <summary>
+    /// The first-time setup of the database: its connection page, filled from the context's
+    /// settings; Next creates the database (or takes the one there) and saves its connection.
+    /// </summary>
     public WizardViewModel(WizardContext context)
     {
+      _context = context;
+      InitPages();
+      CreateCommands();
     }
 
     /// <summary>
-    /// Always returns true as written; the optional validation argument is not read.
+    /// The current page's checks; the optional validation argument is not read.
     /// </summary>
     public bool IsValidPage(PageValidationContext validation = null)
     {
-      return true;
+      return _currentPage.CanMoveNext();
     }
 
-    /// <summary>
-    /// Returns null, so callers get no page object from this getter.
-    /// </summary>
-    public WizardPageBase CurrentPage { get { return null; } }
+    public WizardPageBase CurrentPage { get { return _currentPage; } }
 
-    /// <summary>
-    /// Always true in this body, so nothing here blocks moving forward.
-    /// </summary>
     public bool CanMoveNext
     {
-      get { return true; }
+      get { return IsValidPage(); }
     }
 
     public RelayCommand ExitCommand { get; private set; }
@@ -46,10 +50,21 @@ namespace DBMaintenance
 
     public void CreateCommands()
     {
+      ExitCommand = new RelayCommand(Exit_Execute);
+      ResetTabCommand = new RelayCommand(() => _currentPage.Initialize());
+      MoveNextCommand = new RelayCommand(MoveNext_Execute);
+      // the connection page is the only one: there is none before it
+      MovePreviousCommand = new RelayCommand(MovePrevious_Execute, () => false);
     }
 
     public void InitPages()
     {
+      var settings = _context.Settings;
+      var login = new SqlLoginInfoPage { ServerName = settings.ServerName, DatabaseName = settings.DatabaseName, LoginName = settings.LoginName, SecurePassword = settings.Password, UseWindowsAuth = settings.UseWindowsAuth };
+      _pages = new List<WizardPageBase> { login };
+      _currentPage = login;
+      _currentPage.Initialize();
+      _currentPage.PropertyChanged += currentPage_PropertyChanged;
     }
 
     public event EventHandler QuitRequested;
@@ -60,6 +75,7 @@ namespace DBMaintenance
 
     void currentPage_PropertyChanged(object sender, PropertyChangedEventArgs args)
     {
+      OnPropertyChanged("CanMoveNext");
     }
 
     /// <summary>
@@ -72,10 +88,30 @@ namespace DBMaintenance
 
     void Exit_Execute()
     {
+      QuitRequested?.Invoke(this, EventArgs.Empty);
     }
 
+    /// <summary>
+    /// Creates the database the page names, or takes the one there when it holds BrareTra's
+    /// tables, and saves its connection file; then the wizard quits. Else the page tells why.
+    /// </summary>
     void MoveNext_Execute()
     {
+      if (!IsValidPage())
+        return;
+      var page = (SqlLoginInfoPage)_currentPage;
+      var settings = _context.Settings;
+      settings.ServerName = page.ServerName;
+      settings.DatabaseName = page.DatabaseName;
+      settings.LoginName = page.LoginName;
+      settings.Password = page.SecurePassword;
+      settings.UseWindowsAuth = page.UseWindowsAuth;
+      settings.ConnectPath = settings.ConnectPath ?? PA7Paths.ConnectPath;
+      var database = _context.Database;
+      if (database.DatabaseExists(settings) ? database.IsValidDatabase(settings) && database.SaveConnectionInfo(settings) : database.CreateDatabase(settings))
+        Exit_Execute();
+      else
+        page.Instructions = "The database " + settings.DatabaseFile + " could not be created, or it holds no BrareTra tables.";
     }
 
     void MovePrevious_Execute()

@@ -1,4 +1,6 @@
+using BrareTra.Common.Engines;
 using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.DBConnectionWizard.Wizards;
 using BrareTra.RALNOTEC.DBConnectionWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBConnectionWizard.Models;
 using DbMaint.Models;
@@ -29,13 +31,20 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard
 
     /// <summary>
     /// Does what the command line asks (the installer's -create, -existing or -upgrade) and
-    /// ends with 0 or the ErrorEventId of the failure as exit code.
+    /// ends with 0 or the ErrorEventId of the failure as exit code. Started without -i, the
+    /// wizard's window asks instead.
     /// </summary>
     protected override void OnStartup(StartupEventArgs e)
     {
       base.OnStartup(e);
       App.StartupMode mode;
       DatabaseSettings settings = LoadSettings(GetCommandLineArguments(), out mode);
+      if (!settings.FromInstaller)
+      {
+        DBConnWizard.Settings = settings;
+        new MainWindow().Show();
+        return;
+      }
       int result;
       if (CountRunningInstances() > 1)
       {
@@ -161,6 +170,9 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard
         }
       }
 
+      // The wizard's window works on the installation's connection folder.
+      if (!settings.FromInstaller)
+        settings.ConnectPath = PA7Paths.ConnectPath = settings.ConnectPath ?? PA7Paths.ConnectPath;
       // Without a server the database is the one the saved connection file names, else the
       // connection folder holds it.
       var saved = new ConnectionInfo();

@@ -18,10 +18,10 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard
         {
             FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             string strVersion = fvi.FileVersion;
-            Text = strVersion;
+            Title = strVersion;
             #region DEBUG
 #if (DEBUG)
-            Text = "DEBUG " + Text;
+            Title = "DEBUG " + Title;
 #endif
             #endregion
             Startup.AssignCurrentWindow(this);

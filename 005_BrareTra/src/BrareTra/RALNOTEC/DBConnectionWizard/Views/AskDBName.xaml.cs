@@ -17,5 +17,10 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard.Views
         {
             InitializeComponent();
         }
+
+        private void Password_Changed(object sender, RoutedEventArgs e)
+        {
+            ((DBMaintenance.SqlLoginInfoPage)((DBMaintenance.WizardViewModel)DataContext).CurrentPage).SecurePassword = ((PasswordBox)sender).SecurePassword;
+        }
     }
 }
