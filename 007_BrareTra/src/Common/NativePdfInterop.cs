@@ -141,7 +141,7 @@ namespace BrareTra.Common
                     documentName,
                     jobPath,
                     (options.FlippedDuplex ? 1 : 0) + (options.HonorPageScale ? 2 : 0),
-                    0,
+                    0u,
                     out wideWord);
 
             spoolJobId = wideWord;

@@ -1,3 +1,5 @@
+using PrinterInfo = BrareTra.Common.PA7_WINDOWS_PRINTER;
+using CommonHelpers = BrareTra.Common.SpoolerCallback;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -1,3 +1,4 @@
+using PrinterInfo = BrareTra.Common.PA7_WINDOWS_PRINTER;
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;

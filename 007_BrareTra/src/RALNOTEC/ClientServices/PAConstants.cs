@@ -2,6 +2,7 @@ using System;
 
 namespace BrareTra.RALNOTEC.ClientServices
 {
+#if PACONSTANTS_CLIENT_ENUM_COPIES
     /// <summary>
     /// Represents a port queue capable of monitoring for print jobs.
     /// </summary>
@@ -212,6 +213,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         ExceedsCustomValue = 2
     }
+#endif
 }
 
 namespace BrareTra.Common
