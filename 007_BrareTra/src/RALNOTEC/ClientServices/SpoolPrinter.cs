@@ -7,7 +7,9 @@ namespace BrareTra.RALNOTEC.ClientServices
 
     /// <summary>
     /// A printer of a print server's spooler as the client web API lists it (SpoolPrintersController):
-    /// its spool name, the host that serves it and the queues that print to it.
+    /// its spool name, the host that serves it and the queues that print to it; and as the spool
+    /// printer client reads it from the print server (the queue screen): the fields of the spooler's
+    /// printer record (RALNOTEC_WINDOWS_PRINTER) it shows.
     /// </summary>
     public class SpoolPrinter
     {
@@ -15,6 +17,13 @@ namespace BrareTra.RALNOTEC.ClientServices
         public string PrinterName { get; set; }
         public string PrinterHostName { get; set; }
         public List<MobileQueue> Queues { get; set; }
+        public string Host { get; set; }
+        public string Port { get; set; }
+        public string Model { get; set; }
+        public string ShareName { get; set; }
+        public string Driver { get; set; }
+        public string LocalName { get; set; }
+        public SpoolPrinterStatus Status { get; set; }
 
         public static SpoolPrinter FromQueue(Queue queue, IEnumerable<ApiServer> servers)
         {
