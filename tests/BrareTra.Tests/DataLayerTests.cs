@@ -217,5 +217,22 @@ namespace BrareTra.Tests
             Assert.Equal(1, info.NumQueues);
             Assert.Equal(1, info.NumUnreleasedSecureJobs);
         }
+
+        [Fact]
+        public void CopierServiceFindsACopierByItsKeyInAnyCaseAndUnderItsParent()
+        {
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+            {
+                new RepositoryFactory().Create<ICopierRepository>(uow).Create(new BrareTra.RALNOTEC.Models.Copier { Name = "MFP 1", CopierType = BrareTra.RALNOTEC.Models.PACopierType.KyoceraEmbedded, CopierKey = "SN-1", ParentKey = "Floor 1", CompanyId = 1 });
+                uow.Commit();
+            }
+
+            var copiers = new CopierService();
+            var copier = copiers.GetCopier(BrareTra.RALNOTEC.Models.PACopierType.KyoceraEmbedded, "sn-1");
+            Assert.Equal("MFP 1", copier.Name);
+            Assert.Equal(BrareTra.RALNOTEC.Models.PACopierType.KyoceraEmbedded, copiers.GetType(copier.DeviceId));
+            Assert.Single(copiers.GetCopiersForParent(BrareTra.RALNOTEC.Models.PACopierType.KyoceraEmbedded, "Floor 1"));
+            Assert.Null(copiers.GetCopier(BrareTra.RALNOTEC.Models.PACopierType.XeroxEmbedded, "SN-1"));
+        }
     }
 }

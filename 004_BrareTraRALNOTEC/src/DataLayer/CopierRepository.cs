@@ -8,46 +8,48 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class CopierRepository : BaseRepository<BrareTra.RALNOTEC.Models.Copier>, ICopierRepository
     {
-        /// <summary>
-        /// A new device always starts with zeroed counters and empty address, key and version
-        /// strings, whatever the caller set. The entity is only added to the context here.
-        /// </summary>
-        public void Create(BrareTra.RALNOTEC.Models.Copier newCopier)
+        public CopierRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
         {
-            newCopier.HardwareAddress = "";
-            newCopier.CopyCounter = 0;
-            newCopier.PrintCounter = 0;
-            newCopier.ScanCounter = 0;
-            newCopier.PageCount = 0;
-            newCopier.FaxCounter = 0;
-            newCopier.WatermarkCounter = 0;
-            newCopier.JobCount = 0;
-            newCopier.AddressBookKey = "";
-            newCopier.EmbeddedSoftwareVersion = "";
-
-            Context.Copier.Add(newCopier);
         }
 
         /// <summary>
-        /// Copies only meter, port, location, model, name, host and serial number. Counters,
-        /// configuration, profile and type on the stored row stay as they are.
+        /// The unit of work's context, whose copier set the repository reads as Copier.
+        /// </summary>
+        private BrareTraEntities Context
+        {
+            get { return DbContext; }
+        }
+
+        /// <summary>
+        /// A new device starts with no configuration, whatever the caller set. The entity is only
+        /// added to the context here.
+        /// </summary>
+        public void Create(BrareTra.RALNOTEC.Models.Copier newCopier)
+        {
+            newCopier.Config = null;
+            newCopier.ConfigFormatVersion = 0;
+            Context.Copiers.Add(newCopier);
+        }
+
+        /// <summary>
+        /// Copies only port, name, host, description and key. Configuration, profile and type on the
+        /// stored row stay as they are.
         /// </summary>
         public void Update(BrareTra.RALNOTEC.Models.Copier toUpdate)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(toUpdate.Id);
-            existing.Meter = toUpdate.Meter;
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(toUpdate.DeviceId);
             existing.Port = toUpdate.Port;
-            existing.Location = toUpdate.Location;
-            existing.ModelId = toUpdate.ModelId;
+            existing.Description = toUpdate.Description;
+            existing.CopierKey = toUpdate.CopierKey;
             existing.Name = toUpdate.Name;
             existing.Host = toUpdate.Host;
-            existing.SerialNumber = toUpdate.SerialNumber;
         }
 
         public void UpdateConfiguration(int deviceId, byte[] config)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
-            existing.Configuration = config;
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
+            existing.Config = config;
         }
 
         /// <summary>
@@ -55,7 +57,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void ChangeProfile(int deviceId, int profileId)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
             if (existing != null)
             {
                 existing.CopierProfileId = profileId;
@@ -64,13 +66,13 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int deviceId)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
-            Context.Copier.Remove(existing);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
+            Context.Copiers.Remove(existing);
         }
 
         public BrareTra.RALNOTEC.Models.Copier Get(int deviceId)
         {
-            return Context.Copier.Find(deviceId);
+            return Context.Copiers.Find(deviceId);
         }
 
         /// <summary>
@@ -78,13 +80,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public BrareTra.RALNOTEC.Models.Copier Get(PACopierType type, string copierKey, int companyId = 1)
         {
-            return Context.Copier.FirstOrDefault(x => x.CompanyId == companyId && x.CopierKey == copierKey && (int)x.CopierType == (int)type);
+            // The key is compared in any case, as the database's collation did.
+            var key = (copierKey ?? "").ToLower();
+            return Context.Copiers.FirstOrDefault(x => x.CompanyId == companyId && (x.CopierKey ?? "").ToLower() == key && (int)x.CopierType == (int)type);
         }
 
         public BrareTra.RALNOTEC.Models.Copier GetByReleaseQueueId(int releaseQueueId)
         {
-            // Only embedded copiers are matched to a release queue.
-            return Context.Copier.FirstOrDefault(x => x.PAQueueId == releaseQueueId && x.CopierType == PACopierType.Embedded);
+            // Only embedded copiers are matched to a release queue (every copier here is one,
+            // Copier.IsEmbedded).
+            return Context.Copiers.FirstOrDefault(x => x.ReleaseToQueueId == releaseQueueId);
         }
 
         /// <summary>
@@ -93,7 +98,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool ReleaseQueueInUse(int deviceId, int releaseToQueueId)
         {
-            return Context.Copier.Any(x => x.PAQueueId == releaseToQueueId && x.Id != deviceId);
+            return Context.Copiers.Any(x => x.ReleaseToQueueId == releaseToQueueId && x.DeviceId != deviceId);
         }
 
         /// <summary>
@@ -101,75 +106,30 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool Exists(PACopierType type, string name = "", string port = "", string host = "")
         {
-            return Context.Copier.Any(x => x.CopierType == type && (x.Port == port || x.Host == host || x.Name == name));
+            return Context.Copiers.Any(x => x.CopierType == type && (x.Port == port || x.Host == host || x.Name == name));
         }
 
         public List<BrareTra.RALNOTEC.Models.Copier> ListForType(PACopierType type)
         {
-            return Context.Copier.Where(x => x.CopierType == type).ToList();
+            return Context.Copiers.Where(x => x.CopierType == type).ToList();
         }
 
-        /// <summary>
-        /// Inner join on model: copiers without a model row are omitted. A null location comes back
-        /// as an empty string.
-        /// </summary>
         public List<CopierListItem> ListItemsForParent(PACopierType type, string parentKey)
         {
-            return (from c in Context.Copier
-                    join cm in Context.CopierModel on c.ModelId equals cm.Id
-                    where c.CopierType == type
-                        && c.ParentCopierKey == parentKey
-                    select new CopierListItem()
-                    {
-                        Id = c.Id,
-                        Name = c.Name,
-                        Model = cm.Name,
-                        Meter = c.Meter,
-                        Location = c.Location ?? string.Empty,
-                        CopierType = c.CopierType,
-                        CopierKey = c.CopierKey
-                    }).ToList();
+            return ToListItems(Context.Copiers.Where(c => c.CopierType == type && c.ParentKey == parentKey)).ToList();
         }
 
         public List<CopierListItem> ListItemsForType(PACopierType type)
         {
-            return (from c in Context.Copier
-                    join cm in Context.CopierModel on c.ModelId equals cm.Id
-                    where c.CopierType == type
-                    select new CopierListItem()
-                    {
-                        Id = c.Id,
-                        Name = c.Name,
-                        Model = cm.Name,
-                        Meter = c.Meter,
-                        Location = c.Location ?? string.Empty,
-                        CopierType = c.CopierType,
-                        CopierKey = c.CopierKey
-                    }).ToList();
+            return ToListItems(Context.Copiers.Where(c => c.CopierType == type)).ToList();
         }
 
         /// <summary>
-        /// Like ListItemsForType for embedded copiers, but also carries host, port and SDK
-        /// connection type.
+        /// Like ListItemsForType for the embedded copiers (every copier here is one).
         /// </summary>
         public List<CopierListItem> ListEmbeddedItems()
         {
-            return (from c in Context.Copier
-                    join cm in Context.CopierModel on c.ModelId equals cm.Id
-                    where c.CopierType == PACopierType.Embedded
-                    select new CopierListItem()
-                    {
-                        Id = c.Id,
-                        Name = c.Name,
-                        Model = cm.Name,
-                        Meter = c.Meter,
-                        Location = c.Location ?? string.Empty,
-                        CopierType = c.CopierType,
-                        CopierKey = c.CopierKey,
-                        Host = c.Host,
-                        Port = c.Port,
-                        SDKConnectionType = c.SDKConnectionType
-                    }).ToList();
+            return ToListItems(Context.Copiers).ToList();
         }
 
         /// <summary>
@@ -186,13 +146,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // Skip must come before Take. The ordering set in GetCopiersForSearch lets Entity
             // Framework translate Skip.
-            return all.Skip((pageInfo.Skip)).Take(pageInfo.Take).ToList();
+            return all.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
         }
 
         public List<Copier> ListEmbeddedForProfile(int profileId)
         {
-            return Context.Copier.Where(x => x.CopierType == PACopierType.Embedded
-                                       && x.CopierProfileId == profileId).ToList();
+            return Context.Copiers.Where(x => x.CopierProfileId == profileId).ToList();
         }
 
         /// <summary>
@@ -200,29 +159,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Copier> ListEmbeddedWithNoProfile()
         {
-            return Context.Copier.Where(x => x.CopierType == PACopierType.Embedded
-                                       && x.CopierProfileId == null).ToList();
+            return Context.Copiers.Where(x => x.CopierProfileId == null).ToList();
         }
 
         /// <summary>
-        /// One row per parent key among embedded copiers. Monitored counts only when true. A null
-        /// print counter adds 0, so a group with one counter of 5 and one null sums to 5.
+        /// One row per copier type among the embedded copiers, with how many there are.
         /// </summary>
         public List<CopierCount> ListEmbeddedCounts()
         {
-            var results = (from cc in Context.Copier
-                           where cc.CopierType == PACopierType.Embedded
-                           group cc by new { CopierKey = cc.ParentCopierKey, Type = cc.CopierType } into SelectedGroup
+            var results = (from cc in Context.Copiers
+                           group cc by cc.CopierType into SelectedGroup
                            select new CopierCount()
                            {
-                               CopierKey = SelectedGroup.Key.CopierKey,
-                               Meter = SelectedGroup.Sum(x => x.Meter),
-                               MonitoredCopiers = SelectedGroup.Sum(x => x.Monitored == true ? 1 : 0),
-                               RecordedPrintCounter = SelectedGroup.Sum(x => x.PrintCounter ?? 0),
-                               Type = SelectedGroup.Key.Type,
-                               TotalCopiers = SelectedGroup.Count()
+                               CopierType = SelectedGroup.Key,
+                               Count = SelectedGroup.Count()
                            }).ToList();
-
             return results;
         }
 
@@ -231,27 +182,22 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public CopierCount GetCountsForType(PACopierType type)
         {
-            var counts = (from cc in Context.Copier
+            var counts = (from cc in Context.Copiers
                           where cc.CopierType == type
                           group cc by cc.CopierType into SelectedGroup
                           select new CopierCount()
                           {
-                              CopierKey = string.Empty,
-                              Meter = SelectedGroup.Sum(x => x.Meter),
-                              MonitoredCopiers = SelectedGroup.Sum(x => x.Monitored == true ? 1 : 0),
-                              RecordedPrintCounter = SelectedGroup.Sum(x => x.PrintCounter ?? 0),
-                              Type = SelectedGroup.Key,
-                              TotalCopiers = SelectedGroup.Count()
+                              CopierType = SelectedGroup.Key,
+                              Count = SelectedGroup.Count()
                           }).FirstOrDefault();
-
             // With no copiers of the type, the query yields null, and an empty CopierCount is
             // returned instead.
-            return counts ?? new CopierCount();
+            return counts ?? new CopierCount { CopierType = type };
         }
 
         public List<BrareTra.RALNOTEC.Models.Copier> ListForParent(PACopierType type, string parentKey)
         {
-            return Context.Copier.Where(x => x.CopierType == type && x.ParentCopierKey == parentKey).ToList();
+            return Context.Copiers.Where(x => x.CopierType == type && x.ParentKey == parentKey).ToList();
         }
 
         /// <summary>
@@ -259,23 +205,24 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<string> ListParents(PACopierType type)
         {
-            return Context.Copier.Where(x => x.CopierType == type && x.CopierKey != null)
+            return Context.Copiers.Where(x => x.CopierType == type && x.CopierKey != null)
                                  .Select(x => x.CopierKey)
                                  .Distinct()
                                  .ToList();
         }
 
         /// <summary>
-        /// Copiers of the company with at least one job of the same company created at or after
-        /// hasJobsSince. The bound is inclusive.
+        /// Copiers of the company with at least one job (not a print job) of the same company
+        /// printed at or after hasJobsSince. The bound is inclusive.
         /// </summary>
         public List<Copier> ListHasJobs(DateTime hasJobsSince, int companyId = 1)
         {
-            return (from c in Context.Copier
+            return (from c in Context.Copiers
                     where c.CompanyId == companyId
-                    let jobs = (from j in Context.Job
-                                where j.DeviceId == c.Id
-                                   && j.Created >= hasJobsSince
+                    let jobs = (from j in Context.Jobs
+                                where j.DeviceId == c.DeviceId
+                                   && j.JobType != PAJobType.Print
+                                   && j.DatePrinted >= hasJobsSince
                                    && j.CompanyId == companyId
                                 select j)
                     where jobs.Any()
@@ -283,19 +230,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// A job counts only when both its device id and its device type match the copier. An
-        /// unknown device id returns false.
+        /// A job counts only when its device id matches the copier and it is a copier's job (not a
+        /// print job). An unknown device id returns false.
         /// </summary>
         public bool HasJobs(int deviceId)
         {
-            var result = Context.Copier.Where(x => x.Id == deviceId).Select(x => new
+            var result = Context.Copiers.Where(x => x.DeviceId == deviceId).Select(x => new
             {
-                Id = x.Id,
+                Id = x.DeviceId,
                 CopierType = x.CopierType,
-                JobCount = x.JobCount,
-                HasJobs = Context.Job.Any(j => j.DeviceId == deviceId && j.DeviceType == (int)x.CopierType)
+                HasJobs = Context.Jobs.Any(j => j.DeviceId == deviceId && j.JobType != PAJobType.Print)
             }).FirstOrDefault();
-
             return result != null && result.HasJobs;
         }
 
@@ -305,39 +250,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         private IQueryable<CopierListItem> GetCopiersForSearch(CopierSearchCriteria criteria)
         {
-            // Inner join: a copier whose ModelId has no matching model is left out of search
-            // results. It is ordered by copier name, then model name.
-            var query = from c in Context.Copier
-                        join cm in Context.CopierModel on c.ModelId equals cm.Id
-                        orderby c.Name, cm.Name
+            // Ordered by copier name.
+            var query = ToListItems(from c in Context.Copiers
+                        orderby c.Name
                         where (c.CompanyId == criteria.CompanyId)
-                        select new CopierListItem()
-                        {
-                            Id = c.Id,
-                            Name = c.Name,
-                            Model = cm.Name,
-                            Meter = c.Meter,
-                            Location = c.Location ?? string.Empty,
-                            CopierType = c.CopierType,
-                            CopierKey = c.CopierKey,
-                            Host = c.Host,
-                        };
-
+                        select c);
             if (!string.IsNullOrWhiteSpace(criteria.IPAddress))
             {
-                query = query.Where(x => x.Host.Contains(criteria.IPAddress));
+                query = query.Where(x => Context.Copiers.Any(c => c.DeviceId == x.DeviceId && c.Host.Contains(criteria.IPAddress)));
             }
-
             if (!string.IsNullOrWhiteSpace(criteria.Location))
             {
-                query = query.Where(x => x.Location.Contains(criteria.Location));
+                query = query.Where(x => x.Description.Contains(criteria.Location));
             }
-
             if (!string.IsNullOrWhiteSpace(criteria.CopierName))
             {
-                query = query.Where(x => x.Name.Contains(criteria.CopierName) || x.Model.Contains(criteria.CopierName));
+                query = query.Where(x => x.Name.Contains(criteria.CopierName));
             }
-
             if (criteria.CopierTypes != null && criteria.CopierTypes.Any())
             {
                 // OrderBy here replaces the name ordering, so type-filtered results are sorted by
@@ -345,90 +274,28 @@ namespace BrareTra.RALNOTEC.DataLayer
                 query = query.Where(x => (criteria.CopierTypes ?? new List<PACopierType>()).Contains(x.CopierType)).OrderBy(x => x.CopierType);
             }
 
-            if (!string.IsNullOrWhiteSpace(criteria.PCServerName))
-            {
-                // Compared in upper case so the server name matches regardless of case. The
-                // copier's key must appear within the fully qualified name of a queue on that
-                // server, and only PC copiers qualify.
-                query = query.Where(x => Context.Server.Any(s => s.MachineName.ToUpper() == criteria.PCServerName.ToUpper())
-                                    && Context.Queue.Any(q => q.ServerId == Context.Server.FirstOrDefault(s => s.MachineName.ToUpper() == criteria.PCServerName.ToUpper()).Id && q.Fqn.ToUpper().Contains(x.CopierKey.ToUpper()))
-                                    && x.CopierType == PACopierType.PC);
-            }
-
-            if (criteria.IncludeGroups.HasValue)
-            {
-                // "GUID0" stands for no group. With IncludeGroups set, it keeps only devices that
-                // belong to no group, matched by type and key.
-                if (criteria.GroupGUID == "GUID0")
-                {
-                    query = query.Where(x => !(Context.GroupMember.Any(m => m.DeviceType == x.CopierType && m.DeviceKey == x.CopierKey)));
-                }
-            }
-
-            // Any other GroupGUID keeps copiers whose type appears among that group's members. The
-            // match is on device type only, not on the individual device.
-            if (criteria.GroupGUID != "GUID0")
-            {
-                //if a group is passed in, filter the list based upon that group
-                query = query.Where(x => Context.GroupMember.Where(m => m.Group.Guid == criteria.GroupGUID).Select(m => (int)m.DeviceType).Contains((int)x.CopierType));
-            }
-
-
+            // PCServerName and the groups: no copier here runs on a print server (there is no PC
+            // copier type) or belongs to a group (groups hold users and printers).
             return query;
         }
 
         /// <summary>
-        /// Returns the ids of PC devices that are group members in the company. It excludes any
-        /// whose key also belongs to an embedded member.
+        /// The copiers as list items.
         /// </summary>
-        private IQueryable<int> GetMemberDeviceIdsForSearch(GroupMemberSearchCriteria criteria)
+        private IQueryable<CopierListItem> ToListItems(IQueryable<BrareTra.RALNOTEC.Models.Copier> copiers)
         {
-            var query = from gm in Context.GroupMember
-                        join g in Context.Group on gm.GroupId equals g.Id
-                        join s in Context.GroupMemberSearchCriteria on gm.GroupMemberSearchCriteriaId equals s.Id
-                        join c in Context.Copier on gm.DeviceId equals c.Id
-                        join cm in Context.CopierModel on c.ModelId equals cm.Id
-                        where (gm.DeviceType == PACopierType.PC)
-                            && (g.CompanyId == criteria.CompanyId)
-                            && gm.DeviceType != PACopierType.Embedded
-                            && !Context.GroupMember.Any(x => x.DeviceType == PACopierType.Embedded && x.DeviceKey == gm.DeviceKey)
-                        orderby c.Name, cm.Name
-                        select c.Id;
-
-
-            if (!string.IsNullOrWhiteSpace(criteria.IPAddressSearch))
-            {
-                query = query.Where(x => Context.Copier.Any(c => c.Id == x && c.Host.Contains(criteria.IPAddressSearch)));
-            }
-
-            if (!string.IsNullOrWhiteSpace(criteria.LocationSearch))
-            {
-                query = query.Where(x => Context.Copier.Any(c => c.Id == x && c.Location.Contains(criteria.LocationSearch)));
-            }
-
-            if (!string.IsNullOrWhiteSpace(criteria.DeviceNameSearch))
-            {
-                // Model ids are loaded first, so the name test below can match either the copier
-                // name or its model's name.
-                var modelList = Context.CopierModel.Where(x => x.Name.Contains(criteria.DeviceNameSearch)).Select(x => x.Id).ToList();
-
-                query = query.Where(x => Context.Copier.Any(c => c.Id == x && (c.Name.Contains(criteria.DeviceNameSearch) || modelList.Contains(c.ModelId))));
-            }
-
-            // "GUID0" means no group filter, so the query is returned with only the text filters.
-            if (criteria.GroupGuid == "GUID0")
-            {
-                return query;
-            }
-
-            //if a group is passed in, filter the list based upon that group
-            query = query.Where(x => Context.GroupMember.Any(gm =>
-                 ((Context.Group.FirstOrDefault(g => g.Guid == criteria.GroupGuid) ?? new Group()).Id == (gm.GroupId ?? 0))
-                  && x == gm.DeviceId
-                  && (gm.Group.ExclusionGroup ?? false) == false
-                  && gm.Group.CompanyId == criteria.CompanyId));
-
-            return query;
+            return from c in copiers
+                   select new CopierListItem()
+                   {
+                       DeviceId = c.DeviceId,
+                       ProfileId = c.CopierProfileId,
+                       Name = c.Name,
+                       ReleaseToQueueId = c.ReleaseToQueueId,
+                       CopierType = c.CopierType,
+                       CopierKey = c.CopierKey,
+                       ParentKey = c.ParentKey,
+                       Description = c.Description
+                   };
         }
     }
 }

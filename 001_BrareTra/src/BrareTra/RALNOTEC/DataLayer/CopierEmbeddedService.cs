@@ -8,17 +8,30 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The embedded copiers on the BrareTra context (table Copier, one row per copier as the Copier
-    /// model holds it), written from the admin site's embedded device screen, which registers, lists
-    /// and deletes them; 001's, 004's and 007's EmbeddedService are other designs (see README). A
-    /// copier is known by its type and serial number (its copier key). The members nothing in the
-    /// build calls answer NotSupportedException.
+    /// The embedded copiers (table Copier, one row per copier as the Copier model holds it, through
+    /// the copier repository), written from the admin site's embedded device screen, which
+    /// registers, lists and deletes them; 001's, 004's and 007's EmbeddedService are other designs
+    /// (see README). A copier is known by its type and serial number (its copier key). The members
+    /// nothing in the build calls answer NotSupportedException.
     /// </summary>
     public partial class EmbeddedService : BaseService, IEmbeddedService
     {
         public EmbeddedService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
             : base(unitOfWorkFactory, repositoryFactory)
         {
+        }
+
+        /// <summary>
+        /// Reads (or changes and saves) the copiers through their repository in one unit of work.
+        /// </summary>
+        private T Copiers<T>(Func<ICopierRepository, T> use)
+        {
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var result = use(_repositoryFactory.Create<ICopierRepository>(unitOfWork));
+                unitOfWork.Commit();
+                return result;
+            }
         }
 
         public ValidateResult DisableSingleFactorAuth()
@@ -35,10 +48,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                // the default company (a copier is known by its type and key within its company)
-                var copier = new Copier
+            // the default company (a copier is known by its type and key within its company)
+            var copier = new Copier
                 {
                     CompanyId = 1,
                     Name = toCreate.Name,
@@ -47,10 +58,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     Host = toCreate.Host,
                     CopierProfileId = toCreate.ProfileId > 0 ? toCreate.ProfileId : (int?)null
                 };
-                unitOfWork.DataContext.Copiers.Add(copier);
-                unitOfWork.Commit();
-                toCreate.DeviceId = copier.DeviceId;
-            }
+            Copiers(repo => { repo.Create(copier); return copier; });
+            toCreate.DeviceId = copier.DeviceId;
             result.SavedId = toCreate.DeviceId;
             return result;
         }
@@ -64,20 +73,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            var found = Copiers(repo =>
             {
-                var copier = unitOfWork.DataContext.Copiers.Find(toUpdate.DeviceId);
-                if (copier == null)
+                var copier = repo.Get(toUpdate.DeviceId);
+                if (copier != null)
                 {
-                    result.AddError("Not found");
-                    return result;
+                    copier.Name = toUpdate.Name;
+                    copier.CopierType = toUpdate.Type;
+                    copier.CopierKey = toUpdate.SerialNumber;
+                    copier.Host = toUpdate.Host;
+                    copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
                 }
-                copier.Name = toUpdate.Name;
-                copier.CopierType = toUpdate.Type;
-                copier.CopierKey = toUpdate.SerialNumber;
-                copier.Host = toUpdate.Host;
-                copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
-                unitOfWork.Commit();
+                return copier != null;
+            });
+            if (!found)
+            {
+                result.AddError("Not found");
+                return result;
             }
             result.SavedId = toUpdate.DeviceId;
             return result;
@@ -86,44 +98,26 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult DeleteEmbedded(int deviceId)
         {
             var result = new ValidateResult();
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            var found = Copiers(repo =>
             {
-                var copier = unitOfWork.DataContext.Copiers.Find(deviceId);
-                if (copier == null)
-                {
-                    result.AddError("Not found");
-                    return result;
-                }
-                unitOfWork.DataContext.Copiers.Remove(copier);
-                unitOfWork.Commit();
-            }
+                if (repo.Get(deviceId) == null)
+                    return false;
+                repo.Delete(deviceId);
+                return true;
+            });
+            if (!found)
+                result.AddError("Not found");
             return result;
         }
 
         public List<CopierListItem> GetEmbeddedListItems()
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                return unitOfWork.DataContext.Copiers.OrderBy(c => c.Name).ToList().Select(c => new CopierListItem
-                {
-                    DeviceId = c.DeviceId,
-                    ProfileId = c.CopierProfileId,
-                    Name = c.Name,
-                    ReleaseToQueueId = c.ReleaseToQueueId,
-                    CopierType = c.CopierType,
-                    CopierKey = c.CopierKey,
-                    ParentKey = c.ParentKey,
-                    Description = c.Description
-                }).ToList();
-            }
+            return Copiers(repo => repo.ListEmbeddedItems()).OrderBy(c => c.Name).ToList();
         }
 
         public EmbeddedCopier GetEmbedded(int deviceId)
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                return AsEmbedded(unitOfWork.DataContext.Copiers.Find(deviceId));
-            }
+            return AsEmbedded(Copiers(repo => repo.Get(deviceId)));
         }
 
         /// <summary>
@@ -131,21 +125,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public EmbeddedCopier GetEmbedded(PACopierType type, string copierKey)
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var key = (copierKey ?? "").ToLower();
-                return AsEmbedded(unitOfWork.DataContext.Copiers.FirstOrDefault(c => c.CopierType == type && (c.CopierKey ?? "").ToLower() == key));
-            }
+            return AsEmbedded(Copiers(repo => repo.Get(type, copierKey)));
         }
 
         public EmbeddedCopier GetEmbeddedForReleaseQueue(int queueId)
         {
-            throw new NotSupportedException();
+            return AsEmbedded(Copiers(repo => repo.GetByReleaseQueueId(queueId)));
         }
 
         public List<EmbeddedCopier> GetEmbeddedsForProfile(int profileId)
         {
-            throw new NotSupportedException();
+            return Copiers(repo => repo.ListEmbeddedForProfile(profileId)).Select(AsEmbedded).ToList();
         }
 
         private ValidateResult Validate(EmbeddedCopier copier)

@@ -65,6 +65,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ISecureJobRepository":
                     repository = new SecureJobRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ICopierRepository":
+                    repository = new CopierRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
