@@ -47,7 +47,7 @@ namespace Telerik.Reporting.Processing
             string text, mimeType, extension;
             if (kind == "CSV") { text = Write(tables, ","); mimeType = "text/csv"; extension = "csv"; }
             else if (kind.StartsWith("HTML") || kind == "MHTML") { text = WriteHtml(tables); mimeType = "text/html"; extension = "html"; }
-            else { text = Write(tables, "\t"); mimeType = "text/plain"; extension = kind == "PDF" ? "pdf" : "txt"; }
+            else { text = Write(tables, "\t"); mimeType = "text/plain"; extension = "txt"; }
             return new RenderingResult
             {
                 DocumentBytes = Encoding.UTF8.GetBytes(text),
