@@ -24,12 +24,7 @@ namespace BrareTra.Tests
         /// <summary>The custom field import screen with the posted form fields.</summary>
         private CustomFieldImportExportController CustomFieldImportForm(params string[] fields)
         {
-            var form = new NameValueCollection();
-            for (int i = 0; i < fields.Length; i += 2)
-                form.Add(fields[i], fields[i + 1]);
-            var imports = CustomFieldImports();
-            imports.ValueProvider = new NameValueCollectionValueProvider(form, CultureInfo.InvariantCulture);
-            return imports;
+            return WithForm(CustomFieldImports(), fields);
         }
 
         [Fact]

@@ -29,6 +29,14 @@ namespace BrareTra.RALNOTEC.JobExport
             return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Store(toCreate, false);
         }
 
+        /// <summary>
+        /// Stores a validated exporter's settings, columns, criteria and name on its task definition.
+        /// </summary>
+        public ValidateResult Update(BaseJobExporter toUpdate)
+        {
+            return new PATaskService(_unitOfWorkFactory, _repositoryFactory).Update(toUpdate, "No job export has the id.");
+        }
+
         public ValidateResult Delete(int id)
         {
             return _taskService.DeleteTask(id);
@@ -81,7 +89,6 @@ namespace BrareTra.RALNOTEC.JobExport
         public BaseJobExporter GetAccountingExport() { throw new NotSupportedException(); }
         public PATaskWithStatus GetAccountingExportWithStatus() { throw new NotSupportedException(); }
         public PATaskWithStatus GetExportWithStatus(int id) { throw new NotSupportedException(); }
-        public ValidateResult Update(BaseJobExporter toUpdate) { throw new NotSupportedException(); }
         public bool AccountingExportExists() { throw new NotSupportedException(); }
     }
 }

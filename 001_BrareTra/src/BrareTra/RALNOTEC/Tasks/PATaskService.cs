@@ -159,6 +159,31 @@ namespace BrareTra.RALNOTEC.Tasks
             return result;
         }
 
+        /// <summary>
+        /// Stores a validated task's settings and name on its definition, which must be of the
+        /// task's own class.
+        /// </summary>
+        internal ValidateResult Update(PATask toUpdate, string notFound)
+        {
+            ValidateResult result = toUpdate.Validate();
+            if (!result.Success)
+                return result;
+            Use<IPATaskRepository>(repo =>
+            {
+                PATaskDefinition definition = repo.Get(toUpdate.TaskId);
+                if (definition == null || definition.TaskClass != toUpdate.TaskClass)
+                {
+                    result.AddError(notFound, "TaskId");
+                    return;
+                }
+                definition.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
+                definition.Name = toUpdate.Name;
+                definition.SendEmailNotification = toUpdate.SendEmailNotification;
+                repo.Update(definition);
+            });
+            return result;
+        }
+
         #endregion
 
         #region Schedule

@@ -217,6 +217,22 @@ namespace BrareTra.Web.Infrastructure
             };
         }
 
+        /// <summary>
+        /// The search form of a job search's criteria (the date range only when it is Custom's).
+        /// </summary>
+        internal static JobSearchCriteriaViewModel ToSearchCriteriaViewModel(JobSearchCriteria criteria)
+        {
+            bool custom = criteria.RangeType == PADateRangeType.Custom;
+            return new JobSearchCriteriaViewModel
+            {
+                UserId = criteria.UserId, UserGroupId = criteria.UserGroupId, PrinterId = criteria.PrinterId, PrinterGroupId = criteria.PrinterGroupId,
+                CompanyId = criteria.CompanyId, JobType = criteria.JobType, EnhancedColorMatching = criteria.EnhancedMatchingDevice,
+                Color = criteria.ColorDevice, Duplex = criteria.DuplexDevice, OnlyAccountingPending = criteria.OnlyAccountingPending, RangeType = criteria.RangeType,
+                CustomFromDate = custom ? criteria.DatePrintedStart ?? DateTime.MinValue : DateTime.MinValue,
+                CustomToDate = custom ? criteria.DatePrintedEnd ?? DateTime.MinValue : DateTime.MinValue
+            };
+        }
+
 #if JOB_DATA_VIEWS
 
 

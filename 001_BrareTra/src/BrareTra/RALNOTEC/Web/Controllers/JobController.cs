@@ -575,18 +575,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return jobSearchViewModel;
 #else
-            bool custom = jobSearchObject.RangeType == PADateRangeType.Custom;
-            return new JobSearchCriteriaViewModel
-            {
-                JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId, Name = jobSearchObject.Name, OwnerUserId = jobSearchObject.OwnerUserId,
-                UserModified = jobSearchObject.UserModified, DateModified = jobSearchObject.DateModified,
-                UserId = jobSearchObject.UserId, UserGroupId = jobSearchObject.UserGroupId, PrinterId = jobSearchObject.PrinterId, PrinterGroupId = jobSearchObject.PrinterGroupId,
-                CompanyId = jobSearchObject.CompanyId, JobType = jobSearchObject.JobType, EnhancedColorMatching = jobSearchObject.EnhancedMatchingDevice,
-                Color = jobSearchObject.ColorDevice, Duplex = jobSearchObject.DuplexDevice, OnlyAccountingPending = jobSearchObject.OnlyAccountingPending,
-                RangeType = jobSearchObject.RangeType,
-                CustomFromDate = custom ? jobSearchObject.DatePrintedStart ?? DateTime.MinValue : DateTime.MinValue,
-                CustomToDate = custom ? jobSearchObject.DatePrintedEnd ?? DateTime.MinValue : DateTime.MinValue
-            };
+            JobSearchCriteriaViewModel jobSearchViewModel = ToSearchCriteriaViewModel(jobSearchObject);
+            jobSearchViewModel.JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId;
+            jobSearchViewModel.Name = jobSearchObject.Name;
+            jobSearchViewModel.OwnerUserId = jobSearchObject.OwnerUserId;
+            jobSearchViewModel.UserModified = jobSearchObject.UserModified;
+            jobSearchViewModel.DateModified = jobSearchObject.DateModified;
+            return jobSearchViewModel;
 #endif
         }
 

@@ -2,31 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Transactions;
 using System.Web;
 using System.Web.Mvc;
 using NLog;
 using BrareTra.RALNOTEC.DataLayer;
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.DataService;
 #endif
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.RALNOTEC.JobQueryBuilder;
-#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.JobReport;
-#endif
 using BrareTra.RALNOTEC.Models;
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.QueueService;
 #endif
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
-#if JOB_EXPORT_EDITORS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
-#endif
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.WebSecurity;
 #endif
 using BrareTra.Web.Infrastructure;
@@ -39,14 +36,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	{
 		#region Fields
 
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 		private readonly IJobAccountingRunService _accountingRunService;
+#endif
 		private readonly IJobColumnService _columnService;
-#endif
 		private readonly ICustomFieldService _customFieldService;
-#if JOB_EXPORT_EDITORS
 		private readonly IJobDataViewService _dataViewService;
-#endif
 		private readonly IJobExportService _exportService;
 		private readonly IGroupService _groupService;
 		private readonly IPrinterService _printerService;
@@ -57,7 +52,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#region Constructors
 
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 		public JobExportController():
 		    this(null, null, null, null, null, null, null, null, null, null, null, null)
 		{
@@ -66,9 +61,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		public JobExportController(
 			IJobExportService exportService,
-#if JOB_EXPORT_EDITORS
 			IJobColumnService columnService,
-#endif
 			IPATaskService taskService,
 			ISettingsRetrieveService settingsService,
 			IUserService userService,
@@ -76,8 +69,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			IGroupService groupService,
 			ICustomFieldService customFieldService,
 			INotifyTaskService notifyService,
-#if JOB_EXPORT_EDITORS
 			IJobDataViewService dataViewService,
+#if JOB_EXPORT_OTHER_VERSION
 			IJobAccountingRunService accountingRunService,
 #endif
 			ICompanyService companyService)
@@ -85,13 +78,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			// The site's kernel hands in every service.
 			this._exportService = exportService;
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 			this._columnService = columnService ?? PAIOC.Resolve<IJobColumnService>();
+#else
+			this._columnService = columnService;
+			this._dataViewService = dataViewService;
 #endif
 			this._printerService = printerService;
 			this._groupService = groupService;
 			this._customFieldService = customFieldService;
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 			this._dataViewService = dataViewService ?? PAIOC.Resolve<IJobDataViewService>();
 			this._accountingRunService = accountingRunService ?? PAIOC.Resolve<IJobAccountingRunService>();
 #endif
@@ -101,8 +97,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		#endregion
 
 		#region Actions
-#if JOB_EXPORT_EDITORS
 
+
+#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStart()
@@ -114,7 +111,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return AccountingRunStatus();
 		}
+#endif
 
+#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStatus()
@@ -122,7 +121,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			var accountingRun = _accountingRunService.GetLatestRun();
             return PartialView("_JobAccountingRunStatus", accountingRun);
 		}
+#endif
 
+#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStop()
@@ -130,11 +131,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			_accountingRunService.StopTask();
 			return AccountingRunStatus();
 		}
+#endif
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult ChangeExportColumnsBegin(int exportId)
 		{
+#if JOB_EXPORT_OTHER_VERSION
             var export = _exportService.GetExportById(exportId);
 
             // A missing export or a Placeholder-format export has no columns to edit, so this
@@ -150,8 +153,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			exporter.ShareConnection(); //share the connection across the export form
 
 			return View("ChangeColumns/Begin", ToViewModel(exporter));
+#else
+			// The exporter's columns to edit.
+			return WithExporter(exportId, exporter => PartialView("ExporterColumns/ColumnListEdit", ToViewModel(exporter)));
+#endif
 		}
 
+#if JOB_EXPORT_OTHER_VERSION
         private void FilterExtraColumns(EditExportViewModel export)
         {
             //If they aren't in one of the existing fields then remove them from extra fields
@@ -174,11 +182,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     export.ExtraPropertyNames.RemoveAt(pos);
             }
         }
+#endif
          
 		[BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
 		[HttpPost]
 		public ActionResult ChangeExportColumnsEnd(int exportId, List<JobExportColumnViewModel> columnViewModels)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 		    var export = _exportService.GetExportById(exportId);
 
             if (null == export || export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
@@ -207,8 +217,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             exporter.Save();
 
 			return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
+#else
+			// The exporter's columns become those posted, in their order.
+			return WithExporter(exportId, exporter =>
+			{
+				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Select(ToColumn).ToList();
+				return ValidateResultJson(_exportService.Update(exporter));
+			});
+#endif
 		}
 
+#if JOB_EXPORT_OTHER_VERSION
 		private void CheckAddColumn(EditExportViewModel export, JobExportColumnMapper mapper)
 		{
             // A name already among the new columns, or already among the extras, is never added
@@ -225,12 +244,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 export.ExtraPropertyNames.Add(mapper.FriendlyNameToPropertyName(export.ExtraFriendlyName));
             }   
 		}
+#endif
 
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ChangeExporterConfig(int id)
         {
+#if JOB_EXPORT_OTHER_VERSION
 	        var export = _exportService.GetExportById(id);
 	        if (null == export)
 	        {
@@ -242,6 +263,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Content("Error: No exporter found for saved export ID " + id);
 
             return View("ChangeExporter/EditExporter", ToViewModel(exporter));
+#else
+			return WithExporter(id, exporter => View(ToViewModel(exporter)));
+#endif
         }
 
         /// <summary>
@@ -253,6 +277,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </remarks>
         [HttpPost]
         [ValidateAntiForgeryToken, AjaxOnly]
+#if JOB_EXPORT_OTHER_VERSION
         public ActionResult ChangeExporterConfig(EditExportViewModel toUpdate, 
 			PAJobExporterType exporterType, PAExportDestinationType destinationType, bool confirmedSchedulableChange = false)
 		{
@@ -332,11 +357,35 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		    return ConstructResult(AjaxResult.Success);
 		}
+#else
+		public ActionResult ChangeExporterConfig(int exportId, PAJobExporterType exporterType, PAExportDestinationType destinationType)
+		{
+			// The form's name, date, time and number formats and the exporter kind's settings; a
+			// change of kind makes a new exporter of that kind in its place, with its columns,
+			// criteria and destination.
+			var exporter = _exportService.Get(exportId);
+			if (exporter == null)
+				return Json(new { success = false, errors = new[] { "The export you are updating does not exist." } });
+			if (exporter.ExporterType != exporterType)
+			{
+				var replacement = (BaseJobExporter)ExporterFactory.CreateDomainModel(exporterType);
+				replacement.TaskId = exporter.TaskId;
+				replacement.Columns = exporter.Columns;
+				replacement.SearchCriteria = exporter.SearchCriteria;
+				replacement.Destination = exporter.Destination;
+				exporter = replacement;
+			}
+			if (exporter.Destination == null || exporter.Destination.DestinationType != destinationType)
+				exporter.Destination = CreateDestination(destinationType);
+			return ValidateResultJson(CopyFormOntoExporter(exporter, exporterType));
+		}
+#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ChangeExporterFilter(int id)
         {
+#if JOB_EXPORT_OTHER_VERSION
 	        var export = _exportService.GetExportById(id);
 	        if (null == export)
 	        {
@@ -348,6 +397,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Content("Error: No exporter found for saved export ID " + id);
 
             return View("ChangeFilter/EditFilter", ToViewModel(exporter));
+#else
+			return WithExporter(id, exporter => View(ToViewModel(exporter)));
+#endif
         }
 
         /// <summary>
@@ -357,6 +409,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult ChangeExporterFilter(int exportId, JobSearchCriteriaViewModel model)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			using (var scope = new TransactionScope())
 			{
 			    
@@ -380,12 +433,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 
 			return ConstructResult(ViewActionResult.Success);
+#else
+			// The jobs the exporter writes: the job search's criteria posted.
+			return WithExporter(exportId, exporter =>
+			{
+				exporter.SearchCriteria = BaseJobController.ToSearchCriteria(model ?? new JobSearchCriteriaViewModel());
+				return ValidateResultJson(_exportService.Update(exporter));
+			});
+#endif
 		}
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult CreateExport(JobSearchCriteriaViewModel searchViewModel = null, int jobDataViewId = 0)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 		    // Without posted search criteria, a fresh criteria model is built for the current user
 		    // with date-range filtering on.
 		    if (searchViewModel == null)
@@ -409,10 +471,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             exportViewModel.ApplicationScope = CurrentLogin.ApplicationScope;
 
 			return View("Create", exportViewModel);
+#else
+			// The create form: the job search to export (the job screen's, else every job) and the
+			// columns of the job data view (else the main job columns), delimited to a folder.
+			var exporter = new JobStringDelimitedFileExporter
+			{
+				SearchCriteria = searchViewModel == null ? new JobSearchCriteria() : BaseJobController.ToSearchCriteria(searchViewModel),
+				Columns = DataViewColumns(jobDataViewId),
+				DateFormat = GeneralSettings.SupportedDateFormats[0], TimeFormat = GeneralSettings.SupportedTimeFormats[1], DecimalPlaces = 2,
+				FieldDelimiter = ",", WriteColumnHeaders = true, EscapeFields = true,
+				Destination = new FileExportDestinationNetworkFolder()
+			};
+			return View("Create", ToViewModel(exporter));
+#endif
 		}
 
 		[HttpPost]
 		[ValidateAntiForgeryToken]
+#if JOB_EXPORT_OTHER_VERSION
 		public ActionResult CreateExport(CreateExportViewModel viewModel,
 		    PAJobExporterType exporterType, PAExportDestinationType destinationType)
 		{
@@ -456,14 +532,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			TempData["StartPage"] = "Exports";
 			return ConstructResult(MvcApplication.ActionMessages.Create("CreateExport"), AjaxResult.Success);			
 		}
-
+#else
+		public ActionResult CreateExport(PAJobExporterType exporterType, PAExportDestinationType destinationType)
+		{
+			// The kind's exporter with the form's name, formats, settings, columns and criteria and
+			// the destination's settings (Destination.*), stored as a task the task runner runs.
+			var exporter = (BaseJobExporter)ExporterFactory.CreateDomainModel(exporterType);
+			exporter.Destination = CreateDestination(destinationType);
+			exporter.CreatorName = User.Identity.Name;
+			ValidateResult result = CopyFormOntoExporter(exporter, exporterType, true);
+			if (!result.Success)
+				return ValidateResultJson(result);
+			return RedirectToAction("EditExport", new { id = exporter.TaskId });
+		}
 #endif
+
+
 		[HttpPost]
 		[AjaxOnly]
 		[ValidateAntiForgeryToken]
 		public ActionResult Delete(int id)
 		{
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
 			try
 			{
 				// An export still referenced elsewhere raises a foreign key violation, which is
@@ -487,40 +577,56 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
 #endif
 		}
-#if JOB_EXPORT_EDITORS
+
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult DestinationConfig(PAExportDestinationType destinationType)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			var exporter = _exportService.ExportEditorFactory.CreateEditor(destinationType);
 			exporter.DestinationType = destinationType;
 			var view = View("_DestinationDetails", ToViewModel(exporter));
 			return view;
+#else
+			// A destination's settings for the create and edit forms.
+			return PartialView("_DestinationDetails", CreateDestination(destinationType));
+#endif
 		}
 
 		[HttpGet]
 		public ActionResult EditExport(int id)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			ViewData["ExportId"] = id;
 			return View();
+#else
+			return WithExporter(id, exporter => View(ToViewModel(exporter)));
+#endif
 		}
 
+#if JOB_EXPORT_OTHER_VERSION
         [HttpGet]
         public ActionResult EditJobAccountingExport()
         {
             return View();
         }
+#endif
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult ExporterConfig(PAJobExporterType exporterType)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			var exporter = _exportService.ExportEditorFactory.CreateEditor(exporterType);
 			return View(ToViewModel(exporter));
+#else
+			// The kind's settings for the create form.
+			return PartialView("Exporters/ConfigEdit", ToViewModel((BaseJobExporter)ExporterFactory.CreateDomainModel(exporterType)).ExporterViewModel);
+#endif
 		}
 
-#endif
+
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ExportStart(int exportId, bool redirect = false)
@@ -550,7 +656,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ExportStatus(int exportId)
         {
             var taskStatus = _exportService.GetTaskStatusOfExport(exportId);
-#if JOB_EXPORT_EDITORS
+#if JOB_EXPORT_OTHER_VERSION
             var export = _exportService.GetExportById(exportId);
 
             // For a real (non-Placeholder) export, a missing status or a true result from
@@ -582,18 +688,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(new IndexViewModel { Exports = new ExportListItemMapper().MapToModel(_exportService.ListWithStatus()) });
 		}
 
-#if JOB_EXPORT_EDITORS
+
+#if JOB_EXPORT_OTHER_VERSION
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
 		public ActionResult JobAccountingRunList()
 		{
 			var runList = _accountingRunService.GetRunList();
 			return PartialView("_JobAccountingRunList", runList);
 		}
+#endif
 
         [HttpPost]
         [AjaxOnly]
         public ActionResult RemoveColumn(int exportId, string columnName)
         {
+#if JOB_EXPORT_OTHER_VERSION
 			var export = _exportService.GetExportById(exportId);
             if (null == export || export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
                 return ConstructResult(PartialView("ExportColumns/End"), AjaxResult.Success);
@@ -611,8 +720,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             exporter.Save();
 
             return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
+#else
+			return WithExporter(exportId, exporter =>
+			{
+				exporter.Columns.RemoveAll(c => c.ColumnKey == columnName);
+				return ValidateResultJson(_exportService.Update(exporter));
+			});
+#endif
 		}
 
+#if JOB_EXPORT_OTHER_VERSION
         [HttpPost]
         [ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult RevertAccountingRun(int jobAccountingRunId)
@@ -621,11 +738,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return ConstructResult(MvcApplication.ActionMessages.Create(MessageNames.Analyze.AccountingRunReverted), AjaxResult.Success);
         }
+#endif
 
 		[HttpPost]
 		[ValidateAntiForgeryToken, AjaxOnly]
 		public ActionResult UpdateExportGeneralSettingsInline(int id, string name, string value)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			// Invalid input returns the model-state errors before any data is loaded.
 			if (!ModelState.IsValid)
 				return UpdateExportGeneralSettingsError();
@@ -652,12 +771,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 
 			return ConstructResult(ViewActionResult.Success);
+#else
+			// The exporter's name.
+			if (name != "Name")
+				throw new ArgumentOutOfRangeException("name");
+			return WithExporter(id, exporter =>
+			{
+				exporter.Name = value;
+				return ValidateResultJson(_exportService.Update(exporter));
+			});
+#endif
 		}
 
         [HttpPost]
         [ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult UpdateExportFormatSettingsInline(int id, string name, string value)
         {
+#if JOB_EXPORT_OTHER_VERSION
             using (var scope = new TransactionScope())
             {
                 var exportToUpdate = _exportService.LoadExportFromModel(id);
@@ -677,20 +807,44 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             toReturn.RefreshTargets.Add(JobExportRefreshTargets.EditExportColumnsForm(id));
 
             return toReturn;
+#else
+			// The exporter's date, time and number formats and the characters it strips.
+			return WithExporter(id, exporter =>
+			{
+				int decimalPlaces;
+				switch (name)
+				{
+					case "DateFormat": exporter.DateFormat = value; break;
+					case "TimeFormat": exporter.TimeFormat = value; break;
+					case "CharactersToStrip": exporter.CharactersToStrip = value; break;
+					case "DecimalPlaces":
+						if (!int.TryParse(value, out decimalPlaces))
+							return Json(new { success = false, errors = new[] { "The decimal places are a number." } });
+						exporter.DecimalPlaces = decimalPlaces;
+						break;
+					default:
+						throw new ArgumentOutOfRangeException("name");
+				}
+				return ValidateResultJson(_exportService.Update(exporter));
+			});
+#endif
         }
 
-#endif
+
 		#endregion
 
 		#region Private Helper Methods
-#if JOB_EXPORT_EDITORS
+
+#if JOB_EXPORT_OTHER_VERSION
         private AjaxResult UpdateExportGeneralSettingsError()
         {
             return ConstructResult(
                     ViewActionResult.Failure,
                     MvcApplication.InputErrors.CreateFromModel(ModelState));
         }
+#endif
 		
+#if JOB_EXPORT_OTHER_VERSION
 		private AjaxResult ConstructChangeColumnResult(int exportId, string headerString)
 		{
 			var export = _exportService.GetExportById(exportId);
@@ -703,16 +857,36 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			viewModel.NewHeaderString = headerString;
 			return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
 		}
+#endif
 
 		private EditExportViewModel ToViewModel(BaseJobExporter exporter)
 		{
+#if JOB_EXPORT_OTHER_VERSION
 			// Every edit view model also carries the full company list.
 			return new EditExportViewModel(exporter, _exportService, CurrentUser)
 			{
                 CompanyList = _companyService.GetList()
 			};
+#else
+			var exporterViewModel = (BaseJobExporterViewModel)ExporterFactory.CreateViewModel(exporter.ExporterType);
+			((dynamic)ExporterFactory.GetMapper(exporter.ExporterType)).MapToModel((dynamic)exporterViewModel, (dynamic)exporter);
+			exporterViewModel.IsAccountingRun = exporter.IsAccountingRun;
+			return new EditExportViewModel
+			{
+				ExportId = exporter.TaskId, Name = exporter.Name, IsSchedulable = exporter.IsSchedulable, SendEmailNotification = exporter.SendEmailNotification,
+				DateFormat = exporter.DateFormat, TimeFormat = exporter.TimeFormat, DecimalPlaces = exporter.DecimalPlaces, CharactersToStrip = exporter.CharactersToStrip,
+				ReportType = exporter.OutputType, ExporterViewModel = exporterViewModel,
+				Columns = (exporter.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).ToList(),
+				SearchCriteriaModel = JobSearchCriteriaModel(exporter.SearchCriteria ?? new JobSearchCriteria()),
+				ValidDateFormats = GeneralSettings.SupportedDateFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
+				ValidTimeFormats = GeneralSettings.SupportedTimeFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
+				RegularColumnTemplate = new JobExportColumnViewModel(),
+				DummyColumnTemplate = new JobExportColumnViewModel { IsDummyColumn = true }
+			};
+#endif
 		}
 
+#if JOB_EXPORT_OTHER_VERSION
         /// <summary>
         /// Explicitly removed invalid columns
         /// </summary>
@@ -729,8 +903,104 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	        
             return toReturn;
 		}
-
 #endif
+
+
+		/// <summary>
+		/// What the use of the stored exporter answers; a refusal (JSON) when no export has the id.
+		/// </summary>
+		private ActionResult WithExporter(int exportId, Func<BaseJobExporter, ActionResult> use)
+		{
+			var exporter = _exportService.Get(exportId);
+			if (exporter == null)
+				return Json(new { success = false, errors = new[] { "No job export has the id." } });
+			return use(exporter);
+		}
+
+		/// <summary>
+		/// The result as JSON: whether it succeeded, and its errors' messages.
+		/// </summary>
+		private JsonResult ValidateResultJson(ValidateResult result)
+		{
+			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+		}
+
+		/// <summary>
+		/// A new destination of the type, or null for a type no exporter of this screen delivers to.
+		/// </summary>
+		private static IExportDestination CreateDestination(PAExportDestinationType destinationType)
+		{
+			switch (destinationType)
+			{
+				case PAExportDestinationType.NetworkFolder:
+					return new FileExportDestinationNetworkFolder();
+				case PAExportDestinationType.FtpUpload:
+					return new FileExportDestinationFtpUpload();
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The posted form onto the exporter: its name and formats, the settings of its kind
+		/// (Exporter.*: the kind's own properties) and of its destination (Destination.*); a new exporter also takes
+		/// its columns (Columns[i].*, else those of the job data view jobDataViewId) and its criteria
+		/// (SearchCriteriaModel.*). The exporter is then stored.
+		/// </summary>
+		private ValidateResult CopyFormOntoExporter(BaseJobExporter exporter, PAJobExporterType exporterType, bool isNew = false)
+		{
+			var result = new ValidateResult();
+			var viewModel = new EditExportViewModel { ExporterViewModel = (BaseJobExporterViewModel)ExporterFactory.CreateViewModel(exporterType) };
+			TryUpdateModel(viewModel, null, null, new[] { "ExporterViewModel" });
+			TryUpdateModel((dynamic)exporter, "Exporter", exporter.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(p => p.CanWrite).Select(p => p.Name).ToArray());
+			if (exporter.Destination == null)
+				result.AddError("This export does not deliver its file to that destination.", "destinationType");
+			else
+				TryUpdateModel((dynamic)exporter.Destination, "Destination");
+			foreach (var error in ModelState.Values.SelectMany(v => v.Errors))
+				result.AddError(error.ErrorMessage);
+			if (!result.Success)
+				return result;
+
+			exporter.Name = viewModel.Name;
+			exporter.SendEmailNotification = viewModel.SendEmailNotification;
+			exporter.DateFormat = viewModel.DateFormat;
+			exporter.TimeFormat = viewModel.TimeFormat;
+			exporter.DecimalPlaces = viewModel.DecimalPlaces;
+			exporter.CharactersToStrip = viewModel.CharactersToStrip;
+			if (!isNew)
+				return _exportService.Update(exporter);
+			int jobDataViewId;
+			exporter.Columns = viewModel.Columns != null && viewModel.Columns.Count > 0 ? viewModel.Columns.Select(ToColumn).ToList()
+				: DataViewColumns(int.TryParse(ValueProvider.GetValue("jobDataViewId")?.AttemptedValue, out jobDataViewId) ? jobDataViewId : 0);
+			exporter.SearchCriteria = viewModel.SearchCriteriaModel == null ? new JobSearchCriteria() : BaseJobController.ToSearchCriteria(viewModel.SearchCriteriaModel);
+			return _exportService.Create(exporter);
+		}
+
+		/// <summary>
+		/// The columns of the job data view; without one (or with none in it), the printed jobs' main
+		/// columns.
+		/// </summary>
+		private List<JobExportColumn> DataViewColumns(int jobDataViewId)
+		{
+			var columns = jobDataViewId != 0 ? _dataViewService.GetById(jobDataViewId)?.JobColumns : null;
+			if (columns == null || columns.Count == 0)
+				columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }.Select(key => new JobColumn { ColumnKey = key, DisplayName = key }).ToList();
+			return columns.Select(JobExportColumn.CreateFromJobColumn).ToList();
+		}
+
+		private static JobExportColumn ToColumn(JobExportColumnViewModel column)
+		{
+			var exportColumn = new JobExportColumnMapper().MapToDomain(column);
+			if (string.IsNullOrEmpty(exportColumn.DisplayName))
+				exportColumn.DisplayName = exportColumn.ColumnKey;
+			return exportColumn;
+		}
+
+		private static JobSearchCriteriaViewModel JobSearchCriteriaModel(JobSearchCriteria criteria)
+		{
+			return BaseJobController.ToSearchCriteriaViewModel(criteria);
+		}
+
 	    #endregion
 	}
 }

@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// Throws NullReferenceException while DestinationModel is unset.
 		/// </summary>
 		public PAExportDestinationType DestinationType {
-			get { return this._Destination.ExportDestinationType; }
+			get { return this._Destination.DestinationType; }
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 						continue;
 					}
 					BaseExportDestinationViewModel exportDestinationViewModel = (BaseExportDestinationViewModel)Activator.CreateInstance(derivedType);
-					validDestinationTypes.Add(exportDestinationViewModel.ExportDestinationType);
+					validDestinationTypes.Add(exportDestinationViewModel.DestinationType);
 				}
 
 				// Sorted by display description under the current culture, ignoring case, so the

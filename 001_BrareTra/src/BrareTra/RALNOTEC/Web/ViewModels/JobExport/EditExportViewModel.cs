@@ -59,9 +59,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         /// <returns></returns>
         public string GetFormattedDate()
         {
-            // Throws if the search start is null or cannot be parsed as a date; parsing uses the
-            // current culture.
-            return DateTime.Parse(this.SearchCriteriaModel.StartDateTime).ToString("dd MMM yyyy");
+            // The search's custom range start.
+            return this.SearchCriteriaModel.CustomFromDate.ToString("dd MMM yyyy");
         }
 
         /// <summary>
@@ -72,7 +71,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         {
             // Uses the first valid time format, so the order of that list decides how the time is
             // shown.
-            return DateTime.Parse(this.SearchCriteriaModel.StartDateTime).ToString(Models.PADateTimeFormatOptions.ValidTimeFormats[0].FormatString);
+            return this.SearchCriteriaModel.CustomFromDate.ToString(Models.GeneralSettings.SupportedTimeFormats[0]);
         }
     }
 }

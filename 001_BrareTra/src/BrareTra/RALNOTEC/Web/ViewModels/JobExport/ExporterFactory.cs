@@ -14,10 +14,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		public static object CreateDomainModel(PAJobExporterType exporterType) {
 			BaseJobExporter model = null;
 			switch (exporterType) {
-				case PAJobExporterType.JobFixedWidthFileExporter:
+				case PAJobExporterType.StringDelimited:
+					model = new JobStringDelimitedFileExporter();
+					break;
+				case PAJobExporterType.FixedWidth:
 					model = new JobFixedWidthFileExporter();
 					break;
-				case PAJobExporterType.JobXmlFileExporter:
+				case PAJobExporterType.Xml:
 					model = new JobXmlFileExporter();
 					break;
 			}
@@ -36,10 +39,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 			// Create the derived type, but return as a base type for certain global this.API calls
 			BaseJobExporterViewModel model = null;
 			switch (exporterType) {
-				case PAJobExporterType.JobFixedWidthFileExporter:
+				case PAJobExporterType.StringDelimited:
+					model = new JobStringDelimitedFileExporterViewModel();
+					break;
+				case PAJobExporterType.FixedWidth:
 					model = new JobFixedWidthFileExporterViewModel();
 					break;
-				case PAJobExporterType.JobXmlFileExporter:
+				case PAJobExporterType.Xml:
 					model = new JobXmlFileExporterViewModel();
 					break;
 			}
@@ -57,6 +63,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// </summary>
 		public static string GetConfigView(PAJobExporterType exporterType, bool forEdit) {
 			var mapper = GetMapper(exporterType);
+			if (mapper is JobStringDelimitedFileExporterMapper) {
+				return "JobStringDelimitedFileExporterView";
+			}
+
 			if (mapper is JobFixedWidthFileExporterMapper) {
 				return "JobFixedWidthFileExporterView";
 			}
@@ -73,9 +83,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// </summary>
 		public static object GetMapper(PAJobExporterType exporterType) {
 			switch (exporterType) {
-				case PAJobExporterType.JobFixedWidthFileExporter:
+				case PAJobExporterType.StringDelimited:
+					return JobStringDelimitedFileExporterMapper.GetInstance();
+				case PAJobExporterType.FixedWidth:
 					return JobFixedWidthFileExporterMapper.GetInstance();
-				case PAJobExporterType.JobXmlFileExporter:
+				case PAJobExporterType.Xml:
 					return JobXmlFileExporterMapper.GetInstance();
 			}
 
@@ -88,9 +100,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// </summary>
 		public static object ToDerived(BaseJobExporter model) {
 			switch (model.ExporterType) {
-				case PAJobExporterType.JobFixedWidthFileExporter:
+				case PAJobExporterType.StringDelimited:
+					return (JobStringDelimitedFileExporter)model;
+				case PAJobExporterType.FixedWidth:
 					return (JobFixedWidthFileExporter)model;
-				case PAJobExporterType.JobXmlFileExporter:
+				case PAJobExporterType.Xml:
 					return (JobXmlFileExporter)model;
 			}
 
@@ -103,9 +117,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// </summary>
 		public static object ToDerived(BaseJobExporterViewModel model) {
 			switch (model.ExporterType) {
-				case PAJobExporterType.JobFixedWidthFileExporter:
+				case PAJobExporterType.StringDelimited:
+					return (JobStringDelimitedFileExporterViewModel)model;
+				case PAJobExporterType.FixedWidth:
 					return (JobFixedWidthFileExporterViewModel)model;
-				case PAJobExporterType.JobXmlFileExporter:
+				case PAJobExporterType.Xml:
 					return (JobXmlFileExporterViewModel)model;
 			}
 

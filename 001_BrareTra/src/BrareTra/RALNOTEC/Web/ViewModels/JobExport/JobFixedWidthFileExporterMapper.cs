@@ -14,6 +14,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 	public class JobFixedWidthFileExporterMapper : BaseJobExporterMapper<JobFixedWidthFileExporterViewModel, JobFixedWidthFileExporter> {
 		private static JobFixedWidthFileExporterMapper _Instance;
 
+		public static JobFixedWidthFileExporterMapper GetInstance() { return _Instance ?? (_Instance = new JobFixedWidthFileExporterMapper()); }
+
 		#region Mapper Methods
 		/// <summary>
 		/// The base call runs first so shared fields are copied before the fixed-width ones.

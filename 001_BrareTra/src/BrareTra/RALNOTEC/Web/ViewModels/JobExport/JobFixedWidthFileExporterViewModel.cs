@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 	public class JobFixedWidthFileExporterViewModel : BaseJobExporterViewModel {
 
 		public override PAJobExporterType ExporterType {
-			get { return PAJobExporterType.JobFixedWidthFileExporter; }
+			get { return PAJobExporterType.FixedWidth; }
 		}
 
 		private string _CustomRowDelimiter;

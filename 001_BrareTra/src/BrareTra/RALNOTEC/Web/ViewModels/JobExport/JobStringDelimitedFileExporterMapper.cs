@@ -11,17 +11,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
     /// </summary>
     public class JobStringDelimitedFileExporterMapper : BaseJobExporterMapper<JobStringDelimitedFileExporterViewModel, JobStringDelimitedFileExporter>
     {
+        private static JobStringDelimitedFileExporterMapper _Instance;
+
+        public static JobStringDelimitedFileExporterMapper GetInstance() { return _Instance ?? (_Instance = new JobStringDelimitedFileExporterMapper()); }
+
         public override void MapToDomain(JobStringDelimitedFileExporter existingDomain, JobStringDelimitedFileExporterViewModel model)
         {
             existingDomain.DelimiterOnRowEnd = model.DelimiterOnRowEnd;
             existingDomain.DelimiterOnRowStart = model.DelimiterOnRowStart;
             existingDomain.EscapeFields = model.EscapeFields;
             existingDomain.FieldDelimiter = model.FieldDelimiter;
-            existingDomain.RowDelimiterType = model.RowDelimiterType;
+            existingDomain.JobExportRowDelimiterType = model.RowDelimiterType;
             // For Custom the typed text becomes the row delimiter; for any other type it is the
             // Decode value of the enum member's PADecodeAttribute, so every non-custom member
             // needs that attribute.
-            existingDomain.RowDelimiter = model.RowDelimiterType == PAJobExportRowDelimiterType.Custom
+            existingDomain.CustomRowDelimiter = model.RowDelimiterType == PAJobExportRowDelimiterType.Custom
                                               ? model.CustomRowDelimiter
                                               : model.RowDelimiterType.GetAttribute<PADecodeAttribute>().Decode; ;
             existingDomain.StripDuplicatedDelimiters = model.StripDuplicatedDelimiters;
@@ -35,11 +39,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
             existingModel.DelimiterOnRowStart = domainModel.DelimiterOnRowStart;
             existingModel.EscapeFields = domainModel.EscapeFields;
             existingModel.FieldDelimiter = domainModel.FieldDelimiter;
-            existingModel.RowDelimiterType = domainModel.RowDelimiterType;
+            existingModel.RowDelimiterType = domainModel.JobExportRowDelimiterType;
             // Only a Custom type shows its stored delimiter in the edit box; predefined types show
             // an empty box, since their value comes from the enum attribute when saved.
-            existingModel.CustomRowDelimiter = domainModel.RowDelimiterType == PAJobExportRowDelimiterType.Custom
-                                                   ? domainModel.RowDelimiter
+            existingModel.CustomRowDelimiter = domainModel.JobExportRowDelimiterType == PAJobExportRowDelimiterType.Custom
+                                                   ? domainModel.CustomRowDelimiter
                                                    : string.Empty;
             existingModel.StripDuplicatedDelimiters = domainModel.StripDuplicatedDelimiters;
             existingModel.WriteColumnHeaders = domainModel.WriteColumnHeaders;

@@ -16,5 +16,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// Shared instance holder, internal unlike the fixed-width mapper's private one.
 		/// </summary>
 		internal static JobXmlFileExporterMapper _Instance;
+
+		public static JobXmlFileExporterMapper GetInstance() { return _Instance ?? (_Instance = new JobXmlFileExporterMapper()); }
 	}
 }

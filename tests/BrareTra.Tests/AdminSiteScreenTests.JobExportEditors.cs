@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.IO;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.JobExport;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// Job exporters created and edited on the job export screen (issue 22).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        private JobExportController JobExportForm(params string[] fields)
+        {
+            return WithForm(Controller<JobExportController>(), fields);
+        }
+
+        /// <summary>The controller with the posted form's fields (name, value, name, value …).</summary>
+        private static T WithForm<T>(T controller, params string[] fields) where T : Controller
+        {
+            var form = new NameValueCollection();
+            for (int i = 0; i < fields.Length; i += 2)
+                form.Add(fields[i], fields[i + 1]);
+            controller.ValueProvider = new NameValueCollectionValueProvider(form, CultureInfo.InvariantCulture);
+            return controller;
+        }
+
+        [Fact]
+        public void JobExporterIsCreatedWithColumnsAndAFilterThenWrittenToItsFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "braretra-jobexport-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "work"));
+            _database.Execute(@"INSERT INTO User (UserId, UserName, DateModified) VALUES (1, 'ann', '2026-01-01'), (2, 'bob', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, TotalCost, DatePrinted) VALUES (1, 1, 10, 1, 'plan.pdf', 4, 0.4, '2026-11-02 09:00:00'), (2, 2, 10, 1, 'memo.docx', 1, 0.1, '2026-11-03 10:00:00');");
+            try
+            {
+                var created = (RedirectToRouteResult)JobExportForm("Name", "Ann's jobs", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2",
+                    "Exporter.FieldDelimiter", ";", "Exporter.WriteColumnHeaders", "true", "Destination.UNCPath", folder,
+                    "Columns[0].ColumnKey", "UserName", "Columns[0].DisplayName", "User", "Columns[1].ColumnKey", "DocumentName", "Columns[1].DisplayName", "Document",
+                    "SearchCriteriaModel.UserId", "1").CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder);
+                int id = (int)created.RouteValues["id"];
+                Assert.False((bool)Field(JobExportForm("Name", "").CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder), "success"));
+
+                Assert.True((bool)Field(Controller<JobExportController>().ChangeExporterFilter(id, new JobSearchCriteriaViewModel { UserId = 2 }), "success"));
+                Assert.True((bool)Field(Controller<JobExportController>().ChangeExportColumnsEnd(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "DocumentName", DisplayName = "Document" } }), "success"));
+                var edit = (EditExportViewModel)((ViewResult)Controller<JobExportController>().EditExport(id)).Model;
+                Assert.Equal(new object[] { "Ann's jobs", 2, "DocumentName" }, new object[] { edit.Name, edit.SearchCriteriaModel.UserId, edit.Columns[0].ColumnKey });
+
+                PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
+                Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
+                Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
