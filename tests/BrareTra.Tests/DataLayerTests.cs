@@ -234,5 +234,33 @@ namespace BrareTra.Tests
             Assert.Single(copiers.GetCopiersForParent(BrareTra.RALNOTEC.Models.PACopierType.KyoceraEmbedded, "Floor 1"));
             Assert.Null(copiers.GetCopier(BrareTra.RALNOTEC.Models.PACopierType.XeroxEmbedded, "SN-1"));
         }
+
+        [Fact]
+        public void JobServiceKeepsPendingJobsEventsAndJobsThroughTheirRepositories()
+        {
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                Context(uow).Database.ExecuteSqlCommand("INSERT INTO User (UserId, UserName, NetworkName, IsActive, DateModified, SecurityProfileId) VALUES (5, 'ann', 'ann', 1, CURRENT_TIMESTAMP, 2);"
+                    + "INSERT INTO Job (JobId, UserId, DeviceId, DocumentName, DatePrinted) VALUES (9, 5, 3, 'a.pdf', CURRENT_TIMESTAMP);"
+                    + "INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code) VALUES (9, 1, 1, 'X');");
+            var jobs = new JobService();
+
+            var pending = new BrareTra.RALNOTEC.Models.PendingJob { UserId = 5, DocumentName = "b.pdf", DatePrinted = DateTime.Now };
+            Assert.True(jobs.CreatePendingJob(pending).Success);
+            Assert.Single(jobs.GetPendingJobsForUser(5));
+            // an id of no pending job is passed over
+            jobs.DeletePendingJobs(new[] { pending.PendingJobId, 999 });
+            Assert.Empty(jobs.GetPendingJobs());
+
+            jobs.CreateEvent(new BrareTra.RALNOTEC.Models.JobEvent { UserId = 5, EventDate = DateTime.Now.AddDays(-10) });
+            jobs.CreateEvent(new BrareTra.RALNOTEC.Models.JobEvent { UserId = 5, EventDate = DateTime.Now });
+            jobs.DeleteEvents(DateTime.Now.AddDays(-1));
+            Assert.Single(jobs.GetEvents(5));
+
+            Assert.Equal(1, jobs.GetJobCountForPrinter(3));
+            jobs.DeleteJob(9);
+            Assert.Null(jobs.GetJob(9));
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                Assert.Empty(Context(uow).JobCustomValues.ToList());
+        }
     }
 }

@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 	/// </summary>
 	internal class JobEventRepository : BaseRepository<JobEvent>, IJobEventRepository
 	{
+        public JobEventRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         /// <summary>
         /// Add a Job Event
         /// </summary>
@@ -20,14 +25,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             ObjectSet.Add(toCreate);
         }
         /// <summary>
-        /// Events recorded with UserId 0 are anonymous; every such event whose SubmittedFrom
-        /// matches exactly is reassigned to userId. Changes are only tracked here and persist when
+        /// Events recorded with UserId 0 are anonymous; every such event whose user name (where it
+        /// was submitted from) matches exactly is reassigned to userId. Changes are only tracked here and persist when
         /// the context is saved.
         /// </summary>
         public void UpdateAnonymousJobEventsToUser(int userId, string submittedFrom)
         {
             // Events already owned by a user are never touched, so calling this twice is harmless.
-            foreach(var item in ObjectSet.Where(j => j.UserId ==  0  && j.SubmittedFrom == submittedFrom))
+            foreach(var item in ObjectSet.Where(j => j.UserId ==  0  && j.UserName == submittedFrom).ToList())
             {
                 item.UserId = userId;
             }
@@ -41,7 +46,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // Each matching event is loaded and removed one by one; nothing is deleted until the
             // context is saved.
-            foreach(var item in ObjectSet.Where(j=>j.Time < olderThan))
+            foreach(var item in ObjectSet.Where(j=>j.EventDate < olderThan).ToList())
                 ObjectSet.Remove(item);
         }
 
@@ -84,24 +89,28 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             IQueryable<JobEvent> data = ObjectSet;
 
-            // An unset (default) StartTime or EndTime means no bound on that side; both bounds are
-            // inclusive.
-            if (searchCriteria.StartTime != default(DateTime))
-                data = data.Where(j => j.Time >= searchCriteria.StartTime);
+            // An unset user or type takes all; an unset (default) FromUtcDate or ToUtcDate means no
+            // bound on that side; both bounds are inclusive.
+            if (searchCriteria.UserId != null)
+                data = data.Where(j => j.UserId == searchCriteria.UserId);
+            if (searchCriteria.EventType != null)
+                data = data.Where(j => j.EventType == searchCriteria.EventType);
+            if (searchCriteria.FromUtcDate != default(DateTime))
+                data = data.Where(j => j.EventDate >= searchCriteria.FromUtcDate);
 
-            if (searchCriteria.EndTime != default(DateTime))
-                data = data.Where(j => j.Time <= searchCriteria.EndTime);
+            if (searchCriteria.ToUtcDate != default(DateTime))
+                data = data.Where(j => j.EventDate <= searchCriteria.ToUtcDate);
 
             totalRecords = data.Count();
             
-            // Ordering by Time then EventId gives a total order, so pages do not overlap or skip
+            // Ordering by EventDate then JobEventId gives a total order, so pages do not overlap or skip
             // rows when times tie.
-            data = data.OrderBy(j => j.Time).ThenBy(j => j.EventId);
+            data = data.OrderBy(j => j.EventDate).ThenBy(j => j.JobEventId);
 
-            // With no paging info, every matching event is returned.
-            if (pageInfo != null)
+            // With no paging info (or no page size), every matching event is returned.
+            if (pageInfo != null && pageInfo.PageSize > 0)
             {
-                data = data.Skip((pageInfo.CurrentPage - 1) * pageInfo.PageSize).Take(pageInfo.PageSize);
+                data = data.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
             }
 
             return data.ToList();
@@ -117,17 +126,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         private IQueryable<JobEvent> ListFilter(int userId = 0, DateTime? newerThan = null, PAJobEventType? eventType = null)
         {
             // Ordered newest first before filtering; the later Where calls keep this order.
-            IQueryable<JobEvent> jobEvents = ObjectSet.OrderByDescending(j=>j.Time);
+            IQueryable<JobEvent> jobEvents = ObjectSet.OrderByDescending(j=>j.EventDate);
 
             if (userId != 0)
                 jobEvents = jobEvents.Where(j => j.UserId == userId);
 
             // Strictly newer: an event exactly at newerThan is excluded.
             if(newerThan != null)
-                jobEvents = jobEvents.Where(j => j.Time > newerThan);
+                jobEvents = jobEvents.Where(j => j.EventDate > newerThan);
 
             if(eventType != null)
-                jobEvents = jobEvents.Where(j => j.EventTypeDescription == eventType.ToString());
+                jobEvents = jobEvents.Where(j => j.EventType == eventType);
 
             return jobEvents;
         }

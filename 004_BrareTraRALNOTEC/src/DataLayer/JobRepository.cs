@@ -5,40 +5,47 @@ using System.Data.Entity.Migrations;
 using System.Data.SqlClient;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.Database;
-using BrareTra.RALNOTEC.DataLayer.Interfaces;
 using Newtonsoft.Json;
-using BrareTra.RALNOTEC.Sharing;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class JobRepository : BaseRepository<Job>, IJobRepository
     {
+        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
+        public JobRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         public void Create(Job toCreate)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
 
-                #region JobPageSets
-
-                context.JobPageSets.AddRange(toCreate.JobPageSets);
-
-                #endregion
-
-                // Custom values take the job id before the insert, so they point to the job being
-                // created.
-                foreach (var cf in toCreate.JobCustomValues)
-                    cf.JobId = toCreate.JobId;
-                context.JobCustomValues.AddRange(toCreate.JobCustomValues);
-                // Marks the whole graph as added so the job, its page sets and custom values are
-                // inserted together in one save.
                 context.Entry(toCreate).State = System.Data.Entity.EntityState.Added;
+                context.SaveChanges();
+
+                // The job's custom values keep its id, known once it is saved.
+                foreach (var cf in toCreate.CustomFieldValues ?? new List<JobCustomValue>())
+                    cf.JobId = toCreate.JobId;
+                context.JobCustomValues.AddRange(toCreate.CustomFieldValues ?? new List<JobCustomValue>());
+
                 context.SaveChanges();
             }
         }
 
         public void Delete(Job toDelete)
         {
+            using (BrareTraEntities context = new BrareTraEntities())
+            {
+                // The job goes with its custom values.
+                context.JobCustomValues.RemoveRange(context.JobCustomValues.Where(cf => cf.JobId == toDelete.JobId));
+                var job = context.Jobs.Find(toDelete.JobId);
+                if (job != null)
+                    context.Jobs.Remove(job);
+                context.SaveChanges();
+            }
         }
 
         /// <summary>
@@ -47,32 +54,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Job Get(int jobId, bool includeUserAndDevice = false, bool deepLoad = false)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
-                IQueryable<Job> proc;
-                if (deepLoad)
-                {
-                    proc = context.Jobs
-                        .Include("JobCustomValues")
-                        .Include("JobCustomValues.JobCustomField")
-                        .Include("JobCustomValues.JobCustomField.JobCustomFieldSelections")
-                        .Include("DocFlowTranslations")
-                        .Include("JobPageSets")
-                        .Include("JobPageSets.JobPaperSize")
-                        .Include("CsvImports")
-                        .Include("Accounting")
-                        .Include("Accounting.AccountingRun");
-                }
-                else
-                {
-                    proc = context.Jobs
-                            .Include("JobCustomValues")
-                            .Include("JobCustomValues.JobCustomField");
-                }
-                if (includeUserAndDevice)
-                {
-                    proc = proc.Include("User").Include("Device");
-                }
+                // A job here has no navigations to load: its user, device, custom values and page sets
+                // are read by id.
+                IQueryable<Job> proc = context.Jobs;
                 // Results are not tracked, so changes to the returned job are only stored through
                 // Update or UpdateCustomFields.
                 return proc.AsNoTracking().FirstOrDefault(j => j.JobId == jobId);
@@ -95,7 +81,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             paramRVal.DbType = System.Data.DbType.Int32;
             paramRVal.Direction = System.Data.ParameterDirection.Output;
 
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 // The procedure's return value is read through the output parameter and returned
                 // to the caller.
@@ -112,28 +98,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Job GetByUniqueFields(int userId, int deviceId, string documentName, DateTime datePrinted, int companyId = 1, bool includeUserAndDevice = false, bool deepLoad = false)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
-                IQueryable<Job> proc;
-                if (deepLoad)
-                {
-                    proc = context.Jobs
-                        .Include("JobCustomValues")
-                        .Include("JobCustomValues.JobCustomField")
-                        .Include("JobCustomValues.JobCustomField.JobCustomFieldSelections")
-                        .Include("DocFlowTranslations")
-                        .Include("JobPageSets");
-                }
-                else
-                {
-                    proc = context.Jobs
-                            .Include("JobCustomValues")
-                            .Include("JobCustomValues.JobCustomField");
-                }
-                if (includeUserAndDevice)
-                {
-                    proc = proc.Include("User").Include("Device");
-                }
+                // A job here has no navigations to load: its user, device, custom values and page sets
+                // are read by id.
+                IQueryable<Job> proc = context.Jobs;
                 proc = proc.Where(j =>
                     (j.UserId == userId) &&
                     (j.DeviceId == deviceId) &&
@@ -147,7 +116,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForUser(int userId)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 return context.Jobs.Where(j => j.UserId == userId).Count();
             }
@@ -155,7 +124,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForPrinter(int printerId)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 return context.Jobs.Where(j => j.DeviceId == printerId).Count();
             }
@@ -163,7 +132,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForMerge(DateTime printedSince)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 // Strictly later than printedSince, whereas ListJobsForMerge uses >=, so a job
                 // printed exactly at printedSince is listed but not counted.
@@ -178,7 +147,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void UpdateCustomFields(Job toUpdate, IEnumerable<CustomFieldValue> customFieldValues)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 var existingCfValues = context.JobCustomValues.Where(cf => cf.JobId == toUpdate.JobId).ToList();
 
@@ -190,11 +159,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 foreach (var ncf in customFieldValues)
                 {
-                    var thisCFV = new JobCustomValue
+                    var thisCFV = new JobCustomValue(ncf)
                     {
-                        JobId = toUpdate.JobId,
-                        JobCustomFieldId = ncf.JobCustomFieldId,
-                        Value = ncf.CustomValue
+                        JobId = toUpdate.JobId
                     };
                     context.JobCustomValues.Add(thisCFV);
                 }
@@ -208,12 +175,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void Update(Job toUpdate)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
-                foreach (PageSet ps in toUpdate.JobPageSets)
-                {
-                    context.PageSets.AddOrUpdate(ps);
-                }
                 context.Jobs.AddOrUpdate(toUpdate);
                 context.SaveChanges();
             }
@@ -221,7 +184,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void UpdateDeviceForJobs(int currentDeviceId, int newDeviceId)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
                 // Moves every job of the duplicate printer to the surviving one in a single
                 // statement; the number of rows changed is only logged.
@@ -257,7 +220,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Job> ListJobsForMerge(DateTime printedSince, int greaterThanId, int batchSize)
         {
-            using (DatabaseContext context = new DatabaseContext())
+            using (BrareTraEntities context = new BrareTraEntities())
             {
 
                 // TOP applies to joined rows, not to jobs, so a batch can hold fewer than
@@ -287,67 +250,16 @@ namespace BrareTra.RALNOTEC.DataLayer
                     var temp = new Job
                     {
                         ProcessName = x.First().JobProcessName,
-                        IpPrintedFrom = x.First().IpPrintedFrom,
-                        MacPrintedFrom = x.First().MacPrintedFrom,
-                        ComputerName = x.First().ComputerName,
-                        DocFlowTranslations = new List<DocFlowTranslation>()
+                        ComputerName = x.First().ComputerName
                     };
-
-                    foreach (var element in x)
-                    {
-                        // Attributes from every joined row are concatenated, so a job with several
-                        // joined rows gets its attribute text repeated once per row.
-                        temp.JobAttributes += element.JobAttributes;
-                        // A null PageSetId means the left join found no page set on this row;
-                        // missing page-set values fall back to false and paper size 10.
-                        if (element.PageSetId != null)
-                            temp.JobPageSets.Add(new PageSet {ColorA = element.ColorA ?? false, ColorB = element.ColorB ?? false, DuplexPage = element.DuplexPage ?? false, MediaPaperSizeId = element.PaperSizeId ?? 10});
-                        if (!string.IsNullOrEmpty(element.Value))
-                            temp.JobCustomValues.Add(new JobCustomValue {Value = element.Value, JobCustomField = new JobCustomField { CustomFieldName = element.CustomField } });
-                        if (element.DocFlowTranslationId != null)
-                            temp.DocFlowTranslations.Add(new DocFlowTranslation {Target = element.Target, SyntaxType = element.SyntaxType, Value = element.DocFlowValue});
-                    }
-     
-
-                    // Nullable columns fall back to fixed defaults, e.g. a null PageCount becomes
-                    // 1 and a null UserId becomes 0.
                     temp.DatePrinted = x.First().DatePrinted ?? DateTime.UtcNow;
                     temp.DeviceId = x.First().DeviceId ?? 0;
                     temp.DocumentName = x.First().DocumentName ?? "[No name]";
-                    temp.Duplex = x.First().DuplexMode ?? "Simplex";
-                    temp.FromFileBrowser = x.First().FromFileBrowser ?? false;
-                    temp.FromWA = x.First().FromWA ?? false;
-                    temp.Grayscale = x.First().GrayScale ?? false;
-                    temp.IsAccounted = x.First().IsAccounted ?? false;
                     temp.JobId = x.First().JobId;
-                    temp.PageCount = x.First().PageCount ?? 1;
-                    temp.ProcessingResult = x.First().ProcessingResult ?? 2;
-                    temp.ProcessingStation = x.First().ProcessingStation ?? 2;
                     temp.UserId = x.First().UserId ?? 0;
-                    temp.JobSource = x.First().JobSource ?? "Mock Job Source";
-
-                    // With no user, the user is looked up from job attribute 1103; the text
-                    // between the first pair of double quotes is taken as the name, e.g. a value
-                    // split on quotes into at least two parts uses the second part.
-                    if (temp.UserId == 0 && temp.JobAttributes != null)
-                    {
-                        var queryAttributes = temp.QueryJobAttributes();
-                        var attrUsername = GetJobAttributeKey(queryAttributes, 1103);
-                        if (!string.IsNullOrEmpty(attrUsername))
-                        {
-                            var content = attrUsername.Split(new string[] { "\"" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (content.Count() > 1)
-                            {
-                                // If several users match, the first one returned is used.
-                                var users = new UserRepository().ListBy(content[1]);
-                                if (users.Count() > 0)
-                                {
-                                    temp.UserId = users.FirstOrDefault().UserId;
-                                }
-                            }
-                        }
-                    }
-
+                    // A job's custom values come from its joined rows.
+                    temp.CustomFieldValues = x.Where(element => !string.IsNullOrEmpty(element.Value))
+                        .Select(element => new JobCustomValue { JobId = x.Key, Code = element.Value, Description = element.CustomField }).ToList();
                     return temp;
                 }).ToList();
 
@@ -357,7 +269,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void SetJobToAnonymous(int jobId)
         {
-            using (var context = new DatabaseContext())
+            using (var context = new BrareTraEntities())
             {
                 var spSetJobToAnon = new SqlParameter("@JobId", jobId);
                     context.Database.ExecuteSqlCommand("EXEC stp_ud_job_anonymize @JobId", spSetJobToAnon);
@@ -366,7 +278,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int SetFinishedAccounting(int accountingRunId)
         {
-            using (var context = new DatabaseContext())
+            using (var context = new BrareTraEntities())
             {
                 var spParamAccountingRunId = new SqlParameter("@AccountingRunId", accountingRunId);
                 // Returns the number of rows the procedure reports as affected.
@@ -376,7 +288,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int SetPendingAccounting()
         {
-            using (var context = new DatabaseContext())
+            using (var context = new BrareTraEntities())
             {
                 return context.Database.ExecuteSqlCommand("EXEC dbo.stp_ud_job_accounting_flag");
             }
@@ -385,7 +297,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public int ResetAccountedFlag(int accountingRunId)
         {
 
-			using (var context = new DatabaseContext())
+			using (var context = new BrareTraEntities())
             {
                 var spParamAccountingRunId = new SqlParameter("@AccountingRunId", accountingRunId);
                 return context.Database.ExecuteSqlCommand("EXEC dbo.stp_ud_job_reset @AccountingRunId", spParamAccountingRunId);

@@ -1,5 +1,3 @@
-using BrareTra.RALNOTEC.BL.Business;
-using BrareTra.RALNOTEC.BL.Encryption;
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
@@ -9,6 +7,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
 	internal class PendingJobRepository : BaseRepository<PendingJob>, IPendingJobRepository
 	{
+		public PendingJobRepository(BrareTraUnitOfWork unitOfWork)
+			: base(unitOfWork)
+		{
+		}
+
 		public void Create(PendingJob toCreate)
 		{
 			var context = this.GetContext();
@@ -25,9 +28,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 		public void Delete(PendingJob toDelete)
 		{
 			var context = this.GetContext();
-			// Page sets are removed before their parent job so both deletions go in the same save.
-			context.PendingJobPageSets.RemoveRange(context.PendingJobPageSets.Where(p => p.PendingJobId == toDelete.Id));
-			context.PendingJobs.Remove(context.PendingJobs.Find(toDelete.Id));
+			// A pending job's page sets are no rows of their own here.
+			context.PendingJobs.Remove(context.PendingJobs.Find(toDelete.PendingJobId));
 			try
 			{
 				context.SaveChanges();
@@ -56,12 +58,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 		public PendingJob Get(int id)
 		{
 			var context = this.GetContext();
-			// The related AsJob is loaded eagerly because the context is released before the
-			// caller reads the result.
-			var pendingJobs = context.PendingJobs.Include("AsJob");
+			var pendingJobs = context.PendingJobs;
 			try
 			{
-				return pendingJobs.SingleOrDefault(pj => pj.Id == id);
+				return pendingJobs.SingleOrDefault(pj => pj.PendingJobId == id);
 			}
 			finally
 			{
@@ -74,7 +74,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			var pendingJobs = context.PendingJobs;
 			try
 			{
-				return LayeredDBEncryption.LayerKeyHelper.DecryptPendingJob(pendingJobs.ToList());
+				return pendingJobs.OrderBy(pj => pj.DatePrinted).ToList();
 			}
 			finally
 			{
@@ -86,9 +86,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 			var context = this.GetContext();
 			foreach (var id in pendingJobIds)
 			{
-				// Each id queues its page sets and job for removal, and one save at the end
-				// applies them all together.
-				context.PendingJobPageSets.RemoveRange(context.PendingJobPageSets.Where(p => p.PendingJobId == id));
+				// Each id queues its job for removal, and one save at the end applies them all
+				// together.
 				context.PendingJobs.Remove(context.PendingJobs.Find(id));
 			}
 			try
@@ -104,10 +103,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 		{
 			var context = this.GetContext();
 			var user = context.Users.Find(userId);
-			var pendingJobs = context.PendingJobs.Where(pj => pj.UserId == user.Id);
+			var pendingJobs = context.PendingJobs.Where(pj => pj.UserId == user.UserId).OrderBy(pj => pj.DatePrinted);
 			try
 			{
-				return LayeredDBEncryption.LayerKeyHelper.DecryptPendingJob(pendingJobs.ToList());
+				return pendingJobs.ToList();
 			}
 			finally
 			{
@@ -123,8 +122,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 			// The count is taken before paging so the caller gets the total match count, not the
 			// size of one page.
 			totalCount = pendingJobs.Count();
-			return pendingJobs.OrderByDescending(pj => pj.DateCreated).
-				Skip(pageInfo.Offset).Take(pageInfo.Size).ToList();
+			var ordered = pendingJobs.OrderByDescending(pj => pj.SubmittedDate);
+			if (pageInfo == null || pageInfo.PageSize <= 0)
+				return ordered.ToList();
+			return ordered.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
 		}
 		/// <summary>
 		/// The returned query stays bound to the context and is never released here, because it
@@ -133,77 +134,50 @@ namespace BrareTra.RALNOTEC.DataLayer
 		private IQueryable<PendingJobListItem> GetPendingJobListItems()
 		{
 			var context = this.GetContext();
-			return context.PendingJobs
-				.Select(p => new PendingJobListItem
+			return from p in context.PendingJobs
+				join u in context.Users on p.UserId equals u.UserId into owners
+				from u in owners.DefaultIfEmpty()
+				select new PendingJobListItem
 				{
-					Id = p.Id,
-					JobName = p.JobName,
+					PendingJobId = p.PendingJobId,
 					UserId = p.UserId,
-					UserName = p.User.Username,
-					Queue = p.QueueName,
-					DateCreated = p.DateCreated,
-					IsFromLocationAware = p.IsFromLocationAware,
-					EventId = p.EventId,
-					Pages = p.Pages,
-					CoveragePercentage = p.CoveragePercentage,
-					ColoredPages = p.ColoredPages,
-					Copies = p.Copies,
-					VolumeDiscount = p.VolumeDiscount,
-					ValueEarned = p.ValueEarned,
-					Simplex = p.IsSimplex,
-					PageSetId = p.PendingJobPageSets.Select(ps => ps.Id),
-					JobSize = p.JobSize
-				});
+					UserNetworkName = u.NetworkName,
+					DeviceName = p.DeviceDisplayName,
+					SubmittedDate = p.DatePrinted,
+					DocumentName = p.DocumentName
+				};
 		}
 		private IQueryable<PendingJobListItem> ApplySearchCriteria(IQueryable<PendingJobListItem> pendingJobs, PendingJobSearchCriteria searchCriteria)
 		{
-			if (searchCriteria.BatchId != null)
-			{
-				var batchId = searchCriteria.BatchId;
-				pendingJobs = pendingJobs.Where(p => p.EventId == batchId);
-			}
-			if (searchCriteria.UserId != null)
+			if (searchCriteria.UserId != 0)
 			{
 				var userId = searchCriteria.UserId;
 				pendingJobs = pendingJobs.Where(p => p.UserId == userId);
 			}
-			if (searchCriteria.GroupId != null)
+			if (searchCriteria.UserGroupId > 0)
 			{
-				var groupId = searchCriteria.GroupId;
-				pendingJobs = pendingJobs.Where(p => p.GroupId == groupId);
+				var userIds = GetGroupUserIds(PAGroupMembershipType.User, searchCriteria.UserGroupId);
+				pendingJobs = pendingJobs.Where(p => userIds.Contains(p.UserId));
 			}
-			// The date filter applies only when both ends are given; a single start or end date is
-			// ignored.
-			if (searchCriteria.StartDate != null && searchCriteria.EndDate != null)
+			// Either end of the date range applies on its own; an unset end is no bound.
+			if (searchCriteria.FromUtcDate != DateTime.MinValue)
 			{
-				var jobStartDate = searchCriteria.StartDate.Value;
-				// The end date is pushed one day ahead so jobs created on the end day itself are
-				// included; with an end of 5 March at midnight the bound becomes 6 March at
-				// midnight.
-				var jobEndDate = searchCriteria.EndDate.Value.AddDays(1);
-				pendingJobs = pendingJobs.Where(p => p.DateCreated >= jobStartDate && p.DateCreated <= jobEndDate);
+				var jobStartDate = searchCriteria.FromUtcDate;
+				pendingJobs = pendingJobs.Where(p => p.SubmittedDate >= jobStartDate);
 			}
-			// A batch job is one with an event id; every other type matches jobs without one.
-			if (searchCriteria.JobType != null)
+			if (searchCriteria.ToUtcDate != DateTime.MinValue)
 			{
-				pendingJobs = searchCriteria.JobType == JobType.BATCH ? 
-					pendingJobs.Where(p => p.EventId != null) : 
-					pendingJobs.Where(p => p.EventId == null);
+				var jobEndDate = searchCriteria.ToUtcDate;
+				pendingJobs = pendingJobs.Where(p => p.SubmittedDate <= jobEndDate);
 			}
-			// Empty or null search text leaves the other filters as the whole result.
-			if (string.IsNullOrEmpty(searchCriteria.SearchText))
-			{
-				return pendingJobs;
-			}
-			return pendingJobs.Where(p => p.JobName.Contains(searchCriteria.SearchText) 
-				|| p.UserName.Contains(searchCriteria.SearchText));
+			return pendingJobs;
 		}
 		private IQueryable<int> GetGroupUserIds(PAGroupMembershipType membershipType, int groupId)
 		{
 			var context = GetContext();
-			var groups = context.Groups;
-			var userIds = groups.Where(g => g.ID == groupId && g.MembershipType == membershipType)
-				.Select(g => g.UserID);
+			var groups = context.GroupMembers;
+			var userIds = groups.Where(g => g.GroupId == groupId && g.Type == membershipType)
+				.Select(g => g.ObjectId);
 			ReleaseContext(context);
 			return userIds;
 		}

@@ -56,6 +56,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return _rootSet; }
         }
 
+        protected DbSet<T> ObjectSet
+        {
+            get { return _rootSet; }
+        }
+
         protected void AddEntity(T entity)
         {
             Insert(entity);
@@ -66,6 +71,19 @@ namespace BrareTra.RALNOTEC.DataLayer
             var entity = _rootSet.Find(id);
             if (entity != null)
                 Remove(entity);
+        }
+
+        /// <summary>
+        /// The context the repository works on: the unit of work's, which the unit of work, not
+        /// the repository, releases.
+        /// </summary>
+        protected BrareTraEntities GetContext()
+        {
+            return DbContext;
+        }
+
+        protected void ReleaseContext(BrareTraEntities context)
+        {
         }
 
         protected void SaveChanges()

@@ -611,6 +611,10 @@ CREATE TABLE Printer (
     PrintProfileId        INTEGER NOT NULL DEFAULT 0
 );
 
+-- The devices jobs are printed or copied on: the printers and the copiers (JobRepository counts
+-- a device's jobs when it moves them to another device).
+CREATE VIEW Device AS SELECT DeviceId FROM Printer UNION ALL SELECT DeviceId FROM Copier;
+
 -- Held (secure) jobs waiting at a queue for their user to release them; the names are the
 -- SecureJob model's. Their data is in the queue server's payload folder.
 CREATE TABLE SecureJob (

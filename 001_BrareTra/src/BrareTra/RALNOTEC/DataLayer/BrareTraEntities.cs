@@ -70,12 +70,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             OnScreensModelCreating(modelBuilder);
             OnClientServicesModelCreating(modelBuilder);
             OnJobsModelCreating(modelBuilder);
+            OnCoreModelCreating(modelBuilder);
         }
 
         partial void OnRulesModelCreating(DbModelBuilder modelBuilder);
         partial void OnTasksModelCreating(DbModelBuilder modelBuilder);
         partial void OnClientServicesModelCreating(DbModelBuilder modelBuilder);
         partial void OnJobsModelCreating(DbModelBuilder modelBuilder);
+        partial void OnCoreModelCreating(DbModelBuilder modelBuilder);
     }
 
     /// <summary>

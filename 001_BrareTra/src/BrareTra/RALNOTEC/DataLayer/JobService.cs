@@ -7,8 +7,8 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// Jobs, pending jobs and job events on the BrareTra context (tables Job, PendingJob, JobEvent),
-    /// written from the client web API's calls (JobsController, PendingJobsController) after 004's
+    /// Jobs, pending jobs and job events (tables Job, PendingJob, JobEvent; read and written through
+    /// their repositories, but for the costed job's save), written from the client web API's calls (JobsController, PendingJobsController) after 004's
     /// JobService (another design, see README): a job is costed from its cost drivers, checked
     /// against and charged to its user's page allowance, stored and logged as a JobPrinted event.
     /// Each call opens its own unit of work. The members nothing in the build calls (activities,
@@ -30,6 +30,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
                 return read(((BrareTraUnitOfWork)unitOfWork).DataContext);
+        }
+
+        private T Read<TRepository, T>(Func<TRepository, T> read) where TRepository : class
+        {
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
+        }
+
+        private void Write<TRepository>(Action<TRepository> write) where TRepository : class
+        {
+            _unitOfWorkFactory.Write(_repositoryFactory, write);
         }
 
         private void Write(Action<BrareTraEntities> write)
@@ -121,7 +131,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 result.AddError("User Not Found", "UserId");
                 return result;
             }
-            Write(db => db.PendingJobs.Add(toCreate));
+            Write<IPendingJobRepository>(repo => repo.Create(toCreate));
             return result;
         }
 
@@ -129,7 +139,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             if (toCreate.EventDate == default(DateTime))
                 toCreate.EventDate = DateTime.Now;
-            Write(db => db.JobEvents.Add(toCreate));
+            Write<IJobEventRepository>(repo => repo.Create(toCreate));
         }
 
         public void CreateEvent(PAJobEventType eventType, int userId, JobSubmission jobDetails, int referenceId = 0, JobCalculations previouslyCalced = null, PAJobCancellationReason cancelReason = PAJobCancellationReason.None, string customCancelMessage = null)
@@ -166,34 +176,21 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<JobEvent> GetEvents(int forUserId = 0, DateTime? newerThan = null, PAJobEventType? eventType = null)
         {
-            throw new NotSupportedException();
+            return Read((IJobEventRepository repo) => repo.List(forUserId, newerThan, eventType));
         }
 
         public List<JobEvent> GetEvents(int pageNumber, int pageSize, out int totalCount, int forUserId = 0, DateTime? newerThan = null, PAJobEventType? eventType = null)
         {
-            throw new NotSupportedException();
+            int count = 0;
+            var found = Read((IJobEventRepository repo) => repo.ListPaged(pageNumber, pageSize, out count, forUserId, newerThan, eventType));
+            totalCount = count;
+            return found;
         }
 
         public List<JobEvent> SearchJobEvents(JobEventSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalCount)
         {
             int count = 0;
-            var found = Read(db =>
-            {
-                IQueryable<JobEvent> events = db.JobEvents;
-                if (searchCriteria.UserId != null)
-                    events = events.Where(e => e.UserId == searchCriteria.UserId);
-                if (searchCriteria.EventType != null)
-                    events = events.Where(e => e.EventType == searchCriteria.EventType);
-                if (searchCriteria.FromUtcDate != DateTime.MinValue)
-                    events = events.Where(e => e.EventDate >= searchCriteria.FromUtcDate);
-                if (searchCriteria.ToUtcDate != DateTime.MinValue)
-                    events = events.Where(e => e.EventDate <= searchCriteria.ToUtcDate);
-                count = events.Count();
-                events = events.OrderByDescending(e => e.EventDate).ThenByDescending(e => e.JobEventId);
-                if (pageInfo != null && pageInfo.PageSize > 0)
-                    events = events.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
-                return events.ToList();
-            });
+            var found = Read((IJobEventRepository repo) => repo.ListForSearch(searchCriteria, pageInfo, out count));
             totalCount = count;
             return found;
         }
@@ -205,61 +202,35 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Job GetJob(int jobId)
         {
-            return Read(db => db.Jobs.Find(jobId));
+            return Read((IJobRepository repo) => repo.Get(jobId));
         }
 
         public List<PendingJob> GetPendingJobsForUser(int userId)
         {
-            return Read(db => db.PendingJobs.Where(p => p.UserId == userId).OrderBy(p => p.DatePrinted).ToList());
+            return Read((IPendingJobRepository repo) => repo.ListForUser(userId));
         }
 
         public PendingJob GetPendingJob(int pendingJobId)
         {
-            return Read(db => db.PendingJobs.Find(pendingJobId));
+            return Read((IPendingJobRepository repo) => repo.Get(pendingJobId));
         }
 
         public List<PendingJobListItem> SearchPendingJobs(PendingJobSearchCriteria searchCriteria, PagingInfo pageInfo, out int totalJobs)
         {
             int count = 0;
-            var found = Read(db =>
-            {
-                IQueryable<PendingJob> pending = db.PendingJobs;
-                if (searchCriteria.UserId != 0)
-                    pending = pending.Where(p => p.UserId == searchCriteria.UserId);
-                if (searchCriteria.FromUtcDate != DateTime.MinValue)
-                    pending = pending.Where(p => p.DatePrinted >= searchCriteria.FromUtcDate);
-                if (searchCriteria.ToUtcDate != DateTime.MinValue)
-                    pending = pending.Where(p => p.DatePrinted <= searchCriteria.ToUtcDate);
-                count = pending.Count();
-                var items = from p in pending
-                            join u in db.Users on p.UserId equals u.UserId into owners
-                            from u in owners.DefaultIfEmpty()
-                            orderby p.DatePrinted descending
-                            select new PendingJobListItem
-                            {
-                                PendingJobId = p.PendingJobId,
-                                UserId = p.UserId,
-                                UserNetworkName = u.NetworkName,
-                                DeviceName = p.DeviceDisplayName,
-                                SubmittedDate = p.DatePrinted,
-                                DocumentName = p.DocumentName
-                            };
-                if (pageInfo != null && pageInfo.PageSize > 0)
-                    items = items.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
-                return items.ToList();
-            });
+            var found = Read((IPendingJobRepository repo) => repo.ListForSearch(searchCriteria, pageInfo, out count));
             totalJobs = count;
             return found;
         }
 
         public List<PendingJob> GetPendingJobs()
         {
-            throw new NotSupportedException();
+            return Read((IPendingJobRepository repo) => repo.ListAll());
         }
 
         public int GetJobCountForPrinter(int id)
         {
-            throw new NotSupportedException();
+            return Read((IJobRepository repo) => repo.CountJobsForPrinter(id));
         }
 
         #endregion
@@ -268,27 +239,31 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void DeleteJob(int jobId)
         {
-            throw new NotSupportedException();
+            Write<IJobRepository>(repo => repo.Delete(new Job { JobId = jobId }));
         }
 
         public void DeletePendingJob(int pendingJobId)
         {
-            throw new NotSupportedException();
+            DeletePendingJobs(new[] { pendingJobId });
         }
 
+        /// <summary>
+        /// The pending jobs of these ids that are stored (an id of none is passed over).
+        /// </summary>
         public void DeletePendingJobs(int[] pendingJobIds)
         {
-            Write(db => db.PendingJobs.RemoveRange(db.PendingJobs.Where(p => pendingJobIds.Contains(p.PendingJobId))));
+            Write<IPendingJobRepository>(repo => repo.Delete(repo.ListAll().Select(p => p.PendingJobId).Where(pendingJobIds.Contains).ToArray()));
         }
 
         public void DeleteAllPendingJobs()
         {
-            Write(db => db.PendingJobs.RemoveRange(db.PendingJobs));
+            // by id: the repository's DeleteAll is T-SQL (DELETE without FROM) that SQLite can't run
+            Write<IPendingJobRepository>(repo => repo.Delete(repo.ListAll().Select(p => p.PendingJobId).ToArray()));
         }
 
         public void DeleteEvents(DateTime olderThan)
         {
-            throw new NotSupportedException();
+            Write<IJobEventRepository>(repo => repo.DeleteOlderThan(olderThan));
         }
 
         public void DeleteAllActivities()

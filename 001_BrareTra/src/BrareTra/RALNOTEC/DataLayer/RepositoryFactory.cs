@@ -68,6 +68,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "ICopierRepository":
                     repository = new CopierRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IJobRepository":
+                    repository = new JobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IPendingJobRepository":
+                    repository = new PendingJobRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IJobEventRepository":
+                    repository = new JobEventRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:

@@ -1,0 +1,21 @@
+using System.Data.Entity;
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.DataLayer
+{
+    /// <summary>
+    /// The sets the data layer's repositories of issue 23 read: a job's custom values (table
+    /// JobCustomValue, one row a field).
+    /// </summary>
+    public partial class BrareTraEntities
+    {
+        public virtual DbSet<JobCustomValue> JobCustomValues { get; set; }
+
+        partial void OnCoreModelCreating(DbModelBuilder modelBuilder)
+        {
+            var customValue = modelBuilder.Entity<JobCustomValue>();
+            customValue.HasKey(v => new { v.JobId, v.FieldId });
+            customValue.Ignore(v => v.Modifier).Ignore(v => v.UseBudget).Ignore(v => v.BudgetRemaining);
+        }
+    }
+}
