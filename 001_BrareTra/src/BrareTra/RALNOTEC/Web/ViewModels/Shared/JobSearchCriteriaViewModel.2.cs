@@ -1,6 +1,7 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.WebResources.Job;
+using JobSearchCriteria = BrareTra.RALNOTEC.WebResources.Job.JobSearchCriteria;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
