@@ -1,7 +1,7 @@
 // Stand-in for the WCF client of the "ClientDeployAuditService" (its service reference and server
 // are not in the tree). It does the work on this machine only: checks a domain name resolves,
-// unpacks a client package for the local computer, and stores a new services URL in the tool's
-// configuration folder. Remote computers are reported as not reachable.
+// unpacks a client package for the local computer (and removes it again), and stores a new services
+// URL in the tool's configuration folder. Remote computers are reported as not reachable.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.ClientDeployAuditService
             var targets = (args.InstallTo ?? "").Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (targets.Length == 0)
                 return new InstallResult { Failed = true, Message = "No computer to install to." };
-            var unreachable = targets.Where(t => !string.Equals(t, Environment.MachineName, StringComparison.OrdinalIgnoreCase) && t != "localhost" && t != ".").ToList();
+            var unreachable = targets.Where(t => !IsThisComputer(t)).ToList();
             if (unreachable.Count < targets.Length)
             {
                 string clientFolder = Path.Combine(args.ConfigPath, "Client");
@@ -56,6 +56,24 @@ namespace BrareTra.RALNOTEC.ClientDeployAuditService
             if (unreachable.Count > 0)
                 return new InstallResult { Failed = true, Message = "Not reachable: " + string.Join(", ", unreachable) };
             return new InstallResult { Failed = false, Message = "" };
+        }
+
+        /// <summary>
+        /// Removes the client unpacked for this computer; other computers are not reachable.
+        /// </summary>
+        public InstallResult UninstallClient(InstallClientWindowArgs args)
+        {
+            if (!IsThisComputer(args.InstallTo))
+                return new InstallResult { Failed = true, Message = "Not reachable: " + args.InstallTo };
+            string clientFolder = Path.Combine(args.ConfigPath, "Client");
+            if (Directory.Exists(clientFolder))
+                Directory.Delete(clientFolder, true);
+            return new InstallResult { Failed = false, Message = "" };
+        }
+
+        private static bool IsThisComputer(string name)
+        {
+            return string.Equals(name, Environment.MachineName, StringComparison.OrdinalIgnoreCase) || name == "localhost" || name == ".";
         }
 
         public void RepointClient(string configPath, string servicesUrl, string productId, bool restartClient)

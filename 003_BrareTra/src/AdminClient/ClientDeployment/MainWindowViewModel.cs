@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using BrareTra.ServiceInterface.DataContracts;
-using BrareTra.AdminClient.ClientDeployment.ClientDeployment;
+using BrareTra.RALNOTEC.ClientStatusDeploy.Model;
 
 namespace BrareTra.AdminClient.ClientDeployment
 {
@@ -298,7 +298,7 @@ namespace BrareTra.AdminClient.ClientDeployment
 
             // Exit is disabled while busy, but closing the window still shuts down through
             // HandleWindowClosing.
-            ExitCommand = new RelayCommand(param => App.Current.Shutdown(), param => NotBusy);
+            ExitCommand = new RelayCommand(param => System.Windows.Application.Current.Shutdown(), param => NotBusy);
             // _cancelling blocks a second cancel until DoWorkComplete clears it.
             CancelCommand = new RelayCommand(param => Cancel(), param => IsExecutingAction && !_cancelling);
             UninstallCommand = new RelayCommand(param => Uninstall());
@@ -318,7 +318,7 @@ namespace BrareTra.AdminClient.ClientDeployment
         /// </summary>
         public override bool HandleWindowClosing()
         {
-            App.Current.Shutdown();
+            System.Windows.Application.Current.Shutdown();
             return true;
         }
         #endregion
@@ -335,6 +335,12 @@ namespace BrareTra.AdminClient.ClientDeployment
         {
             // Don't allow the filtering to change if we are busy
             if (_executingAction) { return; }
+
+            // with no filter checked every computer shows, else those of a checked filter
+            bool any = FilterNoReach || FilterInstalled || FilterUninstalled;
+            foreach (var computer in _computers)
+                computer.IsVisible = !any || FilterNoReach && computer.Status == DeploymentStatus.NoReach || FilterInstalled && computer.ClientInstalled
+                    || FilterUninstalled && computer.Status != DeploymentStatus.NoReach && !computer.ClientInstalled;
         }
 
         /// <summary>
@@ -351,9 +357,8 @@ namespace BrareTra.AdminClient.ClientDeployment
         #region Action Begin/End
         private void DoWork(object sender, DoWorkEventArgs e)
         {
-            // Passes the worker argument through unchanged as the result; a null argument gives a
-            // null result.
-            e.Result = e.Argument != null ? e.Argument : null;
+            // The worker's argument is its work: the result is what the work returns.
+            e.Result = ((Func<BackgroundWorker, object>)e.Argument)((BackgroundWorker)sender);
         }
 
         private void DoWorkComplete(Object sender, EventArgs e)

@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 {
                     try
                     {
-                        Library.BrareTraLog.BrareTraEventLog.WriteToLog(Tools.Consts.Systems.ClientStatus, $"ClientStatusDeploy (UnhandledExceptionHandler) v{Utilities.GetExecutingVersion()}."
+                        Library.BrareTraLog.BrareTraEventLog.WriteToLog(Tools.Consts.Systems.ClientStatus, $"ClientStatusDeploy (UnhandledExceptionHandler) v{BrareTra.Common.Utilities.GetExecutingVersion()}."
                             , BrareTraEventLogTypes.Message);
                     }
                     catch

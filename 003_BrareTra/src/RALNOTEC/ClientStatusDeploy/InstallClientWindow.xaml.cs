@@ -12,6 +12,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
         public InstallClientWindow()
         {
             InitializeComponent();
+            DataContext = new InstallClientDialog.InstallClientDialogViewModel();
         }
 
         protected override void OnContentRendered(EventArgs e)
@@ -50,6 +51,14 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
 
         private async void InstallClient_Click(object sender, RoutedEventArgs e)
         {
+            // the package and the services URL are checked first
+            var viewModel = (InstallClientDialog.InstallClientDialogViewModel)DataContext;
+            viewModel.InstallCommand.Execute();
+            if (!viewModel.DialogSuccess)
+            {
+                MessageBox.Show(string.Join(Environment.NewLine, viewModel.CurrentErrors));
+                return;
+            }
             // A fresh proxy per click; it is closed after the call rather than reused.
             ClientDeployAuditServiceClient clientDeployAuditServiceClient = CreateServiceClient();
             InstallResult installResult = null;
@@ -66,6 +75,11 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 PackagePath = packagePath,
                 InstallTo = installTo
             }));
+
+            // the installed client reports to the services URL given
+            string servicesUrl = viewModel.ServicesUrl;
+            if (installResult != null && !installResult.Failed)
+                await Task.Run(() => clientDeployAuditServiceClient.RepointClient(configPath, servicesUrl, "", true));
 
             clientDeployAuditServiceClient.Close();
 

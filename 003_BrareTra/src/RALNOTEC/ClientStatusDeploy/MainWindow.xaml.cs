@@ -15,6 +15,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
         {
             // Loads the XAML-defined layout; named elements stay null until this call has run.
             InitializeComponent();
+            DataContext = new BrareTra.AdminClient.ClientDeployment.MainWindowViewModel();
         }
 
         private void OpenDomain_Click(object sender, RoutedEventArgs e)

@@ -8,9 +8,19 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
 {
     public partial class OpenDomainWindow : BaseDeployWindow
     {
+        /// <summary>
+        /// The window's parts its view model shows or hides.
+        /// </summary>
+        public const string ComputerFilterOptionColumn = "ComputerFilterOptionColumn";
+        public const string ChooseDomain = "ChooseDomain";
+        public const string Ou = "Ou";
+
         public OpenDomainWindow()
         {
             InitializeComponent();
+            var viewModel = new ViewModels.OpenDomainWindowViewModel();
+            viewModel.Initialize();
+            DataContext = viewModel;
         }
 
         protected override void OnContentRendered(EventArgs e)
@@ -35,7 +45,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 // answers.
                 bool result = clientDeployAuditServiceClient.ValidateOpenDomain(txtDomain.Text);
                 clientDeployAuditServiceClient.Close();
-                if (result)
+                // the domain, unit and name filter are kept for the computer list
+                if (result && ((ViewModels.OpenDomainWindowViewModel)DataContext).ValidateToContinue())
                 {
                     // This window is closed before the install window opens, and the install
                     // window takes this window's owner, so it stays tied to the main window.

@@ -39,6 +39,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 string configPath = ConfigPath;
                 string servicesUrl = txtServicesUrl.Text;
                 await Task.Run(() => clientDeployAuditServiceClient.RepointClient(configPath, servicesUrl, "", true));
+                // the Client Status tool of this computer is told, and restarts the client on the new URL
+                new Common.ClientStatusCommsHelper().Repoint(servicesUrl);
                 MessageBox.Show("Updated Client Uri to: " + txtServicesUrl.Text + ", Complete!.");
             }
             catch (Exception ex)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BrareTra.Common.WPF
 {
     /// <summary>
@@ -14,5 +16,46 @@ namespace BrareTra.Common.WPF
         /// Initialize view.
         /// </summary>
         public virtual void Initialize() { }
+
+        protected BaseDialogViewModel() { }
+
+        /// <summary>
+        /// A dialog opened from another view model's window.
+        /// </summary>
+        protected BaseDialogViewModel(BaseViewModel parentViewModel)
+        {
+            ParentViewModel = parentViewModel;
+        }
+
+        public BaseViewModel ParentViewModel { get; }
+
+        /// <summary>
+        /// Whether the view shows a part, by the part's name (a part not named yet is shown).
+        /// </summary>
+        public Dictionary<string, bool> Visible { get; } = new Dictionary<string, bool>();
+
+        protected void MakeVisible(string part, bool visible)
+        {
+            Visible[part] = visible;
+            OnPropertyChanged("Visible", false);
+        }
+
+        /// <summary>
+        /// Runs the checks of the properties' attributes and the custom ones; true when none fails.
+        /// </summary>
+        protected bool ValidateProperties()
+        {
+            ValidateModel();
+            return !HasErrors;
+        }
+
+        /// <summary>
+        /// Asks the dialog's window to close with the result.
+        /// </summary>
+        protected void CloseParentWindow(bool success)
+        {
+            DialogSuccess = success;
+            OnRequestClose();
+        }
     }
 }

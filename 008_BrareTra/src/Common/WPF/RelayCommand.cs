@@ -36,6 +36,16 @@ namespace BrareTra.Common.WPF
                 throw new ArgumentNullException();
         }
 
+        /// <summary>
+        /// Create a ICommand driven by delegates that take the command's parameter.
+        /// </summary>
+        /// <param name="execute">Execute method - detail the desired application behaviour.</param>
+        /// <param name="canExecute">Predicate that describes whether the command can be executed. Optional: null means always.</param>
+        public RelayCommand(Action<object> execute, Predicate<object> canExecute = null)
+            : base(execute, canExecute)
+        {
+        }
+
         #endregion
     }
 

@@ -1,6 +1,3 @@
-using BrareTra.RALNOTEC.DTO.Server;
-using BrareTra.RALNOTEC.Helpers.Exceptions;
-using BrareTra.RALNOTEC.Helpers.WCF;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Resources;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Services;
 
@@ -178,12 +175,10 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Common
                     // Connect wait for respose of 10 seconds to tell the UI to move on
                     Byte[] ResponseBytes = new Byte[1];
                     // Waits up to 10 seconds for a single byte from the tool before closing the
-                    // pipe.
-                    Pipe.ReadTimeout = 1000 * 10;
-
+                    // pipe (a pipe stream takes no read timeout: the read is waited for).
                     if (Pipe.IsConnected)
                     {
-                        Pipe.Read(ResponseBytes, 0, 1);
+                        Pipe.ReadAsync(ResponseBytes, 0, 1).Wait(1000 * 10);
 
                     }
 
@@ -242,19 +237,19 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Common
             // Send hello and try to receive response  
             if (!Context.IsConnected)
             {
-                // The out parameter must be assigned on every path, so it is set to null when the
-                // pipe is gone.
-                DTO = null;
+                // The out parameter must be assigned on every path, so it is set to an empty packet
+                // when the pipe is gone.
+                DTO = default(ClientStatusCallPacket);
                 return false;
             }
 
             var FormattedCall = Marshal.SizeOf(typeof(ClientStatusCallPacket));
 
             Byte[] DataBuffer = new Byte[FormattedCall];
-            Context.ReadTimeout = 1000 * 10;
-            // A single Read is assumed to fill the whole packet; a shorter read leaves the
-            // remaining bytes zero before they are unmarshalled.
-            Context.Read(DataBuffer, 0, DataBuffer.Length);
+            // A single Read, waited for up to 10 seconds (a pipe stream takes no read timeout), is
+            // assumed to fill the whole packet; a shorter read leaves the remaining bytes zero
+            // before they are unmarshalled.
+            Context.ReadAsync(DataBuffer, 0, DataBuffer.Length).Wait(1000 * 10);
 
             // The buffer is pinned so the garbage collector cannot move it while PtrToStructure
             // reads from its address.

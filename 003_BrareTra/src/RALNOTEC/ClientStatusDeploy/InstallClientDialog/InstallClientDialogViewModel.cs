@@ -16,6 +16,12 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.InstallClientDialog
         /// </summary>
         public InstallClientDialogViewModel()
         {
+            InstallCommand = new RelayCommand(() =>
+            {
+                if (ValidateProperties())
+                    CloseParentWindow(true);
+            });
+            CancelCommand = new RelayCommand(() => CloseParentWindow(false));
         }
 
         /// <summary>
@@ -32,7 +38,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.InstallClientDialog
         /// Data annotation validation rejects a null or empty path, using the localized resource
         /// message.
         /// </summary>
-        [Required(ErrorMessageResourceType = typeof(InstallClientWindow), ErrorMessageResourceName = "PackagePathRequired")]
+        [Required(ErrorMessageResourceType = typeof(Resources.InstallClientWindow), ErrorMessageResourceName = "PackagePathRequired")]
         public string PathToPackage
         {
             get;
@@ -57,7 +63,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.InstallClientDialog
         /// <summary>
         /// Also required, with its own resource message, so both inputs must be supplied together.
         /// </summary>
-        [Required(ErrorMessageResourceType = typeof(InstallClientWindow), ErrorMessageResourceName = "ServicesUrlRequired")]
+        [Required(ErrorMessageResourceType = typeof(Resources.InstallClientWindow), ErrorMessageResourceName = "ServicesUrlRequired")]
         public string ServicesUrl { get; set; }
 
         public string InstallDir

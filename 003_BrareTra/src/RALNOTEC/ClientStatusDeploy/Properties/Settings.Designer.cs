@@ -12,5 +12,26 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Properties {
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool ClientIsManaged {
+            get {
+                return ((bool)(this["ClientIsManaged"]));
+            }
+            set {
+                this["ClientIsManaged"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::BrareTra.RALNOTEC.DTO.Preferences.SystemPreferences ClientManagingServer {
+            get {
+                return ((global::BrareTra.RALNOTEC.DTO.Preferences.SystemPreferences)(this["ClientManagingServer"]));
+            }
+            set {
+                this["ClientManagingServer"] = value;
+            }
+        }
     }
 }

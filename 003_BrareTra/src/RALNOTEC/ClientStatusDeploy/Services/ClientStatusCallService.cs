@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.ClientStatusDeploy.Commands;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Model;
 using System;
 using System.Runtime.InteropServices;
@@ -27,6 +26,12 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Services
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
         public string ProductId;
+
+        /// <summary>
+        /// A message for the tool's user (the deploy tool tells it of a repoint).
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+        public string Information;
     }
 
     /// <summary>

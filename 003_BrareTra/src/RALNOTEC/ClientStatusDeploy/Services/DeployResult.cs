@@ -5,6 +5,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Services
     /// </summary>
     internal enum DeployResult
     {
-        Success = 0
+        Success = 0,
+        NotReachable = 1,
+        Failed = 2
     }
 }

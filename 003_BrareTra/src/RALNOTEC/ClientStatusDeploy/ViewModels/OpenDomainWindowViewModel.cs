@@ -7,11 +7,6 @@ using BrareTra.RALNOTEC.ClientStatusDeploy.Common;
 
 using System.ComponentModel.DataAnnotations;
 using BrareTra.Common.MVVM;
-using BrareTra.RALNOTEC.DTO.CommonObjects;
-using BrareTra.RALNOTEC.DTO.ObjectActions;
-using BrareTra.RALNOTEC.Helpers.Exceptions;
-using BrareTra.RALNOTEC.Helpers.Technologies;
-using BrareTra.RALNOTEC.Helpers.WCF;
 using BrareTra.Common.WPF;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Resources;
 
@@ -95,7 +90,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         /// <summary>
         /// Domain
         /// </summary>
-        [Required(ErrorMessageResourceName = "DomainNameRequired", ErrorMessageResourceType = typeof(OpenDomainWindow))]
+        [Required(ErrorMessageResourceName = "DomainNameRequired", ErrorMessageResourceType = typeof(Resources.OpenDomainWindow))]
         public String Domain { get; set; }
 
         /// <summary>
