@@ -9,6 +9,8 @@ using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKy
 using KyoceraConfigureViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ConfigureViewModel;
 using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
 using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
+using LexmarkCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
+using LexmarkRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.RegisterViewModel;
 
 namespace BrareTra.Tests
 {
@@ -22,6 +24,31 @@ namespace BrareTra.Tests
         private Task<ActionResult> RegisterKyocera(string name, string serialNumber, string address)
         {
             return Controller<EmbeddedDeviceKyoceraController>().CreateAsync(new KyoceraCreateViewModel { Name = name, SerialNumber = serialNumber, MFPIPOrHost = address, ClientServicesUrl = "http://printserver/ClientServices" });
+        }
+
+        private static string LexmarkMfpAddress { get { return ConfigurationManager.AppSettings["LexmarkMfpAddress"]; } }
+
+        [Fact]
+        public async Task LexmarkDeviceIsRegisteredWithTheApplicationInstalledAndRemoved()
+        {
+            using (var mfp = new LexmarkMfpStandIn.LexmarkMfp("http://" + LexmarkMfpAddress + "/", "LX-7001", "admin1"))
+            {
+                var create = new LexmarkCreateViewModel { Type = PACopierType.LexmarkEmbedded, Name = "Lobby Lexmark", MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "wrong", ClientServicesUrl = "http://printserver/ClientServices", UseAutomaticRegistration = true };
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
+                create.MFPPassword = "admin1";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
+
+                Assert.Equal("braretra-embedded", mfp.InstalledApp);
+                Assert.Contains("<clientServicesUrl>http://printserver/ClientServices</clientServicesUrl>", mfp.Settings);
+                var listed = EmbeddedDevices().Single();
+                Assert.Equal(("Lobby Lexmark", PACopierType.LexmarkEmbedded, "LX-7001"), (listed.Name, listed.Type, listed.SerialNumber));
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
+
+                var unregister = new LexmarkRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "admin1", Unregistering = true };
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
+                Assert.Null(mfp.InstalledApp);
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
+            }
         }
 
         [Fact]

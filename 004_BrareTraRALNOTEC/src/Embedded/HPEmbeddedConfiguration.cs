@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Embedded
         public string MFPIdentifier { get; set; }
 
         /// <summary>A list of permissions configured for this HP Embedded MFP Edition..</summary>
-        public System.Collections.Generic.List<HPEmbeddedPermission> MFPPermissions { get; set; }
+        public System.Collections.Generic.List<EmbeddedCommunication.HPMFPPermission> MFPPermissions { get; set; }
 
         /// <summary>The URL to the embedded application. </summary>
         public string IUMHPServer { get; set; }
@@ -62,7 +62,7 @@ namespace BrareTra.RALNOTEC.Embedded
         {
             // Always reports success and checks none of the properties, so an empty host, a null
             // permission list or zero card IDs still pass.
-            return new BrareTra.RALNOTEC.Models.ValidateResult() { Result = true };
+            return new BrareTra.RALNOTEC.Models.ValidateResult();
         }
         #endregion
 

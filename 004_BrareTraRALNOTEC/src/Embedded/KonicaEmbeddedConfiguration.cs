@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Embedded
     /// </summary>
     public class KonicaEmbeddedConfiguration : EmbeddedConfiguration
     {
-        public override PACopierType Type { get { return PACopierType.Konica; } }
+        public override PACopierType Type { get { return PACopierType.KonicaMinolta; } }
 
         /// <summary>
         /// MFP IP Address, if not specified in the Copier IP field. 

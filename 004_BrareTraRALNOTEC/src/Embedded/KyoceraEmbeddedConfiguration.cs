@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.Embedded
         {
             // Always reports success, even when the host, URL or syslog target is empty or the log
             // port is zero.
-            return new BrareTra.RALNOTEC.Models.ValidateResult() { Result = true };
+            return new BrareTra.RALNOTEC.Models.ValidateResult();
         }
         #endregion
     }

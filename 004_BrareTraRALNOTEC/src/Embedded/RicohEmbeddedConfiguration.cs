@@ -53,9 +53,9 @@ namespace BrareTra.RALNOTEC.Embedded
         /// </summary>
         public override List<CopierAuthOption> SupportedAuthOptions
         {
-            // Removes PinBased from whatever the base offers; every other option passes through
+            // Removes PIN from whatever the base offers; every other option passes through
             // unchanged, so Ricoh never offers PIN-based login.
-            get { return base.SupportedAuthOptions.FindAll( delegate(CopierAuthOption cao) { return cao != CopierAuthOption.PinBased; }); }
+            get { return base.SupportedAuthOptions.FindAll( delegate(CopierAuthOption cao) { return cao != CopierAuthOption.PIN; }); }
         }
     }
 }

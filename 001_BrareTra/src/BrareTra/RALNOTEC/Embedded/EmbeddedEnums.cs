@@ -36,7 +36,19 @@ namespace BrareTra.RALNOTEC.Embedded
         /// <summary>
         /// Covers colour prints and colour copies together.
         /// </summary>
-        AllColor
+        AllColor,
+        /// <summary>
+        /// No function (HPEmbeddedConfiguration leaves it out of the list it offers); the device
+        /// functions the Konica configuration restricts: document box, fax, network, print, scan,
+        /// e-mail.
+        /// </summary>
+        None,
+        DocBox,
+        Fax,
+        Network,
+        Print,
+        Scan,
+        SendEmail
     }
 
     /// <summary>

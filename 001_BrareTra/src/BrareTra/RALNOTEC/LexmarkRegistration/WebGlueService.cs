@@ -115,10 +115,9 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
             {
                 MultipartFormDataContent multiPartContent;
 
-                // The file is read from esfsettingsDir joined with a backslash, so the directory
-                // must not already end in one; a missing file throws and is reported as 500.
+                // The file is read from esfsettingsDir; a missing file throws and is reported as 500.
                 using (multiPartContent = new MultipartFormDataContent())
-                using (FileStream fileStream = new FileStream(esfsettingsDir + "\\" + fileName, FileMode.Open, FileAccess.Read, FileShare.Read, Settings.Default.BufferSize, useAsync: true))
+                using (FileStream fileStream = new FileStream(Path.Combine(esfsettingsDir, fileName), FileMode.Open, FileAccess.Read, FileShare.Read, Settings.Default.BufferSize, useAsync: true))
                 using (StreamContent streamContent = new StreamContent(fileStream, Settings.Default.BufferSize))
                 {
 
@@ -191,7 +190,7 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
                 MultipartFormDataContent multiPartContent;
 
                 using (multiPartContent = new MultipartFormDataContent())
-                using (FileStream fileStream = new FileStream(esfsettingsDir + "\\" + Resources.InstallerFileName, FileMode.Open, FileAccess.Read, FileShare.Read, Settings.Default.BufferSize, useAsync: true))
+                using (FileStream fileStream = new FileStream(Path.Combine(esfsettingsDir, Resources.InstallerFileName), FileMode.Open, FileAccess.Read, FileShare.Read, Settings.Default.BufferSize, useAsync: true))
                 using (StreamContent streamContent = new StreamContent(fileStream, Settings.Default.BufferSize))
                 {
 
@@ -421,9 +420,9 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
 
         private bool UpdateClientLogLevel(XmlDocument securityWebGlueXML, string clientServicesUrl, LexmarkLogLevel logLevel)
         {
-            // The XPath here is used as written; if it matches nothing the log level is left
-            // unchanged and true is still returned.
-            XmlElement element = securityWebGlueXML.SelectSingleNode("/eSFSettings/ 12345") as XmlElement;
+            // If the settings have no log level element the log level is left unchanged and true
+            // is still returned.
+            XmlElement element = securityWebGlueXML.SelectSingleNode("/eSFSettings/logLevel") as XmlElement;
 
             if (element != null)
                 element.InnerText = logLevel.ToString();

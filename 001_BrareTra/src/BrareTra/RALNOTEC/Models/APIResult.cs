@@ -8,6 +8,23 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public class APIResult : ValidateResult
     {
+        public APIResult()
+        {
+        }
+
+        /// <summary>
+        /// The result of a call that answered with the status; a status that is no success is an
+        /// error (the message, else the status itself).
+        /// </summary>
+        public APIResult(HttpStatusCode status, string message = null)
+        {
+            HttpStatus = status;
+            if ((int)status >= 200 && (int)status < 300)
+                Message = message;
+            else
+                ErrorMessage = message ?? status.ToString();
+        }
+
         /// <summary>
         /// Specifies whether the requested object was found or not.
         /// </summary>
@@ -39,6 +56,15 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public class APIResult<T> : APIResult
     {
+        public APIResult()
+        {
+        }
+
+        public APIResult(HttpStatusCode status, string message = null, T data = default(T)) : base(status, message)
+        {
+            Data = data;
+        }
+
         /// <summary>
         /// Gets or sets the data.
         /// </summary>

@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     /// <summary>
     /// This Class contains Information of the Device and Session
     /// </summary>
-    public class LexmarkInfoResult : PA7.Models.ValidateResult
+    public class LexmarkInfoResult : BrareTra.RALNOTEC.Models.ValidateResult
     {
         /// <summary>
         /// Gets or sets the Printer Serial Number

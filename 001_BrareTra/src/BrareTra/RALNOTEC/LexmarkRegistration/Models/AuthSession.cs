@@ -14,6 +14,13 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration.Models
         private String mfpUserId;
         private String mfpPassword;
 
+        /// <summary>
+        /// The device's session service and the PIN (administrator password) it opens a session with.
+        /// </summary>
+        public Uri AuthURL { get; set; }
+
+        public string AuthPIN { get; set; }
+
         public string AuthID
         {
             get => authId;

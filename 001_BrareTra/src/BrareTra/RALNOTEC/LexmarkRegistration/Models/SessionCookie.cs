@@ -53,6 +53,26 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration.Models
             }
         }
 
+        public SessionCookie()
+        {
+        }
+
+        /// <summary>
+        /// The session the device answered (its session id), sent back as a cookie.
+        /// </summary>
+        public SessionCookie(string sessionid)
+        {
+            _sessionid = sessionid?.Trim();
+            _sessionName = "sessionid";
+        }
+
+        /// <summary>
+        /// The header that carries the session, and its value.
+        /// </summary>
+        public string Key => "Cookie";
+
+        public string Value => sessionName + "=" + sessionid;
+
         public string access_token
         {
             get => _access_token;

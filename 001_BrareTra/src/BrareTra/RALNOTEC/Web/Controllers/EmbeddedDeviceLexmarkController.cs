@@ -4,18 +4,29 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
+#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.DataLayer.Repository.Container;
+#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
+#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.HtmlHelpers;
+#endif
 using BrareTra.RALNOTEC.Models;
+#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.OutputProviders;
+#endif
+#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.Web.Resources;
+#endif
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark;
+#if LEXMARK_CLOUD_REGISTRATION
 using EmbeddedMapper = BrareTra.RALNOTEC.Dto.EmbeddedMapper;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
+using CreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -58,6 +69,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [System.Web.Mvc.ValidateAntiForgeryToken]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             // Clearing ModelState drops every binding error, so this IsValid check sees only
             // errors added after the clear; validation for this action comes from the service
             // results further down.
@@ -139,23 +151,67 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     // Any communication value other than Automatic or Manual throws.
                     throw new System.InvalidOperationException("Communication did not return an EmbeddedConfiguration.");
             }
+#else
+            var copier = new EmbeddedCopier(PACopierType.LexmarkEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success && viewModel.UseAutomaticRegistration)
+            {
+                // the device's serial number, read on the device; then the application installed on it
+                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
+                var identity = await _embeddedServiceLexmark.GetIdentityInfo(regInfo);
+                if (!identity.Success)
+                {
+                    result.Merge(identity);
+                }
+                else
+                {
+                    copier.SerialNumber = identity.SerialNumber;
+                    // a device registered already is refused before it is touched
+                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    else
+                        result.Merge(await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
+                }
+            }
+            else if (result.Success && _embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
+            {
+                // registered by hand: the serial number given, the device not touched
+                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+            }
+
+            if (result.Success)
+                result = _embeddedService.CreateEmbedded(copier);
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         public ActionResult Register(int id)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
             var model = EmbeddedMapper.MapRegisterLexmark(copier);
             var result = _apiServerService.GetAll();
             model.APIServers = Helpers.EmbeddedHelpers.CreateAPIServers(result);
 
             return View(model);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, SerialNumber = copier.SerialNumber });
+#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
         [HttpPost]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             ModelState.Clear();
 
             if (ModelState.IsValid == false)
@@ -192,6 +248,45 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // True only when EnhancedEmbeddedMode is greater than zero; zero or a negative value
             // gives false.
             return Json(new { success = true, message = LexmarkStrings.ManagementApplicationFilesRegistered, copierGuid = copier.CopierId, guid = copier.Id, extendedRelayAgentActive = copier.Features.EnhancedEmbeddedMode > 0 ? true : false }); 
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success)
+            {
+                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
+                var identity = await _embeddedServiceLexmark.GetIdentityInfo(regInfo);
+                if (!identity.Success)
+                {
+                    result.Merge(identity);
+                }
+                else
+                {
+                    // the copier takes the serial number of the device at that address; another copier's is refused first
+                    var other = _embeddedService.GetEmbedded(copier.Type, identity.SerialNumber);
+                    if (other != null && other.DeviceId != copier.DeviceId)
+                    {
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    }
+                    else
+                    {
+                        result.Merge(await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
+                        if (result.Success)
+                        {
+                            copier.SerialNumber = identity.SerialNumber;
+                            copier.Host = viewModel.MFPIPOrHost;
+                            result = _embeddedService.UpdateEmbedded(copier);
+                        }
+                    }
+                }
+            }
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         #region "Unregister"
@@ -199,6 +294,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Unregister(int id)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
 
             EmbeddedMapper.LexmarkRegisterInfo regInfo;
@@ -217,12 +313,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             Helpers.EmbeddedHelpers.AddDefaultRegistrationValues(model);
 
             return PartialView("UnregisterPartial", model);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = true });
+#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
         [HttpPost]
         public async Task<ActionResult> UnregisterAsync(RegisterViewModel viewModel)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(viewModel.Id);
 
             LexmarkInfoResult result = await _embeddedServiceLexmark.GetDeviceRegistrationByPinAsync(copier.DeviceSerialNumber, viewModel.DeviceRegPin);
@@ -251,8 +354,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _embeddedService.RegisterCopierChange(copier.Id, LexmarkStrings.DescriptionLexmarkManagementFilesRemoved, User.Identity.Name, AuditIpAddress);
 
             return Json(new { success = true, message = LexmarkStrings.ManagementApplicationFilesRemoved, copierGuid = copier.CopierId, guid = copier.Id });
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+
+            // the application is removed from the device; the copier stays registered here
+            var result = await _embeddedServiceLexmark.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, null, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect));
+
+            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
+#if LEXMARK_CLOUD_REGISTRATION
         /// <summary>
         /// With useAutomaticRegistration, registration info is first read from the device and a
         /// failure is reported on CommunicationUserName. If the credentials are unchanged, this
@@ -425,6 +539,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return new ValidateResult();
         }
+#endif
         #endregion
 
 
@@ -434,6 +549,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CustomConfiguration(int id)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
 
             // ConfigIsWebServicesUser is null unless EnhancedEmbeddedMode is greater than zero,
@@ -444,12 +560,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             communication.ProfileOptions = AccountController.CustomerSettings.Profiles.GetSelectListItems(copier.Settings.ProfileId);
 
             return PartialView("_ConfigurePartial", communication);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            return PartialView("_CustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPHostOrIP = copier.Host });
+#endif
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Configure(int id)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             // Unlike CustomConfiguration, this reads the copier with refresh: true.
             var copier = _embeddedService.GetById(id, refresh: true);
 
@@ -459,6 +582,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             communication.ProfileOptions = AccountController.CustomerSettings.Profiles.GetSelectListItems(copier.Settings.ProfileId);
 
             return PartialView("ConfigurePartial", communication);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            return PartialView("_Configure", new ConfigureViewModel { DeviceId = id, MFPIPOrHost = copier.Host, SerialNumber = copier.SerialNumber });
+#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
@@ -466,6 +595,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public async Task<ActionResult> ConfigureAsync(ConfigureViewModel viewModel)
         {
+#if LEXMARK_CLOUD_REGISTRATION
             // The copier is read with refresh and the posted values are mapped onto it before
             // ModelState is checked, so every later step works on the posted settings.
             var copier = _embeddedService.GetById(viewModel.Id, refresh: true);
@@ -536,10 +666,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // The success reply joins the update message and an extra notice with a single space.
             return Json(new { success = true, guid = copier.Id, copierGuid = copier.CopierId, successAndErrorStr = string.Concat(LexmarkStrings.Updated, " ", LexmarkStrings.ErrorCalendarViewNeedDelegatedPermissionsRequiresAdmin), profileId = viewModel.ProfileId });
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
+                return HttpNotFound();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            // the application on the device gets its settings again; the device's address is stored
+            var result = (ValidateResult)await _embeddedServiceLexmark.ConfigureAsync(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect), PackagePath());
+            if (result.Success)
+            {
+                copier.Host = viewModel.MFPIPOrHost;
+                result = _embeddedService.UpdateEmbedded(copier);
+            }
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
         #endregion
         
         #region "Helpers"
+#if LEXMARK_CLOUD_REGISTRATION
         private List<SelectListItem> GetApiServerKeys()
         {
             var result = new List<SelectListItem>();
@@ -571,6 +719,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var query = s?.Data?.OrderBy(a => a.Id == 1).Select(a => a.ApiKey1) ?? new string[0];
 
             return query.FirstOrDefault();
+        }
+#endif
+        /// <summary>
+        /// What the Lexmark client takes to reach the device and configure the application on it.
+        /// </summary>
+        private static LexmarkRegInfo RegInfoOf(string mfpIpOrHost, string userId, string password, string clientServicesUrl, LexmarkLogLevel logLevel, bool unlockOnNetworkDisconnect)
+        {
+            return new LexmarkRegInfo { MFPIPOrHost = mfpIpOrHost, AdminUsername = userId, AdminPassword = password, ClientServicesUrl = clientServicesUrl, LogLevel = logLevel, UnlockOnNetworkDisconnect = unlockOnNetworkDisconnect };
+        }
+
+        /// <summary>
+        /// The folder of the BrareTra application package for Lexmark devices (app setting
+        /// LexmarkPackagePath, relative to the program's folder).
+        /// </summary>
+        private static string PackagePath()
+        {
+            return System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["LexmarkPackagePath"] ?? "LexmarkPackage"));
         }
         #endregion
     }

@@ -1,10 +1,5 @@
-using BrareTra.RALNOTEC.Data.WebRepository;
-using BrareTra.RALNOTEC.DBO;
-using BrareTra.RALNOTEC.DBO.Resources;
-using BrareTra.RALNOTEC.DBO.Web;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
-using BrareTra.RALNOTEC.WebRepository;
 using BrareTra.RALNOTEC.WebResources.EmbeddedDevice;
 using LexmarkResources = BrareTra.RALNOTEC.WebResources.EmbeddedDevice.Lexmark;
 using BrareTra.Web.Infrastructure;
