@@ -262,5 +262,18 @@ namespace BrareTra.Tests
             using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
                 Assert.Empty(Context(uow).JobCustomValues.ToList());
         }
+
+        [Fact]
+        public void QueueGroupsRefuseAShortNameAndListTheGroupOfAQueue()
+        {
+            var queues = new QueueService();
+            Assert.False(queues.CreateGroup(new QueueGroup { Name = "F1" }).Success);
+            var group = new QueueGroup { Name = "Floor 1" };
+            Assert.True(queues.CreateGroup(group).Success);
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                Queues(uow).Create(new Queue { PrintSpoolName = "Floor 1", QueueGroupId = group.QueueGroupId, QueueServerId = 1 });
+
+            Assert.Equal("Floor 1", queues.GetGroups(1).Single().Name);
+        }
     }
 }

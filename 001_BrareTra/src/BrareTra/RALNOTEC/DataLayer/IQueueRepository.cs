@@ -76,14 +76,6 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         List<Queue> ListForGroup(int groupId, bool deepLoad = false);
 
-        /// <summary>
-        /// Queue groups: create, read, list (by name), rename and delete.
-        /// </summary>
-        void CreateGroup(QueueGroup toCreate);
-        QueueGroup GetGroup(int groupId);
-        List<QueueGroup> ListGroups();
-        void UpdateGroup(QueueGroup toUpdate);
-        void DeleteGroup(int groupId);
 
         List<Queue> ListAll(bool includeGroups = false, bool deepLoad = false);
 

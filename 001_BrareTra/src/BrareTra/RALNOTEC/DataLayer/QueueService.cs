@@ -39,11 +39,34 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ExistsAny());
         }
 
-        // Queue groups: rows of QueueGroup; a queue holds the id of its one group (no group types
-        // or member lists are stored).
+        /// <summary>
+        /// Queue groups through their repository: rows of QueueGroup; a queue holds the id of its one
+        /// group (no group types or member lists are stored). A name the repository refuses comes
+        /// back as the error.
+        /// </summary>
+        private ValidateResult WriteGroup(Action<IQueueGroupRepository> write)
+        {
+            try
+            {
+                _unitOfWorkFactory.Write(_repositoryFactory, write);
+                return new ValidateResult();
+            }
+            catch (ArgumentException e)
+            {
+                var result = new ValidateResult();
+                result.AddError(e.Message, "Name");
+                return result;
+            }
+        }
+
+        private T ReadGroups<T>(Func<IQueueGroupRepository, T> read)
+        {
+            return _unitOfWorkFactory.Read(_repositoryFactory, read);
+        }
+
         public ValidateResult CreateGroup(QueueGroup toAdd)
         {
-            return Write(r => r.CreateGroup(toAdd));
+            return WriteGroup(r => r.Create(toAdd));
         }
 
         /// <summary>
@@ -70,7 +93,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult UpdateGroup(QueueGroup toUpdate)
         {
-            return Write(r => r.UpdateGroup(toUpdate));
+            return WriteGroup(r => r.Update(toUpdate));
         }
 
         /// <summary>
@@ -84,12 +107,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                 result.AddError("The group still holds queues.", "QueueGroupId");
                 return result;
             }
-            return Write(r => r.DeleteGroup(groupId));
+            return WriteGroup(r => r.Delete(groupId));
         }
 
         public QueueGroup GetGroup(int groupId)
         {
-            return Read(r => r.GetGroup(groupId));
+            return ReadGroups(r => r.Get(groupId));
         }
 
         public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("A group's queues are listed by GetQueues (QueueGroupId)."); }
@@ -100,9 +123,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null)
         {
             if (forQueueId == 0)
-                return Read(r => r.ListGroups());
-            var queue = GetQueue(forQueueId, false);
-            return Read(r => r.ListGroups()).Where(g => g.QueueGroupId == queue.QueueGroupId).ToList();
+                return ReadGroups(r => r.ListAll(groupType));
+            return ReadGroups(r => r.ListForQueue(forQueueId, groupType));
         }
 
         public ValidateResult AddAliasToQueue(QueueAlias alias)

@@ -77,6 +77,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IJobEventRepository":
                     repository = new JobEventRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IQueueGroupRepository":
+                    repository = new QueueGroupRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
