@@ -173,17 +173,21 @@ namespace BrareTra.Tests
         [Fact]
         public void UsersAreImportedFromAFileOnAWebServer()
         {
-            using (var server = new FileServer("http://127.0.0.1:18563/", "import", "secret"))
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            using (var server = new FileServer(url, "import", "secret"))
             {
                 server.Files["/in/users.csv"] = Encoding.UTF8.GetBytes(",mjones,mjones@example.com,Mary,Jones,Staff,0,True,CORP,Sales,False,False,False\n");
-                var importer = new LanneTiaUserImporter { Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "secret" } };
+                var importer = new LanneTiaUserImporter { Source = new FileImportSourceHttpDownload { Url = url + "in/users.csv", Username = "import", Password = "secret" } };
 
                 var result = importer.ExecuteAsync(_concierge).Result;
 
                 Assert.Contains("new users: 1", result.Message);
                 Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);
 
-                importer.Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "wrong" };
+                importer.Source = new FileImportSourceHttpDownload { Url = url + "in/users.csv", Username = "import", Password = "wrong" };
                 Assert.Equal(PATaskResultState.Failed, importer.ExecuteAsync(_concierge).Result.State);
             }
         }
