@@ -25,7 +25,7 @@ namespace BrareTra.Tests
         private const string DirectoryAdmin = "cn=admin,dc=braretra,dc=test";
 
         /// <summary>A throwaway slapd on a free port of 127.0.0.1; stopped when disposed.</summary>
-        private class TestDirectory : IDisposable
+        internal class TestDirectory : IDisposable
         {
             private readonly string _folder = Path.Combine(Path.GetTempPath(), "braretra-slapd-" + Guid.NewGuid().ToString("N"));
             private readonly Process _slapd;
@@ -138,39 +138,6 @@ namespace BrareTra.Tests
                     Assert.Equal("GroupsDirectoryImport", result.ViewName);
                     Assert.NotEmpty(result.ViewData.ModelState["SelectedDomain"].Errors);
                 }
-        }
-
-        [Fact]
-        public void DirectoryUsersOfAnOrganizationalUnitAreImportedWithTheirGroups()
-        {
-            using (var directory = new TestDirectory())
-            {
-                var groups = new BrareTra.RALNOTEC.DataLayer.GroupService(new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory(), new BrareTra.RALNOTEC.DataLayer.RepositoryFactory());
-                var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
-                Assert.True(groups.Create(sales).Success);
-                var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService();
-                var stored = new BrareTra.RALNOTEC.UserImportExport.ActiveDirectoryUserImporter
-                {
-                    Name = "Directory users",
-                    DomainName = directory.Server,
-                    SourceFilterType = PAImportExportADSourceFilterType.OrganizationalUnitOnly,
-                    ActiveDirectoryOrganizationalUnits = new List<string> { "ou=People,dc=braretra,dc=test" },
-                    SecurityProfileId = 2,
-                };
-                Assert.True(tasks.CreateTemporaryTask(stored).Success);
-                var importer = tasks.GetTask(stored.TaskId);
-
-                var result = importer.ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result;
-
-                Assert.Contains("new users: 2", result.Message);
-                var users = new BrareTra.RALNOTEC.DataLayer.UserService();
-                var bob = users.GetByNetworkName("bob", true);
-                Assert.Equal("Bob Baker", bob.DisplayName);
-                Assert.Equal("Users", bob.SecurityProfile.Name);
-                Assert.True(users.IsMemberOfGroup(bob.UserId, sales.GroupId));
-                Assert.False(users.IsMemberOfGroup(users.GetByNetworkName("alice").UserId, sales.GroupId));
-                Assert.Contains("new users: 0, changed users: 2", importer.ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result.Message);
-            }
         }
     }
 }

@@ -16,8 +16,8 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// User import from a CSV file (in a folder or on a web server) and user export to a folder, by
-    /// mail or for download, run as tasks (PATask.ExecuteAsync).
+    /// User import from a CSV file (in a folder or on a web server) or from a directory, and user
+    /// export to a folder, by mail or for download, run as tasks (PATask.ExecuteAsync).
     /// </summary>
     [Collection("Database")]
     public class UserImportExportTests : IDisposable
@@ -189,6 +189,39 @@ namespace BrareTra.Tests
 
                 importer.Source = new FileImportSourceHttpDownload { Url = url + "in/users.csv", Username = "import", Password = "wrong" };
                 Assert.Equal(PATaskResultState.Failed, importer.ExecuteAsync(_concierge).Result.State);
+            }
+        }
+
+        [Fact]
+        public void DirectoryUsersOfAnOrganizationalUnitAreImportedWithTheirGroups()
+        {
+            using (var directory = new AdminSiteScreenTests.TestDirectory())
+            {
+                var groups = new BrareTra.RALNOTEC.DataLayer.GroupService(new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory(), new BrareTra.RALNOTEC.DataLayer.RepositoryFactory());
+                var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
+                Assert.True(groups.Create(sales).Success);
+                var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService();
+                var stored = new BrareTra.RALNOTEC.UserImportExport.ActiveDirectoryUserImporter
+                {
+                    Name = "Directory users",
+                    DomainName = directory.Server,
+                    SourceFilterType = PAImportExportADSourceFilterType.OrganizationalUnitOnly,
+                    ActiveDirectoryOrganizationalUnits = new List<string> { "ou=People,dc=braretra,dc=test" },
+                    SecurityProfileId = 2,
+                };
+                Assert.True(tasks.CreateTemporaryTask(stored).Success);
+                var importer = tasks.GetTask(stored.TaskId);
+
+                var result = importer.ExecuteAsync(_concierge).Result;
+
+                Assert.Contains("new users: 2", result.Message);
+                var users = new BrareTra.RALNOTEC.DataLayer.UserService();
+                var bob = users.GetByNetworkName("bob", true);
+                Assert.Equal("Bob Baker", bob.DisplayName);
+                Assert.Equal("Users", bob.SecurityProfile.Name);
+                Assert.True(users.IsMemberOfGroup(bob.UserId, sales.GroupId));
+                Assert.False(users.IsMemberOfGroup(users.GetByNetworkName("alice").UserId, sales.GroupId));
+                Assert.Contains("new users: 0, changed users: 2", importer.ExecuteAsync(_concierge).Result.Message);
             }
         }
     }
