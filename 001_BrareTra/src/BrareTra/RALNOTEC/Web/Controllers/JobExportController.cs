@@ -928,7 +928,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		/// <summary>
 		/// A new destination of the type, or null for a type no exporter of this screen delivers to.
 		/// </summary>
-		private static IExportDestination CreateDestination(PAExportDestinationType destinationType)
+		internal static IExportDestination CreateDestination(PAExportDestinationType destinationType)
 		{
 			switch (destinationType)
 			{

@@ -1,37 +1,33 @@
 using System;
 using System.Collections.Generic;
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using System.IO.Compression;
 #endif
 using System.Linq;
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using System.Data.Entity.Validation;
 #endif
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using AutoMapper;
 #endif
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using AutoMapper.QueryableExtensions;
 #endif
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobMerge;
 using BrareTra.RALNOTEC.Models;
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using BrareTra.RALNOTEC.Models.JobMerge;
 #endif
 using BrareTra.RALNOTEC.Tasks;
-#if JOB_MERGE_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
-#endif
-#if JOB_MERGE_RECORDS
 using BrareTra.RALNOTEC.Web.ViewModels.JobMerge;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 using BrareTra.Web.Helpers;
 #endif
 using BrareTra.Web.Infrastructure;
@@ -47,9 +43,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private IJobMergeExportService exportService;
         private IJobMergeImportService importService;
-#if JOB_MERGE_RECORDS
         private ICustomFieldService customFieldService;
         private ICompanyService companyService;
+#if JOB_MERGE_OTHER_VERSION
 
         /// <summary>
         /// The parameterless constructor wires in the default service implementations. The other
@@ -72,25 +68,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// The task, notify and settings services go to the base controller. The four merge-related
         /// services stay on this class.
         /// </summary>
-#if JOB_MERGE_RECORDS
         public JobMergeController(IJobMergeImportService importService, IJobMergeExportService exportService, ICustomFieldService fieldService, ICompanyService companyService, 
-#else
-        public JobMergeController(IJobMergeImportService importService, IJobMergeExportService exportService,
-#endif
             IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService) : base(taskService, notifyService, settingsService)
         {
             this.importService = importService;
             this.exportService = exportService;
-#if JOB_MERGE_RECORDS
             this.customFieldService = fieldService;
             this.companyService = companyService;
-#endif
         }
 
         [HttpGet]
         public ActionResult Index()
         {
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
             return DefaultView();
 #else
             // This version's page: the stored merge exports and imports (ExporterList, ImporterList).
@@ -103,7 +93,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
             // The same id is read as a task type to choose the branch and is then passed on
             // unchanged as the record id to look up.
             var type = (PATaskType)id;
@@ -131,7 +121,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
 #endif
         }
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
 
         /// <summary>
         /// This is a soft delete. The export row stays in place but is disabled and flagged
@@ -189,19 +179,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         #region Export
-#if JOB_MERGE_RECORDS
+
 
         [HttpGet]
         public ActionResult Config()
         {
+#if JOB_MERGE_OTHER_VERSION
             return NotImplemented();
+#else
+            // The default company, the custom fields' merge codes and the companies.
+            return View(new ConfigViewModel { DefaultCompanyName = companyService.GetDefaultCompany()?.Name, FieldMergeCodes = MergeCodes(), Companies = Companies() });
+#endif
         }
 
-#endif
+
         [HttpGet]
         public ActionResult ExporterList()
         {
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
             return NotImplemented();
 #else
             // The stored merge exports with their latest runs.
@@ -212,15 +207,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ImporterList()
         {
-#if JOB_MERGE_RECORDS
+#if JOB_MERGE_OTHER_VERSION
             return NotImplemented();
 #else
             // The stored merge imports (the newest 25) with their latest runs.
             return PartialView("ImporterExporterList", importService.GetImportersWithStatus());
 #endif
         }
-#if JOB_MERGE_RECORDS
 
+
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult CreateExport()
         {
@@ -245,8 +241,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#endif
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
+#if JOB_MERGE_OTHER_VERSION
         public ActionResult CreateExport(CreateExportViewModel toCreate)
         {
             const string failureMessage = "Failed to create export because the creation form could not be built.";
@@ -302,10 +300,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#else
+        public ActionResult CreateExport(PAExportDestinationType destinationType)
+        {
+            // The form's export (its name, merge code, kind, date and custom fields) and the
+            // settings of its destination (Destination.*), stored as a task the task runner runs.
+            var exporter = new JobMergeExporter { Destination = CreateDestination(destinationType) };
+            TryUpdateModel(exporter, null, ExportFields);
+            return MergeResultJson(exporter.Destination, () => BindDestination(exporter.Destination), () => exportService.CreateExport(exporter));
+        }
+#endif
 
         [HttpGet]
         public ActionResult EditExport(int id)
         {
+#if JOB_MERGE_OTHER_VERSION
             var exp = exportService.Find(id);
 
             if (exp == null)
@@ -325,11 +334,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // A known record with an unhandled destination type is reported as not found.
             return HttpNotFound();
+#else
+            var exporter = exportService.GetExport(id);
+            if (exporter == null)
+                return HttpNotFound();
+            ViewBag.FieldMergeCodes = exportService.GetExportFieldMergeCodesAll(exporter).Select(c => new CustomFieldMergeCodeMapper().MapToModel(c)).ToList();
+            return View(exporter);
+#endif
         }
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult ExportUpdateInline(int id, string name, string value)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string failureMessage = "Failed to update export because the edit form could not be updated.";
             var fallbackResult = AjaxErrorNotification(failureMessage, id);
 
@@ -363,8 +380,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return new EmptyResult();
+#else
+            var exporter = exportService.GetExport(id);
+            if (exporter == null || !ExportFields.Contains(name))
+                return MergeResultJson(null, null, null);
+            return MergeResultJson(exporter, () => SetProperty(exporter, name, value), () => exportService.UpdateExport(exporter));
+#endif
         }
 
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ExportEditDestination(int id)
         {
@@ -392,8 +416,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return result;
         }
+#endif
 
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
+#if JOB_MERGE_OTHER_VERSION
         public ActionResult ExportEditDestination(EditExportViewModel toUpdate)
         {
             const string failureMessage = "Failed to edit export because the edit form could not be built.";
@@ -444,7 +470,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#else
+        public ActionResult ExportEditDestination(int id, PAExportDestinationType destinationType)
+        {
+            // The export's destination: the type's settings posted (Destination.*).
+            var exporter = exportService.GetExport(id);
+            if (exporter == null)
+                return MergeResultJson(null, null, null);
+            if (exporter.Destination == null || exporter.Destination.DestinationType != destinationType)
+                exporter.Destination = CreateDestination(destinationType);
+            return MergeResultJson(exporter.Destination, () => BindDestination(exporter.Destination), () => exportService.UpdateExport(exporter));
+        }
+#endif
 
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult GetExportDestinationDetails(PAExportDestinationType destinationType)
         {
@@ -461,13 +500,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // fields.
             return new EmptyResult();
         }
-
 #endif
+
+
         #endregion
-#if JOB_MERGE_RECORDS
+
 
         #region Import
 
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult CreateImport()
         {
@@ -506,8 +547,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#endif
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
+#if JOB_MERGE_OTHER_VERSION
         public ActionResult CreateImport(CreateImportViewModel toCreate)
         {
             const string failureMessage = "Failed to create import because the creation form could not be saved.";
@@ -558,10 +601,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#else
+        public ActionResult CreateImport(PAImportSourceType sourceType, string newCompanyName = "", string newCompanyMergeCode = "")
+        {
+            // The form's import (its name, the company it imports into or a new one, duplicates,
+            // custom fields) and the settings of its source (Source.*), stored as a task.
+            var importer = new JobMergeImporter { Source = CreateSource(sourceType) };
+            TryUpdateModel(importer, null, ImportFields);
+            return MergeResultJson(importer.Source, () => BindSource(importer.Source), () => importService.CreateImport(importer, newCompanyName, newCompanyMergeCode));
+        }
+#endif
 
         [HttpGet]
         public ActionResult EditImport(int id)
         {
+#if JOB_MERGE_OTHER_VERSION
             var imp = importService.Find(id);
 
             if (imp == null)
@@ -577,11 +631,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return HttpNotFound();
+#else
+            var importer = importService.GetImport(id);
+            if (importer == null)
+                return HttpNotFound();
+            ViewBag.FieldMergeCodes = importService.GetImportFieldMergeCodes(importer).Select(c => new CustomFieldMergeCodeMapper().MapToModel(c)).ToList();
+            ViewBag.Companies = Companies();
+            return View("EditImportSettings", importer);
+#endif
         }
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult ImportUpdateInline(int id, string name, string value)
         {
+#if JOB_MERGE_OTHER_VERSION
             // The property name is included in the failure notification, so the client can tell
             // which inline field failed.
             var fallbackResult = AjaxErrorNotification("Import was not updated.", id, name);
@@ -605,8 +668,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return new EmptyResult();
+#else
+            var importer = importService.GetImport(id);
+            if (importer == null || !ImportFields.Contains(name))
+                return MergeResultJson(null, null, null);
+            return MergeResultJson(importer, () => SetProperty(importer, name, value), () => importService.UpdateImport(importer));
+#endif
         }
 
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportEditSource(int id)
         {
@@ -639,8 +709,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
         }
+#endif
 
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
+#if JOB_MERGE_OTHER_VERSION
         public ActionResult ImportEditSource(EditImportViewModel toUpdate, bool confirmedChange=false)
         {
             const string failureMessage = "Failed to edit import because the edit form could not be built.";
@@ -704,6 +776,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#else
+        public ActionResult ImportEditSource(int id, PAImportSourceType sourceType)
+        {
+            // The import's source: the type's settings posted (Source.*).
+            var importer = importService.GetImport(id);
+            if (importer == null)
+                return MergeResultJson(null, null, null);
+            if (importer.Source == null || importer.Source.SourceType != sourceType)
+                importer.Source = CreateSource(sourceType);
+            return MergeResultJson(importer.Source, () => BindSource(importer.Source), () => importService.UpdateImport(importer));
+        }
+#endif
 
         #endregion
 
@@ -712,12 +796,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult CreateCompany()
         {
+#if JOB_MERGE_OTHER_VERSION
             return NewCompany();
+#else
+            return PartialView("Company/_Edit", new CompanyViewModel());
+#endif
         }
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult CreateCompany(CompanyViewModel toCreate)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string editModalView = "_EditModal";
             const string failureMessage = "Failed to create customer.";
             var fallbackResult = AjaxErrorNotification(failureMessage);
@@ -755,19 +844,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
+#else
+            if (!ModelState.IsValid)
+                return PartialView("Company/_Edit", toCreate);
+            return ResultJson(companyService.CreateCompany(new Company { Name = toCreate.Name, MergeCode = toCreate.MergeCode }));
+#endif
         }
 
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult EditCompany(int id)
         {
+#if JOB_MERGE_OTHER_VERSION
             // The GET shares the POST logic. A null model makes the POST branch bind values from
             // the request itself.
             return EditCompany(id, null);
+#else
+            var company = companyService.GetCompany(id);
+            if (company == null)
+                return HttpNotFound();
+            return PartialView("Company/_Edit", new CompanyViewModel { CompanyId = company.CompanyId, Name = company.Name, MergeCode = company.MergeCode });
+#endif
         }
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult EditCompany(int id, CompanyViewModel toUpdate)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string editModalView = "_EditModal";
             const string failureMessage = "Failed to update customer.";
             var fallbackResult = AjaxErrorNotification(failureMessage);
@@ -818,11 +920,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return AjaxErrorNotification(failureMessage + " " + ex.Message, id);
             }
+#else
+            var company = companyService.GetCompany(id);
+            if (company == null)
+                return HttpNotFound();
+            if (!ModelState.IsValid)
+                return PartialView("Company/_Edit", toUpdate);
+            company.Name = toUpdate.Name;
+            company.MergeCode = toUpdate.MergeCode;
+            return ResultJson(companyService.UpdateCompany(company));
+#endif
         }
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult DeleteCompany(int id)
         {
+#if JOB_MERGE_OTHER_VERSION
             var toDelete = companyService.Find(id);
 
             if (toDelete == null)
@@ -855,11 +968,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             const string successMessage = "Customer was successfully deleted.";
 
             return AjaxSuccessNotification(successMessage, id);
+#else
+            return ResultJson(companyService.DeleteCompany(id));
+#endif
         }       
 
         #endregion
 
-#endif
+
         #region Task Management
 
         /// <summary>
@@ -884,7 +1000,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return TaskStart(id, redirect, "ITaskManager.ImportStart");
         }
 
-#if JOB_MERGE_RECORDS
+
+#if JOB_MERGE_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult ImportStart(TaskUploadAndRunViewModel model)
         {
@@ -892,8 +1009,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // bare id.
             return TaskStart(model, "ITaskManager.ImportStart");
         }
-        
 #endif
+        
+
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportStop(int id, int taskStatusId)
         {
@@ -902,7 +1020,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return TaskStop(id, taskStatusId);
         }
 
-#if JOB_MERGE_RECORDS
+
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportUploadDialog(int id, bool redirect = false)
         {
@@ -912,7 +1031,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     Redirect = redirect
                 });
         }
+#endif
 
+#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult GetImportSourceDetails(PAImportSourceType sourceType)
         {
@@ -924,7 +1045,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return new EmptyResult();
         }
+#endif
 
+#if JOB_MERGE_OTHER_VERSION
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateDefaultCompanyInline(int id, string name, string value)
         {
@@ -947,10 +1070,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
         }
+#endif
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult OverrideExportMergeCode(int exportId, CustomFieldViewModel viewModel)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string failureMessage = "Failed to override the merge code on target export.";
             // viewModel is dereferenced before the try, so a null model throws outside the
             // handler.
@@ -977,11 +1102,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxResult.CheckResult(PartialView("NotFound"),
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
+#else
+            // The export writes the field's values under this merge code.
+            return ResultJson(exportService.OverrideExportFieldMergeCode(exportId, viewModel.FieldId, viewModel.MergeCode));
+#endif
         }
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult OverrideImportMergeCode(int importId, CustomFieldViewModel viewModel)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string failureMessage = "Failed to override the merge code on target import.";
             var fallbackResult = AjaxErrorNotification(failureMessage, viewModel.Id);
 
@@ -1004,11 +1134,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxResult.CheckResult(PartialView("NotFound"),
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
+#else
+            // The import reads the field's values under this merge code.
+            return ResultJson(importService.OverrideImportFieldMergeCode(importId, viewModel.FieldId, viewModel.MergeCode));
+#endif
         }
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateMergeCode(CustomFieldViewModel viewModel)
         {
+#if JOB_MERGE_OTHER_VERSION
             const string failureMessage = "Failed to update the merge code.";
             // The fallback can only carry the model id when a model was bound, so a null model
             // gets a notification without an id.
@@ -1042,9 +1177,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxResult.CheckResult(PartialView("NotFound"),
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
+#else
+            // The custom field's own merge code, which the exports and imports use unless overridden.
+            var field = viewModel == null ? null : customFieldService.GetField(viewModel.FieldId);
+            if (field == null)
+                return HttpNotFound();
+            field.MergeCode = viewModel.MergeCode;
+            return ResultJson(customFieldService.UpdateField(field));
+#endif
         }
 
-#endif
+
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ExportStatus(int id, string updateUrl)
         {
@@ -1067,7 +1210,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion        
 
-#if JOB_MERGE_RECORDS
+
         #region Private
 
         /// <summary>
@@ -1076,6 +1219,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private List<CustomFieldViewModel> MergeCodes()
         {
+#if JOB_MERGE_OTHER_VERSION
             var customFields = new List<CustomFieldViewModel>();
 
             foreach (var export in exportService)
@@ -1095,6 +1239,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     }
 
             return customFields;
+#else
+            return exportService.GetDefaultFieldMergeCodes().Select(c => new CustomFieldMergeCodeMapper().MapToModel(c)).ToList();
+#endif
         }
 
         private List<SelectListItem> YesNo(bool defaultValue)
@@ -1110,6 +1257,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private List<CompanyViewModel> Companies()
         {
+#if JOB_MERGE_OTHER_VERSION
             // Disabled and soft-deleted companies are excluded, since deletion clears IsEnabled.
             return companyService.Where(c => c.IsEnabled).Select(c => new CompanyViewModel
                 {
@@ -1121,9 +1269,78 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     IsCustom = c.IsCustom,
                     CustomIcon = c.CustomIcon
                 }).ToList();
+#else
+            return companyService.Search("").Select(c => new CompanyViewModel { CompanyId = c.CompanyId, Name = c.Name, MergeCode = c.MergeCode }).ToList();
+#endif
         }
 
+
+        /// <summary>
+        /// The export settings the forms and inline edits change; the import settings likewise.
+        /// </summary>
+        private static readonly string[] ExportFields = { "Name", "MergeCode", "ExportType", "ExportSince", "IncludeCustomFields", "SendEmailNotification" };
+        private static readonly string[] ImportFields = { "Name", "ImportAsCompany", "DuplicateOption", "IncludeCustomFields", "OverwriteFieldValues", "SendEmailNotification" };
+
+        private static IExportDestination CreateDestination(PAExportDestinationType destinationType)
+        {
+            return JobExportController.CreateDestination(destinationType);
+        }
+
+        /// <summary>
+        /// A new source of the type, or null for a type no import of this screen reads from.
+        /// </summary>
+        private static IImportSource CreateSource(PAImportSourceType sourceType)
+        {
+            switch (sourceType)
+            {
+                case PAImportSourceType.NetworkFolder:
+                    return new FileImportSourceNetworkFolder();
+                case PAImportSourceType.FtpDownload:
+                    return new FileImportSourceFtpDownload();
+            }
+            return null;
+        }
+
+        private void BindDestination(IExportDestination destination)
+        {
+            TryUpdateModel((dynamic)destination, "Destination");
+        }
+
+        private void BindSource(IImportSource source)
+        {
+            TryUpdateModel((dynamic)source, "Source");
+        }
+
+        /// <summary>
+        /// The posted value converted to the type of the task's property of that name.
+        /// </summary>
+        private static void SetProperty(PATask task, string name, string value)
+        {
+            var property = task.GetType().GetProperty(name);
+            property.SetValue(task, System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(value));
+        }
+
+        /// <summary>
+        /// Binds the settings (a destination, a source, a task) and stores the task: the result as
+        /// JSON; without settings (none of the type, or no task of the id), a refusal.
+        /// </summary>
+        private JsonResult MergeResultJson(object settings, Action bind, Func<ValidateResult> store)
+        {
+            var result = new ValidateResult();
+            if (settings == null)
+                result.AddError("No job merge export or import has the id, or it can't have those settings.");
+            else
+                bind();
+            foreach (var error in ModelState.Values.SelectMany(v => v.Errors))
+                result.AddError(error.ErrorMessage);
+            return ResultJson(result.Success ? store() : result);
+        }
+
+        private JsonResult ResultJson(ValidateResult result)
+        {
+            return Json(new { success = result.Success, id = result.SavedId, errors = result.Errors.Select(e => e.Message) });
+        }
         #endregion
-#endif
+
     }
 }

@@ -4,11 +4,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
     using System.Linq;
     using BrareTra.RALNOTEC.Common;
     using BrareTra.RALNOTEC.DataLayer;
-    using BrareTra.RALNOTEC.EncryptionLibrary;
     using BrareTra.RALNOTEC.ImportExport;
     using BrareTra.RALNOTEC.JobMerge;
     using BrareTra.RALNOTEC.JobMerge.Resources;
-    using BrareTra.RALNOTEC.ObjectServices;
     using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 
     /// <summary>

@@ -37,14 +37,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
         /// Only required when SelectedCompanyId is 0, which stands for creating a new company
         /// instead of picking one from Companies.
         /// </summary>
-        [RequiredIf("SelectedCompanyId", 0, ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Models.Resources.Company), ErrorMessageResourceName = "InvalidName")]
+        [RequiredIf("SelectedCompanyId", 0, false, ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Models.Resources.Company), ErrorMessageResourceName = "InvalidName")]
         public string NewCompanyName { get; set; }
 
         /// <summary>
         /// Merge code for the new company, needed on the same condition and capped at 40
         /// characters.
         /// </summary>
-        [RequiredIf("SelectedCompanyId", 0, ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Models.Resources.Company), ErrorMessageResourceName = "InvalidMergeCode")]
+        [RequiredIf("SelectedCompanyId", 0, false, ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Models.Resources.Company), ErrorMessageResourceName = "InvalidMergeCode")]
         [MaxLength(40, ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.JobMerge.Resources.JobMerge), ErrorMessageResourceName = "InvalidMergeCodeLength")]
         public string NewCompanyMergeCode { get; set; }
 

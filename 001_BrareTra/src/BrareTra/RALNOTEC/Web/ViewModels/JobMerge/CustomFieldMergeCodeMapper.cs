@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
         /// <param name="domainModel">The merge code to map from.</param>
         public override void MapToModel(CustomFieldViewModel existingModel, CustomFieldMergeCode domainModel)
         {
-            
+            base.MapToModel(existingModel, domainModel);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
         /// <param name="model">The view model to map from.</param>
         public override void MapToDomain(CustomFieldMergeCode existingDomain, CustomFieldViewModel model)
         {
-            
+            base.MapToDomain(existingDomain, model);
         }
         #endregion Methods
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using BrareTra.RALNOTEC.ImportExport;
-using BrareTra.RALNOTEC.IO;
 using BrareTra.RALNOTEC.JobMerge;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 

@@ -1,11 +1,9 @@
 using System.Web;
 using BrareTra.RALNOTEC.Common;
-using BrareTra.RALNOTEC.Dependency;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobMerge;
 using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
-using BrareTra.RALNOTEC.JobMerge.Extensions;
 using BaseImportSourceViewModel = BrareTra.RALNOTEC.Web.ViewModels.ImportExport.BaseImportSourceViewModel;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 
