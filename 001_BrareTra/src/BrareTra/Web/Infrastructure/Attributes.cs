@@ -17,7 +17,7 @@ namespace BrareTra.Web.Infrastructure
     [AttributeUsage(AttributeTargets.Property, AllowMultiple=true)]
     public class RequiredIfAttribute : BaseIfAttribute
     {
-        public RequiredIfAttribute(string propertyToCheck, object comparisonValue, bool negate)
+        public RequiredIfAttribute(string propertyToCheck, object comparisonValue, bool negate = false)
             : base(propertyToCheck, new[] { comparisonValue }, negate)
         {
         }
