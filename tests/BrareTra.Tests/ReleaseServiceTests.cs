@@ -211,5 +211,41 @@ namespace BrareTra.Tests
             Assert.Equal(1, task.RetryCount);
             Assert.True(task.IsSecureJobProcessed);
         }
+
+        [Fact]
+        public void AJobWrittenToASecureQueueIsHeldAndHandedToItsHandler()
+        {
+            var spool = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spool", "SpoolSecure");
+            Directory.CreateDirectory(spool);
+            File.WriteAllText(Path.Combine(spool, "00007.spl"), "SPOOLED");
+            File.WriteAllText(Path.Combine(spool, "00007.shd"), "Document=Plan.pdf\nUserName=alice\nPages=2\n");
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = "INSERT INTO QueueServer (QueueServerId, Host) VALUES (6, @host);" +
+                        "INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, QueueType, PrintSpoolName) VALUES (9, 1, 6, 1, 'SpoolSecure');";
+                    command.Parameters.AddWithValue("@host", Environment.MachineName);
+                    command.ExecuteNonQuery();
+                }
+            }
+
+            // as ReleaseService.OnStart builds and starts it; no client web API answers, so the
+            // job's rules can't be applied and its handler cancels it
+            var monitor = RALNOTEC.SpoolMonitor.SpoolJobMonitor.ForServer(Environment.MachineName);
+            monitor.Start(null);
+            bool held = false;
+            for (int i = 0; i < 300 && File.Exists(Path.Combine(spool, "00007.spl")); i++)
+            {
+                held |= File.Exists(Path.Combine(spool, "00007.shd")) && File.ReadAllText(Path.Combine(spool, "00007.shd")).Contains("Status=1");
+                System.Threading.Thread.Sleep(50);
+            }
+            monitor.Stop();
+            Directory.Delete(spool, true);
+
+            Assert.True(held);
+            Assert.False(File.Exists(Path.Combine(spool, "00007.spl")));
+        }
     }
 }

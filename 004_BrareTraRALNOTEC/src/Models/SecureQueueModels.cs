@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
     /// A secure print job held until release, with its submitter, queue, state, expiry, release
     /// code and release limits.
     /// </summary>
-    public class SecureJob : IModelValidate
+    public partial class SecureJob : IModelValidate
     {
         
         public int SecureJobId { get; set; }

@@ -12,6 +12,8 @@ using Newtonsoft.Json;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
+    using Job = BrareTra.RALNOTEC.Models.Job;
+
     /// <summary>
     /// DESCRIPTION: Manages the creation of jobs
     /// </summary>

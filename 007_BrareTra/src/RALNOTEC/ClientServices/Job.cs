@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.ClientServices
     #endregion
 
     [Serializable()]
-    public class Job : JobSubmission
+    public partial class Job : JobSubmission
     {
         private User _user;
         private Printer _printer;
@@ -46,7 +46,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         }
 
         [XmlIgnore()]
-        public override int DeviceId
+        public override int? DeviceId
         {
             get { return 0; }
             set { }
@@ -56,7 +56,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// fieldId is always set to 0 and the result is always null, so callers must handle a null
         /// result.
         /// </summary>
-        public JobBalanceResult CheckExceedsBalance(out int fieldId)
+        public JobBalanceResult? CheckExceedsBalance(out int fieldId)
         {
             fieldId = 0;
             return null;

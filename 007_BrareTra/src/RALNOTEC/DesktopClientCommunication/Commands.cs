@@ -49,5 +49,11 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
         /// </summary>
         [XmlAttribute(AttributeName = "success")]
         public bool Success { get; set; }
+
+        /// <summary>
+        /// The client's message about the request (ERROR when there was no answer).
+        /// </summary>
+        [XmlAttribute(AttributeName = "message")]
+        public string Message { get; set; }
     }
 }

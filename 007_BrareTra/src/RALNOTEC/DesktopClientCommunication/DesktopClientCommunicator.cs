@@ -1,3 +1,5 @@
+using User = BrareTra.RALNOTEC.ClientServices.User;
+using ClientSettings = BrareTra.RALNOTEC.ClientServices.ClientSettings;
 using NLog;
 using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.Models;
@@ -17,7 +19,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
     /// Sends commands to the desktop client as XML over a named pipe. Every send takes the same
     /// one-slot semaphore, so only one write, or one write-and-read pair, is on the pipe at a time.
     /// </summary>
-    public class DesktopClientCommunicator : IDesktopClientCommunicator
+    public partial class DesktopClientCommunicator : IDesktopClientCommunicator
     {
         NamedPipeClientStream pipeStream;
         /// <summary>
@@ -45,12 +47,12 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
 
         public bool Connect(string remoteMachineName, string networkUserName, int timeoutMS = 5000)
         {
-            return true;
+            return OpenPipe(remoteMachineName, networkUserName, timeoutMS);
         }
 
         public void Disconnect()
         {
-
+            ClosePipe();
         }
 
         public async Task NotifyJobReleasedAsync(SecureJob released, string releasedTo)

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
     /// Serializes under the same Job root name as the base submission.
     /// </summary>
     [XmlRoot(ElementName="Job")]
-    public class DesktopJob : JobSubmission
+    public partial class DesktopJob : JobSubmission
     {
         DesktopJobOptions _options;
 

@@ -82,7 +82,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
                 // Spool Job Monitor
                 _logger.Debug("Starting Spool Job Monitor.");
                 _spoolJobMonitorWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset, "PAF.P7.SPP.WaitHandle", out createdNew, eventWaitHandleFilter);
-                _spoolJobMonitor = new SpoolJobMonitor(Environment.MachineName);
+                _spoolJobMonitor = SpoolJobMonitor.ForServer(Environment.MachineName);
                 _spoolJobMonitor.Start(_spoolJobMonitorWaitHandle);
 
                 // Remote Print Processor

@@ -1,3 +1,4 @@
+using Queue = BrareTra.RALNOTEC.Models.Queue;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -365,7 +366,7 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
                             while (exes.Any(exeception => exeception is AggregateException))
                             {
 
-                                exes = exes.SelectMany(e =>
+                                exes = exes.SelectMany<Exception, Exception>(e =>
                                 {
                                     if (e is AggregateException ae)
                                         return ae.InnerExceptions;

@@ -1,3 +1,5 @@
+using Queue = BrareTra.RALNOTEC.Models.Queue;
+using ClientSettings = BrareTra.RALNOTEC.ClientServices.ClientSettings;
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices.AccountManagement;

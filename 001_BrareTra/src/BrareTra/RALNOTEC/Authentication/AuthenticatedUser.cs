@@ -9,6 +9,11 @@ namespace BrareTra.RALNOTEC.Authentication
 
         public string NetworkName { get; set; }
 
+        /// <summary>
+        /// The user's account (its network name, DOMAIN\name).
+        /// </summary>
+        public string UserID => NetworkName;
+
         public override string ToString()
         {
             return NetworkName;

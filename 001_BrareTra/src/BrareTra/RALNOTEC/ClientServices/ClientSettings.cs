@@ -72,6 +72,19 @@ namespace BrareTra.RALNOTEC.ClientServices
         public bool DisplayClientTrayIcon { get; set; }
 
         /// <summary>
+        /// Whether the desktop client shows the job's messages as notifications, and with the
+        /// print server's name in front.
+        /// </summary>
+        public bool ShowDesktopNotifications { get; set; }
+
+        public bool IncludeMachineNameInNotifications { get; set; }
+
+        /// <summary>
+        /// Whether the desktop client hides a job's document name when it asks about the job.
+        /// </summary>
+        public bool IsConfidentialityEnabled { get; set; }
+
+        /// <summary>
         /// Should we handle legacy third party job type as server print jobs
         /// </summary>
         public bool SupportThirdPartyJobs { get; set; }

@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.ClientServices
   /// adding or renaming an enum property.
   /// </summary>
   [Serializable()]
-  public class ProcessJobResult
+  public partial class ProcessJobResult
   {
     private PAJobProcessingStage _processedToStage;
     /// <summary>

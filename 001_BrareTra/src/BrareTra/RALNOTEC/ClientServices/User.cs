@@ -35,6 +35,22 @@ namespace BrareTra.RALNOTEC.ClientServices
 		private static User _anonymous = null;
 		#endregion
 
+		public User()
+		{
+		}
+
+		/// <summary>
+		/// A user known by its network name (and domain), with its client settings.
+		/// </summary>
+		public User(string networkName, string domain, UserSettings settings)
+		{
+			_networkName = networkName;
+			_domain = domain;
+			_showComments = settings.ShowComments;
+			_showCosts = settings.ShowCosts;
+			_allowSnooze = settings.AllowSnooze;
+		}
+
 		#region properties
 		public int Id
 		{
@@ -165,6 +181,16 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// Keeps black-and-white and colour balances apart, each with its own overdraft, so one can run
 	/// out while the other still has funds.
 	/// </summary>
+	/// <summary>
+	/// What a user sees and may do at the desktop client.
+	/// </summary>
+	public class UserSettings
+	{
+		public bool ShowComments { get; set; }
+		public bool ShowCosts { get; set; }
+		public bool AllowSnooze { get; set; }
+	}
+
 	public class UserAllowance : IBalanceChecker
 	{
 		PAAllowanceType _type;

@@ -24,6 +24,12 @@ namespace BrareTra.RALNOTEC.Models
         public string Message { get; set; }
 
         /// <summary>
+        /// Whether the call succeeded.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public StatusCode Code { get { return Success ? StatusCode.Success : StatusCode.Failure; } }
+
+        /// <summary>
         /// Error text of a failed call; setting it records the error, so Success turns false.
         /// </summary>
         public string ErrorMessage
@@ -46,5 +52,17 @@ namespace BrareTra.RALNOTEC.Models
         /// The data.
         /// </value>
         public T Data { get; set; }
+
+        /// <summary>
+        /// The answer's data (Data).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public T Result { get { return Data; } }
+    }
+
+    public enum StatusCode
+    {
+        Success = 0,
+        Failure
     }
 }

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public class ApiServer : IModelValidate
+    public partial class ApiServer : IModelValidate
     {
         #region Class Properties
         /// <summary>

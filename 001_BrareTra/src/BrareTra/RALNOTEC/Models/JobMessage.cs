@@ -50,6 +50,26 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public string CustomEventMessage { get; set; }
 
+        /// <summary>
+        /// Why the job was cancelled, for a cancellation message.
+        /// </summary>
+        public PAJobCancellationReason CancelReason { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore()]
+        public int SourceId { get { return (int)Source; } }
+
         #endregion
+
+        public JobMessage()
+        {
+        }
+
+        public JobMessage(string message, PAJobMessageType type, PAJobMessageSource source, PAJobCancellationReason cancelReason = PAJobCancellationReason.None)
+        {
+            Message = message;
+            Type = type;
+            Source = source;
+            CancelReason = cancelReason;
+        }
     }
 }

@@ -20,6 +20,9 @@ namespace BrareTra.RALNOTEC.Models
         Custom,
         Compatibility,
         Limit,
-        Licensing
+        Licensing,
+        ActiveDirectory,
+        BillingCodesClientDisabled,
+        BillingCodesValidationFailed
     }
 }

@@ -3,13 +3,20 @@ namespace BrareTra.RALNOTEC.Models
     public enum PAJobMessageSource
     {
         Limit = 0,
-        CustomRule
+        CustomRule,
+        Desktop,
+        Print,
+        Architect
     }
 
     public enum PAJobMessageType
     {
         CancelJob = 0,
         OptionCancelJob,
-        ContinueJob
+        ContinueJob,
+        Cancellation,
+        Response,
+        RuleProcessing,
+        BillingCode
     }
 }

@@ -7,5 +7,7 @@ namespace BrareTra.RALNOTEC.Models
         JobWithPages,
         JobWithUserInfo,
         JobSave,
+        Proceed,
+        Cancelled
     }
 }

@@ -8,8 +8,12 @@ namespace BrareTra.RALNOTEC.Models
         SecureNoHold, // secured printing, no release station hold, release immediately
         SecureAndHold,
         //secured printing, release station hold, released via the release station, for a single release
-        SecureHoldAsk
+        SecureHoldAsk,
         //secured printing, release station hold, released via the release station, choose single or multiple releases
+        BillingCode, // the job goes on once its billing codes are valid
+        Ask, // the user answers at the desktop whether the job goes on
+        ActiveDirectory, // the job goes on once its user account is found in the directory
+        NonSecure = NoSecure
     }
 
 

@@ -8,6 +8,8 @@ namespace BrareTra.RALNOTEC.Models
         Popup = 1,
         TrackOnly = 2,
         Ignore = 3,
-        Disallow = 4
+        Disallow = 4,
+        Accept = 5,
+        Cancel = 6
     }
 }

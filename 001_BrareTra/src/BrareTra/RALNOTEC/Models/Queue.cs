@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
     /// compatibility group, route-to queue) is held two ways: as an object reference and as a
     /// nullable id.
     /// </summary>
-    public class Queue : IModelValidate
+    public partial class Queue : IModelValidate
     {
         private int mQueueId;
         private string mFriendlyName;
