@@ -275,5 +275,27 @@ namespace BrareTra.Tests
 
             Assert.Equal("Floor 1", queues.GetGroups(1).Single().Name);
         }
+
+        [Fact]
+        public void PrinterServiceMergesAPrinterIntoAnotherAndAddsItToAGroupOnce()
+        {
+            var printers = new PrinterService();
+            var from = new BrareTra.RALNOTEC.Models.Printer { Name = "P1", Host = "ws1" };
+            var to = new BrareTra.RALNOTEC.Models.Printer { Name = "P1", Host = "ws2" };
+            printers.Create(from);
+            printers.Create(to);
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                Context(uow).Database.ExecuteSqlCommand("INSERT INTO Job (UserId, DeviceId, JobType, DatePrinted) VALUES (5, " + from.DeviceId + ", 1, CURRENT_TIMESTAMP)");
+
+            printers.MergePrinter(from.DeviceId, to.DeviceId, BrareTra.RALNOTEC.Models.ElmeNixMergeType.Manual);
+            Assert.Null(printers.GetPrinterById(from.DeviceId));
+            Assert.Equal(1, new JobService().GetJobCountForPrinter(to.DeviceId));
+
+            // a printer already in the group is left as it is
+            printers.AddToGroup(to.DeviceId, 3);
+            printers.AddToGroup(to.DeviceId, 3);
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                Assert.Single(Context(uow).GroupMembers.ToList());
+        }
     }
 }

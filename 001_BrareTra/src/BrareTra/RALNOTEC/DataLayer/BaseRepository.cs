@@ -86,6 +86,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
         }
 
+        /// <summary>
+        /// A context of the repository's own, which the caller disposes (repositories that open
+        /// one per call); tracked or not, it is the same context here.
+        /// </summary>
+        protected BrareTraEntities getDb(bool tracked = true)
+        {
+            return new BrareTraEntities();
+        }
+
         protected void SaveChanges()
         {
             _unitOfWork.Commit();

@@ -7,12 +7,12 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The printers clients report and print to, on the BrareTra context (table Printer), written
-    /// from the client web API's calls (PrintersController, JobsController); 001's and 004's
+    /// The printers clients report and print to (table Printer, through the printer repository),
+    /// written from the client web API's calls (PrintersController, JobsController); 001's and 004's
     /// PrinterService are other designs (see README). A printer is known by its MAC address, else
     /// by its host and name. Each call opens its own unit of work. The admin site's printers
     /// screen lists (Search), shows, updates and deletes them. The members nothing in the
-    /// build calls (logical printers, searches, groups, merges, local devices) answer
+    /// build calls (logical printer matching, device searches, local devices) answer
     /// NotSupportedException.
     /// </summary>
     public class PrinterService : BaseService, IPrinterService
@@ -27,12 +27,20 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
         }
 
+        private T Printers<T>(Func<IPrinterRepository, T> use)
+        {
+            return _unitOfWorkFactory.Read(_repositoryFactory, use);
+        }
+
+        private ValidateResult Printers(Action<IPrinterRepository> use)
+        {
+            _unitOfWorkFactory.Write(_repositoryFactory, use);
+            return new ValidateResult();
+        }
+
         public Printer GetPrinterById(int id)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                return ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.Find(id);
-            }
+            return Printers(repo => repo.Get(id));
         }
 
         public Printer FindExistingPrinter(Printer printerToMatch, bool deepLoad = false)
@@ -70,17 +78,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (printer.CompanyId == 0)
                 printer.CompanyId = 1;
             printer.DateModified = DateTime.Now;
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.Add(printer);
-                unitOfWork.Commit();
-            }
+            Printers(repo => repo.Create(printer));
             return result;
         }
 
         public PrinterListItem GetPrinterAsListItem(int id)
         {
-            throw new NotSupportedException();
+            return Printers(repo => repo.GetListItem(id));
         }
 
         public LogicalPrinter GetLogicalPrinterById(int id)
@@ -90,7 +94,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<LogicalPrinter> ListLogicalPrinterByPhysicalDeviceId(int id)
         {
-            throw new NotSupportedException();
+            return Printers(repo => repo.ListLogicalPrinterByPhysicalDeviceId(id));
         }
 
         /// <summary>
@@ -99,40 +103,18 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<PrinterListItem> Search(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int numberOfPrinters)
         {
-            List<Printer> printers;
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers.ToList();
-            }
-            var text = (criteria.FilterText ?? "").ToLower();
-            var found = printers.Where(p => text == ""
-                    || new[] { p.Name, p.Host, p.Port }.Any(v => (v ?? "").ToLower().Contains(text)))
-                .Where(p => criteria.PrinterProfileId <= 0 || p.PrintProfileId == criteria.PrinterProfileId)
-                .Where(p => !Enum.IsDefined(typeof(ElmeNixConnectType), criteria.ConnectionType) || p.ConnectionType == criteria.ConnectionType)
-                .OrderBy(p => p.Name)
-                .ToList();
-            numberOfPrinters = found.Count;
-            return found.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize)
-                .Select(p => new PrinterListItem
-                {
-                    CompanyId = p.CompanyId,
-                    DeviceId = p.DeviceId,
-                    ConnectionType = p.ConnectionType,
-                    Name = p.Name,
-                    Host = p.Host,
-                    Port = p.Port,
-                    MACAddress = p.MACAddress,
-                    AssetNumber = p.AssetNumber,
-                    Location = p.Location,
-                    ManuallyCreatedPrinter = p.ManuallyCreatedPrinter,
-                    ManufacturerModel = p.ManufacturerModel,
-                    PrinterProfileId = p.PrintProfileId
-                }).ToList();
+            int count = 0;
+            var found = Printers(repo => repo.ListItemsForSearch(criteria, pageInfo, out count));
+            numberOfPrinters = count;
+            return found;
         }
 
         public List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount)
         {
-            throw new NotSupportedException();
+            int count = 0;
+            var found = Printers(repo => repo.ListItemsNonQueue(filterText, pageInfo, out count));
+            totalCount = count;
+            return found;
         }
 
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
@@ -152,41 +134,25 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult AddToGroup(int id, int groupId)
         {
-            throw new NotSupportedException();
+            return Printers(repo => repo.AddToGroup(id, groupId));
         }
 
         public ValidateResult Update(Printer printer)
         {
             var result = new ValidateResult();
             printer.DateModified = DateTime.Now;
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var context = ((BrareTraUnitOfWork)unitOfWork).DataContext;
-                context.Printers.Attach(printer);
-                context.Entry(printer).State = System.Data.Entity.EntityState.Modified;
-                unitOfWork.Commit();
-            }
+            Printers(repo => repo.Update(printer));
             return result;
         }
 
         public void SetLastJobTime(int id)
         {
-            throw new NotSupportedException();
+            Printers(repo => repo.UpdateLastJob(id, DateTime.Now));
         }
 
         public ValidateResult Delete(int id)
         {
-            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers;
-                var printer = printers.Find(id);
-                if (printer != null)
-                {
-                    printers.Remove(printer);
-                    unitOfWork.Commit();
-                }
-            }
-            return new ValidateResult();
+            return Printers(repo => repo.Delete(id));
         }
 
         public ValidateResult DeleteLogical(int id)
@@ -196,7 +162,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult RemoveFromGroup(int id, int groupId)
         {
-            throw new NotSupportedException();
+            return Printers(repo => repo.RemoveFromGroup(id, groupId));
         }
 
         public void AutoMerge(Printer printer)
@@ -206,7 +172,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType)
         {
-            throw new NotSupportedException();
+            Printers(repo => repo.Merge(mergeFromDeviceId, mergeToDeviceId, mergeType));
         }
 
         public DMLocalDeviceIdList LocalPrinterIdList(string deviceFilter)

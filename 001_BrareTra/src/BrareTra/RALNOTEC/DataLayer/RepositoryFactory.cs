@@ -80,6 +80,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IQueueGroupRepository":
                     repository = new QueueGroupRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IPrinterRepository":
+                    repository = new PrinterRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
