@@ -567,6 +567,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SecureReleaseReleasesAHeldJobByItsCode()
+        {
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
+            _kernel.Get<IQueueService>().CreateQueue(queue);
+            _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+
+            Assert.False((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "1111").Result, "success"));
+            Assert.True((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "4711").Result, "success"));
+            Assert.Equal("report.pdf", ReleaseJobs(FenvoVoJobStatus.Pending).Single().DocumentName);
+        }
+
+        [Fact]
         public void IDMIntegrationRegistersShowsAndUnregistersTheServer()
         {
             using (var cloud = new IDMCloudStandIn.IDMCloud(System.Configuration.ConfigurationManager.AppSettings["IDMServerUrl"]))

@@ -86,10 +86,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             logger.Info("Secure release update: {0}", update);
         }
 
-#if SECURE_RELEASE_WEB_API
         [AjaxOnly, HttpPost]
         public async Task<ActionResult> ReleaseJobForCodeAsync(int queueId, string releaseCode)
         {
+#if SECURE_RELEASE_OTHER_VERSION
             ValidateResult result = null;
             IReleaseWebApiService releaseService = null;
 
@@ -121,8 +121,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             logger.Warn("ReleaseJob Validation Failed {0} at {1}", result.Message, result.Location);
             return Json(new { success = false, message = result.Message});
-        }
+#else
+            // The held job with the release code is released to the queue (ReleaseService), as the
+            // client web API's release by code does, on behalf of the signed-in user.
+            var queue = GetQueueOrRoute(queueId);
+            var releaseResult = queue == null || string.IsNullOrEmpty(releaseCode) ? null : releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(), false);
+            if (releaseResult == null || releaseResult.Result != FenvoVoJobResult.Success)
+            {
+                logger.Warn("ReleaseJob failed: {0}", releaseResult == null ? "no queue or code" : releaseResult.Result.ToString());
+                return Json(new { success = false, message = "No job was released for the code.", reason = releaseResult == null ? null : releaseResult.Result.ToString() });
+            }
+            logger.Info("Released job {0} with code to queue {1}", releaseResult.ReleaseJob.SecureJobId, queueId);
+            NotifyUpdate(new { lastrelease = new[] { releaseResult.ReleaseJob }, released = new[] { releaseResult.ReleaseJob.SecureJobId } });
+            return Json(new { success = true, data = new[] { releaseResult.ReleaseJob }, retrieved = new[] { releaseResult.ReleaseJob.SecureJobId } });
 #endif
+        }
 
         [AjaxOrChildActionOnly, HttpPost]
         public async Task<ActionResult> DeleteAsync(int queueId, List<int> selectedJobs)
