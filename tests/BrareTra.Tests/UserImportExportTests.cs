@@ -16,8 +16,8 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// User import from a CSV file (in a folder or on a web server) and user export to a folder, by
-    /// mail or for download, run as tasks (PATask.ExecuteAsync).
+    /// User import from a CSV file (in a folder or on a web server) or from a directory, and user
+    /// export to a folder, by mail or for download, run as tasks (PATask.ExecuteAsync).
     /// </summary>
     [Collection("Database")]
     public class UserImportExportTests : IDisposable
@@ -173,18 +173,55 @@ namespace BrareTra.Tests
         [Fact]
         public void UsersAreImportedFromAFileOnAWebServer()
         {
-            using (var server = new FileServer("http://127.0.0.1:18563/", "import", "secret"))
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            using (var server = new FileServer(url, "import", "secret"))
             {
                 server.Files["/in/users.csv"] = Encoding.UTF8.GetBytes(",mjones,mjones@example.com,Mary,Jones,Staff,0,True,CORP,Sales,False,False,False\n");
-                var importer = new LanneTiaUserImporter { Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "secret" } };
+                var importer = new LanneTiaUserImporter { Source = new FileImportSourceHttpDownload { Url = url + "in/users.csv", Username = "import", Password = "secret" } };
 
                 var result = importer.ExecuteAsync(_concierge).Result;
 
                 Assert.Contains("new users: 1", result.Message);
                 Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);
 
-                importer.Source = new FileImportSourceHttpDownload { Url = "http://127.0.0.1:18563/in/users.csv", Username = "import", Password = "wrong" };
+                importer.Source = new FileImportSourceHttpDownload { Url = url + "in/users.csv", Username = "import", Password = "wrong" };
                 Assert.Equal(PATaskResultState.Failed, importer.ExecuteAsync(_concierge).Result.State);
+            }
+        }
+
+        [Fact]
+        public void DirectoryUsersOfAnOrganizationalUnitAreImportedWithTheirGroups()
+        {
+            using (var directory = new AdminSiteScreenTests.TestDirectory())
+            {
+                var groups = new BrareTra.RALNOTEC.DataLayer.GroupService(new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory(), new BrareTra.RALNOTEC.DataLayer.RepositoryFactory());
+                var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
+                Assert.True(groups.Create(sales).Success);
+                var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService();
+                var stored = new BrareTra.RALNOTEC.UserImportExport.ActiveDirectoryUserImporter
+                {
+                    Name = "Directory users",
+                    DomainName = directory.Server,
+                    SourceFilterType = PAImportExportADSourceFilterType.OrganizationalUnitOnly,
+                    ActiveDirectoryOrganizationalUnits = new List<string> { "ou=People,dc=braretra,dc=test" },
+                    SecurityProfileId = 2,
+                };
+                Assert.True(tasks.CreateTemporaryTask(stored).Success);
+                var importer = tasks.GetTask(stored.TaskId);
+
+                var result = importer.ExecuteAsync(_concierge).Result;
+
+                Assert.Contains("new users: 2", result.Message);
+                var users = new BrareTra.RALNOTEC.DataLayer.UserService();
+                var bob = users.GetByNetworkName("bob", true);
+                Assert.Equal("Bob Baker", bob.DisplayName);
+                Assert.Equal("Users", bob.SecurityProfile.Name);
+                Assert.True(users.IsMemberOfGroup(bob.UserId, sales.GroupId));
+                Assert.False(users.IsMemberOfGroup(users.GetByNetworkName("alice").UserId, sales.GroupId));
+                Assert.Contains("new users: 0, changed users: 2", importer.ExecuteAsync(_concierge).Result.Message);
             }
         }
     }
