@@ -11,6 +11,8 @@ using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.
 using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
 using LexmarkCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
 using LexmarkRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.RegisterViewModel;
+using RicohCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.CreateViewModel;
+using RicohRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.RegisterViewModel;
 
 namespace BrareTra.Tests
 {
@@ -48,6 +50,27 @@ namespace BrareTra.Tests
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
                 Assert.Null(mfp.InstalledApp);
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
+            }
+        }
+
+        [Fact]
+        public async Task RicohDeviceIsRegisteredWithTheApplicationInstalledAndRemoved()
+        {
+            string address = ConfigurationManager.AppSettings["RicohMfpAddress"];
+            using (var mfp = new RicohMfpStandIn.RicohMfp("http://" + address + "/", "MP C3004", "RC-3004"))
+            {
+                var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true };
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
+
+                Assert.Equal(("braretra-ricoh.jar", "1700934145", true), (mfp.InstalledFile, mfp.ApplicationId, mfp.Started));
+                var listed = EmbeddedDevices().Single();
+                Assert.Equal(("Lobby Ricoh", PACopierType.RicohEmbedded, "RC-3004"), (listed.Name, listed.Type, listed.SerialNumber));
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
+
+                var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));
+                Assert.Null(mfp.InstalledFile);
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));
             }
         }
 

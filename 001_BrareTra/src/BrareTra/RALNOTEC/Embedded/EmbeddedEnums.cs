@@ -139,6 +139,13 @@ namespace BrareTra.RALNOTEC.Embedded
     public enum RicohEmbeddedProductType
     {
         Xlet,
-        Android
+        Android,
+        /// <summary>
+        /// The product types of the device kinds DeviceKindExtensions.ToProductType names.
+        /// </summary>
+        RicohImagio300,
+        RicohImagio500,
+        RicohImagio700,
+        Op2Plus
     }
 }

@@ -21,6 +21,20 @@ namespace BrareTra.RALNOTEC.RicohRegistration
 
         private static readonly ILogger _logger = LogManager.GetCurrentClassLogger();
         internal static DSDKManagementService Instance;
+        private readonly string AuthenticationKey;
+        private readonly string DefaultCredentialsKey = "admin:";
+
+        /// <summary>
+        /// The DSDK servlets of the device at the address (its info, start and end servlets),
+        /// reached as its administrator.
+        /// </summary>
+        public DSDKManagementService(string machineAddress, string adminUsername, string adminPassword) : base("http://" + machineAddress + "/")
+        {
+            applicationInfoServletUrl = Client.BaseAddress + "dsdk/appinfo";
+            applicationStartServletUrl = Client.BaseAddress + "dsdk/appstart";
+            applicationEndServletUrl = Client.BaseAddress + "dsdk/append";
+            AuthenticationKey = adminUsername + ":" + adminPassword;
+        }
 
         /// <summary>
         /// Returns false only when the servlet starts and the device then reports a known
@@ -32,18 +46,18 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             BrareTra.RALNOTEC.Models.APIResult result = await Instance.StartServlet();
             if (result != null)
             {
-                if (result.IsSuccess)
+                if (result.Success)
                 {
                     // On a non-OK reply GetDeviceInformation leaves Object null, so a failed
                     // lookup is handled by the null check below and also yields true.
                     APIResult<DeviceInformation> devInfoResult = await Instance.GetDeviceInformation();
 
-                    DeviceInformation deviceInformation = devInfoResult.Object;
-                    if (deviceInformation != null && deviceInformation.Kind != BrareTra.RALNOTEC.RicohRegistration.Enums.DeviceKind.Unknown)
+                    DeviceInformation deviceInformation = devInfoResult.Data;
+                    if (deviceInformation != null && deviceInformation.DeviceKind != BrareTra.RALNOTEC.RicohRegistration.Enums.DeviceKind.Unknown)
                         return false;
                 }
                 else
-                    Console.WriteLine("Source: " + result.Source + " | Success: " + result.IsSuccess + " | Error: " + result.Message);
+                    Console.WriteLine("Source: " + Instance.applicationStartServletUrl + " | Success: " + result.Success + " | Error: " + result.Message);
                 return true;
             }
             return true;
@@ -71,30 +85,17 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             HttpResponseMessage response = await client.SendAsync(request);
 
             // Only 200 counts as success here. Any other status, including other 2xx codes, gives
-            // IsSuccess false with no DeviceInformation.
+            // a failed result with no DeviceInformation.
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.IsSuccess = true;
-
-                result.Object = new DeviceInformation
-                {
-                    MachineAddress = stringResult.GetObjectValue<string>("machineAddr"),
-                    SerialNumber = stringResult.GetObjectValue<string>("serialNo"),
-                    ModelName = stringResult.GetObjectValue<string>("modelName"),
-                    FirmwareVersion = stringResult.GetObjectValue<string>("fwVer"),
-                    Kind = stringResult.GetObjectValue<DeviceKind>("deviceKind"),
-                    LocationName = stringResult.GetObjectValue<string>("locationName"),
-                    SupportedEncryptionType = stringResult.GetObjectValue<string>("supportedEncryptionTypes"),
-                    SeqServletApiVersion = stringResult.GetObjectValue<string>("seqServletApiVersion"),
-                    AppMemory = stringResult.GetObjectValue<string>("appMemory")
-                };
+                // the device's answer is its device information document (DeviceInformation.Parse)
+                result.Data = DeviceInformation.Parse(stringResult);
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.IsSuccess = false;
-                result.ValidationErrors.Add(new APIValidationError("GetDeviceInfo",
-                    "Could not reach device to get device info.", ValidationErrorType.Error));
+                result.HttpStatus = response.StatusCode;
+                result.AddError("Could not reach device to get device info.", "GetDeviceInfo");
             }
 
             return result;
@@ -134,13 +135,12 @@ namespace BrareTra.RALNOTEC.RicohRegistration
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     string stringResult = await response.Content.ReadAsStringAsync();
-                    result.IsSuccess = true;
+                    result.HttpStatus = HttpStatusCode.OK;
                 }
                 else if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    result.IsSuccess = false;
-                    result.ValidationErrors.Add(new APIValidationError("InstallApplication",
-                        "Could not reach device to install application.", ValidationErrorType.Error));
+                    result.HttpStatus = response.StatusCode;
+                    result.AddError("Could not reach device to install application.", "InstallApplication");
                 }
             }
 
@@ -172,13 +172,12 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.IsSuccess = true;
+                result.HttpStatus = HttpStatusCode.OK;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.IsSuccess = false;
-                result.ValidationErrors.Add(new APIValidationError("SetFunctionPriority",
-                    "Could not reach device to set function priority.", ValidationErrorType.Error));
+                result.HttpStatus = response.StatusCode;
+                result.AddError("Could not reach device to set function priority.", "SetFunctionPriority");
             }
 
             return result;
@@ -221,13 +220,12 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.IsSuccess = true;
+                result.HttpStatus = HttpStatusCode.OK;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.IsSuccess = false;
-                result.ValidationErrors.Add(new APIValidationError("UninstallApplication",
-                    "Could not reach device to uninstall application.", ValidationErrorType.Error));
+                result.HttpStatus = response.StatusCode;
+                result.AddError("Could not reach device to uninstall application.", "UninstallApplication");
             }
 
             return result;
@@ -255,7 +253,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration
         }
 
         /// <summary>
-        /// Only HTTP 200 sets IsSuccess. Other statuses add a validation error naming the uri.
+        /// Only HTTP 200 succeeds. Other statuses add a validation error naming the uri.
         /// Exceptions from SendAsync, such as timeouts or an unreachable host, are not caught and
         /// reach the caller instead of being placed in the result.
         /// </summary>
@@ -276,13 +274,12 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.IsSuccess = true;
+                result.HttpStatus = HttpStatusCode.OK;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.IsSuccess = false;
-                result.ValidationErrors.Add(new APIValidationError("sendServletRequest",
-                    "Did not get expected response status response from uri: " + uri, ValidationErrorType.Error));
+                result.HttpStatus = response.StatusCode;
+                result.AddError("Did not get expected response status response from uri: " + uri, "sendServletRequest");
             }
 
             return result;

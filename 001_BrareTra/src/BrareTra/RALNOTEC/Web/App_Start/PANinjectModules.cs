@@ -93,6 +93,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKonicaService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KonicaService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IXerowelveFen>().To<BrareTra.RALNOTEC.EmbeddedCommunication.XerowelveFen>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.ILexmarkService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.LexmarkService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IRicohService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.RicohService>().InScope(scope);
             // job data views (the job grid's column sets); the column service belongs to the query
             // builders left out, and the screens call none of it, so none is built
             kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);

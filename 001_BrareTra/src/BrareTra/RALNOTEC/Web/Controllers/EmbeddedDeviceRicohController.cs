@@ -6,21 +6,37 @@ using System.Web.Mvc;
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Embedded.Enums;
+#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Consts;
+#endif
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Enums;
+#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels;
+#endif
 using BrareTra.RALNOTEC.Models;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.Consts;
+#endif
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.Controllers.Api;
+#endif
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.ViewModels;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.ReportTest;
+#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh;
 using BrareTra.Web.Infrastructure;
+#if RICOH_EIP_REGISTRATION
 using BrareTra.Web.Infrastructure.DataLayer;
+#endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -38,6 +54,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _ricohService = ricohService;
         }
 
+#if RICOH_EIP_REGISTRATION
         /// <summary>
         /// Builds the copier from the view model and hands it back through the out parameter so the
         /// caller can run the remote check and read its configuration. Local copier rules come
@@ -59,10 +76,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return result;
         }
+#endif
 
         [HttpPost]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
+#if RICOH_EIP_REGISTRATION
             //statement model validation
             var result = Validate(viewModel, out var copier);
 
@@ -114,12 +133,49 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // If ModelState already held binding errors, nothing is saved and no JSON is returned.
             return null;
+#else
+            var copier = new EmbeddedCopier(PACopierType.RicohEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success && viewModel.UseAutomaticRegistration)
+            {
+                // the device's serial number, read from the device; then the application installed on it
+                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
+                var serialNumber = await _ricohService.GetSerialNumber(regInfo);
+                if (!serialNumber.Success)
+                {
+                    result.Merge(serialNumber);
+                }
+                else
+                {
+                    copier.SerialNumber = serialNumber.SerialNumber;
+                    // a device registered already is refused before it is touched
+                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    else
+                        result.Merge(await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
+                }
+            }
+            else if (result.Success && _embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
+            {
+                // registered by hand: the serial number given, the device not touched
+                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+            }
+
+            if (result.Success)
+                result = _embeddedService.CreateEmbedded(copier);
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions()
         {
+#if RICOH_EIP_REGISTRATION
             var apiServers = _apiServerService.GetAll().OrderBy(s => s.EIP.Domain).ToList();
 
             // With exactly one relay server there is no choice to offer, so the client is sent to
@@ -138,8 +194,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 User_Search_Placeholder = Strings.EmbeddedDeviceCreate_CreateOptions_User_Search_Placeholder
             });
             return PartialView();
+#else
+            return PartialView("_Create", new CreateViewModel { Type = PACopierType.RicohEmbedded, UseAutomaticRegistration = true, InactivityTimeout = 60 });
+#endif
         }
 
+#if RICOH_EIP_REGISTRATION
         private string GetApiServerDropdown()
         {
             var apiServers = _apiServerService.GetAll().OrderBy(s => s.EIP.Domain);
@@ -149,12 +209,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return apiServers
                 .Aggregate("", (current, server) => current + ($"<option value=\"{server.PublicId}\">{server.EIP.Domain}</option>"));
         }
+#endif
 
 
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions(CreateViewModel model)
         {
+#if RICOH_EIP_REGISTRATION
 
             ViewBag.Language = (Enumerations.DeviceLanguage.RU);
 
@@ -182,11 +244,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
             return PartialView();
+#else
+            return PartialView("_Create", model);
+#endif
         }
 
         [HttpGet]
         public ActionResult Register(int id)
         {
+#if RICOH_EIP_REGISTRATION
 
             //create viewmodel
             var registrationParameters = _embeddedService.GetRegistrationParameters(id);
@@ -206,12 +272,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ViewBag.Delegation = GetApiServerDropdown();
 
             return View(viewModel);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+                return HttpNotFound();
+            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, InactivityTimeout = 60 });
+#endif
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
+#if RICOH_EIP_REGISTRATION
 
             try
             {
@@ -309,22 +382,69 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     status = result.IsSuccess
                 });
             }
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+                return HttpNotFound();
+            var result = copier.Validate();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            if (result.Success)
+            {
+                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
+                var serialNumber = await _ricohService.GetSerialNumber(regInfo);
+                if (!serialNumber.Success)
+                {
+                    result.Merge(serialNumber);
+                }
+                else
+                {
+                    // the copier takes the serial number of the device at that address; another copier's is refused first
+                    var other = _embeddedService.GetEmbedded(copier.Type, serialNumber.SerialNumber);
+                    if (other != null && other.DeviceId != copier.DeviceId)
+                    {
+                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                    }
+                    else
+                    {
+                        result.Merge(await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
+                        if (result.Success)
+                        {
+                            copier.SerialNumber = serialNumber.SerialNumber;
+                            copier.Host = viewModel.MFPIPOrHost;
+                            result = _embeddedService.UpdateEmbedded(copier);
+                        }
+                    }
+                }
+            }
+
+            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         public ActionResult Unregister(int id)
         {
+#if RICOH_EIP_REGISTRATION
             var registrationParameters = _embeddedService.GetRegistrationParameters(id);
 
             var viewModel = new RegisterViewModel(registrationParameters.EmbeddedDevice, null);
             viewModel.MapFrom(registrationParameters);
 
             return View("Register", viewModel);
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+                return HttpNotFound();
+            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = true });
+#endif
         }
 
         [HttpPost]
         public async Task<ActionResult> UnregisterAsync(RegisterViewModel viewModel)
         {
+#if RICOH_EIP_REGISTRATION
             try
             {
                 var result = new PostRegistrationMessage();
@@ -360,12 +480,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     error = Strings.EmbeddedDeviceRicoh_Delegation_Post_Event_Error
                 });
             }
+#else
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+                return HttpNotFound();
+
+            // the application is removed from the device; the copier stays registered here
+            var result = await _ricohService.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel), null, PackagePath());
+
+            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
+#endif
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CustomConfiguration(int id)
         {
+#if RICOH_EIP_REGISTRATION
 
             var config = _embeddedService.GetRicohConfiguration(id);
             var choicesModel = config.MapTo<ChoicesViewModel>();
@@ -390,8 +521,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return null;
 
 
+#else
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+                return HttpNotFound();
+            var package = _ricohService.GetPackageInfo(PackagePath(), RicohService.PackageFileName);
+            return PartialView("_CustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPIPOrHost = copier.Host, EmbeddedProductVersion = package.Version, EmbeddedProductType = RicohEmbeddedProductType.Xlet });
+#endif
         }
 
+#if RICOH_EIP_REGISTRATION
         private List<SelectListItem> GetServerCommunicatonModesDropdown()
         {
             // Only HTTP and HTTPS are offered, and none is preselected.
@@ -401,6 +540,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
             return serverCommunicationModes;
+        }
+#endif
+
+        /// <summary>
+        /// What the Ricoh client takes to reach the device.
+        /// </summary>
+        private static RicohRegInfo RegInfoOf(string machineAddress, string adminUsername, string adminPassword, string installationPassword, int inactivityTimeout, RicohEmbeddedLogLevel logLevel)
+        {
+            return new RicohRegInfo { MachineAddress = machineAddress, AdminUsername = adminUsername, AdminPassword = adminPassword, InstallationPassword = installationPassword, InactivityTimeout = inactivityTimeout, LogLevel = logLevel };
+        }
+
+        /// <summary>
+        /// The folder of the BrareTra application package for Ricoh devices (app setting
+        /// RicohPackagePath, relative to the program's folder).
+        /// </summary>
+        private static string PackagePath()
+        {
+            return System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["RicohPackagePath"] ?? "RicohPackage"));
         }
     }
 }

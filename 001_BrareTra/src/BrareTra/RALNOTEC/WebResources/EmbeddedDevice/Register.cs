@@ -9,5 +9,7 @@ namespace BrareTra.RALNOTEC.WebResources.EmbeddedDevice
 
         public static string MFPIPOrHostRequired { get { return "The device's IP address or host name is required."; } }
         public static string MFPAdminPasswordRequired { get { return "The device's administrator password is required."; } }
+        public static string MFPAdminLoginNameRequired { get { return "The device's administrator login name is required."; } }
+        public static string TimeoutInvalidError { get { return "The inactivity timeout is 5 to 999 seconds."; } }
     }
 }

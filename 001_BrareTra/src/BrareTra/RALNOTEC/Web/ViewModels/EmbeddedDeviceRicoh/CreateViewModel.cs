@@ -18,13 +18,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
         {
         }
 
-        [RequiredIf("UseAutomaticRegistration", true,
+        [RequiredIf("UseAutomaticRegistration", true, false,
             ErrorMessageResourceType = typeof(Ricoh.Register), ErrorMessageResourceName = "ClientServicesUrlRequired")]
         public string ClientServicesUrl { get; set; }
 
         public RicohEmbeddedLogLevel LogLevel { get; set; }
 
-        [RequiredIf("UseAutomaticRegistration", true,
+        [RequiredIf("UseAutomaticRegistration", true, false,
          ErrorMessageResourceType = typeof(Register), ErrorMessageResourceName = "MFPAdminLoginNameRequired")]
         public string MFPAdminLoginName { get; set; }
 
@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
                    ErrorMessageResourceName = "TimeoutInvalidError")]
         public int InactivityTimeout { get; set; }
 
-        [RequiredIf("UseAutomaticRegistration", true,
+        [RequiredIf("UseAutomaticRegistration", true, false,
          ErrorMessageResourceType = typeof(Register), ErrorMessageResourceName = "MFPIPOrHostRequired")]
         public string MFPIPOrHost { get; set; }
 

@@ -1,4 +1,3 @@
-using BrareTra.RALNOTEC.Data.WebRepository;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.WebResources.EmbeddedDevice;
 using RicohResources = BrareTra.RALNOTEC.WebResources.EmbeddedDevice.Ricoh;
