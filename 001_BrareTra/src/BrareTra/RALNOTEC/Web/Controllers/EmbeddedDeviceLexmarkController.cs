@@ -153,37 +153,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 #else
             var copier = new EmbeddedCopier(PACopierType.LexmarkEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
-            var result = copier.Validate();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
 
-            if (result.Success && viewModel.UseAutomaticRegistration)
-            {
-                // the device's serial number, read on the device; then the application installed on it
-                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
-                var identity = await _embeddedServiceLexmark.GetIdentityInfo(regInfo);
-                if (!identity.Success)
-                {
-                    result.Merge(identity);
-                }
-                else
-                {
-                    copier.SerialNumber = identity.SerialNumber;
-                    // a device registered already is refused before it is touched
-                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    else
-                        result.Merge(await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
-                }
-            }
-            else if (result.Success && _embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
-            {
-                // registered by hand: the serial number given, the device not touched
-                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-            }
-
-            if (result.Success)
-                result = _embeddedService.CreateEmbedded(copier);
+            // on the device: its serial number read, the application installed; else the serial number given
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
+            var result = await EmbeddedRegistration.CreateAsync(_embeddedService, copier, viewModel.UseAutomaticRegistration,
+                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
@@ -252,38 +228,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
             if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
                 return HttpNotFound();
-            var result = copier.Validate();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
 
-            if (result.Success)
-            {
-                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
-                var identity = await _embeddedServiceLexmark.GetIdentityInfo(regInfo);
-                if (!identity.Success)
-                {
-                    result.Merge(identity);
-                }
-                else
-                {
-                    // the copier takes the serial number of the device at that address; another copier's is refused first
-                    var other = _embeddedService.GetEmbedded(copier.Type, identity.SerialNumber);
-                    if (other != null && other.DeviceId != copier.DeviceId)
-                    {
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    }
-                    else
-                    {
-                        result.Merge(await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
-                        if (result.Success)
-                        {
-                            copier.SerialNumber = identity.SerialNumber;
-                            copier.Host = viewModel.MFPIPOrHost;
-                            result = _embeddedService.UpdateEmbedded(copier);
-                        }
-                    }
-                }
-            }
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
+            var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
+                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif

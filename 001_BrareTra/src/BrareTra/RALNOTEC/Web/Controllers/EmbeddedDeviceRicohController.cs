@@ -135,37 +135,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return null;
 #else
             var copier = new EmbeddedCopier(PACopierType.RicohEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
-            var result = copier.Validate();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
 
-            if (result.Success && viewModel.UseAutomaticRegistration)
-            {
-                // the device's serial number, read from the device; then the application installed on it
-                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
-                var serialNumber = await _ricohService.GetSerialNumber(regInfo);
-                if (!serialNumber.Success)
-                {
-                    result.Merge(serialNumber);
-                }
-                else
-                {
-                    copier.SerialNumber = serialNumber.SerialNumber;
-                    // a device registered already is refused before it is touched
-                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    else
-                        result.Merge(await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
-                }
-            }
-            else if (result.Success && _embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
-            {
-                // registered by hand: the serial number given, the device not touched
-                result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-            }
-
-            if (result.Success)
-                result = _embeddedService.CreateEmbedded(copier);
+            // on the device: its serial number read, the application installed; else the serial number given
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
+            var result = await EmbeddedRegistration.CreateAsync(_embeddedService, copier, viewModel.UseAutomaticRegistration,
+                () => _ricohService.GetSerialNumber(regInfo), device => device.SerialNumber, async () => await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
@@ -386,38 +362,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
             if (copier == null || copier.Type != PACopierType.RicohEmbedded)
                 return HttpNotFound();
-            var result = copier.Validate();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
 
-            if (result.Success)
-            {
-                var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
-                var serialNumber = await _ricohService.GetSerialNumber(regInfo);
-                if (!serialNumber.Success)
-                {
-                    result.Merge(serialNumber);
-                }
-                else
-                {
-                    // the copier takes the serial number of the device at that address; another copier's is refused first
-                    var other = _embeddedService.GetEmbedded(copier.Type, serialNumber.SerialNumber);
-                    if (other != null && other.DeviceId != copier.DeviceId)
-                    {
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    }
-                    else
-                    {
-                        result.Merge(await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
-                        if (result.Success)
-                        {
-                            copier.SerialNumber = serialNumber.SerialNumber;
-                            copier.Host = viewModel.MFPIPOrHost;
-                            result = _embeddedService.UpdateEmbedded(copier);
-                        }
-                    }
-                }
-            }
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
+            var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
+                () => _ricohService.GetSerialNumber(regInfo), device => device.SerialNumber, async () => await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
