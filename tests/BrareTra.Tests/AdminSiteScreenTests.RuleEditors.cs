@@ -11,7 +11,8 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The rules screen's enable toggle and order change (issue 9).
+    /// The rules screen's enable toggle and order change (issue 9); its condition and action editors
+    /// (issue 20).
     /// </summary>
     public partial class AdminSiteScreenTests
     {
@@ -56,6 +57,69 @@ namespace BrareTra.Tests
 
             var listed = (List<RuleListItem>)((PartialViewResult)Controller<RuleController>().RuleList(new PagingInfo())).Model;
             Assert.Equal(new[] { "Office", "Lab" }, listed.Select(r => r.Name));
+        }
+
+        private static JobSubmission Job(string computer, string document)
+        {
+            return new JobSubmission { ComputerName = computer, DocumentName = document };
+        }
+
+        [Fact]
+        public void ConditionAddedAndChangedInTheConditionEditorDecidesWhichJobsTheRuleMatches()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+
+            var added = (RuleConditionViewModel)((ViewResult)rules.AddCondition(id)).Model;
+            added.ConditionType = NorlaRiaConditionType.DocumentTitle;
+            added.Operator = NorlaRiaOperatorType.Contains;
+            added.StringToMatch = "invoice";
+            rules.AddCondition(added);
+            int computerCondition = _kernel.Get<IRuleService>().GetRuleConditions(id).Single(c => c.ConditionType == (int)NorlaRiaConditionType.ComputerName).CustomRuleConditionId;
+            var changed = (RuleConditionViewModel)((ViewResult)rules.EditCondition(id, computerCondition)).Model;
+            changed.StringToMatch = "DESK-1";
+            var listed = (List<RuleConditionViewModel>)((PartialViewResult)rules.UpdateCondition(changed)).Model;
+
+            Assert.Equal(2, listed.Count);
+            var engine = _kernel.Get<IRuleService>();
+            Assert.True(engine.ProcessRulesForJob(Job("DESK-1", "invoice 7.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(engine.ProcessRulesForJob(Job("DESK-1", "photo.jpg"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(engine.ProcessRulesForJob(Job("LAB-PC", "invoice 7.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+        }
+
+        [Fact]
+        public void ActionAddedAndChangedInTheActionEditorIsWhatTheRuleDoes()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+
+            var added = (RuleActionViewModel)((ViewResult)rules.AddAction(id)).Model;
+            added.ActionType = NorlaRiaActionType.DisplayMessageAndContinue;
+            added.Title = "Lab";
+            added.Message = "Collect it at the lab desk";
+            rules.AddAction(added);
+            int message = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.DisplayMessageAndContinue).CustomRuleActionId;
+            var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, message)).Model;
+            changed.Message = "Collect it at room 12";
+            rules.UpdateAction(changed);
+
+            var results = _kernel.Get<IRuleService>().ProcessRulesForJob(Job("LAB-PC", "a.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.True(results.IgnoreSecureHold);
+            Assert.Equal("Collect it at room 12", results.Messages.Single().Message);
+        }
+
+        [Fact]
+        public void ConditionEditorRefusesASecondConditionOfOneTypeAndKeepsTheRule()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+
+            var form = (ViewResult)rules.AddCondition(new RuleConditionViewModel
+                { CustomRuleId = id, ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "DESK-1" });
+
+            Assert.False(form.ViewData.ModelState.IsValid);
+            Assert.Single(_kernel.Get<IRuleService>().GetRuleConditions(id));
+            Assert.True(NotHeld("LAB-PC"));
         }
     }
 }

@@ -26,5 +26,18 @@ namespace BrareTra.RALNOTEC.Rules
         /// Moves a rule in the evaluation order.
         /// </summary>
         void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange);
+
+        // the rule editors: one condition or action of a stored rule at a time (the rule is saved
+        // only while it still validates)
+        List<RuleCondition> GetRuleConditions(int ruleId);
+        RuleCondition GetRuleCondition(int conditionId);
+        ValidateResult InsertRuleCondition(RuleCondition toInsert);
+        ValidateResult UpdateRuleCondition(RuleCondition toUpdate);
+        ValidateResult DeleteRuleCondition(int conditionId);
+        List<RuleAction> GetRuleActions(int ruleId);
+        RuleAction GetRuleAction(int actionId);
+        ValidateResult InsertRuleAction(RuleAction toInsert);
+        ValidateResult UpdateRuleAction(RuleAction toUpdate);
+        ValidateResult DeleteRuleAction(int actionId);
     }
 }

@@ -161,6 +161,81 @@ namespace BrareTra.RALNOTEC.Rules {
             }
         }
 
+        public List<RuleCondition> GetRuleConditions(int ruleId) {
+            var rule = Get(ruleId);
+            return rule == null ? new List<RuleCondition>() : rule.Conditions;
+        }
+
+        public RuleCondition GetRuleCondition(int conditionId) {
+            return GetRules().SelectMany(r => r.Conditions).FirstOrDefault(c => c.CustomRuleConditionId == conditionId);
+        }
+
+        /// <summary>
+        /// Adds the condition to its rule (CustomRuleId) and saves the rule.
+        /// </summary>
+        public ValidateResult InsertRuleCondition(RuleCondition toInsert) {
+            return ChangeRule(toInsert.CustomRuleId, rule => rule.Conditions.Add(toInsert));
+        }
+
+        /// <summary>
+        /// Puts the condition in the place of the rule's condition with its id and saves the rule.
+        /// </summary>
+        public ValidateResult UpdateRuleCondition(RuleCondition toUpdate) {
+            return ChangeRule(toUpdate.CustomRuleId, rule => {
+                var index = rule.Conditions.FindIndex(c => c.CustomRuleConditionId == toUpdate.CustomRuleConditionId);
+                if (index < 0) rule.Conditions.Add(toUpdate); else rule.Conditions[index] = toUpdate;
+            });
+        }
+
+        public ValidateResult DeleteRuleCondition(int conditionId) {
+            var condition = GetRuleCondition(conditionId);
+            if (condition == null)
+                return new ValidateResult();
+            return ChangeRule(condition.CustomRuleId, rule => rule.Conditions.RemoveAll(c => c.CustomRuleConditionId == conditionId));
+        }
+
+        public List<RuleAction> GetRuleActions(int ruleId) {
+            var rule = Get(ruleId);
+            return rule == null ? new List<RuleAction>() : rule.Actions;
+        }
+
+        public RuleAction GetRuleAction(int actionId) {
+            return GetRules().SelectMany(r => r.Actions).FirstOrDefault(a => a.CustomRuleActionId == actionId);
+        }
+
+        public ValidateResult InsertRuleAction(RuleAction toInsert) {
+            return ChangeRule(toInsert.CustomRuleId, rule => rule.Actions.Add(toInsert));
+        }
+
+        public ValidateResult UpdateRuleAction(RuleAction toUpdate) {
+            return ChangeRule(toUpdate.CustomRuleId, rule => {
+                var index = rule.Actions.FindIndex(a => a.CustomRuleActionId == toUpdate.CustomRuleActionId);
+                if (index < 0) rule.Actions.Add(toUpdate); else rule.Actions[index] = toUpdate;
+            });
+        }
+
+        public ValidateResult DeleteRuleAction(int actionId) {
+            var action = GetRuleAction(actionId);
+            if (action == null)
+                return new ValidateResult();
+            return ChangeRule(action.CustomRuleId, rule => rule.Actions.RemoveAll(a => a.CustomRuleActionId == actionId));
+        }
+
+        /// <summary>
+        /// Changes the stored rule and saves it; a rule that no longer validates (no condition or
+        /// action left, a condition type twice) stays as it was, and the result tells why.
+        /// </summary>
+        private ValidateResult ChangeRule(int ruleId, Action<Rule> change) {
+            var rule = Get(ruleId);
+            if (rule == null) {
+                var result = new ValidateResult();
+                result.AddError("NotFound", "CustomRuleId");
+                return result;
+            }
+            change(rule);
+            return Update(rule);
+        }
+
         private void AddToCollectionAndSortByOrder(Rule newRule) {
         }
 

@@ -276,7 +276,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _ruleService.UpdateRuleOrder(ruleId, action);
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         #region Main Editing Controller Actions
 
         /// <summary>
@@ -293,7 +292,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             // load up the rule by its id
-            var toEdit = _ruleService.GetRule(id);
+            var toEdit = _ruleService.Get(id);
             if (toEdit == null)
             {
                 return HttpNotFound();
@@ -316,13 +315,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var ruleViewModel = GetAddInitializedRuleViewModel();
             // The rule is dereferenced below without a null check, so ruleId must name an existing
             // rule.
-            var rule = _ruleService.GetRule(ruleId);
+            var rule = _ruleService.Get(ruleId);
             // Stays -1 if no option matches the rule's order. In that case the first check below
             // fails, and the second rewrites index 0.
             var ruleIndex = -1;
-            for (int i = 0; i < ruleViewModel.OrderOptions.Count; i++)
+            for (int i = 0; i < ruleViewModel.RuleOrderOptions.Count; i++)
             {
-                if (ruleViewModel.OrderOptions[i].Value != rule.RuleOrder.ToString()) continue;
+                if (ruleViewModel.RuleOrderOptions[i].Value != rule.RuleOrder.ToString()) continue;
                 ruleIndex = i;
                 break;
             }
@@ -330,9 +329,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // "2" and index 3 becomes "4". The bounds checks stop the first and last positions
             // from reaching outside the list.
             if (ruleIndex - 1 >= 0)
-                ruleViewModel.OrderOptions[ruleIndex - 1] = new SelectListItem { Value = (rule.RuleOrder - 1).ToString(), Text = (rule.RuleOrder - 1).ToString() };
-            if (ruleIndex + 1 < ruleViewModel.OrderOptions.Count)
-                ruleViewModel.OrderOptions[ruleIndex + 1] = new SelectListItem { Value = (rule.RuleOrder + 1).ToString(), Text = (rule.RuleOrder + 1).ToString() };
+                ruleViewModel.RuleOrderOptions[ruleIndex - 1] = new SelectListItem { Value = (rule.RuleOrder - 1).ToString(), Text = (rule.RuleOrder - 1).ToString() };
+            if (ruleIndex + 1 < ruleViewModel.RuleOrderOptions.Count)
+                ruleViewModel.RuleOrderOptions[ruleIndex + 1] = new SelectListItem { Value = (rule.RuleOrder + 1).ToString(), Text = (rule.RuleOrder + 1).ToString() };
 
             return PartialView("~/Views/Rule/_OrderDropDown.cshtml", ruleViewModel);
         }
@@ -345,7 +344,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var conditionViewModel = new RuleConditionViewModel
             {
-                RuleId = ruleId
+                CustomRuleId = ruleId
             };
             ViewData["FormAction"] = "AddCondition";
             return View("~/Views/Rule/Condition/Create.cshtml", conditionViewModel);
@@ -366,9 +365,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ModelState.IsValid)
             { // Insert the item into the database 
                 var domCondition = ConditionConversion.RuleConditionFrom(toCreate);
-                _ruleService.InsertRuleCondition(domCondition);
+                var result = _ruleService.InsertRuleCondition(domCondition);
                 // return the confirmation response
-                return ConditionList(toCreate.RuleId);
+                if (result.Success)
+                    return ConditionList(toCreate.CustomRuleId);
+                AddModelErrors(result);
             }
 
             // return the input form
@@ -398,7 +399,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var conditions = _ruleService.GetRuleConditions(ruleId);
             foreach (var condition in conditions)
             {
-                _ruleService.DeleteRuleCondition(condition.ID);
+                _ruleService.DeleteRuleCondition(condition.CustomRuleConditionId);
             }
             return ConditionList(ruleId);
         }
@@ -430,8 +431,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("~/Views/Rule/Condition/Edit.cshtml", toUpdate);
             }
             var domCondition = ConditionConversion.RuleConditionFrom(toUpdate);
-            _ruleService.UpdateRuleCondition(domCondition);
-            return ConditionList(toUpdate.RuleId);
+            var result = _ruleService.UpdateRuleCondition(domCondition);
+            if (result.Success)
+                return ConditionList(toUpdate.CustomRuleId);
+            AddModelErrors(result);
+            ViewData["FormAction"] = "UpdateCondition";
+            SetConditionFormValues(toUpdate);
+            return View("~/Views/Rule/Condition/Edit.cshtml", toUpdate);
         }
 
         [HttpGet]
@@ -444,11 +450,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 viewModelList.Add(ConditionConversion.ViewModelFrom(item));
             }
 
+#if RULE_EDITORS // another version's Pass action type, in no part
             // The list view gets a Pass flag that is true when the parent rule's action type is
             // Pass. This assumes the rule exists and has an Action.
             var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == NorlaRiaActionType.Pass;
 
             ViewData["Pass"] = parentRuleNotSelected;
+#endif
             return PartialView("~/Views/Rule/Condition/_List.cshtml", viewModelList);
         }
 
@@ -461,14 +469,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var condition = new RuleConditionViewModel
             {
-                Type = conditionType,
-                RuleId = ruleId,
+                ConditionType = conditionType,
+                CustomRuleId = ruleId,
+#if RULE_EDITORS // another version's group membership options and Pass action type, in no part
                 GroupOptions = GetGroupTypeOptions()
+#endif
             };
             SetConditionFormValues(condition);
 
+#if RULE_EDITORS
             var rule = _ruleService.GetRule(ruleId);
             ViewData["Pass"] = rule.Action.Type == NorlaRiaActionType.Pass;
+#endif
 
 
             return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", condition);
@@ -481,7 +493,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult AddAction(int ruleId)
         {
-            var actionViewModel = new RuleActionViewModel {RuleID = ruleId};
+            var actionViewModel = new RuleActionViewModel {CustomRuleId = ruleId};
             ViewData["FormAction"] = "AddAction";
             return View("~/Views/Rule/Action/Create.cshtml", actionViewModel);
         }
@@ -501,9 +513,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ModelState.IsValid)
             { // Insert the item into the database 
                 var domAction = ActionConversion.RuleActionFrom(toCreate);
-                _ruleService.InsertRuleAction(domAction);
+                var result = _ruleService.InsertRuleAction(domAction);
                 // return the confirmation response
-                return RuleActionList(toCreate.RuleID);
+                if (result.Success)
+                    return RuleActionList(toCreate.CustomRuleId);
+                AddModelErrors(result);
             }
 
             // return the input form
@@ -532,7 +546,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var actions = _ruleService.GetRuleActions(ruleId);
             foreach (var action in actions)
             {
-                _ruleService.DeleteRuleAction(action.ID);
+                _ruleService.DeleteRuleAction(action.CustomRuleActionId);
             }
             return RuleActionList(ruleId);
         }
@@ -564,8 +578,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
             }
             var domAction = ActionConversion.RuleActionFrom(toUpdate);
-            _ruleService.UpdateRuleAction(domAction);
-            return RuleActionList(toUpdate.RuleID);
+            var result = _ruleService.UpdateRuleAction(domAction);
+            if (result.Success)
+                return RuleActionList(toUpdate.CustomRuleId);
+            AddModelErrors(result);
+            ViewData["FormAction"] = "UpdateAction";
+            SetActionFormValues(toUpdate);
+            return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
         }
 
         [HttpGet]
@@ -583,11 +602,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GetActionFieldsForType(NorlaRiaActionType actionType)
         {
-            var viewModel = new RuleActionViewModel() {Type = actionType};
+            var viewModel = new RuleActionViewModel() {ActionType = actionType};
             SetActionFormValues(viewModel);
             return GetViewForActionType(viewModel);
         }
 
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Shows the rule-level price override as a one-row editable list, or an empty list when
         /// none is set. The actionId argument is not consulted.
@@ -610,18 +630,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("~/Views/Rule/Action/_PriceOverrideList.cshtml", new List<RulePriceOverride>());
         }
 
-        #endregion
 #endif
+        #endregion
 
         #region Private Methods
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Turns null message fields into empty strings and folds each custom-field count into its
         /// text before the action is converted and saved.
         /// </summary>
         void AssignDefaults(RuleActionViewModel a)
         {
+#if RULE_EDITORS // another version's four-line messages and custom user texts, in no part (README)
             if (a.FourLineMsg1 == null)
                 a.FourLineMsg1 = "";
             if (a.FourLineMsg2 == null)
@@ -642,9 +662,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 a.CustomUserText3 = ConditionConversion.MergeUserDefCount(a.CustomUserText3, a.CustomUserFieldCount3);
                 a.CustomUserText4 = ConditionConversion.MergeUserDefCount(a.CustomUserText4, a.CustomUserFieldCount4);
             }
+#endif
         }
 
-#endif
         /// <summary>
         /// Builds the rule list sorted by Order and attaches the post-action dropdowns each row
         /// needs.
@@ -914,13 +934,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return options;
         }
 
+#endif
         /// <summary>
         /// Makes sure the rule id passed by the client is in range
         /// </summary>
         private bool ListContains(IEnumerable<RuleListItem> ruleList, int ruleId)
         {
-            return ruleList.Any(r => r.Id == ruleId);
+            return ruleList.Any(r => r.RuleID == ruleId);
         }
+#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
 
         
         /// <summary>
@@ -1135,23 +1157,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return action;
         }
 
+#endif
         /// <summary>
-        /// Normalises a posted condition before conversion. A group given by key is replaced by its
-        /// name, and the custom-field value is merged with its count.
+        /// Normalises a posted condition before conversion. A group given by name is replaced by its
+        /// id, and the custom-field value is merged with its count.
         /// </summary>
         void AssignDefaults(RuleConditionViewModel a)
         {
-            if (a.Type == NorlaRiaConditionType.Group)
+            if ((a.ConditionType == NorlaRiaConditionType.UserGroup || a.ConditionType == NorlaRiaConditionType.PrinterGroup)
+                && !string.IsNullOrEmpty(a.ReferencedObjectString))
             {
-                // ConditionText1 may arrive as a group key. It is swapped for the group name so
-                // later lookups by name succeed. When no group matches, the text is kept as
-                // posted.
-                var group = _groupService.GetGroup(a.ConditionText1);
+                // ReferencedObjectString may arrive as a group name. It is swapped for the group id,
+                // by which the condition looks the group up. When no group matches, the id is kept
+                // as posted.
+                var group = _groupService.FindGroupsWithName(a.ReferencedObjectString).FirstOrDefault();
                 if (group != null)
                 {
-                    a.ConditionText1 = group.GroupName;
+                    a.ReferencedObjectId = group.GroupId;
                 }
             }
+#if RULE_EDITORS // another version's custom user/job field conditions, in no part (README)
             // The merge runs only when the count field bound without errors, so a bad count never
             // gets folded into UserDefData1.
             if (ModelState.IsValidField("CustomUserFieldCount"))
@@ -1169,9 +1194,79 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         a.CustomUserFieldCount);
                 
             }
+#endif
         }
 
-#endif
+        /// <summary>
+        /// Fills the edit form's lists: the order positions and the rule's conditions and actions.
+        /// </summary>
+        private void SetEditFormValues(RuleViewModel toEdit)
+        {
+            toEdit.RuleOrderOptions = OrderList(_ruleService.GetRules().Count - 1);
+            toEdit.Conditions.ForEach(SetConditionFormValues);
+            toEdit.Actions.ForEach(SetActionFormValues);
+        }
+
+        /// <summary>
+        /// Fills a condition form's lists: the operators its type takes and, for a type that names
+        /// a stored object, the objects to choose from.
+        /// </summary>
+        private void SetConditionFormValues(RuleConditionViewModel condition)
+        {
+            var domain = new RuleCondition { ConditionType = (int)condition.ConditionType }.ToDerived() as RuleConditionImpl;
+            if (domain == null)
+                return;
+            condition.ConditionName = domain.ConditionName;
+            condition.EarliestRuleStage = domain.EarliestRuleStage;
+            condition.ValidOperators = (domain.ValidOperators ?? new List<NorlaRiaOperatorType>()).Select(o => new SelectListItem
+                { Text = o.ToString(), Value = o.ToString(), Selected = o == condition.Operator }).ToList();
+            switch (condition.ConditionType)
+            {
+                case NorlaRiaConditionType.UserGroup:
+                case NorlaRiaConditionType.PrinterGroup:
+                    var type = condition.ConditionType == NorlaRiaConditionType.UserGroup ? PAGroupMembershipType.User : PAGroupMembershipType.Printer;
+                    condition.DropDownList = _groupService.List(type).Select(g => new SelectListItem { Text = g.Name, Value = g.GroupId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.UserProfile:
+                    condition.DropDownList = _userProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.UserProfileId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.PrinterProfile:
+                    condition.DropDownList = _printProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.OtherRule:
+                    condition.DropDownList = _ruleService.GetRules().Where(r => r.CustomRuleId != condition.CustomRuleId)
+                        .Select(r => new SelectListItem { Text = r.Name, Value = r.CustomRuleId.ToString() }).ToList();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Names the action form's type.
+        /// </summary>
+        private void SetActionFormValues(RuleActionViewModel action)
+        {
+            var domain = new RuleAction { ActionType = (int)action.ActionType }.ToDerived() as RuleActionImpl;
+            if (domain != null)
+                action.ActionName = domain.ActionName;
+        }
+
+        /// <summary>
+        /// The fields of an action type: one form, which shows the fields the type reads.
+        /// </summary>
+        private ActionResult GetViewForActionType(RuleActionViewModel a)
+        {
+            return PartialView("~/Views/Rule/Action/_ActionFields.cshtml", a);
+        }
+
+        /// <summary>
+        /// Why the rule refused a change (Rule.Validate), for the form shown again.
+        /// </summary>
+        private void AddModelErrors(ValidateResult result)
+        {
+            foreach (var error in result.Errors)
+                ModelState.AddModelError(error.Field ?? "", error.Message);
+        }
+
         #endregion
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
@@ -25,6 +26,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             };
         }
 
+        /// <summary>
+        /// The stored rule as the edit form, with its conditions and actions.
+        /// </summary>
+        public static RuleViewModel ViewModelFrom(Models.Rule rule)
+        {
+            return new RuleViewModel
+            {
+                CustomRuleId = rule.CustomRuleId,
+                Name = rule.Name,
+                RuleType = (int)rule.RuleType,
+                RuleOrder = rule.RuleOrder,
+                Enabled = rule.Enabled,
+                StopProcessing = rule.Actions.OfType<RuleActionStopRuleProcessing>().Any(),
+                Conditions = rule.Conditions.Where(c => c != null).Select(ConditionConversion.ViewModelFrom).ToList(),
+                Actions = rule.Actions.Where(a => a != null).Select(ActionConversion.ViewModelFrom).ToList(),
+                IsCompletedRule = rule.Conditions.Any() && rule.Actions.Any()
+            };
+        }
+
         public static RuleListItem ListItemFrom(Models.Rule rule)
         {
             return new RuleListItem
@@ -45,7 +65,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     {
         public static RuleCondition RuleConditionFrom(RuleConditionViewModel model)
         {
-            return new RuleCondition
+            var condition = new RuleCondition
             {
                 CustomRuleConditionId = model.CustomRuleConditionId,
                 CustomRuleId = model.CustomRuleId,
@@ -56,6 +76,72 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 Parameter3 = model.DecimalValueOne,
                 Parameter4 = model.DecimalValueTwo
             }.ToDerived();
+
+            // the form's typed fields into the parameters each condition class reads
+            switch (condition)
+            {
+                case RuleConditionImplNumeric<int> count:
+                    count.ValueOne = model.IntegerValueOne;
+                    count.ValueTwo = model.IntegerValueTwo;
+                    break;
+                case RuleConditionDayOfWeek day:
+                    day.DayOne = model.DayOne;
+                    day.DayTwo = model.DayTwo;
+                    break;
+                case RuleConditionTime time:
+                    time.TimeOne = model.TimeOne.TimeOfDay;
+                    time.TimeTwo = model.TimeTwo.TimeOfDay;
+                    break;
+                case RuleConditionJobFrom from:
+                    from.TransactionFrom = model.TransactionFrom;
+                    break;
+                case RuleConditionJobType jobType:
+                    jobType.JobType = model.JobType;
+                    break;
+            }
+            return condition;
+        }
+
+        /// <summary>
+        /// A stored condition as the condition form.
+        /// </summary>
+        public static RuleConditionViewModel ViewModelFrom(RuleCondition condition)
+        {
+            var model = new RuleConditionViewModel
+            {
+                CustomRuleConditionId = condition.CustomRuleConditionId,
+                CustomRuleId = condition.CustomRuleId,
+                ConditionType = (NorlaRiaConditionType)condition.ConditionType,
+                Operator = condition.Operator,
+                EarliestRuleStage = condition.EarliestRuleStage,
+                ReferencedObjectId = condition.ForeignId ?? 0,
+                StringToMatch = condition.Parameter1,
+                DecimalValueOne = condition.Parameter3,
+                DecimalValueTwo = condition.Parameter4
+            };
+            switch (condition)
+            {
+                case RuleConditionImplNumeric<int> count:
+                    model.IntegerValueOne = count.ValueOne;
+                    model.IntegerValueTwo = count.ValueTwo;
+                    break;
+                case RuleConditionDayOfWeek day:
+                    model.DayOne = day.DayOne;
+                    model.DayTwo = day.DayTwo;
+                    break;
+                case RuleConditionTime time:
+                    model.TimeOne = DateTime.Today.Add(time.TimeOne);
+                    model.TimeTwo = DateTime.Today.Add(time.TimeTwo);
+                    break;
+                case RuleConditionJobFrom from:
+                    model.TransactionFrom = from.TransactionFrom;
+                    break;
+                case RuleConditionJobType jobType:
+                    model.JobType = jobType.JobType;
+                    break;
+            }
+            model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
+            return model;
         }
     }
 
@@ -96,6 +182,42 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             else if (action is RuleActionSetCustomFields fields)
                 fields.IncludedCustomFields = (model.IncludedCustomFields ?? new List<ListItemViewModel>()).Where(f => f.Included).Select(f => f.FieldId).ToList();
             return action;
+        }
+
+        /// <summary>
+        /// A stored action as the action form.
+        /// </summary>
+        public static RuleActionViewModel ViewModelFrom(RuleAction action)
+        {
+            var model = new RuleActionViewModel
+            {
+                CustomRuleActionId = action.CustomRuleActionId,
+                CustomRuleId = action.CustomRuleId,
+                ActionType = (NorlaRiaActionType)action.ActionType,
+                ActionName = (action as RuleActionImpl)?.ActionName
+            };
+            if (action is RuleActionSendEmail email)
+            {
+                model.Subject = email.Subject;
+                model.Message = email.Message;
+                model.From = email.From;
+                model.To = email.To;
+                model.CC = email.CC;
+            }
+            else if (action is RuleActionImplMessage message)
+            {
+                model.Title = message.Title;
+                model.Message = message.Message;
+                if (action is RuleActionImplCancelMessage cancel)
+                    model.EventMessage = cancel.EventMessage;
+            }
+            else if (action is RuleActionSetAuthType auth)
+                model.AuthOption = auth.AuthOption;
+            else if (action is RuleActionSetTrackOption track)
+                model.TrackOption = track.TrackOption;
+            else if (action is RuleActionSetCustomFields fields)
+                model.IncludedCustomFields = fields.IncludedCustomFields.Select(id => new ListItemViewModel { FieldId = id, Included = true }).ToList();
+            return model;
         }
     }
 }
