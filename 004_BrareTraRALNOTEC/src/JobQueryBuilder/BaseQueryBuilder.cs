@@ -70,10 +70,10 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             // Restrictions expose their parameters by name, and the same name can come from
             // several restrictions.
             var withParameterRestrictions = this._restrictions
-                                                    .Where(r => r.HasParameters);
+                                                    .Where(r => r.NamedParameters.Count > 0);
             if (withParameterRestrictions.Any())
             {
-                foreach (var pair in withParameterRestrictions.SelectMany(r => r.GetParameters()))
+                foreach (var pair in withParameterRestrictions.SelectMany(r => r.NamedParameters))
                 {
                     var key = pair.Key;
                     var counter = 0;
@@ -181,7 +181,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 whereFrag.Append("\nWHERE ");
                 // Restrictions are always combined with AND; an OR has to come from inside a
                 // single restriction's text.
-                whereFrag.Append(string.Join(" AND ", from r in this._restrictions select r.GetWhere()));
+                whereFrag.Append(string.Join(" AND ", from r in this._restrictions select r.GetRestriction()));
             }
             return whereFrag.ToString();
         }

@@ -21,7 +21,7 @@
             /// An Aggregate query that uses an Alias for the Column.
             /// "{0}( {1} ) AS [{2}]"
             /// </summary>
-            private readonly string FieldAliasTemplate;
+            private readonly string FieldAliasTemplate = "{0}( {1} ) AS [{2}]";
 
             /// <summary>
             /// An Aggregate query that uses an automatically generated alias.
@@ -37,7 +37,7 @@
             /// An Aggregate query that uses the unaliased name of a Column.
             /// "{0}( {1} )"
             /// </summary>
-            private readonly string FieldTemplate;
+            private readonly string FieldTemplate = "{0}( {1} )";
 
             /// <summary>
             /// "WITH (NOLOCK)" table hint.
@@ -85,8 +85,7 @@
             {
                 Column = column;
                 Function = function;
-                // The alias is kept on the instance. The SQL built below takes its alias from
-                // Column.ResultKey, not from this field.
+                // The SQL built below takes this alias in place of Column.ResultKey.
                 this._alias = alias;
             }
 
@@ -103,16 +102,16 @@
 
             private string _getAggregationString()
             {
-                // Placeholders are {0} the function, written as its enum member name; {1} the
-                // column's QueryKey; {2} its ResultKey, used as the bracketed alias. Example: Sum
-                // over QueryKey "PAC.Job.Pages" gives "Sum( PAC.Job.Pages ) AS [PAC.Job.Pages]"
-                // with the documented template. A ResultKey that contains "]" is inserted here
-                // without escaping.
+                // Placeholders are {0} the SQL function (Average is AVG, the others their enum
+                // member name in capitals); {1} the column's QueryKey; {2} the alias, else its
+                // ResultKey, as the bracketed alias. Example: Sum over QueryKey "PAC.Job.Pages"
+                // gives "SUM( PAC.Job.Pages ) AS [PAC.Job.Pages]". An alias that contains "]" is
+                // inserted here without escaping.
                 return String.Format(
                     FieldAliasTemplate
-                    , Function
+                    , Function == PAAggregationType.Average ? "AVG" : Function.ToString().ToUpperInvariant()
                     , Column.QueryKey
-                    , Column.ResultKey
+                    , _alias ?? Column.ResultKey
                     );
             }
         }

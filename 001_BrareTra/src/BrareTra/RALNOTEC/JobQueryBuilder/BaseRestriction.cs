@@ -32,6 +32,27 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         protected abstract string RestrictionIdentifer { get; }
 
+        private static long _lastTicks;
+
+        /// <summary>
+        /// The tick count when this restriction was made, taken once so that its parameter names in
+        /// the SQL and in NamedParameters agree; one more than the last when two are made in the
+        /// same tick.
+        /// </summary>
+        protected readonly string Ticks = NextTicks();
+
+        private static string NextTicks()
+        {
+            long last, next;
+            do
+            {
+                last = System.Threading.Interlocked.Read(ref _lastTicks);
+                next = System.Math.Max(System.DateTime.Now.Ticks, last + 1);
+            }
+            while (System.Threading.Interlocked.CompareExchange(ref _lastTicks, next, last) != last);
+            return next.ToString();
+        }
+
         /// <summary>
         /// Gets the fully qualified name of the column that is analysed by the WHERE clause.
         /// </summary>

@@ -30,6 +30,13 @@
                 Attributes = attributes;
             }
 
+            /// <summary>
+            /// For the function columns, which set their fields themselves.
+            /// </summary>
+            protected Column()
+            {
+            }
+
             #region Properties
 
         private static Column Instance;
@@ -82,6 +89,30 @@
             /// Access to the table that this column belongs to.
             /// </summary>
             public Table Table { get; protected set; }
+
+            /// <summary>
+            /// The column's name in its table: the query key without its table prefix ("j.UserId" gives
+            /// "UserId", "[PAC].[Job].[UserId]" gives "[UserId]").
+            /// </summary>
+            public string Name => QueryKey?.Substring(QueryKey.LastIndexOf('.') + 1);
+
+            /// <summary>
+            /// The name restrictions write after the table ("Table.Alias").
+            /// </summary>
+            public string Alias => Name;
+
+            /// <summary>
+            /// The type of this column (restrictions suffix their parameter names with it).
+            /// </summary>
+            public PAColumnType Type => ColumnType;
+
+            /// <summary>
+            /// The column as SQL text (an order-by writes it): its query key.
+            /// </summary>
+            public override string ToString()
+            {
+                return QueryKey;
+            }
             #endregion
 
             #region Equality

@@ -14,6 +14,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// Always true for every function column, whatever _functionCall holds.
 		/// </summary>
 		public bool FunctionSet { get { return true; } }
+
+		/// <summary>
+		/// The column the function's group-by and order-by name: this one.
+		/// </summary>
+		public Column Column => this;
 	}
 
 	internal abstract class FunctionColumn<T> : FunctionColumn

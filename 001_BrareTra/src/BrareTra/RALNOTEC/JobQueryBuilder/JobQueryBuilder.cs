@@ -9,6 +9,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     {
         string FunctionCall { get; }
         bool FunctionSet { get;}
+        Column Column { get; }
     }
 
     interface IGroupBy
@@ -66,6 +67,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         Totalable = 2,
         CustomFieldDescription = 4,
         CustomFieldCode = 8,
-        CustomFieldCodeWithDescription = 16
+        CustomFieldCodeWithDescription = 16,
+        ReportParameterMulti = 32,
+        ReportParameterSingleSelect = 64
     }
 }

@@ -24,6 +24,19 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         }
 
         /// <summary>
+        /// The table's name as joins write it.
+        /// </summary>
+        public string TableName => Name;
+
+        /// <summary>
+        /// The table as the FROM clause writes it: its name.
+        /// </summary>
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        /// <summary>
         /// Gets or sets the table SQL Alias.
         /// </summary>
         public string Alias

@@ -5,12 +5,13 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 {
 	internal abstract class TableDefinitions
 	{
-		internal static readonly Table JobTable;
-		internal static readonly Table UserTable;
-		internal static readonly Table DeviceTable;
-		internal static readonly Table PrinterTable;
-		internal static readonly Table CompanyTable;
-		internal static readonly Table TransactionTable;
+		// The tables of the database schema (BrareTra.sql); each but Job joins the job on the column named.
+		internal static readonly Table JobTable = new Table("Job", "j", "JobId");
+		internal static readonly Table UserTable = new Table("User", "u", "UserId");
+		internal static readonly Table DeviceTable = new Table("Printer", "d", "DeviceId");
+		internal static readonly Table PrinterTable = new Table("Printer", "p", "DeviceId");
+		internal static readonly Table CompanyTable = new Table("Company", "c", "CompanyId");
+		internal static readonly Table TransactionTable = new Table("TransactionCode", "t", "Type", "TransactionFrom");
 
 		/// <summary>
 		/// Static fields initialise in textual order, so this list holds whatever the six fields
@@ -23,7 +24,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// </summary>
 		internal static Table FindTable(string name)
 		{
-					return null;
+			return _tables.Find(t => t.Name == name);
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
       {
         // The tick count separates this comparison's parameter name from other restrictions on the
         // same column type.
-        return DateTime.Now.Ticks.ToString() + @"_comparison_";
+        return Ticks + @"_comparison_";
       }
     }
 
@@ -64,7 +64,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
       string operation = GetComparisonString();
       // This yields "Table.Alias op @name ", with a trailing space so further clauses can be
       // appended.
-      return new StringBuilder(String.Format(@"{0}.{1} {2} @{3}{4} ", Column.Table, Column.Alias, operation, RestrictionIdentifer, _column.Type));
+      return new StringBuilder(String.Format(@"{0}.{1} {2} @{3}{4} ", _column.Table, _column.Alias, operation, RestrictionIdentifer, _column.Type));
     }
 
     private string GetComparisonString()

@@ -58,7 +58,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
             {
                 // The tick count keeps this filter's parameter names apart from those of other
                 // restrictions in the same query.
-                return DateTime.Now.Ticks.ToString() + @"_in_";
+                return Ticks + @"_in_";
             }
         }
 
@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
             }
             // This yields text such as "Table.Alias IN (@x0, @x1) ", with a trailing space so
             // further clauses can be appended.
-            return new StringBuilder(String.Format(@"{0}.{1} IN ({2}) ", Column.Table, Column.Alias, string.Join(", ", names)));
+            return new StringBuilder(String.Format(@"{0}.{1} IN ({2}) ", _column.Table, _column.Alias, string.Join(", ", names)));
         }
     }
 }

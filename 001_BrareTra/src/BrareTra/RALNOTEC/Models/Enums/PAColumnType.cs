@@ -18,6 +18,10 @@ namespace BrareTra.RALNOTEC.Models.Enums
         TransactionFrom,
         Count,
         LocalDate,
-        UnitsScale
+        UnitsScale,
+        // a column of the job query builders whose query key is a fixed name (AliasedColumn maps its GUID keys to ids)
+        Predefined,
+        // a field coding column: Select writes it under the alias it is given
+        Fieldcoding
     }
 }

@@ -1,0 +1,4 @@
+// The namespace In.cs imports; none of its types is called.
+namespace BrareTra.RALNOTEC.JobQueryBuilder.Operators
+{
+}

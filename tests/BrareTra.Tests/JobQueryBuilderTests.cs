@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.JobQueryBuilder;
+using BrareTra.RALNOTEC.JobQueryBuilder.Restriction;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Enums;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// A job query put together from the query builders' parts (selects, an aggregate, a join,
+    /// restrictions, a group-by, an order-by) and run on a schema database.
+    /// </summary>
+    [Collection("Database")]
+    public class JobQueryBuilderTests : IDisposable
+    {
+        private readonly SchemaDatabase _database = new SchemaDatabase();
+
+        public void Dispose()
+        {
+            _database.Dispose();
+        }
+
+        /// <summary>
+        /// Pages printed per user: print jobs (type 1) from November on, summed per user name.
+        /// </summary>
+        private sealed class PagesPerUserQuery : BaseQueryBuilder
+        {
+            public PagesPerUserQuery()
+            {
+                _mainTable = TableDefinitions.JobTable;
+                var userName = new Column(TableDefinitions.UserTable, "User.UserName", PAColumnType.String);
+                _froms.Add(new Select(userName));
+                _froms.Add(new Aggregate(new Column(TableDefinitions.JobTable, "Job.PhysicalPages", PAColumnType.Integer), PAAggregationType.Sum, "Pages"));
+                _joins.Add(new RegularJobJoin(TableDefinitions.UserTable));
+                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "Job.JobType", PAColumnType.JobType), 1, Comparison.ComparisonType.Equal));
+                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "Job.DatePrinted", PAColumnType.DateTime), new DateTime(2026, 11, 1), Comparison.ComparisonType.GreaterOrEqual));
+                _groupBys.Add(new GroupBy(userName));
+                _orderBys.Add(new OrderBy(userName, PASortDirection.Ascending));
+            }
+        }
+
+        private sealed class Reader : BaseSqlReaderService
+        {
+            public DbDataReader Run(QueryBuilderResult query) => GetDataReader(query.Query, query.Parameters);
+        }
+
+        [Fact]
+        public void AQueryOfColumnsRestrictionsAndAnAggregateReturnsItsRows()
+        {
+            _database.Execute(@"
+INSERT INTO User (UserId, UserName, DateModified) VALUES (1, 'ann', '2026-01-01'), (2, 'bob', '2026-01-01');
+INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
+ (1, 1, 1, 4, '2026-11-02 09:00:00'), (2, 2, 1, 1, '2026-11-03 10:00:00'), (3, 1, 2, 10, '2026-11-20 11:00:00'),
+ (4, 2, 1, 7, '2026-10-30 12:00:00'), (5, 1, 1, 2, '2026-11-15 08:00:00');");
+
+            var query = new PagesPerUserQuery().Build();
+            // each restriction binds its value under its own name
+            Assert.Equal(2, query.Parameters.Count);
+
+            var rows = new List<string>();
+            using (var reader = new Reader().Run(query))
+                while (reader.Read())
+                    rows.Add(reader["User.UserName"] + "=" + Convert.ToInt64(reader["Pages"]));
+            Assert.Equal(new[] { "ann=6", "bob=1" }, rows);
+        }
+    }
+}
