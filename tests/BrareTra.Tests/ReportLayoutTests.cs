@@ -17,7 +17,8 @@ namespace BrareTra.Tests
 {
     /// <summary>
     /// Report layouts rendered: one given the rows a stored custom job report's criteria and columns
-    /// select through the job search, one whose data set is a stored procedure on SQL Server.
+    /// select through the report data service's job search, one whose data set is a stored procedure on
+    /// SQL Server; a canned report's stored query run through SqlClient.
     /// </summary>
     [Collection("Database")]
     public class ReportLayoutTests : IDisposable
@@ -40,18 +41,13 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             var saved = reports.Create(new JobCustomReport
             {
                 ReportName = "Prints",
+                ReportType = PAJobReportType.Full,
                 SearchCriteria = new JobSearchCriteria { JobType = PAJobType.Print },
                 SelectedColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName", SortDirection = PASortDirection.Ascending } }
             });
             var report = reports.GetById(saved.SavedId);
 
-            int total;
-            var jobs = new JobSearchService().SearchDetail(report.SearchCriteria, report.SelectedColumns, null, out total);
-            var rows = new DataTable("EvnoNiaData");
-            foreach (var column in report.SelectedColumns)
-                rows.Columns.Add(column.ColumnKey);
-            foreach (var job in jobs)
-                rows.Rows.Add(report.SelectedColumns.Select(c => job[c.ColumnKey]).ToArray());
+            var rows = new ReportDataService().GetAdHocReportData(report, 0).Table;
 
             var layout = new TopXUsersCostAndVolumeLayout { DataSource = rows };
             var csv = new ReportProcessor().RenderReport("CSV", new InstanceReportSource { ReportDocument = layout }, null);
@@ -59,6 +55,16 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
 
             Assert.Equal("UserName,DocumentName\r\nann,\"memo, draft\"\r\nann,plan.pdf\r\n".Replace("\r\n", Environment.NewLine), Encoding.UTF8.GetString(csv.DocumentBytes));
             Assert.Contains("<tr><td>ann</td><td>plan.pdf</td></tr>", Encoding.UTF8.GetString(html.DocumentBytes));
+        }
+
+        [Fact]
+        public void ACannedReportQueryIsRunOnSqlServer()
+        {
+            var data = new ReportDataService().GetCannedReportData(new ReportQuery { QueryString = "SELECT TOP 10 UserName FROM dbo.[User] WITH (NOLOCK)" }, new Dictionary<string, object>());
+
+            Assert.False(data.Success);
+            Assert.Equal(500, data.ErrorCode);
+            Assert.Empty(data.DataRows);
         }
 
         [Fact]

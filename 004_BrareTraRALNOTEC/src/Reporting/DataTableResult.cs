@@ -13,7 +13,29 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Returns whether or not the service query operation succeeded.
         /// </summary>
-        public override bool Success => true;
+        public new bool Success { get; set; } = true;
+
+        /// <summary>
+        /// The rows read, one dictionary per row keyed by column name.
+        /// </summary>
+        public System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>> DataRows { get; set; } = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>();
+
+        /// <summary>
+        /// The column types of the query that was run, when it names them.
+        /// </summary>
+        public System.Collections.Generic.List<ReportQueryColumnMetadata> ColumnMetadata { get; set; }
+
+        /// <summary>
+        /// Why the query failed (500 and the exception's message when it threw).
+        /// </summary>
+        public int ErrorCode { get; set; }
+
+        public string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// When the data was read.
+        /// </summary>
+        public System.DateTime DateCreated { get; set; }
 
         /// <summary>
         /// The count of cells within the retrieved data table.

@@ -39,6 +39,11 @@ namespace BrareTra.RALNOTEC.Reporting
 
         private ISettingsRetrieveService _settingsSrv;
 
+        /// <summary>
+        /// The program's connection string, which the report queries' SqlClient connection opens.
+        /// </summary>
+        private string ConnectionString => BrareTra.RALNOTEC.Util.DataLayer.DataLayerUtility.GetValidConnectionString();
+
 
         public ReportDataService()
             : base()
@@ -114,13 +119,13 @@ namespace BrareTra.RALNOTEC.Reporting
                         var value = column.Value;
                         // Looks up metadata by column name for every cell, so the work grows with
                         // the number of rows times the number of columns.
-                        var metadata = chartDTO.ColumnMetadata.FirstOrDefault(m => m.ColumnName == column.Key);
+                        var metadata = chartDTO.ColumnMetadata.FirstOrDefault(m => m.ReportColumnKey == column.Key);
 
                         if(metadata != null)
                         {
                             // Only real DateTime values are converted. A DBNull or a string in a
                             // DateTime column passes through unchanged.
-                            if (metadata.PAType == PAColumnType.DateTime && value is DateTime)
+                            if (metadata.ColumnType == PAColumnType.DateTime && value is DateTime)
                             {
                                 // _preference is never assigned in this class, so whatever the
                                 // utility does with a null preference decides the result.
@@ -143,7 +148,36 @@ namespace BrareTra.RALNOTEC.Reporting
 
         public DataTableResult GetTable(string name, JobSearchCriteria criteria, List<JobColumn> columns, bool summary)
         {
-            return new DataTableResult();
+            return GetTable(name, criteria, columns, summary, 0);
+        }
+
+        /// <summary>
+        /// The jobs the criteria select, through the job search, as a table named name: one column per
+        /// report column (and the job count of each summary row); a recordLimit above 0 caps the rows.
+        /// </summary>
+        private DataTableResult GetTable(string name, JobSearchCriteria criteria, List<JobColumn> columns, bool summary, int recordLimit)
+        {
+            var result = new DataTableResult { Table = new System.Data.DataTable(name), DateCreated = DateTime.Now };
+            int total;
+            var search = new JobQueryBuilder.JobSearchService();
+            var paging = recordLimit > 0 ? new PagingInfo { PageIndex = 0, PageSize = recordLimit } : null;
+            var rows = summary ? search.SearchSummary(criteria, columns, paging, out total) : search.SearchDetail(criteria, columns, paging, out total);
+            var keys = columns.Select(c => c.ColumnKey).ToList();
+            if (summary)
+                keys.Add("JobCount");
+            foreach (var key in keys)
+                result.Table.Columns.Add(key);
+            foreach (var row in rows)
+            {
+                object value;
+                var values = keys.ToDictionary(k => k, k => row.TryGetValue(k, out value) ? value : null);
+                result.DataRows.Add(values);
+                result.Table.Rows.Add(keys.Select(k => values[k] ?? DBNull.Value).ToArray());
+            }
+            result.RecordCount = rows.Count;
+            result.CellCount = rows.Count * keys.Count;
+            result.Success = true;
+            return result;
         }
 
         /// <summary>
@@ -155,7 +189,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <returns></returns>
         public DataTableResult GetAdHocReportData(JobCustomReport jobCustomReport, int recordLimit)
         {
-            return new DataTableResult();
+            return GetTable(jobCustomReport.ReportName, jobCustomReport.SearchCriteria ?? new JobSearchCriteria(), jobCustomReport.SelectedColumns, jobCustomReport.ReportType == PAJobReportType.Summary, recordLimit);
         }
 
 
@@ -171,14 +205,14 @@ namespace BrareTra.RALNOTEC.Reporting
                 using (var cn = new SqlConnection(this.ConnectionString))
                 {               
                     // Create the command
-                    var cmd = new SqlCommand(query.SQL, cn);
+                    var cmd = new SqlCommand(query.QueryString, cn);
                     cmd.CommandType = System.Data.CommandType.Text;
 
                     // Open the connection
                     cn.Open();
 
                     // Get the query metadata for this query
-                    List<ReportQueryColumnMetadata> metadata = query.GetMetadata();
+                    List<ReportQueryColumnMetadata> metadata = query.ColumnMetadata;
 
                     // Get the data reader
                     var reader = cmd.ExecuteReader();
@@ -200,7 +234,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
                     // Metadata is attached only when the query defines columns, so callers must
                     // handle ColumnMetadata being absent.
-                    if (query.Columns.Count > 0)
+                    if (query.ColumnMetadata != null && query.ColumnMetadata.Count > 0)
                     {
                         result.ColumnMetadata = metadata;
                         this.OnMetadataLoaded();

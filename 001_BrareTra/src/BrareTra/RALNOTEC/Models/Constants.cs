@@ -20,5 +20,13 @@ namespace BrareTra.RALNOTEC.Models
         {
             get { return 0; }
         }
+
+        /// <summary>
+        /// Messages the report services give back.
+        /// </summary>
+        public static class Messages
+        {
+            public const string GENERAL_REPORT_NOT_FOUND = "The report could not be found.";
+        }
     }
 }

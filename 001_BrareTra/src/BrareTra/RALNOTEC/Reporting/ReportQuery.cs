@@ -71,6 +71,11 @@ namespace BrareTra.RALNOTEC.Reporting
             get { return this.queryString; }
             set { this.queryString = value; }
         }
+
+        /// <summary>
+        /// Whether the dates the query returns are shown as they are (UTC) or in the viewer's local time.
+        /// </summary>
+        public Enums.ReportDateTimeFormat ReportDateTimeFormat { get; set; }
         #endregion
 
         #region Class methods

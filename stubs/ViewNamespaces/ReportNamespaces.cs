@@ -1,0 +1,13 @@
+// Stand-in: empty declarations of the namespaces that ReportDataService (004 Reporting) only imports and
+// that no part of the program declares (other versions' report namespaces). They hold no type.
+// Compiled into the core library (the views' Namespaces.cs declares BrareTra.RALNOTEC.Settings, which the
+// core library's settings class would lose its name to).
+namespace BrareTra.RALNOTEC.Consts.Enums { }
+namespace BrareTra.RALNOTEC.DTO { }
+namespace BrareTra.RALNOTEC.Models.Consts { }
+namespace BrareTra.RALNOTEC.Reporting.ReportCanned { }
+namespace BrareTra.RALNOTEC.Reporting.ReportCustom { }
+namespace BrareTra.RALNOTEC.Reporting.ReportAdHoc { }
+namespace BrareTra.RALNOTEC.Reporting.ReportDashboard { }
+namespace BrareTra.RALNOTEC.Auth { }
+namespace BrareTra.RALNOTEC.BusinessLogic { }
