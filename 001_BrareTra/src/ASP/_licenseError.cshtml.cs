@@ -44,7 +44,7 @@ namespace ASP
             #line default
             #line hidden
 #line 9 "..\..\Views\Shared\_licenseError.cshtml"
-     if (!System.Web.HttpContext.Current.Request.Path.ToLower().Contains("/setup/setlicensing") && !System.Web.HttpContext.Current.Request.Path.ToLower().Contains("/setup/setlicensingmanual") && Model.IsValid && (Model.LicenseType == PALicenseState.Expired || Model.LicenseType == PALicenseState.SupportOnly))
+     if (!System.Web.HttpContext.Current.Request.Path.ToLower().Contains("/setup/setlicensing") && !System.Web.HttpContext.Current.Request.Path.ToLower().Contains("/setup/setlicensingmanual") && Model.LicenseValid && (Model.ValidState == PALicenseState.Expired || Model.ValidState == PALicenseState.SupportOnly))
     {
 
 #line default
@@ -56,7 +56,7 @@ WriteLiteral("        <div class=\"alert alert-danger alert-dismissable\">\r\n  
 
             
             #line 12 "..\..\Views\Shared\_licenseError.cshtml"
-  Write(Model.LicenseType.GetEnumDescription());
+  Write(BrareTra.RALNOTEC.Localization.EnumDescription.GetDescription(Model.ValidState));
 
             
             #line default
