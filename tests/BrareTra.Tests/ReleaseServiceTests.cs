@@ -232,7 +232,9 @@ namespace BrareTra.Tests
             }
 
             // as ReleaseService.OnStart builds and starts it; no client web API answers, so the
-            // job's rules can't be applied and its handler cancels it
+            // job's rules can't be applied and its handler cancels it, telling the user's desktop client
+            var desktopClient = new StandIns.DesktopClientStandIn("BrareTra.DesktopClient.Tests");
+            desktopClient.Start();
             var monitor = RALNOTEC.SpoolMonitor.SpoolJobMonitor.ForServer(Environment.MachineName);
             monitor.Start(null);
             bool held = false;
@@ -242,10 +244,16 @@ namespace BrareTra.Tests
                 System.Threading.Thread.Sleep(50);
             }
             monitor.Stop();
+            string received;
+            bool told = false;
+            while (!told && desktopClient.Commands.TryTake(out received, 5000))
+                told = received == "JobCancelled";
+            desktopClient.Stop();
             Directory.Delete(spool, true);
 
             Assert.True(held);
             Assert.False(File.Exists(Path.Combine(spool, "00007.spl")));
+            Assert.True(told);
         }
     }
 }

@@ -56,8 +56,6 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
             try
             {
                 bool paused = PrintSpooler.PauseJob(jobInfo.QueueName, jobInfo.JobID);
-                if (paused)
-                    jobInfo.Status |= JobStatus.Paused;
                 await this.TryPauseJob(jobInfo, pauseLock, paused).ConfigureAwait(false);
                 return paused;
             }
@@ -93,7 +91,7 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
             if (!this.runningJobs.TryAdd(jobId, handled.Task))
                 return;
 
-            logger.Info($"Spool job {jobId} on {queueName} held for {elapsed:0} ms goes to its handler.");
+            logger.Debug($"Spool job {jobId} on {queueName} held for {elapsed:0} ms goes to its handler.");
             Task.Run(async () =>
             {
                 try

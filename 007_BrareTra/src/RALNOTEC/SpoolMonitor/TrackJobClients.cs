@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DesktopClientCommunication;
 using BrareTra.RALNOTEC.Models;
@@ -22,7 +23,23 @@ namespace BrareTra.RALNOTEC.ClientServices
         public static async Task<APIResult<ProcessJobResult>> GetClientJobResultAsync(this IRulesWebApiService rules, JobSubmission job, int spoolJobId)
         {
             await AuthorizeAsServerAsync(rules, job.UserId).ConfigureAwait(false);
-            return await rules.ProcessJobAsync(job, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).ConfigureAwait(false);
+            var result = await rules.ProcessJobAsync(job, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).ConfigureAwait(false);
+            // the processed job: the job sent, with the rules' options and messages
+            if (result.Data != null && result.Data.Job == null)
+            {
+                result.Data.Job = JsonConvert.DeserializeObject<Job>(JsonConvert.SerializeObject(job));
+                result.Data.Job.Options = new PAJobOptions
+                {
+                    Secure = result.Data.SecureOption,
+                    TrackOption = result.Data.TrackOption,
+                    PriceOption = result.Data.PriceOption,
+                    JobType = job.JobType,
+                    Copies = job.Copies,
+                    Comment = job.Comment
+                };
+                result.Data.Job.Messages = result.Data.Messages ?? new List<JobMessage>();
+            }
+            return result;
         }
 
         /// <summary>
