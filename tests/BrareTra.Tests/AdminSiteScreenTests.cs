@@ -386,6 +386,7 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
+            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
@@ -867,6 +868,21 @@ namespace BrareTra.Tests
 
             var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
             Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
+        public void PrintersAreChangedAndDeletedInBulk()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            int floor2 = AddPrinter("Floor2", "ps1"), floor3 = AddPrinter("Floor3", "ps1"), lobby = AddPrinter("Lobby", "ps2");
+            var printers = _kernel.Get<IPrinterService>();
+
+            Controller<PrinterController>().BulkPrinterUpdate(new Printers.BulkPrinterUpdateViewModel { SerializedPrinterIdList = floor2 + "," + floor3, NewPrinterProfile = 2, Model = "HP M402" });
+            Assert.Equal(new object[] { 2, "HP M402", 2, 0 }, new object[] { printers.GetPrinterById(floor2).PrintProfileId, printers.GetPrinterById(floor3).ManufacturerModel, printers.GetPrinterById(floor3).PrintProfileId, printers.GetPrinterById(lobby).PrintProfileId });
+
+            var deleted = (Printers.BulkPrinterDeleteViewModel)((PartialViewResult)Controller<PrinterController>().BulkPrinterDelete(new Printers.BulkPrinterDeleteViewModel { SerializedPrinterIdList = floor2 + "," + floor3 })).Model;
+            Assert.Equal(2, deleted.CountPrintersDeleted);
+            Assert.Equal(new[] { "Lobby" }, SearchPrinters("").Select(p => p.Name));
         }
 
         [Fact]

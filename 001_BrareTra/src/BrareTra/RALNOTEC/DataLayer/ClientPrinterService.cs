@@ -130,9 +130,18 @@ namespace BrareTra.RALNOTEC.DataLayer
                 }).ToList();
         }
 
+        /// <summary>
+        /// The printers Search finds for the text (any profile and connection) that no queue prints to.
+        /// </summary>
         public List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount)
         {
-            throw new NotSupportedException();
+            HashSet<int> queuePrinters;
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                queuePrinters = new HashSet<int>(((BrareTraUnitOfWork)unitOfWork).DataContext.Queues.Where(q => q.PrinterId != null).Select(q => q.PrinterId.Value).ToList());
+            var found = Search(new PrinterSearchCriteria { FilterText = filterText, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = int.MaxValue }, out totalCount)
+                .Where(p => !queuePrinters.Contains(p.DeviceId)).ToList();
+            totalCount = found.Count;
+            return found.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
         }
 
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)

@@ -100,6 +100,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_UnmatchPrinterModal", this.BuildEditViewModel(id));
         }
 
+#else
+        /// <summary>
+        /// Removes a logical printer (a printer as one computer prints to it) from its physical printer.
+        /// </summary>
+        [HttpPost]
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        public Task<ActionResult> DeleteLinkedPrinter(int id)
+        {
+            var result = _printerService.DeleteLogical(id);
+            return Task.FromResult<ActionResult>(Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }));
+        }
+
 #endif
         [AjaxOrChildActionOnly]
         public ActionResult LogicalPrintersList(int deviceId)
@@ -164,6 +177,41 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             }
             return PartialView("_PrinterMatchSettings", this.BuildEditViewModel(id));
+        }
+
+#else
+        /// <summary>
+        /// What a printer a client reports is matched on: its name and host (or its MAC address), its
+        /// port and model.
+        /// </summary>
+        [HttpGet]
+        [AjaxOnly]
+        public ActionResult EditPrinterMatchSettings(int id)
+        {
+            var printer = _printerService.GetPrinterById(id);
+            return PartialView("_PrinterMatchSettings", new PrinterMatchViewModel { DeviceId = id, DeviceMatch = printer.Name, HostMatch = printer.Host, PortMatch = printer.Port, ModelMatch = printer.ManufacturerModel, ConnectionTypes = (int)printer.ConnectionType });
+        }
+
+        /// <summary>
+        /// Stores the values a reported printer is matched on; with runAutoMerge, printers that now
+        /// match are merged into it.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult EditPrinterMatchSettings(PrinterMatchViewModel matchViewModel, int id, bool runAutoMerge = false)
+        {
+            var printer = _printerService.GetPrinterById(id);
+            if (printer == null)
+                return HttpNotFound();
+            printer.Name = matchViewModel.DeviceMatch ?? printer.Name;
+            printer.Host = matchViewModel.HostMatch ?? printer.Host;
+            printer.Port = matchViewModel.PortMatch ?? printer.Port;
+            printer.ManufacturerModel = matchViewModel.ModelMatch ?? printer.ManufacturerModel;
+            var result = _printerService.Update(printer);
+            if (result.Success && runAutoMerge)
+                _printerService.AutoMerge(printer);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
         }
 
 #endif
@@ -508,6 +556,156 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+
+#else
+        /// <summary>
+        /// The form that changes several printers: the printer profiles to choose from.
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterUpdate()
+        {
+            return PartialView("_BulkPrinterUpdate", new BulkPrinterUpdateViewModel
+            {
+                SelectablePrinterProfiles = _printerProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList()
+            });
+        }
+
+        /// <summary>
+        /// Gives each printer of the list (ids separated by commas) the profile, account and model
+        /// chosen (0 or empty: no change).
+        /// </summary>
+        [HttpPost]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterUpdate(BulkPrinterUpdateViewModel toUpdate)
+        {
+            var result = new ValidateResult();
+            foreach (var printer in PrintersOf(toUpdate.SerializedPrinterIdList))
+            {
+                if (toUpdate.NewPrinterProfile > 0) printer.PrintProfileId = toUpdate.NewPrinterProfile;
+                if (!string.IsNullOrEmpty(toUpdate.Account)) printer.AccountNo = toUpdate.Account;
+                if (!string.IsNullOrEmpty(toUpdate.Model)) printer.ManufacturerModel = toUpdate.Model;
+                result.Merge(_printerService.Update(printer));
+            }
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+        }
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterDelete()
+        {
+            return PartialView("_BulkPrinterDelete", new BulkPrinterDeleteViewModel());
+        }
+
+        /// <summary>
+        /// Deletes each printer of the list (ids separated by commas, or PrintersToDelete).
+        /// </summary>
+        [HttpPost]
+        [ActionName("BulkPrinterDelete")]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterDelete(BulkPrinterDeleteViewModel toDelete)
+        {
+            var ids = toDelete.PrintersToDelete ?? PrintersOf(toDelete.SerializedPrinterIdList).Select(p => p.DeviceId).ToList();
+            toDelete.CountPrintersDeleted = ids.Count(id => _printerService.Delete(id).Success);
+            toDelete.PrintersNotDeleted = toDelete.CountPrintersDeleted < ids.Count;
+            toDelete.CompletedAction = true;
+            return PartialView("_BulkPrinterDelete", toDelete);
+        }
+
+        /// <summary>
+        /// The merge form: the printers to merge and the one they are merged into.
+        /// </summary>
+        [HttpGet]
+        [AjaxOnly]
+        public ActionResult MergePrinter(BulkPrinterMergeViewModel toUpdate)
+        {
+            var printers = PrintersOf(toUpdate.SerializedPrinterIdList).Select(p => p.DeviceId).Concat(toUpdate.PrintersToMerge ?? new List<int>()).Distinct().ToList();
+            toUpdate.MergeFrom = printers.Where(id => id != toUpdate.MergeTo).Select(ListItemOf).ToList();
+            toUpdate.MergeToDevice = toUpdate.MergeTo > 0 ? ListItemOf(toUpdate.MergeTo) : null;
+            return PartialView("_MergePrinterModal", toUpdate);
+        }
+
+        /// <summary>
+        /// Merges each printer to merge into the one chosen (the data layer's merge).
+        /// </summary>
+        [HttpPost]
+        [ActionName("MergePrinter")]
+        [AjaxOnly]
+        [ValidateAntiForgeryToken]
+        public ActionResult MergePrinterPost(BulkPrinterMergeViewModel toMerge)
+        {
+            if (toMerge.MergeTo <= 0 || toMerge.PrintersToMerge == null || !toMerge.PrintersToMerge.Any(id => id != toMerge.MergeTo))
+                return Json(new { success = false, errors = new[] { "Choose the printers to merge and the printer they are merged into." } });
+            foreach (var id in toMerge.PrintersToMerge.Where(id => id != toMerge.MergeTo))
+                _printerService.MergePrinter(id, toMerge.MergeTo, ElmeNixMergeType.Manual);
+            return Json(new { success = true });
+        }
+
+        /// <summary>
+        /// The printers whose name, host or port hold the term, as type-ahead items (with an
+        /// "All printers" item first on request).
+        /// </summary>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
+        [AjaxOnly]
+        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
+        {
+            var results = _printerService.Search(new PrinterSearchCriteria { FilterText = searchTerm, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = pageSize }, out int total)
+                .Select(p => new { Id = p.DeviceId, DisplayName = p.Name, SecondaryDisplayName = p.Host + (string.IsNullOrEmpty(p.Port) ? "" : ":" + p.Port), SupplementalData = p.ManufacturerModel }).ToList();
+            if (includeAllOption)
+                results.Insert(0, new { Id = -1, DisplayName = "All printers", SecondaryDisplayName = "", SupplementalData = "" });
+            return Json(results, JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>
+        /// One of a printer's fields saved in place (name, asset number, location, account, model,
+        /// printer profile).
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult UpdateInline(int id, string name, string value)
+        {
+            var printer = _printerService.GetPrinterById(id);
+            if (printer == null)
+                return HttpNotFound();
+            switch (name)
+            {
+                case "Name": printer.Name = value; break;
+                case "AssetNumber": printer.AssetNumber = value; break;
+                case "Location": printer.Location = value; break;
+                case "AccountNo": printer.AccountNo = value; break;
+                case "ManufacturerModel": printer.ManufacturerModel = value; break;
+                case "PrinterProfileId": printer.PrintProfileId = int.Parse(value); break;
+                default: return HttpNotFound("There are no fields specified to update");
+            }
+            var result = _printerService.Update(printer);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+        }
+
+        /// <summary>
+        /// The printers the search finds, to choose one from.
+        /// </summary>
+        [HttpGet]
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
+        [AjaxOnly]
+        public ActionResult PrinterSelect(string search)
+        {
+            return PartialView("_PrinterSearch", _printerService.Search(new PrinterSearchCriteria { FilterText = search, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = 50 }, out int total));
+        }
+
+        /// <summary>
+        /// The printers of a list of ids separated by commas.
+        /// </summary>
+        private List<Models.Printer> PrintersOf(string serializedIds)
+        {
+            return (serializedIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => _printerService.GetPrinterById(int.Parse(id))).Where(p => p != null).ToList();
+        }
+
+        private PrinterListItem ListItemOf(int id)
+        {
+            var printer = _printerService.GetPrinterById(id);
+            return new PrinterListItem { DeviceId = printer.DeviceId, Name = printer.Name, Host = printer.Host, Port = printer.Port, ManufacturerModel = printer.ManufacturerModel };
+        }
 
 #endif
         private EditViewModel BuildEditViewModel(int id)
