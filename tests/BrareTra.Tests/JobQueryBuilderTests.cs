@@ -67,5 +67,19 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
                     rows.Add(reader["User.UserName"] + "=" + Convert.ToInt64(reader["Pages"]));
             Assert.Equal(new[] { "ann=6", "bob=1" }, rows);
         }
+
+        /// <summary>
+        /// The job grid's formatters show a row's number with the system's decimal places and a date in the user's
+        /// format, each chosen by the column's type.
+        /// </summary>
+        [Fact]
+        public void TheGridFormatsARowsValuesByColumnType()
+        {
+            var factory = new JobSearchResultFormatterFactory(new GeneralSettings { NumberDecimalPlaces = 2 }, new DateTimePreference { DateFormat = "yyyy-MM-dd" });
+            var row = new JobSearchResult(new Dictionary<string, object> { { "Pages", 12.5m }, { "Printed", new DateTime(2026, 11, 3, 9, 30, 0) } });
+
+            Assert.Equal("12.50", factory.Create(new JobColumn { ColumnKey = "Pages", ColumnType = PAColumnType.Decimal }).Format(row));
+            Assert.Equal("2026-11-03", factory.Create(new JobColumn { ColumnKey = "Printed", ColumnType = PAColumnType.LocalDate }).Format(row));
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         public PAAggregationType AggregationType { get; private set; }
 
+        public AggregateOrderBy(Column column, PASortDirection sortOrder, PAAggregationType aggregationType) : base(column, sortOrder)
+        {
+            AggregationType = aggregationType;
+        }
+
         /// <summary>
         /// Counting uses a fixed column expression and ignores Column. Average and total take the
         /// table and column names at render time.
@@ -49,11 +54,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         {
             switch (AggregationType)
             {
-                case PAAggregationType.Counted:
+                case PAAggregationType.Count:
                     return _count;
                 case PAAggregationType.Average:
                     return string.Format(_avg, Column.Table.Name, Column.Name);
-                case PAAggregationType.Total:
+                case PAAggregationType.Sum:
                     return string.Format(_sum, Column.Table.Name, Column.Name);
                 // Any other aggregation type yields an empty expression, leaving only the column
                 // and sort direction in the text.
@@ -61,5 +66,19 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                     return string.Empty;
             }
         }
+    }
+}
+
+namespace BrareTra.RALNOTEC.JobQueryBuilder
+{
+    /// <summary>
+    /// Names shared by the job queries.
+    /// </summary>
+    internal static class JobQuery
+    {
+        /// <summary>
+        /// What a count counts when no one table's column may be named: every row.
+        /// </summary>
+        internal const string AMBIGUOUS_COLUMN = "*";
     }
 }

@@ -12,6 +12,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
 		public JobSearchResultFormatterFactory(GeneralSettings settings, DateTimePreference dateTimePreferences)
 		{
+			_generalSettings = settings;
+			_dateTimePreferences = dateTimePreferences;
 		}
 
 		/// <summary>
@@ -20,7 +22,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// </summary>
 		public JobSearchResultFormatter Create(JobColumn column)
 		{
-					return null;
+			return new JobSearchResultFormatter(column.ColumnKey, column.ColumnType, _dateTimePreferences, _generalSettings.NumberDecimalPlaces);
 		}
 	}
 }

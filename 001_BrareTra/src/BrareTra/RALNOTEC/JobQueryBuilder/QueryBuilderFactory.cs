@@ -25,16 +25,40 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// </summary>
 		public JobSearchResultFormatter(string columnKey, Models.Enums.PAColumnType columnType, DateTimePreference dateTimePref, int systemDecimalPlaces)
 		{
+			_columnKey = columnKey;
+			_columnType = columnType;
+			_dateTimePref = dateTimePref;
+			_systemDecimalPlaces = systemDecimalPlaces;
+			// The routine is chosen once per column; a date column without preferences is shown as read.
+			switch (columnType)
+			{
+				case Models.Enums.PAColumnType.DateTime: _formatter = dateTimePref != null ? DateTimeFormat : (Func<JobSearchResult, object>)Value; break;
+				case Models.Enums.PAColumnType.LocalDate: _formatter = dateTimePref != null ? DateFormat : (Func<JobSearchResult, object>)Value; break;
+				case Models.Enums.PAColumnType.Cost: _formatter = CostFormat; break;
+				case Models.Enums.PAColumnType.Decimal: _formatter = NumberFormat; break;
+				case Models.Enums.PAColumnType.PageDimensions: _formatter = PaperSizeFormat; break;
+				default: _formatter = Value; break;
+			}
 		}
 
 		public object Format(JobSearchResult result)
 		{
-					return null;
+			return _formatter(result);
+		}
+
+		/// <summary>
+		/// The column's value in the row, null when the row lacks it.
+		/// </summary>
+		private object Value(JobSearchResult a)
+		{
+			object value;
+			return a.TryGetValue(_columnKey, out value) ? value : null;
 		}
 
 		private object DateFormat(JobSearchResult a)
 		{
-					return null;
+			var value = Value(a);
+			return value == null ? null : _dateTimePref.Format(Convert.ToDateTime(value), PADateTimeFormatOption.DateOnly);
 		}
 
 		private object TimeFormat(JobSearchResult a)
@@ -44,7 +68,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
 		private object DateTimeFormat(JobSearchResult a)
 		{
-					return null;
+			// Job times are stored in UTC and shown in the user's time zone.
+			var value = Value(a);
+			return value == null ? null : _dateTimePref.FormatFromUniversalTime(Convert.ToDateTime(value));
 		}
 
 		private object DurationFormat(JobSearchResult a)
@@ -54,7 +80,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
 		private object CostFormat(JobSearchResult a)
 		{
-					return null;
+			var value = Value(a);
+			return value == null ? null : Convert.ToDecimal(value).ToString("C" + _systemDecimalPlaces);
 		}
 
 		private object TotalCostFormat(JobSearchResult a)
@@ -64,12 +91,17 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
 		private object NumberFormat(JobSearchResult a)
 		{
-					return null;
+			var value = Value(a);
+			return value == null ? null : Convert.ToDecimal(value).ToString("N" + _systemDecimalPlaces);
 		}
 
+		/// <summary>
+		/// A page dimension in the units the row names, else in the system's units.
+		/// </summary>
 		private object PaperSizeFormat(JobSearchResult a)
 		{
-					return null;
+			var value = NumberFormat(a);
+			return value == null ? null : string.Format("{0} {1}", value, (PAPaperSizeUnits)(a.PaperSizeUnits ?? _systemPaperSizeUnit));
 		}
 	}
 
