@@ -109,6 +109,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        /// <summary>
+        /// The printers Search finds for the text (any profile and connection) that no queue prints to.
+        /// </summary>
         public List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount)
         {
             int count = 0;
