@@ -402,6 +402,29 @@ namespace BrareTra.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Put, "printapi/customfields/values/search", null, search).StatusCode);
         }
 
+        private class RootRequestContext : System.Web.HttpContextBase
+        {
+            public override System.Web.HttpRequestBase Request { get; } = new RootRequest();
+
+            private class RootRequest : System.Web.HttpRequestBase
+            {
+                public override string AppRelativeCurrentExecutionFilePath => "~/";
+                public override string PathInfo => "";
+            }
+        }
+
+        [Fact]
+        public void TheApiSiteRootIsItsHomePage()
+        {
+            var routes = new System.Web.Routing.RouteCollection();
+            BrareTra.RALNOTEC.ClientServices.RouteConfig.RegisterRoutes(routes);
+
+            var route = routes.GetRouteData(new RootRequestContext());
+            Assert.Equal("Home", route.Values["controller"]);
+            Assert.Equal("Index", route.Values["action"]);
+            Assert.IsType<System.Web.Mvc.ViewResult>(new BrareTra.RALNOTEC.ClientServices.Controllers.HomeController().Index());
+        }
+
         [Fact]
         public void SignedInClientGetsItsUserInfo()
         {

@@ -23,6 +23,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         protected void Application_Start()
         {
             GlobalConfiguration.Configure(WebApiConfig.Register);
+            RouteConfig.RegisterRoutes(System.Web.Routing.RouteTable.Routes);
 
             // The *Mapper classes declare their maps (SafeMapper.CreateMap) in static constructors;
             // they run here, before the first request maps.
