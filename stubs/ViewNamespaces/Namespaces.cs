@@ -217,7 +217,6 @@ namespace BrareTraExport { }
 namespace ComponentArt.Web.UI { }
 namespace ASP.Exceptions { }
 namespace ASP.Global { }
-namespace Ice { }
 namespace Microsoft.AspNet.Identity { }
 namespace Microsoft.AspNet.Identity.Owin { }
 namespace Microsoft.Owin.Security { }

@@ -33,7 +33,7 @@ namespace ASP
     #line 5 "..\..\Views\Shared\_jobCustomFieldsList.cshtml"
     [GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [PageVirtualPath("~/Views/Shared/_jobCustomFieldsList.cshtml")]
-    public partial class _Views_Shared__jobCustomFieldsList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.ChangeCustomFieldViewModel>>
+    public partial class _Views_Shared__jobCustomFieldsList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel>>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public _Views_Shared__jobCustomFieldsList_cshtml()
@@ -79,7 +79,7 @@ WriteLiteral(">\n\n");
 #line hidden
 
 #line 19 "..\..\Views\Shared\_jobCustomFieldsList.cshtml"
-         foreach (var fieldType in EnumHelper.GetValues(typeof(PACustomFieldType)))
+         foreach (var fieldType in System.Enum.GetValues(typeof(PACustomFieldType)))
         {
 
 #line default
@@ -89,12 +89,12 @@ WriteLiteral(">\n\n");
              if (Model.Where(x => x.FieldType == (PACustomFieldType)fieldType).Any())
             {
                 displayUpdateButton = true;
-                var sectionTitle = (PACustomFieldType)fieldType == PACustomFieldType.Standard
+                var sectionTitle = (PACustomFieldType)fieldType == PACustomFieldType.Dropdown
                     ? T("Custom Fields")
                     : fieldType.ToString();
 
                 var jobCustomFields = Model.Where(x => x.FieldType == (PACustomFieldType)fieldType).ToList();
-                var prefix = "ChangeCustomFields[" + Model.FindIndex(x => x.Id == jobCustomFields[0].Id) + "].";
+                var prefix = "ChangeCustomFields[" + Model.FindIndex(x => x.FieldId == jobCustomFields[0].FieldId) + "].";
 
                 Html.RenderPartial("EditorTemplates/ChangeCustomFieldListingSection", jobCustomFields, new ViewDataDictionary {
                     {"Prefix", prefix},

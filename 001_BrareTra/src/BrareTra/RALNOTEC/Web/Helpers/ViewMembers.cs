@@ -1,0 +1,50 @@
+using System;
+using System.Web;
+using BrareTra.RALNOTEC.Web;
+using BrareTra.RALNOTEC.Web.Helpers;
+
+namespace ASP
+{
+    // The members that precompiled views call as their own (T, Txt, Script, Stylesheet, ScriptBlock): each
+    // view's generated class is partial, and these parts join it.
+
+    public partial class _Views_SecureJobs_Edit_cshtml
+    {
+        public string T(string text) { return Libs.Localize(text); }
+    }
+
+    public partial class _Views_SecureJobs_Index_cshtml
+    {
+        public ScriptRequirements Script { get; } = new ScriptRequirements("js");
+        public ScriptRequirements Stylesheet { get; } = new ScriptRequirements("css");
+    }
+
+    public partial class _Views_PendingJob_CustomFields_cshtml
+    {
+        public string Txt(string key) { return ViewTexts.Txt(key); }
+    }
+
+    public partial class _Views_PendingJob_DeleteModal_cshtml
+    {
+        public string Txt(string key) { return ViewTexts.Txt(key); }
+    }
+
+    public partial class _Views_PendingJob_JobList_cshtml
+    {
+        public string Txt(string key) { return ViewTexts.Txt(key); }
+    }
+
+    public partial class _Views_Shared__jobCustomFieldsList_cshtml
+    {
+        public string T(string text) { return Libs.Localize(text); }
+
+        public ScriptRequirements Script { get; } = new ScriptRequirements("js");
+
+        /// <summary>Runs the block's Script.Require calls and writes the scripts they named.</summary>
+        public IHtmlString ScriptBlock(Action requires)
+        {
+            requires();
+            return Script.Write(VirtualPathUtility.ToAbsolute);
+        }
+    }
+}
