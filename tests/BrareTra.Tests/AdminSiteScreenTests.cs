@@ -224,6 +224,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterProfileIsMadeTheDefaultCostedAndListsItsPrinters()
+        {
+            Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = "Colour" });
+            int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
+            var printer = new Printer { Name = "Floor2", Host = "ps1", PrintProfileId = id };
+            _kernel.Get<IPrinterService>().Create(printer);
+
+            Assert.True((bool)Field(Controller<PrinterProfileController>().UpdateDefaultProfile(id), "success"));
+            Assert.False((bool)Field(Controller<PrinterProfileController>().UpdateDefaultProfile(id + 1), "success"));
+            Assert.Equal(id, _kernel.Get<IPrintProfileService>().GetDefault().PrintProfileId);
+
+            Controller<PrinterProfileController>().UpdateProfileCosts(new List<PrintProfiles.ProfileListItemViewModel> { new PrintProfiles.ProfileListItemViewModel { PrintProfileId = id, BWCost = 0.05m, ColorCost = 0.2m } });
+            Assert.Equal(0.2m, _kernel.Get<IPrintProfileService>().Get(id).BasicRules.PriceProfile.ColorUnitCost);
+            Assert.Equal("Floor2", ((List<PrinterListItem>)((PartialViewResult)Controller<PrinterProfileController>().ProfileMembers(id)).Model).Single().Name);
+        }
+
+        [Fact]
         public void SecurityProfilesAreListedFromTheFirstPage()
         {
             var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;

@@ -12,7 +12,8 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// from the admin site's printers screen, which lists them to pick a printer's profile; 001's
     /// PrintProfileService is another design (see README); the printer profiles screen creates, edits
     /// and deletes them, with their price profile (BasicRules.PriceProfile: unit costs and prices per
-    /// paper size). The members nothing in the build calls answer NotSupportedException.
+    /// paper size), and the default profile the system settings name. The members nothing in the build
+    /// calls answer NotSupportedException.
     /// </summary>
     public class PrintProfileService : BaseService, IPrintProfileService
     {
@@ -151,14 +152,27 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        /// <summary>
+        /// The profile the system settings name as the default (SystemSettings.DefaultPrintProfileId).
+        /// </summary>
         public PrintProfile GetDefault()
         {
-            throw new NotSupportedException();
+            int id;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                id = _repositoryFactory.Create<ISettingsRepository>(unitOfWork).GetAll()?.DefaultPrintProfileId ?? 0;
+            return Get(id);
         }
 
         public void SetDefault(int id)
         {
-            throw new NotSupportedException();
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var repository = _repositoryFactory.Create<ISettingsRepository>(unitOfWork);
+                var settings = repository.GetAll() ?? new SystemSettings();
+                settings.DefaultPrintProfileId = id;
+                repository.CreateUpdateAll(settings);
+                unitOfWork.Commit();
+            }
         }
 
         public bool CheckDuplicateName(string name, int excludeId)

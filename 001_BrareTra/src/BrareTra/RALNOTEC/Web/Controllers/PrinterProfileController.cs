@@ -81,6 +81,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return null;
         }
+#else
+        // The default profile of the system settings (the profile of a printer without one).
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdateDefaultProfile(int value)
+        {
+            var result = new ValidateResult();
+            if (_printProfileService.Get(value) == null)
+                result.AddError("The profile could not be found.", "value");
+            else
+                _printProfileService.SetDefault(value);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+        }
 #endif
         #endregion
 
@@ -193,6 +205,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
 
             }, true);
+
+            return Json(updatedProfiles.Any() ? updatedProfiles : null);
+        }
+#else
+        // Several profiles' unit costs at once (black-and-white and colour, their price profiles').
+        [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
+        public ActionResult UpdateProfileCosts(List<ProfileListItemViewModel> toUpdate)
+        {
+            var updatedProfiles = new List<string>();
+            foreach (var model in toUpdate ?? new List<ProfileListItemViewModel>())
+            {
+                var profile = _printProfileService.Get(model.PrintProfileId);
+                if (profile == null)
+                    continue;
+                profile.BasicRules = profile.BasicRules ?? new BasicRules();
+                profile.BasicRules.PriceProfile = profile.BasicRules.PriceProfile ?? new PriceProfile();
+                if (profile.BasicRules.PriceProfile.BWUnitCost == model.BWCost && profile.BasicRules.PriceProfile.ColorUnitCost == model.ColorCost)
+                    continue;
+                profile.BasicRules.PriceProfile.BWUnitCost = model.BWCost;
+                profile.BasicRules.PriceProfile.ColorUnitCost = model.ColorCost;
+                if (_printProfileService.Update(profile).Success)
+                    updatedProfiles.Add(profile.Name + " Profile Base Print Cost Set to " + model.BWCost + " / " + model.ColorCost);
+            }
 
             return Json(updatedProfiles.Any() ? updatedProfiles : null);
         }
@@ -453,6 +488,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return result;
         }
 #else
+        // The printers that have the profile.
+        public ActionResult ProfileMembers(int profileId, string profileName = "")
+        {
+            ViewBag.ProfileId = profileId;
+            ViewBag.ProfileName = profileName;
+            var printers = new PrinterService().Search(new PrinterSearchCriteria { PrinterProfileId = profileId, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = int.MaxValue }, out int total);
+            return PartialView("ProfileMembers", printers);
+        }
+
         // The profile with its basic rules (its price profile); members and policies are another
         // version's, see README.
         protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
