@@ -27,21 +27,41 @@ namespace Telerik.Reporting.Processing
         public Exception[] Errors { get; set; } = new Exception[0];
     }
 
+    public delegate System.IO.Stream CreateStream(string name, string extension, Encoding encoding, string mimeType);
+
     public class ReportProcessor
     {
+        /// <summary>Renders the report into the stream the callback opens for it (name, extension with its dot).</summary>
+        public bool RenderReport(string format, ReportSource reportSource, Hashtable deviceInfo, CreateStream createStreamCallback, out string documentName)
+        {
+            var result = RenderReport(format, reportSource, deviceInfo);
+            documentName = result.DocumentName ?? "Report";
+            var stream = createStreamCallback(documentName, "." + result.Extension, result.Encoding, result.MimeType);
+            stream.Write(result.DocumentBytes, 0, result.DocumentBytes.Length);
+            return !result.HasErrors;
+        }
+
         public RenderingResult RenderReport(string format, ReportSource reportSource, Hashtable deviceInfo)
         {
             var document = (reportSource as InstanceReportSource)?.ReportDocument;
             var reports = document is ReportBook book ? book.Reports.OfType<Report>().ToList() : new List<Report> { document as Report };
             var parameters = reportSource.Parameters.ToDictionary(p => p.Name, p => p.Value);
             var tables = new List<DataTable>();
+            var errors = new List<Exception>();
             foreach (var report in reports.Where(r => r != null))
             {
                 foreach (var parameter in report.ReportParameters)
                     if (!parameters.ContainsKey(parameter.Name)) parameters[parameter.Name] = parameter.Value;
-                AddTable(tables, report.DataSource, parameters);
-                foreach (var item in Descendants(report).OfType<DataItem>())
-                    AddTable(tables, item.DataSource, parameters);
+                try
+                {
+                    AddTable(tables, report.DataSource, parameters);
+                    foreach (var item in Descendants(report).OfType<DataItem>())
+                        AddTable(tables, item.DataSource, parameters);
+                }
+                catch (Exception e) when (report.OnError(e))
+                {
+                    errors.Add(e);
+                }
             }
             var kind = (format ?? "").ToUpperInvariant();
             string text, mimeType, extension;
@@ -54,7 +74,8 @@ namespace Telerik.Reporting.Processing
                 MimeType = mimeType,
                 Extension = extension,
                 DocumentName = document?.DocumentName ?? document?.Name,
-                Encoding = Encoding.UTF8
+                Encoding = Encoding.UTF8,
+                Errors = errors.ToArray()
             };
         }
 

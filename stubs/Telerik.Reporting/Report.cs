@@ -192,7 +192,9 @@ namespace Telerik.Reporting
         public bool ContinuousPaper { get; set; }
     }
 
-    public class Group : ReportItemBase
+    public class GroupBase : ReportItemBase { }
+
+    public class Group : GroupBase
     {
         public GroupHeaderSection GroupHeader { get; set; }
         public GroupFooterSection GroupFooter { get; set; }
@@ -213,6 +215,15 @@ namespace Telerik.Reporting
         public ItemList<Sorting> Sortings { get; } = new ItemList<Sorting>();
         public bool ReportParametersValuesShowInToolTip { get; set; }
 
+        /// <summary>Raised when rendering the report fails; the renderer then throws no further.</summary>
+        public event EventHandler<ErrorEventArgs> Error;
+
+        internal bool OnError(Exception exception)
+        {
+            Error?.Invoke(this, new ErrorEventArgs(exception));
+            return Error != null;
+        }
+
         /// <summary>The report's detail section.</summary>
         public DetailSection DetailSection => Items.OfType<DetailSection>().FirstOrDefault();
 
@@ -221,6 +232,12 @@ namespace Telerik.Reporting
 
         public void BeginInit() { }
         public void EndInit() { }
+    }
+
+    public class ErrorEventArgs : EventArgs
+    {
+        public ErrorEventArgs(Exception exception) { Exception = exception; }
+        public Exception Exception { get; }
     }
 
     public class ReportBook : IReportDocument

@@ -1,5 +1,5 @@
 // Stand-in: empty declarations of the namespaces that ReportDataService (004 Reporting) only imports and
-// that no part of the program declares (other versions' report namespaces). They hold no type.
+// that no part of the program declares (other versions' report namespaces). They hold no type but those named below.
 // Compiled into the core library (the views' Namespaces.cs declares BrareTra.RALNOTEC.Settings, which the
 // core library's settings class would lose its name to).
 namespace BrareTra.RALNOTEC.Consts.Enums { }
@@ -11,3 +11,15 @@ namespace BrareTra.RALNOTEC.Reporting.ReportAdHoc { }
 namespace BrareTra.RALNOTEC.Reporting.ReportDashboard { }
 namespace BrareTra.RALNOTEC.Auth { }
 namespace BrareTra.RALNOTEC.BusinessLogic { }
+// The layouts AdHocReportBuilder's BuildRetrospectiveLayout/BuildUsageByTimeLayout make (nothing calls them),
+// another version's, in no part: empty reports.
+namespace RALNOTEC.PA
+{
+    public class ValidStorageRetrospectiveLayout : Telerik.Reporting.Report { }
+    public class UsageByTimeLayout : Telerik.Reporting.Report { }
+}
+// AdHocReportBuilder aliases another version's data-layer View, which it never uses: an empty class.
+namespace BrareTra.RALNOTEC.DataLayer.PaModels { public class View { } }
+namespace BrareTra.RALNOTEC.Reporting.Models { }
+namespace BrareTra.RALNOTEC.Service.Reporting.Next { }
+namespace BrareTra.RALNOTEC.Reporting.PaperSizes { }

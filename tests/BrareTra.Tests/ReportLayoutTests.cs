@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Reporting.ReportBuilder;
 using BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
@@ -55,6 +58,43 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
 
             Assert.Equal("UserName,DocumentName\r\nann,\"memo, draft\"\r\nann,plan.pdf\r\n".Replace("\r\n", Environment.NewLine), Encoding.UTF8.GetString(csv.DocumentBytes));
             Assert.Contains("<tr><td>ann</td><td>plan.pdf</td></tr>", Encoding.UTF8.GetString(html.DocumentBytes));
+        }
+
+        [Fact]
+        public void ACustomJobReportIsBuiltIntoItsFilesByTheAdHocBuilder()
+        {
+            _database.Execute(@"
+INSERT INTO User (UserId, UserName, DisplayName, DateModified) VALUES (1, 'ann', 'Ann', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, PhysicalPages, TotalCost, DatePrinted) VALUES
+ (1, 1, 10, 1, 'plan.pdf', 4, 4, 0.40, '2026-11-02 09:00:00'), (2, 1, 10, 2, 'scan', 1, 1, 0, '2026-11-04 10:00:00');");
+            var report = new JobCustomReport
+            {
+                ReportName = "Prints",
+                ReportType = PAJobReportType.Full,
+                SearchCriteria = new JobSearchCriteria { JobType = PAJobType.Print },
+                SelectedColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName" } }
+            };
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var result = new AdHocReportBuilder(report, new ReportDataService(), new SettingsRetrieveService(), new GroupService(new UnitOfWorkFactory(), new RepositoryFactory())).Build(folder);
+
+                Assert.True(result.Success, result.ToString());
+                Assert.Contains("ann\tplan.pdf", File.ReadAllText(result.PdfPayloadPath));
+                using (var zip = ZipFile.OpenRead(result.HtmlPayloadPath))
+                using (var html = new StreamReader(zip.Entries.Single().Open()))
+                    Assert.Contains("<tr><td>ann</td><td>plan.pdf</td></tr>", html.ReadToEnd());
+
+                report.SearchCriteria.JobType = PAJobType.Fax;
+                var empty = new AdHocReportBuilder(report, new ReportDataService(), new SettingsRetrieveService(), new GroupService(new UnitOfWorkFactory(), new RepositoryFactory())).Build(folder);
+                Assert.Equal(ValidationErrorType.NoResults, empty.ErrorType);
+                Assert.Null(empty.PdfPayloadPath);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

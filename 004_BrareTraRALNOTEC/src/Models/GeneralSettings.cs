@@ -49,6 +49,12 @@ namespace BrareTra.RALNOTEC.Models
         /// Integer 0-9 for num decimals
         /// Used in Classic Report only
         /// </summary>
+        /// <summary>The currency format of the reports' costs, with the system's decimal places (e.g. "C2").</summary>
+        public string CostFormat
+        {
+            get { return "C" + NumberDecimalPlaces; }
+        }
+
         public short NumberDecimalPlaces { get; set; }
         /// <summary>
         /// No range or value check is done on this option in Validate, so any stored value passes.

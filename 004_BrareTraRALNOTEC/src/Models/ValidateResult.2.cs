@@ -86,6 +86,18 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		/// <summary>The first error's message, or null when there is none.</summary>
+		public string Error
+		{
+			get { return _errorList.Select(e => e.Message).FirstOrDefault(); }
+		}
+
+		/// <summary>The first error's type (General when there is none).</summary>
+		public ValidationErrorType ErrorType
+		{
+			get { return _errorList.Select(e => e.ErrorType).FirstOrDefault(); }
+		}
+
 		public bool SecurityViolation
 		{
 			get

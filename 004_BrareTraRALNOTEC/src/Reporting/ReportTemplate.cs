@@ -164,7 +164,7 @@ namespace BrareTra.RALNOTEC.Reporting
             // Validate the parameters
             foreach (ReportParameter item in this.Parameters)
             {
-                result.AddResultList(item.Validate("report parameter " + item.Name + " is invalid"));
+                result.Merge(item.Validate());
             }
 
             // Validate the queries
@@ -175,15 +175,15 @@ namespace BrareTra.RALNOTEC.Reporting
                 var validatedQuery = query.ValidateQuery();
 
                 // If invalid, add error
-                if (!validatedQuery.IsValid)
+                if (!validatedQuery.Success)
                 {
-                    result.Errors.Add(new ValidationError(ValidationErrorType.Template.ToString(), "query '" + query.Name + "' is invalid", validatedQuery.ErrorMessage));
+                    result.AddError("query '" + query.Name + "' is invalid: " + validatedQuery.Error, query.Name, ValidationErrorType.Template);
                 }
 
                 // Validate each query column
                 foreach (ReportQueryColumn column in query.Columns)
                 {
-                    result.AddResultList(column.Validate("query " + query.Name + " has invalid column"));
+                    result.Merge(column.Validate("query " + query.Name + " has invalid column"));
                 }
 
                 // Validate each query filter
@@ -206,7 +206,7 @@ namespace BrareTra.RALNOTEC.Reporting
                     {
                         // Adds one error for each unmatched filter. Two filters that match nothing
                         // give two errors with the same text.
-                        result.Errors.Add(new ValidationError(ValidationErrorType.Template.ToString(), "query '" + query.Name + "' is invalid", "filter includes column not in dataset"));
+                        result.AddError("query '" + query.Name + "' is invalid: filter includes column not in dataset", query.Name, ValidationErrorType.Template);
                     }
                 }                        
             }

@@ -21,8 +21,8 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
     /// </summary>
     public abstract class BaseReportBuilder : IReportBuilder
     {
-        private readonly ISettingsRetrieveService settingsRetriveService = null;
-        private readonly IGroupService _groupService = null;
+        private ISettingsRetrieveService settingsRetriveService = null;
+        private IGroupService _groupService = null;
         private System.Globalization.CultureInfo cultureInfo = null;
         protected string _reportPreparedOnDateTime;
         private DateTimePreference dateTimepref = null;
@@ -231,7 +231,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
                 var serializer = new ReportXmlSerializer();
                 var report = (Telerik.Reporting.Report)serializer.Deserialize(stream);
-                return new ReportTemplate(report);
+                return new ReportTemplate(resourceName) { Name = report.Name };
             }
         }
 
@@ -370,7 +370,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             // holds when a name lookup returns null or empty.
             if (_groupService != null && printerGroupId.HasValue)
             {
-                var printerGroupName = _groupService.GetGroupName(printerGroupId.Value);
+                var printerGroupName = _groupService.Get(printerGroupId.Value)?.Name;
                 if (!string.IsNullOrEmpty(printerGroupName))
                 {
                     subtitle = subtitle + " - " + printerGroupName;
@@ -379,7 +379,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
             if (_groupService != null && userGroupId.HasValue)
             {
-                var userGroupName = _groupService.GetGroupName(userGroupId.Value);
+                var userGroupName = _groupService.Get(userGroupId.Value)?.Name;
                 if (!string.IsNullOrEmpty(userGroupName))
                 {
                     subtitle = subtitle + " - " + userGroupName;
@@ -406,7 +406,74 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         /// <returns></returns>
         protected byte[] GetReportLogo()
         {
-            return GeneralSettings != null ? GeneralSettings.ReportLogo : null;
+            return settingsRetriveService != null ? settingsRetriveService.GetReportLogo()?.LogoData : null;
+        }
+
+        /// <summary>The settings and group services a builder made without them is given.</summary>
+        protected ISettingsRetrieveService Settings
+        {
+            get { return settingsRetriveService; }
+            set { settingsRetriveService = value; }
+        }
+
+        protected IGroupService Groups
+        {
+            get { return _groupService; }
+            set { _groupService = value; }
+        }
+
+        /// <summary>Whether the user the report is built for may run it.</summary>
+        protected bool CurrentUserIsManager { get; set; }
+
+        /// <summary>False, with a security error on the result, when the current user is no manager.</summary>
+        protected bool HasRights(ref PARenderedReportResult result)
+        {
+            if (!CurrentUserIsManager)
+            {
+                result.AddError("Only a manager may run this report.", string.Empty, ValidationErrorType.Security);
+            }
+            return CurrentUserIsManager;
+        }
+
+        /// <summary>Loads what the rendering reads before a report is laid out: the culture and the general settings.</summary>
+        protected void TelerikInitialize()
+        {
+            LoadCulture();
+            LoadGeneralSettings();
+        }
+
+        /// <summary>The layout builder of a custom job report, its rows read through the data service.</summary>
+        protected BaseReportLayoutBuilder GetBuilder(JobCustomReport report, IReportDataService dataService)
+        {
+            return new AdhocReportLayoutPDFBuilder(null, Groups).For(report, GeneralSettings, dataService);
+        }
+
+        /// <summary>
+        /// Renders the report into the destination folder: the PDF as "name.pdf", the HTML as the zip
+        /// "name.zip" (name: the report's document name, else its name); their paths go on the result.
+        /// </summary>
+        protected ValidateResult RenderReport(PARenderedReportResult result, InstanceReportSource reportSource, string destFolder, bool generateHtml, bool generatePdf)
+        {
+            var validation = new ValidateResult();
+            _destFolder = destFolder;
+            var document = reportSource.ReportDocument;
+            document.DocumentName = document.DocumentName ?? document.Name ?? "Report";
+            if (generatePdf)
+            {
+                var pdfPath = Path.Combine(destFolder, document.DocumentName + ".pdf");
+                File.WriteAllBytes(pdfPath, Convert.FromBase64String(GeneratePdfPayload(reportSource)));
+                result.PdfPayloadPath = pdfPath;
+            }
+            if (generateHtml)
+            {
+                if (GenerateHtmlPayload(reportSource) == null)
+                {
+                    validation.AddError("The report's HTML could not be rendered.");
+                    return validation;
+                }
+                result.HtmlPayloadPath = Path.Combine(destFolder, document.DocumentName + ".zip");
+            }
+            return validation;
         }
 
         #region Private methods
@@ -463,7 +530,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             // the archive does not replace the earlier one.
             var zip = htmlZip.CreateEntry(name + extension);
             Stream zipResult = zip.Open();
-            htmlStream = new NamedStream(zipResult, name + extension);
+            htmlStream = new NamedStream(name + extension, zipResult);
             return htmlStream;
         }
 

@@ -13,6 +13,7 @@ using System.Linq;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using BrareTra.RALNOTEC.Reporting.PaperSizes;
+using Group = Telerik.Reporting.Group;
 
 namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 {

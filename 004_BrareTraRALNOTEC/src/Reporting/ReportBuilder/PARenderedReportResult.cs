@@ -19,6 +19,18 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         }
 
         /// <summary>
+        /// Fails the build with the message: its error replaces the earlier ones and the payloads rendered
+        /// into the destination folder are no longer handed on.
+        /// </summary>
+        public void SetError(string message, ValidationErrorType errorType, string destFolder)
+        {
+            Clear();
+            AddError(message, string.Empty, errorType);
+            _pdfPayloadPath = null;
+            _htmlPayloadPath = null;
+        }
+
+        /// <summary>
         /// Path of the rendered PDF file, as set by whoever performed the rendering.
         /// </summary>
         public string PdfPayloadPath

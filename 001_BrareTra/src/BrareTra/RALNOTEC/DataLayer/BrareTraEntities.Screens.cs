@@ -61,7 +61,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // A job data view's columns are stored in their raw form (JobDataViewColumns).
             modelBuilder.Entity<Models.JobDataView>().Ignore(v => v.JobColumns);
             // A custom job report's criteria and columns are stored in their raw form (the *Blob columns).
-            modelBuilder.Entity<Models.JobCustomReport>().Ignore(r => r.SearchCriteria).Ignore(r => r.SelectedColumns).Ignore(r => r.TotalOnColumns);
+            modelBuilder.Entity<Models.JobCustomReport>().Ignore(r => r.SearchCriteria).Ignore(r => r.SelectedColumns).Ignore(r => r.TotalOnColumns).Ignore(r => r.Columns).Ignore(r => r.GroupIDs);
         }
     }
 }

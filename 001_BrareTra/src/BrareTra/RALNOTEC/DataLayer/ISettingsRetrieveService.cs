@@ -17,6 +17,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Each getter below returns one section of the system settings.
         /// </summary>
         GeneralSettings GetGeneralSettings();        
+        /// <summary>The system's date, time and time zone formats (the general settings' defaults).</summary>
+        DateTimePreference GetDateTimePreference();
         ClientSettings GetClientSettings();
         GoogleSettings GetGoogleSettings();
         SecureSettings GetSecureSettings();

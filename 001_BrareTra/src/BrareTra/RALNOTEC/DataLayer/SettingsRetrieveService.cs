@@ -42,6 +42,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetAllSettings(false)?.GeneralSettings;
         }
 
+        public DateTimePreference GetDateTimePreference()
+        {
+            var settings = GetGeneralSettings();
+            return settings == null ? new DateTimePreference() : new DateTimePreference { DateFormat = settings.DefaultDateFormat, TimeFormat = settings.DefaultTimeFormat, TimeZoneName = settings.DefaultTimeZoneName };
+        }
+
         public ClientSettings GetClientSettings()
         {
             return GetAllSettings(false)?.ClientSettings;

@@ -14,6 +14,17 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public int CustomFieldId { get; set; }
         public PAColumnType ColumnType { get; set; }
+
+        /// <summary>In a report: the column is listed, its groups are subtotalled, a page breaks at each of its values.</summary>
+        public bool IsSelectColumn { get; set; }
+        public bool IsGroupSubtotal { get; set; }
+        public bool IsPageBreak { get; set; }
+
+        /// <summary>The field a report layout binds the column to: the column itself, under its key.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public JobColumn ModelField => this;
+        [Newtonsoft.Json.JsonIgnore]
+        public string UniqueKey => ColumnKey;
         public bool IsTotalable { get; set; }
         public PAAggregationType AggregationType { get; set; }
 

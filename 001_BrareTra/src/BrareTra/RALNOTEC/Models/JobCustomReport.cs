@@ -211,6 +211,53 @@ namespace BrareTra.RALNOTEC.Models
 			set { pageBreakOnColumnTwo = value; }
 		}
 
+		/// <summary>
+		/// The report's columns as a layout reads them: the selected columns, then the total-on columns
+		/// (the first and second subtotalled and broken on as TotalOnColumnOne/Two and PageBreakOnColumnOne/Two say).
+		/// </summary>
+		public List<JobColumn> Columns
+		{
+			get
+			{
+				var columns = new List<JobColumn>();
+				foreach (var column in selectedColumns ?? new List<JobColumn>())
+				{
+					column.IsSelectColumn = true;
+					columns.Add(column);
+				}
+				for (int i = 0; totalOnColumns != null && i < totalOnColumns.Count; i++)
+				{
+					totalOnColumns[i].IsGroupSubtotal = i == 0 ? totalOnColumnOne : totalOnColumnTwo;
+					totalOnColumns[i].IsPageBreak = i == 0 ? pageBreakOnColumnOne : pageBreakOnColumnTwo;
+					columns.Add(totalOnColumns[i]);
+				}
+				return columns;
+			}
+		}
+
+		/// <summary>The printer and user groups the report's search is limited to.</summary>
+		public List<int> GroupIDs
+		{
+			get
+			{
+				var ids = new List<int>();
+				if (searchCriteria != null && searchCriteria.PrinterGroupId.HasValue) ids.Add(searchCriteria.PrinterGroupId.Value);
+				if (searchCriteria != null && searchCriteria.UserGroupId.HasValue) ids.Add(searchCriteria.UserGroupId.Value);
+				return ids;
+			}
+		}
+
+		/// <summary>The first and last day the report's search covers: its custom dates, else its range's.</summary>
+		public DateTime StartDate
+		{
+			get { return searchCriteria != null && searchCriteria.RangeType == PADateRangeType.Custom ? searchCriteria.DatePrintedStart ?? DateTime.MinValue : new DateRangeCalculator().CalculateDateRange(searchCriteria?.RangeType ?? PADateRangeType.All).StartDate; }
+		}
+
+		public DateTime EndDate
+		{
+			get { return searchCriteria != null && searchCriteria.RangeType == PADateRangeType.Custom ? searchCriteria.DatePrintedEnd ?? DateTime.MaxValue : new DateRangeCalculator().CalculateDateRange(searchCriteria?.RangeType ?? PADateRangeType.All).EndDate; }
+		}
+
 		#endregion
 
 		#region IModelValidate Members

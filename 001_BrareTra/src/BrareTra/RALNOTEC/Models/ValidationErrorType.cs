@@ -14,6 +14,10 @@ namespace BrareTra.RALNOTEC.Models
         UserInactive,
         LicensingNoConnectors,
         SecurityProfileHasResources,
-        Warning
+        Warning,
+        // a report the user may not run, a report whose search found no rows, a report template in error
+        NoRights,
+        NoResults,
+        Template
     }
 }

@@ -76,9 +76,20 @@ namespace BrareTra.RALNOTEC.Reporting
         /// Whether the dates the query returns are shown as they are (UTC) or in the viewer's local time.
         /// </summary>
         public Enums.ReportDateTimeFormat ReportDateTimeFormat { get; set; }
+
+        /// <summary>The query's name in its template, the columns it returns and the filters on them.</summary>
+        public string Name { get; set; }
+        public List<ReportQueryColumn> Columns { get; set; } = new List<ReportQueryColumn>();
+        public List<ReportQueryFilter> Filters { get; set; } = new List<ReportQueryFilter>();
         #endregion
 
         #region Class methods
+        /// <summary>A query without SQL text is invalid.</summary>
+        public BrareTra.RALNOTEC.Models.ValidateResult ValidateQuery()
+        {
+            return new BrareTra.RALNOTEC.Models.ValidateResult(!string.IsNullOrWhiteSpace(QueryString), "the query has no SQL text");
+        }
+
         /// <summary>
         /// Clones the current <see cref="ReportQuery"/> object.
         /// </summary>

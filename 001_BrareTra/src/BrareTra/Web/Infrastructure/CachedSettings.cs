@@ -280,6 +280,12 @@ namespace BrareTra.Web.Infrastructure
             return _get()?.GeneralSettings;
         }
 
+        public DateTimePreference GetDateTimePreference()
+        {
+            var settings = GetGeneralSettings();
+            return settings == null ? new DateTimePreference() : new DateTimePreference { DateFormat = settings.DefaultDateFormat, TimeFormat = settings.DefaultTimeFormat, TimeZoneName = settings.DefaultTimeZoneName };
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CultureInfo GetSystemCulture()
         {

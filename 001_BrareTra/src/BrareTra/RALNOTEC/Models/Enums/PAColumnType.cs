@@ -22,6 +22,23 @@ namespace BrareTra.RALNOTEC.Models.Enums
         // a column of the job query builders whose query key is a fixed name (AliasedColumn maps its GUID keys to ids)
         Predefined,
         // a field coding column: Select writes it under the alias it is given
-        Fieldcoding
+        Fieldcoding,
+        // the kinds of value the report layouts lay out (BaseReportLayoutBuilder's widths and alignments)
+        Boolean = Bool,
+        HTML = Fieldcoding + 1,
+        Password,
+        IntegerRange,
+        ConfigOptionSelectionType,
+        Guid,
+        PhoneNumber,
+        Duration,
+        EpochTimestampMilliseconds,
+        Image,
+        Pin,
+        Color,
+        RegexPattern,
+        SortableQueryTable,
+        EpochTimestampMicroseconds,
+        TimeSpan
     }
 }

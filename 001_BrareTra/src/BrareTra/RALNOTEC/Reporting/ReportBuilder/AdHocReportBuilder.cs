@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using RALNOTEC.PA;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DataLayer.PaModels;
@@ -50,7 +51,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 // is added on top of whatever it recorded.
                 if (!HasRights(ref result))
                 {
-                    result.AddError(new ValidationResult("You do not have rights to run this report!"), ValidationErrorType.NoRights, null);
+                    result.AddError("You do not have rights to run this report!", null, ValidationErrorType.NoRights);
                     return result;
                 }
                 TelerikInitialize();
@@ -132,7 +133,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 {
                     // Groups.Get is called twice with the same IDs; when it returns null the group
                     // name falls back to an empty string rather than failing.
-                    param.Value = Groups.Get(_toBuild.GroupIDs) != null ? Groups.Get(_toBuild.GroupIDs).Name : string.Empty;
+                    param.Value = Groups.Get(_toBuild.GroupIDs.FirstOrDefault()) != null ? Groups.Get(_toBuild.GroupIDs.FirstOrDefault()).Name : string.Empty;
                 }
                 if (param.Name.Equals("AllGroupsSelected", StringComparison.OrdinalIgnoreCase))
                 {

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
         /// the contents of this method with the code editor.
         /// </summary>
         [System.Diagnostics.DebuggerStepThrough()]
-        private void InitializeComponent()
+        internal void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdhocReportLayout));
             Telerik.Reporting.Drawing.StyleRule styleRule1 = new Telerik.Reporting.Drawing.StyleRule();
