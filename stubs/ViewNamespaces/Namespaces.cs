@@ -225,7 +225,6 @@ namespace Ninject.Extensions.ContextPreservation { }
 namespace ObriRia.Controllers { }
 namespace ObriRia.Resources { }
 namespace PA7Web.Credentials { }
-namespace Resources { }
 namespace System.Web.Html { }
 namespace System.Web.HtmlControls { }
 namespace Telerik.Reporting { }
