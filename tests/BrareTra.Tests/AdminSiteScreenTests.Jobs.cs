@@ -28,6 +28,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void MyJobIsShownFromItsPrecompiledViewWithTheControllersModel()
+        {
+            AdminJobAndAnotherUser();
+            var myJobs = Controller<MyJobsController>();
+
+            var model = (BrareTra.RALNOTEC.Web.ViewModels.MyJobs.EditViewModel)((ViewResult)myJobs.Edit(1)).Model;
+            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(MyJobsController).Assembly);
+
+            Assert.Equal("plan.pdf", model.DocumentName);
+            Assert.True(engine.Exists("~/Views/MyJobs/Edit.cshtml"));
+            Assert.IsAssignableFrom<WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.MyJobs.EditViewModel>>(engine.CreateInstance("~/Views/MyJobs/Edit.cshtml"));
+            Assert.Throws<ArgumentOutOfRangeException>(() => myJobs.Edit(2));
+        }
+
+        [Fact]
         public void JobIsRenamedAndGivenToAnotherUserInPlace()
         {
             int other = AdminJobAndAnotherUser()[1];

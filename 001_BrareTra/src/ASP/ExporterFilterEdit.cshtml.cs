@@ -63,7 +63,7 @@ namespace ASP
     
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/JobExport/ExporterFilterEdit.cshtml")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
-    public class _Views_JobExport_ExporterFilterEdit_cshtml : System.Web.Mvc.WebViewPage<BrareTra.PA7.Web.ViewModels.Shared.JobSearchCriteriaViewModel>
+    public class _Views_JobExport_ExporterFilterEdit_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.Shared.JobSearchCriteriaViewModel>
     {
         static _Views_JobExport_ExporterFilterEdit_cshtml()
         {

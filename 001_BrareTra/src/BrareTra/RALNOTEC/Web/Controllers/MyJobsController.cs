@@ -37,7 +37,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int id)
         {
-            return default(ActionResult);
+            // the signed-in user's own printed job (the precompiled MyJobs/Edit view)
+            Job job = _jobService.GetJob(id);
+            if (job == null || job.UserId != User.IntId())
+                throw new ArgumentOutOfRangeException("id");
+            return View(new EditViewModel
+            {
+                JobId = job.JobId, UserId = job.UserId, UserDisplayName = User.Identity.Name, PrinterId = job.DeviceId,
+                DocumentName = job.DocumentName, DatePrinted = job.DatePrinted, Comments = job.Comments,
+                DateModified = job.DateModified, UserModified = job.UserModified
+            });
         }
     }
 }

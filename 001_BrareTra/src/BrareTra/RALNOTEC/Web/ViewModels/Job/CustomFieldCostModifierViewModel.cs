@@ -2,7 +2,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Job
 {
-    public class CustomFieldCostModifierViewModel : CostModifierViewModel
+    public class CustomFieldCostModifierViewModel : Common.CostModifierViewModel
     {
         public int ListPosition { get; set; }
 

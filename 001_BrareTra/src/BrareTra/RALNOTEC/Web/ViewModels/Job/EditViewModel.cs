@@ -19,6 +19,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
         public ChangeCustomFieldsViewModel CustomFields;
 
         public int JobId { get; set; }
+        /// <summary>
+        /// The page's own id and name (the precompiled Job/Edit view shows its tabs only for a named job).
+        /// </summary>
+        public int Id { get; set; }
+        public string JobName { get; set; }
         public int CompanyId { get; set; }
         public string UserDisplayName { get; set; }
         public int UserId { get; set; }

@@ -11,9 +11,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job {
 		/// <summary>
 		/// The three modifiers are reference properties without defaults and start out null.
 		/// </summary>
-		public Shared.CostModifierViewModel BaseModifier { get; set; }
-		public Shared.CostModifierViewModel UserModifier { get; set; }
-		public Shared.CostModifierViewModel ProcessModifier { get; set; }
+		public Common.CostModifierViewModel BaseModifier { get; set; }
+		public Common.CostModifierViewModel UserModifier { get; set; }
+		public Common.CostModifierViewModel ProcessModifier { get; set; }
 		/// <summary>
 		/// No initializer here, so this list stays null until a caller or mapper assigns it; check
 		/// for null before iterating.
