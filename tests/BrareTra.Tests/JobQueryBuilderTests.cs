@@ -69,6 +69,31 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
         }
 
         /// <summary>
+        /// A page of the job detail query, built by the query builder factory, is T-SQL (a CTE, COUNT(1) OVER() and
+        /// OFFSET/FETCH) that binds the page and the job kinds as parameters; SQLite stops it at its database call.
+        /// </summary>
+        [Fact]
+        public void TheJobDetailQueryPagesInTSqlAndStopsAtItsDatabaseCall()
+        {
+            var columns = new List<JobColumn>
+            {
+                new JobColumn { ColumnKey = "UserName", SortDirection = PASortDirection.None },
+                new JobColumn { ColumnKey = "DatePrinted", SortDirection = PASortDirection.Descending }
+            };
+            var query = QueryBuilderFactory.GetJobDetailQuery(new JobSearchCriteria(), columns, new PagingInfo { PageIndex = 1, PageSize = 20 });
+
+            Assert.StartsWith(";WITH Job", query.Query);
+            Assert.Contains("u.UserName AS [UserName]", query.Query);
+            Assert.Contains("LEFT JOIN User ON User.UserId = Job.UserId", query.Query);
+            Assert.Contains("'TOTAL_ROWS' = COUNT(1) OVER()", query.Query);
+            Assert.Contains("OFFSET @pageSize * @pageIndex ROWS FETCH NEXT @pageSize ROWS ONLY", query.Query);
+            Assert.Equal(20, query.Parameters["pageSize"]);
+            Assert.Equal(1, query.Parameters["pageIndex"]);
+            Assert.Contains(PAJobType.Queued, query.Parameters.Values);
+            Assert.ThrowsAny<DbException>(() => new Reader().Run(query).Dispose());
+        }
+
+        /// <summary>
         /// The job grid's formatters show a row's number with the system's decimal places and a date in the user's
         /// format, each chosen by the column's type.
         /// </summary>

@@ -18,6 +18,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         protected readonly List<IJoin> _joins;
         protected readonly List<IOrderBy> _orderBys;
         protected readonly List<IRestriction> _restrictions;
+        // the job builders' selected columns, each also among the froms that the SELECT list writes
+        protected readonly List<ISelect> _selects = new List<ISelect>();
 
         protected Table _mainTable;
         protected int _maxRecordCount;

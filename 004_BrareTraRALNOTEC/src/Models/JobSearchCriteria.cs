@@ -31,6 +31,16 @@ public int JobSearchCriteriaId { get;  set; }
         internal string JobSearchCriteriaBlob { get; set; }
         public int? CompanyId { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// The key of a job column the job queries keep to the jobs that hold a value in it (none when empty).
+        /// </summary>
+        public string CompareColumn { get; set; }
+
+        /// <summary>
+        /// Whether the jobs are listed newest first (the job columns then sort on the reverse date).
+        /// </summary>
+        public bool OrderByReverse { get; set; }
         public string UserModified { get; set; }
         public DateTime DateModified { get; set; }
         public int OwnerUserId { get; set; }

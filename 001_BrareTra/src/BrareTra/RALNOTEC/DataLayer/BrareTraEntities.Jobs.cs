@@ -18,7 +18,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             criteria.Ignore(c => c.CustomFieldSearchCriteria).Ignore(c => c.DatePrintedEnd).Ignore(c => c.DatePrintedStart)
                 .Ignore(c => c.PrinterGroupId).Ignore(c => c.PrinterId).Ignore(c => c.RangeType).Ignore(c => c.RangeTimeZone)
                 .Ignore(c => c.UserGroupId).Ignore(c => c.UserId).Ignore(c => c.JobType).Ignore(c => c.EnhancedMatchingDevice)
-                .Ignore(c => c.ColorDevice).Ignore(c => c.DuplexDevice).Ignore(c => c.OnlyAccountingPending);
+                .Ignore(c => c.ColorDevice).Ignore(c => c.DuplexDevice).Ignore(c => c.OnlyAccountingPending)
+                .Ignore(c => c.CompareColumn).Ignore(c => c.OrderByReverse);
         }
     }
 }

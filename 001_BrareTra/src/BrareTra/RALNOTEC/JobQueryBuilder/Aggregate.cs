@@ -51,6 +51,8 @@
             /// </summary>
             public Column Column { get; private set; }
 
+            public Table TableType => Column.Table;
+
             /// <summary>
             /// An SQL aggregate function that is going to be applied to a column.
             /// Like 'Sum', 'Avg', 'Max', 'Min', 'Count', etc.

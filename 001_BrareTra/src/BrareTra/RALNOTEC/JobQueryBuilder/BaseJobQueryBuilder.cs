@@ -24,7 +24,14 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
             var parameters = this.BuildParametersDictionary();
 
-            var result = new QueryBuilderResult(200, queryString, parameters);
+            // the paged form reads the page from @pageSize and @pageIndex (zero-based)
+            if (pageIndex != 0 || pageSize != 0)
+            {
+                parameters.Add("pageSize", pageSize);
+                parameters.Add("pageIndex", pageIndex);
+            }
+
+            var result = new QueryBuilderResult(queryString, parameters);
 
             return result;
         }
@@ -128,20 +135,19 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
             // Restriction joins are requested before column joins and share the same left/inner
             // tracking lists, so a table reached by both is joined once.
-            foreach (var x in this._restrictions.SelectMany(r => r.GetColumns()))
+            foreach (var x in this._restrictions.SelectMany(r => r.RequiredColumns))
             {
                 this._joins.AddRange(factory.GetJoins(tableInJoinList, x.Table, true, ref leftJoinedTables, ref innerJoinedTables));
             }
 
-            // Columns with a null Group also pass this test, because !null == true is false only
-            // when Group is true.
-            foreach (var y in from b in columns where !b.Group == true select b)
+            // Columns with a null Group also pass this test: only a grouped column is left out.
+            foreach (var y in from b in columns where b.Group != true select b)
             {
                 this._joins.AddRange(factory.GetJoins(tableInJoinList, y.ColumnTable, false, ref leftJoinedTables, ref innerJoinedTables));
             }
 
             // Remove duplicated Joins since some restrictions are using Joins.
-            this._joins.RemoveAll(j => leftJoinedTables.Contains(j.JoinTable));
+            this._joins.RemoveAll(j => leftJoinedTables.Contains(j.Table));
             // The list is emptied after the joins are pruned, so a later call starts with no
             // left-joined tables.
             leftJoinedTables.Clear();
@@ -157,7 +163,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 orderby c.SortOrder
                 select factory.GetOrderBy(
                     c.JobColumnId,
-                    c.SortDirection ?? PAConstants.DEFAULT_SORT_DIRECTION
+                    c.SortDirection
                 )
             );
 

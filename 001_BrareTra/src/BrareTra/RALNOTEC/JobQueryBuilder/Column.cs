@@ -31,6 +31,13 @@
             }
 
             /// <summary>
+            /// A column given as literal SQL (a function or an expression), in no table.
+            /// </summary>
+            public Column(string queryKey) : this(null, queryKey, PAColumnType.String)
+            {
+            }
+
+            /// <summary>
             /// For the function columns, which set their fields themselves.
             /// </summary>
             protected Column()
@@ -100,6 +107,12 @@
             /// The name restrictions write after the table ("Table.Alias").
             /// </summary>
             public string Alias => Name;
+
+            /// <summary>
+            /// The name the column factory finds the column by, and its attribute.
+            /// </summary>
+            public string DefinitionName => Name;
+            public PAJobColumnAttributes AttributeID => Attributes;
 
             /// <summary>
             /// The type of this column (restrictions suffix their parameter names with it).

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// <summary>
     /// Collection of column definitions
     /// </summary>
-    abstract class ColumnDefinitions
+    abstract partial class ColumnDefinitions
     {
         /// <summary>
         /// Repository of all column definitions
@@ -46,7 +46,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// <summary>
         /// Job column definitions.
         /// </summary>
-        internal abstract class Job
+        internal abstract partial class Job
         {
             internal static readonly Column JobId = new Column(TableDefinitions.JobTable, "j.JobId", PAColumnType.Integer, 0, PAJobColumnAttributes.Identifier);
             internal static readonly Column UserId = new Column(TableDefinitions.JobTable, "j.UserId", PAColumnType.Integer, 1, PAJobColumnAttributes.Identifier);
@@ -142,7 +142,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// <summary>
         /// User column definitions
         /// </summary>
-        internal abstract class User
+        internal abstract partial class User
         {
             internal static readonly Column UserId = new Column(TableDefinitions.UserTable, "u.UserId", PAColumnType.Integer, PAJobColumnAttributes.Identifier);
             internal static readonly Column DisplayName = new Column(TableDefinitions.UserTable, "u.UserName", PAColumnType.String, 3, PAJobColumnAttributes.None);

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// set is built once per instance on first request and then reused, so a new instance is needed
     /// to pick up different criteria or custom field ids.
     /// </summary>
-    internal class ColumnFactory
+    internal partial class ColumnFactory
     {
         internal const string CustomFieldTableName = "CustomField";
 
@@ -459,7 +459,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 {
                     // The check runs on the attribute mapped by PAJobColumn.Lookup, not on the raw
                     // AttributeID.
-                    var attr = PAJobColumn.Lookup(col.AttributeID);
+                    var attr = col.AttributeID;
                     if (!validOnCustomField.Contains(attr))
                     {
                         throw new ApplicationException(

@@ -8,6 +8,16 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         PADateName _dateName;
         readonly string _literalMonthFormat;
 
+        /// <summary>
+        /// A date name of the job table computed by the given SQL expression.
+        /// </summary>
+        public DateNameColumn(string queryKey)
+        {
+            Table = TableDefinitions.JobTable;
+            QueryKey = queryKey;
+            ColumnType = Models.Enums.PAColumnType.String;
+        }
+
         public override FunctionColumn<TimeZoneInfo> Define(TimeZoneInfo parameters)
         {
             return null;

@@ -8,5 +8,14 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     class FlagColumn : FunctionColumn
     {
         PAJobModeFlags _flag;
+
+        public FlagColumn(Table table, string queryKey, Models.Enums.PAColumnType columnType, int priority, PAJobColumnAttributes attributes)
+        {
+            Table = table;
+            QueryKey = queryKey;
+            ColumnType = columnType;
+            Priority = priority;
+            Attributes = attributes;
+        }
     }
 }

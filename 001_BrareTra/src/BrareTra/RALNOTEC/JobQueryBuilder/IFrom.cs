@@ -8,5 +8,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     {
         StringBuilder GetFrom();
         Column Column { get; }
+        // The table the column is read from.
+        Table TableType { get; }
     }
 }

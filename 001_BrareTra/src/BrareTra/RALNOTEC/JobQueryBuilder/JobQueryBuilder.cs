@@ -69,6 +69,10 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         CustomFieldCode = 8,
         CustomFieldCodeWithDescription = 16,
         ReportParameterMulti = 32,
-        ReportParameterSingleSelect = 64
+        ReportParameterSingleSelect = 64,
+        // a column only an aggregate reads (COUNT(*)); a custom field's lookup and id columns
+        AggregateOnly = 128,
+        Lookup = 256,
+        CustomFieldId = 512
     }
 }

@@ -112,7 +112,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// </summary>
 		public static QueryBuilderResult GetJobDetailQuery(SearchCriteria criteria, Columns columns)
 		{
-					return null;
+			return new JobDetailQueryBuilder(criteria, columns).Build(0, 0);
 		}
 
 		/// <summary>
@@ -120,17 +120,17 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		/// </summary>
 		public static QueryBuilderResult GetJobDetailQuery(SearchCriteria criteria, Columns columns, PagingInfo pageInfo)
 		{
-					return null;
+			return new JobDetailQueryBuilder(criteria, columns).Build(pageInfo.PageIndex, pageInfo.PageSize);
 		}
 
 		public static QueryBuilderResult GetJobSummaryQuery(SearchCriteria criteria, Columns columns)
 		{
-					return null;
+			return new QueryBuilder.JobSummaryQueryBuilder(criteria, columns).Build(0, 0);
 		}
 
 		public static QueryBuilderResult GetJobSummaryQuery(SearchCriteria criteria, Columns columns, PagingInfo pageInfo)
 		{
-					return null;
+			return new QueryBuilder.JobSummaryQueryBuilder(criteria, columns).Build(pageInfo.PageIndex, pageInfo.PageSize);
 		}
 
 		/// <summary>

@@ -6,7 +6,7 @@
         /// <summary>
         /// Contains a single selection query statement.
         /// </summary>
-        internal class Select : IFrom
+        internal class Select : ISelect
         {
             internal static Select Instance;
             /// <summary>
@@ -14,6 +14,15 @@
             /// <example>It should be queryed with the actual table  name (PAC.Job).</example>
             /// </summary>
             public Column Column { get; private set; }
+
+            public Table TableType => Column.Table;
+
+            /// <summary>
+            /// The name the column is selected under (its job column's key).
+            /// </summary>
+            public string Alias { get => _alias; set => _alias = value; }
+
+            public ColumnDefinition ColumnDefinition { get; set; }
 
             /// <summary>
             /// Strips one pair of outer brackets, then doubles every "]" so the name can sit inside

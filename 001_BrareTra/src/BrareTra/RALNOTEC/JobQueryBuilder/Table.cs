@@ -6,6 +6,12 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// </summary>
     public class Table
     {
+        // The tables the job builders name: the job, its user, and the groups of the job's user.
+        internal static readonly Table Jobs = TableDefinitions.JobTable;
+        internal static readonly Table Payusers = TableDefinitions.UserTable;
+        internal static readonly Table UserGroup = new Table("GroupMember", "ug", "ObjectId", "UserId");
+        internal static readonly Table JobGroups = new Table("GroupMember", "jg", "ObjectId", "UserId");
+
         public Table(string name, string alias, string joinOn, string joinTo = null)
         {
             Name = name;

@@ -17,6 +17,14 @@ namespace BrareTra.RALNOTEC.Models
         public bool IsTotalable { get; set; }
         public PAAggregationType AggregationType { get; set; }
 
+        // What the job query builders read: the column's key, its table, whether the query groups on it,
+        // its place among the sorted columns and the format its value is shown in.
+        public string JobColumnId { get => ColumnKey; set => ColumnKey = value; }
+        public JobQueryBuilder.Table ColumnTable => JobQueryBuilder.ColumnDefinitions.FindColumn(ColumnKey, false).Table;
+        public bool? Group { get; set; }
+        public int SortOrder { get; set; }
+        public string RFormat { get; set; }
+
         /// <summary>
         /// Virtual so a derived column can add checks; this base version inspects no property and
         /// always returns a new result.

@@ -11,6 +11,9 @@ namespace BrareTra.RALNOTEC.Models
         Scan,
         Postal,
         Misc,
-        Plot
+        Plot,
+        // the job kinds the job query builders keep to (BaseJobQueryBuilder.BuildRestrictions)
+        Queued,
+        Job
     }
 }

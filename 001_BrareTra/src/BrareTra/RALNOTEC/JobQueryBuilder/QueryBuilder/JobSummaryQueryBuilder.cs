@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
         public JobSummaryQueryBuilder(JobSearchCriteria criteria, List<JobColumn> columns)
         {
             // The criteria are not used here; only the given columns shape the selects.
-            BuildSelects(columns);
+            BuildSelects(columns, GetColumnFactory(criteria, columns), true);
         }
     }
 }

@@ -22,6 +22,8 @@ namespace BrareTra.RALNOTEC.Models.Enums
         // a column of the job query builders whose query key is a fixed name (AliasedColumn maps its GUID keys to ids)
         Predefined,
         // a field coding column: Select writes it under the alias it is given
-        Fieldcoding
+        Fieldcoding,
+        // the job query builders' column definitions (ColumnDefinitions) name these kinds
+        DocumentName, AppProcess, MachineName, PaperSize, Double, DisplayUnit, PriceOption, Currency, ToFile, Boolean
     }
 }
