@@ -23,7 +23,24 @@ namespace BrareTra.RALNOTEC.Models.Enums
         Predefined,
         // a field coding column: Select writes it under the alias it is given
         Fieldcoding,
+        // the kinds of value the report layouts lay out (BaseReportLayoutBuilder's widths and alignments)
+        Boolean = Bool,
+        HTML = Fieldcoding + 1,
+        Password,
+        IntegerRange,
+        ConfigOptionSelectionType,
+        Guid,
+        PhoneNumber,
+        Duration,
+        EpochTimestampMilliseconds,
+        Image,
+        Pin,
+        Color,
+        RegexPattern,
+        SortableQueryTable,
+        EpochTimestampMicroseconds,
+        TimeSpan,
         // the job query builders' column definitions (ColumnDefinitions) name these kinds
-        DocumentName, AppProcess, MachineName, PaperSize, Double, DisplayUnit, PriceOption, Currency, ToFile, Boolean
+        DocumentName, AppProcess, MachineName, PaperSize, Double, DisplayUnit, PriceOption, Currency, ToFile,
     }
 }
