@@ -415,6 +415,26 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void QueueScreenLetsRemotePrintServiceAccountsPrintToAQueue()
+        {
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = QueueGroup("Staff"), PcLogin = "lobby" };
+            _kernel.Get<IQueueService>().CreateQueue(queue);
+            _database.Execute("INSERT INTO RemotePrintServiceType (RemotePrintServiceTypeId, Name) VALUES (1, 'Remote print');" +
+                "INSERT INTO RemotePrintServiceUser (RemotePrintServiceUserId, UserId, Name, RemotePrintServiceTypeId) VALUES (7, 1, 'jsmith@example.com', 1), (8, 2, 'ann@example.com', 1);");
+            var search = new BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserSearchViewModel { QueueId = queue.QueueId, SearchText = "SMITH", UserType = PaQueueRemotePrintServiceUsersType.User };
+            var found = (BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserWebGridModel)((PartialViewResult)Controller<QueueController>().SearchUser(new PagingInfo(), search)).Model;
+            Assert.Equal(7, found.Items.Cast<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>().Single().ObjectId);
+
+            var add = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, ObjectIds = "7,8", Type = PaQueueRemotePrintServiceUsersType.User };
+            Assert.True((bool)Field(Controller<QueueController>().SaveNewRemotePrintServiceUsers(add), "success"));
+            add.ObjectIds = "8";
+            Assert.True((bool)Field(Controller<QueueController>().RemoveRemotePrintServiceUsers(add).Result, "success"));
+
+            var list = (List<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>)((PartialViewResult)Controller<QueueController>().RemotePrintServiceUserList(queue.QueueId)).Model;
+            Assert.Equal("jsmith@example.com", list.Single().ObjectDisplayName);
+        }
+
+        [Fact]
         public void QueueScreenListsQueuesWithTheirGroup()
         {
             var queues = _kernel.Get<IQueueService>();

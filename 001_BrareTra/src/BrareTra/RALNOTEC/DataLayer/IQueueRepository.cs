@@ -135,5 +135,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         void AddRemotePrintServiceUser(QueueRemotePrintServiceUsers toAdd);
 
         void RemoveRemotePrintServiceUser(QueueRemotePrintServiceUsers toRemove);
+
+        /// <summary>
+        /// The remote print service accounts whose name holds the text (any case).
+        /// </summary>
+        List<RemotePrintServiceUser> ListRemotePrintServiceUsers(string text);
     }
 }

@@ -98,6 +98,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult RemoveQueueRemotePrintServiceUser(List<QueueRemotePrintServiceUsers> toRemove);
 
         /// <summary>
+        /// The remote print service accounts whose name holds the text.
+        /// </summary>
+        List<RemotePrintServiceUser> SearchRemotePrintServiceUsers(string text);
+
+        /// <summary>
         /// Looks up a queue server by name, by id, or through one of its queues.
         /// </summary>
         ApiServer GetQueueServer(string serverName);

@@ -541,10 +541,19 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void RemoveRemotePrintServiceUser(QueueRemotePrintServiceUsers user)
         {
-            // The entity must come from this context or be attachable to it; otherwise Remove
-            // throws before anything is saved.
-            DbContext.QueueRemotePrintServiceUsers.Remove(user);
+            // The entity is the stored row of the same key (a row read by another context is
+            // not tracked by this one); a row already gone is left.
+            var stored = DbContext.QueueRemotePrintServiceUsers.Find(user.QueueRemotePrintServiceUsersId);
+            if (stored == null) return;
+            DbContext.QueueRemotePrintServiceUsers.Remove(stored);
             DbContext.SaveChanges();
+        }
+
+        public List<RemotePrintServiceUser> ListRemotePrintServiceUsers(string text)
+        {
+            var lower = (text ?? "").ToLower();
+            return DbContext.Set<RemotePrintServiceUser>().Include(u => u.RemotePrintServiceType)
+                .Where(u => u.Name.ToLower().Contains(lower)).OrderBy(u => u.Name).ToList();
         }
 
         #endregion

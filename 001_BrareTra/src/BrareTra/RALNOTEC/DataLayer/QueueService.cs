@@ -268,6 +268,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Write(r => toRemove.ForEach(r.RemoveRemotePrintServiceUser));
         }
 
+        public List<RemotePrintServiceUser> SearchRemotePrintServiceUsers(string text)
+        {
+            return Read(r => r.ListRemotePrintServiceUsers(text));
+        }
+
         public ApiServer GetQueueServer(string serverName)
         {
             return GetQueueServers().FirstOrDefault(s => string.Equals(s.Host, serverName, StringComparison.OrdinalIgnoreCase));

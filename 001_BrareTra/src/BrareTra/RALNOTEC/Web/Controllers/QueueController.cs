@@ -2515,6 +2515,128 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#endregion
+#else
+		#region Remote Print Service
+
+		/// <summary>
+		/// The remote print service accounts that may print to the queue.
+		/// </summary>
+		public ActionResult RemotePrintServiceUserList(int queueId)
+		{
+			var users = queueService.GetAllRemotePrintServiceUsers(queueId);
+			var accounts = queueService.GetDistinctQueueRemotePrintServiceUsers(queueId).ToDictionary(a => a.RemotePrintServiceUserId, a => a.AccountName);
+
+			return PartialView("RemotePrintServiceUserList", users.Select(u => new RemotePrintServiceUserViewModel
+			{
+				QueueId = queueId,
+				ObjectId = u.RemotePrintServiceUserId,
+				ObjectDisplayName = accounts.TryGetValue(u.RemotePrintServiceUserId, out var name) ? name : null,
+				Type = u.Type,
+				IsActive = true
+			}).ToList());
+		}
+
+		/// <summary>
+		/// The form that adds remote print service groups to the queue.
+		/// </summary>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult AddRemotePrintServiceUserGroup(int id)
+		{
+			return PartialView(new RemotePrintServiceUserWebGridModel { QueueId = id, UserType = PaQueueRemotePrintServiceUsersType.Group });
+		}
+
+		/// <summary>
+		/// The remote print service accounts whose name holds the search text, as groups to add.
+		/// </summary>
+		[HttpPost, AjaxOnly, ValidateAntiForgeryToken]
+		public ActionResult SearchUserGroup(RemotePrintServiceUserSearchViewModel viewModel)
+		{
+			var found = RemotePrintServiceUsersOf(viewModel, PaQueueRemotePrintServiceUsersType.Group);
+			if (!found.Any())
+			{
+				return Json(new { success = false, total = 0, errors = new string[] { "No item was found." } });
+			}
+			return Json(new { success = true, total = found.Count, data = found }, JsonRequestBehavior.AllowGet);
+		}
+
+		/// <summary>
+		/// The form that adds remote print service users to the queue.
+		/// </summary>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult AddRemotePrintServiceUser(int id)
+		{
+			return PartialView(new RemotePrintServiceUserWebGridModel { QueueId = id, UserType = PaQueueRemotePrintServiceUsersType.User });
+		}
+
+		/// <summary>
+		/// One page of the remote print service accounts whose name holds the search text; those
+		/// the queue has already are marked active.
+		/// </summary>
+		[AjaxOrChildActionOnly, HttpGet]
+		public ActionResult SearchUser(PagingInfo pagingInfo, RemotePrintServiceUserSearchViewModel searchViewModel)
+		{
+			int pageCount;
+			var found = RemotePrintServiceUsersOf(searchViewModel, searchViewModel.UserType);
+			if (pagingInfo.PageSize == 0) pagingInfo.PageSize = 20;
+
+			return PartialView("UserList", new RemotePrintServiceUserWebGridModel { QueueId = searchViewModel.QueueId, UserType = searchViewModel.UserType, Info = pagingInfo, TotalItemCount = found.Count, Items = pagingInfo.PageFromList(found, out pageCount).ToList() });
+		}
+
+		/// <summary>
+		/// The accounts (ids separated by commas) may print to the queue, as users or groups; an
+		/// account the queue has already is left.
+		/// </summary>
+		[AjaxOnly]
+		[HttpPost, ValidateAntiForgeryToken]
+		public ActionResult SaveNewRemotePrintServiceUsers(AddRemotePrintServiceUserViewModel viewModel)
+		{
+			var ids = IdsOf(viewModel);
+			if (!ids.Any())
+			{
+				return Json(new { success = false, errors = new string[] { "No item was selected." } });
+			}
+			var present = queueService.GetAllRemotePrintServiceUsers(viewModel.QueueId).Select(u => u.RemotePrintServiceUserId).ToList();
+			var result = queueService.AddQueueRemotePrintServiceUser(ids.Except(present).Select(id => new DataLayer.QueueRemotePrintServiceUsers { QueueId = viewModel.QueueId, RemotePrintServiceUserId = id, Type = viewModel.Type, Date = DateTime.UtcNow }).ToList(), User.Identity.Name);
+
+			return Json(new { success = result.Success, data = viewModel, errors = result.Errors.Select(e => e.Message) });
+		}
+
+		/// <summary>
+		/// The accounts (ids separated by commas) may no longer print to the queue.
+		/// </summary>
+		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+		public Task<ActionResult> RemoveRemotePrintServiceUsers(AddRemotePrintServiceUserViewModel viewModel)
+		{
+			var ids = IdsOf(viewModel);
+			if (!ids.Any())
+			{
+				return Task.FromResult<ActionResult>(Json(new { success = false, errors = new string[] { "No item was selected." } }));
+			}
+			var result = queueService.RemoveQueueRemotePrintServiceUser(queueService.GetAllRemotePrintServiceUsers(viewModel.QueueId).Where(u => ids.Contains(u.RemotePrintServiceUserId)).ToList());
+
+			return Task.FromResult<ActionResult>(Json(new { success = result.Success, data = viewModel, errors = result.Errors.Select(e => e.Message) }));
+		}
+
+		private List<RemotePrintServiceUserViewModel> RemotePrintServiceUsersOf(RemotePrintServiceUserSearchViewModel search, PaQueueRemotePrintServiceUsersType type)
+		{
+			var present = queueService.GetAllRemotePrintServiceUsers(search.QueueId).Select(u => u.RemotePrintServiceUserId).ToList();
+			return queueService.SearchRemotePrintServiceUsers(search.SearchText).Select(u => new RemotePrintServiceUserViewModel
+			{
+				QueueId = search.QueueId,
+				ObjectId = u.RemotePrintServiceUserId,
+				ObjectDisplayName = u.Name,
+				DisplayName = u.RemotePrintServiceType == null ? u.Name : u.Name + " (" + u.RemotePrintServiceType.Name + ")",
+				Type = type,
+				IsActive = present.Contains(u.RemotePrintServiceUserId)
+			}).ToList();
+		}
+
+		private static List<int> IdsOf(AddRemotePrintServiceUserViewModel viewModel)
+		{
+			return viewModel == null ? new List<int>() : (viewModel.ObjectIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+		}
+
+		#endregion
 #endif
     }
 }
