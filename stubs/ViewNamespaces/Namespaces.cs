@@ -217,7 +217,6 @@ namespace BrareTraExport { }
 namespace ComponentArt.Web.UI { }
 namespace ASP.Exceptions { }
 namespace ASP.Global { }
-namespace Ice { }
 namespace Microsoft.AspNet.Identity { }
 namespace Microsoft.AspNet.Identity.Owin { }
 namespace Microsoft.Owin.Security { }
@@ -226,7 +225,6 @@ namespace Ninject.Extensions.ContextPreservation { }
 namespace ObriRia.Controllers { }
 namespace ObriRia.Resources { }
 namespace PA7Web.Credentials { }
-namespace Resources { }
 namespace System.Web.Html { }
 namespace System.Web.HtmlControls { }
 namespace Telerik.Reporting { }
