@@ -32,12 +32,12 @@ namespace BrareTra.Tests
             public PagesPerUserQuery()
             {
                 _mainTable = TableDefinitions.JobTable;
-                var userName = new Column(TableDefinitions.UserTable, "User.UserName", PAColumnType.String);
+                var userName = new Column(TableDefinitions.UserTable, "u.UserName", PAColumnType.String);
                 _froms.Add(new Select(userName));
-                _froms.Add(new Aggregate(new Column(TableDefinitions.JobTable, "Job.PhysicalPages", PAColumnType.Integer), PAAggregationType.Sum, "Pages"));
+                _froms.Add(new Aggregate(new Column(TableDefinitions.JobTable, "j.PhysicalPages", PAColumnType.Integer), PAAggregationType.Sum, "Pages"));
                 _joins.Add(new RegularJobJoin(TableDefinitions.UserTable));
-                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "Job.JobType", PAColumnType.JobType), 1, Comparison.ComparisonType.Equal));
-                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "Job.DatePrinted", PAColumnType.DateTime), new DateTime(2026, 11, 1), Comparison.ComparisonType.GreaterOrEqual));
+                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "j.JobType", PAColumnType.JobType), 1, Comparison.ComparisonType.Equal));
+                _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "j.DatePrinted", PAColumnType.DateTime), new DateTime(2026, 11, 1), Comparison.ComparisonType.GreaterOrEqual));
                 _groupBys.Add(new GroupBy(userName));
                 _orderBys.Add(new OrderBy(userName, PASortDirection.Ascending));
             }
@@ -64,7 +64,7 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
             var rows = new List<string>();
             using (var reader = new Reader().Run(query))
                 while (reader.Read())
-                    rows.Add(reader["User.UserName"] + "=" + Convert.ToInt64(reader["Pages"]));
+                    rows.Add(reader["u.UserName"] + "=" + Convert.ToInt64(reader["Pages"]));
             Assert.Equal(new[] { "ann=6", "bob=1" }, rows);
         }
 
@@ -82,9 +82,13 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
             };
             var query = QueryBuilderFactory.GetJobDetailQuery(new JobSearchCriteria(), columns, new PagingInfo { PageIndex = 1, PageSize = 20 });
 
-            Assert.StartsWith(";WITH Job", query.Query);
+            Assert.StartsWith(";WITH Job AS (SELECT * FROM dbo.Job)", query.Query);
             Assert.Contains("u.UserName AS [UserName]", query.Query);
-            Assert.Contains("LEFT JOIN User ON User.UserId = Job.UserId", query.Query);
+            Assert.Contains("FROM Job j\n LEFT JOIN User u ON u.UserId = j.UserId", query.Query);
+            Assert.Contains("WHERE j.JobMode = @", query.Query);
+            // the inner and the outer query each say GROUP BY and ORDER BY once
+            Assert.Equal(2, query.Query.Split(new[] { "GROUP BY" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(2, query.Query.Split(new[] { "ORDER BY" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("'TOTAL_ROWS' = COUNT(1) OVER()", query.Query);
             Assert.Contains("OFFSET @pageSize * @pageIndex ROWS FETCH NEXT @pageSize ROWS ONLY", query.Query);
             Assert.Equal(20, query.Parameters["pageSize"]);

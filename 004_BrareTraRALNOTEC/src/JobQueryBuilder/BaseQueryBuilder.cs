@@ -152,7 +152,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
         protected string BuildMainTableFragment()
         {
-            return this._mainTable.ToString();
+            return this._mainTable.Name + " " + this._mainTable.Alias;
         }
 
         /// <summary>

@@ -56,7 +56,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 this._mainTable = Table.Jobs;
             }
 
-            stringBuilder.Append(string.Format(";WITH {0}", this.BuildMainTableFragment())); // Add main query table
+            stringBuilder.Append(string.Format(";WITH {0}", this._mainTable.Name)); // Add main query table
+            // the CTE holds the main table's rows (dbo. names the table, not the CTE itself)
+            stringBuilder.Append(string.Format(" AS (SELECT * FROM dbo.{0})\n", this._mainTable.Name));
 
             // The export form selects the columns directly, while the paged form wraps them in
             // RECORD_TABLE so that COUNT(1) OVER() gives the unpaged row count on every row.
@@ -71,6 +73,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 stringBuilder.Append(string.Format("SELECT RECORD_TABLE.*, 'TotalRecords' = MAX(RECORD_TABLE.TOTAL_ROWS) from ( SELECT {0} , 'TOTAL_ROWS' = COUNT(1) OVER() ", this.BuildColumnsFragment()));
             }
 
+            stringBuilder.Append("\nFROM " + this.BuildMainTableFragment());
             stringBuilder.Append(this.BuildJoinFragment());     // Build Join Fragment
 
             stringBuilder.Append(this.BuildWhereFragment());    // Build Where Fragment
@@ -91,15 +94,17 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 // removed; the outer ORDER BY is needed because grouping does not preserve the
                 // inner page order.
                 stringBuilder.Append(string.Format(" OFFSET @pageSize * @pageIndex ROWS FETCH NEXT @pageSize ROWS ONLY ) AS RECORD_TABLE GROUP BY {0}", this.BuildGroupByFragment()
+                  .Replace("\nGROUP BY ", "") // the base's fragment carries its keyword
                   .Replace("NOLOCK, ", "")
                   .Replace("NOLOCK", ""))); // Replace Nolock table hints as group by can't accommadate with.
                   stringBuilder.Append(string.Format(" ORDER BY {0}", this.BuildOrderByFragment()
+                    .Replace("\nORDER BY ", "")
                     .Replace("NOLOCK, ", "")
                     .Replace("NOLOCK", "")));
             }
 
-            // Fragments are appended with no separating keywords, so each Build result must carry
-            // its own leading FROM, JOIN, WHERE, GROUP BY or ORDER BY text and spacing.
+            // Fragments are appended with no separating keywords, so each Build result carries its
+            // own leading JOIN, WHERE, GROUP BY or ORDER BY text and spacing.
             var value = stringBuilder.ToString();
 
             // Remove bad hints

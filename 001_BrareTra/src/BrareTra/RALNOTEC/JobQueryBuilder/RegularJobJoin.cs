@@ -26,9 +26,9 @@
             public RegularJobJoin(Table table)
             {
                 Table = table;
-                // The table joins the job table on its JoinOnColumn, matched to the job's
-                // JoinToColumn (the same name when none is given).
-                SQLTemplate = $" LEFT JOIN {{0}} ON {{0}}.{table.JoinOnColumn} = {TableDefinitions.JobTable.Name}.{table.JoinToColumn ?? table.JoinOnColumn}";
+                // The table, under its alias, joins the job table on its JoinOnColumn, matched to the
+                // job's JoinToColumn (the same name when none is given).
+                SQLTemplate = $" LEFT JOIN {{0}} {table.Alias} ON {table.Alias}.{table.JoinOnColumn} = {TableDefinitions.JobTable.Alias}.{table.JoinToColumn ?? table.JoinOnColumn}";
             }
 
             /// <summary>

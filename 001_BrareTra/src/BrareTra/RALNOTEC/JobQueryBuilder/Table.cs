@@ -35,11 +35,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         public string TableName => Name;
 
         /// <summary>
-        /// The table as the FROM clause writes it: its name.
+        /// The table as columns and restrictions name it: its alias (the FROM clause and joins declare it).
         /// </summary>
         public override string ToString()
         {
-            return Name;
+            return Alias ?? Name;
         }
 
         /// <summary>
