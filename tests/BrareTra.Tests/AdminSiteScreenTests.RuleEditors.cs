@@ -5,6 +5,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.Rule;
+using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
 
@@ -78,9 +79,9 @@ namespace BrareTra.Tests
             int computerCondition = _kernel.Get<IRuleService>().GetRuleConditions(id).Single(c => c.ConditionType == (int)NorlaRiaConditionType.ComputerName).CustomRuleConditionId;
             var changed = (RuleConditionViewModel)((ViewResult)rules.EditCondition(id, computerCondition)).Model;
             changed.StringToMatch = "DESK-1";
-            var listed = (List<RuleConditionViewModel>)((PartialViewResult)rules.UpdateCondition(changed)).Model;
+            var listed = (PA7WebGridPage)((PartialViewResult)rules.UpdateCondition(changed)).Model;
 
-            Assert.Equal(2, listed.Count);
+            Assert.Equal(2, listed.RowCount);
             var engine = _kernel.Get<IRuleService>();
             Assert.True(engine.ProcessRulesForJob(Job("DESK-1", "invoice 7.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
             Assert.False(engine.ProcessRulesForJob(Job("DESK-1", "photo.jpg"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
@@ -120,6 +121,26 @@ namespace BrareTra.Tests
             Assert.False(form.ViewData.ModelState.IsValid);
             Assert.Single(_kernel.Get<IRuleService>().GetRuleConditions(id));
             Assert.True(NotHeld("LAB-PC"));
+        }
+
+        [Fact]
+        public void ConditionListShowsEachConditionWithItsTypesOwnEditor()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.Is, DayOne = System.DayOfWeek.Friday });
+
+            rules.RouteData.Values["controller"] = "Rule";
+            var list = (PartialViewResult)rules.ConditionList(id);
+            Assert.Equal("~/Views/Rule/RuleConditionList.cshtml", list.ViewName);
+            var day = ((PA7WebGridPage)list.Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.DayOfWeek);
+            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(RuleController).Assembly);
+            var view = engine.FindPartialView(rules.ControllerContext, day.ConditionTemplate, false).View;
+            var writer = new System.IO.StringWriter();
+            view.Render(new ViewContext(rules.ControllerContext, view, new ViewDataDictionary(day), new TempDataDictionary(), writer), writer);
+
+            Assert.Equal(1, day.Index);
+            Assert.Contains("<option selected=\"selected\" value=\"Friday\">", writer.ToString());
         }
     }
 }

@@ -65,6 +65,7 @@ namespace BrareTra.Tests
         {
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
             public override HttpRequestBase Request { get; } = new LocalRequest();
+            public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
         }
 
         /// <summary>
@@ -74,6 +75,7 @@ namespace BrareTra.Tests
         private class LocalRequest : HttpRequestBase
         {
             public override Uri Url { get; } = new Uri("http://127.0.0.1/");
+            public override bool IsLocal { get { return true; } }
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();

@@ -10,7 +10,9 @@ namespace ASP
     using System.Web.Helpers;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
     using System.Web.UI;
+    using System.Web.UI.WebControls;
     using BrareTra;
     using BrareTra.RALNOTEC.Web.Core;
     using BrareTra.RALNOTEC.Web.Extensions;
@@ -36,7 +38,7 @@ WriteLiteral("\r\n\r\n");
     var grid = new WebGrid(canPage: true, canSort: true, ajaxUpdateContainerId: "grid-wrapper");
     grid.Bind(Model.List, autoSortAndPage: false, rowCount: Model.RowCount);
     grid.Pager(WebGridPagerModes.NextPrevious);
-    grid.Pager(WebGridPagerModes.NumericPage);
+    grid.Pager(WebGridPagerModes.Numeric);
     grid.Sort("ColumnName");
 
 WriteLiteral("\r\n");

@@ -30,6 +30,15 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         public int TotalItemCount { get; set; }
 
+        /// <summary>The page's rows, as the rule editors' lists bind them (Items).</summary>
+        public IEnumerable<object> List { get { return Items; } set { Items = value; } }
+
+        /// <summary>The number of all rows (TotalItemCount).</summary>
+        public int RowCount { get { return TotalItemCount; } set { TotalItemCount = value; } }
+
+        /// <summary>The model the page's row editors belong to (the rule whose conditions or actions are listed).</summary>
+        public object DynamicModel { get; set; }
+
         #endregion Public Properties
     }
 }

@@ -333,7 +333,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ruleIndex + 1 < ruleViewModel.RuleOrderOptions.Count)
                 ruleViewModel.RuleOrderOptions[ruleIndex + 1] = new SelectListItem { Value = (rule.RuleOrder + 1).ToString(), Text = (rule.RuleOrder + 1).ToString() };
 
-            return PartialView("~/Views/Rule/_OrderDropDown.cshtml", ruleViewModel);
+            return PartialView("~/Views/Rule/RuleOrderDropdown.cshtml", ruleViewModel);
         }
         #endregion
 
@@ -447,7 +447,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var viewModelList = new List<RuleConditionViewModel>();
             foreach (var item in ruleConditions)
             {
-                viewModelList.Add(ConditionConversion.ViewModelFrom(item));
+                var condition = ConditionConversion.ViewModelFrom(item);
+                condition.Index = viewModelList.Count;
+                SetConditionFormValues(condition);
+                viewModelList.Add(condition);
             }
 
 #if RULE_EDITORS // another version's Pass action type, in no part
@@ -457,7 +460,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             ViewData["Pass"] = parentRuleNotSelected;
 #endif
-            return PartialView("~/Views/Rule/Condition/_List.cshtml", viewModelList);
+            return PartialView("~/Views/Rule/RuleConditionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
         }
 
         /// <summary>
@@ -594,9 +597,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var viewModelList = new List<RuleActionViewModel>();
             foreach (var item in ruleActions)
             {
-                viewModelList.Add(ActionConversion.ViewModelFrom(item));
+                var action = ActionConversion.ViewModelFrom(item);
+                action.Index = viewModelList.Count;
+                SetActionFormValues(action);
+                viewModelList.Add(action);
             }
-            return PartialView("~/Views/Rule/Action/_List.cshtml", viewModelList);
+            return PartialView("~/Views/Rule/RuleActionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
         }
 
         [HttpGet]
@@ -1218,6 +1224,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return;
             condition.ConditionName = domain.ConditionName;
             condition.EarliestRuleStage = domain.EarliestRuleStage;
+            condition.ConditionTypes = (NorlaRiaConditionType[])Enum.GetValues(typeof(NorlaRiaConditionType));
+            condition.OriginalConditionType = condition.ConditionType;
+            condition.ConditionTemplate = ConditionTemplate(condition.ConditionType);
             condition.ValidOperators = (domain.ValidOperators ?? new List<NorlaRiaOperatorType>()).Select(o => new SelectListItem
                 { Text = o.ToString(), Value = o.ToString(), Selected = o == condition.Operator }).ToList();
             switch (condition.ConditionType)
@@ -1241,10 +1250,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// Names the action form's type.
+        /// The partial with a condition type's fields: the type's own editor where the site holds one
+        /// (~/Views/Rule/Conditions), else the form of every condition field.
+        /// </summary>
+        private static string ConditionTemplate(NorlaRiaConditionType conditionType)
+        {
+            switch (conditionType)
+            {
+                case NorlaRiaConditionType.DayOfWeek:
+                case NorlaRiaConditionType.DriverColorMode:
+                case NorlaRiaConditionType.JobFrom:
+                    return "~/Views/Rule/Conditions/" + conditionType + ".cshtml";
+                default:
+                    return "~/Views/Rule/Condition/_ConditionFields.cshtml";
+            }
+        }
+
+        /// <summary>
+        /// Names the action form's type and fills its row in the action list: the types to choose and
+        /// the partial with the type's fields.
         /// </summary>
         private void SetActionFormValues(RuleActionViewModel action)
         {
+            action.ActionTypes = (NorlaRiaActionType[])Enum.GetValues(typeof(NorlaRiaActionType));
+            action.OriginalActionType = action.ActionType;
+            action.ActionTemplate = "~/Views/Rule/Action/_ActionFields.cshtml";
             var domain = new RuleAction { ActionType = (int)action.ActionType }.ToDerived() as RuleActionImpl;
             if (domain != null)
                 action.ActionName = domain.ActionName;

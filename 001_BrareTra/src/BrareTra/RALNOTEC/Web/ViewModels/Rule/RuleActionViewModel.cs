@@ -124,5 +124,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         /// <value>The action display text.</value>
         public string ActionDisplayText { get; set; }
+
+        /// <summary>The action's place in the rule's list of actions (its row in RuleActionList).</summary>
+        public int Index { get; set; }
+
+        /// <summary>The action types a row can be changed to.</summary>
+        public IEnumerable<NorlaRiaActionType> ActionTypes { get; set; }
+
+        /// <summary>The type the action is stored with: its fields are shown only while the row keeps it.</summary>
+        public NorlaRiaActionType OriginalActionType { get; set; }
+
+        /// <summary>The partial view holding the fields of the action's type.</summary>
+        public string ActionTemplate { get; set; }
     }
 }

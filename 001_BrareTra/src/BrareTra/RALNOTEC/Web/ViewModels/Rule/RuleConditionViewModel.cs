@@ -103,5 +103,39 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         /// <value>The condition display text.</value>
         public string ConditionDisplayText { get; set; }
+
+        /// <summary>The condition's place in the rule's list of conditions (its row in RuleConditionList).</summary>
+        public int Index { get; set; }
+
+        /// <summary>The condition types a row can be changed to.</summary>
+        public IEnumerable<NorlaRiaConditionType> ConditionTypes { get; set; }
+
+        /// <summary>The type the condition is stored with: its fields are shown only while the row keeps it.</summary>
+        public NorlaRiaConditionType OriginalConditionType { get; set; }
+
+        /// <summary>The partial view holding the fields of the condition's type.</summary>
+        public string ConditionTemplate { get; set; }
+
+        /// <summary>The day a day-of-week condition matches (DayOne).</summary>
+        public DayOfWeek DaysOfWeek { get { return DayOne; } set { DayOne = value; } }
+
+        public IEnumerable<DayOfWeek> DaysOfWeekOfChoices
+        {
+            get { return (DayOfWeek[])Enum.GetValues(typeof(DayOfWeek)); }
+        }
+
+        /// <summary>Whether a driver colour mode condition matches jobs the driver prints in colour.</summary>
+        public bool ColorMode { get; set; }
+
+        public IEnumerable<KeyValuePair<bool, string>> ColorModeChoices
+        {
+            get { return new Dictionary<bool, string> { { true, "Color" }, { false, "Monochrome" } }; }
+        }
+
+        /// <summary>The condition's values as its type's fields show them (a job-from condition: where the job came from).</summary>
+        public List<object> Parameters { get; set; } = new List<object>();
+
+        /// <summary>The values a type's value field offers.</summary>
+        public IEnumerable<object> ConditionValues { get; set; } = new object[0];
     }
 }

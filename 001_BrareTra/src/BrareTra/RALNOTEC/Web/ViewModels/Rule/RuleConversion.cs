@@ -135,9 +135,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     break;
                 case RuleConditionJobFrom from:
                     model.TransactionFrom = from.TransactionFrom;
+                    model.Parameters.Add(from.TransactionFrom);
+                    model.ConditionValues = Enum.GetValues(typeof(PATransactionFrom)).Cast<object>().ToList();
                     break;
                 case RuleConditionJobType jobType:
                     model.JobType = jobType.JobType;
+                    break;
+                case RuleConditionDriverColorMode colorMode:
+                    model.ColorMode = colorMode.InColorMode;
                     break;
             }
             model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
