@@ -142,5 +142,22 @@ namespace BrareTra.Tests
             Assert.Equal(1, day.Index);
             Assert.Contains("<option selected=\"selected\" value=\"Friday\">", writer.ToString());
         }
+
+        [Fact]
+        public void DeleteAllLeavesTheRuleOnlyTheConditionAndActionItMustKeep()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DocumentTitle, Operator = NorlaRiaOperatorType.Contains, StringToMatch = "invoice" });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.Is, DayOne = System.DayOfWeek.Friday });
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "At the lab desk" });
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.StopRuleProcessing });
+
+            rules.DeleteAllConditions(id);
+            rules.DeleteAllActions(id);
+
+            Assert.Single(_kernel.Get<IRuleService>().GetRuleConditions(id));
+            Assert.Single(_kernel.Get<IRuleService>().GetRuleActions(id));
+        }
     }
 }

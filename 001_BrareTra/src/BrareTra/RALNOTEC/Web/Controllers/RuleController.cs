@@ -399,7 +399,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var conditions = _ruleService.GetRuleConditions(ruleId);
             foreach (var condition in conditions)
             {
-                _ruleService.DeleteRuleCondition(condition.CustomRuleConditionId);
+                // each save gives the rule's conditions new ids (RuleRepository.Update): the first one is read afresh
+                _ruleService.DeleteRuleCondition(_ruleService.GetRuleConditions(ruleId).First().CustomRuleConditionId);
             }
             return ConditionList(ruleId);
         }
@@ -549,7 +550,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var actions = _ruleService.GetRuleActions(ruleId);
             foreach (var action in actions)
             {
-                _ruleService.DeleteRuleAction(action.CustomRuleActionId);
+                _ruleService.DeleteRuleAction(_ruleService.GetRuleActions(ruleId).First().CustomRuleActionId);
             }
             return RuleActionList(ruleId);
         }
