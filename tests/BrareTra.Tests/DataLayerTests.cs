@@ -297,5 +297,18 @@ namespace BrareTra.Tests
             using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
                 Assert.Single(Context(uow).GroupMembers.ToList());
         }
+
+        [Fact]
+        public void JobAccountingRunServiceKeepsARunByItsTaskStatus()
+        {
+            var runs = new JobAccountingRunService();
+            var run = new BrareTra.RALNOTEC.Models.JobAccountingRun { AccountedDate = DateTime.Now, TaskStatusId = 4 };
+            Assert.True(runs.CreateAccountingRun(run).Success);
+            run.AccountedJobCount = 12;
+            runs.UpdateAccountingRun(run);
+
+            Assert.Equal(12, runs.GetAccountingRun(4).AccountedJobCount);
+            Assert.Single(runs.GetAccountingRuns());
+        }
     }
 }

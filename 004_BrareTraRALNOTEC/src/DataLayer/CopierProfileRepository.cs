@@ -10,9 +10,14 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     internal class CopierProfileRepository : BaseRepository<CopierProfile>, ICopierProfileRepository
     {
+        public CopierProfileRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         public void Create(CopierProfile newProfile)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 dbContext.CopierProfiles.Add(newProfile);
                 dbContext.SaveChanges();
@@ -21,29 +26,28 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(CopierProfile toUpdate)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 // Find returns null when no profile has this id, so the next line throws; unlike
                 // Delete and UpdateConfiguration, a missing id is not ignored.
-                var existing = dbContext.CopierProfiles.Find(toUpdate.Id);
-                // Only Name, FriendlyName and Type are copied; DefaultConfiguration is left as
-                // stored and changes only through UpdateConfiguration.
+                var existing = dbContext.CopierProfiles.Find(toUpdate.CopierProfileId);
+                // Only Name and CopierType are copied; Config is left as stored and changes only
+                // through UpdateConfiguration.
                 existing.Name = toUpdate.Name;
-                existing.FriendlyName = toUpdate.FriendlyName;
-                existing.Type = toUpdate.Type;
+                existing.CopierType = toUpdate.CopierType;
                 dbContext.SaveChanges();
             }
         }
 
         public void UpdateConfiguration(int profileId, byte[] config)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 var profile = dbContext.CopierProfiles.Find(profileId);
                 // An unknown profileId is ignored and nothing is saved.
                 if (profile != null)
                 {
-                    profile.DefaultConfiguration = config;
+                    profile.Config = config;
                     dbContext.SaveChanges();
                 }
             }
@@ -51,7 +55,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int profileId)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 var profile = dbContext.CopierProfiles.Find(profileId);
                 // Deleting an id that does not exist does nothing.
@@ -65,49 +69,49 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public CopierProfile GetById(int profileId)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 // SingleOrDefault gives null when no row matches and throws if more than one row
                 // has this id.
                 return dbContext.CopierProfiles
                     .AsNoTracking()
-                    .SingleOrDefault(x => x.Id == profileId);
+                    .SingleOrDefault(x => x.CopierProfileId == profileId);
             }
         }
 
         public List<CopierProfileListItem> ListItemsForEmbedded()
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
-                // EmbeddedWeb and WCF profiles both count as embedded; this filter must match the
-                // one in ListForEmbedded.
+                // Every profile here is an embedded copier's (the copier types are all embedded
+                // ones); this must match ListForEmbedded.
                 return dbContext.CopierProfiles
                     .AsNoTracking()
-                    .Where(x => x.Type == PACopierType.EmbeddedWeb || x.Type == PACopierType.WCF)
-                    .Select(x => new CopierProfileListItem {Id = x.Id, Name = x.Name})
+                    .OrderBy(x => x.Name)
+                    .Select(x => new CopierProfileListItem {CopierProfileId = x.CopierProfileId, CopierType = x.CopierType, Name = x.Name})
                     .ToList();
             }
         }
 
         public List<CopierProfile> ListForEmbedded()
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 return dbContext.CopierProfiles
                     .AsNoTracking()
-                    .Where(x => x.Type == PACopierType.EmbeddedWeb || x.Type == PACopierType.WCF)
                     .ToList();
             }
         }
 
         public List<CopierProfileListItem> ListItemsForType(PACopierType type)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 return dbContext.CopierProfiles
                     .AsNoTracking()
-                    .Where(x => x.Type == type)
-                    .Select(x => new CopierProfileListItem {Id = x.Id, Name = x.Name})
+                    .Where(x => x.CopierType == type)
+                    .OrderBy(x => x.Name)
+                    .Select(x => new CopierProfileListItem {CopierProfileId = x.CopierProfileId, CopierType = x.CopierType, Name = x.Name})
                     .ToList();
             }
         }

@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     internal class JobAccountingRunRepository : BaseRepository<JobAccountingRun>, IJobAccountingRunRepository
     {
+        public JobAccountingRunRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         #region Public Methods
         
         /// <summary>
@@ -19,6 +24,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="toCreate">The entity to create</param>
         public void Create(JobAccountingRun toCreate)
         {
+            Insert(toCreate);
         }
 		
         /// <summary>
@@ -27,6 +33,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="toUpdate">The entity to update</param>
         public void Update(JobAccountingRun toUpdate)
         {
+            Modify(toUpdate);
         }
         
         /// <summary>
@@ -35,6 +42,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="taskStatusId">The task status to clear</param>
         public void ClearTaskStatus(int taskStatusId)
         {
+            foreach (var run in _rootSet.Where(r => r.TaskStatusId == taskStatusId).ToList())
+                run.TaskStatusId = null;
         }
         
         /// <summary>
@@ -42,6 +51,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void ClearTaskStatusForDeletedTaskState()
         {
+            foreach (var run in _rootSet.Where(r => r.TaskStatusId != null && !DbContext.PATaskStatuses.Any(s => s.TaskStatusId == r.TaskStatusId)).ToList())
+                run.TaskStatusId = null;
         }
 		
         /// <summary>
@@ -50,6 +61,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="id">The id of the entity to delete</param>
         public void Delete(int id)
         {
+            DeleteEntity(id);
         }
 		
         /// <summary>
@@ -59,10 +71,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns>The resultant entity</returns>
         public JobAccountingRun Get(int accountingRunId)
         {
-            // Returns the default value for any id, including zero or negative ids. Callers must
-            // handle a null result rather than expect a fetched run.
-            return default(JobAccountingRun);
-            }
+            // null when no run has the id.
+            return _rootSet.Find(accountingRunId);
+        }
 
         /// <summary>
         /// Get a job accounting run join record with the given task status.
@@ -71,10 +82,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns>The resultant entity or null if the entity with the given Id can not be found.</returns>
         public JobAccountingRun GetByStatusId(int taskStatusId)
         {
-            // Gives the same default for every task status id, which the summary describes as the
-            // not-found result.
-            return default(JobAccountingRun);
-            }
+            return _rootSet.AsNoTracking().FirstOrDefault(r => r.TaskStatusId == taskStatusId);
+        }
 
         /// <summary>
         /// List all entities
@@ -82,10 +91,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns>The fetched entities</returns>
         public List<JobAccountingRun> ListAll()
         {
-            // The default for List is null, not an empty list. Callers that enumerate the result
-            // without a null check will throw.
-            return default(List<JobAccountingRun>);
-            }
+            // Newest first.
+            return _rootSet.AsNoTracking().OrderByDescending(r => r.AccountedDate).ToList();
+        }
 		
         #endregion
     }

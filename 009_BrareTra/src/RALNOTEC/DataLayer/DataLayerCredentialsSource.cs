@@ -27,14 +27,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The first non-null settings result is cached for later calls. A null result is
             // looked up again on the next call.
             if (_networkSettings == null)
-                _networkSettings = _settingsService.RetrieveByDataType("NetworkSettings") as NetworkSettings;
+                _networkSettings = _settingsService.GetNetworkSettings();
 
             // Both out values are null when the result is false, so callers should check the
             // return value before using them.
-            if (_networkSettings != null)
+            // The directory account is the one the network settings keep for the directory.
+            if (_networkSettings != null && _networkSettings.DirectorySettings != null)
             {
-                userName = _networkSettings.DomainBindUserName;
-                password = _networkSettings.DomainBindPassword;
+                userName = _networkSettings.DirectorySettings.DomainUsername;
+                password = _networkSettings.DirectorySettings.DomainPassword;
                 return true;
             }
             else

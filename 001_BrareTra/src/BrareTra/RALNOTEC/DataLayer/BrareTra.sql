@@ -611,6 +611,16 @@ CREATE TABLE Printer (
     PrintProfileId        INTEGER NOT NULL DEFAULT 0
 );
 
+-- Job accounting runs (JobAccountingRun model): when a run accounted how many jobs, the task
+-- status of the export that ran it.
+CREATE TABLE JobAccountingRun (
+    JobAccountingRunId INTEGER PRIMARY KEY AUTOINCREMENT,
+    AccountedDate      DATETIME NOT NULL,
+    AccountedJobCount  INTEGER NOT NULL DEFAULT 0,
+    TaskStatusId       INTEGER,
+    Success            BIT NOT NULL DEFAULT 0
+);
+
 -- The devices jobs are printed or copied on: the printers and the copiers (JobRepository counts
 -- a device's jobs when it moves them to another device).
 CREATE VIEW Device AS SELECT DeviceId FROM Printer UNION ALL SELECT DeviceId FROM Copier;

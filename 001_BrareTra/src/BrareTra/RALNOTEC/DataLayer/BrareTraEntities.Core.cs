@@ -5,11 +5,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
     /// The sets the data layer's repositories of issue 23 read: a job's custom values (table
-    /// JobCustomValue, one row a field).
+    /// JobCustomValue, one row a field), the job accounting runs (table JobAccountingRun).
     /// </summary>
     public partial class BrareTraEntities
     {
         public virtual DbSet<JobCustomValue> JobCustomValues { get; set; }
+        public virtual DbSet<JobAccountingRun> JobAccountingRuns { get; set; }
 
         partial void OnCoreModelCreating(DbModelBuilder modelBuilder)
         {

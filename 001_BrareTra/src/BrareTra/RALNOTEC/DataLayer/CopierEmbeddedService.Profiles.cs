@@ -6,8 +6,9 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The embedded profiles on the BrareTra context (table CopierProfile: a profile's type, name and
-    /// serialized configuration, as EmbeddedProfile.ToProfile gives them), written from the admin
+    /// The embedded profiles (table CopierProfile, through the copier profile repository: a
+    /// profile's type, name and serialized configuration, as EmbeddedProfile.ToProfile gives them),
+    /// written from the admin
     /// site's embedded profiles screen. A profile's name is its own: another profile's name is
     /// refused; a profile that copiers use can't be deleted.
     /// </summary>
@@ -19,20 +20,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var profile = toCreate.ToProfile();
-                unitOfWork.DataContext.CopierProfiles.Add(profile);
-                unitOfWork.Commit();
-                toCreate.CopierProfileId = profile.CopierProfileId;
-
-                var copier = assignToDeviceId > 0 ? unitOfWork.DataContext.Copiers.Find(assignToDeviceId) : null;
-                if (copier != null)
-                {
-                    copier.CopierProfileId = profile.CopierProfileId;
-                    unitOfWork.Commit();
-                }
-            }
+            var profile = toCreate.ToProfile();
+            Profiles(repo => { repo.Create(profile); return profile; });
+            toCreate.CopierProfileId = profile.CopierProfileId;
+            if (assignToDeviceId > 0)
+                Copiers(repo => { repo.ChangeProfile(assignToDeviceId, profile.CopierProfileId); return true; });
             result.SavedId = toCreate.CopierProfileId;
             return result;
         }
@@ -43,58 +35,47 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            if (Profiles(repo => repo.GetById(toUpdate.CopierProfileId)) == null)
             {
-                var profile = unitOfWork.DataContext.CopierProfiles.Find(toUpdate.CopierProfileId);
-                if (profile == null)
-                {
-                    result.AddError("Not found");
-                    return result;
-                }
-                var updated = toUpdate.ToProfile();
-                profile.Name = updated.Name;
-                profile.Config = updated.Config;
-                unitOfWork.Commit();
+                result.AddError("Not found");
+                return result;
             }
+            var updated = toUpdate.ToProfile();
+            updated.CopierProfileId = toUpdate.CopierProfileId;
+            Profiles(repo =>
+            {
+                repo.Update(updated);
+                repo.UpdateConfiguration(updated.CopierProfileId, updated.Config);
+                return true;
+            });
             return result;
         }
 
         public ValidateResult DeleteProfile(int profileId)
         {
             var result = new ValidateResult();
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            if (Profiles(repo => repo.GetById(profileId)) == null)
             {
-                var profile = unitOfWork.DataContext.CopierProfiles.Find(profileId);
-                if (profile == null)
-                {
-                    result.AddError("Not found");
-                    return result;
-                }
-                if (unitOfWork.DataContext.Copiers.Any(c => c.CopierProfileId == profileId))
-                {
-                    result.AddError("Copier Profile cannot be deleted as there are active copiers assigned to it.", "Profile");
-                    return result;
-                }
-                unitOfWork.DataContext.CopierProfiles.Remove(profile);
-                unitOfWork.Commit();
+                result.AddError("Not found");
+                return result;
             }
+            if (Copiers(repo => repo.ListEmbeddedForProfile(profileId)).Any())
+            {
+                result.AddError("Copier Profile cannot be deleted as there are active copiers assigned to it.", "Profile");
+                return result;
+            }
+            Profiles(repo => { repo.Delete(profileId); return true; });
             return result;
         }
 
         public List<CopierProfileListItem> GetProfileListItems()
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                return ListItems(unitOfWork.DataContext.CopierProfiles);
-            }
+            return Profiles(repo => repo.ListItemsForEmbedded());
         }
 
         public List<CopierProfileListItem> GetProfileListItems(PACopierType type)
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                return ListItems(unitOfWork.DataContext.CopierProfiles.Where(p => p.CopierType == type));
-            }
+            return Profiles(repo => repo.ListItemsForType(type));
         }
 
         /// <summary>
@@ -102,21 +83,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public EmbeddedProfile GetProfile(int profileId)
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var profile = unitOfWork.DataContext.CopierProfiles.Find(profileId);
-                return profile == null ? null : EmbeddedProfile.Create(profile);
-            }
+            var profile = Profiles(repo => repo.GetById(profileId));
+            return profile == null ? null : EmbeddedProfile.Create(profile);
         }
 
-        private static List<CopierProfileListItem> ListItems(IQueryable<CopierProfile> profiles)
+        /// <summary>
+        /// Reads (or changes and saves) the profiles through their repository in one unit of work.
+        /// </summary>
+        private T Profiles<T>(System.Func<ICopierProfileRepository, T> use)
         {
-            return profiles.OrderBy(p => p.Name).Select(p => new CopierProfileListItem
-            {
-                CopierProfileId = p.CopierProfileId,
-                CopierType = p.CopierType,
-                Name = p.Name
-            }).ToList();
+            return _unitOfWorkFactory.Read(_repositoryFactory, use);
         }
 
         /// <summary>
@@ -129,12 +105,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!result.Success)
                 return result;
 
-            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var name = profile.Name.ToLower();
-                if (unitOfWork.DataContext.CopierProfiles.Any(p => p.CopierProfileId != ownId && p.Name.ToLower() == name))
-                    result.AddError("A profile with this name already exists.", "Name");
-            }
+            var name = profile.Name.ToLower();
+            if (Profiles(repo => repo.ListForEmbedded()).Any(p => p.CopierProfileId != ownId && (p.Name ?? "").ToLower() == name))
+                result.AddError("A profile with this name already exists.", "Name");
             return result;
         }
     }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BrareTra.Common.DataLayer;
-using BrareTra.Common.Extensions;
-using BrareTra.RALNOTEC.DataLayer.DataModel;
 using BrareTra.RALNOTEC.Models;
 
 
@@ -11,7 +9,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     public class JobAccountingRunService : BaseService, IJobAccountingRunService
     {
         public JobAccountingRunService()
-            : base(new DefaultUnitOfWorkFactory(), new DefaultRepositoryFactory())
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
         }
 
@@ -29,16 +27,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult CreateAccountingRun(JobAccountingRun toCreate)
         {
             var results = new ValidateResult();
-
-            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
-            {
-                // toCreate is added as the entity itself, not copied, so the caller's instance is
-                // tracked by this unit of work until it is disposed.
-                settingsUnit.Repository<JobAccountingRun>().Add(toCreate);
-                settingsUnit.SaveChanges();
-            }
-
             // No validation is done, so the result is always empty.
+            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo => repo.Create(toCreate));
+            results.SavedId = toCreate.JobAccountingRunId;
             return results;
         }
 
@@ -49,12 +40,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public JobAccountingRun GetAccountingRun(int taskStatusId)
         {
-            // A read-uncommitted unit of work can return a run that another transaction has not
-            // committed yet.
-            using (var settingsUnitRO = _unitOfWorkFactory.CreateReadUncommittedUnitOfWork<DataModelContainer>())
-            {
-                return settingsUnitRO.Repository<JobAccountingRun>().Query(x => x.Id == taskStatusId).FirstOrDefault();
-            }
+            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobAccountingRunRepository repo) => repo.GetByStatusId(taskStatusId));
         }
 
         /// <summary>
@@ -63,11 +49,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public List<JobAccountingRun> GetAccountingRuns()
         {
-            using (var settingsUnitRO = _unitOfWorkFactory.CreateReadUncommittedUnitOfWork<DataModelContainer>())
-            {
-                // Loads every run with no filter or paging, so the list grows with the table.
-                return settingsUnitRO.Repository<JobAccountingRun>().Query().ToList();
-            }
+            // Loads every run with no filter or paging, so the list grows with the table.
+            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobAccountingRunRepository repo) => repo.ListAll());
         }
 
         /// <summary>
@@ -79,18 +62,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult RevertAccountingRun(int accountingRunId)
         {
             var results = new ValidateResult();
-
-            // All the reverting is done by the RevertAccountingRun stored procedure. The returned
-            // result is always empty, so callers never see a validation error from here.
-            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
-            {
-                //reset jobs to Printed = 3
-                settingsUnit.SPExecuteNonQuery("RevertAccountingRun", new
-                {
-                    AccountingRunId = accountingRunId
-                });
-            }
-
+            // The run's jobs are reset by the job repository's stored procedure (stp_ud_job_reset),
+            // then the run record goes.
+            _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.ResetAccountedFlag(accountingRunId));
+            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo => repo.Delete(accountingRunId));
             return results;
         }
 
@@ -101,21 +76,19 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public int MarkRunAsFinished(int accountingRunId)
         {
-            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
+            // The run's jobs are marked accounted by the job repository's stored procedure
+            // (stp_ud_job_accounted); the run records how many and succeeds.
+            var count = _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.SetFinishedAccounting(accountingRunId));
+            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo =>
             {
-                var run =
-                    settingsUnit.Repository<JobAccountingRun>()
-                        .Query(x => x.Id == accountingRunId)
-                        .FirstOrDefault();
-                // If no run has this id, FirstOrDefault gives null and this line throws a
-                // NullReferenceException; no error result is returned.
-                run.Status = (int)AccountingRunStatus.Complete;
-                settingsUnit.Repository<JobAccountingRun>().Update(run);
-                settingsUnit.SaveChanges();
-                // Always 0 once the save succeeds.
-                return 0;
-            }
-
+                var run = repo.Get(accountingRunId);
+                // If no run has this id, run is null and this line throws a NullReferenceException;
+                // no error result is returned.
+                run.AccountedJobCount = count;
+                run.Success = true;
+            });
+            // Always 0 once the save succeeds.
+            return 0;
         }
 
         /// <summary>
@@ -124,17 +97,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public int MarkJobsAsPending()
         {
-            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
-            {
-                // The stored procedure runs exactly 1000 times within one unit of work. The count
-                // is fixed and does not depend on how many jobs remain.
-                for (int ix = 0; ix < 1000; ix++)
-                {
-                    settingsUnit.SPExecuteNonQuery("sp_UpdatePendingJobs");
-                }
-                // Always 0, whatever the stored procedure calls did.
-                return 0;
-            }
+            // The job repository's stored procedure (stp_ud_job_accounting_flag) marks them.
+            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.SetPendingAccounting());
         }
 
         /// <summary>
@@ -146,23 +110,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             var results = new ValidateResult();
 
-            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
+            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo =>
             {
-                var accountingRun =
-                    settingsUnit.Repository<JobAccountingRun>()
-                        .Query(x => x.Id == toUpdate.Id)
-                        .FirstOrDefault();
+                var accountingRun = repo.Get(toUpdate.JobAccountingRunId);
 
-                // Only these four fields are copied from toUpdate; every other column keeps its
-                // stored value. A missing Id leaves accountingRun null and this line throws.
-                accountingRun.JobsOverWatermark = toUpdate.JobsOverWatermark;
-                accountingRun.Status = toUpdate.Status;
-                accountingRun.AdvancedSettings = toUpdate.AdvancedSettings;
-                accountingRun.WatermarkLevel = toUpdate.WatermarkLevel;
-
-                settingsUnit.Repository<JobAccountingRun>().Update(accountingRun);
-                settingsUnit.SaveChanges();
-            }
+                // Only these fields are copied from toUpdate; a missing Id leaves accountingRun
+                // null and this line throws.
+                accountingRun.AccountedDate = toUpdate.AccountedDate;
+                accountingRun.AccountedJobCount = toUpdate.AccountedJobCount;
+                accountingRun.Success = toUpdate.Success;
+                accountingRun.TaskStatusId = toUpdate.TaskStatusId;
+            });
 
             return results;
         }

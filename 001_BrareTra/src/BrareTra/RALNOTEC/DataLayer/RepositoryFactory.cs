@@ -83,6 +83,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IPrinterRepository":
                     repository = new PrinterRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "ICopierProfileRepository":
+                    repository = new CopierProfileRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
+                case "IJobAccountingRunRepository":
+                    repository = new JobAccountingRunRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
