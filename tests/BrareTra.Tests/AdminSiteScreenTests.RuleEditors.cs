@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.Web.ViewModels.Rule;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -58,6 +60,16 @@ namespace BrareTra.Tests
 
             var listed = (List<RuleListItem>)((PartialViewResult)Controller<RuleController>().RuleList(new PagingInfo())).Model;
             Assert.Equal(new[] { "Office", "Lab" }, listed.Select(r => r.Name));
+        }
+
+        /// <summary>The site's precompiled view at the path, rendered with the model.</summary>
+        private static string Render(Controller controller, string path, object model)
+        {
+            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(RuleController).Assembly);
+            var view = engine.FindPartialView(controller.ControllerContext, path, false).View;
+            var writer = new System.IO.StringWriter();
+            view.Render(new ViewContext(controller.ControllerContext, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
+            return writer.ToString();
         }
 
         private static JobSubmission Job(string computer, string document)
@@ -134,13 +146,39 @@ namespace BrareTra.Tests
             var list = (PartialViewResult)rules.ConditionList(id);
             Assert.Equal("~/Views/Rule/RuleConditionList.cshtml", list.ViewName);
             var day = ((PA7WebGridPage)list.Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.DayOfWeek);
-            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(RuleController).Assembly);
-            var view = engine.FindPartialView(rules.ControllerContext, day.ConditionTemplate, false).View;
-            var writer = new System.IO.StringWriter();
-            view.Render(new ViewContext(rules.ControllerContext, view, new ViewDataDictionary(day), new TempDataDictionary(), writer), writer);
-
             Assert.Equal(1, day.Index);
-            Assert.Contains("<option selected=\"selected\" value=\"Friday\">", writer.ToString());
+            Assert.Contains("<option selected=\"selected\" value=\"Friday\">", Render(rules, day.ConditionTemplate, day));
+        }
+
+        [Fact]
+        public void RuleRenamedInlineIsSavedAndAFieldItLacksRefused()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+
+            rules.UpdateInline(id, "Name", "Lab desk");
+            Assert.Equal("Lab desk", _kernel.Get<IRuleService>().Get(id).Name);
+
+            rules.UpdateInline(id, "Colour", "red");
+            Assert.Equal(409, rules.Response.StatusCode);
+        }
+
+        [Fact]
+        public void PriceOverrideListShowsThePriceProfileTheRulesActionSets()
+        {
+            int profile = AddProfileWithPaperSizes();
+            var profiles = Controller<PrinterProfileController>();
+            profiles.UpdatePriceProfile(PriceForm(profiles, profile));
+            int priceProfile = _kernel.Get<IPrintProfileService>().Get(profile).BasicRules.PriceProfile.PriceProfileId;
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SetPriceProfile, PriceProfile = new PriceProfileViewModel { PriceProfileId = priceProfile } });
+
+            rules.RouteData.Values["controller"] = "Rule";
+            var list = (PartialViewResult)rules.PriceOverrideList(id, 0);
+
+            Assert.Equal(priceProfile, ((PriceProfileViewModel)list.Model).PriceProfileId);
+            Assert.Contains("recid=\"" + priceProfile + "\">Colour at cost</option>", Render(rules, list.ViewName, list.Model));
         }
 
         [Fact]

@@ -66,6 +66,12 @@ namespace BrareTra.Tests
             public override IPrincipal User { get; set; } = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
             public override HttpRequestBase Request { get; } = new LocalRequest();
             public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
+            public override HttpResponseBase Response { get; } = new StatusResponse();
+        }
+
+        private class StatusResponse : HttpResponseBase
+        {
+            public override int StatusCode { get; set; } = 200;
         }
 
         /// <summary>

@@ -39,7 +39,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
-                return ((BrareTraUnitOfWork)unitOfWork).DataContext.PrintProfiles.OrderBy(p => p.Name).ToList();
+                var profiles = ((BrareTraUnitOfWork)unitOfWork).DataContext.PrintProfiles;
+                // deepLoad: with their basic rules and price profiles
+                return (deepLoad ? profiles.Include("BasicRules.PriceProfile") : profiles).OrderBy(p => p.Name).ToList();
             }
         }
 

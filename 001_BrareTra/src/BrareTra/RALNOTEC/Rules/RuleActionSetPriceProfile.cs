@@ -22,6 +22,11 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         public PriceProfile PriceProfile { get { return _priceProfile; } set { _priceProfile = value; } }
 
+        /// <summary>
+        /// The id of the profile the rule sets, as stored with the action (the rule editors pick it).
+        /// </summary>
+        public int PriceProfileId { get { return (int)Parameter3; } set { Parameter3 = value; } }
+
         public override ValidateResult Validate()
         {
             return null;

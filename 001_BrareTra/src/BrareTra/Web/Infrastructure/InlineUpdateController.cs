@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using System.Web;
 using System.Web.Mvc;
@@ -24,6 +26,37 @@ namespace BrareTra.Web.Infrastructure
         {
             TempData["Notification"] = message;
             TempData["NotificationType"] = type;
+        }
+
+        /// <summary>
+        /// Sets the model's public property of the posted name (an inline edit) to the posted value,
+        /// converted to the property's type. False when the model has no such writable property or
+        /// the value doesn't convert.
+        /// </summary>
+        protected bool UpdateApplicationModel(object model, string name, string value)
+        {
+            var property = string.IsNullOrEmpty(name) ? null : model.GetType().GetProperty(name);
+            if (property == null || !property.CanWrite || property.GetSetMethod() == null)
+                return false;
+            try
+            {
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType);
+                property.SetValue(model, value == null ? null : converter.ConvertFromInvariantString(value));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The model state's errors by field, for a JSON answer to an inline edit.
+        /// </summary>
+        protected object CreateModelStateErrors()
+        {
+            return ModelState.Where(m => m.Value.Errors.Any())
+                .Select(m => new { Field = m.Key, Errors = m.Value.Errors.Select(e => e.ErrorMessage).ToArray() }).ToArray();
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.Rule;
 using BrareTra.Web.Infrastructure;
@@ -39,67 +40,39 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _groupService = groupService;
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         #region Partial Views
 
         /// <summary>
         /// Chooses the input partial for a condition type. List-backed types are given their lookup
-        /// data, and unknown types fall back to the text field.
+        /// data, and the other types fall back to the form of every condition field.
         /// </summary>
         [AjaxOrChildActionOnly]
         public ActionResult GetPartialViewForConditionType(RuleConditionViewModel viewModel)
         {
-            switch (viewModel.Type)
+            switch (viewModel.ConditionType)
             {
-                case NorlaRiaConditionType.InputFile:
-                case NorlaRiaConditionType.Page:
-                    return PartialView("~/Views/Rule/Condition/_TextConditionField.cshtml");
-                case NorlaRiaConditionType.PaperSize:
-                    return PartialView("~/Areas/Library/Views/PaperSize/_ListForDropDown.cshtml",
-                        _paperSizeService.GetPaperSizeList());
-                case NorlaRiaConditionType.PaperType:
-                    return PartialView("~/Views/Rule/Condition/_PaperTypeField.cshtml");
-                case NorlaRiaConditionType.PrintProfile:
-                    return PartialView("~/Areas/Library/Views/PrintProfile/_ListForDropDown.cshtml",
-                        _printProfileService.GetPrintProfileList());
                 case NorlaRiaConditionType.UserProfile:
-                    return PartialView("~/Areas/Library/Views/UserProfile/_ListForDropDown.cshtml",
-                        _userProfileService.GetUserProfileList());
-                case NorlaRiaConditionType.CoverPage:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.Printer:
-                    return PartialView("~/Views/Printer/_ListForDropDown.cshtml", _printerService.GetPrinterList());
-                case NorlaRiaConditionType.JobCost:
-                    return PartialView("~/Views/Rule/Condition/_JobCostConditionField.cshtml");
-                case NorlaRiaConditionType.BookletMode:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.BookWatermark:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.Color:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.Copies:
-                    return PartialView("~/Views/Rule/Condition/_NumberConditionField.cshtml");
-                case NorlaRiaConditionType.CustomUserField:
-                    // Custom user fields pass 0 as the second datum. Custom job fields pass
-                    // UserDefData2 instead.
-                    return PartialView(CustomFieldValidation.ValidateCustomField(viewModel.UserDefData1, 0, CustomFieldEntity.User, _customFieldService));
-                case NorlaRiaConditionType.Document:
-                    return PartialView("~/Views/Rule/Condition/_TextConditionField.cshtml");
-                case NorlaRiaConditionType.Duplex:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.Secure:
-                    return PartialView("~/Views/Rule/Condition/_BooleanConditionField.cshtml");
-                case NorlaRiaConditionType.Sides:
-                    return PartialView("~/Views/Rule/Condition/_NumberConditionField.cshtml");
-                case NorlaRiaConditionType.Username:
-                    return PartialView("~/Views/Rule/Condition/_TextConditionField.cshtml");
-                case NorlaRiaConditionType.Group:
-                    return PartialView("~/Views/Rule/Condition/_InGroupConditionField.cshtml");
-                case NorlaRiaConditionType.CustomJobField:
-                    return PartialView(CustomFieldValidation.ValidateCustomField(viewModel.UserDefData1, viewModel.UserDefData2, CustomFieldEntity.Job, _customFieldService));
-                default:
-                    return PartialView("~/Views/Rule/Condition/_TextConditionField.cshtml");
+                    viewModel.DropDownList = _userProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.UserProfileId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.PrinterProfile:
+                    viewModel.DropDownList = _printProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.UserGroup:
+                case NorlaRiaConditionType.PrinterGroup:
+                    var type = viewModel.ConditionType == NorlaRiaConditionType.UserGroup ? PAGroupMembershipType.User : PAGroupMembershipType.Printer;
+                    viewModel.DropDownList = _groupService.List(type).Select(g => new SelectListItem { Text = g.Name, Value = g.GroupId.ToString() }).ToList();
+                    break;
+                case NorlaRiaConditionType.OtherRule:
+                    viewModel.DropDownList = _ruleService.GetRules().Where(r => r.CustomRuleId != viewModel.CustomRuleId)
+                        .Select(r => new SelectListItem { Text = r.Name, Value = r.CustomRuleId.ToString() }).ToList();
+                    break;
+                // the types with their own editor in ~/Views/Rule/Conditions
+                case NorlaRiaConditionType.DayOfWeek:
+                case NorlaRiaConditionType.DriverColorMode:
+                case NorlaRiaConditionType.JobFrom:
+                    return PartialView("~/Views/Rule/Conditions/" + viewModel.ConditionType + ".cshtml", viewModel);
             }
+            return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", viewModel);
         }
 
         [AjaxOrChildActionOnly]
@@ -109,7 +82,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-#endif
 
         #region Parent controller
 
@@ -152,7 +124,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_List", ruleItems);
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
         /// Sets one named field on a rule and saves it. The client gets 404 for an unknown id and
         /// 409 with the model-state errors when the value cannot be applied or the save throws.
@@ -163,7 +134,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdateInline(int id, string name, string value)
         {
             // validate the request
-            var targetRule = _ruleService.GetRule(id);
+            var targetRule = _ruleService.Get(id);
             if (targetRule == null)
             {
                 return HttpNotFound();
@@ -180,7 +151,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // try to update the value
             try
             {
-                _ruleService.UpdateRule(targetRule);
+                // a rule that no longer validates (Rule.Validate) is not saved
+                var result = _ruleService.Update(targetRule);
+                if (!result.Success)
+                {
+                    Response.StatusCode = 409;
+                    AddModelErrors(result);
+                    return Json(this.CreateModelStateErrors());
+                }
                 Response.StatusCode = 200;
                 return Json(new { Message = "Success" });
             }
@@ -194,7 +172,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
         }
-#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -614,30 +591,44 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return GetViewForActionType(viewModel);
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
         /// <summary>
-        /// Shows the rule-level price override as a one-row editable list, or an empty list when
-        /// none is set. The actionId argument is not consulted.
+        /// Shows the rule's price override: the price profile its SetPriceProfile action sets, among
+        /// the price profiles to pick (none set: 0). The actionId argument is not consulted.
         /// </summary>
         [AjaxOrChildActionOnly]
         public ActionResult PriceOverrideList(int ruleId, int actionId)
         {
-            var rule = _ruleService.GetRule(ruleId);
+            var rule = _ruleService.Get(ruleId);
+            if (rule == null) return HttpNotFound();
 
-            // Reads the override from the rule's own Action, so the rule must exist and have an
-            // Action.
-            var priceOverride = rule.Action.PriceOverride;
-            if (priceOverride != null)
+            var priceOverride = rule.Actions.OfType<RuleActionSetPriceProfile>().FirstOrDefault();
+            var model = new PriceProfileViewModel
             {
-                var myList = new List<RulePriceOverride>();
-                myList.Add(priceOverride);
-                ViewData["Editable"] = true;
-                return PartialView("~/Views/Rule/Action/_PriceOverrideList.cshtml", myList);
-            }
-            return PartialView("~/Views/Rule/Action/_PriceOverrideList.cshtml", new List<RulePriceOverride>());
+                PriceProfileId = priceOverride == null ? 0 : priceOverride.PriceProfileId,
+                List = PriceProfileList()
+            };
+            ViewData["Editable"] = priceOverride != null;
+            return PartialView("~/Views/Rule/Actions/SetPriceProfileOverrideList.cshtml", model);
         }
 
-#endif
+        /// <summary>
+        /// The price profiles there are: each printer profile's (BasicRules.PriceProfile), named after
+        /// the profile, which price profiles store no name of their own.
+        /// </summary>
+        private List<BasicRulesViewModel> PriceProfileList()
+        {
+            return _printProfileService.GetAll(true).Where(p => p.BasicRules != null && p.BasicRules.PriceProfile != null)
+                .Select(p => new BasicRulesViewModel
+                {
+                    BasicRuleId = p.BasicRules.BasicRuleId,
+                    PriceProfile = new PriceProfileViewModel
+                    {
+                        OwnerId = p.PrintProfileId, Name = p.Name, PriceProfileId = p.BasicRules.PriceProfile.PriceProfileId,
+                        BWUnitCost = p.BasicRules.PriceProfile.BWUnitCost, ColorUnitCost = p.BasicRules.PriceProfile.ColorUnitCost
+                    }
+                }).ToList();
+        }
+
         #endregion
 
         #region Private Methods
@@ -1227,44 +1218,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             condition.EarliestRuleStage = domain.EarliestRuleStage;
             condition.ConditionTypes = (NorlaRiaConditionType[])Enum.GetValues(typeof(NorlaRiaConditionType));
             condition.OriginalConditionType = condition.ConditionType;
-            condition.ConditionTemplate = ConditionTemplate(condition.ConditionType);
             condition.ValidOperators = (domain.ValidOperators ?? new List<NorlaRiaOperatorType>()).Select(o => new SelectListItem
                 { Text = o.ToString(), Value = o.ToString(), Selected = o == condition.Operator }).ToList();
-            switch (condition.ConditionType)
-            {
-                case NorlaRiaConditionType.UserGroup:
-                case NorlaRiaConditionType.PrinterGroup:
-                    var type = condition.ConditionType == NorlaRiaConditionType.UserGroup ? PAGroupMembershipType.User : PAGroupMembershipType.Printer;
-                    condition.DropDownList = _groupService.List(type).Select(g => new SelectListItem { Text = g.Name, Value = g.GroupId.ToString() }).ToList();
-                    break;
-                case NorlaRiaConditionType.UserProfile:
-                    condition.DropDownList = _userProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.UserProfileId.ToString() }).ToList();
-                    break;
-                case NorlaRiaConditionType.PrinterProfile:
-                    condition.DropDownList = _printProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
-                    break;
-                case NorlaRiaConditionType.OtherRule:
-                    condition.DropDownList = _ruleService.GetRules().Where(r => r.CustomRuleId != condition.CustomRuleId)
-                        .Select(r => new SelectListItem { Text = r.Name, Value = r.CustomRuleId.ToString() }).ToList();
-                    break;
-            }
-        }
-
-        /// <summary>
-        /// The partial with a condition type's fields: the type's own editor where the site holds one
-        /// (~/Views/Rule/Conditions), else the form of every condition field.
-        /// </summary>
-        private static string ConditionTemplate(NorlaRiaConditionType conditionType)
-        {
-            switch (conditionType)
-            {
-                case NorlaRiaConditionType.DayOfWeek:
-                case NorlaRiaConditionType.DriverColorMode:
-                case NorlaRiaConditionType.JobFrom:
-                    return "~/Views/Rule/Conditions/" + conditionType + ".cshtml";
-                default:
-                    return "~/Views/Rule/Condition/_ConditionFields.cshtml";
-            }
+            // the partial with the type's fields, and for a type that names a stored object the objects to choose from
+            condition.ConditionTemplate = ((PartialViewResult)GetPartialViewForConditionType(condition)).ViewName;
         }
 
         /// <summary>
@@ -1275,7 +1232,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             action.ActionTypes = (NorlaRiaActionType[])Enum.GetValues(typeof(NorlaRiaActionType));
             action.OriginalActionType = action.ActionType;
-            action.ActionTemplate = "~/Views/Rule/Action/_ActionFields.cshtml";
+            action.ActionTemplate = ((PartialViewResult)GetPartialViewForActionType(action)).ViewName;
             var domain = new RuleAction { ActionType = (int)action.ActionType }.ToDerived() as RuleActionImpl;
             if (domain != null)
                 action.ActionName = domain.ActionName;

@@ -11,6 +11,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common {
         public string SecondaryKey { get; set; }
 
         public int PriceProfileId { get; set; }
+
+        /// <summary>The profile's record id (PriceProfileId).</summary>
+        public int RecId { get { return PriceProfileId; } }
+
+        /// <summary>The profile's name: price profiles store none, so their owner's.</summary>
+        public string Name { get; set; }
+
+        /// <summary>The basic rules of the owners that hold a price profile, one to pick (SetPriceProfileOverrideList).</summary>
+        public List<BasicRulesViewModel> List { get; set; }
         
         /// <summary>
         /// Both unit costs share the InvalidCostError message, so a range failure does not say

@@ -113,9 +113,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         public List<ListItemViewModel> IncludedCustomFields { get; set; }
 
-#if RULE_EDITORS // the price profile form (Common/PriceProfileViewModel) reads resources in no part: README
         public PriceProfileViewModel PriceProfile { get; set; }
-#endif
 
         public PATrackOption TrackOption { get; set; }
 

@@ -186,6 +186,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 track.TrackOption = model.TrackOption;
             else if (action is RuleActionSetCustomFields fields)
                 fields.IncludedCustomFields = (model.IncludedCustomFields ?? new List<ListItemViewModel>()).Where(f => f.Included).Select(f => f.FieldId).ToList();
+            else if (action is RuleActionSetPriceProfile price && model.PriceProfile != null)
+                price.PriceProfileId = model.PriceProfile.PriceProfileId;
             return action;
         }
 
@@ -222,6 +224,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 model.TrackOption = track.TrackOption;
             else if (action is RuleActionSetCustomFields fields)
                 model.IncludedCustomFields = fields.IncludedCustomFields.Select(id => new ListItemViewModel { FieldId = id, Included = true }).ToList();
+            else if (action is RuleActionSetPriceProfile price)
+                model.PriceProfile = new Common.PriceProfileViewModel { PriceProfileId = price.PriceProfileId };
             return model;
         }
     }
