@@ -23,3 +23,4 @@ namespace BrareTra.RALNOTEC.DataLayer.PaModels { public class View { } }
 namespace BrareTra.RALNOTEC.Reporting.Models { }
 namespace BrareTra.RALNOTEC.Service.Reporting.Next { }
 namespace BrareTra.RALNOTEC.Reporting.PaperSizes { }
+namespace BrareTra.RALNOTEC.DataExport { }

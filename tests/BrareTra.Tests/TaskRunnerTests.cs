@@ -4,6 +4,7 @@ using System.Threading;
 using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.TaskRunner;
 using BrareTra.RALNOTEC.Tasks;
@@ -74,6 +75,61 @@ namespace BrareTra.Tests
             }
             finally
             {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task AReportBuildRunByTheRunnerIsStoredWithItsFilesAndItsDeliveryMailsThem()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                    new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings
+                    {
+                        TaskSettings = new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = Path.Combine(folder, "builds"), EventLogName = "events.log", ErrorLogName = "errors.log" },
+                        EmailSettings = new EmailServerSettings { EmailServer = "127.0.0.1", EmailServerPort = (ushort)((System.Net.IPEndPoint)listener.LocalEndpoint).Port, EmailAddressSystem = "braretra@localhost" }
+                    });
+                _database.Execute(@"
+INSERT INTO User (UserId, UserName, DisplayName, DateModified) VALUES (1, 'ann', 'Ann', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, PhysicalPages, TotalCost, DatePrinted) VALUES (1, 1, 10, 1, 'plan.pdf', 4, 4, 0.40, '2026-11-02 09:00:00');");
+                var report = new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(new JobCustomReport
+                {
+                    ReportName = "Prints",
+                    ReportType = PAJobReportType.Full,
+                    SearchCriteria = new JobSearchCriteria(),
+                    SelectedColumns = new System.Collections.Generic.List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName" } }
+                });
+                var tasks = new PATaskService();
+                var build = new ReportBuildTask { ReportId = report.SavedId, ReportType = EvnoNiaType.AdHoc, ReportName = "Prints" };
+                tasks.CreateTemporaryTask(build);
+                tasks.CreateSchedule(new PATaskSchedule { TaskId = build.TaskId, Name = "Now", RepeatType = PADateTimeRepeatType.Daily });
+
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Any());
+
+                int count;
+                var stored = new ReportService().GetReportBuilds(new PagingInfo(), out count).Single();
+                Assert.True(stored.PathsExist());
+                Assert.Contains("ann\tplan.pdf", File.ReadAllText(stored.PdfPayloadPath));
+
+                var delivery = new ReportDeliveryTask { ReportName = "Prints", ReportRunId = stored.ReportBuildId, Destination = new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" } };
+                tasks.CreateTemporaryTask(delivery);
+                tasks.CreateSchedule(new PATaskSchedule { TaskId = delivery.TaskId, Name = "Now", RepeatType = PADateTimeRepeatType.Daily });
+
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Count() == 2);
+
+                var mail = await receiving;
+                Assert.Contains("RCPT TO:<ann@localhost>", mail);
+                Assert.Contains(Path.GetFileName(stored.PdfPayloadPath), mail);
+            }
+            finally
+            {
+                listener.Stop();
                 Directory.Delete(folder, true);
             }
         }

@@ -244,6 +244,8 @@ namespace BrareTra.Tests
         public int TaskStatusId => 1;
         public string WorkingPath { get; }
         public string DataPath { get; }
+        private BrareTra.Common.DataLayer.IUnitOfWork _handle;
+        public BrareTra.Common.DataLayer.IUnitOfWork Handle => _handle ?? (_handle = new UnitOfWorkFactory().CreateUnitOfWork());
         public void NotifyFinish(PATaskState state, string message) { }
         public void NotifyProgress(string message) { }
         public void NotifyProgress(string message, int currentProgress, int? maxProgress = null) { }
@@ -252,7 +254,7 @@ namespace BrareTra.Tests
         public void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType) { Payload = payloadFileName; }
         public void NotifyGeneratedObjectId(int? objectId) { }
         public void RequestCancel() { CancelRequested = true; }
-        public void Dispose() { }
+        public void Dispose() { _handle?.Dispose(); }
 
         public void Error(string message) { Events.Add(message); }
         public void Error(Exception ex) { Events.Add(ex.Message); }

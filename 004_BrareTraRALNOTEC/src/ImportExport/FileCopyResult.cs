@@ -15,6 +15,14 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         public List<string> CopiedFiles { get { return _copiedFiles; } set { _copiedFiles = value; } }
 
+        /// <summary>
+        /// What was copied and why the rest failed, for a task's message.
+        /// </summary>
+        public string ToFailureSummary()
+        {
+            return (CopiedFiles ?? new List<string>()).Count + " file(s) copied; " + ToString();
+        }
+
         public override ValidateResult Merge(ValidateResult toMerge)
         {
             // Null when the other result is a plain ValidateResult; then only the base merge
@@ -29,7 +37,7 @@ namespace BrareTra.RALNOTEC.ImportExport
                 mergeResult = new FileCopyResult()
                 {
                     CopiedFiles = (CopiedFiles ?? new List<string>()).Concat(fileCopyResult.CopiedFiles ?? new List<string>()).ToList()
-                }.Merge(mergeResult);
+                }.Merge(mergeResult.Errors);
             }
             return mergeResult;
         }

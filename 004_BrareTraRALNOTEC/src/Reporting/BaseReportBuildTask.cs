@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -49,6 +53,63 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Subclasses choose whether HTML, PDF or both are produced in one call.
         /// </summary>
-        protected ReportBuilder.PARenderedReportResult RenderReport(IPATaskConcierge concierge, bool generateHtml, bool generatePdf) => null;
+        protected ReportBuilder.PARenderedReportResult RenderReport(IPATaskConcierge concierge, bool generateHtml, bool generatePdf)
+        {
+            // An ad hoc report is the user's custom job report, built from the job search's rows.
+            ReportBuilder.IReportBuilder builder = null;
+            if (ReportType == EvnoNiaType.AdHoc)
+                builder = new ReportBuilder.AdHocReportBuilder(_jobCustomReportService.GetById(ReportId), new ReportDataService(), new DataLayer.SettingsRetrieveService(), new DataLayer.GroupService(new DataLayer.UnitOfWorkFactory(), new DataLayer.RepositoryFactory()));
+            return builder?.Build(concierge.WorkingPath, generateHtml, generatePdf);
+        }
+
+        /// <summary>
+        /// Renders the report (HTML and PDF) into the task's working folder. The build record names
+        /// the copies in the task's data folder and is added to the concierge's handle, unsaved;
+        /// null when nothing was rendered.
+        /// </summary>
+        protected ReportBuildOutput Build(IPATaskConcierge concierge, string reportName)
+        {
+            var rendered = RenderReport(concierge, true, true);
+            if (rendered == null || !rendered.Success)
+            {
+                concierge.Logger.Error(rendered == null ? "No builder for report type " + ReportType : rendered.ToString());
+                return null;
+            }
+            var build = new ReportBuild
+            {
+                ReportId = ReportId,
+                ReportType = ReportType,
+                ReportName = reportName,
+                HtmlPayloadPath = Path.Combine(concierge.DataPath, Path.GetFileName(rendered.HtmlPayloadPath)),
+                PdfPayloadPath = Path.Combine(concierge.DataPath, Path.GetFileName(rendered.PdfPayloadPath))
+            };
+            ((DataLayer.BrareTraUnitOfWork)concierge.Handle).DataContext.ReportBuilds.Add(build);
+            return new ReportBuildOutput { FileInfo = new FileInfo(rendered.PdfPayloadPath), ReportBuild = build };
+        }
+
+        /// <summary>
+        /// Copies the rendered file, and the files rendered beside it under the same name (the
+        /// HTML zip of a PDF), into the task's data folder, where the build is served from.
+        /// </summary>
+        protected async Task<FileCopyResult> CopyFileAsync(IPATaskConcierge concierge, FileInfo file)
+        {
+            var result = new FileCopyResult { CopiedFiles = new List<string>() };
+            foreach (var rendered in file.Directory.GetFiles(Path.GetFileNameWithoutExtension(file.Name) + ".*"))
+            {
+                var copied = await AsyncFileCopier.CopyFileAsync(rendered.FullName, concierge.DataPath).ConfigureAwait(false);
+                if (copied.Success) result.CopiedFiles.Add(Path.Combine(concierge.DataPath, rendered.Name));
+                result.Merge(copied);
+            }
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// A rendered report: its file and the build record that names it.
+    /// </summary>
+    public class ReportBuildOutput
+    {
+        public FileInfo FileInfo { get; set; }
+        public ReportBuild ReportBuild { get; set; }
     }
 }

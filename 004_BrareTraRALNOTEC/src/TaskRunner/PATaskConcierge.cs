@@ -92,6 +92,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
         /// Gets the location of where files can be saved as the side effect of the task.
         /// </summary>
         public string WorkingPath { get { return _vworkingPath; } }
+        private BrareTra.Common.DataLayer.IUnitOfWork _handle;
+        public BrareTra.Common.DataLayer.IUnitOfWork Handle { get { return _handle ?? (_handle = new DataLayer.UnitOfWorkFactory().CreateUnitOfWork()); } }
         /// <summary>
         /// Release resources being used by the instance of this concierge.
         /// </summary>
@@ -107,6 +109,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
             _strHelperName = null;
             //
             (Logger as IDisposable)?.Dispose();
+            _handle?.Dispose();
             // This status update runs after the logger is disposed, so it must not write through
             // Logger.
             _updateTaskStatusItems(PAState.Disposed);

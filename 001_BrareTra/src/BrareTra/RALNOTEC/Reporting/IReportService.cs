@@ -10,6 +10,11 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         ValidateResult CreateReportBuild(ReportBuild toCreate);
         ValidateResult DeleteReportBuild(int reportRunId);
+
+        /// <summary>
+        /// Saves the report builds a task added to its concierge's handle.
+        /// </summary>
+        void Save(BrareTra.Common.DataLayer.IUnitOfWork handle);
         ReportBuild GetReportBuild(int reportRunId);
         
         /// <summary>

@@ -20,6 +20,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ReportBuildTask()
+            : this(null, new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory()), new SettingsRetrieveService(), new ReportService())
         {
 
         }
@@ -60,7 +61,7 @@ namespace BrareTra.RALNOTEC.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return PATaskClass.ReportBuild;
+                return ReportType == EvnoNiaType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
             }
         }
 
@@ -103,12 +104,12 @@ namespace BrareTra.RALNOTEC.Reporting
             var reportBuild = statementResult.ReportBuild;
             // The time is stamped only after the report is rendered and copied to every
             // destination. DateTime.Now is local server time, not UTC.
-            reportBuild.RenderingLastCompletedDateTime = DateTime.Now;
+            reportBuild.CompletionTimeStamp = DateTime.Now;
 
             // Persists the timestamp change through the concierge's handle. Without this call the
             // completion time set above would be lost.
             this.reportService.Save(concierge.Handle);
-            taskResult.State = PATaskResultState.Succeeded;
+            taskResult.State = PATaskResultState.Success;
             return taskResult;
         }
     }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
@@ -20,8 +22,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         private string reportName;
         /// <summary>
-        /// Readonly, so only the constructor taking a service can set it; the parameterless
-        /// constructor leaves it null for the object's whole life.
+        /// Readonly, so only the constructors set it.
         /// </summary>
         private readonly IReportService reportService;
         
@@ -30,10 +31,10 @@ namespace BrareTra.RALNOTEC.Reporting
         #region Class constructors.
 
         /// <summary>
-        /// Leaves reportService null; code that needs the service must build the task through the
-        /// overload that takes one.
+        /// Used when a stored task is read back; the builds are read through a new ReportService.
         /// </summary>
         public ReportDeliveryTask()
+            : this(new ReportService())
         {
         }
 
@@ -55,7 +56,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// </summary>
         public override IFileExportDestination DeliverTo
         {
-            get { return null; }
+            get { return this.destination as IFileExportDestination; }
         }
 
         /// <summary>
@@ -96,14 +97,14 @@ namespace BrareTra.RALNOTEC.Reporting
 
         public override PATaskClass TaskClass
         {
-            get { return default(PATaskClass); }
+            get { return PATaskClass.ReportDelivery; }
         }
 
         #region Overrides of PATaskBase
 
         protected override string DisplayName
         {
-            get { return null; }
+            get { return this.ReportName; }
         }
 
         #endregion
@@ -118,9 +119,17 @@ namespace BrareTra.RALNOTEC.Reporting
         public override void Cleanup() {
         }
 
+        /// <summary>
+        /// The deliverable is the PDF of the report run's build.
+        /// </summary>
         public override ExportFileResult PerformExport(IPATaskConcierge concierge)
         {
-            return null;
+            var build = this.reportService.GetReportBuild(this.ReportRunId);
+            if (build == null || !File.Exists(build.PdfPayloadPath))
+            {
+                return new ExportFileResult { State = PATaskResultState.Failed, Message = "The report build " + this.ReportRunId + " has no file to deliver." };
+            }
+            return new ExportFileResult { State = PATaskResultState.Success, Deliverables = new List<string> { build.PdfPayloadPath } };
         }
         
         #endregion

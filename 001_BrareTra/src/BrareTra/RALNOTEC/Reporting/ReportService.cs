@@ -46,6 +46,11 @@ namespace BrareTra.RALNOTEC.Reporting
             return new ValidateResult();
         }
 
+        public void Save(BrareTra.Common.DataLayer.IUnitOfWork handle)
+        {
+            handle.Commit();
+        }
+
         public ReportBuild GetReportBuild(int reportRunId)
         {
             return Use<IReportBuildRepository, ReportBuild>(repo => repo.Get(reportRunId));

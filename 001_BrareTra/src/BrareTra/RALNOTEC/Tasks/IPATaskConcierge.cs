@@ -22,6 +22,11 @@ namespace BrareTra.RALNOTEC.Tasks
 
         string DataPath { get; }
 
+        /// <summary>
+        /// The unit of work the task's records are added to until a service saves them.
+        /// </summary>
+        BrareTra.Common.DataLayer.IUnitOfWork Handle { get; }
+
         void NotifyFinish(PATaskState state, string message);
 
         void NotifyProgress(string message);

@@ -181,6 +181,9 @@ namespace BrareTra.RALNOTEC.Tasks
                     }
                     break;
                 case PATaskClass.CustomFieldExport: taskType = typeof(CustomFieldImportExport.PA7CustomFieldValuesFileExporter); break;
+                case PATaskClass.CannedReportBuild:
+                case PATaskClass.AdhocReportBuild: taskType = typeof(Reporting.ReportBuildTask); break;
+                case PATaskClass.ReportDelivery: taskType = typeof(Reporting.ReportDeliveryTask); break;
                 case PATaskClass.IDMIntegration: taskType = typeof(IDMIntegration.LocalDeviceUpload); break;
                 default:
                     throw new InvalidOperationException("Invalid task type!");
