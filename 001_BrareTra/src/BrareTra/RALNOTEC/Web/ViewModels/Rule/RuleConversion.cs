@@ -135,9 +135,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     break;
                 case RuleConditionJobFrom from:
                     model.TransactionFrom = from.TransactionFrom;
+                    model.Parameters.Add(from.TransactionFrom);
+                    model.ConditionValues = Enum.GetValues(typeof(PATransactionFrom)).Cast<object>().ToList();
                     break;
                 case RuleConditionJobType jobType:
                     model.JobType = jobType.JobType;
+                    break;
+                case RuleConditionDriverColorMode colorMode:
+                    model.ColorMode = colorMode.InColorMode;
                     break;
             }
             model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
@@ -181,6 +186,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 track.TrackOption = model.TrackOption;
             else if (action is RuleActionSetCustomFields fields)
                 fields.IncludedCustomFields = (model.IncludedCustomFields ?? new List<ListItemViewModel>()).Where(f => f.Included).Select(f => f.FieldId).ToList();
+            else if (action is RuleActionSetPriceProfile price && model.PriceProfile != null)
+                price.PriceProfileId = model.PriceProfile.PriceProfileId;
             return action;
         }
 
@@ -217,6 +224,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 model.TrackOption = track.TrackOption;
             else if (action is RuleActionSetCustomFields fields)
                 model.IncludedCustomFields = fields.IncludedCustomFields.Select(id => new ListItemViewModel { FieldId = id, Included = true }).ToList();
+            else if (action is RuleActionSetPriceProfile price)
+                model.PriceProfile = new Common.PriceProfileViewModel { PriceProfileId = price.PriceProfileId };
             return model;
         }
     }
