@@ -96,7 +96,19 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <returns></returns>
         public ReportQuery Clone()
         {
-            return null;
+            // The lists are new, so adding to the copy's leaves this query's alone; their items are shared.
+            return new ReportQuery
+            {
+                LocalizationData = this.localizationData == null ? null : new List<ReportQueryLocalizationItem>(this.localizationData),
+                ColumnMetadata = this.columnMetadata == null ? null : new List<ReportQueryColumnMetadata>(this.columnMetadata),
+                Key = this.key,
+                AllowNoRecords = this.allowNoRecords,
+                QueryString = this.queryString,
+                ReportDateTimeFormat = this.ReportDateTimeFormat,
+                Name = this.Name,
+                Columns = new List<ReportQueryColumn>(this.Columns),
+                Filters = new List<ReportQueryFilter>(this.Filters)
+            };
         }
         #endregion
 
