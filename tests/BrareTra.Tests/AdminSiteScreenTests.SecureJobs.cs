@@ -102,5 +102,21 @@ namespace BrareTra.Tests
             Assert.Equal("No Job to Delete", Field(controller.DeleteAsync(null).Result, "errormessage"));
             Assert.Equal("No Job to Delete", Field(controller.DeleteAsync(new List<JobDeleteRequestViewModel> { new JobDeleteRequestViewModel { JobId = ready + 1, QueueId = floor2 } }).Result, "errormessage"));
         }
+
+        [Fact]
+        public void HeldJobsCustomFieldsAreStoredOnItsJobAndRefusedForUnknownJobsAndFields()
+        {
+            _database.Execute("INSERT INTO Job (JobId, UserId, DeviceId, DocumentName, DatePrinted) VALUES (5, 1, 7, 'plan.pdf', '2026-11-02 09:00:00')");
+            var stored = _kernel.Get<ISecureService>().UpdateJobCustomFields(5, new[] { new CustomFieldValue(CustomField.CustomFieldIds.Field02, "P9") });
+            Assert.Equal(5, stored.JobId);
+            Assert.Equal("2 P9", _database.Query("SELECT FieldId || ' ' || Code FROM JobCustomValue WHERE JobId = 5"));
+
+            int held = HoldJob(NewUser("jsmith"), HeldJobQueue("Floor 2"), "report.pdf", DateTime.Now);
+            var controller = Controller<SecureJobsController>();
+            Assert.Equal("No Job to Release", Field(controller.UpdateInline(held + 1, "Field01", "P1"), "errormessage"));
+            Assert.Equal("Unknown Field", Field(controller.UpdateInline(held, "Colour", "P1"), "errormessage"));
+            // the SecureJob table keeps no job id: a stored held job has no job to carry the values
+            Assert.Equal("Internal Error Occurred", Field(controller.RevertCustomFields(held), "errormessage"));
+        }
     }
 }

@@ -8,6 +8,21 @@ namespace BrareTra.RALNOTEC.Models
 	[Serializable]
 	public class CustomFieldValue : IModelValidate
 	{
+		public CustomFieldValue()
+		{
+		}
+
+		/// <summary>
+		/// A job's value of a field as an editor posts it: its code (nothing chosen from the
+		/// field's lookup values, so no value id).
+		/// </summary>
+		public CustomFieldValue(CustomField.CustomFieldIds fieldId, string value)
+		{
+			FieldId = (int)fieldId;
+			Code = value;
+			Description = value;
+		}
+
 		[System.ComponentModel.DataAnnotations.Key]
 		public int ValueId
 		{

@@ -92,6 +92,22 @@ namespace BrareTra.RALNOTEC.Models
 			get { return _errorList.Select(e => e.Message).FirstOrDefault(); }
 		}
 
+		public bool IsValid
+		{
+			get { return Success; }
+		}
+
+		/// <summary>The first error's message; setting it makes it the result's only error.</summary>
+		public string ErrorMessage
+		{
+			get { return Error; }
+			set
+			{
+				_errorList.Clear();
+				AddError(value);
+			}
+		}
+
 		/// <summary>The first error's type (General when there is none).</summary>
 		public ValidationErrorType ErrorType
 		{

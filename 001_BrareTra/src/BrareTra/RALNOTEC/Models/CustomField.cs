@@ -110,6 +110,31 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The field's id as the inline editors name it (Field01 for id 1, …).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public CustomFieldIds CustomFieldId
+        {
+            get { return (CustomFieldIds)this._CustomField_id; }
+            set { this._CustomField_id = (int)value; }
+        }
+
+        /// <summary>
+        /// The value a job's field is set back to when its values are reverted; none is stored,
+        /// so a reverted field holds no value.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string DefaultValue { get; set; }
+
+        /// <summary>
+        /// Field ids by the names the inline editors post; the value is the field's id.
+        /// </summary>
+        public enum CustomFieldIds
+        {
+            Field01 = 1, Field02, Field03, Field04, Field05, Field06, Field07, Field08, Field09, Field10
+        }
+
+        /// <summary>
         /// Date that the table values for this field were last updated.
         /// </summary>
         public DateTime? DateValuesUpdated

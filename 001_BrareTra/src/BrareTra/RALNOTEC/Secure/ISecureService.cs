@@ -28,6 +28,12 @@ namespace BrareTra.RALNOTEC.Secure
         ValidateResult UpdateCustomFields(SecureJob toUpdate, List<CustomFieldValue> fieldValues);
 
         /// <summary>
+        /// The held job's job (by its id) gets the custom field values given; null when it has no
+        /// job or they aren't saved.
+        /// </summary>
+        Job UpdateJobCustomFields(int? jobId, IEnumerable<CustomFieldValue> fieldValues);
+
+        /// <summary>
         /// systemAction marks deletions done by the system rather than by deletedBy.
         /// </summary>
         ValidateResult DeleteSecureJob(SecureJob toDelete, Authentication.AuthenticatedUser deletedBy, bool systemAction);

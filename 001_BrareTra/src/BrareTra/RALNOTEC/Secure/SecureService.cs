@@ -111,6 +111,14 @@ namespace BrareTra.RALNOTEC.Secure
             return null;
         }
 
+        public Job UpdateJobCustomFields(int? jobId, IEnumerable<CustomFieldValue> fieldValues)
+        {
+            var job = jobId.HasValue ? _jobService.GetJob(jobId.Value) : null;
+            if (job == null)
+                return null;
+            return _jobService.UpdateJobCustomFields(job, fieldValues.ToList()).Success ? job : null;
+        }
+
         public void UpdatePayloadAvailable(SecureJob toUpdate, AuthenticatedUser user)
         {
             // The payload is in: a job waiting for it becomes ready to release.

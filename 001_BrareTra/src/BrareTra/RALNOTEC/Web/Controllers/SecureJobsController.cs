@@ -9,6 +9,7 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;
 using BrareTra.RALNOTEC.Web.ViewModels.SecureJobs;
+using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.Web.Infrastructure;
@@ -20,6 +21,7 @@ using BrareTra.RALNOTEC.Web.Extensions;
 using BrareTra.List;
 #else
 using JobSearchCriteriaViewModel = BrareTra.RALNOTEC.Web.ViewModels.SecureJobs.JobSearchCriteriaViewModel;
+using CustomField = BrareTra.RALNOTEC.Models.CustomField;
 #endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -72,7 +74,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(model);
         }
 
-#if SECURE_JOB_CUSTOM_FIELDS
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
@@ -117,7 +118,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }, JsonRequestBehavior.AllowGet);
         }
 
-#endif
 
 		private BrareTra.RALNOTEC.Models.SecureJob ValidateSecureRelease(int id)
         {
@@ -207,7 +207,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return model;
         }
 
-#if SECURE_JOB_CUSTOM_FIELDS
         private ValidateResult ValidateJob(SecureJob job)
         {
             var result = new ValidateResult(job != null);
@@ -218,7 +217,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return result;
         }
-#endif
 
         private async Task<IndexViewModel> BuildIndexModel()
         {
@@ -612,7 +610,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }, JsonRequestBehavior.AllowGet);
         }
 
-#if SECURE_JOB_CUSTOM_FIELDS
         [ValidateAntiForgeryToken]
         [HttpPost]
         [AjaxOnly]
@@ -662,7 +659,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var defaultValues = _fieldService.GetCustomFields().Select(f => new CustomFieldValue(f.CustomFieldId, f.DefaultValue));
+            var defaultValues = _fieldService.GetAllFields().Select(f => new CustomFieldValue(f.CustomFieldId, f.DefaultValue));
             var updatedJob = _secureService.UpdateJobCustomFields(job.JobId, defaultValues);
 
             return Json(new
@@ -674,7 +671,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 url = string.Empty
             }, JsonRequestBehavior.AllowGet);
         }
-#endif
         #endregion
     }
 }

@@ -27,5 +27,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 
 		public List<ChangeFieldValueViewModel> ValuesList { get; set; }
 
+		/// <summary>The field as the held job editor posts it (FieldId).</summary>
+		public Models.CustomField.CustomFieldIds CustomFieldId {
+			get { return (Models.CustomField.CustomFieldIds)FieldId; }
+			set { FieldId = (int)value; }
+		}
+
+		/// <summary>The value typed for the field (NonValidatedValue).</summary>
+		public String Value {
+			get { return NonValidatedValue; }
+			set { NonValidatedValue = value; }
+		}
+
 	}
 }
