@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using AutoMapper;
 using BrareTra.RALNOTEC.Models;
@@ -39,17 +41,40 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// <param name="taskService">The task service.</param>
         public FileImportSourceUpload(IPATaskService taskService)
         {
-            // The parameterless constructor leaves this field null; nothing shown here reads it.
+            // The parameterless constructor (a task read back) leaves this null: CollectAsync makes its own.
             this.taskService = taskService;
         }
 
         /// <summary>
-        /// Uploaded files reach the task by other means, so collection returns a default result
-        /// with no files and no errors.
+        /// The files uploaded for the task (the site's BaseTaskController leaves them in its upload
+        /// folder) are moved into the run's working folder; no upload is an error.
         /// </summary>
         public Task<CollectResult> CollectAsync(IPATaskConcierge concierge)
         {
-            return Task.FromResult(new CollectResult());
+            var collectResult = new CollectResult { CollectedFiles = new List<string>() };
+            int taskId = (this.taskService ?? new PATaskService()).GetStatusById(concierge.TaskStatusId).TaskId ?? 0;
+            string folder = UploadFolder(Path.GetDirectoryName(concierge.DataPath), taskId);
+            if (!Directory.Exists(folder) || Directory.GetFiles(folder).Length == 0)
+            {
+                collectResult.AddError("No file was uploaded.", "Upload");
+                return Task.FromResult(collectResult);
+            }
+            foreach (var uploaded in Directory.GetFiles(folder))
+            {
+                var localFile = Path.Combine(concierge.WorkingPath, Path.GetFileName(uploaded));
+                if (CopyFile(uploaded, localFile).Success)
+                    collectResult.CollectedFiles.Add(localFile);
+            }
+            return Task.FromResult(collectResult);
+        }
+
+        /// <summary>
+        /// Where the site leaves a task's uploads: beside the runs' data folders (the task
+        /// settings' PayloadDirectoryPath), in Upload\&lt;task id&gt;.
+        /// </summary>
+        public static string UploadFolder(string payloadDirectoryPath, int taskId)
+        {
+            return Path.Combine(payloadDirectoryPath, "Upload", taskId.ToString());
         }
 
         /// <summary>
@@ -60,9 +85,14 @@ namespace BrareTra.RALNOTEC.ImportExport
             return new ValidateResult();
         }
 
+        /// <summary>
+        /// Moves an uploaded file, so that the next run imports only new uploads.
+        /// </summary>
         private FileCopyResult CopyFile(string sourcePath, string destinationPath)
         {
-            return new FileCopyResult();
+            File.Copy(sourcePath, destinationPath, true);
+            File.Delete(sourcePath);
+            return new FileCopyResult { CopiedFiles = new List<string> { destinationPath } };
         }
     }
 }

@@ -52,7 +52,9 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         protected StartTaskResult StartTemporaryTask(PATask toStart, IEnumerable<HttpPostedFileBase> fileUploads = null)
         {
-            return null;
+            var result = new StartTaskResult();
+            result.Merge(_taskService.CreateTemporaryTask(toStart).Errors);
+            return result.Success ? StartTaskPreHandler(toStart, fileUploads) : result;
         }
 
         /// <summary>
@@ -60,12 +62,28 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         protected StartTaskResult StartSavedTask(int taskId, IEnumerable<HttpPostedFileBase> fileUploads = null)
         {
-            return null;
+            PATask toStart = _taskService.GetTask(taskId);
+            if (toStart != null)
+                return StartTaskPreHandler(toStart, fileUploads);
+            var result = new StartTaskResult();
+            result.AddError("No task has the id.", "taskId");
+            return result;
         }
 
+        /// <summary>
+        /// Leaves the uploads where the task's upload source collects them and runs the task now (a
+        /// one-off schedule due now; the task runner makes its status when it starts it).
+        /// </summary>
         private StartTaskResult StartTaskPreHandler(PATask toStart, IEnumerable<HttpPostedFileBase> fileUploads)
         {
-            return null;
+            var result = new StartTaskResult();
+            result.Merge(toStart.Validate().Errors);
+            if (!result.Success)
+                return result;
+            if (fileUploads != null)
+                UploadFiles(fileUploads, BrareTra.RALNOTEC.ImportExport.FileImportSourceUpload.UploadFolder(_settingsService.GetTaskSettings().PayloadDirectoryPath, toStart.TaskId));
+            _taskService.Schedule(toStart.TaskId);
+            return result;
         }
 
         /// <summary>
@@ -73,7 +91,7 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         protected ValidateResult StopTask(int taskStatusId)
         {
-            return null;
+            return _taskService.CancelStatus(taskStatusId);
         }
 
         /// <summary>
@@ -116,7 +134,11 @@ namespace BrareTra.Web.Infrastructure
 
         private string UploadFiles(IEnumerable<HttpPostedFileBase> fileUploads, string folder)
         {
-            return null;
+            System.IO.Directory.CreateDirectory(folder);
+            foreach (HttpPostedFileBase upload in fileUploads)
+                if (upload != null && upload.ContentLength > 0)
+                    upload.SaveAs(System.IO.Path.Combine(folder, System.IO.Path.GetFileName(upload.FileName)));
+            return folder;
         }
     }
 }

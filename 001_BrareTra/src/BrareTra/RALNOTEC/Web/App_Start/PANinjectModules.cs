@@ -78,6 +78,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // job export screen: stored exporters on the task service; the run-now actions notify no one
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
+            // user import/export screen: stored importers and exporters on the task service
+            kernel.Bind<BrareTra.RALNOTEC.UserImportExport.IUserImportExportService>().ToMethod(context => new BrareTra.RALNOTEC.UserImportExport.UserImportExportService()).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.CustomFieldImportExport.ICustomFieldImportExportService>().To<BrareTra.RALNOTEC.CustomFieldImportExport.CustomFieldImportExportService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeExportService>().To<BrareTra.RALNOTEC.JobMerge.JobMergeExportService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeImportService>().ToMethod(context => new BrareTra.RALNOTEC.JobMerge.JobMergeImportService()).InScope(scope);

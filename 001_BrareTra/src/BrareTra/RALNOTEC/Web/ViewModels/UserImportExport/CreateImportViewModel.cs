@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
   {
     public int TaskId { get; set; }
 
-    [Required(ErrorMessageResourceName = "NameRequired", ErrorMessageResourceType = typeof(Common))]
+    [Required(ErrorMessageResourceName = "NameRequired", ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.WebResources.ImportExport.Common))]
     public string Name { get; set; }
 
     public PAUserImporterTypes ImportType { get; set; }

@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
     {
         public override void MapToModel(ListExportViewModel existingModel, PATaskWithStatus domainModel)
         {
+            var exporter = (BrareTra.RALNOTEC.UserImportExport.BaseUserExporter)domainModel.Task;
+            existingModel.TaskId = exporter.TaskId;
+            existingModel.TaskName = exporter.Name;
+            existingModel.ExportDestinationType = exporter.Destination == null ? default(BrareTra.RALNOTEC.ImportExport.PAExportDestinationType) : exporter.Destination.DestinationType;
+            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<BrareTra.RALNOTEC.Models.PATaskStatus, TaskStatusViewModel>(domainModel.Status);
         }
     }
 }

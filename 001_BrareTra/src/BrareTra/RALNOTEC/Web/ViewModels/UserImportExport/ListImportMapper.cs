@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
     {
         public override void MapToModel(ListImportViewModel existingModel, PATaskWithStatus domainModel)
         {
+            var importer = (BrareTra.RALNOTEC.UserImportExport.UserImporter)domainModel.Task;
+            existingModel.TaskId = importer.TaskId;
+            existingModel.TaskName = importer.Name;
+            existingModel.ImportSourceType = importer.Source == null ? default(BrareTra.RALNOTEC.ImportExport.PAImportSourceType) : importer.Source.SourceType;
+            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<BrareTra.RALNOTEC.Models.PATaskStatus, TaskStatusViewModel>(domainModel.Status);
         }
 
         public override void MapToDomain(PATaskWithStatus existingDomain, ListImportViewModel model)

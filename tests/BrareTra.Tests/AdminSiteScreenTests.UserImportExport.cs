@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.UserImportExport;
+using BrareTra.Web.Infrastructure;
+using Ninject;
+using Xunit;
+
+namespace BrareTra.Tests
+{
+    /// <summary>
+    /// User importers and exporters stored on the user import/export screen and run as the task
+    /// runner runs them (issue 20).
+    /// </summary>
+    public partial class AdminSiteScreenTests
+    {
+        private sealed class PostedFile : HttpPostedFileBase
+        {
+            private readonly byte[] _content;
+            public PostedFile(string name, string content) { FileName = name; _content = Encoding.UTF8.GetBytes(content); }
+            public override string FileName { get; }
+            public override int ContentLength => _content.Length;
+            public override void SaveAs(string filename) { File.WriteAllBytes(filename, _content); }
+        }
+
+        private int StoredTaskId(ActionResult created)
+        {
+            return (int)((RedirectToRouteResult)created).RouteValues["id"];
+        }
+
+        [Fact]
+        public void CsvUserImportsFromAFolderAndFromAnUploadAreStoredAndRun()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "braretra-userimport-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "share"));
+            File.WriteAllText(Path.Combine(folder, "share", "users.csv"), ",jsmith,jsmith@example.com,John,Smith,Staff,0,True,CORP,Sales,False,False,False\n");
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder } });
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+            try
+            {
+                int fromFolder = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Staff", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.LanneTia }, RALNOTEC.ImportExport.PAImportSourceType.NetworkFolder, new RALNOTEC.ImportExport.FileImportSourceNetworkFolder { UNCPath = Path.Combine(folder, "share") }, null, 2));
+                int fromUpload = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Upload", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.LanneTia }, RALNOTEC.ImportExport.PAImportSourceType.Upload, null, null, 2));
+                var list = (List<ListImportViewModel>)((ViewResult)Controller<UserImportExportController>().Index()).Model;
+                Assert.Equal(new[] { RALNOTEC.ImportExport.PAImportSourceType.NetworkFolder, RALNOTEC.ImportExport.PAImportSourceType.Upload }, list.ConvertAll(i => i.ImportSourceType).ToArray());
+
+                var tasks = _kernel.Get<IPATaskService>();
+                Assert.Contains("new users: 1", tasks.GetTask(fromFolder).ExecuteAsync(new TaskConcierge(folder)).Result.Message);
+                Assert.Equal("John Smith", new UserService().GetByNetworkName("jsmith").DisplayName);
+
+                // Run now with an upload: the run collects the uploaded file.
+                Assert.True((bool)Field(Controller<UserImportExportController>().QuickImport(fromUpload, new List<HttpPostedFileBase> { new PostedFile("more.csv", ",mjones,mjones@example.com,Mary,Jones,Staff,0,True,,Print,False,False,False\n") }), "success"));
+                Assert.Contains(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)), s => s.TaskId == fromUpload);
+                // the task runner's run: its status (the first, 1) and its data folder
+                Assert.True(tasks.CreateStatus(new PATaskStatus { TaskId = fromUpload, Name = "Upload", State = PATaskState.Running, StartTimeStamp = DateTime.Now }).Success);
+                Directory.CreateDirectory(Path.Combine(folder, "1"));
+                Assert.Equal(PATaskResultState.Success, tasks.GetTask(fromUpload).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "1"))).Result.State);
+                Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void DirectoryUserImportIsStoredAndRun()
+        {
+            using (var directory = new TestDirectory())
+            {
+                int id = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Directory", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.ActiveDirectory }, 0, null, directory.Server, 2));
+                Assert.Equal("Directory", ((EditImportViewModel)((ViewResult)Controller<UserImportExportController>().EditImport(id)).Model).Name);
+
+                var result = _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result;
+
+                Assert.Equal(PATaskResultState.Success, result.State);
+                Assert.Equal("Bob Baker", new UserService().GetByNetworkName("bob").DisplayName);
+            }
+        }
+
+        [Fact]
+        public void UserExportIsStoredAndWritesToItsFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "braretra-userexport-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "work"));
+            new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711" });
+            try
+            {
+                int id = StoredTaskId(Controller<UserImportExportController>().CreateExport(new CreateExportViewModel { Name = "Users out" }, new RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = folder }));
+                Assert.Equal("Users out", ((EditExportViewModel)((ViewResult)Controller<UserImportExportController>().EditExport(id)).Model).Name);
+
+                Assert.Equal(PATaskResultState.Success, _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
+                Assert.Contains("jsmith", File.ReadAllText(Path.Combine(folder, "BaseUserExport.txt")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
