@@ -435,5 +435,22 @@ namespace BrareTra.Tests
             Assert.Empty((JArray)info["LastUsedValues"]);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/users/info", null).StatusCode);
         }
+
+        [Fact]
+        public void SignedInClientListsItsReleaseQueuesByGroup()
+        {
+            var token = SignIn(0);
+            var userId = new UserService().GetByPINOrCard("4711", false).UserId;
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'), (2, 'Annex'); INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'relhost', 'http://relhost:8000/'); INSERT INTO Printer (DeviceId, Name, Port) VALUES (3, 'HP Floor 3', 'USB001'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, Offline, PrinterId) VALUES (7, 1, 4, 'Floor3', 0, 3), (8, 2, 4, 'Broken', 1, NULL), (9, 1, 4, 'Theirs', 0, NULL); INSERT INTO QueueUser (QueueId, QmId) VALUES (7, " + userId + "), (8, " + userId + "), (9, " + (userId + 1) + ");");
+
+            var listed = JObject.Parse(Send(HttpMethod.Get, "printapi/queues/release", token).Content.ReadAsStringAsync().Result);
+            var queue = (JObject)((JArray)listed["queues"]).Single();
+            Assert.Equal("Floor3|http://relhost:8000/|2|Online", queue["Name"] + "|" + queue["ServerUri"] + "|" + queue["GroupingOrderWeight"] + "|" + queue["HealthCondition"]);
+            // a USB printer's health isn't known, so no printer counts as online
+            Assert.Equal(new[] { "HP Floor 3|Unknown", "No Printers online|No Printers online" }, queue["QueueHealth"]["Printers"].Select(p => p["Name"] + "|" + p["Condition"]));
+            Assert.Equal(new[] { "Ungrouped", "Annex", "Floor 3" }, ((JArray)listed["groups"]).Select(g => (string)g["Name"]));
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/queues/release/9", token).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/queues/release", null).StatusCode);
+        }
     }
 }

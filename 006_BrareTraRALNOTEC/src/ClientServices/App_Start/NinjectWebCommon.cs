@@ -78,6 +78,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<IQueueService>().To<QueueService>().InRequestScope();
                 kernel.Bind<Secure.ISecureService>().To<Secure.SecureService>().InRequestScope();
                 kernel.Bind<Secure.IReleaseService>().To<Secure.ReleaseService>().InRequestScope();
+                kernel.Bind<Secure.INotifySecureService>().To<Secure.WinEventNotifySecureService>().InSingletonScope();
                 kernel.Bind<IWebApiServiceFactory>().To<WebApiServiceFactory>().InSingletonScope();
                 kernel.Bind<ICustomFieldService>().To<CustomFieldService>().InRequestScope();
                 kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();

@@ -23,6 +23,12 @@ using BrareTra.RALNOTEC.Spooling;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
+    using Mapper = BrareTra.RALNOTEC.Common.SafeMapper;
+    using Queue = BrareTra.RALNOTEC.DataLayer.Queue;
+    using QueueGroup = BrareTra.RALNOTEC.DataLayer.QueueGroup;
+    using QueueServer = BrareTra.RALNOTEC.Models.ApiServer;
+    using FenvoVoQueueHealth = BrareTra.RALNOTEC.Spooling.FenvoVoQueueHealth;
+
     [RoutePrefix("printapi/queues")]
     public class QueuesController : BaseController
     {
@@ -140,7 +146,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
                 Description = dbQueue.Description,
                 QueueId = dbQueue.QueueId,
                 Name = dbQueue.Name,
-                ServerUri = dbQueue.Server,
+                ServerUri = dbQueue.QueueServer?.ServicesUrl,
                 QueueGroupId = dbQueue.QueueGroupId,
                 GroupingOrderWeight = dbQueue.GroupingOrderWeight,
                 HealthScore = dbQueue.GetQueueHealthScoreString(),

@@ -24,6 +24,14 @@ namespace BrareTra.RALNOTEC.ClientServices
         public string Driver { get; set; }
         public string LocalName { get; set; }
         public SpoolPrinterStatus Status { get; set; }
+        // a release queue's printer and its health (QueuesController)
+        public int Id { get; set; }
+        public string HealthScore { get; set; }
+        public string Condition { get; set; }
+        public bool Enabled { get; set; }
+        public string NexudusId { get; set; }
+        public int? SettingsId { get; set; }
+        public SpoolSound SoundSettings { get; set; }
 
         public static SpoolPrinter FromQueue(Queue queue, IEnumerable<ApiServer> servers)
         {
@@ -39,5 +47,12 @@ namespace BrareTra.RALNOTEC.ClientServices
                 .Select(g => new SpoolPrinter { Name = g.Key.PrintSpoolName, PrinterName = g.Key.PrintSpoolName, PrinterHostName = g.Key.Host, Queues = g.Select(q => q.ToMobileQueue()).ToList() })
                 .ToList();
         }
+    }
+
+    /// <summary>The sound the print client plays when a job is released to the printer.</summary>
+    public class SpoolSound
+    {
+        public string Name { get; set; }
+        public bool Enabled { get; set; }
     }
 }

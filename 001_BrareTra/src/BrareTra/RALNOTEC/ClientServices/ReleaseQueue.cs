@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// <summary>
 	/// A queue where held jobs can be released, with its host server.
 	/// </summary>
-	public class ReleaseQueue : Object
+	public partial class ReleaseQueue : Object
 	{
 		public String FriendlyName
 		{

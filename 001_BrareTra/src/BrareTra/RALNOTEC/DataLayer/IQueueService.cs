@@ -127,5 +127,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult Update(CloudSyncTask task);
 
+        /// <summary>
+        /// The print client's release list: the signed-in user's queues, one of them, and the groups.
+        /// </summary>
+        List<Queue> GetUserQueues();
+
+        Queue GetUserReleaseQueue(int queueId);
+
+        System.Threading.Tasks.Task<List<QueueGroup>> GetQueueGroups();
+
     }
 }

@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// opens its own unit of work. A queue server is a QueueServer row (its host and the address of
     /// its client web API).
     /// </summary>
-    public class QueueService : BaseService, IQueueService
+    public partial class QueueService : BaseService, IQueueService
     {
         public QueueService()
             : base(new UnitOfWorkFactory(), new RepositoryFactory())

@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     // reads and writes them through BrareTraEntities. The designer-generated entity classes are
     // not in the code base; the members are the ones the repository uses.
 
-    public class Queue
+    public partial class Queue
     {
         public int QueueId { get; set; }
         public int QueueGroupId { get; set; }
@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
     }
 
-    public class QueueGroup
+    public partial class QueueGroup
     {
         public int QueueGroupId { get; set; }
         public string Name { get; set; }
