@@ -39,6 +39,8 @@ namespace BrareTra.RALNOTEC.Models.Enums
         RegexPattern,
         SortableQueryTable,
         EpochTimestampMicroseconds,
-        TimeSpan
+        TimeSpan,
+        // the job query builders' column definitions (ColumnDefinitions) name these kinds
+        DocumentName, AppProcess, MachineName, PaperSize, Double, DisplayUnit, PriceOption, Currency, ToFile,
     }
 }
