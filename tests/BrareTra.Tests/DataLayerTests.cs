@@ -236,7 +236,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void JobServiceKeepsPendingJobsEventsAndJobsThroughTheirRepositories()
+        public void JobServiceKeepsPendingJobsEventsActivitiesAndJobsThroughTheirRepositories()
         {
             using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
                 Context(uow).Database.ExecuteSqlCommand("INSERT INTO User (UserId, UserName, NetworkName, IsActive, DateModified, SecurityProfileId) VALUES (5, 'ann', 'ann', 1, CURRENT_TIMESTAMP, 2);"
@@ -255,6 +255,10 @@ namespace BrareTra.Tests
             jobs.CreateEvent(new BrareTra.RALNOTEC.Models.JobEvent { UserId = 5, EventDate = DateTime.Now });
             jobs.DeleteEvents(DateTime.Now.AddDays(-1));
             Assert.Single(jobs.GetEvents(5));
+
+            jobs.CreateActivity(new BrareTra.RALNOTEC.Models.JobActivity { QueueId = 7, MachineName = "ws1", SpoolJobId = 11 });
+            Assert.NotNull(jobs.GetDeleteMatchingActivity(new BrareTra.RALNOTEC.Models.JobActivity { QueueId = 7, MachineName = "ws1", SpoolJobId = 11 }));
+            Assert.Null(jobs.GetDeleteMatchingActivity(new BrareTra.RALNOTEC.Models.JobActivity { QueueId = 7, MachineName = "ws1", SpoolJobId = 11 }));
 
             Assert.Equal(1, jobs.GetJobCountForPrinter(3));
             jobs.DeleteJob(9);

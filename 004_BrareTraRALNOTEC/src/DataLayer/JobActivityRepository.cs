@@ -5,9 +5,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class JobActivityRepository : BaseRepository<JobActivity>, IJobActivityRepository
     {
+        public JobActivityRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         public void Create(JobActivity toCreate)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 dbContext.JobActivities.Add(toCreate);
                 dbContext.SaveChanges();
@@ -16,7 +21,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int jobActivityId)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 // An unknown id is ignored and nothing is saved.
                 var jobActivity = dbContext.JobActivities.Find(jobActivityId);
@@ -30,11 +35,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void DeleteAll()
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 // Every row is loaded and tracked before removal, so the cost and memory grow with
                 // the table size; an empty table saves nothing.
-                foreach (var jobActivity in dbContext.JobActivities)
+                foreach (var jobActivity in dbContext.JobActivities.ToList())
                 {
                     dbContext.JobActivities.Remove(jobActivity);
                 }
@@ -45,14 +50,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public JobActivity Get(int queueId, string machineName, int spoolJobId)
         {
-            using (var dbContext = GetDBContext())
+            using (var dbContext = getDb())
             {
                 return dbContext.JobActivities
                     .AsNoTracking()
-                    .Where(x => x.GOPrintingQueueId == queueId
+                    .Where(x => x.QueueId == queueId
                                 && x.MachineName == machineName
                                 && x.SpoolJobId == spoolJobId)
-                    .OrderByDescending(x => x.LastEditDate)
+                    .OrderByDescending(x => x.ActivityDate)
                     .FirstOrDefault();
             }
         }

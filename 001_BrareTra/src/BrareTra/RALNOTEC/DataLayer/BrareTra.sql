@@ -621,6 +621,15 @@ CREATE TABLE JobAccountingRun (
     Success            BIT NOT NULL DEFAULT 0
 );
 
+-- Job activities (JobActivity model): a spool job a release service saw on a queue of a machine.
+CREATE TABLE JobActivity (
+    JobActivityId   INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueueId         INTEGER NOT NULL,
+    MachineName     NVARCHAR(256),
+    SpoolJobId      INTEGER NOT NULL,
+    ActivityDate    DATETIME NOT NULL
+);
+
 -- The devices jobs are printed or copied on: the printers and the copiers (JobRepository counts
 -- a device's jobs when it moves them to another device).
 CREATE VIEW Device AS SELECT DeviceId FROM Printer UNION ALL SELECT DeviceId FROM Copier;

@@ -167,7 +167,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult CreateActivity(JobActivity toCreate)
         {
-            throw new NotSupportedException();
+            if (toCreate.ActivityDate == default(DateTime))
+                toCreate.ActivityDate = DateTime.Now;
+            Write<IJobActivityRepository>(repo => repo.Create(toCreate));
+            return new ValidateResult { SavedId = toCreate.JobActivityId };
         }
 
         #endregion
@@ -195,9 +198,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        /// <summary>
+        /// The newest activity of the spool job on the queue and machine, taken away (null when
+        /// there is none).
+        /// </summary>
         public JobActivity GetDeleteMatchingActivity(JobActivity toMatch)
         {
-            throw new NotSupportedException();
+            JobActivity found = null;
+            Write<IJobActivityRepository>(repo =>
+            {
+                found = repo.Get(toMatch.QueueId, toMatch.MachineName, toMatch.SpoolJobId);
+                if (found != null)
+                    repo.Delete(found.JobActivityId);
+            });
+            return found;
         }
 
         public Job GetJob(int jobId)
@@ -268,7 +282,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void DeleteAllActivities()
         {
-            throw new NotSupportedException();
+            Write<IJobActivityRepository>(repo => repo.DeleteAll());
         }
 
         #endregion

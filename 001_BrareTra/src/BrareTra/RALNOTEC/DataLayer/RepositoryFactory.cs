@@ -89,6 +89,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 case "IJobAccountingRunRepository":
                     repository = new JobAccountingRunRepository((BrareTraUnitOfWork)unitOfWork);
                     break;
+                case "IJobActivityRepository":
+                    repository = new JobActivityRepository((BrareTraUnitOfWork)unitOfWork);
+                    break;
                 // Any interface name not listed here throws, so each new repository needs its own
                 // case.
                 default:
