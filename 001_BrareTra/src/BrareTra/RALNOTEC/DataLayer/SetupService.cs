@@ -1,7 +1,7 @@
 namespace BrareTra.RALNOTEC.DataLayer
 {
 	using NLog;
-	using Common.DataLayer;
+	using BrareTra.Common.DataLayer;
 	using Models;
 
 	/// <summary>
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 		// Service API Methods
 		//********************************************************************************
 		#region Service Api Methods
-		public PASetupState GetState() { return null; }
+		public PASetupState GetState() { return default(PASetupState); }
 
 		/// <summary>
 		/// Pair with GetState so later runs can tell how far setup has progressed.
