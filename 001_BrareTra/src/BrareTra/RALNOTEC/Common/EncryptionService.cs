@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.Common
         {
             int safeLength = 0;
             string addPadding = string.Empty;
-            if (Encryption.IvLength % System.Convert.ToInt32((toEncrypt.Length * 1.7)) == 1)
+            if (ivBytes.Length % System.Convert.ToInt32((toEncrypt.Length * 1.7)) == 1)
             {
                 safeLength = System.Convert.ToInt32((toEncrypt.Length * 1.7)) + 1;
             }
