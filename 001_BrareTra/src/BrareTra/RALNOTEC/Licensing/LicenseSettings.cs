@@ -7,6 +7,10 @@ namespace BrareTra.RALNOTEC.Licensing
     {
         public string Key { get; internal set; }
         public int Seats { get; internal set; }
+        /// <summary>
+        /// The universal code of the licence; none means an embedded licence.
+        /// </summary>
+        public string UniversalCode { get; internal set; }
         public bool IsEmbedded => UniversalCode == null;
     }
 }

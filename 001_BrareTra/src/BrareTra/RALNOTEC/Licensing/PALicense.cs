@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Licensing
         private string hostName;
         private PALicenseFeatures features;
         private int numberOfUsers;
-        private List<bdf> connectors;
+        private List<PAConnector> connectors;
         private DateTime? dateExpires = null;
         private DateTime dateIssued;
         private int licensedDays;
@@ -153,7 +153,7 @@ namespace BrareTra.RALNOTEC.Licensing
             }
         }
 
-        public List<bdf> Connectors
+        public List<PAConnector> Connectors
         {
             get
             {
@@ -364,12 +364,12 @@ namespace BrareTra.RALNOTEC.Licensing
             return null;
         }
 
-        public bde Validate(bool validateHost = false)
+        public PALicenseValidation Validate(bool validateHost = false)
         {
             return null;
         }
 
-        private List<bdf> ParseConnectors()
+        private List<PAConnector> ParseConnectors()
         {
             return null;
         }
