@@ -106,7 +106,9 @@ namespace BrareTra.Tests
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
 
-            var added = (RuleActionViewModel)((ViewResult)rules.AddAction(id)).Model;
+            var form = (ViewResult)rules.AddAction(id);
+            Assert.Equal("~/Views/Rule/RuleActionModal.cshtml", form.ViewName);
+            var added = (RuleActionViewModel)form.Model;
             added.ActionType = NorlaRiaActionType.DisplayMessageAndContinue;
             added.Title = "Lab";
             added.Message = "Collect it at the lab desk";

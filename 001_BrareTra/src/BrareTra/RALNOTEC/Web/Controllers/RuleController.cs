@@ -476,7 +476,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var actionViewModel = new RuleActionViewModel {CustomRuleId = ruleId};
             ViewData["FormAction"] = "AddAction";
-            return View("~/Views/Rule/Action/Create.cshtml", actionViewModel);
+            return View("~/Views/Rule/RuleActionModal.cshtml", actionViewModel);
         }
 
         [HttpPost]
@@ -504,7 +504,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // return the input form
             ViewData["FormAction"] = "AddAction";
             SetActionFormValues(toCreate);
-            return View("~/Views/Rule/Action/Create.cshtml", toCreate);
+            return View("~/Views/Rule/RuleActionModal.cshtml", toCreate);
         }
 
         [ValidateAntiForgeryToken]
@@ -540,7 +540,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             var viewModel = ActionConversion.ViewModelFrom(action);
             ViewData["FormAction"] = "UpdateAction";
-            return View("~/Views/Rule/Action/Edit.cshtml", viewModel);
+            return View("~/Views/Rule/RuleActionModal.cshtml", viewModel);
         }
 
         [HttpPost]
@@ -556,7 +556,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (!ModelState.IsValid)
             {
                 ViewData["FormAction"] = "UpdateAction";
-                return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
+                return View("~/Views/Rule/RuleActionModal.cshtml", toUpdate);
             }
             var domAction = ActionConversion.RuleActionFrom(toUpdate);
             var result = _ruleService.UpdateRuleAction(domAction);
@@ -565,7 +565,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             AddModelErrors(result);
             ViewData["FormAction"] = "UpdateAction";
             SetActionFormValues(toUpdate);
-            return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
+            return View("~/Views/Rule/RuleActionModal.cshtml", toUpdate);
         }
 
         [HttpGet]
