@@ -676,6 +676,29 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PendingJobsGetCustomFieldValuesAndAreSavedAsJobsListedOrAll()
+        {
+            int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
+            _database.Execute("INSERT INTO CustomField (FieldId, FieldType, Caption, ListPosition, DateModified) VALUES (4, 1, 'Project', 2, CURRENT_TIMESTAMP)");
+            _database.Execute("INSERT INTO CustomFieldValue (ValueId, FieldId, Code, Description, DateModified) VALUES (9, 4, 'P9', 'Bridge', CURRENT_TIMESTAMP)");
+            var jobs = _kernel.Get<IJobService>();
+            foreach (string document in new[] { "held.pdf", "photo.jpg", "notes.txt" })
+                Assert.True(jobs.CreatePendingJob(new PendingJob { UserId = userId, DocumentName = document }).Success);
+            var modal = (BrareTra.RALNOTEC.Web.ViewModels.Shared.AddCustomFieldViewModel)((PartialViewResult)Controller<PendingJobController>().UpdateAllModal()).Model;
+            Assert.Equal("P9", modal.Fields.Single().ValuesList.Single().Code);
+
+            var project = new List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = 4, SelectedValueId = 9 } };
+            Assert.Contains("No target IDs", ((ContentResult)Controller<PendingJobController>().BulkAddCustomFields("not json", project)).Content);
+            Assert.Contains("Update Successful", ((ContentResult)Controller<PendingJobController>().BulkAddCustomFields("[" + PendingJobs().Single(j => j.DocumentName == "photo.jpg").PendingJobId + "]", project)).Content);
+            Assert.Equal("photo.jpg P9", _database.Query("SELECT DocumentName || ' ' || Code FROM Job JOIN JobCustomValue USING (JobId)"));
+
+            var typed = new List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = 4, NonValidatedValue = "X1" } };
+            Assert.IsType<EmptyResult>(Controller<PendingJobController>().UpdateAll(typed));
+            Assert.Empty(PendingJobs());
+            Assert.Equal("2 X1", _database.Query("SELECT COUNT(*) || ' ' || MAX(Code) FROM JobCustomValue WHERE Code = 'X1'"));
+        }
+
+        [Fact]
         public void MyJobsListsTheSignedInUsersJobsOnly()
         {
             DataLayerFactory.UserService = () => _kernel.Get<IUserService>();

@@ -308,19 +308,24 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>
         /// The pending job is saved as a job (costed and charged as CreateJob does) and removed; the
-        /// custom field values are not stored (the job's custom values are no column here).
+        /// job carries the custom field values given (table JobCustomValue).
         /// </summary>
         public ValidateResult CreateJobFromPending(PendingJob pendingJob, List<CustomFieldValue> customFieldValues, out int createdJobId)
         {
             var job = new Job(PendingJob.ToSubmission(pendingJob));
             var result = CreateJob(job, PAJobBalanceOption.CheckAndUpdate, pendingJob.PendingJobId);
             createdJobId = job.JobId;
+            if (result.Success && customFieldValues != null && customFieldValues.Any())
+                result.Merge(UpdateJobCustomFields(job, customFieldValues));
             return result;
         }
 
+        /// <summary>
+        /// Every pending job is saved as a job with the custom field values given.
+        /// </summary>
         public ValidateResult CommitAllPendingJobs(List<CustomFieldValue> customFieldValues)
         {
-            throw new NotSupportedException();
+            return BulkCreateJobFromPending(GetPendingJobs().Select(p => p.PendingJobId).ToList(), customFieldValues);
         }
 
         public bool CheckPendingJobsBelongToUser(List<int> pendingJobIds, int userId)

@@ -43,6 +43,30 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// The signed-in user, as the pending job updates are told to.
+        /// </summary>
+        protected User BrareTraUser
+        {
+            get { return _activeUserInfo; }
+        }
+
+        /// <summary>
+        /// The method's result for the argument, or the type's default when it throws.
+        /// </summary>
+        protected T ExecuteWebMethodIgnoringAnyExceptions<T>(System.Func<string, T> method, string argument)
+        {
+            try
+            {
+                return method(argument);
+            }
+            catch (System.Exception x)
+            {
+                Logger.Debug(x, "ignored");
+                return default(T);
+            }
+        }
+
+        /// <summary>
         /// Saves the pending jobs listed (a JSON array of ids) as jobs with the chosen custom field
         /// values; with forCurrentUserOnly, only when all of them are the signed-in user's.
         /// </summary>

@@ -1,6 +1,7 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Notifications;
+using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
 using System;
@@ -22,6 +23,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public PendingJobController(IJobService jobService, ICustomFieldService customFieldService, IUserService userService)
             : base(jobService, customFieldService, userService)
         {
+        }
+
+        /// <summary>
+        /// The custom fields (and their values) pending jobs are given.
+        /// </summary>
+        private ICustomFieldService mRepository
+        {
+            get { return _customFieldService; }
         }
 
         /// <summary>
@@ -79,7 +88,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_DeleteAll", pendingJobDeleteViewModel);
         }
 
-#if PENDING_JOB_CUSTOM_FIELDS
         /// <summary>
         /// Gets the pending job update all modal on the index page.
         /// </summary>
@@ -91,7 +99,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_UpdateAll", addCustomFieldViewModel);
         }
 
-#endif
 
         /// <summary>
         /// Makes a delete call on an array of job IDs.
@@ -135,9 +142,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         }
 
-#if PENDING_JOB_CUSTOM_FIELDS
-        // Bulk custom-field updates of pending jobs run through another version's ParameterUpdateManager
-        // (search-filter batch updates and their broadcast), in no part (README, "Files left out of the build").
         /// <summary>
         /// Updates the selected custom fields on all pending jobs matching the current search filter.
         /// </summary>
@@ -215,6 +219,5 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
           
         }
-#endif
     }
 }
