@@ -68,5 +68,26 @@ namespace BrareTra.Tests
             Assert.Equal(("Lobby MFP", "X123"), (copier.Name, copier.SerialNumber));
             Assert.Equal("X456", EmbeddedDevices().Single(d => d.DeviceId == floor3).SerialNumber);
         }
+
+        [Fact]
+        public void EmbeddedDeviceReleasesAQueueAndItsSettingsBecomeAProfileOfItsOwn()
+        {
+            int copier = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X100"), "EditId");
+            int queue = HeldJobQueue("Floor2Release");
+
+            Assert.True((bool)Field(Controller<EmbeddedDeviceController>().SetReleaseQueue(new SetQueueViewModel { ReleaseForCopierId = copier, QueueId = queue }), "Success"));
+            var form = (SetQueueViewModel)((PartialViewResult)Controller<EmbeddedDeviceController>().SetReleaseQueue(copier)).Model;
+            Assert.Equal(queue, form.QueueId);
+            Assert.Equal("Floor2Release", form.QueueList.Single(q => q.Selected).Text);
+
+            var copied = Controller<EmbeddedDeviceController>().CopierToProfile(new BrareTra.RALNOTEC.Web.ViewModels.Embedded.CopyViewModel { EmbeddedId = copier, Name = "Floor 2 settings" });
+            Assert.True((bool)Field(copied, "OperationSucceeded"));
+            var edited = (BrareTra.RALNOTEC.Embedded.EmbeddedCopier)((ViewResult)Controller<EmbeddedDeviceController>().Edit(copier)).Model;
+            Assert.Equal(((int)Field(copied, "EditId"), (int?)queue), (edited.ProfileId, edited.ReleaseToQueueId));
+            // the name is taken now; no profile holds an HP copier's settings
+            Assert.False((bool)Field(Controller<EmbeddedDeviceController>().CopierToProfile(new BrareTra.RALNOTEC.Web.ViewModels.Embedded.CopyViewModel { EmbeddedId = copier, Name = "Floor 2 settings" }), "OperationSucceeded"));
+            int hp = (int)Field(RegisterCopier(PACopierType.HPEmbedded, "Floor 3 MFP", "H100"), "EditId");
+            Assert.False((bool)Field(Controller<EmbeddedDeviceController>().CopierToProfile(new BrareTra.RALNOTEC.Web.ViewModels.Embedded.CopyViewModel { EmbeddedId = hp, Name = "Floor 3 settings" }), "OperationSucceeded"));
+        }
     }
 }

@@ -83,6 +83,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     copier.CopierKey = toUpdate.SerialNumber;
                     copier.Host = toUpdate.Host;
                     copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
+                    copier.ReleaseToQueueId = toUpdate.ReleaseToQueueId;
                 }
                 return copier != null;
             });
@@ -157,7 +158,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 Name = copier.Name,
                 SerialNumber = copier.CopierKey,
                 Host = copier.Host,
-                ProfileId = copier.CopierProfileId ?? 0
+                ProfileId = copier.CopierProfileId ?? 0,
+                ReleaseToQueueId = copier.ReleaseToQueueId
             };
         }
     }

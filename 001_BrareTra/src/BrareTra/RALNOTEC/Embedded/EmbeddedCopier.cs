@@ -42,6 +42,11 @@ namespace BrareTra.RALNOTEC.Embedded
         public string ProfileName { get; set; }
 
         /// <summary>
+        /// The queue whose held jobs the copier releases; null when it releases none.
+        /// </summary>
+        public int? ReleaseToQueueId { get; set; }
+
+        /// <summary>
         /// Whether the copier can be registered from the server; each maker's copier says.
         /// </summary>
         public virtual bool CanRemoteRegister { get { return false; } }

@@ -14,8 +14,8 @@ using BrareTra.RALNOTEC.Models;
 using AutoMapper.QueryableExtensions;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
-#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
+#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded.CreateOptions;
 #endif
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
@@ -279,6 +279,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return CreateOptions();
         }
+#else
+        /// <summary>
+        /// The maker options of a new copier: the type posted last (kept for one read), else HP.
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult CreateOptions()
+        {
+            var model = TempData["CreateOfflineCopier"] as CreateViewModel ?? new CreateViewModel { Type = PACopierType.HPEmbedded };
+            return PartialView("_CreateOptions", model);
+        }
+
+        [HttpPost]
+        [AjaxOrChildActionOnly]
+        public ActionResult CreateOptions(CreateViewModel model)
+        {
+            TempData["CreateOfflineCopier"] = model;
+            return CreateOptions();
+        }
 #endif
 
         [HttpGet]
@@ -393,6 +412,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("EditTabs/CustomConfiguration", copier);
         }
 
+#else
+        /// <summary>
+        /// The maker's own settings of a copier (its maker screen's configuration form).
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult CustomConfiguration(int id)
+        {
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+
+            return PartialView("EditTabs/CustomConfiguration", copier);
+        }
 #endif
 
         [HttpPost]
@@ -489,6 +524,67 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#else
+        /// <summary>
+        /// The form that makes a new profile of a copier's settings.
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult CopierToProfile(int id)
+        {
+            if (_embeddedService.GetEmbedded(id) == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+            return PartialView("_CopierToProfile", new CopyViewModel { EmbeddedId = id });
+        }
+
+        /// <summary>
+        /// A new profile under the name given with the copier's settings (its profile's, or a new
+        /// profile of its type), given to the copier.
+        /// </summary>
+        [ValidateAntiForgeryToken]
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        public ActionResult CopierToProfile(CopyViewModel copyFrom)
+        {
+            var copier = _embeddedService.GetEmbedded(copyFrom.EmbeddedId);
+            if (copier == null)
+            {
+                return new HttpUnauthorizedResult();
+            }
+            var current = copier.ProfileId > 0 ? _embeddedService.GetProfile(copier.ProfileId) : null;
+            var copy = current != null ? EmbeddedProfile.Create(current.ToProfile()) : NewProfileFor(copier.Type);
+            var result = new ValidateResult();
+            if (copy == null)
+            {
+                result.AddError("No profile can be made for copiers of this type.");
+            }
+            else
+            {
+                copy.CopierProfileId = 0;
+                copy.Name = copyFrom.Name;
+                result = _embeddedService.CreateProfile(copy, copier.DeviceId);
+            }
+
+            return Json(new { OperationSucceeded = result.Success, EditId = result.Success ? copy.CopierProfileId : 0, Errors = result.Errors.Select(e => e.Message) });
+        }
+
+        /// <summary>
+        /// A new profile of the settings a copier of this type takes; null when no profile is kept for its type
+        /// (profiles hold Xerox settings only).
+        /// </summary>
+        private static EmbeddedProfile NewProfileFor(PACopierType copierType)
+        {
+            try
+            {
+                return EmbeddedProfile.Create(copierType == PACopierType.XeroxEmbedded ? PACopierType.Xerox : copierType);
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
 #endif
 
         [HttpGet]
@@ -571,6 +667,43 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { Success = true});
         }
 
+#else
+        /// <summary>
+        /// The queue whose held jobs the copier releases, chosen among the queues of a queue server.
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult SetReleaseQueue(int id, int serverId = 0)
+        {
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null) return new HttpUnauthorizedResult();
+
+            var queues = new QueueService();
+            return PartialView("_EditSetQueue", new SetQueueViewModel
+            {
+                ReleaseForCopierId = id,
+                QueueServerId = serverId,
+                QueueId = copier.ReleaseToQueueId ?? 0,
+                QueueServerList = queues.GetQueueServers().Select(s => new SelectListItem { Value = s.ApiServerId.ToString(), Text = s.Host, Selected = s.ApiServerId == serverId }).ToList(),
+                QueueList = (serverId > 0 ? queues.GetQueuesForServer(serverId) : queues.GetQueues()).Select(q => new SelectListItem { Value = q.QueueId.ToString(), Text = q.PrintSpoolName, Selected = q.QueueId == copier.ReleaseToQueueId }).ToList()
+            });
+        }
+
+        /// <summary>
+        /// The copier releases the held jobs of the queue chosen (0: none).
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult SetReleaseQueue(SetQueueViewModel queueModel)
+        {
+            var copier = _embeddedService.GetEmbedded(queueModel.ReleaseForCopierId);
+            if (copier == null) return new HttpUnauthorizedResult();
+
+            copier.ReleaseToQueueId = queueModel.QueueId > 0 ? queueModel.QueueId : (int?)null;
+            var result = _embeddedService.UpdateEmbedded(copier);
+            return Json(new { Success = result.Success, Errors = result.Errors.Select(e => e.Message) });
+        }
 #endif
 
         [HttpPost]
