@@ -23,6 +23,7 @@ namespace Telerik.Reporting
     {
         string Name { get; set; }
         string DocumentName { get; set; }
+        string ReportName { get; }
     }
 
     /// <summary>A list that adds one or several items at once.</summary>
@@ -206,6 +207,7 @@ namespace Telerik.Reporting
     public class Report : ReportItemBase, IReportDocument, ISupportInitialize
     {
         public string DocumentName { get; set; }
+        public string ReportName => DocumentName ?? Name;
         public object DataSource { get; set; }
         public PageSettings PageSettings { get; } = new PageSettings();
         public ReportParameterCollection ReportParameters { get; } = new ReportParameterCollection();
@@ -244,6 +246,7 @@ namespace Telerik.Reporting
     {
         public string Name { get; set; }
         public string DocumentName { get; set; }
+        public string ReportName => DocumentName ?? Name;
         public List<IReportDocument> Reports { get; } = new List<IReportDocument>();
     }
 
@@ -286,6 +289,12 @@ namespace Telerik.Reporting
     public abstract class ReportSource
     {
         public ItemList<Parameter> Parameters { get; } = new ItemList<Parameter>();
+    }
+
+    /// <summary>A report definition given as its XML (.trdx).</summary>
+    public class XmlReportSource : ReportSource
+    {
+        public string Xml { get; set; }
     }
 
     public class InstanceReportSource : ReportSource

@@ -24,3 +24,4 @@ namespace BrareTra.RALNOTEC.Reporting.Models { }
 namespace BrareTra.RALNOTEC.Service.Reporting.Next { }
 namespace BrareTra.RALNOTEC.Reporting.PaperSizes { }
 namespace BrareTra.RALNOTEC.DataExport { }
+namespace BrareTra.RALNOTEC.Reporting.Parameters { }

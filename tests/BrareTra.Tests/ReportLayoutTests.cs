@@ -108,6 +108,22 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         }
 
         [Fact]
+        public void ACannedReportsBuildStopsAtItsStoredProcedureOnSqlServer()
+        {
+            var container = new CannedReportContainer { Name = "Top printers", Template = new ReportTemplate { Name = "TopXPrinters", StoredProcedureName = "spTopXPrintersByJobs", Layout = "TopXPrinters.trdx" } };
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+            var result = new CannedReportBuilder(container).Build(folder);
+
+            Assert.False(result.Success);
+            Assert.Null(result.ReportResults);
+            // the error is SqlClient's: the stored procedure is called on SQL Server, which SQLite isn't
+            Assert.StartsWith("Unable to validate the report", result.Messages.Single().MessageString);
+            Assert.Contains("(provider:", result.Messages.Single().MessageString);
+            Assert.False(Directory.Exists(folder));
+        }
+
+        [Fact]
         public void ACannedLayoutCallsItsStoredProcedureOnSqlServer()
         {
             var layout = new ReportSummaryLayoutStandard_TEL();

@@ -92,9 +92,28 @@ namespace BrareTra.RALNOTEC.Models
 			get { return _errorList.Select(e => e.Message).FirstOrDefault(); }
 		}
 
+		/// <summary>Setting it false makes Message (or an empty message) the result's error; true clears the errors.</summary>
 		public bool IsValid
 		{
 			get { return Success; }
+			set
+			{
+				if (value) _errorList.Clear();
+				else if (Success) AddError(_message ?? string.Empty);
+			}
+		}
+
+		private string _message;
+
+		/// <summary>The result's message: the error of a failed result, else the note it was given.</summary>
+		public string Message
+		{
+			get { return Error ?? _message; }
+			set
+			{
+				_message = value;
+				if (!Success) ErrorMessage = value;
+			}
 		}
 
 		/// <summary>The first error's message; setting it makes it the result's only error.</summary>

@@ -59,6 +59,9 @@ namespace BrareTra.RALNOTEC.Reporting
             ReportBuilder.IReportBuilder builder = null;
             if (ReportType == EvnoNiaType.AdHoc)
                 builder = new ReportBuilder.AdHocReportBuilder(_jobCustomReportService.GetById(ReportId), new ReportDataService(), new DataLayer.SettingsRetrieveService(), new DataLayer.GroupService(new DataLayer.UnitOfWorkFactory(), new DataLayer.RepositoryFactory()));
+            // A canned report is a container of the canned report service, built from its template's stored procedure.
+            else if (ReportType == EvnoNiaType.Canned)
+                builder = new ReportBuilder.CannedReportBuilder(_cannedReportService.GetContainer(ReportId));
             return builder?.Build(concierge.WorkingPath, generateHtml, generatePdf);
         }
 

@@ -193,6 +193,32 @@ namespace BrareTra.RALNOTEC.Reporting
         }
 
 
+        /// <summary>
+        /// Runs a canned report's stored procedure (SqlClient, on SQL Server) with its parameters and
+        /// returns every table it answers; a failed call gives its error.
+        /// </summary>
+        public DataLayer.DataProxy.EvnoNiaDataCallResult RetrieveReportData(DataLayer.DataProxy.EvnoNiaDataCall dataCall)
+        {
+            var result = new DataLayer.DataProxy.EvnoNiaDataCallResult();
+            try
+            {
+                using (var cn = new SqlConnection(this.ConnectionString))
+                using (var cmd = new SqlCommand(dataCall.Request.ProcedureName, cn) { CommandType = System.Data.CommandType.StoredProcedure })
+                {
+                    foreach (var parameter in dataCall.Request.Parameters ?? new Dictionary<string, object>())
+                        cmd.Parameters.AddWithValue("@" + parameter.Key, parameter.Value ?? DBNull.Value);
+                    var data = new System.Data.DataSet();
+                    new SqlDataAdapter(cmd).Fill(data);
+                    result.ReportResults = new DataLayer.DataProxy.EvnoNiaDataSetResult { Data = data };
+                }
+            }
+            catch (Exception ex)
+            {
+                result.ErrorMessage = ex.Message;
+            }
+            return result;
+        }
+
         #region Private Methods
 
 

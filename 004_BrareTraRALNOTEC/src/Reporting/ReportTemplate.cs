@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Reporting
     /// Describes one report template. Instances that share a ResourceName stand for the same
     /// template, so that value works as its key.
     /// </summary>
-    public class ReportTemplate : IModelValidate
+    public partial class ReportTemplate : IModelValidate
     {
         /// <summary>
         /// Leaves ResourceName null and Parameters and Queries as empty lists, so loops over them

@@ -30,6 +30,36 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             _htmlPayloadPath = null;
         }
 
+        /// <summary>The folder the report was rendered into.</summary>
+        public string FolderName { get; set; }
+
+        private Infrastructure.PaExtensionResults _reportResults;
+        private System.Collections.Generic.List<EvnoNiaMessage> _messages;
+
+        /// <summary>The files rendered (null when nothing was): they give the payload paths.</summary>
+        public Infrastructure.PaExtensionResults ReportResults
+        {
+            get { return _reportResults; }
+            set
+            {
+                _reportResults = value;
+                _pdfPayloadPath = value?.PdfFileName;
+                _htmlPayloadPath = value?.HtmlFileName;
+            }
+        }
+
+        /// <summary>The build's messages; those of type Error fail the result.</summary>
+        public System.Collections.Generic.List<EvnoNiaMessage> Messages
+        {
+            get { return _messages; }
+            set
+            {
+                _messages = value;
+                foreach (var message in value ?? new System.Collections.Generic.List<EvnoNiaMessage>())
+                    if (message.MessageType == EvnoNiaMessageType.Error) AddError(message.MessageString);
+            }
+        }
+
         /// <summary>
         /// Path of the rendered PDF file, as set by whoever performed the rendering.
         /// </summary>

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>
     /// A report created by Sys Admin
     /// </summary>
-    public class CannedReport:IModelValidate
+    public partial class CannedReport:IModelValidate
     {
         /// <summary>
         /// Get or set indexing ID for database

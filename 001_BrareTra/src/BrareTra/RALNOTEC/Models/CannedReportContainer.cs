@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Models
     /// A CannedReport is simple; the definition of a composite is the CannedReportContainer with 0 or more included CannedReport objects.
     /// (These included sub reports can themselves be CannedReportContainers.)
     /// </summary>
-    public class CannedReportContainer:IModelValidate
+    public partial class CannedReportContainer:IModelValidate
     {
         /// <summary>
         /// Default ctor

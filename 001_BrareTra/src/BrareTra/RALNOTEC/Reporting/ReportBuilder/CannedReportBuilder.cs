@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
     /// Builds one scheduled canned report: validates its setup, loads data through the template's
     /// stored procedure, picks the auditing, user or group layout and renders it to a folder.
     /// </summary>
-    public class CannedReportBuilder : BaseReportBuilder
+    public partial class CannedReportBuilder : BaseReportBuilder
     {
         #region Fields
 
@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         /// Uses the shared service instances; the other constructor lets callers supply their own
         /// services.
         /// </summary>
-        public CannedReportBuilder(CannedReportContainer toBuild) : this(toBuild, ReportDataService.Instance, SettingsRetrieveService.Instance, GroupService.Instance)
+        public CannedReportBuilder(CannedReportContainer toBuild) : this(toBuild, new ReportDataService(), new SettingsRetrieveService(), new GroupService(new UnitOfWorkFactory(), new RepositoryFactory()))
         {
         }
 
@@ -451,7 +451,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             }
 
             reportToRun.PageSettings.Landscape = landscape;
-            reportToRun.ReportParameters.Add(new Telerik.Reporting.ReportParameter { Type = ReportParameterType.String, Value = Settings.ReportCulture.ToString(), Visible = true, Name = "ReportCulture" });
+            reportToRun.ReportParameters.Add(new Telerik.Reporting.ReportParameter { Type = ReportParameterType.String, Value = Culture.ToString(), Visible = true, Name = "ReportCulture" });
             reportToRun.ReportParameters.Add(new Telerik.Reporting.ReportParameter { Type = ReportParameterType.String, Value = cont.ReportEmail, Visible = false, Name = "ReportEmail" });
             reportToRun.ReportParameters.Add(new Telerik.Reporting.ReportParameter { Type = ReportParameterType.String, Value = cont.ReportName, Visible = false, Name = "ReportCustomer" });
             reportToRun.ReportParameters.Add(new Telerik.Reporting.ReportParameter { Type = ReportParameterType.String, Value = cont.ReportName, Visible = false, Name = "ReportName" });
