@@ -25,3 +25,4 @@ namespace BrareTra.RALNOTEC.Service.Reporting.Next { }
 namespace BrareTra.RALNOTEC.Reporting.PaperSizes { }
 namespace BrareTra.RALNOTEC.DataExport { }
 namespace BrareTra.RALNOTEC.Reporting.Parameters { }
+namespace BrareTra.Services { }

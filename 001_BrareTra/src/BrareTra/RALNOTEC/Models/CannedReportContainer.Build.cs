@@ -94,5 +94,15 @@ namespace BrareTra.RALNOTEC.Reporting
         public SchedulableReportType SchedulableReportType { get; set; }
 
         public ReportChartType ReportChartType { get; set; }
+
+        /// <summary>The template's XML definition (CannedReportService.GetTemplate/GetTemplates).</summary>
+        public System.Xml.Linq.XDocument Document { get; set; }
+
+        /// <summary>The canned report service's name of the template's resource.</summary>
+        public string TemplateName
+        {
+            get { return ResourceName; }
+            set { ResourceName = value; }
+        }
     }
 }

@@ -4,7 +4,7 @@ namespace BrareTra.RALNOTEC.Models
     /// All three ids share 0, so 0 cannot be told apart between anonymous user and the all-groups
     /// ids.
     /// </summary>
-    public static class Constants
+    public static partial class Constants
     {
         public static int AnonymousUserId
         {

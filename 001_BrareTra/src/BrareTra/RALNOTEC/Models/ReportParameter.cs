@@ -6,19 +6,19 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>
     /// The various types of report parameter
     /// </summary>
-    public abstract class ReportParameter:IModelValidate
+    public partial class ReportParameter:IModelValidate
     {
         /// <summary>
         /// Generates the parameter list.
         /// </summary>
         /// <returns>The parameter list.</returns>
-        public abstract List<KeyValuePair<string, object>> GenerateParameterList();
+        public virtual List<KeyValuePair<string, object>> GenerateParameterList() { return new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>(Name, Value) }; }
 
         /// <summary>
         /// Clones this instance.
         /// </summary>
         /// <returns>The clone.</returns>
-        public abstract ReportParameter Clone();
+        public virtual ReportParameter Clone() { return (ReportParameter)MemberwiseClone(); }
 
         /// <summary>
         /// Used only through the protected ResourceManager property; GetLocalizedElement reads from

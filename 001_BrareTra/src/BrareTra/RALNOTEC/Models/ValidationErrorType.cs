@@ -18,6 +18,8 @@ namespace BrareTra.RALNOTEC.Models
         // a report the user may not run, a report whose search found no rows, a report template in error
         NoRights,
         NoResults,
-        Template
+        Template,
+        // the object a service was asked for is not stored
+        ObjectDoesNotExist
     }
 }

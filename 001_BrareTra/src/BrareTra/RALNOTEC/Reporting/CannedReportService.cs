@@ -14,7 +14,7 @@ using System.Data.Entity;
 
 namespace BrareTra.RALNOTEC.Reporting
 {
-    public class CannedReportService : BaseService, ICannedReportService
+    public partial class CannedReportService : BaseService, ICannedReportService
     {
         #region Container Methods
         public ValidateResult CreateDocument(CannedReportContainer toCreate)
@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 uow.Commit();
 
                 // The new id is read after Commit because the store assigns it when saving.
-                valid.NewEntityId = newContainer.CannedReportContainerId;
+                valid.SavedId = newContainer.CannedReportContainerId;
                 return valid;
             }
         }
@@ -95,12 +95,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 else
                 {
                     result.IsValid = false;
-                    result.Errors.Add(new ValidationError
-                    {
-                        Error = ValidationErrorType.ObjectDoesNotExist,
-                        Description = Constants.Language.ObjectDoesNotExist,
-                        PropertyName = Constants.Language.ReportContainer
-                    });
+                    result.AddError(Constants.Language.ObjectDoesNotExist, Constants.Language.ReportContainer, ValidationErrorType.ObjectDoesNotExist);
                 }
 
                 return result;
@@ -247,7 +242,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
                 uow.Commit();
 
-                valid.NewEntityId = newCannedReport.CannedReportId;
+                valid.SavedId = newCannedReport.CannedReportId;
                 return valid;
             }
         }
@@ -283,12 +278,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 else
                 {
                     result.IsValid = false;
-                    result.Errors.Add(new ValidationError
-                    {
-                        Error = ValidationErrorType.ObjectDoesNotExist,
-                        Description = Constants.Language.ObjectDoesNotExist,
-                        PropertyName = Constants.Language.Report
-                    });
+                    result.AddError(Constants.Language.ObjectDoesNotExist, Constants.Language.Report, ValidationErrorType.ObjectDoesNotExist);
                 }
 
 
@@ -312,7 +302,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         public ReportTemplate GetTemplate(string resourceName)
         {
-            var resource = BrareTra.Properties.Resources.ResourceManager.GetObject(resourceName);
+            var resource = Properties.Resources.ResourceManager.GetObject(resourceName);
             string resourceString = null;
 
             if (resource == null)
@@ -444,7 +434,7 @@ namespace BrareTra.RALNOTEC.Reporting
             }
         }
 
-        public void UpdateReportOrder(int reportId, ReportSortingChangeType changeType)
+        public void UpdateReportOrder(int reportId, EvnoNiaOrderChangeType changeType)
         {
             using (var uow = GetUnitOfWork())
             {
@@ -469,7 +459,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
                 switch (changeType)
                 {
-                    case ReportSortingChangeType.MoveFirst:
+                    case EvnoNiaOrderChangeType.First:
                         // Min throws on an empty sequence, so MoveFirst needs at least one other
                         // report in the same container.
                         var min = sameContainerReports.Min(r => r.Sequence);
@@ -488,7 +478,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             KeySequenceAdjust(uow, min, min - currentMin + increment);
                         }
                         break;
-                    case ReportSortingChangeType.MoveDown:
+                    case EvnoNiaOrderChangeType.Down:
                         // With no later report the fallback is the report itself, so the check
                         // below fails and nothing changes at the bottom of the list.
                         var next = sameContainerReports.Where(r => r.Sequence > report.Sequence).OrderBy(r => r.Sequence)
@@ -504,7 +494,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             report.Sequence = nextSequence;
                         }
                         break;
-                    case ReportSortingChangeType.MoveLast:
+                    case EvnoNiaOrderChangeType.Last:
                         // Max throws on an empty sequence, so MoveLast needs at least one other
                         // report in the same container.
                         var max = sameContainerReports.Max(r => r.Sequence);
@@ -520,7 +510,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             KeySequenceAdjust(uow, report.Sequence, report.Sequence - max + increment);
                         }
                         break;
-                    case ReportSortingChangeType.MoveUp:
+                    case EvnoNiaOrderChangeType.Up:
                         // With no earlier report the fallback is the report itself, so the check
                         // below fails and nothing changes at the top of the list.
                         var previous = sameContainerReports.Where(r => r.Sequence < report.Sequence)
@@ -546,7 +536,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// This only repeats the write-access check. Every container passes.
         /// </summary>
-        private ValidateResult ValidateContainer(CannedReportContainer container, IUnitOfWork uow)
+        private ValidateResult ValidateContainer(CannedReportContainer container, ReportingUnitOfWork uow)
         {
             //check if user has access
             uow.CheckUserAccess(AppInstanceId, AppModuleId, Constants.RightsConstants.WriteDocument);
@@ -559,7 +549,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// A new report is valid only if its template exists and every supplied parameter name is
         /// defined in that template. An existing report only has to exist.
         /// </summary>
-        private bool ValidateReport(CannedReport toCreate, IUnitOfWork uow)
+        private bool ValidateReport(CannedReport toCreate, ReportingUnitOfWork uow)
         {
             uow.CheckUserAccess(AppInstanceId, AppModuleId, Constants.RightsConstants.WriteDocument);
 
@@ -579,7 +569,7 @@ namespace BrareTra.RALNOTEC.Reporting
             return ReportExists(toCreate, uow);
         }
 
-        private bool ReportExists(CannedReport report, IUnitOfWork uow)
+        private bool ReportExists(CannedReport report, ReportingUnitOfWork uow)
         {
             return uow.ReportingRepository.List<CannedReport>(r => r.CannedReportId == report.CannedReportId).Any();
         }
@@ -596,7 +586,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <param name="uow">Reference to Unit Of Work</param>
         /// <param name="minSequence">Min Report Order in the same Container</param>
         /// <param name="increment">Amount to increment by</param>
-        private void KeySequenceAdjust(IUnitOfWork uow, int minSequence, int increment)
+        private void KeySequenceAdjust(ReportingUnitOfWork uow, int minSequence, int increment)
         {
             // The filter compares each report's container id with itself, so it matches every
             // report in every container, not only the moved report's container.
@@ -620,7 +610,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Get's a new sequence number for a report, based on it's parent container.
         /// </summary>
-        int GetNextReportSequenceNumber(int containerId, IUnitOfWork uow)
+        int GetNextReportSequenceNumber(int containerId, ReportingUnitOfWork uow)
         {
             const int increment = 10;
 

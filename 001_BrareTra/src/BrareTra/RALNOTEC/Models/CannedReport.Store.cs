@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Xml.Serialization;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// The names the canned report service (CannedReportService) gives a report's members; each
+    /// one is the member of the same meaning above (table CannedReport stores those).
+    /// </summary>
+    public partial class CannedReport
+    {
+        public CannedReport()
+        {
+            Parameters = new List<ReportParameter>();
+        }
+
+        [NotMapped] public int CannedReportId { get { return ReportId; } set { ReportId = value; } }
+        [NotMapped] public string ReportName { get { return Name; } set { Name = value; } }
+        [NotMapped] public int Sequence { get { return SortOrder; } set { SortOrder = value; } }
+        [NotMapped] public string XmlTemplateName { get { return ReportTemplateResourceName; } set { ReportTemplateResourceName = value; } }
+        [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
+
+        /// <summary>The container (ContainerId) the report belongs to.</summary>
+        public CannedReportContainer CannedReportContainer { get; set; }
+    }
+
+    /// <summary>The canned report service's names of a container's members.</summary>
+    public partial class CannedReportContainer
+    {
+        [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
+        [NotMapped] public string ContainerName { get { return Name; } set { Name = value; } }
+        [NotMapped] public List<CannedReport> CannedReports { get { return Reports; } set { Reports = value; } }
+    }
+
+    /// <summary>
+    /// A stored parameter of a canned report (its value) or a template's parameter (its default),
+    /// kept with the report in its ParametersBlob.
+    /// </summary>
+    public partial class ReportParameter
+    {
+        public ReportParameter() { }
+
+        public string Value { get; set; }
+
+        public string DefaultValue { get; set; }
+
+        [XmlIgnore]
+        public CannedReport CannedReport { get; set; }
+    }
+
+    /// <summary>
+    /// The rights, template element and attribute names and messages the canned report service
+    /// names.
+    /// </summary>
+    public static partial class Constants
+    {
+        /// <summary>The rights the canned report service checks (a report container is a document).</summary>
+        public static class RightsConstants
+        {
+            public const string ReadDocument = "ReadDocument";
+            public const string WriteDocument = "WriteDocument";
+            public const string ModifyDocument = "ModifyDocument";
+        }
+
+        /// <summary>A template's parameter element (its parent holds the name and default).</summary>
+        public static class ReportElements
+        {
+            public const string ParameterNameString = "ParameterName";
+        }
+
+        public static class ReportAttributes
+        {
+            public const string ParameterNameString = "Name";
+            public const string DefaultValueString = "DefaultValue";
+        }
+
+        public static class Language
+        {
+            public const string ObjectDoesNotExist = "The object does not exist.";
+            public const string ReportContainer = "Report container";
+            public const string Report = "Report";
+        }
+    }
+}
