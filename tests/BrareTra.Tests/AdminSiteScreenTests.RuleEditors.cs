@@ -81,7 +81,7 @@ namespace BrareTra.Tests
         public void ConditionAddedAndChangedInTheConditionEditorDecidesWhichJobsTheRuleMatches()
         {
             int id = RuleForComputer("Lab", "LAB-PC");
-            var rules = Controller<RuleController>();
+            var rules = WithForm(Controller<RuleController>());
 
             var added = (RuleConditionViewModel)((ViewResult)rules.AddCondition(id)).Model;
             added.ConditionType = NorlaRiaConditionType.DocumentTitle;
@@ -104,7 +104,7 @@ namespace BrareTra.Tests
         public void ActionAddedAndChangedInTheActionEditorIsWhatTheRuleDoes()
         {
             int id = RuleForComputer("Lab", "LAB-PC");
-            var rules = Controller<RuleController>();
+            var rules = WithForm(Controller<RuleController>());
 
             var form = (ViewResult)rules.AddAction(id);
             Assert.Equal("~/Views/Rule/RuleActionModal.cshtml", form.ViewName);
@@ -150,6 +150,24 @@ namespace BrareTra.Tests
             var day = ((PA7WebGridPage)list.Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.DayOfWeek);
             Assert.Equal(1, day.Index);
             Assert.Contains("<option selected=\"selected\" value=\"Friday\">", Render(rules, day.ConditionTemplate, day));
+        }
+
+        [Fact]
+        public void ConditionSavedFromItsRowOfTheRulesGridIsWhatTheRuleMatches()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.JobFrom, Operator = NorlaRiaOperatorType.Is, TransactionFrom = PATransactionFrom.Windows });
+            rules.RouteData.Values["controller"] = "Rule";
+            var from = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.Index == 1);
+            Assert.Contains("name=\"Parameters[JobFrom].Parameters[0]\"", Render(rules, from.ConditionTemplate, from));
+
+            WithForm(Controller<RuleController>(), "CustomRuleId", id.ToString(), "Record[1].ConditionType", "JobFrom", "Parameters[JobFrom].Parameters[0]", "Macintosh")
+                .UpdateCondition(new RuleConditionViewModel { CustomRuleId = id });
+
+            var engine = _kernel.Get<IRuleService>();
+            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC", TransactionFrom = PATransactionFrom.Macintosh }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(NotHeld("LAB-PC"));
         }
 
         [Fact]

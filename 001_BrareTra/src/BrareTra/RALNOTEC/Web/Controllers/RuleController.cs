@@ -397,6 +397,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateCondition(RuleConditionViewModel toUpdate)
         {
+            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i)), c => c.ConditionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -547,6 +548,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateAction(RuleActionViewModel toUpdate)
         {
+            toUpdate = FromGridRow(toUpdate, i => ActionConversion.ViewModelFrom(_ruleService.GetRuleActions(toUpdate.CustomRuleId).ElementAt(i)), a => a.ActionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -1244,6 +1246,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private ActionResult GetViewForActionType(RuleActionViewModel a)
         {
             return PartialView("~/Views/Rule/Action/_ActionFields.cshtml", a);
+        }
+
+        /// <summary>
+        /// A condition or action saved from its row of the rule's grid (RuleConditionList, RuleActionList): the row
+        /// posts its type as Record[i].… (i its place among the rule's) and its type's editor the fields as
+        /// Parameters[type].…; the stored one of that place with the fields posted. A form of one is taken as posted.
+        /// </summary>
+        private TModel FromGridRow<TModel>(TModel posted, Func<int, TModel> stored, Func<TModel, object> type) where TModel : class
+        {
+            var row = ((IEnumerableValueProvider)ValueProvider).GetKeysFromPrefix("Record").FirstOrDefault();
+            if (row.Value == null)
+                return posted;
+            var model = stored(int.Parse(row.Key));
+            TryUpdateModel(model);
+            TryUpdateModel(model, row.Value);
+            TryUpdateModel(model, "Parameters[" + type(model) + "]");
+            return model;
         }
 
         /// <summary>

@@ -129,13 +129,23 @@ namespace BrareTra.RALNOTEC.Web.Extensions
             {
                 var value = Convert.ToString(ModelMetadata.FromLambdaExpression(expression, html.ViewData).Model);
                 var items = choices.Select(c => new SelectListItem { Text = c.Text, Value = c.Value, Selected = c.Value == value }).ToList();
-                var name = ExpressionHelper.GetExpressionText(expression);
-                return html.DropDownList(name, items, includeEmptyOption ? optionLabel ?? string.Empty : optionLabel, htmlAttributes);
+                return html.DropDownList(FieldName(expression), items, includeEmptyOption ? optionLabel ?? string.Empty : optionLabel, htmlAttributes);
             }
             finally
             {
                 templateInfo.HtmlFieldPrefix = prefix;
             }
+        }
+
+        /// <summary>
+        /// The field name of the expression's member; of a grid row's member (x => row.Member, the row captured)
+        /// the member's name, as the row's variable is no field of the posted model.
+        /// </summary>
+        internal static string FieldName(LambdaExpression expression)
+        {
+            var name = ExpressionHelper.GetExpressionText(expression);
+            var owner = (expression.Body as MemberExpression)?.Expression as MemberExpression;
+            return owner != null && owner.Expression is ConstantExpression && owner.Member.Name != "Model" ? name.Substring(owner.Member.Name.Length + 1) : name;
         }
     }
 }

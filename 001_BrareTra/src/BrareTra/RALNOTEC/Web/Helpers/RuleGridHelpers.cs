@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Web.Extensions
             var list = html.PA7DropDownForPickOne(expression, choices, optionLabel, htmlAttributes, htmlFieldPrefix, includeEmptyOption);
             if (!showValidationMessage)
                 return list;
-            var name = string.IsNullOrEmpty(htmlFieldPrefix) ? ExpressionHelper.GetExpressionText(expression) : htmlFieldPrefix + "." + ExpressionHelper.GetExpressionText(expression);
+            var name = string.IsNullOrEmpty(htmlFieldPrefix) ? SelectHtmlHelpers.FieldName(expression) : htmlFieldPrefix + "." + SelectHtmlHelpers.FieldName(expression);
             return new HtmlString(list.ToHtmlString() + html.ValidationMessage(name));
         }
     }

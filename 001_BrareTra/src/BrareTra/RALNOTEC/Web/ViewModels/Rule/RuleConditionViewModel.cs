@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         }
 
         /// <summary>The condition's values as its type's fields show them (a job-from condition: where the job came from).</summary>
-        public List<object> Parameters { get; set; } = new List<object>();
+        public List<string> Parameters { get; set; } = new List<string>();
 
         /// <summary>The values a type's value field offers.</summary>
         public IEnumerable<object> ConditionValues { get; set; } = new object[0];

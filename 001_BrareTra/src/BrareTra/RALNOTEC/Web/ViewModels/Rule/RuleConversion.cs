@@ -93,10 +93,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     time.TimeTwo = model.TimeTwo.TimeOfDay;
                     break;
                 case RuleConditionJobFrom from:
-                    from.TransactionFrom = model.TransactionFrom;
+                    // its editor (Conditions/JobFrom) posts it as the first parameter
+                    from.TransactionFrom = model.Parameters.Any() ? (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), model.Parameters[0]) : model.TransactionFrom;
                     break;
                 case RuleConditionJobType jobType:
                     jobType.JobType = model.JobType;
+                    break;
+                case RuleConditionDriverColorMode colorMode:
+                    colorMode.InColorMode = model.ColorMode;
                     break;
             }
             return condition;
@@ -135,7 +139,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     break;
                 case RuleConditionJobFrom from:
                     model.TransactionFrom = from.TransactionFrom;
-                    model.Parameters.Add(from.TransactionFrom);
+                    model.Parameters.Add(from.TransactionFrom.ToString());
                     model.ConditionValues = Enum.GetValues(typeof(PATransactionFrom)).Cast<object>().ToList();
                     break;
                 case RuleConditionJobType jobType:
