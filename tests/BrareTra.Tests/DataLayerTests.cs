@@ -314,5 +314,19 @@ namespace BrareTra.Tests
             Assert.Equal(12, runs.GetAccountingRun(4).AccountedJobCount);
             Assert.Single(runs.GetAccountingRuns());
         }
+
+        [Fact]
+        public void DirectoryCredentialsComeFromTheStoredNetworkSettings()
+        {
+            var settings = new SettingsService();
+            var network = settings.GetNetworkSettings();
+            network.DirectorySettings = new BrareTra.RALNOTEC.Models.ActiveDirectorySettings { DomainUsername = "CN=reader", DomainPassword = "pw" };
+            settings.UpdateNetworkSettings(network);
+
+            string user, password;
+            Assert.True(new DataLayerCredentialsSource(new SettingsService()).GetDirectoryCredentials(out user, out password));
+            Assert.Equal("CN=reader", user);
+            Assert.Equal("pw", password);
+        }
     }
 }

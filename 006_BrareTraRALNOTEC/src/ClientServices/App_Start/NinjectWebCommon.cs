@@ -84,6 +84,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InRequestScope();
                 kernel.Bind<IGroupService>().To<GroupService>().InRequestScope();
                 kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InRequestScope();
+                kernel.Bind<ICopierService>().To<CopierService>().InRequestScope();
                 kernel.Bind<IApiServerService>().To<ApiServerService>().InRequestScope();
                 kernel.Bind<IPAPerformanceMetricsWriter>().To<PerformanceCounterMetricsWriter>().InSingletonScope();
                 kernel.Bind<IPAPerformanceMetricsReader>().To<PerformanceCounterMetricsReader>().InSingletonScope();
