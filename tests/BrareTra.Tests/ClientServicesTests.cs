@@ -452,7 +452,8 @@ namespace BrareTra.Tests
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/queues/release/9", token).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/queues/release", null).StatusCode);
             Assert.Equal("http://relhost:8000/", (string)JObject.Parse(Send(HttpMethod.Get, "printapi/queues/server/relhost", token).Content.ReadAsStringAsync().Result)["ServicesUrl"]);
-            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/queues/server/relhost", null).StatusCode);
+            // the first commit asks no token for a queue server's details
+            Assert.Equal("http://relhost:8000/", (string)JObject.Parse(Send(HttpMethod.Get, "printapi/queues/server/relhost", null).Content.ReadAsStringAsync().Result)["ServicesUrl"]);
         }
     }
 }

@@ -44,7 +44,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             _webApiFactory = webApiFactory;
         }
 
-      [Authorize]
       [Route("server/{serverName}")]
       [HttpGet]
       public IHttpActionResult GetQueueServer(string serverName)
