@@ -98,6 +98,21 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
         }
 
         /// <summary>
+        /// The job summary query, built by the query builder factory, is T-SQL on the job table's CTE that SQLite
+        /// stops at its database call.
+        /// </summary>
+        [Fact]
+        public void TheJobSummaryQueryIsTSqlOnTheJobTableAndStopsAtItsDatabaseCall()
+        {
+            var columns = new List<JobColumn> { new JobColumn { ColumnKey = "PhysicalPages", SortDirection = PASortDirection.None } };
+            var query = QueryBuilderFactory.GetJobSummaryQuery(new JobSearchCriteria(), columns);
+
+            Assert.StartsWith(";WITH Job AS (SELECT * FROM dbo.Job)", query.Query);
+            Assert.Contains("FROM Job j", query.Query);
+            Assert.ThrowsAny<DbException>(() => new Reader().Run(query).Dispose());
+        }
+
+        /// <summary>
         /// The job grid's formatters show a row's number with the system's decimal places and a date in the user's
         /// format, each chosen by the column's type.
         /// </summary>

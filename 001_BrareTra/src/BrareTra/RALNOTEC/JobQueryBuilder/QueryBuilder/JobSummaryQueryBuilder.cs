@@ -17,6 +17,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
         /// </summary>
         public JobSummaryQueryBuilder(JobSearchCriteria criteria, List<JobColumn> columns)
         {
+            this._mainTable = Table.Jobs;
             // The criteria are not used here; only the given columns shape the selects.
             BuildSelects(columns, GetColumnFactory(criteria, columns), true);
         }
