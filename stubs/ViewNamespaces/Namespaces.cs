@@ -60,7 +60,6 @@ namespace BrareTra.RALNOTEC.Core.Extensions.Html { }
 namespace BrareTra.RALNOTEC.Core.Extensions.String { }
 namespace BrareTra.RALNOTEC.Core.Extensions.URL { }
 namespace BrareTra.RALNOTEC.Core.Extensions.Web { }
-namespace BrareTra.RALNOTEC.Data { }
 namespace BrareTra.RALNOTEC.Data.Models.V2 { }
 namespace BrareTra.RALNOTEC.DataAccess.Repositories { }
 namespace BrareTra.RALNOTEC.Entities.Entities { }
@@ -90,7 +89,6 @@ namespace BrareTra.RALNOTEC.Resources.Common { }
 namespace BrareTra.RALNOTEC.Services { }
 namespace BrareTra.RALNOTEC.Settings { }
 namespace BrareTra.RALNOTEC.Utilities.Extensions { }
-namespace BrareTra.RALNOTEC.Utility { }
 namespace BrareTra.RALNOTEC.ViewModels { }
 namespace BrareTra.RALNOTEC.Web.App { }
 namespace BrareTra.RALNOTEC.Web.App_Code { }

@@ -44,6 +44,21 @@ namespace BrareTra.RALNOTEC.Models
 			set;
 			}
 
+		/// <summary>
+		/// A network copier audit terminal's limit: the sheets allowed (limit) in each period of days (period).
+		/// </summary>
+		public int limit
+			{
+			get;
+			set;
+			}
+
+		public int period
+			{
+			get;
+			set;
+			}
+
 		public bool StopJob
 			{
 			// always stop job

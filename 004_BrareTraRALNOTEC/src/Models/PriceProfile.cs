@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Models
@@ -93,6 +94,27 @@ namespace BrareTra.RALNOTEC.Models
 				this.sizeOverridesField = value;
 			}
         }
+
+		// A network copier audit terminal's pricing (NCAActivity): the rates are the unit costs; the input pin that
+		// counts each kind of copy, the sheets allowed per job, whether copying goes on past them, and the profile's limits
+		// (no columns of table PriceProfile).
+		[XmlIgnore, NotMapped]
+		public decimal BWRate { get { return BWUnitCost; } set { BWUnitCost = value; } }
+		[XmlIgnore, NotMapped]
+		public decimal ColorRate { get { return ColorUnitCost; } set { ColorUnitCost = value; } }
+		[NotMapped] public int BWPin { get; set; }
+		[NotMapped] public int ColorPin { get; set; }
+		[NotMapped] public int BWSheetLimit { get; set; }
+		[NotMapped] public int ColorSheetLimit { get; set; }
+		[NotMapped] public bool BWOveragePrint { get; set; }
+		[NotMapped] public bool ColorOveragePrint { get; set; }
+		[NotMapped] public List<Limit> Limits { get; set; }
+
+		/// <summary>The terminal's pricing is valid as the profile is (Validate).</summary>
+		public ValidateResult Valid()
+		{
+			return Validate();
+		}
 
 		/// <summary>
 		/// A profile whose two unit costs are both zero always passes, whatever its overrides hold.

@@ -122,6 +122,12 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		/// <summary>The copy audit API's errors (ValidateAPIError) are errors of this result too.</summary>
+		public ICollection<ValidationError> APIErrors
+		{
+			get { return _errorList; }
+		}
+
 		public ReadOnlyCollection<ValidationError> Errors
 		{
 			get

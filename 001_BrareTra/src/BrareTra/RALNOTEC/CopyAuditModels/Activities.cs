@@ -78,6 +78,11 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
 			{
 				return this._description;
 			}
+			// set by the screen and by the XML the copier's Config keeps
+			set
+			{
+				this._description = value;
+			}
 		}
 
 		/// <summary>
@@ -217,7 +222,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
 		{
 			get
 			{
-				return Models.PAJobType.Copying;
+				return Models.PAJobType.Copy;
 			}
 		}
 

@@ -3,6 +3,8 @@ using BrareTra.RALNOTEC.Admin.Services.Admin.AdminLists;
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.CopyAuditModels
 {
@@ -46,7 +48,10 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
 
         public BrareTra.RALNOTEC.Models.ValidateResult Validate()
         {
-            return default(BrareTra.RALNOTEC.Models.ValidateResult);
+            var result = new BrareTra.RALNOTEC.Models.ValidateResult();
+            foreach (var activity in activities ?? new List<Activity>())
+                result.Merge(activity.Validate());
+            return result;
         }
 
         /// <summary>
@@ -54,7 +59,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         /// </summary>
         public Activity FindActivity(ActivityTypes activityType)
         {
-            return default(Activity);
+            return activities == null ? null : activities.Find(a => a.ActivityType == activityType);
         }
 
         /// <summary>
@@ -63,13 +68,32 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         /// </summary>
         public static Copier MapFromDevice(BrareTra.RALNOTEC.Models.Copier device)
         {
-            return default(Copier);
+            // the terminal, activities and restrictions are kept as XML in the record's Config
+            var copier = device.Config == null || device.Config.Length == 0 ? new Copier()
+                : (Copier)Serializer.Deserialize(new MemoryStream(device.Config));
+            copier.DeviceId = device.DeviceId;
+            copier.Name = device.Name;
+            copier.ReportAsPrinterId = device.ReportAsPrinterId ?? 0;
+            return copier;
         }
 
         public BrareTra.RALNOTEC.Models.Copier MapToDevice()
         {
-            return default(BrareTra.RALNOTEC.Models.Copier);
+            var config = new MemoryStream();
+            Serializer.Serialize(config, this);
+            return new BrareTra.RALNOTEC.Models.Copier
+            {
+                DeviceId = deviceId,
+                Name = name,
+                Host = terminal,
+                ReportAsPrinterId = reportAsPrinterId == 0 ? (int?)null : reportAsPrinterId,
+                CopierType = PACopierType.CopyAudit,
+                CopierKey = terminal,
+                Config = config.ToArray()
+            };
         }
+
+        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(Copier));
 
         #endregion 
 

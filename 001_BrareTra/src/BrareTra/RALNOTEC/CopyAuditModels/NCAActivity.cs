@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         {
             get
             {
-                return base.ActivityType;
+                return ActivityTypes.CopyAudit;
             }
         }
 
@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         {
             get
             {
-                return base.JobType;
+                return PAJobType.Copy;
             }
         }
 

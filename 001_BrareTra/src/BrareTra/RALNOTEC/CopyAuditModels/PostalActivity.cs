@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         {
             get
             {
-                return base.ActivityType;
+                return ActivityTypes.Postal;
             }
         }
 
@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         {
             get
             {
-                return base.JobType;
+                return PAJobType.Postal;
             }
         }
     }

@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.User>().Property(u => u.SecurityProfileId);
             modelBuilder.Entity<Models.User>().Ignore(u => u.UserProfile).Ignore(u => u.SecurityProfile);
             // A user profile's cost modifier and rules are not columns.
-            modelBuilder.Entity<Models.UserProfile>().Ignore(p => p.CostModifier).Ignore(p => p.BasicRules);
+            modelBuilder.Entity<Models.UserProfile>().Ignore(p => p.CostModifier).Ignore(p => p.BasicRules).Ignore(p => p.Description);
             modelBuilder.Entity<Models.UserLicense>().HasKey(l => l.UserId)
                 .Property(l => l.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             // The last-used values and favourites are not stored; of the date-time preference, the
@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // A print profile's basic rules (table BasicRules, by PrintProfile.BasicRuleId) hold its
             // price profile (by BasicRules.PriceProfileId) and that one its paper-size prices, one
             // row per paper size; limits and custom fields are not columns.
-            modelBuilder.Entity<Models.PrintProfile>().HasOptional(p => p.BasicRules).WithOptionalDependent().Map(m => m.MapKey("BasicRuleId"));
+            modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.Description).HasOptional(p => p.BasicRules).WithOptionalDependent().Map(m => m.MapKey("BasicRuleId"));
             modelBuilder.Entity<Models.BasicRules>().HasKey(r => r.BasicRuleId).Ignore(r => r.Limits).Ignore(r => r.CustomFieldList)
                 .HasOptional(r => r.PriceProfile).WithOptionalDependent().Map(m => m.MapKey("PriceProfileId"));
             modelBuilder.Entity<Models.PriceProfile>().HasMany(p => p.SizeOverrides).WithRequired().HasForeignKey(o => o.PriceProfileId);

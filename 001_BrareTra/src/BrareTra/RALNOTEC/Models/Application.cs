@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Models
         public string ProcessName { get; set; }
 
         //optional friendly name/description
-        public string Description { get; set; }
+        public override string Description { get; set; }
 
         // options:  opt-in, opt-out
         public PATrackOption TrackOption { get; set; }

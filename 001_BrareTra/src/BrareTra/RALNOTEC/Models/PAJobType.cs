@@ -14,6 +14,8 @@ namespace BrareTra.RALNOTEC.Models
         Plot,
         // the job kinds the job query builders keep to (BaseJobQueryBuilder.BuildRestrictions)
         Queued,
-        Job
+        Job,
+        // the cost job type of a manual scan (CopyAuditModels.ManualScanActivity)
+        SendKeys
     }
 }

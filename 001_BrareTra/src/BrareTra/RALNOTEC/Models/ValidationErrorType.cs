@@ -18,6 +18,8 @@ namespace BrareTra.RALNOTEC.Models
         // a report the user may not run, a report whose search found no rows, a report template in error
         NoRights,
         NoResults,
-        Template
+        Template,
+        // an error of the copy audit API, with its numeric code (ValidateAPIError)
+        APIError
     }
 }
