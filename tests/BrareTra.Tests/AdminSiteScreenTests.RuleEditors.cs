@@ -60,6 +60,9 @@ namespace BrareTra.Tests
 
             var listed = (List<RuleListItem>)((PartialViewResult)Controller<RuleController>().RuleList(new PagingInfo())).Model;
             Assert.Equal(new[] { "Office", "Lab" }, listed.Select(r => r.Name));
+            // each row's post actions: the next rule or none; after the last, the job is accepted
+            Assert.Equal(new[] { "Next", "StopProcessing" }, listed[0].SecondPostActionDropDown.Select(o => o.Value));
+            Assert.Equal("Accept", listed[1].SecondPostActionDropDown.Single(o => o.Selected).Value);
         }
 
         /// <summary>The site's precompiled view at the path, rendered with the model.</summary>

@@ -674,7 +674,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var rules = _ruleService.GetRules();
             var items = rules.Select(RuleConversion.ListItemFrom).OrderBy(o => o.Order).ToList();
 
-#if RULE_EDITORS
             // Max stays 0 for an empty list because Max would throw on an empty sequence.
             var max = 0;
             if (items.Any()) max = items.Max(o => o.Order);
@@ -695,7 +694,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The last row has no row below it, so it gets the post-action list with Accept
             // selected instead. The guard skips this on an empty list, where Last would throw.
             if (items.Any()) items.Last().SecondPostActionDropDown = PostActionList();
-#endif
 
             return items;
         }
@@ -750,7 +748,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return orders;
         }
 
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
+#if RULE_EDITORS // another version's rule editor (option lists on QUASATOSettingsManager modes, per-action-type chooser): README
         /// <summary>
         /// Lists every colour mode except Jobsetting, with the numeric enum value as the option
         /// value. The duplex, orientation and paper type lists below follow the same pattern.
@@ -908,6 +906,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
+#endif
         /// <summary>
         /// Lists every NorlaRiaPostActions value by name, with Accept preselected. Value holds the
         /// enum name, not its number, so a parser on the receiving side must read names.
@@ -934,7 +933,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return options;
         }
 
-#endif
         /// <summary>
         /// Makes sure the rule id passed by the client is in range
         /// </summary>

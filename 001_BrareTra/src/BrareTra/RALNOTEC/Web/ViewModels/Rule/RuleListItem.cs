@@ -25,5 +25,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public bool StopProcessing { get; set; }
 
         public bool IsCompletedRule { get; set; }
+
+        /// <summary>What follows the rule: the next rule, or no further processing (RuleController.RuleOptions).</summary>
+        public List<System.Web.Mvc.SelectListItem> PostActionDropDown { get; set; }
+
+        /// <summary>What follows the row below's rule; of the last row, what becomes of the job (the post actions).</summary>
+        public IEnumerable<System.Web.Mvc.SelectListItem> SecondPostActionDropDown { get; set; }
     }
 }
