@@ -31,7 +31,7 @@ namespace ASP
 
             WriteLiteral("\n");
 
-            if (Model.Initiator.TypeName != BrareTra.RALNOTEC.Models.PATaskInitiatorType.Service)
+            if (Model.Initiator.TypeName != BrareTra.RALNOTEC.Models.PATaskInitiatorType.Schedule)
             {
 
                 WriteLiteral("    (<a href=\"/User/");

@@ -24,7 +24,7 @@ namespace ASP
         {
             WriteLiteral("\n");
 
-            if (Model.State == BrareTra.RALNOTEC.Models.PATaskState.Active)
+            if (Model.State == BrareTra.RALNOTEC.Models.PATaskState.Running)
             {
 
                 WriteLiteral("    <td><i class=\"fa fa-pencil-square-o fa-lg\"></i></td>\n");
@@ -59,7 +59,7 @@ namespace ASP
 
             WriteLiteral("\n");
 
-            if (Model.State != BrareTra.RALNOTEC.Models.PATaskState.Active)
+            if (Model.State != BrareTra.RALNOTEC.Models.PATaskState.Running)
             {
 
                 WriteLiteral("        <br>\n        <span");

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Web.ViewModels.Task;
 
 namespace BrareTra.Web.Infrastructure
 {
@@ -31,19 +33,32 @@ namespace BrareTra.Web.Infrastructure
         [AjaxOrChildActionOnly]
         public ActionResult SystemTaskActivityList(int taskId, PagingInfo pagingInfo)
         {
-            return null;
+            var running = _taskService.GetAllWithState(PATaskState.Running).Where(s => s.TaskId == taskId).Select(s => new RunningListItemMapper().MapToModel(s));
+            return Json(pagingInfo.PageFromList(running, out int pageCount).ToList(), JsonRequestBehavior.AllowGet);
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult TaskHistoryList(int taskId, PagingInfo pagingInfo)
         {
-            return null;
+            return PartialView("~/Views/Task/HistoryList.cshtml", HistoryPage(taskId, pagingInfo));
         }
 
         [AjaxOrChildActionOnly]
         public ActionResult TaskScheduleList(int taskId, PagingInfo pagingInfo)
         {
-            return null;
+            int totalCount;
+            var schedules = _taskService.SearchSchedules(new TaskScheduledSearchCriteria { TaskId = taskId }, pagingInfo, out totalCount);
+            return Json(new { items = schedules.Select(s => new ScheduleListItemMapper().MapToModel(s)).ToList(), total = totalCount }, JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>
+        /// One page of the runs of the task taskId (all tasks when null), newest first.
+        /// </summary>
+        protected PA7WebGridPage HistoryPage(int? taskId, PagingInfo pagingInfo)
+        {
+            int totalCount;
+            var statuses = _taskService.SearchStatus(new HistorySearchCriteriaMapper().MapToDomain(new HistoryIndexViewModel { TaskId = taskId }), pagingInfo, out totalCount);
+            return new PA7WebGridPage { Info = pagingInfo, Items = statuses.Select(s => new HistoryListItemMapper().MapToModel(s)).ToList(), TotalItemCount = totalCount };
         }
 
 

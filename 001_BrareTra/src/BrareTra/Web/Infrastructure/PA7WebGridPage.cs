@@ -39,6 +39,11 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>The model the page's row editors belong to (the rule whose conditions or actions are listed).</summary>
         public object DynamicModel { get; set; }
 
+        /// <summary>
+        /// The page size of Info (the grids' per-page choice).
+        /// </summary>
+        public int ItemsPerPage { get { return Info != null ? Info.PageSize : 0; } set { if (Info != null) Info.PageSize = value; } }
+
         #endregion Public Properties
     }
 }

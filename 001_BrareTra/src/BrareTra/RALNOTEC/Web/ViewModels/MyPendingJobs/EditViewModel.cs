@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs
         {
             var job = jobService.GetPendingJob(id);
             if (job == null || activeUser == null || job.UserId != activeUser.UserId)
-                return Task.FromResult<EditViewModel>(null);
+                return System.Threading.Tasks.Task.FromResult<EditViewModel>(null);
 
             var fields = customFieldService.GetAllFields().Select(f => new ChangeCustomFieldViewModel
             {
@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs
                 FieldType = f.FieldType,
                 Caption = f.Caption
             }).ToList();
-            return Task.FromResult(new EditViewModel { Job = job, Fields = fields });
+            return System.Threading.Tasks.Task.FromResult(new EditViewModel { Job = job, Fields = fields });
         }
     }
 }

@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             };
             int totalCount;
             var jobs = jobService.SearchPendingJobs(criteria, pagingInfo, out totalCount);
-            return Task.FromResult(new _JobListViewModel { Info = pagingInfo, Items = jobs.Cast<object>(), TotalItemCount = totalCount });
+            return System.Threading.Tasks.Task.FromResult(new _JobListViewModel { Info = pagingInfo, Items = jobs.Cast<object>(), TotalItemCount = totalCount });
         }
     }
 }

@@ -14,15 +14,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         {
             // TaskStatusId identifies the history entry, while TaskId identifies the task that
             // produced it and may be null.
-            existingModel.TaskStatusId = domainModel.Id;
-            existingModel.EndTimeStamp = domainModel.EndTimeStamp;
+            existingModel.TaskStatusId = domainModel.TaskStatusId;
+            existingModel.EndTimeStamp = domainModel.EndTimeStamp.GetValueOrDefault();
             // The item offers a download only when the status payload is a file; other payload
             // types leave HasDownload false.
-            existingModel.HasDownload = (domainModel.StatusPayloadType == PATaskStatusPayloadType.File);
+            existingModel.HasDownload = (domainModel.PayloadType == PATaskStatusPayloadType.Download);
             existingModel.TaskId = domainModel.TaskId;
             existingModel.InitiatorType = domainModel.InitiatorType;
+            existingModel.InitiatorId = domainModel.InitiatorId;
+            existingModel.InitiatorName = domainModel.InitiatorName;
             existingModel.Name = domainModel.Name;
-            existingModel.State = domainModel.TaskState;
+            existingModel.State = domainModel.State;
             existingModel.TaskClass = domainModel.TaskClass;
             existingModel.StartTimeStamp = domainModel.StartTimeStamp;
         }
@@ -32,13 +34,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         {
             // HasDownload and the initiator fields are not written back, because HasDownload is
             // derived from the payload type and the initiator is not part of this mapping.
-            existingDomain.Id = model.TaskStatusId;
+            existingDomain.TaskStatusId = model.TaskStatusId;
             existingDomain.EndTimeStamp = model.EndTimeStamp;
             existingDomain.InitiatorType = model.InitiatorType;
             existingDomain.Name = model.Name;
             existingDomain.TaskClass = model.TaskClass;
             existingDomain.StartTimeStamp = model.StartTimeStamp;
-            existingDomain.TaskState = model.State;
+            existingDomain.State = model.State;
             existingDomain.TaskId = model.TaskId;
         }
     }

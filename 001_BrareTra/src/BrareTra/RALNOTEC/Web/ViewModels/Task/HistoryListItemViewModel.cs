@@ -51,5 +51,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         /// Task Status ID (History)
         /// </summary>
         public int TaskStatusId { get; set; }
+        /// <summary>
+        /// When the run started and ended (the state column's names for StartTimeStamp and EndTimeStamp)
+        /// </summary>
+        public System.DateTime Created => StartTimeStamp;
+        public System.DateTime Completed => EndTimeStamp;
+        /// <summary>
+        /// Who started the run (the initiator column): its name, type and id
+        /// </summary>
+        public HistoryListInitiator Initiator => new HistoryListInitiator { Name = InitiatorName, TypeName = InitiatorType, Id = InitiatorId };
+    }
+
+    /// <summary>
+    /// The initiator of a history entry as the initiator column shows it.
+    /// </summary>
+    public class HistoryListInitiator
+    {
+        public string Name { get; set; }
+        public PATaskInitiatorType TypeName { get; set; }
+        public int? Id { get; set; }
     }
 }

@@ -13,23 +13,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         public override void MapToDomain(TaskStatusSearchCriteria existingDomain, HistoryIndexViewModel model)
         {
             // Blank or whitespace-only filters become null, and other filters are trimmed, so "
-            // abc " searches for "abc".
-            existingDomain.NameFilter = (string.IsNullOrWhiteSpace(model.NameFilter) ? null : model.NameFilter.Trim());
-            existingDomain.PageSize = model.Paging.PageSize;
-            existingDomain.PageIndex = model.Paging.PageNumber;
-            existingDomain.OrderByField = model.Paging.OrderBy;
-            // The comparison is exact and case-sensitive, so only "ASC" sorts ascending; "asc" or
-            // any other value sorts descending.
-            existingDomain.OrderByAscending = model.Paging.OrderByMethod.Equals("ASC");
+            // abc " searches for "abc". The page and its order travel in the PagingInfo of the search.
+            existingDomain.TaskNameSearch = (string.IsNullOrWhiteSpace(model.TaskNameSearch) ? null : model.TaskNameSearch.Trim());
+            existingDomain.InitiatorNameSearch = (string.IsNullOrWhiteSpace(model.InitiatorNameSearch) ? null : model.InitiatorNameSearch.Trim());
+            existingDomain.States = model.State.HasValue ? new System.Collections.Generic.List<Models.PATaskState> { model.State.Value } : null;
+            existingDomain.TaskId = model.TaskId;
+            existingDomain.InitiatorId = model.InitiatorId;
+            existingDomain.InitiatorType = model.InitiatorType;
+            existingDomain.CompletedRangeStart = model.CompletedAfter;
+            existingDomain.CompletedRangeEnd = model.CompletedBefore;
+            existingDomain.StartedRangeStart = model.StartedAfter;
+            existingDomain.StartedRangeEnd = model.StartedBefore;
         }
 
         /// <inheritdoc />
         public override void MapToModel(HistoryIndexViewModel existingModel, TaskStatusSearchCriteria domainModel)
         {
-            existingModel.NameFilter = domainModel.NameFilter;
-            // Only the page index is carried back; the page size and ordering come from the
-            // model's own paging.
-            existingModel.Paging.SetPrevious(domainModel.PageIndex);
+            existingModel.TaskNameSearch = domainModel.TaskNameSearch;
+            existingModel.InitiatorNameSearch = domainModel.InitiatorNameSearch;
+            existingModel.TaskId = domainModel.TaskId;
         }
     }
 }

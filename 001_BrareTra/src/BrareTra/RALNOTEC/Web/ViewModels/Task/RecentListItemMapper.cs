@@ -13,13 +13,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
             // InvalidOperationException on null. Only finished statuses fit this mapper.
             existingModel.EndTimeStamp = domainModel.EndTimeStamp.Value;
             existingModel.Name = domainModel.Name;
-            existingModel.State = domainModel.State.Value;
+            existingModel.State = domainModel.State;
             existingModel.TaskId = domainModel.TaskId;
-            existingModel.TaskStatusId = domainModel.Id;
+            existingModel.TaskStatusId = domainModel.TaskStatusId;
             existingModel.InitiatorName = domainModel.InitiatorName;
-            // Only Output and Report payloads offer a download. Any other payload type gives
-            // false.
-            existingModel.HasDownload = (domainModel.PayloadType == PATaskStatusPayloadType.Output || domainModel.PayloadType == PATaskStatusPayloadType.Report);
+            // Only a download payload offers a download.
+            existingModel.HasDownload = (domainModel.PayloadType == PATaskStatusPayloadType.Download);
         }
 
         /// <summary>

@@ -11,18 +11,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         /// <inheritdoc />
         public override void MapToDomain(Models.PATaskSchedule existingDomain, ScheduleCreateViewModel model)
         {
-            // IsActive is set before the base mapping runs, so the base mapper can still overwrite
-            // it.
-            existingDomain.IsActive = model.Active;
+            existingDomain.Enabled = model.Enabled;
+            existingDomain.Name = model.Name;
+            existingDomain.TaskId = model.TaskId;
             base.MapToDomain(existingDomain,model);
         }
 
         /// <inheritdoc />
         public override void MapToModel(ScheduleCreateViewModel existingModel, Models.PATaskSchedule domainModel)
         {
-            // The create form's Active flag is the only field handled here; the base mapper
-            // handles everything else.
-            existingModel.Active = domainModel.IsActive;
+            existingModel.Enabled = domainModel.Enabled;
+            existingModel.Name = domainModel.Name;
+            existingModel.TaskId = domainModel.TaskId;
             base.MapToModel(existingModel, domainModel);
         }
 

@@ -10,22 +10,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         /// <inheritdoc />
         public override void MapToDomain(Models.PATaskSchedule existingDomain, ScheduleEditViewModel model)
         {
-            // TaskScheduleId and ScheduleId are mapped to two separate keys, Id and ObjectId,
-            // which must be kept apart.
-            existingDomain.Id = model.TaskScheduleId;
-            existingDomain.ObjectId = model.ScheduleId;
-            existingDomain.IsActive = model.Active;
+            // TaskScheduleId is the schedule's key and TaskId the task it runs; they must be kept apart.
+            existingDomain.TaskScheduleId = model.TaskScheduleId;
+            existingDomain.TaskId = model.TaskId;
+            existingDomain.Name = model.Name;
+            existingDomain.Enabled = model.Enabled;
             base.MapToDomain(existingDomain, model);
         }
 
         /// <inheritdoc />
         public override void MapToModel(ScheduleEditViewModel existingModel, Models.PATaskSchedule domainModel)
         {
-            // Both casts throw when Id or ObjectId is null, so the edit form only works with a
-            // schedule that has already been saved.
-            existingModel.TaskScheduleId = (int)domainModel.Id;
-            existingModel.ScheduleId = (int)domainModel.ObjectId;
-            existingModel.Active = domainModel.IsActive;
+            existingModel.TaskScheduleId = domainModel.TaskScheduleId;
+            existingModel.TaskId = domainModel.TaskId;
+            existingModel.Name = domainModel.Name;
+            existingModel.Enabled = domainModel.Enabled;
             base.MapToModel(existingModel, domainModel);
         }
     }

@@ -12,28 +12,27 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
         /// <inheritdoc />
         public override void MapToDomain(TaskScheduleListItem existingDomain, ScheduleListItemViewModel model)
         {
-            // ObjectId is sent to the form as TaskScheduleId, not the schedule's Id.
-            existingDomain.ObjectId = model.TaskScheduleId;
-            // A null NextExecution leaves the stored value as it is, so it is never cleared from
+            existingDomain.TaskScheduleId = model.TaskScheduleId;
+            // A null NextRun leaves the stored value as it is, so it is never cleared from
             // this form.
-            if(model.NextExecution != null)
-                existingDomain.NextExecution = model.NextExecution.Value;
-            existingDomain.StartTimeStamp = model.StartOn;
-            existingDomain.IsActive = model.Active;
+            if(model.NextRun != null)
+                existingDomain.NextRun = model.NextRun.Value;
+            existingDomain.LastRun = model.LastRun;
+            existingDomain.Enabled = model.Enabled;
         }
 
         /// <inheritdoc />
         public override void MapToModel(ScheduleListItemViewModel existingModel, TaskScheduleListItem domainModel)
         {
-            // Name, LastStatus and TaskId are written only toward the form and are never copied
+            // Name, TaskName and IsRunning are written only toward the form and are never copied
             // back into the domain object.
-            existingModel.TaskScheduleId = domainModel.ObjectId;
-            existingModel.ScheduleName = domainModel.Name;
-            existingModel.Active = domainModel.IsActive;
-            existingModel.LastStatus = domainModel.LastStatus;
-            existingModel.NextExecution = domainModel.NextExecution;
-            existingModel.StartOn = domainModel.StartTimeStamp;
-            existingModel.TaskId = domainModel.TaskId;
+            existingModel.TaskScheduleId = domainModel.TaskScheduleId;
+            existingModel.Name = domainModel.Name;
+            existingModel.TaskName = domainModel.TaskName;
+            existingModel.Enabled = domainModel.Enabled;
+            existingModel.IsRunning = domainModel.IsRunning;
+            existingModel.NextRun = domainModel.NextRun;
+            existingModel.LastRun = domainModel.LastRun;
         }
     }
 }

@@ -21,9 +21,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
 		{
 			existingModel.CurrentProgress = domainModel.CurrentProgress;
 			existingModel.EndTimeStamp = domainModel.EndTimeStamp;
-			existingModel.HasErrorLog = domainModel.HasErrorLog;
-			existingModel.HasEventLog = domainModel.HasEventLog;
-			existingModel.HasDownload = domainModel.HasDownload;
+			existingModel.HasErrorLog = !string.IsNullOrEmpty(domainModel.ErrorLogFileName);
+			existingModel.HasEventLog = !string.IsNullOrEmpty(domainModel.EventLogFileName);
+			existingModel.HasDownload = domainModel.PayloadType == PATaskStatusPayloadType.Download;
 			existingModel.InitiatorId = domainModel.InitiatorId;
 			existingModel.InitiatorName = domainModel.InitiatorName;
 			existingModel.InitiatorType = domainModel.InitiatorType;
@@ -39,16 +39,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
 		}
 
 		/// <summary>
-		/// TaskId and TaskStatusId are not copied back, so the identity of the domain object always
+		/// TaskId and TaskStatusId are not copied back, nor the flags read from the log and payload files, so the identity of the domain object always
 		/// stays as loaded.
 		/// </summary>
 		public override void MapToDomain(PATaskStatus existingDomain, StatusDetailsViewModel model)
 		{
 			existingDomain.CurrentProgress = model.CurrentProgress;
 			existingDomain.EndTimeStamp = model.EndTimeStamp;
-			existingDomain.HasErrorLog = model.HasErrorLog;
-			existingDomain.HasEventLog = model.HasEventLog;
-			existingDomain.HasDownload = model.HasDownload;
 			existingDomain.InitiatorId = model.InitiatorId;
 			existingDomain.InitiatorName = model.InitiatorName;
 			existingDomain.InitiatorType = model.InitiatorType;
