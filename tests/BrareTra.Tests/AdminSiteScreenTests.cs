@@ -913,6 +913,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SystemSettingsShowTheStoredLogosAndTheProductsAfterAReset()
+        {
+            _kernel.Get<ISettingsService>().UpdateReportLogo(new byte[] { 1, 2, 3 });
+
+            var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
+            Assert.Equal(("AQID", false), (model.ReportLogoEncoded, model.ReportLogoIsDeafult));
+            Assert.Null(model.EmailLogoEncoded);
+
+            Controller<SystemSettingsController>().ResetReportLogo();
+            Assert.True(((SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model).ReportLogoIsDeafult);
+        }
+
+        [Fact]
         public void PrinterIsAddedWithItsPrintProfile()
         {
             _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");

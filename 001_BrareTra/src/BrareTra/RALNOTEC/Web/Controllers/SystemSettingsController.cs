@@ -51,6 +51,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             new GeneralSettingsMapper().MapToModel(model, settings.GeneralSettings ?? new GeneralSettings());
             new EmailSettingsMapper().MapToModel(model, settings.EmailSettings ?? new EmailServerSettings());
             new TaskSettingsMapper().MapToModel(model, settings.TaskSettings ?? new TaskSettings());
+            new EmailLogoMapper().MapToModel(model, _systemSettingsService.GetEmailLogo());
+            new ReportLogoMapper().MapToModel(model, _systemSettingsService.GetReportLogo());
             model.InitDateTimeLists();
             return model;
         }

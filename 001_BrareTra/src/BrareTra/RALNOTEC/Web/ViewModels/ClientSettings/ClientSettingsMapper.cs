@@ -1,7 +1,6 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using BrareTra.RALNOTEC.Repositories;
 
 // ReSharper disable CheckNamespace
 namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings

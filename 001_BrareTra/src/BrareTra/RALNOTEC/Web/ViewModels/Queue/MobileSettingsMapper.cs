@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
     {
         private readonly ISettingsRetrieveService _settingsService;
         private GoogleSettings _googleSettings;
-        private SecureSettings _secSettings;
+        private Models.SecureSettings _secSettings;
 
         public MobileSettingsMapper(ISettingsRetrieveService settingsService)
         {

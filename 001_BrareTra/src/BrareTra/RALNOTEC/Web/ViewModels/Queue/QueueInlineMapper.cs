@@ -1,6 +1,5 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
-using BrareTra.RALNOTEC.Common.Cache;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using System.Collections.Generic;

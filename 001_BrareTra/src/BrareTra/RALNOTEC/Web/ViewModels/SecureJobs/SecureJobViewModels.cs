@@ -70,7 +70,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecureJobs
     /// </summary>
     public class SecureJobEditMapper : BaseModelMapper<EditViewModel, SecureJob>
     {
-        private readonly SecureSettings _settings;
+        private readonly Models.SecureSettings _settings;
         private readonly IQueueService _queueService;
         private readonly ICustomFieldService _customFieldService;
         private readonly IUserService _userService;
@@ -90,7 +90,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecureJobs
                 .ForMember(m => m.JobDetails, opt => opt.Ignore());
         }
 
-        public SecureJobEditMapper(SecureSettings settings, IQueueService queueService, ICustomFieldService fieldService, IUserService userService, bool isAdmin)
+        public SecureJobEditMapper(Models.SecureSettings settings, IQueueService queueService, ICustomFieldService fieldService, IUserService userService, bool isAdmin)
         {
             _settings = settings;
             _queueService = queueService;

@@ -15,21 +15,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
 		#region Methods
 
 		/// <summary>
-		/// Only the selected logo id is copied; the logo's other stored fields stay as they were on
-		/// the existing domain object.
+		/// A logo's picture is read-only on EmailLogo: it is written through ISettingsService.UpdateEmailLogo,
+		/// so nothing of the form is copied back.
 		/// </summary>
 		public override void MapToDomain(EmailLogo existingDomain, SystemSettingsViewModel model)
 		{
-			existingDomain.Id = model.EmailLogoId;
 		}
 
 		/// <summary>
-		/// Fills just EmailLogoId, leaving every other settings field of the shared view model
-		/// untouched.
+		/// Fills just the e-mail logo's picture and whether it is the default one, leaving every other
+		/// settings field of the shared view model untouched.
 		/// </summary>
 		public override void MapToModel(SystemSettingsViewModel existingModel, EmailLogo domainModel)
 		{
-			existingModel.EmailLogoId = domainModel.Id;
+			existingModel.EmailLogoData = domainModel.LogoData;
+			existingModel.EmailLogoIsDeafult = domainModel.IsDefault;
 		}
 
 		#endregion

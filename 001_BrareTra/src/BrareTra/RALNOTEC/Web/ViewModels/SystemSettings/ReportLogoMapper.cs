@@ -15,21 +15,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
 		#region Methods
 
 		/// <summary>
-		/// Only the selected logo id is copied; the logo's other stored fields stay as they were on
-		/// the existing domain object.
+		/// A logo's picture is read-only on ReportLogo: it is written through ISettingsService.UpdateReportLogo,
+		/// so nothing of the form is copied back.
 		/// </summary>
 		public override void MapToDomain(ReportLogo existingDomain, SystemSettingsViewModel model)
 		{
-			existingDomain.Id = model.ReportLogoId;
 		}
 
 		/// <summary>
-		/// Fills just ReportLogoId, leaving every other settings field of the shared view model
-		/// untouched.
+		/// Fills just the report logo's picture and whether it is the default one, leaving every other
+		/// settings field of the shared view model untouched.
 		/// </summary>
 		public override void MapToModel(SystemSettingsViewModel existingModel, ReportLogo domainModel)
 		{
-			existingModel.ReportLogoId = domainModel.Id;
+			existingModel.ReportLogoData = domainModel.LogoData;
+			existingModel.ReportLogoIsDeafult = domainModel.IsDefault;
 		}
 
 		#endregion
