@@ -167,7 +167,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult CreateActivity(JobActivity toCreate)
         {
-            throw new NotSupportedException();
+            if (toCreate.ActivityDate == default(DateTime))
+                toCreate.ActivityDate = DateTime.Now;
+            Write<IJobActivityRepository>(repo => repo.Create(toCreate));
+            return new ValidateResult { SavedId = toCreate.JobActivityId };
         }
 
         #endregion
@@ -195,9 +198,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        /// <summary>
+        /// The newest activity of the spool job on the queue and machine, taken away (null when
+        /// there is none).
+        /// </summary>
         public JobActivity GetDeleteMatchingActivity(JobActivity toMatch)
         {
-            throw new NotSupportedException();
+            JobActivity found = null;
+            Write<IJobActivityRepository>(repo =>
+            {
+                found = repo.Get(toMatch.QueueId, toMatch.MachineName, toMatch.SpoolJobId);
+                if (found != null)
+                    repo.Delete(found.JobActivityId);
+            });
+            return found;
         }
 
         public Job GetJob(int jobId)
@@ -268,7 +282,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void DeleteAllActivities()
         {
-            throw new NotSupportedException();
+            Write<IJobActivityRepository>(repo => repo.DeleteAll());
         }
 
         #endregion
@@ -308,19 +322,24 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>
         /// The pending job is saved as a job (costed and charged as CreateJob does) and removed; the
-        /// custom field values are not stored (the job's custom values are no column here).
+        /// job carries the custom field values given (table JobCustomValue).
         /// </summary>
         public ValidateResult CreateJobFromPending(PendingJob pendingJob, List<CustomFieldValue> customFieldValues, out int createdJobId)
         {
             var job = new Job(PendingJob.ToSubmission(pendingJob));
             var result = CreateJob(job, PAJobBalanceOption.CheckAndUpdate, pendingJob.PendingJobId);
             createdJobId = job.JobId;
+            if (result.Success && customFieldValues != null && customFieldValues.Any())
+                result.Merge(UpdateJobCustomFields(job, customFieldValues));
             return result;
         }
 
+        /// <summary>
+        /// Every pending job is saved as a job with the custom field values given.
+        /// </summary>
         public ValidateResult CommitAllPendingJobs(List<CustomFieldValue> customFieldValues)
         {
-            throw new NotSupportedException();
+            return BulkCreateJobFromPending(GetPendingJobs().Select(p => p.PendingJobId).ToList(), customFieldValues);
         }
 
         public bool CheckPendingJobsBelongToUser(List<int> pendingJobIds, int userId)

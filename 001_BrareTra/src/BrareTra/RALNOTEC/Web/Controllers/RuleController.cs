@@ -397,6 +397,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateCondition(RuleConditionViewModel toUpdate)
         {
+            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i)), c => c.ConditionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -476,7 +477,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var actionViewModel = new RuleActionViewModel {CustomRuleId = ruleId};
             ViewData["FormAction"] = "AddAction";
-            return View("~/Views/Rule/Action/Create.cshtml", actionViewModel);
+            return View("~/Views/Rule/RuleActionModal.cshtml", actionViewModel);
         }
 
         [HttpPost]
@@ -504,7 +505,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // return the input form
             ViewData["FormAction"] = "AddAction";
             SetActionFormValues(toCreate);
-            return View("~/Views/Rule/Action/Create.cshtml", toCreate);
+            return View("~/Views/Rule/RuleActionModal.cshtml", toCreate);
         }
 
         [ValidateAntiForgeryToken]
@@ -540,13 +541,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             var viewModel = ActionConversion.ViewModelFrom(action);
             ViewData["FormAction"] = "UpdateAction";
-            return View("~/Views/Rule/Action/Edit.cshtml", viewModel);
+            return View("~/Views/Rule/RuleActionModal.cshtml", viewModel);
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult UpdateAction(RuleActionViewModel toUpdate)
         {
+            toUpdate = FromGridRow(toUpdate, i => ActionConversion.ViewModelFrom(_ruleService.GetRuleActions(toUpdate.CustomRuleId).ElementAt(i)), a => a.ActionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -556,7 +558,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (!ModelState.IsValid)
             {
                 ViewData["FormAction"] = "UpdateAction";
-                return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
+                return View("~/Views/Rule/RuleActionModal.cshtml", toUpdate);
             }
             var domAction = ActionConversion.RuleActionFrom(toUpdate);
             var result = _ruleService.UpdateRuleAction(domAction);
@@ -565,7 +567,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             AddModelErrors(result);
             ViewData["FormAction"] = "UpdateAction";
             SetActionFormValues(toUpdate);
-            return View("~/Views/Rule/Action/Edit.cshtml", toUpdate);
+            return View("~/Views/Rule/RuleActionModal.cshtml", toUpdate);
         }
 
         [HttpGet]
@@ -1244,6 +1246,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private ActionResult GetViewForActionType(RuleActionViewModel a)
         {
             return PartialView("~/Views/Rule/Action/_ActionFields.cshtml", a);
+        }
+
+        /// <summary>
+        /// A condition or action saved from its row of the rule's grid (RuleConditionList, RuleActionList): the row
+        /// posts its type as Record[i].… (i its place among the rule's) and its type's editor the fields as
+        /// Parameters[type].…; the stored one of that place with the fields posted. A form of one is taken as posted.
+        /// </summary>
+        private TModel FromGridRow<TModel>(TModel posted, Func<int, TModel> stored, Func<TModel, object> type) where TModel : class
+        {
+            var row = ((IEnumerableValueProvider)ValueProvider).GetKeysFromPrefix("Record").FirstOrDefault();
+            if (row.Value == null)
+                return posted;
+            var model = stored(int.Parse(row.Key));
+            TryUpdateModel(model);
+            TryUpdateModel(model, row.Value);
+            TryUpdateModel(model, "Parameters[" + type(model) + "]");
+            return model;
         }
 
         /// <summary>
