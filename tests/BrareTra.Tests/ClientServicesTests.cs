@@ -437,6 +437,31 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AnotherServerReadsTheStatisticsAndRefreshesTheSpoolMonitorWithTheServerPolicyOrTheKey()
+        {
+            var user = NewUser("4711", "s3cret");
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, Offline) VALUES (7, 1, 4, 'Floor3', 0), (8, 1, 4, 'Lobby', 1);");
+            var userToken = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/info/stats", userToken).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/info/stats", null).StatusCode);
+
+            // an administrator's profile holds every policy, acting as a server among them
+            _database.Execute("UPDATE User SET SecurityProfileId = 1 WHERE UserId = " + user.UserId);
+            var serverToken = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+            var stats = JObject.Parse(Send(HttpMethod.Get, "printapi/info/stats", serverToken).Content.ReadAsStringAsync().Result);
+            Assert.Equal("2|1|0", stats["NumQueues"] + "|" + stats["NumOfflineQueues"] + "|" + stats["NumUnreleasedSecureJobs"]);
+            Assert.Equal(typeof(WebApiConfig).Assembly.GetName().Version.ToString(), Send(HttpMethod.Get, "printapi/info/get", serverToken).Content.ReadAsAsync<string>().Result);
+
+            var refresh = new HttpRequestMessage(HttpMethod.Put, "printapi/info/spoolmonitor");
+            refresh.Headers.Add("X-Auth-Key", "test-servers-key");
+            Assert.Equal(HttpStatusCode.OK, _client.SendAsync(refresh).Result.StatusCode);
+            var wrongKey = new HttpRequestMessage(HttpMethod.Put, "printapi/info/licensing");
+            wrongKey.Headers.Add("X-Auth-Key", "guessed");
+            Assert.Equal(HttpStatusCode.Forbidden, _client.SendAsync(wrongKey).Result.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Put, "printapi/info/licensing", serverToken).StatusCode);
+        }
+
+        [Fact]
         public void SignedInClientListsItsReleaseQueuesByGroup()
         {
             var token = SignIn(0);

@@ -100,6 +100,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
             // The resolver is set when the kernel is built, so Web API builds its controllers
             // through this kernel from the first request.
             GlobalConfiguration.Configuration.DependencyResolver = new NinjectResolver(kernel);
+            // The info endpoints locate the server's core services through it.
+            Server.Core.Services.CoreServices.Services = kernel;
             return kernel;
         }
     }

@@ -30,6 +30,7 @@ using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.PaxmlConversion;
 using BrareTra.RALNOTEC.Secure;
 using BrareTra.PaSDK;
+using LicenseManager = BrareTra.RALNOTEC.ClientServices.Licensing.LicenseManager;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers {
   [NoPerformance]
@@ -49,7 +50,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers {
         BadRequest();
       }
       var shouldReplyImmediately = true;
-      var session = GetSession();
+      var session = GetUserSessionToken();
       // Refresh is forced regardless of cached state and asked to reply immediately; its result
       // and the session are not used, so the response is Ok once the await completes.
       var result = await LicenseManager.RefreshLatestLicensingAsync(force: true, replyImmediately: shouldReplyImmediately).ConfigureAwait(false);

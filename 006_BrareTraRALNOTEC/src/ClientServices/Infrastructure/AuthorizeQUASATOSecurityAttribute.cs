@@ -39,8 +39,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             // and the policy claim is never looked at.
             if (actionContext.Request.Headers.TryGetValues("X-Auth-Key", out keys))
             {
-                // Only the first header value is compared, and letter case is ignored.
-                if (keys.Any() && ValsaBex.AuthKey.Equals(keys.First(), StringComparison.InvariantCultureIgnoreCase))
+                // Only the first header value is compared, and letter case is ignored; with no key set
+                // (ValsaBex.AuthKey) every key is refused.
+                if (keys.Any() && !string.IsNullOrEmpty(ValsaBex.AuthKey) && ValsaBex.AuthKey.Equals(keys.First(), StringComparison.InvariantCultureIgnoreCase))
                 {
                     Thread.CurrentPrincipal = new ClaimsPrincipal(new PASIdentity());
                     return true;
@@ -56,8 +57,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             var scope = ch.RequestContext.Principal as ClaimsPrincipal;
             
             Thread.CurrentPrincipal = scope;
-            // When RequirePolicy is None, every caller that did not send a key is refused.
-            if (scope != null && _RequirePolicy != PAPolicies.None)
+            // When RequirePolicy is NA, every caller that did not send a key is refused.
+            if (scope != null && _RequirePolicy != PAPolicies.NA)
             {
                 // The claim value must match the enum member's name exactly.
                 if(scope.HasClaim(a=>a.Type == PAClaimTypes.Policy && a.Value == _RequirePolicy.ToString()))
@@ -75,17 +76,21 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
         }
 
         /// <summary>
+        /// The refusal Error wrote (401, or 403 for a wrong key) is the answer.
+        /// </summary>
+        protected override void HandleUnauthorizedRequest(HttpActionContext actionContext)
+        {
+            if (actionContext.Response == null)
+                base.HandleUnauthorizedRequest(actionContext);
+        }
+
+        /// <summary>
         /// Without a code argument the response is 401; a wrong key passes 403.
         /// </summary>
         void Error(HttpActionContext actionContext, HttpStatusCode code = HttpStatusCode.Unauthorized)
         {
-            var errorResult = new APIResult<object>
-            {
-                Success = false,
-                Status = "error",
-                StatusCode = 40,
-                Error = "invalid or missing auth token",
-            };
+            // the refusal as this version's APIResult states it (the status, the error)
+            var errorResult = new APIResult<object>(code, "invalid or missing auth token");
 
             HttpResponseMessage response;
             response = actionContext.Request.CreateResponse(HttpStatusCode.OK, errorResult);

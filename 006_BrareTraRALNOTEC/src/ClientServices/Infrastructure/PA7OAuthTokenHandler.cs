@@ -23,7 +23,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
     /// grant_type=client_credentials, client_id (the server's id) and impersonate_user_id, answers
     /// { access_token, token_type, expires_in } or { error, error_description }, as the web API
     /// clients read it. A request carrying "Authorization: Bearer {token}" gets the token's user as
-    /// its principal.
+    /// its principal, with a policy claim (PAClaimTypes.Policy) per policy of the user's security
+    /// profile; a server signed in for itself acts as a server (PAPolicies.CanActAsServer).
     /// </summary>
     public class PA7OAuthTokenHandler : DelegatingHandler
     {
@@ -67,7 +68,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                 // name is the card owner's network name.
                 if (form["auth_type"] == ((int)PAAuthenticationOption.CardReader).ToString())
                 {
-                    user = string.IsNullOrEmpty(form["password"]) ? null : userService.GetByPINOrCard(form["password"], false);
+                    user = string.IsNullOrEmpty(form["password"]) ? null : userService.GetByPINOrCard(form["password"], true);
                     if (user != null && !string.Equals(user.NetworkName, form["username"], StringComparison.OrdinalIgnoreCase))
                         user = null;
                     if (user == null)
@@ -75,7 +76,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                 }
                 else
                     user = string.IsNullOrEmpty(form["username"]) ? null
-                        : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, false);
+                        : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, true);
                 if (user == null || !user.IsActive)
                     return Error(request, "invalid_grant", "The user name or password is incorrect.");
             }
@@ -88,7 +89,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                     return Error(request, "invalid_client", string.Format("Client '{0}' is not registered in the system.", form["client_id"]));
                 int userId;
                 int.TryParse(form["impersonate_user_id"], out userId);
-                user = userId == 0 ? new User { NetworkName = serverId.ToString() } : userService.GetById(userId, false);
+                user = userId == 0 ? new User { NetworkName = serverId.ToString(), SecurityProfile = new SecurityProfile { Policies = PAPolicies.CanActAsServer } } : userService.GetById(userId, true);
                 if (user == null)
                     return Error(request, "invalid_grant", "The user to act for is not known.");
             }
@@ -98,7 +99,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             var expires = DateTime.UtcNow.Add(TokenLifetime);
             return request.CreateResponse(HttpStatusCode.OK, new Dictionary<string, object>
             {
-                { "access_token", WriteToken(user.UserId, user.NetworkName, expires) },
+                { "access_token", WriteToken(user.UserId, user.NetworkName, expires, user.SecurityProfile?.Policies ?? PAPolicies.NA) },
                 { "token_type", "bearer" },
                 { "expires_in", (int)TokenLifetime.TotalSeconds },
                 { "userName", user.NetworkName },
@@ -114,10 +115,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             });
         }
 
-        public static string WriteToken(int userId, string userName, DateTime expiresUtc)
+        public static string WriteToken(int userId, string userName, DateTime expiresUtc, PAPolicies policies = PAPolicies.NA)
         {
             var payload = Convert.ToBase64String(Encoding.UTF8.GetBytes(
-                string.Join("\n", userId, expiresUtc.Ticks, userName ?? string.Empty)));
+                string.Join("\n", userId, expiresUtc.Ticks, (int)policies, userName ?? string.Empty)));
             return payload + "." + Sign(payload);
         }
 
@@ -128,14 +129,18 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             if (parts.Length != 2 || !FixedTimeEquals(parts[1], Sign(parts[0])))
                 return null;
             string[] values;
-            try { values = Encoding.UTF8.GetString(Convert.FromBase64String(parts[0])).Split(new[] { '\n' }, 3); }
+            try { values = Encoding.UTF8.GetString(Convert.FromBase64String(parts[0])).Split(new[] { '\n' }, 4); }
             catch (FormatException) { return null; }
-            if (values.Length != 3 || new DateTime(long.Parse(values[1]), DateTimeKind.Utc) < DateTime.UtcNow)
+            if (values.Length != 4 || new DateTime(long.Parse(values[1]), DateTimeKind.Utc) < DateTime.UtcNow)
                 return null;
 
             var identity = new ClaimsIdentity("Bearer");
             identity.AddClaim(new Claim(ClaimTypes.NameIdentifier, values[0]));
-            identity.AddClaim(new Claim(ClaimTypes.Name, values[2]));
+            identity.AddClaim(new Claim(ClaimTypes.Name, values[3]));
+            var held = (PAPolicies)int.Parse(values[2]);
+            foreach (PAPolicies policy in Enum.GetValues(typeof(PAPolicies)))
+                if (policy != PAPolicies.NA && (held & policy) == policy)
+                    identity.AddClaim(new Claim(PAClaimTypes.Policy, policy.ToString()));
             return new ClaimsPrincipal(identity);
         }
 

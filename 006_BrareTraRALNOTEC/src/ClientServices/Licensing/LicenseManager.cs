@@ -90,6 +90,16 @@ namespace BrareTra.RALNOTEC.ClientServices.Licensing
 
         }
 
+        /// <summary>
+        /// Checks the licence again (forced: whatever is cached); asked to reply immediately, the
+        /// check runs on and the licence held now is returned at once.
+        /// </summary>
+        public static async Task<ProductLicense> RefreshLatestLicensingAsync(bool force, bool replyImmediately)
+        {
+            var check = GetCheckLicenseAsync(force);
+            return replyImmediately ? _lic : await check.ConfigureAwait(false);
+        }
+
 
     }
 }

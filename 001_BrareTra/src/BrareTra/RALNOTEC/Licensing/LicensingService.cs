@@ -29,7 +29,9 @@ namespace BrareTra.RALNOTEC.Licensing
         private IApiServerService _serverService = null;
         private IWebApiServiceFactory _webApiFactory = null;
 
+        /// <summary>On the data layer's own factories (the client web API's and the release service's checks).</summary>
         public LicensingService()
+            : base(new UnitOfWorkFactory(), new RepositoryFactory())
         {
         }
 

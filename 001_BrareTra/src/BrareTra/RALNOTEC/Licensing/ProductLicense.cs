@@ -72,6 +72,14 @@ namespace BrareTra.RALNOTEC.Licensing
         
         public ProductLicense() { }
 
+        /// <summary>
+        /// The licence stored now (the trial when none is), as the licensing service reads it.
+        /// </summary>
+        public static ProductLicense GetCurrent()
+        {
+            return new LicensingService().GetLicense();
+        }
+
 
         /// <summary>
         /// Key used when initializing trial licenses
