@@ -20,6 +20,8 @@ namespace BrareTra.RALNOTEC.Models
         NoResults,
         Template,
         // the object a service was asked for is not stored
-        ObjectDoesNotExist
+        ObjectDoesNotExist,
+        // an error of the copy audit API, with its numeric code (ValidateAPIError)
+        APIError
     }
 }
