@@ -125,5 +125,21 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
             Assert.Equal("12.50", factory.Create(new JobColumn { ColumnKey = "Pages", ColumnType = PAColumnType.Decimal }).Format(row));
             Assert.Equal("2026-11-03", factory.Create(new JobColumn { ColumnKey = "Printed", ColumnType = PAColumnType.LocalDate }).Format(row));
         }
+
+        /// <summary>
+        /// The column service titles a physical column from its resources with its number, and reads the custom
+        /// fields in use by its T-SQL (dbo.tbCustomField), where SQLite stops it.
+        /// </summary>
+        [Fact]
+        public void TheColumnServiceTitlesAColumnAndReadsCustomFieldsInTSql()
+        {
+            var service = new JobColumnService();
+            var column = service.GetColumn("RealTotalCost");
+
+            Assert.Equal("Total cost", column.DisplayName);
+            Assert.Equal((ushort)PAColumnType.RealTotalCost, column.ColumnID);
+            Assert.True(column.IsDefault && column.IsReportField);
+            Assert.Contains("tbCustomField", Assert.ThrowsAny<Exception>(() => service.ListReportingColumns()).GetBaseException().Message);
+        }
     }
 }

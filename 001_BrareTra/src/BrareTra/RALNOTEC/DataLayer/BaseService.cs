@@ -20,5 +20,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             _repositoryFactory = repositoryFactory;
             _unitOfWorkFactory = unitOfWorkFactory;
         }
+
+        /// <summary>
+        /// Runs work on a unit of work (of the given factory, else of the program's database) and returns its result.
+        /// </summary>
+        private protected T UnitOfWorkScope<T>(System.Func<BrareTraUnitOfWork, T> work)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)(_unitOfWorkFactory ?? new UnitOfWorkFactory()).CreateUnitOfWork())
+            {
+                return work(unitOfWork);
+            }
+        }
     }
 }

@@ -90,6 +90,40 @@ namespace BrareTra.RALNOTEC.DataLayer
             DataContext.Database.ExecuteSqlCommand(sql);
         }
 
+        /// <summary>
+        /// Runs a query on this unit of work's database and hands each row to onRow; the parameters are copied onto
+        /// the database's own command by name and value.
+        /// </summary>
+        public void ExecuteReader(System.Action<System.Data.IDataRecord> onRow, string sql, params System.Data.Common.DbParameter[] parameters)
+        {
+            var connection = DataContext.Database.Connection;
+            var wasClosed = connection.State != System.Data.ConnectionState.Open;
+            if (wasClosed)
+                connection.Open();
+            try
+            {
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    foreach (var parameter in parameters)
+                    {
+                        var copy = command.CreateParameter();
+                        copy.ParameterName = parameter.ParameterName;
+                        copy.Value = parameter.Value;
+                        command.Parameters.Add(copy);
+                    }
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            onRow(reader);
+                }
+            }
+            finally
+            {
+                if (wasClosed)
+                    connection.Close();
+            }
+        }
+
 
     }
 }

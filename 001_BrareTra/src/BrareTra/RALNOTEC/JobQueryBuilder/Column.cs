@@ -8,7 +8,7 @@
         /// <summary>
         /// Contains a query data set.
         /// </summary>
-        internal class Column
+        internal partial class Column
         {
             /// <summary>
             /// Priority is left at 0 when this overload is used.

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// between a regular column and a custom field column is that the ResultKey
     /// is suffixed with the FieldId.
     /// </summary>
-    internal class CustomFieldColumn : Column
+    internal partial class CustomFieldColumn : Column
     {
         /// <summary>
         /// Its value can only be set from inside this class.

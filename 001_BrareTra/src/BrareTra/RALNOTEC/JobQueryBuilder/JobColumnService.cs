@@ -28,6 +28,16 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         }
 
         /// <summary>
+        /// The column set of a custom report's schema (JobCustomReportQueryBuilder); this program's job columns are one set.
+        /// </summary>
+        public JobColumnService(int schemaId)
+        {
+            SchemaId = schemaId;
+        }
+
+        public int SchemaId { get; }
+
+        /// <summary>
         /// Returns null when the key matches neither a custom field in use nor a physical column.
         /// </summary>
         public JobColumn GetColumn(string columnKey)
@@ -184,10 +194,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         {
             // Every Column type must carry PAJobColumnAttributes; if one doesn't, the next line
             // throws NullReferenceException.
-            var attributes = (PAJobColumnAttributes)Attribute.GetCustomAttribute(c.GetType(), typeof(PAJobColumnAttributes));
+            var attributes = (Models.PAJobColumnAttributes)Attribute.GetCustomAttribute(c.GetType(), typeof(Models.PAJobColumnAttributes));
             var key = c.Key;
             return new JobColumn(key, attributes.DisplayNameHelper.Get(key), attributes.DisplayType, c.Operators, c.DefaultValue(), c.Unit)
             {
+                ColumnID = ushort.TryParse(c.ID, out var id) ? id : (ushort?)null,
                 IsCustom = c is CustomFieldColumn,
                 List = c.List == null
                            ? null

@@ -39,6 +39,20 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         internal static CustomField _DefaultCustomField = null;
 
+        public CustomField()
+        {
+        }
+
+        /// <summary>
+        /// A field as the column service reads it: its id, name and type.
+        /// </summary>
+        public CustomField(int fieldId, string name, Enums.PAColumnType fieldType)
+        {
+            _CustomField_id = fieldId;
+            _Caption = name;
+            _FieldType = (PACustomFieldType)(int)fieldType;
+        }
+
         #endregion Constructors
 
         #region Public Attributes
@@ -118,6 +132,12 @@ namespace BrareTra.RALNOTEC.Models
             get { return (CustomFieldIds)this._CustomField_id; }
             set { this._CustomField_id = (int)value; }
         }
+
+        /// <summary>
+        /// The field's name as the column service shows it: its caption.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string Name => _Caption;
 
         /// <summary>
         /// The value a job's field is set back to when its values are reverted; none is stored,

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Web;
 using BrareTra.RALNOTEC.Models.Enums;
 
@@ -35,6 +36,38 @@ namespace BrareTra.RALNOTEC.Models
         public bool? Group { get; set; }
         public int SortOrder { get; set; }
         public string RFormat { get; set; }
+
+        // What the column service (JobColumnService) lists: the column's number (ID; a report's column names it as
+        // ColumnID), its place in the report, whether it is a custom field, its values to pick from, its width and
+        // whether it is shown by default or offered in reports, and the restriction operators, default value and unit.
+        public ushort? ColumnID { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public ushort? ID { get => ColumnID; set => ColumnID = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public string Key { get => ColumnKey; set => ColumnKey = value; }
+        public int DisplayOrder { get; set; }
+        public bool IsCustom { get; set; }
+        public List<JobColumnListItem> List { get; set; }
+        public int AverageWidth { get; set; }
+        public bool IsDefault { get; set; }
+        public bool IsReportField { get; set; }
+        public List<string> Operators { get; set; }
+        public object DefaultValue { get; set; }
+        public string Unit { get; set; }
+
+        public JobColumn()
+        {
+        }
+
+        public JobColumn(string key, string displayName, PAColumnType columnType, List<string> operators, object defaultValue, string unit)
+        {
+            ColumnKey = key;
+            DisplayName = displayName;
+            ColumnType = columnType;
+            Operators = operators;
+            DefaultValue = defaultValue;
+            Unit = unit;
+        }
 
         /// <summary>
         /// Virtual so a derived column can add checks; this base version inspects no property and

@@ -7,6 +7,8 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         None = -1,
         Ascending = 0,
-        Descending = 1
+        Descending = 1,
+        // the short name the custom report query builder uses
+        Asc = Ascending
     }
 }

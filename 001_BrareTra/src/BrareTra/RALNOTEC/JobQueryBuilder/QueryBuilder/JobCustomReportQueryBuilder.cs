@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
     /// <summary>
     /// The job query builder.
     /// </summary>
-    internal class JobCustomReportQueryBuilder : BaseJobQueryBuilder
+    internal partial class JobCustomReportQueryBuilder : BaseJobQueryBuilder
     {
         /// <summary>
         /// The column service

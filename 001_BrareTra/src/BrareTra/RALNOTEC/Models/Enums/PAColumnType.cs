@@ -42,5 +42,10 @@ namespace BrareTra.RALNOTEC.Models.Enums
         TimeSpan,
         // the job query builders' column definitions (ColumnDefinitions) name these kinds
         DocumentName, AppProcess, MachineName, PaperSize, Double, DisplayUnit, PriceOption, Currency, ToFile,
+        // the column service's kinds: custom field display types, and the physical columns (a physical column's ID is
+        // its number, so new members go at the end)
+        Text, SelectableText, SelectableNotPersistedText, DropDownList, Rule, Native, ID, Attribution, ChangedAttribution,
+        OriginalAttribution, AdminAttribution, GroupAttribution, NodeID, UserName, Port, ClientPort, TotalSize,
+        RealCost, RealTotalCost, Duplex, DateField, TimeField, Pages, Copies, InputTray, OutputTray,
     }
 }

@@ -96,10 +96,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IXerowelveFen>().To<BrareTra.RALNOTEC.EmbeddedCommunication.XerowelveFen>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.ILexmarkService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.LexmarkService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IRicohService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.RicohService>().InScope(scope);
-            // job data views (the job grid's column sets); the column service belongs to the query
-            // builders left out, and the screens call none of it, so none is built
+            // job data views (the job grid's column sets) and the job columns they and the reports list
             kernel.Bind<BrareTra.RALNOTEC.JobReport.IJobDataViewService>().To<BrareTra.RALNOTEC.JobReport.JobDataViewService>().InScope(scope);
-            kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => null).InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobColumnService>().ToMethod(context => new BrareTra.RALNOTEC.JobQueryBuilder.JobColumnService()).InScope(scope);
             // custom job reports (the report definitions)
             kernel.Bind<BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService>().To<BrareTra.RALNOTEC.JobReport.Service.JobSearchCriteriaService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IJobCustomReportService>().To<BrareTra.RALNOTEC.Reporting.JobCustomReportService>().InScope(scope);
