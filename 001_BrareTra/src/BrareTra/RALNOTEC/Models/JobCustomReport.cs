@@ -212,15 +212,15 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		/// <summary>
-		/// The report's columns as a layout reads them: the selected columns, then the total-on columns
-		/// (the first and second subtotalled and broken on as TotalOnColumnOne/Two and PageBreakOnColumnOne/Two say).
-		/// </summary>
-		/// <summary>
 		/// The column set the report's columns are resolved against (JobColumnService); not stored.
 		/// </summary>
 		[System.ComponentModel.DataAnnotations.Schema.NotMapped]
 		public int SchemaID { get; set; }
 
+		/// <summary>
+		/// The report's columns as a layout reads them: the selected columns, then the total-on columns
+		/// (the first and second subtotalled and broken on as TotalOnColumnOne/Two and PageBreakOnColumnOne/Two say).
+		/// </summary>
 		public List<JobColumn> Columns
 		{
 			get
