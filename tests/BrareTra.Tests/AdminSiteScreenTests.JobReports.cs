@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
 
@@ -54,6 +56,22 @@ namespace BrareTra.Tests
             Assert.Equal(7, report.SearchCriteriaModel.PrinterId);
             Assert.Equal(PADateRangeType.Custom, report.SearchCriteriaModel.RangeType);
             Assert.Equal(new DateTime(2026, 11, 30), report.SearchCriteriaModel.CustomToDate);
+        }
+
+        [Fact]
+        public void JobReportIsBuiltFromItsScreenIntoAPageHoldingTheJobsRows()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+            SchemaDatabase.UseTestConfig();
+            AdminJobAndAnotherUser();
+            int id = CreateJobReport("Documents", CreateDataView("Names", "UserName", "DocumentName"));
+
+            var built = (BuildViewModel)((ViewResult)Controller<JobReportController>().Build(id)).Model;
+
+            Assert.Equal("Documents", built.ReportName);
+            Assert.Null(built.Message);
+            Assert.Contains("<tr><td>admin</td><td>plan.pdf</td>", built.Html);
         }
 
         [Fact]

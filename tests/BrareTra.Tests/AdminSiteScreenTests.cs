@@ -1159,11 +1159,17 @@ namespace BrareTra.Tests
 
         public SchemaDatabase()
         {
-            if (ConfigSystem != null)
-                ConfigSystem.SetValue(null, TestConfig);
+            UseTestConfig();
             Directory.CreateDirectory(_folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", _folder + Path.DirectorySeparatorChar);
             Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrareTra.sql")));
+        }
+
+        /// <summary>The test config again, after the site's settings cache turned it to System.Web's.</summary>
+        public static void UseTestConfig()
+        {
+            if (ConfigSystem != null)
+                ConfigSystem.SetValue(null, TestConfig);
         }
 
         public void Execute(string sql)

@@ -103,6 +103,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // custom job reports (the report definitions)
             kernel.Bind<BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService>().To<BrareTra.RALNOTEC.JobReport.Service.JobSearchCriteriaService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IJobCustomReportService>().To<BrareTra.RALNOTEC.Reporting.JobCustomReportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportDataService>().To<BrareTra.RALNOTEC.Reporting.ReportDataService>().InScope(scope);
         }
     }
 

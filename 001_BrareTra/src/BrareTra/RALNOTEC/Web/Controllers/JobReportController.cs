@@ -56,15 +56,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly Reporting.IJobCustomReportService _jobReportService;
         private readonly IJobDataViewService _jobDataViewService;
         private readonly ICompanyService _companyService;
-#if JOB_REPORT_OTHER_VERSION
         private readonly Reporting.IReportDataService _reportDataService;
-#endif
+        private readonly ISettingsRetrieveService _settingsService;
         private Logger Logger = LogManager.GetCurrentClassLogger();
 
-        public JobReportController(Reporting.IJobCustomReportService jobReportService, IJobDataViewService jobDataViewService)
+        public JobReportController(Reporting.IJobCustomReportService jobReportService, IJobDataViewService jobDataViewService,
+            Reporting.IReportDataService reportDataService, IGroupService groupService, ISettingsRetrieveService settingsService)
         {
             _jobReportService = jobReportService;
             _jobDataViewService = jobDataViewService;
+            _reportDataService = reportDataService;
+            _groupService = groupService;
+            _settingsService = settingsService;
         }
 
         #region Actions
@@ -156,7 +159,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if JOB_REPORT_VIEWER
         // GET: /JobReport/Build/5
         [HttpGet]
         public ActionResult Build(int reportId)
@@ -168,7 +170,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                 ResetReportGlobalParam();
 
-                return View(new BuildViewModel { Id = reportId });
+                return View(BuildReport(new BuildViewModel { Id = reportId }));
             }
             catch (Exception exc)
             {
@@ -176,7 +178,44 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return new HttpStatusCodeResult(HttpStatusCode.InternalServerError, "Unhandled exception");
             }
         }
-#endif
+
+        /// <summary>
+        /// The signed-in user's report build folder, where the viewer's report is rendered.
+        /// </summary>
+        private string ReportBuildFolder
+        {
+            get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "JobReportBuild", User.IntId().ToString()); }
+        }
+
+        /// <summary>
+        /// Clears the signed-in user's previous build, so the viewer shows the report built now.
+        /// </summary>
+        private void ResetReportGlobalParam()
+        {
+            if (System.IO.Directory.Exists(ReportBuildFolder))
+                System.IO.Directory.Delete(ReportBuildFolder, true);
+            System.IO.Directory.CreateDirectory(ReportBuildFolder);
+        }
+
+        /// <summary>
+        /// The report built by the ad hoc report builder from the job search's rows: its HTML page
+        /// shown in the viewer's place, or the builder's message when it has none (no rows, no rights).
+        /// </summary>
+        private BuildViewModel BuildReport(BuildViewModel model)
+        {
+            var report = GetJobCustomReport(model.Id);
+            if (report == null)
+                throw new ArgumentOutOfRangeException("reportId");
+            model.ReportName = report.ReportName;
+            var result = new Reporting.ReportBuilder.AdHocReportBuilder(report, _reportDataService, _settingsService, _groupService).Build(ReportBuildFolder, true, false);
+            if (result.HtmlPayloadPath == null)
+                model.Message = result.ToString();
+            else
+                using (var zip = System.IO.Compression.ZipFile.OpenRead(result.HtmlPayloadPath))
+                using (var html = new System.IO.StreamReader(zip.Entries.First().Open()))
+                    model.Html = html.ReadToEnd();
+            return model;
+        }
 
         // GET: /JobReport/Create
         [HttpGet]

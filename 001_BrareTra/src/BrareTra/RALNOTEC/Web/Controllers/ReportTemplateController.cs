@@ -1,5 +1,6 @@
 using System;
 using System.Web.Mvc;
+using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
