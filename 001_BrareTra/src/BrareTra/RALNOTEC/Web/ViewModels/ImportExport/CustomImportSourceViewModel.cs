@@ -10,13 +10,13 @@ using System.Web.Mvc;
 namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
 {
 	/// <summary>
-	/// Screen model for a custom import source; its source type is always Custom and is not
+	/// Screen model for a custom import source; its source type is always CustomService and is not
 	/// settable.
 	/// </summary>
 	public class CustomImportSourceViewModel : BaseImportSourceViewModel
 	{
 		public CustomImportSourceViewModel() { }
 
-		public override PAImportSourceType SourceType => PAImportSourceType.Custom;
+		public override PAImportSourceType SourceType => PAImportSourceType.CustomService;
 	}
 }

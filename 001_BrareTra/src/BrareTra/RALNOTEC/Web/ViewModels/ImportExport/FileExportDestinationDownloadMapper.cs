@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         {
             // Only the file options are copied, because a browser download has no server, path or
             // credentials to store.
-            existingDomain.ExportFileOptions = model.ExportFileOptions;
+            existingDomain.FileOptions = model.FileOptions;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         {
             // The view model's file options refer to the same object the domain holds, so later
             // edits to one are seen by the other.
-            existingModel.ExportFileOptions = domainModel.ExportFileOptions;
+            existingModel.FileOptions = domainModel.FileOptions;
         }
 
         #endregion Methods

@@ -19,9 +19,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
 		}
 
 		/// <summary>
-		/// Fixed to custom local download, which marks this destination as a file offered to the
+		/// Fixed to Download, which marks this destination as a file offered to the
 		/// user for download.
 		/// </summary>
-		public override PAExportDestinationType DestinationType => PAExportDestinationType.CustomLocalDownload;
+		public override PAExportDestinationType DestinationType => PAExportDestinationType.Download;
 	}
 }

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         {
             // Fixed per class so the screen can tell the destination kind from the view model type
             // alone, with no stored field to keep in sync.
-            get { return PAExportDestinationType.CustomFileDestinationNetworkFolder; }
+            get { return PAExportDestinationType.NetworkFolder; }
         }
 
         /// <summary>

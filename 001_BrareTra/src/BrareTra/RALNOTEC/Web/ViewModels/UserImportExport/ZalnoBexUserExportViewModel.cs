@@ -16,14 +16,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
         }
 
         /// <summary>
-        /// A new list on each read, holding only the file system destination, so callers changing
+        /// A new list on each read, holding only the network folder destination, so callers changing
         /// it never affect later reads.
         /// </summary>
         public override List<PAExportDestinationType> ValidDestinationTypes
         {
             get
             {
-                return new List<PAExportDestinationType>() { PAExportDestinationType.FileSystemFile };
+                return new List<PAExportDestinationType>() { PAExportDestinationType.NetworkFolder };
             }
         }
     }
