@@ -141,6 +141,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void RuleCreatedWithAGroupNamedByItsNameKeepsTheGroupsId()
+        {
+            var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
+            _kernel.Get<IGroupService>().Create(sales);
+
+            Controller<RuleController>().Create(new RuleViewModel
+            {
+                Name = "Sales", RuleOrder = 1, Enabled = true,
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.UserGroup, Operator = NorlaRiaOperatorType.Is, ReferencedObjectString = "Sales" } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+            });
+
+            Assert.Equal(sales.GroupId, _kernel.Get<IRuleService>().GetRules().Single().Conditions.Single().ForeignId);
+        }
+
+        [Fact]
         public void ConditionListShowsEachConditionWithItsTypesOwnEditor()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

@@ -256,6 +256,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
         #endregion
 
+        /// <summary>
+        /// The groups whose name holds the text, in any case (the rule editors' group named by its name).
+        /// </summary>
+        public List<Group> FindGroupsWithName(string name)
+        {
+            return GetAllGroups().Where(g => g.Name.Trim().ToLower().Contains(name.ToLower())).ToList();
+        }
+
         #region Not kept here
         public Group GetRoot(PAGroupMembershipType type) { throw new NotSupportedException(); }
         public List<Group> ListParentsForGroup(int groupId) { throw new NotSupportedException(); }
@@ -266,7 +274,6 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void ImportDirectoryStructureForDirectoryAttribute(string attributeName, bool deleteExistingDirectoryGroups, string domain) { throw new NotSupportedException(); }
         public bool NameIsUnique(int parentGroupId, string name, PAGroupMembershipType type) { throw new NotSupportedException(); }
         public bool NameIsUnique(int parentGroupId, string name, PAGroupMembershipType type, int groupId) { throw new NotSupportedException(); }
-        public List<Group> FindGroupsWithName(string name) { throw new NotSupportedException(); }
         #endregion
     }
 }

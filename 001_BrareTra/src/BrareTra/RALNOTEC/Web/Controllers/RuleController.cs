@@ -194,11 +194,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             int itemId = 0;
             CommonModels.WindowResponseViewModel response;
 
-#if RULE_EDITORS
             // The posted model is prepared before ModelState is checked, so the checks see the
             // normalised values.
             AssignDefaults(toCreate);
-#endif
 
             //validate rule and show response
             if (ModelState.IsValid)
@@ -1156,6 +1154,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 #endif
+        /// <summary>
+        /// Normalises a posted rule's conditions as the condition form does.
+        /// </summary>
+        void AssignDefaults(RuleViewModel rule)
+        {
+            foreach (var condition in rule.Conditions ?? new List<RuleConditionViewModel>())
+                if (condition != null)
+                    AssignDefaults(condition);
+        }
+
         /// <summary>
         /// Normalises a posted condition before conversion. A group given by name is replaced by its
         /// id, and the custom-field value is merged with its count.
