@@ -19,6 +19,8 @@ namespace BrareTra.RALNOTEC.Models
         NoRights,
         NoResults,
         Template,
+        // the object a service was asked for is not stored
+        ObjectDoesNotExist,
         // an error of the copy audit API, with its numeric code (ValidateAPIError)
         APIError
     }
