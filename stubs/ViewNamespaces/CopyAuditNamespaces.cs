@@ -6,3 +6,4 @@ namespace BrareTra.RALNOTEC.Admin.Services.Admin.AdminLists { }
 namespace BrareTra.RALNOTEC.Contracts.Models { }
 namespace BrareTra.RALNOTEC.Data { }
 namespace BrareTra.RALNOTEC.Utility { }
+namespace BrareTra.RALNOTEC.UtilityLib.Extensions { }

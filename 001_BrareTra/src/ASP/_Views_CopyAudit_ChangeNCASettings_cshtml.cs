@@ -28,7 +28,7 @@ namespace ASP {
         public override void Execute() {
 WriteLiteral("    ");
 
-Write(Html.Partial("~/Views/CopyAudit/NCASettingsEditor.cshtml", Model.Settings));
+Write(Html.Partial("~/Views/CopyAudit/NCASettingsEditor.cshtml", Model.NCASettings));
 
 WriteLiteral("\n");
 

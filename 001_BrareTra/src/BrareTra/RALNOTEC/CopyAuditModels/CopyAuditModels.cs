@@ -12,6 +12,9 @@ namespace BrareTra.RALNOTEC.CopyAuditModels
         ManualScan,
         Postal,
         Misc,
+        // the simple copy activity dialog's kinds: an office's copy task, the enterprise (fleet-wide) copy activity
+        OfficeActivity,
+        FleetWideActivity,
     }
 
     /// <summary>

@@ -38,8 +38,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CopyAudit
             {
                 return RALNOTEC.CopyAuditModels.SidePulse.AllSidePulseResources.Select(s => new SelectListItem
                 {
-                    Text = s.Name,
-                    Value = s.Value
+                    Text = s.Description,
+                    Value = s.Key
                 }).ToList();
             }
         }
