@@ -86,6 +86,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void HeldJobIsShownWithTheCustomFieldsToSet()
+        {
+            _kernel.Get<BrareTra.RALNOTEC.DataLayer.ICustomFieldService>().CreateField(new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown });
+            int report = HoldJob(NewUser("jsmith"), HeldJobQueue("Floor 2"), "report.pdf", DateTime.Now);
+
+            var shown = (BrareTra.RALNOTEC.Web.ViewModels.SecureJobs.EditViewModel)((ViewResult)Controller<SecureJobsController>().Edit(report)).Model;
+            Assert.Equal(new object[] { "report.pdf", "Floor 2", report, "Project" }, new object[] { shown.DocumentName, shown.SubmittedTo, shown.CustomFieldsEdit.OwnerId, shown.CustomFieldsEdit.CustomFields.Single().Caption });
+            Assert.IsType<HttpNotFoundResult>(Controller<SecureJobsController>().Edit(report + 1));
+        }
+
+        [Fact]
         public void ReleaseAndDeleteRefuseNoJobsUnknownJobsAndJobsThatCannotBeReleased()
         {
             int floor2 = HeldJobQueue("Floor 2");

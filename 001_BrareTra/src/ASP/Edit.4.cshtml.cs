@@ -67,7 +67,7 @@ WriteLiteral(" class=\"panel panel-default\"");
 WriteLiteral(">\n                <!--Job details template-->\n");
 
 #line 11 "..\..\Views\SecureJobs\Edit.cshtml"
-                Write(Html.Partial("Shared/_jobInfoGeneral", Model));
+                Write(Html.Partial("_jobInfoGeneral", Model));
 
 #line default
 #line hidden
@@ -83,7 +83,7 @@ WriteLiteral(">\n");
                     
 #line default
 #line hidden
-                     Write(Html.Partial("Shared/_jobCustomFieldsList", Model.ChangeCustomFields));
+                     Write(Html.Partial("_jobCustomFieldsList", Model.CustomFieldsEdit.CustomFields));
 
 #line default
 #line hidden

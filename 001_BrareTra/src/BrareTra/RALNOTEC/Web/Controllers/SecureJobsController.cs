@@ -200,7 +200,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 SubmittedTo = queue == null ? null : queue.PrintSpoolName,
                 SubmittedFrom = job.SubmittedFrom,
                 DateSubmitted = job.DateSubmitted,
-                DateExpires = job.DateExpires
+                DateExpires = job.DateExpires,
+                // the custom fields the Edit view lists for the held job
+                CustomFieldsEdit = new ChangeCustomFieldsViewModel
+                {
+                    OwnerId = job.SecureJobId,
+                    CustomFields = _fieldService.GetAllFields().Select(f => new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = f.FieldId, FieldType = f.FieldType, Caption = f.Caption }).ToList()
+                }
 #endif
             };
 
