@@ -29,3 +29,18 @@ namespace BrareTra.Resources
         public static string Version { get { return "Version"; } }
     }
 }
+
+namespace BrareTra.Resources
+{
+    /// <summary>
+    /// The pages' string lookup (SV.GetString(text)): the site ships its texts in one language, so a
+    /// text is its own translation.
+    /// </summary>
+    public static class SV
+    {
+        public static string GetString(string text)
+        {
+            return text;
+        }
+    }
+}

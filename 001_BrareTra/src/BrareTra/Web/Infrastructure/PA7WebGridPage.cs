@@ -21,7 +21,7 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>
         /// Gets or sets an enumerable collection of objects that represents the page of data to display.
         /// These rows are displayed when the page is rendered. Specifically, the values in each row are
-        /// displayed within the cells that are defined by the <see cref="System.Web.Helpers.WebGridColumn"/> objects.
+        /// displayed within the cells that are defined by the <see cref="WebGridColumn"/> objects.
         /// </summary>
         public IEnumerable<object> Items { get; set; }
 
@@ -43,6 +43,20 @@ namespace BrareTra.Web.Infrastructure
         /// The page size of Info (the grids' per-page choice).
         /// </summary>
         public int ItemsPerPage { get { return Info != null ? Info.PageSize : 0; } set { if (Info != null) Info.PageSize = value; } }
+
+        /// <summary>The number of all rows, as the embedded device list shows it (TotalItemCount).</summary>
+        public int TotalRows { get { return TotalItemCount; } }
+
+        /// <summary>The number of pages of all rows at Info's page size.</summary>
+        public int TotalPageCount { get { return Info != null ? Info.PageCount(TotalItemCount) : 1; } }
+
+        private WebGrid grid;
+
+        /// <summary>The grid of this page's rows (Items) that the list views write.</summary>
+        public WebGrid Grid
+        {
+            get { return grid ?? (grid = new WebGrid(Items ?? new object[0], canPage: false, canSort: false)); }
+        }
 
         #endregion Public Properties
     }

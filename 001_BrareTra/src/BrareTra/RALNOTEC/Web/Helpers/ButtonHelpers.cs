@@ -122,6 +122,12 @@ namespace BrareTra.RALNOTEC.Web
             return html.Partial(partialViewName, model);
         }
 
+        /// <summary>The text of a term, as a page writes it (Html.Translate).</summary>
+        public static IHtmlString Translate<TTerms>(this WebViewPage page, Expression<Func<TTerms, object>> term)
+        {
+            return page.Html.Translate(term);
+        }
+
         /// <summary>The text of a term: the member's name with spaces before its capitals.</summary>
         public static IHtmlString Translate<TTerms>(this HtmlHelper html, Expression<Func<TTerms, object>> term)
         {
