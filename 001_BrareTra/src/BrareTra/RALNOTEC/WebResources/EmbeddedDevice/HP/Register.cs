@@ -1,7 +1,7 @@
 namespace BrareTra.RALNOTEC.WebResources.EmbeddedDevice.HP
 {
     /// <summary>
-    /// Messages of the HP device forms (the validation attributes of their view models).
+    /// Messages of the HP device forms (the validation attributes of its view models).
     /// </summary>
     public class Register
     {
