@@ -202,6 +202,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UserProfileMembersAreMovedListedAndTheDefaultSet()
+        {
+            var profiles = Controller<UserProfileController>();
+            profiles.Create(new Profiles.UserProfileViewModel { Name = "Staff" });
+            profiles.Create(new Profiles.UserProfileViewModel { Name = "Visitors" });
+            var ids = _kernel.Get<IUserProfileService>().GetAll().ToDictionary(p => p.Name, p => p.UserProfileId);
+            _database.Execute("INSERT INTO SystemSettings (DefaultUserProfileId) VALUES (0); INSERT INTO User (UserName, DateModified, UserProfileId) VALUES ('ann', '2026-01-01', " + ids["Visitors"] + "), ('bob', '2026-01-01', " + ids["Visitors"] + ");");
+
+            Assert.False((bool)Field(profiles.UpdateAndDelete(new DeleteViewModel { ProfileToDelete = ids["Visitors"], AssignUsersToProfile = ids["Visitors"] }), "success"));
+            Assert.True((bool)Field(profiles.UpdateAndDelete(new DeleteViewModel { ProfileToDelete = ids["Visitors"], AssignUsersToProfile = ids["Staff"] }), "success"));
+            Assert.Equal(new[] { "ann", "bob" }, (List<string>)((ViewResult)profiles.ProfileMembers(ids["Staff"])).Model);
+
+            Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));
+            Assert.Equal(ids["Staff"].ToString(), _database.Query("SELECT DefaultUserProfileId FROM SystemSettings"));
+        }
+
+        [Fact]
         public void PrinterProfileIsCreatedOnceAndListed()
         {
             var profiles = Controller<PrinterProfileController>();

@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// The id is excluded from the duplicate check so a profile being edited does not clash
         /// with itself.
         /// </summary>
-        bool CheckDuplicateName(string name, int id);        
+        bool CheckDuplicateName(string name, int id);
+        List<string> GetMembersInProfile(int profileId);        
     }
 }

@@ -10,8 +10,9 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// User profiles on the UserProfile table. The task runner's user checker calls
     /// AutoResetMemberBalances: the active users of each profile whose allowance reset is due get
     /// the profile's allowances again, and the profile's reset date moves to the next one. The
-    /// profiles screen lists, creates, edits and deletes them; the
-    /// members nothing in the build calls are not supported.
+    /// profiles screen lists, creates, edits and deletes them, sets the default profile, moves a
+    /// profile's users to another and lists its members; the members nothing in the build calls are
+    /// not supported.
     /// </summary>
     public class UserProfileService : IUserProfileService
     {
@@ -118,8 +119,41 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void ResetMemberBalances(int profileId, PABalanceResetOption option, decimal newBWBalance, decimal newColorBalance, bool resetAdditional) { throw new NotSupportedException(); }
         public int GetNumberOfUsersInProfile(int profileId) { throw new NotSupportedException(); }
         public UserProfile GetDefault() { throw new NotSupportedException(); }
-        public void SetDefault(int id) { throw new NotSupportedException(); }
-        public void MoveUsersToNewProfile(int currentProfileId, int newProfileId, string userModifid) { throw new NotSupportedException(); }
+        /// <summary>
+        /// The default profile is the system settings' DefaultUserProfileId (kept once the settings row exists).
+        /// </summary>
+        public void SetDefault(int id)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                unitOfWork.DataContext.Database.ExecuteSqlCommand("UPDATE SystemSettings SET DefaultUserProfileId = @p0", id);
+            }
+        }
+
+        public void MoveUsersToNewProfile(int currentProfileId, int newProfileId, string userModifid)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                foreach (User user in unitOfWork.DataContext.Users.Where(u => u.UserProfileId == currentProfileId).ToList())
+                {
+                    user.UserProfileId = newProfileId;
+                    user.UserModified = userModifid;
+                    user.DateModified = DateTime.Now;
+                }
+                unitOfWork.Commit();
+            }
+        }
+
+        /// <summary>
+        /// The user names of the profile's members.
+        /// </summary>
+        public List<string> GetMembersInProfile(int profileId)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                return unitOfWork.DataContext.Users.Where(u => u.UserProfileId == profileId).OrderBy(u => u.UserName).Select(u => u.UserName).ToList();
+            }
+        }
         public bool CheckDuplicateName(string name, int id)
         {
             return GetAll().Any(p => p.UserProfileId != id && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));

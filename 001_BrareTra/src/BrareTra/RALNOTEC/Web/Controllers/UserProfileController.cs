@@ -86,13 +86,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return this.profileMapper.MapToModel(item);
         }
 
-#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult UpdateDefaultProfile(int value)
         {
-            UserProfile item = this.profileSvc.GetUserProfile(value);
+            UserProfile item = this.profileSvc.GetById(value);
 
             if (item == null)
             {
@@ -101,7 +100,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             try
             {
-                this.profileSvc.SetDefaultUserProfile(value);
+                this.profileSvc.SetDefault(value);
 
                 return RedirectToAction("Index", new { defaultprofileid = value });
             }
@@ -111,7 +110,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
-#endif
 
         [HttpGet]
         public ActionResult Edit(int id = 0)
@@ -329,22 +327,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = PAStrings.ERR_DELETE_OBJECT_GENERAL });
         }
 
-#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult UpdateAndDelete(DeleteViewModel toDelete)
         {
-            // UseRecordCheck carries the id of the profile that users move to; moving users onto
+            // AssignUsersToProfile carries the id of the profile that users move to; moving users onto
             // the profile being deleted is refused.
-            if (toDelete.RecordIdToDelete != Convert.ToInt32(toDelete.UseRecordCheck))
+            if (toDelete.ProfileToDelete != Convert.ToInt32(toDelete.AssignUsersToProfile))
             {
                 // The profile is read before the users are moved so its name can still go into the
                 // message; a missing profile gives an empty name.
-                UserProfile p = this.profileSvc.GetUserProfile(toDelete.RecordIdToDelete);
+                UserProfile p = this.profileSvc.GetById(toDelete.ProfileToDelete);
 
                 //remove from list of users.
-                this.profileSvc.RemoveProfileFromUsers(toDelete.RecordIdToDelete, Convert.ToInt32(toDelete.UseRecordCheck));
+                this.profileSvc.MoveUsersToNewProfile(toDelete.ProfileToDelete, Convert.ToInt32(toDelete.AssignUsersToProfile), this.HttpContext.User.Identity.Name);
 
                 return Json(new
                 {
@@ -359,7 +356,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
-#endif
 
         [AjaxOrChildActionOnly]
         [HttpGet]
@@ -433,7 +429,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = "Invalid input. Please check and try again." });
         }
 
-#if USER_PROFILE_OTHER_VERSION
         [AjaxOrChildActionOnly][HttpGet]
         public ActionResult DeleteDefaultModal()
         {
@@ -457,7 +452,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("_ViewMembers", result);
         }
-#endif
 
         #region Implement BasicRulesController abstract methods
         protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
