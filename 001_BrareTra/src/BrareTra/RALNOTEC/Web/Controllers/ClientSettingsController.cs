@@ -335,6 +335,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var model = SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
             model.ClientLogo = new ClientLogoMapper().MapToModel(_settingsService.GetClientLogo());
+#if !CLIENT_SETTINGS_TABLE
+            model.AutoUpdate = GetAutoUpdateViewModel();
+#endif
             return model;
         }
 
@@ -647,11 +650,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ChangeAutoUpdateDownload()
         {
+            return PartialView("ChangeAutoUpdateDownload", GetAutoUpdateViewModel());
+        }
+
+        private AutoUpdateSettingsViewModel GetAutoUpdateViewModel()
+        {
             var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
             var viewModel = SafeMapper.Map<AutoUpdateSettings, AutoUpdateSettingsViewModel>(settings);
             viewModel.FromDate = DateTime.Today.AddHours(settings.FromHours);
             viewModel.ToDate = DateTime.Today.AddHours(settings.ToHours);
-            return PartialView("ChangeAutoUpdateDownload", viewModel);
+            return viewModel;
         }
 
         /// <summary>
