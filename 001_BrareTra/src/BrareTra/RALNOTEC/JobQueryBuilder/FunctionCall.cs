@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         public Column Column { get => _column.Column; }
 
+        public Table TableType => _column.Table;
+
         /// <summary>
         /// Gets the SQL text to call the function with Oracle friendly syntax.
         /// </summary>

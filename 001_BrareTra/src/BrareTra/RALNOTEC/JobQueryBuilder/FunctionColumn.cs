@@ -2,7 +2,7 @@ using System.Data.SqlClient;
 
 namespace BrareTra.RALNOTEC.JobQueryBuilder
 {
-	internal abstract class FunctionColumn : Column, IFunction
+	internal abstract partial class FunctionColumn : Column, IFunction
 	{
 		protected string _functionCall;
 		protected string _alias;

@@ -4,7 +4,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// Describes one table in a job query with its alias and join columns; used as a value for
     /// equality and hashing.
     /// </summary>
-    public class Table
+    public partial class Table
     {
         // The tables the job builders name: the job, its user, and the groups of the job's user.
         internal static readonly Table Jobs = TableDefinitions.JobTable;

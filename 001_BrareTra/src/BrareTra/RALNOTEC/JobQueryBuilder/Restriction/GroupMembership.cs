@@ -11,6 +11,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
         private readonly Column _column;
         private readonly int _groupId;
         private readonly Models.PAGroupMembershipType _membershipType;
+        private Column Column => _column;
 
         /// <summary>
         /// membershipType limits which parent links the recursion follows. groupId is the starting
