@@ -20,9 +20,12 @@ namespace RALNOTEC.PA
 }
 // AdHocReportBuilder aliases another version's data-layer View, which it never uses: an empty class.
 namespace BrareTra.RALNOTEC.DataLayer.PaModels { public class View { } }
-namespace BrareTra.RALNOTEC.Reporting.Models { }
 namespace BrareTra.RALNOTEC.Service.Reporting.Next { }
 namespace BrareTra.RALNOTEC.Reporting.PaperSizes { }
 namespace BrareTra.RALNOTEC.DataExport { }
 namespace BrareTra.RALNOTEC.Reporting.Parameters { }
 namespace BrareTra.Services { }
+// Namespaces the date report parameters and the report parameter converter only import.
+namespace BrareTra.Common.Providers { }
+namespace BrareTra.RALNOTEC.ExtensionMethods { }
+namespace BrareTra.RALNOTEC.ObjectMapping { }

@@ -1,7 +1,6 @@
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Enums;
 using BrareTra.RALNOTEC.Reporting.Infrastructure;
-using BrareTra.RALNOTEC.Reporting.Models;
 using BrareTra.RALNOTEC.Reporting.Templates.Helpers;
 using BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts;
 using BrareTra.RALNOTEC.Service.Reporting.Next;

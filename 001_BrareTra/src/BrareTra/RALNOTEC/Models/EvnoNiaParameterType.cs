@@ -9,6 +9,9 @@ namespace BrareTra.RALNOTEC.Models
         Date,
         Selectable,
         Company,
-        Group
+        Group,
+        // the company and group list parameters (CompanyParameter, GroupParameter)
+        CompanyList,
+        GroupList
     }
 }
