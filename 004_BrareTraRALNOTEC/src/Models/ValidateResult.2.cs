@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Models
 {
-	public class ValidateResult
+	public partial class ValidateResult
 	{
 		protected List<ValidationError> _errorList = new List<ValidationError>();
 

@@ -14,6 +14,8 @@ namespace BrareTra.RALNOTEC.Models
         LastQuarter,
         ThisYear,
         LastYear,
-        Custom
+        Custom,
+        // the name the report date range parameter (ParameterDateRange) checks
+        custom = Custom
     }
 }

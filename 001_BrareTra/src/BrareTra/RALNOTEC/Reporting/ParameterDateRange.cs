@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
 using Telerik.Reporting;
+using ReportParameter = BrareTra.RALNOTEC.Models.ReportParameter;
 using NLog;
 
 namespace BrareTra.RALNOTEC.Reporting

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BrareTra.RALNOTEC.Models
+{
+    public partial class ReportParameter
+    {
+        // What the report parameters (ParameterBool, ParameterDate, ParameterDateRange, ParameterString) carry and copy
+        // beside their value: whether the parameter is shown, its caption, its kind (ParameterType), the values offered
+        // and chosen by default, the parameter sets and the keys it is linked to (a date range's ends), and whether a
+        // value is required or may be null.
+        public bool IsVisible { get; set; } = true;
+        public string Title { get; set; }
+        public string Label { get => Title; set => Title = value; }
+        public EvnoNiaParameterType Type { get => ParameterType; set => ParameterType = value; }
+        public EvnoNiaParameterType PAParameterType { get => ParameterType; set => ParameterType = value; }
+        public List<object> AvailableValues { get; set; } = new List<object>();
+        public List<object> AutoDefaults { get; set; } = new List<object>();
+        public bool AreAutoDefaultsChosen { get; set; }
+        public List<object> ParameterSets { get; set; }
+        public string LinkedKeys { get; set; }
+        public bool Required { get; set; }
+        public bool AllowNull { get; set; }
+
+        /// <summary>
+        /// Copies this parameter's settable values onto target, the properties of the type they share (a clone, or a
+        /// parameter merged from this one).
+        /// </summary>
+        internal void AssignProperties(ReportParameter target)
+        {
+            foreach (var property in GetType().GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0
+                                                                          && p.DeclaringType.IsInstanceOfType(target)))
+                property.SetValue(target, property.GetValue(this));
+        }
+    }
+}
