@@ -61,6 +61,8 @@ namespace BrareTra.Tests
                 Assert.Contains(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)), s => s.TaskId == fromUpload);
                 // the task runner's run: its status (the first, 1) and its data folder
                 Assert.True(tasks.CreateStatus(new PATaskStatus { TaskId = fromUpload, Name = "Upload", State = PATaskState.Running, StartTimeStamp = DateTime.Now }).Success);
+                var latest = ((List<ListImportViewModel>)((ViewResult)Controller<UserImportExportController>().Index()).Model).Find(i => i.TaskId == fromUpload).Status;
+                Assert.Equal(new object[] { PATaskState.Running, fromUpload }, new object[] { latest.State, latest.TaskId });
                 Directory.CreateDirectory(Path.Combine(folder, "1"));
                 Assert.Equal(PATaskResultState.Success, tasks.GetTask(fromUpload).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "1"))).Result.State);
                 Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);

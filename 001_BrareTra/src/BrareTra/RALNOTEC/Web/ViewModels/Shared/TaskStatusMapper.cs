@@ -12,10 +12,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 		{
 			// Each field is copied as is, with no defaults; a null on the domain side stays null
 			// here.
-			existingModel.AssociatedObjectId = domainModel.AssociatedObjectID;
+			existingModel.AssociatedObjectId = domainModel.AssociatedObjectId;
 			existingModel.CurrentProgress = domainModel.CurrentProgress;
 			existingModel.EndTimeStamp = domainModel.EndTimeStamp;
-			existingModel.InitiatorId = domainModel.InitiatorID;
+			existingModel.InitiatorId = domainModel.InitiatorId;
 			existingModel.InitiatorName = domainModel.InitiatorName;
 			existingModel.InitiatorType = domainModel.InitiatorType;
 			existingModel.MaxProgress = domainModel.MaxProgress;
@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 			existingModel.StartTimeStamp = domainModel.StartTimeStamp;
 			existingModel.State = domainModel.State;
 			existingModel.TaskClass = domainModel.TaskClass;
-			existingModel.TaskId = domainModel.TaskID;
+			existingModel.TaskId = domainModel.TaskId;
 			existingModel.TaskStatusId = domainModel.TaskStatusId;
 			existingModel.PayloadFileName = domainModel.PayloadFileName;
 			existingModel.PayloadType = domainModel.PayloadType;

@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 
 		public override void MapToModel(TaskUploadAndRunViewModel existingModel, PATask domainModel)
 		{
-			existingModel.TaskId = domainModel.AssociatedObjectId;
+			existingModel.TaskId = domainModel.AssociatedObjectId ?? 0;
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
             existingModel.TaskId = exporter.TaskId;
             existingModel.TaskName = exporter.Name;
             existingModel.ExportDestinationType = exporter.Destination == null ? default(BrareTra.RALNOTEC.ImportExport.PAExportDestinationType) : exporter.Destination.DestinationType;
-            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<BrareTra.RALNOTEC.Models.PATaskStatus, TaskStatusViewModel>(domainModel.Status);
+            existingModel.Status = domainModel.Status == null ? null : new TaskStatusMapper().MapToModel(domainModel.Status);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
             existingModel.TaskId = importer.TaskId;
             existingModel.TaskName = importer.Name;
             existingModel.ImportSourceType = importer.Source == null ? default(BrareTra.RALNOTEC.ImportExport.PAImportSourceType) : importer.Source.SourceType;
-            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<BrareTra.RALNOTEC.Models.PATaskStatus, TaskStatusViewModel>(domainModel.Status);
+            existingModel.Status = domainModel.Status == null ? null : new TaskStatusMapper().MapToModel(domainModel.Status);
         }
 
         public override void MapToDomain(PATaskWithStatus existingDomain, ListImportViewModel model)
