@@ -78,13 +78,17 @@ namespace BrareTra.Tests
         {
             using (var directory = new TestDirectory())
             {
-                int id = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Directory", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.ActiveDirectory }, 0, null, directory.Server, 2));
+                // the users whose surname is one of the form's values (its filter)
+                var form = new ActiveDirectoryImporterViewModel { ADSourceFilter = PAImportExportADSourceFilterType.DirectoryAttribute, DirectoryAttributeName = "sn", DirectoryAttributeValues = "Baker, Smith" };
+                int id = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Directory", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.ActiveDirectory }, 0, null, directory.Server, 2, 0, form));
                 Assert.Equal("Directory", ((EditImportViewModel)((ViewResult)Controller<UserImportExportController>().EditImport(id)).Model).Name);
 
                 var result = _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result;
 
                 Assert.Equal(PATaskResultState.Success, result.State);
+                Assert.Contains("new users: 1,", result.Message);
                 Assert.Equal("Bob Baker", new UserService().GetByNetworkName("bob").DisplayName);
+                Assert.Null(new UserService().GetByNetworkName("alice"));
             }
         }
 

@@ -38,14 +38,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         /// <summary>
         /// Stores an importer: LanneTia (CSV) or ZalnoBex (tab-separated) files from the folder
-        /// Source.UNCPath, or uploaded when run (sourceType Upload); ActiveDirectory reads domainName.
+        /// Source.UNCPath, or uploaded when run (sourceType Upload); ActiveDirectory reads domainName,
+        /// all its users or those the directory form's filter picks.
         /// </summary>
         [HttpPost]
-        public ActionResult CreateImport(CreateImportViewModel model, PAImportSourceType sourceType, [Bind(Prefix = "Source")] FileImportSourceNetworkFolder source, string domainName, int securityProfileId = 0, int userProfileId = 0)
+        public ActionResult CreateImport(CreateImportViewModel model, PAImportSourceType sourceType, [Bind(Prefix = "Source")] FileImportSourceNetworkFolder source, string domainName, int securityProfileId = 0, int userProfileId = 0,
+            [Bind(Prefix = "Directory")] ActiveDirectoryImporterViewModel directory = null)
         {
             UserImporter importer;
             if (model.ImportType == PAUserImporterTypes.ActiveDirectory)
-                importer = new ActiveDirectoryUserImporter { DomainName = domainName };
+                importer = DirectoryImporter(domainName, directory ?? new ActiveDirectoryImporterViewModel());
             else
                 importer = model.ImportType == PAUserImporterTypes.ZalnoBex ? (UserImporter)new ZalnoBexUserImporter() : new LanneTiaUserImporter();
             if (model.ImportType != PAUserImporterTypes.ActiveDirectory)
@@ -55,6 +57,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             importer.SecurityProfileId = securityProfileId;
             importer.UserProfileId = userProfileId;
             return Stored(ModelState.IsValid ? _service.CreateImporter(importer) : null, importer, "EditImport");
+        }
+
+        /// <summary>
+        /// A directory importer of the domain with the form's filter: organizational units (DNs),
+        /// security groups, directory linked groups or the values (comma separated) of an attribute.
+        /// </summary>
+        private static ActiveDirectoryUserImporter DirectoryImporter(string domainName, ActiveDirectoryImporterViewModel form)
+        {
+            return new ActiveDirectoryUserImporter
+            {
+                DomainName = domainName ?? form.SelectedDomain,
+                SourceFilterType = form.ADSourceFilter,
+                ActiveDirectoryOrganizationalUnits = form.SelectedOrganizationalUnit,
+                ExcludeChildOU = form.ExcludeSubOUs,
+                ActiveDirectoryGroups = form.SelectedSecurityGroups,
+                DirectoryLinkedGroups = form.SelectedGroups,
+                AttributeName = form.DirectoryAttributeName,
+                AttributeValues = form.DirectoryAttributeValues == null ? null : form.DirectoryAttributeValues.Split(',').Select(v => v.Trim()).ToList()
+            };
         }
 
         [HttpGet]

@@ -68,6 +68,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
         /// Builds a new list on each read, so changes made to one result do not carry over to the
         /// next.
         /// </summary>
-        public override List<PAImportSourceType> ValidSourceTypes => new List<PAImportSourceType> { PAImportSourceType.ActiveDirectory };
+        public override List<PAImportSourceType> ValidSourceTypes => new List<PAImportSourceType> { PAImportSourceType.CustomService };
     }
 }
