@@ -37,9 +37,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 {
     /// <summary>
     /// The signed-in user's custom job reports: created from a job search's criteria and a job data
-    /// view's columns, listed, renamed, their columns and criteria changed, deleted. Building a report
-    /// in the Telerik viewer is inside #if JOB_REPORT_VIEWER, another version's bodies and helpers
-    /// inside #if JOB_REPORT_OTHER_VERSION (README).
+    /// view's columns, listed, renamed, their columns and criteria changed, deleted, built into the
+    /// viewer's page; another version's bodies and helpers inside #if JOB_REPORT_OTHER_VERSION (README).
     /// </summary>
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageReports, RequireFeature = PALicenseFeatures.Analyze)]
 #if JOB_REPORT_OTHER_VERSION
