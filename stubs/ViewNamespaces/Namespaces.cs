@@ -68,6 +68,7 @@ namespace BrareTra.RALNOTEC.ExtMethods { }
 namespace BrareTra.RALNOTEC.Helpers { }
 namespace BrareTra.RALNOTEC.Infrastructure { }
 namespace BrareTra.RALNOTEC.JobImport { }
+namespace BrareTra.RALNOTEC.Language.Resources { }
 namespace BrareTra.RALNOTEC.Legacy.Infrastructure.FileLoader.XML { }
 namespace BrareTra.RALNOTEC.MVC.Helpers.Html { }
 namespace BrareTra.RALNOTEC.MVC.Helpers.URL { }

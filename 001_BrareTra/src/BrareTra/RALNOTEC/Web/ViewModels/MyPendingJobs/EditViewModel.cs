@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs
     /// </summary>
     public class EditViewModel
     {
-        public PendingJob Job { get; set; }
+        public Models.PendingJob Job { get; set; }
 
         public List<ChangeCustomFieldViewModel> Fields { get; set; }
 

@@ -5,7 +5,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
 {
-  public class ChangeCustomFieldMapper : BaseModelMapper<ChangeCustomFieldViewModel, CustomField>
+  public class ChangeCustomFieldMapper : BaseModelMapper<ChangeCustomFieldViewModel, Models.CustomField>
   {
     /// <summary>
     /// The static constructor registers the entity-to-view-model map once per type, before the
@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
     /// </summary>
     static ChangeCustomFieldMapper()
     {
-      SafeMapper.CreateMap<CustomField, ChangeCustomFieldViewModel>();
+      SafeMapper.CreateMap<Models.CustomField, ChangeCustomFieldViewModel>();
     }
   }
 }

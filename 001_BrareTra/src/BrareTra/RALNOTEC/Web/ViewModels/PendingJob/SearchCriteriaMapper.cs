@@ -30,11 +30,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
             SafeMapper.CreateMap<JobSearchCriteriaViewModel, PendingJobSearchCriteria>()
                 .ForMember(m => m.UserId, opt => opt.MapFrom(s => (int)s.UserId))
                 .ForMember(m => m.UserGroupId, opt => opt.MapFrom(s => (int)s.UserGroupId))
-                .ForMember(m => m.DeviceId, opt => opt.MapFrom(s => (int)s.DeviceId))
-                .ForMember(m => m.DeviceGroupId, opt => opt.MapFrom(s => (long)s.DeviceGroupId))
-                .ForMember(m => m.DateRange, opt => opt.MapFrom(s => (DateRangeType)s.DateRange))
-                .ForMember(m => m.FromUtcDate, opt => opt.MapFrom(s => (DateTime)s.FromUtcDate))
-                .ForMember(m => m.ToUtcDate, opt => opt.MapFrom(s => (DateTime)s.ToUtcDate));
+                .ForMember(m => m.DeviceId, opt => opt.MapFrom(s => (int)s.PrinterId))
+                .ForMember(m => m.DeviceGroupId, opt => opt.MapFrom(s => (long)s.PrinterGroupId))
+                .ForMember(m => m.DateRange, opt => opt.MapFrom(s => (PADateRangeType)s.RangeType))
+                .ForMember(m => m.FromUtcDate, opt => opt.MapFrom(s => (DateTime)s.CustomFromDate))
+                .ForMember(m => m.ToUtcDate, opt => opt.MapFrom(s => (DateTime)s.CustomToDate));
         }
 
         public override void MapToDomain(PendingJobSearchCriteria existingDomain, JobSearchCriteriaViewModel model)
