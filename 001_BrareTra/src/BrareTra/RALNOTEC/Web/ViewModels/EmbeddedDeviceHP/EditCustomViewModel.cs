@@ -16,5 +16,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceHP
         public ushort CardReaderVendorId { get; set; }
 
         public ushort CardReaderProductId { get; set; }
+
+        /// <summary>The device's configuration, which the custom configuration page writes as JSON.</summary>
+        public BrareTra.RALNOTEC.Embedded.HPEmbeddedConfiguration Configuration { get; set; }
     }
 }
