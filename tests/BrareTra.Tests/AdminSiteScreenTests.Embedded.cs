@@ -33,6 +33,9 @@ namespace BrareTra.Tests
             var listed = EmbeddedDevices().Single();
             Assert.Equal((int)Field(registered, "EditId"), listed.DeviceId);
             Assert.Equal(("Floor 2 MFP", PACopierType.XeroxEmbedded, "X123"), (listed.Name, listed.Type, listed.SerialNumber));
+            var page = (BrareTra.Web.Infrastructure.PA7WebGridPage)((ViewResult)Controller<EmbeddedDeviceController>().Index()).Model;
+            Assert.Equal("X123", (string)((dynamic)page.Items.Single()).SerialNumber);
+            Assert.Equal("Edit", ((RedirectToRouteResult)Controller<EmbeddedDeviceController>().EmbeddedDeviceGrid(listed.DeviceId)).RouteValues["action"]);
 
             Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().Delete(listed.DeviceId), "Success"));
             Assert.IsType<EmptyResult>(Controller<EmbeddedDeviceController>().EmbeddedList());

@@ -10,6 +10,8 @@ namespace BrareTra.Web.Infrastructure
         Administration = 1,
         Jobs = 2,
         Reporting = 3,
-        Dashboard = 4
+        Dashboard = 4,
+        AdminHome = 5,
+        ReportingHome = 6
     }
 }

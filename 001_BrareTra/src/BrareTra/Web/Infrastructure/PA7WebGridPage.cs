@@ -50,6 +50,9 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>The number of pages of all rows at Info's page size.</summary>
         public int TotalPageCount { get { return Info != null ? Info.PageCount(TotalItemCount) : 1; } }
 
+        /// <summary>The id of the grid's saved filter, which the page keeps for its script.</summary>
+        public int GridFilterId { get; set; }
+
         private WebGrid grid;
 
         /// <summary>The grid of this page's rows (Items) that the list views write.</summary>

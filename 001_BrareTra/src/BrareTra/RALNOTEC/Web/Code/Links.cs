@@ -12,3 +12,27 @@ namespace Links
         }
     }
 }
+
+namespace Links.Administration
+{
+    /// <summary>The administration area's links (the navigation header of its pages).</summary>
+    public static class WebAdmin
+    {
+        public static string GetTree()
+        {
+            return "Administration";
+        }
+    }
+}
+
+namespace Links.Reporting
+{
+    /// <summary>The reporting area's links (the navigation header of its pages).</summary>
+    public static class Reporting
+    {
+        public static string GetTree()
+        {
+            return "Reporting";
+        }
+    }
+}

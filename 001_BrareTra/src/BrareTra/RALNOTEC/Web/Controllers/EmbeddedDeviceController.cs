@@ -67,8 +67,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 GridData = html
             });
 #else
-            return View();
+            // The registered copiers as the grid's rows, under the names its columns read; a copier
+            // has no brand, connection type, PA code or MAC address here.
+            var rows = _embeddedService.GetEmbeddedListItems().Select(c => new
+            {
+                EmbeddedDeviceId = c.DeviceId,
+                Brand = (object)null,
+                Model = c.Name,
+                SerialNumber = c.CopierKey,
+                IPAddress = _embeddedService.GetEmbedded(c.DeviceId)?.Host,
+                c.CopierType,
+                ConnectionType = "",
+                PACode = "",
+                MacAddress = ""
+            }).ToList();
+            return View(new BrareTra.Web.Infrastructure.PA7WebGridPage { Items = rows, TotalItemCount = rows.Count });
 #endif
+        }
+
+        /// <summary>
+        /// The grid's create and edit link: a copier's page, or without id the register forms.
+        /// </summary>
+        [HttpGet]
+        public ActionResult EmbeddedDeviceGrid(int? id)
+        {
+            if (id.HasValue)
+                return RedirectToAction("Edit", new { id });
+            return View();
         }
 
         // GET: /EmbeddedDevice/Create

@@ -102,6 +102,16 @@ namespace BrareTra.Web.Infrastructure
             html.PrependNavigationHeader(header, header, links, title);
         }
 
+        public static void PrependNavigationHeader(this HtmlHelper html, BrareTra.Web.Infrastructure.NavigationHeaders header, object links, string title)
+        {
+            html.PrependNavigationHeader(header.ToString(), links, title);
+        }
+
+        public static void PrependNavigationHeader(this HtmlHelper html, BrareTra.Web.Infrastructure.NavigationHeaders header, string action, object links, string title)
+        {
+            html.PrependNavigationHeader(header.ToString(), action, links, title);
+        }
+
         public static void PrependNavigationHeader(this HtmlHelper html, string header, string action, object links, string title)
         {
             var headers = html.ViewData["NavigationHeaders"] as List<KeyValuePair<string, string>> ?? new List<KeyValuePair<string, string>>();
