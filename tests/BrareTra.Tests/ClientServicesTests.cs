@@ -480,5 +480,33 @@ namespace BrareTra.Tests
             // the first commit asks no token for a queue server's details
             Assert.Equal("http://relhost:8000/", (string)JObject.Parse(Send(HttpMethod.Get, "printapi/queues/server/relhost", null).Content.ReadAsStringAsync().Result)["ServicesUrl"]);
         }
+
+        [Fact]
+        public void TheTorvibexHubListsAComputersLocalPrintersWithTheKeyItGaveTheSite()
+        {
+            string key;
+            using (var hub = new TorvibexHubStandIn.TorvibexHub(System.Configuration.ConfigurationManager.AppSettings["TorvibexServerUrl"]))
+            using (var web = new WebClient())
+            {
+                hub.AddActivationKey("ACT-1");
+                key = web.DownloadString(System.Configuration.ConfigurationManager.AppSettings["TorvibexServerUrl"] + "api/register?activationKey=ACT-1&siteId=" + new SettingsService().GetSystemId());
+            }
+            Assert.True(new SettingsService().UpdateTorvibexHubSettings(new BrareTra.RALNOTEC.Models.TorvibexSettings { IntegrationEnabled = true, TorvibexKey = key }).Success);
+            _database.Execute("INSERT INTO Printer (DeviceId, Name, Port, Host, Location) VALUES (3, 'HP Desk', 'USB001', 'PC-1', 'Room 4'), (4, 'Floor', '\\\\srv\\floor', 'PC-1', ''), (5, 'Theirs', 'USB001', 'PC-2', '');");
+            Func<string, string, string, HttpResponseMessage> get = (path, scheme, authorization) =>
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, scheme + "://localhost/printapi/v1/localdevices/" + path);
+                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Torvibex", authorization);
+                request.Headers.Add("X-Torvibex-Computer", "PC-1");
+                return _client.SendAsync(request).Result;
+            };
+
+            var listed = JObject.Parse(get("getlist", "https", key).Content.ReadAsStringAsync().Result);
+            Assert.Equal(new SettingsService().GetSystemId(), (string)listed["SystemId"]);
+            Assert.Equal(new[] { "3|Room 4" }, listed["LocalDeviceInfoList"].Select(d => d["DeviceId"] + "|" + d["Location"]));
+            Assert.Equal(new[] { 5 }, JObject.Parse(get("getdeviceinfo?ids=4&ids=5", "https", key).Content.ReadAsStringAsync().Result)["LocalDeviceInfoList"].Select(d => (int)d["DeviceId"]));
+            Assert.Equal(HttpStatusCode.Unauthorized, get("getlist", "https", "guessed").StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, get("getlist", "http", key).StatusCode);
+        }
     }
 }

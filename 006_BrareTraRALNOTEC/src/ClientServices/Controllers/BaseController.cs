@@ -10,6 +10,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
     public abstract class BaseController : ApiController
     {
+        /// <summary>Where TorvibexAuthenticationAttribute leaves the caller (MireniaAuthParams) in the route data.</summary>
+        public const string ParamNamePaAuth = "paAuth";
+
         private AuthenticatedUser _authUser;
         /// <summary>
         /// CurrentUser has only a getter; derived controllers change the user through

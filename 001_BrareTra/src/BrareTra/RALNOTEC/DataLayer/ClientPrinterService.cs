@@ -187,5 +187,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             throw new NotSupportedException();
         }
+
+        public DMLocalDeviceInfoList GetLocalDeviceInfoForSiteByIds(Guid guidSite, int[] ids)
+        {
+            var printers = Printers(repo => repo.ListSelectLocalPrinters((ids ?? new int[0]).ToList()));
+            return DMLocalDeviceInfoList.ForSite(guidSite, printers.Where(p => p.ConnectionType == ElmeNixConnectType.Local));
+        }
     }
 }

@@ -108,5 +108,10 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// Returns local device information for the given ids.
        /// </summary>
        DMLocalDeviceInfoList GetLocalDeviceInfoList(int[] ids);
+
+       /// <summary>
+       /// The site's local printers of the given ids (LocalDeviceController, for the Torvibex hub).
+       /// </summary>
+       DMLocalDeviceInfoList GetLocalDeviceInfoForSiteByIds(System.Guid guidSite, int[] ids);
     }
 }

@@ -139,5 +139,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Removes any client-side authentication requirements that were set to require a 2FA method.
         /// </summary>
         ValidateResult DisableSingleFactorAuth();
+
+        /// <summary>
+        /// The printers a computer of the site prints to locally (LocalDeviceController, for the
+        /// Torvibex hub); siteId and computerId 0: the site and computer by guid and name.
+        /// </summary>
+        System.Threading.Tasks.Task<DMLocalDeviceInfoList> GetLocalPrintersForSiteAndCompAsnc(int siteId, System.Guid guidSite, int computerId, string computerName);
     }
 }

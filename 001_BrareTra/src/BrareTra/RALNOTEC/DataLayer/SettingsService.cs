@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
 
@@ -134,6 +135,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             var network = GetNetworkSettings();
             network.AllowSingleFactor = false;
             return UpdateNetworkSettings(network);
+        }
+
+        public System.Threading.Tasks.Task<DMLocalDeviceInfoList> GetLocalPrintersForSiteAndCompAsnc(int siteId, Guid guidSite, int computerId, string computerName)
+        {
+            var printers = _unitOfWorkFactory.Read(_repositoryFactory, (IPrinterRepository repo) => repo.ListAll());
+            var local = printers.Where(p => p.ConnectionType == ElmeNixConnectType.Local && string.Equals(p.Host, computerName, StringComparison.OrdinalIgnoreCase));
+            return System.Threading.Tasks.Task.FromResult(DMLocalDeviceInfoList.ForSite(guidSite, local));
         }
     }
 }

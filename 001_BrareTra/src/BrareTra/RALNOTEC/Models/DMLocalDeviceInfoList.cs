@@ -15,5 +15,15 @@ namespace BrareTra.RALNOTEC.Models
         public string SystemId { get; set; }
 
         public DMLocalDeviceInfoList() {}
+
+        /// <summary>The printers as the site's devices (member by member by name).</summary>
+        public static DMLocalDeviceInfoList ForSite(System.Guid guidSite, IEnumerable<Printer> printers)
+        {
+            return new DMLocalDeviceInfoList
+            {
+                SystemId = guidSite.ToString(),
+                LocalDeviceInfoList = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(printers, p => Common.SafeMapper.Map<Printer, DMLocalDeviceInfo>(p))),
+            };
+        }
     }
 }
