@@ -508,5 +508,30 @@ namespace BrareTra.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, get("getlist", "https", "guessed").StatusCode);
             Assert.Equal(HttpStatusCode.Forbidden, get("getlist", "http", key).StatusCode);
         }
+
+        [Fact]
+        public void AMobileJobIsRefusedWithoutAValidLicenceAndBehindItHeldForTheUserOfItsAddress()
+        {
+            var token = SignIn(0);
+            _database.Execute("UPDATE User SET PrimaryEmailAddress = 'j.smith@example.org'; INSERT INTO QueueServer (QueueServerId, Host, PayloadPath) VALUES (4, 'relhost', '" + _payloads + "');" +
+                "INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Mobile'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, QueueType) VALUES (7, 1, 4, 'Mobile', " + (int)BrareTra.RALNOTEC.Models.PAQueueType.SecureHold + ");");
+            var mobileJob = new { QueueIdentifier = "Mobile", EmailAddress = "j.smith@example.org", DocumentName = "boarding.pdf", FileExtension = "pdf", FileBase64Encoded = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("%PDF")) };
+
+            var answer = JObject.Parse(Send(HttpMethod.Post, "printapi/mobilejobs/processmobilejobasync", token, mobileJob).Content.ReadAsStringAsync().Result);
+            Assert.False((bool)answer["IsSuccess"]);
+            Assert.StartsWith("The license server has rejected", (string)answer["Message"]);
+            Assert.Equal("0", _database.Query("SELECT COUNT(*) FROM SecureJob"));
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Post, "printapi/mobilejobs/processmobilejobasync", null, mobileJob).StatusCode);
+
+            // behind the licence check: the secure submission the controller hands the job to
+            var queue = new QueueService().GetSecureByApiKey("Mobile");
+            var submit = new BrareTra.RALNOTEC.ClientServices.Infrastructure.SecureSubmitService(new BrareTra.RALNOTEC.Secure.SecureService(), new BrareTra.RALNOTEC.Secure.ReleaseService(), new QueueService(), new UserService(), new SettingsService());
+            var job = new BrareTra.RALNOTEC.Models.SecureJob { EmailAddress = "j.smith@example.org", ServerQueueID = queue.ServerQueueID, DocumentName = "boarding.pdf", FileExtension = "pdf", Document = new byte[] { 37, 80 }, Guid = Guid.NewGuid() };
+            Assert.True(submit.SecurePreflightCheck(job).Success);
+            submit.LogForSecureSubmission(job, BrareTra.RALNOTEC.Models.SecureJobSourceType.MOBILE_API, BrareTra.RALNOTEC.Models.PATransactionFrom.Mobile, 3);
+            Assert.Equal("boarding.pdf|7|" + (int)BrareTra.RALNOTEC.Models.PASecureJobDataType.PDF, _database.Query("SELECT DocumentName || '|' || SubmittedToQueueId || '|' || DataType FROM SecureJob"));
+            Assert.Equal(2, System.IO.File.ReadAllBytes(System.IO.Path.Combine(_payloads, "Queue-7", "job_" + job.JobIdentifier + ".GhostScript")).Length);
+            Assert.False(submit.SecurePreflightCheck(new BrareTra.RALNOTEC.Models.SecureJob { EmailAddress = "nobody@example.org", Document = new byte[1] }).Success);
+        }
     }
 }

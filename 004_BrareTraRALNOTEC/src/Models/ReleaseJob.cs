@@ -110,6 +110,17 @@ namespace BrareTra.RALNOTEC.Models
         public bool Success { get { return true; } }
 
         /// <summary>
+        /// A release the releasing application could not take now (it is busy).
+        /// </summary>
+        public static ReleaseJobResult BUSY_APPLICATION { get { return new ReleaseJobResult { Result = FenvoVoJobResult.NotReady }; } }
+
+        /// <summary>
+        /// The result as its number.
+        /// </summary>
+        [XmlIgnore]
+        public int Value { get { return (int)Result; } }
+
+        /// <summary>
         /// XML Serialization only -- Get or set the success of the operation as an int
         /// </summary>
         [System.ComponentModel.Browsable(false)]

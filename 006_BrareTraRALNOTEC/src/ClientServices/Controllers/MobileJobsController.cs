@@ -5,6 +5,8 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Secure;
+using Queue = BrareTra.RALNOTEC.Models.Queue;
+using ValidateResult = BrareTra.RALNOTEC.Models.ValidateResult;
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
@@ -44,12 +46,12 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
                 ? secureSubmitService.SecurePreflightCheck(secureJob)
                 : await this.CheckReleaseImmediatelyAsync(secureJob, secureQueue);
 
-            if (validateJob.Error)
+            if (!validateJob.Success)
             {
-                if (!validateJob.HasErrors)
-                    validateJob.AddError("MobileJobsController001", "The submission queue has rejected this job. Please try again later or contact your system administrator.", ValidationErrorType.GENERAL_ERROR);
+                if (validateJob.Errors.Count == 0)
+                    validateJob.AddError("The submission queue has rejected this job. Please try again later or contact your system administrator.", "MobileJobsController001", ValidationErrorType.General);
 
-                return Json(WebApiResult.Fail(validateJob.ErrorReport));
+                return Json(WebApiResult.Fail(validateJob.ErrorMessage));
             }
 
             // Prepare our objects...
@@ -79,9 +81,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var releaseJobResult = await releaseService.ReleaseJobAsync(secureJob.EmailAddress);
             var releaseCheck = (ReleaseJobResult)releaseJobResult.Data;
 
-            if (releaseJobResult.Error)
+            if (!releaseJobResult.Success)
             {
-                if (releaseJobResult.Code.Equals(400))
+                if (releaseJobResult.HttpStatus.Equals(System.Net.HttpStatusCode.BadRequest))
                 {
                     releaseCheck = ReleaseJobResult.BUSY_APPLICATION;
                 }
@@ -90,7 +92,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             secureJob.ReleaseInitiator = secureJob.EmailAddress;
             secureJob.ReleaseImmediatelyResult = (FenvoVoJobResult)releaseCheck.Value;
 
-            validateJob.Value = secureReleaseService.ReleaseImmediatelyCheckForPAJobSecurity(validateJob.Value, secureJob);
+            validateJob = secureReleaseService.ReleaseImmediatelyCheckForPAJobSecurity(validateJob, secureJob);
 
             return validateJob;
         }

@@ -40,5 +40,15 @@ namespace BrareTra.RALNOTEC.ClientServices
 		public SecureSubmitResult()
 		{
 		}
+
+		/// <summary>
+		/// The result of the held job (a mobile submission): its id, identifier and release code.
+		/// </summary>
+		public SecureSubmitResult(Models.SecureJob submitted)
+		{
+			SecureJobId = submitted.SecureJobId;
+			JobIdentifier = submitted.JobIdentifier.ToString();
+			ReleaseCode = submitted.ReleaseCode;
+		}
 	}
 }

@@ -141,5 +141,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         System.Threading.Tasks.Task<List<QueueGroup>> GetQueueGroups();
 
+        /// <summary>
+        /// The secure (hold) queue a mobile app submits to, named by its id or its spool name; with
+        /// its server. Null when there is none.
+        /// </summary>
+        Models.Queue GetSecureByApiKey(string queueIdentifier);
+
     }
 }

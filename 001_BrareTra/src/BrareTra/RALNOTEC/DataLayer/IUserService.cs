@@ -85,6 +85,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         User GetByEmail(string emailAddress, bool searchRemotePrintAddresses, bool includeProfiles);
 
         /// <summary>
+        /// The guid a mobile app's user is known by: the directory (Azure AD) object id kept as the
+        /// unique key of the user with the e-mail address, else one encoded from the address.
+        /// </summary>
+        System.Guid GetUserGuidViaAzureADIdOrEmailEncoded(string emailAddress);
+
+        /// <summary>
         /// Gets a user using one of their remote print data addresses.
         /// </summary>
         /// <param name="emailAddress"></param>

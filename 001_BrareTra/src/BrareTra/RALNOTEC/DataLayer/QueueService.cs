@@ -34,6 +34,19 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new ValidateResult();
         }
 
+        public Models.Queue GetSecureByApiKey(string queueIdentifier)
+        {
+            int queueId;
+            int.TryParse(queueIdentifier, out queueId);
+            var queue = Read(r => r.ListAll()).FirstOrDefault(q => q.QueueType == PAQueueType.SecureHold
+                && (q.QueueId == queueId || string.Equals(q.PrintSpoolName, queueIdentifier, StringComparison.OrdinalIgnoreCase)));
+            if (queue == null)
+                return null;
+            var mapped = Common.SafeMapper.Map<Queue, Models.Queue>(queue);
+            mapped.Server = GetQueueServer(queue.QueueServerId);
+            return mapped;
+        }
+
         public bool QueuesDefined()
         {
             return Read(r => r.ExistsAny());

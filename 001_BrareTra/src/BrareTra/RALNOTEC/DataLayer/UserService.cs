@@ -79,6 +79,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        public Guid GetUserGuidViaAzureADIdOrEmailEncoded(string emailAddress)
+        {
+            Guid directoryId;
+            var user = string.IsNullOrEmpty(emailAddress) ? null : GetByEmail(emailAddress, true, false);
+            if (user != null && Guid.TryParse(user.UniqueKey, out directoryId))
+                return directoryId;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes((emailAddress ?? string.Empty).ToLowerInvariant())));
+        }
+
         public User GetById(int userId, bool includeProfiles)
         {
             return Read(r => r.Get(userId, includeProfiles));

@@ -384,6 +384,17 @@ namespace BrareTra.RALNOTEC.Licensing
             }
         }
         /// <summary>
+        /// Valid: neither unlicensed, invalid nor past its expiry (the mobile submission asks).
+        /// </summary>
+        public LicenseStatus Status
+        {
+            get
+            {
+                var expires = DateExpires ?? ValidTo;
+                return IsUnlicensed || LicenseInvalid || (expires.HasValue && expires.Value < DateTime.Now) ? LicenseStatus.Invalid : LicenseStatus.Valid;
+            }
+        }
+        /// <summary>
         /// Returns true if license fields indicate an unlicensed product.
         /// </summary>
         public bool IsUnlicensed
@@ -639,5 +650,11 @@ namespace BrareTra.RALNOTEC.Licensing
         #endregion
 
 
+    }
+
+    public enum LicenseStatus
+    {
+        Valid,
+        Invalid
     }
 }

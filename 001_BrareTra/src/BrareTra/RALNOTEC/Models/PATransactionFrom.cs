@@ -11,6 +11,8 @@ namespace BrareTra.RALNOTEC.Models
         iOS,
         CloudPrint,
         Spooler,
+        // a mobile app (MobileJobsController)
+        Mobile,
         // no source (a new job)
         None = Unknown
     }

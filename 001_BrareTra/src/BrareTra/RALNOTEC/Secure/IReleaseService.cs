@@ -53,5 +53,21 @@ namespace BrareTra.RALNOTEC.Secure
         /// </summary>
         int GetAutoCleanupDays();
 
+        /// <summary>
+        /// A mobile job to be released as it comes in: its queue must be online.
+        /// </summary>
+        ValidateResult SecurePreflightCheckReleaseImmediately(SecureJob toRelease, Queue submittedTo);
+
+        /// <summary>
+        /// The check's result, refused when the job can't be released now (ReleaseImmediatelyResult).
+        /// </summary>
+        ValidateResult ReleaseImmediatelyCheckForPAJobSecurity(ValidateResult check, SecureJob toRelease);
+
+        /// <summary>
+        /// Whether a job can be released now for the initiator (a user's e-mail address): the user
+        /// must be known and active (else 404, Cancel).
+        /// </summary>
+        Task<APIResult<ReleaseJobResult>> ReleaseJobAsync(string releaseInitiator);
+
     }
 }

@@ -82,6 +82,29 @@ namespace BrareTra.RALNOTEC.Secure
             return Task.FromResult(Release(new List<SecureJob> { toRelease }, submittedTo.QueueId, submittedTo.PrinterSpoolName, currentUser));
         }
 
+        public ValidateResult SecurePreflightCheckReleaseImmediately(SecureJob toRelease, Queue submittedTo)
+        {
+            var result = new ValidateResult();
+            if (submittedTo.Offline)
+                result.AddError("The queue is offline.", "ServerQueueID");
+            return result;
+        }
+
+        public ValidateResult ReleaseImmediatelyCheckForPAJobSecurity(ValidateResult check, SecureJob toRelease)
+        {
+            if (toRelease.ReleaseImmediatelyResult != FenvoVoJobResult.Success)
+                check.AddError("The job can't be released now.", "ReleaseImmediately");
+            return check;
+        }
+
+        public Task<APIResult<ReleaseJobResult>> ReleaseJobAsync(string releaseInitiator)
+        {
+            var user = string.IsNullOrEmpty(releaseInitiator) ? null : new UserService(_unitOfWorkFactory, _repositoryFactory).GetByEmail(releaseInitiator, true, false);
+            return Task.FromResult(user != null && user.IsActive
+                ? new APIResult<ReleaseJobResult>(System.Net.HttpStatusCode.OK, null, new ReleaseJobResult { Result = FenvoVoJobResult.Success })
+                : new APIResult<ReleaseJobResult>(System.Net.HttpStatusCode.NotFound, "No active user has the address " + releaseInitiator + ".", new ReleaseJobResult { Result = FenvoVoJobResult.Cancel }));
+        }
+
         public ReleaseJobResult ReleaseJob(SecureJob toRelease, Queue releaseTo, AuthenticatedUser user, ref QueueGroup compatibilityGroup, bool ignoreCompatibility = false, bool sendReleaseNotification = false, bool isReleasedByAdmin = false)
         {
             return ReleaseMultipleJobs(new List<SecureJob> { toRelease }, releaseTo, user, ignoreCompatibility);
