@@ -189,6 +189,13 @@ namespace BrareTra.RALNOTEC.ClientServices
     }
 
     /// <summary>
+    /// The stored printer (device) this one was matched to, when known (PrinterMapper maps its name
+    /// and id); not sent.
+    /// </summary>
+    [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+    public Models.Printer Device { get; set; }
+
+    /// <summary>
     /// Gets or sets a value indicating whether this instance is a remote printer (set by Client.)
     /// </summary>
     /// <value><c>true</c> if this instance is remote connection; otherwise, <c>false</c>.</value>
