@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Reporting;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -69,6 +70,23 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(new object[] { "ann", "bob" }, summary.Select(r => r["UserName"]));
             Assert.Equal(new long[] { 16, 2 }, summary.Select(r => Convert.ToInt64(r["PhysicalPages"])));
             Assert.Equal(new long[] { 3, 2 }, summary.Select(r => Convert.ToInt64(r["JobCount"])));
+        }
+
+        /// <summary>
+        /// A custom date range parameter hands the report its own ends, and one whose start is unset fails validation.
+        /// </summary>
+        [Fact]
+        public void ADateRangeParameterGivesItsEndsAndRefusesAnUnsetStart()
+        {
+            var range = new ParameterDateRange { Name = "Printed", RangeType = PADateRangeType.Custom, CustomRangeStart = new DateTime(2026, 11, 1), CustomRangeEnd = new DateTime(2026, 11, 30) };
+            var values = range.GenerateParameterList().ToDictionary(p => p.Key, p => p.Value);
+
+            Assert.Equal(new DateTime(2026, 11, 1), values["Printed_start"]);
+            Assert.Equal(new DateTime(2026, 11, 30), values["Printed_end"]);
+            range.CustomRangeStart = DateTime.MinValue;
+            var result = range.Validate();
+            Assert.Equal(PAMessageState.Failed, result.State);
+            Assert.Equal("Printed", result.ValidationMessages.Single().Key);
         }
     }
 }
