@@ -123,7 +123,7 @@ namespace BrareTra.RALNOTEC.Reporting
             {
                 // A NaN Value means no value was given. Range checks are skipped, because any
                 // comparison with NaN is false.
-                result.Errors.Add(new ValidationError(ValidationErrorType.MissingRequiredProperty, "Value", "value is missing"));
+                result.AddError("value is missing", "Value", ValidationErrorType.MissingRequiredProperty);
                 return result;
             }
 
@@ -141,7 +141,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 bool valueIsGreaterThanMax = maxValueIsSet && this.Value > this.MaxValue;
                 if (minValueIsSet && (valueIsLessThanMin || valueIsGreaterThanMax))
                 {
-                    result.Errors.Add(new ValidationError(ValidationErrorType.InvalidParameter, "Value", "value is not within min-max range"));
+                    result.AddError("value is not within min-max range", "Value", ValidationErrorType.InvalidParameter);
                     return result;
                 }            
             }

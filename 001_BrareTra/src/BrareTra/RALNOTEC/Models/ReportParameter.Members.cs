@@ -5,11 +5,13 @@ namespace BrareTra.RALNOTEC.Models
 {
     public partial class ReportParameter
     {
-        // What the report parameters (ParameterBool, ParameterDate, ParameterDateRange, ParameterString) carry and copy
-        // beside their value: whether the parameter is shown, its caption, its kind (ParameterType), the values offered
-        // and chosen by default, the parameter sets and the keys it is linked to (a date range's ends), and whether a
-        // value is required or may be null.
+        // What the report parameters (ParameterBool, ParameterDate, ParameterDateRange, ParameterString, ParameterNumber)
+        // carry and copy beside their value: whether the parameter is shown (and in which editor control), its caption,
+        // its kind (ParameterType), the values offered and chosen by default, the parameter sets and the keys it is
+        // linked to (a date range's ends), and whether a value is required or may be null.
         public bool IsVisible { get; set; } = true;
+        public bool IsHidden { get => !IsVisible; set => IsVisible = !value; }
+        public string ControlType { get; set; }
         public string Title { get; set; }
         public string Label { get => Title; set => Title = value; }
         public EvnoNiaParameterType Type { get => ParameterType; set => ParameterType = value; }

@@ -22,6 +22,9 @@ namespace BrareTra.RALNOTEC.Models
         // the object a service was asked for is not stored
         ObjectDoesNotExist,
         // an error of the copy audit API, with its numeric code (ValidateAPIError)
-        APIError
+        APIError,
+        // a report parameter's value missing or out of its range (ParameterNumber)
+        MissingRequiredProperty,
+        InvalidParameter
     }
 }
