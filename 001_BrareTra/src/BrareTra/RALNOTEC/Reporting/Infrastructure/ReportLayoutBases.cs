@@ -30,6 +30,23 @@ namespace BrareTra.RALNOTEC.Reporting.Infrastructure
     public class ckf : Report
     {
     }
+
+    /// <summary>
+    /// The layout the custom job report factory (JobCustomReportFactory.CreateReportLayout) makes by name.
+    /// </summary>
+    public class GenericReport : Report
+    {
+    }
+}
+
+namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
+{
+    /// <summary>
+    /// The page layout of a custom job report's crosstab (JobCustomReportCrosstabReport).
+    /// </summary>
+    public class chl : Report
+    {
+    }
 }
 
 namespace BrareTra.RALNOTEC.Reporting.Infrastructure
