@@ -43,6 +43,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult UpdateQueue(Queue toUpdate);
 
+        ValidateResult QueueValidate(Queue queue);
+
         ValidateResult DeleteQueue(int queueId);
 
         /// <summary>

@@ -139,20 +139,30 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult CreateQueue(Queue toAdd)
         {
-            var result = new ValidateResult();
-            if (Read(r => r.CardReaderExists(toAdd)))
-                result.AddError("Another queue uses this card reader.", "CardReaderId");
+            var result = QueueValidate(toAdd);
             if (!result.Success)
                 return result;
             toAdd.DateModified = DateTime.Now;
             return Write(r => r.Create(toAdd));
         }
 
-        public ValidateResult UpdateQueue(Queue toUpdate)
+        /// <summary>
+        /// The checks a queue passes before it is stored: no other queue uses its card reader.
+        /// No queue: an error.
+        /// </summary>
+        public ValidateResult QueueValidate(Queue queue)
         {
             var result = new ValidateResult();
-            if (Read(r => r.CardReaderExists(toUpdate)))
+            if (queue == null)
+                result.AddError("The queue could not be found.", "QueueId");
+            else if (Read(r => r.CardReaderExists(queue)))
                 result.AddError("Another queue uses this card reader.", "CardReaderId");
+            return result;
+        }
+
+        public ValidateResult UpdateQueue(Queue toUpdate)
+        {
+            var result = QueueValidate(toUpdate);
             if (!result.Success)
                 return result;
             toUpdate.DateModified = DateTime.Now;

@@ -66,6 +66,15 @@ namespace BrareTra.Web.Infrastructure
         protected void ClearAppDataCache()
         {
         }
+
+        /// <summary>
+        /// Validates a model changed by an inline edit; a controller whose models have rules of
+        /// their own overrides it.
+        /// </summary>
+        protected virtual ValidateResult InlineValidate(IModelValidate model, string fieldName = null)
+        {
+            return model.Validate();
+        }
     }
 
     public enum NotificationType

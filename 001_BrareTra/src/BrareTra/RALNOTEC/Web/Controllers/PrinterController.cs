@@ -722,7 +722,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return model;
         }
 
-#if PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// Values 0, 10 and 20 are the stored EnhancedColorMatchingQuality levels; the bulk pages
         /// skip the first entry.
@@ -749,7 +748,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
         }
 
-#endif
         /// <summary>
         /// Returns an empty list for every deviceId, so LinkedPrinters and LogicalPrintersList
         /// always show no entries.

@@ -270,7 +270,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             ViewBag.HideDeviceProfile = true;
             var model = new CreateViewModel();
-#if PRINTER_PROFILE_OTHER_VERSION
             model.HoldProtocols.Add(new SelectListItem
             {
                 Value = "UTF8",
@@ -286,7 +285,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Value = "USASCII",
                 Text = "USASCII",
             });
-#endif
             return PartialView("_ProfileEditModal", model);
         }
 

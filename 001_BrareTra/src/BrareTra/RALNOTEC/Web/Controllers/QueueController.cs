@@ -1743,14 +1743,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		protected override ValidateResult InlineValidate(IModelValidate model, string fieldName = null)
 		{
 			// Inline edits are validated with full queue validation. A model that is not a Queue
 			// is passed as null.
 			return queueService.QueueValidate(model as Queue);
 		}
-#endif
 
 		/// <summary>
 		/// Retrieve queue with its status and supported capabilities.

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile
@@ -12,5 +14,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile
         public string Name { get; set; }
 
         public PATrackOption TrackOption { get; set; }
+
+        /// <summary>
+        /// The text encodings a held job's protocol may use (the create form's choices).
+        /// </summary>
+        public List<SelectListItem> HoldProtocols { get; } = new List<SelectListItem>();
     }
 }

@@ -1,0 +1,14 @@
+namespace BrareTra.RALNOTEC.Web.Resources
+{
+    /// <summary>
+    /// Texts of the printer screens' lists (the colour matching quality levels of the bulk pages).
+    /// </summary>
+    public class PrintEntities
+    {
+        internal PrintEntities() { }
+
+        public static string PrinterColorCapabilities_NotRated { get { return "Not rated"; } }
+        public static string PrinterColorCapabilities_Low { get { return "Low"; } }
+        public static string PrinterColorCapabilities_High { get { return "High"; } }
+    }
+}
