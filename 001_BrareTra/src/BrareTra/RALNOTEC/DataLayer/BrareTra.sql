@@ -697,7 +697,11 @@ CREATE TABLE CopierProfile (
     CopierProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
     CopierType        INTEGER NOT NULL,
     Name              NVARCHAR(256) NOT NULL,
-    Config            BLOB
+    Config            BLOB,
+    HostActivity      BOOLEAN NOT NULL DEFAULT 0,
+    HostReplication   BOOLEAN NOT NULL DEFAULT 0,
+    HostCodeProxyCounters BOOLEAN NOT NULL DEFAULT 0,
+    HostKeystrokeProxyCounters BOOLEAN NOT NULL DEFAULT 0
 );
 
 -- Embedded copiers (Copier model, its Device columns), the admin site's embedded device screen

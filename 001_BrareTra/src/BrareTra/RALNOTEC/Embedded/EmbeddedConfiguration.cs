@@ -71,7 +71,6 @@ namespace BrareTra.RALNOTEC.Embedded
         public bool AllowCardRegistration { get; set; }
         public string Domains { get; set; }
 
-#if EMBEDDED_BASIC_RULES
         public virtual BasicRulesOwner ToBasicRulesOwner()
         {
             // Fills any null Activities, Restrictions or LimitSettings first, so reading
@@ -99,7 +98,6 @@ namespace BrareTra.RALNOTEC.Embedded
             Restrictions = updateFrom.Restrictions ?? new List<Restriction>();
             ApplyLimits(updateFrom.Limits);
         }
-#endif
 
         /// <summary>
         /// Clears every restriction and limit while keeping the activities and other settings.

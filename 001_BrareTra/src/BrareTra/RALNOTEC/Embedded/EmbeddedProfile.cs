@@ -64,12 +64,10 @@ namespace BrareTra.RALNOTEC.Embedded
                 Name = _profileName,
                 CopierType = Configuration.Type,
                 Config = Configuration.Serialize(),
-#if COPIER_PROFILE_HOST_FLAGS
                 HostActivity = false,
                 HostReplication = false,
                 HostCodeProxyCounters = false,
                 HostKeystrokeProxyCounters = false
-#endif
             });
         }
 

@@ -74,6 +74,12 @@ namespace BrareTra.RALNOTEC.Models
         /// The network copier audit terminal's settings (NCAActivity.ToBasicRulesOwner, FromBasicRulesOwner).
         /// </summary>
         [NotMapped] public BasicRulesOwnerSettings Settings { get; set; } = new BasicRulesOwnerSettings();
+
+        /// <summary>
+        /// An embedded configuration's restrictions and limits, shared with it (EmbeddedConfiguration.ToBasicRulesOwner, FromBasicRulesOwner).
+        /// </summary>
+        [NotMapped] public List<BrareTra.RALNOTEC.Embedded.Restriction> Restrictions { get; set; }
+        [NotMapped] public List<Limit> Limits { get; set; }
     }
 
     /// <summary>

@@ -37,6 +37,15 @@ namespace BrareTra.RALNOTEC.Models
         /// </value>
         public byte[] Config { get; set; }
 
+        /// <summary>
+        /// Whether the host (not the device) keeps the profile's activity, replication, code proxy
+        /// counters and keystroke proxy counters; an embedded profile stores them off.
+        /// </summary>
+        public bool HostActivity { get; set; }
+        public bool HostReplication { get; set; }
+        public bool HostCodeProxyCounters { get; set; }
+        public bool HostKeystrokeProxyCounters { get; set; }
+
 
         /// <summary>
         /// Validates this instance.

@@ -33,6 +33,9 @@ namespace BrareTra.RALNOTEC.Models
         Sharp = 34,
         Tec = 35,
         Toshiba = 36,
-        Xerox = 37
+        Xerox = 37,
+        // the brands an embedded profile supports besides Ricoh (EmbeddedProfile CreateViewModel.SupportsEmbedded)
+        Riso = 38,
+        Gestetner = 39
     }
 }

@@ -19,7 +19,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
         [Required(ErrorMessageResourceType = typeof(BrareTra.RALNOTEC.Embedded.Resources.Embedded), ErrorMessageResourceName = "InvalidName")]
         public string Name { get; set; }
 
-#if EMBEDDED_PROFILE_OTHER_BRANDS
         /// <summary>
         /// Only Riso, Gestetner and Ricoh return true; every other copier type returns false.
         /// </summary>
@@ -31,6 +30,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
             }
             return false;
         }
-#endif
     }
 }
