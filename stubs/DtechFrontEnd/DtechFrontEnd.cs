@@ -91,3 +91,19 @@ namespace dtechHtml.ResourceSets
     }
 }
 
+/// <summary>The front end's API client: the addresses the pages' scripts call.</summary>
+public class dtrApiSync
+{
+    private static readonly dtrApiSync instance = new dtrApiSync();
+
+    public static dtrApiSync Instance
+    {
+        get { return instance; }
+    }
+
+    /// <summary>The address that answers whether a machine name is free (the register page checks the name typed).</summary>
+    public string MachineNameAvailable
+    {
+        get { return VirtualPathUtility.ToAbsolute("~/api/dtr/MachineNameAvailable"); }
+    }
+}

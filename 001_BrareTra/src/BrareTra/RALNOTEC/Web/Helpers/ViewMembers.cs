@@ -48,3 +48,19 @@ namespace ASP
         }
     }
 }
+
+namespace ASP
+{
+    /// <summary>
+    /// The HP register page reads a member's value as text (Html.ValueFor into a string); MVC's
+    /// ValueFor gives it encoded, so the page's own takes the model's value.
+    /// </summary>
+    internal static class HPRegisterPageValues
+    {
+        public static string ValueFor<TProperty>(this System.Web.Mvc.HtmlHelper<BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceHP.RegisterViewModel> html,
+            System.Linq.Expressions.Expression<Func<BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceHP.RegisterViewModel, TProperty>> expression)
+        {
+            return Convert.ToString(System.Web.Mvc.ModelMetadata.FromLambdaExpression(expression, html.ViewData).Model);
+        }
+    }
+}

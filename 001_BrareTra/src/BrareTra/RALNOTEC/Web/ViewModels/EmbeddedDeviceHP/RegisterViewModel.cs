@@ -37,5 +37,26 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceHP
         /// Defaults to true unless the posted form sets it to false.
         /// </summary>
         public bool Unregistering { get; set; } = true;
+
+        /// <summary>The device as the register page names it (name, location, administrator password).</summary>
+        public DeviceViewModel Device { get; set; } = new DeviceViewModel();
+
+        /// <summary>Whether the register page sets the device's administrator password.</summary>
+        public bool UpdateAdminPw { get; set; }
+    }
+
+    /// <summary>The device fields of the HP register page.</summary>
+    public class DeviceViewModel
+    {
+        public string Name { get; set; }
+
+        public string Location { get; set; }
+
+        public string AdminPw { get; set; }
+
+        [Compare("AdminPw")]
+        public string AdminPwConf { get; set; }
+
+        public bool UpdateAdminPw { get; set; }
     }
 }
