@@ -61,6 +61,8 @@ namespace BrareTra.Tests
                 Assert.Contains(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)), s => s.TaskId == fromUpload);
                 // the task runner's run: its status (the first, 1) and its data folder
                 Assert.True(tasks.CreateStatus(new PATaskStatus { TaskId = fromUpload, Name = "Upload", State = PATaskState.Running, StartTimeStamp = DateTime.Now }).Success);
+                var latest = ((List<ListImportViewModel>)((ViewResult)Controller<UserImportExportController>().Index()).Model).Find(i => i.TaskId == fromUpload).Status;
+                Assert.Equal(new object[] { PATaskState.Running, fromUpload }, new object[] { latest.State, latest.TaskId });
                 Directory.CreateDirectory(Path.Combine(folder, "1"));
                 Assert.Equal(PATaskResultState.Success, tasks.GetTask(fromUpload).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "1"))).Result.State);
                 Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);
@@ -76,13 +78,17 @@ namespace BrareTra.Tests
         {
             using (var directory = new TestDirectory())
             {
-                int id = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Directory", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.ActiveDirectory }, 0, null, directory.Server, 2));
+                // the users whose surname is one of the form's values (its filter)
+                var form = new ActiveDirectoryImporterViewModel { ADSourceFilter = PAImportExportADSourceFilterType.DirectoryAttribute, DirectoryAttributeName = "sn", DirectoryAttributeValues = "Baker, Smith" };
+                int id = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Directory", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.ActiveDirectory }, 0, null, directory.Server, 2, 0, form));
                 Assert.Equal("Directory", ((EditImportViewModel)((ViewResult)Controller<UserImportExportController>().EditImport(id)).Model).Name);
 
                 var result = _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.GetTempPath())).Result;
 
                 Assert.Equal(PATaskResultState.Success, result.State);
+                Assert.Contains("new users: 1,", result.Message);
                 Assert.Equal("Bob Baker", new UserService().GetByNetworkName("bob").DisplayName);
+                Assert.Null(new UserService().GetByNetworkName("alice"));
             }
         }
 
