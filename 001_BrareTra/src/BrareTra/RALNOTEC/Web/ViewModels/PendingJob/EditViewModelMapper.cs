@@ -12,12 +12,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
     {
         static EditViewModelMapper()
         {
-            // Direction maps onto SelectedModifierOption by explicit member; other members pair up
+            // The modifier type maps onto SelectedModifierType by explicit member; other members pair up
             // by name.
-            SafeMapper.CreateMap<CostModifier, ViewModels.Shared.CostModifierViewModel>().ForMember(v => v.SelectedModifierOption, j => j.MapFrom(m => m.Direction)).ForMember(v => v.BWCost, j => j.MapFrom(m => m.BWCost)).ForMember(v => v.ColorCost, j => j.MapFrom(m => m.ColorCost));
-            // Copies, duplex and unit costs come from the nested CostCalcs, not from the job
+            SafeMapper.CreateMap<CostModifier, ViewModels.Common.CostModifierViewModel>().ForMember(v => v.SelectedModifierType, j => j.MapFrom(m => m.ModifierType)).ForMember(v => v.BWCostModifier, j => j.MapFrom(m => m.BWModifier)).ForMember(v => v.ColorCostModifier, j => j.MapFrom(m => m.ColorModifier));
+            // Copies, duplex and unit costs come from the nested CostDrivers, not from the job
             // itself.
-            SafeMapper.CreateMap<Models.PendingJob, EditViewModel>().ForMember(v => v.Copies, j => j.MapFrom(m => m.CostCalcs.Copies)).ForMember(v => v.IsDuplex, j => j.MapFrom(m => m.CostCalcs.IsDuplex)).ForMember(v => v.BaseBWUnitCost, j => j.MapFrom(m => m.CostCalcs.BaseBWUnitCost)).ForMember(v => v.BaseColorUnitCost, j => j.MapFrom(m => m.CostCalcs.BaseColorUnitCost));
+            SafeMapper.CreateMap<Models.PendingJob, EditViewModel>().ForMember(v => v.Copies, j => j.MapFrom(m => m.CostDrivers.Copies)).ForMember(v => v.IsDuplex, j => j.MapFrom(m => m.CostDrivers.IsDuplex)).ForMember(v => v.BaseBWUnitCost, j => j.MapFrom(m => m.CostDrivers.BaseBWUnitCost)).ForMember(v => v.BaseColorUnitCost, j => j.MapFrom(m => m.CostDrivers.BaseColorUnitCost));
             // No member config, so only same-named JobCostDrivers members are copied.
             SafeMapper.CreateMap<JobCostDrivers, EditViewModel>();
         }
