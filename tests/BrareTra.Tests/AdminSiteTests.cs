@@ -66,6 +66,7 @@ namespace BrareTra.Tests
             // what the view engine's display modes read
             public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public override string UserAgent { get { return ""; } }
+            public override string[] UserLanguages { get; } = { "en-GB" };
             public override HttpBrowserCapabilitiesBase Browser { get; } = new HttpBrowserCapabilitiesWrapper(
                 new HttpBrowserCapabilities { Capabilities = new Hashtable { { "isMobileDevice", "false" } } });
         }
@@ -227,6 +228,26 @@ namespace BrareTra.Tests
             Assert.True(engine.Exists("~/Views/Error/AnonymousError.cshtml"));
             // a screen whose view is still a plain .cshtml is not the precompiled engine's
             Assert.Null(engine.FindView(context, "Login", null, false).View);
+        }
+
+        private class DatedForm
+        {
+            public object Value { get; set; }
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void ModelBinderReadsADateInTheBrowsersLanguageIntoAnUntypedValueAndLeavesTextAlone()
+        {
+            var context = new ControllerContext(Request(null), new RouteData(), new ErrorController());
+            var values = new DictionaryValueProvider<object>(new System.Collections.Generic.Dictionary<string, object> { { "Value", "01/05/2024" }, { "Name", "10:30" } },
+                System.Globalization.CultureInfo.InvariantCulture);
+            var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(DatedForm)), ValueProvider = values };
+
+            var form = (DatedForm)new PAModelBinder().BindModel(context, binding);
+
+            Assert.Equal(new DateTime(2024, 5, 1), form.Value);
+            Assert.Equal("10:30", form.Name);
         }
 
         [Fact]

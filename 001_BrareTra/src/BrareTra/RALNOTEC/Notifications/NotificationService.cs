@@ -10,6 +10,11 @@ namespace BrareTra.RALNOTEC.Notifications
 {
     public class NotificationService : INotificationService
     {
+        /// <summary>
+        /// Where user task starts and cancellations are reported (the site's WinEventNotifyTaskService sets itself here).
+        /// </summary>
+        public static BrareTra.Web.Infrastructure.INotifyTaskService NotifyTask { get; set; }
+
         private Models.INotificationSettingsProvider _provider;
         private ILogger logger;
         private Exception _lastException = null;

@@ -56,19 +56,10 @@ namespace BrareTra.Web.Infrastructure
 
             // 2.  IF THE INCOMING VALUE WERE A DATETIME STRING
             DateTime result;
-            if (GetDateTime(oldValue, controllerContext, out result))
+            if (propertyDescriptor.PropertyType == typeof(object) && GetDateTime(oldValue, controllerContext, out result))
             {
-                // VALUE CONVERTED TO DATETIME AND SAVE STRING VALUE TO PROPERTY
-                Type typedModel = bindingContext.ModelMetadata.Model.GetType();
-                PropertyInfo prop = typedModel.GetProperty(propertyDescriptor.Name);
-                prop.SetValue(bindingContext.ModelMetadata.Model, result, null);
-
-                // SET MODEL VALUE
-                ModelState modelState = new ModelState { Value = new ValueProviderResult(result, bindingContext.ModelMetadata.Model.ToString(), CultureInfo.InvariantCulture) };
-                controllerContext.Controller.ViewData.ModelState.SetModelValue(bindingContext.ModelMetadata.PropertyName, modelState.Value);
-
-                // VALUE IS MANAGED, DON'T SAVE VALUE AGAIN
-                return null;
+                // VALUE CONVERTED TO DATETIME: THIS CONTEXT'S METADATA IS THE PROPERTY'S OWN, SO THE BINDER SETS IT ON THE MODEL
+                return result;
             }
 
             // VALUE WAS NOT A DATETIME, SAVE THE INCOMING VALUE

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using NLog;
-using BrareTra.RALNOTEC.Constants;
+using static BrareTra.RALNOTEC.Models.Constants;
 using BrareTra.RALNOTEC.Notifications;
 
 namespace BrareTra.Web.Infrastructure

@@ -75,9 +75,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // company type-ahead (the groups screen takes it too, uncalled)
             kernel.Bind<ICompanyService>().To<CompanyService>().InScope(scope);
             kernel.Bind<IApplicationService>().To<ApplicationService>().InScope(scope);
-            // job export screen: stored exporters on the task service; the run-now actions notify no one
+            // job export screen: stored exporters on the task service; the task controllers' notifier writes to the event log
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
-            kernel.Bind<INotifyTaskService>().ToMethod(context => null).InScope(scope);
+            kernel.Bind<INotifyTaskService>().To<WinEventNotifyTaskService>().InScope(scope);
             // user import/export screen: stored importers and exporters on the task service
             kernel.Bind<BrareTra.RALNOTEC.UserImportExport.IUserImportExportService>().ToMethod(context => new BrareTra.RALNOTEC.UserImportExport.UserImportExportService()).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.CustomFieldImportExport.ICustomFieldImportExportService>().To<BrareTra.RALNOTEC.CustomFieldImportExport.CustomFieldImportExportService>().InScope(scope);

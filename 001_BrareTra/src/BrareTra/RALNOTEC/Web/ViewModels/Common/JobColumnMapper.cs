@@ -1,5 +1,6 @@
 using BrareTra.RALNOTEC.Common;
 using System.Web;
+using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Common
 {
