@@ -2,7 +2,7 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Mvc.Html;
 using System.Web.UI;
-using BrareTra.RALNOTEC.Constants;
+using static BrareTra.RALNOTEC.Models.Constants;
 using BrareTra.RALNOTEC.Models;
 using ConfigurationManager = System.Configuration.ConfigurationManager;
 
@@ -25,7 +25,7 @@ namespace BrareTra.Web.Infrastructure
 	    {
             // Page allowances show only the bw value with a product title; colorValue is ignored
             // on this path.
-            if (allowanceType == PAAllowanceType.Page)
+            if (allowanceType == PAAllowanceType.TotalPages)
             {
                 var livePATitle = "PAGE COUNTER 7 LIVE";
                 var campusPATitle = "PAGE COUNTER 7 CAMPUS";

@@ -14,9 +14,9 @@ namespace BrareTra.Web.Infrastructure
 	{
 		public static void EnableClientSideViewValidation(this HtmlHelper helper)
 		{
-			// Both the form context and the view context flag are set so the rules are emitted for
+			// Both the helper's and the view context's flag are set so the rules are emitted for
 			// this view.
-			helper.ViewContext.FormContext.EnableClientValidation(clientSideValidationEnabled: true);
+			helper.EnableClientValidation(enabled: true);
 			helper.ViewContext.ClientValidationEnabled = true;
 		}
 
