@@ -24,6 +24,9 @@ namespace BrareTra.RALNOTEC.Models
         public bool Required { get; set; }
         public bool AllowNull { get; set; }
 
+        /// <summary>A value's text in the parameter's resources (GetLocalizedElement).</summary>
+        protected string Localize(string value) => GetLocalizedElement(value);
+
         /// <summary>
         /// Copies this parameter's settable values onto target, the properties of the type they share (a clone, or a
         /// parameter merged from this one).

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Reporting
 {
-    public class SelectionParameter : ReportParameter
+    public partial class SelectionParameter : ReportParameter
     {
         public string SelectedOptionKey { get; set; }
         public Dictionary<string, string> OptionElements { get; set; }
