@@ -43,6 +43,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult UpdateQueue(Queue toUpdate);
 
+        ValidateResult QueueValidate(Queue queue);
+
         ValidateResult DeleteQueue(int queueId);
 
         /// <summary>
@@ -140,6 +142,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         Queue GetUserReleaseQueue(int queueId);
 
         System.Threading.Tasks.Task<List<QueueGroup>> GetQueueGroups();
+
+        /// <summary>
+        /// The secure (hold) queue a mobile app submits to, named by its id or its spool name; with
+        /// its server. Null when there is none.
+        /// </summary>
+        Models.Queue GetSecureByApiKey(string queueIdentifier);
 
     }
 }
