@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Common
         {
             TimeSpan timeSpan = TimeSpan.FromSeconds(10);
 
-            request.SetTimeout(timeSpan);
+            HttpRequestExtensions.SetTimeout(request, timeSpan);
 
             var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
             // The caller's token stays linked, so either source ends the send; a timeout shows up

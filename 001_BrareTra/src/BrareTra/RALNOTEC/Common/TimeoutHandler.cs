@@ -44,7 +44,7 @@ namespace BrareTra.RALNOTEC.Common
         CancellationToken cancellationToken)
     {
       // Obtain the timeout from the Request.
-      var timeout = request.GetTimeout()
+      var timeout = HttpRequestExtensions.GetTimeout(request)
           ?? TimeSpan.FromMilliseconds(System.Threading.Timeout.Infinite);
 
       // With no timeout set, Infinite (-1 ms) means this source never cancels on its own; a
