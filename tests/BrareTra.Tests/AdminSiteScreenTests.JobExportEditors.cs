@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.RALNOTEC.ImportExport;
@@ -35,6 +36,44 @@ namespace BrareTra.Tests
             return controller;
         }
 
+        /// <summary>The site's plain view at the path, compiled from its .cshtml and rendered with the model.</summary>
+        private static string RenderPlain(Controller controller, string path, object model)
+        {
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "001_BrareTra")))
+                root = root.Parent;
+            string file = Path.Combine(root.FullName, "001_BrareTra/src/BrareTra.RALNOTEC.Web", path.TrimStart('~', '/'));
+            var host = new System.Web.Mvc.Razor.MvcWebPageRazorHost(path, file);
+            foreach (var name in new[] { "System", "System.Linq", "System.Web.Mvc", "System.Web.Mvc.Html" })
+                host.NamespaceImports.Add(name);
+            System.Web.Razor.GeneratorResults code;
+            using (var reader = File.OpenText(file))
+                code = new System.Web.Razor.RazorTemplateEngine(host).GenerateCode(reader);
+            var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => a.Location).ToArray();
+            var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromDom(new System.CodeDom.Compiler.CompilerParameters(references), code.GeneratedCode);
+            Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<System.CodeDom.Compiler.CompilerError>().Where(e => !e.IsWarning)));
+            var page = (WebViewPage)Activator.CreateInstance(compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t)));
+            var writer = new StringWriter();
+            var view = new PlainView(controller.ControllerContext, path, page);
+            view.Render(new ViewContext(controller.ControllerContext, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
+            return writer.ToString();
+        }
+
+        private class PlainView : RazorView
+        {
+            private readonly WebViewPage _page;
+
+            public PlainView(ControllerContext context, string path, WebViewPage page) : base(context, path, null, false, null)
+            {
+                _page = page;
+            }
+
+            public override void Render(ViewContext viewContext, TextWriter writer)
+            {
+                RenderView(viewContext, writer, _page);
+            }
+        }
+
         [Fact]
         public void JobExporterIsCreatedWithColumnsAndAFilterThenWrittenToItsFolder()
         {
@@ -55,6 +94,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 Assert.True((bool)Field(Controller<JobExportController>().ChangeExportColumnsEnd(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "DocumentName", DisplayName = "Document" } }), "success"));
                 var edit = (EditExportViewModel)((ViewResult)Controller<JobExportController>().EditExport(id)).Model;
                 Assert.Equal(new object[] { "Ann's jobs", 2, "DocumentName" }, new object[] { edit.Name, edit.SearchCriteriaModel.UserId, edit.Columns[0].ColumnKey });
+                var columns = (PartialViewResult)Controller<JobExportController>().ChangeExportColumnsBegin(id);
+                Assert.Contains("name=\"columnViewModels[c0].ColumnKey\" value=\"DocumentName\"", RenderPlain(Controller<JobExportController>(), "~/Views/JobExport/" + columns.ViewName + ".cshtml", columns.Model));
 
                 PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
                 Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
