@@ -56,6 +56,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobIsGivenToAGroupInPlace()
+        {
+            AdminJobAndAnotherUser();
+
+            Assert.True((bool)Field(Controller<JobController>().UpdateInline(1, "group", "users_4"), "success"));
+
+            Assert.Equal("4", _database.Query("SELECT GroupId FROM Job WHERE JobId = 1"));
+        }
+
+        [Fact]
         public void JobEditRefusesAnUnknownUserABadValueAndAnotherCompanysJob()
         {
             int admin = AdminJobAndAnotherUser()[0];

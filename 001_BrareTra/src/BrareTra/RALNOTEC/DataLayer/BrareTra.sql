@@ -496,6 +496,7 @@ CREATE TABLE Job (
     JobId           INTEGER PRIMARY KEY AUTOINCREMENT,
     CompanyId       INTEGER NOT NULL DEFAULT 1,
     UserId          INTEGER,
+    GroupId         INTEGER,
     DeviceId        INTEGER,
     TransactionFrom INTEGER NOT NULL DEFAULT 0,
     JobType         INTEGER NOT NULL DEFAULT 0,

@@ -270,6 +270,10 @@ namespace BrareTra.RALNOTEC.Models
             get { return _userId; }
             set { _userId = value; }
         }
+        /// <summary>
+        /// The group the job is counted to (JobController's group edit); none until one is given.
+        /// </summary>
+        public int? GroupId { get; set; }
         protected internal int DeviceId
         {
             get { return _deviceId; }

@@ -101,14 +101,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     result = UpdateJobUser(toUpdate, userId);
                     break;
-#if JOB_SEARCH_OTHER_VERSION
                 case "group":
                     if (!ParseUserOrGroupId(value, out groupId))
                         throw new ApplicationException("Invalid value format");
 
                     result = UpdateJobGroup(toUpdate, groupId);
                     break;
-#endif
                 default:
                     if (name.StartsWith("customField"))
                     {
@@ -686,6 +684,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private ValidateResult UpdateJobUser(Job toUpdate, int userId)
         {
             toUpdate.UserId = userId;
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJob(toUpdate);
+        }
+
+        private ValidateResult UpdateJobGroup(Job toUpdate, int groupId)
+        {
+            toUpdate.GroupId = groupId;
             toUpdate.UserModified = CurrentUser.UserName;
             return _jobService.UpdateJob(toUpdate);
         }
