@@ -66,6 +66,30 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldImportRunsWithAnUploadedFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "braretra-cfupload-" + Guid.NewGuid().ToString("N"));
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder } });
+            var import = new GenericCSVCustomFieldValuesFileImporter { Name = "Projects in", FieldId = 1, Source = new FileImportSourceUpload() };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(import);
+            try
+            {
+                var dialog = (ViewResult)CustomFieldImports().ImportStart(new BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskUploadAndRunViewModel { TaskId = import.TaskId });
+                Assert.Equal(new object[] { "ImportUploadDialog", import.TaskId, "Column 1: the entry type" }, new object[] { dialog.ViewName, ((BrareTra.RALNOTEC.Web.ViewModels.Shared.ImportUploadDialogViewModel)dialog.Model).ImporterId, ((BrareTra.RALNOTEC.Web.ViewModels.Shared.ImportUploadDialogViewModel)dialog.Model).Column1Enumeration });
+
+                var started = (ViewResult)CustomFieldImports().ImportStart(new BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskUploadAndRunViewModel { TaskId = import.TaskId, File = new PostedFile("values.csv", "4,1,Apollo\n") });
+                Assert.Equal("AjaxOperationStart", started.ViewName);
+                Assert.Equal("4,1,Apollo\n", File.ReadAllText(Directory.GetFiles(FileImportSourceUpload.UploadFolder(folder, import.TaskId)).Single()));
+                Assert.Contains(_kernel.Get<IPATaskService>().GetPendingSchedules(DateTime.Now.AddMinutes(1)), s => s.TaskId == import.TaskId);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };

@@ -28,6 +28,7 @@ namespace BrareTra.Tests
             public override string FileName { get; }
             public override int ContentLength => _content.Length;
             public override void SaveAs(string filename) { File.WriteAllBytes(filename, _content); }
+            public override Stream InputStream => new MemoryStream(_content);
         }
 
         private int StoredTaskId(ActionResult created)

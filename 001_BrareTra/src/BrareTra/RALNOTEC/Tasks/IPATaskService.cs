@@ -132,6 +132,11 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <returns>The new schedule's id; 0 when no task has the id.</returns>
         int Schedule(int taskId);
 
+        /// <summary>
+        /// Leaves the upload where the task's upload source collects it, then runs the task now.
+        /// </summary>
+        int Schedule(int taskId, System.IO.Stream upload);
+
         #endregion
 
         #region Status

@@ -254,6 +254,15 @@ namespace BrareTra.RALNOTEC.Tasks
             return schedule.TaskScheduleId;
         }
 
+        public int Schedule(int taskId, System.IO.Stream upload)
+        {
+            string folder = ImportExport.FileImportSourceUpload.UploadFolder(new SettingsRetrieveService(_unitOfWorkFactory, _repositoryFactory).GetTaskSettings().PayloadDirectoryPath, taskId);
+            System.IO.Directory.CreateDirectory(folder);
+            using (var file = System.IO.File.Create(System.IO.Path.Combine(folder, "upload.csv")))
+                upload.CopyTo(file);
+            return Schedule(taskId);
+        }
+
         #endregion
 
         #region Status

@@ -278,7 +278,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 });
         }
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult ImportStart(TaskUploadAndRunViewModel model)
@@ -287,8 +286,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             Contract.Requires(model.TaskId > 0);
 
             // A null TaskId becomes 0.
+#if CUSTOM_FIELD_IMPORT_RECORDS
             CustomFieldImport import = _service.GetImport(model.TaskId ?? 0, include: src => src.TaskDefinition);
             ViewBag.TaskId = import.TaskDefinitionId;
+#else
+            // The import is its stored task: its id is the task's.
+            BaseCustomFieldImporter import = _service.GetImporter(model.TaskId ?? 0);
+            import.Id = import.TaskId;
+            ViewBag.TaskId = import.TaskId;
+#endif
             // If a file was uploaded, the import is scheduled with its stream. If not, the upload
             // dialog is shown so the user can provide a file.
             if (model.File != null)
@@ -331,7 +337,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
-#endif
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ImportStatus(int importId)

@@ -13,8 +13,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 		/// Defaults to true, so a form that omits the field still redirects.
 		/// </summary>
 		public bool Redirect { get; set; } = true;
-		public int TaskId { get; set; }
+		public int? TaskId { get; set; }
 		public bool TaskRunning { get; set; } = false;
 		public List<HttpPostedFileBase> UploadedFiles { get; set; }
+		/// <summary>
+		/// The one file of the upload dialog, run through the task's upload source.
+		/// </summary>
+		public HttpPostedFileBase File { get; set; }
 	}
 }
