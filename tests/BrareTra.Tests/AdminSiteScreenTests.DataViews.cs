@@ -97,5 +97,16 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((List<JobColumn>)list.ViewData["Columns"]).Select(c => c.ColumnKey));
             Assert.Equal(new object[] { "plan.pdf", "memo.docx", "draft.pdf" }, ((List<JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
         }
+
+        [Fact]
+        public void JobScreenListsADataViewsColumns()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().AddRemoveColumnsList(id);
+            Assert.Equal("Partials/_DataViewColumnsList", list.ViewName);
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((JobDataView)list.Model).JobColumns.Select(c => c.ColumnKey));
+        }
     }
 }

@@ -282,16 +282,18 @@ namespace BrareTra.Web.Infrastructure
             return PartialView("Partials/_AddRemoveColumns", addRemove);
         }
 
+#endif
         [HttpGet()]
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumnsList(int jobDataViewId)
         {
-            var dataView = _jobDataViewService.GetDataView(jobDataViewId);
+            var dataView = _jobDataViewService.GetById(jobDataViewId);
 
            
 
             return PartialView("Partials/_DataViewColumnsList", dataView);
         }
+#if JOB_DATA_VIEWS
 
         [HttpGet()]
         [AjaxOnly()]
