@@ -108,5 +108,16 @@ namespace BrareTra.Tests
             Assert.Equal("Partials/_DataViewColumnsList", list.ViewName);
             Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((JobDataView)list.Model).JobColumns.Select(c => c.ColumnKey));
         }
+
+        /// <summary>The columns to add are the job columns (IJobColumnService.ListColumns), whose custom fields its T-SQL (dbo.tbCustomField) reads: SQLite stops it there.</summary>
+        [Fact]
+        public void JobScreenOffersTheJobColumnsToAddToADataViewUpToTheirTSql()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName");
+
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<MyJobsController>().AddRemoveColumns(id, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+        }
     }
 }

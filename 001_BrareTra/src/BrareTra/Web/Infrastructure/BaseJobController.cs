@@ -9,9 +9,7 @@ namespace BrareTra.Web.Infrastructure
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web.ViewModels;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
-#if JOB_DATA_VIEWS
     using BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
-#endif
     using System.Web.UI;
     using System.Web.Mvc;
     using BrareTra.RALNOTEC.Security;
@@ -262,17 +260,18 @@ namespace BrareTra.Web.Infrastructure
             return PartialView("_JobList", jobDataViewList);
         }
 
+#endif
         [HttpGet()]
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumns(int jobDataViewId, NavigationHeaders navigation)
         {
-            var dataView = _jobDataViewService.GetDataView(jobDataViewId);
+            var dataView = _jobDataViewService.GetById(jobDataViewId);
 
             var addRemove = new AddRemoveColumnsViewModel
             {
-                DataViewId = dataView.Id,
-                Columns = dataView.Columns,
-                AvailableColumns = _columnService.GetSystemColumns(jobDataViewId),
+                DataViewId = dataView.JobDataViewId,
+                Columns = dataView.JobColumns,
+                AvailableColumns = _columnService.ListColumns(),
                 Name = dataView.Name,
                 Navigation = navigation
             };
@@ -282,7 +281,6 @@ namespace BrareTra.Web.Infrastructure
             return PartialView("Partials/_AddRemoveColumns", addRemove);
         }
 
-#endif
         [HttpGet()]
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumnsList(int jobDataViewId)
