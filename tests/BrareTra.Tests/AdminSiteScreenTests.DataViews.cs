@@ -119,5 +119,16 @@ namespace BrareTra.Tests
             var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<MyJobsController>().AddRemoveColumns(id, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs));
             Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
         }
+
+        [Fact]
+        public void MyDataViewIsEditedWithItsColumns()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+
+            var page = (ViewResult)Controller<JobDataViewController>().MyDataViewsEdit(id);
+            Assert.Equal("MyDataViewsEdit", page.ViewName);
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((DataViews.EditViewModel)page.Model).JobColumns.Select(c => c.ColumnKey));
+        }
     }
 }

@@ -162,12 +162,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             return View("Edit", this.GetEditViewModel(id));
         }
 
-#if JOB_DATA_VIEW_OTHER_VERSION
         [HttpGet]
         public ActionResult MyDataViewsEdit(int id) {
             return View("MyDataViewsEdit", this.GetEditViewModel(id));
         }
-#endif
 
         [HttpPost]
         [AjaxOnly]
