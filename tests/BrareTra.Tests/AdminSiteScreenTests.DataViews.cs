@@ -130,5 +130,18 @@ namespace BrareTra.Tests
             Assert.Equal("MyDataViewsEdit", page.ViewName);
             Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((DataViews.EditViewModel)page.Model).JobColumns.Select(c => c.ColumnKey));
         }
+
+        [Fact]
+        public void JobScreenListsMyDataViewsWithTheChosenOneActive()
+        {
+            AdminJobAndAnotherUser();
+            CreateDataView("Costs");
+            int pages = CreateDataView("Pages");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().DataViews(pages);
+            var items = (List<DataViews.JobDataViewListItem>)list.Model;
+            Assert.Equal(new[] { "Costs", "Pages" }, items.Select(i => i.Text));
+            Assert.Equal(new[] { false, true }, items.Select(i => i.Active));
+        }
     }
 }

@@ -231,7 +231,6 @@ namespace BrareTra.Web.Infrastructure
             };
         }
 
-#if JOB_DATA_VIEWS
 
 
 
@@ -240,18 +239,18 @@ namespace BrareTra.Web.Infrastructure
         public ActionResult DataViews(int jobDataViewId)
         {
 
-            var jobDataViews = _jobDataViewService.GetDataViews(User.Id());
+            var jobDataViews = _jobDataViewService.GetAllDataViewsForUser(User.IntId());
 
             var jobDataViewList = new List<JobDataViewListItem>();
             foreach (var item in jobDataViews)
             {
                 jobDataViewList.Add(new JobDataViewListItem()
                     {
-                        DefaultView = item.Users.IsReadable() ? item.Users.DefaultJobView == item.Id : false,
-                        Active = item.Id == jobDataViewId,
+                        DefaultView = item.IsDefault,
+                        Active = item.JobDataViewId == jobDataViewId,
                         Text = item.Name,
                         Value = item.Name,
-                        JobViewId = item.Id
+                        JobViewId = item.JobDataViewId
                     });
             }
 
@@ -260,7 +259,6 @@ namespace BrareTra.Web.Infrastructure
             return PartialView("_JobList", jobDataViewList);
         }
 
-#endif
         [HttpGet()]
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumns(int jobDataViewId, NavigationHeaders navigation)
