@@ -78,7 +78,7 @@ namespace System.DirectoryServices.AccountManagement
                 : Enumerable.Empty<string>();
         }
 
-        private string Value(string attribute)
+        internal string Value(string attribute)
         {
             return Values(attribute).FirstOrDefault();
         }
@@ -169,6 +169,15 @@ namespace System.DirectoryServices.AccountManagement
         {
             return FindOne(context, Filter, identityType, identityValue, r => new UserPrincipal(context, r));
         }
+
+        /// <summary>The user whose account name (sAMAccountName/uid) is the value.</summary>
+        public static UserPrincipal FindByIdentity(PrincipalContext context, string identityValue)
+        {
+            return FindByIdentity(context, IdentityType.SamAccountName, identityValue);
+        }
+
+        public string Surname { get { return Value("sn"); } }
+        public string GivenName { get { return Value("givenName"); } }
     }
 
     public class GroupPrincipal : Principal

@@ -46,6 +46,10 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		/// <summary>The message, as the client web API's token provider reads it.</summary>
+		[XmlIgnore]
+		public string ErrorMessage => Message;
+
 		/// <summary>
 		/// XmlIgnore keeps the enum itself out of XML; only ErrorTypeSerialize carries it.
 		/// </summary>

@@ -11,6 +11,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.DataLayer;
 using NLog;
 using BrareTra.RALNOTEC.Authentication;
+using BrareTra.RALNOTEC.Localization;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 

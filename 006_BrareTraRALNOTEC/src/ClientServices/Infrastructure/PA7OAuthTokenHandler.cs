@@ -12,15 +12,19 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
     using System.Threading.Tasks;
     using System.Web.Http;
     using System.Web.Http.Hosting;
+    using BrareTra.RALNOTEC.ClientServices.Security;
     using BrareTra.RALNOTEC.DataLayer;
     using BrareTra.RALNOTEC.Models;
+    using Microsoft.Owin;
+    using Microsoft.Owin.Security.OAuth;
 
     /// <summary>
-    /// The token endpoint and bearer check of the client web API, in place of the Katana OAuth
-    /// server that PA7OAuthProvider was written for (Owin is not available here). POST {root}/token
+    /// The token endpoint and bearer check of the client web API; it hands each grant to
+    /// PA7OAuthProvider as the Katana OAuth server would (Owin's stand-in is in stubs/). POST {root}/token
     /// with grant_type=password, username (PIN or card) and password (at a card reader, auth_type
     /// CardReader: the owner's network name and the card), or, for another server,
-    /// grant_type=client_credentials, client_id (the server's id) and impersonate_user_id, answers
+    /// grant_type=client_credentials, client_id (the server's id) and impersonate_user_id, or, for a
+    /// Windows sign-in, grant_type=windows (PA7OAuthProvider.GrantCustomExtension), answers
     /// { access_token, token_type, expires_in } or { error, error_description }, as the web API
     /// clients read it. A request carrying "Authorization: Bearer {token}" gets the token's user as
     /// its principal, with a policy claim (PAClaimTypes.Policy) per policy of the user's security
@@ -61,6 +65,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             var form = request.Content == null ? null : await request.Content.ReadAsFormDataAsync().ConfigureAwait(false);
             var grantType = form == null ? null : form["grant_type"];
             var userService = (IUserService)request.GetDependencyScope().GetService(typeof(IUserService));
+            var provider = new PA7OAuthProvider((ISettingsRetrieveService)request.GetDependencyScope().GetService(typeof(ISettingsRetrieveService)),
+                userService, (IApiServerService)request.GetDependencyScope().GetService(typeof(IApiServerService)));
+            var owin = new OwinContext();
+            owin.Request.ContentType = request.Content?.Headers.ContentType?.MediaType;
+            owin.Request.Scheme = request.RequestUri.Scheme;
+            owin.Request.QueryString = new QueryString(request.RequestUri.Query.TrimStart('?'));
+            var clientId = form == null ? string.Empty : form["client_id"] ?? string.Empty;
             User user;
             if (grantType == "password")
             {
@@ -79,6 +90,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                         : userService.GetByPINOrCardAndPassword(form["username"], form["password"] ?? string.Empty, true);
                 if (user == null || !user.IsActive)
                     return Error(request, "invalid_grant", "The user name or password is incorrect.");
+                // the provider's lock-out and concurrency checks
+                var owner = new OAuthGrantResourceOwnerCredentialsContext(owin, null, clientId, form["username"], form["password"]);
+                await provider.GrantResourceOwnerCredentials(owner).ConfigureAwait(false);
+                if (owner.HasError)
+                    return Error(request, owner.Error, owner.ErrorDescription);
             }
             else if (grantType == "client_credentials")
             {
@@ -93,8 +109,17 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
                 if (user == null)
                     return Error(request, "invalid_grant", "The user to act for is not known.");
             }
+            else if (grantType == AppSettings.ExternalGrantType)
+            {
+                // A Windows sign-in, checked by the provider's Windows grant.
+                var windows = new OAuthGrantCustomExtensionContext(owin, null, clientId, grantType);
+                await provider.GrantCustomExtension(windows).ConfigureAwait(false);
+                user = windows.IsValidated ? userService.GetByNetworkName(windows.Ticket.Identity.Name ?? string.Empty, true) : null;
+                if (user == null)
+                    return Error(request, windows.Error ?? "invalid_grant", windows.ErrorDescription ?? "UN-Authorized Windows Account");
+            }
             else
-                return Error(request, "unsupported_grant_type", "The grant type must be password or client_credentials.");
+                return Error(request, "unsupported_grant_type", "The grant type must be password, client_credentials or windows.");
 
             var expires = DateTime.UtcNow.Add(TokenLifetime);
             return request.CreateResponse(HttpStatusCode.OK, new Dictionary<string, object>

@@ -14,6 +14,19 @@ namespace BrareTra.RALNOTEC.Authentication
         /// </summary>
         public string UserID => NetworkName;
 
+        // A Windows sign-in's account (the client web API's Windows grant).
+        public System.Security.Principal.IIdentity WindowsPrincipalToken { get; set; }
+        public string AuthenticationMethod { get; set; }
+        public string Roles { get; set; }
+        public string ApiServerValue { get; set; }
+        public string ServerId { get; set; }
+        public string Site { get; set; }
+        public string GroupSid { get; set; }
+        public string DisplayName { get; set; }
+        public string Surname { get; set; }
+        public string GivenName { get; set; }
+        public string Email { get; set; }
+
         public override string ToString()
         {
             return NetworkName;

@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public class NetworkSettings : SettingsBlob<NetworkSettings>
+    public partial class NetworkSettings : SettingsBlob<NetworkSettings>
     {
         public NetworkSettings()
         {

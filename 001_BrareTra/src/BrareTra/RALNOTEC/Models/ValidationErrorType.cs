@@ -25,6 +25,14 @@ namespace BrareTra.RALNOTEC.Models
         APIError,
         // a report parameter's value missing or out of its range (ParameterNumber)
         MissingRequiredProperty,
-        InvalidParameter
+        InvalidParameter,
+        // the sign-in checks of the client web API's token provider
+        None,
+        Invalid_Account_Locked_Out,
+        Invalid_Concurrent_IP_Limit,
+        Invalid_Concurrent_License_Limit,
+        Invalid_Multiple_User_Log_In,
+        Invalid_Twenty_Four_Hour_Password_Change_Limit,
+        Invalid_Sixty_Minute_Password_Change_Limit
     }
 }
