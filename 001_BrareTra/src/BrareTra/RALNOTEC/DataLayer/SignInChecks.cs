@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// <summary>
     /// The sign-in checks and lookups the client web API's token provider (PA7OAuthProvider) calls,
     /// over the services' own members. The provider names no user to the checks (null): a check of no
-    /// user finds nothing; no session, failed sign-in or password change history is stored, so only
+    /// user finds nothing; the licence's user count is checked; no session, failed sign-in or password change history is stored, so only
     /// an inactive account counts as locked out.
     /// </summary>
     public static class SignInChecks
@@ -28,7 +28,13 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public static ValidationError ValidateUserConcurrentLimit(this IUserService service, User user) => NoError;
 
-        public static ValidationError ValidateLicenseConcurrentLimit(this IUserService service) => NoError;
+        /// <summary>The licence in force has no user left to sign in (its own AnyUsersRemaining).</summary>
+        public static ValidationError ValidateLicenseConcurrentLimit(this IUserService service)
+        {
+            return Licensing.ProductLicense.GetCurrent().AnyUsersRemaining
+                ? NoError
+                : new ValidationError("The licence allows no more users.", string.Empty, ValidationErrorType.Invalid_Concurrent_License_Limit);
+        }
 
         public static ValidationError ValidateSameUserLoginLimit(this IUserService service, User user) => NoError;
 
