@@ -90,6 +90,15 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldExportDestinationFormIsTheDestinationsOwn()
+        {
+            var folder = (PartialViewResult)CustomFieldImports().DestinationConfig(PAExportDestinationType.NetworkFolder);
+            Assert.Equal("_ExportDestinationConfig", folder.ViewName);
+            Assert.IsType<FileExportDestinationNetworkFolder>(folder.Model);
+            Assert.Null(((PartialViewResult)CustomFieldImports().DestinationConfig(PAExportDestinationType.Email)).Model);
+        }
+
+        [Fact]
         public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };

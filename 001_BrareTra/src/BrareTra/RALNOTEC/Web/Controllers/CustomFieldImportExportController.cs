@@ -261,6 +261,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#endif
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult DestinationConfig(PAExportDestinationType destinationType)
@@ -268,7 +269,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_ExportDestinationConfig", BuildExportDestinationViewModel(destinationType, false));
         }
 
-#endif
         [HttpGet]
         public ActionResult EditExport(int id)
         {
@@ -414,6 +414,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         #region Support Methods
+        /// <summary>
+        /// A new destination of the type for the export forms (create and edit alike).
+        /// </summary>
+        private static IExportDestination BuildExportDestinationViewModel(PAExportDestinationType destinationType, bool forEdit)
+        {
+            return JobExportController.CreateDestination(destinationType);
+        }
+
 #if CUSTOM_FIELD_IMPORT_RECORDS
         private AjaxResult SaveExportName(int id, string value)
         {
