@@ -66,6 +66,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobsPageCountsAreSetInPlace()
+        {
+            AdminJobAndAnotherUser();
+
+            Assert.True((bool)Field(Controller<JobController>().UpdatePageCounts(1, "pages", "3"), "success"));
+
+            Assert.Equal("3|3", _database.Query("SELECT ColorPages || '|' || BWPages FROM Job WHERE JobId = 1"));
+        }
+
+        [Fact]
         public void JobEditRefusesAnUnknownUserABadValueAndAnotherCompanysJob()
         {
             int admin = AdminJobAndAnotherUser()[0];

@@ -102,6 +102,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (toCreate.CompanyId == 0)
                     toCreate.CompanyId = user.CompanyId;
                 toCreate.DateModified = DateTime.Now;
+                toCreate.ColorPages = calcs.ColorImposedCount;
+                toCreate.BWPages = calcs.BWImposedCount;
                 db.Jobs.Add(toCreate);
                 unitOfWork.Commit();
 

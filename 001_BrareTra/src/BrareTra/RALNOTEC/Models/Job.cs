@@ -274,6 +274,12 @@ namespace BrareTra.RALNOTEC.Models
         /// The group the job is counted to (JobController's group edit); none until one is given.
         /// </summary>
         public int? GroupId { get; set; }
+        /// <summary>
+        /// The job's colour and black-and-white pages (its logical pages split; JobService.CreateJob
+        /// stores them, JobController's page count edit changes them).
+        /// </summary>
+        public int ColorPages { get; set; }
+        public int BWPages { get; set; }
         protected internal int DeviceId
         {
             get { return _deviceId; }

@@ -223,18 +223,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = result.IsSuccess });
         }
 
+#endif
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult UpdatePageCounts(int id, string name, string value)
         {
             var jobToUpdate = _jobService.GetJob(id);
-            if (jobToUpdate == null || jobToUpdate.CompanyID != CurrentUser.SelectedCompanyId)
+            if (jobToUpdate == null || jobToUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("id");
             var resultColor = UpdateJobColor(jobToUpdate, int.Parse(value));
             var resultBlackWhite = UpdateJobBlackWhite(jobToUpdate, int.Parse(value));
 
-            return Json(new { success = resultColor.IsSuccess && resultBlackWhite.IsSuccess });
+            return Json(new { success = resultColor.Success && resultBlackWhite.Success });
         }
 
+#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOrChildActionOnly]
         public ActionResult UpdatePriceOverrides(PriceOverrideViewModel model)
         {
@@ -691,6 +693,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private ValidateResult UpdateJobGroup(Job toUpdate, int groupId)
         {
             toUpdate.GroupId = groupId;
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJob(toUpdate);
+        }
+
+        private ValidateResult UpdateJobColor(Job toUpdate, int colorPages)
+        {
+            toUpdate.ColorPages = colorPages;
+            toUpdate.UserModified = CurrentUser.UserName;
+            return _jobService.UpdateJob(toUpdate);
+        }
+
+        private ValidateResult UpdateJobBlackWhite(Job toUpdate, int bwPages)
+        {
+            toUpdate.BWPages = bwPages;
             toUpdate.UserModified = CurrentUser.UserName;
             return _jobService.UpdateJob(toUpdate);
         }
