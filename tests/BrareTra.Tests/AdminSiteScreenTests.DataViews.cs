@@ -97,5 +97,27 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((List<JobColumn>)list.ViewData["Columns"]).Select(c => c.ColumnKey));
             Assert.Equal(new object[] { "plan.pdf", "memo.docx", "draft.pdf" }, ((List<JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
         }
+
+        [Fact]
+        public void JobScreenListsADataViewsColumns()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().AddRemoveColumnsList(id);
+            Assert.Equal("Partials/_DataViewColumnsList", list.ViewName);
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((JobDataView)list.Model).JobColumns.Select(c => c.ColumnKey));
+        }
+
+        /// <summary>The columns to add are the job columns (IJobColumnService.ListColumns), whose custom fields its T-SQL (dbo.tbCustomField) reads: SQLite stops it there.</summary>
+        [Fact]
+        public void JobScreenOffersTheJobColumnsToAddToADataViewUpToTheirTSql()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName");
+
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<MyJobsController>().AddRemoveColumns(id, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+        }
     }
 }

@@ -676,37 +676,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <summary>
         /// The job's name is its document name.
         /// </summary>
-        private ValidateResult UpdateJobName(Job toUpdate, string name)
-        {
-            toUpdate.DocumentName = name;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
+        private ValidateResult UpdateJobName(Job toUpdate, string name) => UpdateJob(toUpdate, j => j.DocumentName = name);
+        private ValidateResult UpdateJobUser(Job toUpdate, int userId) => UpdateJob(toUpdate, j => j.UserId = userId);
+        private ValidateResult UpdateJobGroup(Job toUpdate, int groupId) => UpdateJob(toUpdate, j => j.GroupId = groupId);
+        private ValidateResult UpdateJobColor(Job toUpdate, int colorPages) => UpdateJob(toUpdate, j => j.ColorPages = colorPages);
+        private ValidateResult UpdateJobBlackWhite(Job toUpdate, int bwPages) => UpdateJob(toUpdate, j => j.BWPages = bwPages);
 
-        private ValidateResult UpdateJobUser(Job toUpdate, int userId)
+        /// <summary>
+        /// The job, changed as given, is saved under the signed-in user's name.
+        /// </summary>
+        private ValidateResult UpdateJob(Job toUpdate, Action<Job> change)
         {
-            toUpdate.UserId = userId;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
-
-        private ValidateResult UpdateJobGroup(Job toUpdate, int groupId)
-        {
-            toUpdate.GroupId = groupId;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
-
-        private ValidateResult UpdateJobColor(Job toUpdate, int colorPages)
-        {
-            toUpdate.ColorPages = colorPages;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
-
-        private ValidateResult UpdateJobBlackWhite(Job toUpdate, int bwPages)
-        {
-            toUpdate.BWPages = bwPages;
+            change(toUpdate);
             toUpdate.UserModified = CurrentUser.UserName;
             return _jobService.UpdateJob(toUpdate);
         }
