@@ -223,18 +223,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = result.IsSuccess });
         }
 
+#endif
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult UpdatePageCounts(int id, string name, string value)
         {
             var jobToUpdate = _jobService.GetJob(id);
-            if (jobToUpdate == null || jobToUpdate.CompanyID != CurrentUser.SelectedCompanyId)
+            if (jobToUpdate == null || jobToUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("id");
             var resultColor = UpdateJobColor(jobToUpdate, int.Parse(value));
             var resultBlackWhite = UpdateJobBlackWhite(jobToUpdate, int.Parse(value));
 
-            return Json(new { success = resultColor.IsSuccess && resultBlackWhite.IsSuccess });
+            return Json(new { success = resultColor.Success && resultBlackWhite.Success });
         }
 
+#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOrChildActionOnly]
         public ActionResult UpdatePriceOverrides(PriceOverrideViewModel model)
         {
@@ -674,23 +676,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <summary>
         /// The job's name is its document name.
         /// </summary>
-        private ValidateResult UpdateJobName(Job toUpdate, string name)
-        {
-            toUpdate.DocumentName = name;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
+        private ValidateResult UpdateJobName(Job toUpdate, string name) => UpdateJob(toUpdate, j => j.DocumentName = name);
+        private ValidateResult UpdateJobUser(Job toUpdate, int userId) => UpdateJob(toUpdate, j => j.UserId = userId);
+        private ValidateResult UpdateJobGroup(Job toUpdate, int groupId) => UpdateJob(toUpdate, j => j.GroupId = groupId);
+        private ValidateResult UpdateJobColor(Job toUpdate, int colorPages) => UpdateJob(toUpdate, j => j.ColorPages = colorPages);
+        private ValidateResult UpdateJobBlackWhite(Job toUpdate, int bwPages) => UpdateJob(toUpdate, j => j.BWPages = bwPages);
 
-        private ValidateResult UpdateJobUser(Job toUpdate, int userId)
+        /// <summary>
+        /// The job, changed as given, is saved under the signed-in user's name.
+        /// </summary>
+        private ValidateResult UpdateJob(Job toUpdate, Action<Job> change)
         {
-            toUpdate.UserId = userId;
-            toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJob(toUpdate);
-        }
-
-        private ValidateResult UpdateJobGroup(Job toUpdate, int groupId)
-        {
-            toUpdate.GroupId = groupId;
+            change(toUpdate);
             toUpdate.UserModified = CurrentUser.UserName;
             return _jobService.UpdateJob(toUpdate);
         }
