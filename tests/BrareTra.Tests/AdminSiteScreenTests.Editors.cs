@@ -99,6 +99,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldImportSourceFormIsTheSourcesOwn()
+        {
+            var folder = (PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.NetworkFolder);
+            Assert.Equal("_ImportSourceConfig", folder.ViewName);
+            Assert.IsType<FileImportSourceNetworkFolder>(folder.Model);
+            Assert.IsType<FileImportSourceUpload>(((PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.Upload)).Model);
+            Assert.Null(((PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.HttpDownload)).Model);
+        }
+
+        [Fact]
         public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };

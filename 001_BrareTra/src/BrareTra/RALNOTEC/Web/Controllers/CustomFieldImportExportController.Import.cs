@@ -378,7 +378,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Source Config
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -388,7 +387,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
-#endif
+        /// <summary>
+        /// A new source of the type for the import forms (create and edit alike): the folder or the
+        /// upload that this screen's imports read from; null for the others.
+        /// </summary>
+        private static IImportSource BuildImportSourceViewModel(PAImportSourceType sourceType, bool forEdit)
+        {
+            switch (sourceType)
+            {
+                case PAImportSourceType.NetworkFolder:
+                    return new FileImportSourceNetworkFolder();
+                case PAImportSourceType.Upload:
+                    return new FileImportSourceUpload();
+            }
+            return null;
+        }
+
         #region Update Import
         [HttpPost]
         [ValidateAntiForgeryToken]
