@@ -97,5 +97,51 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((List<JobColumn>)list.ViewData["Columns"]).Select(c => c.ColumnKey));
             Assert.Equal(new object[] { "plan.pdf", "memo.docx", "draft.pdf" }, ((List<JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
         }
+
+        [Fact]
+        public void JobScreenListsADataViewsColumns()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().AddRemoveColumnsList(id);
+            Assert.Equal("Partials/_DataViewColumnsList", list.ViewName);
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((JobDataView)list.Model).JobColumns.Select(c => c.ColumnKey));
+        }
+
+        /// <summary>The columns to add are the job columns (IJobColumnService.ListColumns), whose custom fields its T-SQL (dbo.tbCustomField) reads: SQLite stops it there.</summary>
+        [Fact]
+        public void JobScreenOffersTheJobColumnsToAddToADataViewUpToTheirTSql()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName");
+
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<MyJobsController>().AddRemoveColumns(id, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+        }
+
+        [Fact]
+        public void MyDataViewIsEditedWithItsColumns()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+
+            var page = (ViewResult)Controller<JobDataViewController>().MyDataViewsEdit(id);
+            Assert.Equal("MyDataViewsEdit", page.ViewName);
+            Assert.Equal(new[] { "DocumentName", "PhysicalPages" }, ((DataViews.EditViewModel)page.Model).JobColumns.Select(c => c.ColumnKey));
+        }
+
+        [Fact]
+        public void JobScreenListsMyDataViewsWithTheChosenOneActive()
+        {
+            AdminJobAndAnotherUser();
+            CreateDataView("Costs");
+            int pages = CreateDataView("Pages");
+
+            var list = (PartialViewResult)Controller<MyJobsController>().DataViews(pages);
+            var items = (List<DataViews.JobDataViewListItem>)list.Model;
+            Assert.Equal(new[] { "Costs", "Pages" }, items.Select(i => i.Text));
+            Assert.Equal(new[] { false, true }, items.Select(i => i.Active));
+        }
     }
 }

@@ -90,6 +90,25 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldExportDestinationFormIsTheDestinationsOwn()
+        {
+            var folder = (PartialViewResult)CustomFieldImports().DestinationConfig(PAExportDestinationType.NetworkFolder);
+            Assert.Equal("_ExportDestinationConfig", folder.ViewName);
+            Assert.IsType<FileExportDestinationNetworkFolder>(folder.Model);
+            Assert.Null(((PartialViewResult)CustomFieldImports().DestinationConfig(PAExportDestinationType.Email)).Model);
+        }
+
+        [Fact]
+        public void CustomFieldImportSourceFormIsTheSourcesOwn()
+        {
+            var folder = (PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.NetworkFolder);
+            Assert.Equal("_ImportSourceConfig", folder.ViewName);
+            Assert.IsType<FileImportSourceNetworkFolder>(folder.Model);
+            Assert.IsType<FileImportSourceUpload>(((PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.Upload)).Model);
+            Assert.Null(((PartialViewResult)CustomFieldImports().SourceConfig(PAImportSourceType.HttpDownload)).Model);
+        }
+
+        [Fact]
         public void StoredCustomFieldExportIsListedAndDeletedOnTheScreen()
         {
             var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };

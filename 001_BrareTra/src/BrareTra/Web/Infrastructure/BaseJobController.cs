@@ -9,9 +9,7 @@ namespace BrareTra.Web.Infrastructure
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web.ViewModels;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
-#if JOB_DATA_VIEWS
     using BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
-#endif
     using System.Web.UI;
     using System.Web.Mvc;
     using BrareTra.RALNOTEC.Security;
@@ -233,7 +231,6 @@ namespace BrareTra.Web.Infrastructure
             };
         }
 
-#if JOB_DATA_VIEWS
 
 
 
@@ -242,18 +239,18 @@ namespace BrareTra.Web.Infrastructure
         public ActionResult DataViews(int jobDataViewId)
         {
 
-            var jobDataViews = _jobDataViewService.GetDataViews(User.Id());
+            var jobDataViews = _jobDataViewService.GetAllDataViewsForUser(User.IntId());
 
             var jobDataViewList = new List<JobDataViewListItem>();
             foreach (var item in jobDataViews)
             {
                 jobDataViewList.Add(new JobDataViewListItem()
                     {
-                        DefaultView = item.Users.IsReadable() ? item.Users.DefaultJobView == item.Id : false,
-                        Active = item.Id == jobDataViewId,
+                        DefaultView = item.IsDefault,
+                        Active = item.JobDataViewId == jobDataViewId,
                         Text = item.Name,
                         Value = item.Name,
-                        JobViewId = item.Id
+                        JobViewId = item.JobDataViewId
                     });
             }
 
@@ -266,13 +263,13 @@ namespace BrareTra.Web.Infrastructure
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumns(int jobDataViewId, NavigationHeaders navigation)
         {
-            var dataView = _jobDataViewService.GetDataView(jobDataViewId);
+            var dataView = _jobDataViewService.GetById(jobDataViewId);
 
             var addRemove = new AddRemoveColumnsViewModel
             {
-                DataViewId = dataView.Id,
-                Columns = dataView.Columns,
-                AvailableColumns = _columnService.GetSystemColumns(jobDataViewId),
+                DataViewId = dataView.JobDataViewId,
+                Columns = dataView.JobColumns,
+                AvailableColumns = _columnService.ListColumns(),
                 Name = dataView.Name,
                 Navigation = navigation
             };
@@ -286,12 +283,13 @@ namespace BrareTra.Web.Infrastructure
         [AjaxOrChildActionOnly()]
         public ActionResult AddRemoveColumnsList(int jobDataViewId)
         {
-            var dataView = _jobDataViewService.GetDataView(jobDataViewId);
+            var dataView = _jobDataViewService.GetById(jobDataViewId);
 
            
 
             return PartialView("Partials/_DataViewColumnsList", dataView);
         }
+#if JOB_DATA_VIEWS
 
         [HttpGet()]
         [AjaxOnly()]
