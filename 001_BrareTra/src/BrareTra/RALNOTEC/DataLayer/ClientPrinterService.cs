@@ -120,6 +120,24 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        /// <summary>
+        /// The status the queue's print server reports for the queue's printer; NotAvailable when
+        /// the queue, its server or the printer is unknown, ServerOffline when the server can't be reached.
+        /// </summary>
+        public async System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterStatus>> QuerySpoolerStatusAsync(int queueId)
+        {
+            var queue = _unitOfWorkFactory.Read(_repositoryFactory, (IQueueRepository repo) => repo.Get(queueId));
+            var server = queue == null ? null : _unitOfWorkFactory.Read(_repositoryFactory, (IQueueRepository repo) => repo.ListServers()).FirstOrDefault(s => s.ApiServerId == queue.QueueServerId);
+            if (server == null)
+                return new APIResult<ClientServices.SpoolPrinterStatus>(System.Net.HttpStatusCode.NotFound, "The queue " + queueId + " or its print server could not be found.", ClientServices.SpoolPrinterStatus.NotAvailable);
+
+            var printer = await new ClientServices.WebApiServiceFactory().CreateSpoolPrinterService(server.ServicesUrl).GetPrinterInfoAsync(queue.PrintSpoolName).ConfigureAwait(false);
+            if (printer.Data != null)
+                return new APIResult<ClientServices.SpoolPrinterStatus> { Data = printer.Data.Status };
+            return new APIResult<ClientServices.SpoolPrinterStatus>(printer.HttpStatus, printer.ErrorMessage,
+                printer.NotFound ? ClientServices.SpoolPrinterStatus.NotAvailable : ClientServices.SpoolPrinterStatus.ServerOffline);
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();

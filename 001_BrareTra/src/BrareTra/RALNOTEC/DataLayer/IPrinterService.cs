@@ -36,6 +36,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount);
 
        /// <summary>
+       /// The status the print server of the queue reports for the queue's printer.
+       /// </summary>
+       System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterStatus>> QuerySpoolerStatusAsync(int queueId);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);

@@ -1050,6 +1050,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(new { success = result.Success, errors = result.ErrorMessages }, JsonRequestBehavior.AllowGet);
 		}
 
+#endif
 		[HttpGet, AjaxOnly]
 		public async Task<ActionResult> QueueStatusAsync(int id)
 		{
@@ -1058,6 +1059,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1437,18 +1439,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			var result = await googleAPIService.UpdateQueueRegistrationAsync(queueService.GetQueueAsMobile(id));
 
 			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
-		/// <summary>
-		/// The status the print server reports for the queue's printer; null when it has none.
-		/// </summary>
-		[HttpGet, AjaxOnly]
-		public async Task<ActionResult> QueueStatusAsync(int id)
-		{
-			var queue = GetQueue(id);
-			var printer = await SpoolPrinters(queue.QueueServerId).GetPrinterInfoAsync(queue.PrintSpoolName);
-
-			return Json(printer.Data == null ? null : (object)printer.Data.Status.ToString(), JsonRequestBehavior.AllowGet);
 		}
 
 		/// <summary>
@@ -2100,6 +2090,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return names;
 		}
 
+#endif
 		private async Task<SpoolPrinterStatus> GetSpoolPrinterStatusAsync(int id)
 		{
 			var spoolerStatusResult = await printerService.QuerySpoolerStatusAsync(id);
@@ -2107,7 +2098,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return spoolerStatusResult.Result;
 		}
 
-#else
+#if !QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// The edit form of this version: the queue's own fields and its group (a queue is in one
 		/// group).
