@@ -106,5 +106,16 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void AccountingRunIsRecordedUnderItsTaskStatusAndStopsAtItsStoredProcedure()
+        {
+            Assert.Equal("Success", ((ContentResult)Controller<JobExportController>().AccountingRunStart()).Content);
+            var runs = (List<BrareTra.RALNOTEC.Models.JobAccountingRun>)((PartialViewResult)Controller<JobExportController>().JobAccountingRunList()).Model;
+            // stp_ud_job_accounted is T-SQL, which SQLite refuses: the run stays unfinished and its task unsuccessful
+            Assert.False(runs.Single().Success);
+            Assert.Equal(BrareTra.RALNOTEC.Models.PATaskState.Unsuccessful, _kernel.Get<IPATaskService>().GetStatusById(runs.Single().TaskStatusId.Value).State);
+            Assert.Contains("name=\"jobAccountingRunId\" value=\"" + runs.Single().JobAccountingRunId + "\"", RenderPlain(Controller<JobExportController>(), "~/Views/JobExport/_JobAccountingRunList.cshtml", runs));
+        }
     }
 }

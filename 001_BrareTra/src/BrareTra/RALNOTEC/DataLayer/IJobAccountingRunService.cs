@@ -45,5 +45,20 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// Gets a specific <see cref="JobAccountingRun"/> in the audit data store.
 		/// </summary>
 		JobAccountingRun GetAccountingRun(int taskStatusId);
+
+		/// <summary>
+		/// The newest <see cref="JobAccountingRun"/>, or null when none ran.
+		/// </summary>
+		JobAccountingRun GetLatestRun();
+
+		/// <summary>
+		/// Runs an accounting run now, with a task status of its own; false when the latest run is still running.
+		/// </summary>
+		bool StartTask();
+
+		/// <summary>
+		/// Asks the latest run's task to stop.
+		/// </summary>
+		void StopTask();
 	}
 }

@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Tasks;
 
 
 namespace BrareTra.RALNOTEC.DataLayer
@@ -99,6 +101,56 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // The job repository's stored procedure (stp_ud_job_accounting_flag) marks them.
             return _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.SetPendingAccounting());
+        }
+
+        /// <summary>
+        /// The newest accounting run
+        /// </summary>
+        public JobAccountingRun GetLatestRun()
+        {
+            return GetAccountingRuns().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Start an accounting run: a run record under a task status of its own; its jobs are
+        /// marked accounted (stp_ud_job_accounted) and the status ends Successful, or Unsuccessful
+        /// with the error.
+        /// </summary>
+        /// <returns>false when the latest run is still running</returns>
+        public bool StartTask()
+        {
+            var taskService = new PATaskService(_unitOfWorkFactory, _repositoryFactory);
+            var latest = GetLatestRun();
+            if (latest != null && latest.TaskStatusId.HasValue && taskService.GetStatusById(latest.TaskStatusId.Value)?.State == PATaskState.Running)
+                return false;
+
+            var status = new PATaskStatus { Name = "Accounting run", TaskClass = PATaskClass.JobAccountingRun, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            taskService.CreateStatus(status);
+            var run = new JobAccountingRun { AccountedDate = DateTime.Now, TaskStatusId = status.TaskStatusId };
+            CreateAccountingRun(run);
+            try
+            {
+                MarkRunAsFinished(run.JobAccountingRunId);
+                status.State = PATaskState.Successful;
+            }
+            catch (Exception ex)
+            {
+                status.State = PATaskState.Unsuccessful;
+                status.Message = ex.Message;
+            }
+            status.EndTimeStamp = DateTime.Now;
+            taskService.UpdateStatus(status);
+            return true;
+        }
+
+        /// <summary>
+        /// Stop the latest accounting run's task
+        /// </summary>
+        public void StopTask()
+        {
+            var latest = GetLatestRun();
+            if (latest != null && latest.TaskStatusId.HasValue)
+                new PATaskService(_unitOfWorkFactory, _repositoryFactory).CancelStatus(latest.TaskStatusId.Value);
         }
 
         /// <summary>

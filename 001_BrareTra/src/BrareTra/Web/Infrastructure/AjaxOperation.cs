@@ -29,4 +29,13 @@ namespace BrareTra.Web.Infrastructure
 
         public bool RepeatJob { get; set; }
     }
+
+    /// <summary>
+    /// The plain answer of an ajax action that did its work (written from the admin site
+    /// controllers' calls).
+    /// </summary>
+    public static class ViewActionResult
+    {
+        public const string Success = "Success";
+    }
 }

@@ -77,6 +77,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IApplicationService>().To<ApplicationService>().InScope(scope);
             // job export screen: stored exporters on the task service; the task controllers' notifier writes to the event log
             kernel.Bind<BrareTra.RALNOTEC.JobExport.IJobExportService>().To<BrareTra.RALNOTEC.JobExport.JobExportService>().InScope(scope);
+            kernel.Bind<IJobAccountingRunService>().To<JobAccountingRunService>().InScope(scope);
             kernel.Bind<INotifyTaskService>().To<WinEventNotifyTaskService>().InScope(scope);
             // user import/export screen: stored importers and exporters on the task service
             kernel.Bind<BrareTra.RALNOTEC.UserImportExport.IUserImportExportService>().ToMethod(context => new BrareTra.RALNOTEC.UserImportExport.UserImportExportService()).InScope(scope);

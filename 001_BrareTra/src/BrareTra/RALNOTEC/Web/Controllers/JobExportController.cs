@@ -36,9 +36,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	{
 		#region Fields
 
-#if JOB_EXPORT_OTHER_VERSION
 		private readonly IJobAccountingRunService _accountingRunService;
-#endif
 		private readonly IJobColumnService _columnService;
 		private readonly ICustomFieldService _customFieldService;
 		private readonly IJobDataViewService _dataViewService;
@@ -70,9 +68,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			ICustomFieldService customFieldService,
 			INotifyTaskService notifyService,
 			IJobDataViewService dataViewService,
-#if JOB_EXPORT_OTHER_VERSION
 			IJobAccountingRunService accountingRunService,
-#endif
 			ICompanyService companyService)
 			: base(taskService, notifyService, settingsService)
 		{
@@ -83,6 +79,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #else
 			this._columnService = columnService;
 			this._dataViewService = dataViewService;
+			this._accountingRunService = accountingRunService;
 #endif
 			this._printerService = printerService;
 			this._groupService = groupService;
@@ -99,7 +96,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		#region Actions
 
 
-#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStart()
@@ -111,9 +107,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return AccountingRunStatus();
 		}
-#endif
 
-#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStatus()
@@ -121,9 +115,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			var accountingRun = _accountingRunService.GetLatestRun();
             return PartialView("_JobAccountingRunStatus", accountingRun);
 		}
-#endif
 
-#if JOB_EXPORT_OTHER_VERSION
 		[HttpGet]
 		[AjaxOrChildActionOnly]
 		public ActionResult AccountingRunStop()
@@ -131,7 +123,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			_accountingRunService.StopTask();
 			return AccountingRunStatus();
 		}
-#endif
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
@@ -605,13 +596,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
 		}
 
-#if JOB_EXPORT_OTHER_VERSION
         [HttpGet]
         public ActionResult EditJobAccountingExport()
         {
             return View();
         }
-#endif
 
 		[HttpGet]
 		[AjaxOrChildActionOnly]
@@ -689,14 +678,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 
-#if JOB_EXPORT_OTHER_VERSION
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
 		public ActionResult JobAccountingRunList()
 		{
-			var runList = _accountingRunService.GetRunList();
+			var runList = _accountingRunService.GetAccountingRuns();
 			return PartialView("_JobAccountingRunList", runList);
 		}
-#endif
 
         [HttpPost]
         [AjaxOnly]
@@ -729,16 +716,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
 		}
 
-#if JOB_EXPORT_OTHER_VERSION
         [HttpPost]
         [ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult RevertAccountingRun(int jobAccountingRunId)
         {
-            _accountingRunService.RevertRun(jobAccountingRunId);
-
-			return ConstructResult(MvcApplication.ActionMessages.Create(MessageNames.Analyze.AccountingRunReverted), AjaxResult.Success);
+			return ValidateResultJson(_accountingRunService.RevertAccountingRun(jobAccountingRunId));
         }
-#endif
 
 		[HttpPost]
 		[ValidateAntiForgeryToken, AjaxOnly]
