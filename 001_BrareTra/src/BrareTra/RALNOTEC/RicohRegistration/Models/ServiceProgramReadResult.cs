@@ -91,7 +91,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
         {
             // Parses immediately, so a parse failure adds nothing. Dictionary.Add throws if this
             // program was already added.
-            this.results.Add(serviceProgram, new ResultEntry(serviceProgram.ParseBytes(rawBytes, isBigEndian), isBigEndian, type));
+            this.results.Add(serviceProgram, new ResultEntry(serviceProgram.FromArray(rawBytes, isBigEndian), isBigEndian, type));
         }
 
         #endregion
