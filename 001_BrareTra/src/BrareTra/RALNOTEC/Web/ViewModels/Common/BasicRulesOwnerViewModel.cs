@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Common
@@ -14,6 +15,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         public bool AdvancedPricing { get; set; }
         public CostModifierViewModel CostModifier { get; set; }
         public BasicRulesViewModel BasicRules { get; set; }
+
+        /// <summary>
+        /// The owner's printing limits, and whether its profile's limits are used instead.
+        /// </summary>
+        public List<PrintingLimitsListItem> Limits { get; set; }
+        public bool UseLimitsFromProfile { get; set; }
 
         /// <summary>
         /// Audit stamp, paired with UserModified.
