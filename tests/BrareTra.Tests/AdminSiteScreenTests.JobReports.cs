@@ -104,6 +104,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobReportColumnEditorGivesTheRowOfAColumnAtItsIndex()
+        {
+            var row = (JobColumnViewModel)((PartialViewResult)Controller<JobReportController>().EditColumnTemplate(3, "RealTotalCost")).Model;
+
+            Assert.Equal(3, row.Index);
+            Assert.Equal("RealTotalCost", row.ColumnKey);
+            Assert.Equal("Total cost", row.DisplayName);
+        }
+
+        [Fact]
         public void JobReportRefusesNoNameAnUnknownReportAndDeletingTheLastOne()
         {
             AdminJobAndAnotherUser();

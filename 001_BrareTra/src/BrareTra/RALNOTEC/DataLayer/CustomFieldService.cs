@@ -53,6 +53,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListAll(includeTypes, excludeTypes));
         }
 
+        public List<JobColumn> GetAvailableCustomFieldColumns(bool includeLinked)
+        {
+            return GetAllFields(null, includeLinked ? null : new List<PACustomFieldType> { PACustomFieldType.Linked })
+                .Select(f => new JobColumn { ColumnKey = f.FieldId.ToString(), DisplayName = f.Caption, CustomFieldId = f.FieldId, IsCustom = true })
+                .ToList();
+        }
+
         public int CountFields()
         {
             return Read(r => r.CountFields());

@@ -66,6 +66,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         CustomField GetField(int id);
 
         /// <summary>
+        /// The custom fields as job columns (keyed by field id), the linked ones only when asked.
+        /// </summary>
+        List<JobColumn> GetAvailableCustomFieldColumns(bool includeLinked);
+
+        /// <summary>
         /// Gets a <see cref="CustomField"/> by caption from the data store.
         /// </summary>
         /// <remarks>This method throws an exception if the requested field can not be found</remarks>

@@ -19,5 +19,13 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         List<JobColumn> LocalizeDisplayNames(List<JobColumn> toUpdate);
         void LocalizeDisplayName(JobColumn toUpdate);
+        /// <summary>
+        /// The report columns whose key or display name holds the term.
+        /// </summary>
+        List<JobColumn> SearchAvailableColumns(string searchTerm);
+        /// <summary>
+        /// The job report's physical columns (no custom fields).
+        /// </summary>
+        List<JobColumn> GetAvailableJobReportColumns(bool includeDeprecated);
     }
 }

@@ -123,6 +123,22 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             return columns.Select(column => ToJobColumn(column, rm)).ToList();
         }
 
+        public List<JobColumn> SearchAvailableColumns(string searchTerm)
+        {
+            return ListReportingColumns().Where(c => c.Key.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0
+                || (c.DisplayName ?? "").IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+        }
+
+        public List<JobColumn> GetAvailableJobReportColumns(bool includeDeprecated)
+        {
+            var columns = new List<Column>(Column.AvailableReportFields);
+            if (includeDeprecated)
+                columns.AddRange(Column.DeprecatedColumns);
+
+            var rm = new ResourceManager(typeof(JobPropTitles));
+            return columns.Select(c => ToJobColumn(c, rm)).ToList();
+        }
+
         /// <summary>
         /// A null column is ignored. For physical columns, the current display name is kept when no
         /// resource string exists for the key.

@@ -60,8 +60,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private Logger Logger = LogManager.GetCurrentClassLogger();
 
         public JobReportController(Reporting.IJobCustomReportService jobReportService, IJobDataViewService jobDataViewService,
-            Reporting.IReportDataService reportDataService, IGroupService groupService, ISettingsRetrieveService settingsService)
+            Reporting.IReportDataService reportDataService, IGroupService groupService, ISettingsRetrieveService settingsService,
+            IJobColumnService jobColumnService, ICustomFieldService customFieldService)
         {
+            _jobColumnService = jobColumnService;
+            _customFieldService = customFieldService;
             _jobReportService = jobReportService;
             _jobDataViewService = jobDataViewService;
             _reportDataService = reportDataService;
@@ -526,7 +529,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if JOB_REPORT_OTHER_VERSION
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult EditColumnTemplate(int index, string columnKey)
@@ -538,15 +540,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult TypeaheadColumns(int JobReportId, string searchTerm)
         {
-            var jobReport = _jobReportService.GetJobReport(JobReportId);
-            var users = jobReport.PermissionGroups;
+            var jobReport = _jobReportService.GetById(JobReportId);
 
             var columns = _jobColumnService.SearchAvailableColumns(searchTerm ?? String.Empty);
             // limit to  3 at a time
             var result = new JsonResultData(true, "columns", null, columns.Take(3));
             return new JsonNetResult(result, System.Text.Encoding.UTF8);
         }
-#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
@@ -771,7 +771,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return result;
         }
 
-#if JOB_REPORT_OTHER_VERSION
         private bool ValidateColumns(List<JobColumnViewModel> columns)
         {
             var standardJobColumns = _jobColumnService.GetAvailableJobReportColumns(true);
@@ -780,7 +779,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return columns.All(ValidateColumn);
         }
-#endif
 
         private bool ValidateColumn(JobColumnViewModel column)
         {

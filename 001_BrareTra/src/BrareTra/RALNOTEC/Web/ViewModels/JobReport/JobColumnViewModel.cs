@@ -11,6 +11,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
         /// Holds the choices the column picker offers, separate from the chosen ColumnKey.
         /// </summary>
         public List<SelectListItem> AvailableColumns { get; set; }
+        /// <summary>
+        /// The row's place in the column editor.
+        /// </summary>
+        public int Index { get; set; }
         public string ColumnKey { get; set; }
         public int CustomFieldId { get; set; }
         public string DisplayName { get; set; }
