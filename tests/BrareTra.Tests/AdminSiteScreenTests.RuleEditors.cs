@@ -172,6 +172,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CountConditionAddedInTheConditionEditorIsListedWithItsTypesDescription()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.Copies, Operator = NorlaRiaOperatorType.IsGreaterThan, IntegerValueOne = 5 });
+
+            var copies = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.Copies);
+            Assert.Equal("the copies are IsGreaterThan 5", copies.ConditionDisplayText);
+            Assert.Equal(5, copies.IntegerValueOne);
+        }
+
+        [Fact]
         public void ConditionSavedFromItsRowOfTheRulesGridIsWhatTheRuleMatches()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

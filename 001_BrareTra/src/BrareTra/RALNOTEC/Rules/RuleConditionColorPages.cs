@@ -3,7 +3,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-	public class RuleConditionColorPages : RuleConditionImplNumeric<int> 
+	public partial class RuleConditionColorPages : RuleConditionImplNumeric<int> 
 	{
        /// <summary>
        /// Color page counts exist only from the unit calculation stage onward.

@@ -3,7 +3,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-	public class RuleConditionColorUnits : RuleConditionImplNumeric<decimal>
+	public partial class RuleConditionColorUnits : RuleConditionImplNumeric<decimal>
     {
         /// <summary>
         /// Color units are read from the criteria, not the job, and need the unit stage.

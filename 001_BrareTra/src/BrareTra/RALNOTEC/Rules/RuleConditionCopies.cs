@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Rules
 	/// <summary>
 	/// Compares the job's copy count; negative limits fail validation.
 	/// </summary>
-	public class RuleConditionCopies : RuleConditionImplNumeric<int> 
+	public partial class RuleConditionCopies : RuleConditionImplNumeric<int> 
 	{
         public RuleConditionCopies()
 		{

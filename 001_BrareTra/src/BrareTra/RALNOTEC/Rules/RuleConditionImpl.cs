@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 namespace BrareTra.RALNOTEC.Rules
 {
     [NotMapped]
-    public abstract class RuleConditionImpl : RuleCondition
+    public abstract partial class RuleConditionImpl : RuleCondition
     {
         /// <summary>
         /// Each condition class is named after its type: RuleCondition + the NorlaRiaConditionType

@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
     // Number of images per physical page. Equivalent to NUP. 
-    public class RuleConditionJobNupValue : RuleConditionImplNumeric<int>
+    public partial class RuleConditionJobNupValue : RuleConditionImplNumeric<int>
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {

@@ -3,7 +3,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
     // Number of black and white pages
-    public class RuleConditionMonoPages : RuleConditionImplNumeric<int>
+    public partial class RuleConditionMonoPages : RuleConditionImplNumeric<int>
     {
         /// <summary>
         /// The mono page count is only known after page counting, so this condition cannot be

@@ -3,7 +3,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
     // Mono Page units consumed on a black and white page
-    public class RuleConditionMonoUnits : RuleConditionImplNumeric<decimal>
+    public partial class RuleConditionMonoUnits : RuleConditionImplNumeric<decimal>
     {
         /// <summary>
         /// Mono units depend on the page count, so this condition waits for the PageCount stage.

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the total cost of the job
     /// </summary>
-    public class RuleConditionTotalCost : RuleConditionImplNumeric<decimal>
+    public partial class RuleConditionTotalCost : RuleConditionImplNumeric<decimal>
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {

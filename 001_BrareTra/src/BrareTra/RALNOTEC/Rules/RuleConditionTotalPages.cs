@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the total # of pages for the job
     /// </summary>
-    public class RuleConditionTotalPages : RuleConditionImplNumeric<int> 
+    public partial class RuleConditionTotalPages : RuleConditionImplNumeric<int> 
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {

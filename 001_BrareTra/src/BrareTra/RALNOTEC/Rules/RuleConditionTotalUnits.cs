@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the total number of units charged
     /// </summary>
-    public class RuleConditionTotalUnits : RuleConditionImplNumeric<decimal>
+    public partial class RuleConditionTotalUnits : RuleConditionImplNumeric<decimal>
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {

@@ -4,6 +4,7 @@ using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.RALNOTEC.Services.Cloud.Common;
+using ValidationException = System.ComponentModel.DataAnnotations.ValidationException;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 {
@@ -127,35 +128,23 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
       {
         // All of these operators compare against a single value, so only valueOne appears in the
         // text, quoted. For example: It applies when the title contains "report".
-        case NorlaRiaOperatorType.IsEqualTo:
-        case NorlaRiaOperatorType.IsNotEqualTo:
-        case NorlaRiaOperatorType.GreaterThan:
-        case NorlaRiaOperatorType.GreaterThanOrEqualTo:
-        case NorlaRiaOperatorType.LessThan:
-        case NorlaRiaOperatorType.LessThanOrEqualTo:
-        case NorlaRiaOperatorType.BeginsWith:
+        case NorlaRiaOperatorType.Is:
+        case NorlaRiaOperatorType.IsNot:
+        case NorlaRiaOperatorType.IsGreaterThan:
+        case NorlaRiaOperatorType.IsGreaterThanOrEqual:
+        case NorlaRiaOperatorType.IsLessThan:
+        case NorlaRiaOperatorType.IsLessThanOrEqual:
+        case NorlaRiaOperatorType.StartsWith:
         case NorlaRiaOperatorType.EndsWith:
         case NorlaRiaOperatorType.Contains:
         case NorlaRiaOperatorType.DoesNotContain:
           existingModel.DisplayText = $"It applies when the {existingModel.ObserverName} {operatorDescription} \"{valueOne}\".";
           break;
 
-        // The ObserverName is quoted here, unlike in every other case, and the operator's
-        // Description attribute is not used; the wording is fixed.
-        case NorlaRiaOperatorType.RegularExpression:
-          existingModel.DisplayText = $"It applies when the \"{existingModel.ObserverName}\" matches the regular expression \"{valueOne}\".";
-          break;
-
-        // Between is the only case that reads valueTwo. Through the int overload an unset second
+        // IsInRange is the only case that reads valueTwo. Through the int overload an unset second
         // value arrives as "0", so the text reads between "5" and "0".
-        case NorlaRiaOperatorType.Between:
+        case NorlaRiaOperatorType.IsInRange:
           existingModel.DisplayText = $"It applies when the {existingModel.ObserverName} is between \"{valueOne}\" and \"{valueTwo}\".";
-          break;
-
-        // Empty and NotEmpty take no operand, so both values are ignored.
-        case NorlaRiaOperatorType.Empty:
-        case NorlaRiaOperatorType.NotEmpty:
-          existingModel.DisplayText = $"It applies when the {existingModel.ObserverName} {operatorDescription}.";
           break;
 
         // Any operator not listed above, including ones added to the enum later, gets this fixed

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// <summary>
     /// Class RuleConditionViewModel.
     /// </summary>
-    public class RuleConditionViewModel
+    public partial class RuleConditionViewModel
     {
         public int CustomRuleConditionId { get; set; }
 

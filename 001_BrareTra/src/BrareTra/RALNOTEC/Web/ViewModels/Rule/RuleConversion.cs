@@ -103,7 +103,23 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     colorMode.InColorMode = model.ColorMode;
                     break;
             }
+            var mapper = MapperFor(condition);
+            if (mapper != null)
+                mapper.MapToDomain((dynamic)condition, model);
             return condition;
+        }
+
+        /// <summary>
+        /// The mapper of the condition's type (CustomRuleConditionMapper of its class, e.g. CopiesConditionMapper),
+        /// or null for a type that has none.
+        /// </summary>
+        private static dynamic MapperFor(RuleCondition condition)
+        {
+            if (!(condition is RuleConditionImpl))
+                return null;
+            var mapperType = typeof(CustomRuleConditionMapper<>).MakeGenericType(condition.GetType());
+            var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
+            return type == null ? null : Activator.CreateInstance(type);
         }
 
         /// <summary>
@@ -150,6 +166,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     break;
             }
             model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
+            var mapper = MapperFor(condition);
+            if (mapper != null)
+                mapper.MapToModel(model, (dynamic)condition);
             return model;
         }
     }

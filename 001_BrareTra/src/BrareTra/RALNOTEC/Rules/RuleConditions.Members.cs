@@ -1,0 +1,67 @@
+using BrareTra.RALNOTEC.Models;
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    // What the rule editors' condition mappers (001 Web/ViewModels/Rule/*ConditionMapper) read and write on a
+    // condition under their names: the operator, and each count's value (ValueOne) and, for a range, its upper
+    // end (ValueTwo).
+    public abstract partial class RuleConditionImpl
+    {
+        public NorlaRiaOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
+
+        /// <summary>Whether the operator compares with a range, which ValueTwo ends.</summary>
+        protected bool IsRange
+        {
+            get { return Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange; }
+        }
+    }
+
+    public partial class RuleConditionCopies
+    {
+        public int CopyCount { get { return ValueOne; } set { ValueOne = value; } }
+    }
+
+    public partial class RuleConditionColorPages
+    {
+        public int ColorPageCount { get { return ValueOne; } set { ValueOne = value; } }
+    }
+
+    public partial class RuleConditionColorUnits
+    {
+        public decimal ColorUnitCount { get { return ValueOne; } set { ValueOne = value; } }
+    }
+
+    public partial class RuleConditionJobNupValue
+    {
+        public int JobNupValue { get { return ValueOne; } set { ValueOne = value; } }
+    }
+
+    public partial class RuleConditionMonoPages
+    {
+        public int NumberOfPages { get { return ValueOne; } set { ValueOne = value; } }
+    }
+
+    public partial class RuleConditionMonoUnits
+    {
+        public decimal Value { get { return ValueOne; } set { ValueOne = value; } }
+        public decimal AltValue { get { return ValueTwo; } set { ValueTwo = value; } }
+    }
+
+    public partial class RuleConditionTotalCost
+    {
+        public decimal? ThresholdTotalCost { get { return ValueOne; } set { ValueOne = value.GetValueOrDefault(); } }
+        public decimal? MaxThresholdTotalCost { get { return IsRange ? ValueTwo : (decimal?)null; } set { ValueTwo = value.GetValueOrDefault(); } }
+    }
+
+    public partial class RuleConditionTotalPages
+    {
+        public int? ThresholdTotalPages { get { return ValueOne; } set { ValueOne = value.GetValueOrDefault(); } }
+        public int? MaxThresholdTotalPages { get { return IsRange ? ValueTwo : (int?)null; } set { ValueTwo = value.GetValueOrDefault(); } }
+    }
+
+    public partial class RuleConditionTotalUnits
+    {
+        public decimal? ThresholdTotalUnits { get { return ValueOne; } set { ValueOne = value.GetValueOrDefault(); } }
+        public decimal? MaxThresholdTotalUnits { get { return IsRange ? ValueTwo : (decimal?)null; } set { ValueTwo = value.GetValueOrDefault(); } }
+    }
+}
