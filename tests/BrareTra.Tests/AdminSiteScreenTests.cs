@@ -332,6 +332,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SystemSettingsPageIsItsPrecompiledFormWithTheSystemsDatabase()
+        {
+            var controller = Controller<SystemSettingsController>();
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SystemSettingsController).Assembly).Exists("~/Views/SystemSettings/Edit.cshtml"));
+
+            var model = (SystemSettingsViewModel)((ViewResult)controller.Edit()).Model;
+            Assert.EndsWith(".db", model.DatabaseName);
+            Assert.Equal(Environment.MachineName, model.DatabaseServer);
+        }
+
+        [Fact]
         public void NetworkSettingsAreSavedInlineAndTheNetworkTypeChanged()
         {
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());

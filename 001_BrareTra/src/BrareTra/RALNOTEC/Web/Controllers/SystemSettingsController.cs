@@ -54,6 +54,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             new EmailLogoMapper().MapToModel(model, _systemSettingsService.GetEmailLogo());
             new ReportLogoMapper().MapToModel(model, _systemSettingsService.GetReportLogo());
             model.InitDateTimeLists();
+            model.SystemID = _systemSettingsService.GetSystemId();
+            // A server database names its server and catalog; a file database (SQLite) is the
+            // file on this machine.
+            var connection = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["BrareTraEntities"]?.ConnectionString ?? "" };
+            var catalog = (connection.TryGetValue("Initial Catalog", out var c) || connection.TryGetValue("Database", out c)) ? (string)c : null;
+            connection.TryGetValue("Data Source", out var source);
+            model.DatabaseServer = catalog != null ? (string)source : Environment.MachineName;
+            model.DatabaseName = catalog ?? (string)source;
+            model.DatabaseUser = connection.TryGetValue("User ID", out var user) ? (string)user : null;
             return model;
         }
 

@@ -250,6 +250,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         }
 
         /// <summary>
+        /// The system's id and the database its connection string names (the page's header fields).
+        /// </summary>
+        public string SystemID { get; set; }
+
+        public string DatabaseServer { get; set; }
+
+        public string DatabaseName { get; set; }
+
+        public string DatabaseUser { get; set; }
+
+        /// <summary>
+        /// The form's Enabled box; no setting of this version stores it.
+        /// </summary>
+        public bool IsEnabled { get; set; }
+
+        /// <summary>
         /// Whitespace-only input counts as empty, the same as null.
         /// </summary>
         public bool IsNotificationRecipientsEmpty()
