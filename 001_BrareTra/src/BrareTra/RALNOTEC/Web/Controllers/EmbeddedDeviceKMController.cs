@@ -229,10 +229,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             };
         }
+#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
-#endif
         public ActionResult CreateOptions()
         {
 #if KONICA_DEFAULT_LOGIN
@@ -244,20 +244,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if KONICA_DEFAULT_LOGIN
-
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel model)
         {
             var output = new
             {
-                innerHTMl = this.RenderRazorViewToString("~/areas/ViewModels/EmbeddedDeviceKM/CreateOptions.cshtml", model)
+                innerHTMl = this.RenderRazorViewToString("_Create", model)
             };
 
             return Json(output, JsonRequestBehavior.AllowGet);
         }
-#endif
 
         #endregion
 
