@@ -184,6 +184,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrintedToFileConditionChosenInTheConditionEditorMatchesJobsPrintedToAFile()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.PrintedToFile, Operator = NorlaRiaOperatorType.Is });
+
+            var engine = _kernel.Get<IRuleService>();
+            Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC", ModeFlags = PAJobModeFlags.ToFile }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
+            Assert.False(NotHeld("LAB-PC"));
+        }
+
+        [Fact]
         public void ConditionSavedFromItsRowOfTheRulesGridIsWhatTheRuleMatches()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

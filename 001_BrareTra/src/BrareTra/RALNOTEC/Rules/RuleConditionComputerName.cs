@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Matches the computer that sent the job, using the shared string operators.
     /// </summary>
-    public class RuleConditionComputerName : RuleConditionImplString
+    public partial class RuleConditionComputerName : RuleConditionImplString
     {
         public RuleConditionComputerName()
         {

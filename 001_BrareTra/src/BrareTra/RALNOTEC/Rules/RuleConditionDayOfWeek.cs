@@ -6,7 +6,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-    public class RuleConditionDayOfWeek : RuleConditionImpl
+    public partial class RuleConditionDayOfWeek : RuleConditionImpl
     {
         /// <summary>
         /// Only equality and range operators apply; Validate rejects any other operator.

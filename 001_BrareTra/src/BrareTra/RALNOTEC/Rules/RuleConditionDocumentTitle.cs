@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Matches the job's document title using the shared string operators.
     /// </summary>
-    public class RuleConditionDocumentTitle : RuleConditionImplString
+    public partial class RuleConditionDocumentTitle : RuleConditionImplString
     {
         public RuleConditionDocumentTitle()
 		{

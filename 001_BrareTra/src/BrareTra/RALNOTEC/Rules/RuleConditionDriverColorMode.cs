@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Only Is and IsNot apply, since the mode is either color or black and white.
     /// </summary>
-    public class RuleConditionDriverColorMode : RuleConditionImpl
+    public partial class RuleConditionDriverColorMode : RuleConditionImpl
     {
         static List<NorlaRiaOperatorType> _operators = new List<NorlaRiaOperatorType>
 	    {

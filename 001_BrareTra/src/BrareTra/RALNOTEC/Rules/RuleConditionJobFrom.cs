@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-    public class RuleConditionJobFrom: RuleConditionImpl
+    public partial class RuleConditionJobFrom: RuleConditionImpl
     {
         /// <summary>
         /// Is and IsNot are the only operators, because a source can be matched or excluded but not

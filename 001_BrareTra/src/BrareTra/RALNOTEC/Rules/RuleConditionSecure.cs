@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition for checking if the job is Secure (Sent via direct secure) or not (Default)
     /// </summary>
-    public class RuleConditionSecure : RuleConditionImpl
+    public partial class RuleConditionSecure : RuleConditionImpl
     {
         //Ignore numeric operations as there are no numbers involved
         private static readonly List<NorlaRiaOperatorType> _ValidOperators = new List<NorlaRiaOperatorType>()

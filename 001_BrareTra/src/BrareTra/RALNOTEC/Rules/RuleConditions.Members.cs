@@ -65,3 +65,39 @@ namespace BrareTra.RALNOTEC.Rules
         public decimal? MaxThresholdTotalUnits { get { return IsRange ? ValueTwo : (decimal?)null; } set { ValueTwo = value.GetValueOrDefault(); } }
     }
 }
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    using System;
+
+    public partial class RuleConditionComputerName
+    {
+        public string ComputerName { get { return MatchToValue; } set { MatchToValue = value; } }
+    }
+
+    public partial class RuleConditionDocumentTitle
+    {
+        public string DocumentTitle { get { return MatchToValue; } set { MatchToValue = value; } }
+    }
+
+    public partial class RuleConditionDayOfWeek
+    {
+        public DayOfWeek DayOfWeek { get { return DayOne; } set { DayOne = value; } }
+    }
+
+    public partial class RuleConditionJobFrom
+    {
+        public PATransactionFrom JobFromSetting { get { return TransactionFrom; } set { TransactionFrom = value; } }
+    }
+
+    public partial class RuleConditionDriverColorMode
+    {
+        public bool ColorModeSetting { get { return InColorMode; } set { InColorMode = value; } }
+    }
+
+    public partial class RuleConditionSecure
+    {
+        /// <summary>Whether the condition holds for jobs that are being secured (Is) or for the others (IsNot).</summary>
+        public bool Secure { get { return Operator == NorlaRiaOperatorType.Is; } }
+    }
+}

@@ -1,5 +1,6 @@
 namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 {
+    using System;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Rules;
 
@@ -16,24 +17,53 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public string DisplayText { get { return ConditionDisplayText; } set { ConditionDisplayText = value; } }
 
         /// <summary>
-        /// The condition's value as text: the amount of a condition on a decimal (costs, units), else the number.
+        /// The condition's value as text, in its type's field: the text a text condition matches, the day, where the
+        /// job is from (as its editor posts it, the first parameter), whether the driver prints in colour, the amount of a condition on a decimal (costs, units),
+        /// else the number.
         /// </summary>
         public string ValueOne
         {
-            get { return IsDecimal ? DecimalValueOne.ToString() : IntegerValueOne.ToString(); }
+            get
+            {
+                switch (ConditionType)
+                {
+                    case NorlaRiaConditionType.DayOfWeek: return DayOne.ToString();
+                    case NorlaRiaConditionType.JobFrom: return Parameters.Count > 0 ? Parameters[0] : TransactionFrom.ToString();
+                    case NorlaRiaConditionType.DriverColorMode: return ColorMode.ToString();
+                }
+                var domain = Domain;
+                if (domain is RuleConditionImplString)
+                    return StringToMatch;
+                return domain is RuleConditionImplNumeric<decimal> ? DecimalValueOne.ToString() : IntegerValueOne.ToString();
+            }
             set
             {
-                if (IsDecimal)
+                switch (ConditionType)
+                {
+                    case NorlaRiaConditionType.DayOfWeek: DayOne = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), value); return;
+                    case NorlaRiaConditionType.JobFrom: TransactionFrom = (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), value); return;
+                    case NorlaRiaConditionType.DriverColorMode: ColorMode = bool.Parse(value); return;
+                }
+                var domain = Domain;
+                if (domain is RuleConditionImplString)
+                    StringToMatch = value;
+                else if (domain is RuleConditionImplNumeric<decimal>)
                     DecimalValueOne = decimal.Parse(value);
                 else
                     IntegerValueOne = int.Parse(value);
             }
         }
 
-        private bool IsDecimal
+        /// <summary>The rules engine's condition class of the type.</summary>
+        private RuleCondition Domain
         {
-            get { return new RuleCondition { ConditionType = (int)ConditionType }.ToDerived() is RuleConditionImplNumeric<decimal>; }
+            get { return new RuleCondition { ConditionType = (int)ConditionType }.ToDerived(); }
         }
+
+        /// <summary>Whether the job was printed to a file: unset, the operator alone tells (PrintedToFileConditionMapper).</summary>
+        public bool? PrintedToFile { get; set; }
+
+        public bool Secure { get; set; }
 
         public decimal? ThresholdTotalCost1 { get { return DecimalValueOne; } set { DecimalValueOne = value.GetValueOrDefault(); } }
         public decimal? ThresholdTotalCost2 { get { return DecimalValueTwo; } set { DecimalValueTwo = value.GetValueOrDefault(); } }
