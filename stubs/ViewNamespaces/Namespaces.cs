@@ -114,6 +114,8 @@ namespace BrareTra.RALNOTEC.Web.Membership { }
 namespace BrareTra.RALNOTEC.Web.Optimization { }
 namespace BrareTra.RALNOTEC.Web.Permissions { }
 namespace BrareTra.RALNOTEC.Web.Providers { }
+namespace BrareTra.RALNOTEC.Binder { }
+namespace BrareTra.RALNOTEC.ReportEngine { }
 namespace BrareTra.RALNOTEC.Web.ResourceStrings { }
 namespace BrareTra.RALNOTEC.Web.Resources { }
 namespace BrareTra.RALNOTEC.Web.Resources.Pages { }

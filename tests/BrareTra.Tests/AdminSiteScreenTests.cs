@@ -72,6 +72,7 @@ namespace BrareTra.Tests
         private class StatusResponse : HttpResponseBase
         {
             public override int StatusCode { get; set; } = 200;
+            public override bool TrySkipIisCustomErrors { get; set; }
         }
 
         /// <summary>
@@ -547,6 +548,22 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<ReportBuildController>().Delete(build.ReportBuildId), "Success"));
             Assert.Empty(((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().CompleteList(new PagingInfo { PageSize = 15 })).Model).ReportBuilds.Cast<object>());
+        }
+
+        [Fact]
+        public void CompleteReportBuildIsDeliveredByEmailThroughADeliveryTaskRunNow()
+        {
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = "usage.pdf", HtmlPayloadPath = "usage.html", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var reports = WithForm(Controller<ReportBuildController>(), "DeliverTo.From", "braretra@localhost", "DeliverTo.To", "ann@localhost", "DeliverTo.Subject", "Usage");
+            var delivered = reports.Deliver(new ReportBuilds.DeliverReportRunViewModel { ReportRunId = build.ReportBuildId, Notes = "November" }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
+
+            Assert.True((bool)Field(delivered, "Success"));
+            var tasks = _kernel.Get<IPATaskService>();
+            var delivery = (ReportDeliveryTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId);
+            Assert.Equal(build.ReportBuildId, delivery.ReportRunId);
+            Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery.Destination).To);
         }
 
         [Fact]

@@ -38,5 +38,11 @@ namespace BrareTra.RALNOTEC.Reporting
         /// Deletes the builds GetOrphanedReportBuilds would return.
         /// </summary>
         void DeleteOrphanedReportBuilds();
+
+        /// <summary>
+        /// Delivers a build's PDF to the destination: a delivery task the task runner runs now; the
+        /// status answered is the queued run's (not stored), its message the notes or the errors.
+        /// </summary>
+        PATaskStatus ExportReport(int reportRunId, ImportExport.IExportDestination destination, string notes);
     }
 }

@@ -107,5 +107,22 @@ namespace BrareTra.RALNOTEC.Reporting
             foreach (var build in GetOrphanedReportBuilds())
                 DeleteReportBuild(build.ReportBuildId);
         }
+
+        public PATaskStatus ExportReport(int reportRunId, ImportExport.IExportDestination destination, string notes)
+        {
+            var build = GetReportBuild(reportRunId);
+            var delivery = new ReportDeliveryTask(this) { ReportRunId = reportRunId, ReportName = build?.ReportName, Name = build?.ReportName, Destination = destination, AssociatedObjectId = reportRunId };
+            var tasks = new Tasks.PATaskService(_unitOfWorkFactory, _repositoryFactory);
+            var created = build == null ? new ValidateResult(false, "No build has the id " + reportRunId + ".") : tasks.CreateTemporaryTask(delivery);
+            if (created.Success)
+                tasks.Schedule(delivery.TaskId);
+
+            return new PATaskStatus
+            {
+                TaskId = delivery.TaskId, TaskClass = PATaskClass.ReportDelivery, Name = delivery.Name, StartTimeStamp = System.DateTime.Now,
+                State = created.Success ? PATaskState.WaitingToRun : PATaskState.Unsuccessful,
+                Message = created.Success ? notes : string.Join(" ", created.Errors.Select(e => e.Message))
+            };
+        }
     }
 }

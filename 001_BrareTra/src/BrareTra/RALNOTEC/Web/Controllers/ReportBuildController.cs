@@ -1,12 +1,16 @@
 using Microsoft.CSharp.RuntimeBinder;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.ImportExport;
+using BrareTra.RALNOTEC.Localization;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.ReportBuild;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -159,9 +163,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             });
         }
 
-#if REPORT_DELIVERY
-        // Delivery of a build by e-mail runs through a Reporting.ExportReport facade and export-destination
-        // view models of another version (README, "Files left out of the build").
+        /// <summary>
+        /// The report builds: their runs, files and deliveries.
+        /// </summary>
+        private IReportService Reporting => _reportService;
+
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Deliver(int buildId, PAExportDestinationType destinationType = PAExportDestinationType.Email) {
@@ -173,9 +179,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var model = new DeliverReportRunViewModel {
-                ReportBuildId = buildId,
-                HelpTopic = HelpTopicUrlHelper.GetDitaUrl(Url.Action("Deliver"))
+            var model = new DeliverReportRunViewModel(destinationType) {
+                ReportRunId = buildId,
+                ReportDocumentName = build.ReportName
             };
 
             return PartialView(model);
@@ -184,13 +190,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult Deliver(DeliverReportRunViewModel model, PAExportDestinationType destinationType) {
-            PATaskStatus taskStatus = Reporting.ExportReport(model.ReportBuildId, model.Destination.CreateExportDestination(), model.Notes);
+            // the destination's fields (DeliverTo.*) bound to the form of its kind
+            model.DestinationModel = new ExportDestinationViewModelFactory().Create(destinationType);
+            TryUpdateModel((dynamic)model.DestinationModel, "DeliverTo");
+            PATaskStatus taskStatus = Reporting.ExportReport(model.ReportRunId, model.Destination.CreateExportDestination(), model.Notes);
             Response.TrySkipIisCustomErrors = true;
             return Json(new {
-                Success = (taskStatus.State != PATaskState.Failed),
+                Success = (taskStatus.State != PATaskState.Unsuccessful),
                 TaskStatus = taskStatus.State.GetDescription(),
                 TaskStatusId = taskStatus.TaskStatusId,
-                ErrorMessage = taskStatus.State == PATaskState.Failed ? taskStatus.ErrorMessages : null
+                ErrorMessage = taskStatus.State == PATaskState.Unsuccessful ? taskStatus.Message : null
             }, JsonRequestBehavior.AllowGet);
         }
 
@@ -201,17 +210,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             switch (destinationType){
                 case PAExportDestinationType.Email:
-                    viewModel = new EmailDestinationViewModel {
-                        SubjectLine = string.Format(ConfigurationManager.AppSettings.Get("EmailSubjectLine"), string.Empty,
+                    viewModel = new FileExportDestinationEmailViewModel {
+                        Subject = string.Format(ConfigurationManager.AppSettings.Get("EmailSubjectLine"), string.Empty,
                             DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString()),
-                        Body = ConfigurationManager.AppSettings.Get("EmailBody")
+                        Message = ConfigurationManager.AppSettings.Get("EmailBody")
                     };
                     break;
             }
 
             return PartialView("DeliveryConfig_" + destinationType, viewModel);
         }
-#endif
 
         [HttpGet]
         public ActionResult Download(int buildId) {

@@ -23,5 +23,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
 		protected BaseExportDestinationViewModel()
 		{
 		}
+
+		/// <summary>
+		/// The export destination the form's settings describe; a kind a build can't be delivered to throws.
+		/// </summary>
+		public virtual IExportDestination CreateExportDestination()
+		{
+			throw new System.NotSupportedException("A report build can't be delivered to " + DestinationType + ".");
+		}
 	}
 }

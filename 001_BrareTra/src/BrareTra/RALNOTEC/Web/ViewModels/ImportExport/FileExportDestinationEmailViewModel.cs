@@ -70,5 +70,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         }
 
         #endregion
+
+        public override IExportDestination CreateExportDestination()
+        {
+            return new FileExportDestinationEmail { Subject = Subject, From = From, To = To, Message = Message };
+        }
     }
 }

@@ -38,5 +38,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         public EncryptedPasswordViewModel Password { get; set; }
 
         #endregion Properties
+    
+        public override IExportDestination CreateExportDestination()
+        {
+            return new FileExportDestinationNetworkFolder { UNCPath = UNCPath, Username = Username, Password = Password?.Password };
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using BrareTra.RALNOTEC.ImportExport;
-using BrareTra.RALNOTEC.ReportBuild;
 using BrareTra.RALNOTEC.ReportEngine;
 using BrareTra.RALNOTEC.Web.Providers;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
@@ -40,6 +39,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         }
 
         /// <summary>
+        /// The destination the build is delivered to (DestinationModel).
+        /// </summary>
+        public BaseExportDestinationViewModel Destination
+        {
+            get { return _destinationModel; }
+        }
+
+        /// <summary>
+        /// The sender's notes on the delivery.
+        /// </summary>
+        public string Notes { get; set; }
+
+        /// <summary>
         /// Reads through DestinationModel, so that must be set before this is read.
         /// </summary>
         public PAExportDestinationType DestinationType
@@ -63,6 +75,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// Only e-mail attachment and folder path are offered for delivery. A new list is built on
         /// every read, so changing it affects only the caller's copy.
         /// </summary>
-        public List<PAExportDestinationType> ValidDestinationTypes { get { return new List<PAExportDestinationType>() { PAExportDestinationType.EmailAttachment, PAExportDestinationType.FolderPath }; } }
+        public List<PAExportDestinationType> ValidDestinationTypes { get { return new List<PAExportDestinationType>() { PAExportDestinationType.Email, PAExportDestinationType.NetworkFolder }; } }
     }
 }
