@@ -244,5 +244,27 @@ namespace BrareTra.Tests
                 Assert.Empty(EmbeddedDevices());
             }
         }
+
+        [Fact]
+        public async Task XeroxDeviceIsRegisteredAgainFromItsPageButNotOntoAnotherCopiersDevice()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                server.AddDevice("xerox-annex", "XRX-43", "admin1");
+                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+                await RegisterXerox("Annex Xerox", "xerox-annex", "admin1");
+                server.Registered.Clear();
+                var register = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { DeviceId = EmbeddedDevices().Single(d => d.Name == "Lobby Xerox").DeviceId, MFPIPOrHost = "xerox-annex", MFPAdminPassword = "admin1", XeroxServerIPOrHost = IumServerAddress };
+
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+                Assert.Empty(server.Registered);
+                register.MFPIPOrHost = "xerox-lobby";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+
+                Assert.Contains("xerox-lobby", server.Registered.Keys);
+                Assert.Equal(new[] { "XRX-42", "XRX-43" }, EmbeddedDevices().Select(d => d.SerialNumber).OrderBy(n => n));
+            }
+        }
     }
 }

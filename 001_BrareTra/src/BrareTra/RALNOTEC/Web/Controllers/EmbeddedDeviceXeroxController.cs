@@ -346,6 +346,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return RedirectToLocal(Url.Action("Index", ControllerNames.ManagePrinters));
             }
+#endif
 
         /// <summary>
         /// Register GET action
@@ -355,7 +356,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Register(int id)
         {
+#if XEROX_OAUTH_REGISTRATION
             return PartialView("_LoginModal", new LoginViewModel { DeviceID = id });
+#else
+            var device = embeddedService.GetEmbedded(id);
+            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+                return HttpNotFound();
+            return PartialView("_LoginModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host });
+#endif
         }
 
         /// <summary>
@@ -368,6 +376,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
+#if XEROX_OAUTH_REGISTRATION
 
             if (!string.IsNullOrWhiteSpace(viewModel.AdministratorPassword9))
             {
@@ -503,8 +512,43 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return Json(new { RedirectUrl = Url.Action("Edit", "PrinterDetails", new { id = viewModel.Id }) });
             }
-        }
+#else
+            var device = embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+                return HttpNotFound();
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
+
+            // the device at the address is registered with its Xerox server again; the copier takes its
+            // serial number and address unless another copier has that serial number
+            var validateResult = device.Validate();
+            var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
+            var serialNumber = await xerowelveFen.GetSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo);
+            if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
+                validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
+            else if (!serialNumber.Success)
+                validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
+            else
+            {
+                var other = embeddedService.GetEmbedded(device.Type, serialNumber.Data);
+                var result = other != null && other.DeviceId != device.DeviceId ? null : await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
+                if (result == null)
+                    validateResult.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
+                else if (!result.Success)
+                    validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
+                        ? "Invalid administrator ID or password"
+                        : "Unknown registration error, please try reboot the printer and try again");
+                else
+                {
+                    device.SerialNumber = serialNumber.Data;
+                    device.Host = viewModel.MFPIPOrHost;
+                    validateResult = embeddedService.UpdateEmbedded(device);
+                }
+            }
+
+            return Json(new { success = validateResult.Success, message = validateResult.Success ? "Registration success" : validateResult.ToString() });
 #endif
+        }
 
         /// <summary>
         ///  Action to show Unregister modal if requested by ajax
