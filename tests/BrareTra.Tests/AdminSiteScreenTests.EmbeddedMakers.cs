@@ -107,6 +107,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public async Task KyoceraDeviceLoggingIsChangedOnTheDevice()
+        {
+            using (var mfp = new KyoceraMfpStandIn.KyoceraMfp("http://" + KyoceraMfpAddress + "/"))
+            {
+                await RegisterKyocera("Lobby Kyocera", "K100", KyoceraMfpAddress);
+                var logging = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ChangeLoggingViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, LogLevel = BrareTra.RALNOTEC.Embedded.KyoceraLogLevel.Full, LogHostOrIP = "127.0.0.1", LogPort = 514 };
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ChangeLogging(logging), "success"));
+
+                Assert.Equal("Full 127.0.0.1:514", mfp.Logging);
+                logging.DeviceId = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123"), "EditId");
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ChangeLogging(logging), "success"));
+            }
+        }
+
+        [Fact]
         public async Task KyoceraRegistrationRefusesATakenSerialNumberBeforeTheDeviceAndStoresNothingTheDeviceRefused()
         {
             using (var mfp = new KyoceraMfpStandIn.KyoceraMfp("http://" + KyoceraMfpAddress + "/"))

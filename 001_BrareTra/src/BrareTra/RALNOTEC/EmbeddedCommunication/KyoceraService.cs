@@ -12,19 +12,28 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     /// Kyocera MFP's embedded terminal at the client services URL. The device's own configuration
     /// interface is in no part: the URL is posted as a form (url=) to http://{ipOrHostName}/clientservices
     /// on the device's web server (stubs/KyoceraMfp stands in for the device), and the device's HTTP
-    /// status is the result.
+    /// status is the result. The logging goes the same way to /logging (level=, host=, port=).
     /// </summary>
     public class KyoceraService : IKyoceraService
     {
-        public async Task<APIResult> ConfigureAsync(string ipOrHostName, string servicesUrl)
+        public Task<APIResult> ConfigureAsync(string ipOrHostName, string servicesUrl)
+        {
+            return PostAsync(ipOrHostName, "/clientservices", new Dictionary<string, string> { { "url", servicesUrl } });
+        }
+
+        public Task<APIResult> ChangeLoggingAsync(string ipOrHostName, Embedded.KyoceraLogLevel logLevel, string logHostOrIP, ushort logPort)
+        {
+            return PostAsync(ipOrHostName, "/logging", new Dictionary<string, string> { { "level", logLevel.ToString() }, { "host", logHostOrIP ?? "" }, { "port", logPort.ToString() } });
+        }
+
+        private static async Task<APIResult> PostAsync(string ipOrHostName, string path, Dictionary<string, string> form)
         {
             var result = new APIResult();
             try
             {
                 using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
                 {
-                    var response = await client.PostAsync("http://" + ipOrHostName + "/clientservices",
-                        new FormUrlEncodedContent(new Dictionary<string, string> { { "url", servicesUrl } })).ConfigureAwait(false);
+                    var response = await client.PostAsync("http://" + ipOrHostName + path, new FormUrlEncodedContent(form)).ConfigureAwait(false);
                     result.HttpStatus = response.StatusCode;
                     if (!response.IsSuccessStatusCode)
                         result.ErrorMessage = "The device refused the configuration (" + (int)response.StatusCode + ")";

@@ -17,5 +17,7 @@ namespace BrareTra.Web.Infrastructure
         public string Generic_Service_not_found { get { return "No such Kyocera device."; } }
         public string Generic_Uno { get { return "The request failed"; } }
         public string Error_Communication_Server { get { return "the device could not be configured"; } }
+        public string EmbeddedDeviceKyoceraController_ChangeLogging_Logging_level_changed_to__ { get { return "Logging level changed to"; } }
+        public string EmbeddedDeviceKyoceraController_ChangeLogging_Device_Successfully_updated { get { return "Device successfully updated"; } }
     }
 }

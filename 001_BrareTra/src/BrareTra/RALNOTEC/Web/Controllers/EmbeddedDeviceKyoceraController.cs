@@ -300,6 +300,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
             return PartialView("_DisplayCustomConfiguration", changeLogging);
         }
+#else
+        //-------------------------------------------
+        // Kyocera
+        //-------------------------------------------
+        [AjaxOrChildActionOnly, HttpGet]
+        public ActionResult CustomConfiguration(int id)
+        {
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.KyoceraEmbedded) return Json(new { error = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
+
+            // the device keeps its own settings; here its address, and its logging changed on the device
+            return PartialView("_DisplayCustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPHostOrIP = copier.Host });
+        }
 #endif
 
         [AjaxOrChildActionOnly, HttpGet]
@@ -532,6 +545,34 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         //-------------------------------------------
         //【Helpers】
         //-------------------------------------------
+#else
+        [AjaxOrChildActionOnly, HttpGet]
+        public ActionResult ChangeLogging(int id)
+        {
+            var copier = _embeddedService.GetEmbedded(id);
+            if (copier == null || copier.Type != PACopierType.KyoceraEmbedded) return Json(new { error = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
+
+            return PartialView("_ChangeLogging", new ChangeLoggingViewModel { DeviceId = id });
+        }
+
+        [HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
+        public async Task<ActionResult> ChangeLogging(ChangeLoggingViewModel viewModel)
+        {
+            if (viewModel == null) return Json(new { success = false, message = Loc.Dictionary.EmbeddedDeviceKyoceraController_Null_ViewModel }, JsonRequestBehavior.AllowGet);
+
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.KyoceraEmbedded) return Json(new { success = false, message = Loc.Dictionary.Generic_Service_not_found }, JsonRequestBehavior.AllowGet);
+            if (!ModelState.IsValid)
+                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
+
+            var httpResult = await _kyoceraService.ChangeLoggingAsync(copier.Host, viewModel.LogLevel, viewModel.LogHostOrIP, viewModel.LogPort);
+            if (!httpResult.Success)
+                return Json(new { success = false, message = Loc.Dictionary.Generic_Uno + ", " + Loc.Dictionary.Error_Communication_Server + ": " + httpResult.Message }, JsonRequestBehavior.AllowGet);
+
+            // the logging is the device's own; nothing of it is stored here
+            return Json(new { success = true,
+                message = Loc.Dictionary.EmbeddedDeviceKyoceraController_ChangeLogging_Device_Successfully_updated + ". " + Loc.Dictionary.EmbeddedDeviceKyoceraController_ChangeLogging_Logging_level_changed_to__ + ": " + viewModel.LogLevel }, JsonRequestBehavior.AllowGet);
+        }
 #endif
         private string GetDeviceType()
         {
