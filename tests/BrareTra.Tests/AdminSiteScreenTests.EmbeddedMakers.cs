@@ -107,6 +107,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public async Task KyoceraDeviceLoggingIsChangedOnTheDevice()
+        {
+            using (var mfp = new KyoceraMfpStandIn.KyoceraMfp("http://" + KyoceraMfpAddress + "/"))
+            {
+                await RegisterKyocera("Lobby Kyocera", "K100", KyoceraMfpAddress);
+                var logging = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ChangeLoggingViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, LogLevel = BrareTra.RALNOTEC.Embedded.KyoceraLogLevel.Full, LogHostOrIP = "127.0.0.1", LogPort = 514 };
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ChangeLogging(logging), "success"));
+
+                Assert.Equal("Full 127.0.0.1:514", mfp.Logging);
+                logging.DeviceId = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123"), "EditId");
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKyoceraController>().ChangeLogging(logging), "success"));
+            }
+        }
+
+        [Fact]
         public async Task KyoceraRegistrationRefusesATakenSerialNumberBeforeTheDeviceAndStoresNothingTheDeviceRefused()
         {
             using (var mfp = new KyoceraMfpStandIn.KyoceraMfp("http://" + KyoceraMfpAddress + "/"))
@@ -242,6 +258,28 @@ namespace BrareTra.Tests
 
                 Assert.Empty(server.Registered);
                 Assert.Empty(EmbeddedDevices());
+            }
+        }
+
+        [Fact]
+        public async Task XeroxDeviceIsRegisteredAgainFromItsPageButNotOntoAnotherCopiersDevice()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                server.AddDevice("xerox-annex", "XRX-43", "admin1");
+                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+                await RegisterXerox("Annex Xerox", "xerox-annex", "admin1");
+                server.Registered.Clear();
+                var register = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { DeviceId = EmbeddedDevices().Single(d => d.Name == "Lobby Xerox").DeviceId, MFPIPOrHost = "xerox-annex", MFPAdminPassword = "admin1", XeroxServerIPOrHost = IumServerAddress };
+
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+                Assert.Empty(server.Registered);
+                register.MFPIPOrHost = "xerox-lobby";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+
+                Assert.Contains("xerox-lobby", server.Registered.Keys);
+                Assert.Equal(new[] { "XRX-42", "XRX-43" }, EmbeddedDevices().Select(d => d.SerialNumber).OrderBy(n => n));
             }
         }
     }
