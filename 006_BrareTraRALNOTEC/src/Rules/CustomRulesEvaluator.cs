@@ -10,6 +10,10 @@ namespace BrareTra.RALNOTEC.Rules
     {
         private List<Rule> CustomRules;
 
+        public CustomRulesEvaluator(RuleResults results, RuleCriteria criteria) : base(results, criteria)
+        {
+        }
+
         /// <summary>
         /// Nothing is evaluated; callers get no side effects from any of these passes.
         /// </summary>
