@@ -74,7 +74,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
 
       public bool PageBreakOnColumnTwo { get; set; } = true;
 
-#if JOB_REPORT_TOTAL_ON_COLUMNS
       /// <summary>
       /// Rebuilt from Columns on every read, so it follows visibility changes; Columns must not be
       /// null or Where throws. Only visible columns are offered, in Columns order. Value is
@@ -125,6 +124,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
                }
             )
             .ToList();
-#endif
    }
 }

@@ -28,5 +28,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
         /// </summary>
         public bool CanTotal { get; set; }
         public bool TotalOn { get; set; }
+        /// <summary>
+        /// The column's heading (DisplayName) and key (ColumnKey) as the total-on lists name them;
+        /// a column of the editor is shown unless hidden.
+        /// </summary>
+        public string CustomName { get => DisplayName; set => DisplayName = value; }
+        public string ReportJobColumn { get => ColumnKey; set => ColumnKey = value; }
+        public bool IsVisible { get; set; } = true;
     }
 }
