@@ -129,5 +129,16 @@ namespace BrareTra.Tests
             // the SecureJob table keeps no job id: a stored held job has no job to carry the values
             Assert.Equal("Internal Error Occurred", Field(controller.RevertCustomFields(held), "errormessage"));
         }
+
+        [Fact]
+        public void QueueHealthIsAskedOfTheQueuesServer()
+        {
+            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', 'http://127.0.0.1:9/');");
+            var queue = new Queue { PrintSpoolName = "Floor 2", PcLogin = "Floor 2", QueueServerId = 4 };
+            _kernel.Get<BrareTra.RALNOTEC.DataLayer.IQueueService>().CreateQueue(queue);
+
+            // nothing answers at the server's services address
+            Assert.Equal("Queue Health check failed to communicate with client server.", Controller<SecureJobsController>().GetQueueHealth(queue.QueueId).Result);
+        }
     }
 }

@@ -40,5 +40,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         /// <returns>List of ReleaseQueue objects</returns>
         Task<APIResult<List<ReleaseQueue>>> GetReleaseQueuesForUserAsync();
+
+        /// <summary>
+        /// Gets the queue the service was made for (IWebApiServiceFactory.GetReleaseWebService), with its health
+        /// </summary>
+        /// <returns>APIResult with the ReleaseQueue; without content when the server could not be asked</returns>
+        Task<APIResult<ReleaseQueue>> QueueHealth();
 	}
 }

@@ -20,6 +20,14 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <returns>IReleaseWebApiService implementation</returns>
         IReleaseWebApiService GetReleaseServiceInterface(System.Uri uri);
 
+        /// <summary>
+        /// creates a ReleaseWebApiService for the server of the queue (its ServicesUrl), made for that queue
+        /// </summary>
+        /// <param name="queueId">the queue</param>
+        /// <param name="handleExceptions">a call that fails answers its result instead of throwing</param>
+        /// <returns>IReleaseWebApiService implementation</returns>
+        IReleaseWebApiService GetReleaseWebService(int queueId, bool handleExceptions = false);
+
 
         /// <summary>
         /// creates a SecureWebApiService

@@ -13,9 +13,33 @@ namespace BrareTra.RALNOTEC.ClientServices
 	/// </summary>
 	public class ReleaseWebApiService : BaseReleaseJobAPIService, IReleaseWebApiService
 	{
+		private readonly int _queueId;
+		private readonly bool _handleExceptions;
+
 		public ReleaseWebApiService(string uri)
 			: base(uri)
 		{
+		}
+
+		/// <summary>
+		/// The release client of a queue's server, made for that queue (QueueHealth).
+		/// </summary>
+		public ReleaseWebApiService(string uri, int queueId, bool handleExceptions)
+			: base(uri)
+		{
+			_queueId = queueId;
+			_handleExceptions = handleExceptions;
+		}
+
+		/// <summary>
+		/// The queue with its health; a failed call throws unless the service handles its exceptions.
+		/// </summary>
+		public async Task<APIResult<ReleaseQueue>> QueueHealth()
+		{
+			APIResult<ReleaseQueue> proxyRes = await GetReleaseQueueAsync(_queueId);
+			if (!proxyRes.Success && !_handleExceptions)
+				throw new InvalidOperationException(proxyRes.Message, LastException);
+			return proxyRes;
 		}
 
 		/// <summary>

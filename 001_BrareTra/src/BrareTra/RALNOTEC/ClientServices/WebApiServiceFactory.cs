@@ -24,6 +24,17 @@ namespace BrareTra.RALNOTEC.ClientServices
             return CreateReleaseService(uri.AbsoluteUri);
         }
 
+        /// <summary>
+        /// The release client of the queue's server; a queue without a server has none to ask.
+        /// </summary>
+        public IReleaseWebApiService GetReleaseWebService(int queueId, bool handleExceptions = false)
+        {
+            var server = new DataLayer.QueueService().GetQueueServerForQueue(queueId);
+            if (string.IsNullOrEmpty(server?.ServicesUrl))
+                throw new System.InvalidOperationException("Queue " + queueId + " has no server.");
+            return new ReleaseWebApiService(server.ServicesUrl, queueId, handleExceptions);
+        }
+
         public ISecureWebApiService CreateSecureService(string uri)
         {
             return new SecureWebApiService(uri);

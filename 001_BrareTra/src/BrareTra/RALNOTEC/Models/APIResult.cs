@@ -84,6 +84,12 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
         public T Result { get { return Data; } }
+
+        /// <summary>
+        /// The answer's data (Data).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public T Content { get { return Data; } }
     }
 
     public enum StatusCode

@@ -138,7 +138,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
         }
 
-#if SECURE_JOBS_QUEUE_HEALTH
         public async Task<string> GetQueueHealth(int id)
         {
             var queueHealthRW = _wafactory.GetReleaseWebService(id, handleExceptions: true);
@@ -150,7 +149,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return "Queue Health check failed to communicate with client server.";
         }
-#endif
 
         #region Private Methods
 
@@ -259,7 +257,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
             };
 
-#if SECURE_JOBS_QUEUE_HEALTH
             var firstQueue = allQueues?.FirstOrDefault();
             if (firstQueue != null)
             {
@@ -270,7 +267,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     model.QueueHealth = healthOfQueue.Content.Health;
                 }
             }
-#endif
 
             return model;
         } 
