@@ -114,6 +114,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             var runs = (List<BrareTra.RALNOTEC.Models.JobAccountingRun>)((PartialViewResult)Controller<JobExportController>().JobAccountingRunList()).Model;
             // stp_ud_job_accounted is T-SQL, which SQLite refuses: the run stays unfinished and its task unsuccessful
             Assert.False(runs.Single().Success);
+            Controller<JobExportController>().AccountingRunStop(); // a run that ended is left as it ended
             Assert.Equal(BrareTra.RALNOTEC.Models.PATaskState.Unsuccessful, _kernel.Get<IPATaskService>().GetStatusById(runs.Single().TaskStatusId.Value).State);
             Assert.Contains("name=\"jobAccountingRunId\" value=\"" + runs.Single().JobAccountingRunId + "\"", RenderPlain(Controller<JobExportController>(), "~/Views/JobExport/_JobAccountingRunList.cshtml", runs));
         }

@@ -120,8 +120,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public bool StartTask()
         {
             var taskService = new PATaskService(_unitOfWorkFactory, _repositoryFactory);
-            var latest = GetLatestRun();
-            if (latest != null && latest.TaskStatusId.HasValue && taskService.GetStatusById(latest.TaskStatusId.Value)?.State == PATaskState.Running)
+            if (RunningStatus(taskService) != null)
                 return false;
 
             var status = new PATaskStatus { Name = "Accounting run", TaskClass = PATaskClass.JobAccountingRun, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
@@ -148,9 +147,20 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void StopTask()
         {
+            var taskService = new PATaskService(_unitOfWorkFactory, _repositoryFactory);
+            var running = RunningStatus(taskService);
+            if (running != null)
+                taskService.CancelStatus(running.TaskStatusId);
+        }
+
+        /// <summary>
+        /// The latest run's task status while it runs; null when none runs
+        /// </summary>
+        private PATaskStatus RunningStatus(PATaskService taskService)
+        {
             var latest = GetLatestRun();
-            if (latest != null && latest.TaskStatusId.HasValue)
-                new PATaskService(_unitOfWorkFactory, _repositoryFactory).CancelStatus(latest.TaskStatusId.Value);
+            var status = latest == null || !latest.TaskStatusId.HasValue ? null : taskService.GetStatusById(latest.TaskStatusId.Value);
+            return status != null && status.State == PATaskState.Running ? status : null;
         }
 
         /// <summary>
