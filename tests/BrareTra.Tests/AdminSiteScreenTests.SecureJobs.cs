@@ -133,12 +133,15 @@ namespace BrareTra.Tests
         [Fact]
         public void QueueHealthIsAskedOfTheQueuesServer()
         {
-            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', 'http://127.0.0.1:9/');");
+            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', 'http://127.0.0.1:9/'), (5, 'fileshare', NULL);");
             var queue = new Queue { PrintSpoolName = "Floor 2", PcLogin = "Floor 2", QueueServerId = 4 };
+            var onShare = new Queue { PrintSpoolName = "Floor 3", PcLogin = "Floor 3", QueueServerId = 5 };
             _kernel.Get<BrareTra.RALNOTEC.DataLayer.IQueueService>().CreateQueue(queue);
+            _kernel.Get<BrareTra.RALNOTEC.DataLayer.IQueueService>().CreateQueue(onShare);
 
-            // nothing answers at the server's services address
+            // nothing answers at the first server's services address; the second has none
             Assert.Equal("Queue Health check failed to communicate with client server.", Controller<SecureJobsController>().GetQueueHealth(queue.QueueId).Result);
+            Assert.Equal("Queue Health check failed to communicate with client server.", Controller<SecureJobsController>().GetQueueHealth(onShare.QueueId).Result);
         }
     }
 }

@@ -34,6 +34,9 @@ namespace BrareTra.RALNOTEC.ClientServices
 
         protected BaseAPIService(string uri)
         {
+            // no address (a server without services): the client has nothing to call
+            if (string.IsNullOrEmpty(uri))
+                return;
             _baseUri = new Uri(uri.EndsWith("/") ? uri : uri + "/");
             API_SERVICE_URL = _baseUri.AbsoluteUri + "printapi/";
         }

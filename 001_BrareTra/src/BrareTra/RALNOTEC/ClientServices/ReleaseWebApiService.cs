@@ -36,7 +36,9 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// </summary>
 		public async Task<APIResult<ReleaseQueue>> QueueHealth()
 		{
-			APIResult<ReleaseQueue> proxyRes = await GetReleaseQueueAsync(_queueId);
+			APIResult<ReleaseQueue> proxyRes = API_SERVICE_URL == null
+				? new APIResult<ReleaseQueue>(System.Net.HttpStatusCode.NotFound, "Queue " + _queueId + " has no server to ask.")
+				: await GetReleaseQueueAsync(_queueId);
 			if (!proxyRes.Success && !_handleExceptions)
 				throw new InvalidOperationException(proxyRes.Message, LastException);
 			return proxyRes;

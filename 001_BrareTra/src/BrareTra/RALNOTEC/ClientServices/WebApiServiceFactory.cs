@@ -25,14 +25,12 @@ namespace BrareTra.RALNOTEC.ClientServices
         }
 
         /// <summary>
-        /// The release client of the queue's server; a queue without a server has none to ask.
+        /// The release client of the queue's server (none to call when the queue or its server's
+        /// services address is missing).
         /// </summary>
         public IReleaseWebApiService GetReleaseWebService(int queueId, bool handleExceptions = false)
         {
-            var server = new DataLayer.QueueService().GetQueueServerForQueue(queueId);
-            if (string.IsNullOrEmpty(server?.ServicesUrl))
-                throw new System.InvalidOperationException("Queue " + queueId + " has no server.");
-            return new ReleaseWebApiService(server.ServicesUrl, queueId, handleExceptions);
+            return new ReleaseWebApiService(new DataLayer.QueueService().GetQueueServerForQueue(queueId)?.ServicesUrl, queueId, handleExceptions);
         }
 
         public ISecureWebApiService CreateSecureService(string uri)
