@@ -24,6 +24,15 @@ namespace BrareTra.RALNOTEC.ClientServices
             return CreateReleaseService(uri.AbsoluteUri);
         }
 
+        /// <summary>
+        /// The release client of the queue's server (none to call when the queue or its server's
+        /// services address is missing).
+        /// </summary>
+        public IReleaseWebApiService GetReleaseWebService(int queueId, bool handleExceptions = false)
+        {
+            return new ReleaseWebApiService(new DataLayer.QueueService().GetQueueServerForQueue(queueId)?.ServicesUrl, queueId, handleExceptions);
+        }
+
         public ISecureWebApiService CreateSecureService(string uri)
         {
             return new SecureWebApiService(uri);
