@@ -59,9 +59,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         
         
         //Remote Print
-#if QUEUE_SPOOLER_SERVERS
         public List<RemotePrintServiceUserViewModel> RemotePrintServiceUsers { get; set; }
-#endif
 
         public int ReleaseEmbeddedId { get; set; }
         public string ReleaseEmbeddedName { get; set; }
@@ -84,7 +82,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public DateTime DateModified { get; set; }
     }
 
-#if QUEUE_SPOOLER_SERVERS
     /// <summary>
     /// Carries both the validation outcome and the matched logical, physical and spool printer
     /// records, so callers can report a failure and show the match in one reply.
@@ -96,5 +93,4 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public RALNOTEC.Models.Printer PhysicalPrinter { get; set; }
         public ClientServices.SpoolPrinter SpoolInfo { get; set; }
     }
-#endif
 }
