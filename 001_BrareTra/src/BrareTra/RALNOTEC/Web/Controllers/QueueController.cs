@@ -9,34 +9,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	using System.Web.Mvc;
 	using System.Web.SessionState;
 
-#if QUEUE_SPOOLER_SERVERS
 	using AutoMapper.QueryableExtensions;
-#endif
 
 	using NLog;
 
 	using BrareTra.RALNOTEC.ClientServices;
 	using BrareTra.RALNOTEC.DataLayer;
 	using BrareTra.RALNOTEC.GoogleIntegration;
-#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.MessageLanguage;
-#endif
 	using BrareTra.RALNOTEC.Models;
-#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.Web.ViewModels.BulkChange;
-#endif
 	using BrareTra.RALNOTEC.Web.ViewModels.Group;
 	using BrareTra.RALNOTEC.Web.ViewModels.Queue;
-#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.RALNOTEC.Web.ViewModels.UI;
-#endif
-#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.Web.Configuration;
-#endif
 	using BrareTra.Web.Infrastructure;
-#if QUEUE_SPOOLER_SERVERS
 	using BrareTra.Web.ViewModels;
-#endif
 	using Queue = BrareTra.RALNOTEC.DataLayer.Queue;
 	using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.Queue.EditViewModel;
 
