@@ -292,6 +292,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldsManagePageListsTheFieldsAndDeletesTheChosenOnes()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Cost centre", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomList(), "data");
+            Assert.Equal("Cost centre", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "CustomField1"));
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("Delete", new[] { fieldId }), "Success"));
+            Assert.Null(_kernel.Get<ICustomFieldService>().GetField(fieldId));
+        }
+
+        [Fact]
         public void JobAccountingCodeIsStoredForItsJobType()
         {
             var controller = _kernel.Get<JobAccountingCodesController>();

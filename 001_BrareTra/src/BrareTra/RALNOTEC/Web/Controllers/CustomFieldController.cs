@@ -280,6 +280,59 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("Manage", new ManageViewModel { Fields = _ListFields() });
         }
 
+        /// <summary>
+        /// The rows of the manage page's grid (its Ajax read): each field's id, caption and type.
+        /// </summary>
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult CustomList()
+        {
+            var rows = _ListFields().Select(f => new { CustomFieldID = f.FieldId, CustomField1 = f.Caption, PACustomFieldType = new { PACustomFieldTypeName = f.FieldType.ToString() } }).ToList();
+            return Json(new { data = rows, total = rows.Count });
+        }
+
+        /// <summary>
+        /// The manage page's New button: the create form on a page of its own.
+        /// </summary>
+        [HttpGet]
+        public ActionResult New()
+        {
+            return View("New", new CreateFieldViewModel { FieldType = PACustomFieldType.SimpleDropdown, IsLimitReached = _service.IsFieldLimitReached() });
+        }
+
+        /// <summary>
+        /// The manage page's values button: the values of the field chosen in the grid.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Values(int id)
+        {
+            return RedirectToAction("ManageValues", new { fieldId = id });
+        }
+
+        /// <summary>
+        /// The manage page's Delete button (ManageViewModel.IdsProcess with method Delete): the fields
+        /// chosen in the grid are deleted one by one; a field that jobs use is refused and named in the
+        /// errors.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult IdsProcess(string method, int[] ids)
+        {
+            var result = new ValidateResult();
+            if (!string.Equals(method, "Delete", StringComparison.OrdinalIgnoreCase))
+            {
+                result.AddError("No such action on the chosen fields.", "method");
+                return ResultJson(result);
+            }
+            foreach (int id in ids ?? new int[0])
+            {
+                foreach (var error in _service.DeleteField(id).Errors)
+                    result.AddError(error.Message, error.Field);
+            }
+            return ResultJson(result);
+        }
+
         [HttpGet]
         public ActionResult ManageValues(int fieldId, int parentValueId = 0)
         {

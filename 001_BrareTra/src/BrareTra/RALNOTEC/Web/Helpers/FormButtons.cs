@@ -91,6 +91,12 @@ namespace BrareTra.RALNOTEC.Models
         }
     }
 
+    /// <summary>The policies a page's button stands for (the button's buttonAccess).</summary>
+    public static class AccessControl
+    {
+        public const PAPolicies CustomFields = PAPolicies.CanManageCustomFields;
+    }
+
     /// <summary>The page heading parts of the secure settings and custom field pages.</summary>
     public static class PageHeadingHelpers
     {

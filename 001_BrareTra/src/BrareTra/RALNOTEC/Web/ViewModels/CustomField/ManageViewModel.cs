@@ -8,6 +8,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
     /// </summary>
     public class ManageViewModel
     {
+        /// <summary>
+        /// The action that the page's Delete button sends the chosen fields' ids to.
+        /// </summary>
+        public const string IdsProcess = "IdsProcess";
+
         public List<ListItemViewModel> Fields { get; set; }
     }
 }
