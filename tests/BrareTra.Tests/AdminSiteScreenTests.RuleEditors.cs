@@ -127,6 +127,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void MessageActionAddedInTheActionEditorShowsItsMessageAsPlainText()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            Controller<RuleController>().AddAction(new RuleActionViewModel
+                { CustomRuleId = id, ActionType = NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at <b>the lab desk</b>" });
+
+            var results = _kernel.Get<IRuleService>().ProcessRulesForJob(Job("LAB-PC", "a.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.Equal("Collect it at the lab desk", results.Messages.Single().Message);
+        }
+
+        [Fact]
         public void ConditionEditorRefusesASecondConditionOfOneTypeAndKeepsTheRule()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// Not mapped by Entity Framework; only the RuleAction base is persisted.
     /// </summary>
     [NotMapped]
-    public abstract class RuleActionImpl : RuleAction
+    public abstract partial class RuleActionImpl : RuleAction
     {
         /// <summary>
         /// Each action class is named after its type: RuleAction + the NorlaRiaActionType name.

@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Adds an event message to the title and message checks, for cancel notices.
     /// </summary>
-    public abstract class RuleActionImplCancelMessage : RuleActionImplMessage
+    public abstract partial class RuleActionImplCancelMessage : RuleActionImplMessage
     {
         public string EventMessage { get { return Parameter4; } set { Parameter4 = value; } }
 

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// Base for actions that show a title and a message; both must hold non-whitespace text to
     /// validate.
     /// </summary>
-    public abstract class RuleActionImplMessage : RuleActionImpl
+    public abstract partial class RuleActionImplMessage : RuleActionImpl
     {
         public string Title { get { return Parameter1; } set { Parameter1 = value; } }
         public string Message { get { return Parameter2; } set { Parameter2 = value; } }

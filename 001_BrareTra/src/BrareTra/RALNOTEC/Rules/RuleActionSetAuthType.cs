@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Holds the authentication option chosen by a rule; Execute puts it on the results.
     /// </summary>
-    public class RuleActionSetAuthType : RuleActionImpl
+    public partial class RuleActionSetAuthType : RuleActionImpl
     {
         public PAAuthenticationOption AuthOption { get { return (PAAuthenticationOption)Parameter3; } set { Parameter3 = (int)value; } }
 

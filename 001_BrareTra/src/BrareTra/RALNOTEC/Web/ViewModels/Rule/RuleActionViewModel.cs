@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// <summary>
     /// Class RuleActionViewModel.
     /// </summary>
-    public class RuleActionViewModel
+    public partial class RuleActionViewModel
     {
         public int CustomRuleActionId { get; set; }
 

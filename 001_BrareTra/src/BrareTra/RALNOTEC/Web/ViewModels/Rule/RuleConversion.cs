@@ -115,9 +115,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         private static dynamic MapperFor(RuleCondition condition)
         {
-            if (!(condition is RuleConditionImpl))
-                return null;
-            var mapperType = typeof(CustomRuleConditionMapper<>).MakeGenericType(condition.GetType());
+            return condition is RuleConditionImpl ? MapperFor(typeof(CustomRuleConditionMapper<>), condition.GetType()) : null;
+        }
+
+        /// <summary>
+        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null.
+        /// </summary>
+        internal static dynamic MapperFor(Type genericMapper, Type domain)
+        {
+            var mapperType = genericMapper.MakeGenericType(domain);
             var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
             return type == null ? null : Activator.CreateInstance(type);
         }
@@ -211,7 +217,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 fields.IncludedCustomFields = (model.IncludedCustomFields ?? new List<ListItemViewModel>()).Where(f => f.Included).Select(f => f.FieldId).ToList();
             else if (action is RuleActionSetPriceProfile price && model.PriceProfile != null)
                 price.PriceProfileId = model.PriceProfile.PriceProfileId;
+            var mapper = MapperFor(action);
+            if (mapper != null)
+                mapper.MapToDomain((dynamic)action, model);
             return action;
+        }
+
+        /// <summary>
+        /// The mapper of the action's type (BaseRuleActionMapper of its class, e.g. DoNotHoldActionMapper), or null
+        /// for a type that has none.
+        /// </summary>
+        private static dynamic MapperFor(RuleAction action)
+        {
+            return action is RuleActionImpl ? ConditionConversion.MapperFor(typeof(BaseRuleActionMapper<>), action.GetType()) : null;
         }
 
         /// <summary>
@@ -249,6 +267,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 model.IncludedCustomFields = fields.IncludedCustomFields.Select(id => new ListItemViewModel { FieldId = id, Included = true }).ToList();
             else if (action is RuleActionSetPriceProfile price)
                 model.PriceProfile = new Common.PriceProfileViewModel { PriceProfileId = price.PriceProfileId };
+            var mapper = MapperFor(action);
+            if (mapper != null)
+                mapper.MapToModel(model, (dynamic)action);
             return model;
         }
     }
