@@ -117,11 +117,10 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 Assert.True(stored.PathsExist());
                 Assert.Contains("ann\tplan.pdf", File.ReadAllText(stored.PdfPayloadPath));
 
-                var delivery = new ReportDeliveryTask { ReportName = "Prints", ReportRunId = stored.ReportBuildId, Destination = new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" } };
-                tasks.CreateTemporaryTask(delivery);
-                tasks.CreateSchedule(new PATaskSchedule { TaskId = delivery.TaskId, Name = "Now", RepeatType = PADateTimeRepeatType.Daily });
+                new ReportService().ExportReport(stored.ReportBuildId, new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" }, null);
 
                 RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Count() == 2);
+                Assert.Equal(PATaskState.Successful, new ReportService().GetReportBuildsWithDeliveryStatus(new PagingInfo(), out count).Single().DeliveryStatus.State);
 
                 var mail = await receiving;
                 Assert.Contains("RCPT TO:<ann@localhost>", mail);

@@ -87,6 +87,7 @@ namespace BrareTra.RALNOTEC.Tasks
                 InitiatorName = username,
                 InitiatorId = userId,
                 StartTimeStamp = DateTime.Now,
+                AssociatedObjectId = AssociatedObjectId,
 
                 State = PATaskState.WaitingToRun
             };
@@ -105,6 +106,7 @@ namespace BrareTra.RALNOTEC.Tasks
                 InitiatorName = scheduleName,
                 InitiatorId = scheduleId,
                 StartTimeStamp = DateTime.Now,
+                AssociatedObjectId = AssociatedObjectId,
 
                 State = PATaskState.WaitingToRun
             };
@@ -188,7 +190,9 @@ namespace BrareTra.RALNOTEC.Tasks
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }
-            return (PATask)Newtonsoft.Json.JsonConvert.DeserializeObject(blob, taskType, DefinitionSettings);
+            var task = (PATask)Newtonsoft.Json.JsonConvert.DeserializeObject(blob, taskType, DefinitionSettings);
+            task.AssociatedObjectId = definition.AssociatedObjectId;
+            return task;
         }
 
         /// <summary>
@@ -248,6 +252,7 @@ namespace BrareTra.RALNOTEC.Tasks
             // definition is serialized, not according to these attributes.
             definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this, DefinitionSettings);
             definition.TaskClass = TaskClass;
+            definition.AssociatedObjectId = AssociatedObjectId;
 
             return definition;
         }
