@@ -22,6 +22,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// The factory of this service's units of work: the one given, else the program's database.
+        /// </summary>
+        private protected IUnitOfWorkFactory UnitOfWorkFactory
+        {
+            get { return _unitOfWorkFactory ?? new UnitOfWorkFactory(); }
+        }
+
+        /// <summary>
         /// Runs work on a unit of work (of the given factory, else of the program's database) and returns its result.
         /// </summary>
         private protected T UnitOfWorkScope<T>(System.Func<BrareTraUnitOfWork, T> work)

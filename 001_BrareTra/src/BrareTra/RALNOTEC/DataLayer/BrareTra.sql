@@ -778,3 +778,16 @@ CREATE TABLE JobSearchCriteria (
     DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     JobSearchCriteriaBlob TEXT
 );
+
+-- Dashboard components (Reporting/DashboardService): a user's component of a dashboard template
+-- (TemplateSchema), its title, settings (JSON) and place (Ordinal).
+CREATE TABLE Dashboard (
+    Id             INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserId         INTEGER NOT NULL,
+    TemplateSchema NVARCHAR(256) NOT NULL,
+    Title          NVARCHAR(128),
+    Settings       TEXT,
+    Ordinal        INTEGER NOT NULL DEFAULT 0,
+    Created        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    Updated        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);

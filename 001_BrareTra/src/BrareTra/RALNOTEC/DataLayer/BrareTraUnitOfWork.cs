@@ -42,6 +42,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return (BrareTraEntities)Context; }
         }
 
+        /// <summary>
+        /// The database connection of the context.
+        /// </summary>
+        public System.Data.Common.DbConnection Connection
+        {
+            get { return DataContext.Database.Connection; }
+        }
+
         public override void Attach(object entity)
         {
             base.Attach(entity);
@@ -125,5 +133,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
 
+    }
+
+    internal static class UnitOfWorkFactoryExtensions
+    {
+        /// <summary>
+        /// A unit of work on the program's database, whose Connection the services' own queries run on.
+        /// </summary>
+        public static BrareTraUnitOfWork GetUnitOfWork(this IUnitOfWorkFactory factory)
+        {
+            return (BrareTraUnitOfWork)factory.CreateUnitOfWork();
+        }
     }
 }

@@ -155,6 +155,38 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The component's row in the Dashboard table (DashboardService's name of DashboardComponentId).
+        /// </summary>
+        public int Id
+        {
+            get { return this._DashboardComponent_id; }
+            set { this._DashboardComponent_id = value; }
+        }
+
+        /// <summary>
+        /// The Dashboard table's name of DashboardTemplateResourceName.
+        /// </summary>
+        public string TemplateSchema
+        {
+            get { return this._DashboardTemplateResourceName; }
+            set { this._DashboardTemplateResourceName = value; }
+        }
+
+        /// <summary>
+        /// The Dashboard table's name of ParametersBlob: the component's settings as JSON.
+        /// </summary>
+        public string Settings
+        {
+            get { return this._ParametersBlob; }
+            set { this._ParametersBlob = value; }
+        }
+
+        /// <summary>
+        /// The component's place on its user's dashboard.
+        /// </summary>
+        public int Ordinal { get; set; }
+
+        /// <summary>
         /// Returns the maximum number of components that is allowed for a particular dashboard.
         /// </summary>
         public static int MaximumComponents

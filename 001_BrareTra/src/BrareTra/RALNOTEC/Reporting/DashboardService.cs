@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Reporting
         public DashboardService() : base()
         { }
         public DashboardService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory)
-            : base(repositoryFactory, unitOfWorkFactory)
+            : base(unitOfWorkFactory, repositoryFactory)
         { }
         #endregion
 
@@ -132,9 +132,9 @@ namespace BrareTra.RALNOTEC.Reporting
                     // OUTPUT INSERTED.Id returns the new identity, so Id is the created row's key.
                     result = new ValidateResult()
                     {
-                        Id = (int)uow.Connection.ExecuteScalar(sql, new
+                        SavedId = (int)uow.Connection.ExecuteScalar(sql, new
                         {
-                            UserId = toCreate.UserID,
+                            UserId = toCreate.UserId,
                             TemplateSchema = toCreate.TemplateSchema,
                             Title = toCreate.Title,
                             Settings = toCreate.Settings,
@@ -166,16 +166,16 @@ namespace BrareTra.RALNOTEC.Reporting
                     string sql = @"UPDATE Dashboard SET Title = @Title, Settings = @Settings, Updated = @Updated
                                         WHERE Id = @Id AND UserId = @UserId";
 
-                    // Id here holds the affected row count, not a key: 0 means no row matched both
+                    // SavedId here holds the affected row count, not a key: 0 means no row matched both
                     // the id and the owning user, so another user's widget is never updated.
-                    result.Id = uow.Connection.Execute(sql, new
+                    result.SavedId = uow.Connection.Execute(sql, new
                     {
                         Title = toUpdate.Title,
                         Settings = toUpdate.Settings,
                         Updated = now,
 
-                        UserId = toUpdate.UserID,
-                        Id = toUpdate.ID
+                        UserId = toUpdate.UserId,
+                        Id = toUpdate.Id
                     });
                 }
 
@@ -218,13 +218,13 @@ namespace BrareTra.RALNOTEC.Reporting
                 {
                     // Each default widget differs only in its range type, whose enum name is
                     // written into the settings JSON.
-                    var item1 = DefaultRangeString(PADateRangeType.yesterday.ToString());
+                    var item1 = DefaultRangeString(PADateRangeType.Yesterday.ToString());
 
-                    var item2 = DefaultRangeString(PADateRangeType.lastWeek.ToString());
+                    var item2 = DefaultRangeString(PADateRangeType.LastWeek.ToString());
 
-                    var item3 = DefaultRangeString(PADateRangeType.lastMonth.ToString());
+                    var item3 = DefaultRangeString(PADateRangeType.LastMonth.ToString());
 
-                    var item4 = DefaultRangeString(PADateRangeType.monthToDate.ToString());
+                    var item4 = DefaultRangeString(PADateRangeType.ThisMonth.ToString());
 
                     //bar chart
                     item4 = item4.Replace(@"""chartSchema"":"""", ""daysPerReference"":0,", @"""chartSchema"":""bar"", ""daysPerReference"":7,");

@@ -104,6 +104,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService>().To<BrareTra.RALNOTEC.JobReport.Service.JobSearchCriteriaService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IJobCustomReportService>().To<BrareTra.RALNOTEC.Reporting.JobCustomReportService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportDataService>().To<BrareTra.RALNOTEC.Reporting.ReportDataService>().InScope(scope);
+            // the dashboard's components
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.IDashboardService>().To<BrareTra.RALNOTEC.Reporting.DashboardService>().InScope(scope);
         }
     }
 
