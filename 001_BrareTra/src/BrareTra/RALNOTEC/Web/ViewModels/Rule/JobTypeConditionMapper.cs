@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             base.MapToDomain(existingDomain, model);
             // A missing job type in the form is stored as the enum's default value rather than
             // rejected.
-            existingDomain.JobType = model.JobType.GetValueOrDefault();
+            existingDomain.JobType = model.JobType;
         }
 
         public override void MapToModel(RuleConditionViewModel existingModel, RuleConditionJobType domainModel)
