@@ -116,6 +116,13 @@ namespace BrareTra.RALNOTEC.Web.Permissions { }
 namespace BrareTra.RALNOTEC.Web.Providers { }
 namespace BrareTra.RALNOTEC.Binder { }
 namespace BrareTra.RALNOTEC.ReportEngine { }
+namespace BrareTra.RALNOTEC.Common.Compatible { }
+namespace BrareTra.RALNOTEC.Common.ToRebase { }
+namespace BrareTra.RALNOTEC.Dependency.Compatible { }
+namespace BrareTra.RALNOTEC.Security.Compatible { }
+namespace BrareTra.RALNOTEC.Helpers.Compatible { }
+namespace BrareTra.RALNOTEC.Web.Tasks.Compatible { }
+namespace BrareTra.RALNOTEC.WebDataCompatibility { }
 namespace BrareTra.RALNOTEC.Web.ResourceStrings { }
 namespace BrareTra.RALNOTEC.Web.Resources { }
 namespace BrareTra.RALNOTEC.Web.Resources.Pages { }

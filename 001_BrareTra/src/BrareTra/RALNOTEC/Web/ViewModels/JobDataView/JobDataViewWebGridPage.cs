@@ -48,9 +48,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
 
         public JobDataViewWebGridPage()
         {
-            // Set here so the grid page is grouped under the ad hoc report navigation area unless
-            // a caller changes it.
-            this.NavigationArea = NavigationHeaders.AdhocReport;
+            // Set here so the grid page is grouped under the reporting navigation area (where the
+            // ad hoc reports are) unless a caller changes it.
+            this.NavigationArea = NavigationHeaders.Reporting;
         }
     }
 }
