@@ -487,6 +487,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void QueueScreenPublicGoogleQueuesPageKeepsTheGridsSort()
+        {
+            var queues = Controller<QueueController>();
+            queues.Request.QueryString["sort"] = "PrinterSpoolName-desc";
+
+            var page = (BrareTra.RALNOTEC.Web.ViewModels.Queue.PublicGoogleViewModel)((ViewResult)queues.PublicGoogleQueues()).Model;
+            Assert.Equal(new[] { "PrinterSpoolName", "desc" }, new[] { page.PagingInfo.SortColumn, page.PagingInfo.SortDirection });
+        }
+
+        [Fact]
         public void QueueScreenListsQueuesWithTheirGroup()
         {
             var queues = _kernel.Get<IQueueService>();

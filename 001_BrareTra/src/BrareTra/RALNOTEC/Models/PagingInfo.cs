@@ -20,6 +20,20 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The paging a grid asks for in its query string: sort is "column-direction" (e.g.
+        /// "Name-asc"); its grouping and filter take no part in the paging.
+        /// </summary>
+        public PagingInfo(string sort, string group, string filter)
+        {
+            if (!string.IsNullOrEmpty(sort))
+            {
+                var parts = sort.Split('-');
+                SortColumn = parts[0];
+                SortDirection = parts.Length > 1 ? parts[1] : null;
+            }
+        }
+
+        /// <summary>
         /// The number of items of all pages.
         /// </summary>
         public int TotalItems { get; set; }

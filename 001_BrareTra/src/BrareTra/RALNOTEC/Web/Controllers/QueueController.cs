@@ -85,7 +85,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(model);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Render list of queues associated with google account
 		/// </summary>
@@ -98,17 +97,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return View(model);
 		}
-#else
-		/// <summary>
-		/// The queues registered with Google Cloud Print that have a public link.
-		/// </summary>
-		[HttpGet]
-		[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanLoginToSite, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure)]
-		public ActionResult PublicGoogleQueues()
-		{
-			return View();
-		}
-#endif
 
 		/// <summary>
 		/// Load edit screen for selected queue
