@@ -19,6 +19,7 @@ namespace BrareTra.Tests
                 unitOfWork.DataContext.Database.ExecuteSqlCommand("INSERT INTO Dashboard (UserId, TemplateSchema, Title, Settings, Ordinal) VALUES (5, 'graphTemplate', 'This Week', '{}', 1)");
             }
             var service = _kernel.Get<IDashboardService>();
+            Assert.Equal("graphTemplate", service.GetTemplates().Single().Schema);
 
             var component = service.GetDashboard(5).Single();
             Assert.Equal(new object[] { "graphTemplate", "This Week", 1 }, new object[] { component.TemplateSchema, component.Title, component.Ordinal });
