@@ -34,6 +34,11 @@ namespace BrareTra.RALNOTEC.RicohRegistration {
             get { return _subIdentifier; }
         }
 
+        /// <summary>
+        /// The byte order the value was last read or written in (FromArray, ToArray).
+        /// </summary>
+        public Boolean IsBigEndian { get; private set; }
+
         public override Boolean Equals(Object obj) {
             var def = obj as ServiceProgram;
 
@@ -44,6 +49,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration {
         }
 
         public Object FromArray(Byte[] value, Boolean isBigEndian) {
+            IsBigEndian = isBigEndian;
             Object data;
             FromArray(value, out data);
             return data;
@@ -62,6 +68,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration {
         protected abstract void FromArray(Byte[] bytes, out Object value);
 
         public Byte[] ToArray(Object value, Boolean isBigEndian) {
+            IsBigEndian = isBigEndian;
             Byte[] bytes;
             ToArray(value, out bytes);
             return bytes;

@@ -13,6 +13,9 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
     /// </typeparam>
     public class FlagServiceProgram<TEnum> : ServiceProgram<TEnum>
     {
+        internal FlagServiceProgram(int prefix, long mainIdentifier, int subIdentifier)
+            : base(prefix, mainIdentifier, subIdentifier) { }
+
         #region Protected Methods
 
         /// <summary>
