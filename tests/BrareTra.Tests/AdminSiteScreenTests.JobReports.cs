@@ -114,6 +114,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AReportParameterIsBoundToTheEditorOfItsPostedKind()
+        {
+            var context = Controller<JobDataViewController>().ControllerContext;
+            context.HttpContext.Request.Form["ParameterType"] = ((int)EvnoNiaParameterType.DateRange).ToString();
+            var posted = new System.Collections.Specialized.NameValueCollection { { "Name", "Period" } };
+
+            var bound = new ReportParameterModelBinder().BindModel(context, new ModelBindingContext
+            {
+                ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(BaseReportParameterViewModel)),
+                ValueProvider = new NameValueCollectionValueProvider(posted, System.Globalization.CultureInfo.InvariantCulture)
+            });
+
+            Assert.Equal("Period", Assert.IsType<ParameterDateRangeViewModel>(bound).Name);
+        }
+
+        [Fact]
         public void JobReportRefusesNoNameAnUnknownReportAndDeletingTheLastOne()
         {
             AdminJobAndAnotherUser();
