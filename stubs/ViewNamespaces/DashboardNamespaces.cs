@@ -1,2 +1,4 @@
-// Stand-in: empty declaration of a namespace that 001 Reporting/DashboardService.cs only imports and no part holds.
+// Stand-in: empty declarations of namespaces that 001 Reporting/DashboardService.cs and Web/Controllers/DashboardController.cs
+// only import and no part holds.
 namespace BrareTra.Common.Identity { }
+namespace BrareTra.Serialization { }

@@ -1,37 +1,36 @@
 using System.Linq;
-using BrareTra.RALNOTEC.DataLayer;
+using System.Web.Mvc;
 using BrareTra.RALNOTEC.Reporting;
-using Ninject;
+using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.Dashboard;
 using Xunit;
 
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The dashboard's components (Reporting.DashboardService, as the site binds it).
+    /// The dashboard (DashboardController on Reporting.DashboardService and the Dashboard table).
     /// </summary>
     public partial class AdminSiteScreenTests
     {
         [Fact]
-        public void DashboardComponentIsReadForItsUserAndRetitledOnlyByItsOwnerAddingStopsAtItsTSql()
+        public void DashboardShowsTheSignedInUsersComponentsRetitlesOneAndAddingStopsAtItsTSql()
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)new UnitOfWorkFactory().CreateUnitOfWork())
-            {
-                unitOfWork.DataContext.Database.ExecuteSqlCommand("INSERT INTO Dashboard (UserId, TemplateSchema, Title, Settings, Ordinal) VALUES (5, 'graphTemplate', 'This Week', '{}', 1)");
-            }
-            var service = _kernel.Get<IDashboardService>();
-            Assert.Equal("graphTemplate", service.GetTemplates().Single().Schema);
+            _database.Execute(@"INSERT INTO User (UserId, UserName, NetworkName, DateModified) VALUES (5, 'admin', 'admin', '2026-01-01'), (6, 'bob', 'bob', '2026-01-01');
+                INSERT INTO Dashboard (UserId, TemplateSchema, Title, Settings, Ordinal) VALUES (5, 'graphTemplate', 'This Week', '{}', 1), (6, 'graphTemplate', 'Bob''s', '{}', 1);");
 
-            var component = service.GetDashboard(5).Single();
-            Assert.Equal(new object[] { "graphTemplate", "This Week", 1 }, new object[] { component.TemplateSchema, component.Title, component.Ordinal });
-            component.Title = "Last Week";
-            component.UserId = 6;
-            Assert.Equal(0, service.UpdateComponent(component).SavedId);
-            component.UserId = 5;
-            Assert.Equal(1, service.UpdateComponent(component).SavedId);
-            Assert.Equal("Last Week", service.GetComponent(component.Id).Title);
+            var shown = (IndexViewModel)((ViewResult)Controller<DashboardController>().Index()).Model;
+            var component = shown.Components.Single();
+            Assert.Equal("This Week", component.Title);
+
+            var edit = new AddEditViewModel { DashboardComponentId = component.DashboardComponentId, Title = "Last Week", SelectedTemplateResourceName = "graphTemplate", Position = 1 };
+            Assert.IsType<EmptyResult>(Controller<DashboardController>().EditComponent(edit));
+            var refreshed = (DashboardComponentViewModel)((PartialViewResult)Controller<DashboardController>().RefreshComponent(component.DashboardComponentId)).Model;
+            Assert.Equal("Last Week", refreshed.Title);
+            // the graph template names no query: no rows
+            Assert.Equal(0, refreshed.DataTable.Rows.Count);
 
             // INSERT … OUTPUT INSERTED.Id is T-SQL
-            Assert.Throws<DashboardException>(() => service.AddComponent(component));
+            Assert.Throws<DashboardException>(() => Controller<DashboardController>().AddComponent(edit));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Web.Mvc;
 using Newtonsoft.Json;
+using NLog;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Web.ViewModels.Dashboard;
@@ -24,15 +25,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         readonly IReportDataService mReportDataService;
 
+        readonly DataLayer.IUserService mUserService;
+
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+
         /// <summary>
         /// DI Constructor
         /// </summary>
         /// <param name="dashboardService"></param>
         /// <param name="reportDataService"></param>
-        public DashboardController(IDashboardService dashboardService, IReportDataService reportDataService)
+        /// <param name="userService">finds the signed-in user, whose components the dashboard shows</param>
+        public DashboardController(IDashboardService dashboardService, IReportDataService reportDataService, DataLayer.IUserService userService)
         {
             mDashboardService = dashboardService;
             mReportDataService = reportDataService;
+            mUserService = userService;
         }
         
         /// <summary>
@@ -43,7 +50,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Index() 
         {
-            return View(new DashboardViewModel());
+            return View(new IndexViewModel { Components = mDashboardService.GetDashboard(SignedInUserId()).Select(c => new DashboardComponentViewModel(c)).ToList() });
         }
 
 
@@ -71,24 +78,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             try
             {
-                var component = mDashboardService.GetById(componentId);
+                var component = mDashboardService.GetComponent(componentId);
 
                 // DataSourceParameters is stored as a JSON object of string names to string
                 // values, the shape AddComponent and EditComponent write.
-                var toEdit = JsonConvert.DeserializeObject<Dictionary<string,string>>(component.DataSourceParameters);
+                var toEdit = JsonConvert.DeserializeObject<Dictionary<string,string>>(component.Settings);
 
                 return PartialView("_AddEditComponent",
                     new AddEditViewModel()
                         {
                             DataTable = GetTemplateColumns(component),
-                            TemplateId = component.TemplateId,
+                            SelectedTemplateResourceName = component.TemplateSchema,
                             Templates = GetSelectListTemplates(),
-                            Name = component.Name,
-                            Description = component.Description,
-                            Id = componentId,
-                            ComponentType = component.DashboardComponentType,
-                            RefreshInterval = component.RefreshInterval,
-                            Rank = component.Rank,
+                            Title = component.Title,
+                            DashboardComponentId = componentId,
+                            Position = component.Ordinal,
                             ParameterGroup = toEdit
 
 
@@ -117,7 +121,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var model = new EditParametersViewModel
                             {
                                 Parameters = new Dictionary<string, string>(),
-                                MetaData = mReportDataService.GetTemplateDefinition(templateId).MetaData,
+                                MetaData = mDashboardService.GetTemplate(templateId).Parameters,
                                 InlineEditable = true
                             };
 
@@ -157,20 +161,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     sqlParameters.Add(item.Key, item.Value as string);
                 }
             }
+            // For now, only DataTables can be created via the UX
             var dc = new DashboardComponent
                          {
-                             DataSource = toAdd.TemplateId,
-                             DataSourceParameters = JsonConvert.SerializeObject(sqlParameters),
-                             Name = toAdd.Name,
-                             Description = toAdd.Description,
-                             RefreshInterval = toAdd.RefreshInterval,
-                             Rank = toAdd.Rank
+                             UserId = SignedInUserId(),
+                             TemplateSchema = toAdd.SelectedTemplateResourceName,
+                             Settings = JsonConvert.SerializeObject(sqlParameters),
+                             Title = toAdd.Title,
+                             Ordinal = toAdd.Position
                          };
 
-            // For now, only DataTables can be created via the UX
-            dc.DashboardComponentType = DashboardComponentType.DataTable;
-
-            mDashboardService.Add(dc);
+            mDashboardService.AddComponent(dc);
 
             return new EmptyResult();
         }
@@ -193,7 +194,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // Unlike AddComponent, the edit path checks the name before saving and returns the
             // message instead of updating.
-            var checkNameKeyErr = CheckNameExists(toEdit.Name,true);
+            var checkNameKeyErr = CheckNameExists(toEdit.Title,true);
 
             if (!checkNameKeyErr.IsNullOrEmpty())
             {
@@ -215,17 +216,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // from the posted form, with Id marking which row to replace.
             var dc = new DashboardComponent
                          {
-                             Id = toEdit.Id,
-                             DataSource = toEdit.TemplateId,
-                             DataSourceParameters = JsonConvert.SerializeObject(sqlParameters),
-                             Name = toEdit.Name,
-                             Description = toEdit.Description,
-                             RefreshInterval = toEdit.RefreshInterval,
-                             Rank = toEdit.Rank,
-                             DashboardComponentType = toEdit.ComponentType
+                             Id = toEdit.DashboardComponentId,
+                             UserId = SignedInUserId(),
+                             TemplateSchema = toEdit.SelectedTemplateResourceName,
+                             Settings = JsonConvert.SerializeObject(sqlParameters),
+                             Title = toEdit.Title,
+                             Ordinal = toEdit.Position
                          };
 
-            mDashboardService.Update(dc);
+            mDashboardService.UpdateComponent(dc);
 
             return new EmptyResult();
         }
@@ -241,7 +240,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult DeleteComponent(int id)
         {
-            mDashboardService.Delete(id);
+            mDashboardService.RemoveComponent(id);
             return new EmptyResult();
         }
 
@@ -258,7 +257,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             try
             {
-                var dc = mDashboardService.GetById(id);
+                var dc = mDashboardService.GetComponent(id);
 
                 return
                     PartialView("_DisplayTabVersion", new DashboardComponentViewModel(dc) { DataTable = GetTemplateColumns(dc) });
@@ -285,19 +284,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             try
             {
-                switch (toRefresh.DashboardComponentType)
-                {
-                    case DashboardComponentType.DataTable:
-                        // The stored JSON parameters are deserialized again for every refresh, so
-                        // the current template data is fetched each time.
-                        var returnDT = mReportDataService.GetTemplateData(toRefresh.DataSource, JsonConvert.DeserializeObject<Dictionary<string,string>>(toRefresh.DataSourceParameters));
+                // The stored JSON parameters are deserialized again for every refresh, so
+                // the current template data is fetched each time (the template's query).
+                var parameters = JsonConvert.DeserializeObject<Dictionary<string, object>>(toRefresh.Settings);
+                var returnDT = mReportDataService.GetDashboardData(mDashboardService.GetTemplate(toRefresh.TemplateSchema).Queries.FirstOrDefault(), parameters);
 
-                        return returnDT;
-                    default:
-
-                        // Types other than DataTable have no tabular data to load here.
-                        return new DataTable();
-                }
+                return returnDT.Table ?? new DataTable();
             }
             catch (Exception)
             {
@@ -313,11 +305,46 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Only each template's ID and Name are copied; the view needs nothing more for the
             // selection list.
             var templates = new List<TemplateListItemViewModel>();
-            foreach (var template in mReportDataService.GetTemplates())
+            foreach (var template in mDashboardService.GetTemplates())
             {
-                templates.Add(new TemplateListItemViewModel { Id = template.ID, Name = template.Name });
+                templates.Add(new TemplateListItemViewModel { Id = template.Schema, Name = template.Schema });
             }
             return templates;
+        }
+
+        /// <summary>
+        /// The message refusing a title that another of the user's components has (an edited
+        /// component may keep its own), or null.
+        /// </summary>
+        string CheckNameExists(string name, bool isEdit)
+        {
+            var named = mDashboardService.GetDashboard(SignedInUserId()).Count(c => c.Title == name);
+            return named > (isEdit ? 1 : 0) ? "A dashboard component with this title exists." : null;
+        }
+
+        /// <summary>
+        /// The refusal of a posted form: status 400 with the messages.
+        /// </summary>
+        ActionResult InvalidPartialResult(string message)
+        {
+            return new HttpStatusCodeResult(System.Net.HttpStatusCode.BadRequest, message);
+        }
+
+        /// <summary>
+        /// No change made: the message for the page to show.
+        /// </summary>
+        ActionResult EmptyResult_PromptAMessage(string message)
+        {
+            return Content(message);
+        }
+
+        /// <summary>
+        /// The signed-in user's id (-1 when the user is not found).
+        /// </summary>
+        int SignedInUserId()
+        {
+            var user = mUserService.GetByNetworkName(CurrentUser.UserName);
+            return user == null ? -1 : user.UserId;
         }
         #endregion
     }

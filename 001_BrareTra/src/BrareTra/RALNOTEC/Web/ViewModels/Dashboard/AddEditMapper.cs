@@ -29,8 +29,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Dashboard
             // The 50-character limit is checked before trimming, so the stored title can be
             // shorter than the one validated. For example, "  Sales  " is stored as "Sales".
             existingDomain.Title = model.Title.Trim();
-            existingDomain.ReportDefinitionId = model.SelectedTemplateResourceName;
-            existingDomain.Position = model.Position;
+            existingDomain.TemplateSchema = model.SelectedTemplateResourceName;
+            existingDomain.Ordinal = model.Position;
         }
 
         /// <summary>
@@ -40,8 +40,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Dashboard
         {
             existingModel.DashboardComponentId = domainModel.DashboardComponentId;
             existingModel.Title = domainModel.Title;
-            existingModel.Position = domainModel.Position;
-            existingModel.SelectedTemplateResourceName = domainModel.ReportDefinitionId;
+            existingModel.Position = domainModel.Ordinal;
+            existingModel.SelectedTemplateResourceName = domainModel.TemplateSchema;
         }
         #endregion
     }

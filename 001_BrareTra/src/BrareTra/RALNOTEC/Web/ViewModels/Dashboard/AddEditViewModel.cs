@@ -24,6 +24,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Dashboard
         [Required(ErrorMessageResourceName = nameof(Create.DashboardTitleRequired), ErrorMessageResourceType = typeof(Create))]
         [MaxLength(50, ErrorMessageResourceName = nameof(Create.DashboardTitleTooLong), ErrorMessageResourceType = typeof(Create))]
         public string Title { get; set; }
+
+        /// <summary>
+        /// The template's parameter values by name, as the parameter form posts them.
+        /// </summary>
+        public Dictionary<string, string> ParameterGroup { get; set; }
+
+        /// <summary>
+        /// The rows of the component's template data shown beside the form.
+        /// </summary>
+        public System.Data.DataTable DataTable { get; set; }
         #endregion
     }
 }

@@ -6,6 +6,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Dashboard
     public enum DashboardComponentType
     {
         StatPanel   = 1,
-        Chart       = 2
+        Chart       = 2,
+        DataTable   = 3,
+        ReportDisplay = 4
     }
 }
