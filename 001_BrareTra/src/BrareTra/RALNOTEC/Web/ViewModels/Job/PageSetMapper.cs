@@ -9,10 +9,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
         {
             // Members are copied only when the source object is non-null; the same condition
             // applies in both directions.
-            CreateMap<PageSetViewModel, PageSet>()
+            SafeMapper.CreateMap<PageSetViewModel, PageSet>()
                 .ForAllMembers(opt => opt.Condition(src => src != null));
 
-            CreateMap<PageSet, PageSetViewModel>()
+            SafeMapper.CreateMap<PageSet, PageSetViewModel>()
                .ForAllMembers(opt => opt.Condition(src => src != null));
         }
     }

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
         {
             foreach (SecurityProfileListItemViewModel viewModel in viewModelList)
             {
-                Models.SecurityProfile domainModel = domainModelList.Find(t => t.ID == viewModel.ID);
+                Models.SecurityProfile domainModel = domainModelList.Find(t => t.Id == viewModel.Id);
 
                 if (domainModel != null)
                 {
@@ -28,7 +28,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
             // A null record is ignored rather than raising an error.
             if (domainModel != null)
             {
-                CloneProperties(domainModel, existingModel);
+                base.MapToModel(existingModel, domainModel);
             }
         }
     }
