@@ -130,6 +130,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ANumberParameterTakesThePostedValueWithinItsRangeOnlyWhenItMayBeChanged()
+        {
+            var stored = new ParameterNumber { MinValue = 1, MaxValue = 10, Value = 5, IsOverridable = true };
+            new ParameterNumberMapper().MapToDomain(stored, new ParameterNumberViewModel { Value = 40 });
+            Assert.Equal(10, stored.Value);
+
+            stored.IsOverridable = false;
+            new ParameterNumberMapper().MapToDomain(stored, new ParameterNumberViewModel { Value = 2 });
+            Assert.Equal(10, stored.Value);
+        }
+
+        [Fact]
         public void JobReportRefusesNoNameAnUnknownReportAndDeletingTheLastOne()
         {
             AdminJobAndAnotherUser();

@@ -24,6 +24,15 @@ namespace BrareTra.RALNOTEC.Models
         public bool Required { get; set; }
         public bool AllowNull { get; set; }
 
+        // What the parameter editors (Web ViewModels/Shared Parameter*Mapper) read and write: whether the user may
+        // change the value (IsOverridable) and has changed it (IsOverridden), whether its editor is shown, and its
+        // caption and localization under the names the editors use.
+        public bool IsOverridable { get; set; }
+        public bool IsOverridden { get; set; }
+        public bool ShowEditor { get; set; }
+        public bool IsNameLocalized => IsLocalized;
+        public string DisplayName { get => Title; set => Title = value; }
+
         /// <summary>A value's text in the parameter's resources (GetLocalizedElement).</summary>
         protected string Localize(string value) => GetLocalizedElement(value);
 
