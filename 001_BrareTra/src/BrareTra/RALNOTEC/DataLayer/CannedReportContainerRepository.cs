@@ -5,6 +5,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     internal class CannedReportContainerRepository : BaseRepository<CannedReportContainer>, ICannedReportContainerRepository
     {
+        public CannedReportContainerRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         public int ChildCount(int documentId)
         {
             return 0;

@@ -6,6 +6,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     internal class CannedReportRepository : BaseRepository<CannedReport>, ICannedReportRepository
     {
+        public CannedReportRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         /// <summary>
         /// Always zero, whatever documentId is given.
         /// </summary>

@@ -7,6 +7,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     class JobDataViewRepository : BaseRepository<JobDataView>, IJobDataViewRepository
     {
+        public JobDataViewRepository(BrareTraUnitOfWork unitOfWork)
+            : base(unitOfWork)
+        {
+        }
+
         
         public void Create(JobDataView toCreate) { }
 
