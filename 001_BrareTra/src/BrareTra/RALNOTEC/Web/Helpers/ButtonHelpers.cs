@@ -150,6 +150,22 @@ namespace BrareTra.RALNOTEC.Web
         }
     }
 
+    /// <summary>A date and a time as the task lists write them, in the page's culture.</summary>
+    public static class PageDateTimeExtensions
+    {
+        /// <summary>The date with the month abbreviated (13 Dec 2026).</summary>
+        public static string GetBrareTraDateTimeAbbreviated(this DateTime value)
+        {
+            return value.ToString("d MMM yyyy");
+        }
+
+        /// <summary>The time of day, short (the culture's "t" pattern).</summary>
+        public static string GetBrareTraFormattedTime(this DateTime value)
+        {
+            return value.ToString("t");
+        }
+    }
+
     /// <summary>Writes an opening tag now and its closing tag when disposed (the end of a using block).</summary>
     internal class ClosingTag : IDisposable
     {

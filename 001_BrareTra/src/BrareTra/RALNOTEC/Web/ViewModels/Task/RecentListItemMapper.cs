@@ -14,6 +14,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
             existingModel.EndTimeStamp = domainModel.EndTimeStamp.Value;
             existingModel.Name = domainModel.Name;
             existingModel.State = domainModel.State;
+            existingModel.StateUpdateTime = domainModel.UpdateTimeStamp;
             existingModel.TaskId = domainModel.TaskId;
             existingModel.TaskStatusId = domainModel.TaskStatusId;
             existingModel.InitiatorName = domainModel.InitiatorName;

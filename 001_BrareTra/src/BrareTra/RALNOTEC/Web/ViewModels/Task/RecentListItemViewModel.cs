@@ -20,6 +20,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
 
         public PATaskState State { get; set; }
 
+        public DateTime? StateUpdateTime { get; set; }
+
         public int? TaskId { get; set; }
 
         public int TaskStatusId { get; set; }
