@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// supply the service instead.
         /// </summary>
         public ParameterGroupMapper()
-            : this(new GroupService())
+            : this(new GroupService(new UnitOfWorkFactory(), new RepositoryFactory()))
         {
         }
 
@@ -44,14 +44,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 
             // Cast between the form's membership type and the stored one; the two enums must keep
             // matching values or the stored type changes meaning.
-            existingDomain.MembershipType = (PAGroupMembershipType)model.Type;
+            existingDomain.GroupType = (PAGroupMembershipType)model.Type;
         }
 
         public override void MapToModel(ParameterGroupViewModel existingModel, ParameterGroup domainModel)
         {
             base.MapToModel(existingModel, domainModel);
 
-            existingModel.Type = domainModel.MembershipType;
+            existingModel.Type = domainModel.GroupType;
         }
 
         #endregion
