@@ -231,7 +231,6 @@ namespace Microsoft.Owin.Security { }
 namespace Microsoft.Security.Application { }
 namespace Ninject.Extensions.ContextPreservation { }
 namespace ObriRia.Controllers { }
-namespace ObriRia.Resources { }
 namespace PA7Web.Credentials { }
 namespace System.Web.Html { }
 namespace System.Web.HtmlControls { }
