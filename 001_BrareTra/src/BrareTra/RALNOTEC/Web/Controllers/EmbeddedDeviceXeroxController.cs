@@ -228,12 +228,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (validateResult.Success)
             {
                 var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
-                var serialNumber = await xerowelveFen.GetSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo);
-                if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
-                    validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
-                else if (!serialNumber.Success)
-                    validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
-                else
+                var serialNumber = await ReadSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo, validateResult);
+                if (serialNumber != null)
                 {
                     if (embeddedCopier.AutoSerialNumber)
                         embeddedCopier.SerialNumber = serialNumber.Data;
@@ -247,9 +243,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     {
                         var result = await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
                         if (!result.Success)
-                            validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
-                                ? "Invalid administrator ID or password"
-                                : "Unknown registration error, please try reboot the printer and try again");
+                            AddRegistrationError(validateResult, result);
                         else
                             validateResult = this.embeddedService.CreateEmbedded(embeddedCopier);
                     }
@@ -523,21 +517,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // serial number and address unless another copier has that serial number
             var validateResult = device.Validate();
             var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
-            var serialNumber = await xerowelveFen.GetSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo);
-            if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
-                validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
-            else if (!serialNumber.Success)
-                validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
-            else
+            var serialNumber = await ReadSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo, validateResult);
+            if (serialNumber != null)
             {
                 var other = embeddedService.GetEmbedded(device.Type, serialNumber.Data);
                 var result = other != null && other.DeviceId != device.DeviceId ? null : await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
                 if (result == null)
                     validateResult.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
                 else if (!result.Success)
-                    validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
-                        ? "Invalid administrator ID or password"
-                        : "Unknown registration error, please try reboot the printer and try again");
+                    AddRegistrationError(validateResult, result);
                 else
                 {
                     device.SerialNumber = serialNumber.Data;
@@ -548,6 +536,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(new { success = validateResult.Success, message = validateResult.Success ? "Registration success" : validateResult.ToString() });
 #endif
+        }
+
+        /// <summary>
+        /// The device's serial number read through its Xerox server; null, with the reason added to the
+        /// validation result, when the administrator password is wrong or the device can't be read.
+        /// </summary>
+        private async Task<APIResult<string>> ReadSerialNumberAsync(string xeroxServer, MFPAuthInfo authInfo, ValidateResult validateResult)
+        {
+            var serialNumber = await xerowelveFen.GetSerialNumberAsync(xeroxServer, authInfo);
+            if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
+                validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
+            else if (!serialNumber.Success)
+                validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
+            else
+                return serialNumber;
+            return null;
+        }
+
+        /// <summary>
+        /// Why the Xerox server refused to register the device.
+        /// </summary>
+        private static void AddRegistrationError(ValidateResult validateResult, APIResult<int> result)
+        {
+            validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
+                ? "Invalid administrator ID or password"
+                : "Unknown registration error, please try reboot the printer and try again");
         }
 
         /// <summary>
