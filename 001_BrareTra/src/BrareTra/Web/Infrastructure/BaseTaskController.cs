@@ -5,6 +5,7 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.Task;
 
 namespace BrareTra.Web.Infrastructure
@@ -97,7 +98,7 @@ namespace BrareTra.Web.Infrastructure
                 return result;
             if (fileUploads != null)
                 UploadFiles(fileUploads, BrareTra.RALNOTEC.ImportExport.FileImportSourceUpload.UploadFolder(_settingsService.GetTaskSettings().PayloadDirectoryPath, toStart.TaskId));
-            _taskService.Schedule(toStart.TaskId);
+            result.TaskStatusId = _taskService.Schedule(toStart.TaskId);
             return result;
         }
 
@@ -117,6 +118,20 @@ namespace BrareTra.Web.Infrastructure
         {
             ViewBag.TaskId = taskId;
             return View("AjaxOperationStart", new AjaxResult { Data = new { TaskStatusId = _taskService.Schedule(taskId) } });
+        }
+
+        /// <summary>
+        /// Leaves the files of the upload-and-run dialog where the task's upload source collects
+        /// them and runs the stored task now; a task of no such id is refused.
+        /// </summary>
+        protected ActionResult TaskStart(TaskUploadAndRunViewModel model, string operation)
+        {
+            var uploads = new List<HttpPostedFileBase>(model.UploadedFiles ?? new List<HttpPostedFileBase>()) { model.File };
+            StartTaskResult started = StartSavedTask(model.TaskId ?? 0, uploads);
+            if (!started.Success)
+                return Json(new { success = false, errors = started.Errors.Select(e => e.Message) });
+            ViewBag.TaskId = model.TaskId;
+            return View("AjaxOperationStart", new AjaxResult { Data = new { TaskStatusId = started.TaskStatusId } });
         }
 
         /// <summary>

@@ -1001,7 +1001,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
-#if JOB_MERGE_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
         public ActionResult ImportStart(TaskUploadAndRunViewModel model)
         {
@@ -1009,7 +1008,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // bare id.
             return TaskStart(model, "ITaskManager.ImportStart");
         }
-#endif
         
 
         [HttpGet, AjaxOrChildActionOnly]
@@ -1021,17 +1019,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
-#if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
         public ActionResult ImportUploadDialog(int id, bool redirect = false)
         {
             return PartialView("_ImportUploadAndRunModal", new TaskUploadAndRunViewModel
                 {
-                    Id = id,
+                    TaskId = id,
                     Redirect = redirect
                 });
         }
-#endif
 
 #if JOB_MERGE_OTHER_VERSION
         [HttpGet, AjaxOrChildActionOnly]
@@ -1297,6 +1293,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return new FileImportSourceNetworkFolder();
                 case PAImportSourceType.FtpDownload:
                     return new FileImportSourceFtpDownload();
+                case PAImportSourceType.Upload:
+                    return new FileImportSourceUpload();
             }
             return null;
         }
