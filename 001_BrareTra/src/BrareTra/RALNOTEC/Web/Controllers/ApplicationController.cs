@@ -103,8 +103,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
          return Result(applicationService.UpdateApplication(application));
       }
 
-#if APP_TRACK_OPTION
-      // another version's switch: here GeneralSettings.AppTrackOnly is always true (README)
       [HttpPost]
       [AjaxOnly]
       [ValidateAntiForgeryToken]
@@ -112,7 +110,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       {
          return null;
       }
-#endif
 
       protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
       {
