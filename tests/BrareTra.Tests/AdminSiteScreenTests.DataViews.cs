@@ -143,5 +143,25 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "Costs", "Pages" }, items.Select(i => i.Text));
             Assert.Equal(new[] { false, true }, items.Select(i => i.Active));
         }
+
+        [Fact]
+        public void JobGridReadsADataViewWithItsColumnsAndWhetherItIsItsUsersDefault()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+            var views = _kernel.Get<IJobDataViewService>();
+            var view = views.GetById(id);
+            view.IsDefault = true;
+            views.Update(view);
+            Controller<JobDataViewController>().ChangeSortDirection(id, PASortDirection.Descending, 1);
+
+            var read = Controller<MyJobsController>().GetDataView(id);
+            Assert.Equal("Pages", Field(read, "Name"));
+            Assert.True((bool)Field(read, "DefaultDataView"));
+            var columns = ((System.Collections.IEnumerable)Field(read, "Columns")).Cast<object>().ToList();
+            Assert.Equal(new object[] { "DocumentName", "PhysicalPages" }, columns.Select(c => c.GetType().GetProperty("ColumnName").GetValue(c)));
+            Assert.Equal(new object[] { 1, 2 }, columns.Select(c => c.GetType().GetProperty("Order").GetValue(c)));
+            Assert.Equal(new object[] { false, true }, columns.Select(c => c.GetType().GetProperty("IsDesending").GetValue(c)));
+        }
     }
 }

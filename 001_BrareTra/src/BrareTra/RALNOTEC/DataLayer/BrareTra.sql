@@ -738,7 +738,9 @@ CREATE TABLE JobDataView (
     UserId             INTEGER NOT NULL,
     UserModified       NVARCHAR(256),
     DateModified       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-    JobDataViewColumns TEXT
+    JobDataViewColumns TEXT,
+    DateCreated        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    ReportId           INTEGER
 );
 
 -- Custom job reports (JobCustomReport model): a user's named report of a job search; its criteria

@@ -25,6 +25,10 @@ namespace BrareTra.RALNOTEC.JobReport
         JobDataView GetById(int id);
         List<JobDataView> GetAllDataViewsForUser(int userId);
         /// <summary>
+        /// The view with its owner (Users) and the owner's default view.
+        /// </summary>
+        JobDataView GetDataView(int id);
+        /// <summary>
         /// currentIndex is the column's position before the move takes effect.
         /// </summary>
         void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange);

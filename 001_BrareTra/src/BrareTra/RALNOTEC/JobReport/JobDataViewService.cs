@@ -51,6 +51,7 @@ namespace BrareTra.RALNOTEC.JobReport
 
             CloneColumns(toCreate);
             NormaliseModifiedDateTimes(toCreate);
+            toCreate.DateCreated = toCreate.DateModified;
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
                 unitOfWork.DataContext.JobDataViews.Add(toCreate);
@@ -128,6 +129,21 @@ namespace BrareTra.RALNOTEC.JobReport
             }
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JobDataView GetDataView(int id)
+        {
+            var dataView = GetById(id);
+            if (dataView == null)
+                return null;
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
+                dataView.Users.DefaultJobView = unitOfWork.DataContext.JobDataViews.Where(v => v.UserId == dataView.UserId && v.IsDefault)
+                    .Select(v => v.JobDataViewId).FirstOrDefault();
+            }
+            return dataView;
+        }
+
         private bool ValidateDataView(JobDataView dataView)
         {
             return dataView != null && !string.IsNullOrWhiteSpace(dataView.Name);
@@ -179,6 +195,8 @@ namespace BrareTra.RALNOTEC.JobReport
         {
             dataView.JobColumns = string.IsNullOrEmpty(dataView.JobDataViewColumns) ? new List<JobColumn>()
                 : JsonConvert.DeserializeObject<List<JobColumn>>(dataView.JobDataViewColumns);
+            for (int i = 0; i < dataView.JobColumns.Count; i++)
+                dataView.JobColumns[i].Order = i + 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

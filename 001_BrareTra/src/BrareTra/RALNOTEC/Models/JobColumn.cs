@@ -55,6 +55,28 @@ namespace BrareTra.RALNOTEC.Models
         public object DefaultValue { get; set; }
         public string Unit { get; set; }
 
+        // What the job grid's data view (BaseJobController.GetDataView) reads of a column: whether the grid sorts
+        // and shows it and hides it while filtered, its place in the view (Order, from 1; the service sets it as it
+        // reads the view, whose columns are addressed by place, so it is also the column's id in the view), its
+        // place among the sorted columns (RowOrder), whether it is sorted, its key, heading and width.
+        public bool IsSortable { get; set; } = true;
+        public bool IsVisible { get; set; } = true;
+        public bool HideOnFilter { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int Order { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int JobDataViewColumnId => Order;
+        [Newtonsoft.Json.JsonIgnore]
+        public int RowOrder { get => SortOrder; set => SortOrder = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public bool Sort => SortDirection != PASortDirection.None;
+        [Newtonsoft.Json.JsonIgnore]
+        public string ColumnName { get => ColumnKey; set => ColumnKey = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public string HeaderText { get => DisplayName; set => DisplayName = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int ColumnSize { get => AverageWidth; set => AverageWidth = value; }
+
         public JobColumn()
         {
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Models
@@ -120,6 +121,39 @@ namespace BrareTra.RALNOTEC.Models
         /// Can be null until assigned, since the constructor does not create a list.
         /// </summary>
         public List<JobColumn> JobColumns
+        {
+            get { return this._JobColumns; }
+            set { this._JobColumns = value; }
+        }
+
+        /// <summary>
+        /// The names the job grid's data view (BaseJobController.GetDataView) reads: the view's id, its
+        /// creation date, the report it was saved from, its owner (UserId's user, filled by the service)
+        /// and its columns.
+        /// </summary>
+        [NotMapped]
+        public int Id
+        {
+            get { return this._id; }
+            set { this._id = value; }
+        }
+
+        public DateTime DateCreated { get; set; }
+
+        [NotMapped]
+        public DateTime CreatedDate
+        {
+            get { return this.DateCreated; }
+            set { this.DateCreated = value; }
+        }
+
+        public int? ReportId { get; set; }
+
+        [NotMapped]
+        public User Users { get; set; }
+
+        [NotMapped]
+        public List<JobColumn> Columns
         {
             get { return this._JobColumns; }
             set { this._JobColumns = value; }

@@ -53,6 +53,13 @@ namespace BrareTra.RALNOTEC.Models
                 .Any(e => string.Equals(e.Trim(), toCheck.Trim(), StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>
+        /// The user's default job data view (the one of theirs marked IsDefault; 0 for none), as the
+        /// job data view service fills it; no column.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int DefaultJobView { get; set; }
+
         public UserProfile UserProfile { get; set; }
         public SecurityProfile SecurityProfile { get; set; }    
 

@@ -289,7 +289,6 @@ namespace BrareTra.Web.Infrastructure
 
             return PartialView("Partials/_DataViewColumnsList", dataView);
         }
-#if JOB_DATA_VIEWS
 
         [HttpGet()]
         [AjaxOnly()]
@@ -313,7 +312,7 @@ namespace BrareTra.Web.Infrastructure
                 {
                     IsCustom = c.IsCustom,
                     CustomFieldId = c.CustomFieldId,
-                    IsDesending = c.SortDirection == PASortDirection.Desc,
+                    IsDesending = c.SortDirection == PASortDirection.Descending,
                     IsSortable = c.IsSortable,
                     IsVisible = c.IsVisible,
                     Order = c.Order,
@@ -324,11 +323,10 @@ namespace BrareTra.Web.Infrastructure
                     HideOnFilter = c.HideOnFilter,
                     HeaderText = c.HeaderText,
                     ColumnSize = c.ColumnSize,
-                    DataTypeId = _customFieldService.GetCustomField(c.ColumnName) == null ? ((int)DataBoundFieldType.None) : ((int)DataBoundFieldType.Label),
+                    DataTypeId = _customFieldService.GetField(c.ColumnName) == null ? ((int)DataBoundFieldType.None) : ((int)DataBoundFieldType.Label),
                     JobDataViewColumnId = c.JobDataViewColumnId
                 })
             }, JsonRequestBehavior.AllowGet);
         }
-#endif
     }
 }
