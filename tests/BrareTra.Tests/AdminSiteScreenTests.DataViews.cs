@@ -163,5 +163,24 @@ namespace BrareTra.Tests
             Assert.Equal(new object[] { 1, 2 }, columns.Select(c => c.GetType().GetProperty("Order").GetValue(c)));
             Assert.Equal(new object[] { false, true }, columns.Select(c => c.GetType().GetProperty("IsDesending").GetValue(c)));
         }
+
+        [Fact]
+        public void DataViewIsCopiedThroughTheCreateFormWithItsNameAndColumns()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            int costs = CreateDataView("Costs", "DocumentName", "TotalCost");
+            var views = Controller<JobDataViewController>();
+
+            var form = (ViewResult)views.CopyJobDataView(costs, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs);
+            var copy = (DataViews.CreateViewModel)form.Model;
+            Assert.Equal("Create", form.ViewName);
+            Assert.Equal("Costs", copy.JobDataView.Name);
+            Assert.Equal(admin, copy.JobDataView.BelongsToId);
+            Assert.Equal(new[] { admin }, copy.JobDataView.JobDataViewUsers.Select(u => u.UserId));
+
+            views.Create(new DataViews.CreateViewModel { Name = copy.JobDataView.Name, CopyFromId = copy.CopyFromId });
+            Assert.Equal(new[] { "Costs", "Costs" }, MyDataViews().Select(v => v.Name));
+            Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
+        }
     }
 }

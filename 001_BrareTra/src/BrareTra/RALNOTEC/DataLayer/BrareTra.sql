@@ -740,7 +740,8 @@ CREATE TABLE JobDataView (
     DateModified       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     JobDataViewColumns TEXT,
     DateCreated        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-    ReportId           INTEGER
+    ReportId           INTEGER,
+    IsPublic           BIT NOT NULL DEFAULT 0
 );
 
 -- Custom job reports (JobCustomReport model): a user's named report of a job search; its criteria

@@ -28,6 +28,7 @@ namespace BrareTra.RALNOTEC.JobReport
         /// The view with its owner (Users) and the owner's default view.
         /// </summary>
         JobDataView GetDataView(int id);
+        JobDataView GetJobDataViewDefinition();
         /// <summary>
         /// currentIndex is the column's position before the move takes effect.
         /// </summary>

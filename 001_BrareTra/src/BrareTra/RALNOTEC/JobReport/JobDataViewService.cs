@@ -84,6 +84,7 @@ namespace BrareTra.RALNOTEC.JobReport
                 stored.Name = toUpdate.Name;
                 stored.Description = toUpdate.Description;
                 stored.IsDefault = toUpdate.IsDefault;
+                stored.IsPublic = toUpdate.IsPublic;
                 stored.UserModified = toUpdate.UserModified;
                 stored.DateModified = toUpdate.DateModified;
                 stored.JobDataViewColumns = toUpdate.JobDataViewColumns;
@@ -144,6 +145,15 @@ namespace BrareTra.RALNOTEC.JobReport
             return dataView;
         }
 
+        /// <summary>
+        /// A new, unsaved view with no columns.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JobDataView GetJobDataViewDefinition()
+        {
+            return new JobDataView { JobColumns = new List<JobColumn>() };
+        }
+
         private bool ValidateDataView(JobDataView dataView)
         {
             return dataView != null && !string.IsNullOrWhiteSpace(dataView.Name);
@@ -195,6 +205,7 @@ namespace BrareTra.RALNOTEC.JobReport
         {
             dataView.JobColumns = string.IsNullOrEmpty(dataView.JobDataViewColumns) ? new List<JobColumn>()
                 : JsonConvert.DeserializeObject<List<JobColumn>>(dataView.JobDataViewColumns);
+            dataView.JobDataViewUsers = new List<JobDataViewUser> { new JobDataViewUser { UserId = dataView.UserId } };
             for (int i = 0; i < dataView.JobColumns.Count; i++)
                 dataView.JobColumns[i].Order = i + 1;
         }

@@ -30,6 +30,7 @@ namespace BrareTra.RALNOTEC.Models
 
         public JobDataView()
         {
+            JobDataViewUsers = new List<JobDataViewUser>();
         }
 
         #endregion Constructors
@@ -159,6 +160,43 @@ namespace BrareTra.RALNOTEC.Models
             set { this._JobColumns = value; }
         }
 
+        /// <summary>
+        /// Shared with other users (a copy keeps it).
+        /// </summary>
+        public bool IsPublic { get; set; }
+
+        /// <summary>
+        /// The owner (UserId) by the names the data view screen (JobDataViewController) gives it, and the
+        /// signed-in user who is making the view; the service fills no user record.
+        /// </summary>
+        [NotMapped]
+        public User BelongsTo { get; set; }
+
+        [NotMapped]
+        public int BelongsToId
+        {
+            get { return this._userId; }
+            set { this._userId = value; }
+        }
+
+        [NotMapped]
+        public User LoggedOnUser { get; set; }
+
+        /// <summary>
+        /// The users the view is for: its owner, as the service reads it.
+        /// </summary>
+        [NotMapped]
+        public List<JobDataViewUser> JobDataViewUsers { get; set; }
+
         #endregion Properties
+    }
+
+    /// <summary>
+    /// A user a job data view is for.
+    /// </summary>
+    public class JobDataViewUser
+    {
+        public int UserId { get; set; }
+        public User User { get; set; }
     }
 }

@@ -49,9 +49,37 @@ namespace BrareTra.Web.Infrastructure
         {
             get
             {
-                IUserService users = DataLayerFactory.UserService();
-                User found = users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
+                User found = Record;
                 return found == null ? 0 : found.CompanyId;
+            }
+        }
+
+        /// <summary>
+        /// The id of that user; 0 when there is none.
+        /// </summary>
+        public int UserID
+        {
+            get
+            {
+                User found = Record;
+                return found == null ? 0 : found.UserId;
+            }
+        }
+
+        /// <summary>
+        /// That user's record, where a screen keeps the signed-in user on a model (a job data view's owner).
+        /// </summary>
+        public static implicit operator User(SiteUser user)
+        {
+            return user?.Record;
+        }
+
+        private User Record
+        {
+            get
+            {
+                IUserService users = DataLayerFactory.UserService();
+                return users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
             }
         }
     }

@@ -28,9 +28,9 @@ using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.JobDataView.EditViewModel
 namespace BrareTra.RALNOTEC.Web.Controllers {
     /// <summary>
     /// The signed-in user's job data views (column sets for the job grid): create (a name, the
-    /// columns of another view to start from), list, rename, delete, and the columns added, removed,
-    /// moved and sorted. Views shared with other users and the column settings of another version
-    /// are inside #if JOB_DATA_VIEW_OTHER_VERSION (README).
+    /// columns of another view to start from), copy, list, rename, delete, and the columns added,
+    /// removed, moved and sorted. The column settings of another version are inside
+    /// #if JOB_DATA_VIEW_OTHER_VERSION (README).
     /// </summary>
     public class JobDataViewController : InlineUpdateController {
         private static Logger logger = LogManager.GetCurrentClassLogger();
@@ -291,11 +291,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         }
 
 
-#if JOB_DATA_VIEW_OTHER_VERSION
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult CopyJobDataView(int jobDataViewId, NavigationHeaders navigation) {
-            JobDataView jobDataViewToCopy = jobDataViewService.GetJobDataView(jobDataViewId);
+            JobDataView jobDataViewToCopy = jobDataViewService.GetById(jobDataViewId);
 
             JobDataView newJobDataView = jobDataViewService.GetJobDataViewDefinition();
             newJobDataView.IsPublic = jobDataViewToCopy.IsPublic;
@@ -313,15 +312,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
+            // the form copies the columns of the view it names (Create)
             CreateViewModel viewModel = new CreateViewModel {
                 JobDataView = newJobDataView,
-                NavigationId = navigation?.Id ?? 0,
-                NavigationRowVersion = navigation?.NavigationRowVersion ?? new byte[0]
+                CopyFromId = jobDataViewId,
+                TopLevelNavigation = navigation
             };
 
             return View("Create", viewModel);
         }
-#endif
 
         
         [ValidateAntiForgeryToken]

@@ -47,6 +47,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
             }
         }
 
+        /// <summary>
+        /// The view a copy starts from (JobDataViewController.CopyJobDataView): its name is the form's.
+        /// </summary>
+        public Models.JobDataView JobDataView { get; set; }
+
         public CreateViewModel()
         {
 #if JOB_DATA_VIEW_OTHER_VERSION
