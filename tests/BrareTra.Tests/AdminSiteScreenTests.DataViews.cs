@@ -182,5 +182,17 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "Costs", "Costs" }, MyDataViews().Select(v => v.Name));
             Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
         }
+
+        [Fact]
+        public void DataViewsListTheUsersWithAndWithoutAView()
+        {
+            int[] users = AdminJobAndAnotherUser();
+            CreateDataView("Costs", "DocumentName");
+
+            var list = (DataViews.ListViewModel)((ViewResult)Controller<JobDataViewController>().Index()).Model;
+            Assert.Equal(new[] { users[0] }, list.AssignedUsers.Select(u => u.UserId));
+            Assert.Contains(users[1], list.UnassignedUsers.Select(u => u.UserId));
+            Assert.DoesNotContain(users[0], list.UnassignedUsers.Select(u => u.UserId));
+        }
     }
 }

@@ -24,6 +24,10 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         List<JobColumn> SearchAvailableColumns(string searchTerm);
         /// <summary>
+        /// Every job data view with no columns gets the default ones.
+        /// </summary>
+        void EnsureDefaultColumnsAreSet();
+        /// <summary>
         /// The job report's physical columns (no custom fields).
         /// </summary>
         List<JobColumn> GetAvailableJobReportColumns(bool includeDeprecated);

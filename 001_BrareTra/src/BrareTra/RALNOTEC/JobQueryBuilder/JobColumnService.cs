@@ -123,6 +123,25 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             return columns.Select(column => ToJobColumn(column, rm)).ToList();
         }
 
+        /// <summary>
+        /// Gives every job data view that has no columns the default ones (ListDefaultColumns).
+        /// </summary>
+        public void EnsureDefaultColumnsAreSet()
+        {
+            UnitOfWorkScope(unitOfWork =>
+            {
+                var empty = unitOfWork.DataContext.JobDataViews
+                    .Where(v => v.JobDataViewColumns == null || v.JobDataViewColumns == "" || v.JobDataViewColumns == "[]").ToList();
+                if (empty.Count > 0)
+                {
+                    string defaults = Newtonsoft.Json.JsonConvert.SerializeObject(ListDefaultColumns());
+                    empty.ForEach(v => v.JobDataViewColumns = defaults);
+                    unitOfWork.Commit();
+                }
+                return empty.Count;
+            });
+        }
+
         public List<JobColumn> SearchAvailableColumns(string searchTerm)
         {
             return ListReportingColumns().Where(c => c.Key.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0

@@ -30,6 +30,11 @@ namespace BrareTra.RALNOTEC.JobReport
         JobDataView GetDataView(int id);
         JobDataView GetJobDataViewDefinition();
         /// <summary>
+        /// The users who have a job data view, and those who have none.
+        /// </summary>
+        List<User> GetAssignedUsers();
+        List<User> GetUnassignedUsers();
+        /// <summary>
         /// currentIndex is the column's position before the move takes effect.
         /// </summary>
         void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange);

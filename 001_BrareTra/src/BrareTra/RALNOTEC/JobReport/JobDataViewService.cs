@@ -154,6 +154,27 @@ namespace BrareTra.RALNOTEC.JobReport
             return new JobDataView { JobColumns = new List<JobColumn>() };
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<User> GetAssignedUsers()
+        {
+            return GetUsers(true);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<User> GetUnassignedUsers()
+        {
+            return GetUsers(false);
+        }
+
+        private List<User> GetUsers(bool withDataView)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var owners = unitOfWork.DataContext.JobDataViews.Select(v => v.UserId).Distinct();
+                return unitOfWork.DataContext.Users.AsNoTracking().Where(u => owners.Contains(u.UserId) == withDataView).OrderBy(u => u.UserName).ToList();
+            }
+        }
+
         private bool ValidateDataView(JobDataView dataView)
         {
             return dataView != null && !string.IsNullOrWhiteSpace(dataView.Name);

@@ -45,7 +45,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             this.jobColumnService = jobColumnService;
         }
 
-#if JOB_DATA_VIEW_OTHER_VERSION
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Index() {
             jobColumnService.EnsureDefaultColumnsAreSet();
@@ -59,7 +58,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             return View(viewModel);
         }
 
-#endif
 
         public ActionResult MyDataViews() {
 #if JOB_DATA_VIEW_OTHER_VERSION
