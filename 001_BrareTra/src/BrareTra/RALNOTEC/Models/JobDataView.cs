@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Models
@@ -29,6 +30,7 @@ namespace BrareTra.RALNOTEC.Models
 
         public JobDataView()
         {
+            JobDataViewUsers = new List<JobDataViewUser>();
         }
 
         #endregion Constructors
@@ -125,6 +127,76 @@ namespace BrareTra.RALNOTEC.Models
             set { this._JobColumns = value; }
         }
 
+        /// <summary>
+        /// The names the job grid's data view (BaseJobController.GetDataView) reads: the view's id, its
+        /// creation date, the report it was saved from, its owner (UserId's user, filled by the service)
+        /// and its columns.
+        /// </summary>
+        [NotMapped]
+        public int Id
+        {
+            get { return this._id; }
+            set { this._id = value; }
+        }
+
+        public DateTime DateCreated { get; set; }
+
+        [NotMapped]
+        public DateTime CreatedDate
+        {
+            get { return this.DateCreated; }
+            set { this.DateCreated = value; }
+        }
+
+        public int? ReportId { get; set; }
+
+        [NotMapped]
+        public User Users { get; set; }
+
+        [NotMapped]
+        public List<JobColumn> Columns
+        {
+            get { return this._JobColumns; }
+            set { this._JobColumns = value; }
+        }
+
+        /// <summary>
+        /// Shared with other users (a copy keeps it).
+        /// </summary>
+        public bool IsPublic { get; set; }
+
+        /// <summary>
+        /// The owner (UserId) by the names the data view screen (JobDataViewController) gives it, and the
+        /// signed-in user who is making the view; the service fills no user record.
+        /// </summary>
+        [NotMapped]
+        public User BelongsTo { get; set; }
+
+        [NotMapped]
+        public int BelongsToId
+        {
+            get { return this._userId; }
+            set { this._userId = value; }
+        }
+
+        [NotMapped]
+        public User LoggedOnUser { get; set; }
+
+        /// <summary>
+        /// The users the view is for: its owner, as the service reads it.
+        /// </summary>
+        [NotMapped]
+        public List<JobDataViewUser> JobDataViewUsers { get; set; }
+
         #endregion Properties
+    }
+
+    /// <summary>
+    /// A user a job data view is for.
+    /// </summary>
+    public class JobDataViewUser
+    {
+        public int UserId { get; set; }
+        public User User { get; set; }
     }
 }
