@@ -76,6 +76,21 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         /// A custom date range parameter hands the report its own ends, and one whose start is unset fails validation.
         /// </summary>
         [Fact]
+        public void ACannedReportContainerIsCreatedAndListedForTheContainerList()
+        {
+            var service = new CannedReportService { GodMode = true };
+
+            var created = service.CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" });
+            int total;
+            var listed = new BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemMapper().MapToModel(service.GetContainers(new PagingInfo(), out total));
+
+            Assert.True(created.IsValid);
+            Assert.Equal(1, total);
+            Assert.Equal("Monthly usage", listed.Single().Name);
+            Assert.Equal(created.SavedId, listed.Single().IdValue);
+        }
+
+        [Fact]
         public void ADateRangeParameterGivesItsEndsAndRefusesAnUnsetStart()
         {
             var range = new ParameterDateRange { Name = "Printed", RangeType = PADateRangeType.Custom, CustomRangeStart = new DateTime(2026, 11, 1), CustomRangeEnd = new DateTime(2026, 11, 30) };

@@ -791,3 +791,41 @@ CREATE TABLE Dashboard (
     Created        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     Updated        DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+
+-- Canned reports (Reporting/CannedReportService, the canned report screen): a container (report
+-- document) with its date range, page settings and flags, and its sub reports in order, each on a
+-- report template with its parameters kept as XML in ParametersBlob.
+CREATE TABLE CannedReportContainer (
+    ContainerId                INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                       NVARCHAR(256),
+    RangeType                  INTEGER NOT NULL DEFAULT 0,
+    CustomRangeStart           DATETIME,
+    CustomRangeEnd             DATETIME,
+    IsComposite                BIT NOT NULL DEFAULT 0,
+    CompanyId                  INTEGER,
+    MustReviewBeforeRun        BIT NOT NULL DEFAULT 0,
+    PreparedBy                 NVARCHAR(256),
+    PreparedFor                NVARCHAR(256),
+    ReportTemplateResourceName NVARCHAR(256),
+    ShowTableOfContents        BIT NOT NULL DEFAULT 0,
+    ShowTitlePage              BIT NOT NULL DEFAULT 0,
+    CreatorId                  INTEGER,
+    CreatorName                NVARCHAR(256),
+    IsPrivate                  BIT NOT NULL DEFAULT 0,
+    PaperType                  INTEGER NOT NULL DEFAULT 0,
+    IsActive                   BIT NOT NULL DEFAULT 0,
+    ShowInDashboard            BIT NOT NULL DEFAULT 0,
+    AddTotalRow                BIT NOT NULL DEFAULT 0,
+    IsSchedulable              BIT NOT NULL DEFAULT 0,
+    OperationMode              INTEGER NOT NULL DEFAULT 0
+);
+CREATE TABLE CannedReport (
+    ReportId                   INTEGER PRIMARY KEY AUTOINCREMENT,
+    ContainerId                INTEGER NOT NULL REFERENCES CannedReportContainer (ContainerId) ON DELETE CASCADE,
+    Name                       NVARCHAR(256),
+    SortOrder                  INTEGER NOT NULL DEFAULT 0,
+    ParametersBlob             TEXT,
+    ReportTemplateResourceName NVARCHAR(256),
+    ReportTemplateName         NVARCHAR(256),
+    MustReviewBeforeRun        BIT NOT NULL DEFAULT 0
+);

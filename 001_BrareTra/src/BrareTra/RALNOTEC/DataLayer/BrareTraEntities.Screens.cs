@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public virtual DbSet<Models.Copier> Copiers { get; set; }
         public virtual DbSet<Models.JobDataView> JobDataViews { get; set; }
         public virtual DbSet<Models.JobCustomReport> JobCustomReports { get; set; }
+        public virtual DbSet<Models.CannedReportContainer> CannedReportContainers { get; set; }
+        public virtual DbSet<Models.CannedReport> CannedReports { get; set; }
 
         private void OnScreensModelCreating(DbModelBuilder modelBuilder)
         {
@@ -62,6 +64,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.JobDataView>().Ignore(v => v.JobColumns);
             // A custom job report's criteria and columns are stored in their raw form (the *Blob columns).
             modelBuilder.Entity<Models.JobCustomReport>().Ignore(r => r.SearchCriteria).Ignore(r => r.SelectedColumns).Ignore(r => r.TotalOnColumns).Ignore(r => r.Columns).Ignore(r => r.GroupIDs);
+            // A canned report container and its sub reports (by ContainerId); a report's parameters
+            // are stored in their raw form (ParametersBlob); what the builder reads is not stored.
+            modelBuilder.Entity<Models.CannedReportContainer>().HasKey(c => c.ContainerId).ToTable("CannedReportContainer")
+                .Ignore(c => c.Template).Ignore(c => c.AdditionalParameters).Ignore(c => c.ReportEmail).Ignore(c => c.ReportName).Ignore(c => c.GraphTime)
+                .HasMany(c => c.Reports).WithRequired(r => r.CannedReportContainer).HasForeignKey(r => r.ContainerId);
+            modelBuilder.Entity<Models.CannedReport>().HasKey(r => r.ReportId).ToTable("CannedReport")
+                .Ignore(r => r.Parameters).Ignore(r => r.ReportFile).Ignore(r => r.ReportChartType).Ignore(r => r.ReportData)
+                .Property(r => r.ParametersBlob);
         }
     }
 }

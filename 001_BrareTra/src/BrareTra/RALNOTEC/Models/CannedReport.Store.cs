@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Xml.Serialization;
@@ -21,6 +22,11 @@ namespace BrareTra.RALNOTEC.Models
         [NotMapped] public string XmlTemplateName { get { return ReportTemplateResourceName; } set { ReportTemplateResourceName = value; } }
         [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
 
+        // The canned report screen's names (Web/ViewModels/CannedReport) of the members above: the
+        // sub report's display name is its Name.
+        [NotMapped] public int Id { get { return ReportId; } set { ReportId = value; } }
+        [NotMapped] public string CustomActionDescription { get { return Name; } set { Name = value; } }
+
         /// <summary>The container (ContainerId) the report belongs to.</summary>
         public CannedReportContainer CannedReportContainer { get; set; }
     }
@@ -31,6 +37,30 @@ namespace BrareTra.RALNOTEC.Models
         [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
         [NotMapped] public string ContainerName { get { return Name; } set { Name = value; } }
         [NotMapped] public List<CannedReport> CannedReports { get { return Reports; } set { Reports = value; } }
+
+        // The canned report screen's names (Web/ViewModels/CannedReport) of the members above.
+        [NotMapped] public int Id { get { return ContainerId; } set { ContainerId = value; } }
+        [NotMapped] public string Title { get { return Name; } set { Name = value; } }
+        [NotMapped] public DateTime? FromDate { get { return CustomRangeStart; } set { CustomRangeStart = value; } }
+        [NotMapped] public DateTime? ToDate { get { return CustomRangeEnd; } set { CustomRangeEnd = value; } }
+        [NotMapped] public bool TableOfContentsEnabled { get { return ShowTableOfContents; } set { ShowTableOfContents = value; } }
+        [NotMapped] public bool TitlePageEnabled { get { return ShowTitlePage; } set { ShowTitlePage = value; } }
+        [NotMapped] public int ReportPaperSize { get { return (int)PaperType; } set { PaperType = (EvnoNiaPaperSize)value; } }
+
+        /// <summary>Whether the container is in use.</summary>
+        public bool IsActive { get; set; }
+
+        /// <summary>Whether the container is shown on the dashboard.</summary>
+        public bool ShowInDashboard { get; set; }
+
+        /// <summary>Whether the report's tables end with a total row.</summary>
+        public bool AddTotalRow { get; set; }
+
+        /// <summary>Whether the container may be given schedules.</summary>
+        public bool IsSchedulable { get; set; }
+
+        /// <summary>The mode of the site the container was made on.</summary>
+        public Managers.NetworkAudit.ProjectOperationModes OperationMode { get; set; }
     }
 
     /// <summary>

@@ -104,5 +104,18 @@ namespace BrareTra.RALNOTEC.Reporting
             get { return ResourceName; }
             set { ResourceName = value; }
         }
+
+        // The canned report screen's names (SubReportTemplateListItemMapper) of the template's name and definition.
+        public string Title { get { return Name; } set { Name = value; } }
+        public string ReportName { get { return Name; } set { Name = value; } }
+        public System.Xml.Linq.XDocument ReportDocument { get { return Document; } set { Document = value; } }
+
+        /// <summary>The form of ReportDocument; Unspecified when the template is known only by its resource.</summary>
+        public ReportTemplateFormat ReportDocumentFormat { get; set; }
+    }
+
+    public enum ReportTemplateFormat
+    {
+        Unspecified = 0
     }
 }

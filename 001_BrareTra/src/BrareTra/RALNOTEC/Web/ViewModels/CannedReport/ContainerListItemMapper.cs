@@ -11,6 +11,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public int ContainerId { get; set; }
         public bool MustReviewBeforeRun { get; set; } = true;
         public bool IsComposite { get; set; } = true;
+        // The container list's names of the container's id and of the container it is part of.
+        public int? IdValue { get { return ContainerId; } }
+        public int? ParentIdValue { get; set; }
     }
     public class ContainerListItemMapper : BaseAbstractDomainModelMapper<ContainerListItemViewModel,CannedReportContainer>
     {

@@ -42,5 +42,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             get;
             set;
         }
+
+        // What the container map (CreateCompositeContainerMapper) reads and writes: the name
+        // (DocumentName), the flags, and the custom dates as the user's date text.
+        public string Title { get { return DocumentName; } set { DocumentName = value; } }
+        public string CustomFromDate { get; set; }
+        public string CustomToDate { get; set; }
+        public bool IsActive { get; set; }
+        public bool ShowInDashboard { get; set; }
+        public bool AddTotalRow { get; set; }
+        public BrareTra.RALNOTEC.Managers.NetworkAudit.ProjectOperationModes OperationMode { get; set; }
     }
 }

@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
     {
         public string Name { get; set; }
         public string Id { get; set; }
+        // The template list map's name of the template's resource (Id).
+        public string ReportTemplateResourceName { get { return Id; } set { Id = value; } }
     }
 
     /// <summary>
