@@ -1,11 +1,14 @@
 // Replacement for RazorGenerator.Mvc (not served here): a view engine for the precompiled ASP.* view
 // classes. Each class is found by its [PageVirtualPath]; views, partials, layouts and _ViewStart
-// pages that have no class fall through to the run-time Razor engine.
+// pages that have no class fall through to the run-time Razor engine. Where several classes (or a
+// class and a plain .cshtml) stand at one path, the one whose model type takes the model rendered
+// serves it; a plain .cshtml serves a model that no class takes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Web.Hosting;
 using System.Web.Mvc;
 using System.Web.WebPages;
 
@@ -13,7 +16,7 @@ namespace RazorGenerator.Mvc
 {
     public class PrecompiledMvcEngine : VirtualPathProviderViewEngine, IVirtualPathFactory
     {
-        private readonly IDictionary<string, Type> _mappings;
+        private readonly IDictionary<string, List<Type>> _mappings;
 
         public PrecompiledMvcEngine(Assembly assembly)
         {
@@ -21,13 +24,19 @@ namespace RazorGenerator.Mvc
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
 
-            _mappings = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+            _mappings = new Dictionary<string, List<Type>>(StringComparer.OrdinalIgnoreCase);
             foreach (var type in types.Where(t => typeof(WebPageRenderingBase).IsAssignableFrom(t) && !t.IsAbstract))
             {
                 var attribute = type.GetCustomAttribute<PageVirtualPathAttribute>();
-                if (attribute != null)
-                    _mappings[attribute.VirtualPath] = type;
+                if (attribute == null)
+                    continue;
+                List<Type> classes;
+                if (!_mappings.TryGetValue(attribute.VirtualPath, out classes))
+                    _mappings[attribute.VirtualPath] = classes = new List<Type>();
+                classes.Add(type);
             }
+            // the class is chosen by the model at each render, so no path is remembered for a view name
+            ViewLocationCache = DefaultViewLocationCache.Null;
 
             AreaViewLocationFormats = AreaMasterLocationFormats = AreaPartialViewLocationFormats = new[]
             {
@@ -59,7 +68,7 @@ namespace RazorGenerator.Mvc
 
         public object CreateInstance(string virtualPath)
         {
-            return Activator.CreateInstance(_mappings[virtualPath]);
+            return Activator.CreateInstance(_mappings[virtualPath].Last());
         }
 
         public bool Exists(string virtualPath)
@@ -71,16 +80,16 @@ namespace RazorGenerator.Mvc
     public class PrecompiledMvcView : IView
     {
         private readonly string _virtualPath;
-        private readonly Type _type;
+        private readonly IList<Type> _types;
         private readonly bool _runViewStartPages;
         private readonly IEnumerable<string> _viewStartExtensions;
         private readonly string _layoutPath;
 
-        public PrecompiledMvcView(string virtualPath, Type type, bool runViewStartPages,
+        public PrecompiledMvcView(string virtualPath, IList<Type> types, bool runViewStartPages,
             IEnumerable<string> viewStartExtensions, string layoutPath = null)
         {
             _virtualPath = virtualPath;
-            _type = type;
+            _types = types;
             _runViewStartPages = runViewStartPages;
             _viewStartExtensions = viewStartExtensions;
             _layoutPath = layoutPath;
@@ -88,7 +97,19 @@ namespace RazorGenerator.Mvc
 
         public void Render(ViewContext viewContext, TextWriter writer)
         {
-            var page = (WebViewPage)Activator.CreateInstance(_type);
+            var model = viewContext.ViewData.Model;
+            var type = model == null ? _types.Last() : _types.LastOrDefault(t => ModelTypeOf(t).IsInstanceOfType(model));
+            if (type == null)
+            {
+                if (HostingEnvironment.VirtualPathProvider != null && HostingEnvironment.VirtualPathProvider.FileExists(_virtualPath))
+                {
+                    new RazorView(viewContext, _virtualPath, _layoutPath, _runViewStartPages, _viewStartExtensions).Render(viewContext, writer);
+                    return;
+                }
+                type = _types.Last();
+            }
+
+            var page = (WebViewPage)Activator.CreateInstance(type);
             page.VirtualPath = _virtualPath;
             page.ViewContext = viewContext;
             page.ViewData = viewContext.ViewData;
@@ -101,6 +122,15 @@ namespace RazorGenerator.Mvc
                 startPage = StartPage.GetStartPage(page, "_ViewStart", _viewStartExtensions);
 
             page.ExecutePageHierarchy(new WebPageContext(viewContext.HttpContext, null, null), writer, startPage);
+        }
+
+        /// <summary>The model type of a WebViewPage&lt;T&gt; (object for an untyped page).</summary>
+        private static Type ModelTypeOf(Type page)
+        {
+            for (var t = page; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(WebViewPage<>))
+                    return t.GetGenericArguments()[0];
+            return typeof(object);
         }
     }
 }

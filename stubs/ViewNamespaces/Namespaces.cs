@@ -129,7 +129,6 @@ namespace BrareTra.RALNOTEC.Web.Resources.Pages { }
 namespace BrareTra.RALNOTEC.Web.Security { }
 namespace BrareTra.RALNOTEC.Web.SwaggerConfig { }
 namespace BrareTra.RALNOTEC.Web.UI { }
-namespace BrareTra.RALNOTEC.Web.Utilities { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.Account { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.AdUser { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.AdUserProfileSyncSettings { }
@@ -249,4 +248,3 @@ namespace WebMatrix.WebData { }
 namespace YAF.Controls { }
 namespace YAF.Types { }
 namespace obriria { }
-namespace testNamespace { }

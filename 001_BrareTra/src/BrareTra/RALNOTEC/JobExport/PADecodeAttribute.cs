@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.JobExport
     }
 }
 
-namespace BrareTra.Common
+namespace BrareTra.RALNOTEC
 {
     public static class EnumAttributeExtensions
     {

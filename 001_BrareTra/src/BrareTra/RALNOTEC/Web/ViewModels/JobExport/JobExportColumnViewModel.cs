@@ -124,6 +124,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 			set { _ColumnAction = value; }  
 		}
 
+		/// <summary>The column's name, action and total as the column list's rows read them.</summary>
+		public string Name { get { return DisplayName; } }
+		public PAColumnAction Action { get { return ColumnAction; } }
+		public PAAggregationType Aggregate { get { return AggregationType; } }
+
 		private int _Width;
 		public int Width {  
 			get { return _Width; }  
@@ -132,4 +137,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 
 	}
 
+	/// <summary>The text a column's action or total is shown with in the column list's rows.</summary>
+	public static class ColumnEnumText {
+		public static string Description(this System.Enum value) {
+			return BrareTra.RALNOTEC.Localization.EnumDescription.GetDescription(value);
+		}
+	}
 }
