@@ -3,7 +3,8 @@
 // (address, serial number, administrator password, whether authentication is already set on them).
 // Each call posts ip= and adminPassword= as a form: /serialnumber answers the device's serial number;
 // /register installs the authentication application (answers "Success:{app number}", or "AuthPresent"
-// when checkExistingAuth=true and the device already has authentication); /unregister removes it.
+// when checkExistingAuth=true and the device already has authentication); /unregister removes it;
+// /registration (ip= only) answers the app number installed on the device (0: none).
 // An unknown device is not found (404), a wrong password unauthorized (401).
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,14 @@ namespace IumServerStandIn
             if (request.HttpMethod != "POST" || !_devices.TryGetValue(ip ?? "", out device))
             {
                 response.StatusCode = 404;
+                return;
+            }
+            if (request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant() == "/registration")
+            {
+                int appNumber;
+                Registered.TryGetValue(ip, out appNumber);
+                response.StatusCode = 200;
+                Write(response, appNumber.ToString());
                 return;
             }
             if (device.AdminPassword != adminPassword)

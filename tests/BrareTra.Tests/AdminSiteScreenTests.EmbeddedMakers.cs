@@ -203,6 +203,24 @@ namespace BrareTra.Tests
             }
         }
 
+        [Fact]
+        public async Task KonicaDeviceConfigurationShowsTheServerItWasRegisteredThroughAndWhetherItIsInstalledThere()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("km-lobby", "KM-555", "admin1");
+                await RegisterKonica("Lobby KM", "km-lobby", "admin1");
+                int id = EmbeddedDevices().Single().DeviceId;
+
+                var shown = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.EditCustomViewModel)Field(Controller<EmbeddedDeviceKMController>().CustomConfiguration(id), "data");
+                Assert.Equal((id, "km-lobby", IumServerAddress, true, server.Registered["km-lobby"]), (shown.DeviceId, shown.MFPHostOrIP, shown.IUMKonicaServer, shown.Installed, shown.AppNumber));
+
+                server.Registered.Clear();
+                shown = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.EditCustomViewModel)Field(Controller<EmbeddedDeviceKMController>().CustomConfiguration(id), "data");
+                Assert.False(shown.Installed);
+            }
+        }
+
         private async Task<bool> RegisterXerox(string name, string device, string adminPassword)
         {
             var registered = await Controller<EmbeddedDeviceXeroxController>().CreateAsync(new XeroxCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, XeroxServerIPOrHost = IumServerAddress });

@@ -30,8 +30,9 @@ namespace BrareTra.RALNOTEC.Embedded
 
         /// <summary>
         /// Only this class can set this value, so callers and consumers read it but never assign
-        /// it.
+        /// it; it is not stored (XmlSerializer refuses a property it can't set).
         /// </summary>
+        [XmlIgnore]
         public string DefaultDocumentName { get; private set; }
 
         /// <summary>

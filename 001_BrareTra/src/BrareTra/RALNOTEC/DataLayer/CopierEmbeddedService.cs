@@ -139,6 +139,27 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Copiers(repo => repo.ListEmbeddedForProfile(profileId)).Select(AsEmbedded).ToList();
         }
 
+        public T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new()
+        {
+            var copier = Copiers(repo => repo.Get(deviceId));
+            return copier == null ? null : (T)new T().Deserialize(copier.Config);
+        }
+
+        public ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration)
+        {
+            var result = new ValidateResult();
+            var found = Copiers(repo =>
+            {
+                if (repo.Get(deviceId) == null)
+                    return false;
+                repo.UpdateConfiguration(deviceId, configuration.Serialize());
+                return true;
+            });
+            if (!found)
+                result.AddError("Not found");
+            return result;
+        }
+
         private ValidateResult Validate(EmbeddedCopier copier)
         {
             var result = copier.Validate();

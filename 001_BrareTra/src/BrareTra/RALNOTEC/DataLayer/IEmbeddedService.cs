@@ -57,6 +57,16 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// </summary>
 		List<EmbeddedCopier> GetEmbeddedsForProfile(int profileId);
 
+		/// <summary>
+		/// The maker configuration stored for a copier (its Config), read as T; null when none is stored.
+		/// </summary>
+		T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new();
+
+		/// <summary>
+		/// Stores a copier's maker configuration.
+		/// </summary>
+		ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration);
+
 
 
 

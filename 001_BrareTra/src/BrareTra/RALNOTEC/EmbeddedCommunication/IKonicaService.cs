@@ -19,5 +19,11 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
         /// Removes the Konica device registration through the given server.
         /// </summary>
         Task<APIResult> UnregisterAsync(string iumKMServer, MFPAuthInfo authInfo);
+        /// <summary>
+        /// The device's Konica configuration as stored at its registration; unless storedOnly, the
+        /// Konica server is asked which authentication application it has installed on the device
+        /// now. A device registered through no Konica server answers with a message (MessageResult).
+        /// </summary>
+        Task<APIResult<KonicaEmbeddedInfo>> GetConfigurationAsync(int deviceId, bool storedOnly);
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Net;
 using System.Threading.Tasks;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.EmbeddedCommunication
@@ -7,10 +10,18 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     /// <summary>
     /// The Konica Minolta client of the admin site's KM screen, written from its caller: it reaches a
     /// KM device through the Konica (IUM) server that manages it (DeviceServerRequest); a registration's
-    /// outcome is "Success:{app number}" or "AuthPresent".
+    /// outcome is "Success:{app number}" or "AuthPresent". A device's configuration (the server and
+    /// address it was registered through) is its stored KonicaEmbeddedConfiguration.
     /// </summary>
     public class KonicaService : IKonicaService
     {
+        private readonly IEmbeddedService _embeddedService;
+
+        public KonicaService(IEmbeddedService embeddedService)
+        {
+            _embeddedService = embeddedService;
+        }
+
         public async Task<APIResult<string>> GetSerialNumberAsync(string iumKMServer, MFPAuthInfo authInfo)
         {
             var result = new APIResult<string>();
@@ -33,6 +44,39 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
                 return result;
             }
             result.Data = new KonicaRegResult { Result = type, AppNumber = appNumber };
+            return result;
+        }
+
+        public async Task<APIResult<KonicaEmbeddedInfo>> GetConfigurationAsync(int deviceId, bool storedOnly)
+        {
+            var result = new APIResult<KonicaEmbeddedInfo> { HttpStatus = HttpStatusCode.OK };
+            var copier = _embeddedService.GetEmbedded(deviceId);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return new APIResult<KonicaEmbeddedInfo>(HttpStatusCode.NotFound, "No Konica device has this id");
+            var config = _embeddedService.GetConfiguration<KonicaEmbeddedConfiguration>(deviceId);
+            if (config == null)
+            {
+                result.APIError = new APIError(ErrorType.MessageResult, "The device was not registered through a Konica server");
+                return result;
+            }
+
+            var info = new KonicaEmbeddedInfo { DeviceId = deviceId, MFPHostOrIP = config.MFPHostOrIP, IUMKonicaServer = config.IUMKonicaServer, AppNumber = config.AppNumber };
+            if (!storedOnly)
+            {
+                // the app number the server has installed on the device (0: none)
+                var answer = await DeviceServerRequest.PostAsync(config.IUMKonicaServer, "registration", new MFPAuthInfo { IPAddress = config.MFPHostOrIP }, null, result).ConfigureAwait(false);
+                int appNumber;
+                if (answer == null || !int.TryParse(answer, out appNumber))
+                {
+                    result.APIError = new APIError(ErrorType.HttpError, result.Message ?? "The Konica server gave an answer that is no app number: " + answer);
+                    if (result.Success)
+                        result.ErrorMessage = result.APIError.Message;
+                    return result;
+                }
+                info.AppNumber = appNumber;
+            }
+            info.Installed = info.AppNumber > 0;
+            result.Data = info;
             return result;
         }
 

@@ -55,6 +55,12 @@ namespace BrareTra.RALNOTEC.Models
             set { Message = value; if (value != null) AddError(value); }
         }
 
+        /// <summary>
+        /// What the answer was when it held no data (a refusal, or a message in place of the data).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public APIError APIError { get; set; }
+
     }
 
     /// <summary>
@@ -83,13 +89,27 @@ namespace BrareTra.RALNOTEC.Models
         /// The answer's data (Data).
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public T Result { get { return Data; } }
+        public T Result { get { return Data; } set { Data = value; } }
 
         /// <summary>
         /// The answer's data (Data).
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
         public T Content { get { return Data; } }
+
+        /// <summary>
+        /// The answer for a screen's script: success, the message and the data as the screen's
+        /// settings model (settingsModelMapping); a failed call answers with its HTTP status.
+        /// </summary>
+        public object ToJsonResult(System.Func<object, object> settingsModelMapping, System.Web.HttpResponseBase response)
+        {
+            if (!Success)
+            {
+                response.StatusCode = HttpStatus == 0 ? (int)HttpStatusCode.InternalServerError : (int)HttpStatus;
+                response.TrySkipIisCustomErrors = true;
+            }
+            return new { success = Success, message = Message, data = Data == null ? null : settingsModelMapping(Data) };
+        }
     }
 
     public enum StatusCode

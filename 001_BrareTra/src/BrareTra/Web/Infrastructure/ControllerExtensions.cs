@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Web.Mvc;
 
@@ -17,6 +18,28 @@ namespace BrareTra.Web.Infrastructure
                 view.Render(new ViewContext(controller.ControllerContext, view, controller.ViewData, controller.TempData, writer), writer);
                 return writer.ToString();
             }
+        }
+
+        /// <summary>
+        /// Turns a device's data into the settings model of the controller's configuration form
+        /// (ViewModels.{controller}.EditCustomViewModel): each member of the model takes the data's
+        /// member of the same name.
+        /// </summary>
+        public static Func<object, object> GetSettingsModelMapping(this Controller controller)
+        {
+            var name = controller.GetType().Name;
+            var modelType = controller.GetType().Assembly.GetType("BrareTra.RALNOTEC.Web.ViewModels." + name.Substring(0, name.Length - "Controller".Length) + ".EditCustomViewModel", true);
+            return data =>
+            {
+                var model = Activator.CreateInstance(modelType);
+                foreach (var property in modelType.GetProperties())
+                {
+                    var source = data.GetType().GetProperty(property.Name);
+                    if (source != null && property.CanWrite && property.PropertyType.IsAssignableFrom(source.PropertyType))
+                        property.SetValue(model, source.GetValue(data));
+                }
+                return model;
+            };
         }
     }
 }

@@ -188,7 +188,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         else if (konicaSuccess.Data.Result == KonicaRegResultType.AuthPresent)
                             result.AddError("Authentication is already set on the device; register without the warning to replace it", "AuthWarning", ValidationErrorType.Warning);
                         else
+                        {
                             result = _embeddedService.CreateEmbedded(copier);
+                            if (result.Success)
+                                StoreConfiguration(copier.DeviceId, viewModel.MFPIPOrHost, viewModel.KonicaServerIPOrHost, konicaSuccess.Data.AppNumber);
+                        }
                     }
                 }
             }
@@ -441,6 +445,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             copier.SerialNumber = response;
                             copier.Host = viewModel.MFPIPOrHost;
                             result = _embeddedService.UpdateEmbedded(copier);
+                            if (result.Success)
+                                StoreConfiguration(copier.DeviceId, viewModel.MFPIPOrHost, viewModel.KonicaServerIPOrHost, result2.Data.AppNumber);
                         }
                     }
                 }
@@ -565,8 +571,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = result.Success, message = result.Success ? "The device was successfully un-registered." : result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
         }
+
+        /// <summary>
+        /// The address and Konica server a device was registered through, and the app number installed on it.
+        /// </summary>
+        private void StoreConfiguration(int deviceId, string mfpHostOrIP, string iumKonicaServer, int appNumber)
+        {
+            _embeddedService.UpdateConfiguration(deviceId, new KonicaEmbeddedConfiguration { MFPHostOrIP = mfpHostOrIP, IUMKonicaServer = iumKonicaServer, AppNumber = appNumber });
+        }
         #endregion
-#if KONICA_DEFAULT_LOGIN
+
         #region Configuration
 
         [HttpGet]
@@ -583,6 +597,5 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(info.ToJsonResult(this.GetSettingsModelMapping(), HttpContext.Response), JsonRequestBehavior.AllowGet);
         }
         #endregion
-#endif
     }
 }

@@ -17,5 +17,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM
         /// IUM KonicaServer
         /// </summary>
         public string IUMKonicaServer { get; set; }
+        /// <summary>
+        /// Whether the Konica server has the authentication application installed on the device
+        /// </summary>
+        public bool Installed { get; set; }
+        /// <summary>
+        /// The installed application's number
+        /// </summary>
+        public int AppNumber { get; set; }
     }
 }
