@@ -4,7 +4,8 @@
 // Each call posts ip= and adminPassword= as a form: /serialnumber answers the device's serial number;
 // /register installs the authentication application (answers "Success:{app number}", or "AuthPresent"
 // when checkExistingAuth=true and the device already has authentication); /unregister removes it;
-// /registration (ip= only) answers the app number installed on the device (0: none).
+// /registration (ip= only) answers the app number installed on the device (0: none); /settings answers
+// the configuration attributes set on the device (SetSetting), one name=value a line.
 // An unknown device is not found (404), a wrong password unauthorized (401).
 using System;
 using System.Collections.Generic;
@@ -22,6 +23,7 @@ namespace IumServerStandIn
             public string SerialNumber;
             public string AdminPassword;
             public bool AuthPresent;
+            public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
         }
 
         private readonly Dictionary<string, Device> _devices = new Dictionary<string, Device>();
@@ -45,6 +47,14 @@ namespace IumServerStandIn
         public void AddDevice(string ip, string serialNumber, string adminPassword, bool authPresent = false)
         {
             lock (Gate) _devices[ip] = new Device { SerialNumber = serialNumber, AdminPassword = adminPassword, AuthPresent = authPresent };
+        }
+
+        /// <summary>
+        /// A configuration attribute set on a device the server manages.
+        /// </summary>
+        public void SetSetting(string ip, string name, string value)
+        {
+            lock (Gate) _devices[ip].Settings[name] = value;
         }
 
         protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
@@ -90,6 +100,9 @@ namespace IumServerStandIn
                     device.AuthPresent = true;
                     Registered[ip] = _nextAppNumber++;
                     answer = "Success:" + Registered[ip];
+                    break;
+                case "/settings":
+                    answer = string.Join("\n", device.Settings.Select(setting => setting.Key + "=" + setting.Value));
                     break;
                 case "/unregister":
                     if (!Registered.Remove(ip))

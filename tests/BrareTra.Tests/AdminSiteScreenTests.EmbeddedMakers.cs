@@ -261,6 +261,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public async Task XeroxDeviceConfigurationShowsTheAttributesItsServerReadsFromTheDevice()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                server.SetSetting("xerox-lobby", "EnableServerLogin", "true");
+                server.SetSetting("xerox-lobby", "EnableTimeoutSeconds", "90");
+                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+
+                var shown = (PartialViewResult)Controller<EmbeddedDeviceXeroxController>().CustomConfiguration(EmbeddedDevices().Single().DeviceId);
+
+                var settings = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceCommon.PrinterVendorXeroxSettings.EditViewModel)shown.Model;
+                Assert.Equal(("_eCopierSettingsXeroxVendor", true, 90, false, 1), (shown.ViewName, settings.EnableServerLogin, settings.EnableTimeoutSeconds, settings.EnableLocalAudit, settings.OrganizationTreeUnitID));
+            }
+        }
+
+        [Fact]
         public async Task XeroxDeviceIsUnregisteredThroughItsServerAndRemoved()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))

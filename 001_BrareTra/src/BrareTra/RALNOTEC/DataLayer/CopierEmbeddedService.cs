@@ -139,6 +139,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Copiers(repo => repo.ListEmbeddedForProfile(profileId)).Select(AsEmbedded).ToList();
         }
 
+        public Copier GetDevice(int deviceId)
+        {
+            return Copiers(repo => repo.Get(deviceId));
+        }
+
         public T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new()
         {
             var copier = Copiers(repo => repo.Get(deviceId));

@@ -58,6 +58,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		List<EmbeddedCopier> GetEmbeddedsForProfile(int profileId);
 
 		/// <summary>
+		/// The stored copier (device row) with this id; null when there is none.
+		/// </summary>
+		Copier GetDevice(int deviceId);
+
+		/// <summary>
 		/// The maker configuration stored for a copier (its Config), read as T; null when none is stored.
 		/// </summary>
 		T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new();

@@ -18,5 +18,10 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
         /// Removes the Xerox device registration through the given server.
         /// </summary>
         Task<APIResult> UnregisterAsync(string iumXeroxServer, MFPAuthInfo authInfo);
+        /// <summary>
+        /// How the device is reached: its address and the Xerox server it was registered through (and,
+        /// withPassword, its administrator password); null when it was registered through none.
+        /// </summary>
+        Embedded.XeroxEmbeddedConfiguration GetDevice(int deviceId, bool withPassword);
     }
 }

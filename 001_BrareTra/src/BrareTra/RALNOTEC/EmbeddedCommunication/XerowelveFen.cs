@@ -1,4 +1,6 @@
 using System.Threading.Tasks;
+using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.EmbeddedCommunication
@@ -6,10 +8,29 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     /// <summary>
     /// The Xerox client of the admin site's Xerox screen, written from its caller: it reaches a Xerox
     /// device through the Xerox (IUM) server that manages it (DeviceServerRequest); a registration's
-    /// outcome is "Success:{app number}".
+    /// outcome is "Success:{app number}". How a registered device is reached is its stored
+    /// XeroxEmbeddedConfiguration.
     /// </summary>
     public class XerowelveFen : IXerowelveFen
     {
+        private readonly IEmbeddedService _embeddedService;
+
+        public XerowelveFen(IEmbeddedService embeddedService)
+        {
+            _embeddedService = embeddedService;
+        }
+
+        public XeroxEmbeddedConfiguration GetDevice(int deviceId, bool withPassword)
+        {
+            var copier = _embeddedService.GetEmbedded(deviceId);
+            if (copier == null || copier.Type != PACopierType.XeroxEmbedded)
+                return null;
+            var device = _embeddedService.GetConfiguration<XeroxEmbeddedConfiguration>(deviceId);
+            if (device != null && !withPassword)
+                device.MFPAdminPassword = "";
+            return device;
+        }
+
         public async Task<APIResult<string>> GetSerialNumberAsync(string iumXeroxServer, MFPAuthInfo authInfo)
         {
             var result = new APIResult<string>();

@@ -96,6 +96,19 @@ namespace BrareTra.RALNOTEC.Models
         public bool IsEmbedded { get { return true; } }
 
         /// <summary>
+        /// The organisation unit the copier belongs to (its company).
+        /// </summary>
+        public int? OrganizationTreeUnitID { get { return CompanyId; } }
+
+        /// <summary>
+        /// The maker whose settings the copier's configuration page shows.
+        /// </summary>
+        public PAEnums.MachineType MachineType
+        {
+            get { return CopierType == PACopierType.XeroxEmbedded || CopierType == PACopierType.Xerox ? PAEnums.MachineType.Xerox : PAEnums.MachineType.Other; }
+        }
+
+        /// <summary>
         /// Validates this.
         /// </summary>
         /// <returns></returns>

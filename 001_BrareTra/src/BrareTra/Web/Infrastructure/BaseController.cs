@@ -28,6 +28,16 @@ namespace BrareTra.Web.Infrastructure
         {
             return CultureInfo.CurrentUICulture.LCID;
         }
+
+        /// <summary>
+        /// A redirect to a URL of this site; any other goes to the home page.
+        /// </summary>
+        protected ActionResult RedirectToLocal(string url)
+        {
+            if (Url.IsLocalUrl(url))
+                return Redirect(url);
+            return RedirectToAction("Index", "Home");
+        }
     }
 
     /// <summary>

@@ -12,9 +12,7 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
-#if XEROX_OAUTH_REGISTRATION
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceCommon;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox;
 using BrareTra.Web.Infrastructure;
 
@@ -245,7 +243,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         if (!result.Success)
                             AddRegistrationError(validateResult, result);
                         else
+                        {
                             validateResult = this.embeddedService.CreateEmbedded(embeddedCopier);
+                            if (validateResult.Success)
+                                StoreDevice(embeddedCopier.DeviceId, viewModel.MFPIPOrHost, viewModel.XeroxServerIPOrHost, viewModel.MFPAdminPassword);
+                        }
                     }
                 }
             }
@@ -277,7 +279,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_Create", model);
         }
 
-#if XEROX_OAUTH_REGISTRATION
         /// <summary>
         /// Action to show customconfiguration modal if requested via ajax
         /// </summary>
@@ -340,7 +341,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return RedirectToLocal(Url.Action("Index", ControllerNames.ManagePrinters));
             }
-#endif
 
         /// <summary>
         /// Register GET action
@@ -531,6 +531,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     device.SerialNumber = serialNumber.Data;
                     device.Host = viewModel.MFPIPOrHost;
                     validateResult = embeddedService.UpdateEmbedded(device);
+                    if (validateResult.Success)
+                        StoreDevice(device.DeviceId, viewModel.MFPIPOrHost, viewModel.XeroxServerIPOrHost, viewModel.MFPAdminPassword);
                 }
             }
 
@@ -552,6 +554,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             else
                 return serialNumber;
             return null;
+        }
+
+        /// <summary>
+        /// How the device is reached again (its configuration page reads its settings): its address, Xerox
+        /// server and administrator password.
+        /// </summary>
+        private void StoreDevice(int deviceId, string mfpHostOrIP, string iumXeroxServer, string mfpAdminPassword)
+        {
+            embeddedService.UpdateConfiguration(deviceId, new XeroxEmbeddedConfiguration { MFPHostOrIP = mfpHostOrIP, IUMXeroxServer = iumXeroxServer, MFPAdminPassword = mfpAdminPassword });
         }
 
         /// <summary>
