@@ -203,6 +203,24 @@ namespace BrareTra.Tests
             }
         }
 
+        [Fact]
+        public async Task KonicaDeviceConfigurationShowsTheServerItWasRegisteredThroughAndWhetherItIsInstalledThere()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("km-lobby", "KM-555", "admin1");
+                await RegisterKonica("Lobby KM", "km-lobby", "admin1");
+                int id = EmbeddedDevices().Single().DeviceId;
+
+                var shown = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.EditCustomViewModel)Field(Controller<EmbeddedDeviceKMController>().CustomConfiguration(id), "data");
+                Assert.Equal((id, "km-lobby", IumServerAddress, true, server.Registered["km-lobby"]), (shown.DeviceId, shown.MFPHostOrIP, shown.IUMKonicaServer, shown.Installed, shown.AppNumber));
+
+                server.Registered.Clear();
+                shown = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.EditCustomViewModel)Field(Controller<EmbeddedDeviceKMController>().CustomConfiguration(id), "data");
+                Assert.False(shown.Installed);
+            }
+        }
+
         private async Task<bool> RegisterXerox(string name, string device, string adminPassword)
         {
             var registered = await Controller<EmbeddedDeviceXeroxController>().CreateAsync(new XeroxCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, XeroxServerIPOrHost = IumServerAddress });
@@ -239,6 +257,23 @@ namespace BrareTra.Tests
                 Assert.False(await RegisterXerox("Lobby Xerox again", "xerox-lobby", "admin1"));
                 Assert.Equal(appNumber, server.Registered["xerox-lobby"]);
                 Assert.Equal(new[] { "Lobby Xerox" }, EmbeddedDevices().Select(d => d.Name));
+            }
+        }
+
+        [Fact]
+        public async Task XeroxDeviceConfigurationShowsTheAttributesItsServerReadsFromTheDevice()
+        {
+            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
+            {
+                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                server.SetSetting("xerox-lobby", "EnableServerLogin", "true");
+                server.SetSetting("xerox-lobby", "EnableTimeoutSeconds", "90");
+                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+
+                var shown = (PartialViewResult)Controller<EmbeddedDeviceXeroxController>().CustomConfiguration(EmbeddedDevices().Single().DeviceId);
+
+                var settings = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceCommon.PrinterVendorXeroxSettings.EditViewModel)shown.Model;
+                Assert.Equal(("_eCopierSettingsXeroxVendor", true, 90, false, 1), (shown.ViewName, settings.EnableServerLogin, settings.EnableTimeoutSeconds, settings.EnableLocalAudit, settings.OrganizationTreeUnitID));
             }
         }
 
