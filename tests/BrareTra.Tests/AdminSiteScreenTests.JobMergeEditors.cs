@@ -7,6 +7,7 @@ using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.Controllers;
+using BrareTra.RALNOTEC.Web.ViewModels.JobMerge;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
 using Ninject;
@@ -81,6 +82,21 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void MergeCompaniesAreAddedRenamedAndDeletedOnTheSettingsScreen()
+        {
+            var merges = Controller<JobMergeController>();
+            int id = (int)Field(merges.CreateCompany(new CompanyViewModel { Name = "Branch 1", MergeCode = "BR1" }), "id");
+            Assert.False((bool)Field(merges.CreateCompany(new CompanyViewModel { Name = "Branch 1", MergeCode = "BR2" }), "success"));
+            Assert.True((bool)Field(merges.EditCompany(id, new CompanyViewModel { Name = "Branch one", MergeCode = "BR1" }), "success"));
+            var config = (ConfigViewModel)((ViewResult)merges.Config()).Model;
+            Assert.Equal("Default", config.DefaultCompanyName);
+            Assert.Contains(config.Companies, c => c.Name == "Branch one" && c.MergeCode == "BR1");
+            Assert.False((bool)Field(merges.DeleteCompany(1), "success"));
+            Assert.True((bool)Field(merges.DeleteCompany(id), "success"));
+            Assert.Null(_kernel.Get<ICompanyService>().GetCompany(id));
         }
     }
 }

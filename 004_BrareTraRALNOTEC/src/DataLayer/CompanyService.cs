@@ -37,9 +37,20 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="toCreate"></param>
         public ValidateResult CreateCompany(Company toCreate)
         {
-            // Returns null for every company, so a null result is the only outcome callers
-            // currently see.
-            return null;
+            // The company's own rules first, then its name kept unique; the result carries the new id.
+            GetDefaultCompany();
+            var result = toCreate.Validate();
+            using (var context = new BrareTraEntities())
+            {
+                if (result.Success && context.Companies.Any(c => c.Name == toCreate.Name))
+                    result.AddError("The specified Company Name already exists.", "Name");
+                if (!result.Success)
+                    return result;
+                context.Companies.Add(toCreate);
+                context.SaveChanges();
+            }
+            result.SavedId = toCreate.CompanyId;
+            return result;
         }
 
         #endregion
@@ -52,7 +63,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="toUpdate"></param>
         public ValidateResult UpdateCompany(Company toUpdate)
         {
-            return null;
+            GetDefaultCompany();
+            var result = toUpdate.Validate();
+            using (var context = new BrareTraEntities())
+            {
+                Company original = context.Companies.Find(toUpdate.CompanyId);
+                if (original == null)
+                    result.AddError("The Company passed in is not a valid Company.", "Company", ValidationErrorType.ObjectDoesNotExist);
+                else if (result.Success && context.Companies.Any(c => c.Name == toUpdate.Name && c.CompanyId != toUpdate.CompanyId))
+                    result.AddError("The specified Company Name already exists.", "Name");
+                if (!result.Success)
+                    return result;
+                original.Name = toUpdate.Name;
+                original.MergeCode = toUpdate.MergeCode;
+                context.SaveChanges();
+            }
+            result.SavedId = toUpdate.CompanyId;
+            return result;
         }
 
         #endregion
@@ -65,8 +92,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="companyId"></param>
         public Company GetCompany(int companyId)
         {
-            // Returns null for any id, including zero or negative.
-            return null;
+            // Null for an id no company has.
+            using (var context = new BrareTraEntities())
+                return context.Companies.Find(companyId);
         }
 
         /// <summary>
@@ -74,8 +102,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Company GetDefaultCompany()
         {
-            // Returns null, so code relying on a default company must handle its absence.
-            return null;
+            // The company with id 1, which the company checks (Company.Validate) compare against.
+            Company defaultCompany = GetCompany(1);
+            Company.DefaultCompany = defaultCompany;
+            return defaultCompany;
         }
 
         /// <summary>
@@ -107,7 +137,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             using (var context = new BrareTraEntities())
             {
                 string term = (searchTerm ?? string.Empty).Trim();
-                return context.Companies.Where(c => c.Name.ToLower().Contains(term.ToLower())).OrderBy(c => c.Name).ToList();
+                // An empty term matches every company (SQLite's instr finds no empty string).
+                return context.Companies.Where(c => term == "" || c.Name.ToLower().Contains(term.ToLower())).OrderBy(c => c.Name).ToList();
             }
         }
 
@@ -121,8 +152,20 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="companyId"></param>
         public ValidateResult DeleteCompany(int companyId)
         {
-            // Returns null for any id, so deletion outcome cannot be read from the result.
-            return null;
+            // Valid only while other companies remain: the default company stays.
+            var result = new ValidateResult();
+            using (var context = new BrareTraEntities())
+            {
+                Company toDelete = context.Companies.Find(companyId);
+                if (toDelete == null || companyId == GetDefaultCompany().CompanyId)
+                {
+                    result.AddError("The default company or a company that does not exist can't be deleted.", "Company");
+                    return result;
+                }
+                context.Companies.Remove(toDelete);
+                context.SaveChanges();
+            }
+            return result;
         }
         #endregion
     }

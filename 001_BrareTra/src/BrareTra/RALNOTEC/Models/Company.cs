@@ -60,6 +60,15 @@ namespace BrareTra.RALNOTEC.Models
             get { return Company._DefaultCompany.CompanyId; }
         }
 
+        /// <summary>
+        /// The stored default company the checks compare against; the company service sets it as it
+        /// reads it.
+        /// </summary>
+        internal static Company DefaultCompany
+        {
+            set { Company._DefaultCompany = value; }
+        }
+
         #endregion Public Attributes
 
         #region Public Methods
