@@ -143,5 +143,56 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "Costs", "Pages" }, items.Select(i => i.Text));
             Assert.Equal(new[] { false, true }, items.Select(i => i.Active));
         }
+
+        [Fact]
+        public void JobGridReadsADataViewWithItsColumnsAndWhetherItIsItsUsersDefault()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName", "PhysicalPages");
+            var views = _kernel.Get<IJobDataViewService>();
+            var view = views.GetById(id);
+            view.IsDefault = true;
+            views.Update(view);
+            Controller<JobDataViewController>().ChangeSortDirection(id, PASortDirection.Descending, 1);
+
+            var read = Controller<MyJobsController>().GetDataView(id);
+            Assert.Equal("Pages", Field(read, "Name"));
+            Assert.True((bool)Field(read, "DefaultDataView"));
+            var columns = ((System.Collections.IEnumerable)Field(read, "Columns")).Cast<object>().ToList();
+            Assert.Equal(new object[] { "DocumentName", "PhysicalPages" }, columns.Select(c => c.GetType().GetProperty("ColumnName").GetValue(c)));
+            Assert.Equal(new object[] { 1, 2 }, columns.Select(c => c.GetType().GetProperty("Order").GetValue(c)));
+            Assert.Equal(new object[] { false, true }, columns.Select(c => c.GetType().GetProperty("IsDesending").GetValue(c)));
+        }
+
+        [Fact]
+        public void DataViewIsCopiedThroughTheCreateFormWithItsNameAndColumns()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            int costs = CreateDataView("Costs", "DocumentName", "TotalCost");
+            var views = Controller<JobDataViewController>();
+
+            var form = (ViewResult)views.CopyJobDataView(costs, BrareTra.Web.Infrastructure.NavigationHeaders.Jobs);
+            var copy = (DataViews.CreateViewModel)form.Model;
+            Assert.Equal("Create", form.ViewName);
+            Assert.Equal("Costs", copy.JobDataView.Name);
+            Assert.Equal(admin, copy.JobDataView.BelongsToId);
+            Assert.Equal(new[] { admin }, copy.JobDataView.JobDataViewUsers.Select(u => u.UserId));
+
+            views.Create(new DataViews.CreateViewModel { Name = copy.JobDataView.Name, CopyFromId = copy.CopyFromId });
+            Assert.Equal(new[] { "Costs", "Costs" }, MyDataViews().Select(v => v.Name));
+            Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
+        }
+
+        [Fact]
+        public void DataViewsListTheUsersWithAndWithoutAView()
+        {
+            int[] users = AdminJobAndAnotherUser();
+            CreateDataView("Costs", "DocumentName");
+
+            var list = (DataViews.ListViewModel)((ViewResult)Controller<JobDataViewController>().Index()).Model;
+            Assert.Equal(new[] { users[0] }, list.AssignedUsers.Select(u => u.UserId));
+            Assert.Contains(users[1], list.UnassignedUsers.Select(u => u.UserId));
+            Assert.DoesNotContain(users[0], list.UnassignedUsers.Select(u => u.UserId));
+        }
     }
 }
