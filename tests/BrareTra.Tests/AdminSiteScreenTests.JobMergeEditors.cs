@@ -98,5 +98,15 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             Assert.True((bool)Field(merges.DeleteCompany(id), "success"));
             Assert.Null(_kernel.Get<ICompanyService>().GetCompany(id));
         }
+
+        [Fact]
+        public void MergeFormsHoldTheDestinationAndSourceSettings()
+        {
+            Assert.IsType<FileExportDestinationFtpUpload>(((PartialViewResult)Controller<JobMergeController>().GetExportDestinationDetails(PAExportDestinationType.FtpUpload)).Model);
+            Assert.Null(((PartialViewResult)Controller<JobMergeController>().GetImportSourceDetails(PAImportSourceType.HttpDownload)).Model);
+            Assert.Contains((System.Collections.Generic.List<CompanyViewModel>)((PartialViewResult)Controller<JobMergeController>().CreateImport()).ViewBag.Companies, c => c.Name == "Default");
+            int importId = (int)Field(WithForm(Controller<JobMergeController>(), "Name", "From branch 1", "ImportAsCompany", "1", "Source.UNCPath", @"\\br1\merge").CreateImport(PAImportSourceType.NetworkFolder), "id");
+            Assert.Equal(@"\\br1\merge", ((FileImportSourceNetworkFolder)((PartialViewResult)Controller<JobMergeController>().ImportEditSource(importId)).Model).UNCPath);
+        }
     }
 }

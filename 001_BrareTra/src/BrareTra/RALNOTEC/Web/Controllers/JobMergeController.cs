@@ -241,6 +241,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
         }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult CreateExport()
+        {
+            // The creation form: the export's own fields and its destination's settings
+            // (GetExportDestinationDetails), posted to CreateExport.
+            return PartialView("_CreateExport", new JobMergeExporter());
+        }
 #endif
 
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
@@ -416,6 +424,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return result;
         }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult ExportEditDestination(int id)
+        {
+            // The stored export's destination settings, for its edit form.
+            var exporter = exportService.GetExport(id);
+            if (exporter == null)
+                return HttpNotFound();
+            return PartialView(DestinationDetailsView, exporter.Destination);
+        }
 #endif
 
         [HttpPost, AjaxOnly, ValidateAntiForgeryToken]
@@ -500,6 +518,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // fields.
             return new EmptyResult();
         }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult GetExportDestinationDetails(PAExportDestinationType destinationType)
+        {
+            // A new destination's settings of the type; none for a type no merge export writes to.
+            return PartialView(DestinationDetailsView, CreateDestination(destinationType));
+        }
 #endif
 
 
@@ -546,6 +571,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return AjaxErrorNotification(failureMessage + " " + ex.Message);
             }
+        }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult CreateImport()
+        {
+            // The creation form: the import's own fields, the companies it can import into and its
+            // source's settings (GetImportSourceDetails), posted to CreateImport.
+            ViewBag.Companies = Companies();
+            return PartialView("_CreateImport", new JobMergeImporter());
         }
 #endif
 
@@ -708,6 +742,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return AjaxResult.CheckResult(PartialView("NotFound"), 
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
+        }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult ImportEditSource(int id)
+        {
+            // The stored import's source settings, for its edit form.
+            var importer = importService.GetImport(id);
+            if (importer == null)
+                return HttpNotFound();
+            return PartialView("_ImportSourceDetails", importer.Source);
         }
 #endif
 
@@ -1041,6 +1085,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return new EmptyResult();
         }
+#else
+        [HttpGet, AjaxOrChildActionOnly]
+        public ActionResult GetImportSourceDetails(PAImportSourceType sourceType)
+        {
+            // A new source's settings of the type; none for a type no merge import reads from.
+            return PartialView("_ImportSourceDetails", CreateSource(sourceType));
+        }
 #endif
 
 #if JOB_MERGE_OTHER_VERSION
@@ -1276,6 +1327,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private static readonly string[] ExportFields = { "Name", "MergeCode", "ExportType", "ExportSince", "IncludeCustomFields", "SendEmailNotification" };
         private static readonly string[] ImportFields = { "Name", "ImportAsCompany", "DuplicateOption", "IncludeCustomFields", "OverwriteFieldValues", "SendEmailNotification" };
+
+        /// <summary>
+        /// A destination's settings (Destination.*): the job exporter's form, as the merge export
+        /// writes to the same destinations.
+        /// </summary>
+        private const string DestinationDetailsView = "~/Views/JobExport/_DestinationDetails.cshtml";
 
         private static IExportDestination CreateDestination(PAExportDestinationType destinationType)
         {
