@@ -88,6 +88,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(1, total);
             Assert.Equal("Monthly usage", listed.Single().Name);
             Assert.Equal(created.SavedId, listed.Single().IdValue);
+            Assert.Equal("Monthly usage", service.GetContainer(created.SavedId).Title);
         }
 
         [Fact]

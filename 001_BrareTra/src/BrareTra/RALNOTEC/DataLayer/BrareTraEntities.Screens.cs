@@ -64,14 +64,24 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.JobDataView>().Ignore(v => v.JobColumns);
             // A custom job report's criteria and columns are stored in their raw form (the *Blob columns).
             modelBuilder.Entity<Models.JobCustomReport>().Ignore(r => r.SearchCriteria).Ignore(r => r.SelectedColumns).Ignore(r => r.TotalOnColumns).Ignore(r => r.Columns).Ignore(r => r.GroupIDs);
-            // A canned report container and its sub reports (by ContainerId); a report's parameters
-            // are stored in their raw form (ParametersBlob); what the builder reads is not stored.
-            modelBuilder.Entity<Models.CannedReportContainer>().HasKey(c => c.ContainerId).ToTable("CannedReportContainer")
+            // A canned report container and its sub reports (by ContainerId), under the names the canned
+            // report service queries; a report's parameters are stored in their raw form (ParametersBlob);
+            // what the builder reads is not stored.
+            var container = modelBuilder.Entity<Models.CannedReportContainer>().ToTable("CannedReportContainer");
+            container.HasKey(c => c.CannedReportContainerId).Property(c => c.CannedReportContainerId).HasColumnName("ContainerId");
+            container.Property(c => c.ContainerName).HasColumnName("Name");
+            container.Ignore(c => c.ContainerId).Ignore(c => c.Name).Ignore(c => c.Reports)
                 .Ignore(c => c.Template).Ignore(c => c.AdditionalParameters).Ignore(c => c.ReportEmail).Ignore(c => c.ReportName).Ignore(c => c.GraphTime)
-                .HasMany(c => c.Reports).WithRequired(r => r.CannedReportContainer).HasForeignKey(r => r.ContainerId);
-            modelBuilder.Entity<Models.CannedReport>().HasKey(r => r.ReportId).ToTable("CannedReport")
-                .Ignore(r => r.Parameters).Ignore(r => r.ReportFile).Ignore(r => r.ReportChartType).Ignore(r => r.ReportData)
-                .Property(r => r.ParametersBlob);
+                .HasMany(c => c.CannedReports).WithRequired(r => r.CannedReportContainer).HasForeignKey(r => r.CannedReportContainerId);
+            var report = modelBuilder.Entity<Models.CannedReport>().ToTable("CannedReport");
+            report.HasKey(r => r.CannedReportId).Property(r => r.CannedReportId).HasColumnName("ReportId");
+            report.Property(r => r.ReportName).HasColumnName("Name");
+            report.Property(r => r.Sequence).HasColumnName("SortOrder");
+            report.Property(r => r.XmlTemplateName).HasColumnName("ReportTemplateResourceName");
+            report.Property(r => r.CannedReportContainerId).HasColumnName("ContainerId");
+            report.Property(r => r.ParametersBlob);
+            report.Ignore(r => r.ReportId).Ignore(r => r.Name).Ignore(r => r.SortOrder).Ignore(r => r.ReportTemplateResourceName).Ignore(r => r.ContainerId)
+                .Ignore(r => r.Parameters).Ignore(r => r.ReportFile).Ignore(r => r.ReportChartType).Ignore(r => r.ReportData);
         }
     }
 }

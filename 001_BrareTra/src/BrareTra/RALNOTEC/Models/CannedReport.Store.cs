@@ -16,11 +16,11 @@ namespace BrareTra.RALNOTEC.Models
             Parameters = new List<ReportParameter>();
         }
 
-        [NotMapped] public int CannedReportId { get { return ReportId; } set { ReportId = value; } }
-        [NotMapped] public string ReportName { get { return Name; } set { Name = value; } }
-        [NotMapped] public int Sequence { get { return SortOrder; } set { SortOrder = value; } }
-        [NotMapped] public string XmlTemplateName { get { return ReportTemplateResourceName; } set { ReportTemplateResourceName = value; } }
-        [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
+        public int CannedReportId { get { return ReportId; } set { ReportId = value; } }
+        public string ReportName { get { return Name; } set { Name = value; } }
+        public int Sequence { get { return SortOrder; } set { SortOrder = value; } }
+        public string XmlTemplateName { get { return ReportTemplateResourceName; } set { ReportTemplateResourceName = value; } }
+        public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
 
         // The canned report screen's names (Web/ViewModels/CannedReport) of the members above: the
         // sub report's display name is its Name.
@@ -34,9 +34,9 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>The canned report service's names of a container's members.</summary>
     public partial class CannedReportContainer
     {
-        [NotMapped] public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
-        [NotMapped] public string ContainerName { get { return Name; } set { Name = value; } }
-        [NotMapped] public List<CannedReport> CannedReports { get { return Reports; } set { Reports = value; } }
+        public int CannedReportContainerId { get { return ContainerId; } set { ContainerId = value; } }
+        public string ContainerName { get { return Name; } set { Name = value; } }
+        public List<CannedReport> CannedReports { get { return Reports; } set { Reports = value; } }
 
         // The canned report screen's names (Web/ViewModels/CannedReport) of the members above.
         [NotMapped] public int Id { get { return ContainerId; } set { ContainerId = value; } }
