@@ -183,6 +183,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UserGroupConditionChosenInTheConditionEditorIsListedUnderItsParentGroup()
+        {
+            var groups = _kernel.Get<IGroupService>();
+            var staff = new Group { Name = "Staff", Type = PAGroupMembershipType.User };
+            groups.Create(staff);
+            var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User, ParentGroupId = staff.GroupId };
+            groups.Create(sales);
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.UserGroup, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = sales.GroupId });
+
+            var group = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.UserGroup);
+            Assert.Equal(new[] { "Staff", "Sales" }, new[] { group.ReportGroup.Group, group.ReportGroup.Text });
+        }
+
+        [Fact]
         public void CountConditionAddedInTheConditionEditorIsListedWithItsTypesDescription()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

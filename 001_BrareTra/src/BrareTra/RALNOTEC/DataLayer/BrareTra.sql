@@ -103,7 +103,8 @@ CREATE TABLE "Group" (
     Type            INTEGER NOT NULL DEFAULT 0,
     LeftExtent      INTEGER NOT NULL DEFAULT 0,
     RightExtent     INTEGER NOT NULL DEFAULT 0,
-    IsDirectoryGroup BIT NOT NULL DEFAULT 0
+    IsDirectoryGroup BIT NOT NULL DEFAULT 0,
+    CreatedAt       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 -- Printers' print (cost) profiles (Printer.PrintProfileId).
 CREATE TABLE PrintProfile (
@@ -611,7 +612,8 @@ CREATE TABLE Printer (
     ImpressionCountColor  INTEGER NOT NULL DEFAULT 0,
     DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified          NVARCHAR(128),
-    PrintProfileId        INTEGER NOT NULL DEFAULT 0
+    PrintProfileId        INTEGER NOT NULL DEFAULT 0,
+    CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
 -- Job accounting runs (JobAccountingRun model): when a run accounted how many jobs, the task

@@ -40,6 +40,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             printer.HasKey(p => p.DeviceId);
             printer.Property(p => p.PrintProfileId);
             printer.Ignore(p => p.PrintProfile).Ignore(p => p.PrinterMatch).Ignore(p => p.ConfigurationSetting);
+            printer.Property(p => p.CreatedAt).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.Computed);
         }
     }
 }

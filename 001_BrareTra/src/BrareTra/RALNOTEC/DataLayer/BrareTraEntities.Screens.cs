@@ -46,6 +46,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.GroupMember>().HasKey(m => new { m.GroupId, m.ObjectId, m.Type });
             // A group's directory settings and its tree are not columns.
             modelBuilder.Entity<Models.Group>().Ignore(g => g.DirectoryGroupSettings).Ignore(g => g.Depth).Ignore(g => g.ParentGroup).Ignore(g => g.SubGroups);
+            modelBuilder.Entity<Models.Group>().Property(g => g.CreatedAt).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.Computed);
             // A print profile's basic rules (table BasicRules, by PrintProfile.BasicRuleId) hold its
             // price profile (by BasicRules.PriceProfileId) and that one its paper-size prices, one
             // row per paper size; limits and custom fields are not columns.

@@ -43,6 +43,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Printers(repo => repo.Get(id));
         }
 
+        public string GetPrinterDisplayName(Printer printer)
+        {
+            return string.IsNullOrEmpty(printer.Host) ? printer.Name : string.Format(@"\\{0}\{1}", printer.Host, printer.Name);
+        }
+
         public Printer FindExistingPrinter(Printer printerToMatch, bool deepLoad = false)
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())

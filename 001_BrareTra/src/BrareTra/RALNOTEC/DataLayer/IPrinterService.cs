@@ -17,6 +17,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <returns></returns>
        Printer GetPrinterById(int id);
 
+       /// <summary>
+       /// The printer as the admin site names it: its share path (\\host\name), or its name when no host is known.
+       /// </summary>
+       string GetPrinterDisplayName(Printer printer);
+
        PrinterListItem GetPrinterAsListItem(int id);
 
        /// <summary>

@@ -43,6 +43,9 @@ namespace BrareTra.RALNOTEC.Models
 
         public PrintProfile PrintProfile { get; set; }
 
+        /// <summary>When the printer was created (a column the database fills).</summary>
+        public DateTime CreatedAt { get; set; }
+
         public PrinterMatch PrinterMatch
         {
             get { return _printerMatch; }

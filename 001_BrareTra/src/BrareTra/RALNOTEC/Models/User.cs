@@ -56,6 +56,12 @@ namespace BrareTra.RALNOTEC.Models
         public UserProfile UserProfile { get; set; }
         public SecurityProfile SecurityProfile { get; set; }    
 
+        /// <summary>The user's identity attributes (PaIdEntities): the network id the user signs in with.</summary>
+        public System.Collections.Generic.IEnumerable<Util.PaIdAttribute> Attributes
+        {
+            get { yield return new Util.PaIdAttribute(Util.PaIdEntities.UserNetworkID, UserName); }
+        }
+
         public decimal TotalBWBalance(bool useAdditional)
         {
             if (useAdditional) return BWAllowanceBalance + BWAdditionalBalance;

@@ -35,6 +35,16 @@ namespace BrareTra.RALNOTEC.Models
             set { name = value; }
             get { return name; }
         }
+
+        /// <summary>The profile's identity attributes (PaIdEntities): its name and id; profiles have no parent.</summary>
+        public System.Collections.Generic.IEnumerable<Util.PaIdAttribute> Attributes
+        {
+            get
+            {
+                yield return new Util.PaIdAttribute(Util.PaIdEntities.ProfileName, Name);
+                yield return new Util.PaIdAttribute(Util.PaIdEntities.UserProfileId, UserProfileId);
+            }
+        }
         private PATrackOption trackOption;
         /// <summary>
         /// Gets or sets the track option.

@@ -37,6 +37,20 @@ namespace BrareTra.RALNOTEC.Models {
         public Int32 Depth { get; set; }
         public Group ParentGroup { get; set; }
         public List<Group> SubGroups { get; set; }
+
+        /// <summary>The group's identity attributes (PaIdEntities): its name, id and parent's id.</summary>
+        public IEnumerable<Util.PaIdAttribute> Attributes
+        {
+            get
+            {
+                yield return new Util.PaIdAttribute(Util.PaIdEntities.GroupName, Name);
+                yield return new Util.PaIdAttribute(Util.PaIdEntities.UserGroupId, GroupId);
+                yield return new Util.PaIdAttribute(Util.PaIdEntities.GroupParentId, ParentGroupId);
+            }
+        }
+
+        /// <summary>When the group was created (a column the database fills).</summary>
+        public DateTime CreatedAt { get; set; }
     }
     public class GroupMember {
         public Int32    GroupId  { get; set; }

@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-    public class RuleConditionJobDuplexed : RuleConditionImpl
+    public partial class RuleConditionJobDuplexed : RuleConditionImpl
     {
         /// <summary>
         /// Only Is and IsNot apply, since a job either was or was not duplexed. The list is shared

@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
     // Was another "smaller" rule also applied to a job?
-    public class RuleConditionOtherRule : RuleConditionImplObject
+    public partial class RuleConditionOtherRule : RuleConditionImplObject
     {
         Rule _otherRule;
 

@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking a single printer's name
     /// </summary>
-    public class RuleConditionPrinter : RuleConditionImplObject 
+    public partial class RuleConditionPrinter : RuleConditionImplObject 
     {
         /// <summary>
         /// Whether the job's printer is (or is not) the chosen one.

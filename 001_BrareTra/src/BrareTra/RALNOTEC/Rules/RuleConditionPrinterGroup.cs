@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the Printer Group of the Printer
     /// </summary>
-    public class RuleConditionPrinterGroup : RuleConditionImplObject 
+    public partial class RuleConditionPrinterGroup : RuleConditionImplObject 
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {

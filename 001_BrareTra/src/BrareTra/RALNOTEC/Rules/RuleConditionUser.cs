@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the print-job user
     /// </summary>
-    public class RuleConditionUser : RuleConditionImplObject 
+    public partial class RuleConditionUser : RuleConditionImplObject 
     {
         public override PAJobProcessingStage EarliestRuleStage 
         {

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition checking the User's Group
     /// </summary>
-    public class RuleConditionUserGroup : RuleConditionImplObject 
+    public partial class RuleConditionUserGroup : RuleConditionImplObject 
     {
         public override PAJobProcessingStage EarliestRuleStage 
         {

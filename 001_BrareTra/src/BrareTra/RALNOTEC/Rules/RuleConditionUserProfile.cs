@@ -3,7 +3,7 @@ using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
 {
-    public class RuleConditionUserProfile : RuleConditionImplObject
+    public partial class RuleConditionUserProfile : RuleConditionImplObject
     {
         public override PAJobProcessingStage EarliestRuleStage
         {

@@ -101,3 +101,43 @@ namespace BrareTra.RALNOTEC.Rules
         public bool Secure { get { return Operator == NorlaRiaOperatorType.Is; } }
     }
 }
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    // The chosen object of an object condition (MatchToObjectId) and a duplexed condition's setting, under the
+    // names their mappers (User/UserGroup/UserProfile/Printer/PrinterGroup/OtherRule/JobDuplexed ConditionMapper) give them.
+    public partial class RuleConditionUser
+    {
+        public int UserId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionUserGroup
+    {
+        public int GroupId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionUserProfile
+    {
+        public int ProfileId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionPrinter
+    {
+        public int PrinterId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionPrinterGroup
+    {
+        public int GroupId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionOtherRule
+    {
+        public int RuleId { get { return MatchToObjectId; } set { MatchToObjectId = value; } }
+    }
+
+    public partial class RuleConditionJobDuplexed
+    {
+        public bool JobIsDuplexSetting { get { return Duplexed; } set { Duplexed = value; } }
+    }
+}

@@ -25,6 +25,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly IPrintProfileService _printProfileService;
         private readonly IPrinterService _printerService;
         private readonly IGroupService _groupService;
+        private readonly IUserService _userService;
 
         public RuleController(IRuleService ruleService, ICustomFieldService customFieldService,
             IPaperSizeService paperSizeService, IUserProfileService userProfileService,
@@ -38,6 +39,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _printProfileService = printProfileService;
             _printerService = printerService;
             _groupService = groupService;
+            _userService = userService;
         }
 
         #region Partial Views
@@ -272,7 +274,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return HttpNotFound();
             }
-            var viewModel = RuleConversion.ViewModelFrom(toEdit);
+            var viewModel = RuleConversion.ViewModelFrom(toEdit, Service);
 
             // initialize any dropdowns/controls and return the final view
             SetEditFormValues(viewModel);
@@ -386,7 +388,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var condition = _ruleService.GetRuleCondition(conditionId);
             if (condition == null) return HttpNotFound();
 
-            var viewModel = ConditionConversion.ViewModelFrom(condition);
+            var viewModel = ConditionConversion.ViewModelFrom(condition, Service);
             ViewData["FormAction"] = "UpdateCondition";
             return View("~/Views/Rule/Condition/Edit.cshtml", viewModel);
         }
@@ -395,7 +397,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateCondition(RuleConditionViewModel toUpdate)
         {
-            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i)), c => c.ConditionType);
+            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i), Service), c => c.ConditionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -424,7 +426,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var viewModelList = new List<RuleConditionViewModel>();
             foreach (var item in ruleConditions)
             {
-                var condition = ConditionConversion.ViewModelFrom(item);
+                var condition = ConditionConversion.ViewModelFrom(item, Service);
                 condition.Index = viewModelList.Count;
                 SetConditionFormValues(condition);
                 viewModelList.Add(condition);
@@ -1269,6 +1271,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             TryUpdateModel(model, row.Value);
             TryUpdateModel(model, "Parameters[" + type(model) + "]");
             return model;
+        }
+
+        /// <summary>
+        /// The controller's service of a type, for the condition mappers that read one (ConditionConversion.MapperFor).
+        /// </summary>
+        private object Service(Type type)
+        {
+            return new object[] { _ruleService, _userService, _groupService, _userProfileService, _printerService }.FirstOrDefault(type.IsInstanceOfType);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
   /// Mapper object to convert from a RuleCondition database object (or the underlying RuleConditionImpl class)
   /// to/from a RuleConditionViewModel class.
   /// </summary>
-  public abstract class CustomRuleConditionMapper<TRuleDomainModel> : BaseModelMapper<RuleConditionViewModel, TRuleDomainModel>
+  public abstract partial class CustomRuleConditionMapper<TRuleDomainModel> : BaseModelMapper<RuleConditionViewModel, TRuleDomainModel>
     where TRuleDomainModel : RuleConditionImpl, new()
   {
     #region Constructors and Destructors

@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.RALNOTEC.Services.Cloud.Common;
+using ValidationException = System.ComponentModel.DataAnnotations.ValidationException;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 {

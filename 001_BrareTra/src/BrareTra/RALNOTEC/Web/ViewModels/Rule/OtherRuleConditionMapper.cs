@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 // Any failure here, such as a non-numeric id or a missing rule, is caught below
                 // and shown as "none".
-                var rule = RuleService.GetRule(Convert.ToInt32(valueOne));
+                var rule = RuleService.Get(Convert.ToInt32(valueOne));
 
                 existingModel.ConditionDisplayText = string.Format(base.GetConditionDisplayText(existingModel.OperatorType).DisplayText, rule.Name);
             }catch

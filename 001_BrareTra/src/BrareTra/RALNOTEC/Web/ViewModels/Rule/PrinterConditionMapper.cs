@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
             // The printer is looked up on every mapping, and its result is dereferenced without a
             // null check.
-            var printer = PrinterService.GetPrinter(domainModel.PrinterId);
+            var printer = PrinterService.GetPrinterById(domainModel.PrinterId);
             existingModel.PrinterName = PrinterService.GetPrinterDisplayName(printer);
             existingModel.CreatedAt = printer.CreatedAt;
         }

@@ -20,8 +20,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             existingModel.GroupId = domainModel.GroupId;
             // The group is fetched to fill in its display name and creation time; the result is
             // used without a null check.
-            var group = GroupService.GetGroup(domainModel.GroupId);
-            existingModel.GroupName = group.GroupName;
+            var group = GroupService.Get(domainModel.GroupId);
+            existingModel.GroupName = group.Name;
             existingModel.CreatedAt = group.CreatedAt;
         }
     }

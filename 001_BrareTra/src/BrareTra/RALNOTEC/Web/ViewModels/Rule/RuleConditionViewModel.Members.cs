@@ -18,7 +18,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         /// <summary>
         /// The condition's value as text, in its type's field: the text a text condition matches, the day, where the
-        /// job is from (as its editor posts it, the first parameter), whether the driver prints in colour, the amount of a condition on a decimal (costs, units),
+        /// job is from (as its editor posts it, the first parameter), whether the driver prints in colour or the job is duplexed
+        /// (the amount: not 0), the amount of a condition on a decimal (costs, units),
         /// else the number.
         /// </summary>
         public string ValueOne
@@ -30,6 +31,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     case NorlaRiaConditionType.DayOfWeek: return DayOne.ToString();
                     case NorlaRiaConditionType.JobFrom: return Parameters.Count > 0 ? Parameters[0] : TransactionFrom.ToString();
                     case NorlaRiaConditionType.DriverColorMode: return ColorMode.ToString();
+                    case NorlaRiaConditionType.JobDuplexed: return (DecimalValueOne != 0).ToString();
                 }
                 var domain = Domain;
                 if (domain is RuleConditionImplString)
@@ -43,6 +45,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     case NorlaRiaConditionType.DayOfWeek: DayOne = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), value); return;
                     case NorlaRiaConditionType.JobFrom: TransactionFrom = (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), value); return;
                     case NorlaRiaConditionType.DriverColorMode: ColorMode = bool.Parse(value); return;
+                    case NorlaRiaConditionType.JobDuplexed: DecimalValueOne = bool.Parse(value) ? 1 : 0; return;
                 }
                 var domain = Domain;
                 if (domain is RuleConditionImplString)
@@ -74,5 +77,26 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public int? NumberOfPages { get { return IntegerValueOne; } set { IntegerValueOne = value.GetValueOrDefault(); } }
         public decimal? Value { get { return DecimalValueOne; } set { DecimalValueOne = value.GetValueOrDefault(); } }
         public decimal? AltValue { get { return DecimalValueTwo; } set { DecimalValueTwo = value.GetValueOrDefault(); } }
+
+        // The chosen object of an object condition (ReferencedObjectId, the form's object list) under the names
+        // its mapper (User/UserGroup/UserProfile/Printer/PrinterGroup/OtherRule ConditionMapper) gives it, and
+        // what the mapper shows of the object.
+        public int ReportUserID { get { return ReferencedObjectId; } set { ReferencedObjectId = value; } }
+        public string ReportUser { get; set; }
+        public int? ReportGroupID { get { return ChosenObjectId; } set { ReferencedObjectId = value.GetValueOrDefault(); } }
+        public SelectListItemExtended ReportGroup { get; set; }
+        public int ReportProfileID { get { return ReferencedObjectId; } set { ReferencedObjectId = value; } }
+        public SelectListItemExtended ReportProfile { get; set; }
+        public int? PrinterId { get { return ChosenObjectId; } set { ReferencedObjectId = value.GetValueOrDefault(); } }
+        public string PrinterName { get; set; }
+        public int? GroupId { get { return ChosenObjectId; } set { ReferencedObjectId = value.GetValueOrDefault(); } }
+        public string GroupName { get; set; }
+        public int? OtherRuleId { get { return ChosenObjectId; } set { ReferencedObjectId = value.GetValueOrDefault(); } }
+
+        /// <summary>When the chosen printer or group was created.</summary>
+        public DateTime? CreatedAt { get; set; }
+
+        /// <summary>The chosen object's id, none while 0.</summary>
+        private int? ChosenObjectId { get { return ReferencedObjectId == 0 ? (int?)null : ReferencedObjectId; } }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
@@ -27,9 +28,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         }
 
         /// <summary>
-        /// The stored rule as the edit form, with its conditions and actions.
+        /// The stored rule as the edit form, with its conditions and actions (services: the ones the condition
+        /// mappers read, ConditionConversion.ViewModelFrom).
         /// </summary>
-        public static RuleViewModel ViewModelFrom(Models.Rule rule)
+        public static RuleViewModel ViewModelFrom(Models.Rule rule, Func<Type, object> services = null)
         {
             return new RuleViewModel
             {
@@ -39,7 +41,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 RuleOrder = rule.RuleOrder,
                 Enabled = rule.Enabled,
                 StopProcessing = rule.Actions.OfType<RuleActionStopRuleProcessing>().Any(),
-                Conditions = rule.Conditions.Where(c => c != null).Select(ConditionConversion.ViewModelFrom).ToList(),
+                Conditions = rule.Conditions.Where(c => c != null).Select(c => ConditionConversion.ViewModelFrom(c, services)).ToList(),
                 Actions = rule.Actions.Where(a => a != null).Select(ActionConversion.ViewModelFrom).ToList(),
                 IsCompletedRule = rule.Conditions.Any() && rule.Actions.Any()
             };
@@ -113,25 +115,31 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// The mapper of the condition's type (CustomRuleConditionMapper of its class, e.g. CopiesConditionMapper),
         /// or null for a type that has none.
         /// </summary>
-        private static dynamic MapperFor(RuleCondition condition)
+        private static dynamic MapperFor(RuleCondition condition, Func<Type, object> services = null)
         {
-            return condition is RuleConditionImpl ? MapperFor(typeof(CustomRuleConditionMapper<>), condition.GetType()) : null;
+            return condition is RuleConditionImpl ? MapperFor(typeof(CustomRuleConditionMapper<>), condition.GetType(), services) : null;
         }
 
         /// <summary>
-        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null.
+        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; the
+        /// services it reads (UserConditionMapper.UserService, …) from services, else from the site's kernel.
         /// </summary>
-        internal static dynamic MapperFor(Type genericMapper, Type domain)
+        internal static dynamic MapperFor(Type genericMapper, Type domain, Func<Type, object> services = null)
         {
             var mapperType = genericMapper.MakeGenericType(domain);
             var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
-            return type == null ? null : Activator.CreateInstance(type);
+            if (type == null)
+                return null;
+            var mapper = Activator.CreateInstance(type);
+            foreach (var service in type.GetProperties().Where(p => p.CanWrite && p.PropertyType.IsInterface))
+                service.SetValue(mapper, (services ?? DependencyResolver.Current.GetService)(service.PropertyType));
+            return mapper;
         }
 
         /// <summary>
-        /// A stored condition as the condition form.
+        /// A stored condition as the condition form; services: the ones its mapper reads (MapperFor).
         /// </summary>
-        public static RuleConditionViewModel ViewModelFrom(RuleCondition condition)
+        public static RuleConditionViewModel ViewModelFrom(RuleCondition condition, Func<Type, object> services = null)
         {
             var model = new RuleConditionViewModel
             {
@@ -172,7 +180,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     break;
             }
             model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
-            var mapper = MapperFor(condition);
+            var mapper = MapperFor(condition, services);
             if (mapper != null)
                 mapper.MapToModel(model, (dynamic)condition);
             return model;

@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         {
             existingModel.ReportUserID = domainModel.UserId;
             // The result is used without a null check, so the user must exist.
-            var u = UserService.Get(domainModel.UserId);
+            var u = UserService.GetById(domainModel.UserId, false);
             // The network id attribute is what appears in the user field on the edit screen.
             existingModel.ReportUser = u.GetNormalisedAttribute(PaIdEntities.UserNetworkID);
         }

@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public override void MapToModel(RuleConditionViewModel existingModel, RuleConditionUserProfile domainModel)
         {
             existingModel.ReportProfileID = domainModel.ProfileId;
-            var up = UserProfileService.Get(domainModel.ProfileId);
+            var up = UserProfileService.GetById(domainModel.ProfileId);
             // Only profiles with a parent attribute get a grouped entry built from their own
             // names.
             var parentAttribute = up.Attributes.FirstOrDefault(a => a.Key == PaIdEntities.ProfileParentId);
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             if (parentAttribute != null && parentAttribute.Value != "0")
             {
                 // The parent value is parsed as an int, so text that is not numeric throws here.
-                var parent = UserProfileService.Get(int.Parse(parentAttribute.Value));
+                var parent = UserProfileService.GetById(int.Parse(parentAttribute.Value));
                 existingModel.ReportProfile = new SelectListItemExtended
                 {
                     Group = parent.GetNormalisedAttribute(PaIdEntities.ProfileName),
