@@ -53,8 +53,21 @@ namespace BrareTra.RALNOTEC.Models
                 .Any(e => string.Equals(e.Trim(), toCheck.Trim(), StringComparison.OrdinalIgnoreCase));
         }
 
+        /// <summary>
+        /// The user's default job data view (the one of theirs marked IsDefault; 0 for none), as the
+        /// job data view service fills it; no column.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int DefaultJobView { get; set; }
+
         public UserProfile UserProfile { get; set; }
         public SecurityProfile SecurityProfile { get; set; }    
+
+        /// <summary>The user's identity attributes (PaIdEntities): the network id the user signs in with.</summary>
+        public System.Collections.Generic.IEnumerable<Util.PaIdAttribute> Attributes
+        {
+            get { yield return new Util.PaIdAttribute(Util.PaIdEntities.UserNetworkID, UserName); }
+        }
 
         public decimal TotalBWBalance(bool useAdditional)
         {
