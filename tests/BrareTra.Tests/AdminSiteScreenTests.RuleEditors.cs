@@ -199,6 +199,28 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void RuleThatPassesJobsFlagsItsConditionListAndServesAsAnotherRulesCondition()
+        {
+            Controller<RuleController>().Create(new RuleViewModel
+            {
+                Name = "Lab jobs", RuleOrder = 1, Enabled = true,
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.Pass } }
+            });
+            int lab = _kernel.Get<IRuleService>().GetRules().Single().CustomRuleId;
+            Controller<RuleController>().Create(new RuleViewModel
+            {
+                Name = "Not held", RuleOrder = 2, Enabled = true,
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.OtherRule, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = lab } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+            });
+
+            Assert.Equal(true, ((PartialViewResult)Controller<RuleController>().ConditionList(lab)).ViewData["Pass"]);
+            Assert.True(NotHeld("LAB-PC"));
+            Assert.False(NotHeld("DESK-1"));
+        }
+
+        [Fact]
         public void CountConditionAddedInTheConditionEditorIsListedWithItsTypesDescription()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

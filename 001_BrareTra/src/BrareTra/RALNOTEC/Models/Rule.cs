@@ -98,6 +98,14 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The rule's action, the first of its actions (the rule editors' rule has one); null while it has none.
+        /// </summary>
+        public RuleAction Action
+        {
+            get { return _actions == null ? null : _actions.FirstOrDefault(); }
+        }
+
+        /// <summary>
         /// Gets the latest rule stage required for this rule. That is - the furthest along rule stage required
         /// </summary>
         public PAJobProcessingStage LatestRuleStage

@@ -74,6 +74,12 @@ namespace BrareTra.RALNOTEC.Models
             protected internal set { _actionType = value; }
         }
 
+        /// <summary>The action's type (ActionType) by name.</summary>
+        public Rules.NorlaRiaActionType Type
+        {
+            get { return (Rules.NorlaRiaActionType)_actionType; }
+        }
+
         /// <summary>
         /// The parameters are hidden from outside callers. Subclasses expose them through
         /// properties with their own meaning.

@@ -16,6 +16,7 @@ namespace BrareTra.RALNOTEC.Rules
         SetCustomFields,
         IgnoreAllLimits,
         StopRuleProcessing,
-        DoNotHold
+        DoNotHold,
+        Pass
     }
 }

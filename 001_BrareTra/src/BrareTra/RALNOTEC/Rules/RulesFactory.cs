@@ -242,6 +242,10 @@ namespace BrareTra.RALNOTEC.Rules
                     case NorlaRiaActionType.StopRuleProcessing:
                         retVal = actionToConvert.Clone<RuleActionStopRuleProcessing>();
                         break;
+
+                    case NorlaRiaActionType.Pass:
+                        retVal = actionToConvert.Clone<RuleActionPass>();
+                        break;
                 }
             }
 

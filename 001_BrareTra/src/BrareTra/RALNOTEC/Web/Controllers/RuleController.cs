@@ -432,13 +432,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 viewModelList.Add(condition);
             }
 
-#if RULE_EDITORS // another version's Pass action type, in no part
             // The list view gets a Pass flag that is true when the parent rule's action type is
             // Pass. This assumes the rule exists and has an Action.
-            var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == NorlaRiaActionType.Pass;
+            var parentRuleNotSelected = _ruleService.Get(ruleId).Action.Type == NorlaRiaActionType.Pass;
 
             ViewData["Pass"] = parentRuleNotSelected;
-#endif
             return PartialView("~/Views/Rule/RuleConditionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
         }
 
@@ -453,16 +451,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 ConditionType = conditionType,
                 CustomRuleId = ruleId,
-#if RULE_EDITORS // another version's group membership options and Pass action type, in no part
                 GroupOptions = GetGroupTypeOptions()
-#endif
             };
             SetConditionFormValues(condition);
 
-#if RULE_EDITORS
-            var rule = _ruleService.GetRule(ruleId);
+            var rule = _ruleService.Get(ruleId);
             ViewData["Pass"] = rule.Action.Type == NorlaRiaActionType.Pass;
-#endif
 
 
             return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", condition);
@@ -931,6 +925,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             options.Add(new SelectListItem { Text = "No Further Processing", Value = "StopProcessing"});
 
             return options;
+        }
+
+        /// <summary>
+        /// The kinds of group a group condition names (its members users or printers), by name.
+        /// </summary>
+        private List<SelectListItem> GetGroupTypeOptions()
+        {
+            return Enum.GetValues(typeof(PAGroupMembershipType)).Cast<PAGroupMembershipType>()
+                .Select(type => new SelectListItem { Text = type.ToString(), Value = type.ToString() }).ToList();
         }
 
         /// <summary>

@@ -98,6 +98,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// <value>The drop down list.</value>
         public List<SelectListItem> DropDownList { get; set; }
 
+        /// <summary>The kinds of group (users', printers') a group condition may name.</summary>
+        public List<SelectListItem> GroupOptions { get; set; }
+
         /// <summary>
         /// Gets or sets the text that describes the current condition.
         /// </summary>
