@@ -32,5 +32,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         /// </summary>
         public List<SelectListItem> ServerList { get; set; }
         public List<SelectListItem> QueueTypeList { get; set; }
+
+        /// <summary>
+        /// The report page at the queue list's path reads these: whether the queue's scheduler is
+        /// processing jobs (nothing is shown then), whether a valid queue is there, and its filters.
+        /// </summary>
+        public bool InScheduler { get; set; }
+        public bool HasValidQueue { get; set; }
+        public object ReportFilter { get; set; }
     }
 }
