@@ -3,6 +3,8 @@ namespace BrareTra.RALNOTEC.Models
     public enum PATaskInitiatorType
     {
         User = 0,
-        Schedule
+        Schedule,
+        // started by an alert (the recent task list marks these)
+        Alert
     }
 }

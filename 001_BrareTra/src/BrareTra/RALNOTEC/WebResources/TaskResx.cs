@@ -9,4 +9,14 @@ namespace Resources
         public static string MonitorTask_MonitorTask_EndDate { get { return "End date"; } }
         public static string Index_PerPage { get { return "Per page"; } }
     }
+
+    /// <summary>
+    /// Texts of the recent task list (its title, who started a task).
+    /// </summary>
+    public static class TasksLocalized
+    {
+        public static string RecentTasks { get { return "Recent tasks"; } }
+        public static string InitiatedByAlert { get { return "Started by an alert"; } }
+        public static string InitiatedByUser { get { return "Started by a user"; } }
+    }
 }

@@ -87,10 +87,10 @@ namespace BrareTra.Web.Infrastructure
             return script(null);
         }
 
-        /// <summary>A grid holding the given content, the tables inside it styled as its rows.</summary>
-        public static IHtmlString KendoGrid(this HtmlHelper html, string id, Func<object, HelperResult> content)
+        /// <summary>A grid holding the given contents one after the other, the tables inside it styled as its rows.</summary>
+        public static IHtmlString KendoGrid(this HtmlHelper html, string id, params Func<object, HelperResult>[] contents)
         {
-            return new HtmlString("<div id=\"" + html.AttributeEncode(id) + "\" class=\"grid\">" + content(null).ToHtmlString() + "</div>");
+            return new HtmlString("<div id=\"" + html.AttributeEncode(id) + "\" class=\"grid\">" + string.Concat(contents.Select(c => c(null).ToHtmlString())) + "</div>");
         }
 
         /// <summary>

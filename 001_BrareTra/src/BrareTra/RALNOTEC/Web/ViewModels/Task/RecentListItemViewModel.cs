@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Task
 
         public PATaskInitiatorType InitiatorType { get; set; }
 
+        /// <summary>The initiator as the recent list's initiator column reads it.</summary>
+        public string TaskInitiatorDisplayName { get { return InitiatorName; } }
+
+        public PATaskInitiatorType TaskInitiatorType { get { return InitiatorType; } }
+
         public string Name { get; set; }
 
         /// <summary>
