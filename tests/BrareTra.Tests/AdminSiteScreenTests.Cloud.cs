@@ -2,8 +2,10 @@ using System.Configuration;
 using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
+using Ninject;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.RemotePrint;
+using BrareTra.RALNOTEC.Web.ViewModels.SecureSettings;
 using BrareTra.RALNOTEC.Web.ViewModels.TorvibexIntegration;
 using Xunit;
 
@@ -61,6 +63,60 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<RemotePrintController>().UpdateInlineRemotePrintService(0, "RemotePrintServiceEnabled", "true"), "success"));
 
             Assert.True(((RemotePrintSettingViewModel)((ViewResult)Controller<RemotePrintController>().Setting()).Model).RemotePrintServiceEnabled);
+        }
+    
+
+        /// <summary>The Google cloud stand-in for the client GoogleCredentials names, with a consent code for an account.</summary>
+        private static GoogleCloudStandIn.GoogleCloud GoogleCloud()
+        {
+            var cloud = new GoogleCloudStandIn.GoogleCloud(ConfigurationManager.AppSettings["GoogleOAuthUrl"].Replace("o/oauth2/", ""), "[GOOGLE_CLIENT_ID]", "[GOOGLE_CLIENT_SECRET]");
+            cloud.AddAuthorizationCode("4/consent", "print@example.com");
+            return cloud;
+        }
+
+        private ActionResult GoogleEnabled(string code)
+        {
+            Controller<SecureSettingsController>().UpdateInlineGoogle(1, "ClientId", "braretra");
+            Controller<SecureSettingsController>().UpdateInlineGoogle(1, "ClientSecret", "s3");
+            return Controller<SecureSettingsController>().GoogleEnableAsync(new GoogleEnableViewModel { AuthorizationCode = code }).Result;
+        }
+
+        [Fact]
+        public void GoogleCloudPrintIsEnabledTestedAndDisabledOnTheSecureSettings()
+        {
+            using (GoogleCloud())
+            {
+                Assert.False((bool)Field(GoogleEnabled("4/unknown"), "success"));
+                Assert.Equal("false", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
+
+                Assert.True((bool)Field(GoogleEnabled("4/consent"), "success"));
+                Assert.Equal("print@example.com", _kernel.Get<ISettingsService>().GetGoogleSettings().AuthUserEmail);
+                Assert.Equal("true", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
+
+                Assert.False((bool)Field(Controller<SecureSettingsController>().GoogleDisableAsync().Result, "enabled"));
+                Assert.Equal("false", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
+            }
+        }
+
+        [Fact]
+        public void QueueScreenRegistersAQueueWithGoogleCloudPrint()
+        {
+            using (var cloud = GoogleCloud())
+            {
+                GoogleEnabled("4/consent");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3" };
+                _kernel.Get<IQueueService>().CreateQueue(queue);
+
+                Assert.True((bool)Field(Controller<QueueController>().RegisterGoogleQueueAsync(queue.QueueId).Result, "success"));
+                var registered = _kernel.Get<IQueueService>().GetQueueAsMobile(queue.QueueId);
+                Assert.Equal("Floor 3", cloud.Printers[registered.GoogleCloudPrinterId]);
+                Assert.True(registered.SupportsGoogleCloudPrint);
+                Assert.True((bool)Field(Controller<QueueController>().UpdateGoogleQueueAsync(queue.QueueId).Result, "success"));
+
+                Assert.True((bool)Field(Controller<QueueController>().DeregisterGoogleQueueAsync(queue.QueueId).Result, "success"));
+                Assert.Empty(cloud.Printers);
+                Assert.Null(_kernel.Get<IQueueService>().GetQueueAsMobile(queue.QueueId).GoogleCloudPrinterId);
+            }
         }
     }
 }

@@ -97,6 +97,12 @@ namespace BrareTra.RALNOTEC.Models
         /// This can be used to confirm that we are performing the right actions.
         /// </summary>
         public string AuthUserEmail { get; set; }
+
+        /// <summary>
+        /// The OAuth client this print service signs in to Google Cloud Print as.
+        /// </summary>
+        public string ClientId { get; set; }
+        public string ClientSecret { get; set; }
     }
 
     /// <summary>
@@ -122,6 +128,12 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         /// <value>The token expiration date.</value>
         public DateTime AuthTokenExpires { get; set; }
+
+        /// <summary>
+        /// One stored token (ISettingsService.GetGoogleSettingsTokenAsync) and its type.
+        /// </summary>
+        public string Token { get; set; }
+        public PAGoogleTokenType TokenType { get; set; }
 
         /// <summary>
         /// Checks to see if we have a valid cloud print system GoogleSettingsToken.

@@ -229,7 +229,11 @@ CREATE TABLE Queue (
     GoogleAdded     BIT NOT NULL DEFAULT 0,
     GoogleAuthToken NVARCHAR(1024),
     GoogleOwner     NVARCHAR(256),
-    GoogleToken     NVARCHAR(1024)
+    GoogleToken     NVARCHAR(1024),
+    GoogleAutoCreated BIT NOT NULL DEFAULT 0,
+    GoogleDeleteInProgress BIT NOT NULL DEFAULT 0,
+    GoogleEula      NVARCHAR(1024),
+    GoogleQueueName NVARCHAR(256)
 );
 
 CREATE TABLE QueueUser (

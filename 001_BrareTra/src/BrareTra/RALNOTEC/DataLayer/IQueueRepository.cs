@@ -106,6 +106,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<MobileQueue> ListMobileGoogle();
 
         /// <summary>
+        /// Writes a mobile queue's Google registration on its queue (by id, else by spool name).
+        /// </summary>
+        void UpdateGoogle(MobileQueue mobile);
+
+        /// <summary>
         /// A Google id is looked up within one server.
         /// </summary>
         MobileQueue GetMobileByGoogleId(int queueServerId, string googleId);

@@ -72,6 +72,16 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         List<MobileQueue> GetGoogleQueuesWithPublicLinks();
 
+        /// <summary>
+        /// The queues registered with Google Cloud Print; with a queue id, that queue only.
+        /// </summary>
+        List<MobileQueue> GetGoogleQueues(int queueId = 0);
+
+        /// <summary>
+        /// Saves a mobile queue's Google registration on its queue.
+        /// </summary>
+        ValidateResult SaveQueue(MobileQueue queue);
+
         List<MobileQueue> GetGoogleQueuesForServer(int serverId, bool activeOnly = true);
 
         List<Queue> GetQueues(bool includeGroups = false);

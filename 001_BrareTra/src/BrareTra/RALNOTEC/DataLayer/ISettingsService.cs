@@ -38,6 +38,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateGoogleSettings(GoogleSettings toUpdate);
 
         /// <summary>
+        /// The Google settings (one record: the id is not used).
+        /// </summary>
+        System.Threading.Tasks.Task<GoogleSettings> GetGoogleSettingsAsync(int id);
+
+        /// <summary>
+        /// The stored Google access or refresh token, or null when none is stored.
+        /// </summary>
+        System.Threading.Tasks.Task<GoogleSettingsToken> GetGoogleSettingsTokenAsync(PAGoogleTokenType tokenType);
+
+        /// <summary>
+        /// Stores a Google access or refresh token (by its TokenType) with the Google settings.
+        /// </summary>
+        ValidateResult SaveGoogleSettingsToken(GoogleSettingsToken token);
+
+        /// <summary>
         /// Update the Torvibex Hub settings
         /// </summary>
         /// <param name="toUpdate"></param>

@@ -38,6 +38,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult GetOrCreate(string networkName, PANetworkType networkType, out User toUser);
 
         /// <summary>
+        /// The id jobs of queues that hide their users are recorded under.
+        /// </summary>
+        int? GetAnonymousUserId();
+
+        /// <summary>
         /// Gets a paatracking user object from the NetworkUser object, verifying network name and email address.
         /// If it cannot be found, the applicable settings will be checked, and a new user will be created and returned.
         /// </summary>

@@ -447,6 +447,26 @@ namespace BrareTra.RALNOTEC.DataLayer
             DbContext.SaveChanges();
         }
 
+        /// <summary>
+        /// A queue the cloud registration reply names has no id yet: it is found by the spool name
+        /// it was registered under. No queue is made for a name no queue has.
+        /// </summary>
+        public void UpdateGoogle(MobileQueue mobile)
+        {
+            var queue = mobile.QueueId > 0
+                ? DbContext.Queues.FirstOrDefault(q => q.QueueId == mobile.QueueId)
+                : DbContext.Queues.FirstOrDefault(q => q.PrintSpoolName == mobile.PrinterSpoolName);
+            if (queue == null)
+                return;
+            queue.GoogleId = mobile.GoogleCloudPrinterId;
+            queue.GoogleAdded = mobile.SupportsGoogleCloudPrint;
+            queue.GoogleAutoCreated = mobile.GoogleCloudAutoCreated;
+            queue.GoogleDeleteInProgress = mobile.GoogleCloudDeleteInProgress;
+            queue.GoogleEula = mobile.GoogleCloudEula;
+            queue.GoogleQueueName = mobile.GoogleCloudQueueName;
+            DbContext.SaveChanges();
+        }
+
         public void UpdateClearGoogleForServer(int serverId)
         {
             var existing =

@@ -235,6 +235,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListMobileGoogle());
         }
 
+        public List<MobileQueue> GetGoogleQueues(int queueId = 0)
+        {
+            return Read(r => r.ListMobileGoogle()).Where(q => queueId == 0 || q.QueueId == queueId).ToList();
+        }
+
+        public ValidateResult SaveQueue(MobileQueue queue)
+        {
+            return Write(r => r.UpdateGoogle(queue));
+        }
+
         public List<MobileQueue> GetGoogleQueuesForServer(int serverId, bool activeOnly = true)
         {
             return Read(r => r.ListMobileGoogleForServer(serverId)).Where(q => !activeOnly || !q.Offline).ToList();

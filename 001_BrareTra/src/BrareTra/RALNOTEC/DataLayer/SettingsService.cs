@@ -53,6 +53,33 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult UpdateGoogleSettings(GoogleSettings toUpdate) { return UpdateGroup(toUpdate, s => s.GoogleSettings = toUpdate); }
 
+        public System.Threading.Tasks.Task<GoogleSettings> GetGoogleSettingsAsync(int id)
+        {
+            return System.Threading.Tasks.Task.FromResult(GetGoogleSettings());
+        }
+
+        /// <summary>
+        /// The access and refresh tokens are kept on the Google settings' user token.
+        /// </summary>
+        public System.Threading.Tasks.Task<GoogleSettingsToken> GetGoogleSettingsTokenAsync(PAGoogleTokenType tokenType)
+        {
+            var stored = GetGoogleSettings()?.UserToken;
+            var token = tokenType == PAGoogleTokenType.RefreshToken ? stored?.RefreshToken : stored?.AuthToken;
+            return System.Threading.Tasks.Task.FromResult(token == null ? null
+                : new GoogleSettingsToken { Token = token, TokenType = tokenType, AuthTokenExpires = stored.AuthTokenExpires });
+        }
+
+        public ValidateResult SaveGoogleSettingsToken(GoogleSettingsToken token)
+        {
+            var settings = GetGoogleSettings() ?? new GoogleSettings();
+            settings.UserToken = settings.UserToken ?? new GoogleSettingsToken();
+            if (token.TokenType == PAGoogleTokenType.RefreshToken)
+                settings.UserToken.RefreshToken = token.Token;
+            else
+                settings.UserToken.AuthToken = token.Token;
+            return UpdateGoogleSettings(settings);
+        }
+
         public ValidateResult UpdateTorvibexHubSettings(TorvibexSettings toUpdate) { return UpdateGroup(toUpdate, s => s.TorvibexSettings = toUpdate); }
 
         public ValidateResult UpdateSecureSettings(SecureSettings toUpdate) { return UpdateGroup(toUpdate, s => s.SecureSettings = toUpdate); }

@@ -13,6 +13,11 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     public class UserService : IUserService
     {
+        public int? GetAnonymousUserId()
+        {
+            return Constants.AnonymousUserId;
+        }
+
         private readonly IUnitOfWorkFactory _unitOfWorkFactory;
         private readonly IRepositoryFactory _repositoryFactory;
 

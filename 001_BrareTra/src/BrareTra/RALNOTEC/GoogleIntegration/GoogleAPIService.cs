@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             new DataLayer.SettingsService(),
             new DataLayer.QueueService(),
             new DataLayer.UserService(),
-            new ClientServices.WebApiFactory())
+            new ClientServices.WebApiServiceFactory())
         {
         }
 
@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 settings = _settingsService.GetGoogleSettings();
 
             // Null settings count as disabled.
-            bool enabled = settings != null && settings.Enabled;
+            bool enabled = settings != null && settings.IntegrationEnabled;
 
             // The token is read even when integration is disabled, so the store is always queried
             // once.
@@ -102,6 +102,57 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                     return !string.IsNullOrWhiteSpace(authToken.Token);
                 }
             }
+        }
+
+        /// <summary>
+        /// ValidateAsync fails without a client id and secret or a stored access token, and when
+        /// the cloud gives no account for the token.
+        /// </summary>
+        public async Task<Models.ValidateResult> ValidateAsync(Models.GoogleSettings settings)
+        {
+            var result = new Models.ValidateResult();
+            if (settings == null || string.IsNullOrWhiteSpace(settings.ClientId) || string.IsNullOrWhiteSpace(settings.ClientSecret))
+            {
+                result.AddError("save_cloud_integration_incomplete");
+                return result;
+            }
+
+            var token = await _settingsService.GetGoogleSettingsTokenAsync(Models.PAGoogleTokenType.AccessToken)
+                .ConfigureAwait(false);
+            if (token == null || string.IsNullOrWhiteSpace(token.Token))
+            {
+                result.AddError("cloud_access_token_not_found", Models.ValidationErrorType.ServiceCommunicationError);
+                return result;
+            }
+
+            var api = new GoogleApiWrapper();
+            var email = await api.GetUserEmailAsync(token.Token).ConfigureAwait(false);
+            if (email == null)
+                result.AddError(api.LastError ?? "cloud_user_not_found", Models.ValidationErrorType.ServiceCommunicationError);
+            else
+                settings.AuthUserEmail = email;
+            return result;
+        }
+
+        /// <summary>
+        /// EnableAsync stores the settings with the integration on.
+        /// </summary>
+        public Task<Models.ValidateResult> EnableAsync(Models.GoogleSettings settings)
+        {
+            settings.IntegrationEnabled = true;
+            return Task.FromResult(_settingsService.UpdateGoogleSettings(settings));
+        }
+
+        /// <summary>
+        /// DisableAsync removes the cloud printers first; the integration is switched off whether
+        /// or not they could all be removed.
+        /// </summary>
+        public async Task<Models.ValidateResult> DisableAsync(Models.GoogleSettings settings)
+        {
+            var result = await UnregisterAllQueuesAsync(settings).ConfigureAwait(false);
+            settings.IntegrationEnabled = false;
+            _settingsService.UpdateGoogleSettings(settings);
+            return result;
         }
 
         /// <summary>
@@ -120,7 +171,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 settings = _settingsService.GetGoogleSettings();
 
                 token = await _settingsService.GetGoogleSettingsTokenAsync(Models.PAGoogleTokenType.AccessToken)
@@ -169,7 +220,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -259,7 +310,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -278,7 +329,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                     }
                     else
                     {
-                        queues = _queueService.GetGoogleCloudQueues(forServerId);
+                        queues = _queueService.GetGoogleQueuesForServer(forServerId);
                         {
                             foreach (var queue in queues)
                             {
@@ -335,7 +386,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -402,13 +453,13 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 api = new GoogleApiWrapper();
                 settings = _settingsService.GetGoogleSettings();
                 {
                     // Registration updates require enabled settings with both a client id and a
                     // client secret. Without them, the token is never read.
-                    if (settings == null || !settings.Enabled || string.IsNullOrWhiteSpace(settings.ClientId)
+                    if (settings == null || !settings.IntegrationEnabled || string.IsNullOrWhiteSpace(settings.ClientId)
                         || string.IsNullOrWhiteSpace(settings.ClientSecret))
                         result.AddError("save_cloud_integration_incomplete");
                     else
@@ -456,7 +507,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                     gsettings = settings;
                 }
 
-                result = new Models.ValidateResult(this);                
+                result = new Models.ValidateResult();                
             }
             
             // process
@@ -524,13 +575,13 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             Models.GoogleSettings settings = null;
 
             // validate
-            result = new Models.ValidateResult(this);
+            result = new Models.ValidateResult();
             settings = _settingsService.GetGoogleSettings();
             {
                 // No cloud call is made unless integration is enabled and the queue has a cloud
                 // printer id. A queue that was never registered fails here with a configuration
                 // error.
-                if (settings == null || !settings.Enabled || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
+                if (settings == null || !settings.IntegrationEnabled || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
                     result.AddError("cloud_integration_incomplete", Models.ValidationErrorType.AppConfigurationError);
                 else
                 {
@@ -604,14 +655,14 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             {
                 if (mobile == null || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
                 {
-                    var result = new Models.ValidateResult(this);
+                    var result = new Models.ValidateResult();
                     result.AddError("not_found", Models.ValidationErrorType.AppConfigurationError);
                     return result;
                 }
             }
 
             // The upload server is looked up separately from the queue, by the same queue id.
-            return await ProcessJobsAsync(mobile, _queueService.GetQueueServer(queueId)).ConfigureAwait(false);
+            return await ProcessJobsAsync(mobile, _queueService.GetQueueServerForQueue(queueId)).ConfigureAwait(false);
         }
 
         #region Private Helper Methods        
@@ -630,7 +681,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult(this);
+                result = new Models.ValidateResult();
                 api = new GoogleApiWrapper();
 
                 // Cloud error details are recorded only when a response exists and reports
@@ -659,24 +710,24 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                         queue.GoogleCloudAutoCreated = false;
                         queue.GoogleCloudDeleteInProgress = false;
 
-                        queue.Name = registerResponse.printer.printer.displayName;
+                        queue.PrinterSpoolName = registerResponse.printer.printer.displayName;
                         {
                             // The name is cut to 255 characters, so a 300-character display name
                             // keeps its first 255.
-                            if (queue.Name != null && queue.Name.Length > 255)
-                                queue.Name = queue.Name.Substring(0, 255);
+                            if (queue.PrinterSpoolName != null && queue.PrinterSpoolName.Length > 255)
+                                queue.PrinterSpoolName = queue.PrinterSpoolName.Substring(0, 255);
                         }
                                                 
                         queue.OS = registerResponse.printer.printer.connectionStatus;
 
                         // A null option list counts as empty, so the printer is marked colour
                         // unless it offers a STANDARD_MONOCHROME option.
-                        queue.PrinterColor = !(registerResponse.printer.printer.capabilities.color.option ?? new GoogleCpColorOption[] { }).Any(
+                        queue.ColorCapable = !(registerResponse.printer.printer.capabilities.color.option ?? new GoogleCpColorOption[] { }).Any(
                             (o) => (o.@type == "STANDARD_MONOCHROME"));
 
                         // Duplex is true only when a LONG_EDGE option is listed. A null list gives
                         // false.
-                        queue.PrinterDuplex = (registerResponse.printer.printer.capabilities.duplex.option ?? new GoogleCpDuplexOption[] 
+                        queue.DuplexCapable = (registerResponse.printer.printer.capabilities.duplex.option ?? new GoogleCpDuplexOption[] 
                                 { }).Any((o) => (o.type == "LONG_EDGE"));
 
                         queue.AllowGuestJobs = true; 
@@ -754,7 +805,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             int storedMobileJobId = 0;
 
             // validate
-            result = new Models.ValidateResult(this);
+            result = new Models.ValidateResult();
 
             // A null job fails with "job" and makes no cloud call.
             if (job == null)
@@ -782,17 +833,12 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                                 storedMobileJobId, queueId, newGuid, message, ticket, job);
                             {                                
                                 // A fresh upload service is created for each job, bound to the
-                                // server's secure registration url and the job owner's id.
-                                uploadService = _webApiFactory.CreateSecureWebApiService(
-                                    queueServer.SecureRegistrationUrl, job.ownerId, 0);
+                                // server's services url.
+                                uploadService = _webApiFactory.CreateSecureService(queueServer.ServicesUrl);
                             }
 
-                            // The job tags travel with the upload as the internal queue name.
-                            uploadService.SecureJobData.Add(new ClientServices.MobileJobData()
-                            {
-                                Type = Models.PASecureJobDataType.InternalQueueName,
-                                Data = job.tags
-                            });
+                            // The job tags travel with the upload as its queue identifier.
+                            poco.QueueIdentifier = job.tags;
 
                             List<ClientServices.MobileJob> jobs = new List<ClientServices.MobileJob>();
                             {                                        
@@ -808,7 +854,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                                 jobs.AddRange(new List<ClientServices.MobileJob> { poco });
                             }
 
-                            var uploadResult = await uploadService.SubmitAsync(jobs, queueId).ConfigureAwait(false);
+                            var uploadResult = await uploadService.SubmitMobileJobAsync(poco).ConfigureAwait(false);
                             {                                        
                                 // A failed upload makes the result invalid, which stops
                                 // ProcessJobsAsync from deleting the job in the cloud.
@@ -816,7 +862,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                                 {                                            
                                     result.AddError(string.Format("Upload result {0} ", uploadResult.IsValid));
                                     {                                                
-                                        result.AddErrorMessage(uploadResult.GetResult()?.ErrorMessages);
+                                        result.AddErrorMessage(uploadResult.ErrorMessage);
                                     }                                            
                                 }
                             }
@@ -931,7 +977,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 if (queue.AllowGuestJobs)
                     tags += "ALLOW GUESTS ";
                 {
-                    if (queue.AnonymousOption == Models.PAQueueAnonymousOption.Allow)
+                    if (queue.OnAnonymousOption == Models.PAQueueAnonymousOption.Allow)
                         tags += "PERSONAL USERS ";
                     {
                         tags += "V2";

@@ -13,6 +13,14 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         public string proxy { get; set; }
 
         public string name { get; set; }
+
+        public string displayName { get; set; }
+
+        public string defaultDisplayName { get; set; }
+
+        public string connectionStatus { get; set; }
+
+        public GoogleCpCapabilities capabilities { get; set; }
     }
 
     class GoogleCloudPrintFetchResponse
@@ -47,6 +55,17 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// would fail to deserialize.
         /// </summary>
         public ulong updateTime { get; set; }
+
+        public string message { get; set; }
+
+        /// <summary>
+        /// The job's tags, as one text.
+        /// </summary>
+        public string tags { get; set; }
+
+        public ulong pageCount { get; set; }
+
+        public ulong numberOfCopies { get; set; }
     }
 
     class GoogleCloudPrintListResponse
@@ -71,6 +90,8 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         public string polling_url { get; set; }
         public string automated_invite_url { get; set; }
         public string message { get; set; }
+        public string errorCode { get; set; }
+        public GoogleCloudPrintRegisteredPrinter printer { get; set; }
         public List<GoogleCloudPrinter> printers { get; set; }
     }
 

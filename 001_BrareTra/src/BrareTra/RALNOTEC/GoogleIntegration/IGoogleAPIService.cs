@@ -33,6 +33,22 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// <returns></returns>
         Task<bool> TestIntegrationAsync(GoogleSettings settings = null);
 
+        /// <summary>
+        /// Checks that the settings name a client and that Google answers for the stored access token
+        /// (the account's e-mail is kept on the settings).
+        /// </summary>
+        Task<ValidateResult> ValidateAsync(GoogleSettings settings);
+
+        /// <summary>
+        /// Switches the integration on and stores the settings.
+        /// </summary>
+        Task<ValidateResult> EnableAsync(GoogleSettings settings);
+
+        /// <summary>
+        /// Unregisters all queues from Google Cloud Print and switches the integration off.
+        /// </summary>
+        Task<ValidateResult> DisableAsync(GoogleSettings settings);
+
         #endregion
 
         #region Mobile / Cloud Queues

@@ -154,5 +154,30 @@ namespace BrareTra.RALNOTEC.Models
             get { return _InternationalSizes; }
             set { _InternationalSizes = value; }
         }
+
+        /// <summary>
+        /// Registered with Google Cloud Print (Queue.GoogleAdded), and the cloud registration's state
+        /// (Queue.GoogleAutoCreated, GoogleDeleteInProgress, GoogleEula, GoogleQueueName).
+        /// </summary>
+        public bool SupportsGoogleCloudPrint { get; set; }
+        public bool GoogleCloudAutoCreated { get; set; }
+        public bool GoogleCloudDeleteInProgress { get; set; }
+        public string GoogleCloudEula { get; set; }
+        public string GoogleCloudQueueName { get; set; }
+
+        /// <summary>
+        /// Jobs of the queue go to the anonymous user; guests may print to it.
+        /// </summary>
+        public bool NoUserAnonymous { get; set; }
+        public bool AllowGuestJobs { get; set; }
+
+        /// <summary>
+        /// What the cloud printer reported when it was registered.
+        /// </summary>
+        public string OS { get; set; }
+        public string PrinterStatus { get; set; }
+        public bool PrinterTray { get; set; }
+        public List<string> PrinterSupportedPapers { get; set; }
+        public bool Ready { get; set; }
     }
 }

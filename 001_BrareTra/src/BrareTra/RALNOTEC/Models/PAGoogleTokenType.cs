@@ -3,6 +3,8 @@ namespace BrareTra.RALNOTEC.Models
     public enum PAGoogleTokenType
     {
         UserAccount = 0,
-        RobotAccount
+        RobotAccount,
+        AccessToken,
+        RefreshToken
     }
 }

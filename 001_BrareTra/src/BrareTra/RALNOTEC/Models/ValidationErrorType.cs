@@ -33,6 +33,8 @@ namespace BrareTra.RALNOTEC.Models
         Invalid_Concurrent_License_Limit,
         Invalid_Multiple_User_Log_In,
         Invalid_Twenty_Four_Hour_Password_Change_Limit,
-        Invalid_Sixty_Minute_Password_Change_Limit
+        Invalid_Sixty_Minute_Password_Change_Limit,
+        ServiceCommunicationError,
+        AppConfigurationError
     }
 }

@@ -37,6 +37,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         public string GoogleAuthToken { get; set; }
         public string GoogleOwner { get; set; }
         public string GoogleToken { get; set; }
+        public bool GoogleAutoCreated { get; set; }
+        public bool GoogleDeleteInProgress { get; set; }
+        public string GoogleEula { get; set; }
+        public string GoogleQueueName { get; set; }
 
         /// <summary>
         /// The users assigned to the queue.
@@ -68,6 +72,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                 PrinterSpoolName = PrintSpoolName,
                 Offline = Offline,
                 GoogleCloudPrinterId = GoogleId,
+                SupportsGoogleCloudPrint = GoogleAdded,
+                GoogleCloudAutoCreated = GoogleAutoCreated,
+                GoogleCloudDeleteInProgress = GoogleDeleteInProgress,
+                GoogleCloudEula = GoogleEula,
+                GoogleCloudQueueName = GoogleQueueName,
             };
         }
     }

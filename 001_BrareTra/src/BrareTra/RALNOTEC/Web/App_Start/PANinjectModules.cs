@@ -49,17 +49,15 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.Notifications.INotificationService>().To<BrareTra.RALNOTEC.Notifications.NotificationService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
-            // No Google API service (Google Cloud Print ended; GoogleAPIService is another model's
-            // and stays out): the secure settings screen saves the Google settings only.
-            kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
+            // Google Cloud Print at app settings GoogleCloudPrintUrl and GoogleOAuthUrl
+            kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => new BrareTra.RALNOTEC.GoogleIntegration.GoogleAPIService(
+                context.Kernel.Get<ISettingsService>(), context.Kernel.Get<IQueueService>(), context.Kernel.Get<IUserService>(),
+                context.Kernel.Get<BrareTra.RALNOTEC.ClientServices.IWebApiServiceFactory>())).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportService>().To<BrareTra.RALNOTEC.Reporting.ReportService>().InScope(scope);
             kernel.Bind<IJobService>().To<JobService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.JobQueryBuilder.IJobSearchService>().To<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchService>().InScope(scope);
             kernel.Bind<IQueueService>().To<QueueService>().InScope(scope);
             kernel.Bind<IPaperSizeService>().To<PaperSizeService>().InScope(scope);
-            // No Google API service (Google Cloud Print ended; GoogleAPIService is another model's
-            // and stays out): the secure settings screen saves the Google settings only.
-            kernel.Bind<BrareTra.RALNOTEC.GoogleIntegration.IGoogleAPIService>().ToMethod(context => null).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.IReleaseService>().ToMethod(context => new BrareTra.RALNOTEC.Secure.ReleaseService()).InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.Secure.ISecureService>().To<BrareTra.RALNOTEC.Secure.SecureService>().InScope(scope);
             kernel.Bind<ISecurityProfileService>().To<SecurityProfileService>().InScope(scope);

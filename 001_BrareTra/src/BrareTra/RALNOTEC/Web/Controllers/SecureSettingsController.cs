@@ -1,9 +1,7 @@
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.GoogleIntegration;
 using BrareTra.RALNOTEC.Models;
-#if GOOGLE_CLOUD_PRINT
 using BrareTra.RALNOTEC.Web.ViewModels.SecureSettings;
-#endif
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Linq;
@@ -70,10 +68,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(model);
         }
 
-#if GOOGLE_CLOUD_PRINT
-        // Google Cloud Print (ended 2020): the test, enable and disable calls go to a Google API
-        // service of another version (Test/Validate/Enable/DisableAsync), which no part holds;
-        // the Google settings themselves are saved by UpdateInlineGoogle.
         /// <summary>
         /// Test the Google API impersonation.
         /// </summary>
@@ -87,7 +81,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string val;
             // Page scripts receive sd_passed as the string "true" or "false", not as a JSON
             // boolean.
-            if (await _googleService.TestAsync())
+            if (await _googleService.TestIntegrationAsync())
             {
                 val = "true";
             }
@@ -117,7 +111,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // This GET variant only validates and reports the result. It never calls EnableAsync.
             var valResult = await _googleService.ValidateAsync(model);
 
-            if (valResult.Valid)
+            if (valResult.IsValid)
             {
                 return Json(new
                 {
@@ -149,13 +143,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> GoogleEnableAsync(GoogleEnableViewModel enable)
         {
+            // The code Google's consent page gave is exchanged for the tokens first.
+            if (!string.IsNullOrWhiteSpace(enable?.AuthorizationCode))
+                await _googleService.AuthorizeAsync(enable.AuthorizationCode, PAGoogleTokenType.AccessToken);
+
             // Get the settings.
             var model = await _service.GetGoogleSettingsAsync(1);
             var valResult = await _googleService.ValidateAsync(model);
 
             // Impersonation is enabled only after validation passes. Otherwise the validation
             // result is returned so the page can show why it failed.
-            if (valResult.Valid)
+            if (valResult.IsValid)
             {
                 // EnableAsync receives the same model that passed validation.
                 await _googleService.EnableAsync(model);
@@ -197,8 +195,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 enabled = false
             }, JsonRequestBehavior.DenyGet);
         }
-
-#endif
 
         /// <summary>
         /// Updates the inline.
