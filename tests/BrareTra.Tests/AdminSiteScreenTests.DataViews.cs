@@ -194,5 +194,15 @@ namespace BrareTra.Tests
             Assert.Contains(users[1], list.UnassignedUsers.Select(u => u.UserId));
             Assert.DoesNotContain(users[0], list.UnassignedUsers.Select(u => u.UserId));
         }
+
+        /// <summary>The columns to search are the report columns (SearchAvailableColumns), with the custom fields its T-SQL reads: SQLite stops it there.</summary>
+        [Fact]
+        public void DataViewColumnSearchRunsUpToTheCustomFieldsTSql()
+        {
+            AdminJobAndAnotherUser();
+
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<JobDataViewController>().TypeaheadJobColumnSearch(0, "Pages"));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+        }
     }
 }

@@ -77,6 +77,24 @@ namespace BrareTra.RALNOTEC.Models
         [Newtonsoft.Json.JsonIgnore]
         public int ColumnSize { get => AverageWidth; set => AverageWidth = value; }
 
+        // What the data view screen's column pickers (JobDataViewController) read: the name people read, and the
+        // column's settings (the column itself) naming it in a view: by its key in the job grid, and by the
+        // heading given, else its name, to read.
+        [Newtonsoft.Json.JsonIgnore]
+        public string ReadableName => DisplayName;
+        [Newtonsoft.Json.JsonIgnore]
+        public JobColumn Settings => this;
+
+        public string GetJobColumnName(string userFullName, string headerText)
+        {
+            return ColumnKey;
+        }
+
+        public string GetReadableName(string userFullName, string headerText)
+        {
+            return string.IsNullOrEmpty(headerText) ? DisplayName : headerText;
+        }
+
         public JobColumn()
         {
         }

@@ -67,6 +67,18 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// That user's name as shown (DisplayName, else the user name).
+        /// </summary>
+        public string FullName
+        {
+            get
+            {
+                User found = Record;
+                return found == null || string.IsNullOrEmpty(found.DisplayName) ? UserName : found.DisplayName;
+            }
+        }
+
+        /// <summary>
         /// That user's record, where a screen keeps the signed-in user on a model (a job data view's owner).
         /// </summary>
         public static implicit operator User(SiteUser user)

@@ -331,14 +331,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         }
 
 
-#if JOB_DATA_VIEW_OTHER_VERSION
         [HttpGet]
         public ActionResult TypeaheadJobColumnSearch(int id, string searchTerm = "") {
             List<object> result = new List<object>();
-            List<JobColumn> jobColumns = jobColumnService.Search(searchTerm);
+            List<JobColumn> jobColumns = jobColumnService.SearchAvailableColumns(searchTerm);
 
             result.AddRange(jobColumns.Select(c => new {
-                id = c.Id,
+                id = c.ID,
                 text = c.ReadableName,
                 jobColumn = new JobColumnViewModel {
                     Column = c,
@@ -355,6 +354,5 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             var sampleArray = result.ToArray();
             return Json(sampleArray, JsonRequestBehavior.AllowGet);
         }
-#endif
     }
 }

@@ -35,5 +35,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
         public string CustomName { get => DisplayName; set => DisplayName = value; }
         public string ReportJobColumn { get => ColumnKey; set => ColumnKey = value; }
         public bool IsVisible { get; set; } = true;
+        /// <summary>
+        /// In the data view screen's column pickers: the column, its name in the job grid and the name people read.
+        /// </summary>
+        public JobColumn Column { get; set; }
+        public string Name { get; set; }
+        public string ReadableName { get; set; }
     }
 }
