@@ -204,5 +204,16 @@ namespace BrareTra.Tests
             var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<JobDataViewController>().TypeaheadJobColumnSearch(0, "Pages"));
             Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
         }
+
+        /// <summary>A view's column settings are every job column (JobColumnSettings over ListColumns), whose custom fields its T-SQL reads: SQLite stops it there.</summary>
+        [Fact]
+        public void DataViewColumnSettingsRunUpToTheCustomFieldsTSql()
+        {
+            AdminJobAndAnotherUser();
+            int id = CreateDataView("Pages", "DocumentName");
+
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Controller<JobDataViewController>().ManageColumns(id));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+        }
     }
 }

@@ -114,7 +114,10 @@ namespace BrareTra.RALNOTEC.JobReport
             {
                 var dataView = unitOfWork.DataContext.JobDataViews.AsNoTracking().FirstOrDefault(v => v.JobDataViewId == id);
                 if (dataView != null)
+                {
                     ResetEntityList(dataView);
+                    dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
+                }
                 return dataView;
             }
         }
@@ -138,7 +141,6 @@ namespace BrareTra.RALNOTEC.JobReport
                 return null;
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
-                dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
                 dataView.Users.DefaultJobView = unitOfWork.DataContext.JobDataViews.Where(v => v.UserId == dataView.UserId && v.IsDefault)
                     .Select(v => v.JobDataViewId).FirstOrDefault();
             }

@@ -66,6 +66,11 @@ namespace BrareTra.RALNOTEC.Models
         public int Order { get; set; }
         [Newtonsoft.Json.JsonIgnore]
         public int JobDataViewColumnId => Order;
+        /// <summary>In a data view's column settings (JobColumnSettings): whether the view uses the column, and where.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsColumnInUse { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int ColumnOrder { get => Order; set => Order = value; }
         [Newtonsoft.Json.JsonIgnore]
         public int RowOrder { get => SortOrder; set => SortOrder = value; }
         [Newtonsoft.Json.JsonIgnore]

@@ -153,6 +153,16 @@ namespace BrareTra.RALNOTEC.Models
         [NotMapped]
         public User Users { get; set; }
 
+        /// <summary>
+        /// The owner's record (Users) by the name the data view screen's column settings read.
+        /// </summary>
+        [NotMapped]
+        public User CreatedByUser
+        {
+            get { return this.Users; }
+            set { this.Users = value; }
+        }
+
         [NotMapped]
         public List<JobColumn> Columns
         {

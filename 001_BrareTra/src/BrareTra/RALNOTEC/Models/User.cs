@@ -54,6 +54,11 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The name the user is shown by: DisplayName, else the user name.
+        /// </summary>
+        public string FullName => string.IsNullOrEmpty(DisplayName) ? UserName : DisplayName;
+
+        /// <summary>
         /// The user's default job data view (the one of theirs marked IsDefault; 0 for none), as the
         /// job data view service fills it; no column.
         /// </summary>

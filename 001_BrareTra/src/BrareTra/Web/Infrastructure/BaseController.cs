@@ -73,8 +73,7 @@ namespace BrareTra.Web.Infrastructure
         {
             get
             {
-                User found = Record;
-                return found == null || string.IsNullOrEmpty(found.DisplayName) ? UserName : found.DisplayName;
+                return Record?.FullName ?? UserName;
             }
         }
 

@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
     /// <summary>
     /// The signed-in user's job data views (column sets for the job grid): create (a name, the
     /// columns of another view to start from), copy, list, rename, delete, and the columns added,
-    /// removed, moved and sorted. The column settings of another version are inside
+    /// removed, moved and sorted. Second bodies of another version are inside
     /// #if JOB_DATA_VIEW_OTHER_VERSION (README).
     /// </summary>
     public class JobDataViewController : InlineUpdateController {
@@ -204,15 +204,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         }
 
 
-#if JOB_DATA_VIEW_OTHER_VERSION
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ManageColumns(int jobDataViewId) {
-            JobDataView thisView = jobDataViewService.GetJobDataView(jobDataViewId);
+            JobDataView thisView = jobDataViewService.GetById(jobDataViewId);
             JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
 
             ManageColumnsViewModel viewModel = new ManageColumnsViewModel() {
-                JobDataView = jobDataViewService.GetJobDataView(jobDataViewId),
+                JobDataView = jobDataViewService.GetById(jobDataViewId),
                 ColumnsInUse = settings.Columns.Where((jc) => jc.IsColumnInUse)
                     .OrderBy((jc) => jc.ColumnOrder).Select((jc) => new JobColumnViewModel() {
                         Column = jc,
@@ -245,7 +244,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             return View(viewModel);
         }
-#endif
 
         [AjaxOnly]
         [HttpPost]
