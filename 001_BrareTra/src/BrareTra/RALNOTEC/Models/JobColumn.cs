@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Models
         public bool IsPageBreak { get; set; }
 
         /// <summary>The field a report layout binds the column to: the column itself, under its key.</summary>
-        [Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
         public JobColumn ModelField => this;
         [Newtonsoft.Json.JsonIgnore]
         public string UniqueKey => ColumnKey;
@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.Models
         // heading given, else its name, to read.
         [Newtonsoft.Json.JsonIgnore]
         public string ReadableName => DisplayName;
-        [Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
         public JobColumn Settings => this;
 
         public string GetJobColumnName(string userFullName, string headerText)
