@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Models
         public bool IsPageBreak { get; set; }
 
         /// <summary>The field a report layout binds the column to: the column itself, under its key.</summary>
-        [Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
         public JobColumn ModelField => this;
         [Newtonsoft.Json.JsonIgnore]
         public string UniqueKey => ColumnKey;
@@ -66,6 +66,11 @@ namespace BrareTra.RALNOTEC.Models
         public int Order { get; set; }
         [Newtonsoft.Json.JsonIgnore]
         public int JobDataViewColumnId => Order;
+        /// <summary>In a data view's column settings (JobColumnSettings): whether the view uses the column, and where.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsColumnInUse { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int ColumnOrder { get => Order; set => Order = value; }
         [Newtonsoft.Json.JsonIgnore]
         public int RowOrder { get => SortOrder; set => SortOrder = value; }
         [Newtonsoft.Json.JsonIgnore]
@@ -76,6 +81,24 @@ namespace BrareTra.RALNOTEC.Models
         public string HeaderText { get => DisplayName; set => DisplayName = value; }
         [Newtonsoft.Json.JsonIgnore]
         public int ColumnSize { get => AverageWidth; set => AverageWidth = value; }
+
+        // What the data view screen's column pickers (JobDataViewController) read: the name people read, and the
+        // column's settings (the column itself) naming it in a view: by its key in the job grid, and by the
+        // heading given, else its name, to read.
+        [Newtonsoft.Json.JsonIgnore]
+        public string ReadableName => DisplayName;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+        public JobColumn Settings => this;
+
+        public string GetJobColumnName(string userFullName, string headerText)
+        {
+            return ColumnKey;
+        }
+
+        public string GetReadableName(string userFullName, string headerText)
+        {
+            return string.IsNullOrEmpty(headerText) ? DisplayName : headerText;
+        }
 
         public JobColumn()
         {
