@@ -11,6 +11,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport;
+using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
 
@@ -121,6 +122,49 @@ namespace BrareTra.Tests
             Assert.Equal(new object[] { export.TaskId, "Projects out", "Project", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.FieldCaption, listed.ExportDestinationType });
             Assert.True((bool)Field(exports.Delete(export.TaskId), "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+        }
+
+        [Fact]
+        public void CustomFieldImportFileFormatIsChangedOnTheScreenOnceConfirmed()
+        {
+            int importId = StoredCustomFieldImport();
+            var imports = CustomFieldImports();
+
+            var form = (EditImportViewModel)((PartialViewResult)imports.ChangeImporterConfig(importId)).Model;
+            Assert.Equal(new object[] { importId, "Projects in", PACustomFieldImporterType.GenericCSVFile, 1 }, new object[] { form.ImportId, form.Name, form.ImporterType, form.ImporterViewModel.FieldId });
+
+            var unconfirmed = (AjaxResult)((JsonResult)imports.ChangeImporterConfig(form, PACustomFieldImporterType.BrareTra5File, PAImportSourceType.NetworkFolder)).Data;
+            Assert.Equal(AjaxResultStatus.Error, unconfirmed.ResultStatus);
+            Assert.IsType<GenericCSVCustomFieldValuesFileImporter>(_kernel.Get<IPATaskService>().GetTask(importId));
+
+            var changed = (AjaxResult)((JsonResult)imports.ChangeImporterConfig(form, PACustomFieldImporterType.BrareTra5File, PAImportSourceType.NetworkFolder, true)).Data;
+            Assert.Equal(AjaxResultStatus.Success, changed.ResultStatus);
+            var import = Assert.IsType<PA5CustomFieldValuesFileImporter>(_kernel.Get<IPATaskService>().GetTask(importId));
+            Assert.Equal(new object[] { "Projects in", 1, Path.GetTempPath() }, new object[] { import.Name, import.FieldId, ((FileImportSourceNetworkFolder)import.Source).UNCPath });
+        }
+
+        [Fact]
+        public void CustomFieldImporterFormShowsTheChosenField()
+        {
+            int fieldId = CustomFieldWithCaption("Project");
+
+            var shown = (PartialViewResult)CustomFieldImports().ImporterConfig(PACustomFieldImporterType.BrareTra5File, fieldId);
+
+            Assert.Equal("_ImportImporterConfig", shown.ViewName);
+            var importer = Assert.IsType<PA5ValuesFileImporterViewModel>(shown.Model);
+            Assert.Equal("Project", importer.PACustomField.Caption);
+        }
+
+        [Fact]
+        public void CustomFieldExportFileFormatIsNotChangedForAnImport()
+        {
+            int importId = StoredCustomFieldImport();
+
+            var refused = CustomFieldImports().ChangeExporterConfig(importId);
+
+            Assert.Equal("TaskErrDialog", ((PartialViewResult)refused).ViewName);
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)((JsonResult)CustomFieldImports().ChangeExporterConfig(new EditExportViewModel { ExportId = importId }, PACustomFieldExporterType.ZalnoBexFile, PAExportDestinationType.NetworkFolder, true)).Data).ResultStatus);
+            Assert.IsType<GenericCSVCustomFieldValuesFileImporter>(_kernel.Get<IPATaskService>().GetTask(importId));
         }
 
         [Fact]

@@ -11,6 +11,11 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         public int Id { get; set; }
         public int FieldId { get; set; }
 
+        /// <summary>
+        /// Whether the screens ask before the task runs (the edit forms' switch); stored with it.
+        /// </summary>
+        public bool ConfirmationRequired { get; set; }
+
         protected BaseCustomFieldImportExportTask()
         {
         }

@@ -64,12 +64,68 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// The stored importer with the id; null when no importer has it.
+        /// Changes a stored importer's file format: the format stored under ImportType picks the
+        /// importer's class, which reads the same settings.
+        /// </summary>
+        public ValidateResult UpdateImportImporter(int id, PACustomFieldImporterType importerType)
+        {
+            return UpdateKind(id, PATaskClass.CustomFieldImport, "ImportType", (int)importerType, "No custom field import has the id.");
+        }
+
+        /// <summary>
+        /// Changes a stored exporter's file format (stored under ExportType).
+        /// </summary>
+        public ValidateResult UpdateExportExporter(int id, PACustomFieldExporterType exporterType)
+        {
+            return UpdateKind(id, PATaskClass.CustomFieldExport, "ExportType", (int)exporterType, "No custom field export has the id.");
+        }
+
+        /// <summary>
+        /// Stores the kind under its name in the task's definition, reads the task back as the
+        /// kind's class and stores it as that class writes itself, once it validates.
+        /// </summary>
+        private ValidateResult UpdateKind(int id, PATaskClass taskClass, string kindName, int kind, string notFound)
+        {
+            var result = new ValidateResult();
+            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+            {
+                IPATaskRepository tasks = _repositoryFactory.Create<IPATaskRepository>(uow);
+                PATaskDefinition definition = tasks.Get(id);
+                if (definition == null || definition.TaskClass != taskClass)
+                {
+                    result.AddError(notFound, "id");
+                    return result;
+                }
+                var blob = Newtonsoft.Json.Linq.JObject.Parse(definition.TaskDefinitionBlob);
+                blob[kindName] = kind;
+                definition.TaskDefinitionBlob = blob.ToString(Newtonsoft.Json.Formatting.None);
+                PATask task = PATaskService.FromDefinition(definition);
+                result = task.Validate();
+                if (!result.Success)
+                    return result;
+                definition.TaskDefinitionBlob = task.ToDefinition().TaskDefinitionBlob;
+                tasks.Update(definition);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The stored importer with the id (its Id the task's); null when no importer has it.
         /// </summary>
         public BaseCustomFieldImporter GetImporter(int id)
         {
             using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
-                return PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldImporter;
+                return WithId(PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldImporter);
+        }
+
+        /// <summary>
+        /// The screens name an import or export by Id, which is its task's id.
+        /// </summary>
+        private static T WithId<T>(T task) where T : BaseCustomFieldImportExportTask
+        {
+            if (task != null)
+                task.Id = task.TaskId;
+            return task;
         }
 
         public Tasks.PATaskWithStatus GetImporterWithStatus(int id)
@@ -127,12 +183,12 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
 
         /// <summary>
-        /// The stored exporter with the id; null when no exporter has it.
+        /// The stored exporter with the id (its Id the task's); null when no exporter has it.
         /// </summary>
         public BaseCustomFieldExporter GetExporter(int id)
         {
             using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
-                return PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldExporter;
+                return WithId(PATaskService.FromDefinition(_repositoryFactory.Create<IPATaskRepository>(uow).Get(id)) as BaseCustomFieldExporter);
         }
 
         public Tasks.PATaskWithStatus GetExporterWithStatus(int id)

@@ -95,5 +95,21 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// <param name="toUpdate">validated importer object to update</param>
         /// <returns>Validation result</returns>
         ValidateResult UpdateImporter(BaseCustomFieldImporter toUpdate);
+
+        /// <summary>
+        /// Changes a stored importer's file format; its name, field, options and source stay
+        /// </summary>
+        /// <param name="id">identifier of the importer</param>
+        /// <param name="importerType">the file format it reads from now on</param>
+        /// <returns>Validation result</returns>
+        ValidateResult UpdateImportImporter(int id, PACustomFieldImporterType importerType);
+
+        /// <summary>
+        /// Changes a stored exporter's file format; its name, field and destination stay
+        /// </summary>
+        /// <param name="id">identifier of the exporter</param>
+        /// <param name="exporterType">the file format it writes from now on</param>
+        /// <returns>Validation result</returns>
+        ValidateResult UpdateExportExporter(int id, PACustomFieldExporterType exporterType);
     }
 }

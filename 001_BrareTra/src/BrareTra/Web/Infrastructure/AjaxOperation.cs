@@ -11,6 +11,42 @@ namespace BrareTra.Web.Infrastructure
         public string PartialId { get; set; }
 
         public object Data { get; set; }
+
+        public AjaxResultStatus ResultStatus { get; set; }
+
+        /// <summary>
+        /// The text the page shows for the answer.
+        /// </summary>
+        public string StatusMessage { get; set; }
+    }
+
+    /// <summary>
+    /// Whether an ajax action did its work.
+    /// </summary>
+    public enum AjaxResultStatus
+    {
+        Success,
+        Error
+    }
+
+    /// <summary>
+    /// The errors an ajax form's dialog shows in place of the form.
+    /// </summary>
+    public enum AjaxFormErrorTypeEnum
+    {
+        EditImportCannotChangeImporter,
+        EditExportCannotChangeExporter
+    }
+
+    /// <summary>
+    /// Query string parts of the admin site's links.
+    /// </summary>
+    public static class WebUtility
+    {
+        public static string ParameterToQueryString(string name, string value)
+        {
+            return System.Web.HttpUtility.UrlEncode(name) + "=" + System.Web.HttpUtility.UrlEncode(value);
+        }
     }
 
     /// <summary>

@@ -147,6 +147,36 @@ namespace BrareTra.Web.Infrastructure
             return View("AjaxOperationStop", (object)string.Empty);
         }
 
+        /// <summary>
+        /// The dialog shown in place of a task's form that can't be used.
+        /// </summary>
+        protected ActionResult TaskErrDialog(AjaxFormErrorTypeEnum errorType)
+        {
+            string message;
+            switch (errorType)
+            {
+                case AjaxFormErrorTypeEnum.EditImportCannotChangeImporter:
+                    message = "This import's file format can't be changed.";
+                    break;
+                case AjaxFormErrorTypeEnum.EditExportCannotChangeExporter:
+                    message = "This export's file format can't be changed.";
+                    break;
+                default:
+                    message = "This task can't be changed.";
+                    break;
+            }
+            return PartialView("TaskErrDialog", (object)message);
+        }
+
+        /// <summary>
+        /// The answer of a task's ajax action that did nothing; message tells why (a general text
+        /// when null).
+        /// </summary>
+        protected ActionResult TaskErrResult(string message = null)
+        {
+            return Json(new AjaxResult { ResultStatus = AjaxResultStatus.Error, StatusMessage = message ?? "The task was not found or can't be changed so." });
+        }
+
         private string UploadFiles(IEnumerable<HttpPostedFileBase> fileUploads, string folder)
         {
             System.IO.Directory.CreateDirectory(folder);

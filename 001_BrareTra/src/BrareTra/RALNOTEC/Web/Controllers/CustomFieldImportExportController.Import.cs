@@ -41,7 +41,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 {
     public partial class CustomFieldImportExportController
     {
-#if CUSTOM_FIELD_IMPORT_RECORDS
         #region Change Importer
 
         [HttpGet]
@@ -50,15 +49,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // Only a schedulable import can have its importer changed. Anything else gets an error
             // dialog.
-            CustomFieldImport import = _service.GetImport(id, include: src => src.TaskDefinition);
+            BaseCustomFieldImporter import = _service.GetImporter(id);
 
-            if (import == null || !import.TaskDefinition.IsSchedulable)
+            if (import == null || !import.IsSchedulable)
                 return TaskErrDialog(AjaxFormErrorTypeEnum.EditImportCannotChangeImporter);
 
-            EditImportViewModel viewModel = Mapper.Map<EditImportViewModel>(import);
-            var importer = BuildImporterViewModel(import.ImporterType, import);
+            EditImportViewModel viewModel = new EditImportInlineMapper().MapToModel(import);
+            var importer = BuildImporterViewModel(import.ImportType, import);
             ImporterViewModelSetupHelper(importer);
-            viewModel.Importer = importer;
+            viewModel.ImporterViewModel = importer;
 
             return PartialView("_ImportEditImporterType", viewModel);
         }
@@ -69,18 +68,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ChangeImporterConfig(EditImportViewModel toUpdate, PACustomFieldImporterType importerType,
             PAImportSourceType sourceType, bool confirmedSchedulableChange = false)
         {
-            CustomFieldImport import = _service.GetImport(toUpdate.Id, include: src => src.TaskDefinition);
+            BaseCustomFieldImporter import = _service.GetImporter(toUpdate.ImportId);
             // A schedulable import needs the client to confirm the change first. Without that
             // flag, nothing is updated.
-            if (import == null || (import.TaskDefinition.IsSchedulable && !confirmedSchedulableChange))
+            if (import == null || (import.IsSchedulable && !confirmedSchedulableChange))
                 return TaskErrResult(null);
 
-            _service.UpdateImportImporter(toUpdate.Id, importerType);
+            _service.UpdateImportImporter(toUpdate.ImportId, importerType);
 
             // A non-schedulable import goes back to the create page. A schedulable one goes to its
             // edit page with a "msg" flag in the query string.
             string url = Url.Action("CreateImport");
-            if (import.TaskDefinition.IsSchedulable)
+            if (import.IsSchedulable)
             {
                 url = string.Format("{0}?msg=importImporterChanged", Url.Action("EditImport", new { id = import.Id }));
             }
@@ -94,7 +93,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
         #endregion
 
-#endif
         #region Create Import
 
 
@@ -228,28 +226,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         #region CTAs (Describe Headers, Start Import, Import Status, Stop Import)
-#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ImporterConfig(PACustomFieldImporterType importerType, int fieldId)
         {
             var importViewModel = BuildImporterViewModel(importerType);
-            // Importer types other than these two keep the PACustomField set by the builder.
-            switch (importerType)
-            {
-                case PACustomFieldImporterType.ReportableCsv:
-                    importViewModel.PACustomField = GetViewModelListItemReportableFieldsSelect(fieldId);
-                    break;
-                case PACustomFieldImporterType.UserCsv:
-                    importViewModel.PACustomField = GetViewModelListItemUserFieldsSelect(fieldId);
-                    break;
-            }
+            // Each of this version's file formats fills the one field chosen.
+            importViewModel.PACustomField = GetViewModelListItemFieldsSelect(fieldId);
             return PartialView("_ImportImporterConfig", importViewModel);
         }
 
-
-#endif
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ImportStart(int importId, bool redirect = false)
@@ -433,7 +420,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
         #endregion
-#if CUSTOM_FIELD_IMPORT_RECORDS
 
         #region Support Methods
 
@@ -448,8 +434,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             Contract.Requires(fields == null || existingField == null || fields.Contains(existingField));
 
             if (fields != null && existingField != null)
-                importerViewModel.PACustomField = Mapper.Map<ListItemViewModel>(existingField);
+                importerViewModel.PACustomField = new ViewModels.CustomField.ListItemMapper().MapToModel(existingField);
         }
+
+        /// <summary>
+        /// The view model of the file format, with the stored importer's field and settings when
+        /// one is given.
+        /// </summary>
+        private static BaseCustomFieldImporterViewModel BuildImporterViewModel(PACustomFieldImporterType importerType, BaseCustomFieldImporter import = null)
+        {
+            BaseCustomFieldImporterViewModel viewModel = ImporterFactory.CreateViewModel(importerType);
+            if (import != null)
+            {
+                viewModel.FieldId = import.FieldId;
+                ImporterFactory.GetMapper(importerType).MapToModel((dynamic)viewModel, (dynamic)import);
+            }
+            return viewModel;
+        }
+
+        /// <summary>
+        /// The field with the id as the configuration forms list it; null when no field has it.
+        /// </summary>
+        private ViewModels.CustomField.ListItemViewModel GetViewModelListItemFieldsSelect(int fieldId)
+        {
+            CustomField field = _customFieldService.GetField(fieldId);
+            return field == null ? null : new ViewModels.CustomField.ListItemMapper().MapToModel(field);
+        }
+#if CUSTOM_FIELD_IMPORT_RECORDS
 
         private AjaxResult SaveImportName(int id, string value)
         {
@@ -465,7 +476,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 StatusMessage = Resources.Messages.Inline_Saved
             });
         }
-        #endregion
 #endif
+        #endregion
     }
 }

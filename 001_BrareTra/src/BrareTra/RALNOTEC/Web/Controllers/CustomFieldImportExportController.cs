@@ -211,23 +211,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return RedirectToAction("ExportStart", new { exportId = export.TaskId, redirect = true });
 #endif
         }
-#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ChangeExporterConfig(int id)
         {
-            CustomFieldExport export = _service.GetExport(id, include: src => src.TaskDefinition);
+            BaseCustomFieldExporter export = _service.GetExporter(id);
 
             // Only a schedulable export can have its exporter changed. Anything else gets an error
             // dialog.
-            if (export == null || !export.TaskDefinition.IsSchedulable)
+            if (export == null || !export.IsSchedulable)
                 return TaskErrDialog(AjaxFormErrorTypeEnum.EditExportCannotChangeExporter);
 
-            EditExportViewModel viewModel = Mapper.Map<EditExportViewModel>(export);
-            var exporter = BuildExporterViewModel(export.ExporterType, export);
+            EditExportViewModel viewModel = new EditExportInlineMapper().MapToModel(export);
+            var exporter = BuildExporterViewModel(export.ExportType, export);
             ExporterViewModelSetupHelper(exporter);
-            viewModel.Exporter = exporter;
+            viewModel.ExporterViewModel = exporter;
 
             return PartialView("_ExportEditExporterType", viewModel);
         }
@@ -238,18 +237,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ChangeExporterConfig(EditExportViewModel toUpdate, PACustomFieldExporterType exporterType,
             PAExportDestinationType destinationType, bool confirmedSchedulableChange = false)
         {
-            CustomFieldExport export = _service.GetExport(toUpdate.Id, include: src => src.TaskDefinition);
+            BaseCustomFieldExporter export = _service.GetExporter(toUpdate.ExportId);
             // A schedulable export needs the client to confirm the change first. Without that
             // flag, nothing is updated.
-            if (export == null || (export.TaskDefinition.IsSchedulable && !confirmedSchedulableChange))
+            if (export == null || (export.IsSchedulable && !confirmedSchedulableChange))
                 return TaskErrResult(null);
 
-            _service.UpdateExportExporter(toUpdate.Id, exporterType);
+            _service.UpdateExportExporter(toUpdate.ExportId, exporterType);
 
             // A non-schedulable export sends the client back to the create page. A schedulable one
             // goes to its edit page with a "msg" flag in the query string.
             string url = Url.Action("CreateExport");
-            if (export.TaskDefinition.IsSchedulable)
+            if (export.IsSchedulable)
                 url = string.Format("{0}?{1}", Url.Action("EditExport", new { id = export.Id }),
                         WebUtility.ParameterToQueryString("msg", "exportExporterChanged"));
 
@@ -261,7 +260,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
-#endif
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult DestinationConfig(PAExportDestinationType destinationType)
@@ -295,27 +293,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("EditExport", export);
 #endif
         }
-#if CUSTOM_FIELD_IMPORT_RECORDS
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ExporterConfig(PACustomFieldExporterType exporterType, int fieldId)
         {
             var exporterViewModel = BuildExporterViewModel(exporterType);
-            // Exporter types other than these two keep the PACustomField set by the builder.
-            switch (exporterType)
-            {
-                case PACustomFieldExporterType.ReportableCsv:
-                    exporterViewModel.PACustomField = GetViewModelListItemReportableFieldsSelect(fieldId);
-                    break;
-                case PACustomFieldExporterType.UserCsv:
-                    exporterViewModel.PACustomField = GetViewModelListItemUserFieldsSelect(fieldId);
-                    break;
-            }
+            // This version's file format writes the one field chosen.
+            exporterViewModel.PACustomField = GetViewModelListItemFieldsSelect(fieldId);
             return PartialView("_ExportExporterConfig", exporterViewModel);
         }
 
-#endif
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ExportStart(int exportId, bool redirect = false)
@@ -422,6 +410,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return JobExportController.CreateDestination(destinationType);
         }
 
+        /// <summary>
+        /// The view model of the file format, with the stored exporter's field and settings when
+        /// one is given.
+        /// </summary>
+        private static BaseCustomFieldExporterViewModel BuildExporterViewModel(PACustomFieldExporterType exporterType, BaseCustomFieldExporter export = null)
+        {
+            BaseCustomFieldExporterViewModel viewModel = ExporterFactory.CreateViewModel(exporterType);
+            if (export != null)
+                viewModel.FieldId = export.FieldId;
+            return viewModel;
+        }
+
 #if CUSTOM_FIELD_IMPORT_RECORDS
         private AjaxResult SaveExportName(int id, string value)
         {
@@ -437,6 +437,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 StatusMessage = Resources.Messages.Inline_Saved
             });
         }
+#endif
 
         /// <summary>
         /// PACustomField is mapped only when both a field list and an existing field are given. The
@@ -450,9 +451,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             Contract.Requires(fields == null || existingField == null || fields.Contains(existingField));
 
             if (fields != null && existingField != null)
-                exporterViewModel.PACustomField = Mapper.Map<ListItemViewModel>(existingField);
+                exporterViewModel.PACustomField = new ViewModels.CustomField.ListItemMapper().MapToModel(existingField);
         }
-#endif
         #endregion
 
     }

@@ -79,6 +79,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 
         public List<ListItemViewModel> FieldList { get; set; }
 
+        /// <summary>
+        /// The field the exporter writes, as the configuration form shows it.
+        /// </summary>
+        public ListItemViewModel PACustomField { get; set; }
+
         public string FieldName { get; set; }
 
         public bool IsSchedulable { get; set; }

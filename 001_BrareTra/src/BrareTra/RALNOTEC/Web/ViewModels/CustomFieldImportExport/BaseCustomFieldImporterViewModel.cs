@@ -31,6 +31,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         public BaseImportSourceViewModel SourceModel { get { return _sourceModel; } set { _sourceModel = value; } }
 
         /// <summary>
+        /// The field the importer fills, as the configuration form shows it.
+        /// </summary>
+        public CustomField.ListItemViewModel PACustomField { get; set; }
+
+        /// <summary>
         /// Get-only auto-property: model binding cannot fill it from a posted form, so a derived
         /// constructor must set it if it is used.
         /// </summary>

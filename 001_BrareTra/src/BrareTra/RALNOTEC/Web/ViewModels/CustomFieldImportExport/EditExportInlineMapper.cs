@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
             existingDomain.Name = model.Name;
             existingDomain.SendEmailNotification = model.SendEmailNotification;
             existingDomain.ConfirmationRequired = model.ConfirmationRequired;
-            existingDomain.IsSchedulable = model.IsSchedulable;
+            // IsSchedulable is fixed by this version's exporter (always true).
         }
 
         public override void MapToModel(EditExportViewModel existingModel, BaseCustomFieldExporter domainModel)

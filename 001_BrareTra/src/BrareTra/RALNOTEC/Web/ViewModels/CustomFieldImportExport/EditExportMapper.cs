@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         {
             // The type check runs before the base copy, so a form for another exporter type
             // changes nothing.
-            if (model.ExporterType != existingDomain.ExporterType) throw new InvalidOperationException("Exporter types do not match");
+            if (model.ExporterType != existingDomain.ExportType) throw new InvalidOperationException("Exporter types do not match");
             dynamic viewModel = model.ExporterViewModel;
             // Both sides are dynamic so the type-specific mapper's overload is chosen at run time
             // from the derived types.
@@ -29,8 +29,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
             dynamic ourDomain = domainModel;
             base.MapToModel(existingModel, domainModel);
             //Create the view models
-            dynamic mappingModel = ExporterFactory.CreateViewModel(domainModel.ExporterType);
-            var mapper = ExporterFactory.GetMapper(domainModel.ExporterType);
+            dynamic mappingModel = ExporterFactory.CreateViewModel(domainModel.ExportType);
+            var mapper = ExporterFactory.GetMapper(domainModel.ExportType);
             mapper.MapToModel(mappingModel, ourDomain);
             existingModel.ExporterViewModel = mappingModel;
         }

@@ -40,7 +40,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
             existingDomain.SetMissingInactive = model.SetMissingInactive;
             existingDomain.ConfirmationRequired = model.ConfirmationRequired;
             existingDomain.OverrideExisting = model.OverrideExisting;
-            existingDomain.IsSchedulable = model.IsSchedulable;
+            // IsSchedulable is fixed by this version's importer (always true).
         }
 
         public override void MapToModel(EditImportViewModel existingModel, BaseCustomFieldImporter domainModel)
@@ -66,21 +66,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         {
             base.MapToDomain(existingDomain, model);
 
-            existingDomain.ImporterType = model.ImporterType;
-            // The importer view model reads and writes through the domain object, so its settings
-            // land on the same importer the flags were just copied to.
-            existingDomain.ImporterViewModel.MapToDomain(existingDomain);
+            // The importer's type is its class here (ChangeImporterConfig changes it through
+            // UpdateImportImporter); the type's mapper puts the importer's own settings on the
+            // same importer the flags were just copied to.
+            ImporterFactory.GetMapper(model.ImporterType).MapToDomain((dynamic)existingDomain, (dynamic)model.ImporterViewModel);
         }
 
         public override void MapToModel(EditImportViewModel existingModel, BaseCustomFieldImporter domainModel)
         {
             base.MapToModel(existingModel, domainModel);
 
-            // The model shares the domain's importer view model instance rather than a copy, so
-            // edits made through the model reach the domain object.
-            existingModel.ImporterViewModel = domainModel.ImporterViewModel;
-            // OnLoaded runs after the view model is attached so it can prepare itself for display.
-            existingModel.ImporterViewModel.OnLoaded();
+            // The importer's type gives its view model, filled by the type's mapper.
+            existingModel.ImporterViewModel = ImporterFactory.CreateViewModel(domainModel.ImportType);
+            ImporterFactory.GetMapper(domainModel.ImportType).MapToModel((dynamic)existingModel.ImporterViewModel, (dynamic)domainModel);
         }
     }
 
