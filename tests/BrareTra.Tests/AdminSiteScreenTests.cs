@@ -192,6 +192,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UserProfileFieldsAreEditedInline()
+        {
+            var profiles = Controller<UserProfileController>();
+            profiles.Create(new Profiles.UserProfileViewModel { Name = "Staff", ColorOverdraft = 3 });
+            var profile = _kernel.Get<IUserProfileService>().GetAll().Single();
+
+            Assert.True((bool)Field(profiles.UpdateInline(profile.UserProfileId, "sessionlimit", "30"), "success"));
+            Assert.True((bool)Field(profiles.UpdateInline(profile.UserProfileId, "RolloverUnused", "true"), "success"));
+            Assert.True((bool)Field(profiles.UpdateInline(profile.UserProfileId, "AllowanceResetOption", "3"), "success"));
+            Assert.False((bool)Field(profiles.UpdateInline(profile.UserProfileId, "Name", "Visitors"), "success"));
+
+            var stored = _kernel.Get<IUserProfileService>().GetById(profile.UserProfileId);
+            Assert.Equal(new object[] { 30, true, PABalanceResetOption.ZeroAndNegative, "Staff", 3m }, new object[] { stored.SessionLimit, stored.RolloverUnused, stored.AllowanceResetOption, stored.Name, stored.ColorOverDraft });
+        }
+
+        [Fact]
         public void UserProfileIsDeleted()
         {
             var profiles = Controller<UserProfileController>();

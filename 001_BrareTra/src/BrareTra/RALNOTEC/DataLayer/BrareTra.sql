@@ -75,6 +75,13 @@ CREATE TABLE UserProfile (
     TrackJobDocument        BIT NOT NULL DEFAULT 0,
     SecureJobsExpireInDays  INTEGER,
     CanEditReleaseOptions   BIT NOT NULL DEFAULT 1,
+    SessionLimit            INTEGER NOT NULL DEFAULT 0,
+    RolloverUnused          BIT NOT NULL DEFAULT 0,
+    RolloverPeriod          INTEGER NOT NULL DEFAULT 3,
+    RolloverLimit           DECIMAL(18,4) NOT NULL DEFAULT 0,
+    TrackAllowanceForXpressCopy BIT NOT NULL DEFAULT 0,
+    TrackAllowanceForScanSend   BIT NOT NULL DEFAULT 0,
+    AllowanceResetOption    INTEGER NOT NULL DEFAULT 0,
     DateModified            DATETIME NOT NULL,
     UserModified            NVARCHAR(128)
 );

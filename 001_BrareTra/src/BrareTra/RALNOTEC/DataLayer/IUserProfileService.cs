@@ -12,6 +12,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         UserProfile GetById(int id);
         ValidateResult Create(UserProfile userProfile);
         ValidateResult Update(UserProfile userProfile);
+
+        /// <summary>
+        /// Stores only the named fields (property names, any case) of the profile.
+        /// </summary>
+        void UpdateUserProfile(UserProfile userProfile, string[] fields);
+
+        /// <summary>
+        /// Stores the profile's allowance reset option.
+        /// </summary>
+        void UpdateUserAllowance(UserProfile userProfile);
         ValidateResult Delete(int id);
         /// <summary>
         /// The option decides which members are reset to the new mono and colour balances;

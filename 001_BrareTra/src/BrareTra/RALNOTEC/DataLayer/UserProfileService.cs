@@ -75,6 +75,27 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Save(userProfile);
         }
 
+        /// <summary>
+        /// Only the named columns and the modification date are written.
+        /// </summary>
+        public void UpdateUserProfile(UserProfile userProfile, string[] fields)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                userProfile.DateModified = DateTime.Now;
+                var entry = unitOfWork.DataContext.Entry(userProfile);
+                entry.State = System.Data.Entity.EntityState.Unchanged;
+                foreach (string field in fields.Concat(new[] { nameof(UserProfile.DateModified) }))
+                    entry.Property(typeof(UserProfile).GetProperty(field, System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Name).IsModified = true;
+                unitOfWork.Commit();
+            }
+        }
+
+        public void UpdateUserAllowance(UserProfile userProfile)
+        {
+            UpdateUserProfile(userProfile, new[] { nameof(UserProfile.AllowanceResetOption) });
+        }
+
         public ValidateResult Delete(int id)
         {
             var result = new ValidateResult();

@@ -272,6 +272,26 @@ namespace BrareTra.RALNOTEC.Models
             set { canEditReleaseOptions = value; }
             get { return canEditReleaseOptions; }
         }
+        /// <summary>
+        /// The profile's session limit, edited inline on the profiles screen (UpdateInline).
+        /// </summary>
+        public int SessionLimit { get; set; }
+        /// <summary>
+        /// Whether unused allowance rolls over, up to RolloverLimit, every RolloverPeriod
+        /// (a PABudgetPeriodType).
+        /// </summary>
+        public bool RolloverUnused { get; set; }
+        public int RolloverPeriod { get; set; } = (int)PABudgetPeriodType.Monthly;
+        public decimal RolloverLimit { get; set; }
+        /// <summary>
+        /// Whether XpressCopy and scan-to-send jobs count against the allowance.
+        /// </summary>
+        public bool TrackAllowanceForXpressCopy { get; set; }
+        public bool TrackAllowanceForScanSend { get; set; }
+        /// <summary>
+        /// How the members' balances are reset (UpdateUserAllowance stores it).
+        /// </summary>
+        public PABalanceResetOption AllowanceResetOption { get; set; }
         #endregion
 
         #region "Methods"

@@ -183,7 +183,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = false, responseText = PAStrings.VALIDATION_EXPLANATION_TITLE });
         }
 
-#if USER_PROFILE_OTHER_VERSION
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -291,7 +290,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = true, responseText = "" });
         }
 
-#endif
 
         [AjaxOnly]
         [HttpPost]

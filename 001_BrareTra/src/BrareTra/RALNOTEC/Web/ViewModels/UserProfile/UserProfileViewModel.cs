@@ -17,6 +17,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
     /// </summary>
     public class UserProfileViewModel : BasicRulesOwnerViewModel
     {
+        /// <summary>
+        /// The fields the profiles screen edits inline (UpdateInline): the profile's property names.
+        /// </summary>
+        public const string FIELD_NAME_SESSIONLIMIT = "SessionLimit";
+        public const string FIELD_NAME_ROLLOVER_UNUSED = "RolloverUnused";
+        public const string FIELD_NAME_ROLLOVER_LIMIT = "RolloverLimit";
+        public const string FIELD_NAME_ROLLOVER_PERIOD = "RolloverPeriod";
+        public const string FIELD_NAME_XPRESSCOPY = "TrackAllowanceForXpressCopy";
+        public const string FIELD_NAME_SCANSEND = "TrackAllowanceForScanSend";
+        public const string FIELD_NAME_RESETOPTION = "AllowanceResetOption";
+
         #region Attributes
 
         private string _name;
