@@ -51,6 +51,7 @@ namespace BrareTra.RALNOTEC.JobReport
 
             CloneColumns(toCreate);
             NormaliseModifiedDateTimes(toCreate);
+            toCreate.DateCreated = toCreate.DateModified;
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
                 unitOfWork.DataContext.JobDataViews.Add(toCreate);
@@ -83,6 +84,7 @@ namespace BrareTra.RALNOTEC.JobReport
                 stored.Name = toUpdate.Name;
                 stored.Description = toUpdate.Description;
                 stored.IsDefault = toUpdate.IsDefault;
+                stored.IsPublic = toUpdate.IsPublic;
                 stored.UserModified = toUpdate.UserModified;
                 stored.DateModified = toUpdate.DateModified;
                 stored.JobDataViewColumns = toUpdate.JobDataViewColumns;
@@ -125,6 +127,51 @@ namespace BrareTra.RALNOTEC.JobReport
                 var dataViews = unitOfWork.DataContext.JobDataViews.AsNoTracking().Where(v => v.UserId == userId).OrderBy(v => v.Name).ToList();
                 dataViews.ForEach(ResetEntityList);
                 return dataViews;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JobDataView GetDataView(int id)
+        {
+            var dataView = GetById(id);
+            if (dataView == null)
+                return null;
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
+                dataView.Users.DefaultJobView = unitOfWork.DataContext.JobDataViews.Where(v => v.UserId == dataView.UserId && v.IsDefault)
+                    .Select(v => v.JobDataViewId).FirstOrDefault();
+            }
+            return dataView;
+        }
+
+        /// <summary>
+        /// A new, unsaved view with no columns.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JobDataView GetJobDataViewDefinition()
+        {
+            return new JobDataView { JobColumns = new List<JobColumn>() };
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<User> GetAssignedUsers()
+        {
+            return GetUsers(true);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<User> GetUnassignedUsers()
+        {
+            return GetUsers(false);
+        }
+
+        private List<User> GetUsers(bool withDataView)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var owners = unitOfWork.DataContext.JobDataViews.Select(v => v.UserId).Distinct();
+                return unitOfWork.DataContext.Users.AsNoTracking().Where(u => owners.Contains(u.UserId) == withDataView).OrderBy(u => u.UserName).ToList();
             }
         }
 
@@ -179,6 +226,9 @@ namespace BrareTra.RALNOTEC.JobReport
         {
             dataView.JobColumns = string.IsNullOrEmpty(dataView.JobDataViewColumns) ? new List<JobColumn>()
                 : JsonConvert.DeserializeObject<List<JobColumn>>(dataView.JobDataViewColumns);
+            dataView.JobDataViewUsers = new List<JobDataViewUser> { new JobDataViewUser { UserId = dataView.UserId } };
+            for (int i = 0; i < dataView.JobColumns.Count; i++)
+                dataView.JobColumns[i].Order = i + 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
