@@ -183,6 +183,44 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UserGroupConditionChosenInTheConditionEditorIsListedUnderItsParentGroup()
+        {
+            var groups = _kernel.Get<IGroupService>();
+            var staff = new Group { Name = "Staff", Type = PAGroupMembershipType.User };
+            groups.Create(staff);
+            var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User, ParentGroupId = staff.GroupId };
+            groups.Create(sales);
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = Controller<RuleController>();
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.UserGroup, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = sales.GroupId });
+
+            var group = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.UserGroup);
+            Assert.Equal(new[] { "Staff", "Sales" }, new[] { group.ReportGroup.Group, group.ReportGroup.Text });
+        }
+
+        [Fact]
+        public void RuleThatPassesJobsFlagsItsConditionListAndServesAsAnotherRulesCondition()
+        {
+            Controller<RuleController>().Create(new RuleViewModel
+            {
+                Name = "Lab jobs", RuleOrder = 1, Enabled = true,
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.Pass } }
+            });
+            int lab = _kernel.Get<IRuleService>().GetRules().Single().CustomRuleId;
+            Controller<RuleController>().Create(new RuleViewModel
+            {
+                Name = "Not held", RuleOrder = 2, Enabled = true,
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.OtherRule, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = lab } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+            });
+
+            Assert.Equal(true, ((PartialViewResult)Controller<RuleController>().ConditionList(lab)).ViewData["Pass"]);
+            Assert.True(NotHeld("LAB-PC"));
+            Assert.False(NotHeld("DESK-1"));
+        }
+
+        [Fact]
         public void CountConditionAddedInTheConditionEditorIsListedWithItsTypesDescription()
         {
             int id = RuleForComputer("Lab", "LAB-PC");
