@@ -221,6 +221,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void TimeConditionHoldsOnlyBetweenTheDatesGivenInTheConditionEditor()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = WithForm(Controller<RuleController>());
+            var tomorrow = System.DateTime.Today.AddDays(1);
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.Time, Operator = NorlaRiaOperatorType.IsInRange,
+                TimeOne = System.DateTime.Today, TimeTwo = System.DateTime.Today.AddMinutes(1439), DateFrom = tomorrow.ToString("yyyy-MM-dd") });
+            Assert.False(NotHeld("LAB-PC"));
+
+            var time = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.Time);
+            Assert.Equal(tomorrow, time.DateFromDateTime);
+            time.DateFrom = System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+            rules.UpdateCondition(time);
+            Assert.True(NotHeld("LAB-PC"));
+        }
+
+        [Fact]
         public void CountConditionAddedInTheConditionEditorIsListedWithItsTypesDescription()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

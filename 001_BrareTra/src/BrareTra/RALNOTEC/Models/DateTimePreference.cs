@@ -140,6 +140,25 @@ namespace BrareTra.RALNOTEC.Models
         /// <param name="toFormat">DateTime object to create string with</param>
         /// <param name="formatOption">Whether time, date, or both should be made</param>
         /// <returns>The format string</returns>
+        /// <summary>
+        /// The short date and time patterns: the user's formats, else the culture's short patterns.
+        /// </summary>
+        public string ShortDateFormat { get { return _DateFormat ?? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern; } }
+        public string ShortTimeFormat { get { return _TimeFormat ?? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern; } }
+
+        /// <summary>
+        /// The date alone (Short: in the short pattern) or the time alone.
+        /// </summary>
+        public string FormatDate(DateTime toFormat, PADateTimeFormatOption formatOption)
+        {
+            return formatOption == PADateTimeFormatOption.Short ? toFormat.ToString(ShortDateFormat) : Format(toFormat, PADateTimeFormatOption.DateOnly);
+        }
+
+        public string FormatTime(DateTime toFormat, PADateTimeFormatOption formatOption)
+        {
+            return formatOption == PADateTimeFormatOption.Short ? toFormat.ToString(ShortTimeFormat) : Format(toFormat, PADateTimeFormatOption.TimeOnly);
+        }
+
         public string Format(DateTime toFormat, PADateTimeFormatOption formatOption = PADateTimeFormatOption.Both)
         {
             switch (formatOption)

@@ -5,6 +5,8 @@ namespace BrareTra.RALNOTEC.Models
         Both = 0,
         TimeOnly,
         DateOnly,
-        HoursOnly
+        HoursOnly,
+        /// <summary>The short pattern (DateTimePreference.ShortDateFormat, ShortTimeFormat).</summary>
+        Short
     }
 }

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Condition for checking the time of day
     /// </summary>
-    public class RuleConditionTime : RuleConditionImpl 
+    public partial class RuleConditionTime : RuleConditionImpl 
     {
         //Ignore Equals and Not Equals as that is meaningless. Things happen over time, not in discrete intervals
         private static readonly List<NorlaRiaOperatorType> _ValidOperators = new List<NorlaRiaOperatorType>()
@@ -26,6 +26,8 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             DateTime timeNow = criteria.RulesStarted;
+            if (!InDateRange(timeNow))
+                return false;
 
             // Only the time of day counts, so 23:30 on any date compares the same.
             TimeSpan total = timeNow.TimeOfDay;

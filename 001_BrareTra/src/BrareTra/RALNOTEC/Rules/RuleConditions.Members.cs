@@ -141,3 +141,37 @@ namespace BrareTra.RALNOTEC.Rules
         public bool JobIsDuplexSetting { get { return Duplexed; } set { Duplexed = value; } }
     }
 }
+
+namespace BrareTra.RALNOTEC.Rules
+{
+    using System;
+    using System.Globalization;
+
+    // A time condition's times as its mapper (TimeConditionMapper) names them (none while unset), and the dates
+    // it holds between: Parameter5, an ISO 8601 interval of days ("2026-12-01/2026-12-31"), either end open.
+    public partial class RuleConditionTime
+    {
+        public TimeSpan? TimeFrom { get { return string.IsNullOrEmpty(Parameter1) ? (TimeSpan?)null : TimeOne; } set { Parameter1 = value == null ? null : value.ToString(); } }
+        public TimeSpan? TimeTo { get { return string.IsNullOrEmpty(Parameter2) ? (TimeSpan?)null : TimeTwo; } set { Parameter2 = value == null ? null : value.ToString(); } }
+        public DateTime? DateFrom { get { return DateRangeEnd(0); } set { Parameter5 = DateRange(value, DateTo); } }
+        public DateTime? DateTo { get { return DateRangeEnd(1); } set { Parameter5 = DateRange(DateFrom, value); } }
+
+        /// <summary>Whether the day lies between the condition's dates.</summary>
+        private bool InDateRange(DateTime day)
+        {
+            return (!DateFrom.HasValue || day.Date >= DateFrom.Value) && (!DateTo.HasValue || day.Date <= DateTo.Value);
+        }
+
+        private DateTime? DateRangeEnd(int end)
+        {
+            var ends = (Parameter5 ?? "").Split('/');
+            DateTime day;
+            return ends.Length == 2 && DateTime.TryParseExact(ends[end], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out day) ? day : (DateTime?)null;
+        }
+
+        private static string DateRange(DateTime? from, DateTime? to)
+        {
+            return from == null && to == null ? null : string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd}/{1:yyyy-MM-dd}", from, to);
+        }
+    }
+}

@@ -1277,10 +1277,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The controller's service of a type, for the condition mappers that read one (ConditionConversion.MapperFor).
+        /// The controller's service of a type, for the condition mappers that read one (ConditionConversion.MapperFor),
+        /// and the signed-in user's date and time preference.
         /// </summary>
         private object Service(Type type)
         {
+            if (type == typeof(DateTimePreference))
+            {
+                var user = _userService.GetByNetworkName(User.Identity.Name);
+                return _userService.GetDateTimePreference(user == null ? 0 : user.UserId);
+            }
             return new object[] { _ruleService, _userService, _groupService, _userProfileService, _printerService }.FirstOrDefault(type.IsInstanceOfType);
         }
 

@@ -96,6 +96,29 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// <summary>When the chosen printer or group was created.</summary>
         public DateTime? CreatedAt { get; set; }
 
+        // A time condition's range as its mapper (TimeConditionMapper) shows it: each time as text in the pattern it
+        // is written in (TimeFromFormat), each date as text; and their values, read from the text, else as set.
+        public string TimeFrom { get; set; }
+        public string TimeFromFormat { get; set; }
+        public DateTime? TimeFromDateTime { get { return Parsed(TimeFrom, TimeFromFormat) ?? _timeFrom; } set { _timeFrom = value; } }
+        public string TimeTo { get; set; }
+        public string TimeToFormat { get; set; }
+        public DateTime? TimeToDateTime { get { return Parsed(TimeTo, TimeToFormat) ?? _timeTo; } set { _timeTo = value; } }
+        public string DateFrom { get; set; }
+        public DateTime? DateFromDateTime { get { return Parsed(DateFrom, null) ?? _dateFrom; } set { _dateFrom = value; } }
+        public string DateTo { get; set; }
+        public DateTime? DateToDateTime { get { return Parsed(DateTo, null) ?? _dateTo; } set { _dateTo = value; } }
+        private DateTime? _timeFrom, _timeTo, _dateFrom, _dateTo;
+
+        /// <summary>The text as a date or time: in its pattern, else as the culture writes one; null when it is none.</summary>
+        private static DateTime? Parsed(string text, string pattern)
+        {
+            DateTime parsed;
+            if (string.IsNullOrEmpty(text))
+                return null;
+            return (pattern == null ? DateTime.TryParse(text, out parsed) : DateTime.TryParseExact(text, pattern, null, System.Globalization.DateTimeStyles.None, out parsed)) ? parsed : (DateTime?)null;
+        }
+
         /// <summary>The chosen object's id, none while 0.</summary>
         private int? ChosenObjectId { get { return ReferencedObjectId == 0 ? (int?)null : ReferencedObjectId; } }
     }

@@ -121,8 +121,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         }
 
         /// <summary>
-        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; the
-        /// services it reads (UserConditionMapper.UserService, …) from services, else from the site's kernel.
+        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; what it is
+        /// made with (TimeConditionMapper: the user's DateTimePreference) and the services it reads
+        /// (UserConditionMapper.UserService, …) from services, else from the site's kernel.
         /// </summary>
         internal static dynamic MapperFor(Type genericMapper, Type domain, Func<Type, object> services = null)
         {
@@ -130,9 +131,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
             if (type == null)
                 return null;
-            var mapper = Activator.CreateInstance(type);
+            var resolve = services ?? DependencyResolver.Current.GetService;
+            var constructor = type.GetConstructors().First();
+            var mapper = constructor.Invoke(constructor.GetParameters().Select(p => resolve(p.ParameterType)).ToArray());
             foreach (var service in type.GetProperties().Where(p => p.CanWrite && p.PropertyType.IsInterface))
-                service.SetValue(mapper, (services ?? DependencyResolver.Current.GetService)(service.PropertyType));
+                service.SetValue(mapper, resolve(service.PropertyType));
             return mapper;
         }
 

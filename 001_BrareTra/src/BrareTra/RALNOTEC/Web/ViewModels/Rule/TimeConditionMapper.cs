@@ -12,13 +12,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public TimeConditionMapper(DateTimePreference dateTimePreference)
         {
             _dateTimePreference = dateTimePreference;
-            // The Between template's placeholder date and time patterns are replaced with the
+            // The range template's placeholder date and time patterns are replaced with the
             // user's preferred short formats. Each mapper instance therefore holds
             // preference-specific display text.
-            ConditionDisplayText[NorlaRiaOperatorType.Between]
-                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.Between].DisplayText.Replace("D/d", _dateTimePreference.ShortDateFormat);
-            ConditionDisplayText[NorlaRiaOperatorType.Between]
-                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.Between].DisplayText.Replace("h:mm tt", _dateTimePreference.ShortTimeFormat);
+            ConditionDisplayText[NorlaRiaOperatorType.IsInRange]
+                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.IsInRange].DisplayText.Replace("D/d", _dateTimePreference.ShortDateFormat);
+            ConditionDisplayText[NorlaRiaOperatorType.IsInRange]
+                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.IsInRange].DisplayText.Replace("h:mm tt", _dateTimePreference.ShortTimeFormat);
         }
 
         public override void MapToDomain(RuleConditionTime existingDomain, RuleConditionViewModel model)
@@ -41,10 +41,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public override void MapToModel(RuleConditionViewModel existingModel, RuleConditionTime domainModel)
         {
             base.MapToModel(existingModel, domainModel);
-            // Times are only shown for Between conditions, while dates are shown for any operator.
-            if(domainModel.TimeFrom.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.Between)
+            // Times are only shown for range conditions, while dates are shown for any operator.
+            if(domainModel.TimeFrom.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.IsInRange)
                 existingModel.TimeFromDateTime = new DateTime(0).Add(domainModel.TimeFrom.Value);
-            if (domainModel.TimeTo.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.Between)
+            if (domainModel.TimeTo.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.IsInRange)
                 existingModel.TimeToDateTime = new DateTime(0).Add(domainModel.TimeTo.Value);
             if (domainModel.DateFrom.HasValue)
                 existingModel.DateFromDateTime = domainModel.DateFrom.Value;
