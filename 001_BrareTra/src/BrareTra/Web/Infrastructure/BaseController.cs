@@ -77,6 +77,17 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// That user's name as shown (DisplayName, else the user name).
+        /// </summary>
+        public string FullName
+        {
+            get
+            {
+                return Record?.FullName ?? UserName;
+            }
+        }
+
+        /// <summary>
         /// That user's record, where a screen keeps the signed-in user on a model (a job data view's owner).
         /// </summary>
         public static implicit operator User(SiteUser user)
