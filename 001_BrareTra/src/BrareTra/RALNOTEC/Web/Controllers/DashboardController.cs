@@ -343,7 +343,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         int SignedInUserId()
         {
-            var user = mUserService.GetByNetworkName(CurrentUser.UserName);
+            var user = mUserService.GetByNetworkName(CurrentUser.UserName) ?? mUserService.GetByPIN(CurrentUser.UserName);
             return user == null ? -1 : user.UserId;
         }
         #endregion

@@ -134,7 +134,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
         {
-            var user = _userService.GetByNetworkName(CurrentUser.UserName);
+            var user = _userService.GetByNetworkName(CurrentUser.UserName) ?? _userService.GetByPIN(CurrentUser.UserName);
             return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
         }
 

@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
         {
-            var user = userService.GetByNetworkName(CurrentUser.UserName);
+            var user = userService.GetByNetworkName(CurrentUser.UserName) ?? userService.GetByPIN(CurrentUser.UserName);
             return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
         }
 
