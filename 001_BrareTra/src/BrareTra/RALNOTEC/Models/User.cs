@@ -54,6 +54,11 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The name the user is shown by: DisplayName, else the user name.
+        /// </summary>
+        public string FullName => string.IsNullOrEmpty(DisplayName) ? UserName : DisplayName;
+
+        /// <summary>
         /// The user's default job data view (the one of theirs marked IsDefault; 0 for none), as the
         /// job data view service fills it; no column.
         /// </summary>
@@ -62,6 +67,12 @@ namespace BrareTra.RALNOTEC.Models
 
         public UserProfile UserProfile { get; set; }
         public SecurityProfile SecurityProfile { get; set; }    
+
+        /// <summary>The user's identity attributes (PaIdEntities): the network id the user signs in with.</summary>
+        public System.Collections.Generic.IEnumerable<Util.PaIdAttribute> Attributes
+        {
+            get { yield return new Util.PaIdAttribute(Util.PaIdEntities.UserNetworkID, UserName); }
+        }
 
         public decimal TotalBWBalance(bool useAdditional)
         {

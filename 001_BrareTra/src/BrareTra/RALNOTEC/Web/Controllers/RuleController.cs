@@ -25,6 +25,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly IPrintProfileService _printProfileService;
         private readonly IPrinterService _printerService;
         private readonly IGroupService _groupService;
+        private readonly IUserService _userService;
 
         public RuleController(IRuleService ruleService, ICustomFieldService customFieldService,
             IPaperSizeService paperSizeService, IUserProfileService userProfileService,
@@ -38,6 +39,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _printProfileService = printProfileService;
             _printerService = printerService;
             _groupService = groupService;
+            _userService = userService;
         }
 
         #region Partial Views
@@ -272,7 +274,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return HttpNotFound();
             }
-            var viewModel = RuleConversion.ViewModelFrom(toEdit);
+            var viewModel = RuleConversion.ViewModelFrom(toEdit, Service);
 
             // initialize any dropdowns/controls and return the final view
             SetEditFormValues(viewModel);
@@ -386,7 +388,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var condition = _ruleService.GetRuleCondition(conditionId);
             if (condition == null) return HttpNotFound();
 
-            var viewModel = ConditionConversion.ViewModelFrom(condition);
+            var viewModel = ConditionConversion.ViewModelFrom(condition, Service);
             ViewData["FormAction"] = "UpdateCondition";
             return View("~/Views/Rule/Condition/Edit.cshtml", viewModel);
         }
@@ -395,7 +397,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateCondition(RuleConditionViewModel toUpdate)
         {
-            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i)), c => c.ConditionType);
+            toUpdate = FromGridRow(toUpdate, i => ConditionConversion.ViewModelFrom(_ruleService.GetRuleConditions(toUpdate.CustomRuleId).ElementAt(i), Service), c => c.ConditionType);
             AssignDefaults(toUpdate);
 
             // Remove the imerpsonation error, because we don't know it at this point
@@ -424,19 +426,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var viewModelList = new List<RuleConditionViewModel>();
             foreach (var item in ruleConditions)
             {
-                var condition = ConditionConversion.ViewModelFrom(item);
+                var condition = ConditionConversion.ViewModelFrom(item, Service);
                 condition.Index = viewModelList.Count;
                 SetConditionFormValues(condition);
                 viewModelList.Add(condition);
             }
 
-#if RULE_EDITORS // another version's Pass action type, in no part
             // The list view gets a Pass flag that is true when the parent rule's action type is
             // Pass. This assumes the rule exists and has an Action.
-            var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == NorlaRiaActionType.Pass;
+            var parentRuleNotSelected = _ruleService.Get(ruleId).Action.Type == NorlaRiaActionType.Pass;
 
             ViewData["Pass"] = parentRuleNotSelected;
-#endif
             return PartialView("~/Views/Rule/RuleConditionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
         }
 
@@ -451,16 +451,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 ConditionType = conditionType,
                 CustomRuleId = ruleId,
-#if RULE_EDITORS // another version's group membership options and Pass action type, in no part
                 GroupOptions = GetGroupTypeOptions()
-#endif
             };
             SetConditionFormValues(condition);
 
-#if RULE_EDITORS
-            var rule = _ruleService.GetRule(ruleId);
+            var rule = _ruleService.Get(ruleId);
             ViewData["Pass"] = rule.Action.Type == NorlaRiaActionType.Pass;
-#endif
 
 
             return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", condition);
@@ -932,6 +928,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
+        /// The kinds of group a group condition names (its members users or printers), by name.
+        /// </summary>
+        private List<SelectListItem> GetGroupTypeOptions()
+        {
+            return Enum.GetValues(typeof(PAGroupMembershipType)).Cast<PAGroupMembershipType>()
+                .Select(type => new SelectListItem { Text = type.ToString(), Value = type.ToString() }).ToList();
+        }
+
+        /// <summary>
         /// Makes sure the rule id passed by the client is in range
         /// </summary>
         private bool ListContains(IEnumerable<RuleListItem> ruleList, int ruleId)
@@ -1269,6 +1274,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             TryUpdateModel(model, row.Value);
             TryUpdateModel(model, "Parameters[" + type(model) + "]");
             return model;
+        }
+
+        /// <summary>
+        /// The controller's service of a type, for the condition mappers that read one (ConditionConversion.MapperFor).
+        /// </summary>
+        private object Service(Type type)
+        {
+            return new object[] { _ruleService, _userService, _groupService, _userProfileService, _printerService }.FirstOrDefault(type.IsInstanceOfType);
         }
 
         /// <summary>
