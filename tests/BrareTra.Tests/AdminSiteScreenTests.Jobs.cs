@@ -76,6 +76,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobsPriceIsOverriddenFromTheCompanysPricesAndTheOverrideRemoved()
+        {
+            AdminJobAndAnotherUser();
+            _database.Execute("UPDATE Job SET BWPages = 4, ColorPages = 2, BWUnitCost = 0.1, ColorUnitCost = 0.5, TotalCost = 1.4 WHERE JobId = 1");
+            _database.Execute("UPDATE Company SET BWCost = 0.05 WHERE CompanyId = 1");
+
+            var form = (BrareTra.RALNOTEC.Web.ViewModels.Job.PriceOverrideViewModel)((PartialViewResult)Controller<JobController>().UpdatePriceOverrides()).Model;
+            Assert.Equal(0.05m, form.BlackAndWhiteCPS);
+            Assert.True((bool)Field(Controller<JobController>().UpdatePriceOverrides(new BrareTra.RALNOTEC.Web.ViewModels.Job.PriceOverrideViewModel { JobIds = "1", BWCost = 0.25m }), "success"));
+            Assert.Equal("2.00", _database.Query("SELECT printf('%.2f', TotalCost) FROM Job WHERE JobId = 1"));
+
+            Assert.True((bool)Field(Controller<JobController>().RemovePriceOverrides("1"), "success"));
+            Assert.Equal("1.40 ", _database.Query("SELECT printf('%.2f', TotalCost) || ' ' || COALESCE(BwCostOverride, '') FROM Job WHERE JobId = 1"));
+        }
+
+        [Fact]
         public void JobEditRefusesAnUnknownUserABadValueAndAnotherCompanysJob()
         {
             int admin = AdminJobAndAnotherUser()[0];

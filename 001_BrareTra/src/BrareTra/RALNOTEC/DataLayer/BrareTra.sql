@@ -515,6 +515,12 @@ CREATE TABLE Job (
     ColorPages      INTEGER NOT NULL DEFAULT 0,
     BWPages         INTEGER NOT NULL DEFAULT 0,
     TotalCost       DECIMAL(18,4) NOT NULL DEFAULT 0,
+    -- the unit and added costs the job was priced at, and its price overrides (per page; none: NULL)
+    BWUnitCost      DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorUnitCost   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    AddedCost       DECIMAL(18,4) NOT NULL DEFAULT 0,
+    BwCostOverride    DECIMAL(18,4),
+    ColorCostOverride DECIMAL(18,4),
     DatePrinted     DATETIME NOT NULL,
     DateModified    DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified    NVARCHAR(128),
@@ -677,7 +683,15 @@ CREATE TABLE CloudSyncTask (
 CREATE TABLE Company (
     CompanyId       INTEGER PRIMARY KEY AUTOINCREMENT,
     Name            NVARCHAR(256) NOT NULL,
-    MergeCode       NVARCHAR(64)
+    MergeCode       NVARCHAR(64),
+    CostingType     INTEGER NOT NULL DEFAULT 0,
+    BWCost          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ColorCost       DECIMAL(18,4) NOT NULL DEFAULT 0,
+    TonerCoverage   DECIMAL(18,4) NOT NULL DEFAULT 0,
+    Passes          DECIMAL(18,4) NOT NULL DEFAULT 0,
+    DefaultCMSPriceOverride INTEGER NOT NULL DEFAULT 0,
+    Options_DefaultTonerCoverageModifierOption INTEGER NOT NULL DEFAULT 0,
+    Options_DefaultPaginationModifierOption    INTEGER NOT NULL DEFAULT 0
 );
 INSERT INTO Company (CompanyId, Name) VALUES (1, 'Default');
 
@@ -725,7 +739,9 @@ CREATE TABLE Copier (
     Description       NVARCHAR(512),
     CopierType        INTEGER NOT NULL,
     ConfigFormatVersion INTEGER NOT NULL DEFAULT 0,
-    Config            BLOB
+    Config            BLOB,
+    Passes            DECIMAL(18,4) NOT NULL DEFAULT 0,
+    TonerCoverage     DECIMAL(18,4) NOT NULL DEFAULT 0
 );
 
 -- Job data views (JobDataView model): a user's named column set for the job grid; its columns

@@ -24,6 +24,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             job.Property(j => j.DeviceId);
             job.Ignore(j => j.User).Ignore(j => j.Device).Ignore(j => j.CostDrivers).Ignore(j => j.CalculatedValues)
                 .Ignore(j => j.ProcessModifier).Ignore(j => j.UserModifier).Ignore(j => j.CustomFieldValues);
+            // A company's copiers are read from table Copier by its id.
+            modelBuilder.Entity<Models.Company>().Ignore(c => c.Copiers);
 
             // The device is kept by the name the client gave (its constructor keeps only the name).
             var pending = modelBuilder.Entity<Models.PendingJob>();

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// JobService (another design, see README): a job is costed from its cost drivers, checked
     /// against and charged to its user's page allowance, stored and logged as a JobPrinted event.
     /// Each call opens its own unit of work. The members nothing in the build calls (activities,
-    /// commits of pending jobs, price overrides, searches) answer NotSupportedException.
+    /// commits of pending jobs, searches) answer NotSupportedException.
     /// </summary>
     public class JobService : BaseService, IJobService
     {
@@ -107,11 +107,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                 db.Jobs.Add(toCreate);
                 unitOfWork.Commit();
 
-                db.Database.ExecuteSqlCommand("UPDATE Job SET Copies = @copies, LogicalPages = @logical, PhysicalPages = @physical, TotalCost = @cost WHERE JobId = @jobId",
+                db.Database.ExecuteSqlCommand("UPDATE Job SET Copies = @copies, LogicalPages = @logical, PhysicalPages = @physical, TotalCost = @cost, BWUnitCost = @bwUnit, ColorUnitCost = @colorUnit, AddedCost = @added WHERE JobId = @jobId",
                     new System.Data.SQLite.SQLiteParameter("@copies", toCreate.CostDrivers == null ? 1 : Math.Max(1, toCreate.CostDrivers.Copies)),
                     new System.Data.SQLite.SQLiteParameter("@logical", calcs.LogicalPages),
                     new System.Data.SQLite.SQLiteParameter("@physical", calcs.PhysicalPages),
                     new System.Data.SQLite.SQLiteParameter("@cost", calcs.TotalCost),
+                    new System.Data.SQLite.SQLiteParameter("@bwUnit", calcs.BWUnitCost),
+                    new System.Data.SQLite.SQLiteParameter("@colorUnit", calcs.ColorUnitCost),
+                    new System.Data.SQLite.SQLiteParameter("@added", calcs.AddedCost),
                     new System.Data.SQLite.SQLiteParameter("@jobId", toCreate.JobId));
 
                 // The pending job it was saved as is committed now.
@@ -401,14 +404,36 @@ namespace BrareTra.RALNOTEC.DataLayer
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// The jobs' black-and-white and colour pages are priced at the costs given (a null cost: at
+        /// the unit cost the job was priced at) and their total cost is that price again.
+        /// </summary>
         public ValidateResult UpdatePriceOverrides(IEnumerable<int> jobIds, decimal? bwCost, decimal? colorCost, string updatedBy)
         {
-            throw new NotSupportedException();
+            return UpdatePriceOverrides(jobIds, bwCost, colorCost, updatedBy, "");
         }
 
+        /// <summary>
+        /// The jobs' overrides are removed (those with one): their pages are priced at their unit costs again.
+        /// </summary>
         public ValidateResult RemovePriceOverrides(IEnumerable<int> jobIds, string updatedBy)
         {
-            throw new NotSupportedException();
+            return UpdatePriceOverrides(jobIds, null, null, updatedBy, " AND (BwCostOverride IS NOT NULL OR ColorCostOverride IS NOT NULL)");
+        }
+
+        private ValidateResult UpdatePriceOverrides(IEnumerable<int> jobIds, decimal? bwCost, decimal? colorCost, string updatedBy, string condition)
+        {
+            Write(db =>
+            {
+                foreach (int jobId in jobIds)
+                    db.Database.ExecuteSqlCommand("UPDATE Job SET BwCostOverride = @bw, ColorCostOverride = @color, "
+                        + "TotalCost = BWPages * COALESCE(@bw, BWUnitCost) + ColorPages * COALESCE(@color, ColorUnitCost) + AddedCost, "
+                        + "DateModified = @now, UserModified = @user WHERE JobId = @jobId" + condition,
+                        new System.Data.SQLite.SQLiteParameter("@bw", (object)bwCost ?? DBNull.Value), new System.Data.SQLite.SQLiteParameter("@color", (object)colorCost ?? DBNull.Value),
+                        new System.Data.SQLite.SQLiteParameter("@now", DateTime.Now), new System.Data.SQLite.SQLiteParameter("@user", updatedBy),
+                        new System.Data.SQLite.SQLiteParameter("@jobId", jobId));
+            });
+            return new ValidateResult();
         }
 
         #endregion

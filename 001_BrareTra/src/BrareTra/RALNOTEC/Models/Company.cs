@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.Models
 {
@@ -60,6 +61,24 @@ namespace BrareTra.RALNOTEC.Models
             get { return Company._DefaultCompany.CompanyId; }
         }
 
+        /// <summary>
+        /// The company's prices: how its sheets are charged, the black-and-white and colour cost per
+        /// sheet, the toner coverage and passes a sheet is priced at (its own, or its copiers' by
+        /// Options), and the costing a price override starts from (a CostingType).
+        /// </summary>
+        public CostingType CostingType { get; set; }
+        public decimal BWCost { get; set; }
+        public decimal ColorCost { get; set; }
+        public decimal TonerCoverage { get; set; }
+        public decimal Passes { get; set; }
+        public int DefaultCMSPriceOverride { get; set; }
+        public CompanyOptions Options { get; set; } = new CompanyOptions();
+
+        /// <summary>
+        /// The company's copiers (filled where a screen reads them; not stored with the company).
+        /// </summary>
+        public List<Copier> Copiers { get; set; } = new List<Copier>();
+
         #endregion Public Attributes
 
         #region Public Methods
@@ -93,5 +112,14 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         #endregion Public Methods
+    }
+
+    /// <summary>
+    /// Where the company's toner coverage and passes are taken from by default.
+    /// </summary>
+    public class CompanyOptions
+    {
+        public PAModifierOption DefaultTonerCoverageModifierOption { get; set; }
+        public PAModifierOption DefaultPaginationModifierOption { get; set; }
     }
 }

@@ -91,6 +91,12 @@ namespace BrareTra.RALNOTEC.Models
         public byte[] Config { get; set; }
 
         /// <summary>
+        /// The passes and toner coverage a sheet of this copier is priced at.
+        /// </summary>
+        public decimal Passes { get; set; }
+        public decimal TonerCoverage { get; set; }
+
+        /// <summary>
         /// Is embedded config exists.
         /// </summary>
         public bool IsEmbedded { get { return true; } }

@@ -5,6 +5,9 @@ namespace BrareTra.RALNOTEC.Models
         UnitCost = 0,
         UnitPercentage,
         AddedCost,
-        AddedPercentage
+        AddedPercentage,
+        // where a company's toner coverage and passes come from: each device's own, or the company's fixed value
+        PerCopier,
+        Fixed
     }
 }

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -52,6 +53,21 @@ namespace BrareTra.Web.Infrastructure
                 IUserService users = DataLayerFactory.UserService();
                 User found = users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
                 return found == null ? 0 : found.CompanyId;
+            }
+        }
+
+        /// <summary>
+        /// That company with its copiers.
+        /// </summary>
+        public Company SelectedCompany
+        {
+            get
+            {
+                int companyId = SelectedCompanyId;
+                var repositories = new RepositoryFactory();
+                Company company = repositories.Create<Company>().GetAll().Single(c => c.CompanyId == companyId);
+                company.Copiers = repositories.Create<Copier>().GetAll().Where(c => c.CompanyId == companyId).ToList();
+                return company;
             }
         }
     }

@@ -156,7 +156,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return JavaScript(string.Format("location.href = '{0}'", url));
         }
-#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult RemovePriceOverrides(string jobIds)
         {
@@ -176,7 +175,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var response = ResetPriceSource(jobIds);
             return Json(response);
         }
-#endif
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult CommitCustomFields(int ownerId, List<ChangeCustomFieldViewModel> fields)
@@ -236,7 +234,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = resultColor.Success && resultBlackWhite.Success });
         }
 
-#if JOB_SEARCH_OTHER_VERSION
         [HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOrChildActionOnly]
         public ActionResult UpdatePriceOverrides(PriceOverrideViewModel model)
         {
@@ -284,7 +281,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return ResolveAnonymousPriceOverrideView(model, true);
         }
-#endif
 
         [HttpGet]
         public JsonResult CustomFieldTypeahead(string searchTerm, int fieldId, int parentValueId = 0, int pageSize = 25)
@@ -667,6 +663,43 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 #endif
+        /// <summary>
+        /// The price overrides of the jobs (those of the signed-in user's company) are removed: their
+        /// pages are priced from their source again.
+        /// </summary>
+        private object ResetPriceSource(List<int> jobIds)
+        {
+            List<int> ids = CompanyJobIds(jobIds);
+            ValidateResult result = _jobService.RemovePriceOverrides(ids, CurrentUser.UserName);
+            return new { success = result.Success, count = ids.Count };
+        }
+
+        /// <summary>
+        /// The price override form (asked for: a preview from the company's prices) or, posted for
+        /// jobs (their ids, comma separated), the override set on them: their black-and-white and
+        /// colour pages priced at the costs given.
+        /// </summary>
+        private ActionResult ResolveAnonymousPriceOverrideView(PriceOverrideViewModel model, bool isGet = false)
+        {
+            if (isGet || string.IsNullOrEmpty(model.JobIds))
+                return PartialView("_PriceOverride", model);
+            if (!ModelState.IsValid)
+                return Json(new { success = false, errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage) });
+
+            List<int> ids = CompanyJobIds(model.JobIds.Split(',').Select(x => { int i; int.TryParse(x, out i); return i; }));
+            ValidateResult result = _jobService.UpdatePriceOverrides(ids, model.BWCost, model.ColorCost, CurrentUser.UserName);
+            return Json(new { success = result.Success, count = ids.Count });
+        }
+
+        /// <summary>
+        /// Those of the jobs that are the signed-in user's company's.
+        /// </summary>
+        private List<int> CompanyJobIds(IEnumerable<int> jobIds)
+        {
+            int companyId = CurrentUser.SelectedCompanyId;
+            return (jobIds ?? new List<int>()).Where(id => { Job job = _jobService.GetJob(id); return job != null && job.CompanyId == companyId; }).ToList();
+        }
+
         private bool ParseUserOrGroupId(string value, out int userId)
         {
             var splitargs = value.Split('_');

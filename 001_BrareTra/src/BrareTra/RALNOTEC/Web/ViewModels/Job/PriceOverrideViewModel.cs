@@ -57,5 +57,23 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
                 this.colorCost = value;
             }
         }
+
+        /// <summary>
+        /// The prices the override starts from (a preview shows the company's): how sheets are
+        /// charged and their black-and-white and colour cost per sheet, and the toner coverage and
+        /// passes a sheet is priced at with where each comes from (the options to choose from).
+        /// </summary>
+        public bool IsPreview { get; set; }
+        public Models.CostingType CostPerSheetSource { get; set; }
+        public Models.CostingType CostingType { get; set; }
+        public Models.PAModifierOption TonerCoverageSource { get; set; }
+        public Models.PAModifierOption PaginationSource { get; set; }
+        public decimal TonerCoverage { get; set; }
+        public decimal InputTonerCoverage { get; set; }
+        public decimal Pagination { get; set; }
+        public decimal BlackAndWhiteCPS { get; set; }
+        public decimal ColorCPS { get; set; }
+        public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, string>> ModifierOptions { get; set; }
+        public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, string>> CostOptions { get; set; }
     }
 }
