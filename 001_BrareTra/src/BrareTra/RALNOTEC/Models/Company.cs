@@ -79,6 +79,15 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public List<Copier> Copiers { get; set; } = new List<Copier>();
 
+        /// <summary>
+        /// The stored default company the checks compare against; the company service sets it as it
+        /// reads it.
+        /// </summary>
+        internal static Company DefaultCompany
+        {
+            set { Company._DefaultCompany = value; }
+        }
+
         #endregion Public Attributes
 
         #region Public Methods
