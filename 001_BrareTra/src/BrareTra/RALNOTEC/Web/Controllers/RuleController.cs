@@ -203,7 +203,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             //validate rule and show response
             if (ModelState.IsValid)
             { // Insert the item into the database 
-                var domainRule = RuleConversion.RuleFrom(toCreate);
+                var domainRule = RuleConversion.RuleFrom(toCreate, Service);
                 var result = _ruleService.Create(domainRule);
                 itemId = domainRule.CustomRuleId;
 
@@ -341,7 +341,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             //validate rule and show response
             if (ModelState.IsValid)
             { // Insert the item into the database 
-                var domCondition = ConditionConversion.RuleConditionFrom(toCreate);
+                var domCondition = ConditionConversion.RuleConditionFrom(toCreate, Service);
                 var result = _ruleService.InsertRuleCondition(domCondition);
                 // return the confirmation response
                 if (result.Success)
@@ -409,7 +409,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ViewData["FormAction"] = "UpdateCondition";
                 return View("~/Views/Rule/Condition/Edit.cshtml", toUpdate);
             }
-            var domCondition = ConditionConversion.RuleConditionFrom(toUpdate);
+            var domCondition = ConditionConversion.RuleConditionFrom(toUpdate, Service);
             var result = _ruleService.UpdateRuleCondition(domCondition);
             if (result.Success)
                 return ConditionList(toUpdate.CustomRuleId);

@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public static class RuleConversion
     {
-        public static Models.Rule RuleFrom(RuleViewModel model)
+        public static Models.Rule RuleFrom(RuleViewModel model, Func<Type, object> services = null)
         {
             return new Models.Rule
             {
@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 RuleType = (NorlaRiaType)model.RuleType,
                 RuleOrder = model.RuleOrder,
                 Enabled = model.Enabled,
-                Conditions = (model.Conditions ?? new List<RuleConditionViewModel>()).Where(c => c != null).Select(ConditionConversion.RuleConditionFrom).ToList(),
+                Conditions = (model.Conditions ?? new List<RuleConditionViewModel>()).Where(c => c != null).Select(c => ConditionConversion.RuleConditionFrom(c, services)).ToList(),
                 Actions = (model.Actions ?? new List<RuleActionViewModel>()).Where(a => a != null).Select(ActionConversion.RuleActionFrom).ToList()
             };
         }
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public static class ConditionConversion
     {
-        public static RuleCondition RuleConditionFrom(RuleConditionViewModel model)
+        public static RuleCondition RuleConditionFrom(RuleConditionViewModel model, Func<Type, object> services = null)
         {
             var condition = new RuleCondition
             {
@@ -105,7 +105,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     colorMode.InColorMode = model.ColorMode;
                     break;
             }
-            var mapper = MapperFor(condition);
+            var mapper = MapperFor(condition, services);
             if (mapper != null)
                 mapper.MapToDomain((dynamic)condition, model);
             return condition;
