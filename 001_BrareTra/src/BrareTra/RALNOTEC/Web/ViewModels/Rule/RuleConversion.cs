@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public static class RuleConversion
     {
-        public static Models.Rule RuleFrom(RuleViewModel model)
+        public static Models.Rule RuleFrom(RuleViewModel model, Func<Type, object> services = null)
         {
             return new Models.Rule
             {
@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 RuleType = (NorlaRiaType)model.RuleType,
                 RuleOrder = model.RuleOrder,
                 Enabled = model.Enabled,
-                Conditions = (model.Conditions ?? new List<RuleConditionViewModel>()).Where(c => c != null).Select(ConditionConversion.RuleConditionFrom).ToList(),
+                Conditions = (model.Conditions ?? new List<RuleConditionViewModel>()).Where(c => c != null).Select(c => ConditionConversion.RuleConditionFrom(c, services)).ToList(),
                 Actions = (model.Actions ?? new List<RuleActionViewModel>()).Where(a => a != null).Select(ActionConversion.RuleActionFrom).ToList()
             };
         }
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public static class ConditionConversion
     {
-        public static RuleCondition RuleConditionFrom(RuleConditionViewModel model)
+        public static RuleCondition RuleConditionFrom(RuleConditionViewModel model, Func<Type, object> services = null)
         {
             var condition = new RuleCondition
             {
@@ -105,7 +105,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     colorMode.InColorMode = model.ColorMode;
                     break;
             }
-            var mapper = MapperFor(condition);
+            var mapper = MapperFor(condition, services);
             if (mapper != null)
                 mapper.MapToDomain((dynamic)condition, model);
             return condition;
@@ -121,8 +121,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         }
 
         /// <summary>
-        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; the
-        /// services it reads (UserConditionMapper.UserService, …) from services, else from the site's kernel.
+        /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; what it is
+        /// made with (TimeConditionMapper: the user's DateTimePreference) and the services it reads
+        /// (UserConditionMapper.UserService, …) from services, else from the site's kernel.
         /// </summary>
         internal static dynamic MapperFor(Type genericMapper, Type domain, Func<Type, object> services = null)
         {
@@ -130,9 +131,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
             if (type == null)
                 return null;
-            var mapper = Activator.CreateInstance(type);
+            var resolve = services ?? DependencyResolver.Current.GetService;
+            var constructor = type.GetConstructors().First();
+            var mapper = constructor.Invoke(constructor.GetParameters().Select(p => resolve(p.ParameterType)).ToArray());
             foreach (var service in type.GetProperties().Where(p => p.CanWrite && p.PropertyType.IsInterface))
-                service.SetValue(mapper, (services ?? DependencyResolver.Current.GetService)(service.PropertyType));
+                service.SetValue(mapper, resolve(service.PropertyType));
             return mapper;
         }
 
