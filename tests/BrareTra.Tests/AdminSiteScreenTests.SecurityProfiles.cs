@@ -57,6 +57,24 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AnActionNamingOnlyAPolicyKeepsItsControllersLicenceFeature()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, _kernel.Get<BrareTra.RALNOTEC.Licensing.ILicenseService>(), new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+            SchemaDatabase.UseTestConfig();
+            var controller = _kernel.Get<JobAccountingCodesController>();
+            var context = new ControllerContext(new AuthorizingContext { User = new GenericPrincipal(new GenericIdentity("admin"), new string[0]) }, new RouteData(), controller);
+            var descriptor = new ReflectedControllerDescriptor(controller.GetType()).FindAction(context, "Index");
+            var filterContext = new AuthorizationContext(context, descriptor);
+            // MVC's own choice of filters: the action's attribute in place of the controller's
+            foreach (var filter in FilterProviders.Providers.GetFilters(context, descriptor))
+                (filter.Instance as AuthorizeQUASATOSecurityAttribute)?.OnAuthorization(filterContext);
+
+            // the trial holds no Suite feature
+            Assert.Equal("AccessDenied", ((RedirectToRouteResult)filterContext.Result).RouteName);
+        }
+
+        [Fact]
         public void SecurityProfileIsCreatedOnceRenamedAndItsPoliciesChanged()
         {
             var profiles = Controller<SecurityProfileController>();

@@ -51,10 +51,17 @@ namespace BrareTra.Web.Infrastructure
           
             
 
-            if (_requireFeature != PALicenseFeatures.NA)
+            // One copy runs per action, the action's own in place of its controller's, so an action
+            // that names only a policy keeps the feature that its controller requires.
+            var requireFeature = _requireFeature;
+            if (requireFeature == PALicenseFeatures.NA && filterContext.ActionDescriptor != null)
+                foreach (AuthorizeQUASATOSecurityAttribute controllerCheck in filterContext.ActionDescriptor.ControllerDescriptor.GetCustomAttributes(typeof(AuthorizeQUASATOSecurityAttribute), true))
+                    requireFeature = controllerCheck.RequireFeature;
+
+            if (requireFeature != PALicenseFeatures.NA)
             {
                 var retVal = false;
-                retVal = filterContext.HttpContext.User.License(_requireFeature);
+                retVal = filterContext.HttpContext.User.License(requireFeature);
 
                 if (!retVal)
                 {
