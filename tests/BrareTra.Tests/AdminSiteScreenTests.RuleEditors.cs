@@ -127,6 +127,45 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void EmailActionGivenItsReceiversInTheActionEditorMailsTheirAddresses()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
+            new SettingsService().UpdateEmailSettings(new EmailServerSettings { EmailServer = "127.0.0.1", EmailServerPort = (ushort)((System.Net.IPEndPoint)listener.LocalEndpoint).Port, EmailAddressSystem = "braretra@localhost" });
+            var users = _kernel.Get<IUserService>();
+            var ann = new User { UserName = "ann", NetworkName = "ann", PrimaryEmailAddress = "ann@localhost" };
+            var bob = new User { UserName = "bob", NetworkName = "bob", PrimaryEmailAddress = "bob@localhost" };
+            users.CreateUser(ann);
+            users.CreateUser(bob);
+            var sales = new Group { Name = "Sales", Type = PAGroupMembershipType.User };
+            _kernel.Get<IGroupService>().Create(sales);
+            users.AddToGroup(bob.UserId, sales.GroupId);
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var rules = WithForm(Controller<RuleController>());
+
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost",
+                Subject = "Lab <i>job</i>", Content = "Printed <b onclick=\"x()\">in the lab</b><script>x()</script>", ReceiverUsers = new[] { ann.UserId } });
+            int email = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.SendEmail).CustomRuleActionId;
+            var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, email)).Model;
+            changed.ReceiverGroups = new[] { new RuleSendEmailViewModel { GroupValue = sales.GroupId } };
+            rules.UpdateAction(changed);
+
+            var listed = ((PA7WebGridPage)((PartialViewResult)rules.RuleActionList(id)).Model).List.Cast<RuleActionViewModel>().Single(a => a.ActionType == NorlaRiaActionType.SendEmail);
+            Assert.Equal(new[] { ann.UserId }, listed.ReceiverUsers);
+            Assert.Equal("Members of group " + sales.GroupId, listed.ReceiverGroups.Single().GroupText);
+            Assert.Equal("desk@localhost", listed.ReceiverAddresses.Single().Address);
+            Assert.Equal("Printed <b>in the lab</b>", listed.Content);
+            _kernel.Get<IRuleService>().ProcessRulesForJob(Job("LAB-PC", "a.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+            Assert.True(receiving.Wait(System.TimeSpan.FromSeconds(30)));
+            listener.Stop();
+            Assert.Contains("RCPT TO:<desk@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<ann@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<bob@localhost>", receiving.Result);
+            Assert.Contains("Subject: Lab job", receiving.Result);
+        }
+
+        [Fact]
         public void MessageActionAddedInTheActionEditorShowsItsMessageAsPlainText()
         {
             int id = RuleForComputer("Lab", "LAB-PC");

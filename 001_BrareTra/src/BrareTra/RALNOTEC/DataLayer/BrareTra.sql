@@ -333,7 +333,8 @@ CREATE TABLE CustomRuleAction (
     Parameter3      DECIMAL(18, 4) NOT NULL DEFAULT 0,
     Parameter4      NVARCHAR(500),
     Parameter5      NVARCHAR(500),
-    Parameter6      NVARCHAR(500)
+    Parameter6      NVARCHAR(500),
+    Parameter7      NVARCHAR(4000)
 );
 
 -- The computers print clients run on (ComputerRepository).

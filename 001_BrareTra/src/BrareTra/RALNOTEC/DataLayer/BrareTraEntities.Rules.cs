@@ -35,6 +35,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             action.Property(a => a.Parameter4);
             action.Property(a => a.Parameter5);
             action.Property(a => a.Parameter6);
+            action.Property(a => a.Parameter7);
         }
     }
 }

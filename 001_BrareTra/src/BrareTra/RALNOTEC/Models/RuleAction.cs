@@ -22,6 +22,7 @@ namespace BrareTra.RALNOTEC.Models
         private String _parameter4;
         private String _parameter5;
         private String _parameter6;
+        private String _parameter7;
 
         /// <summary>
         /// Clones the model
@@ -50,6 +51,7 @@ namespace BrareTra.RALNOTEC.Models
             ret.Parameter4         = this.Parameter4;
             ret.Parameter5         = this.Parameter5;
             ret.Parameter6         = this.Parameter6;
+            ret.Parameter7         = this.Parameter7;
             return ret;
         }
 
@@ -118,6 +120,13 @@ namespace BrareTra.RALNOTEC.Models
         {
             get { return _parameter6; }
             set { _parameter6 = value; }
+        }
+
+        /// <summary>The e-mail action's receivers besides its To addresses (RuleActionSendEmail).</summary>
+        protected internal String Parameter7
+        {
+            get { return _parameter7; }
+            set { _parameter7 = value; }
         }
 
         /// <summary>

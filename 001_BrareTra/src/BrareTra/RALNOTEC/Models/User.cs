@@ -65,6 +65,14 @@ namespace BrareTra.RALNOTEC.Models
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public int DefaultJobView { get; set; }
 
+        /// <summary>
+        /// When the user was deleted: a user is deleted with its row here (DeleteUser), so a user read has none.
+        /// </summary>
+        public DateTime? DeleteUTCDateTime => null;
+
+        /// <summary>The user as the account it is shown by (PaAccountUtils.GetDisplayValue).</summary>
+        public User Account => this;
+
         public UserProfile UserProfile { get; set; }
         public SecurityProfile SecurityProfile { get; set; }    
 

@@ -3,6 +3,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Notifications;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Net.Mail;
 
@@ -12,7 +13,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// Keeps the address fields as comma-separated strings and exposes them as a structured
     /// RuleActionSendEmailInfo through EmailInfo.
     /// </summary>
-    public class RuleActionSendEmail : RuleActionImpl
+    public partial class RuleActionSendEmail : RuleActionImpl
     {
         /// <summary>
         /// Cached view of the string fields, built lazily and left out of serialization.
@@ -55,7 +56,7 @@ namespace BrareTra.RALNOTEC.Rules
             new NotificationService(new SettingsRetrieveService()).SendCustomEmail(new CustomEmailInfo
             {
                 From = info.From,
-                To = info.To ?? new List<string>(),
+                To = (info.To ?? new List<string>()).Concat(ReceiverEmails()).Distinct().ToList(),
                 CC = info.CC ?? new List<string>(),
                 Subject = info.Subject,
                 Message = info.Message

@@ -13,6 +13,18 @@ namespace BrareTra.RALNOTEC.Jobs.ShipmentUpload
         {
             return text == null ? null : Tag.Replace(text, "");
         }
+
+        private static readonly Regex UnsafeElement = new Regex(@"<(script|style|iframe|object|embed)\b[^>]*>.*?</\1\s*>|<(script|style|iframe|object|embed)\b[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex UnsafeAttribute = new Regex(@"\s+(on\w+|(href|src)\s*=\s*[""']?\s*javascript:)[^\s>]*(\s*=\s*(""[^""]*""|'[^']*'|[^\s>]*))?", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// The text with its tags and their attributes kept but for scripts, styles and embedded objects, event
+        /// handler attributes and javascript: links (an e-mail action's body).
+        /// </summary>
+        public static string SanitizeHtmlAllowAttributesRelaxed(this string text)
+        {
+            return text == null ? null : Tag.Replace(UnsafeElement.Replace(text, ""), tag => UnsafeAttribute.Replace(tag.Value, ""));
+        }
     }
 
     /// <summary>The application's shared helpers, as the action mappers reach them.</summary>

@@ -1,6 +1,9 @@
 namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 {
+    using System.Collections.Generic;
+    using System.Linq;
     using BrareTra.RALNOTEC.Models;
+    using MimeKit;
 
     /// <summary>
     /// The action form's fields under the names the action mappers (*ActionMapper) give them.
@@ -18,5 +21,28 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         /// <summary>The authentication option as the site names it.</summary>
         public string AuthTypeOnText { get; set; }
+
+        // The e-mail action's body and receivers: users (their ids), groups and the addresses of To.
+        public string Content { get { return Message; } set { Message = value; } }
+        public int[] ReceiverUsers { get; set; }
+        public RuleSendEmailViewModel[] ReceiverGroups { get; set; }
+
+        /// <summary>The addresses of To (one that is no address is left out); set, they become To.</summary>
+        public List<MailboxAddress> ReceiverAddresses
+        {
+            get
+            {
+                MailboxAddress address = null;
+                return (To ?? "").Split(',').Where(a => MailboxAddress.TryParse(a.Trim(), out address)).Select(a => address).ToList();
+            }
+            set { To = value == null || !value.Any() ? null : string.Join(",", value.Select(a => a.Address)); }
+        }
+    }
+
+    /// <summary>A group of receivers of the e-mail action: its group's id and how it is listed.</summary>
+    public class RuleSendEmailViewModel
+    {
+        public int GroupValue { get; set; }
+        public string GroupText { get; set; }
     }
 }

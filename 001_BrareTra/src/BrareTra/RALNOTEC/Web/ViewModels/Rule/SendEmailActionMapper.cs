@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.Accounts;
 using BrareTra.RALNOTEC.Accounts.Services;
 using BrareTra.RALNOTEC.Jobs.ShipmentUpload;
 using BrareTra.RALNOTEC.Rules;
+using MimeKit;
 using System;
 using System.Linq;
 using System.Web;
