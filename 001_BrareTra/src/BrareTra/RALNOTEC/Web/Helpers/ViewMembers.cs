@@ -13,23 +13,7 @@ namespace ASP
         public string T(string text) { return Libs.Localize(text); }
     }
 
-    public partial class _Views_SecureJobs_Index_cshtml
-    {
-        public ScriptRequirements Script { get; } = new ScriptRequirements("js");
-        public ScriptRequirements Stylesheet { get; } = new ScriptRequirements("css");
-    }
-
-    public partial class _Views_PendingJob_CustomFields_cshtml
-    {
-        public string Txt(string key) { return ViewTexts.Txt(key); }
-    }
-
     public partial class _Views_PendingJob_DeleteModal_cshtml
-    {
-        public string Txt(string key) { return ViewTexts.Txt(key); }
-    }
-
-    public partial class _Views_PendingJob_JobList_cshtml
     {
         public string Txt(string key) { return ViewTexts.Txt(key); }
     }
