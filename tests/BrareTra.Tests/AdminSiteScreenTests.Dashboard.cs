@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.Dashboard;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -15,6 +17,7 @@ namespace BrareTra.Tests
         [Fact]
         public void DashboardShowsTheSignedInUsersComponentsRetitlesOneAndAddingStopsAtItsTSql()
         {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             _database.Execute(@"INSERT INTO User (UserId, UserName, NetworkName, DateModified) VALUES (5, 'admin', 'admin', '2026-01-01'), (6, 'bob', 'bob', '2026-01-01');
                 INSERT INTO Dashboard (UserId, TemplateSchema, Title, Settings, Ordinal) VALUES (5, 'graphTemplate', 'This Week', '{}', 1), (6, 'graphTemplate', 'Bob''s', '{}', 1);");
 

@@ -25,8 +25,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         readonly IReportDataService mReportDataService;
 
-        readonly DataLayer.IUserService mUserService;
-
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
@@ -34,12 +32,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         /// <param name="dashboardService"></param>
         /// <param name="reportDataService"></param>
-        /// <param name="userService">finds the signed-in user, whose components the dashboard shows</param>
-        public DashboardController(IDashboardService dashboardService, IReportDataService reportDataService, DataLayer.IUserService userService)
+        public DashboardController(IDashboardService dashboardService, IReportDataService reportDataService)
         {
             mDashboardService = dashboardService;
             mReportDataService = reportDataService;
-            mUserService = userService;
         }
         
         /// <summary>
@@ -50,7 +46,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Index() 
         {
-            return View(new IndexViewModel { Components = mDashboardService.GetDashboard(SignedInUserId()).Select(c => new DashboardComponentViewModel(c)).ToList() });
+            return View(new IndexViewModel { Components = mDashboardService.GetDashboard(CurrentUser.UserID).Select(c => new DashboardComponentViewModel(c)).ToList() });
         }
 
 
@@ -164,7 +160,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // For now, only DataTables can be created via the UX
             var dc = new DashboardComponent
                          {
-                             UserId = SignedInUserId(),
+                             UserId = CurrentUser.UserID,
                              TemplateSchema = toAdd.SelectedTemplateResourceName,
                              Settings = JsonConvert.SerializeObject(sqlParameters),
                              Title = toAdd.Title,
@@ -217,7 +213,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var dc = new DashboardComponent
                          {
                              Id = toEdit.DashboardComponentId,
-                             UserId = SignedInUserId(),
+                             UserId = CurrentUser.UserID,
                              TemplateSchema = toEdit.SelectedTemplateResourceName,
                              Settings = JsonConvert.SerializeObject(sqlParameters),
                              Title = toEdit.Title,
@@ -318,7 +314,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         string CheckNameExists(string name, bool isEdit)
         {
-            var named = mDashboardService.GetDashboard(SignedInUserId()).Count(c => c.Title == name);
+            var named = mDashboardService.GetDashboard(CurrentUser.UserID).Count(c => c.Title == name);
             return named > (isEdit ? 1 : 0) ? "A dashboard component with this title exists." : null;
         }
 
@@ -336,15 +332,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         ActionResult EmptyResult_PromptAMessage(string message)
         {
             return Content(message);
-        }
-
-        /// <summary>
-        /// The signed-in user's id (-1 when the user is not found).
-        /// </summary>
-        int SignedInUserId()
-        {
-            var user = mUserService.GetByNetworkName(CurrentUser.UserName) ?? mUserService.GetByPIN(CurrentUser.UserName);
-            return user == null ? -1 : user.UserId;
         }
         #endregion
     }
