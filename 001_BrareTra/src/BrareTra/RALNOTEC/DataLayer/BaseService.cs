@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         private protected T UnitOfWorkScope<T>(System.Func<BrareTraUnitOfWork, T> work)
         {
-            using (var unitOfWork = (BrareTraUnitOfWork)(_unitOfWorkFactory ?? new UnitOfWorkFactory()).CreateUnitOfWork())
+            using (var unitOfWork = UnitOfWorkFactory.GetUnitOfWork())
             {
                 return work(unitOfWork);
             }
