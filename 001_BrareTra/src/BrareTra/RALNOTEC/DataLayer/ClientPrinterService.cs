@@ -131,8 +131,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public async System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterStatus>> QuerySpoolerStatusAsync(int queueId)
         {
-            var queue = _unitOfWorkFactory.Read(_repositoryFactory, (IQueueRepository repo) => repo.Get(queueId));
-            var server = queue == null ? null : _unitOfWorkFactory.Read(_repositoryFactory, (IQueueRepository repo) => repo.ListServers()).FirstOrDefault(s => s.ApiServerId == queue.QueueServerId);
+            var queues = new QueueService(_unitOfWorkFactory, _repositoryFactory);
+            var queue = queues.GetQueue(queueId, false);
+            var server = queue == null ? null : queues.GetQueueServer(queue.QueueServerId);
             if (server == null)
                 return new APIResult<ClientServices.SpoolPrinterStatus>(System.Net.HttpStatusCode.NotFound, "The queue " + queueId + " or its print server could not be found.", ClientServices.SpoolPrinterStatus.NotAvailable);
 
