@@ -114,10 +114,7 @@ namespace BrareTra.RALNOTEC.JobReport
             {
                 var dataView = unitOfWork.DataContext.JobDataViews.AsNoTracking().FirstOrDefault(v => v.JobDataViewId == id);
                 if (dataView != null)
-                {
                     ResetEntityList(dataView);
-                    dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
-                }
                 return dataView;
             }
         }
@@ -141,6 +138,7 @@ namespace BrareTra.RALNOTEC.JobReport
                 return null;
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
+                dataView.Users = unitOfWork.DataContext.Users.AsNoTracking().FirstOrDefault(u => u.UserId == dataView.UserId);
                 dataView.Users.DefaultJobView = unitOfWork.DataContext.JobDataViews.Where(v => v.UserId == dataView.UserId && v.IsDefault)
                     .Select(v => v.JobDataViewId).FirstOrDefault();
             }
