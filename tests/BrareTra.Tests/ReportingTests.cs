@@ -72,9 +72,6 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(new long[] { 3, 2 }, summary.Select(r => Convert.ToInt64(r["JobCount"])));
         }
 
-        /// <summary>
-        /// A custom date range parameter hands the report its own ends, and one whose start is unset fails validation.
-        /// </summary>
         [Fact]
         public void ACannedReportContainerIsCreatedAndListedForTheContainerList()
         {
@@ -91,6 +88,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal("Monthly usage", service.GetContainer(created.SavedId).Title);
         }
 
+        /// <summary>
+        /// A custom date range parameter hands the report its own ends, and one whose start is unset fails validation.
+        /// </summary>
         [Fact]
         public void ADateRangeParameterGivesItsEndsAndRefusesAnUnsetStart()
         {
