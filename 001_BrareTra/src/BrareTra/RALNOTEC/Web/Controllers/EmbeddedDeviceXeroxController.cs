@@ -353,8 +353,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #if XEROX_OAUTH_REGISTRATION
             return PartialView("_LoginModal", new LoginViewModel { DeviceID = id });
 #else
-            var device = embeddedService.GetEmbedded(id);
-            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+            var device = XeroxEmbeddedDevice(id);
+            if (device == null)
                 return HttpNotFound();
             return PartialView("_LoginModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host });
 #endif
@@ -507,8 +507,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { RedirectUrl = Url.Action("Edit", "PrinterDetails", new { id = viewModel.Id }) });
             }
 #else
-            var device = embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+            var device = XeroxEmbeddedDevice(viewModel.DeviceId);
+            if (device == null)
                 return HttpNotFound();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
@@ -538,6 +538,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(new { success = validateResult.Success, message = validateResult.Success ? "Registration success" : validateResult.ToString() });
 #endif
+        }
+
+        /// <summary>
+        /// The stored Xerox embedded device of the id; null for no device or one of another type.
+        /// </summary>
+        private EmbeddedCopier XeroxEmbeddedDevice(int id)
+        {
+            var device = embeddedService.GetEmbedded(id);
+            return device == null || device.Type != PACopierType.XeroxEmbedded ? null : device;
         }
 
         /// <summary>
@@ -586,8 +595,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #if XEROX_OAUTH_REGISTRATION
             return PartialView("_UnregisterModal", new LoginViewModel { DeviceID = id });
 #else
-            var device = embeddedService.GetEmbedded(id);
-            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+            var device = XeroxEmbeddedDevice(id);
+            if (device == null)
                 return HttpNotFound();
             return PartialView("_UnregisterModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host, Unregistering = true });
 #endif
@@ -769,8 +778,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { AllowOverride = false, Message = Web.Resources.Strings.Embedded_GeneralPrinterValidationError });
             }
 #else
-            var device = embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (device == null || device.Type != PACopierType.XeroxEmbedded)
+            var device = XeroxEmbeddedDevice(viewModel.DeviceId);
+            if (device == null)
                 return HttpNotFound();
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
