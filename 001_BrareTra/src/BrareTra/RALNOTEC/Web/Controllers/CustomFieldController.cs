@@ -326,10 +326,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return ResultJson(result);
             }
             foreach (int id in ids ?? new int[0])
-            {
-                foreach (var error in _service.DeleteField(id).Errors)
-                    result.AddError(error.Message, error.Field);
-            }
+                result.Merge(_service.DeleteField(id));
             return ResultJson(result);
         }
 
