@@ -121,14 +121,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         }
 
         /// <summary>
+        /// Each generic mapper's class (null for none), found once in the assembly's types.
+        /// </summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type> MapperTypes = new System.Collections.Concurrent.ConcurrentDictionary<Type, Type>();
+
+        /// <summary>
         /// The mapper of a rules engine class (a subclass of the generic mapper on that class), or null; what it is
         /// made with (TimeConditionMapper: the user's DateTimePreference) and the services it reads
         /// (UserConditionMapper.UserService, …) from services, else from the site's kernel.
         /// </summary>
         internal static dynamic MapperFor(Type genericMapper, Type domain, Func<Type, object> services = null)
         {
-            var mapperType = genericMapper.MakeGenericType(domain);
-            var type = typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t));
+            var type = MapperTypes.GetOrAdd(genericMapper.MakeGenericType(domain),
+                mapperType => typeof(ConditionConversion).Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && mapperType.IsAssignableFrom(t)));
             if (type == null)
                 return null;
             var resolve = services ?? DependencyResolver.Current.GetService;
