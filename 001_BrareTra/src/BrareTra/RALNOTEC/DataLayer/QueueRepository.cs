@@ -489,6 +489,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             queue.GoogleId = null;
             queue.GoogleOwner = null;
             queue.GoogleToken = null;
+            queue.GoogleAutoCreated = false;
+            queue.GoogleDeleteInProgress = false;
+            queue.GoogleEula = null;
+            queue.GoogleQueueName = null;
         }
 
         /// <summary>
