@@ -5,6 +5,7 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Rules;
+using BrareTra.RALNOTEC.Security;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.Rule;
@@ -1283,10 +1284,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private object Service(Type type)
         {
             if (type == typeof(DateTimePreference))
-            {
-                var user = _userService.GetByNetworkName(User.Identity.Name);
-                return _userService.GetDateTimePreference(user == null ? 0 : user.UserId);
-            }
+                return _userService.GetDateTimePreference(User.IntId());
             return new object[] { _ruleService, _userService, _groupService, _userProfileService, _printerService }.FirstOrDefault(type.IsInstanceOfType);
         }
 
