@@ -158,5 +158,27 @@ namespace BrareTra.Tests
             Assert.Equal("You must have at least one report", Field(bulk, "message"));
             Assert.Equal(new[] { "December" }, MyJobReportNames());
         }
+
+        [Fact]
+        public void CannedReportContainersAreListedForAnAdministrator()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _kernel.Get<IUserService>().CreateUser(new User { UserName = "admin", NetworkName = "admin", IsActive = true, SecurityProfileId = 1 });
+            var previous = System.Threading.Thread.CurrentPrincipal;
+            System.Threading.Thread.CurrentPrincipal = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity("admin"), new string[0]);
+            try
+            {
+                _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" });
+
+                var list = (ViewResult)Controller<CannedReportController>().Index();
+
+                Assert.Equal("ContainerList", list.ViewName);
+                Assert.Equal(new[] { "Monthly usage" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemViewModel>)list.ViewBag.selectedContainer).Select(c => c.Name));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentPrincipal = previous;
+            }
+        }
     }
 }

@@ -31,6 +31,11 @@ namespace BrareTra.RALNOTEC.Reporting
         /// </summary>
         public EvnoNiaType ReportType { get; set; }
 
+        public override Services.Reporting.ReportParameterSet ReportParameterSet
+        {
+            get { return new Services.Reporting.ReportParameterSet { ReportSource = new Services.Reporting.EvnoNiaSource { ReportId = ReportId, ReportType = ReportType } }; }
+        }
+
         #endregion
 
         /// <summary>

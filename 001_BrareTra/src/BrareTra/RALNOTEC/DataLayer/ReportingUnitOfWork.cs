@@ -57,13 +57,19 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// <summary>
     /// The reports rights of the acting user: reading needs the policy to view reports, writing
     /// and changing the policy to manage them, held by the signed-in user's security profile.
-    /// GodMode is for calls with no user (the task runner); it passes every check.
+    /// GodMode passes every check: set for calls with no user (the task runner), and held by an
+    /// administrator (a profile of every policy).
     /// </summary>
     internal class AccessChecker
     {
         private PAPolicies? _held;
+        private bool _godMode;
 
-        public bool GodMode { get; set; }
+        public bool GodMode
+        {
+            get { return _godMode || HeldPolicies() == PAPolicies.BrareTraAdmin; }
+            set { _godMode = value; }
+        }
 
         public bool HasRight(string right)
         {

@@ -44,5 +44,11 @@ namespace BrareTra.RALNOTEC.Reporting
         /// status answered is the queued run's (not stored), its message the notes or the errors.
         /// </summary>
         PATaskStatus ExportReport(int reportRunId, ImportExport.IExportDestination destination, string notes);
+
+        /// <summary>
+        /// Carries out the report's NextAction: "runSchedule" builds it now (a build task the task
+        /// runner runs; Id its id, StatusId EvnoNiaStatus.Ready, or PAWorkerReportStatus.Error with the reasons).
+        /// </summary>
+        void UpsertReport(Services.Reporting.EvnoNiaReport report);
     }
 }

@@ -124,5 +124,23 @@ namespace BrareTra.RALNOTEC.Reporting
                 Message = created.Success ? notes : string.Join(" ", created.Errors.Select(e => e.Message))
             };
         }
+
+        public void UpsertReport(Services.Reporting.EvnoNiaReport report)
+        {
+            if (report.NextAction != "runSchedule")
+                return;
+            var source = report.Source;
+            var build = new ReportBuildTask { ReportId = source.ReportId, ReportType = source.ReportType, AssociatedObjectId = source.ReportId };
+            build.Name = build.ReportName = source.ReportType == EvnoNiaType.Canned
+                ? new CannedReportService(_unitOfWorkFactory, _repositoryFactory).GetContainer(source.ReportId)?.Name
+                : new JobCustomReportService(_unitOfWorkFactory, _repositoryFactory).GetById(source.ReportId)?.ReportName;
+            var tasks = new Tasks.PATaskService(_unitOfWorkFactory, _repositoryFactory);
+            var created = build.Name == null ? new ValidateResult(false, "No report has the id " + source.ReportId + ".") : tasks.CreateTemporaryTask(build);
+            if (created.Success)
+                tasks.Schedule(build.TaskId);
+            report.Id = build.TaskId;
+            report.StatusId = created.Success ? (int)Services.Reporting.EvnoNiaStatus.Ready : (int)Services.Reporting.PAWorkerReportStatus.Error;
+            report.StatusMessage = created.Success ? null : string.Join(" ", created.Errors.Select(e => e.Message));
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Tasks
     /// <summary>
     /// Service layer for retrieving and managing station task type information and statuses.
     /// </summary>
-    public interface IPATaskService
+    public partial interface IPATaskService
     {
         #region Tasks
 

@@ -52,6 +52,12 @@ namespace BrareTra.RALNOTEC.Tasks
         protected internal int? AssociatedObjectId { get; set; }
 
         /// <summary>
+        /// The report the task builds; null for a task that builds none.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public virtual Services.Reporting.ReportParameterSet ReportParameterSet { get { return null; } }
+
+        /// <summary>
         /// Optional friendly name for the task. Falls back to the task display name from the schema.
         /// </summary>
         [XmlIgnore]

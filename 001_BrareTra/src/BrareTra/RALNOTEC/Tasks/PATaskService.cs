@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Tasks
     /// Provides operations for the creation and execution of PATasks: the stored task
     /// definitions, their schedules and their run statuses, each through its repository.
     /// </summary>
-    public class PATaskService : BaseService, IPATaskService
+    public partial class PATaskService : BaseService, IPATaskService
     {
         /// <summary>
         /// Simple constructor.

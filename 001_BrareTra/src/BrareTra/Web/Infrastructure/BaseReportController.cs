@@ -23,7 +23,7 @@ using BrareTra.ReportViewerWeb.Models.ReportViewer;
 
 namespace BrareTra.Web.Infrastructure
 {
-    public class BaseReportController : BaseTaskController
+    public partial class BaseReportController : BaseTaskController
     {
         protected readonly IReportTaskService _reportTaskService;
         protected readonly IReportService _reportService;
@@ -76,8 +76,8 @@ namespace BrareTra.Web.Infrastructure
                 }
                 else
                 {
-                    values.Add(_ScheduleNameKey, model.ScheduleName);
-                    values.Add(_ActiveKey, model.ActiveSchedule);
+                    values.Add(_ScheduleNameKey, model.Name);
+                    values.Add(_ActiveKey, model.Enabled);
                     values.Add(_StartDateKey, model.RunDate);
                     values.Add(pag_reporting_task_exportformat_column_name, model.ExportFormat);
                     values.Add(_dayandtimeKey, model.RunTime);
@@ -86,7 +86,7 @@ namespace BrareTra.Web.Infrastructure
                         values.Add(pag_reporting_task_interval_time_in_minutes_column_name, model.Interval);
                         values.Add(pag_reporting_task_recurring_end_column_name, model.RecurEnd);
                     }
-                    if (model.UseEmailNotification)
+                    if (model.SendEmailNotification)
                     {
                         values.Add(_SendEmailNtfyKey, true);
                         values.Add(_EmailsKey, model.Emails);
@@ -121,9 +121,9 @@ namespace BrareTra.Web.Infrastructure
             }
 
             // when model state not valid
-            values[_ScheduleNameKey] = model.ScheduleName;
+            values[_ScheduleNameKey] = model.Name;
             values.Add(MIXReportControllerName, model.ReportSource.ControllerName);
-            model.destinationViewModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
+            model.DestinationModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
 
             return View(model);
 
@@ -163,7 +163,7 @@ namespace BrareTra.Web.Infrastructure
                     scheduleToModify.ReportParameterSet.ReportSource, scheduleToModify);
 
                 var exportOption = _reportTaskService.GetReportExportOptions(scheduleId);
-                model.destinationViewModel = getNewDestinationViewModel(exportOption, exportOption.GetType());
+                model.DestinationModel = getNewDestinationViewModel(exportOption, exportOption.GetType());
             
                 return View("CreateSchedule", model);
             }
@@ -201,9 +201,9 @@ namespace BrareTra.Web.Infrastructure
                 }
                 else
                 {
-                    values.Add(_ScheduleIdKey, model.Id);
-                    values.Add(_ScheduleNameKey, model.ScheduleName);
-                    values.Add(_ActiveKey, model.ActiveSchedule);
+                    values.Add(_ScheduleIdKey, model.TaskId);
+                    values.Add(_ScheduleNameKey, model.Name);
+                    values.Add(_ActiveKey, model.Enabled);
                     values.Add(_StartDateKey, model.RunDate);
                     values.Add(pag_reporting_task_exportformat_column_name, model.ExportFormat);
                     values.Add(_dayandtimeKey, model.RunTime);
@@ -215,7 +215,7 @@ namespace BrareTra.Web.Infrastructure
                         values.Add(pag_reporting_task_interval_time_in_minutes_column_name, model.Interval);
                         values.Add(pag_reporting_task_recurring_end_column_name, model.RecurEnd);
                     }
-                    if (model.UseEmailNotification)
+                    if (model.SendEmailNotification)
                     {
                         values.Add(_SendEmailNtfyKey, true);
                         values.Add(_EmailsKey, model.Emails);
@@ -260,8 +260,8 @@ namespace BrareTra.Web.Infrastructure
 
             // when models state is not valid or errors during model updating
             values.Add(MIXReportControllerName, model.ReportSource.ControllerName);
-            model.destinationViewModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
-            SetKeyValue("destinationViewModel", model.destinationViewModel);
+            model.DestinationModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
+            SetKeyValue("destinationViewModel", model.DestinationModel);
 
             return MyPartialView(IsNewView, "~/Views/Shared/EditForExportDestination.cshtml", model);
         }
@@ -279,10 +279,10 @@ namespace BrareTra.Web.Infrastructure
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize = (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
-            var schedules = _taskService.ListScheduled(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
-                                                       ((pagingInfo.CurrentPage - 1) * pageSize),
+            var schedules = _taskService.ListScheduled(reportSource, true, pagingInfo.SortColumn, pagingInfo.SortDirection,
+                                                       (pagingInfo.PageIndex * pageSize),
                                                        pageSize);
-            pagingInfo.TotalItem = _taskService.ListedDataSize();
+            pagingInfo.TotalItems = _taskService.ListedDataSize();
             ViewData["PagingInfo"] = pagingInfo;
             return PartialView("~/Views/ImportExport/ScheduleList.cshtml", schedules);
         }
@@ -296,10 +296,10 @@ namespace BrareTra.Web.Infrastructure
 {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize =  (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
-            var histories = _taskService.ListHistory(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
-                ((pagingInfo.CurrentPage - 1) * pageSize),
+            var histories = _taskService.ListHistory(reportSource, true, pagingInfo.SortColumn, pagingInfo.SortDirection,
+                (pagingInfo.PageIndex * pageSize),
                 pageSize);
-            pagingInfo.TotalItem = _taskService.ListedDataSize();
+            pagingInfo.TotalItems = _taskService.ListedDataSize();
             ViewData["PagingInfo"] = pagingInfo;
             return PartialView("~/Views/ImportExport/HistoryList.cshtml", histories);
         }
@@ -316,7 +316,7 @@ namespace BrareTra.Web.Infrastructure
         protected ActionResult Build(int reportId, EvnoNiaType reportType, string reportName)
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
-            var report = ReportSearchByAccessKey(reportSource.ReportId, reportSource.ReportAccessKey, true);
+            var report = ReportSearchByAccessKey(reportSource);
 
             report.NextAction = "runSchedule";
             _reportService.UpsertReport(report);

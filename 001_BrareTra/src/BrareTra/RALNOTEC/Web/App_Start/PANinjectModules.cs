@@ -104,6 +104,9 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IReportDataService>().To<BrareTra.RALNOTEC.Reporting.ReportDataService>().InScope(scope);
             // the dashboard's components
             kernel.Bind<BrareTra.RALNOTEC.Reporting.IDashboardService>().To<BrareTra.RALNOTEC.Reporting.DashboardService>().InScope(scope);
+            // canned report containers and the report screens' scheduled reports
+            kernel.Bind<BrareTra.RALNOTEC.Reporting.ICannedReportService>().To<BrareTra.RALNOTEC.Reporting.CannedReportService>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().To<BrareTra.RALNOTEC.Services.Reporting.ReportTaskService>().InScope(scope);
         }
     }
 

@@ -16,6 +16,7 @@ using BrareTra.Telerik.Reporting;
 using BrareTra.Web.Helpers;
 using BrareTra.Web.Infrastructure;
 using BrareTra.Web.Infrastructure.Interfaces;
+using BrareTra.RALNOTEC.Security;
 
 
 #if !DEBUG
@@ -34,6 +35,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICannedReportService _cannedReportService;
         private readonly ICompanyService _companyService;
         #endregion //Members
+
+        public CannedReportController(ICannedReportService cannedReportService, ICompanyService companyService,
+            BrareTra.RALNOTEC.Tasks.IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService,
+            BrareTra.RALNOTEC.Services.Reporting.IReportTaskService reportTaskService, IReportService reportService)
+            : base(taskService, notifyService, settingsService, reportTaskService, reportService)
+        {
+            _cannedReportService = cannedReportService;
+            _companyService = companyService;
+        }
 
         #region Actions
 
@@ -129,7 +139,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult ContainerList(PagingInfo pagingInfo)
         {
-            return null;
+            int total;
+            var containers = new ContainerListItemMapper().MapToModel(_cannedReportService.GetContainers(pagingInfo, out total, User.IntId()));
+            // the list's containers; a container here holds no services, users or resources
+            ViewBag.selectedContainer = containers;
+            ViewBag.selectedService = ViewBag.selectedUser = ViewBag.selectedResource = new List<ContainerListItemViewModel>();
+            ViewBag.CannedReportList = LoadList();
+            return View("ContainerList", new PA7WebGridPage { Info = pagingInfo, Items = containers, TotalItemCount = total });
         }
 
         [AjaxOnly]
@@ -176,7 +192,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Index(bool? showMineOnly = null)
         {
-            return null;
+            ViewBag.ShowMineOnly = GetUpdateShowMineOnly(showMineOnly);
+            return ContainerList(new PagingInfo());
         }
 
         [AjaxOrChildActionOnly]
@@ -215,7 +232,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Methods
         List<SubReportTemplateListItemViewModel> LoadList()
         {
-            return null;
+            return new SubReportTemplateListItemMapper().MapToModel(_cannedReportService.GetTemplates());
         }
 
         SubReportViewModel GetEditSubReportViewModel(int subReportId, bool isEditingWholeSubReport)

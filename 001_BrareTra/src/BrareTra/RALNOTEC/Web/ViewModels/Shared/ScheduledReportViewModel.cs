@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
     /// <summary>
     /// Represents a scheduled report.
     /// </summary>
-    public class ScheduledReportViewModel : BaseScheduleViewModel
+    public partial class ScheduledReportViewModel : BaseScheduleViewModel
     {
         /// <summary>
         /// Destination model.
@@ -28,10 +28,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             get
             {
                 // With no destination model set, the null-conditional yields null and the type
-                // falls back to HardDrive.
+                // falls back to NetworkFolder.
                 return
                     ((dynamic) DestinationModel)
-                    ?.DestinationType ?? PAExportDestinationType.HardDrive;
+                    ?.DestinationType ?? PAExportDestinationType.NetworkFolder;
             }
         }
 
@@ -79,8 +79,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public List<PAExportDestinationType> ValidDestinationTypes { get; } = 
             new List<PAExportDestinationType>
             {
-                PAExportDestinationType.HardDrive,
-                PAExportDestinationType.FTP
+                PAExportDestinationType.NetworkFolder,
+                PAExportDestinationType.FtpUpload
             };
     }
 }

@@ -1,0 +1,72 @@
+using System;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Reporting;
+using BrareTra.RALNOTEC.Services.Reporting;
+using BrareTra.RALNOTEC.Tasks;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
+{
+    /// <summary>
+    /// The schedule form of a report (BaseReportController's CreateSchedule and EditSchedule): its
+    /// report, first run, repeat and e-mail fields.
+    /// </summary>
+    public partial class ScheduledReportViewModel
+    {
+        public ScheduledReportViewModel()
+        {
+        }
+
+        /// <summary>
+        /// A new schedule of the report; controller names the screen of the report.
+        /// </summary>
+        public ScheduledReportViewModel(string controller, EvnoNiaSource source)
+        {
+            source.ControllerName = controller;
+            ReportSource = source;
+            ReportId = source.ReportId;
+            ReportType = source.ReportType;
+            RunDate = DateTime.Today;
+        }
+
+        /// <summary>
+        /// The stored scheduled report (its build task) to edit.
+        /// </summary>
+        public ScheduledReportViewModel(string controller, EvnoNiaSource source, PATask task)
+            : this(controller, source)
+        {
+            TaskId = task.TaskId;
+            Name = task.Name;
+            SendEmailNotification = task.SendEmailNotification;
+        }
+
+        public EvnoNiaSource ReportSource { get; set; } = new EvnoNiaSource();
+        public string ReportAccessKey { get; set; }
+        public int SelectedActivityLib { get; set; }
+        public PADateRangeType DateRangeType { get; set; }
+        public DateTime RunDate { get; set; }
+        public TimeSpan RunTime { get; set; }
+        public bool UseRecurring { get; set; }
+        /// <summary>
+        /// Minutes between runs when UseRecurring.
+        /// </summary>
+        public int Interval { get; set; }
+        public DateTime? RecurEnd { get; set; }
+        /// <summary>
+        /// Runs the report now as well when the edit is saved.
+        /// </summary>
+        public bool RunSchedule { get; set; }
+        public string ExportFormat { get; set; }
+        public string Emails { get; set; }
+        public string Subject { get; set; }
+        public string Message { get; set; }
+        public string AttachmentFormat { get; set; }
+    }
+
+    /// <summary>
+    /// The schedule form of a report that may be delivered without data.
+    /// </summary>
+    public class ReportViewModel : ScheduledReportViewModel
+    {
+        public bool IncludeNoData { get; set; }
+    }
+}
