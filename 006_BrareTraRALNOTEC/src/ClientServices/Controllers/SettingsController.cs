@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("{computerName}")]
         public IHttpActionResult GetClientSettings(string computerName)
         {
-            return Ok(Common.SafeMapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings()));
+            return Ok(Common.SafeMapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings() ?? new Models.ClientSettings()));
         }
     }
 
