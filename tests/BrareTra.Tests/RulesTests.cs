@@ -94,6 +94,22 @@ namespace BrareTra.Tests
             Assert.Equal(PATrackOption.Ignore, results.TrackOption);
         }
         [Fact]
+        public void ANewRuleTakesThePlaceItNamesAndAnEditedOneMoves()
+        {
+            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            _service.Create(NewRule("First", 1, condition, new RuleActionDoNotHold()));
+            _service.Create(NewRule("Second", 2, condition.Clone<RuleConditionComputerName>(), new RuleActionIgnoreAllLimits()));
+            var inserted = NewRule("Inserted", 1, condition.Clone<RuleConditionComputerName>(), new RuleActionStopRuleProcessing());
+            _service.Create(inserted);
+            Assert.Equal(new[] { "Inserted", "First", "Second" }, _service.GetRules().Select(r => r.Name));
+
+            inserted.RuleOrder = 3;
+            _service.Update(inserted);
+            var rules = _service.GetRules();
+            Assert.Equal(new[] { "First", "Second", "Inserted" }, rules.Select(r => r.Name));
+            Assert.Equal(new[] { 1, 2, 3 }, rules.Select(r => r.RuleOrder));
+        }
+        [Fact]
         public void ConditionsReadTheJobMadeFromTheSubmission()
         {
             _service.Create(NewRule("Many copies print at once", 1,

@@ -35,6 +35,7 @@ namespace BrareTra.RALNOTEC.Rules {
                 _repositoryFactory.Create<IRuleRepository>(unitOfWork).Create(newRule);
                 unitOfWork.Commit();
             }
+            CorrectRuleOrders(newRule);
             return result;
         }
 
@@ -43,6 +44,7 @@ namespace BrareTra.RALNOTEC.Rules {
                 _repositoryFactory.Create<IRuleRepository>(unitOfWork).Delete(ruleId);
                 unitOfWork.Commit();
             }
+            CorrectRuleOrders();
             return new ValidateResult();
         }
 
@@ -62,6 +64,7 @@ namespace BrareTra.RALNOTEC.Rules {
                 _repositoryFactory.Create<IRuleRepository>(unitOfWork).Update(toUpdate);
                 unitOfWork.Commit();
             }
+            CorrectRuleOrders(toUpdate);
             return result;
         }
 
@@ -239,7 +242,22 @@ namespace BrareTra.RALNOTEC.Rules {
         private void AddToCollectionAndSortByOrder(Rule newRule) {
         }
 
+        /// <summary>
+        /// Numbers the stored rules 1, 2, … in their order; the given rule takes the place its
+        /// RuleOrder names, the others move down or up around it.
+        /// </summary>
         private void CorrectRuleOrders(Rule excludeRule = null) {
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                var rules = _repositoryFactory.Create<IRuleRepository>(unitOfWork).GetAll().OrderBy(r => r.RuleOrder).ToList();
+                var rule = excludeRule == null ? null : rules.FirstOrDefault(r => r.CustomRuleId == excludeRule.CustomRuleId);
+                if (rule != null) {
+                    rules.Remove(rule);
+                    rules.Insert(Math.Min(Math.Max(excludeRule.RuleOrder - 1, 0), rules.Count), rule);
+                }
+                for (int i = 0; i < rules.Count; i++)
+                    rules[i].RuleOrder = i + 1;
+                unitOfWork.Commit();
+            }
         }
 
         private void ChangeOrder(int ruleId, NorlaRiaOrderChangeType type) {
