@@ -350,13 +350,13 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public EmailLogo GetEmailLogo()
         {
-            return null;
+            return _dataService?.GetEmailLogo();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ReportLogo GetReportLogo()
         {
-            return null;
+            return _dataService?.GetReportLogo();
         }
 
         /// <summary>
