@@ -159,8 +159,8 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "December" }, MyJobReportNames());
         }
 
-        [Fact]
-        public void CannedReportContainersAreListedForAnAdministrator()
+        /// <summary>The canned report service reads the rights of the thread's user: here the administrator.</summary>
+        private void AsAdministrator(Action act)
         {
             DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             _kernel.Get<IUserService>().CreateUser(new User { UserName = "admin", NetworkName = "admin", IsActive = true, SecurityProfileId = 1 });
@@ -168,17 +168,64 @@ namespace BrareTra.Tests
             System.Threading.Thread.CurrentPrincipal = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity("admin"), new string[0]);
             try
             {
+                act();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentPrincipal = previous;
+            }
+        }
+
+        [Fact]
+        public void CannedReportContainersAreListedForAnAdministrator()
+        {
+            AsAdministrator(() =>
+            {
                 _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" });
 
                 var list = (ViewResult)Controller<CannedReportController>().Index();
 
                 Assert.Equal("ContainerList", list.ViewName);
                 Assert.Equal(new[] { "Monthly usage" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemViewModel>)list.ViewBag.selectedContainer).Select(c => c.Name));
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void ACannedReportContainerIsRenamedInPlaceAndDeleted()
+        {
+            AsAdministrator(() =>
             {
-                System.Threading.Thread.CurrentPrincipal = previous;
-            }
+                var service = _kernel.Get<ICannedReportService>();
+                int id = service.CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                int other = service.CreateDocument(new CannedReportContainer { ContainerName = "Weekly" }).SavedId;
+                var reports = Controller<CannedReportController>();
+
+                Assert.True((bool)Field(reports.UpdateSimpleContainerInline(id, "Name", "November usage"), "success"));
+                Assert.False((bool)Field(reports.UpdateCompositeContainerInline(id, "NoSuchField", "x"), "success"));
+                Assert.Equal("November usage", service.GetContainer(id).Name);
+                Assert.True((bool)Field(reports.BulkDelete(id + "," + other), "success"));
+                Assert.False((bool)Field(reports.DeleteContainer(id), "success"));
+            });
+        }
+
+        [Fact]
+        public void ACannedReportContainersBuildIsATaskOfTheContainerRunNow()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+
+                var reports = Controller<CannedReportController>();
+                reports.Url = new UrlHelper(reports.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+
+                Assert.True((bool)Field(reports.Build(id), "success"));
+
+                var tasks = _kernel.Get<BrareTra.RALNOTEC.Tasks.IPATaskService>();
+                var build = (ReportBuildTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId);
+                Assert.Equal(EvnoNiaType.Canned, build.ReportType);
+                Assert.Equal(id, build.ReportId);
+                Assert.Equal("Monthly usage", build.ReportName);
+            });
         }
     }
 }

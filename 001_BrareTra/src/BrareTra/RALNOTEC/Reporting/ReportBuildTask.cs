@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ReportBuildTask()
-            : this(null, new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory()), new SettingsRetrieveService(), new ReportService())
+            : this(new CannedReportService { GodMode = true }, new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory()), new SettingsRetrieveService(), new ReportService())
         {
 
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -59,7 +60,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Build(int containerId)
         {
-            return null;
+            // a build task of the container, run now by the task runner (it stops at the template's stored procedure)
+            return Build(containerId, EvnoNiaType.Canned, _cannedReportService.GetContainer(containerId)?.Name);
         }
 
         public void ChangeReportOrder(int reportId, string orderAction)
@@ -126,7 +128,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult DeleteContainer(int containerId)
         {
-            return null;
+            var deleted = _cannedReportService.DeleteCannedReport(containerId);
+            return Json(new { success = deleted.Success, errors = deleted.Errors.Select(e => e.Message) });
         }
 
         [HttpPost]
@@ -153,7 +156,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult BulkDelete(string toDelete)
         {
-            return null;
+            var errors = toDelete.Split(',').SelectMany(id => _cannedReportService.DeleteCannedReport(int.Parse(id)).Errors.Select(e => e.Message)).ToList();
+            return Json(new { success = !errors.Any(), errors });
         }
 
         [HttpGet]
@@ -207,7 +211,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateCompositeContainerInline(int id, string name, string value)
         {
-            return null;
+            return UpdateContainerInline(id, name, value);
         }
 
         [AjaxOnly]
@@ -223,13 +227,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateSimpleContainerInline(int id, string name, string value)
         {
-            return null;
+            return UpdateContainerInline(id, name, value);
         }
 
         #endregion //SubReport Actions
         #endregion //Actions
 
         #region Methods
+        /// <summary>
+        /// Sets a field the container forms share (EditContainerViewModel) and stores the container.
+        /// </summary>
+        private ActionResult UpdateContainerInline(int id, string name, string value)
+        {
+            var container = _cannedReportService.GetContainer(id);
+            var model = container == null ? null : new EditSimpleContainerMapper().MapToModel(container);
+            if (model == null || !UpdateApplicationModel(model, name, value))
+                return Json(new { success = false, errors = new[] { string.Format("No container {0} with a field {1} of that value.", id, name) } });
+            new EditSimpleContainerMapper().MapToDomain(container, model);
+            var updated = _cannedReportService.UpdateContainer(container);
+            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) });
+        }
+
         List<SubReportTemplateListItemViewModel> LoadList()
         {
             return new SubReportTemplateListItemMapper().MapToModel(_cannedReportService.GetTemplates());
