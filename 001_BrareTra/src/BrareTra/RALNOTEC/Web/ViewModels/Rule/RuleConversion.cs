@@ -79,30 +79,20 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 Parameter4 = model.DecimalValueTwo
             }.ToDerived();
 
-            // the form's typed fields into the parameters each condition class reads
+            // the form's typed fields into the parameters each condition class reads that its mapper (below) does
+            // not write (the mappers write a count's first value, the first day, where the job is from, the job type
+            // and the colour mode)
             switch (condition)
             {
                 case RuleConditionImplNumeric<int> count:
-                    count.ValueOne = model.IntegerValueOne;
                     count.ValueTwo = model.IntegerValueTwo;
                     break;
                 case RuleConditionDayOfWeek day:
-                    day.DayOne = model.DayOne;
                     day.DayTwo = model.DayTwo;
                     break;
                 case RuleConditionTime time:
                     time.TimeOne = model.TimeOne.TimeOfDay;
                     time.TimeTwo = model.TimeTwo.TimeOfDay;
-                    break;
-                case RuleConditionJobFrom from:
-                    // its editor (Conditions/JobFrom) posts it as the first parameter
-                    from.TransactionFrom = model.Parameters.Any() ? (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), model.Parameters[0]) : model.TransactionFrom;
-                    break;
-                case RuleConditionJobType jobType:
-                    jobType.JobType = model.JobType;
-                    break;
-                case RuleConditionDriverColorMode colorMode:
-                    colorMode.InColorMode = model.ColorMode;
                     break;
             }
             var mapper = MapperFor(condition, services);
@@ -164,11 +154,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             switch (condition)
             {
                 case RuleConditionImplNumeric<int> count:
-                    model.IntegerValueOne = count.ValueOne;
                     model.IntegerValueTwo = count.ValueTwo;
                     break;
                 case RuleConditionDayOfWeek day:
-                    model.DayOne = day.DayOne;
                     model.DayTwo = day.DayTwo;
                     break;
                 case RuleConditionTime time:
@@ -176,15 +164,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                     model.TimeTwo = DateTime.Today.Add(time.TimeTwo);
                     break;
                 case RuleConditionJobFrom from:
-                    model.TransactionFrom = from.TransactionFrom;
                     model.Parameters.Add(from.TransactionFrom.ToString());
                     model.ConditionValues = Enum.GetValues(typeof(PATransactionFrom)).Cast<object>().ToList();
-                    break;
-                case RuleConditionJobType jobType:
-                    model.JobType = jobType.JobType;
-                    break;
-                case RuleConditionDriverColorMode colorMode:
-                    model.ColorMode = colorMode.InColorMode;
                     break;
             }
             model.ConditionName = (condition as RuleConditionImpl)?.ConditionName;
