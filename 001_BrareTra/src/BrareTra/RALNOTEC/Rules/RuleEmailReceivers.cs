@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.Rules
         public string Content { get { return Message; } set { Message = value; } }
 
         // Each read gives the receivers as stored; a change to the list given is stored at once (users and groups
-        // in Parameter7 as "user:5,group:50", addresses in To).
+        // in Parameter7 as "user:5,group:50", addresses in To, the cached EmailInfo then dropped to be read anew).
         public ICollection<RuleEmailReceiverUser> ReceiverUsers
         {
             get { return Kept(Ids("user").Select(id => new RuleEmailReceiverUser { UserId = id }), l => StoreIds("user", l.Select(r => r.UserId))); }
@@ -50,7 +50,7 @@ namespace BrareTra.RALNOTEC.Rules
             get
             {
                 var addresses = (To ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => new RuleEmailReceiverUserEmail { Email = a.Trim() });
-                return Kept(addresses, l => To = l.Any() ? string.Join(",", l.Select(a => a.Email)) : null);
+                return Kept(addresses, l => { To = l.Any() ? string.Join(",", l.Select(a => a.Email)) : null; EmailInfo = null; });
             }
         }
 
