@@ -12,15 +12,19 @@ namespace BrareTra.Web.Infrastructure
     public abstract class BaseController : Controller
     {
         /// <summary>
-        /// The signed-in user, or null before login.
+        /// The signed-in user, or null before login; made once for the request the controller serves.
         /// </summary>
         protected SiteUser CurrentUser
         {
             get
             {
-                return User != null && User.Identity.IsAuthenticated ? new SiteUser(User.Identity.Name) : null;
+                if (_currentUser == null && User != null && User.Identity.IsAuthenticated)
+                    _currentUser = new SiteUser(User.Identity.Name);
+                return _currentUser;
             }
         }
+
+        private SiteUser _currentUser;
 
         /// <summary>
         /// The locale the pages are shown in: the request's thread culture.
@@ -42,7 +46,7 @@ namespace BrareTra.Web.Infrastructure
     }
 
     /// <summary>
-    /// The signed-in user as the login cookie names them.
+    /// The signed-in user as the login cookie names them; their record and company are read once.
     /// </summary>
     public class SiteUser
     {
@@ -100,10 +104,19 @@ namespace BrareTra.Web.Infrastructure
         {
             get
             {
-                IUserService users = DataLayerFactory.UserService();
-                return users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
+                if (!_recordRead)
+                {
+                    IUserService users = DataLayerFactory.UserService();
+                    _record = users.GetByNetworkName(UserName) ?? users.GetByPIN(UserName);
+                    _recordRead = true;
+                }
+                return _record;
             }
         }
+
+        private User _record;
+        private bool _recordRead;
+        private Company _selectedCompany;
 
         /// <summary>
         /// That company with its copiers.
@@ -112,11 +125,13 @@ namespace BrareTra.Web.Infrastructure
         {
             get
             {
+                if (_selectedCompany != null)
+                    return _selectedCompany;
                 int companyId = SelectedCompanyId;
                 var repositories = new RepositoryFactory();
                 Company company = repositories.Create<Company>().GetAll().Single(c => c.CompanyId == companyId);
                 company.Copiers = repositories.Create<Copier>().GetAll().Where(c => c.CompanyId == companyId).ToList();
-                return company;
+                return _selectedCompany = company;
             }
         }
     }
