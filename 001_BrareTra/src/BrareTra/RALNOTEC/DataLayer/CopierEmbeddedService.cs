@@ -144,12 +144,6 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Copiers(repo => repo.Get(deviceId));
         }
 
-        public T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new()
-        {
-            var copier = Copiers(repo => repo.Get(deviceId));
-            return copier == null ? null : (T)new T().Deserialize(copier.Config);
-        }
-
         public ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration)
         {
             var result = new ValidateResult();

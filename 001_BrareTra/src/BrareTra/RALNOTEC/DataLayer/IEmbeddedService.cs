@@ -63,11 +63,6 @@ namespace BrareTra.RALNOTEC.DataLayer
 		Copier GetDevice(int deviceId);
 
 		/// <summary>
-		/// The maker configuration stored for a copier (its Config), read as T; null when none is stored.
-		/// </summary>
-		T GetConfiguration<T>(int deviceId) where T : EmbeddedConfiguration, new();
-
-		/// <summary>
 		/// Stores a copier's maker configuration.
 		/// </summary>
 		ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration);

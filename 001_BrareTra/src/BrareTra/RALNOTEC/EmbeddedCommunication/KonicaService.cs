@@ -50,10 +50,10 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
         public async Task<APIResult<KonicaEmbeddedInfo>> GetConfigurationAsync(int deviceId, bool storedOnly)
         {
             var result = new APIResult<KonicaEmbeddedInfo> { HttpStatus = HttpStatusCode.OK };
-            var copier = _embeddedService.GetEmbedded(deviceId);
-            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+            var copier = _embeddedService.GetDevice(deviceId);
+            if (copier == null || copier.CopierType != PACopierType.KonicaEmbedded)
                 return new APIResult<KonicaEmbeddedInfo>(HttpStatusCode.NotFound, "No Konica device has this id");
-            var config = _embeddedService.GetConfiguration<KonicaEmbeddedConfiguration>(deviceId);
+            var config = (KonicaEmbeddedConfiguration)new KonicaEmbeddedConfiguration().Deserialize(copier.Config);
             if (config == null)
             {
                 result.APIError = new APIError(ErrorType.MessageResult, "The device was not registered through a Konica server");

@@ -22,10 +22,10 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
 
         public XeroxEmbeddedConfiguration GetDevice(int deviceId, bool withPassword)
         {
-            var copier = _embeddedService.GetEmbedded(deviceId);
-            if (copier == null || copier.Type != PACopierType.XeroxEmbedded)
+            var copier = _embeddedService.GetDevice(deviceId);
+            if (copier == null || copier.CopierType != PACopierType.XeroxEmbedded)
                 return null;
-            var device = _embeddedService.GetConfiguration<XeroxEmbeddedConfiguration>(deviceId);
+            var device = (XeroxEmbeddedConfiguration)new XeroxEmbeddedConfiguration().Deserialize(copier.Config);
             if (device != null && !withPassword)
                 device.MFPAdminPassword = "";
             return device;
