@@ -27,6 +27,16 @@ namespace BrareTra.Web.Infrastructure
         private SiteUser _currentUser;
 
         /// <summary>
+        /// The signed-in user as the secure and release services take it: found in the users given by network
+        /// name, else PIN; id -1 when none is.
+        /// </summary>
+        protected BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser(IUserService users)
+        {
+            var user = users.GetByNetworkName(CurrentUser.UserName) ?? users.GetByPIN(CurrentUser.UserName);
+            return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
+        }
+
+        /// <summary>
         /// The locale the pages are shown in: the request's thread culture.
         /// </summary>
         protected virtual int GetLocaleId()

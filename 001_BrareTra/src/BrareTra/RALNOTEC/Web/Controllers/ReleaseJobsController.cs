@@ -96,8 +96,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Only the jobs for the current user's group are returned, so no CanManageSecureJobs
             // policy is required here, unlike the all-jobs list below.
             // No user groups are stored here: the list holds the jobs the signed-in user released.
-            var user = this.userService.GetByNetworkName(CurrentUser.UserName) ?? this.userService.GetByPIN(CurrentUser.UserName);
-            return View("_MyReleaseJobList", CreateJobListViewModel(new ReleaseJobSearchCriteria { ReleasedByUserId = user == null ? -1 : user.UserId }, pagingInfo));
+            return View("_MyReleaseJobList", CreateJobListViewModel(new ReleaseJobSearchCriteria { ReleasedByUserId = SignedInUser(this.userService).UserId }, pagingInfo));
         }
 
         /// <summary>

@@ -129,15 +129,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-        /// <summary>
-        /// The signed-in administrator as the secure and release services take it.
-        /// </summary>
-        private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
-        {
-            var user = _userService.GetByNetworkName(CurrentUser.UserName) ?? _userService.GetByPIN(CurrentUser.UserName);
-            return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
-        }
-
         public async Task<string> GetQueueHealth(int id)
         {
             var queueHealthRW = _wafactory.GetReleaseWebService(id, handleExceptions: true);
@@ -460,7 +451,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var user = SignedInUser();
+            var user = SignedInUser(_userService);
 
             //Group by the Queue so that we can delete large number of jobs without multiple calls
             foreach (var jobGroup in jobs.GroupBy(q => q.QueueId))
@@ -585,7 +576,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // each released job becomes a pending release job that the release service of the
             // queue's server prints
             var queue = _qService.GetQueueOrRoute(queueId);
-            var apiResult = queue == null ? null : _releaseService.ReleaseMultipleJobs(selectedJobIds, BrareTra.RALNOTEC.Common.SafeMapper.Map<BrareTra.RALNOTEC.DataLayer.Queue, BrareTra.RALNOTEC.Models.Queue>(queue), SignedInUser());
+            var apiResult = queue == null ? null : _releaseService.ReleaseMultipleJobs(selectedJobIds, BrareTra.RALNOTEC.Common.SafeMapper.Map<BrareTra.RALNOTEC.DataLayer.Queue, BrareTra.RALNOTEC.Models.Queue>(queue), SignedInUser(_userService));
 
             status = "Error";
             errorMessage = "Internal Error Occurred";

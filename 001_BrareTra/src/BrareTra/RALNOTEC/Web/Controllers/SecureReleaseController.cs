@@ -56,15 +56,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The signed-in user as the secure and release services take it.
-        /// </summary>
-        private BrareTra.RALNOTEC.Authentication.AuthenticatedUser SignedInUser()
-        {
-            var user = userService.GetByNetworkName(CurrentUser.UserName) ?? userService.GetByPIN(CurrentUser.UserName);
-            return new BrareTra.RALNOTEC.Authentication.AuthenticatedUser { UserId = user == null ? -1 : user.UserId, NetworkName = CurrentUser.UserName };
-        }
-
-        /// <summary>
         /// The queue a release goes to, with its server, as the release service takes it.
         /// </summary>
         private BrareTra.RALNOTEC.Models.Queue GetQueueOrRoute(int queueId)
@@ -125,7 +116,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The held job with the release code is released to the queue (ReleaseService), as the
             // client web API's release by code does, on behalf of the signed-in user.
             var queue = GetQueueOrRoute(queueId);
-            var releaseResult = queue == null || string.IsNullOrEmpty(releaseCode) ? null : releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(), false);
+            var releaseResult = queue == null || string.IsNullOrEmpty(releaseCode) ? null : releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(userService), false);
             if (releaseResult == null || releaseResult.Result != FenvoVoJobResult.Success)
             {
                 logger.Warn("ReleaseJob failed: {0}", releaseResult == null ? "no queue or code" : releaseResult.Result.ToString());
@@ -141,7 +132,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> DeleteAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult validateResult = null;
-            var user = SignedInUser();
+            var user = SignedInUser(userService);
 
             // selectedJobs must not be null, because Count is read before the loop runs.
             logger.Info("Request to delete {0} jobs from queue: {1}", selectedJobs.Count, queueId);
@@ -180,7 +171,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> ReleaseAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult result = null;
-            var user = SignedInUser();
+            var user = SignedInUser(userService);
             var queue = GetQueueOrRoute(queueId);
             BrareTra.RALNOTEC.Models.QueueGroup compatibilityGroup = null;
 
@@ -236,7 +227,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> ReleaseAllAsync(int queueId)
         {
             ValidateResult result = null;
-            var user = SignedInUser();
+            var user = SignedInUser(userService);
 
             logger.Info("Request to release all Jobs from queue: {0}", queueId);
             // A single call releases every held job in the queue, so there is no partial-success
@@ -282,7 +273,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult SecureJobList(int queueId, PagingInfo pagingInfo)
         {
             int totalCount;
-            var jobs = secureService.GetReleasableJobsForUserAndQueue(SignedInUser().UserId, queueId, pagingInfo, out totalCount);
+            var jobs = secureService.GetReleasableJobsForUserAndQueue(SignedInUser(userService).UserId, queueId, pagingInfo, out totalCount);
             return PartialView(new SecureJobListViewModel { Info = pagingInfo, Items = new SecureJobListMapper().MapToModel(jobs), TotalItemCount = totalCount, CompatibleQueueId = queueId });
         }
 
