@@ -227,5 +227,30 @@ namespace BrareTra.Tests
                 Assert.Equal("Monthly usage", build.ReportName);
             });
         }
+
+        [Fact]
+        public void ACannedReportIsScheduledWithItsDeliveryThenListedAndOpenedForEdit()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                var reports = WithForm(Controller<CannedReportController>(), "DestinationModel.From", "braretra@localhost", "DestinationModel.To", "ann@localhost", "DestinationModel.Subject", "Usage");
+
+                reports.CreateSchedule(new ScheduledReportViewModel
+                {
+                    Name = "Monthly", Enabled = true, RunDate = new DateTime(2026, 12, 1), RunTime = new TimeSpan(6, 30, 0), UseRecurring = true, Interval = 60,
+                    ReportSource = new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = id, ReportType = EvnoNiaType.Canned }
+                }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
+
+                var schedule = ((IEnumerable<PATaskSchedule>)((PartialViewResult)reports.ScheduleList(new PagingInfo(), id, EvnoNiaType.Canned)).Model).Single();
+                Assert.Equal(new DateTime(2026, 12, 1, 6, 30, 0), schedule.NextRun);
+                Assert.Equal(60, schedule.RepeatMinute);
+                var edit = (ScheduledReportViewModel)((ViewResult)reports.EditSchedule(schedule.TaskId)).Model;
+                Assert.Equal("Monthly", edit.Name);
+                Assert.Equal(new TimeSpan(6, 30, 0), edit.RunTime);
+                var delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
+                Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
+            });
+        }
     }
 }

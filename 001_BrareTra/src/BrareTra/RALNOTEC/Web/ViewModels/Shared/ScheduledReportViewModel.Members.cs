@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Services.Reporting;
@@ -29,7 +30,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         }
 
         /// <summary>
-        /// The stored scheduled report (its build task) to edit.
+        /// The stored scheduled report (its build task) to edit, with the schedule it owns.
         /// </summary>
         public ScheduledReportViewModel(string controller, EvnoNiaSource source, PATask task)
             : this(controller, source)
@@ -37,6 +38,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             TaskId = task.TaskId;
             Name = task.Name;
             SendEmailNotification = task.SendEmailNotification;
+            var schedule = new PATaskService().GetSchedulesForTask(task.TaskId).FirstOrDefault(s => s.OwnsTask);
+            if (schedule == null)
+                return;
+            ScheduleId = schedule.TaskScheduleId;
+            Enabled = schedule.Enabled;
+            RunDate = (schedule.NextRun ?? DateTime.Today).Date;
+            RunTime = (schedule.NextRun ?? DateTime.Today).TimeOfDay;
+            UseRecurring = schedule.RepeatType == PADateTimeRepeatType.xMinutes;
+            Interval = schedule.RepeatMinute;
         }
 
         public EvnoNiaSource ReportSource { get; set; } = new EvnoNiaSource();
