@@ -105,21 +105,21 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                     SearchCriteria = new JobSearchCriteria(),
                     SelectedColumns = new System.Collections.Generic.List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName" } }
                 });
+                // a scheduled report (the report screens' CreateSchedule): its build, then the delivery of its export options
                 var tasks = new PATaskService();
-                var build = new ReportBuildTask { ReportId = report.SavedId, ReportType = EvnoNiaType.AdHoc, ReportName = "Prints" };
-                tasks.CreateTemporaryTask(build);
-                tasks.CreateSchedule(new PATaskSchedule { TaskId = build.TaskId, Name = "Now", RepeatType = PADateTimeRepeatType.Daily });
+                var due = DateTime.Now.AddMinutes(-1);
+                int scheduled = tasks.Create(new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = report.SavedId, ReportType = EvnoNiaType.AdHoc }, -1, default(PADateRangeType),
+                    new System.Collections.Generic.Dictionary<string, object> { { "ScheduleName", "Prints" }, { "Active", true }, { "StartDate", due }, { "DayAndTime", due.TimeOfDay } });
+                new BrareTra.RALNOTEC.Services.Reporting.ReportTaskService(new UnitOfWorkFactory(), new RepositoryFactory()).CreateNewReportExportOptions(-1, report.SavedId, EvnoNiaType.AdHoc,
+                    new BrareTra.RALNOTEC.Services.Reporting.ReportExportOptions { Id = scheduled, Destination = new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" } });
 
                 RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Any());
+                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Count() == 2);
 
                 int count;
                 var stored = new ReportService().GetReportBuilds(new PagingInfo(), out count).Single();
                 Assert.True(stored.PathsExist());
                 Assert.Contains("ann\tplan.pdf", File.ReadAllText(stored.PdfPayloadPath));
-
-                new ReportService().ExportReport(stored.ReportBuildId, new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" }, null);
-
-                RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Count() == 2);
                 Assert.Equal(PATaskState.Successful, new ReportService().GetReportBuildsWithDeliveryStatus(new PagingInfo(), out count).Single().DeliveryStatus.State);
 
                 var mail = await receiving;
