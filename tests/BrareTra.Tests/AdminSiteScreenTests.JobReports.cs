@@ -252,5 +252,25 @@ namespace BrareTra.Tests
                 Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
             });
         }
+
+        [Fact]
+        public void ACannedReportContainersSubReportsAreListedMovedRenamedAndDeleted()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                _database.Execute("INSERT INTO CannedReport (ReportId, ContainerId, Name, SortOrder) VALUES (1, " + id + ", 'Printers', 10), (2, " + id + ", 'Users', 20);");
+                var reports = Controller<CannedReportController>();
+                Func<IEnumerable<string>> listed = () => ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.SubReportListItemViewModel>)((PartialViewResult)reports.SubReportsList(id)).Model).Select(r => r.Name);
+
+                reports.ChangeReportOrder(2, "up");
+                Assert.Equal(new[] { "Users", "Printers" }, listed());
+                Assert.True((bool)Field(reports.UpdateSubReportInline(1, "Name", "Top printers"), "success"));
+                Assert.True((bool)Field(reports.DeleteSubReport(2), "success"));
+                Assert.Equal(new[] { "Top printers" }, listed());
+                int total;
+                Assert.Single(_kernel.Get<ICannedReportService>().GetContainers(new PagingInfo(), out total));
+            });
+        }
     }
 }

@@ -111,7 +111,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 // navigation properties.
                 uow.UsingLazyLoading = false;
 
-                return uow.ReportingRepository.List<CannedReportContainer>(n => n.CannedReportContainerId == containerId).SingleOrDefault();
+                return uow.ReportingRepository.List<CannedReportContainer>(n => n.CannedReportContainerId == containerId, Enumerable.Empty<string>(), new[] { "CannedReports" }, Enumerable.Empty<CannedReportContainer>()).SingleOrDefault();
             }
 
         }
@@ -231,9 +231,9 @@ namespace BrareTra.RALNOTEC.Reporting
                         }));
 
 
-                // GetContainer opens its own unit of work, so the container comes from a different
-                // context than the one being committed. An id with no container gives null.
-                newCannedReport.CannedReportContainer = GetContainer(toCreate.CannedReportContainerId);
+                // The container by its id: a container read through another unit of work would be
+                // added to this one as a new row.
+                newCannedReport.CannedReportContainerId = toCreate.CannedReportContainerId;
                 newCannedReport.ReportName = toCreate.ReportName;
                 // Runs for updates through this method as well, so saving an existing report moves
                 // it to the end of the target container.
@@ -420,9 +420,8 @@ namespace BrareTra.RALNOTEC.Reporting
                         CannedReport = repositoryReport
                     }));
 
-                // GetContainer loads the container through a separate unit of work. An unknown id
-                // sets the container to null.
-                repositoryReport.CannedReportContainer = GetContainer(toUpdate.CannedReportContainerId);
+                // The container by its id (see CreateReport).
+                repositoryReport.CannedReportContainerId = toUpdate.CannedReportContainerId;
                 repositoryReport.ReportName = toUpdate.ReportName;
                 // The sequence is copied from the caller unchanged, with no check that it stays
                 // unique within the container.

@@ -66,6 +66,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public void ChangeReportOrder(int reportId, string orderAction)
         {
+            // First, Up, Down or Last: the list moves name the same steps
+            _cannedReportService.UpdateReportOrder(reportId, (Reporting.Enums.EvnoNiaOrderChangeType)GetOrderActionEnumValue(orderAction));
         }
 
         [HttpGet]
@@ -136,7 +138,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult DeleteSubReport(int subReportId)
         {
-            return null;
+            var deleted = _cannedReportService.DeleteReport(subReportId);
+            return Json(new { success = deleted.Success, errors = deleted.Errors.Select(e => e.Message) });
         }
 
         [AjaxOrChildActionOnly]
@@ -203,7 +206,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult SubReportsList(int containerId)
         {
-            return null;
+            var container = _cannedReportService.GetContainer(containerId);
+            ViewBag.ContainerId = containerId;
+            return PartialView(new SubReportListItemMapper().MapToModel((container?.CannedReports ?? new List<CannedReport>()).OrderBy(r => r.Sequence).ToList()));
         }
 
         [AjaxOnly]
@@ -219,7 +224,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateSubReportInline(int id, string name, string value)
         {
-            return null;
+            var report = _cannedReportService.GetReport(id);
+            var model = report == null ? null : new SubReportMapper(null).MapToModel(report);
+            if (model == null || !UpdateApplicationModel(model, name, value))
+                return Json(new { success = false, errors = new[] { string.Format("No sub report {0} with a field {1} of that value.", id, name) } });
+            new SubReportMapper(null).MapToDomain(report, model);
+            var updated = _cannedReportService.UpdateReport(report);
+            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) });
         }
 
         [HttpPost]

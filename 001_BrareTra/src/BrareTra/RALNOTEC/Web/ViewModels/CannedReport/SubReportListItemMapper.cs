@@ -8,6 +8,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
     {
         public override void MapToModel(SubReportListItemViewModel existingModel, Models.CannedReport domainModel)
         {
+            existingModel.Name = domainModel.Name;
+            existingModel.TemplateName = domainModel.ReportTemplateName;
+            existingModel.ReportId = domainModel.ReportId;
+            existingModel.MustReviewBeforeRun = domainModel.MustReviewBeforeRun;
         }
 
         public override void MapToDomain(Models.CannedReport existingDomain, SubReportListItemViewModel model)
