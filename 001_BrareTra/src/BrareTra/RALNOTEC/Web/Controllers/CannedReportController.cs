@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Build(int containerId)
         {
-            // a build task of the container, run now by the task runner (it stops at the template's stored procedure)
+            // a build task of the container, run now by the task runner (README: where a canned build stops)
             return Build(containerId, EvnoNiaType.Canned, _cannedReportService.GetContainer(containerId)?.Name);
         }
 
