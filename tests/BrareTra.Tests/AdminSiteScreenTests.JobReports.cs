@@ -225,6 +225,8 @@ namespace BrareTra.Tests
                 Assert.Equal(EvnoNiaType.Canned, build.ReportType);
                 Assert.Equal(id, build.ReportId);
                 Assert.Equal("Monthly usage", build.ReportName);
+                // a container that is gone: the failure answer, like the success one, goes out on a GET
+                Assert.Equal(JsonRequestBehavior.AllowGet, ((JsonResult)reports.Build(id + 1)).JsonRequestBehavior);
             });
         }
 

@@ -339,7 +339,7 @@ namespace BrareTra.Web.Infrastructure
                 {
                     success = false,
                     sessionExpired = (report.StatusId == (int)PAWorkerReportStatus.Error && (report.StatusMessage ?? "").Contains("could not be found in the session"))
-                });
+                }, _jsonget);
             }
         }
 
