@@ -202,7 +202,9 @@ namespace BrareTra.Tests
 
                 Assert.True((bool)Field(reports.UpdateSimpleContainerInline(id, "Name", "November usage"), "success"));
                 Assert.False((bool)Field(reports.UpdateCompositeContainerInline(id, "NoSuchField", "x"), "success"));
+                Assert.True((bool)Field(reports.UpdateSimpleContainerInline(id, "PreparedBy", "Ann"), "success"));
                 Assert.Equal("November usage", service.GetContainer(id).Name);
+                Assert.Equal("Ann", service.GetContainer(id).PreparedBy);
                 Assert.True((bool)Field(reports.BulkDelete(id + "," + other), "success"));
                 Assert.False((bool)Field(reports.DeleteContainer(id), "success"));
             });

@@ -153,7 +153,8 @@ namespace BrareTra.RALNOTEC.Reporting
                         .Include(p => p.CannedReports)
                         .Single();
 
-                repositoryToUpdate.ContainerName = toUpdate.ContainerName;
+                // every field of the container forms (EditContainerMapper), the name among them
+                uow.DataContext.Entry(repositoryToUpdate).CurrentValues.SetValues(toUpdate);
 
                 uow.Commit();
                 return valid;
