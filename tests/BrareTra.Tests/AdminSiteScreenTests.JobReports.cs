@@ -276,5 +276,20 @@ namespace BrareTra.Tests
                 Assert.Single(_kernel.Get<ICannedReportService>().GetContainers(new PagingInfo(), out total));
             });
         }
+
+        [Fact]
+        public void ASubReportMovedFirstGoesBeforeAllTheOthers()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                _database.Execute("INSERT INTO CannedReport (ReportId, ContainerId, Name, SortOrder) VALUES (1, " + id + ", 'Printers', 10), (2, " + id + ", 'Users', 20), (3, " + id + ", 'Sites', 30);");
+                var reports = Controller<CannedReportController>();
+
+                reports.ChangeReportOrder(3, "first");
+
+                Assert.Equal(new[] { "Sites", "Printers", "Users" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.SubReportListItemViewModel>)((PartialViewResult)reports.SubReportsList(id)).Model).Select(r => r.Name));
+            });
+        }
     }
 }

@@ -464,17 +464,13 @@ namespace BrareTra.RALNOTEC.Reporting
                         // report in the same container.
                         var min = sameContainerReports.Min(r => r.Sequence);
 
-                        // The moved report drops one step below its old value, not below the
-                        // lowest. The renumbering that follows is what pushes the others above it.
-                        report.Sequence -= increment;
+                        // The moved report goes one step below the lowest; the renumbering that
+                        // follows shifts every report, this one too, by the same amount.
+                        report.Sequence = min - increment;
 
                         var currentMin = report.Sequence;
                         if (currentMin <= min)
                         {
-                            // Moving to the front only renumbers the others when the report's new
-                            // value collides with or passes below the current lowest. Example:
-                            // others hold 10..50 and the report held 30; it becomes 20, so 50 is
-                            // added to every report at or above that shared lowest value.
                             KeySequenceAdjust(uow, min, min - currentMin + increment);
                         }
                         break;
