@@ -252,6 +252,7 @@ namespace BrareTra.Tests
                 var edit = (ScheduledReportViewModel)((ViewResult)reports.EditSchedule(schedule.TaskId)).Model;
                 Assert.Equal("Monthly", edit.Name);
                 Assert.Equal(new TimeSpan(6, 30, 0), edit.RunTime);
+                Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.Web.ViewModels.ImportExport.FileExportDestinationEmailViewModel)edit.DestinationModel).To);
                 var delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
                 Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
             });

@@ -123,10 +123,16 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
-        /// The delivery form of the stored options' kind.
+        /// The delivery form of the stored options, filled with their values (a stored password is not shown).
         /// </summary>
         protected BaseExportDestinationViewModel getNewDestinationViewModel(ReportExportOptions options, Type optionsType)
         {
+            var email = options.Destination as FileExportDestinationEmail;
+            if (email != null)
+                return new FileExportDestinationEmailViewModel { From = email.From, To = email.To, Subject = email.Subject, Message = email.Message };
+            var folder = options.Destination as FileExportDestinationNetworkFolder;
+            if (folder != null)
+                return new FileExportDestinationNetworkFolderViewModel { UNCPath = folder.UNCPath, Username = folder.Username };
             return getNewDestinationViewModel(options, options.Destination?.DestinationType ?? PAExportDestinationType.Email);
         }
     }
