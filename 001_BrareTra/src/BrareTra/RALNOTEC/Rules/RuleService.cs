@@ -137,31 +137,21 @@ namespace BrareTra.RALNOTEC.Rules {
         /// numbered 1, 2, ... in their new order.
         /// </summary>
         public void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange) {
-            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
-                var repository = _repositoryFactory.Create<IRuleRepository>(unitOfWork);
-                var rules = repository.GetAll().OrderBy(r => r.RuleOrder).ToList();
-                var index = rules.FindIndex(r => r.CustomRuleId == ruleId);
-                if (index < 0)
-                    return;
+            var rules = GetRules();
+            var index = rules.FindIndex(r => r.CustomRuleId == ruleId);
+            if (index < 0)
+                return;
 
-                var rule = rules[index];
-                rules.RemoveAt(index);
-                switch (typeOfChange) {
-                    case NorlaRiaOrderChangeType.First: index = 0; break;
-                    case NorlaRiaOrderChangeType.Up: index = Math.Max(0, index - 1); break;
-                    case NorlaRiaOrderChangeType.Down: index = Math.Min(rules.Count, index + 1); break;
-                    case NorlaRiaOrderChangeType.Last: index = rules.Count; break;
-                }
-                rules.Insert(index, rule);
-
-                for (int i = 0; i < rules.Count; i++) {
-                    if (rules[i].RuleOrder == i + 1)
-                        continue;
-                    rules[i].RuleOrder = i + 1;
-                    repository.Update(rules[i]);
-                }
-                unitOfWork.Commit();
+            // the place the move names (1 the first); CorrectRuleOrders keeps it within the list
+            var rule = rules[index];
+            switch (typeOfChange) {
+                case NorlaRiaOrderChangeType.First: rule.RuleOrder = 1; break;
+                case NorlaRiaOrderChangeType.Up: rule.RuleOrder = index; break;
+                case NorlaRiaOrderChangeType.Down: rule.RuleOrder = index + 2; break;
+                case NorlaRiaOrderChangeType.Last: rule.RuleOrder = rules.Count; break;
+                default: rule.RuleOrder = index + 1; break;
             }
+            CorrectRuleOrders(rule);
         }
 
         public List<RuleCondition> GetRuleConditions(int ruleId) {
