@@ -202,7 +202,9 @@ namespace BrareTra.Tests
 
                 Assert.True((bool)Field(reports.UpdateSimpleContainerInline(id, "Name", "November usage"), "success"));
                 Assert.False((bool)Field(reports.UpdateCompositeContainerInline(id, "NoSuchField", "x"), "success"));
+                Assert.True((bool)Field(reports.UpdateSimpleContainerInline(id, "PreparedBy", "Ann"), "success"));
                 Assert.Equal("November usage", service.GetContainer(id).Name);
+                Assert.Equal("Ann", service.GetContainer(id).PreparedBy);
                 Assert.True((bool)Field(reports.BulkDelete(id + "," + other), "success"));
                 Assert.False((bool)Field(reports.DeleteContainer(id), "success"));
             });
@@ -225,6 +227,8 @@ namespace BrareTra.Tests
                 Assert.Equal(EvnoNiaType.Canned, build.ReportType);
                 Assert.Equal(id, build.ReportId);
                 Assert.Equal("Monthly usage", build.ReportName);
+                // a container that is gone: the failure answer, like the success one, goes out on a GET
+                Assert.Equal(JsonRequestBehavior.AllowGet, ((JsonResult)reports.Build(id + 1)).JsonRequestBehavior);
             });
         }
 
@@ -248,6 +252,7 @@ namespace BrareTra.Tests
                 var edit = (ScheduledReportViewModel)((ViewResult)reports.EditSchedule(schedule.TaskId)).Model;
                 Assert.Equal("Monthly", edit.Name);
                 Assert.Equal(new TimeSpan(6, 30, 0), edit.RunTime);
+                Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.Web.ViewModels.ImportExport.FileExportDestinationEmailViewModel)edit.DestinationModel).To);
                 var delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
                 Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
             });
@@ -270,6 +275,21 @@ namespace BrareTra.Tests
                 Assert.Equal(new[] { "Top printers" }, listed());
                 int total;
                 Assert.Single(_kernel.Get<ICannedReportService>().GetContainers(new PagingInfo(), out total));
+            });
+        }
+
+        [Fact]
+        public void ASubReportMovedFirstGoesBeforeAllTheOthers()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                _database.Execute("INSERT INTO CannedReport (ReportId, ContainerId, Name, SortOrder) VALUES (1, " + id + ", 'Printers', 10), (2, " + id + ", 'Users', 20), (3, " + id + ", 'Sites', 30);");
+                var reports = Controller<CannedReportController>();
+
+                reports.ChangeReportOrder(3, "first");
+
+                Assert.Equal(new[] { "Sites", "Printers", "Users" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.SubReportListItemViewModel>)((PartialViewResult)reports.SubReportsList(id)).Model).Select(r => r.Name));
             });
         }
     }
