@@ -255,6 +255,12 @@ namespace BrareTra.Tests
                 Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.Web.ViewModels.ImportExport.FileExportDestinationEmailViewModel)edit.DestinationModel).To);
                 var delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
                 Assert.Equal("ann@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
+
+                // the edit form posted back with another recipient stores that delivery
+                WithForm(Controller<CannedReportController>(), "TaskId", schedule.TaskId.ToString(), "DestinationModel.From", "braretra@localhost", "DestinationModel.To", "bob@localhost", "DestinationModel.Subject", "Usage")
+                    .EditSchedule(edit, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
+                delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
+                Assert.Equal("bob@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
             });
         }
 

@@ -105,13 +105,15 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
-        /// The posted delivery form (fields DestinationModel.*) of the kind as export options.
+        /// The posted delivery form (fields DestinationModel.*) of the kind as export options of the
+        /// scheduled report the form edits (TaskId; 0 for a new one, whose id CreateSchedule sets).
         /// </summary>
         protected ReportExportOptions getSubmittedModel(PAExportDestinationType destinationType)
         {
             _submittedDestination = new ExportDestinationViewModelFactory().Create(destinationType);
             TryUpdateModel((dynamic)_submittedDestination, "DestinationModel");
-            return new ReportExportOptions { Destination = _submittedDestination.CreateExportDestination() };
+            var scheduleId = ValueProvider.GetValue("TaskId");
+            return new ReportExportOptions { Id = scheduleId == null ? 0 : (int)scheduleId.ConvertTo(typeof(int)), Destination = _submittedDestination.CreateExportDestination() };
         }
 
         /// <summary>
