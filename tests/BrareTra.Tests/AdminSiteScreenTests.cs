@@ -348,9 +348,12 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
             Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
+            // the general group saves on a new database: its date and time defaults are stored with it
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInline(1, "NumberDecimalPlaces", "3"), "Success"));
 
             var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
             Assert.Equal("127.0.0.1", model.EmailServer);
+            Assert.Equal(3, model.NumberDecimalPlaces);
             Assert.Equal(30, _kernel.Get<ISettingsService>().GetTaskSettings().AutoCleanupTaskHistoryDays);
             Assert.Equal(0, model.AutoCleanupServerLogsDays);
 

@@ -201,7 +201,7 @@ namespace BrareTra.Tests
             Account("jdoe").UpdatePreferencesInline("UseDefaultDateTime", "true");
             model = (AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model;
             Assert.True(model.UseDefaultDateTime);
-            Assert.Equal(new GeneralSettings().DefaultDateFormat, model.DateFormat);
+            Assert.Equal("M/d/yyyy", model.DateFormat);
         }
 
         [Fact]

@@ -502,6 +502,9 @@ CREATE TABLE SystemSettings (
     TaskSettingsBlob NTEXT,
     AutoUpdateSettingsBlob NTEXT
 );
+-- The settings record the program reads (SettingsRepository.Get<T> takes it as given), with the general
+-- group's date format, time format and time zone, which it saves only together.
+INSERT INTO SystemSettings (GeneralSettingsBlob) VALUES ('<GeneralSettings><DefaultDateFormat>M/d/yyyy</DefaultDateFormat><DefaultTimeFormat>hh:mm tt</DefaultTimeFormat><DefaultTimeZoneName>UTC</DefaultTimeZoneName></GeneralSettings>');
 
 -- Jobs (job search, reports): one row per tracked job; the names are the Job model's and its
 -- calculated values' (JobCalculations). DeviceId is the printer the job went to.
