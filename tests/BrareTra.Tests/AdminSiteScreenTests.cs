@@ -827,7 +827,10 @@ namespace BrareTra.Tests
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
             int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
             var jobs = _kernel.Get<IJobService>();
-            var mine = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            _database.Execute("UPDATE User SET BWAllowanceBalance = 100, ColorAllowanceBalance = 100 WHERE UserId = " + admin);
+            var drivers = new JobCostDrivers { IsDuplex = false, OverrodeCostPerUnit = true, OverriddenBWUnitCost = 0.05m, OverriddenColorUnitCost = 0.3m };
+            drivers.PageSets.Add(new PageSet { BWPages = 10, ColorPages = 2 });
+            var mine = new PendingJob(new JobSubmission { UserId = admin, DocumentName = "held.pdf", CostDrivers = drivers });
             var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
             jobs.CreatePendingJob(mine);
             jobs.CreatePendingJob(theirs);
@@ -842,6 +845,7 @@ namespace BrareTra.Tests
             Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
             int printed;
             Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
+            Assert.Equal("10 2 1.1", _database.Query("SELECT BWPages || ' ' || ColorPages || ' ' || ROUND(TotalCost, 2) FROM Job WHERE DocumentName = 'held.pdf'"));
         }
 
         [Fact]

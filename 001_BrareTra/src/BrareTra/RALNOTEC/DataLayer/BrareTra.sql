@@ -565,7 +565,8 @@ CREATE TABLE PendingJob (
     DatePrinted        DATETIME NOT NULL,
     OperatingSystem    NVARCHAR(64),
     PrintDriverName    NVARCHAR(256),
-    PrintDriverVersion NVARCHAR(128)
+    PrintDriverVersion NVARCHAR(128),
+    CostDrivers        NTEXT
 );
 
 -- A job's steps (printed, cancelled by the rules, ...) as JobService records them; the names are JobEvent's.

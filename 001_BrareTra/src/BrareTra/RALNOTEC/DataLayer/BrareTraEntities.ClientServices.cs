@@ -27,9 +27,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             // A company's copiers are read from table Copier by its id.
             modelBuilder.Entity<Models.Company>().Ignore(c => c.Copiers);
 
-            // The device is kept by the name the client gave (its constructor keeps only the name).
+            // The device is kept by the name the client gave (its constructor keeps only the name);
+            // the cost drivers (pages, prices) as their XML.
             var pending = modelBuilder.Entity<Models.PendingJob>();
             pending.HasKey(p => p.PendingJobId);
+            pending.Property(p => p.CostDriversXml).HasColumnName("CostDrivers");
             pending.Ignore(p => p.DeviceId).Ignore(p => p.PendingCustomFields).Ignore(p => p.CostDrivers)
                 .Ignore(p => p.ProcessModifier).Ignore(p => p.UserModifier);
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 
 namespace BrareTra.RALNOTEC.Models
 {
@@ -182,6 +184,22 @@ namespace BrareTra.RALNOTEC.Models
                 return result;
             }
             internal set { _costDrivers = value; }
+        }
+
+        /// <summary>
+        ///     The cost drivers as the XML they serialize to: how they are stored (column CostDrivers of table PendingJob)
+        /// </summary>
+        internal string CostDriversXml
+        {
+            get
+            {
+                if (_costDrivers == null)
+                    return null;
+                var writer = new StringWriter();
+                new XmlSerializer(typeof(JobCostDrivers)).Serialize(writer, _costDrivers);
+                return writer.ToString();
+            }
+            set { _costDrivers = value == null ? null : (JobCostDrivers)new XmlSerializer(typeof(JobCostDrivers)).Deserialize(new StringReader(value)); }
         }
 
         /// <summary>
