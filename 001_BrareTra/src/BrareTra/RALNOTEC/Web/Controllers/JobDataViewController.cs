@@ -207,11 +207,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ManageColumns(int jobDataViewId) {
-            JobDataView thisView = jobDataViewService.GetById(jobDataViewId);
+            JobDataView thisView = jobDataViewService.GetDataView(jobDataViewId);
             JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
 
             ManageColumnsViewModel viewModel = new ManageColumnsViewModel() {
-                JobDataView = jobDataViewService.GetById(jobDataViewId),
+                JobDataView = thisView,
                 ColumnsInUse = settings.Columns.Where((jc) => jc.IsColumnInUse)
                     .OrderBy((jc) => jc.ColumnOrder).Select((jc) => new JobColumnViewModel() {
                         Column = jc,
