@@ -131,7 +131,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult DeleteContainer(int containerId)
         {
             var deleted = _cannedReportService.DeleteCannedReport(containerId);
-            return Json(new { success = deleted.Success, errors = deleted.Errors.Select(e => e.Message) });
+            return ResultJson(deleted);
         }
 
         [HttpPost]
@@ -139,7 +139,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult DeleteSubReport(int subReportId)
         {
             var deleted = _cannedReportService.DeleteReport(subReportId);
-            return Json(new { success = deleted.Success, errors = deleted.Errors.Select(e => e.Message) });
+            return ResultJson(deleted);
         }
 
         [AjaxOrChildActionOnly]
@@ -230,7 +230,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { success = false, errors = new[] { string.Format("No sub report {0} with a field {1} of that value.", id, name) } });
             new SubReportMapper(null).MapToDomain(report, model);
             var updated = _cannedReportService.UpdateReport(report);
-            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) });
+            return ResultJson(updated);
         }
 
         [HttpPost]
@@ -245,6 +245,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion //Actions
 
         #region Methods
+        private JsonResult ResultJson(ValidateResult result)
+        {
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+        }
+
         /// <summary>
         /// Sets a field the container forms share (EditContainerViewModel) and stores the container.
         /// </summary>
@@ -256,7 +261,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { success = false, errors = new[] { string.Format("No container {0} with a field {1} of that value.", id, name) } });
             new EditSimpleContainerMapper().MapToDomain(container, model);
             var updated = _cannedReportService.UpdateContainer(container);
-            return Json(new { success = updated.Success, errors = updated.Errors.Select(e => e.Message) });
+            return ResultJson(updated);
         }
 
         List<SubReportTemplateListItemViewModel> LoadList()
