@@ -134,13 +134,6 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// Formats a datetime to a string using this object's environment. Defaults to creating both
-        /// a date and time. 
-        /// </summary>
-        /// <param name="toFormat">DateTime object to create string with</param>
-        /// <param name="formatOption">Whether time, date, or both should be made</param>
-        /// <returns>The format string</returns>
-        /// <summary>
         /// The short date and time patterns: the user's formats, else the culture's short patterns.
         /// </summary>
         public string ShortDateFormat { get { return _DateFormat ?? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern; } }
@@ -159,6 +152,13 @@ namespace BrareTra.RALNOTEC.Models
             return formatOption == PADateTimeFormatOption.Short ? toFormat.ToString(ShortTimeFormat) : Format(toFormat, PADateTimeFormatOption.TimeOnly);
         }
 
+        /// <summary>
+        /// Formats a datetime to a string using this object's environment. Defaults to creating both
+        /// a date and time. 
+        /// </summary>
+        /// <param name="toFormat">DateTime object to create string with</param>
+        /// <param name="formatOption">Whether time, date, or both should be made</param>
+        /// <returns>The format string</returns>
         public string Format(DateTime toFormat, PADateTimeFormatOption formatOption = PADateTimeFormatOption.Both)
         {
             switch (formatOption)
