@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
-using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -89,13 +88,10 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// </summary>
         public static string Error(this Exception ex)
         {
-            return string.Join(" ", ex.FromHierarchy(e => e.InnerException).Select(e => e.Message));
-        }
-
-        private static IEnumerable<Exception> FromHierarchy(this Exception ex, Func<Exception, Exception> next)
-        {
-            for (var e = ex; e != null; e = next(e))
-                yield return e;
+            var messages = new List<string>();
+            for (var e = ex; e != null; e = e.InnerException)
+                messages.Add(e.Message);
+            return string.Join(" ", messages);
         }
 
         /// <summary>
