@@ -35,8 +35,6 @@ namespace RazorGenerator.Mvc
                     _mappings[attribute.VirtualPath] = classes = new List<Type>();
                 classes.Add(type);
             }
-            // the class is chosen by the model at each render, so no path is remembered for a view name
-            ViewLocationCache = DefaultViewLocationCache.Null;
 
             AreaViewLocationFormats = AreaMasterLocationFormats = AreaPartialViewLocationFormats = new[]
             {
