@@ -85,7 +85,10 @@ namespace BrareTra.Tests
             Assert.Equal("Accounting", Field(Controller<SecurityProfileController>().UpdateInline(id, "ProfileName", "Accounting"), "result"));
             Controller<SecurityProfileController>().UpdateInlinePolicies(id, "ProfilePolicies", "CanLoginToSite, CanManageJobAccounting");
 
-            var stored = (SecurityProfile)((PartialViewResult)Controller<SecurityProfileController>().Edit(id)).Model;
+            // the list's row links to the profile's page
+            var listed = (PA7WebGridPage)((PartialViewResult)Controller<SecurityProfileController>().SecurityProfileList(new PagingInfo { PageSize = 10 })).Model;
+            Assert.Equal(id, listed.Items.Cast<SecurityProfileListItemViewModel>().Single(p => p.Name == "Accounting").SecurityProfileID);
+            var stored = (SecurityProfile)((PartialViewResult)Controller<SecurityProfileController>().Details(id)).Model;
             Assert.Equal(new object[] { "Accounting", PAPolicies.CanLoginToSite | PAPolicies.CanManageJobAccounting, "admin" }, new object[] { stored.Name, stored.Policies, stored.UserModified });
             Assert.Equal(3, _kernel.Get<ISecurityProfileService>().GetAll().Count);
         }

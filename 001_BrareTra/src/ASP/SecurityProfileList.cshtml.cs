@@ -110,11 +110,11 @@ WriteLiteral("                <div class=\"row\">\r\n                    <div cl
                             // Shown range is 1-based: PageIndex 0 with PageSize 25 gives "1 to
                             // 25". It assumes Items is already the requested page, since
                             // autoSortAndPage is false.
-                            pagerText += (Model.Items.PageIndex * Model.PageSize + 1);
+                            pagerText += (Model.Info.PageIndex * Model.PageSize + 1);
                             pagerText += " to ";
                             // The upper bound is clamped to TotalItems: PageIndex 1, PageSize 25,
                             // TotalItems 30 gives "26 to 30 of 30 items".
-                            pagerText += Math.Min((Model.Items.PageIndex + 1) * Model.PageSize, Model.TotalItems);
+                            pagerText += Math.Min((Model.Info.PageIndex + 1) * Model.PageSize, Model.TotalItems);
                             pagerText += " of " + Model.TotalItems + " items";
 
 

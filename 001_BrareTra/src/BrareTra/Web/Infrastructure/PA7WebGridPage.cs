@@ -44,6 +44,12 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         public int ItemsPerPage { get { return Info != null ? Info.PageSize : 0; } set { if (Info != null) Info.PageSize = value; } }
 
+        /// <summary>The page size of Info, as the profile lists read it.</summary>
+        public int PageSize { get { return ItemsPerPage; } }
+
+        /// <summary>The number of all rows, as the profile lists read it (TotalItemCount).</summary>
+        public int TotalItems { get { return TotalItemCount; } }
+
         /// <summary>The number of all rows, as the embedded device list shows it (TotalItemCount).</summary>
         public int TotalRows { get { return TotalItemCount; } }
 

@@ -12,6 +12,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     /// </summary>
     public partial class SecurityProfileController
     {
+        /// <summary>
+        /// The profile a row of the list links to: its edit page, with the profiles its users may be moved to
+        /// when it is deleted.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Details(int id)
+        {
+            ViewBag.OtherProfiles = _securityProfileService.GetAll().Where(p => p.SecurityProfileId != id).ToList();
+            return Edit(id);
+        }
+
         private SecurityProfileViewModel ObtainSecurityProfileViewModel()
         {
             return new SecurityProfileViewModel

@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var viewData = GetSecurityProfileViewModel(pagingInfo.PageIndex, pagingInfo.PageSize);
             var securityProfiles = viewData.SecurityProfiles.Select(item => item.ProfileName).ToList();
             logger.Info("Action security profile list complete. ViewModel->SecurityProfiles:" + String.Join(",", securityProfiles));
-            return PartialView("SecurityProfileList", viewData);
+            return PartialView("SecurityProfileList", new PA7WebGridPage { Info = viewData.PagingInfo, Items = viewData.SecurityProfiles, TotalItemCount = viewData.PagingInfo.TotalItems });
         }
 
         [HttpPost]

@@ -14,5 +14,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecurityProfile
         public bool IsDefault { get; set; }
 
         public string ProfileName { get { return Name; } set { Name = value; } }
+
+        public int SecurityProfileID { get { return Id; } }
     }
 }
