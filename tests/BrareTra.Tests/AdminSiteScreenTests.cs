@@ -395,7 +395,11 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(Controller<SecureSettingsController>().UpdateInline(1, "DefaultJobsExpireInDays", "soon"), "success"));
 
             Assert.Equal(6, _kernel.Get<ISettingsService>().GetSecureSettings().ReleaseCodeLength);
-            Assert.Equal(6, ((SecureSettings)((ViewResult)Controller<SecureSettingsController>().Edit()).Model).ReleaseCodeLength);
+            Assert.IsType<RedirectToRouteResult>(Controller<SecureSettingsController>().Edit(new FormCollection { { "AutoCleanupDays", "9" } }));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SecureSettingsController).Assembly).Exists("~/Views/SecureSettings/Edit.cshtml"));
+            var model = (BrareTra.RALNOTEC.Web.ViewModels.SecureSettings.SecureSettingsViewModel)((ViewResult)Controller<SecureSettingsController>().Edit()).Model;
+            Assert.Equal(6, model.ReleaseCodeLength);
+            Assert.Equal(9, model.AutoCleanupDays);
         }
 
         [Fact]

@@ -65,6 +65,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The Google settings go into TempData under the key GetGoogleSettings reads. ViewBag
             // is only for rendering this view.
             TempData["GoogleModel"] = googleModel;
+            return View(new SecureSettingsMapper().MapToModel(model));
+        }
+
+        /// <summary>
+        /// The edit form's post: the fields it posts are set on the stored settings, checked and saved.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult Edit(FormCollection form)
+        {
+            var settings = GetSecureSettings(1);
+            var model = new SecureSettingsMapper().MapToModel(settings);
+            if (!TryUpdateModel(model, form))
+                return View(model);
+
+            new SecureSettingsMapper().MapToDomain(settings, model);
+            var result = _service.UpdateSecureSettings(settings);
+            if (result.Success)
+                return RedirectToAction("Edit");
+            foreach (var error in result.Errors)
+                ModelState.AddModelError("", error.Message);
             return View(model);
         }
 
