@@ -213,13 +213,15 @@ namespace BrareTra.Tests
             int otherTask = StoredCustomFieldImport();
             var merges = Controller<JobMergeController>();
 
-            Assert.Equal(new[] { "Merge to head office" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model).Select(m => m.Task.Name));
-            Assert.Equal(new[] { "Merge from branch 1" }, ((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model).Select(m => m.Task.Name));
+            Assert.Equal(new[] { "Merge to head office" }, ((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ExporterList()).Model).Select(m => m.Name));
+            Assert.Equal(new object[] { "Merge from branch 1", PAImportSourceType.NetworkFolder }, ((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ImporterList()).Model).SelectMany(m => new object[] { m.Name, m.SourceType }));
+            merges.RouteData.Values["controller"] = "JobMerge";
+            Assert.Contains("<td>NetworkFolder</td>", Render(merges, "~/Views/JobMerge/ImporterExporterList.cshtml", ((PartialViewResult)merges.ImporterList()).Model));
             Assert.False((bool)Field(merges.Delete(otherTask), "success"));
             Assert.True((bool)Field(merges.Delete(export.TaskId), "success"));
             Assert.True((bool)Field(merges.Delete(import.TaskId), "success"));
-            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ExporterList()).Model);
-            Assert.Empty((System.Collections.Generic.List<PATaskWithStatus>)((PartialViewResult)merges.ImporterList()).Model);
+            Assert.Empty((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ExporterList()).Model);
+            Assert.Empty((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ImporterList()).Model);
             Assert.NotNull(tasks.GetTask(otherTask));
         }
     }

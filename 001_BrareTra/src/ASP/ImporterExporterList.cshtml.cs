@@ -56,7 +56,7 @@ WriteLiteral(">\r\n            <th>Name</th>\r\n            <th>Source Type</th>
       
         foreach (var importExport in Model)
         {
-            var disableEditExport = (importExport.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && importExport.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.Waiting);
+            var disableEditExport = (importExport.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && importExport.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.WaitingToRun);
             Func<dynamic, object> disableEditExportEditClass = a => new HelperResult(__razor_helper_writer => {
             if (disableEditExport)
             {

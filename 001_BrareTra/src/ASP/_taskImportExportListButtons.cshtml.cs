@@ -23,8 +23,8 @@ WriteLiteral("\r\n");
   
     Layout = null;
 
-    var disableRemove = (Model.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && Model.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.Waiting);
-    var disableEdit = (Model.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && Model.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.Waiting);
+    var disableRemove = (Model.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && Model.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.WaitingToRun);
+    var disableEdit = (Model.SourceType == BrareTra.RALNOTEC.ImportExport.PAImportSourceType.FolderMonitor && Model.CurrentState != BrareTra.RALNOTEC.Models.PATaskState.WaitingToRun);
     Func<dynamic, object> disableRemoveClass = a => new HelperResult(__razor_helper_writer => {
         __razor_helper_writer.Write(disableRemove ? "disabled" : "pa-remove-export");
     });

@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         //select/collect from a folder on the server, or a UNC path to a share
         HttpDownload,
         //collect from a web-based service
-        FtpDownload //import from an ftp server
+        FtpDownload, //import from an ftp server
+        FolderMonitor //a folder watched for new files (no source of this program is one)
     }
 }

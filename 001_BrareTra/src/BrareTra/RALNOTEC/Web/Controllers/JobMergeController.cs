@@ -200,7 +200,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return NotImplemented();
 #else
             // The stored merge exports with their latest runs.
-            return PartialView("ImporterExporterList", exportService.GetExportersWithStatus());
+            return PartialView("ImporterExporterList", new TaskExportListItemMapper().MapToModel(exportService.GetExportersWithStatus()));
 #endif
         }
 
@@ -211,7 +211,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return NotImplemented();
 #else
             // The stored merge imports (the newest 25) with their latest runs.
-            return PartialView("ImporterExporterList", importService.GetImportersWithStatus());
+            return PartialView("ImporterExporterList", new TaskImportListItemMapper().MapToModel(importService.GetImportersWithStatus()));
 #endif
         }
 

@@ -42,7 +42,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public string InitiatorName { get; set; }
         public PATaskInitiatorType InitiatorType { get; set; }
         public DateTime StartTimeStamp { get; set; }
-        public DateTime EndTimeStamp { get; set; }
+        public DateTime? EndTimeStamp { get; set; }
         public PATaskState State { get; set; }
         public int TaskStatusId { get; set; }
     }
@@ -55,21 +55,20 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
     {
         public override void MapToModel(TaskImportExportListItemViewModel existingModel, PATaskWithStatus domainModel)
         {
-            existingModel.TaskId = domainModel.TaskId;
-            existingModel.TaskName = domainModel.Name;
-            // Status is assigned as the same object reference in both directions, not copied.
-            existingModel.Status = domainModel.Status;
+            existingModel.TaskId = domainModel.Task.TaskId;
+            existingModel.Name = domainModel.Task.Name;
+            existingModel.Status = domainModel.Status == null ? null : SafeMapper.Map<PATaskStatus, TaskStatusViewModel>(domainModel.Status);
         }
     
         /// <summary>
-        /// ImportSourceType and IsImport are view-only here and are never written back to the
+        /// SourceType and IsImport are view-only here and are never written back to the
         /// domain.
         /// </summary>
         public override void MapToDomain(PATaskWithStatus existingDomain, TaskImportExportListItemViewModel model)
         {
-            existingDomain.TaskId = model.TaskId;
-            existingDomain.Name = model.TaskName;
-            existingDomain.Status = model.Status;
+            existingDomain.Task.TaskId = model.TaskId;
+            existingDomain.Task.Name = model.Name;
+            existingDomain.Status = model.Status == null ? null : SafeMapper.Map<TaskStatusViewModel, PATaskStatus>(model.Status);
         }
     }
 
@@ -95,17 +94,29 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public override void MapToModel(TaskImportExportListItemViewModel existingModel, PATaskWithStatus domainModel)
         {
             base.MapToModel(existingModel, domainModel);
-            existingModel.ImportSourceType = domainModel.ImportSourceType;
+            var source = ((dynamic)domainModel.Task).Source as RALNOTEC.ImportExport.IImportSource;
+            existingModel.SourceType = source == null ? default(RALNOTEC.ImportExport.PAImportSourceType) : source.SourceType;
         }
     }
 
     public class TaskImportExportListItemViewModel
     {
         public int TaskId { get; set; }
-        public string TaskName { get; set; }
+        public string Name { get; set; }
         public TaskStatusViewModel Status { get; set; }
         public bool IsImport { get; set; }
-        public ImportExport.PAImportSourceType ImportSourceType { get; set; }
+        public RALNOTEC.ImportExport.PAImportSourceType SourceType { get; set; }
+        /// <summary>The latest run's state, start and end (none before the first run).</summary>
+        public PATaskState? CurrentState { get { return Status?.State; } }
+        public DateTime? LastRunStart { get { return Status?.StartTimeStamp; } }
+        public DateTime? LastRunComplete { get { return Status?.EndTimeStamp; } }
+        /// <summary>The stored record behind the row, as the list's e-mail button names it; this program's tasks carry no Guid, so it stays empty.</summary>
+        public TaskImportExportRecord pocoObject { get; } = new TaskImportExportRecord();
+    }
+
+    public class TaskImportExportRecord
+    {
+        public Guid Guid { get; set; }
     }
 
     public class TaskScheduleListItemMapper : BaseModelMapper<TaskScheduleListItemViewModel, TaskScheduleListItem>
