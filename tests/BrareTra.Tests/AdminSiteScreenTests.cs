@@ -749,8 +749,9 @@ namespace BrareTra.Tests
 
         private List<PendingJobListItem> PendingJobs()
         {
-            var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
-            return page.Items.Cast<PendingJobListItem>().ToList();
+            var index = (ViewResult)Controller<PendingJobController>().Index(null, null, null, null);
+            return ((IEnumerable<BrareTra.RALNOTEC.QueryManager.Models.PendingJobQueryModel>)index.ViewData["Entities"])
+                .Select(j => new PendingJobListItem { PendingJobId = j.PrintJobId, DocumentName = j.DocumentName, UserNetworkName = j.UserName }).ToList();
         }
 
         [Fact]
@@ -824,6 +825,7 @@ namespace BrareTra.Tests
         [Fact]
         public void UsersPendingJobIsSavedAsAPrintedJob()
         {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
             int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
             var jobs = _kernel.Get<IJobService>();
@@ -835,11 +837,11 @@ namespace BrareTra.Tests
             jobs.CreatePendingJob(mine);
             jobs.CreatePendingJob(theirs);
 
-            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
-            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+            var listed = (ViewResult)Controller<MyPendingJobsController>().Index(null, null, null, null);
+            Assert.Equal("held.pdf", ((IEnumerable<BrareTra.RALNOTEC.QueryManager.Models.MyPendingJobQueryModel>)listed.ViewData["Entities"]).Single().DocumentName);
 
-            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
-            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+            Assert.IsType<HttpNotFoundResult>(Controller<MyPendingJobsController>().RejectJob(theirs.PendingJobId));
+            Assert.IsType<RedirectToRouteResult>(Controller<MyPendingJobsController>().ApproveJob(mine.PendingJobId));
 
             Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
             Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));

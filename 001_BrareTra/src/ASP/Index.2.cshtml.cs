@@ -80,7 +80,7 @@ WriteLiteral("    \r\n");
  
 
 // A missing or mistyped "Headers" entry leaves this null and the header loop throws.
-var Headers = ViewData["Headers"] as List<NavigationHeaders>;
+var Headers = ViewData["Headers"] as List<BrareTra.RALNOTEC.QueryManager.Models.NavigationHeaders>;
 var SortProperty = (string)ViewData["SortProperty"];
 var IsSort = true;
 

@@ -92,7 +92,7 @@ WriteLiteral("    \r\n");
 
 // Headers is read with "as", so a missing or mistyped "Headers" entry gives null and the header
 // loop below throws rather than rendering an empty table.
-var Headers = ViewData["Headers"] as List<NavigationHeaders>;
+var Headers = ViewData["Headers"] as List<BrareTra.RALNOTEC.QueryManager.Models.NavigationHeaders>;
 var SortProperty = (string)ViewData["SortProperty"];
 var IsSort = true;
 

@@ -5,8 +5,12 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.QueryManager.Models;
+using Column = BrareTra.RALNOTEC.QueryManager.Models.NavigationHeaders;
+using BrareTra.RALNOTEC.Security;
 using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
+using BRAVOVIO.Tools.Entities;
 using Newtonsoft.Json;
 using NLog;
 
@@ -83,10 +87,73 @@ namespace BrareTra.Web.Infrastructure
             return Task.FromResult<ActionResult>(Json(new { Success = result.Success, Errors = result.Errors.Select(e => e.Message) }));
         }
 
+        /// <summary>
+        /// The list of pending jobs (page Page, sorted by Sp, St "Desc" or "Asc", K found in the
+        /// document or user name), with View Job, Approve and Reject for each.
+        /// </summary>
         [HttpGet]
-        public ActionResult Index()
+        public ActionResult Index(int? Page, string St, string Sp, string K)
         {
+            ViewData["Headers"] = new List<Column>
+            {
+                new Column("Submitted", "SubmittedDate"),
+                new Column("User", "UserName"),
+                new Column("Document", "DocumentName"),
+                new Column("Printer", "DeviceName")
+            };
+            ViewData["SortType"] = St == "Asc" ? "Asc" : "Desc";
+            ViewData["SortProperty"] = typeof(PendingJobQueryModel).GetProperty(Sp ?? "") == null ? "SubmittedDate" : Sp;
+            ViewData["SearchTerms"] = K ?? "";
+            FillIndexViewData(Page ?? 1);
             return View();
+        }
+
+        /// <summary>
+        /// ViewData "Entities": page of all users' pending jobs (as Index's ViewData asks), and the pager.
+        /// </summary>
+        protected virtual void FillIndexViewData(int page)
+        {
+            var entities = PendingJobPage(0, j => new PendingJobQueryModel(j), page);
+            ViewData["ModelPager"] = new PagingInfo { PageIndex = entities.PageNumber - 1, PageSize = IndexPageSize, TotalItems = entities.TotalItemCount };
+        }
+
+        protected const int IndexPageSize = 25;
+
+        /// <summary>
+        /// The page of the user's pending jobs (all users' for 0) as Index's ViewData asks, set as "Entities".
+        /// </summary>
+        protected IEntityPagedList<T> PendingJobPage<T>(int userId, System.Func<PendingJobListItem, T> toRow, int page) where T : PendingJobQueryModel
+        {
+            int total;
+            var terms = (string)ViewData["SearchTerms"];
+            var sort = typeof(T).GetProperty((string)ViewData["SortProperty"]);
+            var rows = _jobService.SearchPendingJobs(new PendingJobSearchCriteria { UserId = userId }, null, out total).Select(toRow)
+                .Where(j => terms == "" || (j.DocumentName ?? "").IndexOf(terms, System.StringComparison.OrdinalIgnoreCase) >= 0 || (j.UserName ?? "").IndexOf(terms, System.StringComparison.OrdinalIgnoreCase) >= 0);
+            rows = (string)ViewData["SortType"] == "Asc" ? rows.OrderBy(j => sort.GetValue(j)) : rows.OrderByDescending(j => sort.GetValue(j));
+            var entities = new EntityPagedList<T>(rows, page, IndexPageSize);
+            ViewData["Entities"] = entities;
+            return entities;
+        }
+
+        /// <summary>
+        /// The signed-in user may act on the pending job: it is their own, or they manage job accounting.
+        /// </summary>
+        protected bool MayHandlePendingJob(PendingJob job)
+        {
+            return job != null && (job.UserId == _activeUserInfo.UserId || User.HasAnyPolicy(PAPolicies.CanManageJobAccounting));
+        }
+
+        /// <summary>
+        /// View Job: the pending job as its owner sees it before it is printed.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Details(int id)
+        {
+            var job = _jobService.GetPendingJob(id);
+            if (!MayHandlePendingJob(job))
+                return HttpNotFound();
+            var viewModel = BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs.EditViewModel.CreateAsync(_customFieldService, _userService.GetById(job.UserId, false), _jobService, id).Result;
+            return View("~/Views/MyPendingJobs/Edit.cshtml", viewModel);
         }
 
         /// <summary>

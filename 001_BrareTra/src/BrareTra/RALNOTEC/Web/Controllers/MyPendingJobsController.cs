@@ -4,7 +4,9 @@ using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.MyPendingJobs;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.Web.Infrastructure;
+using BrareTra.RALNOTEC.QueryManager.Models;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.Controllers {
@@ -53,8 +55,50 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             return View(viewModel);
         }
 
+        /// <summary>
+        /// Approve: the pending job is printed (saved as a job and charged, as BulkAddCustomFields does
+        /// with no custom field values); both pending job lists link here.
+        /// </summary>
+        [HttpGet]
+        public ActionResult ApproveJob(int id) {
+            var job = _jobService.GetPendingJob(id);
+            if (!MayHandlePendingJob(job)) {
+                return new HttpNotFoundResult();
+            }
+            var result = _jobService.BulkCreateJobFromPending(new List<int> { id }, new List<CustomFieldValue>());
+            return result.Success ? BackToList() : Content(string.Join(" ", result.Errors.Select(e => e.Message)));
+        }
+
+        /// <summary>
+        /// Reject: the pending job is left unprinted (deleted).
+        /// </summary>
+        [HttpGet]
+        public ActionResult RejectJob(int id) {
+            var job = _jobService.GetPendingJob(id);
+            if (!MayHandlePendingJob(job)) {
+                return new HttpNotFoundResult();
+            }
+            _jobService.DeletePendingJob(id);
+            return BackToList();
+        }
+
         #endregion
 
+        /// <summary>
+        /// Only the signed-in user's own pending jobs are listed, without an account column.
+        /// </summary>
+        protected override void FillIndexViewData(int page) {
+            PendingJobPage(_activeUserInfo.UserId, j => new MyPendingJobQueryModel(j), page);
+            ViewData["DisplayAccountColumn"] = false;
+        }
+
+        /// <summary>
+        /// The list the approve or reject link was on.
+        /// </summary>
+        private ActionResult BackToList() {
+            var from = Request.Headers["Referer"];
+            return from != null ? (ActionResult)Redirect(from) : RedirectToAction("Index");
+        }
     }
 
 }
