@@ -120,6 +120,9 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
             Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+            // the edit page's details tab shows what was saved
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.Equal("j@example.com", ((BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.DetailsTabContent(id)).Model).PrimaryEmailAddress);
 
             Assert.True((bool)Field(users.Delete(id), "Success"));
             Assert.Empty(SearchUsers(users, "smith"));

@@ -8,6 +8,7 @@ namespace ASP
     using System.Drawing.Imaging;
     using System.Web;
     using System.Web.Helpers;
+    using System.Web.Mvc.Html;
     using System.Web.Security;
     using System.Web.UI;
     using System.Web.WebPages;

@@ -19,10 +19,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         ISettingsRetrieveService _settingsService;
 
-        public UserController(IUserService userService, ISettingsRetrieveService settingsService)
+        IGroupService _groupService;
+
+        ISecurityProfileService _securityProfileService;
+
+        public UserController(IUserService userService, ISettingsRetrieveService settingsService, IGroupService groupService, ISecurityProfileService securityProfileService)
         {
             _userService = userService;
             _settingsService = settingsService;
+            _groupService = groupService;
+            _securityProfileService = securityProfileService;
         }
 
         #region Create Action Methods
@@ -145,6 +151,46 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return View("Edit", editViewModel);
+        }
+
+        /// <summary>
+        /// The edit page's tabs (loaded into it by its layout's script): the user's details and PIN, the groups
+        /// the user is in, and the security profile.
+        /// </summary>
+        [AjaxOnly]
+        [HttpGet]
+        public ActionResult DetailsTabContent(int id)
+        {
+            return TabContent("DetailsTabContent", id);
+        }
+
+        [AjaxOnly]
+        [HttpGet]
+        public ActionResult GroupsTabContent(int id)
+        {
+            ViewBag.Groups = _groupService.ListMembershipsForUser(id);
+            return TabContent("GroupsTabContent", id);
+        }
+
+        [AjaxOnly]
+        [HttpGet]
+        public ActionResult PermissionsTabContent(int id)
+        {
+            return TabContent("PermissionsTabContent", id);
+        }
+
+        private ActionResult TabContent(string view, int id)
+        {
+            EditViewModel editViewModel = GetEditViewModel(id);
+            if (editViewModel == null)
+                return HttpNotFound();
+            editViewModel.SecurityProfileList = _securityProfileService.GetAll().Select(p => new SelectListItem
+            {
+                Value = p.SecurityProfileId.ToString(),
+                Text = p.Name,
+                Selected = p.SecurityProfileId == editViewModel.SelectedSecurityProfile
+            }).ToList();
+            return PartialView(view, editViewModel);
         }
 
         private EditViewModel GetEditViewModel(int id)

@@ -84,6 +84,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
         }
 
         /// <summary>
+        /// The name the edit page is headed by (the network name)
+        /// </summary>
+        public string Username
+        {
+            get { return networkName; }
+        }
+
+        /// <summary>
         /// Domain name
         /// </summary>
         public string DomainName
