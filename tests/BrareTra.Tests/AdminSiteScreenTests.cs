@@ -323,6 +323,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldValuesPageListsSavesTypedCodesAndDeletesTheChosenValues()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            var added = (CreateValueViewModel)((ViewResult)Controller<CustomFieldController>().NewValue(fieldId)).Model;
+            added.Code = "P100";
+            Controller<CustomFieldController>().CreateValue(added);
+            int valueId = _kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0).Single().ValueId;
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
+            var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
+            Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
+            Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));
+        }
+
+        [Fact]
         public void JobAccountingCodeIsStoredForItsJobType()
         {
             var controller = _kernel.Get<JobAccountingCodesController>();

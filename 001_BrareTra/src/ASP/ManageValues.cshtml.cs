@@ -7,6 +7,7 @@ namespace ASP
     using System.Web.Helpers;
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
+    using System.Web.Mvc.Html;
     using System.Web.UI;
     using System.Web.WebPages;
     using BrareTra.RALNOTEC.Models;
@@ -160,7 +161,7 @@ WriteLiteral(">\r\n      ");
         controller: "CustomField", method: "DeleteValue").SetReturnTo().AddAttribute("DeleteButton")
                 .AddAttribute("disabled", "disabled"),
          ButtonControlNew.Separator,
-        new ButtonControlNew("Reload", "Values", new { id = "1" })
+        new ButtonControlNew("Reload", "Values", new { id = Model.CustomFieldID })
          ));
 
 #line default
@@ -179,10 +180,7 @@ Write(Html.PrepareTelerikGrid(grid =>
             ))
         .PreselectIds(
             ids =>
-            ids.Ajax().Url(Url.Action(ManageValuesViewModel.CustomKeyList, new
-            {
-                controller = "CustomField"
-            }, "https")))
+            ids.Ajax().Url(Url.Action(ManageValuesViewModel.CustomKeyList, "CustomField", null, "https")))
         .Columns(
         m =>
         {

@@ -320,14 +320,56 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult IdsProcess(string method, int[] ids)
         {
             var result = new ValidateResult();
-            if (!string.Equals(method, "Delete", StringComparison.OrdinalIgnoreCase))
+            bool values = string.Equals(method, "DeleteValue", StringComparison.OrdinalIgnoreCase);
+            if (!values && !string.Equals(method, "Delete", StringComparison.OrdinalIgnoreCase))
             {
                 result.AddError("No such action on the chosen fields.", "method");
                 return ResultJson(result);
             }
             foreach (int id in ids ?? new int[0])
-                result.Merge(_service.DeleteField(id));
+                result.Merge(values ? _service.DeleteFieldValue(id) : _service.DeleteField(id));
             return ResultJson(result);
+        }
+
+        /// <summary>
+        /// The rows of the values page's grid (its Ajax read, with the page's fieldId and parentValueId): each
+        /// value's id, code (ID, which the grid edits), description and active state.
+        /// </summary>
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult CustomKeyFetch(int fieldId, int parentValueId = 0)
+        {
+            var rows = _service.GetFieldValues(fieldId, parentValueId)
+                .Select(v => new { v.ValueId, ID = v.Code, v.Description, Extra = v.IsActive ? "Active" : "Inactive" }).ToList();
+            return Json(new { data = rows, total = rows.Count });
+        }
+
+        /// <summary>
+        /// The values page's Save button: the codes typed in the grid (ids[i] takes codes[i]).
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult CustomKeySave(int[] ids, string[] codes)
+        {
+            var result = new ValidateResult();
+            for (int i = 0; i < (ids ?? new int[0]).Length; i++)
+            {
+                var value = _GetExistingValue(ids[i]);
+                value.Code = codes[i];
+                value.UserModified = User.Identity.Name;
+                result.Merge(_service.UpdateFieldValue(value));
+            }
+            return ResultJson(result);
+        }
+
+        /// <summary>
+        /// The values page's New button: the create form for the page's field (and parent value) on a page of its own.
+        /// </summary>
+        [HttpGet]
+        public ActionResult NewValue(int fieldId, int parentValueId = 0)
+        {
+            return View("NewValue", _BuildCreateValueModel(fieldId, parentValueId));
         }
 
         [HttpGet]
