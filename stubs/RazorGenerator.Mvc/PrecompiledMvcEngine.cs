@@ -107,6 +107,11 @@ namespace RazorGenerator.Mvc
                 type = _types.Last();
             }
 
+            // after an awaited call Mono resumes the action off the request's context, where the
+            // page finds no layout or partial file
+            if (System.Web.HttpContext.Current == null && viewContext.HttpContext.ApplicationInstance != null)
+                System.Web.HttpContext.Current = viewContext.HttpContext.ApplicationInstance.Context;
+
             var page = (WebViewPage)Activator.CreateInstance(type);
             page.VirtualPath = _virtualPath;
             page.ViewContext = viewContext;

@@ -70,7 +70,10 @@ namespace BrareTra.Tests
             int floor2 = HeldJobQueue("Floor 2"), floor3 = HeldJobQueue("Floor 3");
             int report = HoldJob(NewUser("jsmith"), floor2, "report.pdf", DateTime.Now);
 
-            Assert.Equal("Success", Field(Controller<SecureJobsController>().ReleaseAsync(floor3, new List<int> { report }).Result, "status"));
+            var page = (IndexViewModel)((ViewResult)Controller<SecureJobsController>().Index(new JobSearchCriteriaViewModel(), null, "jsmith").Result).Model;
+            Assert.Equal(new object[] { report, "Floor 2" }, new object[] { page.SeqJobs.Single().DocumentId, page.SeqJobs.Single().HeldAs });
+
+            Assert.IsType<RedirectToRouteResult>(Controller<SecureJobsController>().IndexRelease(floor3, new List<int> { report }).Result);
             Assert.Equal("report.pdf", ReleaseJobs(FenvoVoJobStatus.Pending).Single().DocumentName);
         }
 

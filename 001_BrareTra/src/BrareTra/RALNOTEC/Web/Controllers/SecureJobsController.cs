@@ -55,10 +55,40 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _wafactory = webApiFactory;
         }
 
+        /// <summary>
+        /// Every user's held jobs by the criteria (RangeType, custom dates, SubmittedToQueueId,
+        /// SubmittedByUserId, ReleasableOnly), the queue server siteNo and the user userName.
+        /// </summary>
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageSecureJobs, RequireFeature = PALicenseFeatures.Secure)]
-        public async Task<ActionResult> Index()
+        [HttpGet]
+        public async Task<ActionResult> Index(JobSearchCriteriaViewModel criteria, string siteNo, string userName)
         {
-            return View(await BuildIndexModel());
+            var model = await BuildIndexModel();
+            if (criteria != null && Request.QueryString.Count > 0)
+            {
+                model.RangeType = criteria.RangeType;
+                model.CustomFromDate = criteria.CustomFromDate;
+                model.CustomToDate = criteria.CustomToDate;
+                model.SubmittedToQueueId = criteria.SubmittedToQueueId;
+                model.SubmittedByUserId = criteria.SubmittedByUserId;
+                model.ReleasableOnly = criteria.ReleasableOnly;
+            }
+            model.SeqJobs = IndexViewModel.FindSeqJobs(_secureService, _qService, model, siteNo, userName);
+            return View(model);
+        }
+
+        /// <summary>
+        /// The page's form: the ticked jobs (selectedJobIds) released to the queue chosen (queueId),
+        /// as ReleaseAsync does; back to the list, or the reason none was released.
+        /// </summary>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageSecureJobs, RequireFeature = PALicenseFeatures.Secure)]
+        [HttpPost]
+        [ActionName("Index")]
+        public async Task<ActionResult> IndexRelease(int queueId, List<int> selectedJobIds)
+        {
+            var released = (JsonResult)await ReleaseAsync(queueId, selectedJobIds);
+            var result = new System.Web.Routing.RouteValueDictionary(released.Data);
+            return (string)result["status"] == "Success" ? (ActionResult)RedirectToAction("Index") : Content((string)result["errormessage"]);
         }
 
         [HttpGet]
@@ -244,7 +274,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 RangeType = PADateRangeType.Today,
                 CustomFromDate = DateTime.Now,
                 CustomToDate = DateTime.Now,
-                ReleasableOnly = false
+                ReleasableOnly = false,
+                SITES = _qService.GetQueueServers().Select(s => new SeqJobSite { SiteNo = s.ApiServerId, SiteName = s.Description ?? s.Host }).ToList(),
+                QUEUES = (allQueues ?? new List<BrareTra.RALNOTEC.DataLayer.Queue>()).OrderBy(q => q.PrintSpoolName).Select(q => new SeqJobQueue { QueueId = q.QueueId, QueueName = q.PrintSpoolName }).ToList()
 #endif
             };
 
@@ -377,29 +409,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return View();
                 }
 #else
-            // Every user's held jobs: a user or queue id of 0 takes all; the custom range runs
-            // from the first day's start to the last day's end.
-            var qResult = _qService.GetQueues(false);
-            DateTime fromDate = criteria.CustomFromDate.Date.Add(TimeSpan.Parse("00:00:00"));
-            DateTime toDate = criteria.CustomToDate.Date.Add(TimeSpan.Parse("23:59:59"));
-            if (criteria.RangeType != PADateRangeType.Custom)
-                criteria.RangeType.Range(TimeZoneInfo.Local, out fromDate, out toDate, false);
-            var search = new SecureJobSearchCriteria { SubmittedByUserId = criteria.SubmittedByUserId, SubmittedToQueueId = criteria.SubmittedToQueueId, ReleasableOnly = criteria.ReleasableOnly, UseDateRange = criteria.RangeType != PADateRangeType.All, FromUtcDate = fromDate, ToUtcDate = toDate };
-
-            int totalCount;
-            var model = _secureService.SearchForSecureJobs(search, pagingInfo, criteria.SubmittedToQueueId, out totalCount);
-
-            model.ForEach(row =>
-            {
-                var queue = qResult.FirstOrDefault(q => q.QueueId == row.SubmittedToQueueId);
-
-                if (queue != null)
-                {
-                    row.SubmittedToQueue = queue.PrintSpoolName;
-                }
-                else
-                    row.SubmittedToQueue = "UNKNOWN!";
-            });
+            var model = IndexViewModel.Search(_secureService, _qService, criteria, pagingInfo);
 
             if (Request.IsAjaxRequest())
             {

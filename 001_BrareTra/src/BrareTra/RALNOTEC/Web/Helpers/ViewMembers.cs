@@ -13,6 +13,28 @@ namespace ASP
         public string T(string text) { return Libs.Localize(text); }
     }
 
+    public partial class _Views_SecureJobs_Index_cshtml
+    {
+        public ScriptRequirements Script { get; } = new ScriptRequirements("js");
+
+        public ScriptRequirements Stylesheet { get; } = new ScriptRequirements("css");
+
+        /// <summary>The filters the held jobs are listed by, as text for the page's script.</summary>
+        public string seqJobFilterText(BrareTra.RALNOTEC.Web.ViewModels.SecureJobs.IndexViewModel model)
+        {
+            var text = model.RangeType + (model.ReleasableOnly ? ", releasable only" : "")
+                + (string.IsNullOrEmpty(model.SITE_NO) ? "" : ", server " + model.SITE_NO)
+                + (string.IsNullOrEmpty(model.USER_NAME) ? "" : ", user " + model.USER_NAME);
+            return HttpUtility.JavaScriptStringEncode(text);
+        }
+
+        /// <summary>The page's grids: the held jobs list is its primary one.</summary>
+        public BrareTra.RALNOTEC.Web.ViewModels.DataBinding.DataBindingGrids PrimaryDataBindingGrids()
+        {
+            return new BrareTra.RALNOTEC.Web.ViewModels.DataBinding.DataBindingGrids("ClientSeqJobs");
+        }
+    }
+
     public partial class _Views_PendingJob_DeleteModal_cshtml
     {
         public string Txt(string key) { return ViewTexts.Txt(key); }
