@@ -474,7 +474,12 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
-            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
+            var names = Controller<QueueController>();
+            names.RouteData.Values["controller"] = "Queue";
+            Assert.Contains("value: PrinterAliases[" + printer.DeviceId + "]", Render(names, "~/Views/Queue/AliasPrinterSelect.cshtml", ((PartialViewResult)names.AliasPrinterSelect("lobby")).Model));
+            names.Request.Headers["Accept"] = "application/json";
+            var named = ((IEnumerable<object>)((JsonResult)names.AliasPrinterSelect("lobby")).Data).Single();
+            Assert.Equal("Old lobby printer (ws12)", named.GetType().GetProperty("Name").GetValue(named));
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));

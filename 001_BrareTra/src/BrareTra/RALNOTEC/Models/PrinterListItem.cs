@@ -8,6 +8,8 @@ namespace BrareTra.RALNOTEC.Models
         public int CompanyId { get; set; }
         public string CompanyName { get; set; }
         public int DeviceId { get; set; }
+        /// <summary>The printer's id: its device id.</summary>
+        public int PrinterId { get { return DeviceId; } }
         /// <summary>
         /// How Host, Port and SharedAs are read depends on the value of ConnectionType.
         /// </summary>

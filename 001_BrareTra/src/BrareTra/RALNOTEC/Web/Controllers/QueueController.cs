@@ -1261,7 +1261,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The printers that can become an alias: the printers that are no queue, by name.
+		/// The printers that can become an alias: the printers that are no queue, by name; asked
+		/// for JSON, their ids and names (the page's ServerPrinters).
 		/// </summary>
 		[HttpGet, AjaxOnly]
 		public ActionResult AliasPrinterSelect(string search)
@@ -1269,6 +1270,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			int total;
 			var printers = printerService.FilterNonQueue(search ?? string.Empty, new PagingInfo { PageSize = 50 }, out total);
 
+			if ((Request.Headers["Accept"] ?? "").Contains("application/json"))
+			{
+				return Json(printers.Select(p => new { p.PrinterId, Name = p.Name + " (" + p.Host + ")" }), JsonRequestBehavior.AllowGet);
+			}
 			return PartialView("AliasPrinterSelect", printers);
 		}
 
