@@ -254,9 +254,12 @@ namespace BrareTra.Tests
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
             int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
 
-            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
-            profiles.UpdateInline(id, "Name", "Mono floor 2");
-            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            // the edit page's fields as its Save button posts them
+            var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
+            Assert.Equal("Mono", form.Name);
+            form.Name = "Mono floor 2";
+            form.CountAsPhysical = true;
+            Assert.True((bool)Field(Controller<PrinterProfileController>().Edit(form), "success"));
             var stored = _kernel.Get<IPrintProfileService>().Get(id);
             Assert.Equal("Mono floor 2", stored.Name);
             Assert.True(stored.CountAsPhysical);

@@ -30,6 +30,11 @@ namespace BrareTra.RALNOTEC.Models
         OnlineVersion = 0x200,
         TrialVersion = 0x400,
         EmbeddedVersion = 0x800,
-        ExtraFeatureUnlimitedNumberOfUsers = 0x1000
+        ExtraFeatureUnlimitedNumberOfUsers = 0x1000,
+
+        // What the printer profile page asks for: tracking (Analyze) and the features beside it;
+        // no licence holds these bits, SessionManagement.LicenseManager reads them as those features.
+        TRACKING = 0x10000,
+        NONTRACKING = 0x20000
     }
 }

@@ -102,8 +102,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
 #if PRINTER_PROFILE_OTHER_VERSION
             ViewBag.EditorId = GetEditorId(id);
+#else
+            // the profiles the page's profile menu lists
+            ViewBag.GrpProfSource = _printProfileService.GetAll().Select(ToListItem).ToList();
 #endif
             return View("Edit", CreateViewModel(id));
+        }
+
+        // The edit page's OK and Save: the fields its editor shows (name, tracking option, print to
+        // file, count as physical) saved at once.
+        [HttpPost, ValidateAntiForgeryToken]
+        public ActionResult Edit(EditViewModel toUpdate)
+        {
+            var profile = _printProfileService.Get(toUpdate.OwnerId);
+            if (profile == null)
+                throw new ArgumentException("PrintProfile not found");
+            if (!ModelState.IsValidField("Name"))
+                return Json(new { success = false, errors = ModelState["Name"].Errors.Select(e => e.ErrorMessage) });
+
+            profile.Name = toUpdate.Name;
+            profile.TrackOption = toUpdate.TrackOption;
+            profile.TrackPrintToFile = toUpdate.TrackPrintToFile;
+            profile.CountAsPhysical = toUpdate.CountAsPhysical;
+            var result = _printProfileService.Update(profile);
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
         }
 
         //For processing Ajax Inline Edits
@@ -557,6 +579,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 CountAsPhysical = profile.CountAsPhysical,
                 DateModified = profile.DateModified,
                 UserModified = profile.UserModified,
+                Menu = new ProfileMenu
+                {
+                    cmdOKOnClick = "savePrinterProfile(true)",
+                    cmdSaveOnClick = "savePrinterProfile(false)",
+                    selprofassocwto = Enum.GetValues(typeof(PATrackOption)).Cast<PATrackOption>()
+                        .Select(o => new SelectListItem { Value = o.ToString(), Text = ((int)o).ToString() }).ToList()
+                },
+                NtwkProfs = new NetworkProfiles { DefaultProf = ToListItem(_printProfileService.GetDefault()) },
                 // every paper size, with the profile's prices for it (0 when it has none)
                 BasicRules = new BasicRulesViewModel
                 {
@@ -620,6 +650,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return result;
             }
 #endif
+        }
+
+        private static ProfileListItemViewModel ToListItem(PrintProfile p)
+        {
+            return p == null ? null : new ProfileListItemViewModel { PrintProfileId = p.PrintProfileId, ProfileName = p.Name, TrackOption = p.TrackOption };
         }
 
 #if PRINTER_PROFILE_OTHER_VERSION
