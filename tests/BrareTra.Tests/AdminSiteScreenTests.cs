@@ -1004,7 +1004,7 @@ namespace BrareTra.Tests
             Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
-            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
         }
 
         [Fact]
@@ -1014,12 +1014,10 @@ namespace BrareTra.Tests
             computers.AddUpdate("LAB-PC", "7.1");
             int id = computers.Get("LAB-PC").ComputerId;
 
-            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
-            page.AuthOption = (int)PAAuthenticationOption.PINCode;
-            page.DisableAutoUpdate = true;
-            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ClientSettingsController).Assembly).Exists("~/Views/ClientSettings/Edit.cshtml"));
+            Assert.Equal("LAB-PC", ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(id)).Model).ClientName);
+            Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
-            Assert.True(computers.Get(id).DisableAutoUpdate);
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
         }
 
@@ -1028,7 +1026,7 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
             Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
         }
 

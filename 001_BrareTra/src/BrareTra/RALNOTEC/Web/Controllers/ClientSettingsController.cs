@@ -30,10 +30,50 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _computerService = computerService;
         }
 
+        /// <summary>
+        /// The client settings page: every computer's settings, or with id the settings kept for that
+        /// computer.
+        /// </summary>
         [HttpGet]
-        public ActionResult Edit()
+        public ActionResult Edit(int? id)
         {
-            return View(GetViewModel());
+            return View(GetViewModel(id));
+        }
+
+        /// <summary>
+        /// The page's form (it carries no anti-forgery token): the fields it posts are set on the
+        /// settings shown and saved (a computer's authentication and disconnected options; its name
+        /// stays as the client reported it).
+        /// </summary>
+        [HttpPost]
+        public ActionResult Edit(int? id, FormCollection form)
+        {
+            var model = GetViewModel(id);
+            TryUpdateModel(model, form);
+            // As in UpdateInline, the fields posted are checked (stored values may lie outside the
+            // form's ranges).
+            if (form.AllKeys.Any(name => !ModelState.IsValidField(name)))
+                return View(model);
+
+            ValidateResult result;
+            if (id.HasValue)
+            {
+                var computer = _computerService.Get(id.Value);
+                computer.AuthOption = model.ClientAuthenticate;
+                computer.DisconnectedOption = model.DisconnectedJobOption;
+                result = _computerService.Update(computer);
+            }
+            else
+            {
+                var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
+                SafeMapper.Map(model, settings);
+                result = _settingsService.UpdateClientSettings(settings);
+            }
+            if (result.Success)
+                return RedirectToAction("Edit", new { id });
+            foreach (var error in result.Errors)
+                ModelState.AddModelError("", error.Message);
+            return View(model);
         }
 
         [AjaxOnly]
@@ -331,13 +371,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Content($"Not implemented for Id: {id}.");
         }
 
-        private ClientSettingsViewModel GetViewModel()
+        private ClientSettingsViewModel GetViewModel(int? computerId = null)
         {
             var model = SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
             model.ClientLogo = new ClientLogoMapper().MapToModel(_settingsService.GetClientLogo());
 #if !CLIENT_SETTINGS_TABLE
             model.AutoUpdate = GetAutoUpdateViewModel();
 #endif
+            var connection = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["BrareTraEntities"]?.ConnectionString ?? "" };
+            model.DatabaseName = (connection.TryGetValue("Initial Catalog", out var name) || connection.TryGetValue("Database", out name) || connection.TryGetValue("Data Source", out name)) ? (string)name : null;
+            if (computerId.HasValue)
+            {
+                var computer = _computerService.Get(computerId.Value);
+                model.Id = model.PapiClientId = computer.ComputerId;
+                model.ClientName = computer.Name;
+                model.ClientAuthenticate = computer.AuthOption;
+                model.DisconnectedJobOption = computer.DisconnectedOption;
+            }
             return model;
         }
 

@@ -56,8 +56,8 @@ namespace ViewHelper
 namespace ASP
 {
     /// <summary>
-    /// The attributes of the edit page's input fields (the system settings
-    /// page): the form's control class, read-only when asked, and the given ones.
+    /// The attributes of the edit page's input fields (the system and client settings
+    /// pages): the form's control class, read-only when asked, and the given ones.
     /// </summary>
     internal static class EditFieldAttributes
     {
@@ -72,6 +72,22 @@ namespace ASP
     }
 
     public partial class _Views_SystemSettings_Edit_cshtml
+    {
+        private static IDictionary<string, object> GetHtmlAttributes(bool readOnly = false, object htmlAttributes = null)
+        {
+            return EditFieldAttributes.Get(readOnly, htmlAttributes);
+        }
+    }
+
+    public partial class _Views_ClientSettings_Edit_cshtml
+    {
+        private static IDictionary<string, object> GetHtmlAttributes(bool readOnly = false, object htmlAttributes = null)
+        {
+            return EditFieldAttributes.Get(readOnly, htmlAttributes);
+        }
+    }
+
+    public partial class _Views_ClientSettings_BatchSettings_cshtml
     {
         private static IDictionary<string, object> GetHtmlAttributes(bool readOnly = false, object htmlAttributes = null)
         {

@@ -13,6 +13,28 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
    /// </summary>
    public class ClientSettingsViewModel
    {
+      /// <summary>
+      /// The client edited: the computer's id (0: the settings every computer starts with).
+      /// </summary>
+      public int Id { get; set; }
+
+      public int PapiClientId { get; set; }
+
+      /// <summary>
+      /// The computer's name as its client reported it.
+      /// </summary>
+      public string ClientName { get; set; }
+
+      /// <summary>
+      /// The database the settings are stored in.
+      /// </summary>
+      public string DatabaseName { get; set; }
+
+      /// <summary>
+      /// No client is switched off in this program: always false.
+      /// </summary>
+      public bool IsActive { get; set; }
+
       public ClientLogoViewModel ClientLogo { get; set; }
 
       public AutoUpdateSettingsViewModel AutoUpdate { get; set; }
