@@ -184,6 +184,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void DataViewsGridPageListsTheJobsWithTheirPrinterComputerAndDate()
+        {
+            AdminJobAndAnotherUser();
+            _database.Execute("INSERT INTO Printer (DeviceId, Name, Host, Location) VALUES (7, 'HP LaserJet', 'srv1', 'Floor 2')");
+            _database.Execute("UPDATE Job SET ComputerName = 'PC-17' WHERE JobId = 1");
+            int id = CreateDataView("Pages", "DocumentName");
+
+            var page = (DataViews.JobDataViewWebGridPage)((ViewResult)Controller<JobDataViewController>().JobDataViewList(id, new PagingInfo())).Model;
+            var row = (DataViews.JobDataViewListViewModel)page.Items.Single();
+            Assert.Equal(new[] { "Floor 2", "PC-17", id.ToString(), new System.DateTime(2026, 11, 2).ToShortDateString() }, new[] { row.Site, row.Computer, row.OptionsString, row.DateCreated });
+            Assert.Contains("HP LaserJet", row.Printer);
+            Assert.IsAssignableFrom<WebViewPage<DataViews.JobDataViewWebGridPage>>(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobDataViewController).Assembly).CreateInstance("~/Views/JobDataView/JobDataViewList.cshtml"));
+        }
+
+        [Fact]
         public void DataViewsListTheUsersWithAndWithoutAView()
         {
             int[] users = AdminJobAndAnotherUser();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using NLog;
+using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 #if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Attributes;
@@ -29,20 +30,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
     /// <summary>
     /// The signed-in user's job data views (column sets for the job grid): create (a name, the
     /// columns of another view to start from), copy, list, rename, delete, and the columns added,
-    /// removed, moved and sorted. Second bodies of another version are inside
+    /// removed, moved and sorted; a view's grid page of jobs. Second bodies of another version are inside
     /// #if JOB_DATA_VIEW_OTHER_VERSION (README).
     /// </summary>
     public class JobDataViewController : InlineUpdateController {
         private static Logger logger = LogManager.GetCurrentClassLogger();
         private readonly IJobDataViewService jobDataViewService;
         private readonly IJobColumnService jobColumnService;
+        private readonly IJobSearchService jobSearchService;
+        private readonly IPrinterService printerService;
 
         public JobDataViewController(
             IJobDataViewService jobDataViewService,
-             IJobColumnService jobColumnService
+             IJobColumnService jobColumnService,
+            IJobSearchService jobSearchService,
+            IPrinterService printerService
         ) {
             this.jobDataViewService = jobDataViewService;
             this.jobColumnService = jobColumnService;
+            this.jobSearchService = jobSearchService;
+            this.printerService = printerService;
         }
 
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
@@ -74,12 +81,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         }
 
 
-#if JOB_DATA_VIEW_OTHER_VERSION
+        /// <summary>
+        /// The grid page of a data view: the jobs (printer and its site, computer, date and time
+        /// printed), newest first; a user who may not manage job accounting sees only their own.
+        /// </summary>
         [HttpGet]
-        public ActionResult JobDataViewList(NavigationHeaders nav) {
-            return View(nav);
+        public ActionResult JobDataViewList(int jobDataViewId, PagingInfo pagingInfo, NavigationHeaders nav = NavigationHeaders.Reporting) {
+            var criteria = new JobSearchCriteria { UserId = User.HasAnyPolicy(PAPolicies.CanManageJobAccounting) ? (int?)null : User.IntId() };
+            var columns = new[] { "DeviceId", "ComputerName", "DatePrinted" }
+                .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
+            int totalJobs;
+            var rows = jobSearchService.SearchDetail(criteria, columns, pagingInfo, out totalJobs).Select(job => {
+                Printer printer = printerService.GetPrinterById(Convert.ToInt32(job["DeviceId"]));
+                DateTime printed = Convert.ToDateTime(job["DatePrinted"]);
+                return new JobDataViewListViewModel {
+                    Id = job.JobId ?? 0, Printer = printer == null ? null : printerService.GetPrinterDisplayName(printer), Site = printer?.Location,
+                    Computer = Convert.ToString(job["ComputerName"]), DateCreated = printed.ToShortDateString(), TimeCreated = printed.ToShortTimeString(),
+                    OptionsString = jobDataViewId.ToString()
+                };
+            }).ToList();
+
+            return View(new JobDataViewWebGridPage { JobDataViewId = jobDataViewId, NavigationArea = nav, Info = pagingInfo, Items = rows, TotalItemCount = totalJobs });
         }
-#endif
 
 
         [ValidateAntiForgeryToken]

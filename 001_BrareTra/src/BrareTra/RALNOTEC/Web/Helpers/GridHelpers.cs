@@ -75,6 +75,12 @@ namespace BrareTra.Web.Infrastructure
             return new WebGrid(rows, canPage: false);
         }
 
+        /// <summary>The grid helper over a page's rows that a list view sets its columns on.</summary>
+        public static PA7ListGrid WebGrid(this HtmlHelper html, PA7WebGridRows rows)
+        {
+            return new PA7ListGrid(rows);
+        }
+
         /// <summary>A partial view rendered into a string.</summary>
         public static string RenderPartialToString(this HtmlHelper html, string partialViewName, object model)
         {
@@ -180,5 +186,63 @@ namespace BrareTra.Web.Infrastructure
     public class PagedListRenderOptions
     {
         public static readonly PagedListRenderOptions PageNumbersOnly = new PagedListRenderOptions();
+    }
+
+    /// <summary>A page's rows with the columns a list view sets on them (PA7WebGrid.Columns).</summary>
+    public class PA7WebGridRows
+    {
+        public PA7WebGridRows(IEnumerable<object> rows) { Rows = rows; }
+
+        public IEnumerable<object> Rows { get; private set; }
+
+        public IEnumerable<WebGridColumn> Columns { get; set; }
+    }
+
+    /// <summary>
+    /// A list view's grid (Html.WebGrid over PA7WebGridRows): its columns format the row objects
+    /// themselves, and WebGrid writes the table; no rows give one row with the empty text.
+    /// </summary>
+    public class PA7ListGrid
+    {
+        private readonly PA7WebGridRows rows;
+        private string emptyRowCell, emptyRowStyle;
+
+        public PA7ListGrid(PA7WebGridRows rows) { this.rows = rows; }
+
+        public PA7WebGridColumn Column(string columnName = null, string header = null, Func<object, object> format = null, string style = null, bool canSort = true)
+        {
+            var column = new PA7WebGridColumn { ColumnName = columnName, Header = header, CanSort = canSort };
+            if (format != null)
+                column.Format = row => format(((WebGridRow)row).Value);
+            return column.Style(style);
+        }
+
+        public WebGridColumn[] Columns(params WebGridColumn[] columns)
+        {
+            rows.Columns = columns;
+            return columns;
+        }
+
+        public void EmptyRowCellFormat(Func<object, object> format) { emptyRowCell = Convert.ToString(format(null)); }
+
+        public void EmptyRowStyle(string style) { emptyRowStyle = style; }
+
+        public IHtmlString GetHtml(IEnumerable<WebGridColumn> columns, WebGridPagerModes mode, int numericLinksCount, string tableStyle, string headerStyle, string footerStyle, string rowStyle, string alternatingRowStyle, string selectedRowStyle)
+        {
+            if (!rows.Rows.Any())
+                return new HtmlString(string.Format("<table class=\"{0}\"><tr class=\"{1}\"><td>{2}</td></tr></table>", tableStyle, emptyRowStyle, HttpUtility.HtmlEncode(emptyRowCell)));
+            return new System.Web.Helpers.WebGrid(rows.Rows, canPage: false, canSort: false).GetHtml(tableStyle: tableStyle, headerStyle: headerStyle, footerStyle: footerStyle,
+                rowStyle: rowStyle, alternatingRowStyle: alternatingRowStyle, selectedRowStyle: selectedRowStyle, columns: columns, mode: mode, numericLinksCount: numericLinksCount);
+        }
+    }
+
+    /// <summary>A grid column whose CSS class is set by a call (Style("nameColumn")).</summary>
+    public class PA7WebGridColumn : WebGridColumn
+    {
+        public new PA7WebGridColumn Style(string style)
+        {
+            base.Style = style;
+            return this;
+        }
     }
 }

@@ -40,6 +40,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
             }
         }
 
+        /// <summary>The printer of the job the row lists (its display name), and where it stands.</summary>
+        public string Printer { get; set; }
+
+        public string Site { get; set; }
+
+        public string Computer { get; set; }
+
+        /// <summary>The date and the time the job printed.</summary>
+        public string DateCreated { get; set; }
+
+        public string TimeCreated { get; set; }
+
+        /// <summary>The id of the data view the row is listed in (its edit link).</summary>
+        public string OptionsString { get; set; }
+
         public JobDataViewListViewModel()
         {
         }

@@ -46,6 +46,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
             }
         }
 
+        /// <summary>Whether the page answers a post (the grid alone is written); the list is a get.</summary>
+        public bool IsPostBack { get; set; }
+
+        private PA7WebGridRows grid;
+
+        /// <summary>The page's rows (Items) with the columns the list view sets on them.</summary>
+        public new PA7WebGridRows Grid
+        {
+            get { return grid ?? (grid = new PA7WebGridRows(Items ?? new object[0])); }
+        }
+
         public JobDataViewWebGridPage()
         {
             // Set here so the grid page is grouped under the reporting navigation area (where the
