@@ -98,14 +98,21 @@ namespace BrareTra.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "braretra-userexport-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(folder, "work"));
+            Directory.CreateDirectory(Path.Combine(folder, "old"));
             new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PIN = "4711" });
             try
             {
-                int id = StoredTaskId(Controller<UserImportExportController>().CreateExport(new CreateExportViewModel { Name = "Users out" }, new RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = folder }));
-                Assert.Equal("Users out", ((EditExportViewModel)((ViewResult)Controller<UserImportExportController>().EditExport(id)).Model).Name);
+                int id = StoredTaskId(Controller<UserImportExportController>().CreateExport(new CreateExportViewModel { Name = "Users out" }, new RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = Path.Combine(folder, "old") }));
+                var exports = Controller<UserImportExportController>();
+                exports.Url = new UrlHelper(exports.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+                var edit = (EditExportViewModel)((ViewResult)exports.EditExport(id)).Model;
+                Assert.Equal(new object[] { "Users out", Path.Combine(folder, "old") }, new object[] { edit.Name, edit.Exporter.Settings.UNCPath });
+                // the edit page's destination form (ZalnoBexDestinationSettings) posts the new folder alone
+                exports.EditExport(new EditExportViewModel { Id = id }, new RALNOTEC.ImportExport.FileExportDestinationNetworkFolder { UNCPath = folder }, RALNOTEC.ImportExport.PAExportDestinationType.NetworkFolder);
 
                 Assert.Equal(PATaskResultState.Success, _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
                 Assert.Contains("jsmith", File.ReadAllText(Path.Combine(folder, "BaseUserExport.txt")));
+                Assert.Equal("Users out", ((EditExportViewModel)((ViewResult)exports.EditExport(id)).Model).Name);
             }
             finally
             {

@@ -8,6 +8,12 @@ namespace BrareTra.RALNOTEC.UserImportExport
         /// <summary>
         /// This uses the same number as the matching importer type.
         /// </summary>
-        ZalnoBex = 7
+        ZalnoBex = 7,
+
+        /// <summary>
+        /// One CSV file of the users, whose previews the destination forms offer; no exporter here
+        /// writes it.
+        /// </summary>
+        SingleFileCsv = 8
     }
 }

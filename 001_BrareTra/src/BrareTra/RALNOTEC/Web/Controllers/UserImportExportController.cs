@@ -84,16 +84,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             UserImporter importer = _service.GetImporter(id);
             if (importer == null)
                 return HttpNotFound();
-            return View(new EditImportViewModel { TaskId = id, Name = importer.Name, ImportType = importer.UserImportType, SelectedSecurityProfile = importer.SecurityProfileId, SelectedUserProfile = importer.UserProfileId });
+            // A ZalnoBex importer's source settings (ZalnoBexSourceSettingsEdit): its folder, shown by
+            // the source's template from this ViewBag.
+            ViewBag.SourceFolder = (importer.Source as FileImportSourceNetworkFolder)?.UNCPath;
+            var source = importer.UserImportType == PAUserImporterTypes.ZalnoBex && importer.Source != null ? new ZalnoBexImporterViewModel { SourceType = importer.Source.SourceType, TaskID = id } : null;
+            return View(new EditImportViewModel { TaskId = id, Name = importer.Name, ImportType = importer.UserImportType, ImporterViewModel = source, SelectedSecurityProfile = importer.SecurityProfileId, SelectedUserProfile = importer.UserProfileId });
         }
 
-        /// <summary>Renames an importer and sets the profiles its new users get.</summary>
+        /// <summary>Renames an importer, sets the profiles its new users get and the folder of a folder source (Source.UNCPath).</summary>
         [HttpPost]
-        public ActionResult EditImport(EditImportViewModel model)
+        public ActionResult EditImport(EditImportViewModel model, [Bind(Prefix = "Source")] FileImportSourceNetworkFolder source = null)
         {
             UserImporter importer = _service.GetImporter(model.TaskId);
             if (importer == null)
                 return HttpNotFound();
+            if (importer.Source is FileImportSourceNetworkFolder && source?.UNCPath != null)
+                importer.Source = source;
             importer.Name = model.Name;
             importer.SecurityProfileId = model.SelectedSecurityProfile;
             importer.UserProfileId = model.SelectedUserProfile;
@@ -136,17 +142,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             BaseUserExporter exporter = _service.GetExporter(id);
             if (exporter == null)
                 return HttpNotFound();
-            return View(new EditExportViewModel { TaskId = id, Name = exporter.Name, ExporterType = PAUserExporterTypes.ZalnoBex, IsSchedulable = exporter.IsSchedulable, SendEmailNotification = exporter.SendEmailNotification });
+            // The destination form (ZalnoBexDestinationSettings) posts back here with the folder.
+            var destinationType = exporter.DeliverTo?.DestinationType ?? PAExportDestinationType.NetworkFolder;
+            var settings = new UserExporterSettingsViewModel { DestinationType = destinationType, UNCPath = (exporter.Destination as FileExportDestinationNetworkFolder)?.UNCPath };
+            var form = new ZalnoBexUserExportViewModel { Id = id, PostUrl = Url.Action("EditExport", new { id }), DestinationType = destinationType, Exporter = new UserExporterFormViewModel { Settings = settings } };
+            return View(new EditExportViewModel { TaskId = id, Name = exporter.Name, ExporterType = PAUserExporterTypes.ZalnoBex, ExporterViewModel = form, IsSchedulable = exporter.IsSchedulable, SendEmailNotification = exporter.SendEmailNotification });
         }
 
+        /// <summary>
+        /// Renames an exporter (its own form) or sets its folder (the destination form, which posts
+        /// no name and the folder as Destination.UNCPath).
+        /// </summary>
         [HttpPost]
-        public ActionResult EditExport(EditExportViewModel model)
+        public ActionResult EditExport(EditExportViewModel model, [Bind(Prefix = "Destination")] FileExportDestinationNetworkFolder destination = null, PAExportDestinationType? destinationType = null)
         {
             BaseUserExporter exporter = _service.GetExporter(model.TaskId);
             if (exporter == null)
                 return HttpNotFound();
-            exporter.Name = model.Name;
-            exporter.SendEmailNotification = model.SendEmailNotification;
+            if (destinationType.HasValue && destinationType != PAExportDestinationType.NetworkFolder)
+                return Json(new { success = false, errors = new[] { "Only a folder destination is set on this form." } });
+            if (destination?.UNCPath != null)
+                exporter.Destination = destination;
+            else
+            {
+                exporter.Name = model.Name;
+                exporter.SendEmailNotification = model.SendEmailNotification;
+            }
             return Stored(_service.UpdateExporter(exporter), exporter, "EditExport");
         }
 

@@ -17,5 +17,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
         public abstract List<PAImportSourceType> ValidSourceTypes { get; }
         public PAImportSourceType SourceType { get; set; }
         public BaseImportSourceViewModel SourceViewModel { get; set; }
+
+        // The source settings pages (ZalnoBexSourceSettings, ...Edit): the source kind by its number
+        // and the importer's task; UID, of a source editor no page here opens, stays empty.
+        public int ImportSourceTypeId => (int)SourceType;
+        public int TaskID { get; set; }
+        public string UID { get; set; }
     }
 }

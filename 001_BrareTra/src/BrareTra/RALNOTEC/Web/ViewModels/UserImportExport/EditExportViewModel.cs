@@ -22,5 +22,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
         public bool IsSchedulable { get; set; }
         public bool ConfirmationRequired { get; set; }
         public bool SendEmailNotification { get; set; }
+
+        // The destination forms (DestinationSettings) post the task as Id; the rest are the
+        // exporter's form fields.
+        public int Id { get { return TaskId; } set { TaskId = value; } }
+        public string PostUrl => ExporterViewModel?.PostUrl;
+        public string NextPage => ExporterViewModel?.NextPage;
+        public int PreviewAllDataLimit => ExporterViewModel?.PreviewAllDataLimit ?? 0;
+        public int PreviewSelectedDataLimit => ExporterViewModel?.PreviewSelectedDataLimit ?? 0;
+        public string ExcludedCsvFields => ExporterViewModel?.ExcludedCsvFields;
+        public bool ReadOnlyMode => ExporterViewModel?.ReadOnlyMode ?? false;
+        public bool ShowPreviewSelectedIsAvailable => ExporterViewModel?.ShowPreviewSelectedIsAvailable ?? false;
+        public int PreviewedRecords => ExporterViewModel?.PreviewedRecords ?? 0;
+        public UserExporterFormViewModel Exporter => ExporterViewModel?.Exporter;
     }
 }
