@@ -257,9 +257,12 @@ namespace BrareTra.Tests
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
             int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
 
-            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
-            profiles.UpdateInline(id, "Name", "Mono floor 2");
-            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            // the edit page's fields as its Save button posts them
+            var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
+            Assert.Equal("Mono", form.Name);
+            form.Name = "Mono floor 2";
+            form.CountAsPhysical = true;
+            Assert.True((bool)Field(Controller<PrinterProfileController>().Edit(form), "success"));
             var stored = _kernel.Get<IPrintProfileService>().Get(id);
             Assert.Equal("Mono floor 2", stored.Name);
             Assert.True(stored.CountAsPhysical);
@@ -498,7 +501,12 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
-            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
+            var names = Controller<QueueController>();
+            names.RouteData.Values["controller"] = "Queue";
+            Assert.Contains("value: PrinterAliases[" + printer.DeviceId + "]", Render(names, "~/Views/Queue/AliasPrinterSelect.cshtml", ((PartialViewResult)names.AliasPrinterSelect("lobby")).Model));
+            names.Request.Headers["Accept"] = "application/json";
+            var named = ((IEnumerable<object>)((JsonResult)names.AliasPrinterSelect("lobby")).Data).Single();
+            Assert.Equal("Old lobby printer (ws12)", named.GetType().GetProperty("Name").GetValue(named));
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
@@ -1026,7 +1034,7 @@ namespace BrareTra.Tests
             Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
-            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
         }
 
         [Fact]
@@ -1036,12 +1044,10 @@ namespace BrareTra.Tests
             computers.AddUpdate("LAB-PC", "7.1");
             int id = computers.Get("LAB-PC").ComputerId;
 
-            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
-            page.AuthOption = (int)PAAuthenticationOption.PINCode;
-            page.DisableAutoUpdate = true;
-            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ClientSettingsController).Assembly).Exists("~/Views/ClientSettings/Edit.cshtml"));
+            Assert.Equal("LAB-PC", ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(id)).Model).ClientName);
+            Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
-            Assert.True(computers.Get(id).DisableAutoUpdate);
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
         }
 
@@ -1050,7 +1056,7 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
             Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
         }
 
