@@ -86,6 +86,7 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
         }
 
@@ -236,6 +237,8 @@ namespace BrareTra.Tests
 
             Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));
             Assert.Equal(ids["Staff"].ToString(), _database.Query("SELECT DefaultUserProfileId FROM SystemSettings"));
+            // the page's picker shows it
+            Assert.Equal(ids["Staff"], ((Profiles.IndexViewModel)((ViewResult)profiles.Index()).Model).SelectedDefaultProfile);
         }
 
         [Fact]

@@ -139,7 +139,19 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
         public void ResetMemberBalances(int profileId, PABalanceResetOption option, decimal newBWBalance, decimal newColorBalance, bool resetAdditional) { throw new NotSupportedException(); }
         public int GetNumberOfUsersInProfile(int profileId) { throw new NotSupportedException(); }
-        public UserProfile GetDefault() { throw new NotSupportedException(); }
+        /// <summary>
+        /// The default profile is the system settings' DefaultUserProfileId (kept once the settings row exists);
+        /// null while none is set.
+        /// </summary>
+        public UserProfile GetDefault()
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                int id = unitOfWork.DataContext.Database.SqlQuery<int?>("SELECT DefaultUserProfileId FROM SystemSettings").FirstOrDefault() ?? 0;
+                return id == 0 ? null : unitOfWork.DataContext.UserProfiles.Find(id);
+            }
+        }
+
         /// <summary>
         /// The default profile is the system settings' DefaultUserProfileId (kept once the settings row exists).
         /// </summary>

@@ -44,7 +44,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 viewModel.DefaultProfileId = Convert.ToInt32(this.HttpContext.Request.Params["defaultprofileid"]);
             }
 
-            return View(viewModel);
+            // The page (the default-profile picker, the list and the create form) on the picker's model.
+            var stored = this.profileSvc.GetDefault();
+            int defaultId = viewModel.DefaultProfileId != 0 ? viewModel.DefaultProfileId : stored == null ? 0 : stored.UserProfileId;
+            var defaultProfile = viewModel.DefaultProfileList.FirstOrDefault(p => p.UserProfileId == defaultId);
+            return View(new IndexViewModel
+            {
+                DefaultUserProfile = viewModel.DefaultProfileList.Select(p => new SelectListItem { Value = p.UserProfileId.ToString(), Text = p.Name, Selected = p == defaultProfile }).ToList(),
+                SelectedDefaultProfile = defaultProfile == null ? 0 : defaultProfile.UserProfileId,
+                Menu = new IndexMenuViewModel { resInfoLabel = defaultProfile == null ? "No default profile" : "Default profile: " + defaultProfile.Name }
+            });
         }
 
         [AjaxOrChildActionOnly]

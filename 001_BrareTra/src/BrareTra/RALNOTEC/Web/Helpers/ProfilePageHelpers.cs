@@ -40,6 +40,17 @@ namespace BrareTra.RALNOTEC.Web.Extensions
 /// <summary>The view paths the precompiled pages name through MVC.Controller.Views (T4MVC's names).</summary>
 public static class MVC
 {
+    public static class UserProfile
+    {
+        public static class Views
+        {
+            public static class Partial
+            {
+                public const string Menu = "~/Views/UserProfile/Partial/Menu.cshtml";
+            }
+        }
+    }
+
     public static class PrinterProfile
     {
         public static class Views

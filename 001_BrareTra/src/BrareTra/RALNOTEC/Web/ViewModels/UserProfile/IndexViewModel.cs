@@ -22,6 +22,28 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
         /// </summary>
         public int SelectedDefaultProfile { get; set; }
 
+        /// <summary>
+        /// The texts the page hands its scripts; this program gives them none.
+        /// </summary>
+        public IDictionary<string, string> Translations { get; set; } = new Dictionary<string, string>();
+
+        public IndexMenuViewModel Menu { get; set; } = new IndexMenuViewModel();
+
+        /// <summary>
+        /// The page's errors not bound to a field (their validation message).
+        /// </summary>
+        public string GeneralErrors { get; set; }
+
         #endregion
+    }
+
+    /// <summary>
+    /// The texts of the page's heading menu and footer: its OK button (posting the default profile) and its label.
+    /// </summary>
+    public class IndexMenuViewModel
+    {
+        public string resCmdOKText { get; set; } = "OK";
+
+        public string resInfoLabel { get; set; }
     }
 }
