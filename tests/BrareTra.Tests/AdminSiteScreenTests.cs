@@ -311,7 +311,7 @@ namespace BrareTra.Tests
             var fields = Controller<CustomFieldController>();
 
             var values = (CustomFieldWebGridPage)((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
-            Assert.Equal("P100", values.Items.Cast<CustomFieldValueListItem>().Single().Code);
+            Assert.Equal("P100", values.CustomFieldValueListItems.Single().Value);
 
             Assert.True((bool)Field(fields.DeleteField(fieldId), "Success"));
             Assert.Empty(((ManageViewModel)((ViewResult)fields.Manage()).Model).Fields);

@@ -134,7 +134,7 @@ Write(grid.GetWebGridHtml(new GridTableStyles() { suppressEmptyDataFromTable = f
                                     grid.Column("DisplayOrder", Strings.DisplayOrder, style: "order-column"),
                                     grid.Column(Strings.DefaultValue, format:
                                                    item => new HelperResult(__razor_template_writer => {
-                                if ((item.IsDefault) && (Model.Parent.CustomFieldItem.Type == PACustomFieldType.List || Model.Parent.CustomFieldItem.Type == PACustomFieldType.MultiSelectList))
+                                if ((item.IsDefault) && (Model.Parent.CustomFieldItem.Type == PACustomFieldType.SimpleDropdown || Model.Parent.CustomFieldItem.Type == PACustomFieldType.Dropdown))
                                            {
 WriteLiteralTo(__razor_template_writer, "                                                <label class=\"label label-success\">\r\n                                                    <i class=\"fa fa-star\"/>\r\n                                                </label>\r\n");
                                            }

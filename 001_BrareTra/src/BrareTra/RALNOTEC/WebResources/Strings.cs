@@ -9,5 +9,15 @@ namespace BrareTra.RALNOTEC.Web.Resources
 
         public static string AccessDeniedHeader { get { return "Access denied"; } }
         public static string AccessDeniedDetails { get { return "You do not have permission to access that area of the site."; } }
+
+        // the custom field values grid (~/Views/CustomField/ValuesList)
+        public static string DisplayOrder { get { return "Order"; } }
+        public static string DefaultValue { get { return "Default"; } }
+        public static string Value { get { return "Value"; } }
+        public static string Description { get { return "Description"; } }
+        public static string DateModified { get { return "Modified"; } }
+        public static string New { get { return "New"; } }
+        public static string Edit { get { return "Edit"; } }
+        public static string Delete { get { return "Delete"; } }
     }
 }

@@ -364,6 +364,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
+        /// The values grid's Edit link: the value's edit form on a page of its own.
+        /// </summary>
+        [HttpGet]
+        public ActionResult EditValuePage(int valueId)
+        {
+            return View("EditValuePage", new EditValueMapper().MapToModel(_GetExistingValue(valueId)));
+        }
+
+        /// <summary>
+        /// The values grid's Delete link: the value named, with the form that deletes it.
+        /// </summary>
+        [HttpGet]
+        public ActionResult ConfirmValueDelete(int valueId, int fieldId)
+        {
+            return View("ConfirmValueDelete", new EditValueMapper().MapToModel(_GetExistingValue(valueId)));
+        }
+
+        /// <summary>
         /// The values page's New button: the create form for the page's field (and parent value) on a page of its own.
         /// </summary>
         [HttpGet]
@@ -408,6 +426,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 pagingInfo.PageSize = 25;
             }
+            // The grid's pager links name the page (from 1) in its page parameter.
+            int page;
+            if (int.TryParse(Request?.QueryString["page"], out page) && page > 0)
+            {
+                pagingInfo.PageIndex = page - 1;
+            }
 
             CustomField field = _GetExistingField(searchInfo.FieldId);
             int totalCount;
@@ -418,13 +442,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 pagingInfo, out totalCount, true, true)
                 .Where(v => !searchInfo.ActiveOnly || v.IsActive).ToList();
 
+            // The grid's rows: each value's place on the page, its code, description and the time it was changed.
+            var stored = _service.GetFieldValues(searchInfo.FieldId, searchInfo.ParentValueId).ToDictionary(v => v.ValueId);
             return new CustomFieldWebGridPage
             {
                 Info = pagingInfo,
                 Items = foundValues,
                 TotalItemCount = totalCount,
                 FieldType = field.FieldType,
-                ListType = listType
+                ListType = listType,
+                Parent = new CustomFieldValuesParent { CustomFieldItem = new CustomFieldItem { ListItemType = field.FieldId, Type = field.FieldType } },
+                CustomFieldValueListItems = foundValues.Select((v, i) => new CustomFieldValueRow
+                {
+                    CustomFieldListItemId = v.ValueId,
+                    DisplayOrder = pagingInfo.PageIndex * pagingInfo.PageSize + i + 1,
+                    Value = v.Code,
+                    Description = v.Description,
+                    DateModified = stored.ContainsKey(v.ValueId) ? stored[v.ValueId].DateModified : DateTime.MinValue
+                }).ToList(),
+                Search = searchInfo as SearchViewModel ?? new SearchViewModel { FieldId = searchInfo.FieldId, ParentValueId = searchInfo.ParentValueId, SearchFor = searchInfo.SearchFor, Fields = _ListFields() },
+                SearchBaseAction = Url?.Action(listType == CustomFieldWebGridPage.CustomFieldListType.Search ? "GetValuesForSearch" : "GetValuesForManage")
             };
         }
 

@@ -40,6 +40,34 @@ namespace BrareTra.RALNOTEC.Web.Extensions
 /// <summary>The view paths the precompiled pages name through MVC.Controller.Views (T4MVC's names).</summary>
 public static class MVC
 {
+    public static class CustomField
+    {
+        /// <summary>The values grid's row and button targets: a value added to the field, edited, deleted after a confirmation.</summary>
+        public static System.Web.Mvc.ActionResult Add(int fieldId) { return Action("NewValue", new { fieldId }); }
+        public static System.Web.Mvc.ActionResult Edit(int valueId) { return Action("EditValuePage", new { valueId }); }
+        public static System.Web.Mvc.ActionResult Confirm(int valueId, int fieldId) { return Action("ConfirmValueDelete", new { valueId, fieldId }); }
+
+        private static System.Web.Mvc.ActionResult Action(string action, object values)
+        {
+            var route = new System.Web.Routing.RouteValueDictionary(values) { { "controller", "CustomField" }, { "action", action } };
+            return new System.Web.Mvc.RedirectToRouteResult(route);
+        }
+
+        public static class Views
+        {
+            public const string Search = "~/Views/CustomField/Search.cshtml";
+            public const string _PAGrid = "~/Views/CustomField/_PAGrid.cshtml";
+        }
+    }
+
+    public static class Shared
+    {
+        public static class Views
+        {
+            public const string _LayoutInner = "~/Views/Shared/_LayoutInner.cshtml";
+        }
+    }
+
     public static class UserProfile
     {
         public static class Views
