@@ -501,17 +501,26 @@ namespace BrareTra.Tests
             _kernel.Get<IQueueService>().CreateQueue(queue);
             _database.Execute("INSERT INTO RemotePrintServiceType (RemotePrintServiceTypeId, Name) VALUES (1, 'Remote print');" +
                 "INSERT INTO RemotePrintServiceUser (RemotePrintServiceUserId, UserId, Name, RemotePrintServiceTypeId) VALUES (7, 1, 'jsmith@example.com', 1), (8, 2, 'ann@example.com', 1);");
+            var queues = Controller<QueueController>();
+            queues.RouteData.Values["controller"] = "Queue";
             var search = new BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserSearchViewModel { QueueId = queue.QueueId, SearchText = "SMITH", UserType = PaQueueRemotePrintServiceUsersType.User };
-            var found = (BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserWebGridModel)((PartialViewResult)Controller<QueueController>().SearchUser(new PagingInfo(), search)).Model;
-            Assert.Equal(7, found.Items.Cast<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>().Single().ObjectId);
+            var found = (BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserWebGridModel)((PartialViewResult)queues.SearchUser(new PagingInfo(), search)).Model;
+            Assert.Equal(7, found.RemotePrintServiceUsers.Single().RemotePrintServiceUserID);
+            var form = ((PartialViewResult)queues.AddRemotePrintServiceUser(queue.QueueId)).Model;
+            Assert.Contains("<option value=\"1\">Remote print</option>", Render(queues, "~/Views/Queue/AddRemotePrintServiceUser.cshtml", form));
 
-            var add = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, ObjectIds = "7,8", Type = PaQueueRemotePrintServiceUsersType.User };
-            Assert.True((bool)Field(Controller<QueueController>().SaveNewRemotePrintServiceUsers(add), "success"));
-            add.ObjectIds = "8";
-            Assert.True((bool)Field(Controller<QueueController>().RemoveRemotePrintServiceUsers(add).Result, "success"));
+            // a user by name on the user form, a group chosen on the group form; then one removed
+            var add = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, AccountName = "JSMITH@example.com", RemotePrintServiceId = 1, AccountSecurityType = PaQueueRemotePrintServiceUsersType.User };
+            Assert.True((bool)Field(queues.SaveNewRemotePrintServiceUsers(add), "success"));
+            var groups = (BrareTra.RALNOTEC.Web.ViewModels.Group.TreeListViewModel)((PartialViewResult)queues.AddRemotePrintServiceUserGroup(queue.QueueId)).Model;
+            Assert.Contains("name=\"RemoteServGroupName\" type=\"radio\" value=\"8\" /> ann@example.com", Render(queues, "~/Views/Queue/AddRemotePrintServiceUserGroup.cshtml", groups));
+            var group = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, RemoteServGroupName = "8", Type = PaQueueRemotePrintServiceUsersType.Group };
+            Assert.True((bool)Field(queues.SaveNewRemotePrintServiceUsers(group), "success"));
+            Assert.True((bool)Field(queues.RemoveRemotePrintServiceUsers(group).Result, "success"));
 
-            var list = (List<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>)((PartialViewResult)Controller<QueueController>().RemotePrintServiceUserList(queue.QueueId)).Model;
-            Assert.Equal("jsmith@example.com", list.Single().ObjectDisplayName);
+            var list = ((PartialViewResult)queues.RemotePrintServiceUserList(queue.QueueId)).Model;
+            Assert.Contains("<td>jsmith@example.com</td><td>User</td>", Render(queues, "~/Views/Queue/RemotePrintServiceUserList.cshtml", list));
+            Assert.DoesNotContain("ann@example.com", Render(queues, "~/Views/Queue/RemotePrintServiceUserList.cshtml", list));
         }
 
         [Fact]

@@ -27,7 +27,7 @@ public override void Execute()
             
             #line default
             #line hidden
-DefineSection("HeadScripts",__razor_section_writer => {
+DefineSection("HeadScripts", () => {
 
             });
 

@@ -576,8 +576,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<RemotePrintServiceUser> ListRemotePrintServiceUsers(string text)
         {
             var lower = (text ?? "").ToLower();
-            return DbContext.Set<RemotePrintServiceUser>().Include(u => u.RemotePrintServiceType)
-                .Where(u => u.Name.ToLower().Contains(lower)).OrderBy(u => u.Name).ToList();
+            IQueryable<RemotePrintServiceUser> query = DbContext.Set<RemotePrintServiceUser>().Include(u => u.RemotePrintServiceType);
+            if (lower != "")
+                query = query.Where(u => u.Name.ToLower().Contains(lower));
+            return query.OrderBy(u => u.Name).ToList();
         }
 
         #endregion

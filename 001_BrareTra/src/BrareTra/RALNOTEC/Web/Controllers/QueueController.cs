@@ -42,6 +42,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		private readonly IGoogleAPIService googleAPIService;
 		private readonly IEmbeddedService embeddedService;
 		private readonly IWebApiServiceFactory webApiServiceFactory;
+		private readonly IUserService userService;
 
 		private static readonly ILogger logger;
 
@@ -55,6 +56,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			this.googleAPIService = googleService;
 			this.embeddedService = embeddedService;
 			this.webApiServiceFactory = webApiFactory;
+			this.userService = userService;
 		}
 
 		static QueueController()
@@ -2094,7 +2096,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				PrinterSpoolName = queue.PrintSpoolName,
 				CompatibilityGroupId = queue.QueueGroupId,
 				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name, Selected = g.QueueGroupId == queue.QueueGroupId }).ToList(),
-				Aliases = queueService.GetQueueAliases(queue.QueueId).Select(a => new AliasListItemViewModel { QueueId = queue.QueueId, PhysicalPrinterId = a.PhysicalPrinterId, PhysicalPrinterName = printerService.GetPrinterById(a.PhysicalPrinterId)?.Name }).ToList()
+				Aliases = queueService.GetQueueAliases(queue.QueueId).Select(a => new AliasListItemViewModel { QueueId = queue.QueueId, PhysicalPrinterId = a.PhysicalPrinterId, PhysicalPrinterName = printerService.GetPrinterById(a.PhysicalPrinterId)?.Name }).ToList(),
+				RemotePrintServiceUsers = QueueRemotePrintServiceUsers(queue.QueueId)
 			});
 		}
 #endif
@@ -2493,26 +2496,29 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		/// </summary>
 		public ActionResult RemotePrintServiceUserList(int queueId)
 		{
-			var users = queueService.GetAllRemotePrintServiceUsers(queueId);
-			var accounts = queueService.GetDistinctQueueRemotePrintServiceUsers(queueId).ToDictionary(a => a.RemotePrintServiceUserId, a => a.AccountName);
+			return PartialView("RemotePrintServiceUserList", QueueRemotePrintServiceUsers(queueId));
+		}
 
-			return PartialView("RemotePrintServiceUserList", users.Select(u => new RemotePrintServiceUserViewModel
-			{
-				QueueId = queueId,
-				ObjectId = u.RemotePrintServiceUserId,
-				ObjectDisplayName = accounts.TryGetValue(u.RemotePrintServiceUserId, out var name) ? name : null,
-				Type = u.Type,
-				IsActive = true
-			}).ToList());
+		private List<RemotePrintServiceUserViewModel> QueueRemotePrintServiceUsers(int queueId)
+		{
+			var accounts = queueService.SearchRemotePrintServiceUsers("").ToDictionary(a => a.RemotePrintServiceUserId);
+			return queueService.GetAllRemotePrintServiceUsers(queueId).Where(u => accounts.ContainsKey(u.RemotePrintServiceUserId))
+				.Select(u => RemotePrintServiceUserOf(accounts[u.RemotePrintServiceUserId], queueId, u.Type, true)).ToList();
 		}
 
 		/// <summary>
-		/// The form that adds remote print service groups to the queue.
+		/// The form that adds remote print service groups to the queue: the accounts to choose, those
+		/// the queue has already disabled.
 		/// </summary>
 		[HttpGet, AjaxOrChildActionOnly]
 		public ActionResult AddRemotePrintServiceUserGroup(int id)
 		{
-			return PartialView(new RemotePrintServiceUserWebGridModel { QueueId = id, UserType = PaQueueRemotePrintServiceUsersType.Group });
+			var present = queueService.GetAllRemotePrintServiceUsers(id).Select(u => u.RemotePrintServiceUserId).ToList();
+			return PartialView(new TreeListViewModel
+			{
+				CurrentAppCategory = "RemotePrintServiceGroup", AppType = "Queue", AppName = id.ToString(), AppItemDivId = "rpsGroups" + id,
+				AppItems = queueService.SearchRemotePrintServiceUsers("").Select(u => new SelectListItem { Value = u.RemotePrintServiceUserId.ToString(), Text = u.Name, Disabled = present.Contains(u.RemotePrintServiceUserId) }).ToList()
+			});
 		}
 
 		/// <summary>
@@ -2535,7 +2541,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[HttpGet, AjaxOrChildActionOnly]
 		public ActionResult AddRemotePrintServiceUser(int id)
 		{
-			return PartialView(new RemotePrintServiceUserWebGridModel { QueueId = id, UserType = PaQueueRemotePrintServiceUsersType.User });
+			var services = queueService.SearchRemotePrintServiceUsers("").Where(u => u.RemotePrintServiceType != null).Select(u => u.RemotePrintServiceType).GroupBy(t => t.RemotePrintServiceTypeId).Select(g => g.First());
+			return PartialView(new RemotePrintServiceUserWebGridModel
+			{
+				QueueId = id,
+				UserType = PaQueueRemotePrintServiceUsersType.User,
+				RemotePrintservices = new SelectList(services, "RemotePrintServiceTypeId", "Name"),
+				PaQueueRemotePrintServiceUsersTypes = new SelectList(Enum.GetValues(typeof(PaQueueRemotePrintServiceUsersType)))
+			});
 		}
 
 		/// <summary>
@@ -2590,19 +2603,43 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		private List<RemotePrintServiceUserViewModel> RemotePrintServiceUsersOf(RemotePrintServiceUserSearchViewModel search, PaQueueRemotePrintServiceUsersType type)
 		{
 			var present = queueService.GetAllRemotePrintServiceUsers(search.QueueId).Select(u => u.RemotePrintServiceUserId).ToList();
-			return queueService.SearchRemotePrintServiceUsers(search.SearchText).Select(u => new RemotePrintServiceUserViewModel
-			{
-				QueueId = search.QueueId,
-				ObjectId = u.RemotePrintServiceUserId,
-				ObjectDisplayName = u.Name,
-				DisplayName = u.RemotePrintServiceType == null ? u.Name : u.Name + " (" + u.RemotePrintServiceType.Name + ")",
-				Type = type,
-				IsActive = present.Contains(u.RemotePrintServiceUserId)
-			}).ToList();
+			return queueService.SearchRemotePrintServiceUsers(search.SearchText).Select(u => RemotePrintServiceUserOf(u, search.QueueId, type, present.Contains(u.RemotePrintServiceUserId))).ToList();
 		}
 
-		private static List<int> IdsOf(AddRemotePrintServiceUserViewModel viewModel)
+		/// <summary>The account as a row: its service, name, and the program's user it stands for.</summary>
+		private RemotePrintServiceUserViewModel RemotePrintServiceUserOf(DataLayer.RemotePrintServiceUser account, int queueId, PaQueueRemotePrintServiceUsersType type, bool isActive)
 		{
+			var user = userService.GetById(account.UserId, false);
+			return new RemotePrintServiceUserViewModel
+			{
+				QueueId = queueId,
+				ObjectId = account.RemotePrintServiceUserId,
+				ObjectDisplayName = account.Name,
+				DisplayName = account.RemotePrintServiceType == null ? account.Name : account.Name + " (" + account.RemotePrintServiceType.Name + ")",
+				Type = type,
+				IsActive = isActive,
+				RemotePrintServiceId = account.RemotePrintServiceTypeId,
+				AccountName = account.Name,
+				UserId = account.UserId,
+				UserName = user == null ? null : user.UserName,
+				AccountDomain = user == null ? null : user.Domain
+			};
+		}
+
+		/// <summary>
+		/// The posted accounts: ids separated by commas, or the accounts of the name (of the service
+		/// and the user's domain where given).
+		/// </summary>
+		private List<int> IdsOf(AddRemotePrintServiceUserViewModel viewModel)
+		{
+			if (viewModel != null && string.IsNullOrEmpty(viewModel.ObjectIds) && !string.IsNullOrEmpty(viewModel.AccountName))
+			{
+				return queueService.SearchRemotePrintServiceUsers(viewModel.AccountName)
+					.Where(u => string.Equals(u.Name, viewModel.AccountName, StringComparison.OrdinalIgnoreCase) && (viewModel.RemotePrintServiceId == 0 || u.RemotePrintServiceTypeId == viewModel.RemotePrintServiceId))
+					.Select(u => RemotePrintServiceUserOf(u, viewModel.QueueId, viewModel.Type, false))
+					.Where(u => string.IsNullOrEmpty(viewModel.AccountDomain) || string.Equals(u.AccountDomain, viewModel.AccountDomain, StringComparison.OrdinalIgnoreCase))
+					.Select(u => u.ObjectId).ToList();
+			}
 			return viewModel == null ? new List<int>() : (viewModel.ObjectIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
 		}
 

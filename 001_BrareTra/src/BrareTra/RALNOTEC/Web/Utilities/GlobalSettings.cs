@@ -37,5 +37,32 @@ namespace BrareTra.RALNOTEC.Web.Utilities
             int value;
             return int.TryParse(WebConfigurationManager.AppSettings[key], out value) ? value : defaultValue;
         }
+
+        /// <summary>The setting's value as its type; its default where it is missing.</summary>
+        public T GetSetting<T>(GlobalSetting<T> setting)
+        {
+            string value = WebConfigurationManager.AppSettings[setting.Key];
+            return value == null ? setting.Default : (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>A site setting: its appSettings key and its value where none is set.</summary>
+    public class GlobalSetting<T>
+    {
+        public GlobalSetting(string key, T defaultValue) { Key = key; Default = defaultValue; }
+
+        public string Key { get; private set; }
+        public T Default { get; private set; }
+    }
+
+    /// <summary>
+    /// The settings of the queue's remote print groups form: whether the groups come from the
+    /// directory (its tree script), and the hint and link text above them (none set: empty).
+    /// </summary>
+    public static class GlobalSetting
+    {
+        public static readonly GlobalSetting<bool> UseADGroups = new GlobalSetting<bool>("UseADGroups", false);
+        public static readonly GlobalSetting<string> UseADGroupsHintText = new GlobalSetting<string>("UseADGroupsHintText", "");
+        public static readonly GlobalSetting<string> UseADGroupsLink = new GlobalSetting<string>("UseADGroupsLink", "");
     }
 }

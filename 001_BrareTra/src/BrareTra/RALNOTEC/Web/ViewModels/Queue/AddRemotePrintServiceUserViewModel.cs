@@ -11,5 +11,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public int QueueId { get; set; }
         public string ObjectIds { get; set; }
         public PaQueueRemotePrintServiceUsersType Type { get; set; }
+
+        /// <summary>
+        /// The add forms' fields: an account named (with its service and its user's domain) in
+        /// place of ObjectIds, the kind of entry (Type), and the chosen group's id.
+        /// </summary>
+        public string AccountName { get; set; }
+        public string AccountDomain { get; set; }
+        public int RemotePrintServiceId { get; set; }
+        public PaQueueRemotePrintServiceUsersType AccountSecurityType { get { return Type; } set { Type = value; } }
+        public string RemoteServGroupName { get { return ObjectIds; } set { ObjectIds = value; } }
     }
 }

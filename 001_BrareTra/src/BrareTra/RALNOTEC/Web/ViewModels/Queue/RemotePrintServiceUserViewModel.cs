@@ -41,5 +41,23 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public bool IsActive { get; set; }
         public string DisplayName { get; set; }
         public string RemotePrintEmailAddress { get; set; }
+
+        /// <summary>
+        /// The account (RemotePrintServiceUser): its service (RemotePrintServiceType), name, and the
+        /// program's user it stands for, with that user's domain.
+        /// </summary>
+        public int RemotePrintServiceId { get; set; }
+        public string AccountName { get; set; }
+        public string AccountDomain { get; set; }
+        public string AccountSecurityTypeDesc { get { return DisplayType; } }
+        public int UserId { get; set; }
+        public string UserName { get; set; }
+        /// <summary>No part of this program stores these two: false.</summary>
+        public bool CanUseDefault { get; set; }
+        public bool CanSelectPrinter { get; set; }
+
+        // the names of the found accounts' grid (UserList)
+        public int RemotePrintServiceUserID { get { return ObjectId; } }
+        public string DomainName { get { return AccountDomain; } }
     }
 }
