@@ -27,14 +27,20 @@ namespace BrareTra.Tests
         [Fact]
         public void EmbeddedDeviceIsRegisteredListedAndDeleted()
         {
-            var registered = RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X123");
+            // through the register page: its brand select offers the copier types, and its fields post as named
+            var form = (CreateViewModel)((PartialViewResult)Controller<EmbeddedDeviceController>().Create(PACopierType.XeroxEmbedded)).Model;
+            Assert.Contains("value=\"" + (long)PACopierType.XeroxEmbedded + "\" selected=\"selected\">XEROX", form.EmbeddedDevice.BrandOptionsHTML);
+            var devices = WithForm(Controller<EmbeddedDeviceController>(), "EmbeddedDevice.BrandId", ((long)PACopierType.XeroxEmbedded).ToString(),
+                "EmbeddedDevice.Model", "Floor 2 MFP", "EmbeddedDevice.SerialNumber", "X123", "EmbeddedDevice.IPAddress", "mfp2.local");
+            var binding = new ModelBindingContext { ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(null, typeof(CreateViewModel)), ValueProvider = devices.ValueProvider, ModelState = devices.ModelState };
+            var registered = devices.Create((CreateViewModel)new DefaultModelBinder().BindModel(devices.ControllerContext, binding));
 
             Assert.True((bool)Field(registered, "OperationSucceeded"));
             var listed = EmbeddedDevices().Single();
             Assert.Equal((int)Field(registered, "EditId"), listed.DeviceId);
             Assert.Equal(("Floor 2 MFP", PACopierType.XeroxEmbedded, "X123"), (listed.Name, listed.Type, listed.SerialNumber));
             var page = (BrareTra.Web.Infrastructure.PA7WebGridPage)((ViewResult)Controller<EmbeddedDeviceController>().Index()).Model;
-            Assert.Equal("X123", (string)((dynamic)page.Items.Single()).SerialNumber);
+            Assert.Equal(("X123", "mfp2.local"), ((string)((dynamic)page.Items.Single()).SerialNumber, (string)((dynamic)page.Items.Single()).IPAddress));
             Assert.Equal("Edit", ((RedirectToRouteResult)Controller<EmbeddedDeviceController>().EmbeddedDeviceGrid(listed.DeviceId)).RouteValues["action"]);
 
             Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().Delete(listed.DeviceId), "Success"));

@@ -135,7 +135,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View(new PA7Views.EmbeddedDevice.Create() { IsValid = true, GroupId = 0 });
 #else
-            return PartialView("Create", new CreateViewModel() { Type = type, ProfileList = GetProfileSelectList(0) });
+            return PartialView("Create", new CreateViewModel() { Type = type, ProfileList = GetProfileSelectList(0), EmbeddedDevice = { BrandOptionsHTML = CreateViewModel.OptionsHtml(GetTypeSelectList(type)) } });
 #endif
         }
 
@@ -239,6 +239,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Html = RenderPartialView("Create", model)
             });
 #else
+            model.EmbeddedDevice.BrandOptionsHTML = CreateViewModel.OptionsHtml(GetTypeSelectList(model.Type));
             return PartialView("Create", model);
 #endif
         }

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
     /// Form model for registering a copier. Only Name carries a validation attribute, so the other
     /// fields may post back empty.
     /// </summary>
-    public class CreateViewModel 
+    public partial class CreateViewModel
     {
         private PACopierType _type;
         private int _profileId;
@@ -79,7 +79,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         /// </summary>
         public BrareTra.RALNOTEC.Embedded.EmbeddedCopier AsCopier()
         {
-            return new BrareTra.RALNOTEC.Embedded.EmbeddedCopier(Type) { Name = Name, SerialNumber = SerialNumber, ProfileId = ProfileId };
+            return new BrareTra.RALNOTEC.Embedded.EmbeddedCopier(Type) { Name = Name, SerialNumber = SerialNumber, ProfileId = ProfileId, Host = EmbeddedDevice.IPAddress };
         }
 
         /// <summary>
