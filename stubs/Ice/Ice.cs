@@ -1,7 +1,8 @@
 // Stand-in for the Ice grid and dialog helpers (Html.Ice(), not served here) with only the members the
 // failed-jobs views call. The grid writes a plain table of the rows it is bound to, its settings
 // (page size, sort, state key, client events, filter breadcrumbs) as data- attributes for the page's
-// script; the dialog writes an empty, hidden container whose content the page loads from its URL.
+// script (a cell whose value is HTML, IHtmlString, as it is); the dialog writes an empty, hidden
+// container whose content the page loads from its URL.
 using System;
 using System.Collections;
 using System.Linq;
@@ -77,7 +78,8 @@ namespace Ice
 
         public void Sort(string sort) { _sort = sort; }
 
-        public void BindTo(object rows) { _rows = rows; }
+        /// <summary>The rows: a list, or a grid page's Items.</summary>
+        public void BindTo(object rows) { _rows = (rows as BrareTra.Web.Infrastructure.PA7WebGridPage)?.Items ?? rows; }
 
         public void SetStateTransform(string key, string transform) { _stateKey = key; _stateTransform = transform; }
 
@@ -90,7 +92,7 @@ namespace Ice
         {
             var rows = (_rows as IEnumerable)?.Cast<object>().ToList();
             var columns = rows != null && rows.Count > 0
-                ? rows[0].GetType().GetProperties().Where(p => p.PropertyType.IsValueType || p.PropertyType == typeof(string)).ToList()
+                ? rows[0].GetType().GetProperties().Where(p => p.PropertyType.IsValueType || p.PropertyType == typeof(string) || typeof(IHtmlString).IsAssignableFrom(p.PropertyType)).ToList()
                 : null;
             var html = "<div class=\"ice-grid\" id=\"jGrid_" + HttpUtility.HtmlAttributeEncode(_name) + "\""
                 + Attribute("page-size", PageSize.ToString()) + Attribute("sort", _sort)
@@ -101,7 +103,7 @@ namespace Ice
             if (columns != null)
             {
                 html += "<thead><tr>" + string.Concat(columns.Select(c => "<th>" + HttpUtility.HtmlEncode(c.Name) + "</th>")) + "</tr></thead><tbody>"
-                    + string.Concat(rows.Select(r => "<tr>" + string.Concat(columns.Select(c => "<td>" + HttpUtility.HtmlEncode(c.GetValue(r)) + "</td>")) + "</tr>"))
+                    + string.Concat(rows.Select(r => "<tr>" + string.Concat(columns.Select(c => "<td>" + (c.GetValue(r) as IHtmlString ?? new HtmlString(HttpUtility.HtmlEncode(c.GetValue(r)))) + "</td>")) + "</tr>"))
                     + "</tbody>";
             }
             return html + "</table></div>";

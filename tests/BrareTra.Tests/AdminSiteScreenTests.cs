@@ -664,13 +664,16 @@ namespace BrareTra.Tests
         {
             InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
             InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
-            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+            var failedJobs = Controller<ReleaseJobsController>();
+            failedJobs.Url = new UrlHelper(failedJobs.ControllerContext.RequestContext, new RouteCollection());
+            var page = (ReleaseJobListViewModel)((ViewResult)failedJobs.FailedJobs()).Model;
+            Assert.Equal(1, page.Items.Cast<ReleaseJobView>().Single().Id);
 
-            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(1, null);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
             Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
 
-            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(null, 1);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
         }

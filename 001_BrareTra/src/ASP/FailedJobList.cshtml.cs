@@ -68,7 +68,8 @@ namespace ASP {
             
             #line 3 "..\..\Views\ReleaseJobs\FailedJobList.cshtml"
   
-    ViewData.Add(BrareTra.RALNOTEC.Web.Infrastructure.ResourceKeys.LastActivePage, BrareTra.RALNOTEC.Web.Infrastructure.ActivePages.ReleaseJobsFailed);
+    // set, not added: the failed jobs page that renders this list has set it already (its view data is copied)
+    ViewData[BrareTra.RALNOTEC.Web.Infrastructure.ResourceKeys.LastActivePage] = BrareTra.RALNOTEC.Web.Infrastructure.ActivePages.ReleaseJobsFailed;
 
     
             
@@ -217,7 +218,7 @@ WriteLiteral("            ");
 
             
             #line 96 "..\..\Views\ReleaseJobs\FailedJobList.cshtml"
-       Write(Html.Hidden("JobId", System.Convert.ToInt64(new BrareTra.RALNOTEC.Web.Models.ReleaseJobModels.GetReleaseJobRouteModel {id = idFromCookie})));
+       Write(Html.Hidden("JobId", System.Convert.ToInt64(new BrareTra.RALNOTEC.Web.ViewModels.ReleaseJobs.GetReleaseJobRouteModel {id = idFromCookie})));
 
             
             #line default

@@ -59,6 +59,12 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>The id of the grid's saved filter, which the page keeps for its script.</summary>
         public int GridFilterId { get; set; }
 
+        /// <summary>The name the page's Ice grid is written under (its element is jGrid_ and the name).</summary>
+        public string IceGridName { get; set; }
+
+        /// <summary>The id of the failed release the page posts back to retry (its postback trigger).</summary>
+        public int? FailedJobRelease { get; set; }
+
         private WebGrid grid;
 
         /// <summary>The grid of this page's rows (Items) that the list views write.</summary>

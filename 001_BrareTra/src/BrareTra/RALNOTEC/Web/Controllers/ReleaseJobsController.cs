@@ -72,7 +72,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult FailedJobs()
         {
-            return View();
+            // the releases that failed at the queue and those out of retries, with Retry and Delete
+            var failed = new[] { FenvoVoJobStatus.QueueFailed, FenvoVoJobStatus.RetriesExceeded }
+                .SelectMany(status => CreateJobListViewModel(new ReleaseJobSearchCriteria { JobStatus = status }, new PagingInfo()).JobList)
+                .Select(job => new ReleaseJobView(job, Url.Action("FailedJobs"))).ToList();
+            var model = CreateFailedJobListViewModel();
+            model.Info = new PagingInfo { PageSize = 100 };
+            model.Items = failed;
+            model.TotalItemCount = failed.Count;
+            model.IceGridName = BrareTra.RALNOTEC.Web.Infrastructure.PartialStatefulGrids.FailedJobList;
+            return View(model);
+        }
+
+        /// <summary>
+        /// The failed jobs page's Retry (FailedJobRelease) or Delete (jobIdForDelete) of one job, as
+        /// RetryFailedJobs and DeleteFailedJobs do; back to the page.
+        /// </summary>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageSecureJobs)]
+        [HttpPost]
+        public ActionResult FailedJobs(int? FailedJobRelease, int? jobIdForDelete)
+        {
+            if (FailedJobRelease.HasValue)
+                RetryFailedJobs(new List<int> { FailedJobRelease.Value });
+            if (jobIdForDelete.HasValue)
+                DeleteFailedJobs(new List<int> { jobIdForDelete.Value });
+            return RedirectToAction("FailedJobs");
         }
 
         /// <summary>

@@ -128,9 +128,11 @@ namespace BrareTra.RALNOTEC.Web
             return page.Html.Translate(term);
         }
 
-        /// <summary>The text of a term: the member's name with spaces before its capitals.</summary>
+        /// <summary>The text of a term: the text the member holds, else its name with spaces before its capitals.</summary>
         public static IHtmlString Translate<TTerms>(this HtmlHelper html, Expression<Func<TTerms, object>> term)
         {
+            if (term.Compile()(Activator.CreateInstance<TTerms>()) is string held)
+                return new HtmlString(html.Encode(held));
             var body = term.Body is UnaryExpression unary ? unary.Operand : term.Body;
             var name = ((MemberExpression)body).Member.Name;
             var text = new StringBuilder();
