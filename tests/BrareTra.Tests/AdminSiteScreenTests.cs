@@ -481,7 +481,12 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
-            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
+            var names = Controller<QueueController>();
+            names.RouteData.Values["controller"] = "Queue";
+            Assert.Contains("value: PrinterAliases[" + printer.DeviceId + "]", Render(names, "~/Views/Queue/AliasPrinterSelect.cshtml", ((PartialViewResult)names.AliasPrinterSelect("lobby")).Model));
+            names.Request.Headers["Accept"] = "application/json";
+            var named = ((IEnumerable<object>)((JsonResult)names.AliasPrinterSelect("lobby")).Data).Single();
+            Assert.Equal("Old lobby printer (ws12)", named.GetType().GetProperty("Name").GetValue(named));
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
@@ -659,13 +664,16 @@ namespace BrareTra.Tests
         {
             InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
             InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
-            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+            var failedJobs = Controller<ReleaseJobsController>();
+            failedJobs.Url = new UrlHelper(failedJobs.ControllerContext.RequestContext, new RouteCollection());
+            var page = (ReleaseJobListViewModel)((ViewResult)failedJobs.FailedJobs()).Model;
+            Assert.Equal(1, page.Items.Cast<ReleaseJobView>().Single().Id);
 
-            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(1, null);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
             Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
 
-            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(null, 1);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
         }
@@ -1009,7 +1017,7 @@ namespace BrareTra.Tests
             Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
-            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
         }
 
         [Fact]
@@ -1019,12 +1027,10 @@ namespace BrareTra.Tests
             computers.AddUpdate("LAB-PC", "7.1");
             int id = computers.Get("LAB-PC").ComputerId;
 
-            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
-            page.AuthOption = (int)PAAuthenticationOption.PINCode;
-            page.DisableAutoUpdate = true;
-            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ClientSettingsController).Assembly).Exists("~/Views/ClientSettings/Edit.cshtml"));
+            Assert.Equal("LAB-PC", ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(id)).Model).ClientName);
+            Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
-            Assert.True(computers.Get(id).DisableAutoUpdate);
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
         }
 
@@ -1033,7 +1039,7 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
             Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
         }
 

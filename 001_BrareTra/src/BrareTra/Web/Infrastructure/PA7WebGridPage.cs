@@ -44,6 +44,12 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         public int ItemsPerPage { get { return Info != null ? Info.PageSize : 0; } set { if (Info != null) Info.PageSize = value; } }
 
+        /// <summary>The page size of Info, as the profile lists read it.</summary>
+        public int PageSize { get { return ItemsPerPage; } }
+
+        /// <summary>The number of all rows, as the profile lists read it (TotalItemCount).</summary>
+        public int TotalItems { get { return TotalItemCount; } }
+
         /// <summary>The number of all rows, as the embedded device list shows it (TotalItemCount).</summary>
         public int TotalRows { get { return TotalItemCount; } }
 
@@ -52,6 +58,12 @@ namespace BrareTra.Web.Infrastructure
 
         /// <summary>The id of the grid's saved filter, which the page keeps for its script.</summary>
         public int GridFilterId { get; set; }
+
+        /// <summary>The name the page's Ice grid is written under (its element is jGrid_ and the name).</summary>
+        public string IceGridName { get; set; }
+
+        /// <summary>The id of the failed release the page posts back to retry (its postback trigger).</summary>
+        public int? FailedJobRelease { get; set; }
 
         private WebGrid grid;
 
