@@ -86,6 +86,7 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
         }
 
@@ -120,6 +121,9 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
             Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+            // the edit page's details tab shows what was saved
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.Equal("j@example.com", ((BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.DetailsTabContent(id)).Model).PrimaryEmailAddress);
 
             Assert.True((bool)Field(users.Delete(id), "Success"));
             Assert.Empty(SearchUsers(users, "smith"));
@@ -233,6 +237,8 @@ namespace BrareTra.Tests
 
             Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));
             Assert.Equal(ids["Staff"].ToString(), _database.Query("SELECT DefaultUserProfileId FROM SystemSettings"));
+            // the page's picker shows it
+            Assert.Equal(ids["Staff"], ((Profiles.IndexViewModel)((ViewResult)profiles.Index()).Model).SelectedDefaultProfile);
         }
 
         [Fact]
@@ -320,6 +326,23 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("Delete", new[] { fieldId }), "Success"));
             Assert.Null(_kernel.Get<ICustomFieldService>().GetField(fieldId));
+        }
+
+        [Fact]
+        public void CustomFieldValuesPageListsSavesTypedCodesAndDeletesTheChosenValues()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            var added = (CreateValueViewModel)((ViewResult)Controller<CustomFieldController>().NewValue(fieldId)).Model;
+            added.Code = "P100";
+            Controller<CustomFieldController>().CreateValue(added);
+            int valueId = _kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0).Single().ValueId;
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
+            var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
+            Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
+            Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));
         }
 
         [Fact]
