@@ -90,16 +90,19 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 int id = (int)created.RouteValues["id"];
                 Assert.False((bool)Field(JobExportForm("Name", "").CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder), "success"));
 
-                Assert.True((bool)Field(Controller<JobExportController>().ChangeExporterFilter(id, new JobSearchCriteriaViewModel { UserId = 2 }), "success"));
-                Assert.True((bool)Field(Controller<JobExportController>().ChangeExportColumnsEnd(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "DocumentName", DisplayName = "Document" } }), "success"));
+                // the edit page's form (ASP EditExport): its columns and its jobs (the export's own filter, its criteria)
+                Assert.IsType<RedirectToRouteResult>(JobExportForm("Filter", "Ann's jobs").EditExport(id,
+                    new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "DocumentName", DisplayName = "Document" } }, new JobSearchCriteriaViewModel { UserId = 2 }));
                 var edit = (EditExportViewModel)((ViewResult)Controller<JobExportController>().EditExport(id)).Model;
                 Assert.Equal(new object[] { "Ann's jobs", 2, "DocumentName" }, new object[] { edit.Name, edit.SearchCriteriaModel.UserId, edit.Columns[0].ColumnKey });
-                var columns = (PartialViewResult)Controller<JobExportController>().ChangeExportColumnsBegin(id);
-                Assert.Contains("name=\"columnViewModels[c0].ColumnKey\" value=\"DocumentName\"", RenderPlain(Controller<JobExportController>(), "~/Views/JobExport/" + columns.ViewName + ".cshtml", columns.Model));
 
                 PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
                 Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
                 Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                // the page's jobs choice (ASP ChangeExporterFilter): the export's own filter first (rendering reads the site's config, so last)
+                var filters = WithForm(Controller<JobExportController>());
+                filters.RouteData.Values["controller"] = "JobExport";
+                Assert.Contains(">Ann&#39;s jobs</option>", Render(filters, "~/Views/JobExport/ChangeExporterFilter.cshtml", ((PartialViewResult)filters.ChangeExporterFilter(id)).Model));
             }
             finally
             {

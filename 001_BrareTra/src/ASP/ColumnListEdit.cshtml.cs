@@ -18,6 +18,7 @@ namespace ASP
     using System.Web.Mvc.Html;
     using System.Web.Optimization;
     using System.Web.Routing;
+    using BrareTra.RALNOTEC.Web;
     using BrareTra.RALNOTEC.Web.ViewModels.JobExport;
     
     #line 2 "..\..\..\..\..\PrintAudit.RALNOTEC.Web\Areas\Admin\Views\JobExport\ExporterColumns\ColumnListEdit.cshtml"

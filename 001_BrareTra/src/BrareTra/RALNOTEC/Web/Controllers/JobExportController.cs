@@ -15,7 +15,9 @@ using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.JobReport;
+using BrareTra.RALNOTEC.JobReport.Service;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Security;
 #if JOB_EXPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.QueueService;
 #endif
@@ -44,6 +46,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		private readonly IGroupService _groupService;
 		private readonly IPrinterService _printerService;
 		private readonly ICompanyService _companyService;
+		private readonly IJobSearchCriteriaService _jobSearchCriteriaService;
 		private Logger _logger;
 
 		#endregion
@@ -69,7 +72,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			INotifyTaskService notifyService,
 			IJobDataViewService dataViewService,
 			IJobAccountingRunService accountingRunService,
-			ICompanyService companyService)
+			ICompanyService companyService,
+			IJobSearchCriteriaService jobSearchCriteriaService)
 			: base(taskService, notifyService, settingsService)
 		{
 			// The site's kernel hands in every service.
@@ -89,6 +93,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			this._accountingRunService = accountingRunService ?? PAIOC.Resolve<IJobAccountingRunService>();
 #endif
 		    this._companyService = companyService;
+			this._jobSearchCriteriaService = jobSearchCriteriaService;
 		}
 
 		#endregion
@@ -255,7 +260,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("ChangeExporter/EditExporter", ToViewModel(exporter));
 #else
-			return WithExporter(id, exporter => View(ToViewModel(exporter)));
+			return WithExporter(id, exporter => PartialView(ToViewModel(exporter)));
 #endif
         }
 
@@ -372,6 +377,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 #endif
 
+        /// <summary>
+        /// POST: /JobExport/ChangeExporterConfiguration, the settings dialog (ChangeExporterConfig) posted: the
+        /// settings stored as ChangeExporterConfig stores them, then back to the edit page.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult ChangeExporterConfiguration(int exportId, PAJobExporterType exporterType, PAExportDestinationType destinationType)
+        {
+            var result = (JsonResult)ChangeExporterConfig(exportId, exporterType, destinationType);
+            if (!(bool)((dynamic)result.Data).success)
+                return result;
+            return RedirectToAction("EditExport", new { id = exportId });
+        }
+
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult ChangeExporterFilter(int id)
@@ -389,7 +408,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("ChangeFilter/EditFilter", ToViewModel(exporter));
 #else
-			return WithExporter(id, exporter => View(ToViewModel(exporter)));
+			return WithExporter(id, exporter => PartialView(ToViewModel(exporter)));
 #endif
         }
 
@@ -426,9 +445,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return ConstructResult(ViewActionResult.Success);
 #else
 			// The jobs the exporter writes: the job search's criteria posted.
+			// The page's Filter names a saved job search to take, or the export itself (its own criteria).
+			string filter = ValueProvider.GetValue("Filter")?.AttemptedValue;
 			return WithExporter(exportId, exporter =>
 			{
-				exporter.SearchCriteria = BaseJobController.ToSearchCriteria(model ?? new JobSearchCriteriaViewModel());
+				var saved = string.IsNullOrEmpty(filter) || filter == exporter.Name ? null : _jobSearchCriteriaService.ListAllForUser(User.IntId()).FirstOrDefault(c => c.Name == filter);
+				exporter.SearchCriteria = saved ?? BaseJobController.ToSearchCriteria(model ?? new JobSearchCriteriaViewModel());
 				return ValidateResultJson(_exportService.Update(exporter));
 			});
 #endif
@@ -594,6 +616,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #else
 			return WithExporter(id, exporter => View(ToViewModel(exporter)));
 #endif
+		}
+
+		/// <summary>
+		/// POST: /JobExport/EditExport/N, the edit page's form: the columns it writes (columnViewModels) and its
+		/// jobs (a saved search named in Filter, else the criteria model.*); back to the page when both are stored.
+		/// </summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		public ActionResult EditExport(int id, List<JobExportColumnViewModel> columnViewModels, JobSearchCriteriaViewModel model)
+		{
+			var columns = (JsonResult)ChangeExportColumnsEnd(id, columnViewModels);
+			if (!(bool)((dynamic)columns.Data).success)
+				return columns;
+			var filter = (JsonResult)ChangeExporterFilter(id, model);
+			if (!(bool)((dynamic)filter.Data).success)
+				return filter;
+			return RedirectToAction("EditExport", new { id });
 		}
 
         [HttpGet]
@@ -851,6 +890,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 CompanyList = _companyService.GetList()
 			};
 #else
+			Uri ftp;
+			if (!Uri.TryCreate((exporter.Destination as FileExportDestinationFtpUpload)?.Url, UriKind.Absolute, out ftp))
+				ftp = null;
 			var exporterViewModel = (BaseJobExporterViewModel)ExporterFactory.CreateViewModel(exporter.ExporterType);
 			((dynamic)ExporterFactory.GetMapper(exporter.ExporterType)).MapToModel((dynamic)exporterViewModel, (dynamic)exporter);
 			exporterViewModel.IsAccountingRun = exporter.IsAccountingRun;
@@ -864,7 +906,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				ValidDateFormats = GeneralSettings.SupportedDateFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
 				ValidTimeFormats = GeneralSettings.SupportedTimeFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
 				RegularColumnTemplate = new JobExportColumnViewModel(),
-				DummyColumnTemplate = new JobExportColumnViewModel { IsDummyColumn = true }
+				DummyColumnTemplate = new JobExportColumnViewModel { IsDummyColumn = true },
+				ArchiveDirectory = (exporter.Destination as FileExportDestinationNetworkFolder)?.UNCPath,
+				FtpHost = ftp == null ? null : ftp.Host, FtpPort = ftp?.Port, FtpUser = (exporter.Destination as FileExportDestinationFtpUpload)?.Username,
+				MessageLog = exporter.TaskId == 0 ? null : _exportService.GetTaskStatusOfExport(exporter.TaskId)?.Message,
+				Enabled = exporter.TaskId != 0, SettingsAreValid = exporter.Validate().Success,
+				ExportEntity = new JobExporterKind
+				{
+					ExporterType = exporter.ExporterType, OutputType = exporter.OutputType,
+					DefaultColumns = DataViewColumns(0).Select((c, i) => new JobExportColumnChoice { Name = c.ColumnKey, Description = c.DisplayName, SortOrder = i, OutputType = exporter.OutputType }).ToList()
+				}
 			};
 #endif
 		}

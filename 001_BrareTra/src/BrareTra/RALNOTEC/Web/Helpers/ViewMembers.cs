@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using BrareTra.RALNOTEC.Web;
 using BrareTra.RALNOTEC.Web.Helpers;
@@ -46,5 +47,43 @@ namespace ASP
         {
             return Convert.ToString(System.Web.Mvc.ModelMetadata.FromLambdaExpression(expression, html.ViewData).Model);
         }
+    }
+}
+
+namespace ASP
+{
+    public partial class _Views_JobExport_EditExport_cshtml
+    {
+        /// <summary>The script a button runs when its action succeeds: UpdateUrl goes to the address the data holds under its dataKey.</summary>
+        public string PostAction(System.Web.Mvc.WebViewPage page, PAQueueActions action, object data)
+        {
+            var values = System.Web.Mvc.HtmlHelper.AnonymousObjectToHtmlAttributes(data);
+            return "location.href = '" + HttpUtility.JavaScriptStringEncode(Convert.ToString(values[Convert.ToString(values["dataKey"])])) + "';";
+        }
+    }
+
+    /// <summary>Lists that the precompiled views read from the application.</summary>
+    public static class Global_asax
+    {
+        /// <summary>
+        /// The filters a job export can take: the export's own (its criteria) and the signed-in user's saved job searches.
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<string> FilteredReportExportersList(string exportName)
+        {
+            var searches = (BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService)System.Web.Mvc.DependencyResolver.Current.GetService(typeof(BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService));
+            var user = HttpContext.Current?.User;
+            var saved = searches == null || user == null || !user.Identity.IsAuthenticated ? new string[0]
+                : searches.ListAllForUser(BrareTra.RALNOTEC.Security.PrincipalExtensions.IntId(user)).Select(s => s.Name);
+            return new[] { exportName }.Concat(saved);
+        }
+    }
+}
+
+namespace BrareTra.RALNOTEC.Web
+{
+    /// <summary>What a button's script does when its action succeeds.</summary>
+    public enum PAQueueActions
+    {
+        UpdateUrl
     }
 }

@@ -49,6 +49,34 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         public JobExportColumnViewModel RegularColumnTemplate { get; set; }
         public PAJobExportOutputType ReportType { get; set; }
 
+        // The edit page's form (ASP EditExport): it posts to the stored export's own address.
+        public int Id { get { return ExportId; } }
+        public string NextPage { get; set; }
+        public string PostUrl { get; set; }
+        public bool PostToNewUrl { get; set; }
+        /// <summary>No exporter of this program is a template.</summary>
+        public bool IsTemplate { get; set; }
+        /// <summary>Its destination: the folder its file goes to, or the FTP server's host, port and user.</summary>
+        public string ArchiveDirectory { get; set; }
+        public string FtpHost { get; set; }
+        public int? FtpPort { get; set; }
+        public string FtpUser { get; set; }
+        /// <summary>No destination of this program has an FTM path; it stays empty.</summary>
+        public string FtmPath { get; set; }
+        public bool PasswordChanged { get; set; }
+        /// <summary>The latest run's message.</summary>
+        public string MessageLog { get; set; }
+        public bool IsDeleted { get; set; }
+        /// <summary>A stored exporter can be started; SettingsAreValid when its settings pass its own validation.</summary>
+        public bool Enabled { get; set; }
+        public bool SettingsAreValid { get; set; }
+        // The settings and column forms: the stored exporter's kind.
+        public bool IsEditMode { get { return ExportId != 0; } }
+        public int EditedExportTypeID { get { return (int)ExporterType; } }
+        public ExporterTypeSelection LastSelectedExportType { get { return new ExporterTypeSelection { Id = (int)ExporterType, UID = ExporterType.ToString() }; } }
+        /// <summary>The exporter's kind with the columns it offers to add.</summary>
+        public JobExporterKind ExportEntity { get; set; }
+
         public EditExportViewModel()
         {
         }
@@ -72,6 +100,64 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
             // Uses the first valid time format, so the order of that list decides how the time is
             // shown.
             return this.SearchCriteriaModel.CustomFromDate.ToString(Models.GeneralSettings.SupportedTimeFormats[0]);
+        }
+    }
+
+    public class ExporterTypeSelection
+    {
+        public int Id { get; set; }
+        public string UID { get; set; }
+    }
+
+    /// <summary>
+    /// A job exporter's kind and the columns offered to add to it (the main job columns a new exporter takes).
+    /// </summary>
+    public class JobExporterKind
+    {
+        public PAJobExporterType ExporterType { get; set; }
+        public PAJobExportOutputType OutputType { get; set; }
+        public List<JobExportColumnChoice> DefaultColumns { get; set; }
+
+        public JobExporterKind GetPAOutputType()
+        {
+            return this;
+        }
+
+        public List<JobExportColumnChoice> GetDefaultColumns()
+        {
+            return DefaultColumns;
+        }
+
+        /// <summary>Every column writes the exporter's own output (its details or its summary).</summary>
+        public PAJobExportOutputType GetColumnOutputType(string columnKey)
+        {
+            return OutputType;
+        }
+    }
+
+    public class JobExportColumnChoice
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public int SortOrder { get; set; }
+        public PAJobExportOutputType OutputType { get; set; }
+    }
+
+    public static class JobExporterTypeExtensions
+    {
+        extension(PAJobExporterType)
+        {
+            public static PAJobExporterType FromID(int id)
+            {
+                return (PAJobExporterType)id;
+            }
+        }
+
+        extension(PAJobExporterType type)
+        {
+            /// <summary>The form of an exporter's kind, its destination and formats.</summary>
+            public string ConfigFormViewPath { get { return "~/Views/JobExport/Exporters/ExporterSettings.cshtml"; } }
+            public string ColumnListViewPath { get { return "~/Views/JobExport/ExporterColumns/ColumnListEdit.cshtml"; } }
         }
     }
 }

@@ -125,6 +125,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		}
 
 		/// <summary>The column's name, action and total as the column list's rows read them.</summary>
+		// The add-column list's row (ASP ColumnListEdit): the exporter's kind and the column's output.
+		public int JobExportKey { get; set; }
+		public string DisplayText { get { return DisplayName; } set { DisplayName = value; } }
+		public JobExporterKind ExporterType { get; set; }
+		public JobExporterKind ExportEntity { get; set; }
+		public PAJobExportOutputType OutputType { get { return ReportType; } set { ReportType = value; } }
+
 		public string Name { get { return DisplayName; } }
 		public PAColumnAction Action { get { return ColumnAction; } }
 		public PAAggregationType Aggregate { get { return AggregationType; } }

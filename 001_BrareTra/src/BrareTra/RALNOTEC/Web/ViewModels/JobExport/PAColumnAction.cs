@@ -8,6 +8,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         None        = 0,
         Total       = 1,
         Ascending   = 2,
-        Descending  = 3
+        Descending  = 3,
+        // a column added on the page whose action is still to be chosen
+        SelectActionType = 4
     }
 }
