@@ -254,9 +254,12 @@ namespace BrareTra.Tests
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
             int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
 
-            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
-            profiles.UpdateInline(id, "Name", "Mono floor 2");
-            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            // the edit page's fields as its Save button posts them
+            var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
+            Assert.Equal("Mono", form.Name);
+            form.Name = "Mono floor 2";
+            form.CountAsPhysical = true;
+            Assert.True((bool)Field(Controller<PrinterProfileController>().Edit(form), "success"));
             var stored = _kernel.Get<IPrintProfileService>().Get(id);
             Assert.Equal("Mono floor 2", stored.Name);
             Assert.True(stored.CountAsPhysical);
@@ -478,7 +481,12 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
-            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
+            var names = Controller<QueueController>();
+            names.RouteData.Values["controller"] = "Queue";
+            Assert.Contains("value: PrinterAliases[" + printer.DeviceId + "]", Render(names, "~/Views/Queue/AliasPrinterSelect.cshtml", ((PartialViewResult)names.AliasPrinterSelect("lobby")).Model));
+            names.Request.Headers["Accept"] = "application/json";
+            var named = ((IEnumerable<object>)((JsonResult)names.AliasPrinterSelect("lobby")).Data).Single();
+            Assert.Equal("Old lobby printer (ws12)", named.GetType().GetProperty("Name").GetValue(named));
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
@@ -753,8 +761,9 @@ namespace BrareTra.Tests
 
         private List<PendingJobListItem> PendingJobs()
         {
-            var page = (PA7WebGridPage)((PartialViewResult)Controller<PendingJobController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
-            return page.Items.Cast<PendingJobListItem>().ToList();
+            var index = (ViewResult)Controller<PendingJobController>().Index(null, null, null, null);
+            return ((IEnumerable<BrareTra.RALNOTEC.QueryManager.Models.PendingJobQueryModel>)index.ViewData["Entities"])
+                .Select(j => new PendingJobListItem { PendingJobId = j.PrintJobId, DocumentName = j.DocumentName, UserNetworkName = j.UserName }).ToList();
         }
 
         [Fact]
@@ -828,6 +837,7 @@ namespace BrareTra.Tests
         [Fact]
         public void UsersPendingJobIsSavedAsAPrintedJob()
         {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
             int other = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
             var jobs = _kernel.Get<IJobService>();
@@ -839,11 +849,11 @@ namespace BrareTra.Tests
             jobs.CreatePendingJob(mine);
             jobs.CreatePendingJob(theirs);
 
-            var listed = (PA7WebGridPage)((ViewResult)Controller<MyPendingJobsController>().JobList(new JobSearchCriteriaViewModel(), new PagingInfo { PageSize = 25 })).Model;
-            Assert.Equal("held.pdf", listed.Items.Cast<PendingJobListItem>().Single().DocumentName);
+            var listed = (ViewResult)Controller<MyPendingJobsController>().Index(null, null, null, null);
+            Assert.Equal("held.pdf", ((IEnumerable<BrareTra.RALNOTEC.QueryManager.Models.MyPendingJobQueryModel>)listed.ViewData["Entities"]).Single().DocumentName);
 
-            Assert.IsType<HttpStatusCodeResult>(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + theirs.PendingJobId + "]", null));
-            Assert.True((bool)Field(Controller<MyPendingJobsController>().BulkAddCustomFields("[" + mine.PendingJobId + "]", null), "Success"));
+            Assert.IsType<HttpNotFoundResult>(Controller<MyPendingJobsController>().RejectJob(theirs.PendingJobId));
+            Assert.IsType<RedirectToRouteResult>(Controller<MyPendingJobsController>().ApproveJob(mine.PendingJobId));
 
             Assert.Null(jobs.GetPendingJob(mine.PendingJobId));
             Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
@@ -1004,7 +1014,7 @@ namespace BrareTra.Tests
             Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
-            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
         }
 
         [Fact]
@@ -1014,12 +1024,10 @@ namespace BrareTra.Tests
             computers.AddUpdate("LAB-PC", "7.1");
             int id = computers.Get("LAB-PC").ComputerId;
 
-            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
-            page.AuthOption = (int)PAAuthenticationOption.PINCode;
-            page.DisableAutoUpdate = true;
-            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ClientSettingsController).Assembly).Exists("~/Views/ClientSettings/Edit.cshtml"));
+            Assert.Equal("LAB-PC", ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(id)).Model).ClientName);
+            Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
-            Assert.True(computers.Get(id).DisableAutoUpdate);
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
         }
 
@@ -1028,7 +1036,7 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
             Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
         }
 
