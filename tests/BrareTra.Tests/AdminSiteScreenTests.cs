@@ -86,6 +86,7 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
         }
 
@@ -120,6 +121,9 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
             Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+            // the edit page's details tab shows what was saved
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.Equal("j@example.com", ((BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.DetailsTabContent(id)).Model).PrimaryEmailAddress);
 
             Assert.True((bool)Field(users.Delete(id), "Success"));
             Assert.Empty(SearchUsers(users, "smith"));
@@ -233,6 +237,8 @@ namespace BrareTra.Tests
 
             Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));
             Assert.Equal(ids["Staff"].ToString(), _database.Query("SELECT DefaultUserProfileId FROM SystemSettings"));
+            // the page's picker shows it
+            Assert.Equal(ids["Staff"], ((Profiles.IndexViewModel)((ViewResult)profiles.Index()).Model).SelectedDefaultProfile);
         }
 
         [Fact]
@@ -254,9 +260,12 @@ namespace BrareTra.Tests
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
             int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
 
-            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
-            profiles.UpdateInline(id, "Name", "Mono floor 2");
-            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            // the edit page's fields as its Save button posts them
+            var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
+            Assert.Equal("Mono", form.Name);
+            form.Name = "Mono floor 2";
+            form.CountAsPhysical = true;
+            Assert.True((bool)Field(Controller<PrinterProfileController>().Edit(form), "success"));
             var stored = _kernel.Get<IPrintProfileService>().Get(id);
             Assert.Equal("Mono floor 2", stored.Name);
             Assert.True(stored.CountAsPhysical);
@@ -317,6 +326,23 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("Delete", new[] { fieldId }), "Success"));
             Assert.Null(_kernel.Get<ICustomFieldService>().GetField(fieldId));
+        }
+
+        [Fact]
+        public void CustomFieldValuesPageListsSavesTypedCodesAndDeletesTheChosenValues()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            var added = (CreateValueViewModel)((ViewResult)Controller<CustomFieldController>().NewValue(fieldId)).Model;
+            added.Code = "P100";
+            Controller<CustomFieldController>().CreateValue(added);
+            int valueId = _kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0).Single().ValueId;
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
+            var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
+            Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
+            Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));
         }
 
         [Fact]
@@ -670,13 +696,16 @@ namespace BrareTra.Tests
         {
             InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
             InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
-            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+            var failedJobs = Controller<ReleaseJobsController>();
+            failedJobs.Url = new UrlHelper(failedJobs.ControllerContext.RequestContext, new RouteCollection());
+            var page = (ReleaseJobListViewModel)((ViewResult)failedJobs.FailedJobs()).Model;
+            Assert.Equal(1, page.Items.Cast<ReleaseJobView>().Single().Id);
 
-            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(1, null);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
             Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
 
-            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(null, 1);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
         }
@@ -1020,7 +1049,7 @@ namespace BrareTra.Tests
             Assert.Equal("120", ((ContentResult)Controller<ClientSettingsController>().UpdateInline(0, "BatchTimeout", "120")).Content);
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
-            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).BatchTimeout);
+            Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
         }
 
         [Fact]
@@ -1030,12 +1059,10 @@ namespace BrareTra.Tests
             computers.AddUpdate("LAB-PC", "7.1");
             int id = computers.Get("LAB-PC").ComputerId;
 
-            var page = (ComputerViewModel)((ViewResult)Controller<ClientSettingsController>().EditComputer(id)).Model;
-            page.AuthOption = (int)PAAuthenticationOption.PINCode;
-            page.DisableAutoUpdate = true;
-            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(page), "success"));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(ClientSettingsController).Assembly).Exists("~/Views/ClientSettings/Edit.cshtml"));
+            Assert.Equal("LAB-PC", ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(id)).Model).ClientName);
+            Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
-            Assert.True(computers.Get(id).DisableAutoUpdate);
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
         }
 
@@ -1044,7 +1071,7 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit()).Model).ClientLogo;
+            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
             Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
         }
 
