@@ -67,6 +67,7 @@ namespace BrareTra.Tests
             public override HttpRequestBase Request { get; } = new LocalRequest();
             public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
             public override HttpResponseBase Response { get; } = new StatusResponse();
+            public override HttpApplication ApplicationInstance { get; set; }
         }
 
         private class StatusResponse : HttpResponseBase
