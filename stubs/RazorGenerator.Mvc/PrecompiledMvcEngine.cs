@@ -109,8 +109,9 @@ namespace RazorGenerator.Mvc
 
             // after an awaited call Mono resumes the action off the request's context, where the
             // page finds no layout or partial file
-            if (System.Web.HttpContext.Current == null && viewContext.HttpContext.ApplicationInstance != null)
-                System.Web.HttpContext.Current = viewContext.HttpContext.ApplicationInstance.Context;
+            var request = viewContext.HttpContext as System.Web.HttpContextWrapper;
+            if (System.Web.HttpContext.Current == null && request != null && request.ApplicationInstance != null)
+                System.Web.HttpContext.Current = request.ApplicationInstance.Context;
 
             var page = (WebViewPage)Activator.CreateInstance(type);
             page.VirtualPath = _virtualPath;

@@ -59,6 +59,18 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>The id of the grid's saved filter, which the page keeps for its script.</summary>
         public int GridFilterId { get; set; }
 
+        /// <summary>The columns the job lists' grid writes (each a PA7WebGridColumn, named).</summary>
+        public IEnumerable<dynamic> Columns { get; set; }
+
+        /// <summary>The job lists' grid of this page's rows.</summary>
+        public PA7WebGrid WebGrid { get; set; }
+
+        /// <summary>How the job lists' grid is shown.</summary>
+        public GridSetting Setting { get; set; }
+
+        /// <summary>The user's favourite job list template (none: blank).</summary>
+        public JobFavoriteReportTemplate JobFavoriteReportTemplates { get; set; }
+
         /// <summary>The name the page's Ice grid is written under (its element is jGrid_ and the name).</summary>
         public string IceGridName { get; set; }
 

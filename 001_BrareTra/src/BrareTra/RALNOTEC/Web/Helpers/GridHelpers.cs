@@ -239,6 +239,9 @@ namespace BrareTra.Web.Infrastructure
     /// <summary>A grid column whose CSS class is set by a call (Style("nameColumn")).</summary>
     public class PA7WebGridColumn : WebGridColumn
     {
+        /// <summary>The name of the row member the column shows (ColumnName), as the job lists read it.</summary>
+        public string Name { get { return ColumnName; } }
+
         public new PA7WebGridColumn Style(string style)
         {
             base.Style = style;

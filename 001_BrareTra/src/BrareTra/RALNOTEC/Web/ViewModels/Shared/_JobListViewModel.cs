@@ -22,7 +22,28 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             };
             int totalCount;
             var jobs = jobService.SearchPendingJobs(criteria, pagingInfo, out totalCount);
-            return System.Threading.Tasks.Task.FromResult(new _JobListViewModel { Info = pagingInfo, Items = jobs.Cast<object>(), TotalItemCount = totalCount });
+            // the job lists' grid: the page's jobs, newest first as found, one page with no selection boxes
+            var sort = new GridSortDescriptor { SortField = "SubmittedDate", SortDirection = "DESC" };
+            return System.Threading.Tasks.Task.FromResult(new _JobListViewModel
+            {
+                Info = pagingInfo,
+                Items = jobs.Cast<object>(),
+                TotalItemCount = totalCount,
+                Columns = new[] { Column("SubmittedDate", "Submitted"), Column("UserNetworkName", "User"), Column("DocumentName", "Document"), Column("DeviceName", "Printer") },
+                WebGrid = new PA7WebGrid(jobs, sort),
+                Setting = new GridSetting
+                {
+                    SortField = sort.SortField,
+                    SortDirection = sort.SortDirection,
+                    PagerSetting = new GridPagerSetting { SelectPageNumber = pagingInfo.PageIndex + 1, SelectPageSize = pagingInfo.PageSize }
+                },
+                JobFavoriteReportTemplates = new JobFavoriteReportTemplate()
+            });
+        }
+
+        private static PA7WebGridColumn Column(string name, string header)
+        {
+            return new PA7WebGridColumn { ColumnName = name, Header = header, CanSort = false };
         }
     }
 }
