@@ -385,7 +385,12 @@ namespace BrareTra.Tests
             var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
             Assert.Equal("Staff no.", stored.PINLabel);
             Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
-            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().Edit(new FormCollection { { "ServerName", "ldap.example" }, { "ServerPort", "389" }, { "Username", "svc" } }));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(NetworkSettingsController).Assembly).Exists("~/Views/NetworkSettings/Edit.cshtml"));
+            var page = (BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model;
+            Assert.Equal("Staff no.", page.PINLabel);
+            Assert.Equal("ldap.example", page.ServerName);
+            Assert.Equal("svc", _kernel.Get<ISettingsService>().GetNetworkSettings().ServiceUsername);
         }
 
         [Fact]

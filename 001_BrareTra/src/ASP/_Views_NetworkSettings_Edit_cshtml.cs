@@ -88,7 +88,7 @@ WriteLiteral(@"<style>
 WriteLiteral("\r\n");
 
 
- var settingsHeader = new NavigationHeaders("Network Settings", this.Url.Action("Index"));
+ var settingsHeader = new BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NavigationHeaders("Network Settings", this.Url.Action("Index"));
 
 WriteLiteral("\r\n\r\n");
 

@@ -31,6 +31,40 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("Edit", GetViewModel());
         }
 
+        /// <summary>
+        /// The page's form (it carries no anti-forgery token): the fields it posts are set on the
+        /// stored settings' view model, checked, and the network settings saved.
+        /// </summary>
+        [HttpPost]
+        public ActionResult Edit(FormCollection form)
+        {
+            var model = GetViewModel();
+            TryUpdateModel(model, form);
+            // As in UpdateInline, the fields posted are checked (stored values may lie outside the
+            // form's ranges).
+            if (form.AllKeys.Any(name => !ModelState.IsValidField(name)))
+                return View("Edit", model);
+
+            var settings = _settingsService.GetNetworkSettings();
+            new NetworkSettingsMapper().MapToDomain(settings, model);
+            var result = _settingsService.UpdateNetworkSettings(settings);
+            CachedSettings.RefreshSettings();
+            if (result.Success)
+                return RedirectToAction("Edit");
+            foreach (var error in result.Errors)
+                ModelState.AddModelError("", error.Message);
+            return View("Edit", model);
+        }
+
+        /// <summary>
+        /// The page heading's link.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Index()
+        {
+            return RedirectToAction("Edit");
+        }
+
         [HttpGet]
         public ActionResult ChangeNetworkType(PANetworkType networkType)
         {

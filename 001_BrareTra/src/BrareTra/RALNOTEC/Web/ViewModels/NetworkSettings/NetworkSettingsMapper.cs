@@ -18,11 +18,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings
 
             // Mapping leaves this blank - we need to ignore the encrypted password.
             existingModel.DomainPassword = null;
+            existingModel.ServerName = domainModel.Hostname;
+            existingModel.ServerPort = domainModel.Port;
+            existingModel.DomainName = domainModel.NetworkSecurity?.ActiveDirectoryInfo?.Domain;
+            existingModel.Username = domainModel.ServiceUsername;
         }
 
         public override void MapToDomain(BrareTra.RALNOTEC.Models.NetworkSettings existingDomain, NetworkSettingsViewModel model)
         {
             existingDomain = SafeMapper.Map(model, existingDomain);
+            existingDomain.Hostname = model.ServerName;
+            existingDomain.Port = model.ServerPort;
+            if (existingDomain.NetworkSecurity?.ActiveDirectoryInfo != null)
+                existingDomain.NetworkSecurity.ActiveDirectoryInfo.Domain = model.DomainName;
+            existingDomain.ServiceUsername = model.Username;
+            if (!string.IsNullOrEmpty(model.Password))
+                existingDomain.ServicePassword = model.Password;
         }
     }
 }

@@ -117,6 +117,36 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings
         public bool DirectAuthenticatePINWithActiveDirectory { get; set; }
 
         /// <summary>
+        /// The page's directory server form: the server, its port, the domain and the account that
+        /// signs in to it (NetworkSettings Hostname, Port, the directory's Domain, ServiceUsername
+        /// and ServicePassword; the password is never shown, an empty one keeps the stored one).
+        /// </summary>
+        public string ServerName { get; set; }
+
+        public string ServerPort { get; set; }
+
+        public string DomainName { get; set; }
+
+        public string Username { get; set; }
+
+        public string Password { get; set; }
+
+        /// <summary>
+        /// The settings are one record, with no id: always 0.
+        /// </summary>
+        public int Id { get; set; }
+
+        /// <summary>
+        /// No connection test is kept in this program: always false.
+        /// </summary>
+        public bool ShowConnectionTestResults { get; set; }
+
+        /// <summary>
+        /// The other program's device sign-in options; none is stored here: always false.
+        /// </summary>
+        public bool PAAuthenticationOptions { get; set; }
+
+        /// <summary>
         /// Checks whether the authentication option is valid
         /// </summary>
         /// <param name="option">Authentication option</param>
