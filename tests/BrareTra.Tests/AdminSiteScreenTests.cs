@@ -254,9 +254,12 @@ namespace BrareTra.Tests
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
             int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
 
-            Assert.Equal("Mono", ((PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model).Name);
-            profiles.UpdateInline(id, "Name", "Mono floor 2");
-            profiles.UpdateInline(id, "CountAsPhysical", "true");
+            // the edit page's fields as its Save button posts them
+            var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
+            Assert.Equal("Mono", form.Name);
+            form.Name = "Mono floor 2";
+            form.CountAsPhysical = true;
+            Assert.True((bool)Field(Controller<PrinterProfileController>().Edit(form), "success"));
             var stored = _kernel.Get<IPrintProfileService>().Get(id);
             Assert.Equal("Mono floor 2", stored.Name);
             Assert.True(stored.CountAsPhysical);
@@ -483,7 +486,12 @@ namespace BrareTra.Tests
             var printer = new Printer { Name = "Old lobby printer", Host = "ws12" };
             _kernel.Get<IPrinterService>().Create(printer);
 
-            Assert.Equal(printer.DeviceId, ((List<PrinterListItem>)((PartialViewResult)Controller<QueueController>().AliasPrinterSelect("lobby")).Model).Single().DeviceId);
+            var names = Controller<QueueController>();
+            names.RouteData.Values["controller"] = "Queue";
+            Assert.Contains("value: PrinterAliases[" + printer.DeviceId + "]", Render(names, "~/Views/Queue/AliasPrinterSelect.cshtml", ((PartialViewResult)names.AliasPrinterSelect("lobby")).Model));
+            names.Request.Headers["Accept"] = "application/json";
+            var named = ((IEnumerable<object>)((JsonResult)names.AliasPrinterSelect("lobby")).Data).Single();
+            Assert.Equal("Old lobby printer (ws12)", named.GetType().GetProperty("Name").GetValue(named));
             var alias = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer.DeviceId };
             Assert.True((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
             Assert.False((bool)Field(Controller<QueueController>().AddAlias(alias), "success"));
