@@ -308,3 +308,33 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         }
     }
 }
+
+namespace BrareTra.RALNOTEC.Helpers
+{
+    /// <summary>
+    /// The MVC form helpers for the precompiled views that import this namespace and not
+    /// System.Web.Mvc.Html (the network settings' clean-up dialogs).
+    /// </summary>
+    public static class FormHelperImports
+    {
+        public static MvcHtmlString TextBoxFor<TModel, TProperty>(this HtmlHelper<TModel> html, Expression<Func<TModel, TProperty>> expression)
+        {
+            return InputExtensions.TextBoxFor(html, expression);
+        }
+
+        public static MvcHtmlString ValidationMessageFor<TModel, TProperty>(this HtmlHelper<TModel> html, Expression<Func<TModel, TProperty>> expression)
+        {
+            return ValidationExtensions.ValidationMessageFor(html, expression);
+        }
+
+        public static MvcHtmlString ValidationSummary(this HtmlHelper html)
+        {
+            return ValidationExtensions.ValidationSummary(html);
+        }
+
+        public static MvcHtmlString Hidden(this HtmlHelper html, string name)
+        {
+            return InputExtensions.Hidden(html, name);
+        }
+    }
+}

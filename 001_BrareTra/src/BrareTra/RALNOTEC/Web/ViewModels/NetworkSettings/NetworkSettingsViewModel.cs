@@ -147,6 +147,32 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings
         public bool PAAuthenticationOptions { get; set; }
 
         /// <summary>
+        /// The clean-up dialogs' members (AutoCleanupDetails, DirectoryCleanup): the hour and days of
+        /// the directory clean-up above, and its state.
+        /// </summary>
+        public int RunHour
+        {
+            get { return AutoCleanupActiveDirectoryTime.Hour; }
+            set { AutoCleanupActiveDirectoryTime = AutoCleanupActiveDirectoryTime.Date.AddHours(value); }
+        }
+
+        public int RecentDaysToKeep
+        {
+            get { return AutoCleanupActiveDirectoryDays; }
+            set { AutoCleanupActiveDirectoryDays = value; }
+        }
+
+        /// <summary>
+        /// No archive is kept in this program: always 0.
+        /// </summary>
+        public int ArchiveDaysToKeep { get; set; }
+
+        public PATaskState PATaskState
+        {
+            get { return AutoCleanupStatus; }
+        }
+
+        /// <summary>
         /// Checks whether the authentication option is valid
         /// </summary>
         /// <param name="option">Authentication option</param>
