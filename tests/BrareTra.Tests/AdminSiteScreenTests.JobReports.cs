@@ -211,6 +211,27 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ASimpleCannedReportContainerIsCreatedFromItsFormAndEditedOnIt()
+        {
+            AsAdministrator(() =>
+            {
+                var reports = Controller<CannedReportController>();
+                reports.CreateSimpleContainer(new BrareTra.RALNOTEC.Web.ViewModels.CannedReport.CreateSimpleContainerViewModel { ReportFriendlyName = "Monthly usage", DefaultDateRange = PADateRangeType.Today });
+                int total;
+                var stored = _kernel.Get<ICannedReportService>().GetContainers(new PagingInfo(), out total).Single();
+                Assert.Equal(new object[] { "Monthly usage", false, PADateRangeType.Today }, new object[] { stored.Name, stored.IsComposite, stored.RangeType });
+
+                var edit = WithForm(Controller<CannedReportController>(), "ContainerId", stored.ContainerId.ToString(), "ReportFriendlyName", "November usage");
+                edit.ControllerContext = new ControllerContext(new SessionContext(), new System.Web.Routing.RouteData(), edit);
+                var form = (BrareTra.RALNOTEC.Web.ViewModels.CannedReport.EditSimpleContainerViewModel)((ViewResult)edit.EditContainer(stored.ContainerId)).Model;
+                Assert.Equal("Monthly usage", form.ReportFriendlyName);
+                edit.EditSimpleContainer(stored.ContainerId);
+                stored = _kernel.Get<ICannedReportService>().GetContainer(stored.ContainerId);
+                Assert.Equal(new object[] { "November usage", false, PADateRangeType.Today }, new object[] { stored.Name, stored.IsComposite, stored.RangeType });
+            });
+        }
+
+        [Fact]
         public void ACannedReportContainersBuildIsATaskOfTheContainerRunNow()
         {
             AsAdministrator(() =>

@@ -35,15 +35,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Members
         private readonly ICannedReportService _cannedReportService;
         private readonly ICompanyService _companyService;
+        private readonly IPrinterService _printerService;
+        private readonly IUserService _userService;
+        private readonly IGroupService _groupService;
         #endregion //Members
 
         public CannedReportController(ICannedReportService cannedReportService, ICompanyService companyService,
             BrareTra.RALNOTEC.Tasks.IPATaskService taskService, INotifyTaskService notifyService, ISettingsRetrieveService settingsService,
-            BrareTra.RALNOTEC.Services.Reporting.IReportTaskService reportTaskService, IReportService reportService)
+            BrareTra.RALNOTEC.Services.Reporting.IReportTaskService reportTaskService, IReportService reportService,
+            IPrinterService printerService, IUserService userService, IGroupService groupService)
             : base(taskService, notifyService, settingsService, reportTaskService, reportService)
         {
             _cannedReportService = cannedReportService;
             _companyService = companyService;
+            _printerService = printerService;
+            _userService = userService;
+            _groupService = groupService;
         }
 
         #region Actions
@@ -109,7 +116,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult CreateSimpleContainer()
         {
-            return null;
+            return ContainerForm("CreateSimpleContainer", new CreateSimpleContainerViewModel());
         }
 
         [HttpPost]
@@ -117,7 +124,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult CreateSimpleContainer(
             CreateSimpleContainerViewModel createContainerViewModel)
         {
-            return null;
+            // the service creates a container by its name; the form's other fields are then stored on it
+            var container = new CreateSimpleContainerMapper().MapToDomain(createContainerViewModel);
+            var created = _cannedReportService.CreateDocument(container);
+            if (created.IsValid)
+            {
+                container.ContainerId = created.SavedId;
+                created = _cannedReportService.UpdateContainer(container);
+            }
+            return created.IsValid ? RedirectToAction("Index") : ContainerForm("CreateSimpleContainer", createContainerViewModel, created);
         }
 
         [HttpGet]
@@ -166,7 +181,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult EditContainer(int containerId)
         {
-            return null;
+            // every container is edited on the simple container's form: its shared fields and template
+            var container = _cannedReportService.GetContainer(containerId);
+            if (container == null)
+                return HttpNotFound();
+            return ContainerForm("EditSimpleContainer", new EditSimpleContainerMapper().MapToModel(container));
+        }
+
+        /// <summary>
+        /// The edit form's post (ASP EditSimpleContainer): its fields over the stored container's.
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditSimpleContainer(int containerId)
+        {
+            var container = _cannedReportService.GetContainer(containerId);
+            if (container == null)
+                return HttpNotFound();
+            var model = new EditSimpleContainerMapper().MapToModel(container);
+            TryUpdateModel(model);
+            new EditSimpleContainerMapper().MapToDomain(container, model);
+            var updated = _cannedReportService.UpdateContainer(container);
+            return updated.IsValid ? RedirectToAction("Index") : ContainerForm("EditSimpleContainer", model, updated);
         }
 
         [HttpGet]
@@ -262,6 +298,28 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             new EditSimpleContainerMapper().MapToDomain(container, model);
             var updated = _cannedReportService.UpdateContainer(container);
             return ResultJson(updated);
+        }
+
+        /// <summary>
+        /// A container form (ASP CreateSimpleContainer, EditSimpleContainer) with its lists: the templates,
+        /// printers, users and printer groups, the days and date ranges; and the signed-in user's options it
+        /// reads: this program limits no web user to printers, users or workstations.
+        /// </summary>
+        private ActionResult ContainerForm(string viewName, EditContainerViewModel model, ValidateResult result = null)
+        {
+            foreach (var error in result == null ? Enumerable.Empty<string>() : result.Errors.Select(e => e.Message))
+                ModelState.AddModelError(string.Empty, error);
+            int total;
+            var printers = _printerService.Search(new PrinterSearchCriteria(), new PagingInfo { PageSize = int.MaxValue }, out total)
+                .Select(p => new SelectListItem { Value = p.PrinterId.ToString(), Text = p.Name }).ToList();
+            model.AvailableSubReportTemplates = LoadList().Select(t => new SelectListItem { Value = t.Id, Text = t.Name, Selected = t.Id == model.TemplateId }).ToList();
+            model.AvailableEligiblePrinters = model.AvailableDistributionPrinters = printers;
+            model.AvailableEligibleUsers = _userService.GetAll(false).Select(u => new SelectListItem { Value = u.UserId.ToString(), Text = u.DisplayName ?? u.NetworkName }).ToList();
+            model.AvailableEligiblePrinterGroups = _groupService.List(PAGroupMembershipType.Printer).Select(g => new SelectListItem { Value = g.GroupId.ToString(), Text = g.Name }).ToList();
+            model.AvailableDays = System.Enum.GetNames(typeof(System.DayOfWeek)).Select(d => new SelectListItem { Value = d, Text = d }).ToList();
+            model.AvailableDateRanges = System.Enum.GetNames(typeof(PADateRangeType)).Select(r => new SelectListItem { Value = r, Text = r }).ToList();
+            Session[RuntimeSessionKey.User] = new WebUserOptions();
+            return View(viewName, model);
         }
 
         List<SubReportTemplateListItemViewModel> LoadList()

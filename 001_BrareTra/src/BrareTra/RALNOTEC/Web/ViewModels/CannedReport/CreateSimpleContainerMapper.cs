@@ -4,16 +4,19 @@ using System.Web;
 namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
 {
     /// <summary>
-    /// Both directions are empty, so mapping a simple container changes neither object.
+    /// The container form's shared fields (EditContainerMapper); a simple container is never composite.
     /// </summary>
-    public class CreateSimpleContainerMapper : BaseModelMapper<CreateSimpleContainerViewModel, BrareTra.RALNOTEC.Models.CannedReportContainer>
+    public class CreateSimpleContainerMapper : EditContainerMapper<CreateSimpleContainerViewModel>
     {
         public override void MapToDomain(Models.CannedReportContainer existingDomain, CreateSimpleContainerViewModel model)
         {
+            base.MapToDomain(existingDomain, model);
+            existingDomain.IsComposite = false;
         }
 
         public override void MapToModel(CreateSimpleContainerViewModel existingModel, Models.CannedReportContainer domainModel)
         {
+            base.MapToModel(existingModel, domainModel);
         }
     }
 }

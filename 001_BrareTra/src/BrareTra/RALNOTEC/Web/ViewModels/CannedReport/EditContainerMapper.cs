@@ -1,5 +1,8 @@
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
+using System;
+using System.Collections.Generic;
+using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
 {
@@ -14,6 +17,67 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public bool TableOfContentsEnabled { get; set; } = true;
         public bool TitlePageEnabled { get; set; } = true;
         public EvnoNiaPaperSize PaperType { get; set; }
+
+        // the container forms' shared fields (ASP EditContainerSharedFields and the forms rendering it): the
+        // name, template and date range are the container's; eligibility and the schedule defaults have no
+        // place on a container and are shown only; lists of what this program does not keep stay empty
+        public string ReportFriendlyName { get { return Name; } set { Name = value; } }
+        public string TemplateId { get; set; }
+        public PADateRangeType DefaultDateRange { get; set; }
+        public DateTime? DateFrom { get; set; }
+        public DateTime? DateTo { get; set; }
+        public object breadCrumbsViewModel { get; set; }
+        public SearchParametersViewModel SearchParameters { get; set; } = new SearchParametersViewModel();
+        public List<SelectListItem> AvailableSubReportTemplates { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableEligiblePrinters { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableEligibleUsers { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableEligibleWorkstations { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableEligiblePrinterGroups { get; set; } = new List<SelectListItem>();
+        public List<string> SelectedEligiblePrinterIds { get; set; } = new List<string>();
+        public List<string> SelectedEligibleUserIds { get; set; } = new List<string>();
+        public List<string> SelectedEligibleWorkstationIds { get; set; } = new List<string>();
+        public List<string> SelectedEligiblePrinterGroupIds { get; set; } = new List<string>();
+        public List<SelectListItem> AvailableDays { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableDateRanges { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableFileTypes { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableDistributionPrinters { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableServices { get; set; } = new List<SelectListItem>();
+        public DayOfWeek DefaultDay { get; set; }
+        public DateTime? DefaultStartDateTime { get; set; }
+        public string DefaultOutputFormat { get; set; }
+        public string DefaultDistributionEmail { get; set; }
+        public int DefaultPrinterId { get; set; }
+        public string DefaultService { get; set; }
+        public string DefaultGroupingLevel { get; set; }
+        public string DefaultScheduledTime { get; set; }
+    }
+
+    /// <summary>The report search parameters of the container forms: grouping levels and services (none kept here).</summary>
+    public class SearchParametersViewModel
+    {
+        public List<SelectListItem> AvailableGroupingLevels { get; set; } = new List<SelectListItem>();
+        public List<SelectListItem> AvailableServices { get; set; } = new List<SelectListItem>();
+    }
+
+    /// <summary>What the container forms read of the signed-in user (Session[RuntimeSessionKey.User]).</summary>
+    public interface IUserOptions
+    {
+        bool IsWebUserPrinterSpecific { get; }
+        bool IsWebUserUserSpecific { get; }
+        bool IsWebUserWorkstationSpecific { get; }
+    }
+
+    /// <summary>A web user of this program: none is limited to some printers, users or workstations.</summary>
+    public class WebUserOptions : IUserOptions
+    {
+        public bool IsWebUserPrinterSpecific { get { return false; } }
+        public bool IsWebUserUserSpecific { get { return false; } }
+        public bool IsWebUserWorkstationSpecific { get { return false; } }
+    }
+
+    public static class RuntimeSessionKey
+    {
+        public const string User = "User";
     }
     /// <summary>
     /// Shared by edit forms whose view model derives from EditContainerViewModel; new() lets the
@@ -37,6 +101,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             // Paper size is stored as the enum's integer value, so renumbering EvnoNiaPaperSize
             // changes the meaning of saved containers.
             existingDomain.ReportPaperSize = (int)model.PaperType;
+            existingDomain.ReportTemplateResourceName = model.TemplateId;
+            existingDomain.RangeType = model.DefaultDateRange;
+            existingDomain.CustomRangeStart = model.DateFrom;
+            existingDomain.CustomRangeEnd = model.DateTo;
         }
 
         public override void MapToModel(TViewModel existingModel, CannedReportContainer domainModel)
@@ -53,6 +121,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             // A stored integer with no matching enum member still casts without error and yields
             // an unnamed EvnoNiaPaperSize value.
             existingModel.PaperType = (EvnoNiaPaperSize)domainModel.ReportPaperSize;
+            existingModel.TemplateId = domainModel.ReportTemplateResourceName;
+            existingModel.DefaultDateRange = domainModel.RangeType;
+            existingModel.DateFrom = domainModel.CustomRangeStart;
+            existingModel.DateTo = domainModel.CustomRangeEnd;
         }
     }
 }
