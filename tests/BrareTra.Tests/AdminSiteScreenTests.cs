@@ -1226,6 +1226,39 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CustomFieldExportToADownloadIsDownloadedFromTheExportList()
+        {
+            string payload = Path.Combine(Path.GetTempPath(), "braretra-cfdownload-" + Guid.NewGuid().ToString("N"));
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = new TaskSettings { WorkingFolderPath = payload, PayloadDirectoryPath = payload } });
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+            var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            new CustomFieldService().CreateField(field);
+            var export = new BrareTra.RALNOTEC.CustomFieldImportExport.PA7CustomFieldValuesFileExporter { Name = "Projects out", FieldId = field.FieldId, Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationDownload() };
+            var tasks = _kernel.Get<IPATaskService>();
+            tasks.CreateTemporaryTask(export);
+            var run = new PATaskStatus { TaskId = export.TaskId, Name = "Projects out", TaskClass = PATaskClass.CustomFieldExport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            tasks.CreateStatus(run);
+            try
+            {
+                // the task runner's run keeps the file in the run's payload folder
+                string data = Path.Combine(payload, run.TaskStatusId.ToString());
+                Directory.CreateDirectory(data);
+                Directory.CreateDirectory(Path.Combine(payload, "work"));
+                Assert.Equal(PATaskResultState.Success, tasks.GetTask(export.TaskId).ExecuteAsync(new TaskConcierge(Path.Combine(payload, "work"), data)).Result.State);
+
+                var file = (FilePathResult)CustomFieldImports().Download(export.TaskId);
+
+                Assert.Equal(Path.Combine(data, export.TaskId + ".csv"), file.FileName);
+            }
+            finally
+            {
+                Directory.Delete(payload, true);
+            }
+        }
+
+        [Fact]
         public void StoredJobMergeExportIsRunNowByTheTaskRunnersSchedule()
         {
             var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter

@@ -234,9 +234,10 @@ namespace BrareTra.Tests
     {
         public readonly List<string> Events = new List<string>();
 
-        public TaskConcierge(string workingPath)
+        public TaskConcierge(string workingPath, string dataPath = null)
         {
-            WorkingPath = DataPath = workingPath;
+            WorkingPath = workingPath;
+            DataPath = dataPath ?? workingPath;
         }
 
         public bool CancelRequested { get; private set; }

@@ -193,7 +193,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         public Tasks.PATaskWithStatus GetExporterWithStatus(int id)
         {
-            return null;
+            return ListExportersWithStatus().Find(e => e.Task.TaskId == id);
         }
 
         /// <summary>

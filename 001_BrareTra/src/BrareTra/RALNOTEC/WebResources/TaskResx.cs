@@ -19,4 +19,12 @@ namespace Resources
         public static string InitiatedByAlert { get { return "Started by an alert"; } }
         public static string InitiatedByUser { get { return "Started by a user"; } }
     }
+
+    /// <summary>
+    /// Texts of the custom field export list (its row's download link).
+    /// </summary>
+    public static class CustomFieldExport
+    {
+        public static string Download { get { return "Download"; } }
+    }
 }

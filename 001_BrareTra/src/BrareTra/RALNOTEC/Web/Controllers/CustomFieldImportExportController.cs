@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
+using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -50,6 +51,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private readonly ICustomFieldImportExportService _service;
         private readonly ICustomFieldService _customFieldService;
+        private readonly ISettingsRetrieveService _settingsService;
 
         #region Constructor, Controller Actions
 
@@ -67,6 +69,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             _service = service;
             _customFieldService = customFieldService;
+            _settingsService = settingsService;
         }
 
         [HttpGet]
@@ -292,6 +295,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return View("EditExport", export);
 #endif
+        }
+
+        /// <summary>
+        /// The file of an export's latest run (the list's ExportListButtonsColumn): a Download
+        /// destination keeps it in the run's payload folder.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Download(int id)
+        {
+            PATaskStatus run = _service.GetExporterWithStatus(id)?.Status;
+            string folder = run == null ? null : Path.Combine(_settingsService.GetTaskSettings().PayloadDirectoryPath, run.TaskStatusId.ToString());
+            string file = folder != null && Directory.Exists(folder) ? Directory.GetFiles(folder).FirstOrDefault() : null;
+            if (file == null)
+                return HttpNotFound();
+            return File(file, MimeMapping.GetMimeMapping(file), Path.GetFileName(file));
         }
 
         [HttpGet]

@@ -125,6 +125,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
 		public PAExportDestinationType ExportDestinationType { get; set; }
 
 		public TaskStatusViewModel Status { get; set; }
+
+		/// <summary>The export's task, as the row's buttons (ExportListButtonsColumn) link it.</summary>
+		public int Id => TaskId;
 	}
 }
 
