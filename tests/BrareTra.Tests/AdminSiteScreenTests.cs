@@ -913,24 +913,25 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UserIsAddedToAGroupAndRemoved()
+        public void UserIsAddedToAGroupAndRemovedOnTheChangeMembersPage()
         {
             int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
             Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
             int groupId = TopLevelGroups().Single().GroupId;
-            Func<string, ActionResult> list = action => action == "Members"
-                ? Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)
-                : Controller<GroupsController>().ChangeMembers(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
-            Func<ActionResult, IEnumerable<int>> userIds = result => ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)result).Model).MembershipItems.Cast<User>().Select(u => u.UserId);
+            Func<IEnumerable<bool>> checkedRows = () => ((BrareTra.RALNOTEC.Web.ViewModels.Group.GroupWebGridPage)((ViewResult)Controller<GroupsController>().ChangeMembers(new PagingInfo(), new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)).Model).Items
+                .Cast<BrareTra.RALNOTEC.Web.ViewModels.Group.GroupMemberRow>().Where(r => r.ObjectId == userId).Select(r => r.Checked);
+            Func<ActionResult> members = () => Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
 
-            Assert.Equal(new[] { userId }, userIds(list("ChangeMembers")));
-            Controller<GroupsController>().AddMember(userId, groupId);
-            Assert.Equal(new[] { userId }, userIds(list("Members")));
-            Assert.Empty(userIds(list("ChangeMembers")));
+            Assert.Equal(new[] { false }, checkedRows());
+            // the page's form: the checked user joins the group
+            Controller<GroupsController>().ChangeMembers(groupId, null, new List<int> { userId });
+            Assert.Equal(new[] { true }, checkedRows());
+            Assert.Equal(new[] { userId }, ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)members()).Model).MembershipItems.Cast<User>().Select(u => u.UserId));
             Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
 
-            Controller<GroupsController>().RemoveMember(userId, groupId);
-            Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
+            // unchecked, the user leaves it
+            Controller<GroupsController>().ChangeMembers(groupId, null, null);
+            Assert.Equal("_NoMemberForm", ((PartialViewResult)members()).ViewName);
         }
 
         private int CreateGroup(string name, PAGroupMembershipType type, int parentGroupId)

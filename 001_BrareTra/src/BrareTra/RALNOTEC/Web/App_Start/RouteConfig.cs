@@ -15,6 +15,10 @@ namespace BrareTra.RALNOTEC.Web
             routes.MapRoute("AccessDenied", "AccessDenied",
                 new { controller = "Error", action = "AuthorizedError" });
 
+            // The change members page (~/Views/Groups/ChangeMembers) posts to Group/ChangeMembers.
+            routes.MapRoute("GroupChangeMembers", "Group/ChangeMembers",
+                new { controller = "Groups", action = "ChangeMembers" });
+
             routes.MapRoute("Default", "{controller}/{action}/{id}",
                 new { controller = "Home", action = "Index", id = UrlParameter.Optional });
         }

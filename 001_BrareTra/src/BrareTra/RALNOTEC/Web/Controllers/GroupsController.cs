@@ -235,11 +235,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         #region MemberListActions
-        [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ChangeMembers(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)
         {
             var group = _groupService.Get(groupId);
+            // Asked for as a page (not the manage page's child list): every user or printer, the
+            // group's members checked, to change them at once.
+            if (!ControllerContext.IsChildAction && !Request.IsAjaxRequest())
+            {
+                ViewData["SearchText"] = searchCriteria.SearchText;
+                return View(new GroupWebGridPage { GroupId = groupId, GroupType = group.Type, Items = MemberRows(group, searchCriteria.SearchText) });
+            }
             var model = new MemberListViewModel();
             var noItems = false;
             var totalMembers = 0;
@@ -284,6 +290,44 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_ChangeMemberList", model);
         }
         
+        /// <summary>
+        /// The change members page's form: of the users or printers it listed (those the search
+        /// text finds), the checked ones become members of the group and the others leave it.
+        /// </summary>
+        [HttpPost]
+        public ActionResult ChangeMembers(int groupId, string searchText, List<int> memberIds)
+        {
+            var group = _groupService.Get(groupId);
+            if (group == null)
+                return HttpNotFound();
+            foreach (GroupMemberRow row in MemberRows(group, searchText))
+            {
+                if (memberIds != null && memberIds.Contains(row.ObjectId))
+                    _groupService.AddPrinterToGroup(row.ObjectId, groupId);
+                else if (row.Checked)
+                    _groupService.RemovePrinterFromGroup(row.ObjectId, groupId);
+            }
+            return RedirectToAction("ChangeMembers", new { groupId, searchText });
+        }
+
+        /// <summary>The group's members (checked) and the other users or printers, by name.</summary>
+        private List<GroupMemberRow> MemberRows(Group group, string searchText)
+        {
+            bool printers = group.Type == PAGroupMembershipType.Printer;
+            var members = printers ? _groupService.GetPrintersInGroup(group.GroupId, searchText, 1, int.MaxValue) : _groupService.GetUsersInGroup(group.GroupId, true, searchText, 1, int.MaxValue);
+            var others = printers ? _groupService.GetPrintersNotInGroup(group.GroupId, searchText, 1, int.MaxValue) : _groupService.GetUsersNotInGroup(group.GroupId, true, searchText, 1, int.MaxValue);
+            return members.Select(m => Row(m, true)).Concat(others.Select(m => Row(m, false))).OrderBy(r => r.Username).ToList();
+        }
+
+        private static GroupMemberRow Row(IBrareTraModelBase member, bool isMember)
+        {
+            var user = member as User;
+            var printer = member as Printer;
+            return user != null
+                ? new GroupMemberRow { ObjectId = user.UserId, Checked = isMember, Username = user.UserName, Domain = user.Domain }
+                : new GroupMemberRow { ObjectId = printer.DeviceId, Checked = isMember, Username = printer.Name };
+        }
+
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult Members(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)

@@ -8,6 +8,21 @@ namespace ASP
     // The members that precompiled views call as their own (T, Txt, Script, Stylesheet, ScriptBlock): each
     // view's generated class is partial, and these parts join it.
 
+    public partial class _Views_Groups_ChangeMembers_cshtml
+    {
+        /// <summary>A row's check box: checked for a member, posted with the page's form (PostForm) as memberIds.</summary>
+        private IHtmlString GetCheckboxControl(dynamic item)
+        {
+            return new HtmlString("<input type=\"checkbox\" form=\"PostForm\" name=\"memberIds\" value=\"" + item.ObjectId + "\"" + (item.Checked ? " checked=\"checked\"" : "") + " />");
+        }
+
+        /// <summary>A row's name, its check box's label.</summary>
+        private IHtmlString GetAnchorControl(dynamic item)
+        {
+            return new HtmlString("<label>" + HttpUtility.HtmlEncode((string)item.Username) + "</label>");
+        }
+    }
+
     public partial class _Views_SecureJobs_Edit_cshtml
     {
         public string T(string text) { return Libs.Localize(text); }
