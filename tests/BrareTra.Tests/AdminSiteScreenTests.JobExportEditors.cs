@@ -111,6 +111,19 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
         }
 
         [Fact]
+        public void FixedWidthColumnRowsSetAColumnsWidthAndRemoveAnother()
+        {
+            var created = (RedirectToRouteResult)JobExportForm("Name", "Widths", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", Path.GetTempPath(),
+                "Columns[0].ColumnKey", "UserName", "Columns[0].DisplayName", "User", "Columns[1].ColumnKey", "DocumentName", "Columns[1].DisplayName", "Document").CreateExport(PAJobExporterType.FixedWidth, PAExportDestinationType.NetworkFolder);
+            int id = (int)created.RouteValues["id"];
+
+            Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnUpdate("User", id, 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min));
+            Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnRemove("Document", id));
+            var columns = ((EditExportViewModel)((ViewResult)Controller<JobExportController>().ExporterColumnEdit(id)).Model).Columns;
+            Assert.Equal(new object[] { "UserName", 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min, id }, new object[] { columns.Single().ColumnKey, columns.Single().Size, columns.Single().DefaultValue, columns.Single().Aggregate, columns.Single().Filter });
+        }
+
+        [Fact]
         public void AccountingRunIsRecordedUnderItsTaskStatusAndStopsAtItsStoredProcedure()
         {
             Assert.Equal("Success", ((ContentResult)Controller<JobExportController>().AccountingRunStart()).Content);

@@ -16,6 +16,9 @@ namespace BrareTra.RALNOTEC.Web {
             bundles.Add(new StyleBundle("~/Content/css").Include(
                       "~/Content/site.css"));
 
+            // the job export column rows' scripts (ASP ColumnListRowFixedWidth): none of this program's
+            bundles.Add(new ScriptBundle("~/bundles/JobExport/exporterinfo"));
+
         }
     }
 }

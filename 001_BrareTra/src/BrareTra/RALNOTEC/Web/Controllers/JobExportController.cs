@@ -635,6 +635,52 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return RedirectToAction("EditExport", new { id });
 		}
 
+		/// <summary>
+		/// GET: /JobExport/ExporterColumnEdit?filter=N&amp;id=column: the export's columns with their widths, totals and
+		/// texts (the fixed-width rows), the column named id in its edit row.
+		/// </summary>
+		[HttpGet]
+		public ActionResult ExporterColumnEdit(int filter, string id = null)
+		{
+			ViewBag.EditedColumn = id;
+			return WithExporter(filter, exporter => View("ExporterColumns/FixedWidthColumns", ToViewModel(exporter)));
+		}
+
+		/// <summary>POST: /JobExport/ExportColumnUpdate, a column's edit row: its width, the text of a placeholder column and its total.</summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		public ActionResult ExportColumnUpdate(string name, int filter, int size, string defaultValue, PAAggregationType aggregate)
+		{
+			return WithExporter(filter, exporter =>
+			{
+				var column = exporter.Columns.FirstOrDefault(c => c.DisplayName == name);
+				if (column == null)
+					return Json(new { success = false, errors = new[] { "The export has no column of that name." } });
+				column.Width = size;
+				column.DummyText = defaultValue;
+				column.AggregationType = aggregate;
+				var result = _exportService.Update(exporter);
+				return result.Success ? RedirectToAction("ExporterColumnEdit", new { filter }) : (ActionResult)ValidateResultJson(result);
+			});
+		}
+
+		/// <summary>POST: /JobExport/ExportColumnRemove, a column's remove row: the column named taken out (RemoveColumn).</summary>
+		[HttpPost]
+		[ValidateAntiForgeryToken]
+		public ActionResult ExportColumnRemove(string name, int filter)
+		{
+			var column = _exportService.Get(filter)?.Columns.FirstOrDefault(c => c.DisplayName == name);
+			var result = (JsonResult)RemoveColumn(filter, column?.ColumnKey);
+			return (bool)((dynamic)result.Data).success ? RedirectToAction("ExporterColumnEdit", new { filter }) : (ActionResult)result;
+		}
+
+		/// <summary>GET: /JobExport/ExportFilter/N, back from the column rows to the export's page.</summary>
+		[HttpGet]
+		public ActionResult ExportFilter(int id)
+		{
+			return RedirectToAction("EditExport", new { id });
+		}
+
         [HttpGet]
         public ActionResult EditJobAccountingExport()
         {
@@ -901,7 +947,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				ExportId = exporter.TaskId, Name = exporter.Name, IsSchedulable = exporter.IsSchedulable, SendEmailNotification = exporter.SendEmailNotification,
 				DateFormat = exporter.DateFormat, TimeFormat = exporter.TimeFormat, DecimalPlaces = exporter.DecimalPlaces, CharactersToStrip = exporter.CharactersToStrip,
 				ReportType = exporter.OutputType, ExporterViewModel = exporterViewModel,
-				Columns = (exporter.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).ToList(),
+				Columns = (exporter.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).Select(c => { c.Filter = exporter.TaskId; c.Type = exporter.ExporterType; return c; }).ToList(),
 				SearchCriteriaModel = JobSearchCriteriaModel(exporter.SearchCriteria ?? new JobSearchCriteria()),
 				ValidDateFormats = GeneralSettings.SupportedDateFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
 				ValidTimeFormats = GeneralSettings.SupportedTimeFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),

@@ -98,6 +98,45 @@ namespace ASP
                 : searches.ListAllForUser(BrareTra.RALNOTEC.Security.PrincipalExtensions.IntId(user)).Select(s => s.Name);
             return new[] { exportName }.Concat(saved);
         }
+
+        /// <summary>The totals a column can take (none, min, max, …), each allowed for any column action.</summary>
+        public static System.Collections.Generic.List<ColumnAggregate> Aggregates()
+        {
+            return Enum.GetValues(typeof(BrareTra.RALNOTEC.Models.PAAggregationType)).Cast<BrareTra.RALNOTEC.Models.PAAggregationType>()
+                .Select(a => new ColumnAggregate { Value = a, Name = a.ToString() }).ToList();
+        }
+
+        /// <summary>The drop-down of a column's totals, as given.</summary>
+        public static IHtmlString AllRowAggregatesList(IHtmlString dropDown)
+        {
+            return dropDown;
+        }
+
+        /// <summary>The script bundle of the export column rows.</summary>
+        public static string BrareTra_RALNOTEC_Web_Scripts_JobExport_exporterinfo()
+        {
+            return "~/bundles/JobExport/exporterinfo";
+        }
+    }
+
+    public class ColumnAggregate
+    {
+        public BrareTra.RALNOTEC.Models.PAAggregationType Value { get; set; }
+        public string Name { get; set; }
+
+        public bool IsEnabled(BrareTra.RALNOTEC.Web.ViewModels.JobExport.PAColumnAction action)
+        {
+            return true;
+        }
+    }
+
+    public static class WebPageExtensions
+    {
+        /// <summary>The script tags of a bundle's files.</summary>
+        public static IHtmlString BundleTag(System.Web.Mvc.HtmlHelper html, string bundlePath)
+        {
+            return System.Web.Optimization.Scripts.Render(bundlePath);
+        }
     }
 }
 

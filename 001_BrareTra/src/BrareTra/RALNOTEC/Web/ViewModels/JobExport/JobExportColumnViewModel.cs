@@ -127,10 +127,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		/// <summary>The column's name, action and total as the column list's rows read them.</summary>
 		// The add-column list's row (ASP ColumnListEdit): the exporter's kind and the column's output.
 		public int JobExportKey { get; set; }
-		public string DisplayText { get { return DisplayName; } set { DisplayName = value; } }
+		public string DisplayText { get; set; }
 		public JobExporterKind ExporterType { get; set; }
 		public JobExporterKind ExportEntity { get; set; }
-		public PAJobExportOutputType OutputType { get { return ReportType; } set { ReportType = value; } }
+		public PAJobExportOutputType OutputType { get; set; }
+
+		// The fixed-width column rows (ASP ColumnListRowFixedWidth, …Edit): the export (Filter) and its kind
+		// (Type), the column's width and the text a placeholder column writes; no column of this program has a
+		// bandwidth, so Bandwidth stays 0.
+		public int Size { get { return Width; } }
+		public string DefaultValue { get { return DummyText; } }
+		public int Filter { get; set; }
+		public PAJobExporterType Type { get; set; }
+		public int Bandwidth { get; set; }
 
 		public string Name { get { return DisplayName; } }
 		public PAColumnAction Action { get { return ColumnAction; } }
