@@ -67,6 +67,7 @@ namespace BrareTra.Tests
             public override HttpRequestBase Request { get; } = new LocalRequest();
             public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
             public override HttpResponseBase Response { get; } = new StatusResponse();
+            public override HttpApplication ApplicationInstance { get; set; }
         }
 
         private class StatusResponse : HttpResponseBase
@@ -86,6 +87,7 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
+            public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
         }
 
@@ -120,6 +122,9 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
             Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+            // the edit page's details tab shows what was saved
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.Equal("j@example.com", ((BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.DetailsTabContent(id)).Model).PrimaryEmailAddress);
 
             Assert.True((bool)Field(users.Delete(id), "Success"));
             Assert.Empty(SearchUsers(users, "smith"));
@@ -233,6 +238,8 @@ namespace BrareTra.Tests
 
             Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));
             Assert.Equal(ids["Staff"].ToString(), _database.Query("SELECT DefaultUserProfileId FROM SystemSettings"));
+            // the page's picker shows it
+            Assert.Equal(ids["Staff"], ((Profiles.IndexViewModel)((ViewResult)profiles.Index()).Model).SelectedDefaultProfile);
         }
 
         [Fact]
@@ -305,7 +312,7 @@ namespace BrareTra.Tests
             var fields = Controller<CustomFieldController>();
 
             var values = (CustomFieldWebGridPage)((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
-            Assert.Equal("P100", values.Items.Cast<CustomFieldValueListItem>().Single().Code);
+            Assert.Equal("P100", values.CustomFieldValueListItems.Single().Value);
 
             Assert.True((bool)Field(fields.DeleteField(fieldId), "Success"));
             Assert.Empty(((ManageViewModel)((ViewResult)fields.Manage()).Model).Fields);
@@ -320,6 +327,23 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("Delete", new[] { fieldId }), "Success"));
             Assert.Null(_kernel.Get<ICustomFieldService>().GetField(fieldId));
+        }
+
+        [Fact]
+        public void CustomFieldValuesPageListsSavesTypedCodesAndDeletesTheChosenValues()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            var added = (CreateValueViewModel)((ViewResult)Controller<CustomFieldController>().NewValue(fieldId)).Model;
+            added.Code = "P100";
+            Controller<CustomFieldController>().CreateValue(added);
+            int valueId = _kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0).Single().ValueId;
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
+            var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
+            Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+
+            Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
+            Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));
         }
 
         [Fact]
@@ -388,7 +412,12 @@ namespace BrareTra.Tests
             var stored = _kernel.Get<ISettingsService>().GetNetworkSettings();
             Assert.Equal("Staff no.", stored.PINLabel);
             Assert.Equal(PANetworkType.PADatabase, stored.NetworkType);
-            Assert.Equal("Staff no.", ((BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model).PINLabel);
+            Assert.IsType<RedirectToRouteResult>(Controller<NetworkSettingsController>().Edit(new FormCollection { { "ServerName", "ldap.example" }, { "ServerPort", "389" }, { "Username", "svc" } }));
+            Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(NetworkSettingsController).Assembly).Exists("~/Views/NetworkSettings/Edit.cshtml"));
+            var page = (BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings.NetworkSettingsViewModel)((ViewResult)Controller<NetworkSettingsController>().Edit()).Model;
+            Assert.Equal("Staff no.", page.PINLabel);
+            Assert.Equal("ldap.example", page.ServerName);
+            Assert.Equal("svc", _kernel.Get<ISettingsService>().GetNetworkSettings().ServiceUsername);
         }
 
         [Fact]
@@ -504,17 +533,26 @@ namespace BrareTra.Tests
             _kernel.Get<IQueueService>().CreateQueue(queue);
             _database.Execute("INSERT INTO RemotePrintServiceType (RemotePrintServiceTypeId, Name) VALUES (1, 'Remote print');" +
                 "INSERT INTO RemotePrintServiceUser (RemotePrintServiceUserId, UserId, Name, RemotePrintServiceTypeId) VALUES (7, 1, 'jsmith@example.com', 1), (8, 2, 'ann@example.com', 1);");
+            var queues = Controller<QueueController>();
+            queues.RouteData.Values["controller"] = "Queue";
             var search = new BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserSearchViewModel { QueueId = queue.QueueId, SearchText = "SMITH", UserType = PaQueueRemotePrintServiceUsersType.User };
-            var found = (BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserWebGridModel)((PartialViewResult)Controller<QueueController>().SearchUser(new PagingInfo(), search)).Model;
-            Assert.Equal(7, found.Items.Cast<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>().Single().ObjectId);
+            var found = (BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserWebGridModel)((PartialViewResult)queues.SearchUser(new PagingInfo(), search)).Model;
+            Assert.Equal(7, found.RemotePrintServiceUsers.Single().RemotePrintServiceUserID);
+            var form = ((PartialViewResult)queues.AddRemotePrintServiceUser(queue.QueueId)).Model;
+            Assert.Contains("<option value=\"1\">Remote print</option>", Render(queues, "~/Views/Queue/AddRemotePrintServiceUser.cshtml", form));
 
-            var add = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, ObjectIds = "7,8", Type = PaQueueRemotePrintServiceUsersType.User };
-            Assert.True((bool)Field(Controller<QueueController>().SaveNewRemotePrintServiceUsers(add), "success"));
-            add.ObjectIds = "8";
-            Assert.True((bool)Field(Controller<QueueController>().RemoveRemotePrintServiceUsers(add).Result, "success"));
+            // a user by name on the user form, a group chosen on the group form; then one removed
+            var add = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, AccountName = "JSMITH@example.com", RemotePrintServiceId = 1, AccountSecurityType = PaQueueRemotePrintServiceUsersType.User };
+            Assert.True((bool)Field(queues.SaveNewRemotePrintServiceUsers(add), "success"));
+            var groups = (BrareTra.RALNOTEC.Web.ViewModels.Group.TreeListViewModel)((PartialViewResult)queues.AddRemotePrintServiceUserGroup(queue.QueueId)).Model;
+            Assert.Contains("name=\"RemoteServGroupName\" type=\"radio\" value=\"8\" /> ann@example.com", Render(queues, "~/Views/Queue/AddRemotePrintServiceUserGroup.cshtml", groups));
+            var group = new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddRemotePrintServiceUserViewModel { QueueId = queue.QueueId, RemoteServGroupName = "8", Type = PaQueueRemotePrintServiceUsersType.Group };
+            Assert.True((bool)Field(queues.SaveNewRemotePrintServiceUsers(group), "success"));
+            Assert.True((bool)Field(queues.RemoveRemotePrintServiceUsers(group).Result, "success"));
 
-            var list = (List<BrareTra.RALNOTEC.Web.ViewModels.Queue.RemotePrintServiceUserViewModel>)((PartialViewResult)Controller<QueueController>().RemotePrintServiceUserList(queue.QueueId)).Model;
-            Assert.Equal("jsmith@example.com", list.Single().ObjectDisplayName);
+            var list = ((PartialViewResult)queues.RemotePrintServiceUserList(queue.QueueId)).Model;
+            Assert.Contains("<td>jsmith@example.com</td><td>User</td>", Render(queues, "~/Views/Queue/RemotePrintServiceUserList.cshtml", list));
+            Assert.DoesNotContain("ann@example.com", Render(queues, "~/Views/Queue/RemotePrintServiceUserList.cshtml", list));
         }
 
         [Fact]
@@ -664,13 +702,16 @@ namespace BrareTra.Tests
         {
             InsertReleaseJob(1, FenvoVoJobStatus.QueueFailed, 0);
             InsertReleaseJob(2, FenvoVoJobStatus.Complete, 0);
-            Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.QueueFailed).Single().ReleaseJobId);
+            var failedJobs = Controller<ReleaseJobsController>();
+            failedJobs.Url = new UrlHelper(failedJobs.ControllerContext.RequestContext, new RouteCollection());
+            var page = (ReleaseJobListViewModel)((ViewResult)failedJobs.FailedJobs()).Model;
+            Assert.Equal(1, page.Items.Cast<ReleaseJobView>().Single().Id);
 
-            Controller<ReleaseJobsController>().RetryFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(1, null);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.QueueFailed));
             Assert.Equal(1, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleaseJobId);
 
-            Controller<ReleaseJobsController>().DeleteFailedJobs(new List<int> { 1 });
+            Controller<ReleaseJobsController>().FailedJobs(null, 1);
             Assert.Empty(ReleaseJobs(FenvoVoJobStatus.Pending));
             Assert.Single(ReleaseJobs(FenvoVoJobStatus.Complete));
         }

@@ -320,14 +320,74 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult IdsProcess(string method, int[] ids)
         {
             var result = new ValidateResult();
-            if (!string.Equals(method, "Delete", StringComparison.OrdinalIgnoreCase))
+            bool values = string.Equals(method, "DeleteValue", StringComparison.OrdinalIgnoreCase);
+            if (!values && !string.Equals(method, "Delete", StringComparison.OrdinalIgnoreCase))
             {
                 result.AddError("No such action on the chosen fields.", "method");
                 return ResultJson(result);
             }
             foreach (int id in ids ?? new int[0])
-                result.Merge(_service.DeleteField(id));
+                result.Merge(values ? _service.DeleteFieldValue(id) : _service.DeleteField(id));
             return ResultJson(result);
+        }
+
+        /// <summary>
+        /// The rows of the values page's grid (its Ajax read, with the page's fieldId and parentValueId): each
+        /// value's id, code (ID, which the grid edits), description and active state.
+        /// </summary>
+        [HttpPost]
+        [AjaxOnly]
+        public ActionResult CustomKeyFetch(int fieldId, int parentValueId = 0)
+        {
+            var rows = _service.GetFieldValues(fieldId, parentValueId)
+                .Select(v => new { v.ValueId, ID = v.Code, v.Description, Extra = v.IsActive ? "Active" : "Inactive" }).ToList();
+            return Json(new { data = rows, total = rows.Count });
+        }
+
+        /// <summary>
+        /// The values page's Save button: the codes typed in the grid (ids[i] takes codes[i]).
+        /// </summary>
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [AjaxOnly]
+        public ActionResult CustomKeySave(int[] ids, string[] codes)
+        {
+            var result = new ValidateResult();
+            for (int i = 0; i < (ids ?? new int[0]).Length; i++)
+            {
+                var value = _GetExistingValue(ids[i]);
+                value.Code = codes[i];
+                value.UserModified = User.Identity.Name;
+                result.Merge(_service.UpdateFieldValue(value));
+            }
+            return ResultJson(result);
+        }
+
+        /// <summary>
+        /// The values grid's Edit link: the value's edit form on a page of its own.
+        /// </summary>
+        [HttpGet]
+        public ActionResult EditValuePage(int valueId)
+        {
+            return View("EditValuePage", new EditValueMapper().MapToModel(_GetExistingValue(valueId)));
+        }
+
+        /// <summary>
+        /// The values grid's Delete link: the value named, with the form that deletes it.
+        /// </summary>
+        [HttpGet]
+        public ActionResult ConfirmValueDelete(int valueId, int fieldId)
+        {
+            return View("ConfirmValueDelete", new EditValueMapper().MapToModel(_GetExistingValue(valueId)));
+        }
+
+        /// <summary>
+        /// The values page's New button: the create form for the page's field (and parent value) on a page of its own.
+        /// </summary>
+        [HttpGet]
+        public ActionResult NewValue(int fieldId, int parentValueId = 0)
+        {
+            return View("NewValue", _BuildCreateValueModel(fieldId, parentValueId));
         }
 
         [HttpGet]
@@ -366,6 +426,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 pagingInfo.PageSize = 25;
             }
+            // The grid's pager links name the page (from 1) in its page parameter.
+            int page;
+            if (int.TryParse(Request?.QueryString["page"], out page) && page > 0)
+            {
+                pagingInfo.PageIndex = page - 1;
+            }
 
             CustomField field = _GetExistingField(searchInfo.FieldId);
             int totalCount;
@@ -376,13 +442,26 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 pagingInfo, out totalCount, true, true)
                 .Where(v => !searchInfo.ActiveOnly || v.IsActive).ToList();
 
+            // The grid's rows: each value's place on the page, its code, description and the time it was changed.
+            var stored = _service.GetFieldValues(searchInfo.FieldId, searchInfo.ParentValueId).ToDictionary(v => v.ValueId);
             return new CustomFieldWebGridPage
             {
                 Info = pagingInfo,
                 Items = foundValues,
                 TotalItemCount = totalCount,
                 FieldType = field.FieldType,
-                ListType = listType
+                ListType = listType,
+                Parent = new CustomFieldValuesParent { CustomFieldItem = new CustomFieldItem { ListItemType = field.FieldId, Type = field.FieldType } },
+                CustomFieldValueListItems = foundValues.Select((v, i) => new CustomFieldValueRow
+                {
+                    CustomFieldListItemId = v.ValueId,
+                    DisplayOrder = pagingInfo.PageIndex * pagingInfo.PageSize + i + 1,
+                    Value = v.Code,
+                    Description = v.Description,
+                    DateModified = stored.ContainsKey(v.ValueId) ? stored[v.ValueId].DateModified : DateTime.MinValue
+                }).ToList(),
+                Search = searchInfo as SearchViewModel ?? new SearchViewModel { FieldId = searchInfo.FieldId, ParentValueId = searchInfo.ParentValueId, SearchFor = searchInfo.SearchFor, Fields = _ListFields() },
+                SearchBaseAction = Url?.Action(listType == CustomFieldWebGridPage.CustomFieldListType.Search ? "GetValuesForSearch" : "GetValuesForManage")
             };
         }
 
