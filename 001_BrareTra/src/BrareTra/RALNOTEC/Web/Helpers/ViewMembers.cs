@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using BrareTra.RALNOTEC.Web;
 using BrareTra.RALNOTEC.Web.Helpers;
@@ -83,5 +84,82 @@ namespace ASP
         {
             return Convert.ToString(System.Web.Mvc.ModelMetadata.FromLambdaExpression(expression, html.ViewData).Model);
         }
+    }
+}
+
+namespace ASP
+{
+    public partial class _Views_JobExport_EditExport_cshtml
+    {
+        /// <summary>The script a button runs when its action succeeds: UpdateUrl goes to the address the data holds under its dataKey.</summary>
+        public string PostAction(System.Web.Mvc.WebViewPage page, PAQueueActions action, object data)
+        {
+            var values = System.Web.Mvc.HtmlHelper.AnonymousObjectToHtmlAttributes(data);
+            return "location.href = '" + HttpUtility.JavaScriptStringEncode(Convert.ToString(values[Convert.ToString(values["dataKey"])])) + "';";
+        }
+    }
+
+    /// <summary>Lists that the precompiled views read from the application.</summary>
+    public static class Global_asax
+    {
+        /// <summary>
+        /// The filters a job export can take: the export's own (its criteria) and the signed-in user's saved job searches.
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<string> FilteredReportExportersList(string exportName)
+        {
+            var searches = (BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService)System.Web.Mvc.DependencyResolver.Current.GetService(typeof(BrareTra.RALNOTEC.JobReport.Service.IJobSearchCriteriaService));
+            var user = HttpContext.Current?.User;
+            var saved = searches == null || user == null || !user.Identity.IsAuthenticated ? new string[0]
+                : searches.ListAllForUser(BrareTra.RALNOTEC.Security.PrincipalExtensions.IntId(user)).Select(s => s.Name);
+            return new[] { exportName }.Concat(saved);
+        }
+
+        /// <summary>The totals a column can take (none, min, max, …), each allowed for any column action.</summary>
+        public static System.Collections.Generic.List<ColumnAggregate> Aggregates()
+        {
+            return Enum.GetValues(typeof(BrareTra.RALNOTEC.Models.PAAggregationType)).Cast<BrareTra.RALNOTEC.Models.PAAggregationType>()
+                .Select(a => new ColumnAggregate { Value = a, Name = a.ToString() }).ToList();
+        }
+
+        /// <summary>The drop-down of a column's totals, as given.</summary>
+        public static IHtmlString AllRowAggregatesList(IHtmlString dropDown)
+        {
+            return dropDown;
+        }
+
+        /// <summary>The script bundle of the export column rows.</summary>
+        public static string BrareTra_RALNOTEC_Web_Scripts_JobExport_exporterinfo()
+        {
+            return "~/bundles/JobExport/exporterinfo";
+        }
+    }
+
+    public class ColumnAggregate
+    {
+        public BrareTra.RALNOTEC.Models.PAAggregationType Value { get; set; }
+        public string Name { get; set; }
+
+        public bool IsEnabled(BrareTra.RALNOTEC.Web.ViewModels.JobExport.PAColumnAction action)
+        {
+            return true;
+        }
+    }
+
+    public static class WebPageExtensions
+    {
+        /// <summary>The script tags of a bundle's files.</summary>
+        public static IHtmlString BundleTag(System.Web.Mvc.HtmlHelper html, string bundlePath)
+        {
+            return System.Web.Optimization.Scripts.Render(bundlePath);
+        }
+    }
+}
+
+namespace BrareTra.RALNOTEC.Web
+{
+    /// <summary>What a button's script does when its action succeeds.</summary>
+    public enum PAQueueActions
+    {
+        UpdateUrl
     }
 }
