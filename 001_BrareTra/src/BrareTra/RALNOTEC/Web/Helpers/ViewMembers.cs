@@ -9,6 +9,21 @@ namespace ASP
     // The members that precompiled views call as their own (T, Txt, Script, Stylesheet, ScriptBlock): each
     // view's generated class is partial, and these parts join it.
 
+    public partial class _Views_Groups_ChangeMembers_cshtml
+    {
+        /// <summary>A row's check box: checked for a member, posted with the page's form (PostForm) as memberIds.</summary>
+        private IHtmlString GetCheckboxControl(dynamic item)
+        {
+            return new HtmlString("<input type=\"checkbox\" form=\"PostForm\" name=\"memberIds\" value=\"" + item.ObjectId + "\"" + (item.Checked ? " checked=\"checked\"" : "") + " />");
+        }
+
+        /// <summary>A row's name, its check box's label.</summary>
+        private IHtmlString GetAnchorControl(dynamic item)
+        {
+            return new HtmlString("<label>" + HttpUtility.HtmlEncode((string)item.Username) + "</label>");
+        }
+    }
+
     public partial class _Views_SecureJobs_Edit_cshtml
     {
         public string T(string text) { return Libs.Localize(text); }
@@ -97,6 +112,45 @@ namespace ASP
             var saved = searches == null || user == null || !user.Identity.IsAuthenticated ? new string[0]
                 : searches.ListAllForUser(BrareTra.RALNOTEC.Security.PrincipalExtensions.IntId(user)).Select(s => s.Name);
             return new[] { exportName }.Concat(saved);
+        }
+
+        /// <summary>The totals a column can take (none, min, max, …), each allowed for any column action.</summary>
+        public static System.Collections.Generic.List<ColumnAggregate> Aggregates()
+        {
+            return Enum.GetValues(typeof(BrareTra.RALNOTEC.Models.PAAggregationType)).Cast<BrareTra.RALNOTEC.Models.PAAggregationType>()
+                .Select(a => new ColumnAggregate { Value = a, Name = a.ToString() }).ToList();
+        }
+
+        /// <summary>The drop-down of a column's totals, as given.</summary>
+        public static IHtmlString AllRowAggregatesList(IHtmlString dropDown)
+        {
+            return dropDown;
+        }
+
+        /// <summary>The script bundle of the export column rows.</summary>
+        public static string BrareTra_RALNOTEC_Web_Scripts_JobExport_exporterinfo()
+        {
+            return "~/bundles/JobExport/exporterinfo";
+        }
+    }
+
+    public class ColumnAggregate
+    {
+        public BrareTra.RALNOTEC.Models.PAAggregationType Value { get; set; }
+        public string Name { get; set; }
+
+        public bool IsEnabled(BrareTra.RALNOTEC.Web.ViewModels.JobExport.PAColumnAction action)
+        {
+            return true;
+        }
+    }
+
+    public static class WebPageExtensions
+    {
+        /// <summary>The script tags of a bundle's files.</summary>
+        public static IHtmlString BundleTag(System.Web.Mvc.HtmlHelper html, string bundlePath)
+        {
+            return System.Web.Optimization.Scripts.Render(bundlePath);
         }
     }
 }
