@@ -211,7 +211,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void ASimpleCannedReportContainerIsCreatedFromItsFormAndEditedOnIt()
+        public void CannedReportContainersAreCreatedFromTheirFormsAndEditedOnTheSimpleOne()
         {
             AsAdministrator(() =>
             {
@@ -228,6 +228,8 @@ namespace BrareTra.Tests
                 edit.EditSimpleContainer(stored.ContainerId);
                 stored = _kernel.Get<ICannedReportService>().GetContainer(stored.ContainerId);
                 Assert.Equal(new object[] { "November usage", false, PADateRangeType.Today }, new object[] { stored.Name, stored.IsComposite, stored.RangeType });
+                reports.CreateCompositeContainer(new BrareTra.RALNOTEC.Web.ViewModels.CannedReport.CreateCompositeContainerViewModel { ReportFriendlyName = "Yearly" });
+                Assert.True(_kernel.Get<ICannedReportService>().GetContainers(new PagingInfo(), out total).Single(c => c.Name == "Yearly").IsComposite);
             });
         }
 

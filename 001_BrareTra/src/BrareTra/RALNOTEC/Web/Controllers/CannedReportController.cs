@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CreateCompositeContainer()
         {
-            return null;
+            return ContainerForm("CreateCompositeContainer", new CreateCompositeContainerViewModel());
         }
 
         [HttpPost]
@@ -89,7 +89,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult CreateCompositeContainer(
             CreateCompositeContainerViewModel containerViewModel)
         {
-            return null;
+            var container = new CreateCompositeContainerFieldsMapper().MapToDomain(containerViewModel);
+            container.IsComposite = true;
+            return CreateContainer(container, "CreateCompositeContainer", containerViewModel);
         }
 
         [AjaxOrChildActionOnly]
@@ -124,15 +126,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult CreateSimpleContainer(
             CreateSimpleContainerViewModel createContainerViewModel)
         {
-            // the service creates a container by its name; the form's other fields are then stored on it
-            var container = new CreateSimpleContainerMapper().MapToDomain(createContainerViewModel);
-            var created = _cannedReportService.CreateDocument(container);
-            if (created.IsValid)
-            {
-                container.ContainerId = created.SavedId;
-                created = _cannedReportService.UpdateContainer(container);
-            }
-            return created.IsValid ? RedirectToAction("Index") : ContainerForm("CreateSimpleContainer", createContainerViewModel, created);
+            return CreateContainer(new CreateSimpleContainerMapper().MapToDomain(createContainerViewModel), "CreateSimpleContainer", createContainerViewModel);
         }
 
         [HttpGet]
@@ -301,8 +295,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// A container form (ASP CreateSimpleContainer, EditSimpleContainer) with its lists: the templates,
-        /// printers, users and printer groups, the days and date ranges; and the signed-in user's options it
+        /// Stores a new container: the service creates it by its name; the form's other fields are then stored on it.
+        /// </summary>
+        private ActionResult CreateContainer(CannedReportContainer container, string viewName, EditContainerViewModel model)
+        {
+            var created = _cannedReportService.CreateDocument(container);
+            if (created.IsValid)
+            {
+                container.ContainerId = created.SavedId;
+                created = _cannedReportService.UpdateContainer(container);
+            }
+            return created.IsValid ? RedirectToAction("Index") : ContainerForm(viewName, model, created);
+        }
+
+        /// <summary>
+        /// A container form (ASP CreateSimpleContainer, CreateCompositeContainer, EditSimpleContainer) with its lists: the templates,
+        /// printers, users and printer groups; and the signed-in user's options it
         /// reads: this program limits no web user to printers, users or workstations.
         /// </summary>
         private ActionResult ContainerForm(string viewName, EditContainerViewModel model, ValidateResult result = null)
@@ -316,8 +324,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.AvailableEligiblePrinters = model.AvailableDistributionPrinters = printers;
             model.AvailableEligibleUsers = _userService.GetAll(false).Select(u => new SelectListItem { Value = u.UserId.ToString(), Text = u.DisplayName ?? u.NetworkName }).ToList();
             model.AvailableEligiblePrinterGroups = _groupService.List(PAGroupMembershipType.Printer).Select(g => new SelectListItem { Value = g.GroupId.ToString(), Text = g.Name }).ToList();
-            model.AvailableDays = System.Enum.GetNames(typeof(System.DayOfWeek)).Select(d => new SelectListItem { Value = d, Text = d }).ToList();
-            model.AvailableDateRanges = System.Enum.GetNames(typeof(PADateRangeType)).Select(r => new SelectListItem { Value = r, Text = r }).ToList();
             Session[RuntimeSessionKey.User] = new WebUserOptions();
             return View(viewName, model);
         }

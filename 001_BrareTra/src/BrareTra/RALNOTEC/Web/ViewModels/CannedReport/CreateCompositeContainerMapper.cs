@@ -53,4 +53,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             existingModel.AddTotalRow = domainModel.AddTotalRow;
         }
     }
+
+    /// <summary>The composite container form's shared fields (ASP CreateCompositeContainer).</summary>
+    public class CreateCompositeContainerFieldsMapper : EditContainerMapper<CreateCompositeContainerViewModel>
+    {
+    }
 }

@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
     /// Form model for a new composite container; only the name is always required, and both range
     /// dates are required only when RangeType is Custom.
     /// </summary>
-    public class CreateCompositeContainerViewModel
+    public class CreateCompositeContainerViewModel : EditContainerViewModel
     {
         [Required(ErrorMessageResourceType = typeof(CreateCompositeContainer), ErrorMessageResourceName = "NameRequiredError")]
         public string DocumentName
@@ -52,5 +52,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public bool ShowInDashboard { get; set; }
         public bool AddTotalRow { get; set; }
         public BrareTra.RALNOTEC.Managers.NetworkAudit.ProjectOperationModes OperationMode { get; set; }
+        public System.Collections.Generic.List<System.Web.Mvc.SelectListItem> AvailableGroupingLevels { get; set; } = new System.Collections.Generic.List<System.Web.Mvc.SelectListItem>();
     }
 }

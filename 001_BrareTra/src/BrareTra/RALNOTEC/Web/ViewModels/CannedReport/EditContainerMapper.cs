@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
@@ -37,8 +38,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public List<string> SelectedEligibleUserIds { get; set; } = new List<string>();
         public List<string> SelectedEligibleWorkstationIds { get; set; } = new List<string>();
         public List<string> SelectedEligiblePrinterGroupIds { get; set; } = new List<string>();
-        public List<SelectListItem> AvailableDays { get; set; } = new List<SelectListItem>();
-        public List<SelectListItem> AvailableDateRanges { get; set; } = new List<SelectListItem>();
+        // the forms hand their shared fields a new model that carries neither list over
+        public List<SelectListItem> AvailableDays { get; set; } = Options(typeof(DayOfWeek));
+        public List<SelectListItem> AvailableDateRanges { get; set; } = Options(typeof(PADateRangeType));
         public List<SelectListItem> AvailableFileTypes { get; set; } = new List<SelectListItem>();
         public List<SelectListItem> AvailableDistributionPrinters { get; set; } = new List<SelectListItem>();
         public List<SelectListItem> AvailableServices { get; set; } = new List<SelectListItem>();
@@ -50,6 +52,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public string DefaultService { get; set; }
         public string DefaultGroupingLevel { get; set; }
         public string DefaultScheduledTime { get; set; }
+
+        private static List<SelectListItem> Options(Type values)
+        {
+            return Enum.GetNames(values).Select(v => new SelectListItem { Value = v, Text = v }).ToList();
+        }
     }
 
     /// <summary>The report search parameters of the container forms: grouping levels and services (none kept here).</summary>
