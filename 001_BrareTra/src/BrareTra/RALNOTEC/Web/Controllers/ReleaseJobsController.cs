@@ -69,6 +69,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// Gets the <see cref="ViewResult"/> for the shared failed jobs page.
         /// </summary>
         /// <returns>The <see cref="ViewResult"/> for the failed jobs page</returns>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageSecureJobs)]
         [HttpGet]
         public ActionResult FailedJobs()
         {
