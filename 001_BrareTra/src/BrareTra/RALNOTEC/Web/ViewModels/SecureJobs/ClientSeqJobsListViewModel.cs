@@ -3,7 +3,6 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
-using BrareTra.RALNOTEC.Secure;
 using BrareTra.RALNOTEC.Web.ViewModels.DataBinding;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.SecureJobs
@@ -15,16 +14,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecureJobs
     public class ClientSeqJobsListViewModel : GridViewModelBase
     {
         private readonly JobSearchCriteriaViewModel _status;
-        private readonly string _site;
         private readonly int _queue;
         private readonly string _user;
 
-        /// <summary>client: the computer jobs came from, which held jobs don't keep (it filters nothing).</summary>
+        /// <summary>client: the computer jobs came from, which held jobs don't keep (it filters nothing); site: the
+        /// status's jobs (the page's model) are found by it already.</summary>
         public ClientSeqJobsListViewModel(string id, string title, JobSearchCriteriaViewModel status, string site, int queue, string client, string user)
             : base(id, title)
         {
             _status = status;
-            _site = site;
             _queue = queue;
             _user = user;
         }
@@ -41,7 +39,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SecureJobs
         public override IHtmlString RenderGrid()
         {
             var queueService = DependencyResolver.Current.GetService<IQueueService>();
-            var jobs = IndexViewModel.FindSeqJobs(DependencyResolver.Current.GetService<ISecureService>(), queueService, _status, _site, _user);
+            // the jobs the page's model (its CurrentStatus) holds, found by the controller
+            var jobs = ((IndexViewModel)_status).SeqJobs;
             var grid = new StringBuilder("<table class=\"table\" id=\"").Append(Id).Append("-grid\"><tr><th></th><th>Name</th><th>Held As</th><th>User</th><th>Time</th><th>Pages</th></tr>");
             foreach (var job in jobs)
             {
