@@ -308,6 +308,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ASubReportIsCreatedOnlyOnATemplateTheServiceHolds()
+        {
+            AsAdministrator(() =>
+            {
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
+                var reports = Controller<CannedReportController>();
+
+                Assert.Empty(((BrareTra.RALNOTEC.Web.ViewModels.CannedReport.CreateSubReportViewModel)((PartialViewResult)reports.CreateSubReport(id)).Model).ReportTemplates);
+                Assert.False((bool)Field(reports.CreateSubReport(new BrareTra.RALNOTEC.Web.ViewModels.CannedReport.CreateSubReportViewModel { ContainerId = id, Title = "Printers", SelectedReportTemplateResourceName = "PrinterUsage" }), "success"));
+                Assert.Empty(_kernel.Get<ICannedReportService>().GetContainer(id).CannedReports);
+            });
+        }
+
+        [Fact]
         public void ASubReportMovedFirstGoesBeforeAllTheOthers()
         {
             AsAdministrator(() =>

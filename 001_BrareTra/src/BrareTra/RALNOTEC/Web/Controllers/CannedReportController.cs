@@ -98,14 +98,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult CreateSubReport(int containerId)
         {
-            return null;
+            return PartialView(new CreateSubReportViewModel { ContainerId = containerId, ReportTemplates = LoadList(), Parameters = new List<BaseReportParameterViewModel>() });
         }
 
+        /// <summary>
+        /// A sub report of the container on the chosen template, its parameters the template's defaults; the
+        /// service refuses a template it does not hold (README: no part holds one).
+        /// </summary>
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult CreateSubReport(CreateSubReportViewModel viewModel)
         {
-            return null;
+            var created = _cannedReportService.CreateReport(new CannedReport { ContainerId = viewModel.ContainerId, Name = viewModel.Title, XmlTemplateName = viewModel.SelectedReportTemplateResourceName });
+            return ResultJson(created);
         }
 
         [HttpGet]
