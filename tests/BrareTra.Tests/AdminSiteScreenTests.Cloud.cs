@@ -78,7 +78,7 @@ namespace BrareTra.Tests
         {
             Controller<SecureSettingsController>().UpdateInlineGoogle(1, "ClientId", "braretra");
             Controller<SecureSettingsController>().UpdateInlineGoogle(1, "ClientSecret", "s3");
-            return Controller<SecureSettingsController>().GoogleEnableAsync(new GoogleEnableViewModel { AuthorizationCode = code }).Result;
+            return Controller<SecureSettingsController>().GoogleEnableAsync(new GoogleEnableViewModel { Password = code }).Result;
         }
 
         [Fact]
@@ -95,6 +95,12 @@ namespace BrareTra.Tests
 
                 Assert.False((bool)Field(Controller<SecureSettingsController>().GoogleDisableAsync().Result, "enabled"));
                 Assert.Equal("false", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
+
+                // The enable page (its form posts the code as Password) with the check of the stored settings.
+                var page = (ViewResult)Controller<SecureSettingsController>().GoogleEnableAsync().Result;
+                Assert.True(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SecureSettingsController).Assembly).Exists("~/Views/SecureSettings/GoogleEnable.cshtml"));
+                Assert.Equal("GoogleEnable", page.ViewName);
+                Assert.Contains("print@example.com", (string)page.TempData["Message"]);
             }
         }
 

@@ -1,8 +1,16 @@
+// The precompiled views (namespace ASP) name BundleConfig without its namespace.
+global using BundleConfig = BrareTra.RALNOTEC.Web.BundleConfig;
 using System.Web;
 using System.Web.Optimization;
 
 namespace BrareTra.RALNOTEC.Web {
     public class BundleConfig {
+
+        /// <summary>The script of the Google enable pages: posts their form (Scripts/WebControls.js).</summary>
+        public static string WebControlsBundleLocal
+        {
+            get { return VirtualPathUtility.ToAbsolute("~/Scripts/WebControls.js"); }
+        }
         
         /// <summary>
         /// jQuery must come before jQuery UI inside the bundle, since the UI script depends on it.

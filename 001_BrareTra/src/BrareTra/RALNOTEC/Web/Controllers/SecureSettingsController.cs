@@ -118,13 +118,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
+        /// The enable page's links back to the secure settings.
+        /// </summary>
+        public ActionResult Index()
+        {
+            return RedirectToAction("Edit");
+        }
+
+        /// <summary>
         /// Check whether the Google API impersonation can be enabled.
         /// </summary>
         /// <returns>
-        /// JSON to indicate whether the request was successful.
+        /// The enable page: the box for the code Google's consent page gives (its form posts to
+        /// the POST below), the check of the stored settings as its message.
         /// </returns>
         [HttpGet]
-        [AjaxOnly]
         public async Task<ActionResult> GoogleEnableAsync()
         {
             // Get the settings.
@@ -132,24 +140,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // This GET variant only validates and reports the result. It never calls EnableAsync.
             var valResult = await _googleService.ValidateAsync(model);
 
-            if (valResult.IsValid)
-            {
-                return Json(new
-                {
-                    success = true,
-                    enabled = true,
-                    validateResult = valResult
-                }, JsonRequestBehavior.DenyGet);
-            }
-
-            // Both the success and failure responses carry validateResult, so scripts can read the
-            // details either way.
-            return Json(new
-            {
-                success = false,
-                enabled = false,
-                validateResult = valResult
-            }, JsonRequestBehavior.DenyGet);
+            var enable = new GoogleEnableViewModel { AuthorizationUrl = _googleService.GetAuthorizationUrl() };
+            TempData["Message"] = valResult.IsValid ? "Google Cloud Print can be enabled for " + model.AuthUserEmail + "."
+                : string.Join(" ", valResult.Errors.Select(e => e.Message)) + " Google's consent page gives the code: " + enable.AuthorizationUrl;
+            return View("GoogleEnable", enable);
         }
 
         /// <summary>

@@ -338,3 +338,36 @@ namespace BrareTra.RALNOTEC.Helpers
         }
     }
 }
+
+namespace BrareTra.RALNOTEC.Utility
+{
+    /// <summary>
+    /// The MVC form helpers for the precompiled views that import this namespace and not
+    /// System.Web.Mvc.Html (the secure settings' Google enable pages). The form carries the
+    /// site's anti-forgery token, which the actions it posts to check.
+    /// </summary>
+    public static class FormHelperImports
+    {
+        public static MvcForm BeginForm(this HtmlHelper html)
+        {
+            var form = FormExtensions.BeginForm(html);
+            html.ViewContext.Writer.Write(html.AntiForgeryToken());
+            return form;
+        }
+
+        public static MvcHtmlString LabelFor<TModel, TValue>(this HtmlHelper<TModel> html, Expression<Func<TModel, TValue>> expression, object htmlAttributes)
+        {
+            return LabelExtensions.LabelFor(html, expression, htmlAttributes);
+        }
+
+        public static MvcHtmlString TextBoxFor<TModel, TProperty>(this HtmlHelper<TModel> html, Expression<Func<TModel, TProperty>> expression, object htmlAttributes)
+        {
+            return InputExtensions.TextBoxFor(html, expression, htmlAttributes);
+        }
+
+        public static MvcHtmlString ValidationMessageFor<TModel, TProperty>(this HtmlHelper<TModel> html, Expression<Func<TModel, TProperty>> expression)
+        {
+            return ValidationExtensions.ValidationMessageFor(html, expression);
+        }
+    }
+}
