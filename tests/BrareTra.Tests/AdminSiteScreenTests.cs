@@ -954,24 +954,25 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UserIsAddedToAGroupAndRemoved()
+        public void UserIsAddedToAGroupAndRemovedOnTheChangeMembersPage()
         {
             int userId = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "jsmith" }), "UserId");
             Controller<GroupsController>().Create(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { Name = "Staff", Type = PAGroupMembershipType.User } });
             int groupId = TopLevelGroups().Single().GroupId;
-            Func<string, ActionResult> list = action => action == "Members"
-                ? Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)
-                : Controller<GroupsController>().ChangeMembers(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
-            Func<ActionResult, IEnumerable<int>> userIds = result => ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)result).Model).MembershipItems.Cast<User>().Select(u => u.UserId);
+            Func<IEnumerable<bool>> checkedRows = () => ((BrareTra.RALNOTEC.Web.ViewModels.Group.GroupWebGridPage)((ViewResult)Controller<GroupsController>().ChangeMembers(new PagingInfo(), new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId)).Model).Items
+                .Cast<BrareTra.RALNOTEC.Web.ViewModels.Group.GroupMemberRow>().Where(r => r.ObjectId == userId).Select(r => r.Checked);
+            Func<ActionResult> members = () => Controller<GroupsController>().Members(new PagingInfo { PageSize = 10 }, new BrareTra.RALNOTEC.Web.ViewModels.Group.MemberSearchCriteria(), groupId);
 
-            Assert.Equal(new[] { userId }, userIds(list("ChangeMembers")));
-            Controller<GroupsController>().AddMember(userId, groupId);
-            Assert.Equal(new[] { userId }, userIds(list("Members")));
-            Assert.Empty(userIds(list("ChangeMembers")));
+            Assert.Equal(new[] { false }, checkedRows());
+            // the page's form: the checked user joins the group
+            Controller<GroupsController>().ChangeMembers(groupId, null, new List<int> { userId });
+            Assert.Equal(new[] { true }, checkedRows());
+            Assert.Equal(new[] { userId }, ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)members()).Model).MembershipItems.Cast<User>().Select(u => u.UserId));
             Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
 
-            Controller<GroupsController>().RemoveMember(userId, groupId);
-            Assert.Equal("_NoMemberForm", ((PartialViewResult)list("Members")).ViewName);
+            // unchecked, the user leaves it
+            Controller<GroupsController>().ChangeMembers(groupId, null, null);
+            Assert.Equal("_NoMemberForm", ((PartialViewResult)members()).ViewName);
         }
 
         private int CreateGroup(string name, PAGroupMembershipType type, int parentGroupId)
@@ -1264,6 +1265,39 @@ namespace BrareTra.Tests
 
             Assert.Equal(run.TaskStatusId, shown.TaskStatusId);
             Assert.Equal("Projects in", shown.TaskDefinition.Name);
+        }
+
+        [Fact]
+        public void CustomFieldExportToADownloadIsDownloadedFromTheExportList()
+        {
+            string payload = Path.Combine(Path.GetTempPath(), "braretra-cfdownload-" + Guid.NewGuid().ToString("N"));
+            using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings { TaskSettings = new TaskSettings { WorkingFolderPath = payload, PayloadDirectoryPath = payload } });
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+            var field = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
+            new CustomFieldService().CreateField(field);
+            var export = new BrareTra.RALNOTEC.CustomFieldImportExport.PA7CustomFieldValuesFileExporter { Name = "Projects out", FieldId = field.FieldId, Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationDownload() };
+            var tasks = _kernel.Get<IPATaskService>();
+            tasks.CreateTemporaryTask(export);
+            var run = new PATaskStatus { TaskId = export.TaskId, Name = "Projects out", TaskClass = PATaskClass.CustomFieldExport, State = PATaskState.Running, StartTimeStamp = DateTime.Now };
+            tasks.CreateStatus(run);
+            try
+            {
+                // the task runner's run keeps the file in the run's payload folder
+                string data = Path.Combine(payload, run.TaskStatusId.ToString());
+                Directory.CreateDirectory(data);
+                Directory.CreateDirectory(Path.Combine(payload, "work"));
+                Assert.Equal(PATaskResultState.Success, tasks.GetTask(export.TaskId).ExecuteAsync(new TaskConcierge(Path.Combine(payload, "work"), data)).Result.State);
+
+                var file = (FilePathResult)CustomFieldImports().Download(export.TaskId);
+
+                Assert.Equal(Path.Combine(data, export.TaskId + ".csv"), file.FileName);
+            }
+            finally
+            {
+                Directory.Delete(payload, true);
+            }
         }
 
         [Fact]
