@@ -43,6 +43,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void OwnJobsAreListedPrintedBetweenTheDatesOfTheirPrecompiledSearchForm()
+        {
+            int admin = AdminJobAndAnotherUser()[0];
+            _database.Execute("INSERT INTO Job (JobId, UserId, JobType, DocumentName, DatePrinted) VALUES (2, " + admin + ", 1, 'memo.docx', '2026-11-05 10:00:00')");
+            var myJobs = Controller<MyJobsController>();
+
+            var criteria = ((BrareTra.RALNOTEC.Web.ViewModels.MyJobs.IndexViewModel)((ViewResult)myJobs.Index("2026-11-01", "", "2026-11-02", "")).Model).ActiveSearchCriteria;
+            var list = (PartialViewResult)myJobs.JobList(criteria, 0, new PagingInfo { PageSize = 25 });
+
+            Assert.Equal(new object[] { "plan.pdf" }, ((System.Collections.Generic.List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+            myJobs.RouteData.Values["controller"] = "MyJobs";
+            Assert.Contains("name=\"startDateTime\"", Render(myJobs, "~/Views/MyJobs/JobList.cshtml", new JobWebGridPage()));
+        }
+
+        [Fact]
         public void JobIsRenamedAndGivenToAnotherUserInPlace()
         {
             int other = AdminJobAndAnotherUser()[1];

@@ -42,7 +42,7 @@ namespace ASP
     [System.CodeDom.Compiler.GeneratedCode("RazorGenerator", "2.0.0.0")]
     #line hidden
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/MyJobs/JobList.cshtml")]
-    public class _Views_MyJobs_JobList_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.Shared.JobWebGridPage>
+    public partial class _Views_MyJobs_JobList_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.Shared.JobWebGridPage>
     {
         public _Views_MyJobs_JobList_cshtml()
         {

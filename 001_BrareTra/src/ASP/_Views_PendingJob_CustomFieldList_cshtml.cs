@@ -20,7 +20,7 @@ namespace ASP
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/PendingJob/CustomFieldList.cshtml")]
-    public class _Views_PendingJob_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.ChangeCustomFieldViewModel>> {
+    public class _Views_PendingJob_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel>> {
         
         #line hidden
         

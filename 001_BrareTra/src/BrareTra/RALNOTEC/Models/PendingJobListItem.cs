@@ -5,6 +5,8 @@ namespace BrareTra.RALNOTEC.Models
     public class PendingJobListItem
     {
         public int PendingJobId { get; set; }
+        /// <summary>The pending job's id as the held job list's buttons name it (PendingJobId).</summary>
+        public int Id { get { return PendingJobId; } }
         public int UserId { get; set; }
         public int UserGroupId { get; set; }
         public string UserNetworkName { get; set; }

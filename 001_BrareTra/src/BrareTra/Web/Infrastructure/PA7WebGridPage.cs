@@ -77,6 +77,9 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>The id of the failed release the page posts back to retry (its postback trigger).</summary>
         public int? FailedJobRelease { get; set; }
 
+        /// <summary>The pricing of time-priced jobs the held job list's script reads: this program prices by page, so no unit and no costs.</summary>
+        public TimePricing Configuration { get; } = new TimePricing();
+
         private WebGrid grid;
 
         /// <summary>The grid of this page's rows (Items) that the list views write.</summary>
@@ -86,5 +89,13 @@ namespace BrareTra.Web.Infrastructure
         }
 
         #endregion Public Properties
+    }
+
+    /// <summary>A time-priced job's unit and costs (per unit, per increment).</summary>
+    public class TimePricing
+    {
+        public string TimeUnit { get; set; } = string.Empty;
+        public decimal IncrementCost { get; set; }
+        public decimal Cost { get; set; }
     }
 }

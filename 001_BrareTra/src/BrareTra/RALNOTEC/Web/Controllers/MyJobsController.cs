@@ -25,10 +25,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         // GET: /MyJobs
         [HttpGet]
-        public ActionResult Index()
+        public ActionResult Index(string startDateTime, string startTime, string endDateTime, string endTime)
         {
-            // the signed-in user's jobs (the list is JobList's)
-            return View("MyJobList", new IndexViewModel { ActiveSearchCriteria = new JobSearchCriteriaViewModel { UserId = User.IntId() } });
+            // the signed-in user's jobs (the list is JobList's), printed from and to the dates its search form
+            // (the precompiled MyJobs/JobList) sends, each with its time (the end's, as the form's picker, 23:59:59)
+            var criteria = new JobSearchCriteriaViewModel { UserId = User.IntId() };
+            DateTime from, to;
+            bool hasFrom = DateTime.TryParse(startDateTime + " " + startTime, out from) && !string.IsNullOrEmpty(startDateTime);
+            bool hasTo = DateTime.TryParse(endDateTime + " " + (string.IsNullOrEmpty(endTime) ? "23:59:59" : endTime), out to) && !string.IsNullOrEmpty(endDateTime);
+            if (hasFrom || hasTo)
+            {
+                criteria.RangeType = PADateRangeType.Custom;
+                criteria.CustomFromDate = hasFrom ? from : DateTime.MinValue;
+                criteria.CustomToDate = hasTo ? to : DateTime.MaxValue;
+            }
+            return View("MyJobList", new IndexViewModel { ActiveSearchCriteria = criteria });
         }
 
         /// <summary>

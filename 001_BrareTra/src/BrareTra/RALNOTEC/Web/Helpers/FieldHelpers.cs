@@ -178,6 +178,23 @@ namespace BrareTra.RALNOTEC.Utilities.Extensions
             return new HtmlString("<div class=\"auditor-header\" data-auditor=\"" + html.AttributeEncode(auditor) + "\"></div>");
         }
 
+        /// <summary>
+        /// A dictionary as a script object (the one in ViewData under key when none is given): each name to its
+        /// value, or to the name itself with showNames; an image value as its address.
+        /// </summary>
+        public static IHtmlString GetEditorDictionary(this ViewDataDictionary viewData, string key, IDictionary<string, string> values, HtmlHelper html, bool showNames, bool valueIsImage)
+        {
+            var entries = (values ?? viewData[key] as IDictionary<string, string> ?? new Dictionary<string, string>()).ToDictionary(e => e.Key,
+                e => showNames ? e.Key : valueIsImage ? UrlHelper.GenerateContentUrl(e.Value, html.ViewContext.HttpContext) : e.Value);
+            return new HtmlString(Newtonsoft.Json.JsonConvert.SerializeObject(entries));
+        }
+
+        /// <summary>The ViewData value under key as a script value (null when there is none).</summary>
+        public static IHtmlString GetValue(this ViewDataDictionary viewData, string key)
+        {
+            return new HtmlString(Newtonsoft.Json.JsonConvert.SerializeObject(viewData[key]));
+        }
+
         /// <summary>A time picker's first value: midnight and the given minutes (HH:mm).</summary>
         public static string TimeDefaultMinute(this HtmlHelper html, int minute)
         {

@@ -41,6 +41,22 @@ namespace ASP
         public string Txt(string key) { return ViewTexts.Txt(key); }
     }
 
+    public partial class _Views_PendingJob_CustomFields_cshtml
+    {
+        public string Txt(string key) { return ViewTexts.Txt(key); }
+    }
+
+    public partial class _Views_PendingJob_JobList_cshtml
+    {
+        public string Txt(string key) { return ViewTexts.Txt(key); }
+    }
+
+    public partial class _Views_MyJobs_JobList_cshtml
+    {
+        /// <summary>Ends the generator's instrumentation context, which MVC 5 keeps only with positions (BeginContext's): nothing to end.</summary>
+        public void EndContext() { }
+    }
+
     public partial class _Views_Shared__jobCustomFieldsList_cshtml
     {
         public string T(string text) { return Libs.Localize(text); }

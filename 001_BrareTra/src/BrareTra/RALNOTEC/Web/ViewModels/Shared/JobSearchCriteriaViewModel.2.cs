@@ -64,5 +64,35 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public DateTime CustomFromDate { get; set; }
         [RequiredIf("RangeType", PADateRangeType.Custom, false, ErrorMessageResourceType = typeof(JobSearchCriteria), ErrorMessageResourceName = "DateRangeEndMissingError")]
         public DateTime CustomToDate { get; set; }
+
+        /// <summary>The pending job search panel's heading of the document name box.</summary>
+        public string DocumentNameHeading { get { return "Document"; } }
+
+        /// <summary>The panel's other boxes: the user and the printer searched for, with the names chosen.</summary>
+        public List<JobSearchOption> DisplayOptions
+        {
+            get
+            {
+                return new List<JobSearchOption>
+                {
+                    new JobSearchOption { Key = "UserName", Heading = "User", Value = SelectedUsername },
+                    new JobSearchOption { Key = "DeviceName", Heading = "Printer", Value = SelectedPrinterName }
+                };
+            }
+        }
+
+        /// <summary>The panel's places to search in documents: this program keeps no document text, so none.</summary>
+        public List<JobSearchOption> DropdownOptions { get { return new List<JobSearchOption>(); } }
+
+        /// <summary>The search the panel runs (its hidden action).</summary>
+        public string SearchStatus { get; set; }
+    }
+
+    /// <summary>A box or choice of the pending job search panel: its key, heading and value.</summary>
+    public class JobSearchOption
+    {
+        public string Key { get; set; }
+        public string Heading { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -17,6 +17,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// </summary>
         public JobSearchResultFormatterFactory FormatterFactory { get; set; }
 
+        /// <summary>The printed file types and their images, for the list's type column: jobs here keep no file type, so none.</summary>
+        public Dictionary<string, string> AllPrintedFileTypes { get; } = new Dictionary<string, string>();
+
+        /// <summary>The first day of the week of the date pickers (the culture's, 0 Sunday).</summary>
+        public int DateFieldFirstDayOfWeek { get { return (int)System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek; } }
+
         public JobWebGridPage()
         {
         }
