@@ -28,7 +28,7 @@ namespace ASP
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/MyPendingJobs/CustomFieldList.cshtml")]
-    public class _Views_MyPendingJobs_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel>>
+    public class _Views_MyPendingJobs_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.ChangeCustomFieldViewModel>>
     {
         public _Views_MyPendingJobs_CustomFieldList_cshtml()
         {

@@ -11,16 +11,14 @@ namespace ASP
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Web;
     using BrareTra.RALNOTEC.Web.Controllers;
-#if VIEW_IMPORTS_OTHER_VERSION
     using BrareTra.RALNOTEC.Web.Models;
-#endif
     using BrareTra.RALNOTEC.Web.ViewModels.CostCenter;
     using BrareTra.RALNOTEC.Web.ViewModels.Reports;
     using BrareTra.RALNOTEC.Web.ViewModels.Shared;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/PendingJob/CustomFieldList.cshtml")]
-    public class _Views_PendingJob_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel>> {
+    public class _Views_PendingJob_CustomFieldList_cshtml : System.Web.Mvc.WebViewPage<System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.ChangeCustomFieldViewModel>> {
         
         #line hidden
         

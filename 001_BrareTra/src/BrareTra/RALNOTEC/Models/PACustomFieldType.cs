@@ -39,10 +39,6 @@ namespace BrareTra.RALNOTEC.Models
         Option = 2,
         NonValidated = 3,
         //a plain text field (i.e. no storage space is needed in the db)
-        Linked = 4, //field value links to another field value for advanced value setting
-        /// <summary>A yes/no field (the pending job field lists' radio buttons); no field is made of it here.</summary>
-        Boolean = 5,
-        /// <summary>No type: the own pending job field list's row shown for any field.</summary>
-        None = -1
+        Linked = 4 //field value links to another field value for advanced value setting
     }
 }

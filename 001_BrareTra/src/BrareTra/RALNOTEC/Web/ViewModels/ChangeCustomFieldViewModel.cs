@@ -39,17 +39,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 			set { NonValidatedValue = value; }
 		}
 
-		/// <summary>The field as the pending job field lists name it (FieldId, Caption, ValuesList).</summary>
-		public int Id { get { return FieldId; } }
-		public String Title { get { return Caption; } }
-		public String Name { get { return Caption; } }
-		public List<ChangeFieldValueViewModel> Values { get { return ValuesList; } }
-
-		/// <summary>No field here is required, hidden, grouped or takes a value outside its list: the lists show them plainly.</summary>
-		public bool Required { get { return false; } }
-		public bool Hidden { get { return false; } }
-		public String GroupName { get { return String.Empty; } }
-		public String OtherValue { get { return String.Empty; } }
-
 	}
 }

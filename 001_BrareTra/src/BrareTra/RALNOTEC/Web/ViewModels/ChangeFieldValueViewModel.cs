@@ -9,9 +9,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 		public String Code { get; set; }
 		public String Description { get; set; }
 		public CostModifier Modifier { get; set; }
-
-		/// <summary>The value as the pending job field list orders it (Description).</summary>
-		public String Value { get { return Description; } }
 		
 #if CONSTRAINED_TEXT_FIELDS
 		/// <summary>
