@@ -225,6 +225,7 @@ namespace BrareTra.Tests
                 edit.ControllerContext = new ControllerContext(new SessionContext(), new System.Web.Routing.RouteData(), edit);
                 var form = (BrareTra.RALNOTEC.Web.ViewModels.CannedReport.EditSimpleContainerViewModel)((ViewResult)edit.EditContainer(stored.ContainerId)).Model;
                 Assert.Equal("Monthly usage", form.ReportFriendlyName);
+                Assert.Single(form.AvailableDateRanges, r => r.Value.Equals("Custom", StringComparison.OrdinalIgnoreCase));
                 edit.EditSimpleContainer(stored.ContainerId);
                 stored = _kernel.Get<ICannedReportService>().GetContainer(stored.ContainerId);
                 Assert.Equal(new object[] { "November usage", false, PADateRangeType.Today }, new object[] { stored.Name, stored.IsComposite, stored.RangeType });

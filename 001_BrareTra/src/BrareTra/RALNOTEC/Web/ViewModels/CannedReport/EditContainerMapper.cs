@@ -53,9 +53,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public string DefaultGroupingLevel { get; set; }
         public string DefaultScheduledTime { get; set; }
 
+        // each value once: PADateRangeType.custom names Custom again
         private static List<SelectListItem> Options(Type values)
         {
-            return Enum.GetNames(values).Select(v => new SelectListItem { Value = v, Text = v }).ToList();
+            return Enum.GetNames(values).Distinct(StringComparer.OrdinalIgnoreCase).Select(v => new SelectListItem { Value = v, Text = v }).ToList();
         }
     }
 
