@@ -302,9 +302,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return HttpNotFound();
             foreach (GroupMemberRow row in MemberRows(group, searchText))
             {
-                if (memberIds != null && memberIds.Contains(row.ObjectId))
+                bool member = memberIds != null && memberIds.Contains(row.ObjectId);
+                if (member && !row.Checked)
                     _groupService.AddPrinterToGroup(row.ObjectId, groupId);
-                else if (row.Checked)
+                else if (!member && row.Checked)
                     _groupService.RemovePrinterFromGroup(row.ObjectId, groupId);
             }
             return RedirectToAction("ChangeMembers", new { groupId, searchText });
