@@ -81,10 +81,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				return RedirectToActionPermanent("InstallationSummary", "Setup");
 			}
 
-			ViewQueueViewModel model = new ViewQueueViewModel(servers);
-			model.SelectedServerId = serverId;
-
-			return View(model);
+			// The page's report filters are the queue list's search; no scheduler processes jobs here.
+			return View(new IndexViewModel
+			{
+				QueueServerId = serverId,
+				ServerList = servers.Select(s => new SelectListItem { Value = s.ApiServerId.ToString(), Text = s.Host, Selected = s.ApiServerId == serverId }).ToList(),
+				HasValidQueue = queueService.QueuesDefined(),
+				ReportFilter = new QueueSearchViewModel()
+			});
 		}
 
 		/// <summary>
