@@ -1078,8 +1078,11 @@ namespace BrareTra.Tests
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
 
-            var logo = ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).ClientLogo;
-            Assert.Equal("data:image/png;base64,AQID", logo.EncodedImageData);
+            var settings = Controller<ClientSettingsController>();
+            var model = (ClientSettingsViewModel)((ViewResult)settings.Edit(null)).Model;
+            Assert.Equal("data:image/png;base64,AQID", model.ClientLogo.EncodedImageData);
+            // the ASP page's logo partial shows it with its upload
+            Assert.Contains("<img src=\"data:image/png;base64,AQID\"", RenderPlain(settings, "~/Views/Shared/_Logo.cshtml", model));
         }
 
         [Fact]
