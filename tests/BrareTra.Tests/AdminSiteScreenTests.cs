@@ -936,9 +936,41 @@ namespace BrareTra.Tests
 
             var inProgress = (ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model;
             Assert.Equal(running.TaskStatusId, inProgress.TaskStatuses.Single().BuildId);
+            Assert.Contains("data-build-action=\"POST\">Cancel</a>", RenderPlain(Controller<ReportBuildController>(), "~/Views/ReportBuild/InProgressList.cshtml", inProgress));
+            // the page (ASP InProgressIndex) holds the list (InProgressList) in its partial _ColumnChooser
+            var index = Controller<ReportBuildController>();
+            var route = new RouteData();
+            route.Values["controller"] = "ReportBuild";
+            index.ControllerContext = new ControllerContext(new SessionContext(), route, index);
+            index.InProgressIndex();
+            var engines = ViewEngines.Engines.ToList();
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new NamedPartialEngine());
+            try
+            {
+                string page = Render(index, "~/Views/ReportBuild/InProgressIndex.cshtml", null);
+                Assert.Contains("[partial _ColumnChooser]", page);
+                Assert.Contains("class=\"top-level-reports\"", page);
+                Assert.DoesNotContain("no policy found", page);
+            }
+            finally
+            {
+                ViewEngines.Engines.Clear();
+                engines.ForEach(ViewEngines.Engines.Add);
+            }
 
             Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
             Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
+        }
+
+        /// <summary>Partials by name, each writing only its name.</summary>
+        private class NamedPartialEngine : IViewEngine, IView
+        {
+            private string _name;
+            public ViewEngineResult FindPartialView(ControllerContext context, string name, bool useCache) { return new ViewEngineResult(new NamedPartialEngine { _name = name }, this); }
+            public ViewEngineResult FindView(ControllerContext context, string name, string master, bool useCache) { return FindPartialView(context, name, useCache); }
+            public void ReleaseView(ControllerContext context, IView view) { }
+            public void Render(ViewContext context, TextWriter writer) { writer.Write("[partial " + _name + "]"); }
         }
 
         private List<Group> TopLevelGroups()

@@ -303,6 +303,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [HttpGet]
         public ActionResult InProgressIndex(){
+            // the page reads the session's province (none in this program: 0)
+            if (Session[ASP.PA7Session.SelectedProvince] == null)
+                Session[ASP.PA7Session.SelectedProvince] = 0L;
             return View();
         }
 
