@@ -98,8 +98,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             UserImporter importer = _service.GetImporter(model.TaskId);
             if (importer == null)
                 return HttpNotFound();
-            if (importer.Source is FileImportSourceNetworkFolder && source?.UNCPath != null)
-                importer.Source = source;
+            if (importer.Source is FileImportSourceNetworkFolder folder && source?.UNCPath != null)
+                folder.UNCPath = source.UNCPath;
             importer.Name = model.Name;
             importer.SecurityProfileId = model.SelectedSecurityProfile;
             importer.UserProfileId = model.SelectedUserProfile;
@@ -161,7 +161,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return HttpNotFound();
             if (destinationType.HasValue && destinationType != PAExportDestinationType.NetworkFolder)
                 return Json(new { success = false, errors = new[] { "Only a folder destination is set on this form." } });
-            if (destination?.UNCPath != null)
+            if (destination?.UNCPath != null && exporter.Destination is FileExportDestinationNetworkFolder folder)
+                folder.UNCPath = destination.UNCPath;
+            else if (destination?.UNCPath != null)
                 exporter.Destination = destination;
             else
             {
