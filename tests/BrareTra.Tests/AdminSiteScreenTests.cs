@@ -986,6 +986,7 @@ namespace BrareTra.Tests
 
             Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
             Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+            Assert.Equal("Staff floor 2", ((BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel)((ViewResult)Controller<GroupsController>().Edit(id)).Model).Group.Name);
 
             Controller<GroupsController>().Delete(id);
             Assert.Empty(TopLevelGroups());

@@ -115,6 +115,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<Group> FindGroupsWithName(string name);
 
         /// <summary>
+        /// Gets the directory settings of a <see cref="Group"/>; null when it has none.
+        /// </summary>
+        DirectoryGroupSettings GetDirectoryGroupSetting(int groupId);
+
+        /// <summary>
         /// Gets every <see cref="Group"/> of both membership types, each with its depth, parent and sub groups.
         /// </summary>
         List<Group> GetAllGroups();

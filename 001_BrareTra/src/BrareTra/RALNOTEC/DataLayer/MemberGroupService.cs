@@ -33,6 +33,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetAllGroups().FirstOrDefault(g => g.GroupId == groupId);
         }
 
+        public DirectoryGroupSettings GetDirectoryGroupSetting(int groupId)
+        {
+            var group = Get(groupId);
+            return group == null ? null : group.DirectoryGroupSettings;
+        }
+
         public List<Group> GetAllGroups()
         {
             List<Group> groups;

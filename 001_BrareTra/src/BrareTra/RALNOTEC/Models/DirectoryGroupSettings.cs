@@ -42,6 +42,22 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The directory the group is read from and the account that reads it, whether the link is
+        /// on and imports the group's users, how often it is synchronised (minutes), and the
+        /// directory users given a role in the group (the group form shows them).
+        /// </summary>
+        public string DomainName { get; set; }
+        public string LDAPPath { get; set; }
+        public bool Enabled { get; set; }
+        public bool ImportUsers { get; set; }
+        public bool SingleImportServerManaged { get; set; }
+        public bool SingleImportOnlyUsingMap { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public int UpdateJobInterval { get; set; }
+        public System.Collections.Generic.List<DirectoryGroupRoleMapping> RoleMappings { get; set; }
+
+        /// <summary>
         /// provides validation for this object
         /// </summary>
         /// <returns>status of valdiation</returns>
@@ -49,5 +65,15 @@ namespace BrareTra.RALNOTEC.Models
         {
             return null;
         }
+    }
+
+    /// <summary>
+    /// A directory user (by domain and name) and the role it has in a directory group.
+    /// </summary>
+    public class DirectoryGroupRoleMapping
+    {
+        public string DomainName { get; set; }
+        public string User { get; set; }
+        public string Role { get; set; }
     }
 }

@@ -39,6 +39,8 @@ namespace BrareTra.RALNOTEC.Models
         Option = 2,
         NonValidated = 3,
         //a plain text field (i.e. no storage space is needed in the db)
-        Linked = 4 //field value links to another field value for advanced value setting
+        Linked = 4, //field value links to another field value for advanced value setting
+        // free text held to a set of allowed values; its values are shown by their code
+        ConstrainedText = 5
     }
 }

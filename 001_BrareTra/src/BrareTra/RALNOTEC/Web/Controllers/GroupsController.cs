@@ -89,9 +89,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.TreeNodes = GetSimpleGroupStructure();
             // This is a new group, so the lookup uses the parent's view model. Settings stay at
             // their defaults when the parent has none.
-#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
-#endif
             ClearAppDataCache();
 
             return PartialView("_GroupForm", model);
@@ -165,9 +163,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             model.SubGroups = new List<GroupListItemViewModel>();
             GetAllGroupTypes(true, model);
             model.TreeNodes = GetSimpleGroupStructure();
-#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
             AssociateDirectoryGroupSettingsToGroup(model.DirectoryGroupSettings, model.Group);
-#endif
             ClearAppDataCache();
 
             return View("_GroupForm", model);
@@ -511,7 +507,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
         
         #region ImportExport
-#if DIRECTORY_GROUPS // directory group settings: another version (DirectoryGroupSettingsViewModel, IGroupService.GetDirectoryGroupSetting), see README
         /// <summary>
         /// Copies the stored directory settings for the group into settingsModel. When no settings
         /// exist, settingsModel is left unchanged. A null RoleMappings leaves the model's existing
@@ -542,7 +537,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             }
         }
-#endif
 
         [HttpGet]
         public ActionResult ImportDirectoryStructure()

@@ -10,7 +10,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 		public String Description { get; set; }
 		public CostModifier Modifier { get; set; }
 		
-#if CONSTRAINED_TEXT_FIELDS
 		/// <summary>
 		/// Constrained text fields show the code; every other field type shows the description.
 		/// </summary>
@@ -18,7 +17,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 			if ( fieldType == PACustomFieldType.ConstrainedText ) return Code;
 			else return Description;
 		}
-#endif
 
 		public ChangeFieldValueViewModel () {
 

@@ -26,5 +26,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         public string AttributeValue { get; set; }
         public string Domain { get; set; }
         public List<SelectListItem> DomainList { get; set; }
+        /// <summary>
+        /// The stored link of the group (Models.DirectoryGroupSettings), as the group form shows it.
+        /// </summary>
+        public string DomainName { get; set; }
+        public string LDAPPath { get; set; }
+        public bool Enabled { get; set; }
+        public bool ImportUsers { get; set; }
+        public bool SingleImportServerManaged { get; set; }
+        public bool SingleImportOnlyUsingMap { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public int UpdateJobInterval { get; set; }
+        public List<DirectoryGroupRoleMappingViewModel> RoleMappings { get; set; }
+    }
+
+    public class DirectoryGroupRoleMappingViewModel
+    {
+        public string DomainName { get; set; }
+        public string User { get; set; }
+        public string Role { get; set; }
     }
 }
