@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.Models
         /// null, so a fresh record reports itself as not registered.
         /// </summary>
         bool isEnabled = false;
+        bool enableRemotePrintGateway = false;
         string vaultUrl = null;
         string spoolEndpoint = null;
         string secret = null;
@@ -41,6 +42,10 @@ namespace BrareTra.RALNOTEC.Models
         /// appropriate server url.
         /// </summary>
         public bool IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
+        /// <summary>
+        /// Indicates if this site also serves as the gateway remote print clients send their jobs through.
+        /// </summary>
+        public bool EnableRemotePrintGateway { get { return enableRemotePrintGateway; } set { enableRemotePrintGateway = value; } }
         /// <summary>
         /// Indicates a message to show during a Google chrome printer install, to indicate that 
         /// Chrome's Print to BrareTra is not supported.

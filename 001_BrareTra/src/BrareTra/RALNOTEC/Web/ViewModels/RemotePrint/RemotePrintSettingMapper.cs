@@ -5,8 +5,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
 {
     /// <summary>
-    /// Maps only the enable flags (the gateway's has no setting in this version's settings model);
-    /// other settings on the domain object are left untouched when saving.
+    /// Maps only the two enable flags; other settings on the domain object are left untouched when saving.
     /// </summary>
     public class RemotePrintSettingMapper : BaseModelMapper<RemotePrintSettingViewModel, RemotePrintServiceSettings>
     {
@@ -16,9 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
             // Writes into the existing domain object rather than creating one, so unmapped fields
             // keep their stored values.
             existingDomain.IsEnabled = model.RemotePrintServiceEnabled;
-#if REMOTE_PRINT_GATEWAY_SETTING
             existingDomain.EnableRemotePrintGateway = model.RemotePrintGatewayEnabled;
-#endif
         }
 
         /// <summary>
@@ -28,9 +25,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.RemotePrint
         public override void MapToModel(RemotePrintSettingViewModel existingModel, RemotePrintServiceSettings domainModel)
         {
             existingModel.RemotePrintServiceEnabled = domainModel.IsEnabled;
-#if REMOTE_PRINT_GATEWAY_SETTING
             existingModel.RemotePrintGatewayEnabled = domainModel.EnableRemotePrintGateway;
-#endif
         }
         #endregion
     }
