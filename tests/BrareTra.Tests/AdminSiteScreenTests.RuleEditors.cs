@@ -63,6 +63,10 @@ namespace BrareTra.Tests
             // each row's post actions: the next rule or none; after the last, the job is accepted
             Assert.Equal(new[] { "Next", "StopProcessing" }, listed[0].SecondPostActionDropDown.Select(o => o.Value));
             Assert.Equal("Accept", listed[1].SecondPostActionDropDown.Single(o => o.Selected).Value);
+            // the create form places a third rule at 1 to 3 and offers the print settings an action sets
+            var form = (RuleViewModel)((ViewResult)Controller<RuleController>().Create()).Model;
+            Assert.Equal(new[] { "1", "2", "3" }, form.RuleOrderOptions.Select(o => o.Value));
+            Assert.Equal(new[] { "Color", "Monochrome" }, form.ColorModeOptions.Select(o => o.Text));
         }
 
         /// <summary>The site's precompiled view at the path, rendered with the model.</summary>

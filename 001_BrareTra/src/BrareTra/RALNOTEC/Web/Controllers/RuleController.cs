@@ -702,7 +702,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var ruleViewModel = new RuleViewModel
             {
                 RuleOrderOptions = OrderList(_ruleService.GetRules().Count),
-#if RULE_EDITORS
                 ColorModeOptions = ColorModeList(),
                 DuplexModeOptions = DuplexModeList(),
                 OrientationOptions = OrientationList(),
@@ -712,7 +711,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Use4LineMessagesOptions = Use4LineMessageList(),
                 HoldJobOptions = HoldJobList(),
                 HoldSendJobOptions = HoldSendJobList(),
-#endif
                 Enabled = true
             };
             return ruleViewModel;
@@ -743,7 +741,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return orders;
         }
 
-#if RULE_EDITORS // another version's rule editor (option lists on QUASATOSettingsManager modes, per-action-type chooser): README
         /// <summary>
         /// Lists every colour mode except Jobsetting, with the numeric enum value as the option
         /// value. The duplex, orientation and paper type lists below follow the same pattern.
@@ -780,7 +777,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private List<SelectListItem> PresetsList()
         {
-            var printPresets = _printProfileService.GetPrintProfileList();
+            var printPresets = _printProfileService.GetAll();
             var options = new List<SelectListItem> {new SelectListItem { Text = "None", Value = 0.ToString()}};
             options.AddRange(printPresets.Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }));
 
@@ -838,6 +835,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
         }
 
+#if RULE_EDITORS // another version's per-action-type chooser (action types and partials in no part): README
         /// <summary>
         /// Maps an action type to its editor partial. Allow, Deny and PriceOverride share the
         /// disposition field, and unknown types also fall back to it.

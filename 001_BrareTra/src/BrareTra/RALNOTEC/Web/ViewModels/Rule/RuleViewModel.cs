@@ -27,6 +27,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         public List<SelectListItem> RuleOrderOptions { get; set; }
 
+        /// <summary>The print settings a rule's actions can set (QUASATOSettingsManager modes) and the print profiles as presets.</summary>
+        public List<SelectListItem> ColorModeOptions { get; set; }
+        public List<SelectListItem> DuplexModeOptions { get; set; }
+        public List<SelectListItem> OrientationOptions { get; set; }
+        public List<SelectListItem> PresetOptions { get; set; }
+        public List<SelectListItem> PaperTypeOptions { get; set; }
+        public List<SelectListItem> PersonalMessageOptions { get; set; }
+        public List<SelectListItem> Use4LineMessagesOptions { get; set; }
+        public List<SelectListItem> HoldJobOptions { get; set; }
+        public List<SelectListItem> HoldSendJobOptions { get; set; }
+
         public int RuleOrder { get; set; }
 
         public int RuleType { get; set; }
