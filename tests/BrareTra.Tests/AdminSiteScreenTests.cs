@@ -189,11 +189,19 @@ namespace BrareTra.Tests
             var form = (Profiles.UserProfileViewModel)((PartialViewResult)profiles.EditAllowances(id)).Model;
             form.Name = "Staff floor 2";
             form.ColorOverdraft = 7;
+            form.AutoAllowance = true;
+            form.AllowanceMono = 50;
             Assert.True((bool)Field(profiles.EditAllowances(id, form), "success"));
 
             var stored = _kernel.Get<IUserProfileService>().GetById(id);
             Assert.Equal("Staff floor 2", stored.Name);
             Assert.Equal(7m, stored.ColorOverDraft);
+            Assert.Equal(50m, stored.BWAllowanceDefault);
+
+            // with the automatic allowance off, saving the form resets it
+            form.AutoAllowance = false;
+            profiles.EditAllowances(id, form);
+            Assert.Equal(0m, _kernel.Get<IUserProfileService>().GetById(id).BWAllowanceDefault);
         }
 
         [Fact]

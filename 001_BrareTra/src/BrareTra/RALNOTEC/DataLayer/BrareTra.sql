@@ -81,6 +81,7 @@ CREATE TABLE UserProfile (
     RolloverLimit           DECIMAL(18,4) NOT NULL DEFAULT 0,
     TrackAllowanceForXpressCopy BIT NOT NULL DEFAULT 0,
     TrackAllowanceForScanSend   BIT NOT NULL DEFAULT 0,
+    AutoAllowance           BIT NOT NULL DEFAULT 0,
     AllowanceResetOption    INTEGER NOT NULL DEFAULT 0,
     DateModified            DATETIME NOT NULL,
     UserModified            NVARCHAR(128)

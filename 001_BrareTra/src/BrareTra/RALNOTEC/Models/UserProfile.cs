@@ -297,6 +297,11 @@ namespace BrareTra.RALNOTEC.Models
         /// Whether XpressCopy and scan-to-send jobs count against the allowance.
         /// </summary>
         public bool TrackAllowanceForXpressCopy { get; set; }
+        /// <summary>
+        /// Whether the members are given the allowance (BWAllowanceDefault, ColorAllowanceDefault of
+        /// AllowanceType) automatically; without it the allowance form resets them.
+        /// </summary>
+        public bool AutoAllowance { get; set; }
         public bool TrackAllowanceForScanSend { get; set; }
         /// <summary>
         /// How the members' balances are reset (UpdateUserAllowance stores it).

@@ -130,9 +130,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("ItemNotFound");
             }
 
-#if USER_PROFILE_OTHER_VERSION
             viewModel.IsReadOnly = false;
-#endif
 
             return View(viewModel);
         }
@@ -166,11 +164,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     //we don't want users to be able to set some fields at crotion
                     //they are values that only the billing system can touch
-#if USER_PROFILE_OTHER_VERSION
                     toCreate.Balance = 0;
                     toCreate.PostpaidBalance = 0;
                     toCreate.IsDefault = false;
-#endif
 
                     UserProfile modelItem = this.profileMapper.MapToDomain(toCreate);
                     modelItem.UserModified = this.HttpContext.User.Identity.Name;
@@ -375,9 +371,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return View("ItemNotFound");
             }
 
-#if USER_PROFILE_OTHER_VERSION
             viewModel.IsReadOnly = false;
-#endif
 
             return PartialView("_EditAllowances", viewModel);
         }
@@ -395,7 +389,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     if (item != null && toUpdate != null)
                     {
-#if USER_PROFILE_OTHER_VERSION
                         // These names decide which properties are copied from the form and which
                         // columns are saved; a property missing from this list is never saved by
                         // this dialog.
@@ -404,14 +397,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         //If auto allowance is not check then reset fields to default
                         if (toUpdate.AutoAllowance == false)
                         {
-                            toUpdate.AllowanceType = PAAllowanceType.Cash;
+                            toUpdate.AllowanceType = (int)PAAllowanceType.Cost;
                             toUpdate.AllowanceMono = 0;
                             toUpdate.AllowanceColour = 0;
                             toUpdate.TrackAllowanceForXpressCopy = false;
                             toUpdate.TrackAllowanceForScanSend = false;
                         }
 
-#endif
 
                         this.profileMapper.MapToDomain(item, toUpdate);
                         this.profileSvc.Update(item);

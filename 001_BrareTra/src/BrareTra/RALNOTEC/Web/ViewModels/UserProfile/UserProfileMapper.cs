@@ -21,6 +21,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
                 .ForMember(option => option.UserProfileId, option => option.Ignore())
                 .ForMember(option => option.CostModifier, option => option.Ignore())
                 .ForMember(option => option.BasicRules, option => option.Ignore())
+                .ForMember(option => option.BWAllowanceDefault, option => option.MapFrom(m => m.AllowanceMono))
+                .ForMember(option => option.ColorAllowanceDefault, option => option.MapFrom(m => m.AllowanceColour))
             // The key, cost modifier and rules are ignored so a form post cannot overwrite them.
             ).CreateMapper().Map(model, existingDomain);
         }
@@ -42,6 +44,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             new MapperConfiguration(cfg => cfg.CreateMap<Models.UserProfile, UserProfileViewModel>()
                 .ForMember(option => option.OwnerId, option => option.MapFrom(p => p.UserProfileId))
                 .ForMember(option => option.CostModifier, option => option.Ignore())
+                .ForMember(option => option.AllowanceMono, option => option.MapFrom(p => p.BWAllowanceDefault))
+                .ForMember(option => option.AllowanceColour, option => option.MapFrom(p => p.ColorAllowanceDefault))
             ).CreateMapper().Map(domainModel, existingModel);
         }
 #if USER_PROFILE_OTHER_VERSION

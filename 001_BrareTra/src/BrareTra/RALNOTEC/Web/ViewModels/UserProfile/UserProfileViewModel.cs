@@ -305,6 +305,26 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             set { _trackJobDocument = value; }
         }
 
+        /// <summary>
+        /// The allowance form's automatic allowance: on, its type, mono and colour amounts (the
+        /// profile's BWAllowanceDefault and ColorAllowanceDefault) and whether XpressCopy and
+        /// scan-to-send jobs count against it.
+        /// </summary>
+        public bool AutoAllowance { get; set; }
+        public decimal AllowanceMono { get; set; }
+        public decimal AllowanceColour { get; set; }
+        public bool TrackAllowanceForXpressCopy { get; set; }
+        public bool TrackAllowanceForScanSend { get; set; }
+
+        /// <summary>
+        /// Whether the form shows the profile without letting it be changed; the default profile,
+        /// and the balances, which only the billing system sets (a new profile starts with none).
+        /// </summary>
+        public bool IsReadOnly { get; set; }
+        public bool IsDefault { get; set; }
+        public decimal Balance { get; set; }
+        public decimal PostpaidBalance { get; set; }
+
         #endregion
     }
 }
