@@ -1168,6 +1168,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterMatchRulesAreStoredAndMergeTheReportedPrintersTheyMatch()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1"), copy = AddPrinter("Floor2 (copy 1)", "ps1");
+            AddPrinter("Lobby", "ps1");
+
+            Controller<PrinterController>().EditPrinterMatchSettings(new Printers.PrinterMatchViewModel { DeviceMatch = "floor2*", HostMatch = "ps1" }, floor2, runAutoMerge: true);
+
+            var shown = (Printers.EditViewModel)((PartialViewResult)Controller<PrinterController>().EditPrinterMatchSettings(floor2)).Model;
+            Assert.Equal(("floor2*", "ps1"), (shown.PrinterMatch.DeviceMatch, shown.PrinterMatch.HostMatch));
+            Assert.Null(_kernel.Get<IPrinterService>().GetPrinterById(copy));
+            Assert.Equal(new[] { "Floor2", "Lobby" }, SearchPrinters("").Select(p => p.Name));
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");

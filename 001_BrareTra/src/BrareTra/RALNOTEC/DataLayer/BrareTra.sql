@@ -638,6 +638,17 @@ CREATE TABLE Printer (
     CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
+-- Printer match rules (PrinterMatch model): the patterns (* any text) reported printers are
+-- matched and merged on, one row per printer.
+CREATE TABLE PrinterMatch (
+    DeviceId        INTEGER PRIMARY KEY,
+    DeviceMatch     NVARCHAR(256),
+    HostMatch       NVARCHAR(256),
+    PortMatch       NVARCHAR(256),
+    ModelMatch      NVARCHAR(256),
+    ConnectionTypes INTEGER NOT NULL DEFAULT 0
+);
+
 -- Job accounting runs (JobAccountingRun model): when a run accounted how many jobs, the task
 -- status of the export that ran it.
 CREATE TABLE JobAccountingRun (

@@ -38,9 +38,52 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new ValidateResult();
         }
 
+        /// <summary>
+        /// The printer with the match rules stored for it (table PrinterMatch; none stored: empty rules).
+        /// </summary>
         public Printer GetPrinterById(int id)
         {
-            return Printers(repo => repo.Get(id));
+            var printer = Printers(repo => repo.Get(id));
+            if (printer != null)
+                printer.PrinterMatch = Entities(db => ReadMatch(db.Database.Connection, id));
+            return printer;
+        }
+
+        private static PrinterMatch ReadMatch(System.Data.Common.DbConnection connection, int id)
+        {
+            if (connection.State != System.Data.ConnectionState.Open)
+                connection.Open();
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT DeviceMatch, HostMatch, PortMatch, ModelMatch, ConnectionTypes FROM PrinterMatch WHERE DeviceId = @id";
+                command.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@id", id));
+                using (var row = command.ExecuteReader())
+                    return !row.Read() ? new PrinterMatch() : new PrinterMatch { DeviceMatch = row[0] as string, HostMatch = row[1] as string, PortMatch = row[2] as string, ModelMatch = row[3] as string, ConnectionTypes = Convert.ToInt32(row[4]) };
+            }
+        }
+
+        private T Entities<T>(Func<BrareTraEntities, T> use)
+        {
+            using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                return use(((BrareTraUnitOfWork)unitOfWork).DataContext);
+        }
+
+        /// <summary>
+        /// Stores the rules that reported printers are matched on for the printer (at least one of
+        /// its four patterns set); with runAutoMerge, the printers they now match are merged into it.
+        /// </summary>
+        public ValidateResult UpdatePrinterMatching(int id, PrinterMatch match, bool runAutoMerge)
+        {
+            var result = match.Validate() ?? new ValidateResult(false, "Must at least match one field.");
+            if (!result.Success)
+                return result;
+            Entities(db => db.Database.ExecuteSqlCommand("INSERT OR REPLACE INTO PrinterMatch (DeviceId, DeviceMatch, HostMatch, PortMatch, ModelMatch, ConnectionTypes) VALUES (@id, @device, @host, @port, @model, @types)",
+                new System.Data.SQLite.SQLiteParameter("@id", id), new System.Data.SQLite.SQLiteParameter("@device", match.DeviceMatch),
+                new System.Data.SQLite.SQLiteParameter("@host", match.HostMatch), new System.Data.SQLite.SQLiteParameter("@port", match.PortMatch),
+                new System.Data.SQLite.SQLiteParameter("@model", match.ModelMatch), new System.Data.SQLite.SQLiteParameter("@types", match.ConnectionTypes)));
+            if (runAutoMerge)
+                AutoMerge(GetPrinterById(id));
+            return result;
         }
 
         public string GetPrinterDisplayName(Printer printer)
@@ -192,9 +235,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Printers(repo => repo.RemoveFromGroup(id, groupId));
         }
 
+        /// <summary>
+        /// Merges into the printer every other printer its stored match rules match.
+        /// </summary>
         public void AutoMerge(Printer printer)
         {
-            throw new NotSupportedException();
+            var match = GetPrinterById(printer.DeviceId).PrinterMatch;
+            foreach (var other in Entities(db => db.Printers.AsNoTracking().Where(p => p.DeviceId != printer.DeviceId).ToList()).Where(match.Matches))
+                MergePrinter(other.DeviceId, printer.DeviceId, ElmeNixMergeType.Automatch);
         }
 
         public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType)

@@ -107,6 +107,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        void AutoMerge(Printer printer);
 
+       /// <summary>
+       /// Stores the printer's match rules; with runAutoMerge, merges the printers they match into it.
+       /// </summary>
+       ValidateResult UpdatePrinterMatching(int id, PrinterMatch match, bool runAutoMerge);
+
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
        /// <summary>

@@ -215,7 +215,16 @@ namespace BrareTra.RALNOTEC.Models
         /// </returns>
         public bool Matches(Printer toMatch)
         {
-            return true;
+            return Like(toMatch.Name, _DeviceMatch) && Like(toMatch.Host, _HostMatch) && Like(toMatch.Port, _PortMatch) && Like(toMatch.ManufacturerModel, _ModelMatch);
+        }
+
+        /// <summary>
+        /// An empty pattern matches anything; otherwise the whole value, case ignored, * any text.
+        /// </summary>
+        private static bool Like(string value, string pattern)
+        {
+            return string.IsNullOrEmpty(pattern) || System.Text.RegularExpressions.Regex.IsMatch(value ?? "",
+                "^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace("\\*", ".*") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
 
         /// <summary>

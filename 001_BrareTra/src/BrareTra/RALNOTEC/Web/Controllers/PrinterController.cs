@@ -146,7 +146,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(this.BuildEditViewModel(id));
         }
 
-#if PRINTER_DEVICE_PROPERTIES
         [HttpGet]
         [AjaxOnly]
         public ActionResult EditPrinterMatchSettings(int id)
@@ -164,7 +163,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var printer = _printerService.Get(id);
+                var printer = _printerService.GetPrinterById(id);
                 if (printer == null)
                 {
                     ModelState.AddModelError("NoMatch", "Learning_UpdateError");
@@ -179,42 +178,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_PrinterMatchSettings", this.BuildEditViewModel(id));
         }
 
-#else
-        /// <summary>
-        /// What a printer a client reports is matched on: its name and host (or its MAC address), its
-        /// port and model.
-        /// </summary>
-        [HttpGet]
-        [AjaxOnly]
-        public ActionResult EditPrinterMatchSettings(int id)
-        {
-            var printer = _printerService.GetPrinterById(id);
-            return PartialView("_PrinterMatchSettings", new PrinterMatchViewModel { DeviceId = id, DeviceMatch = printer.Name, HostMatch = printer.Host, PortMatch = printer.Port, ModelMatch = printer.ManufacturerModel, ConnectionTypes = (int)printer.ConnectionType });
-        }
-
-        /// <summary>
-        /// Stores the values a reported printer is matched on; with runAutoMerge, printers that now
-        /// match are merged into it.
-        /// </summary>
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        [AjaxOnly]
-        public ActionResult EditPrinterMatchSettings(PrinterMatchViewModel matchViewModel, int id, bool runAutoMerge = false)
-        {
-            var printer = _printerService.GetPrinterById(id);
-            if (printer == null)
-                return HttpNotFound();
-            printer.Name = matchViewModel.DeviceMatch ?? printer.Name;
-            printer.Host = matchViewModel.HostMatch ?? printer.Host;
-            printer.Port = matchViewModel.PortMatch ?? printer.Port;
-            printer.ManufacturerModel = matchViewModel.ModelMatch ?? printer.ManufacturerModel;
-            var result = _printerService.Update(printer);
-            if (result.Success && runAutoMerge)
-                _printerService.AutoMerge(printer);
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-        }
-
-#endif
         [HttpGet]
         [AjaxOnly]
         public ActionResult EditConnectionSettings(int id)

@@ -16,5 +16,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         public bool MatchDirectIp { get; set; }
 
         public int ConnectionTypes { get; set; }
+
+        /// <summary>
+        /// The posted rules on the printer's match (a new one when it has none), returned for storing.
+        /// </summary>
+        public Models.PrinterMatch UpdateModel(Models.Printer printer)
+        {
+            var match = printer.PrinterMatch ?? new Models.PrinterMatch();
+            match.DeviceMatch = DeviceMatch;
+            match.HostMatch = HostMatch;
+            match.PortMatch = PortMatch;
+            match.ModelMatch = ModelMatch;
+            match.ConnectionTypes = ConnectionTypes;
+            return printer.PrinterMatch = match;
+        }
     }
 }
