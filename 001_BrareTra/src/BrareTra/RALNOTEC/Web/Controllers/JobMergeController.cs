@@ -45,25 +45,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private IJobMergeImportService importService;
         private ICustomFieldService customFieldService;
         private ICompanyService companyService;
-#if JOB_MERGE_OTHER_VERSION
 
         /// <summary>
         /// The parameterless constructor wires in the default service implementations. The other
         /// constructor lets callers supply their own.
         /// </summary>
         public JobMergeController()
-            : this(new DefaultJobMergeImportService(),
-                new DefaultJobMergeExportService(),
-                new DefaultCustomFieldService(),
-                new DefaultCompanyService(),
-                new DefaultPATaskService(),
-                new DefaultNotifyTaskService(),
-                new DefaultSettingsRetrieveService())
+            : this(new JobMergeImportService(),
+                new JobMergeExportService(),
+                new CustomFieldService(),
+                new CompanyService(),
+                new PATaskService(),
+                new WinEventNotifyTaskService(),
+                new CachedSettings())
         {
             
         }
 
-#endif
         /// <summary>
         /// The task, notify and settings services go to the base controller. The four merge-related
         /// services stay on this class.
