@@ -236,6 +236,16 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobValidateReportsEveryRuleItBreaks()
+        {
+            var result = new BrareTra.RALNOTEC.Models.Job { ComputerName = new string('c', 33), DocumentName = "a.pdf" }.Validate();
+            Assert.False(result.Success);
+            Assert.Contains("JobId is required.", result.ToString());
+            Assert.Contains("ComputerName is required and must be 32 characters or less.", result.ToString());
+            Assert.DoesNotContain("DocumentName", result.ToString());
+        }
+
+        [Fact]
         public void JobServiceKeepsPendingJobsEventsActivitiesAndJobsThroughTheirRepositories()
         {
             using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())

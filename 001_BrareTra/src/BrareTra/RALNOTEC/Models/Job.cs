@@ -8,9 +8,7 @@ using System.Reflection;
 namespace BrareTra.RALNOTEC.Models
 {
     public class Job
-#if JOB_VALIDATION
         : IModelValidate
-#endif
     {
 		#region Private Fields
 
@@ -294,7 +292,6 @@ namespace BrareTra.RALNOTEC.Models
             return _calcs;
         }
 
-#if JOB_BALANCE
 		/// <summary>
 		/// Calculates whether the user has the balance to print the job.
 		/// </summary>
@@ -308,12 +305,10 @@ namespace BrareTra.RALNOTEC.Models
             // exceed it. User must be set before calling, as it is dereferenced here.
             return this.CalculatedValues.Total > this.User.BalanceAvailable;
 		}
-#endif
         #endregion Public Methods
 
         #region Validation
 
-#if JOB_VALIDATION
         public ValidateResult Validate()
         {
             // Every rule runs and is added to the same result, so one call reports all failing
@@ -372,7 +367,6 @@ namespace BrareTra.RALNOTEC.Models
             result.AddRule(rule(this), messagefmt.Replace("<Property>", pname)).Capture(this);
         }
 
-#endif
         #endregion
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
@@ -7,6 +9,31 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public class JobCalculations
     {
+        public JobCalculations()
+        {
+        }
+
+        /// <summary>
+        /// The job's figures worked out from its cost drivers with its user and process modifiers
+        /// (Job.ExceedsUserBalance); a job without drivers has none.
+        /// </summary>
+        public JobCalculations(Job job)
+        {
+            if (job.CostDrivers == null)
+                return;
+            var calcs = job.CostDrivers.Calculate(new[] { job.UserModifier, job.ProcessModifier }.Where(m => m != null).ToList());
+            BWUnitCost = calcs.BWUnitCost;
+            ColorUnitCost = calcs.ColorUnitCost;
+            ImposedCount = calcs.ImposedCount;
+            BWImposedCount = calcs.BWImposedCount;
+            ColorImposedCount = calcs.ColorImposedCount;
+            AddedCost = calcs.AddedCost;
+            TotalCost = BWImposedCount * BWUnitCost + ColorImposedCount * ColorUnitCost + AddedCost;
+        }
+
+        /// <summary>What the job costs.</summary>
+        public decimal Total => TotalCost;
+
         public int LogicalPages
         {
             get;

@@ -96,6 +96,14 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		#endregion
+
+		/// <summary>
+		/// A job's selection names its field, or carries the code of its value.
+		/// </summary>
+		public ValidateResult Validate()
+		{
+			return new ValidateResult(FieldId > 0 || !string.IsNullOrEmpty(Code), "A job's custom field value needs its field or its code.");
+		}
 	}
 
 }

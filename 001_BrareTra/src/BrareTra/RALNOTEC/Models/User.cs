@@ -88,6 +88,9 @@ namespace BrareTra.RALNOTEC.Models
             else return BWAllowanceBalance;
         }
         
+        /// <summary>What the user may still spend: both allowances and both additional balances.</summary>
+        public decimal BalanceAvailable => TotalBWBalance(true) + TotalColorBalance(true);
+
         public decimal TotalColorBalance(bool useAdditional)
         {
             if (useAdditional) return ColorAllowanceBalance + ColorAdditionalBalance;

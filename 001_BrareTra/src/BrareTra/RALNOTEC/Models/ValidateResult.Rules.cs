@@ -1,0 +1,27 @@
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// The form a model checks its rules in (Job.Validate): each rule's outcome is added, a failed one
+    /// as an error with its message, and the model checked is kept with the result.
+    /// </summary>
+    public partial class ValidateResult
+    {
+        public bool IsSuccess => Success;
+
+        /// <summary>The model the rules were checked on.</summary>
+        public object Source { get; private set; }
+
+        public ValidateResult AddRule(bool passed, string message)
+        {
+            if (!passed)
+                AddError(message);
+            return this;
+        }
+
+        public ValidateResult Capture(object source)
+        {
+            Source = source;
+            return this;
+        }
+    }
+}
