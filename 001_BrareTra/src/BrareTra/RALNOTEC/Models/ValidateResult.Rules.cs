@@ -1,12 +1,20 @@
+using System.Linq;
+
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
     /// The form a model checks its rules in (Job.Validate): each rule's outcome is added, a failed one
-    /// as an error with its message, and the model checked is kept with the result.
+    /// as an error with its message, and the model checked is kept with the result; Valid and Location
+    /// as the secure release's code check reads them.
     /// </summary>
     public partial class ValidateResult
     {
         public bool IsSuccess => Success;
+
+        public bool Valid => Success;
+
+        /// <summary>The field of the first error (where the check failed).</summary>
+        public string Location => _errorList.Select(e => e.Field).FirstOrDefault();
 
         /// <summary>The model the rules were checked on.</summary>
         public object Source { get; private set; }

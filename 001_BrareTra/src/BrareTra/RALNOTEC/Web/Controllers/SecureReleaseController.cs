@@ -80,52 +80,38 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost]
         public async Task<ActionResult> ReleaseJobForCodeAsync(int queueId, string releaseCode)
         {
-#if SECURE_RELEASE_OTHER_VERSION
-            ValidateResult result = null;
-            IReleaseWebApiService releaseService = null;
+            // The queue with the code is what the release needs; a missing one fails the validation.
+            var queue = GetQueueOrRoute(queueId);
+            ValidateResult result = new ValidateResult(queue == null ? ValidateResultType.badData : string.IsNullOrEmpty(releaseCode) ? ValidateResultType.insufficientData : ValidateResultType.valid, queue == null ? "queueId" : "releaseCode");
 
             if (result.Valid)
             {
                 logger.Info("Releasing Queue: {0}, with code", queueId);
-                var releaseResult = await releaseService.ReleaseJobToQueueAsync(queueId, releaseCode);
+                var releaseResult = releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(userService), false);
 
-                if (releaseResult.Success)
+                if (releaseResult.Result == FenvoVoJobResult.Success)
                 {
-                    var jobs = releaseResult.Result.Jobs;
+                    var jobs = new List<ReleaseJob> { releaseResult.ReleaseJob };
 
                     logger.Info("{0} Jobs Released", jobs.Count);
 
-                    // Connected pages receive the released jobs, their ids and the filing flag.
+                    // Connected pages receive the released jobs and their ids.
                     // The JSON reply to the caller carries only the jobs and ids.
-                    NotifyUpdate(new { lastrelease = releaseResult.Result.Jobs, released = releaseResult.Result.JobsReleased, filfull = releaseResult.Result.FilingNotificationFulfilled });
+                    NotifyUpdate(new { lastrelease = jobs, released = new[] { releaseResult.ReleaseJob.SecureJobId } });
 
-                    return Json(new { success = releaseResult.Success, data = releaseResult.Result.Jobs, retrieved = releaseResult.Result.JobsReleased });
+                    return Json(new { success = releaseResult.Success, data = jobs, retrieved = new[] { releaseResult.ReleaseJob.SecureJobId } });
                 }
                 else
                 {
-                    logger.Warn("ReleaseJob failed: {0}", releaseResult.Message);
+                    logger.Warn("ReleaseJob failed: {0}", releaseResult.Result);
                     // The reason is passed back along with the message so the page can tell why
                     // the code was rejected.
-                    return Json(new { success = false, message = releaseResult.Message, reason = releaseResult.Reason });
+                    return Json(new { success = false, message = "No job was released for the code.", reason = releaseResult.Result.ToString() });
                 }
             }
 
             logger.Warn("ReleaseJob Validation Failed {0} at {1}", result.Message, result.Location);
             return Json(new { success = false, message = result.Message});
-#else
-            // The held job with the release code is released to the queue (ReleaseService), as the
-            // client web API's release by code does, on behalf of the signed-in user.
-            var queue = GetQueueOrRoute(queueId);
-            var releaseResult = queue == null || string.IsNullOrEmpty(releaseCode) ? null : releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(userService), false);
-            if (releaseResult == null || releaseResult.Result != FenvoVoJobResult.Success)
-            {
-                logger.Warn("ReleaseJob failed: {0}", releaseResult == null ? "no queue or code" : releaseResult.Result.ToString());
-                return Json(new { success = false, message = "No job was released for the code.", reason = releaseResult == null ? null : releaseResult.Result.ToString() });
-            }
-            logger.Info("Released job {0} with code to queue {1}", releaseResult.ReleaseJob.SecureJobId, queueId);
-            NotifyUpdate(new { lastrelease = new[] { releaseResult.ReleaseJob }, released = new[] { releaseResult.ReleaseJob.SecureJobId } });
-            return Json(new { success = true, data = new[] { releaseResult.ReleaseJob }, retrieved = new[] { releaseResult.ReleaseJob.SecureJobId } });
-#endif
         }
 
         [AjaxOrChildActionOnly, HttpPost]
