@@ -137,6 +137,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobSearchsTypeaheadFindsUsersAndGroupsByName()
+        {
+            AdminJobAndAnotherUser();
+            _kernel.Get<IGroupService>().Create(new Group { Name = "jsales", Type = PAGroupMembershipType.User });
+
+            var items = ((System.Collections.IEnumerable)Field(Controller<JobController>().UsersAndGroupsTypeahead("js"), "items")).Cast<object>()
+                .Select(i => i.GetType().GetProperty("value").GetValue(i) + "/" + i.GetType().GetProperty("isgroup").GetValue(i));
+            Assert.Equal(new[] { "jsmith/False", "jsales/True" }, items);
+        }
+
+        [Fact]
         public void JobsCustomFieldValueIsSetInPlace()
         {
             AdminJobAndAnotherUser();

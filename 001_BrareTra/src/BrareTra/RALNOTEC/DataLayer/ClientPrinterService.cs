@@ -114,6 +114,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        public List<PrinterListItem> ListPrintersForTypeahead(int companyId, PagingInfo pager, string searchTerm)
+        {
+            int total;
+            List<PrinterListItem> printers = Search(new PrinterSearchCriteria(searchTerm ?? "") { CompanyId = companyId }, pager, out total);
+            pager.TotalItems = total;
+            return printers;
+        }
+
         /// <summary>
         /// The printers Search finds for the text (any profile and connection) that no queue prints to.
         /// </summary>

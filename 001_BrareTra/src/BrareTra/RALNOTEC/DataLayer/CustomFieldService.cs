@@ -162,6 +162,16 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return _repositoryFactory.Create<ICustomFieldRepository>(unitOfWork).ListFieldValueItemsForSearch(criteria, pageInfo, out totalCount, restrictToParentValueId, autoContains);
         }
 
+        public List<CustomFieldValueListItem> ListCustomFieldValueForOwner(int ownerId, int fieldId, int parentValueId, PagingInfo pager, string searchTerm)
+        {
+            int total;
+            List<CustomFieldValueListItem> values = SearchFieldValueItems(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchTerm ?? "" }, pager, out total);
+            pager.TotalItems = total;
+            for (int i = 0; i < values.Count; i++)
+                values[i].ListItemPosition = pager.PageIndex * pager.PageSize + i + 1;
+            return values;
+        }
+
         public ValidateResult CreateFieldValue(CustomFieldValue toCreate, bool ignoreFieldRules = false)
         {
             ValidateResult result = ignoreFieldRules ? new ValidateResult() : ValidateFieldValue(toCreate);

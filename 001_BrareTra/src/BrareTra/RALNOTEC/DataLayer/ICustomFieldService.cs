@@ -124,6 +124,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                 bool autoContains = false);
 
         /// <summary>
+        /// The field's values (under the parent value of a linked field) whose code or description hold
+        /// the term, the pager's page of them, each with its place in the list; the pager's TotalItems set.
+        /// </summary>
+        List<CustomFieldValueListItem> ListCustomFieldValueForOwner(int ownerId, int fieldId, int parentValueId, PagingInfo pager, string searchTerm);
+
+        /// <summary>
         /// Marks all <see cref="CustomFieldValue">CustomFieldValues</see> in the data store as being inactive for a given <see cref="CustomField"/> and adds update stamps.
         /// </summary>
         void SetAllValuesInactive(int fieldId, string updatedBy);

@@ -55,6 +55,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<Group> Search(GroupSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool autoContains = false);
 
         /// <summary>
+        /// The groups (of users and of printers; groups belong to no company here) whose names hold the
+        /// term (start with it unless autoContains), by name, the pager's page of them; its TotalItems set.
+        /// </summary>
+        List<Group> ListGroups(string searchTerm, PagingInfo pager, int? companyId, bool autoContains);
+
+        /// <summary>
         /// Registers a new "subgroup" in the system.
         /// </summary>
         /// <remarks>Sub groups must have a parent. This method will regiseter the new sub group, provided the name is unique and subject to business rules</remarks>

@@ -38,6 +38,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        List<PrinterListItem> Search(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int numberOfPrinters);
 
+       /// <summary>
+       /// The company's printers whose names hold the term, the pager's page of them; its TotalItems set.
+       /// </summary>
+       List<PrinterListItem> ListPrintersForTypeahead(int companyId, PagingInfo pager, string searchTerm);
+
        List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount);
 
        /// <summary>

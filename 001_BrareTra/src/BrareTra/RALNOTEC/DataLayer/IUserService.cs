@@ -143,6 +143,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<UserListItem> Search(UserSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
 
         /// <summary>
+        /// The company's users whose names hold the term, the pager's page of them; its TotalItems set.
+        /// </summary>
+        List<UserListItem> ListUsersForTypeahead(int companyId, PagingInfo pager, string searchTerm);
+
+        /// <summary>
         /// Search meant for looking up a user to remote print a job through the Print Portal.
         /// Only records matching a user which has that queue/server in their mapped destinations will be returned.
         /// Records will be ordered by print frequency, rather than by last name alphabetically.

@@ -264,6 +264,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetAllGroups().Where(g => g.Name.Trim().ToLower().Contains(name.ToLower())).ToList();
         }
 
+        public List<Group> ListGroups(string searchTerm, PagingInfo pager, int? companyId, bool autoContains)
+        {
+            string term = (searchTerm ?? "").ToLower();
+            List<Group> found = GetAllGroups().Where(g => autoContains ? g.Name.ToLower().Contains(term) : g.Name.ToLower().StartsWith(term)).OrderBy(g => g.Name).ToList();
+            pager.TotalItems = found.Count;
+            return found.Skip(pager.PageIndex * pager.PageSize).Take(pager.PageSize).ToList();
+        }
+
         #region Not kept here
         public Group GetRoot(PAGroupMembershipType type) { throw new NotSupportedException(); }
         public List<Group> ListParentsForGroup(int groupId) { throw new NotSupportedException(); }

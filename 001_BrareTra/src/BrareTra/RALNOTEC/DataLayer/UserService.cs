@@ -154,6 +154,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return _repositoryFactory.Create<IUserRepository>(unitOfWork).ListItemsForSearch(criteria, pageInfo, out totalCount);
         }
 
+        public List<UserListItem> ListUsersForTypeahead(int companyId, PagingInfo pager, string searchTerm)
+        {
+            int total;
+            List<UserListItem> users = Search(new UserSearchCriteria(searchTerm ?? "") { CompanyId = companyId }, pager, out total);
+            pager.TotalItems = total;
+            return users;
+        }
+
         public List<UserListItem> SearchForRemotePrintService(UserSearchCriteria criteria, int queueId, PagingInfo pageInfo, out int totalCount)
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())

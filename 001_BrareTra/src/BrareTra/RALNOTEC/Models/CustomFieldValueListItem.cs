@@ -18,6 +18,16 @@ namespace BrareTra.RALNOTEC.Models
         public bool IsParent { get; set; }
         public int LinkFieldId { get; set; }
         public string LinkFieldName { get; set; }
+        /// <summary>
+        /// Its place (1 the first) in the list a typeahead pages through.
+        /// </summary>
+        public int ListItemPosition { get; set; }
+
+        /// <summary>
+        /// The value as its field shows it (code, description or both); its parent value's alike (null without one).
+        /// </summary>
+        public string Name => CustomFieldValue.ToString(FieldType, Code, Description);
+        public string ParentName => ParentValueId == 0 ? null : CustomFieldValue.ToString(FieldType, ParentCode, ParentDescription);
 
         /// <summary>
         /// For a parent value, e.g. "Dept: 10 (Sales)", or "Dept: 10" when the parent description

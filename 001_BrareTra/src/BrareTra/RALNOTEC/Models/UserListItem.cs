@@ -156,6 +156,9 @@ namespace BrareTra.RALNOTEC.Models
             set { dateModified = value; }
         }
 
+        /// <summary>No user is a department in this program (the job typeaheads' flag).</summary>
+        public bool IsDepartment => false;
+
 
         /// <summary>
         /// Passes company, network and display names to the shared formatter. The company name is

@@ -37,6 +37,8 @@ namespace BrareTra.RALNOTEC.Models {
         public Int32 Depth { get; set; }
         public Group ParentGroup { get; set; }
         public List<Group> SubGroups { get; set; }
+        /// <summary>No group is a department in this program (the job typeaheads' flag).</summary>
+        public Boolean IsDepartment => false;
 
         /// <summary>The group's identity attributes (PaIdEntities): its name, id and parent's id.</summary>
         public IEnumerable<Util.PaIdAttribute> Attributes

@@ -285,12 +285,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public JsonResult CustomFieldTypeahead(string searchTerm, int fieldId, int parentValueId = 0, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
-            var values = _customFieldValueService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
+            var values = _customFieldService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
                 pager, searchTerm).Select(v => new
                 {
-                    valueId = v.CustomFieldValueID,
+                    valueId = v.ValueId,
                     Name = v.Name,
                     listItemPosition = v.ListItemPosition,
                     parent = v.ParentName
@@ -301,28 +300,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 items = values,
                 total = pager.TotalItems
             }, JsonRequestBehavior.AllowGet);
-#else
-            // The field's values (under the parent value of a linked field) whose code or
-            // description holds the term.
-            int total;
-            var values = _customFieldService.SearchFieldValues(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchTerm ?? "" },
-                new PagingInfo { PageIndex = 0, PageSize = pageSize }, out total)
-                .Select(v => new { valueId = v.ValueId, Name = v.FormattedCodeDescription, parent = v.ParentValueId });
-            return Json(new { items = values, total = total }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public JsonResult UsersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
             var users = _userService.ListUsersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(u => new
                 {
-                    key = u.UserID,
-                    value = u.UserName,
+                    key = u.UserId,
+                    value = u.NetworkName,
                     isgroup = false,
                     isdepartment = u.IsDepartment
                 });
@@ -330,8 +319,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupID,
-                    value = g.GroupName,
+                    key = g.GroupId,
+                    value = g.Name,
                     isgroup = true,
                     isdepartment = g.IsDepartment
                 });
@@ -342,29 +331,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = users.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
-#else
-            // The users (of the company, the signed-in user's by default) and the user groups whose
-            // names hold the term.
-            int totalUsers, totalGroups;
-            var users = _userService.Search(new UserSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalUsers)
-                .Select(u => new { key = u.UserId, value = u.NetworkName, isgroup = false });
-            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.User }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
-                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
-            return Json(new { items = users.Concat(groups.ToList()), total = totalUsers + totalGroups }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public JsonResult PrintersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
 
             var printers = _printerService.ListPrintersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(d => new
                 {
-                    key = d.PrinterID,
+                    key = d.PrinterId,
                     value = d.Name,
                     isgroup = false
                 });
@@ -372,8 +350,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupID,
-                    value = g.GroupName,
+                    key = g.GroupId,
+                    value = g.Name,
                     isgroup = true
                 });
 
@@ -383,16 +361,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = printers.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
-#else
-            // The printers (of the company, the signed-in user's by default) and the printer groups
-            // whose names hold the term.
-            int totalPrinters, totalGroups;
-            var printers = _printerService.Search(new PrinterSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalPrinters)
-                .Select(d => new { key = d.DeviceId, value = d.Name, isgroup = false });
-            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.Printer }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
-                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
-            return Json(new { items = printers.Concat(groups.ToList()), total = totalPrinters + totalGroups }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         #region Search Criteria Methods
