@@ -110,7 +110,8 @@ namespace BrareTra.Tests
             using (var cloud = GoogleCloud())
             {
                 GoogleEnabled("4/consent");
-                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3" };
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'localhost', NULL);");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3", QueueServerId = 4 };
                 _kernel.Get<IQueueService>().CreateQueue(queue);
 
                 Assert.True((bool)Field(Controller<QueueController>().RegisterGoogleQueueAsync(queue.QueueId).Result, "success"));

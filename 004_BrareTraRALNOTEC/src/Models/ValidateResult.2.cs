@@ -84,6 +84,7 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				return _errorList.Count == 0;
 			}
+			set { IsValid = value; }
 		}
 
 		/// <summary>The first error's message, or null when there is none.</summary>

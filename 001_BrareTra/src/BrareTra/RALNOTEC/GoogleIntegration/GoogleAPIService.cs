@@ -665,6 +665,49 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             return await ProcessJobsAsync(mobile, _queueService.GetQueueServerForQueue(queueId)).ConfigureAwait(false);
         }
 
+        /// <summary>
+        /// The queue screen's registration calls: the queue of that id registered, its registration
+        /// updated, or unregistered.
+        /// </summary>
+        public Task<Models.ValidateResult> RegisterPrinterAsync(int queueId)
+        {
+            return RegisterQueueAsync(_queueService.GetQueueAsMobile(queueId));
+        }
+
+        public Task<Models.ValidateResult> UpdatePrinterAsync(int queueId)
+        {
+            return UpdateQueueRegistrationAsync(_queueService.GetQueueAsMobile(queueId));
+        }
+
+        public Task<Models.ValidateResult> DeregisterPrinterAsync(int queueId)
+        {
+            return UnregisterQueueAsync(_queueService.GetQueueAsMobile(queueId));
+        }
+
+        /// <summary>
+        /// A queue's registration can be updated (or removed) while the integration is on and
+        /// authorized; the error is keyed GOOGLECONNECTFAILED.
+        /// </summary>
+        public async Task<Models.ValidateResult> ValidateQueueToUpdateAsync(DataLayer.Queue queue)
+        {
+            var result = new Models.ValidateResult();
+            if (!await TestIntegrationAsync().ConfigureAwait(false))
+                result.AddError("Google Cloud Print is not enabled or not authorized.", Models.Constant.MvcModelState.GOOGLECONNECTFAILED);
+            return result;
+        }
+
+        /// <summary>
+        /// A queue can be registered while the integration is on and authorized and the queue is
+        /// not registered yet.
+        /// </summary>
+        public async Task<Models.ValidateResult> ValidateQueueToRegisterAsync(DataLayer.Queue queue)
+        {
+            var result = await ValidateQueueToUpdateAsync(queue).ConfigureAwait(false);
+            if (result.Success && queue.GoogleAdded)
+                result.AddError("The queue is registered with Google Cloud Print already.", "GoogleAdded");
+            return result;
+        }
+
         #region Private Helper Methods        
 
         /// <summary>

@@ -101,6 +101,19 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// <param name="server"></param>
         /// <returns></returns>
         Task<ValidateResult> ProcessJobsAsync(MobileQueue queue, ApiServer server);
+
+        /// <summary>
+        /// The queue of that id registered, its registration updated, or unregistered.
+        /// </summary>
+        Task<ValidateResult> RegisterPrinterAsync(int queueId);
+        Task<ValidateResult> UpdatePrinterAsync(int queueId);
+        Task<ValidateResult> DeregisterPrinterAsync(int queueId);
+
+        /// <summary>
+        /// Whether the queue's registration can be updated or removed, or the queue registered.
+        /// </summary>
+        Task<ValidateResult> ValidateQueueToUpdateAsync(DataLayer.Queue queue);
+        Task<ValidateResult> ValidateQueueToRegisterAsync(DataLayer.Queue queue);
         #endregion        
     }
 }

@@ -38,6 +38,12 @@ namespace BrareTra.RALNOTEC.Models
         public string Url => Host;
 
         /// <summary>
+        /// Error while the server can't be reached (IsAlive), else Running.
+        /// </summary>
+        [NotMapped]
+        public ApiServerStatus Status => IsAlive(Host, ServerIdentifier.ToString()) ? ApiServerStatus.Running : ApiServerStatus.Error;
+
+        /// <summary>
         /// Whether the server of that name can be reached (its name resolves).
         /// </summary>
         public static bool IsAlive(string serverName, string apiServerKey)

@@ -29,4 +29,15 @@ namespace BrareTra.RALNOTEC.Models
             public const string GENERAL_REPORT_NOT_FOUND = "The report could not be found.";
         }
     }
+
+    /// <summary>
+    /// The model state keys that the validations give their errors under.
+    /// </summary>
+    public static class Constant
+    {
+        public static class MvcModelState
+        {
+            public const string GOOGLECONNECTFAILED = "GoogleConnectFailed";
+        }
+    }
 }

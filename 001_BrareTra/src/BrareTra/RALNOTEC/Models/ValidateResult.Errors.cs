@@ -1,11 +1,18 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Mvc;
+
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
     /// The forms the Google API service adds its errors in: a message with its error type, an error
-    /// taken over from another result, and a message of a cloud reply.
+    /// taken over from another result, and a message of a cloud reply; and the errors as the queue
+    /// screen reads them (their messages, and by field as an MVC model state).
     /// </summary>
     public partial class ValidateResult
     {
+        private ModelStateDictionary _modelState;
+
         public void AddError(string message, ValidationErrorType errorType)
         {
             AddError(message, "", errorType);
@@ -19,6 +26,28 @@ namespace BrareTra.RALNOTEC.Models
         public void AddErrorMessage(string message)
         {
             AddError(message);
+        }
+
+        public IEnumerable<string> ErrorMessages
+        {
+            get { return _errorList.Select(e => e.Message); }
+        }
+
+        /// <summary>
+        /// The errors by field (the errors added so far when first read, unless one was set).
+        /// </summary>
+        public ModelStateDictionary ModelState
+        {
+            get
+            {
+                if (_modelState == null)
+                {
+                    _modelState = new ModelStateDictionary();
+                    _errorList.ForEach(e => _modelState.AddModelError(e.Field ?? string.Empty, e.Message));
+                }
+                return _modelState;
+            }
+            set { _modelState = value; }
         }
     }
 }

@@ -987,6 +987,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return new EmptyResult();
 		}
 
+#endif
 		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
 		public async Task<ActionResult> RegisterGoogleQueueAsync(int id)
 		{
@@ -1032,7 +1033,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(new { success = result.Success, errors = result.ErrorMessages }, JsonRequestBehavior.AllowGet);
 		}
 
-#endif
 		[HttpGet, AjaxOnly]
 		public async Task<ActionResult> QueueStatusAsync(int id)
 		{
@@ -1402,30 +1402,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 
 			return Json(new { success = true, data = created });
-		}
-
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> RegisterGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.RegisterQueueAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> DeregisterGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.UnregisterQueueAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> UpdateGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.UpdateQueueRegistrationAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
 		}
 
 		/// <summary>
@@ -1815,6 +1791,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return viewModel;
 		}
 
+#endif
 		/// <summary>
 		/// Validate queue for a Google update or registration.
 		/// </summary>
@@ -1826,7 +1803,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
+			var queue = queueService.GetQueue(id, true);
 
 			if (queue != null)
 			{
@@ -1852,7 +1829,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// A missing queue returns a default ValidateResult without running any checks.
 			var result = new ValidateResult();
 
-			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
+			var queue = queueService.GetQueue(id, true);
 
 			if (queue != null)
 			{
@@ -1871,7 +1848,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var apiServer = queueService.FindServerById(queue.ApiServerId);
+			var apiServer = queueService.GetQueueServer(queue.QueueServerId);
 
 			if (apiServer.Status == ApiServerStatus.Error)
 			{
@@ -1888,7 +1865,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = await queueService.QueueUpdateValidateAsync(queue);
+				result = queueService.QueueValidate(queue);
 
 				return result;
 			}
@@ -1907,7 +1884,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// spool server produces a failed result with a single global error before any Google
 			// call is made.
 			ValidateResult result;
-			var server = queueService.FindServerById(queue.ApiServerId);
+			var server = queueService.GetQueueServer(queue.QueueServerId);
 
 			if (server.Status == ApiServerStatus.Error)
 			{
@@ -1920,7 +1897,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = await queueService.QueueUpdateValidateAsync(queue);
+				result = queueService.QueueValidate(queue);
 			}
 
 			// Google validation overrides the queue result in two cases. The first is when the
@@ -1939,6 +1916,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return result;
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Get queue name from selected printer.
 		/// </summary>
