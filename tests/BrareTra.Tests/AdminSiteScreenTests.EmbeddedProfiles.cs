@@ -6,6 +6,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -39,10 +40,18 @@ namespace BrareTra.Tests
             var listed = EmbeddedProfiles().Single();
             Assert.Equal(((int)Field(created, "EditId"), "Reception", PACopierType.Xerox), (listed.ProfileId, listed.Name, listed.Type));
 
+            // the profile's rules show on its page and stay through an inline edit
+            var embedded = _kernel.Get<BrareTra.RALNOTEC.DataLayer.IEmbeddedService>();
+            var stored = embedded.GetProfile(listed.ProfileId);
+            stored.Configuration.Restrictions = new List<Restriction> { new Restriction { GroupId = 4, Function = RestrictionFunctionType.Scan, Action = RestrictionActionType.Allow } };
+            stored.Configuration.LimitSettings = new LimitSettings { Limits = new List<Limit> { new Limit { LimitType = PALimitType.MonoPages, Value = 50, Title = "Mono pages" } } };
+            embedded.UpdateProfile(stored);
             Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(listed.ProfileId, "Name", "Front desk"), "Success"));
             Assert.Equal("True", Field(Controller<EmbeddedProfileController>().UpdateInline(listed.ProfileId, "AuthOption", "CardReaderOrPin"), "Success"));
             var page = EmbeddedProfilePage(listed.ProfileId);
             Assert.Equal(("Front desk", CopierAuthOption.CardReaderOrPin), (page.Name, page.AuthOption));
+            Assert.Equal((4, RestrictionFunctionType.Scan, true), (page.Restrictions.Single().GroupId, page.Restrictions.Single().RestrictionType, page.Restrictions.Single().Allow));
+            Assert.Equal(((int)PALimitType.MonoPages, 50m), (page.LimitSettings.Limits.Single().Type, page.LimitSettings.Limits.Single().Limit));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using AutoMapper;
 using AutoMapper.Configuration;
 
@@ -44,6 +45,18 @@ namespace BrareTra.RALNOTEC.Common
                     return _mapper;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// The member option the mappers declare with ResolveUsing (older AutoMapper's name of MapFrom's
+    /// function form): the member takes the value the function returns for the source.
+    /// </summary>
+    public static class MemberConfigurationExtensions
+    {
+        public static void ResolveUsing<TSource, TDestination, TMember, TResult>(this IMemberConfigurationExpression<TSource, TDestination, TMember> option, Func<TSource, TResult> resolver)
+        {
+            option.MapFrom((source, destination) => resolver(source));
         }
     }
 }

@@ -23,6 +23,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         public bool UseLimitsFromProfile { get; set; }
 
         /// <summary>
+        /// The owner as a rules page names it (an embedded profile's activity: Id 0 the global
+        /// default), what the page offers for it, and its limits under the name the page reads.
+        /// </summary>
+        public int Id { get; set; }
+        public bool IsGlobal { get; set; }
+        public string Name { get; set; }
+        public string FullName { get; set; }
+        public bool SupportsRestriction { get; set; }
+        public bool SupportsPricing { get; set; }
+        public List<PrintingLimitsListItem> PrintLimits { get { return Limits; } set { Limits = value; } }
+        public PriceProfileViewModel Pricing { get; set; }
+
+        /// <summary>
         /// Audit stamp, paired with UserModified.
         /// </summary>
         public System.DateTime DateModified { get; set; }

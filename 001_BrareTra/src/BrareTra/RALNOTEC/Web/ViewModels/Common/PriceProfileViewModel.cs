@@ -42,5 +42,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common {
         /// No validation attribute sits on this list, so it may be null or empty.
         /// </summary>
         public List<SizeOverrideViewModel> SizeOverrides { get; set; }
+
+        /// <summary>
+        /// This profile as the owners given use it (the last is its own), under the owner's name.
+        /// </summary>
+        public PriceProfileViewModel ToPriceProfileUsageViewModel(int[] ownerIds, string name)
+        {
+            OwnerId = ownerIds[ownerIds.Length - 1];
+            Name = name;
+            return this;
+        }
     }
 }

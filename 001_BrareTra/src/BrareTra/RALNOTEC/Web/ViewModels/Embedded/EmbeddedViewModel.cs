@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Web.Mvc;
-#if EMBEDDED_PROFILE_RULES
 using BrareTra.RALNOTEC.Configuration;
-#endif
 using BrareTra.RALNOTEC.Embedded;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
@@ -27,7 +25,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
         public bool ReleaseAuto { get; set; }
         public ReleaseSortOption ReleaseListOrder { get; set; }
         public PromptSettings PromptSettings { get; set; }
-#if EMBEDDED_PROFILE_RULES
         public LimitsViewModel LimitSettings { get; set; }
         /// <summary>
         /// Summary rows for the activity list, one per activity.
@@ -38,6 +35,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
         /// Order.
         /// </summary>
         public List<RestrictionViewModel> Restrictions { get; set; }
-#endif
     }
 }

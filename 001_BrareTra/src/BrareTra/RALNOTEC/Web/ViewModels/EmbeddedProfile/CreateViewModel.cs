@@ -1,9 +1,7 @@
 using BrareTra.RALNOTEC.Models;
 using System;
 using System.ComponentModel.DataAnnotations;
-#if EMBEDDED_PROFILE_RULES
 using BrareTra.RALNOTEC.Language.Resources;
-#endif
 using BrareTra.RALNOTEC.Embedded.Resources;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile

@@ -1,9 +1,7 @@
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
-#if EMBEDDED_PROFILE_RULES
 using BrareTra.RALNOTEC.Web.Helpers;
 using BrareTra.RALNOTEC.Web.ViewModels.Constraint;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using System.Web.Mvc;
 

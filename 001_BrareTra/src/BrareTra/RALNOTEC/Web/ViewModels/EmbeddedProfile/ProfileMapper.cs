@@ -2,6 +2,8 @@ using AutoMapper;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Embedded;
+using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 using System.Linq;
 
@@ -32,26 +34,37 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedProfile
             // the separate map below.
             SafeMapper.CreateMap<BrareTra.RALNOTEC.Embedded.EmbeddedProfile, EditViewModel>();
 
+            // The rule rows: an activity's summary, a restriction's function and action as the row's
+            // type and allow, a limit's type and value as the row's Type and Limit.
+            SafeMapper.CreateMap<Activity, ActivityListItemViewModel>()
+                .ForMember(x => x.HasLimits, opt => opt.ResolveUsing(y => y.Limits != null && y.Limits.Any()));
+            SafeMapper.CreateMap<Restriction, RestrictionViewModel>()
+                .ForMember(x => x.RestrictionType, opt => opt.ResolveUsing(y => y.Function))
+                .ForMember(x => x.Allow, opt => opt.ResolveUsing(y => y.Action == RestrictionActionType.Allow));
+            SafeMapper.CreateMap<RestrictionViewModel, Restriction>()
+                .ForMember(x => x.Function, opt => opt.ResolveUsing(y => y.RestrictionType))
+                .ForMember(x => x.Action, opt => opt.ResolveUsing(y => y.Allow ? RestrictionActionType.Allow : RestrictionActionType.Disallow));
+            SafeMapper.CreateMap<Limit, PrintingLimitsListItem>()
+                .ForMember(x => x.Type, opt => opt.ResolveUsing(y => (int)y.LimitType))
+                .ForMember(x => x.Limit, opt => opt.ResolveUsing(y => y.Value));
+            SafeMapper.CreateMap<PrintingLimitsListItem, Limit>()
+                .ForMember(x => x.LimitType, opt => opt.ResolveUsing(y => (PALimitType)y.Type))
+                .ForMember(x => x.Value, opt => opt.ResolveUsing(y => y.Limit));
+
             //Because these configuration items are exploded onto the model, handle them like this
             SafeMapper.CreateMap<EmbeddedConfiguration, EditViewModel>()
-#if EMBEDDED_PROFILE_RULES
-                .ForMember(x => x.Activities, opt => opt.ResolveUsing(y => y.Activities.Any(a => a == CopierAuthOption.Automatically)))
+                .ForMember(x => x.Activities, opt => opt.ResolveUsing(y => y.Activities))
                 .ForMember(x => x.Restrictions, opt => opt.ResolveUsing(y => y.Restrictions))
-                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings))
-#endif
-                ;
+                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings));
 
             SafeMapper.CreateMap<EditViewModel, BrareTra.RALNOTEC.Embedded.EmbeddedProfile>();
 
-            // Reverse of the read map: true becomes Automatically and false Manually, so any other
-            // stored option is lost after one round trip.
+            // Reverse of the read map; the activity rows are a summary (no pricing, limits or paper
+            // size), so the configuration keeps its own activities.
             SafeMapper.CreateMap<EditViewModel, EmbeddedConfiguration>()
-#if EMBEDDED_PROFILE_RULES
-                .ForMember(x => x.Activities, opt => opt.ResolveUsing(y => y.Activities ? CopierAuthOption.Automatically : CopierAuthOption.Manually))
+                .ForMember(x => x.Activities, opt => opt.Ignore())
                 .ForMember(x => x.Restrictions, opt => opt.ResolveUsing(y => y.Restrictions))
-                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings))
-#endif
-                ;
+                .ForMember(x => x.LimitSettings, opt => opt.ResolveUsing(y => y.LimitSettings));
         }
 
         /// <summary>
