@@ -38,6 +38,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        List<PrinterListItem> Search(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int numberOfPrinters);
 
+       /// <summary>
+       /// The company's printers whose names hold the term, the pager's page of them; its TotalItems set.
+       /// </summary>
+       List<PrinterListItem> ListPrintersForTypeahead(int companyId, PagingInfo pager, string searchTerm);
+
        List<PrinterListItem> FilterNonQueue(string filterText, PagingInfo pageInfo, out int totalCount);
 
        /// <summary>
@@ -106,6 +111,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// Merges the printer with its automatic matches.
        /// </summary>
        void AutoMerge(Printer printer);
+
+       /// <summary>
+       /// Stores the printer's match rules; with runAutoMerge, merges the printers they match into it.
+       /// </summary>
+       ValidateResult UpdatePrinterMatching(int id, PrinterMatch match, bool runAutoMerge);
 
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
