@@ -217,9 +217,10 @@ namespace BrareTra.Tests
             Assert.Equal(new object[] { "Merge from branch 1", PAImportSourceType.NetworkFolder }, ((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ImporterList()).Model).SelectMany(m => new object[] { m.Name, m.SourceType }));
             merges.RouteData.Values["controller"] = "JobMerge";
             Assert.Contains("<td>NetworkFolder</td>", Render(merges, "~/Views/JobMerge/ImporterExporterList.cshtml", ((PartialViewResult)merges.ImporterList()).Model));
-            Assert.False((bool)Field(merges.Delete(otherTask), "success"));
-            Assert.True((bool)Field(merges.Delete(export.TaskId), "success"));
-            Assert.True((bool)Field(merges.Delete(import.TaskId), "success"));
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.Delete(otherTask)).ResultStatus);
+            Assert.Equal(AjaxResultStatus.Success, ((AjaxResult)merges.Delete(export.TaskId)).ResultStatus);
+            Assert.Equal(AjaxResultStatus.Success, ((AjaxResult)merges.Delete(import.TaskId)).ResultStatus);
+            Assert.False(((BrareTra.RALNOTEC.JobMerge.JobMergeExporter)tasks.GetTask(export.TaskId)).IsEnabled);
             Assert.Empty((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ExporterList()).Model);
             Assert.Empty((System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.Shared.TaskImportExportListItemViewModel>)((PartialViewResult)merges.ImporterList()).Model);
             Assert.NotNull(tasks.GetTask(otherTask));

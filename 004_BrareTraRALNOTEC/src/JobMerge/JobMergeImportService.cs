@@ -321,10 +321,10 @@ namespace BrareTra.RALNOTEC.JobMerge
             {
                 using (var unit = base.NewUnitOfWork())
                 {
-                    // Returns the 25 highest ids, which are the most recently created importers,
-                    // newest first.
-                    var list = _repositoryFactory.Create<IPATaskRepository>(unit).ListWithStatus(PATaskClass.JobMergeImport).OrderByDescending(x => x.Definition.TaskId).Take(25).ToList();
-                    return list.Select(x => new PATaskWithStatus(x)).ToList(); 
+                    // Returns the 25 highest ids of the importers not deleted, which are the most
+                    // recently created, newest first.
+                    var list = _repositoryFactory.Create<IPATaskRepository>(unit).ListWithStatus(PATaskClass.JobMergeImport).OrderByDescending(x => x.Definition.TaskId).ToList();
+                    return list.Select(x => new PATaskWithStatus(x)).Where(x => !((JobMergeImporter)x.Task).IsDeleted).Take(25).ToList(); 
                 }
             }
             catch (Exception ex)

@@ -193,7 +193,7 @@ namespace BrareTra.RALNOTEC.JobMerge
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
             {
                 var taskRepo = _repositoryFactory.Create<IPATaskRepository>(uow);
-                return taskRepo.ListWithStatus(PATaskClass.JobMergeExport).Select(o => new PATaskWithStatus(o)).ToList();
+                return taskRepo.ListWithStatus(PATaskClass.JobMergeExport).Select(o => new PATaskWithStatus(o)).Where(o => !((JobMergeExporter)o.Task).IsDeleted).ToList();
             }
         }
 

@@ -26,6 +26,10 @@ namespace BrareTra.RALNOTEC.JobMerge
             set { mergeCode = value; }
         }
 
+        //Cleared when the export is deleted on the job merge screen; a disabled export does not run
+        public bool IsEnabled { get; set; } = true;
+        public bool IsDeleted { get; set; }
+
         //Indicates whether CustomFields and all it's merge codes should be exported or not
         private bool includeCustomFields=true;
         public bool IncludeCustomFields {
@@ -188,6 +192,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
             var result = new PATaskResult();
+            if (!IsEnabled)
+                return new PATaskResult { State = PATaskResultState.Failed, Message = "The export is disabled." };
             try
             {
                 ExportFileResult exportResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);

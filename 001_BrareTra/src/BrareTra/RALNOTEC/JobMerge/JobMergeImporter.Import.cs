@@ -30,6 +30,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
             _concierge = concierge;
+            if (!IsEnabled)
+                return new ImportFileResult { State = PATaskResultState.Failed, Message = "The import is disabled." };
             var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
             if (!collected.Success)
             {

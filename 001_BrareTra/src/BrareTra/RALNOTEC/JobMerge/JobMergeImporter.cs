@@ -40,6 +40,9 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         #region Properties
         public int ImportAsCompany { get; set; } = 0;
+        // Cleared when the import is deleted on the job merge screen; a disabled import does not run
+        public bool IsEnabled { get; set; } = true;
+        public bool IsDeleted { get; set; }
         public PAJobMergeImportDuplicateOption DuplicateOption { get { return _duplicateOption; } set { _duplicateOption = value; } }
         public bool IncludeCustomFields { get { return _includeCustomFields; } set { _includeCustomFields = value; } }
         public bool OverwriteFieldValues { get { return _overwriteFieldValues; } set { _overwriteFieldValues = value; } }

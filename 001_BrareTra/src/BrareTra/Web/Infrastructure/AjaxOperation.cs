@@ -6,7 +6,7 @@ namespace BrareTra.Web.Infrastructure
     /// What an ajax action hands its view: the partial to load next and the data for it
     /// (written from the admin site controllers' calls).
     /// </summary>
-    public class AjaxResult
+    public class AjaxResult : System.Web.Mvc.ActionResult
     {
         public string PartialId { get; set; }
 
@@ -18,6 +18,14 @@ namespace BrareTra.Web.Infrastructure
         /// The text the page shows for the answer.
         /// </summary>
         public string StatusMessage { get; set; }
+
+        /// <summary>
+        /// Answered as a notification: whether it succeeded, its text and the id it is about (Data).
+        /// </summary>
+        public override void ExecuteResult(System.Web.Mvc.ControllerContext context)
+        {
+            new System.Web.Mvc.JsonResult { Data = new { success = ResultStatus == AjaxResultStatus.Success, message = StatusMessage, id = Data } }.ExecuteResult(context);
+        }
     }
 
     /// <summary>

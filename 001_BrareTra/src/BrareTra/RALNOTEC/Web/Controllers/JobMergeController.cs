@@ -91,35 +91,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-#if JOB_MERGE_OTHER_VERSION
-            // The same id is read as a task type to choose the branch and is then passed on
-            // unchanged as the record id to look up.
-            var type = (PATaskType)id;
+            // The stored task's kind chooses the branch; the id is then passed on as the record
+            // id to look up.
+            var type = _taskService.GetTask(id)?.TaskClass;
 
             switch (type)
             {
-                case PATaskType.ExportJobs:
+                case PATaskClass.JobMergeExport:
                     return DeleteExport(id);
-                case PATaskType.ImportJobs:
+                case PATaskClass.JobMergeImport:
                     return DeleteImport(id);
             }
 
-            // Any id whose value is neither ExportJobs nor ImportJobs ends up here, and nothing is
+            // Any id that is neither a merge export nor a merge import ends up here, and nothing is
             // changed.
             return AjaxErrorNotification("Failed to delete because the task type is not supported.", id);
-#else
-            // This version's merges are task definitions: an export or import goes with its
-            // schedules, so it no longer runs; another task's id is refused.
-            ValidateResult result = new ValidateResult();
-            PATask merge = _taskService.GetTask(id);
-            if (merge is JobMergeExporter || merge is JobMergeImporter)
-                result = _taskService.DeleteTask(id);
-            else
-                result.AddError("No job merge export or import has the id.", "id");
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-#endif
         }
-#if JOB_MERGE_OTHER_VERSION
 
         /// <summary>
         /// This is a soft delete. The export row stays in place but is disabled and flagged
@@ -127,7 +114,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private AjaxResult DeleteExport(int id)
         {
-            var toDelete = exportService.Find(id);
+            var toDelete = exportService.GetExport(id);
 
             if (toDelete == null)
             {
@@ -141,7 +128,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             toDelete.IsEnabled = false;
             toDelete.IsDeleted = true;
 
-            exportService.Update(toDelete);
+            exportService.UpdateExport(toDelete);
 
             const string successMessage = "Export was deleted.";
 
@@ -154,7 +141,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private AjaxResult DeleteImport(int id)
         {
-            var toDelete = importService.Find(id);
+            var toDelete = importService.GetImport(id);
 
             if (toDelete == null)
             {
@@ -166,14 +153,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             toDelete.IsEnabled = false;
             toDelete.IsDeleted = true;
 
-            importService.Update(toDelete);
+            importService.UpdateImport(toDelete);
 
             const string successMessage = "Import was deleted.";
 
             return AjaxSuccessNotification(successMessage, id);
         }
 
-#endif
         #endregion
 
         #region Export
@@ -1387,6 +1373,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             foreach (var error in ModelState.Values.SelectMany(v => v.Errors))
                 result.AddError(error.ErrorMessage);
             return ResultJson(result.Success ? store() : result);
+        }
+
+        /// <summary>
+        /// The notifications the actions answer: the text and the id they are about.
+        /// </summary>
+        private static AjaxResult AjaxSuccessNotification(string message, object id = null)
+        {
+            return new AjaxResult { ResultStatus = AjaxResultStatus.Success, StatusMessage = message, Data = id };
+        }
+
+        private static AjaxResult AjaxErrorNotification(string message, object id = null)
+        {
+            return new AjaxResult { ResultStatus = AjaxResultStatus.Error, StatusMessage = message, Data = id };
         }
 
         private JsonResult ResultJson(ValidateResult result)
