@@ -45,6 +45,12 @@ namespace BrareTra.RALNOTEC.Secure
         SecureJob GetSecureJobById(int jobId);
 
         /// <summary>
+        /// The held job a release or delete request names: refused (not found) when no job has the id; with
+        /// validateOnly the answer says only whether it is there, without the job.
+        /// </summary>
+        APIResult<SecureJob> ValidateReleaseRequest(int secureJobId, bool validateOnly = false);
+
+        /// <summary>
         /// True when the held job is still stored and has not expired.
         /// </summary>
         bool IsPrintJobValid(int secureJobId);

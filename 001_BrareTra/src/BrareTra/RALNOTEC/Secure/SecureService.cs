@@ -182,6 +182,14 @@ namespace BrareTra.RALNOTEC.Secure
             return Jobs(repo => repo.Get(jobId));
         }
 
+        public APIResult<SecureJob> ValidateReleaseRequest(int secureJobId, bool validateOnly = false)
+        {
+            var job = GetSecureJobById(secureJobId);
+            if (job == null)
+                return new APIResult<SecureJob>(System.Net.HttpStatusCode.NotFound, "No Job to Release");
+            return new APIResult<SecureJob>(System.Net.HttpStatusCode.OK, null, validateOnly ? null : job);
+        }
+
         public bool IsPrintJobValid(int secureJobId)
         {
             var job = GetSecureJobById(secureJobId);

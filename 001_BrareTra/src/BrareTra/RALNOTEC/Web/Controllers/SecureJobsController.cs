@@ -13,7 +13,7 @@ using BrareTra.RALNOTEC.Web.ViewModels;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Rules;
 using BrareTra.Web.Infrastructure;
-#if SECURE_JOBS_OTHER_VERSION // another version: the print servers' release web service, ISecureService.GetSecureJobs/ValidateReleaseRequest and their job model, in no part (README)
+#if SECURE_JOBS_OTHER_VERSION // another version: the print servers' release web service, ISecureService.GetSecureJobs and its job model, in no part (README)
 using BrareTra.RALNOTEC.Web.Models;
 using BrareTra.Rules;
 using BrareTra.Rules.Extensions;
@@ -151,12 +151,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		private BrareTra.RALNOTEC.Models.SecureJob ValidateSecureRelease(int id)
         {
-#if SECURE_JOBS_OTHER_VERSION
             var e = _secureService.ValidateReleaseRequest(id);
             return e.Content;
-#else
-            return _secureService.GetSecureJobById(id);
-#endif
         }
 
         public async Task<string> GetQueueHealth(int id)
@@ -442,11 +438,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-#if SECURE_JOBS_OTHER_VERSION
             var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
-#else
-            var allValid = jobs.Select(j => j.JobId).Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
-#endif
             if (!allValid)
             {
                 status = "Error";
@@ -544,11 +536,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-#if SECURE_JOBS_OTHER_VERSION
             var allValid = selectedJobIds.Distinct().All(jobId => _secureService.ValidateReleaseRequest(jobId, true).IsValid);
-#else
-            var allValid = selectedJobIds.Distinct().All(jobId => ValidateSecureRelease(jobId) != null);
-#endif
             if (!allValid)
             {
                 status = "Error";
