@@ -157,6 +157,11 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<JobController>().UpdateInline(1, "customField_2", "9"), "success"));
             Assert.Equal("9 P9", _database.Query("SELECT ValueId || ' ' || Code FROM JobCustomValue WHERE JobId = 1 AND FieldId = 4"));
             Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UpdateInline(1, "customField_3", "9"));
+
+            _database.Execute("INSERT INTO CustomFieldValue (ValueId, FieldId, Code, Description, DateModified) VALUES (10, 4, 'P10', 'Tunnel', CURRENT_TIMESTAMP)");
+            var fields = new System.Collections.Generic.List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { Position = 2, SelectedValueId = 10 } };
+            Assert.True((bool)Field(Controller<JobController>().CommitCustomFields(1, fields), "success"));
+            Assert.Equal("10 P10", _database.Query("SELECT ValueId || ' ' || Code FROM JobCustomValue WHERE JobId = 1 AND FieldId = 4"));
         }
 
         [Fact]

@@ -72,6 +72,15 @@ namespace BrareTra.RALNOTEC.Models
 			set;
 		}
 
+		/// <summary>
+		/// The field of the value and the value's name as a job's edit posts them (not stored: the
+		/// value is read again by its id).
+		/// </summary>
+		[XmlIgnore, System.ComponentModel.DataAnnotations.Schema.NotMapped]
+		public CustomField CustomField { get; set; }
+		[XmlIgnore, System.ComponentModel.DataAnnotations.Schema.NotMapped]
+		public string Name { get; set; }
+
 		[XmlIgnore]
 		public bool IsActive
 		{

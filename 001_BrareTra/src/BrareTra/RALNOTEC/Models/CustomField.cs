@@ -140,6 +140,16 @@ namespace BrareTra.RALNOTEC.Models
         public string Name => _Caption;
 
         /// <summary>
+        /// The field's place among the job's fields (ListPosition) as the job page names it.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int Position
+        {
+            get { return this._ListPosition; }
+            set { this._ListPosition = value; }
+        }
+
+        /// <summary>
         /// The value a job's field is set back to when its values are reverted; none is stored,
         /// so a reverted field holds no value.
         /// </summary>

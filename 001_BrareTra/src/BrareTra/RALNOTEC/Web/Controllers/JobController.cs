@@ -179,17 +179,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult CommitCustomFields(int ownerId, List<ChangeCustomFieldViewModel> fields)
         {
-#if JOB_SEARCH_OTHER_VERSION
             UpdateCustomFields(ownerId, fields.Select(cf => new CustomFieldValue()
             {
                 CustomField = new CustomField() { Position = cf.Position },
                 Name = cf.Name,
-                ValueID = cf.NewValueId
+                ValueId = cf.SelectedValueId
             }).ToList());
-#else
-            // Each field's chosen value becomes the job's value of that field.
-            UpdateCustomFields(ownerId, fields.Select(cf => _customFieldService.GetFieldValue(cf.SelectedValueId)).Where(v => v != null).ToList());
-#endif
 
             return Json(new { success = true });
         }
@@ -709,15 +704,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The job's custom field values become those given, one a field; none (null) clears them.
+        /// The job's custom field values become those given (by their ids; one a field, the field at
+        /// its position), read again from the field's values; none (null) clears them.
         /// </summary>
         private ValidateResult UpdateCustomFields(int jobId, List<CustomFieldValue> values)
         {
             Job toUpdate = _jobService.GetJob(jobId);
             if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("ownerId");
+            List<CustomFieldValue> stored = values?.Select(v => _customFieldService.GetFieldValue(v.ValueId)).ToList();
+            if (stored != null && stored.Where((v, i) => v == null || _customFieldService.GetField(v.FieldId)?.ListPosition != values[i].CustomField.Position).Any())
+                throw new ArgumentOutOfRangeException("fields");
             toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJobCustomFields(toUpdate, values);
+            return _jobService.UpdateJobCustomFields(toUpdate, stored);
         }
 #if JOB_SEARCH_OTHER_VERSION
 

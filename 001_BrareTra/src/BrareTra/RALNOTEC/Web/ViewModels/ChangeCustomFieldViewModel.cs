@@ -24,6 +24,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 		public Int32 SelectedValueId { get; set; }
 		public String NonValidatedValue { get; set; }
 		public String Code { get; set; }
+		/// <summary>
+		/// The field's place among the job's fields and the name of the value chosen, as the job's
+		/// custom field edit (JobController.CommitCustomFields) posts them with the value's id.
+		/// </summary>
+		public Int32 Position { get; set; }
+		public String Name { get; set; }
 
 		public List<ChangeFieldValueViewModel> ValuesList { get; set; }
 
