@@ -241,6 +241,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <remarks>It updates the <see cref="Job">Jobs</see> in the data store, and recalculates the <see cref="Job">Job</see> balance metadata (balance after/balance before/transaction cost) accordingly.</remarks>
         ValidateResult RemovePriceOverrides(IEnumerable<int> jobIds, string updatedBy);
 
+        /// <summary>
+        /// The job's pages are priced again at the company's black-and-white and colour costs (an
+        /// override stays in force); given a custom field's position and a value of that field, the
+        /// job's value of the field becomes that value first.
+        /// </summary>
+        void UpdateJobCosts(int jobId, Company company, int? cfPos, int? cfNewValueId);
+
         #endregion
 
 

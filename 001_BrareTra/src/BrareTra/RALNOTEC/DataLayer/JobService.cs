@@ -421,6 +421,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             return UpdatePriceOverrides(jobIds, null, null, updatedBy, " AND (BwCostOverride IS NOT NULL OR ColorCostOverride IS NOT NULL)");
         }
 
+        public void UpdateJobCosts(int jobId, Company company, int? cfPos, int? cfNewValueId)
+        {
+            CustomFieldValue value = cfNewValueId.HasValue ? Read(db => db.CustomFieldValues.Find(cfNewValueId.Value)) : null;
+            if (value != null && cfPos.HasValue && Read(db => db.CustomFields.Find(value.FieldId))?.ListPosition == cfPos.Value)
+                UpdateJobCustomFields(Read(db => db.Jobs.Find(jobId)), new List<CustomFieldValue> { value });
+            Write(db =>
+            {
+                db.Database.ExecuteSqlCommand("UPDATE Job SET BWUnitCost = @bw, ColorUnitCost = @color, "
+                    + "TotalCost = BWPages * COALESCE(BwCostOverride, @bw) + ColorPages * COALESCE(ColorCostOverride, @color) + AddedCost WHERE JobId = @jobId",
+                    new System.Data.SQLite.SQLiteParameter("@bw", company.BWCost), new System.Data.SQLite.SQLiteParameter("@color", company.ColorCost),
+                    new System.Data.SQLite.SQLiteParameter("@jobId", jobId));
+            });
+        }
+
         private ValidateResult UpdatePriceOverrides(IEnumerable<int> jobIds, decimal? bwCost, decimal? colorCost, string updatedBy, string condition)
         {
             Write(db =>

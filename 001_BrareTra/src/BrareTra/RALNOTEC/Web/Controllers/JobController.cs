@@ -26,10 +26,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICompanyService _companyService;
         private readonly ICopierService _copierService;
         private readonly IUserService _userService;
+        private readonly ValidationFactory _validationFactory;
 
-        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService)
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService, ValidationFactory validationFactory)
             : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
+            _validationFactory = validationFactory;
             _groupService = groupService;
             _printerService = printerService;
             _companyService = companyService;
@@ -613,19 +615,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return updateJobResult;
         }
 
+#endif
         private ValidateResult UpdateJobPrintCost(Job jobToUpdate, int companyId, int? cfPos = null, int? cfNewValueId = null)
         {
             var addCostsForCF = true;
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
 
-            _jobService.UpdateJobCosts(jobToUpdate.JobID, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
+            _jobService.UpdateJobCosts(jobToUpdate.JobId, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
             var result = _validationFactory.CreateJobValidator().ValidateAllAndThrow(jobToUpdate, addCostsForCF);
 
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
             return result;
         }
 
-#endif
         /// <summary>
         /// The price overrides of the jobs (those of the signed-in user's company) are removed: their
         /// pages are priced from their source again.
