@@ -26,10 +26,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICompanyService _companyService;
         private readonly ICopierService _copierService;
         private readonly IUserService _userService;
+        private readonly ValidationFactory _validationFactory;
 
-        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService)
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService, ValidationFactory validationFactory)
             : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
+            _validationFactory = validationFactory;
             _groupService = groupService;
             _printerService = printerService;
             _companyService = companyService;
@@ -179,17 +181,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult CommitCustomFields(int ownerId, List<ChangeCustomFieldViewModel> fields)
         {
-#if JOB_SEARCH_OTHER_VERSION
             UpdateCustomFields(ownerId, fields.Select(cf => new CustomFieldValue()
             {
                 CustomField = new CustomField() { Position = cf.Position },
                 Name = cf.Name,
-                ValueID = cf.NewValueId
+                ValueId = cf.SelectedValueId
             }).ToList());
-#else
-            // Each field's chosen value becomes the job's value of that field.
-            UpdateCustomFields(ownerId, fields.Select(cf => _customFieldService.GetFieldValue(cf.SelectedValueId)).Where(v => v != null).ToList());
-#endif
 
             return Json(new { success = true });
         }
@@ -618,19 +615,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return updateJobResult;
         }
 
+#endif
         private ValidateResult UpdateJobPrintCost(Job jobToUpdate, int companyId, int? cfPos = null, int? cfNewValueId = null)
         {
             var addCostsForCF = true;
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
 
-            _jobService.UpdateJobCosts(jobToUpdate.JobID, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
+            _jobService.UpdateJobCosts(jobToUpdate.JobId, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
             var result = _validationFactory.CreateJobValidator().ValidateAllAndThrow(jobToUpdate, addCostsForCF);
 
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
             return result;
         }
 
-#endif
         /// <summary>
         /// The price overrides of the jobs (those of the signed-in user's company) are removed: their
         /// pages are priced from their source again.
@@ -709,15 +706,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The job's custom field values become those given, one a field; none (null) clears them.
+        /// The job's custom field values become those given (by their ids; one a field, the field at
+        /// its position), read again from the field's values; none (null) clears them.
         /// </summary>
         private ValidateResult UpdateCustomFields(int jobId, List<CustomFieldValue> values)
         {
             Job toUpdate = _jobService.GetJob(jobId);
             if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("ownerId");
+            List<CustomFieldValue> stored = values?.Select(v => _customFieldService.GetFieldValue(v.ValueId)).ToList();
+            if (stored != null && stored.Where((v, i) => v == null || _customFieldService.GetField(v.FieldId)?.ListPosition != values[i].CustomField.Position).Any())
+                throw new ArgumentOutOfRangeException("fields");
             toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJobCustomFields(toUpdate, values);
+            return _jobService.UpdateJobCustomFields(toUpdate, stored);
         }
 #if JOB_SEARCH_OTHER_VERSION
 
