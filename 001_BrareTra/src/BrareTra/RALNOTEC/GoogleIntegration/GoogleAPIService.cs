@@ -671,17 +671,26 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// </summary>
         public Task<Models.ValidateResult> RegisterPrinterAsync(int queueId)
         {
-            return RegisterQueueAsync(_queueService.GetQueueAsMobile(queueId));
+            return ForQueue(queueId, RegisterQueueAsync);
         }
 
         public Task<Models.ValidateResult> UpdatePrinterAsync(int queueId)
         {
-            return UpdateQueueRegistrationAsync(_queueService.GetQueueAsMobile(queueId));
+            return ForQueue(queueId, UpdateQueueRegistrationAsync);
         }
 
         public Task<Models.ValidateResult> DeregisterPrinterAsync(int queueId)
         {
-            return UnregisterQueueAsync(_queueService.GetQueueAsMobile(queueId));
+            return ForQueue(queueId, q => UnregisterQueueAsync(q));
+        }
+
+        /// <summary>
+        /// A queue that no longer exists (a deleted one) is refused.
+        /// </summary>
+        private Task<Models.ValidateResult> ForQueue(int queueId, Func<Models.MobileQueue, Task<Models.ValidateResult>> action)
+        {
+            var queue = _queueService.GetQueueAsMobile(queueId);
+            return queue != null ? action(queue) : Task.FromResult(new Models.ValidateResult(false, "The queue could not be found."));
         }
 
         /// <summary>

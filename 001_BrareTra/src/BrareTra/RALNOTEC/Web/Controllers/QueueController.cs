@@ -1538,7 +1538,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				// The queue is already deleted at this point. Google failures therefore still
 				// return success: validation errors come back as a warning, and exceptions are
 				// swallowed.
-#if QUEUE_SPOOLER_SERVERS
 				try
 				{
 					var validateResult = await ValidateQueueAsync(q);
@@ -1548,6 +1547,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						return Json(new { success = true, errors = new string[] { Message.GetMessage(Message.Error.ValidRDSQueueNameWithGoogleRegister) } });
 					}
 
+					await UnregisterDeletedGoogleQueueAsync(q);
 					await googleAPIService.DeregisterPrinterAsync(id);
 				}
 				catch
@@ -1555,9 +1555,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 					// exception that may be thrown when doing google deregistration should be ignored,
 					// we still want to send a success message, since queue has been deleted already.
 				}
-#else
-				await UnregisterDeletedGoogleQueueAsync(q);
-#endif
 
 				return Json(new { success = true });
 			}
@@ -1586,7 +1583,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 				if (result.Success)
 				{
-#if QUEUE_SPOOLER_SERVERS
 					try
 					{
 						// This runs after DeleteQueue, so the queue lookup inside it happens
@@ -1597,6 +1593,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						{
 							return Json(new { success = false, errors = Message.GetMessage(Message.Error.ValidRDSQueueNameWithGoogleRegister) });
 						}
+						await UnregisterDeletedGoogleQueueAsync(deleted);
 						await googleAPIService.DeregisterPrinterAsync(id);
 					}
 					catch
@@ -1604,9 +1601,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						// exception that may be thrown when doing google deregistration should be ignored,
 						// we still want to send a success message, since queue has been deleted already.
 					}
-#else
-					await UnregisterDeletedGoogleQueueAsync(deleted);
-#endif
 				}
 				else
 				{
@@ -1680,8 +1674,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		#endregion
 
 		/// <summary>
-		/// A deleted queue that was registered with Google Cloud Print is unregistered there too. A
-		/// failure there is ignored: the queue is deleted already.
+		/// A deleted queue that was registered with Google Cloud Print is unregistered there too, as
+		/// it was loaded before the delete (DeregisterPrinterAsync by id finds it no more). A failure
+		/// there is ignored: the queue is deleted already.
 		/// </summary>
 		private async Task UnregisterDeletedGoogleQueueAsync(Queue deleted)
 		{

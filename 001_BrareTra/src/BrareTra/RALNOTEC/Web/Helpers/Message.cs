@@ -9,12 +9,14 @@ namespace BrareTra.RALNOTEC.MessageLanguage
     {
         public enum Error
         {
-            SpoolServerIsOffline
+            SpoolServerIsOffline,
+            ValidRDSQueueNameWithGoogleRegister
         }
 
         private static readonly Dictionary<Error, string> texts = new Dictionary<Error, string>
         {
-            { Error.SpoolServerIsOffline, "The print server of this queue can't be reached." }
+            { Error.SpoolServerIsOffline, "The print server of this queue can't be reached." },
+            { Error.ValidRDSQueueNameWithGoogleRegister, "The queue is deleted; it could not be checked for its Google Cloud Print registration, which may remain." }
         };
 
         public static string GetMessage(Error error)
