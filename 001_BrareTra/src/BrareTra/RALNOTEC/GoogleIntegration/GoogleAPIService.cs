@@ -685,6 +685,14 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         }
 
         /// <summary>
+        /// The queues registered with Google Cloud Print that have a public link.
+        /// </summary>
+        public List<Models.MobileQueue> GetPublicQueues()
+        {
+            return _queueService.GetGoogleQueuesWithPublicLinks();
+        }
+
+        /// <summary>
         /// A queue that no longer exists (a deleted one) is refused.
         /// </summary>
         private Task<Models.ValidateResult> ForQueue(int queueId, Func<Models.MobileQueue, Task<Models.ValidateResult>> action)

@@ -114,6 +114,11 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// </summary>
         Task<ValidateResult> ValidateQueueToUpdateAsync(DataLayer.Queue queue);
         Task<ValidateResult> ValidateQueueToRegisterAsync(DataLayer.Queue queue);
+
+        /// <summary>
+        /// The queues registered with Google Cloud Print that have a public link.
+        /// </summary>
+        System.Collections.Generic.List<MobileQueue> GetPublicQueues();
         #endregion        
     }
 }

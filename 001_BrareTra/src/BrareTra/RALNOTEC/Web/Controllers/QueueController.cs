@@ -1492,7 +1492,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Render list of queues associated with google account
 		/// </summary>
@@ -1505,21 +1504,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return PartialView("PublicQueues", model);
 		}
-#else
-		/// <summary>
-		/// One page of the queues registered with Google Cloud Print that have a public link.
-		/// </summary>
-		[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanLoginToSite, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure),
-		AjaxOrChildActionOnly]
-		public ActionResult PublicGoogleQueueList(PagingInfo pagingInfo)
-		{
-			int pageCount;
-			var queues = queueService.GetGoogleQueuesWithPublicLinks();
-			if (pagingInfo.PageSize == 0) pagingInfo.PageSize = 20;
-
-			return PartialView("PublicQueues", new PA7WebGridPage { Info = pagingInfo, Items = pagingInfo.PageFromList(queues, out pageCount).ToList(), TotalItemCount = queues.Count });
-		}
-#endif
 		/// <summary>
 		/// Queue delete
 		/// </summary>
