@@ -58,7 +58,7 @@ namespace BrareTra.Tests
             _kernel.Get<IPATaskService>().CreateTemporaryTask(otherTask);
             var imports = CustomFieldImports();
 
-            Assert.True((bool)Field(imports.UpdateImportInline(importId, "Name", "Projects 2025"), "success"));
+            Assert.Equal(BrareTra.Web.Infrastructure.AjaxResultStatus.Success, Field(imports.UpdateImportInline(importId, "Name", "Projects 2025"), "ResultStatus"));
             Assert.Equal("Projects 2025", ((BaseCustomFieldImporter)((ViewResult)imports.EditImport(importId)).Model).Name);
             Assert.False((bool)Field(imports.Delete(otherTask.TaskId), "success"));
             Assert.True((bool)Field(imports.Delete(importId), "success"));

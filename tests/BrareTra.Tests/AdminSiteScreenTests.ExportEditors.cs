@@ -50,9 +50,9 @@ namespace BrareTra.Tests
             int importId = StoredCustomFieldImport();
             var exports = CustomFieldImports();
 
-            Assert.True((bool)Field(exports.UpdateExportInline(export.TaskId, "Name", "Projects 2025"), "success"));
+            Assert.Equal(BrareTra.Web.Infrastructure.AjaxResultStatus.Success, Field(exports.UpdateExportInline(export.TaskId, "Name", "Projects 2025"), "ResultStatus"));
             Assert.Equal("Projects 2025", ((BaseCustomFieldExporter)((ViewResult)exports.EditExport(export.TaskId)).Model).Name);
-            Assert.False((bool)Field(exports.UpdateExportInline(importId, "Name", "Projects 2025"), "success"));
+            Assert.Equal(BrareTra.Web.Infrastructure.AjaxResultStatus.Error, Field(exports.UpdateExportInline(importId, "Name", "Projects 2025"), "ResultStatus"));
             Assert.Equal("Projects in", _kernel.Get<IPATaskService>().GetTask(importId).Name);
         }
 

@@ -1302,6 +1302,9 @@ namespace BrareTra.Tests
 
         private CustomFieldImportExportController CustomFieldImports()
         {
+            // the signed-in "admin", an administrator (the inline edits check the user's policy)
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _database.Execute("INSERT INTO User (UserName, NetworkName, IsActive, DateModified, SecurityProfileId) SELECT 'admin', 'admin', 1, CURRENT_TIMESTAMP, 1 WHERE NOT EXISTS (SELECT 1 FROM User WHERE NetworkName = 'admin')");
             var imports = Controller<CustomFieldImportExportController>();
             imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
             return imports;

@@ -37,6 +37,32 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             return Update(toUpdate, "No custom field import has the id.");
         }
 
+        public ValidateResult UpdateExportName(int id, string name)
+        {
+            BaseCustomFieldExporter export = GetExporter(id);
+            if (export == null)
+            {
+                ValidateResult result = new ValidateResult();
+                result.AddError("No custom field export has the id.", "TaskId");
+                return result;
+            }
+            export.Name = name;
+            return UpdateExporter(export);
+        }
+
+        public ValidateResult UpdateImportName(int id, string name)
+        {
+            BaseCustomFieldImporter import = GetImporter(id);
+            if (import == null)
+            {
+                ValidateResult result = new ValidateResult();
+                result.AddError("No custom field import has the id.", "TaskId");
+                return result;
+            }
+            import.Name = name;
+            return UpdateImporter(import);
+        }
+
         /// <summary>
         /// Stores a validated importer's or exporter's settings and name on its task definition,
         /// which must be of the task's own class.

@@ -97,6 +97,12 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         ValidateResult UpdateImporter(BaseCustomFieldImporter toUpdate);
 
         /// <summary>
+        /// Renames a stored export or import (the lists' inline name edit).
+        /// </summary>
+        ValidateResult UpdateExportName(int id, string name);
+        ValidateResult UpdateImportName(int id, string name);
+
+        /// <summary>
         /// Changes a stored importer's file format; its name, field, options and source stay
         /// </summary>
         /// <param name="id">identifier of the importer</param>

@@ -20,4 +20,12 @@ namespace BrareTra.RALNOTEC.Web.Resources
         public static string Edit { get { return "Edit"; } }
         public static string Delete { get { return "Delete"; } }
     }
+
+    /// <summary>
+    /// Answers of the site's inline edits.
+    /// </summary>
+    public static class Messages
+    {
+        public static string Inline_Saved { get { return "Saved."; } }
+    }
 }

@@ -396,11 +396,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateImportInline(int id, string name, string value)
         {
-#if CUSTOM_FIELD_IMPORT_RECORDS
             if (string.IsNullOrWhiteSpace(name))
                 return TaskErrResult();
 
-            var import = _service.GetImport(id);
+            var import = _service.GetImporter(id);
             // Only the property called "Name" can be edited inline, and string.Equals matches it
             // case-sensitively. The caller must also pass the CanManageCustomFields check for this
             // import.
@@ -408,16 +407,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return TaskErrResult();
 
             return Json(SaveImportName(id, value));
-#else
-            // This version: only the name is edited inline, saved on the stored task.
-            var import = _service.GetImporter(id);
-            if (import == null || !string.Equals(nameof(import.Name), name))
-                return Json(new { success = false, errors = new[] { "Only an import's name can be changed here." } });
-
-            import.Name = value;
-            ValidateResult result = _service.UpdateImporter(import);
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-#endif
         }
         #endregion
 
@@ -460,7 +449,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             CustomField field = _customFieldService.GetField(fieldId);
             return field == null ? null : new ViewModels.CustomField.ListItemMapper().MapToModel(field);
         }
-#if CUSTOM_FIELD_IMPORT_RECORDS
+
+        /// <summary>
+        /// Whether the signed-in user may change the import (holds the policy).
+        /// </summary>
+        private bool CanManageImportReportable(BaseCustomFieldImporter import, PAPolicies policy)
+        {
+            return RALNOTEC.Security.PrincipalExtensions.HasAnyPolicy(User, policy);
+        }
 
         private AjaxResult SaveImportName(int id, string value)
         {
@@ -476,7 +472,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 StatusMessage = Resources.Messages.Inline_Saved
             });
         }
-#endif
         #endregion
     }
 }

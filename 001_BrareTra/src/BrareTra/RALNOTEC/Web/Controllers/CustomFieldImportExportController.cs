@@ -393,11 +393,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult UpdateExportInline(int id, string name, string value)
         {
-#if CUSTOM_FIELD_IMPORT_RECORDS
             if (string.IsNullOrWhiteSpace(name))
                 return TaskErrResult();
 
-            var export = _service.GetExport(id);
+            var export = _service.GetExporter(id);
             // Only the property called "Name" can be edited inline, and string.Equals matches it
             // case-sensitively. The caller must also pass the CanManageCustomFields check for this
             // export.
@@ -405,16 +404,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return TaskErrResult();
 
             return Json(SaveExportName(id, value));
-#else
-            // This version: only the name is edited inline, saved on the stored task.
-            var export = _service.GetExporter(id);
-            if (export == null || !string.Equals(nameof(export.Name), name))
-                return Json(new { success = false, errors = new[] { "Only an export's name can be changed here." } });
-
-            export.Name = value;
-            ValidateResult result = _service.UpdateExporter(export);
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-#endif
         }
 
         #endregion
@@ -440,7 +429,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return viewModel;
         }
 
-#if CUSTOM_FIELD_IMPORT_RECORDS
+        /// <summary>
+        /// Whether the signed-in user may change the export (holds the policy).
+        /// </summary>
+        private bool CanManageExportReportable(BaseCustomFieldExporter export, PAPolicies policy)
+        {
+            return RALNOTEC.Security.PrincipalExtensions.HasAnyPolicy(User, policy);
+        }
+
         private AjaxResult SaveExportName(int id, string value)
         {
             _service.UpdateExportName(id, value);
@@ -455,7 +451,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 StatusMessage = Resources.Messages.Inline_Saved
             });
         }
-#endif
 
         /// <summary>
         /// PACustomField is mapped only when both a field list and an existing field are given. The
