@@ -1112,6 +1112,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ComputersAreDeletedAndCounted()
+        {
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+
+            Assert.Equal(1, Field(Controller<ClientSettingsController>().DeleteComputers(new List<int> { computers.Get("LAB-PC").ComputerId, 999 }), "count"));
+            Assert.Null(computers.Get("LAB-PC"));
+            Assert.NotNull(computers.Get("DESK-PC"));
+        }
+
+        [Fact]
         public void ClientLogoIsStoredFromItsImageData()
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));

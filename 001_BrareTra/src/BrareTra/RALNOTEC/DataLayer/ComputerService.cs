@@ -107,5 +107,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             Write(r => ids.ForEach(r.Delete));
             return new ValidateResult();
         }
+
+        public int Delete(List<int> ids, int? userId)
+        {
+            var found = ids.FindAll(id => Get(id) != null);
+            DeleteComputers(found);
+            NLog.LogManager.GetCurrentClassLogger().Info("User {0} deleted the computers {1}", userId, string.Join(", ", found));
+            return found.Count;
+        }
     }
 }

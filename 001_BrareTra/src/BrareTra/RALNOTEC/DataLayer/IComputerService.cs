@@ -50,5 +50,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// Deletes a list of existing <see cref="Computer">Computers</see> in the data store.
 		/// </summary>
 		ValidateResult DeleteComputers(List<int> ids);
+
+		/// <summary>
+		/// Deletes the computers of the list that exist (userId: the user deleting them, for the log); answers how many went.
+		/// </summary>
+		int Delete(List<int> ids, int? userId);
 	}
 }

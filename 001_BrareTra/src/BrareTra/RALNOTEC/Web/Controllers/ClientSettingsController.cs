@@ -203,27 +203,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("Index", new ComputerListViewModel() { Computers = vm, CanApprove = AppLogic.Instance.CanApprove(User.Identity), PagingInfo = pagingInfo, Filter = filter, Total = total });
         }
 
-        [AjaxOrChildActionOnly]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        public ActionResult DeleteComputers(List<int> ids)
-        {
-            // A null or empty id list returns success false without calling the service.
-            if (ids != null && ids.Count > 0)
-            {
-                int counter = _computerService.Delete(ids, (int?)User.Identity.GetPASUser()?.Id);
-                return Json(new
-                {
-                    success = true,
-                    count = counter
-                });
-            }
-            return Json(new
-            {
-                success = false
-            });
-        }
-
 #else
         /// <summary>
         /// A computer's page: the client settings kept for that computer (authentication,
@@ -311,26 +290,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("ComputerList", new PA7WebGridPage { Info = pagingInfo, Items = computers.Select(ComputerViewModelOf).ToList(), TotalItemCount = total });
         }
 
-        [AjaxOrChildActionOnly]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        public ActionResult DeleteComputers(List<int> ids)
-        {
-            if (ids != null && ids.Count > 0)
-            {
-                var result = _computerService.DeleteComputers(ids);
-                return Json(new
-                {
-                    success = result.Success,
-                    count = ids.Count
-                });
-            }
-            return Json(new
-            {
-                success = false
-            });
-        }
-
         private ComputerViewModel ComputerViewModelOf(Computer computer)
         {
             var vm = new ComputerMapper().MapToModel(computer);
@@ -341,6 +300,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return vm;
         }
 #endif
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult DeleteComputers(List<int> ids)
+        {
+            // A null or empty id list returns success false without calling the service.
+            if (ids != null && ids.Count > 0)
+            {
+                int counter = _computerService.Delete(ids, (int?)User.Identity.GetPASUser()?.UserId);
+                return Json(new
+                {
+                    success = true,
+                    count = counter
+                });
+            }
+            return Json(new
+            {
+                success = false
+            });
+        }
+
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
