@@ -4,11 +4,19 @@
 // carries it as the cookie sessionid= (none or another: 401). GET /webglue/serialnumber answers the
 // serial number; POST /webglue/apps installs the application file posted (multipart); PUT
 // /webglue/esfsettings takes the settings file posted (multipart); DELETE /webglue/apps?name= removes
-// the application (not installed: 404 with the device's JSON error list).
+// the application (not installed: 404 with the device's JSON error list). Its FLS services:
+// GET /webglue/fls/identity?secret= answers what the device is (JSON) with the security key of its
+// registration made with that secret; POST /webglue/fls/registrations ({key, secret}) registers the key
+// (answers the device id, key and a new security key); DELETE /webglue/fls/registrations?key=&model=&serial=
+// removes that key's registration (none there, or another model or serial number: 404), ?except= all
+// registrations but the one of that security key; PUT /webglue/fls/configuration ({secret}) configures
+// the application with the secret (answers the platform level).
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Text;
 using HttpStandIns;
 
@@ -25,6 +33,14 @@ namespace LexmarkMfpStandIn
         /// </summary>
         public string InstalledApp { get; private set; }
         public string Settings { get; private set; }
+
+        /// <summary>
+        /// The keys registered on the device (key: its secret and security key), and the secret its
+        /// application was configured with.
+        /// </summary>
+        public Dictionary<string, (string Secret, string SecurityKey)> Registrations { get; } = new Dictionary<string, (string, string)>();
+        public string ConfiguredSecret { get; private set; }
+        public const string ModelName = "MX622";
 
         /// <summary>
         /// Serves at the prefix (e.g. http://127.0.0.1:18564/) as the device with that serial number
@@ -85,10 +101,63 @@ namespace LexmarkMfpStandIn
                 }
                 InstalledApp = null;
             }
+            else if (path.StartsWith("/webglue/fls/"))
+            {
+                AnswerFls(path, request, response, Encoding.UTF8.GetString(body));
+            }
             else
             {
                 response.StatusCode = 404;
             }
+        }
+
+        private void AnswerFls(string path, HttpListenerRequest request, HttpListenerResponse response, string body)
+        {
+            if (path == "/webglue/fls/identity" && request.HttpMethod == "GET")
+            {
+                string securityKey = Registrations.Values.Where(r => r.Secret == (request.QueryString["secret"] ?? "")).Select(r => r.SecurityKey).FirstOrDefault() ?? "";
+                Write(response, $"{{\"SerialNumber\":\"{_serialNumber}\",\"ModelName\":\"{ModelName}\",\"FLSVersion\":\"5.2.1\",\"PlatformLevel\":\"Android6\",\"RequiresOlderDevice\":false,\"SecurityKey\":\"{securityKey}\"}}");
+            }
+            else if (path == "/webglue/fls/registrations" && request.HttpMethod == "POST")
+            {
+                string key = JsonValue(body, "key");
+                if (string.IsNullOrEmpty(key))
+                {
+                    response.StatusCode = 400;
+                    return;
+                }
+                string securityKey = Guid.NewGuid().ToString("N");
+                Registrations[key] = (JsonValue(body, "secret") ?? "", securityKey);
+                Write(response, $"{{\"DeviceId\":\"LXD-{_serialNumber}\",\"MappedRegistrationKey\":\"{key}\",\"ZeroTouchSecurity\":\"{securityKey}\"}}");
+            }
+            else if (path == "/webglue/fls/registrations" && request.HttpMethod == "DELETE" && request.QueryString["except"] != null)
+            {
+                foreach (var key in Registrations.Where(r => r.Value.SecurityKey != request.QueryString["except"]).Select(r => r.Key).ToList())
+                    Registrations.Remove(key);
+            }
+            else if (path == "/webglue/fls/registrations" && request.HttpMethod == "DELETE")
+            {
+                if (request.QueryString["model"] != ModelName || request.QueryString["serial"] != _serialNumber || !Registrations.Remove(request.QueryString["key"] ?? ""))
+                    response.StatusCode = 404;
+            }
+            else if (path == "/webglue/fls/configuration" && request.HttpMethod == "PUT")
+            {
+                ConfiguredSecret = JsonValue(body, "secret");
+                Write(response, "\"Android6\"");
+            }
+            else
+            {
+                response.StatusCode = 404;
+            }
+        }
+
+        /// <summary>
+        /// A string member of a flat JSON object (null: absent or null).
+        /// </summary>
+        private static string JsonValue(string json, string name)
+        {
+            var match = Regex.Match(json, "\"" + name + "\":\"((?:[^\"\\\\]|\\\\.)*)\"");
+            return match.Success ? Regex.Unescape(match.Groups[1].Value) : null;
         }
 
         /// <summary>

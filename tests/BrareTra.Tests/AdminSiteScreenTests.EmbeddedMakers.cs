@@ -31,7 +31,7 @@ namespace BrareTra.Tests
         private static string LexmarkMfpAddress { get { return ConfigurationManager.AppSettings["LexmarkMfpAddress"]; } }
 
         [Fact]
-        public async Task LexmarkDeviceIsRegisteredWithTheApplicationInstalledAndRemoved()
+        public async Task LexmarkDeviceIsRegisteredWithTheServerAndUnregistered()
         {
             using (var mfp = new LexmarkMfpStandIn.LexmarkMfp("http://" + LexmarkMfpAddress + "/", "LX-7001", "admin1"))
             {
@@ -40,15 +40,14 @@ namespace BrareTra.Tests
                 create.MFPPassword = "admin1";
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
-                Assert.Equal("braretra-embedded", mfp.InstalledApp);
-                Assert.Contains("<clientServicesUrl>http://printserver/ClientServices</clientServicesUrl>", mfp.Settings);
+                Assert.Equal("http://printserver/ClientServices", mfp.Registrations.Keys.Single());
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Lexmark", PACopierType.LexmarkEmbedded, "LX-7001"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
-                var unregister = new LexmarkRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "admin1", Unregistering = true };
+                var unregister = new LexmarkRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "admin1", ClientServicesUrl = "http://printserver/ClientServices", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
-                Assert.Null(mfp.InstalledApp);
+                Assert.Empty(mfp.Registrations);
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
             }
         }

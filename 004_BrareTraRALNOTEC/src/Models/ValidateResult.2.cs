@@ -86,11 +86,16 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
-		/// <summary>The first error's message, or null when there is none.</summary>
+		/// <summary>The first error's message, or null when there is none; setting a message adds it as an error.</summary>
 		public string Error
 		{
 			get { return _errorList.Select(e => e.Message).FirstOrDefault(); }
+			set { if (value != null) AddError(value); }
 		}
+
+		/// <summary>The answer's status text (its message), as a sign-in answer reads it.</summary>
+		[Newtonsoft.Json.JsonIgnore]
+		public string Status { get { return Message; } }
 
 		/// <summary>Setting it false makes Message (or an empty message) the result's error; true clears the errors.</summary>
 		public bool IsValid

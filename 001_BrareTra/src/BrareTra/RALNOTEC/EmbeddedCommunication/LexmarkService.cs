@@ -9,19 +9,11 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     using BrareTra.RALNOTEC.LexmarkRegistration.Enums;
     using BrareTra.RALNOTEC.Models;
     using System;
-    using System.IO;
-    using System.Text;
-    using System.Xml.Linq;
     using System.Net.Sockets;
     using System.Threading.Tasks;
 
-#if LEXMARK_CLOUD_REGISTRATION
     public class LexmarkService : BaseAPIService, ILexmarkService
-#else
-    public class LexmarkService : ILexmarkService
-#endif
     {
-#if LEXMARK_CLOUD_REGISTRATION
         private static ILogger _log = LogManager.GetCurrentClassLogger();
         private TcpClient _tcpClient;
         
@@ -303,148 +295,6 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
             activeClient?.Close();
         }
 
-#else
-        private static readonly ILogger _log = LogManager.GetCurrentClassLogger();
-
-        /// <summary>
-        /// The device's serial number (and the session opened to read it), through its web glue
-        /// services with the administrator's credentials.
-        /// </summary>
-        public async Task<LexmarkInfoResult> GetIdentityInfo(LexmarkRegInfo regInfo)
-        {
-            var result = new LexmarkInfoResult();
-            using (var webGlue = WebGlueOf(regInfo))
-            {
-                var session = await OpenSessionAsync(webGlue, regInfo).ConfigureAwait(false);
-                if (!session.Success)
-                {
-                    result.AddError("No session could be opened on the device: " + session.Message, "MFPIPOrHost");
-                    return result;
-                }
-                var serialNumber = await webGlue.GetSerialNumber(session.Data).ConfigureAwait(false);
-                if (!serialNumber.Success)
-                {
-                    result.AddError("The device's serial number could not be read: " + serialNumber.Message, "MFPIPOrHost");
-                    return result;
-                }
-                result.SerialNumber = serialNumber.Data;
-                result.SessionCookie = session.Data;
-            }
-            return result;
-        }
-
-        /// <summary>
-        /// Installs the BrareTra application of the package folder on the device and gives it its
-        /// settings (the client services URL, log level, unlock on network disconnect).
-        /// </summary>
-        public Task<LexmarkRegResult> Register(LexmarkRegInfo registrationInfo, string redistributablePath)
-        {
-            return InstallAsync(registrationInfo, redistributablePath, installApp: true);
-        }
-
-        /// <summary>
-        /// Gives the application on the device its settings again (from the package folder's settings).
-        /// </summary>
-        public Task<LexmarkRegResult> ConfigureAsync(LexmarkRegInfo registrationInfo, string redistributablePath)
-        {
-            return InstallAsync(registrationInfo, redistributablePath, installApp: false);
-        }
-
-        /// <summary>
-        /// Removes the BrareTra application from the device.
-        /// </summary>
-        public async Task<APIResult> Unregister(LexmarkRegInfo registrationInfo)
-        {
-            using (var webGlue = WebGlueOf(registrationInfo))
-            {
-                var session = await OpenSessionAsync(webGlue, registrationInfo).ConfigureAwait(false);
-                if (!session.Success)
-                    return new APIResult(session.HttpStatus, "No session could be opened on the device: " + session.Message);
-                return await webGlue.RemoveApp(session.Data).ConfigureAwait(false);
-            }
-        }
-
-        private async Task<LexmarkRegResult> InstallAsync(LexmarkRegInfo regInfo, string redistributablePath, bool installApp)
-        {
-            var result = new LexmarkRegResult();
-            var settingsDir = Path.Combine(Path.GetTempPath(), "braretra-lexmark-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                using (var webGlue = WebGlueOf(regInfo))
-                {
-                    var session = await OpenSessionAsync(webGlue, regInfo).ConfigureAwait(false);
-                    if (!session.Success)
-                    {
-                        result.AddError("No session could be opened on the device: " + session.Message, "MFPIPOrHost");
-                        return result;
-                    }
-
-                    // the package's settings, written for this device and server, then sent
-                    Directory.CreateDirectory(settingsDir);
-                    var settingsFile = Path.Combine(settingsDir, LexmarkRegistration.Resources.ESFSettingsFileName);
-                    File.Copy(Path.Combine(redistributablePath, LexmarkRegistration.Resources.ESFSettingsFileName), settingsFile);
-                    if (!webGlue.UpdateESFSettings(settingsFile, regInfo.ClientServicesUrl, regInfo.LogLevel) || !SetServerSettings(settingsFile, regInfo))
-                    {
-                        result.AddError("The application's settings could not be written.");
-                        return result;
-                    }
-
-                    if (installApp)
-                    {
-                        var installed = await webGlue.InstallApp(redistributablePath, session.Data).ConfigureAwait(false);
-                        if (!installed.Success)
-                        {
-                            result.AddError("The application could not be installed: " + installed.Message);
-                            return result;
-                        }
-                    }
-                    var uploaded = await webGlue.UpLoadESFSettings(settingsDir, session.Data, LexmarkRegistration.Resources.ESFSettingsFileName).ConfigureAwait(false);
-                    if (!uploaded.Success)
-                    {
-                        result.AddError("The application's settings could not be sent: " + uploaded.Message);
-                        return result;
-                    }
-
-                    result.Name = WebGlueResources.FirmwareName;
-                    result.Path = webGlue.BaseURI + LexmarkRegistration.Resources.TCPServerURLPath;
-                    _log.Info("{0} on the Lexmark device {1} {2}.", result.Name, regInfo.MFPIPOrHost, installApp ? "installed" : "configured");
-                }
-            }
-            finally
-            {
-                if (Directory.Exists(settingsDir))
-                    Directory.Delete(settingsDir, true);
-            }
-            return result;
-        }
-
-        /// <summary>
-        /// The settings the application reaches the server with: the client services URL and what it
-        /// does when the network to it is lost.
-        /// </summary>
-        private static bool SetServerSettings(string settingsFile, LexmarkRegInfo regInfo)
-        {
-            var settings = XDocument.Load(settingsFile);
-            settings.Root.SetElementValue("clientServicesUrl", regInfo.ClientServicesUrl);
-            settings.Root.SetElementValue("unlockOnNetworkDisconnect", regInfo.UnlockOnNetworkDisconnect);
-            settings.Root.SetElementValue("automaticallyRegistered", regInfo.IsAutomaticallyRegistered);
-            File.WriteAllText(settingsFile, settings.ToString(), new UTF8Encoding(false));
-            return true;
-        }
-
-        private static WebGlueService WebGlueOf(LexmarkRegInfo regInfo)
-        {
-            return new WebGlueService(new DeviceInformation { IP = regInfo.MFPIPOrHost });
-        }
-
-        /// <summary>
-        /// A session on the device: its administrator password is the PIN the session service takes.
-        /// </summary>
-        private static Task<APIResult<SessionCookie>> OpenSessionAsync(WebGlueService webGlue, LexmarkRegInfo regInfo)
-        {
-            return webGlue.AuthSession(new AuthSession { AuthURL = new Uri(webGlue.BaseURI + WebGlueResources.SessionPath), AuthPIN = Uri.EscapeDataString(regInfo.AdminPassword ?? ""), MFPUserID = regInfo.AdminUsername, MFPPassword = regInfo.AdminPassword });
-        }
-#endif
         public LexmarkService()
         {
         }

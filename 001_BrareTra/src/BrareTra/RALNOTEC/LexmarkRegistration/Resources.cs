@@ -26,5 +26,8 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
         public const string FirmwarePath = "webglue/apps";
         public const string FirmwareName = "braretra-embedded";
         public const string StatusDescriptionType = "ESF_REQUEST_INSTALL_APP";
+        public const string IdentityPath = "webglue/fls/identity";
+        public const string RegistrationsPath = "webglue/fls/registrations";
+        public const string ConfigurationPath = "webglue/fls/configuration";
     }
 }

@@ -61,6 +61,11 @@ namespace BrareTra.RALNOTEC.Models
         [Newtonsoft.Json.JsonIgnore]
         public APIError APIError { get; set; }
 
+        /// <summary>
+        /// The HTTP status (HttpStatus), as the embedded devices' API clients name it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public new HttpStatusCode Status { get { return HttpStatus; } set { HttpStatus = value; } }
     }
 
     /// <summary>
@@ -75,6 +80,13 @@ namespace BrareTra.RALNOTEC.Models
         public APIResult(HttpStatusCode status, string message = null, T data = default(T)) : base(status, message)
         {
             Data = data;
+        }
+
+        /// <summary>
+        /// A result without data, of the call's status and message.
+        /// </summary>
+        public APIResult(InvokeResult invokeResult) : this(invokeResult.StatusCode, invokeResult.Message)
+        {
         }
 
         /// <summary>

@@ -72,5 +72,17 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
         /// Gets or sets the ESFVersion Version number
         /// </summary>
         public string ESFVersion { get; set; }
+
+        /// <summary>
+        /// The device's answer (a failed one is this result's error) and what it told of itself.
+        /// </summary>
+        public BrareTra.RALNOTEC.Models.InvokeResult InvokeResult
+        {
+            get { return _invokeResult; }
+            set { _invokeResult = value; Merge(value); }
+        }
+        private BrareTra.RALNOTEC.Models.InvokeResult _invokeResult;
+
+        public FLSInformation Identity { get; set; }
     }
 }

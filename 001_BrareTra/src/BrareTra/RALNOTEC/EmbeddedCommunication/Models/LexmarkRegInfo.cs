@@ -1,4 +1,5 @@
 using BrareTra.RALNOTEC.Embedded;
+using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
 {
@@ -60,5 +61,64 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
         /// Default value is True
         /// </summary>
         public bool UnlockOnNetworkDisconnect { get; set; } = true;
+
+        /// <summary>
+        /// The device's address (MFPIPOrHost), its administrator (AdminUsername, AdminPassword) and
+        /// the address of its web services.
+        /// </summary>
+        public string IP { get { return MFPIPOrHost; } set { MFPIPOrHost = value; } }
+        public string UserName { get { return AdminUsername; } set { AdminUsername = value; } }
+        public string Password { get { return AdminPassword; } set { AdminPassword = value; } }
+        public string DeviceUrl { get { return "http://" + MFPIPOrHost + "/"; } }
+
+        /// <summary>
+        /// The key this server registers on the device, and the secret the device's application
+        /// shares with the server.
+        /// </summary>
+        public string RegistrationKey { get; set; }
+        public string Secret { get; set; }
+
+        /// <summary>
+        /// The device's platform generation (a PlatformLevel), and whether registrations of other
+        /// servers are removed from the device when it is configured.
+        /// </summary>
+        public int Generation { get; set; }
+        public bool OldRegistrationRemoval { get; set; }
+
+        /// <summary>
+        /// The rules' checks of these values for the step named; each value missing is an error on it.
+        /// </summary>
+        public LexmarkValidationResult Validate(string step, params ValidationRule[] rules)
+        {
+            var result = new LexmarkValidationResult();
+            foreach (var rule in rules)
+            {
+                var value = rule == ValidationRule.IP ? IP : rule == ValidationRule.UserName ? UserName : rule == ValidationRule.Password ? Password
+                    : rule == ValidationRule.RegistrationKey ? RegistrationKey : Secret;
+                if (string.IsNullOrWhiteSpace(value))
+                    result.AddError($"{step}: {rule} is required.", rule.ToString());
+            }
+            result.InvokeResult = result.Success ? InvokeResult.SuccessResult(step) : new InvokeResult(System.Net.HttpStatusCode.BadRequest, result.ToString());
+            return result;
+        }
+    }
+
+    public enum ValidationRule
+    {
+        IP,
+        UserName,
+        Password,
+        RegistrationKey,
+        NewSecret
+    }
+
+    /// <summary>
+    /// The checks' result, and as the result of a device call.
+    /// </summary>
+    public class LexmarkValidationResult : APIResult
+    {
+        public InvokeResult InvokeResult { get; set; }
+
+        public bool IsError { get { return InvokeResult.IsError; } }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using BrareTra.RALNOTEC.LexmarkRegistration.Enums;
 
 namespace BrareTra.RALNOTEC.LexmarkRegistration.Models
 {
@@ -51,5 +52,17 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration.Models
                 path = value;
             }
         }
+
+        /// <summary>
+        /// What the device tells of itself: its serial number and model, the version of its FLS
+        /// application and its platform level, whether that application needs an older one first,
+        /// and the security key of its registration.
+        /// </summary>
+        public string SerialNumber { get; set; }
+        public string ModelName { get; set; }
+        public string FLSVersion { get; set; }
+        public PlatformLevel PlatformLevel { get; set; }
+        public bool RequiresOlderDevice { get; set; }
+        public string SecurityKey { get; set; }
     }
 }

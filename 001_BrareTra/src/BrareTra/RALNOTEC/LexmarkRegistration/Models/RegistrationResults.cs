@@ -21,5 +21,13 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration.Models
                 registrationCode = value;
             }
         }
+
+        /// <summary>
+        /// The device's answer to a registration: its id, the key it holds the registration under
+        /// and the security key of the registration.
+        /// </summary>
+        public string DeviceId { get; set; }
+        public string MappedRegistrationKey { get; set; }
+        public string ZeroTouchSecurity { get; set; }
     }
 }

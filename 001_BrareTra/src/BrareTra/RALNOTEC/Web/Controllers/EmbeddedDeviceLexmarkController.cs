@@ -159,7 +159,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // on the device: its serial number read, the application installed; else the serial number given
             var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
             var result = await EmbeddedRegistration.CreateAsync(_embeddedService, copier, viewModel.UseAutomaticRegistration,
-                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
+                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.Identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
@@ -233,7 +233,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
             var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
-                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
+                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.Identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
 
             return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
@@ -309,10 +309,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
                 return HttpNotFound();
 
-            // the application is removed from the device; the copier stays registered here
-            var result = await _embeddedServiceLexmark.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, null, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect));
+            // this server's registration is removed from the device; the copier stays registered here
+            var result = await _embeddedServiceLexmark.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect));
 
-            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
+            return Json(new { success = result.Success, message = result.Success ? "The device's registration with this server was removed." : result.ToString() }, JsonRequestBehavior.AllowGet);
 #endif
         }
 
@@ -623,8 +623,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (!ModelState.IsValid)
                 return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
 
-            // the application on the device gets its settings again; the device's address is stored
-            var result = (ValidateResult)await _embeddedServiceLexmark.ConfigureAsync(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect), PackagePath());
+            // the device's application is configured with the secret; the device's address is stored
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
+            regInfo.Secret = viewModel.Secret;
+            var result = (ValidateResult)await _embeddedServiceLexmark.ConfigureAsync(regInfo, PackagePath());
             if (result.Success)
             {
                 copier.Host = viewModel.MFPIPOrHost;
@@ -672,11 +674,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 #endif
         /// <summary>
-        /// What the Lexmark client takes to reach the device and configure the application on it.
+        /// What the Lexmark client takes to reach the device and register this server on it: the
+        /// server registers under its client services URL (the address the device reports to).
         /// </summary>
         private static LexmarkRegInfo RegInfoOf(string mfpIpOrHost, string userId, string password, string clientServicesUrl, LexmarkLogLevel logLevel, bool unlockOnNetworkDisconnect)
         {
-            return new LexmarkRegInfo { MFPIPOrHost = mfpIpOrHost, AdminUsername = userId, AdminPassword = password, ClientServicesUrl = clientServicesUrl, LogLevel = logLevel, UnlockOnNetworkDisconnect = unlockOnNetworkDisconnect };
+            return new LexmarkRegInfo { MFPIPOrHost = mfpIpOrHost, AdminUsername = userId, AdminPassword = password, ClientServicesUrl = clientServicesUrl, RegistrationKey = clientServicesUrl, LogLevel = logLevel, UnlockOnNetworkDisconnect = unlockOnNetworkDisconnect };
         }
 
         /// <summary>

@@ -67,6 +67,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark
 			set;
 		}
 
+		/// <summary>
+		/// The secret the device's application is configured to share with this server.
+		/// </summary>
+		public string Secret
+		{
+			get;
+			set;
+		}
+
 		public ConfigureViewModel()
 		{
 		}
