@@ -110,13 +110,16 @@ namespace BrareTra.Tests
             using (var cloud = GoogleCloud())
             {
                 GoogleEnabled("4/consent");
-                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3" };
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'localhost', NULL);");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3", QueueServerId = 4 };
                 _kernel.Get<IQueueService>().CreateQueue(queue);
 
                 Assert.True((bool)Field(Controller<QueueController>().RegisterGoogleQueueAsync(queue.QueueId).Result, "success"));
                 var registered = _kernel.Get<IQueueService>().GetQueueAsMobile(queue.QueueId);
                 Assert.Equal("Floor 3", cloud.Printers[registered.GoogleCloudPrinterId]);
                 Assert.True(registered.SupportsGoogleCloudPrint);
+                var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.PublicQueueListViewModel)((PartialViewResult)Controller<QueueController>().PublicGoogleQueueList(new BrareTra.RALNOTEC.Models.PagingInfo())).Model;
+                Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Models.MobileQueue)list.Items.Single()).PrinterSpoolName);
                 Assert.True((bool)Field(Controller<QueueController>().UpdateGoogleQueueAsync(queue.QueueId).Result, "success"));
 
                 Assert.True((bool)Field(Controller<QueueController>().DeregisterGoogleQueueAsync(queue.QueueId).Result, "success"));

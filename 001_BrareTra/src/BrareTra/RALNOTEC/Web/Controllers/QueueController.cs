@@ -987,6 +987,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return new EmptyResult();
 		}
 
+#endif
 		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
 		public async Task<ActionResult> RegisterGoogleQueueAsync(int id)
 		{
@@ -1032,7 +1033,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(new { success = result.Success, errors = result.ErrorMessages }, JsonRequestBehavior.AllowGet);
 		}
 
-#endif
 		[HttpGet, AjaxOnly]
 		public async Task<ActionResult> QueueStatusAsync(int id)
 		{
@@ -1404,30 +1404,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(new { success = true, data = created });
 		}
 
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> RegisterGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.RegisterQueueAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> DeregisterGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.UnregisterQueueAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
-		[AjaxOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> UpdateGoogleQueueAsync(int id)
-		{
-			var result = await googleAPIService.UpdateQueueRegistrationAsync(queueService.GetQueueAsMobile(id));
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
-		}
-
 		/// <summary>
 		/// One page of the printers of a print server that the search finds (name, share or port;
 		/// shared ones only; the print server's own queues left out).
@@ -1516,7 +1492,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Render list of queues associated with google account
 		/// </summary>
@@ -1529,21 +1504,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return PartialView("PublicQueues", model);
 		}
-#else
-		/// <summary>
-		/// One page of the queues registered with Google Cloud Print that have a public link.
-		/// </summary>
-		[AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanLoginToSite, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure),
-		AjaxOrChildActionOnly]
-		public ActionResult PublicGoogleQueueList(PagingInfo pagingInfo)
-		{
-			int pageCount;
-			var queues = queueService.GetGoogleQueuesWithPublicLinks();
-			if (pagingInfo.PageSize == 0) pagingInfo.PageSize = 20;
-
-			return PartialView("PublicQueues", new PA7WebGridPage { Info = pagingInfo, Items = pagingInfo.PageFromList(queues, out pageCount).ToList(), TotalItemCount = queues.Count });
-		}
-#endif
 		/// <summary>
 		/// Queue delete
 		/// </summary>
@@ -1562,7 +1522,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				// The queue is already deleted at this point. Google failures therefore still
 				// return success: validation errors come back as a warning, and exceptions are
 				// swallowed.
-#if QUEUE_SPOOLER_SERVERS
 				try
 				{
 					var validateResult = await ValidateQueueAsync(q);
@@ -1572,6 +1531,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						return Json(new { success = true, errors = new string[] { Message.GetMessage(Message.Error.ValidRDSQueueNameWithGoogleRegister) } });
 					}
 
+					await UnregisterDeletedGoogleQueueAsync(q);
 					await googleAPIService.DeregisterPrinterAsync(id);
 				}
 				catch
@@ -1579,9 +1539,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 					// exception that may be thrown when doing google deregistration should be ignored,
 					// we still want to send a success message, since queue has been deleted already.
 				}
-#else
-				await UnregisterDeletedGoogleQueueAsync(q);
-#endif
 
 				return Json(new { success = true });
 			}
@@ -1610,7 +1567,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 				if (result.Success)
 				{
-#if QUEUE_SPOOLER_SERVERS
 					try
 					{
 						// This runs after DeleteQueue, so the queue lookup inside it happens
@@ -1621,6 +1577,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						{
 							return Json(new { success = false, errors = Message.GetMessage(Message.Error.ValidRDSQueueNameWithGoogleRegister) });
 						}
+						await UnregisterDeletedGoogleQueueAsync(deleted);
 						await googleAPIService.DeregisterPrinterAsync(id);
 					}
 					catch
@@ -1628,9 +1585,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 						// exception that may be thrown when doing google deregistration should be ignored,
 						// we still want to send a success message, since queue has been deleted already.
 					}
-#else
-					await UnregisterDeletedGoogleQueueAsync(deleted);
-#endif
 				}
 				else
 				{
@@ -1704,8 +1658,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		#endregion
 
 		/// <summary>
-		/// A deleted queue that was registered with Google Cloud Print is unregistered there too. A
-		/// failure there is ignored: the queue is deleted already.
+		/// A deleted queue that was registered with Google Cloud Print is unregistered there too, as
+		/// it was loaded before the delete (DeregisterPrinterAsync by id finds it no more). A failure
+		/// there is ignored: the queue is deleted already.
 		/// </summary>
 		private async Task UnregisterDeletedGoogleQueueAsync(Queue deleted)
 		{
@@ -1815,6 +1770,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return viewModel;
 		}
 
+#endif
 		/// <summary>
 		/// Validate queue for a Google update or registration.
 		/// </summary>
@@ -1826,7 +1782,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
+			var queue = queueService.GetQueue(id, true);
 
 			if (queue != null)
 			{
@@ -1852,7 +1808,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// A missing queue returns a default ValidateResult without running any checks.
 			var result = new ValidateResult();
 
-			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
+			var queue = queueService.GetQueue(id, true);
 
 			if (queue != null)
 			{
@@ -1871,7 +1827,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var apiServer = queueService.FindServerById(queue.ApiServerId);
+			var apiServer = queueService.GetQueueServer(queue.QueueServerId);
 
 			if (apiServer.Status == ApiServerStatus.Error)
 			{
@@ -1888,7 +1844,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = await queueService.QueueUpdateValidateAsync(queue);
+				result = queueService.QueueValidate(queue);
 
 				return result;
 			}
@@ -1907,7 +1863,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// spool server produces a failed result with a single global error before any Google
 			// call is made.
 			ValidateResult result;
-			var server = queueService.FindServerById(queue.ApiServerId);
+			var server = queueService.GetQueueServer(queue.QueueServerId);
 
 			if (server.Status == ApiServerStatus.Error)
 			{
@@ -1920,7 +1876,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = await queueService.QueueUpdateValidateAsync(queue);
+				result = queueService.QueueValidate(queue);
 			}
 
 			// Google validation overrides the queue result in two cases. The first is when the
@@ -1939,6 +1895,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return result;
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Get queue name from selected printer.
 		/// </summary>
