@@ -1194,6 +1194,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void TwoPrintersAreMergedAfterTheirMatchIsShown()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1"), copy = AddPrinter("Floor2", "ps2");
+
+            var asked = (Printers.BulkPrinterMergeViewModel)((PartialViewResult)Controller<PrinterController>().MergePrinterPost(new Printers.BulkPrinterMergeViewModel { SelectedPrinters = new[] { floor2, copy } })).Model;
+            Assert.Equal(50, asked.PercentMatch);
+            Assert.NotNull(_kernel.Get<IPrinterService>().GetPrinterById(copy));
+
+            Assert.Equal("_MergePrinterComplete", ((PartialViewResult)Controller<PrinterController>().MergePrinterPost(new Printers.BulkPrinterMergeViewModel { SelectedPrinters = new[] { floor2, copy }, ConfirmMerge = true })).ViewName);
+            Assert.Equal(new[] { floor2 }, SearchPrinters("").Select(p => p.DeviceId));
+            Assert.Equal(("Floor2", "ps1"), (_kernel.Get<IPrinterService>().GetPrinterById(floor2).PrinterMatch.DeviceMatch, _kernel.Get<IPrinterService>().GetPrinterById(floor2).PrinterMatch.HostMatch));
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");

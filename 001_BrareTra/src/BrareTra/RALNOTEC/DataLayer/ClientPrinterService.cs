@@ -243,6 +243,43 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Printers(repo => repo.RemoveFromGroup(id, groupId));
         }
 
+        public int GetPrinterMatchAccuracy(int printerId, int otherPrinterId)
+        {
+            Printer printer = GetPrinterById(printerId), other = GetPrinterById(otherPrinterId);
+            if (printer == null || other == null)
+                return 0;
+            var fields = new Func<Printer, string>[] { p => p.Name, p => p.Host, p => p.Port, p => p.ManufacturerModel, p => p.MACAddress }
+                .Where(f => !string.IsNullOrEmpty(f(printer)) || !string.IsNullOrEmpty(f(other))).ToList();
+            return fields.Count == 0 ? 0 : 100 * fields.Count(f => string.Equals(f(printer), f(other), StringComparison.OrdinalIgnoreCase)) / fields.Count;
+        }
+
+        public ValidateResult MergePrinters(int printerId, int otherPrinterId)
+        {
+            if (printerId == otherPrinterId || GetPrinterById(printerId) == null || GetPrinterById(otherPrinterId) == null)
+                return new ValidateResult(false, "Choose two printers to merge.");
+            MergePrinter(otherPrinterId, printerId, ElmeNixMergeType.Manual);
+            return new ValidateResult();
+        }
+
+        public void LearningUpdatePrinter(int id)
+        {
+            var printer = GetPrinterById(id);
+            if (printer != null && printer.PrinterMatch.Validate() == null)
+                UpdatePrinterMatching(id, new PrinterMatch { DeviceMatch = printer.Name, HostMatch = printer.Host }, false);
+        }
+
+        public void LearningUpdatePrinterProfile(int id)
+        {
+            var printer = GetPrinterById(id);
+            if (printer == null || printer.PrinterMatch.Validate() == null)
+                return;
+            foreach (var other in Entities(db => db.Printers.AsNoTracking().Where(p => p.DeviceId != id).ToList()).Where(printer.PrinterMatch.Matches))
+            {
+                other.PrintProfileId = printer.PrintProfileId;
+                Update(other);
+            }
+        }
+
         /// <summary>
         /// Merges into the printer every other printer its stored match rules match.
         /// </summary>

@@ -117,6 +117,28 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        ValidateResult UpdatePrinterMatching(int id, PrinterMatch match, bool runAutoMerge);
 
+       /// <summary>
+       /// How closely the second printer matches the first, in percent: of the name, host, port, model and
+       /// MAC address either holds, the share both hold alike.
+       /// </summary>
+       int GetPrinterMatchAccuracy(int printerId, int otherPrinterId);
+
+       /// <summary>
+       /// Merges the second printer into the first (its jobs and queues move to the first).
+       /// </summary>
+       ValidateResult MergePrinters(int printerId, int otherPrinterId);
+
+       /// <summary>
+       /// A printer with no match rules learns them from itself (its name and host), so reported printers
+       /// of that name and host are recognised as it.
+       /// </summary>
+       void LearningUpdatePrinter(int id);
+
+       /// <summary>
+       /// The printers the printer's match rules match take its print profile.
+       /// </summary>
+       void LearningUpdatePrinterProfile(int id);
+
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
        /// <summary>

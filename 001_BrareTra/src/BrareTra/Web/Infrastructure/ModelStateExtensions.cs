@@ -13,5 +13,14 @@ namespace BrareTra.Web.Infrastructure
         {
             modelState.AddModelError(key, exception.Message);
         }
+
+        /// <summary>
+        /// Shows each error of the result at the key.
+        /// </summary>
+        public static void AddModelError(this ModelStateDictionary modelState, string key, ValidateResult result)
+        {
+            foreach (var error in result.Errors)
+                modelState.AddModelError(key, error.Message);
+        }
     }
 }

@@ -348,6 +348,62 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return PartialView("_BulkPrinterDelete", toDelete);
         }
+#else
+        /// <summary>
+        /// The form that changes several printers: the printer profiles to choose from.
+        /// </summary>
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterUpdate()
+        {
+            return PartialView("_BulkPrinterUpdate", new BulkPrinterUpdateViewModel
+            {
+                SelectablePrinterProfiles = _printerProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList()
+            });
+        }
+
+        /// <summary>
+        /// Gives each printer of the list (ids separated by commas) the profile, account and model
+        /// chosen (0 or empty: no change).
+        /// </summary>
+        [HttpPost]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterUpdate(BulkPrinterUpdateViewModel toUpdate)
+        {
+            var result = new ValidateResult();
+            foreach (var printer in PrintersOf(toUpdate.SerializedPrinterIdList))
+            {
+                if (toUpdate.NewPrinterProfile > 0) printer.PrintProfileId = toUpdate.NewPrinterProfile;
+                if (!string.IsNullOrEmpty(toUpdate.Account)) printer.AccountNo = toUpdate.Account;
+                if (!string.IsNullOrEmpty(toUpdate.Model)) printer.ManufacturerModel = toUpdate.Model;
+                result.Merge(_printerService.Update(printer));
+            }
+            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
+        }
+
+        [HttpGet]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterDelete()
+        {
+            return PartialView("_BulkPrinterDelete", new BulkPrinterDeleteViewModel());
+        }
+
+        /// <summary>
+        /// Deletes each printer of the list (ids separated by commas, or PrintersToDelete).
+        /// </summary>
+        [HttpPost]
+        [ActionName("BulkPrinterDelete")]
+        [AjaxOrChildActionOnly]
+        public ActionResult BulkPrinterDelete(BulkPrinterDeleteViewModel toDelete)
+        {
+            var ids = toDelete.PrintersToDelete ?? PrintersOf(toDelete.SerializedPrinterIdList).Select(p => p.DeviceId).ToList();
+            toDelete.CountPrintersDeleted = ids.Count(id => _printerService.Delete(id).Success);
+            toDelete.PrintersNotDeleted = toDelete.CountPrintersDeleted < ids.Count;
+            toDelete.CompletedAction = true;
+            return PartialView("_BulkPrinterDelete", toDelete);
+        }
+
+#endif
         [HttpGet]
         [AjaxOnly]
         public ActionResult MergePrinter(BulkPrinterMergeViewModel toUpdate)
@@ -402,6 +458,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return PartialView("_MergePrinterModal", toMerge);
         }
+#if PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// This replaces the class-level rule: any one of these policies is enough to use the
         /// lookup, even without CanManagePrinters.
@@ -522,89 +579,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 #else
         /// <summary>
-        /// The form that changes several printers: the printer profiles to choose from.
-        /// </summary>
-        [HttpGet]
-        [AjaxOrChildActionOnly]
-        public ActionResult BulkPrinterUpdate()
-        {
-            return PartialView("_BulkPrinterUpdate", new BulkPrinterUpdateViewModel
-            {
-                SelectablePrinterProfiles = _printerProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList()
-            });
-        }
-
-        /// <summary>
-        /// Gives each printer of the list (ids separated by commas) the profile, account and model
-        /// chosen (0 or empty: no change).
-        /// </summary>
-        [HttpPost]
-        [AjaxOrChildActionOnly]
-        public ActionResult BulkPrinterUpdate(BulkPrinterUpdateViewModel toUpdate)
-        {
-            var result = new ValidateResult();
-            foreach (var printer in PrintersOf(toUpdate.SerializedPrinterIdList))
-            {
-                if (toUpdate.NewPrinterProfile > 0) printer.PrintProfileId = toUpdate.NewPrinterProfile;
-                if (!string.IsNullOrEmpty(toUpdate.Account)) printer.AccountNo = toUpdate.Account;
-                if (!string.IsNullOrEmpty(toUpdate.Model)) printer.ManufacturerModel = toUpdate.Model;
-                result.Merge(_printerService.Update(printer));
-            }
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-        }
-
-        [HttpGet]
-        [AjaxOrChildActionOnly]
-        public ActionResult BulkPrinterDelete()
-        {
-            return PartialView("_BulkPrinterDelete", new BulkPrinterDeleteViewModel());
-        }
-
-        /// <summary>
-        /// Deletes each printer of the list (ids separated by commas, or PrintersToDelete).
-        /// </summary>
-        [HttpPost]
-        [ActionName("BulkPrinterDelete")]
-        [AjaxOrChildActionOnly]
-        public ActionResult BulkPrinterDelete(BulkPrinterDeleteViewModel toDelete)
-        {
-            var ids = toDelete.PrintersToDelete ?? PrintersOf(toDelete.SerializedPrinterIdList).Select(p => p.DeviceId).ToList();
-            toDelete.CountPrintersDeleted = ids.Count(id => _printerService.Delete(id).Success);
-            toDelete.PrintersNotDeleted = toDelete.CountPrintersDeleted < ids.Count;
-            toDelete.CompletedAction = true;
-            return PartialView("_BulkPrinterDelete", toDelete);
-        }
-
-        /// <summary>
-        /// The merge form: the printers to merge and the one they are merged into.
-        /// </summary>
-        [HttpGet]
-        [AjaxOnly]
-        public ActionResult MergePrinter(BulkPrinterMergeViewModel toUpdate)
-        {
-            var printers = PrintersOf(toUpdate.SerializedPrinterIdList).Select(p => p.DeviceId).Concat(toUpdate.PrintersToMerge ?? new List<int>()).Distinct().ToList();
-            toUpdate.MergeFrom = printers.Where(id => id != toUpdate.MergeTo).Select(ListItemOf).ToList();
-            toUpdate.MergeToDevice = toUpdate.MergeTo > 0 ? ListItemOf(toUpdate.MergeTo) : null;
-            return PartialView("_MergePrinterModal", toUpdate);
-        }
-
-        /// <summary>
-        /// Merges each printer to merge into the one chosen (the data layer's merge).
-        /// </summary>
-        [HttpPost]
-        [ActionName("MergePrinter")]
-        [AjaxOnly]
-        [ValidateAntiForgeryToken]
-        public ActionResult MergePrinterPost(BulkPrinterMergeViewModel toMerge)
-        {
-            if (toMerge.MergeTo <= 0 || toMerge.PrintersToMerge == null || !toMerge.PrintersToMerge.Any(id => id != toMerge.MergeTo))
-                return Json(new { success = false, errors = new[] { "Choose the printers to merge and the printer they are merged into." } });
-            foreach (var id in toMerge.PrintersToMerge.Where(id => id != toMerge.MergeTo))
-                _printerService.MergePrinter(id, toMerge.MergeTo, ElmeNixMergeType.Manual);
-            return Json(new { success = true });
-        }
-
-        /// <summary>
         /// The printers whose name, host or port hold the term, as type-ahead items (with an
         /// "All printers" item first on request).
         /// </summary>
@@ -662,12 +636,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private List<Models.Printer> PrintersOf(string serializedIds)
         {
             return (serializedIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => _printerService.GetPrinterById(int.Parse(id))).Where(p => p != null).ToList();
-        }
-
-        private PrinterListItem ListItemOf(int id)
-        {
-            var printer = _printerService.GetPrinterById(id);
-            return new PrinterListItem { DeviceId = printer.DeviceId, Name = printer.Name, Host = printer.Host, Port = printer.Port, ManufacturerModel = printer.ManufacturerModel };
         }
 
 #endif

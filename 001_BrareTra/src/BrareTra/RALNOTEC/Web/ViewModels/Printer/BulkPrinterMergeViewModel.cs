@@ -16,6 +16,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Carries the selected ids between requests as text.
         /// </summary>
         public string SerializedPrinterIdList { get; set; }
+        public string TextFilter { get; set; }
+        /// <summary>
+        /// The two printers to merge: the second goes into the first.
+        /// </summary>
+        public int[] SelectedPrinters { get; set; }
+        /// <summary>
+        /// How closely the second printer matches the first, in percent.
+        /// </summary>
+        public int PercentMatch { get; set; }
+        public bool ConfirmMerge { get; set; }
 
     }
 
