@@ -1208,6 +1208,15 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterColourMatchingQualityIsSavedInPlace()
+        {
+            int id = AddPrinter("Floor2", "ps1");
+
+            Assert.Equal(20, Field(Controller<PrinterController>().UpdateInline(id, "EnhancedColorMatching", "20"), "ColorMatchingQuality"));
+            Assert.Equal(20, _kernel.Get<IPrinterService>().GetPrinterById(id).EnhancedColorMatchingQuality);
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");

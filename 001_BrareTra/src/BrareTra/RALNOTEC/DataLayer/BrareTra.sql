@@ -635,6 +635,7 @@ CREATE TABLE Printer (
     DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified          NVARCHAR(128),
     PrintProfileId        INTEGER NOT NULL DEFAULT 0,
+    EnhancedColorMatchingQuality INTEGER NOT NULL DEFAULT 0,
     CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 

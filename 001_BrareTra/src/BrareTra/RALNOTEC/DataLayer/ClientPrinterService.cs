@@ -261,6 +261,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new ValidateResult();
         }
 
+        public ValidateResult Update(int id, Printer changes)
+        {
+            var printer = GetPrinterById(id);
+            if (printer == null)
+                return new ValidateResult(false, "The printer could not be found.");
+            printer.EnhancedColorMatchingQuality = changes.EnhancedColorMatchingQuality;
+            return Update(printer);
+        }
+
         public void LearningUpdatePrinter(int id)
         {
             var printer = GetPrinterById(id);

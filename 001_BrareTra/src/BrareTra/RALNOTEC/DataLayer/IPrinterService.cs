@@ -139,6 +139,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        void LearningUpdatePrinterProfile(int id);
 
+       /// <summary>
+       /// The stored printer takes the changed field an inline edit carries (its colour matching quality).
+       /// </summary>
+       ValidateResult Update(int id, Printer changes);
+
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
        /// <summary>

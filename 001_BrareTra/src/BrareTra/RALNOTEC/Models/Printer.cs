@@ -139,6 +139,11 @@ namespace BrareTra.RALNOTEC.Models
 
         public string MACAddress { get; set; }
 
+        /// <summary>
+        /// How well the printer matches colours: 0 not rated, 10 low, 20 high.
+        /// </summary>
+        public int EnhancedColorMatchingQuality { get; set; }
+
         public string Location
         {
             get { return _location; }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BrareTra.RALNOTEC.Models
 {
@@ -11,6 +12,22 @@ namespace BrareTra.RALNOTEC.Models
         public PAMessageState State { get; set; }
 
         public List<ValidationItem> ValidationMessages { get; } = new List<ValidationItem>();
+
+        public List<ValidationItem> Messages => ValidationMessages;
+
+        public bool HasWarning => _errorList.Any(e => e.ErrorType == ValidationErrorType.Warning);
+
+        /// <summary>The result's state is Failed.</summary>
+        public bool HasAlarm()
+        {
+            return State == PAMessageState.Failed;
+        }
+
+        /// <summary>The errors as an HTML list, each message encoded.</summary>
+        public string GetHtml()
+        {
+            return "<ul>" + string.Concat(_errorList.Select(e => "<li>" + System.Net.WebUtility.HtmlEncode(e.Message) + "</li>")) + "</ul>";
+        }
     }
 
     public enum PAMessageState

@@ -507,6 +507,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     JsonRequestBehavior.AllowGet);
         }
 
+#else
+        /// <summary>
+        /// The printers whose name, host or port hold the term, as type-ahead items (with an
+        /// "All printers" item first on request).
+        /// </summary>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
+        [AjaxOnly]
+        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
+        {
+            var results = _printerService.Search(new PrinterSearchCriteria { FilterText = searchTerm, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = pageSize }, out int total)
+                .Select(p => new { Id = p.DeviceId, DisplayName = p.Name, SecondaryDisplayName = p.Host + (string.IsNullOrEmpty(p.Port) ? "" : ":" + p.Port), SupplementalData = p.ManufacturerModel }).ToList();
+            if (includeAllOption)
+                results.Insert(0, new { Id = -1, DisplayName = "All printers", SecondaryDisplayName = "", SupplementalData = "" });
+            return Json(results, JsonRequestBehavior.AllowGet);
+        }
+
+#endif
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
@@ -518,11 +535,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // instead of returning a validation message.
                 var enhancedColorMatching = int.Parse(value);
                 int? currentProfile = null;
-                var device = _printerService.Get(id);
+                var device = _printerService.GetPrinterById(id);
                 if (device != null)
                 {
                     device.EnhancedColorMatchingQuality = enhancedColorMatching;
-                    currentProfile = device.PrinterProfileId;
+                    currentProfile = device.PrintProfileId;
                     // Old errors from binding id/name/value are cleared so that only the
                     // validation of the changed printer decides the outcome.
                     ModelState.Clear();
@@ -539,7 +556,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         _printerService.LearningUpdatePrinter(id);
                         // currentProfile was read from the same object before Update, so this only
                         // differs if the update changed device.PrinterProfileId on that object.
-                        if (currentProfile != device.PrinterProfileId)
+                        if (currentProfile != device.PrintProfileId)
                             _printerService.LearningUpdatePrinterProfile(id);
 
                         return Json(
@@ -565,6 +582,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return HttpNotFound(@"There are no fields specified to update");
         }
+#if PRINTER_DEVICE_PROPERTIES
         [HttpGet]
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
         [AjaxOnly]
@@ -578,47 +596,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
 #else
-        /// <summary>
-        /// The printers whose name, host or port hold the term, as type-ahead items (with an
-        /// "All printers" item first on request).
-        /// </summary>
-        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
-        [AjaxOnly]
-        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
-        {
-            var results = _printerService.Search(new PrinterSearchCriteria { FilterText = searchTerm, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = pageSize }, out int total)
-                .Select(p => new { Id = p.DeviceId, DisplayName = p.Name, SecondaryDisplayName = p.Host + (string.IsNullOrEmpty(p.Port) ? "" : ":" + p.Port), SupplementalData = p.ManufacturerModel }).ToList();
-            if (includeAllOption)
-                results.Insert(0, new { Id = -1, DisplayName = "All printers", SecondaryDisplayName = "", SupplementalData = "" });
-            return Json(results, JsonRequestBehavior.AllowGet);
-        }
-
-        /// <summary>
-        /// One of a printer's fields saved in place (name, asset number, location, account, model,
-        /// printer profile).
-        /// </summary>
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        [AjaxOnly]
-        public ActionResult UpdateInline(int id, string name, string value)
-        {
-            var printer = _printerService.GetPrinterById(id);
-            if (printer == null)
-                return HttpNotFound();
-            switch (name)
-            {
-                case "Name": printer.Name = value; break;
-                case "AssetNumber": printer.AssetNumber = value; break;
-                case "Location": printer.Location = value; break;
-                case "AccountNo": printer.AccountNo = value; break;
-                case "ManufacturerModel": printer.ManufacturerModel = value; break;
-                case "PrinterProfileId": printer.PrintProfileId = int.Parse(value); break;
-                default: return HttpNotFound("There are no fields specified to update");
-            }
-            var result = _printerService.Update(printer);
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-        }
-
         /// <summary>
         /// The printers the search finds, to choose one from.
         /// </summary>
