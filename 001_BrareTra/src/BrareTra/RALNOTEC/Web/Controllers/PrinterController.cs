@@ -582,7 +582,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return HttpNotFound(@"There are no fields specified to update");
         }
-#if PRINTER_DEVICE_PROPERTIES
         [HttpGet]
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
         [AjaxOnly]
@@ -594,19 +593,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
-
-#else
-        /// <summary>
-        /// The printers the search finds, to choose one from.
-        /// </summary>
-        [HttpGet]
-        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
-        [AjaxOnly]
-        public ActionResult PrinterSelect(string search)
-        {
-            return PartialView("_PrinterSearch", _printerService.Search(new PrinterSearchCriteria { FilterText = search, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = 50 }, out int total));
-        }
-
+#if !PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// The printers of a list of ids separated by commas.
         /// </summary>
