@@ -92,6 +92,7 @@ namespace BrareTra.RALNOTEC.Settings { }
 namespace BrareTra.RALNOTEC.Utilities.Extensions { }
 namespace BrareTra.RALNOTEC.ViewModels { }
 namespace BrareTra.RALNOTEC.Web.App { }
+namespace BrareTra.RALNOTEC.Web.Attributes { }
 namespace BrareTra.RALNOTEC.Web.App_Code { }
 namespace BrareTra.RALNOTEC.Web.App_GlobalResources { }
 namespace BrareTra.RALNOTEC.Web.ChartObjects { }
@@ -127,6 +128,7 @@ namespace BrareTra.RALNOTEC.Web.ResourceStrings { }
 namespace BrareTra.RALNOTEC.Web.Resources { }
 namespace BrareTra.RALNOTEC.Web.Resources.Pages { }
 namespace BrareTra.RALNOTEC.Web.Security { }
+namespace BrareTra.RALNOTEC.Web.Semantics { }
 namespace BrareTra.RALNOTEC.Web.SwaggerConfig { }
 namespace BrareTra.RALNOTEC.Web.UI { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.Account { }

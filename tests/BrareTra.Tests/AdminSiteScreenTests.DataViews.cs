@@ -18,33 +18,46 @@ namespace BrareTra.Tests
     /// </summary>
     public partial class AdminSiteScreenTests
     {
-        /// <summary>A data view of the signed-in user made on the screen, with the columns named.</summary>
+        /// <summary>A data view of the signed-in user ("admin"), with the columns named added on the screen.</summary>
         private int CreateDataView(string name, params string[] columns)
         {
+            var view = new JobDataView { Name = name, UserId = _kernel.Get<IUserService>().GetByNetworkName("admin").UserId };
+            _kernel.Get<IJobDataViewService>().Create(view);
             var views = Controller<JobDataViewController>();
-            int id = (int)Field(views.Create(new DataViews.CreateViewModel { Name = name }), "id");
             foreach (string column in columns)
-                views.AddColumn(id, column);
-            return id;
+                views.AddColumn(view.JobDataViewId, column);
+            return view.JobDataViewId;
+        }
+
+        /// <summary>The id of the view the create form makes (0: refused).</summary>
+        private static int Created(JobDataViewController views, string name, int copyFromId = 0)
+        {
+            var form = new DataViews.CreateViewModel { JobDataView = new JobDataView { Name = name }, CopyFromId = copyFromId };
+            return ((DataViews.CreateViewModel)((ViewResult)views.Create(form)).Model).NewId;
         }
 
         private List<JobDataView> MyDataViews()
         {
-            return (List<JobDataView>)((ViewResult)Controller<JobDataViewController>().MyDataViews()).Model;
+            return ((DataViews.ListViewModel)((ViewResult)Controller<JobDataViewController>().MyDataViews()).Model).DataViews;
         }
 
         [Fact]
         public void DataViewIsCreatedWithColumnsAndListedForItsUserOnly()
         {
             int other = AdminJobAndAnotherUser()[1];
-            _kernel.Get<IJobDataViewService>().Create(new JobDataView { Name = "Theirs", UserId = other });
+            _kernel.Get<IJobDataViewService>().Create(new JobDataView { Name = "Theirs", UserId = other, JobColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" } } });
             int costs = CreateDataView("Costs", "DocumentName", "TotalCost");
 
-            var copied = Controller<JobDataViewController>().Create(new DataViews.CreateViewModel { Name = "Costs 2", CopyFromId = costs });
-            Assert.True((bool)Field(copied, "success"));
+            Assert.NotEqual(0, Created(Controller<JobDataViewController>(), "Costs 2", costs));
 
             Assert.Equal(new[] { "Costs", "Costs 2" }, MyDataViews().Select(v => v.Name));
+            Assert.Equal("admin", ((DataViews.ListViewModel)((ViewResult)Controller<JobDataViewController>().MyDataViews()).Model).AssignedUsers.Single().UserName);
             Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
+
+            // a view made with no columns is kept, then given the default ones: their custom fields' T-SQL stops it
+            var stopped = Assert.ThrowsAny<System.Exception>(() => Created(Controller<JobDataViewController>(), "Empty"));
+            Assert.Contains("tbCustomField", stopped.GetBaseException().Message);
+            Assert.Contains("Empty", MyDataViews().Select(v => v.Name));
         }
 
         [Fact]
@@ -78,7 +91,7 @@ namespace BrareTra.Tests
             int id = CreateDataView("Costs", "DocumentName");
             var views = Controller<JobDataViewController>();
 
-            Assert.False((bool)Field(views.Create(new DataViews.CreateViewModel { Name = " " }), "success"));
+            Assert.Equal(0, Created(views, " "));
             Assert.False((bool)Field(views.UpdateInline(id, "Name", ""), "success"));
             Assert.False((bool)Field(views.ChangeSortDirection(id, PASortDirection.Descending, 1), "success"));
             Assert.Equal("Costs", MyDataViews().Single().Name);
@@ -178,7 +191,7 @@ namespace BrareTra.Tests
             Assert.Equal(admin, copy.JobDataView.BelongsToId);
             Assert.Equal(new[] { admin }, copy.JobDataView.JobDataViewUsers.Select(u => u.UserId));
 
-            views.Create(new DataViews.CreateViewModel { Name = copy.JobDataView.Name, CopyFromId = copy.CopyFromId });
+            Created(views, copy.JobDataView.Name, copy.CopyFromId);
             Assert.Equal(new[] { "Costs", "Costs" }, MyDataViews().Select(v => v.Name));
             Assert.All(MyDataViews(), v => Assert.Equal(new[] { "DocumentName", "TotalCost" }, v.JobColumns.Select(c => c.ColumnKey)));
         }

@@ -35,6 +35,15 @@ namespace BrareTra.RALNOTEC.JobReport
         List<User> GetAssignedUsers();
         List<User> GetUnassignedUsers();
         /// <summary>
+        /// The users who have a job data view and for whom the condition holds: an SQL condition on
+        /// AssignedUserId, the owner of a view (e.g. "AssignedUserId = 5").
+        /// </summary>
+        List<User> GetAssignedUsers(string filter);
+        /// <summary>
+        /// The view for its editor: with its owner (as GetDataView) as the user it is for.
+        /// </summary>
+        JobDataView GetJobDataViewForEdit(int id);
+        /// <summary>
         /// currentIndex is the column's position before the move takes effect.
         /// </summary>
         void UpdateColumnOrder(int jobDataViewId, int currentIndex, PAOrderChangeType typeOfChange);

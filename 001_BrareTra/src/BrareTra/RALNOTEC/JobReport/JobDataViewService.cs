@@ -161,6 +161,25 @@ namespace BrareTra.RALNOTEC.JobReport
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<User> GetAssignedUsers(string filter)
+        {
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                List<int> owners = unitOfWork.DataContext.Database.SqlQuery<int>("SELECT AssignedUserId FROM (SELECT DISTINCT UserId AS AssignedUserId FROM JobDataView) WHERE " + filter).ToList();
+                return unitOfWork.DataContext.Users.AsNoTracking().Where(u => owners.Contains(u.UserId)).OrderBy(u => u.UserName).ToList();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JobDataView GetJobDataViewForEdit(int id)
+        {
+            JobDataView dataView = GetDataView(id);
+            if (dataView?.Users != null)
+                dataView.JobDataViewUsers.Add(new JobDataViewUser { UserId = dataView.UserId, User = dataView.Users });
+            return dataView;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<User> GetUnassignedUsers()
         {
             return GetUsers(false);

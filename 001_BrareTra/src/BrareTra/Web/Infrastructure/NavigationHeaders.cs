@@ -12,6 +12,7 @@ namespace BrareTra.Web.Infrastructure
         Reporting = 3,
         Dashboard = 4,
         AdminHome = 5,
-        ReportingHome = 6
+        ReportingHome = 6,
+        AdhocReport = 7
     }
 }

@@ -6,21 +6,15 @@ using System.Web.Mvc;
 using NLog;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
-#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Attributes;
-#endif
 using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
 using BrareTra.RALNOTEC.Web.ViewModels.JobReport;
 using BrareTra.Web.Infrastructure;
-#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.Web.ViewModels;
 using BrareTra.RALNOTEC.Services;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels;
-#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.Semantics;
-#endif
 using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Security;
 using CreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.JobDataView.CreateViewModel;
@@ -30,11 +24,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
     /// <summary>
     /// The signed-in user's job data views (column sets for the job grid): create (a name, the
     /// columns of another view to start from), copy, list, rename, delete, and the columns added,
-    /// removed, moved and sorted; a view's grid page of jobs. Second bodies of another version are inside
-    /// #if JOB_DATA_VIEW_OTHER_VERSION (README).
+    /// removed, moved and sorted; a view's grid page of jobs. ChangeOrder's read of all job columns
+    /// stays inside #if JOB_DATA_VIEW_OTHER_VERSION (README).
     /// </summary>
     public class JobDataViewController : InlineUpdateController {
         private static Logger logger = LogManager.GetCurrentClassLogger();
+        /// <summary>The row version a created view's form answers with (CreateViewModel.NewRowVersion).</summary>
+        private static readonly byte[] CreateSuccess = { 1 };
         private readonly IJobDataViewService jobDataViewService;
         private readonly IJobColumnService jobColumnService;
         private readonly IJobSearchService jobSearchService;
@@ -67,17 +63,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
 
         public ActionResult MyDataViews() {
-#if JOB_DATA_VIEW_OTHER_VERSION
             var viewModel = new ListViewModel
             {
                 AssignedUsers = jobDataViewService.GetAssignedUsers("AssignedUserId = " + CurrentUser.UserID.ToString()),
-                UnassignedUsers = new List<BrareTra.RALNOTEC.Models.User>()
+                UnassignedUsers = new List<BrareTra.RALNOTEC.Models.User>(),
+                DataViews = jobDataViewService.GetAllDataViewsForUser(User.IntId())
             };
 
             return View(viewModel);
-#else
-            return View(jobDataViewService.GetAllDataViewsForUser(User.IntId()));
-#endif
         }
 
 
@@ -130,19 +123,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult Create(NavigationHeaders navigation) {
-#if !JOB_DATA_VIEW_OTHER_VERSION
-            CreateViewModel viewModel = new CreateViewModel();
-#else
             CreateViewModel viewModel = new CreateViewModel {
                 JobDataView = new JobDataView {
                     IsPublic = false
                 },
-                NavigationId = navigation?.Id ?? 0,
-                NavigationRowVersion = navigation?.NavigationRowVersion ?? new byte[0]
+                NavigationId = (int)navigation,
+                NavigationRowVersion = new byte[0]
             };
 
             viewModel.JobDataView.JobDataViewUsers.Add(new JobDataViewUser { UserId = CurrentUser.UserID, User = CurrentUser });
-#endif
 
             return View("Create", viewModel);
         }
@@ -153,17 +142,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult Create(CreateViewModel toCreate) {
             CreateViewModel viewModel = toCreate;
 
-#if !JOB_DATA_VIEW_OTHER_VERSION
-            // a new view of the signed-in user, with the columns of the view it is copied from
-            if (ModelState.IsValidField("Name")) {
-                JobDataView copyFrom = toCreate.CopyFromId != 0 ? jobDataViewService.GetById(toCreate.CopyFromId) : null;
-                ValidateResult result = jobDataViewService.Create(new JobDataView {
-                    Name = toCreate.Name, UserId = User.IntId(), UserModified = User.Identity.Name, JobColumns = copyFrom?.JobColumns
-                });
-
-                return Json(new { success = result.Success, id = result.SavedId, errors = result.Errors.Select(e => e.Message) });
-            }
-#else
             if (ModelState.IsValidField("JobDataView.Name")) {
                 viewModel.JobDataView.CreatedByUser = this.CurrentUser;
                 viewModel.NewId = jobDataViewService.CreateJobDataView(toCreate, viewModel.JobDataView, 0, User.Identity.Name);
@@ -173,7 +151,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
                 jobColumnService.EnsureDefaultColumnsAreSet();
             }
-#endif
 
             return View(viewModel);
         }
@@ -200,8 +177,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         private EditViewModel GetEditViewModel(int id) {
             var jobDataView = jobDataViewService.GetById(id);
-#if !JOB_DATA_VIEW_OTHER_VERSION
+            var selectableJobDataView = jobDataViewService.GetJobDataViewForEdit(id);
+
             EditViewModel viewModel = new EditViewModel() {
+                JobDataView = jobDataView,
+                SelectableJobDataView = selectableJobDataView,
+                NavigationId = 0,
                 JobDataViewId = jobDataView.JobDataViewId,
                 Name = jobDataView.Name,
                 UserId = jobDataView.UserId,
@@ -211,17 +192,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                     ColumnKey = c.ColumnKey, DisplayName = c.DisplayName, SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId, ColumnType = c.ColumnType, CanTotal = c.IsTotalable
                 }).ToList()
             };
-#else
-            var selectableJobDataView = jobDataViewService.GetJobDataViewForEdit(id);
-
-            EditViewModel viewModel = new EditViewModel() {
-                JobDataView = jobDataView,
-                SelectableJobDataView = selectableJobDataView,
-                NavigationId = 0
-            };
 
             viewModel.JobDataView.DateModified = DateTime.Now;
-#endif
 
             return viewModel;
         }

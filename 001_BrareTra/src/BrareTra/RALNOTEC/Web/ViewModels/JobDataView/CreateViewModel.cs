@@ -1,8 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-#if JOB_DATA_VIEW_OTHER_VERSION
 using BrareTra.RALNOTEC.Dependency;
-#endif
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.RALNOTEC.WebResources.JobDataView;
@@ -52,14 +50,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
         /// </summary>
         public Models.JobDataView JobDataView { get; set; }
 
+        /// <summary>
+        /// The page's class and title; the navigation header the form was opened under (its id) and
+        /// the id of the view created with the row version the create answers with (0 and none until
+        /// one is created).
+        /// </summary>
+        public string PageClass { get; set; }
+        public string PageName { get; set; }
+        public int NavigationId { get; set; }
+        public byte[] NavigationRowVersion { get; set; }
+        public int NewId { get; set; }
+        public byte[] NewRowVersion { get; set; }
+
         public CreateViewModel()
         {
-#if JOB_DATA_VIEW_OTHER_VERSION
             // Uses the enum member name as the page class.
             this.PageClass = NavigationHeaders.AdhocReport.ToString();
             // Shares its title with the report index page.
             this.PageName = HeaderTitle.JobDataView_Index;
-#endif
         }
     }
 }

@@ -48,6 +48,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
         /// for last modified date of data view
         /// </summary>
         public DateTime DateModified { get; set; }
+
+        /// <summary>
+        /// The view as stored, the view as its editor offers it (with its owner and the users it is
+        /// for) and the navigation header the page was opened under.
+        /// </summary>
+        public Models.JobDataView JobDataView { get; set; }
+        public Models.JobDataView SelectableJobDataView { get; set; }
+        public int NavigationId { get; set; }
         #endregion
     }
 }

@@ -9,5 +9,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobDataView
     {
         public List<BrareTra.RALNOTEC.Models.User> AssignedUsers { get; set; }
         public List<BrareTra.RALNOTEC.Models.User> UnassignedUsers { get; set; }
+        /// <summary>The signed-in user's views (My data views).</summary>
+        public List<BrareTra.RALNOTEC.Models.JobDataView> DataViews { get; set; }
     }
 }
