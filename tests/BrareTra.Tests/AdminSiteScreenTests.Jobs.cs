@@ -134,6 +134,8 @@ namespace BrareTra.Tests
             Assert.Equal("Index", run.ViewName);
             Assert.Equal(new object[] { admin, new DateTime(2026, 11, 30) }, new object[] { model.ActiveSearchCriteria.UserId, model.ActiveSearchCriteria.CustomToDate });
             Assert.Equal("Mine", model.SavedJobSearchCriteriaForUser.Single().Name);
+            var list = (JobSearchCriteriasViewModel)((PartialViewResult)Controller<JobController>().GetSavedSearchCriteria("MI")).Model;
+            Assert.Equal("Mine", list.SavedFilters.Single().Name);
         }
 
         [Fact]

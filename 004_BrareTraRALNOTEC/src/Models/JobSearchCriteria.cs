@@ -65,6 +65,12 @@ public int JobSearchCriteriaId { get;  set; }
         public PABasicFilter? DuplexDevice { get; set; }
         public bool OnlyAccountingPending { get; set; }
 
+        /// <summary>
+        /// Who sees the search in the saved searches' list: its owner only (Private), or the ticked
+        /// ones shared after them (Checked).
+        /// </summary>
+        public JobSearchCriteriaVisibility Visibility { get; set; }
+
         #endregion Properties
 
         #region Methods
@@ -78,5 +84,11 @@ public int JobSearchCriteriaId { get;  set; }
         }
 
         #endregion Methods
+    }
+
+    public enum JobSearchCriteriaVisibility
+    {
+        Private,
+        Checked
     }
 }

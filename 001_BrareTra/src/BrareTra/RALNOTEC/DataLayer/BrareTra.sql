@@ -720,7 +720,8 @@ CREATE TABLE Company (
     Passes          DECIMAL(18,4) NOT NULL DEFAULT 0,
     DefaultCMSPriceOverride INTEGER NOT NULL DEFAULT 0,
     Options_DefaultTonerCoverageModifierOption INTEGER NOT NULL DEFAULT 0,
-    Options_DefaultPaginationModifierOption    INTEGER NOT NULL DEFAULT 0
+    Options_DefaultPaginationModifierOption    INTEGER NOT NULL DEFAULT 0,
+    Options_JobsPerPage                        INTEGER NOT NULL DEFAULT 25
 );
 INSERT INTO Company (CompanyId, Name) VALUES (1, 'Default');
 

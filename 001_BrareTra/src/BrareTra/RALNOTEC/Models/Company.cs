@@ -130,5 +130,7 @@ namespace BrareTra.RALNOTEC.Models
     {
         public PAModifierOption DefaultTonerCoverageModifierOption { get; set; }
         public PAModifierOption DefaultPaginationModifierOption { get; set; }
+        /// <summary>The jobs (and saved searches) a page of the job screen lists.</summary>
+        public int JobsPerPage { get; set; }
     }
 }

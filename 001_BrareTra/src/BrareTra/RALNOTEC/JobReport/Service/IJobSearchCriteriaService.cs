@@ -10,5 +10,10 @@ namespace BrareTra.RALNOTEC.JobReport.Service
         void Delete(int id);
         JobSearchCriteria GetById(int id);
         List<JobSearchCriteria> ListAllForUser(int userId);
+        /// <summary>
+        /// The page of the user's saved searches whose names hold the term, in the pager's order
+        /// (NewestToOldest: last changed first; else by name); the pager's TotalItems set.
+        /// </summary>
+        List<JobSearchCriteria> GetJobSearchCriteriaForUser(int userId, PagingInfo pager, string searchTerm);
     }
 }

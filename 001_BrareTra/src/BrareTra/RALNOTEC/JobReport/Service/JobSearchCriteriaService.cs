@@ -51,6 +51,15 @@ namespace BrareTra.RALNOTEC.JobReport.Service
                 .Select(Load).OrderBy(c => c.Name).ToList();
         }
 
+        public List<JobSearchCriteria> GetJobSearchCriteriaForUser(int userId, PagingInfo pager, string searchTerm)
+        {
+            List<JobSearchCriteria> found = ListAllForUser(userId).Where(c => c.Name.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            if (pager.SortColumn == "NewestToOldest")
+                found = found.OrderByDescending(c => c.DateModified).ToList();
+            pager.TotalItems = found.Count;
+            return found.Skip(pager.PageIndex * pager.PageSize).Take(pager.PageSize).ToList();
+        }
+
         /// <summary>
         /// A saved search needs a name that no other search of its owner has.
         /// </summary>

@@ -365,13 +365,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GetSavedSearchCriteria(string searchTerm = "")
         {
-#if JOB_SEARCH_OTHER_VERSION
             int pageSize = CurrentUser.SelectedCompany.Options.JobsPerPage;
 
             var pager = new Pager();
             pager.BindParameters(1, pageSize, new Dictionary<string, string>() { { "sortField", "NewestToOldest" } });
             searchTerm = (searchTerm == null) ? "" : searchTerm;
-            var list = _jobSearchCriteriaService.GetJobSearchCriteriaForUser(CurrentUser.UserId, pager, searchTerm);
+            var list = _jobSearchCriteriaService.GetJobSearchCriteriaForUser(CurrentUser.UserID, pager, searchTerm);
             List<JobSearchCriteria> privateList = list.Where(s => s.Visibility == JobSearchCriteriaVisibility.Private).ToList();
             IOrderedEnumerable<JobSearchCriteria> nameSortedPageredList = privateList.OrderBy(s => s.Name);
 
@@ -390,12 +389,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             return PartialView("~/Views/Shared/_SavedSearchesPartial.cshtml", viewModel);
-#else
-            // The signed-in user's saved searches whose names hold the term, by name.
-            var viewModel = _jobSearchCriteriaService.ListAllForUser(User.IntId())
-                .Where(s => s.Name.IndexOf(searchTerm ?? "", StringComparison.OrdinalIgnoreCase) >= 0).Select(ModelConverter).ToList();
-            return PartialView("~/Views/Shared/_SavedSearchesPartial.cshtml", viewModel);
-#endif
         }
 
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOnly, HttpPost]
