@@ -140,65 +140,47 @@ namespace BrareTra.Tests
 
         private static string IumServerAddress { get { return ConfigurationManager.AppSettings["IumServerAddress"]; } }
 
-        private async Task<bool> RegisterKonica(string name, string device, string adminPassword, bool authWarning = true)
+        private async Task<bool> RegisterKonica(string contractId, string device, bool defaultLogin = true)
         {
-            var registered = await Controller<EmbeddedDeviceKMController>().CreateAsync(new KonicaCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, KonicaServerIPOrHost = IumServerAddress, AuthWarning = authWarning });
+            var registered = await Controller<EmbeddedDeviceKMController>().CreateAsync(new KonicaCreateViewModel { ContractID = contractId, CopierType = "Release,KonicaEmbedded", CopierIpAddress = device, KonicaServerIPOrHost = IumServerAddress, DefaultLogin = defaultLogin });
             return (bool)Field(registered, "success");
         }
 
         [Fact]
-        public async Task KonicaDeviceIsRegisteredThroughItsServerUnderTheSerialNumberItHands()
+        public async Task KonicaDeviceIsStoredAndGetsTheDefaultLoginThroughItsServerUnderTheSerialNumberItHands()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
                 server.AddDevice("km-lobby", "KM-555", "admin1");
+                server.AddDevice("km-floor2", "KM-777", "other");
 
-                Assert.True(await RegisterKonica("Lobby KM", "km-lobby", "admin1"));
+                Assert.True(await RegisterKonica("Lobby KM", "km-lobby"));
+                // the default administrator password (App.config) is not this device's: stored, no login set
+                Assert.False(await RegisterKonica("Floor 2 KM", "km-floor2"));
 
-                Assert.Contains("km-lobby", server.Registered.Keys);
-                var listed = EmbeddedDevices().Single();
-                Assert.Equal(("Lobby KM", PACopierType.KonicaEmbedded, "KM-555"), (listed.Name, listed.Type, listed.SerialNumber));
+                Assert.Equal(new[] { "km-lobby" }, server.Registered.Keys);
+                Assert.Equal(new[] { ("Floor 2 KM", (string)null), ("Lobby KM", "KM-555") }, EmbeddedDevices().Select(d => (d.Name, d.SerialNumber)));
             }
         }
 
         [Fact]
-        public async Task KonicaRegistrationRefusesAWrongPasswordExistingAuthenticationUnlessAllowedAndADeviceRegisteredAlready()
-        {
-            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
-            {
-                server.AddDevice("km-lobby", "KM-555", "admin1", authPresent: true);
-
-                Assert.False(await RegisterKonica("Lobby KM", "km-lobby", "wrong"));
-                Assert.False(await RegisterKonica("Lobby KM", "km-lobby", "admin1"));
-                Assert.Empty(server.Registered);
-                Assert.True(await RegisterKonica("Lobby KM", "km-lobby", "admin1", authWarning: false));
-                int appNumber = server.Registered["km-lobby"];
-
-                Assert.False(await RegisterKonica("Lobby KM again", "km-lobby", "admin1", authWarning: false));
-                Assert.Equal(appNumber, server.Registered["km-lobby"]);
-                Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
-            }
-        }
-
-        [Fact]
-        public async Task KonicaDeviceIsUnregisteredThroughItsServerAndRegisteredAgainFromItsPage()
+        public async Task KonicaDeviceIsRegisteredFromItsPageWithTheLoginGivenAndUnregistered()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
                 server.AddDevice("km-lobby", "KM-555", "admin1");
-                await RegisterKonica("Lobby KM", "km-lobby", "admin1");
-                var unregister = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, MFPIPOrHost = "km-lobby", MFPAdminPassword = "wrong", KonicaServerIPOrHost = IumServerAddress };
-
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(unregister), "success"));
-                Assert.NotEmpty(server.Registered);
-                unregister.MFPAdminPassword = "admin1";
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(unregister), "success"));
-
+                Assert.True(await RegisterKonica("Lobby KM", "km-lobby", defaultLogin: false));
                 Assert.Empty(server.Registered);
-                Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
+                var page = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel { EmbeddedDeviceID = EmbeddedDevices().Single().DeviceId, UserName = "scan", Password = "s3cret", AdminPassword = "wrong", KonicaServerIPOrHost = IumServerAddress };
 
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().RegisterAsync(unregister), "success"));
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKMController>().RegisterAsync(page), "success"));
+                page.AdminPassword = "admin1";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().RegisterAsync(page), "success"));
                 Assert.Contains("km-lobby", server.Registered.Keys);
+                Assert.Equal("KM-555", EmbeddedDevices().Single().SerialNumber);
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(page), "success"));
+                Assert.Empty(server.Registered);
                 Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
             }
         }
@@ -209,7 +191,7 @@ namespace BrareTra.Tests
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
                 server.AddDevice("km-lobby", "KM-555", "admin1");
-                await RegisterKonica("Lobby KM", "km-lobby", "admin1");
+                await RegisterKonica("Lobby KM", "km-lobby");
                 int id = EmbeddedDevices().Single().DeviceId;
 
                 var shown = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.EditCustomViewModel)Field(Controller<EmbeddedDeviceKMController>().CustomConfiguration(id), "data");

@@ -29,6 +29,20 @@ namespace BrareTra.RALNOTEC.Embedded
         public int AppNumber { get; set; }
 
         /// <summary>
+        /// The device's login as installed (the user the application signs in with, the administrator
+        /// password), its serial number, the app kinds chosen (CopierType: "Release,KonicaEmbedded"),
+        /// notes, and the copier it belongs to.
+        /// </summary>
+        public bool Disabled { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public string AdministratorPassword { get; set; }
+        public string SerialNumber { get; set; }
+        public string Notes { get; set; }
+        public int EmbeddedDeviceID { get; set; }
+        public string CopierType { get; set; }
+
+        /// <summary>
         /// Only this class can set this value, so callers and consumers read it but never assign
         /// it; it is not stored (XmlSerializer refuses a property it can't set).
         /// </summary>

@@ -84,6 +84,8 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				return _errorList.Count == 0;
 			}
+			// as IsValid: false makes the message the result's error, true clears the errors
+			set { IsValid = value; }
 		}
 
 		/// <summary>The first error's message, or null when there is none.</summary>

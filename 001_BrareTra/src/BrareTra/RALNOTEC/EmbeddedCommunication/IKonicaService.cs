@@ -1,3 +1,4 @@
+using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.Models;
 using System.Threading.Tasks;
@@ -25,5 +26,22 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
         /// now. A device registered through no Konica server answers with a message (MessageResult).
         /// </summary>
         Task<APIResult<KonicaEmbeddedInfo>> GetConfigurationAsync(int deviceId, bool storedOnly);
+        /// <summary>
+        /// The device's serial number through the Konica server of the registration info (the login checked).
+        /// </summary>
+        Task<APIResult<string>> ValidateAsync(KonicaRegInfo regInfo);
+        /// <summary>
+        /// Registers the device through the Konica server of the registration info.
+        /// </summary>
+        Task<APIResult<KonicaRegResult>> RegisterAsync(KonicaRegInfo regInfo);
+        /// <summary>
+        /// Sets the configuration's login on its device (the authentication installed through its Konica
+        /// server, existing authentication replaced) and stores the configuration and serial number with the copier.
+        /// </summary>
+        Task<APIResult> InstallAsync(KonicaEmbeddedConfiguration config);
+        /// <summary>
+        /// Removes the authentication from the device through the Konica server of the registration info.
+        /// </summary>
+        Task<APIResult> UninstallAsync(KonicaRegInfo regInfo);
     }
 }

@@ -23,6 +23,16 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
 			}
 		}
 
+		/// <summary>
+		/// The login the authentication application signs in to the device with, the device's address
+		/// and administrator password (IPAddress, AdminPassword), and the Konica server that manages it.
+		/// </summary>
+		public string UserName { get; set; }
+		public string Password { get; set; }
+		public string IpAddress { get { return IPAddress; } set { IPAddress = value; } }
+		public string AdministratorPassword { get { return AdminPassword; } set { AdminPassword = value; } }
+		public string IUMKonicaServer { get; set; }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public KonicaRegInfo()
 		{

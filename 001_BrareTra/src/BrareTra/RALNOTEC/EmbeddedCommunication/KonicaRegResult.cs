@@ -42,6 +42,11 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
 			}
 		}
 
+		/// <summary>
+		/// The server's answer to the registration.
+		/// </summary>
+		public string Message { get; set; }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public KonicaRegResult()
 		{

@@ -43,8 +43,43 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
                 result.ErrorMessage = "The Konica server gave an answer that is not a registration: " + answer;
                 return result;
             }
-            result.Data = new KonicaRegResult { Result = type, AppNumber = appNumber };
+            result.Data = new KonicaRegResult { Result = type, AppNumber = appNumber, Message = answer };
             return result;
+        }
+
+        public Task<APIResult<string>> ValidateAsync(KonicaRegInfo regInfo)
+        {
+            return GetSerialNumberAsync(regInfo.IUMKonicaServer, regInfo);
+        }
+
+        public Task<APIResult<KonicaRegResult>> RegisterAsync(KonicaRegInfo regInfo)
+        {
+            return RegisterAsync(regInfo.IUMKonicaServer, regInfo);
+        }
+
+        public async Task<APIResult> InstallAsync(KonicaEmbeddedConfiguration config)
+        {
+            var copier = _embeddedService.GetEmbedded(config.EmbeddedDeviceID);
+            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
+                return new APIResult(HttpStatusCode.NotFound, "No Konica device has this id");
+            var registered = await RegisterAsync(config.IUMKonicaServer, new KonicaRegInfo { IPAddress = config.MFPHostOrIP, AdminPassword = config.AdministratorPassword, UserName = config.UserName, Password = config.Password }).ConfigureAwait(false);
+            var result = new APIResult(registered.HttpStatus, registered.Message);
+            if (!registered.Success)
+                return result;
+            config.AppNumber = registered.Data.AppNumber;
+            copier.SerialNumber = config.SerialNumber;
+            copier.Host = config.MFPHostOrIP;
+            var stored = _embeddedService.UpdateEmbedded(copier);
+            if (stored.Success)
+                stored = _embeddedService.UpdateConfiguration(copier.DeviceId, config);
+            if (!stored.Success)
+                result.ErrorMessage = stored.ToString();
+            return result;
+        }
+
+        public Task<APIResult> UninstallAsync(KonicaRegInfo regInfo)
+        {
+            return UnregisterAsync(regInfo.IUMKonicaServer, regInfo);
         }
 
         public async Task<APIResult<KonicaEmbeddedInfo>> GetConfigurationAsync(int deviceId, bool storedOnly)

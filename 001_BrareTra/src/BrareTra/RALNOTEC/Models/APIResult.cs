@@ -36,6 +36,20 @@ namespace BrareTra.RALNOTEC.Models
         public HttpStatusCode HttpStatus { get; set; }
 
         /// <summary>
+        /// The HTTP status (HttpStatus).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public HttpStatusCode HttpStatusCode { get { return HttpStatus; } set { HttpStatus = value; } }
+
+        /// <summary>
+        /// Whether the call succeeded with the status given.
+        /// </summary>
+        public bool Satisfies(HttpStatusCode status)
+        {
+            return Success && HttpStatus == status;
+        }
+
+        /// <summary>
         /// Additional information in case when some action was not successful.
         /// </summary>
         public string Message { get; set; }
@@ -56,10 +70,17 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// What the answer was when it held no data (a refusal, or a message in place of the data).
+        /// What the answer was when it held no data (a refusal, or a message in place of the data); a
+        /// failed call given none answers with its error as an HttpError.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public APIError APIError { get; set; }
+        public APIError APIError
+        {
+            get { return _apiError ?? (Success ? null : new APIError(BrareTra.RALNOTEC.Models.ErrorType.HttpError, Message)); }
+            set { _apiError = value; }
+        }
+
+        private APIError _apiError;
 
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BrareTra.RALNOTEC.Models
 {
@@ -11,6 +12,45 @@ namespace BrareTra.RALNOTEC.Models
         public PAMessageState State { get; set; }
 
         public List<ValidationItem> ValidationMessages { get; } = new List<ValidationItem>();
+
+        /// <summary>
+        /// The messages a screen shows for the result (errors with their detail, notes), and the lines
+        /// it logged.
+        /// </summary>
+        public List<ValidationMessage> Messages { get; } = new List<ValidationMessage>();
+
+        public List<string> LogMessages { get; } = new List<string>();
+
+        /// <summary>
+        /// The answer for a screen's script: success and the messages (else the errors) as one text;
+        /// with failWithStatus a failed result answers with HTTP 400.
+        /// </summary>
+        public object ToJsonResult(System.Web.HttpResponseBase response, bool failWithStatus)
+        {
+            if (!Success && failWithStatus)
+            {
+                response.StatusCode = 400;
+                response.TrySkipIisCustomErrors = true;
+            }
+            var texts = Messages.Select(m => m.Message).Concat(Errors.Select(e => e.Message)).Where(t => !string.IsNullOrEmpty(t));
+            return new { success = Success, message = string.Join(" ", texts.Distinct()) };
+        }
+    }
+
+    /// <summary>A message of a result: its text, the detail behind it (an error's answer) and its kind.</summary>
+    public class ValidationMessage
+    {
+        public string Message { get; set; }
+        public string StackTrace { get; set; }
+        public ValidationMessageType Type { get; set; }
+        public ValidationErrorType ErrorType { get; set; }
+    }
+
+    public enum ValidationMessageType
+    {
+        Error,
+        Warning,
+        Information
     }
 
     public enum PAMessageState

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-#if KONICA_DEFAULT_LOGIN
 using System.Data.Entity;
-#endif
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
@@ -35,9 +33,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         
         public async Task<ActionResult> CreateAsync(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel viewModel)
         {
-#if KONICA_DEFAULT_LOGIN
             var copier = new KonicaEmbeddedCopier(viewModel.ContractID, viewModel.CopierType, viewModel.CopierIpAddress);
             var result = copier.Validate();
+            // the copier is stored; the default login, when chosen, is set on its device
+            if (result.Success)
+            {
+                result = _embeddedService.CreateEmbedded(copier);
+                viewModel.EmbeddedDeviceID = copier.DeviceId;
+            }
 
             if (result.Success && viewModel.DefaultLogin)
             {
@@ -48,7 +51,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     Password = GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.Password,
                     AdministratorPassword =
                         GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword,
-                    IpAddress = viewModel.CopierIpAddress
+                    IpAddress = viewModel.CopierIpAddress,
+                    IUMKonicaServer = viewModel.KonicaServerIPOrHost
                 };
 
                 APIResult<string> regResult = await _konicaService.ValidateAsync(regInfo);
@@ -97,6 +101,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         config.EmbeddedDeviceID = viewModel.EmbeddedDeviceID;
 
                         config.CopierType = viewModel.CopierType;
+                        config.MFPHostOrIP = viewModel.CopierIpAddress;
+                        config.IUMKonicaServer = viewModel.KonicaServerIPOrHost;
 
 
 
@@ -145,63 +151,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
-#else
-            // (004's KonicaEmbeddedCopier names a configuration of another version; its serial number comes from the device)
-            var copier = new EmbeddedCopier(PACopierType.KonicaEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, ProfileId = viewModel.ProfileId };
-            var result = copier.Validate();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            if (result.Success)
-            {
-                var regInfo = new KonicaRegInfo
-                {
-                    IPAddress = viewModel.MFPIPOrHost,
-                    AdminPassword = viewModel.MFPAdminPassword,
-                    CheckExistingAuth = viewModel.AuthWarning
-                };
-
-                // the device's serial number, through the Konica server
-                APIResult<string> regResult = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
-
-                if (regResult.HttpStatus != System.Net.HttpStatusCode.OK)
-                {
-                    result.AddError("There was an issue identifying the device: " + regResult.Message, "MFPIPOrHost");
-                }
-                else
-                {
-                    copier.SerialNumber = regResult.Data;
-
-                    // a device registered already is refused before it is touched
-                    if (_embeddedService.GetEmbedded(copier.Type, copier.SerialNumber) != null)
-                    {
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    }
-                    else
-                    {
-                        var konicaSuccess = await _konicaService.RegisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
-
-                        if (!konicaSuccess.Success)
-                            result.AddError(konicaSuccess.HttpStatus == System.Net.HttpStatusCode.Unauthorized
-                                ? "Default login is not set, correct credentials were not provided"
-                                : string.Format("Default login was not set: {0}", konicaSuccess.Message));
-                        else if (konicaSuccess.Data.Result == KonicaRegResultType.AuthPresent)
-                            result.AddError("Authentication is already set on the device; register without the warning to replace it", "AuthWarning", ValidationErrorType.Warning);
-                        else
-                        {
-                            result = _embeddedService.CreateEmbedded(copier);
-                            if (result.Success)
-                                StoreConfiguration(copier.DeviceId, viewModel.MFPIPOrHost, viewModel.KonicaServerIPOrHost, konicaSuccess.Data.AppNumber);
-                        }
-                    }
-                }
-            }
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
-#if KONICA_DEFAULT_LOGIN
         private List<SelectListItem> GetCopierTypes()
         {
             return new List<SelectListItem>
@@ -209,43 +160,38 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 new SelectListItem
                 {
                     Text = "CopyPrint Release",
-                    Value = "Release,"+PACopierType.Konica.ToString()
+                    Value = "Release,"+PACopierType.KonicaEmbedded.ToString()
                 },
                 new SelectListItem
                 {
                     Text = "ScanCenter",
-                    Value = "ScanCenter,"+PACopierType.Konica.ToString()
+                    Value = "ScanCenter,"+PACopierType.KonicaEmbedded.ToString()
                 },
                 new SelectListItem
                 {
                     Text = "FaxCenter",
-                    Value = "FaxCenter,"+PACopierType.Konica.ToString()
+                    Value = "FaxCenter,"+PACopierType.KonicaEmbedded.ToString()
                 },
                 new SelectListItem
                 {
                     Text = "CopyPrint Release & Scan Center",
-                    Value = "ReleaseScanCenter,"+PACopierType.Konica.ToString()
+                    Value = "ReleaseScanCenter,"+PACopierType.KonicaEmbedded.ToString()
                 },
                 new SelectListItem
                 {
                     Text = "CopyPrint Release & Fax Center",
-                    Value = "ReleaseFaxCenter,"+PACopierType.Konica.ToString()
+                    Value = "ReleaseFaxCenter,"+PACopierType.KonicaEmbedded.ToString()
                 }
             };
         }
-#endif
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions()
         {
-#if KONICA_DEFAULT_LOGIN
             var result =  Json(GetCopierTypes(), JsonRequestBehavior.AllowGet);
 
             return result;
-#else
-            return PartialView("_Create", new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel { Type = PACopierType.KonicaEmbedded });
-#endif
         }
 
         [HttpPost]
@@ -267,8 +213,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Register(int id)
         {
-#if KONICA_DEFAULT_LOGIN
-            return PartialView("~/areas/viewModels/EmbeddedDeviceKM/Register.cshtml",
+            return PartialView("_Register",
                 new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel
                 {
                     Disabled = false, //KM can't be disabled
@@ -279,19 +224,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     AdminPassword = string.IsNullOrEmpty(GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword) ? "" : GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword
                 }
                 );
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
-                return HttpNotFound();
-            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = false });
-#endif
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.RegisterViewModel viewModel)
         {
-#if KONICA_DEFAULT_LOGIN
 
             var copier = new KonicaEmbeddedCopier(viewModel.EmbeddedDeviceID);
             var result = copier.Validate();
@@ -305,6 +243,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     Password = viewModel.Password,
                     AdministratorPassword = viewModel.AdminPassword,
                     IpAddress = copier.CopierIPAddress,
+                    IUMKonicaServer = viewModel.KonicaServerIPOrHost
                 };
 
                 APIResult<string> regResult = await _konicaService.ValidateAsync(regInfo);
@@ -332,7 +271,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             UserName = viewModel.UserName,
                             Password = viewModel.Password,
                             AdministratorPassword = viewModel.AdminPassword,
-                            IpAddress = copier.CopierIPAddress
+                            IpAddress = copier.CopierIPAddress,
+                            IUMKonicaServer = viewModel.KonicaServerIPOrHost
                         };
 
                         APIResult<KonicaRegResult> result2 = await _konicaService.RegisterAsync(regInfo2);
@@ -359,6 +299,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         config.SerialNumber = response;
                         config.Notes = String.Format("{0}{1}{2}", viewModel.Notes, Environment.NewLine, result2.Result.Message);
                         config.EmbeddedDeviceID = viewModel.EmbeddedDeviceID;
+                        config.MFPHostOrIP = copier.CopierIPAddress;
+                        config.IUMKonicaServer = viewModel.KonicaServerIPOrHost;
 
                         var konicaSuccess = await _konicaService.InstallAsync(config);
 
@@ -400,74 +342,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
             }
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
-                return HttpNotFound();
-            var result = copier.Validate();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            if (result.Success)
-            {
-                var regInfo = new KonicaRegInfo
-                {
-                    IPAddress = viewModel.MFPIPOrHost,
-                    AdminPassword = viewModel.MFPAdminPassword,
-                    CheckExistingAuth = viewModel.AuthWarning
-                };
-
-                APIResult<string> regResult = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
-
-                if (regResult.HttpStatus != System.Net.HttpStatusCode.OK)
-                {
-                    result.AddError("There was an issue identifying the device: " + regResult.Message, "MFPIPOrHost");
-                }
-                else
-                {
-                    // the copier takes the serial number of the device at that address; another copier's is refused first
-                    var response = regResult.Data;
-                    var other = _embeddedService.GetEmbedded(copier.Type, response);
-                    if (other != null && other.DeviceId != copier.DeviceId)
-                    {
-                        result.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    }
-                    else
-                    {
-                        APIResult<KonicaRegResult> result2 = await _konicaService.RegisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
-
-                        if (!result2.Success)
-                            result.AddError("There was an issue registering the device: " + result2.Message);
-                        else if (result2.Data.Result == KonicaRegResultType.AuthPresent)
-                            result.AddError("Authentication is already set on the device; register without the warning to replace it", "AuthWarning", ValidationErrorType.Warning);
-                        else
-                        {
-                            copier.SerialNumber = response;
-                            copier.Host = viewModel.MFPIPOrHost;
-                            result = _embeddedService.UpdateEmbedded(copier);
-                            if (result.Success)
-                                StoreConfiguration(copier.DeviceId, viewModel.MFPIPOrHost, viewModel.KonicaServerIPOrHost, result2.Data.AppNumber);
-                        }
-                    }
-                }
-            }
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         
         public ActionResult Unregister(int id)
         {
-#if KONICA_DEFAULT_LOGIN
-            return PartialView("~/areas/viewModels/EmbeddedDeviceKM/Unregister.cshtml", new RegisterViewModel { EmbeddedDeviceID = id });
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
-                return HttpNotFound();
-            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host });
-#endif
+            return PartialView("_Unregister", new RegisterViewModel { EmbeddedDeviceID = id });
         }
 
         [HttpPost]
@@ -476,7 +357,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
 
 
-#if KONICA_DEFAULT_LOGIN
+
             var copier = new KonicaEmbeddedCopier(viewModel.EmbeddedDeviceID);
             var result = copier.Validate();
 
@@ -489,6 +370,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     Password = viewModel.Password,
                     AdministratorPassword = viewModel.AdminPassword,
                     IpAddress = copier.CopierIPAddress,
+                    IUMKonicaServer = viewModel.KonicaServerIPOrHost
                 };
 
                 var unregResult2 = await _konicaService.ValidateAsync(regInfo);
@@ -540,47 +422,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.KonicaEmbedded)
-                return HttpNotFound();
-            var result = copier.Validate();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            if (result.Success)
-            {
-                var regInfo = new KonicaRegInfo
-                {
-                    IPAddress = viewModel.MFPIPOrHost,
-                    AdminPassword = viewModel.MFPAdminPassword
-                };
-
-                var unregResult2 = await _konicaService.GetSerialNumberAsync(viewModel.KonicaServerIPOrHost, regInfo);
-
-                if (unregResult2.HttpStatus != System.Net.HttpStatusCode.OK)
-                {
-                    result.AddError("There was an issue identifying the device: " + unregResult2.Message, "MFPIPOrHost");
-                    return Json(new { success = false, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-                }
-
-                // the authentication is removed from the device; the copier stays registered here
-                APIResult unregResult = await _konicaService.UnregisterAsync(viewModel.KonicaServerIPOrHost, regInfo);
-            }
-
-            return Json(new { success = result.Success, message = result.Success ? "The device was successfully un-registered." : result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
-        }
-
-        /// <summary>
-        /// The address and Konica server a device was registered through, and the app number installed on it.
-        /// </summary>
-        private void StoreConfiguration(int deviceId, string mfpHostOrIP, string iumKonicaServer, int appNumber)
-        {
-            _embeddedService.UpdateConfiguration(deviceId, new KonicaEmbeddedConfiguration { MFPHostOrIP = mfpHostOrIP, IUMKonicaServer = iumKonicaServer, AppNumber = appNumber });
         }
         #endregion
-
         #region Configuration
 
         [HttpGet]

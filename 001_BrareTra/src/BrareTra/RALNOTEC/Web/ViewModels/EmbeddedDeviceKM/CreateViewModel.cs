@@ -35,5 +35,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM
         /// Authentication warning
         /// </summary>
         public bool AuthWarning { get; set; } = true;
+
+        /// <summary>
+        /// The copier's contract id (its name), the app kinds chosen (a value of CreateOptions' list),
+        /// its address (MFPIPOrHost), whether the default login is set on it now, notes, and the copier
+        /// once stored.
+        /// </summary>
+        public string ContractID { get { return Name; } set { Name = value; } }
+        public string CopierType { get; set; }
+        public string CopierIpAddress { get { return MFPIPOrHost; } set { MFPIPOrHost = value; } }
+        public bool DefaultLogin { get; set; }
+        public string Notes { get; set; }
+        public int EmbeddedDeviceID { get; set; }
     }
 }

@@ -31,5 +31,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM
         /// Defaults to true, like Unregistering, until a posted value overrides it.
         /// </summary>
         public bool AuthWarning { get; set; } = true;
+
+        /// <summary>
+        /// The copier (DeviceId), whether its application is disabled and registered already, the login
+        /// the application signs in with, the device's administrator password (MFPAdminPassword) and notes.
+        /// </summary>
+        public int EmbeddedDeviceID { get { return DeviceId; } set { DeviceId = value; } }
+        public bool Disabled { get; set; }
+        public bool AlreadyRegistered { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public string AdminPassword { get { return MFPAdminPassword; } set { MFPAdminPassword = value; } }
+        public string Notes { get; set; }
     }
 }
