@@ -1112,6 +1112,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ComputersAreDeletedAndCounted()
+        {
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+
+            Assert.Equal(1, Field(Controller<ClientSettingsController>().DeleteComputers(new List<int> { computers.Get("LAB-PC").ComputerId, 999 }), "count"));
+            Assert.Null(computers.Get("LAB-PC"));
+            Assert.NotNull(computers.Get("DESK-PC"));
+        }
+
+        [Fact]
         public void ClientLogoIsStoredFromItsImageData()
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
@@ -1165,6 +1177,20 @@ namespace BrareTra.Tests
             var deleted = (Printers.BulkPrinterDeleteViewModel)((PartialViewResult)Controller<PrinterController>().BulkPrinterDelete(new Printers.BulkPrinterDeleteViewModel { SerializedPrinterIdList = floor2 + "," + floor3 })).Model;
             Assert.Equal(2, deleted.CountPrintersDeleted);
             Assert.Equal(new[] { "Lobby" }, SearchPrinters("").Select(p => p.Name));
+        }
+
+        [Fact]
+        public void PrinterMatchRulesAreStoredAndMergeTheReportedPrintersTheyMatch()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1"), copy = AddPrinter("Floor2 (copy 1)", "ps1");
+            AddPrinter("Lobby", "ps1");
+
+            Controller<PrinterController>().EditPrinterMatchSettings(new Printers.PrinterMatchViewModel { DeviceMatch = "floor2*", HostMatch = "ps1" }, floor2, runAutoMerge: true);
+
+            var shown = (Printers.EditViewModel)((PartialViewResult)Controller<PrinterController>().EditPrinterMatchSettings(floor2)).Model;
+            Assert.Equal(("floor2*", "ps1"), (shown.PrinterMatch.DeviceMatch, shown.PrinterMatch.HostMatch));
+            Assert.Null(_kernel.Get<IPrinterService>().GetPrinterById(copy));
+            Assert.Equal(new[] { "Floor2", "Lobby" }, SearchPrinters("").Select(p => p.Name));
         }
 
         [Fact]

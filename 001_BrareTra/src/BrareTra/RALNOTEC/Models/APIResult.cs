@@ -82,6 +82,11 @@ namespace BrareTra.RALNOTEC.Models
 
         private APIError _apiError;
 
+        /// <summary>
+        /// The HTTP status (HttpStatus), as the embedded devices' API clients name it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public new HttpStatusCode Status { get { return HttpStatus; } set { HttpStatus = value; } }
     }
 
     /// <summary>
@@ -96,6 +101,13 @@ namespace BrareTra.RALNOTEC.Models
         public APIResult(HttpStatusCode status, string message = null, T data = default(T)) : base(status, message)
         {
             Data = data;
+        }
+
+        /// <summary>
+        /// A result without data, of the call's status and message.
+        /// </summary>
+        public APIResult(InvokeResult invokeResult) : this(invokeResult.StatusCode, invokeResult.Message)
+        {
         }
 
         /// <summary>

@@ -26,10 +26,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICompanyService _companyService;
         private readonly ICopierService _copierService;
         private readonly IUserService _userService;
+        private readonly ValidationFactory _validationFactory;
 
-        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService)
+        public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService, ValidationFactory validationFactory)
             : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
         {
+            _validationFactory = validationFactory;
             _groupService = groupService;
             _printerService = printerService;
             _companyService = companyService;
@@ -179,17 +181,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult CommitCustomFields(int ownerId, List<ChangeCustomFieldViewModel> fields)
         {
-#if JOB_SEARCH_OTHER_VERSION
             UpdateCustomFields(ownerId, fields.Select(cf => new CustomFieldValue()
             {
                 CustomField = new CustomField() { Position = cf.Position },
                 Name = cf.Name,
-                ValueID = cf.NewValueId
+                ValueId = cf.SelectedValueId
             }).ToList());
-#else
-            // Each field's chosen value becomes the job's value of that field.
-            UpdateCustomFields(ownerId, fields.Select(cf => _customFieldService.GetFieldValue(cf.SelectedValueId)).Where(v => v != null).ToList());
-#endif
 
             return Json(new { success = true });
         }
@@ -285,12 +282,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public JsonResult CustomFieldTypeahead(string searchTerm, int fieldId, int parentValueId = 0, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
-            var values = _customFieldValueService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
+            var values = _customFieldService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
                 pager, searchTerm).Select(v => new
                 {
-                    valueId = v.CustomFieldValueID,
+                    valueId = v.ValueId,
                     Name = v.Name,
                     listItemPosition = v.ListItemPosition,
                     parent = v.ParentName
@@ -301,28 +297,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 items = values,
                 total = pager.TotalItems
             }, JsonRequestBehavior.AllowGet);
-#else
-            // The field's values (under the parent value of a linked field) whose code or
-            // description holds the term.
-            int total;
-            var values = _customFieldService.SearchFieldValues(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchTerm ?? "" },
-                new PagingInfo { PageIndex = 0, PageSize = pageSize }, out total)
-                .Select(v => new { valueId = v.ValueId, Name = v.FormattedCodeDescription, parent = v.ParentValueId });
-            return Json(new { items = values, total = total }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public JsonResult UsersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
             var users = _userService.ListUsersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(u => new
                 {
-                    key = u.UserID,
-                    value = u.UserName,
+                    key = u.UserId,
+                    value = u.NetworkName,
                     isgroup = false,
                     isdepartment = u.IsDepartment
                 });
@@ -330,8 +316,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupID,
-                    value = g.GroupName,
+                    key = g.GroupId,
+                    value = g.Name,
                     isgroup = true,
                     isdepartment = g.IsDepartment
                 });
@@ -342,29 +328,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = users.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
-#else
-            // The users (of the company, the signed-in user's by default) and the user groups whose
-            // names hold the term.
-            int totalUsers, totalGroups;
-            var users = _userService.Search(new UserSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalUsers)
-                .Select(u => new { key = u.UserId, value = u.NetworkName, isgroup = false });
-            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.User }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
-                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
-            return Json(new { items = users.Concat(groups.ToList()), total = totalUsers + totalGroups }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public JsonResult PrintersAndGroupsTypeahead(string searchTerm, int? companyId = null, int pageSize = 25)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
 
             var printers = _printerService.ListPrintersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(d => new
                 {
-                    key = d.PrinterID,
+                    key = d.PrinterId,
                     value = d.Name,
                     isgroup = false
                 });
@@ -372,8 +347,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupID,
-                    value = g.GroupName,
+                    key = g.GroupId,
+                    value = g.Name,
                     isgroup = true
                 });
 
@@ -383,16 +358,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     items = printers.Concat(groups.ToList()),
                     total = pager.TotalItems
                 }, JsonRequestBehavior.AllowGet);
-#else
-            // The printers (of the company, the signed-in user's by default) and the printer groups
-            // whose names hold the term.
-            int totalPrinters, totalGroups;
-            var printers = _printerService.Search(new PrinterSearchCriteria(searchTerm ?? "") { CompanyId = companyId ?? CurrentUser.SelectedCompanyId }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalPrinters)
-                .Select(d => new { key = d.DeviceId, value = d.Name, isgroup = false });
-            var groups = _groupService.Search(new GroupSearchCriteria { SearchText = searchTerm ?? "", Type = PAGroupMembershipType.Printer }, new PagingInfo { PageIndex = 0, PageSize = pageSize }, out totalGroups, true)
-                .Select(g => new { key = g.GroupId, value = g.Name, isgroup = true });
-            return Json(new { items = printers.Concat(groups.ToList()), total = totalPrinters + totalGroups }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         #region Search Criteria Methods
@@ -650,19 +615,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return updateJobResult;
         }
 
+#endif
         private ValidateResult UpdateJobPrintCost(Job jobToUpdate, int companyId, int? cfPos = null, int? cfNewValueId = null)
         {
             var addCostsForCF = true;
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
 
-            _jobService.UpdateJobCosts(jobToUpdate.JobID, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
+            _jobService.UpdateJobCosts(jobToUpdate.JobId, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
             var result = _validationFactory.CreateJobValidator().ValidateAllAndThrow(jobToUpdate, addCostsForCF);
 
-            _jobService.Save(jobToUpdate);
+            _jobService.UpdateJob(jobToUpdate);
             return result;
         }
 
-#endif
         /// <summary>
         /// The price overrides of the jobs (those of the signed-in user's company) are removed: their
         /// pages are priced from their source again.
@@ -741,15 +706,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The job's custom field values become those given, one a field; none (null) clears them.
+        /// The job's custom field values become those given (by their ids; one a field, the field at
+        /// its position), read again from the field's values; none (null) clears them.
         /// </summary>
         private ValidateResult UpdateCustomFields(int jobId, List<CustomFieldValue> values)
         {
             Job toUpdate = _jobService.GetJob(jobId);
             if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("ownerId");
+            List<CustomFieldValue> stored = values?.Select(v => _customFieldService.GetFieldValue(v.ValueId)).ToList();
+            if (stored != null && stored.Where((v, i) => v == null || _customFieldService.GetField(v.FieldId)?.ListPosition != values[i].CustomField.Position).Any())
+                throw new ArgumentOutOfRangeException("fields");
             toUpdate.UserModified = CurrentUser.UserName;
-            return _jobService.UpdateJobCustomFields(toUpdate, values);
+            return _jobService.UpdateJobCustomFields(toUpdate, stored);
         }
 #if JOB_SEARCH_OTHER_VERSION
 
