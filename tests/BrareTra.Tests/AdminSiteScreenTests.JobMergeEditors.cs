@@ -100,6 +100,18 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
         }
 
         [Fact]
+        public void MergeExportSettingIsChangedInPlace()
+        {
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter { Name = "To head office", MergeCode = "BR1", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+            var merges = Controller<JobMergeController>();
+            Assert.IsType<EmptyResult>(merges.ExportUpdateInline(export.TaskId, "MergeCode", "BR2"));
+            Assert.Contains("\"success\":true", ((StatusResponse)merges.HttpContext.Response).Written.ToString());
+            Assert.Equal("BR2", ((BrareTra.RALNOTEC.JobMerge.JobMergeExporter)_kernel.Get<IPATaskService>().GetTask(export.TaskId)).MergeCode);
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.ExportUpdateInline(export.TaskId, "ExportType", "SinceLastExport")).ResultStatus);
+        }
+
+        [Fact]
         public void MergeFormsHoldTheDestinationAndSourceSettings()
         {
             Assert.IsType<FileExportDestinationFtpUpload>(((PartialViewResult)Controller<JobMergeController>().GetExportDestinationDetails(PAExportDestinationType.FtpUpload)).Model);

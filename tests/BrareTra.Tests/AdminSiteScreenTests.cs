@@ -74,6 +74,10 @@ namespace BrareTra.Tests
         {
             public override int StatusCode { get; set; } = 200;
             public override bool TrySkipIisCustomErrors { get; set; }
+            public override string ContentType { get; set; }
+            public override System.Text.Encoding ContentEncoding { get; set; }
+            public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
+            public override void Write(string s) { Written.Append(s); }
         }
 
         /// <summary>

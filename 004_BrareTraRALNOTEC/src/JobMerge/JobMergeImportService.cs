@@ -204,6 +204,16 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// <param name="toUpdate">The import data containing updated information.</param>
         /// <returns>ValidateResult</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        /// <summary>
+        /// <see cref="IJobMergeImportService.Attach"/>
+        /// </summary>
+        public void Attach(JobMergeImporter toUpdate)
+        {
+            var result = UpdateImport(toUpdate);
+            if (!result.Success)
+                throw new InvalidOperationException(string.Join(" ", result.Errors.Select(e => e.Message)));
+        }
+
         public ValidateResult UpdateImport(JobMergeImporter toUpdate)
         {
             try

@@ -15,6 +15,10 @@ namespace BrareTra.RALNOTEC.JobMerge
         ValidateResult CreateExport(JobMergeExporter toCreate);
         ValidateResult UpdateExport(JobMergeExporter toUpdate);
         /// <summary>
+        /// The export's settings stored; throws when they are refused.
+        /// </summary>
+        void Attach(JobMergeExporter toUpdate);
+        /// <summary>
         /// Records the time of the last export, which the since-last-export mode depends on.
         /// </summary>
         ValidateResult UpdateLastExported(int exportId, DateTime lastExported);

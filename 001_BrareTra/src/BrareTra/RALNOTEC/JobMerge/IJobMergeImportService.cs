@@ -16,6 +16,10 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         ValidateResult CreateImport(JobMergeImporter toCreate, string newCompanyName = "", string newCompanyMergeCode = "");
         ValidateResult UpdateImport(JobMergeImporter toUpdate);
+        /// <summary>
+        /// The import's settings stored; throws when they are refused.
+        /// </summary>
+        void Attach(JobMergeImporter toUpdate);
         ValidateResult OverrideImportFieldMergeCode(int importId, int fieldId, string mergeCode);
         JobMergeImporter GetImport(int importId);
         PATaskWithStatus GetImportWithStatus(int importId);

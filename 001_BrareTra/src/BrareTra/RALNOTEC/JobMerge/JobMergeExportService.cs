@@ -164,6 +164,13 @@ namespace BrareTra.RALNOTEC.JobMerge
             }
         }
 
+        public void Attach(JobMergeExporter toUpdate)
+        {
+            var result = UpdateExport(toUpdate);
+            if (!result.Success)
+                throw new InvalidOperationException(string.Join(" ", result.Errors.Select(e => e.Message)));
+        }
+
         public ValidateResult UpdateLastExported(int exportId, DateTime lastExported)
         {
             var existing = GetExport(exportId);

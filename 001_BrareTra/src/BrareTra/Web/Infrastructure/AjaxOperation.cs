@@ -19,12 +19,28 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         public string StatusMessage { get; set; }
 
+        private System.Web.Mvc.ViewResultBase view;
+
+        /// <summary>
+        /// The view when the site has it, else the fallback notification.
+        /// </summary>
+        public static AjaxResult CheckResult(System.Web.Mvc.ViewResultBase view, AjaxResult fallback)
+        {
+            fallback.view = view;
+            return fallback;
+        }
+
         /// <summary>
         /// Answered as a notification: whether it succeeded, its text and the id it is about (Data).
         /// </summary>
         public override void ExecuteResult(System.Web.Mvc.ControllerContext context)
         {
-            new System.Web.Mvc.JsonResult { Data = new { success = ResultStatus == AjaxResultStatus.Success, message = StatusMessage, id = Data } }.ExecuteResult(context);
+            if (view != null && (view is System.Web.Mvc.PartialViewResult ? view.ViewEngineCollection.FindPartialView(context, view.ViewName) : view.ViewEngineCollection.FindView(context, view.ViewName, null)).View != null)
+            {
+                view.ExecuteResult(context);
+                return;
+            }
+            new System.Web.Mvc.JsonResult { Data = new { success = ResultStatus == AjaxResultStatus.Success, message = StatusMessage, id = Data }, JsonRequestBehavior = System.Web.Mvc.JsonRequestBehavior.AllowGet }.ExecuteResult(context);
         }
     }
 

@@ -27,9 +27,7 @@ using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.JobMerge;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
-#if JOB_MERGE_OTHER_VERSION
 using BrareTra.Web.Helpers;
-#endif
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -338,13 +336,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult ExportUpdateInline(int id, string name, string value)
         {
-#if JOB_MERGE_OTHER_VERSION
             const string failureMessage = "Failed to update export because the edit form could not be updated.";
             var fallbackResult = AjaxErrorNotification(failureMessage, id);
 
             try
             {
-                var entity = exportService.Find(id);
+                var entity = exportService.GetExport(id);
 
                 if (entity == null)
                 {
@@ -372,12 +369,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return new EmptyResult();
-#else
-            var exporter = exportService.GetExport(id);
-            if (exporter == null || !ExportFields.Contains(name))
-                return MergeResultJson(null, null, null);
-            return MergeResultJson(exporter, () => SetProperty(exporter, name, value), () => exportService.UpdateExport(exporter));
-#endif
         }
 
 #if JOB_MERGE_OTHER_VERSION
@@ -662,14 +653,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, ValidateAntiForgeryToken, AjaxOnly]
         public ActionResult ImportUpdateInline(int id, string name, string value)
         {
-#if JOB_MERGE_OTHER_VERSION
             // The property name is included in the failure notification, so the client can tell
             // which inline field failed.
             var fallbackResult = AjaxErrorNotification("Import was not updated.", id, name);
             
             try
             {
-                var entity = importService.Find(id);
+                var entity = importService.GetImport(id);
 
                 if (entity == null)
                 {
@@ -686,12 +676,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             return new EmptyResult();
-#else
-            var importer = importService.GetImport(id);
-            if (importer == null || !ImportFields.Contains(name))
-                return MergeResultJson(null, null, null);
-            return MergeResultJson(importer, () => SetProperty(importer, name, value), () => importService.UpdateImport(importer));
-#endif
         }
 
 #if JOB_MERGE_OTHER_VERSION
@@ -1307,7 +1291,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
         /// <summary>
-        /// The export settings the forms and inline edits change; the import settings likewise.
+        /// The export settings the creation forms bind; the import settings likewise.
         /// </summary>
         private static readonly string[] ExportFields = { "Name", "MergeCode", "ExportType", "ExportSince", "IncludeCustomFields", "SendEmailNotification" };
         private static readonly string[] ImportFields = { "Name", "ImportAsCompany", "DuplicateOption", "IncludeCustomFields", "OverwriteFieldValues", "SendEmailNotification" };
@@ -1351,15 +1335,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The posted value converted to the type of the task's property of that name.
-        /// </summary>
-        private static void SetProperty(PATask task, string name, string value)
-        {
-            var property = task.GetType().GetProperty(name);
-            property.SetValue(task, System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(value));
-        }
-
-        /// <summary>
         /// Binds the settings (a destination, a source, a task) and stores the task: the result as
         /// JSON; without settings (none of the type, or no task of the id), a refusal.
         /// </summary>
@@ -1383,9 +1358,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return new AjaxResult { ResultStatus = AjaxResultStatus.Success, StatusMessage = message, Data = id };
         }
 
-        private static AjaxResult AjaxErrorNotification(string message, object id = null)
+        private static AjaxResult AjaxErrorNotification(string message, object id = null, string name = null)
         {
-            return new AjaxResult { ResultStatus = AjaxResultStatus.Error, StatusMessage = message, Data = id };
+            return new AjaxResult { ResultStatus = AjaxResultStatus.Error, StatusMessage = message, Data = name == null ? id : new { id, name } };
         }
 
         private JsonResult ResultJson(ValidateResult result)
