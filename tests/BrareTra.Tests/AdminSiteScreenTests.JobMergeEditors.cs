@@ -93,6 +93,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             Assert.True((bool)Field(merges.EditCompany(id, new CompanyViewModel { Name = "Branch one", MergeCode = "BR1" }), "success"));
             var config = (ConfigViewModel)((ViewResult)merges.Config()).Model;
             Assert.Equal("Default", config.DefaultCompanyName);
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.UpdateDefaultCompanyInline(id, null, null)).ResultStatus);
             Assert.Contains(config.Companies, c => c.Name == "Branch one" && c.MergeCode == "BR1");
             Assert.False((bool)Field(merges.DeleteCompany(1), "success"));
             Assert.True((bool)Field(merges.DeleteCompany(id), "success"));

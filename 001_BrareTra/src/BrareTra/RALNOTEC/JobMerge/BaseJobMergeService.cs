@@ -46,6 +46,16 @@ namespace BrareTra.RALNOTEC.JobMerge
 			return (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork();
 		}
 
+		/// <summary>
+		/// The default company the merges use (an import's rows without a company go to it) is
+		/// company 1 (Company.DefaultCompanyId); making another company the default is refused.
+		/// </summary>
+		public void UpdateDefaultCompanyInline(int companyId)
+		{
+			if (companyId != Company.DefaultCompanyId)
+				throw new System.InvalidOperationException("The default company is company " + Company.DefaultCompanyId + "; it can't be changed.");
+		}
+
 		protected static void LogException(NLog.Logger log, string item, System.Exception ex)
 		{
 			log.Error(ex, item);

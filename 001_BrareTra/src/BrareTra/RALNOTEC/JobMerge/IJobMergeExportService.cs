@@ -18,6 +18,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// The export's settings stored; throws when they are refused.
         /// </summary>
         void Attach(JobMergeExporter toUpdate);
+        void UpdateDefaultCompanyInline(int companyId);
         /// <summary>
         /// Records the time of the last export, which the since-last-export mode depends on.
         /// </summary>

@@ -20,6 +20,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// The import's settings stored; throws when they are refused.
         /// </summary>
         void Attach(JobMergeImporter toUpdate);
+        void UpdateDefaultCompanyInline(int companyId);
         ValidateResult OverrideImportFieldMergeCode(int importId, int fieldId, string mergeCode);
         JobMergeImporter GetImport(int importId);
         PATaskWithStatus GetImportWithStatus(int importId);

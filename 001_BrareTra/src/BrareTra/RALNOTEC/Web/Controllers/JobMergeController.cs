@@ -1062,7 +1062,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 #endif
 
-#if JOB_MERGE_OTHER_VERSION
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult UpdateDefaultCompanyInline(int id, string name, string value)
         {
@@ -1085,7 +1084,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     AjaxErrorNotification(failureMessage + " " + ex.Message));
             }
         }
-#endif
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
         public ActionResult OverrideExportMergeCode(int exportId, CustomFieldViewModel viewModel)
