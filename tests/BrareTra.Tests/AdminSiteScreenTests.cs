@@ -569,13 +569,16 @@ namespace BrareTra.Tests
         public void QueueScreenListsQueuesWithTheirGroup()
         {
             var queues = _kernel.Get<IQueueService>();
-            queues.CreateQueue(new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" });
+            queues.CreateQueue(new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3", QueueServerId = 4 });
 
-            var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListViewModel)((PartialViewResult)Controller<QueueController>().QueueListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel(), new PagingInfo()).Result).Model;
-            var row = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListItemViewModel)list.Items.Single();
-            Assert.Equal(new[] { "Floor 2", "Staff" }, new[] { row.PrinterSpoolName, row.Groups });
+            // each row with its printer's status as its print server reports it
+            using (SpoolServer())
+            {
+                var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListViewModel)((PartialViewResult)Controller<QueueController>().QueueListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel(), new PagingInfo()).Result).Model;
+                var row = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListItemViewModel)list.Items.Single();
+                Assert.Equal(new[] { "Floor 3", "Staff", "Idle" }, new[] { row.PrinterSpoolName, row.Groups, row.Status });
+            }
             // the page (its precompiled Index) renders the list loader and new-queue form (_Modals) for the servers, and the list's filters
-            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', 'http://127.0.0.1:1/');");
             var page = (BrareTra.RALNOTEC.Web.ViewModels.Queue.IndexViewModel)((ViewResult)Controller<QueueController>().Index(4)).Model;
             Assert.Equal(new object[] { true, false, "printsrv" }, new object[] { page.HasValidQueue, page.InScheduler, page.ServerList.Single(s => s.Selected).Text });
             Assert.IsType<BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel>(page.ReportFilter);

@@ -195,6 +195,23 @@ namespace BrareTra.RALNOTEC.DataLayer
                 printer.NotFound ? ClientServices.SpoolPrinterStatus.NotAvailable : ClientServices.SpoolPrinterStatus.ServerOffline);
         }
 
+        /// <summary>
+        /// The printers each print server reports (with their status), by server id; null for a
+        /// server without a services address or that doesn't answer.
+        /// </summary>
+        public async System.Threading.Tasks.Task<Dictionary<int, List<ClientServices.SpoolPrinter>>> QueryMultipleSpoolerStatusesAsync(List<int> serverIds)
+        {
+            var queues = new QueueService(_unitOfWorkFactory, _repositoryFactory);
+            var statuses = new Dictionary<int, List<ClientServices.SpoolPrinter>>();
+            foreach (var id in serverIds)
+            {
+                var server = queues.GetQueueServer(id);
+                statuses[id] = string.IsNullOrEmpty(server?.ServicesUrl) ? null
+                    : (await new ClientServices.WebApiServiceFactory().CreateSpoolPrinterService(server.ServicesUrl).GetPrintersAsync().ConfigureAwait(false)).Data;
+            }
+            return statuses;
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();

@@ -51,6 +51,11 @@ namespace BrareTra.RALNOTEC.DataLayer
        System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterStatus>> QuerySpoolerStatusAsync(int queueId);
 
        /// <summary>
+       /// The printers each print server reports, by server id; null for a server that can't be reached.
+       /// </summary>
+       System.Threading.Tasks.Task<Dictionary<int, List<ClientServices.SpoolPrinter>>> QueryMultipleSpoolerStatusesAsync(List<int> serverIds);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);

@@ -21,10 +21,11 @@ namespace BrareTra.RALNOTEC.Models
 
         /// <summary>
         /// The paging a grid asks for in its query string: sort is "column-direction" (e.g.
-        /// "Name-asc"); its grouping and filter take no part in the paging.
+        /// "Name-asc"), group the column it groups by; its filter takes no part in the paging.
         /// </summary>
         public PagingInfo(string sort, string group, string filter)
         {
+            GroupByColumn = group;
             if (!string.IsNullOrEmpty(sort))
             {
                 var parts = sort.Split('-');
@@ -37,6 +38,35 @@ namespace BrareTra.RALNOTEC.Models
         /// The number of items of all pages.
         /// </summary>
         public int TotalItems { get; set; }
+
+        /// <summary>
+        /// The column the grid groups by.
+        /// </summary>
+        public string GroupByColumn { get; set; }
+
+        /// <summary>
+        /// The page number, counted from 1.
+        /// </summary>
+        public int NoPage
+        {
+            get { return PageIndex + 1; }
+        }
+
+        /// <summary>
+        /// The sort as the grid names it, "column-direction"; null without a sort column.
+        /// </summary>
+        public string Sort
+        {
+            get { return string.IsNullOrEmpty(SortColumn) ? null : SortDirection == null ? SortColumn : SortColumn + "-" + SortDirection; }
+        }
+
+        /// <summary>
+        /// Takes the number of items of all pages (TotalItems) from a search's count.
+        /// </summary>
+        public void Calculate(int totalItemCount)
+        {
+            TotalItems = totalItemCount;
+        }
 
         /// <summary>
         /// Return page count

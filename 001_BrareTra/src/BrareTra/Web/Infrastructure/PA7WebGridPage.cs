@@ -44,8 +44,26 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         public int ItemsPerPage { get { return Info != null ? Info.PageSize : 0; } set { if (Info != null) Info.PageSize = value; } }
 
-        /// <summary>The page size of Info, as the profile lists read it.</summary>
-        public int PageSize { get { return ItemsPerPage; } }
+        /// <summary>The page size of Info, as the profile lists read it and the queue screen's grids set it.</summary>
+        public int PageSize { get { return ItemsPerPage; } set { Paging.PageSize = value; } }
+
+        /// <summary>The number of all rows, as the queue screen's grids set it (TotalItemCount).</summary>
+        public int OriginalCount { get { return TotalItemCount; } set { TotalItemCount = value; } }
+
+        /// <summary>The page shown, counted from 1 (Info's PageIndex + 1).</summary>
+        public int Page { get { return Paging.NoPage; } set { Paging.PageIndex = System.Math.Max(value - 1, 0); } }
+
+        /// <summary>The sort of Info as "column-direction".</summary>
+        public string SortedOn
+        {
+            get { return Paging.Sort; }
+            set { var sort = new PagingInfo(value, null, null); Paging.SortColumn = sort.SortColumn; Paging.SortDirection = sort.SortDirection; }
+        }
+
+        /// <summary>The column the rows are grouped by (Info's GroupByColumn).</summary>
+        public string GroupedOn { get { return Paging.GroupByColumn; } set { Paging.GroupByColumn = value; } }
+
+        private PagingInfo Paging { get { return Info ?? (Info = new PagingInfo()); } }
 
         /// <summary>The number of all rows, as the profile lists read it (TotalItemCount).</summary>
         public int TotalItems { get { return TotalItemCount; } }

@@ -1452,18 +1452,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> QueueListAsync(QueueSearchViewModel viewModel, PagingInfo pagingInfo)
 		{
-#if QUEUE_SPOOLER_SERVERS
 			// Spooler statuses are queried for every visible server, not only the filtered one.
-			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetForViewQueueSearchServers().Select(s => s.id).ToList());
-#endif
+			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetQueueServers().Select(s => s.ApiServerId).ToList());
 
 			// The total count is taken separately from the page query so paging can be calculated
 			// from it.
 			int resultCount;
 
-			var queues = queueService.SearchQueues(new QueueSearchCriteria { QueueServerId = viewModel.QueueServerId, SearchFor = viewModel.SearchFor, OffLineOnly = viewModel.OffLineOnly }, pagingInfo, out resultCount);
+			var queues = queueService.SearchQueues(new QueueSearchCriteria { QueueServerId = viewModel.QueueServerId, SearchFor = viewModel.SearchFor, OffLineOnly = viewModel.OffLineOnly }, pagingInfo, out resultCount, includeGroups: true);
 
-#if QUEUE_SPOOLER_SERVERS
 			var viewModelResult = new
 			{
 				Data = queues,
@@ -1480,12 +1477,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			gridOutput.PageSize = pagingInfo.PageSize;
 			gridOutput.SortedOn = pagingInfo.Sort;
 			gridOutput.GroupedOn = pagingInfo.GroupByColumn;
-
-#else
-			var gridOutput = QueueListViewModel.Map(queues, queueService.GetGroups());
-			gridOutput.Info = pagingInfo;
-			gridOutput.TotalItemCount = resultCount;
-#endif
 
 			return PartialView("QueueList", gridOutput);
 		}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.Web.Infrastructure;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
@@ -12,11 +13,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public bool GoogleEnabled { get; set; }
 
         /// <summary>
-        /// The grid's rows: each queue with the name of its group.
+        /// The grid's rows from the list's result (its Data: the queues, with their groups; its
+        /// SpoolerStatus: the printers of each print server): each queue with the name of its
+        /// group and the status its print server reports for its printer.
         /// </summary>
-        public static QueueListViewModel Map(IEnumerable<DataLayer.Queue> queues, IEnumerable<DataLayer.QueueGroup> groups)
+        public static QueueListViewModel Map(dynamic result)
         {
-            var names = groups.ToDictionary(g => g.QueueGroupId, g => g.Name);
+            IEnumerable<DataLayer.Queue> queues = result.Data;
+            Dictionary<int, List<SpoolPrinter>> printers = result.SpoolerStatus;
+
             return new QueueListViewModel
             {
                 Items = queues.Select(q => new QueueListItemViewModel
@@ -26,9 +31,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
                     QueueType = q.QueueType,
                     Offline = q.Offline,
                     GoogleRegistered = q.GoogleId != null,
-                    Groups = names.TryGetValue(q.QueueGroupId, out var name) ? name : null
+                    Groups = q.QueueGroup?.Name,
+                    Status = StatusOf(q, printers)
                 }).ToList()
             };
+        }
+
+        private static string StatusOf(DataLayer.Queue queue, Dictionary<int, List<SpoolPrinter>> printers)
+        {
+            List<SpoolPrinter> onServer;
+            if (!printers.TryGetValue(queue.QueueServerId, out onServer) || onServer == null)
+                return SpoolPrinterStatus.ServerOffline.ToString();
+            var printer = onServer.FirstOrDefault(p => string.Equals(p.Name, queue.PrintSpoolName, System.StringComparison.OrdinalIgnoreCase));
+            return (printer == null ? SpoolPrinterStatus.NotAvailable : printer.Status).ToString();
         }
     }
 }

@@ -17,6 +17,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
 
         public string SearchFor { get; set; }
 
+        /// <summary>The server (QueueServerId) and search text (SearchFor) as the queue list reads them.</summary>
+        public int ServerId { get { return QueueServerId; } }
+
+        public string Term { get { return SearchFor; } }
+
         public bool OffLineOnly
         {
             get;
