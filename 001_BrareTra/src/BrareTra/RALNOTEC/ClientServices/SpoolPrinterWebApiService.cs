@@ -26,6 +26,15 @@ namespace BrareTra.RALNOTEC.ClientServices
     {
         public int TotalResultCount { get; set; }
         public List<SpoolPrinter> PageResults { get; set; }
+
+        /// <summary>
+        /// The page's printers and the number of all found (PageResults, TotalResultCount), and
+        /// the printers skipped and asked for (0: all), as the queue screen reads them.
+        /// </summary>
+        public List<SpoolPrinter> Printers { get { return PageResults; } }
+        public int PrinterCount { get { return TotalResultCount; } }
+        public int Skip { get; set; }
+        public int Take { get; set; }
     }
 
 }

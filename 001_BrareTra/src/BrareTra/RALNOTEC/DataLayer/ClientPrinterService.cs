@@ -212,6 +212,28 @@ namespace BrareTra.RALNOTEC.DataLayer
             return statuses;
         }
 
+        /// <summary>
+        /// The print server's shared printers (not its own queues) that the search finds, through
+        /// its spool printer services; the user settings take no part here. Null when the server
+        /// has no services address or doesn't answer.
+        /// </summary>
+        public async System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take)
+        {
+            if (string.IsNullOrEmpty(server?.ServicesUrl))
+                return null;
+            var found = await new ClientServices.WebApiServiceFactory().CreateSpoolPrinterService(server.ServicesUrl).SearchPrintersAsync(new ClientServices.SpoolPrinterSearchCriteria
+            {
+                SearchFor = search,
+                QueueServerId = server.ApiServerId,
+                PagingInfo = new PagingInfo { PageSize = take, PageIndex = take > 0 ? skip / take : 0 }
+            }).ConfigureAwait(false);
+            if (found.Data == null)
+                return null;
+            found.Data.Skip = skip;
+            found.Data.Take = take;
+            return found;
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();

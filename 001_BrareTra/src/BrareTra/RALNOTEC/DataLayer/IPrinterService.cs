@@ -56,6 +56,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        System.Threading.Tasks.Task<Dictionary<int, List<ClientServices.SpoolPrinter>>> QueryMultipleSpoolerStatusesAsync(List<int> serverIds);
 
        /// <summary>
+       /// The shared printers of the print server whose name, share or port holds the search text,
+       /// take of them (0: all) after skip; null when the server doesn't answer.
+       /// </summary>
+       System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);

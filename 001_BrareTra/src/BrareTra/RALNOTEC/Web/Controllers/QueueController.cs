@@ -1041,7 +1041,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1049,7 +1048,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			int resultCount = 0, skip = 0, take = 0;
 
 			var spoolDtoPrinters = new List<SpoolPrinter>();
-			var server = queueService.FindServerById(viewModel.ApiServerId);
+			var server = queueService.GetQueueServer(viewModel.ApiServerId);
 
 			// skip and take are 0, so the search is not paged by the API. The grid's paging info
 			// is applied afterwards with the reported count.
@@ -1094,7 +1093,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("SpoolPrinterList", spoolGridOutput);
 		}
 
-#else
+#if !QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Queue inline update: the fields of this version's edit form. A group change goes
 		/// through the service's group move, which refuses a queue that keeps users.
@@ -1402,40 +1401,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 
 			return Json(new { success = true, data = created });
-		}
-
-		/// <summary>
-		/// One page of the printers of a print server that the search finds (name, share or port;
-		/// shared ones only; the print server's own queues left out).
-		/// </summary>
-		[AjaxOrChildActionOnly]
-		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
-		{
-			var result = await SpoolPrinters(viewModel.QueueServerId).SearchPrintersAsync(new SpoolPrinterSearchCriteria
-			{
-				SearchFor = viewModel.SearchFor ?? string.Empty,
-				SharedOnly = viewModel.SharedOnly,
-				QueueServerId = viewModel.QueueServerId,
-				PagingInfo = pagingInfo
-			});
-
-			var page = new SpoolPrinterListViewModel
-			{
-				QueueServerId = viewModel.QueueServerId,
-				HasError = result.Data == null,
-				Info = pagingInfo,
-				TotalItemCount = result.Data == null ? 0 : result.Data.TotalResultCount,
-				Items = result.Data == null ? new List<SpoolPrinterListItemViewModel>() : result.Data.PageResults.Select(p => new SpoolPrinterListItemViewModel
-				{
-					LocalName = p.LocalName ?? p.Name,
-					Port = p.Port,
-					Model = p.Model,
-					ShareName = p.ShareName,
-					Status = p.Status.ToString()
-				}).ToList()
-			};
-
-			return PartialView("SpoolPrinterList", page);
 		}
 
 		/// <summary>

@@ -23,6 +23,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
             set;
         }
 
+        /// <summary>The server (QueueServerId) and search text (SearchFor) as the printer list reads them.</summary>
+        public int ApiServerId { get { return QueueServerId; } }
+
+        public string Term { get { return SearchFor; } }
+
+        /// <summary>The queue whose printer is chosen (0: queues to add).</summary>
+        public int QueueId { get; set; }
+
         public bool SharedOnly
         {
             get;
