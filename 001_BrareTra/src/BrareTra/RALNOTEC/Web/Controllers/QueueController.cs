@@ -595,6 +595,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(model);
 		}
 
+#endif
 		[HttpGet]
 		public ActionResult ChangeSpoolPrinter(int id)
 		{
@@ -606,6 +607,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(viewModel);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Validate new queue
 		/// </summary>
@@ -1302,17 +1304,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 
 			return View(new ViewQueueViewModel(servers) { SelectedServerId = serverId });
-		}
-
-		/// <summary>
-		/// The form that moves a queue to another printer of its print server.
-		/// </summary>
-		[HttpGet]
-		public ActionResult ChangeSpoolPrinter(int id)
-		{
-			var q = GetQueue(id);
-
-			return View(new ChangeSpoolPrinterViewModel { QueueId = q.QueueId, QueueServerId = q.QueueServerId, PrinterSpoolName = q.PrintSpoolName });
 		}
 
 		/// <summary>
