@@ -595,6 +595,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(model);
 		}
 
+#endif
 		[HttpGet]
 		public ActionResult ChangeSpoolPrinter(int id)
 		{
@@ -606,6 +607,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(viewModel);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Validate new queue
 		/// </summary>
@@ -1041,7 +1043,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1049,7 +1050,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			int resultCount = 0, skip = 0, take = 0;
 
 			var spoolDtoPrinters = new List<SpoolPrinter>();
-			var server = queueService.FindServerById(viewModel.ApiServerId);
+			var server = queueService.GetQueueServer(viewModel.ApiServerId);
 
 			// skip and take are 0, so the search is not paged by the API. The grid's paging info
 			// is applied afterwards with the reported count.
@@ -1094,7 +1095,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("SpoolPrinterList", spoolGridOutput);
 		}
 
-#else
+#if !QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Queue inline update: the fields of this version's edit form. A group change goes
 		/// through the service's group move, which refuses a queue that keeps users.
@@ -1306,17 +1307,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The form that moves a queue to another printer of its print server.
-		/// </summary>
-		[HttpGet]
-		public ActionResult ChangeSpoolPrinter(int id)
-		{
-			var q = GetQueue(id);
-
-			return View(new ChangeSpoolPrinterViewModel { QueueId = q.QueueId, QueueServerId = q.QueueServerId, PrinterSpoolName = q.PrintSpoolName });
-		}
-
-		/// <summary>
 		/// The queue prints to the printer queueName of its print server from now on; a printer the
 		/// print server doesn't have is refused.
 		/// </summary>
@@ -1405,40 +1395,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// One page of the printers of a print server that the search finds (name, share or port;
-		/// shared ones only; the print server's own queues left out).
-		/// </summary>
-		[AjaxOrChildActionOnly]
-		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
-		{
-			var result = await SpoolPrinters(viewModel.QueueServerId).SearchPrintersAsync(new SpoolPrinterSearchCriteria
-			{
-				SearchFor = viewModel.SearchFor ?? string.Empty,
-				SharedOnly = viewModel.SharedOnly,
-				QueueServerId = viewModel.QueueServerId,
-				PagingInfo = pagingInfo
-			});
-
-			var page = new SpoolPrinterListViewModel
-			{
-				QueueServerId = viewModel.QueueServerId,
-				HasError = result.Data == null,
-				Info = pagingInfo,
-				TotalItemCount = result.Data == null ? 0 : result.Data.TotalResultCount,
-				Items = result.Data == null ? new List<SpoolPrinterListItemViewModel>() : result.Data.PageResults.Select(p => new SpoolPrinterListItemViewModel
-				{
-					LocalName = p.LocalName ?? p.Name,
-					Port = p.Port,
-					Model = p.Model,
-					ShareName = p.ShareName,
-					Status = p.Status.ToString()
-				}).ToList()
-			};
-
-			return PartialView("SpoolPrinterList", page);
-		}
-
-		/// <summary>
 		/// The spool printer client of a queue server: the services at its ServicesUrl.
 		/// </summary>
 		private ISpoolPrinterWebApiService SpoolPrinters(int serverId)
@@ -1452,18 +1408,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> QueueListAsync(QueueSearchViewModel viewModel, PagingInfo pagingInfo)
 		{
-#if QUEUE_SPOOLER_SERVERS
 			// Spooler statuses are queried for every visible server, not only the filtered one.
-			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetForViewQueueSearchServers().Select(s => s.id).ToList());
-#endif
+			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetQueueServers().Select(s => s.ApiServerId).ToList());
 
 			// The total count is taken separately from the page query so paging can be calculated
 			// from it.
 			int resultCount;
 
-			var queues = queueService.SearchQueues(new QueueSearchCriteria { QueueServerId = viewModel.QueueServerId, SearchFor = viewModel.SearchFor, OffLineOnly = viewModel.OffLineOnly }, pagingInfo, out resultCount);
+			var queues = queueService.SearchQueues(new QueueSearchCriteria { QueueServerId = viewModel.QueueServerId, SearchFor = viewModel.SearchFor, OffLineOnly = viewModel.OffLineOnly }, pagingInfo, out resultCount, includeGroups: true);
 
-#if QUEUE_SPOOLER_SERVERS
 			var viewModelResult = new
 			{
 				Data = queues,
@@ -1480,12 +1433,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			gridOutput.PageSize = pagingInfo.PageSize;
 			gridOutput.SortedOn = pagingInfo.Sort;
 			gridOutput.GroupedOn = pagingInfo.GroupByColumn;
-
-#else
-			var gridOutput = QueueListViewModel.Map(queues, queueService.GetGroups());
-			gridOutput.Info = pagingInfo;
-			gridOutput.TotalItemCount = resultCount;
-#endif
 
 			return PartialView("QueueList", gridOutput);
 		}
