@@ -565,7 +565,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                                 ColorMatchingQuality = enhancedColorMatching,
                                 updateResult.HasWarning,
                                 HasAlarm = updateResult.HasAlarm(),
-                                Messages = updateResult.Messages.Where(x => x.Value != null).Select(x => x.Value)
+                                Messages = updateResult.Messages.Where(x => x.Message != null).Select(x => x.Message)
                             },
                             JsonRequestBehavior.AllowGet);
                     }
