@@ -35,6 +35,20 @@ namespace BrareTra.RALNOTEC.Models
             var texts = Messages.Select(m => m.Message).Concat(Errors.Select(e => e.Message)).Where(t => !string.IsNullOrEmpty(t));
             return new { success = Success, message = string.Join(" ", texts.Distinct()) };
         }
+
+        public bool HasWarning => _errorList.Any(e => e.ErrorType == ValidationErrorType.Warning);
+
+        /// <summary>The result's state is Failed.</summary>
+        public bool HasAlarm()
+        {
+            return State == PAMessageState.Failed;
+        }
+
+        /// <summary>The errors as an HTML list, each message encoded.</summary>
+        public string GetHtml()
+        {
+            return "<ul>" + string.Concat(_errorList.Select(e => "<li>" + System.Net.WebUtility.HtmlEncode(e.Message) + "</li>")) + "</ul>";
+        }
     }
 
     /// <summary>A message of a result: its text, the detail behind it (an error's answer) and its kind.</summary>
