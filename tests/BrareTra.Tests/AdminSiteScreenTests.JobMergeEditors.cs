@@ -93,10 +93,23 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             Assert.True((bool)Field(merges.EditCompany(id, new CompanyViewModel { Name = "Branch one", MergeCode = "BR1" }), "success"));
             var config = (ConfigViewModel)((ViewResult)merges.Config()).Model;
             Assert.Equal("Default", config.DefaultCompanyName);
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.UpdateDefaultCompanyInline(id, null, null)).ResultStatus);
             Assert.Contains(config.Companies, c => c.Name == "Branch one" && c.MergeCode == "BR1");
             Assert.False((bool)Field(merges.DeleteCompany(1), "success"));
             Assert.True((bool)Field(merges.DeleteCompany(id), "success"));
             Assert.Null(_kernel.Get<ICompanyService>().GetCompany(id));
+        }
+
+        [Fact]
+        public void MergeExportSettingIsChangedInPlace()
+        {
+            var export = new BrareTra.RALNOTEC.JobMerge.JobMergeExporter { Name = "To head office", MergeCode = "BR1", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
+            _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+            var merges = Controller<JobMergeController>();
+            Assert.IsType<EmptyResult>(merges.ExportUpdateInline(export.TaskId, "MergeCode", "BR2"));
+            Assert.Contains("\"success\":true", ((StatusResponse)merges.HttpContext.Response).Written.ToString());
+            Assert.Equal("BR2", ((BrareTra.RALNOTEC.JobMerge.JobMergeExporter)_kernel.Get<IPATaskService>().GetTask(export.TaskId)).MergeCode);
+            Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.ExportUpdateInline(export.TaskId, "ExportType", "SinceLastExport")).ResultStatus);
         }
 
         [Fact]

@@ -195,6 +195,45 @@ namespace BrareTra.RALNOTEC.DataLayer
                 printer.NotFound ? ClientServices.SpoolPrinterStatus.NotAvailable : ClientServices.SpoolPrinterStatus.ServerOffline);
         }
 
+        /// <summary>
+        /// The printers each print server reports (with their status), by server id; null for a
+        /// server without a services address or that doesn't answer.
+        /// </summary>
+        public async System.Threading.Tasks.Task<Dictionary<int, List<ClientServices.SpoolPrinter>>> QueryMultipleSpoolerStatusesAsync(List<int> serverIds)
+        {
+            var queues = new QueueService(_unitOfWorkFactory, _repositoryFactory);
+            var statuses = new Dictionary<int, List<ClientServices.SpoolPrinter>>();
+            foreach (var id in serverIds)
+            {
+                var server = queues.GetQueueServer(id);
+                statuses[id] = string.IsNullOrEmpty(server?.ServicesUrl) ? null
+                    : (await new ClientServices.WebApiServiceFactory().CreateSpoolPrinterService(server.ServicesUrl).GetPrintersAsync().ConfigureAwait(false)).Data;
+            }
+            return statuses;
+        }
+
+        /// <summary>
+        /// The print server's shared printers (not its own queues) that the search finds, through
+        /// its spool printer services; the user settings take no part here. Null when the server
+        /// has no services address or doesn't answer.
+        /// </summary>
+        public async System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take)
+        {
+            if (string.IsNullOrEmpty(server?.ServicesUrl))
+                return null;
+            var found = await new ClientServices.WebApiServiceFactory().CreateSpoolPrinterService(server.ServicesUrl).SearchPrintersAsync(new ClientServices.SpoolPrinterSearchCriteria
+            {
+                SearchFor = search,
+                QueueServerId = server.ApiServerId,
+                PagingInfo = new PagingInfo { PageSize = take, PageIndex = take > 0 ? skip / take : 0 }
+            }).ConfigureAwait(false);
+            if (found.Data == null)
+                return null;
+            found.Data.Skip = skip;
+            found.Data.Take = take;
+            return found;
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();
@@ -241,6 +280,52 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult RemoveFromGroup(int id, int groupId)
         {
             return Printers(repo => repo.RemoveFromGroup(id, groupId));
+        }
+
+        public int GetPrinterMatchAccuracy(int printerId, int otherPrinterId)
+        {
+            Printer printer = GetPrinterById(printerId), other = GetPrinterById(otherPrinterId);
+            if (printer == null || other == null)
+                return 0;
+            var fields = new Func<Printer, string>[] { p => p.Name, p => p.Host, p => p.Port, p => p.ManufacturerModel, p => p.MACAddress }
+                .Where(f => !string.IsNullOrEmpty(f(printer)) || !string.IsNullOrEmpty(f(other))).ToList();
+            return fields.Count == 0 ? 0 : 100 * fields.Count(f => string.Equals(f(printer), f(other), StringComparison.OrdinalIgnoreCase)) / fields.Count;
+        }
+
+        public ValidateResult MergePrinters(int printerId, int otherPrinterId)
+        {
+            if (printerId == otherPrinterId || GetPrinterById(printerId) == null || GetPrinterById(otherPrinterId) == null)
+                return new ValidateResult(false, "Choose two printers to merge.");
+            MergePrinter(otherPrinterId, printerId, ElmeNixMergeType.Manual);
+            return new ValidateResult();
+        }
+
+        public ValidateResult Update(int id, Printer changes)
+        {
+            var printer = GetPrinterById(id);
+            if (printer == null)
+                return new ValidateResult(false, "The printer could not be found.");
+            printer.EnhancedColorMatchingQuality = changes.EnhancedColorMatchingQuality;
+            return Update(printer);
+        }
+
+        public void LearningUpdatePrinter(int id)
+        {
+            var printer = GetPrinterById(id);
+            if (printer != null && printer.PrinterMatch.Validate() == null)
+                UpdatePrinterMatching(id, new PrinterMatch { DeviceMatch = printer.Name, HostMatch = printer.Host }, false);
+        }
+
+        public void LearningUpdatePrinterProfile(int id)
+        {
+            var printer = GetPrinterById(id);
+            if (printer == null || printer.PrinterMatch.Validate() == null)
+                return;
+            foreach (var other in Entities(db => db.Printers.AsNoTracking().Where(p => p.DeviceId != id).ToList()).Where(printer.PrinterMatch.Matches))
+            {
+                other.PrintProfileId = printer.PrintProfileId;
+                Update(other);
+            }
         }
 
         /// <summary>

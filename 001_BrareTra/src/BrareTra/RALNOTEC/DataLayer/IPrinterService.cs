@@ -51,6 +51,17 @@ namespace BrareTra.RALNOTEC.DataLayer
        System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterStatus>> QuerySpoolerStatusAsync(int queueId);
 
        /// <summary>
+       /// The printers each print server reports, by server id; null for a server that can't be reached.
+       /// </summary>
+       System.Threading.Tasks.Task<Dictionary<int, List<ClientServices.SpoolPrinter>>> QueryMultipleSpoolerStatusesAsync(List<int> serverIds);
+
+       /// <summary>
+       /// The shared printers of the print server whose name, share or port holds the search text,
+       /// take of them (0: all) after skip; null when the server doesn't answer.
+       /// </summary>
+       System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
@@ -116,6 +127,33 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// Stores the printer's match rules; with runAutoMerge, merges the printers they match into it.
        /// </summary>
        ValidateResult UpdatePrinterMatching(int id, PrinterMatch match, bool runAutoMerge);
+
+       /// <summary>
+       /// How closely the second printer matches the first, in percent: of the name, host, port, model and
+       /// MAC address either holds, the share both hold alike.
+       /// </summary>
+       int GetPrinterMatchAccuracy(int printerId, int otherPrinterId);
+
+       /// <summary>
+       /// Merges the second printer into the first (its jobs and queues move to the first).
+       /// </summary>
+       ValidateResult MergePrinters(int printerId, int otherPrinterId);
+
+       /// <summary>
+       /// A printer with no match rules learns them from itself (its name and host), so reported printers
+       /// of that name and host are recognised as it.
+       /// </summary>
+       void LearningUpdatePrinter(int id);
+
+       /// <summary>
+       /// The printers the printer's match rules match take its print profile.
+       /// </summary>
+       void LearningUpdatePrinterProfile(int id);
+
+       /// <summary>
+       /// The stored printer takes the changed field an inline edit carries (its colour matching quality).
+       /// </summary>
+       ValidateResult Update(int id, Printer changes);
 
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
