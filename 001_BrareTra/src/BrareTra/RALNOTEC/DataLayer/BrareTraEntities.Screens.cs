@@ -34,7 +34,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.User>().Property(u => u.SecurityProfileId);
             modelBuilder.Entity<Models.User>().Ignore(u => u.UserProfile).Ignore(u => u.SecurityProfile);
             // A user profile's cost modifier and rules are not columns.
-            modelBuilder.Entity<Models.UserProfile>().Ignore(p => p.CostModifier).Ignore(p => p.BasicRules).Ignore(p => p.Description);
+            modelBuilder.Entity<Models.UserProfile>().Ignore(p => p.CostModifier).Ignore(p => p.BasicRules).Ignore(p => p.Description)
+                .Ignore(p => p.Allowance).Ignore(p => p.Account).Ignore(p => p.OverridePolicy);
             modelBuilder.Entity<Models.UserLicense>().HasKey(l => l.UserId)
                 .Property(l => l.UserId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.None);
             // The last-used values and favourites are not stored; of the date-time preference, the

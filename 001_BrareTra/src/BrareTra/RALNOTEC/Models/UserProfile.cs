@@ -302,6 +302,13 @@ namespace BrareTra.RALNOTEC.Models
         /// AllowanceType) automatically; without it the allowance form resets them.
         /// </summary>
         public bool AutoAllowance { get; set; }
+        /// <summary>
+        /// The profile's allowance policy, its account's policies and whether the profile's policy
+        /// overrides the account's (UserProfileMapper's allowance maps); not stored.
+        /// </summary>
+        public PAAllowance Allowance { get; set; }
+        public PAAccount Account { get; set; }
+        public bool OverridePolicy { get; set; }
         public bool TrackAllowanceForScanSend { get; set; }
         /// <summary>
         /// How the members' balances are reset (UpdateUserAllowance stores it).

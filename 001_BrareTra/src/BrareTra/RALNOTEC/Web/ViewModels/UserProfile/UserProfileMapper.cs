@@ -26,7 +26,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             // The key, cost modifier and rules are ignored so a form post cannot overwrite them.
             ).CreateMapper().Map(model, existingDomain);
         }
-#if USER_PROFILE_OTHER_VERSION
         public void MapAllowanceToDomain(Models.UserProfile existingDomain, UserProfileViewModel model)
         {
             // The allowance is copied onto the stored allowance object before the override flag,
@@ -34,7 +33,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             MapModelToDomain(model, existingDomain);
             existingDomain.OverridePolicy = model.PolicyOverride;
         }
-#endif
         /// <summary>
         /// UserProfileId and the dropdown lists are ignored so the form's own values and lists stay
         /// as they are.
@@ -48,7 +46,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
                 .ForMember(option => option.AllowanceColour, option => option.MapFrom(p => p.ColorAllowanceDefault))
             ).CreateMapper().Map(domainModel, existingModel);
         }
-#if USER_PROFILE_OTHER_VERSION
         private void LoadModelAllowance(UserProfileViewModel model, Models.UserProfile domainModel)
         {
             MapDomainToModel(domainModel, model);
@@ -155,6 +152,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             b.UserAllowance.BWMediaList = (a.Allowance.FormatBW != null) ? a.Allowance.FormatBW.ToList(a.Allowance.FormatType) : PAMediaType.DefaultMediaList(a.Allowance.FormatType);
             b.UserAllowance.ColorMediaList = (a.Allowance.FormatColor != null) ? a.Allowance.FormatColor.ToList(a.Allowance.FormatType) : PAMediaType.DefaultMediaList(a.Allowance.FormatType);
         }
-#endif
     }
 }

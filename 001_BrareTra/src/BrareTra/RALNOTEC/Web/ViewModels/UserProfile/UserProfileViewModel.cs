@@ -325,6 +325,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
         public decimal Balance { get; set; }
         public decimal PostpaidBalance { get; set; }
 
+        /// <summary>
+        /// The allowance policy the form shows and whether the profile's policy overrides its
+        /// account's (UserProfileMapper's allowance maps).
+        /// </summary>
+        public UserAllowanceViewModel UserAllowance { get; set; }
+        public bool PolicyOverride { get; set; }
+    }
+
+    /// <summary>
+    /// An allowance policy on the form: the one that applies and the paper formats counted in mono
+    /// and colour.
+    /// </summary>
+    public class UserAllowanceViewModel
+    {
+        public PAAllowance DefaultPolicy { get; set; }
+        public PAAllowanceType AllowanceType { get; set; }
+        public System.Collections.Generic.List<PAMediaType> BWMediaList { get; set; }
+        public System.Collections.Generic.List<PAMediaType> ColorMediaList { get; set; }
+
         #endregion
     }
 }
