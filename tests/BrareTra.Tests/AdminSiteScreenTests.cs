@@ -1225,6 +1225,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrintersAreOfferedAsTheirNameIsTyped()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1");
+            AddPrinter("Lobby", "ps2");
+
+            var offered = (List<Printers.TypeaheadListItemViewModel>)((JsonResult)Controller<PrinterController>().TypeaheadPrinters("floor", includeAllOption: true)).Data;
+            Assert.Equal(new[] { -1, floor2 }, offered.Select(p => p.Id));
+            Assert.StartsWith("Floor2", offered[1].DisplayName);
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");

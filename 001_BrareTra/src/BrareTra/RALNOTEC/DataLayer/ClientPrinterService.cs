@@ -309,6 +309,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Update(printer);
         }
 
+        public PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging)
+        {
+            var found = Search(criteria ?? new PrinterSearchCriteria { FilterText = paging.Term, ConnectionType = (ElmeNixConnectType)(-1) }, paging, out int total);
+            return new PrinterDeviceList
+            {
+                TotalCount = total,
+                Items = found.Select(item => GetPrinterById(item.DeviceId)).Where(p => p != null).Select(p => new PrinterDeviceListItem
+                {
+                    Printer = p,
+                    PrinterName = p.Name,
+                    PrinterDescription = p.Location,
+                    DevicePortNumber = p.IpPort,
+                    Device = new PrintDevice { IPv4Address = p.IPAddress, MakeAndModel = p.ManufacturerModel, DeviceClassId = (int)BusinessLogic.PrintDeviceClass.Printer }
+                }).ToList()
+            };
+        }
+
         public void LearningUpdatePrinter(int id)
         {
             var printer = GetPrinterById(id);

@@ -155,6 +155,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        ValidateResult Update(int id, Printer changes);
 
+       /// <summary>
+       /// A page of the printers Search finds for the paging's term (criteria null: any profile and
+       /// connection), with their devices.
+       /// </summary>
+       PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging);
+
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
        /// <summary>

@@ -40,6 +40,15 @@ namespace BrareTra.RALNOTEC.Models
         public int TotalItems { get; set; }
 
         /// <summary>
+        /// The text a search looks for.
+        /// </summary>
+        public string Term { get; set; }
+
+        public int CurrentPage { get { return PageIndex; } set { PageIndex = value; } }
+
+        public int NumberOfRowsPerPage { get { return PageSize; } set { PageSize = value; } }
+
+        /// <summary>
         /// The column the grid groups by.
         /// </summary>
         public string GroupByColumn { get; set; }

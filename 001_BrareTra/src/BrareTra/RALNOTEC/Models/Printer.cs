@@ -103,6 +103,8 @@ namespace BrareTra.RALNOTEC.Models
             }
         }
 
+        public int Id => DeviceId;
+
         public int IpPort => CPortEngine.IpPort;
         public string IPAddress => CPortEngine.IpAddress;
 

@@ -11,4 +11,14 @@ namespace BrareTra.RALNOTEC.Web.Resources
         public static string PrinterColorCapabilities_Low { get { return "Low"; } }
         public static string PrinterColorCapabilities_High { get { return "High"; } }
     }
+
+    /// <summary>
+    /// Texts of the pages' lists (the printer chooser's entry for all printers).
+    /// </summary>
+    public class PageText
+    {
+        internal PageText() { }
+
+        public static string AvailableReports_AllPrinters { get { return "All printers"; } }
+    }
 }

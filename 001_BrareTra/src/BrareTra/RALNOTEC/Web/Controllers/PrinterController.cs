@@ -458,7 +458,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return PartialView("_MergePrinterModal", toMerge);
         }
-#if PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// This replaces the class-level rule: any one of these policies is enough to use the
         /// lookup, even without CanManagePrinters.
@@ -507,23 +506,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     JsonRequestBehavior.AllowGet);
         }
 
-#else
-        /// <summary>
-        /// The printers whose name, host or port hold the term, as type-ahead items (with an
-        /// "All printers" item first on request).
-        /// </summary>
-        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
-        [AjaxOnly]
-        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
-        {
-            var results = _printerService.Search(new PrinterSearchCriteria { FilterText = searchTerm, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = pageSize }, out int total)
-                .Select(p => new { Id = p.DeviceId, DisplayName = p.Name, SecondaryDisplayName = p.Host + (string.IsNullOrEmpty(p.Port) ? "" : ":" + p.Port), SupplementalData = p.ManufacturerModel }).ToList();
-            if (includeAllOption)
-                results.Insert(0, new { Id = -1, DisplayName = "All printers", SecondaryDisplayName = "", SupplementalData = "" });
-            return Json(results, JsonRequestBehavior.AllowGet);
-        }
-
-#endif
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
