@@ -36,6 +36,11 @@ namespace BrareTra.RALNOTEC.Models
         Xerox = 37,
         // the brands an embedded profile supports besides Ricoh (EmbeddedProfile CreateViewModel.SupportsEmbedded)
         Riso = 38,
-        Gestetner = 39
+        Gestetner = 39,
+        // the brands with a settings screen besides the above (EmbeddedFactory.ControllerForType, CopierListItemViewModel.Supported)
+        Kyocera = 40,
+        HughesNetwork = 41,
+        Saveq = 42,
+        Savin = 43
     }
 }

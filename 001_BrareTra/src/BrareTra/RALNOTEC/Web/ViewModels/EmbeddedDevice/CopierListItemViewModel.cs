@@ -16,7 +16,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
         public string Name { get; set; }
         public string SerialNumber { get; set; }
 
-#if EMBEDDED_DEVICE_OTHER_VERSION
         /// <summary>
         /// True only for brands ControllerForType can handle; false means opening the brand
         /// settings page would throw.
@@ -35,6 +34,5 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
                        Type == PACopierType.Savin;
             }
         }
-#endif
     }
 }
