@@ -635,6 +635,7 @@ CREATE TABLE Printer (
     DateModified          DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UserModified          NVARCHAR(128),
     PrintProfileId        INTEGER NOT NULL DEFAULT 0,
+    EnhancedColorMatchingQuality INTEGER NOT NULL DEFAULT 0,
     CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
@@ -720,7 +721,8 @@ CREATE TABLE Company (
     Passes          DECIMAL(18,4) NOT NULL DEFAULT 0,
     DefaultCMSPriceOverride INTEGER NOT NULL DEFAULT 0,
     Options_DefaultTonerCoverageModifierOption INTEGER NOT NULL DEFAULT 0,
-    Options_DefaultPaginationModifierOption    INTEGER NOT NULL DEFAULT 0
+    Options_DefaultPaginationModifierOption    INTEGER NOT NULL DEFAULT 0,
+    Options_JobsPerPage                        INTEGER NOT NULL DEFAULT 25
 );
 INSERT INTO Company (CompanyId, Name) VALUES (1, 'Default');
 
