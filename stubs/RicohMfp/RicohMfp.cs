@@ -1,71 +1,135 @@
-// Stand-in for a Ricoh MFP's DSDK servlets (the device, which can't be had): a plain HTTP server on this
-// machine for the admin site's Ricoh screen. GET /dsdk/appinfo?devinfo answers the device information
-// document (kind, model, serial number); POST /dsdk/appinfo with a multipart jarFile installs that
-// application file; POST /dsdk/appinfo?setuapppriority (appId) makes an installed application the one
-// shown first; POST /dsdk/appstart (APP_UID) starts it; POST /dsdk/appinfo?appli_delete (appId) removes
-// it. An application that isn't installed is not found (404).
+// Stand-in for a Ricoh MFP's SmartSDK services (the device, which can't be had): a plain HTTP server on this
+// machine for the admin site's Ricoh screen. GET /smartsdk/packages (the packages loaded, the serial number),
+// /smartsdk/overview (legacy settings, packages, report setting), /smartsdk/report and /smartsdk/services
+// (each loaded package's service in the index and the start/stop list, its orders from the package's
+// definition); POST /smartsdk/packages loads the cabinet posted (its Package.xml read from the stored
+// cabinet: name_version), POST /smartsdk/serviceprogram writes the entries ("Device - Enable" turns reporting
+// on or off); PUT /smartsdk/report?level=|debounce=; DELETE /smartsdk/packages?name= (not loaded: 404) and
+// /smartsdk/certificates. Its telnet (the port given) takes the administrator, the password and one
+// command: SSDK LIST (echoed, the packages listed) or SSDK DELETE "name".
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Net;
 using System.Text;
 using HttpStandIns;
 
 namespace RicohMfpStandIn
 {
-    public class RicohMfp : HttpStandIn
+    public class RicohMfp : HttpStandIn, IDisposable
     {
         private readonly string _serialNumber;
         private readonly string _model;
 
         /// <summary>
-        /// The application file installed (null: none), its id once it is given priority or
-        /// started, and whether it runs.
+        /// The SmartSDK packages loaded (name: its service's start and stop order), whether the device
+        /// reports and to which client services URL (as set on the device), and whether its client
+        /// certificates were removed.
         /// </summary>
-        public string InstalledFile { get; private set; }
-        public string ApplicationId { get; private set; }
-        public bool Started { get; private set; }
+        public Dictionary<string, (int Start, int Stop)> Packages { get; } = new Dictionary<string, (int, int)>();
+        public bool ReportEnabled { get; private set; }
+        public string ReportServiceUrl { get; set; }
+        public bool CertificatesRemoved { get; private set; }
+        private readonly TcpListener _telnet;
 
         /// <summary>
-        /// Serves at the prefix (e.g. http://127.0.0.1:18565/) as the device of that model and serial number.
+        /// Serves at the prefix (e.g. http://127.0.0.1:18565/) as the device of that model and serial
+        /// number, its telnet on that port of 127.0.0.1.
         /// </summary>
-        public RicohMfp(string prefix, string model, string serialNumber) : base(prefix)
+        public RicohMfp(string prefix, string model, string serialNumber, int telnetPort) : base(prefix)
         {
             _model = model;
             _serialNumber = serialNumber;
+            _telnet = new TcpListener(IPAddress.Loopback, telnetPort);
+            _telnet.Start();
+            new Thread(ServeTelnet) { IsBackground = true }.Start();
+        }
+
+        private void ServeTelnet()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = _telnet.AcceptTcpClient(); }
+                catch (SocketException) { return; }
+                catch (ObjectDisposedException) { return; }
+                using (client)
+                using (var reader = new StreamReader(client.GetStream(), Encoding.ASCII))
+                using (var writer = new StreamWriter(client.GetStream(), Encoding.ASCII))
+                {
+                    reader.ReadLine();
+                    reader.ReadLine();
+                    string command = reader.ReadLine() ?? "";
+                    lock (Gate)
+                    {
+                        var delete = Regex.Match(command, "^SSDK DELETE \"(.*)\"$");
+                        if (delete.Success)
+                            Packages.Remove(delete.Groups[1].Value);
+                        writer.Write(command + "\r\n" + (delete.Success ? "OK" : string.Join("\r\n", Packages.Keys)) + "\r\n");
+                    }
+                }
+            }
+        }
+
+        public new void Dispose()
+        {
+            _telnet.Stop();
+            base.Dispose();
         }
 
         protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
-            string path = request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant(), command = request.Url.Query.TrimStart('?');
+            string path = request.Url.AbsolutePath.TrimEnd('/').ToLowerInvariant();
             string body;
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-            if (path == "/dsdk/appinfo" && request.HttpMethod == "GET" && command == "devinfo")
+            AnswerSmartSdk(path, request, response, body);
+        }
+
+        private void AnswerSmartSdk(string path, HttpListenerRequest request, HttpListenerResponse response, string body)
+        {
+            string report = $"<report enabled=\"{ReportEnabled.ToString().ToLowerInvariant()}\" url=\"{ReportServiceUrl}\" level=\"Normal\" debounce=\"0\" />";
+            string packages = string.Concat(Packages.Keys.Select(p => $"<package name=\"{p}\" />"));
+            if (path == "/smartsdk/packages" && request.HttpMethod == "GET")
+                Write(response, $"<packages model=\"{_model}\" serial=\"{_serialNumber}\">{packages}</packages>");
+            else if (path == "/smartsdk/overview" && request.HttpMethod == "GET")
+                Write(response, $"<device><settings legacyLogLevel=\"2\" legacyLogDebounce=\"0\" /><packages>{packages}</packages>{report}</device>");
+            else if (path == "/smartsdk/report" && request.HttpMethod == "GET")
+                Write(response, report);
+            else if (path == "/smartsdk/services" && request.HttpMethod == "GET")
             {
-                Write(response, "<device><device-attributes><device-kind>MFP</device-kind><model>" + _model + "</model><serial-number>" + _serialNumber + "</serial-number></device-attributes></device>");
-                return;
+                string services = string.Concat(Packages.Select(p => $"<service name=\"{p.Key}\" startOrder=\"{p.Value.Start}\" stopOrder=\"{p.Value.Stop}\" />"));
+                Write(response, $"<services><index>{services}</index><startstop>{services}</startstop></services>");
             }
-            if (path == "/dsdk/appinfo" && request.HttpMethod == "POST" && command == "")
+            else if (path == "/smartsdk/packages" && request.HttpMethod == "POST")
             {
-                int name = body.IndexOf("filename=", StringComparison.Ordinal);
-                InstalledFile = name < 0 ? null : body.Substring(name + 9).Split(';', '\r')[0].Trim('"');
-                ApplicationId = null;
-                Started = false;
-                response.StatusCode = InstalledFile == null ? 400 : 200;
-                return;
+                var definition = Regex.Match(body, "<Package [^>]*/>");
+                if (!definition.Success)
+                {
+                    response.StatusCode = 400;
+                    return;
+                }
+                Func<string, string> attribute = name => Regex.Match(definition.Value, name + "=\"([^\"]*)\"").Groups[1].Value;
+                Packages[attribute("Name") + "_" + attribute("Version")] = (int.Parse(attribute("StartOrder")), int.Parse(attribute("StopOrder")));
             }
-            var form = Form(body);
-            string appId;
-            if (!form.TryGetValue(path == "/dsdk/appstart" ? "APP_UID" : "appId", out appId) || InstalledFile == null || (ApplicationId != null && appId != ApplicationId))
+            else if (path == "/smartsdk/serviceprogram" && request.HttpMethod == "POST")
             {
-                response.StatusCode = 404;
-                return;
+                var enable = Regex.Match(body, "name=\"Device - Enable\" bit=\"[^\"]*\" value=\"([^\"]*)\"");
+                if (enable.Success)
+                    ReportEnabled = enable.Groups[1].Value == "1";
             }
-            if (path == "/dsdk/appinfo" && command == "setuapppriority")
-                ApplicationId = appId;
-            else if (path == "/dsdk/appstart")
-                Started = (ApplicationId = appId) != null;
-            else if (path == "/dsdk/appinfo" && command == "appli_delete")
-                InstalledFile = ApplicationId = null;
+            else if (path == "/smartsdk/report" && request.HttpMethod == "PUT")
+                response.StatusCode = 200; // its level and debounce stay Normal and 0
+            else if (path == "/smartsdk/packages" && request.HttpMethod == "DELETE")
+            {
+                if (!Packages.Remove(request.QueryString["name"] ?? ""))
+                    response.StatusCode = 404;
+            }
+            else if (path == "/smartsdk/certificates" && request.HttpMethod == "DELETE")
+                CertificatesRemoved = true;
             else
                 response.StatusCode = 404;
         }

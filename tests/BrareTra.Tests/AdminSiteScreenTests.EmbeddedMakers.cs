@@ -53,23 +53,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task RicohDeviceIsRegisteredWithTheApplicationInstalledAndRemoved()
+        public async Task RicohDeviceIsRegisteredWithItsSmartSdkPackagesLoadedAndRemoved()
         {
             string address = ConfigurationManager.AppSettings["RicohMfpAddress"];
-            using (var mfp = new RicohMfpStandIn.RicohMfp("http://" + address + "/", "MP C3004", "RC-3004"))
+            using (var mfp = new RicohMfpStandIn.RicohMfp("http://" + address + "/", "MP C3004", "RC-3004", int.Parse(ConfigurationManager.AppSettings["RicohTelnetPort"])) { ReportServiceUrl = "http://printserver/ClientServices" })
             {
                 var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
 
-                Assert.Equal(("braretra-ricoh.jar", "1700934145", true), (mfp.InstalledFile, mfp.ApplicationId, mfp.Started));
+                Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
+                Assert.True(mfp.ReportEnabled);
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Ricoh", PACopierType.RicohEmbedded, "RC-3004"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
 
                 var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));
-                Assert.Null(mfp.InstalledFile);
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));
+                Assert.Equal((0, false, true), (mfp.Packages.Count, mfp.ReportEnabled, mfp.CertificatesRemoved));
             }
         }
 

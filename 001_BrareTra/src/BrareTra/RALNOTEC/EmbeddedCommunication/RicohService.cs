@@ -5,22 +5,17 @@ using System.Threading.Tasks;
 using NLog;
 using System.IO;
 using BrareTra.RALNOTEC.Models;
-#if RICOH_SMARTSDK_REGISTRATION
 using BrareTra.RALNOTEC.Extensions;
-#endif
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
 using BrareTra.RALNOTEC.RicohRegistration.Models;
 using System.Threading;
 using System.IO.Compression;
 using System.Collections.Generic;
-#if RICOH_SMARTSDK_REGISTRATION
 using System.Windows.Forms;
-#endif
 
 namespace BrareTra.RALNOTEC.EmbeddedCommunication {
   public partial class RicohService : IRicohService {
-#if RICOH_SMARTSDK_REGISTRATION
 
     #region Static
     private static readonly NLog.ILogger _logger = LogManager.GetCurrentClassLogger();
@@ -553,72 +548,5 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
       return query == false;
     }
     #endregion
-#else
-    private static readonly ILogger _logger = LogManager.GetCurrentClassLogger();
-
-    /// <summary>
-    /// The file of the BrareTra application package for Ricoh devices in the package folder.
-    /// </summary>
-    public const string PackageFileName = "braretra-ricoh.jar";
-
-    /// <summary>
-    /// The device's serial number, from the device information its DSDK servlet answers.
-    /// </summary>
-    public async Task<RicohInfoResult> GetSerialNumber(RicohRegInfo regInfo) {
-      var result = new RicohInfoResult();
-      using (var dsdk = DsdkOf(regInfo)) {
-        var information = await dsdk.GetDeviceInformation();
-        if (!information.Success) result.Merge(information);
-        else result.SerialNumber = information.Data.SerialNumber;
-      }
-      return result;
-    }
-
-    /// <summary>
-    /// The name, product id and version of the package (a jar holding its package document).
-    /// </summary>
-    public RicohPackageInfo GetPackageInfo(string redistributablePath, string packageName) {
-      return RicohPackageInfo.Parse(Path.Combine(redistributablePath, packageName));
-    }
-
-    /// <summary>
-    /// Installs the package's application on the device, makes it the function the device shows
-    /// first and starts it. The device's application reads its settings from the server; the
-    /// client services URL is not sent to the device.
-    /// </summary>
-    public async Task<RicohRegResult> Register(RicohRegInfo regInfo, string clientServicesUrl, string redistributablePath) {
-      var result = new RicohRegResult();
-      var package = GetPackageInfo(redistributablePath, PackageFileName);
-      if (package.ProductId == null) {
-        result.AddError($"The package {PackageFileName} holds no package document.");
-        return result;
-      }
-      using (var dsdk = DsdkOf(regInfo)) {
-        result.Merge(await dsdk.InstallApplication(Path.Combine(redistributablePath, PackageFileName)));
-        if (!result.Success) return result;
-
-        var priority = await dsdk.SetFunctionPriority(package.ProductId);
-        result.FunctionPrioritySetSuccessfully = priority.Success;
-        result.Merge(await dsdk.StartApplication(package.ProductId));
-      }
-      result.InstalledProductId = package.ProductId;
-      result.InstalledProductVersion = package.Version;
-      _logger.Info("{0} {1} installed on the Ricoh device {2}.", package.Name, package.Version, regInfo.MachineAddress);
-      return result;
-    }
-
-    /// <summary>
-    /// Removes the installed application (the package's product when none is named) from the device.
-    /// </summary>
-    public async Task<ValidateResult> Unregister(RicohRegInfo regInfo, string installedProductId, string redistributablePath) {
-      var productId = installedProductId ?? GetPackageInfo(redistributablePath, PackageFileName).ProductId;
-      using (var dsdk = DsdkOf(regInfo))
-        return await dsdk.UninstallApplication(productId);
-    }
-
-    private static RicohRegistration.DSDKManagementService DsdkOf(RicohRegInfo regInfo) {
-      return new RicohRegistration.DSDKManagementService(regInfo.MachineAddress, regInfo.AdminUsername, regInfo.AdminPassword);
-    }
-#endif
   }
 }

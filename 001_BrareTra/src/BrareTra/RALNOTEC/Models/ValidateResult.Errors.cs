@@ -28,6 +28,33 @@ namespace BrareTra.RALNOTEC.Models
             AddError(message);
         }
 
+        /// <summary>
+        /// The forms the Ricoh SmartSDK registration marks its steps in: failed with a message, or
+        /// succeeded; and a step's errors taken over into the result of the whole.
+        /// </summary>
+        public bool HasValidationErrors
+        {
+            get { return !Success; }
+        }
+
+        public void MarkAsFailed(string message)
+        {
+            AddError(message);
+            State = PAMessageState.Failed;
+        }
+
+        public void MarkAsSuccess()
+        {
+            State = Success ? PAMessageState.Success : PAMessageState.Failed;
+        }
+
+        public void AddToResults<T>(ref T results) where T : ValidateResult
+        {
+            results.Merge(this);
+            if (results.HasValidationErrors)
+                results.State = PAMessageState.Failed;
+        }
+
         public IEnumerable<string> ErrorMessages
         {
             get { return _errorList.Select(e => e.Message); }

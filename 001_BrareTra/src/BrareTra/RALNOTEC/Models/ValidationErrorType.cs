@@ -35,6 +35,8 @@ namespace BrareTra.RALNOTEC.Models
         Invalid_Twenty_Four_Hour_Password_Change_Limit,
         Invalid_Sixty_Minute_Password_Change_Limit,
         ServiceCommunicationError,
-        AppConfigurationError
+        AppConfigurationError,
+        // a device's setting that doesn't match the one registration expects
+        DataInvalid
     }
 }

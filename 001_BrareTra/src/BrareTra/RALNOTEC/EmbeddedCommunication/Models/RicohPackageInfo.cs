@@ -10,7 +10,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
   /// <summary>
   /// Ricoh Package Information
   /// </summary>
-  public class RicohPackageInfo
+  public class RicohPackageInfo : BrareTra.RALNOTEC.Models.ValidateResult
   {
     /// <summary>
     /// Ricoh package software name
@@ -46,7 +46,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     /// <summary>
     /// Default Constructor
     /// </summary>
-    private RicohPackageInfo()
+    public RicohPackageInfo()
     {
     }
 
@@ -122,6 +122,43 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     /// <summary>
     /// to string method
     /// </summary>
+    /// <summary>
+    /// A SmartSDK package's definition (its Package.xml: the Parse attributes and the service's
+    /// StartOrder and StopOrder); null when the file can't be read.
+    /// </summary>
+    public static RicohPackageInfo Deserialize(string packageDefinitionPath)
+    {
+      try
+      {
+        var package_element = XDocument.Load(packageDefinitionPath).Root;
+        return new RicohPackageInfo
+        {
+          Name = (string)package_element.Attribute("Name"),
+          Path = (string)package_element.Attribute("Path"),
+          ProductId = (string)package_element.Attribute("ProductId"),
+          Version = (string)package_element.Attribute("Version"),
+          IntStartOrder = (int?)package_element.Attribute("StartOrder") ?? 0,
+          IntStopOrder = (int?)package_element.Attribute("StopOrder") ?? 0
+        };
+      }
+      catch (Exception ex)
+      {
+        _logger.Error(ex, "The package definition {0} could not be read.", packageDefinitionPath);
+        return null;
+      }
+    }
+
+    /// <summary>
+    /// The package's cabinet (its file, name and folder), its name on the device, and the start and
+    /// stop order of its service.
+    /// </summary>
+    public FileInfo FileInfo { get; set; }
+    public string FileName { get; set; }
+    public string FilePath { get; set; }
+    public string DevicePackageName { get; set; }
+    public int IntStartOrder { get; set; }
+    public int IntStopOrder { get; set; }
+
     public override string ToString()
     {
       // Null properties format as empty text, so an unmatched package prints " version:,

@@ -36,5 +36,34 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     /// log level
     /// </summary>
     public RicohEmbeddedLogLevel LogLevel { get; set; }
+
+    /// <summary>
+    /// The device's id in the registration's log, whether its reporting is enabled, and the serial
+    /// number expected on it (none: any).
+    /// </summary>
+    public System.Guid? MfpGuid { get; set; } = System.Guid.NewGuid();
+
+    public bool Enabled { get; set; } = true;
+
+    public string SerialNumber { get; set; }
+  }
+
+  /// <summary>
+  /// The SmartSDK packages of the BrareTra application (ToName: their cabinets' name).
+  /// </summary>
+  public enum RicohPackageName
+  {
+    HD,
+    SC
+  }
+
+  /// <summary>
+  /// A package's service on the device: its start and stop order.
+  /// </summary>
+  public class RicohServiceEntry
+  {
+    public int StartOrder { get; set; }
+
+    public int StopOrder { get; set; }
   }
 }

@@ -44,6 +44,15 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
             get { return this.UsesJavaEmbedded == false; }
         }
 
+        /// <summary>
+        /// The device's legacy reporting settings, its SmartSDK packages and its report setting.
+        /// </summary>
+        public DeviceSetting DeviceSetting { get; set; }
+
+        public System.Collections.Generic.List<EmbeddedPackage> EmbeddedPackages { get; set; }
+
+        public ReportSetting ReportSetting { get; set; }
+
         #endregion
         #region Public Methods
 

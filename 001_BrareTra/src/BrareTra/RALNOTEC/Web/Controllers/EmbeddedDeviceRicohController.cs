@@ -17,6 +17,7 @@ using BrareTra.RALNOTEC.EmbeddedCommunication.Consts;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Enums;
 #endif
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
+using BrareTra.RALNOTEC.Extensions;
 #if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels;
 #endif
@@ -475,7 +476,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var copier = _embeddedService.GetEmbedded(id);
             if (copier == null || copier.Type != PACopierType.RicohEmbedded)
                 return HttpNotFound();
-            var package = _ricohService.GetPackageInfo(PackagePath(), RicohService.PackageFileName);
+            var package = _ricohService.GetPackageInfo(PackagePath(), RicohPackageName.HD.ToName());
             return PartialView("_CustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPIPOrHost = copier.Host, EmbeddedProductVersion = package.Version, EmbeddedProductType = RicohEmbeddedProductType.Xlet });
 #endif
         }
