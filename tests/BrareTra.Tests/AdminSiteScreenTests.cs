@@ -74,6 +74,10 @@ namespace BrareTra.Tests
         {
             public override int StatusCode { get; set; } = 200;
             public override bool TrySkipIisCustomErrors { get; set; }
+            public override string ContentType { get; set; }
+            public override System.Text.Encoding ContentEncoding { get; set; }
+            public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
+            public override void Write(string s) { Written.Append(s); }
         }
 
         /// <summary>
@@ -189,11 +193,19 @@ namespace BrareTra.Tests
             var form = (Profiles.UserProfileViewModel)((PartialViewResult)profiles.EditAllowances(id)).Model;
             form.Name = "Staff floor 2";
             form.ColorOverdraft = 7;
+            form.AutoAllowance = true;
+            form.AllowanceMono = 50;
             Assert.True((bool)Field(profiles.EditAllowances(id, form), "success"));
 
             var stored = _kernel.Get<IUserProfileService>().GetById(id);
             Assert.Equal("Staff floor 2", stored.Name);
             Assert.Equal(7m, stored.ColorOverDraft);
+            Assert.Equal(50m, stored.BWAllowanceDefault);
+
+            // with the automatic allowance off, saving the form resets it
+            form.AutoAllowance = false;
+            profiles.EditAllowances(id, form);
+            Assert.Equal(0m, _kernel.Get<IUserProfileService>().GetById(id).BWAllowanceDefault);
         }
 
         [Fact]
@@ -490,6 +502,7 @@ namespace BrareTra.Tests
 
                 var queue = _kernel.Get<IQueueService>().GetQueue(created.Single(), false);
                 Assert.Equal(new object[] { "Floor 3", staff, 4 }, new object[] { queue.PrintSpoolName, queue.QueueGroupId, queue.QueueServerId });
+                Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueCreateViewModel)((ViewResult)queues.ChangeSpoolPrinter(queue.QueueId)).Model).Queue.PrintSpoolName);
                 Assert.True((bool)Field(queues.ChangeSpoolPrinterAsync(queue.QueueId, "Plotter").Result, "success"));
                 Assert.Equal(BrareTra.RALNOTEC.ClientServices.SpoolPrinterStatus.Idle, ((JsonResult)queues.QueueStatusAsync(queue.QueueId).Result).Data);
                 var gone = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 9", QueueGroupId = staff, QueueServerId = 4, PcLogin = "floor9" };
@@ -569,13 +582,16 @@ namespace BrareTra.Tests
         public void QueueScreenListsQueuesWithTheirGroup()
         {
             var queues = _kernel.Get<IQueueService>();
-            queues.CreateQueue(new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" });
+            queues.CreateQueue(new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 3", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor3", QueueServerId = 4 });
 
-            var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListViewModel)((PartialViewResult)Controller<QueueController>().QueueListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel(), new PagingInfo()).Result).Model;
-            var row = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListItemViewModel)list.Items.Single();
-            Assert.Equal(new[] { "Floor 2", "Staff" }, new[] { row.PrinterSpoolName, row.Groups });
+            // each row with its printer's status as its print server reports it
+            using (SpoolServer())
+            {
+                var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListViewModel)((PartialViewResult)Controller<QueueController>().QueueListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel(), new PagingInfo()).Result).Model;
+                var row = (BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueListItemViewModel)list.Items.Single();
+                Assert.Equal(new[] { "Floor 3", "Staff", "Idle" }, new[] { row.PrinterSpoolName, row.Groups, row.Status });
+            }
             // the page (its precompiled Index) renders the list loader and new-queue form (_Modals) for the servers, and the list's filters
-            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', 'http://127.0.0.1:1/');");
             var page = (BrareTra.RALNOTEC.Web.ViewModels.Queue.IndexViewModel)((ViewResult)Controller<QueueController>().Index(4)).Model;
             Assert.Equal(new object[] { true, false, "printsrv" }, new object[] { page.HasValidQueue, page.InScheduler, page.ServerList.Single(s => s.Selected).Text });
             Assert.IsType<BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueSearchViewModel>(page.ReportFilter);
@@ -986,6 +1002,7 @@ namespace BrareTra.Tests
 
             Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
             Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+            Assert.Equal("Staff floor 2", ((BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel)((ViewResult)Controller<GroupsController>().Edit(id)).Model).Group.Name);
 
             Controller<GroupsController>().Delete(id);
             Assert.Empty(TopLevelGroups());
@@ -1112,6 +1129,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ComputersAreDeletedAndCounted()
+        {
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+
+            Assert.Equal(1, Field(Controller<ClientSettingsController>().DeleteComputers(new List<int> { computers.Get("LAB-PC").ComputerId, 999 }), "count"));
+            Assert.Null(computers.Get("LAB-PC"));
+            Assert.NotNull(computers.Get("DESK-PC"));
+        }
+
+        [Fact]
         public void ClientLogoIsStoredFromItsImageData()
         {
             Controller<ClientSettingsController>().SetClientLogo("data:image/png;base64," + Convert.ToBase64String(new byte[] { 1, 2, 3 }));
@@ -1179,6 +1208,29 @@ namespace BrareTra.Tests
             Assert.Equal(("floor2*", "ps1"), (shown.PrinterMatch.DeviceMatch, shown.PrinterMatch.HostMatch));
             Assert.Null(_kernel.Get<IPrinterService>().GetPrinterById(copy));
             Assert.Equal(new[] { "Floor2", "Lobby" }, SearchPrinters("").Select(p => p.Name));
+        }
+
+        [Fact]
+        public void TwoPrintersAreMergedAfterTheirMatchIsShown()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1"), copy = AddPrinter("Floor2", "ps2");
+
+            var asked = (Printers.BulkPrinterMergeViewModel)((PartialViewResult)Controller<PrinterController>().MergePrinterPost(new Printers.BulkPrinterMergeViewModel { SelectedPrinters = new[] { floor2, copy } })).Model;
+            Assert.Equal(50, asked.PercentMatch);
+            Assert.NotNull(_kernel.Get<IPrinterService>().GetPrinterById(copy));
+
+            Assert.Equal("_MergePrinterComplete", ((PartialViewResult)Controller<PrinterController>().MergePrinterPost(new Printers.BulkPrinterMergeViewModel { SelectedPrinters = new[] { floor2, copy }, ConfirmMerge = true })).ViewName);
+            Assert.Equal(new[] { floor2 }, SearchPrinters("").Select(p => p.DeviceId));
+            Assert.Equal(("Floor2", "ps1"), (_kernel.Get<IPrinterService>().GetPrinterById(floor2).PrinterMatch.DeviceMatch, _kernel.Get<IPrinterService>().GetPrinterById(floor2).PrinterMatch.HostMatch));
+        }
+
+        [Fact]
+        public void PrinterColourMatchingQualityIsSavedInPlace()
+        {
+            int id = AddPrinter("Floor2", "ps1");
+
+            Assert.Equal(20, Field(Controller<PrinterController>().UpdateInline(id, "EnhancedColorMatching", "20"), "ColorMatchingQuality"));
+            Assert.Equal(20, _kernel.Get<IPrinterService>().GetPrinterById(id).EnhancedColorMatchingQuality);
         }
 
         [Fact]
@@ -1293,6 +1345,9 @@ namespace BrareTra.Tests
 
         private CustomFieldImportExportController CustomFieldImports()
         {
+            // the signed-in "admin", an administrator (the inline edits check the user's policy)
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _database.Execute("INSERT INTO User (UserName, NetworkName, IsActive, DateModified, SecurityProfileId) SELECT 'admin', 'admin', 1, CURRENT_TIMESTAMP, 1 WHERE NOT EXISTS (SELECT 1 FROM User WHERE NetworkName = 'admin')");
             var imports = Controller<CustomFieldImportExportController>();
             imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
             return imports;

@@ -37,6 +37,8 @@ namespace BrareTra.RALNOTEC.Models
         ServiceCommunicationError,
         AppConfigurationError,
         // a device's setting that doesn't match the one registration expects
-        DataInvalid
+        DataInvalid,
+        // a device or record the call asked for was not found
+        NotFound
     }
 }
