@@ -103,6 +103,8 @@ namespace BrareTra.RALNOTEC.Models
             }
         }
 
+        public int Id => DeviceId;
+
         public int IpPort => CPortEngine.IpPort;
         public string IPAddress => CPortEngine.IpAddress;
 
@@ -138,6 +140,11 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public string MACAddress { get; set; }
+
+        /// <summary>
+        /// How well the printer matches colours: 0 not rated, 10 low, 20 high.
+        /// </summary>
+        public int EnhancedColorMatchingQuality { get; set; }
 
         public string Location
         {
