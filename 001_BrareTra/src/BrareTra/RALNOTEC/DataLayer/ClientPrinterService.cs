@@ -234,6 +234,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        public string CreateDisplayName(ClientServices.SpoolPrinter spool)
+        {
+            return string.IsNullOrEmpty(spool.ShareName) || spool.ShareName == spool.Name ? spool.Name : spool.Name + " (" + spool.ShareName + ")";
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();

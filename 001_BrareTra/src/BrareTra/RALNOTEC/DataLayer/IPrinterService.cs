@@ -62,6 +62,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take);
 
        /// <summary>
+       /// The name a print server's printer is shown by: its name, and its share name when it is
+       /// shared under another one.
+       /// </summary>
+       string CreateDisplayName(ClientServices.SpoolPrinter spool);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);

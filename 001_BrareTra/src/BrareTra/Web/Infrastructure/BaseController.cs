@@ -27,6 +27,14 @@ namespace BrareTra.Web.Infrastructure
         private SiteUser _currentUser;
 
         /// <summary>
+        /// The user a create, update or delete is made for (CurrentUser), as the change log records it.
+        /// </summary>
+        protected SiteUser GetCrudContext()
+        {
+            return CurrentUser;
+        }
+
+        /// <summary>
         /// The signed-in user as the secure and release services take it: found in the users given by network
         /// name, else PIN; id -1 when none is.
         /// </summary>

@@ -1842,7 +1842,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return result;
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Get queue name from selected printer.
 		/// </summary>
@@ -1853,6 +1852,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return this.printerService.CreateDisplayName(spool);
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		private async Task<List<string>> GenerateServerListAsync(ApiServer server, string newQueueName = "", int serverId = 0)
 		{
 			var deviceName = server.displayName;
@@ -2292,12 +2292,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 		}
 
+		#endregion
+#endif
 		private void SettingsChangeLogger(IList<string> settingChanges)
 		{
 			var changeLogger = new SettingChangeLogger(null, null, GetCrudContext());
 			changeLogger.Save(settingChanges);
 		}
-		#endregion
+#if QUEUE_SPOOLER_SERVERS
 
 
 		#region Remote Print Service
