@@ -193,11 +193,19 @@ namespace BrareTra.Tests
             var form = (Profiles.UserProfileViewModel)((PartialViewResult)profiles.EditAllowances(id)).Model;
             form.Name = "Staff floor 2";
             form.ColorOverdraft = 7;
+            form.AutoAllowance = true;
+            form.AllowanceMono = 50;
             Assert.True((bool)Field(profiles.EditAllowances(id, form), "success"));
 
             var stored = _kernel.Get<IUserProfileService>().GetById(id);
             Assert.Equal("Staff floor 2", stored.Name);
             Assert.Equal(7m, stored.ColorOverDraft);
+            Assert.Equal(50m, stored.BWAllowanceDefault);
+
+            // with the automatic allowance off, saving the form resets it
+            form.AutoAllowance = false;
+            profiles.EditAllowances(id, form);
+            Assert.Equal(0m, _kernel.Get<IUserProfileService>().GetById(id).BWAllowanceDefault);
         }
 
         [Fact]
@@ -994,6 +1002,7 @@ namespace BrareTra.Tests
 
             Controller<GroupsController>().Edit(new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel { Group = new BrareTra.RALNOTEC.Web.ViewModels.Group.GroupListItemViewModel { GroupId = id, Name = "Staff floor 2", Type = PAGroupMembershipType.User } });
             Assert.Equal(new[] { "Staff floor 2" }, TopLevelGroups().Select(g => g.Name));
+            Assert.Equal("Staff floor 2", ((BrareTra.RALNOTEC.Web.ViewModels.Group.GroupViewModel)((ViewResult)Controller<GroupsController>().Edit(id)).Model).Group.Name);
 
             Controller<GroupsController>().Delete(id);
             Assert.Empty(TopLevelGroups());
@@ -1225,6 +1234,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrintersAreOfferedAsTheirNameIsTyped()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1");
+            AddPrinter("Lobby", "ps2");
+
+            var offered = (List<Printers.TypeaheadListItemViewModel>)((JsonResult)Controller<PrinterController>().TypeaheadPrinters("floor", includeAllOption: true)).Data;
+            Assert.Equal(new[] { -1, floor2 }, offered.Select(p => p.Id));
+            Assert.StartsWith("Floor2", offered[1].DisplayName);
+        }
+
+        [Fact]
         public void PrinterIsDeleted()
         {
             int id = AddPrinter("Floor2", "ps1");
@@ -1336,6 +1356,9 @@ namespace BrareTra.Tests
 
         private CustomFieldImportExportController CustomFieldImports()
         {
+            // the signed-in "admin", an administrator (the inline edits check the user's policy)
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _database.Execute("INSERT INTO User (UserName, NetworkName, IsActive, DateModified, SecurityProfileId) SELECT 'admin', 'admin', 1, CURRENT_TIMESTAMP, 1 WHERE NOT EXISTS (SELECT 1 FROM User WHERE NetworkName = 'admin')");
             var imports = Controller<CustomFieldImportExportController>();
             imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, new RouteCollection());
             return imports;
