@@ -1129,11 +1129,13 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void ComputersAreDeletedAndCounted()
+        public void ComputersAreListedByNameAndDeleted()
         {
             var computers = _kernel.Get<IComputerService>();
             computers.AddUpdate("LAB-PC", "7.1");
             computers.AddUpdate("DESK-PC", "7.1");
+            var listed = (ComputerListViewModel)((PartialViewResult)Controller<ClientSettingsController>().ComputerList("LAB", new PagingInfo())).Model;
+            Assert.Equal(new[] { "LAB-PC" }, listed.Computers.Select(c => c.Name));
 
             Assert.Equal(1, Field(Controller<ClientSettingsController>().DeleteComputers(new List<int> { computers.Get("LAB-PC").ComputerId, 999 }), "count"));
             Assert.Null(computers.Get("LAB-PC"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.Models;
 
@@ -106,6 +107,25 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             Write(r => ids.ForEach(r.Delete));
             return new ValidateResult();
+        }
+
+        public List<Computer> List(PagingInfo pageInfo, out int totalCount)
+        {
+            if (!string.IsNullOrEmpty(pageInfo.Term))
+                return SearchComputers(pageInfo.Term, pageInfo, out totalCount);
+            var all = Read(r => r.ListAll());
+            totalCount = all.Count;
+            return all.OrderBy(c => c.Name).Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+        }
+
+        public Computer GetComputerForEdit(int id, System.Security.Principal.IIdentity user)
+        {
+            return Get(id);
+        }
+
+        public bool CanAlsoApprove(System.Security.Principal.IIdentity user, int id)
+        {
+            return false;
         }
 
         public int Delete(List<int> ids, int? userId)

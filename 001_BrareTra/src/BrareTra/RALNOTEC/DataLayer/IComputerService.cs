@@ -55,5 +55,20 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// Deletes the computers of the list that exist (userId: the user deleting them, for the log); answers how many went.
 		/// </summary>
 		int Delete(List<int> ids, int? userId);
+
+		/// <summary>
+		/// The computers whose name holds the paging's Term (none: all), ordered by name, a page of them.
+		/// </summary>
+		List<BrareTra.RALNOTEC.Models.Computer> List(PagingInfo pageInfo, out int totalCount);
+
+		/// <summary>
+		/// The computer to edit (an administrator edits any computer).
+		/// </summary>
+		BrareTra.RALNOTEC.Models.Computer GetComputerForEdit(int id, System.Security.Principal.IIdentity user);
+
+		/// <summary>
+		/// Whether the user may also approve the computer: this program's computers need no approval (false).
+		/// </summary>
+		bool CanAlsoApprove(System.Security.Principal.IIdentity user, int id);
 	}
 }

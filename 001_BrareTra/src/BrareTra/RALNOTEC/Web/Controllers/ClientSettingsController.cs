@@ -95,7 +95,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
-#if CLIENT_SETTINGS_TABLE
         [HttpGet]
         public ActionResult EditComputer(int id)
         {
@@ -104,6 +103,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View(vm);
         }
 
+#if CLIENT_SETTINGS_TABLE
         [AjaxOrChildActionOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -121,16 +121,40 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             });
         }
 
+#else
+        /// <summary>
+        /// Saves the settings of one computer (its name stays as the client reported it).
+        /// </summary>
+        [AjaxOrChildActionOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult EditComputer(ComputerViewModel toUpdate)
+        {
+            var computer = _computerService.Get(toUpdate.ComputerId);
+            computer.AuthOption = (PAAuthenticationOption)toUpdate.AuthOption;
+            computer.DisconnectedOption = (PADisconnectedOption)toUpdate.DisconnectedOption;
+            computer.DisableAutoUpdate = toUpdate.DisableAutoUpdate;
+            var result = _computerService.Update(computer);
+
+            return Json(new
+            {
+                success = result.Success,
+                errors = result.Errors.Select(e => e.Message)
+            });
+        }
+
+#endif
         [HttpGet]
         public ActionResult EditComputers()
         {
             var computers = _computerService.List(new PagingInfo { PageSize = int.MaxValue }, out int total);
             var vm = (from c in computers
-                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.Id)))
+                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.ComputerId)))
                       .ToList();
             return PartialView("_EditComputerList", vm);
         }
 
+#if CLIENT_SETTINGS_TABLE
         [AjaxOrChildActionOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -189,63 +213,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_EditComputerList", vm);
         }
 
-        [AjaxOrChildActionOnly]
-        [HttpGet]
-        public ActionResult ComputerList(string filter, PagingInfo pagingInfo)
-        {
-            // when pageSize == 0 -> no paging at all
-            if (pagingInfo.PageSize <= 0) pagingInfo.PageSize = int.MaxValue;
-
-            var computers = _computerService.List(pagingInfo, out int total);
-            var vm = (from c in computers
-                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.Id)))
-                      .ToList();
-            return PartialView("Index", new ComputerListViewModel() { Computers = vm, CanApprove = AppLogic.Instance.CanApprove(User.Identity), PagingInfo = pagingInfo, Filter = filter, Total = total });
-        }
-
 #else
-        /// <summary>
-        /// A computer's page: the client settings kept for that computer (authentication,
-        /// disconnected jobs, automatic update).
-        /// </summary>
-        [HttpGet]
-        public ActionResult EditComputer(int id)
-        {
-            return View(ComputerViewModelOf(_computerService.Get(id)));
-        }
-
-        /// <summary>
-        /// Saves the settings of one computer (its name stays as the client reported it).
-        /// </summary>
-        [AjaxOrChildActionOnly]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        public ActionResult EditComputer(ComputerViewModel toUpdate)
-        {
-            var computer = _computerService.Get(toUpdate.ComputerId);
-            computer.AuthOption = (PAAuthenticationOption)toUpdate.AuthOption;
-            computer.DisconnectedOption = (PADisconnectedOption)toUpdate.DisconnectedOption;
-            computer.DisableAutoUpdate = toUpdate.DisableAutoUpdate;
-            var result = _computerService.Update(computer);
-
-            return Json(new
-            {
-                success = result.Success,
-                errors = result.Errors.Select(e => e.Message)
-            });
-        }
-
-        /// <summary>
-        /// The form that changes several computers at once: the computers whose name holds the
-        /// filter (none without one), with the choices.
-        /// </summary>
-        [HttpGet]
-        public ActionResult EditComputers()
-        {
-            var computers = _computerService.SearchComputers(Request.QueryString["filter"], new PagingInfo { PageSize = int.MaxValue }, out int total);
-            return PartialView("_EditComputerList", computers.Select(ComputerViewModelOf).ToList());
-        }
-
         /// <summary>
         /// Applies the changes to each computer: the authentication and disconnected options where
         /// they are 0 or more (-1: no change), automatic update by BatchDisableAutoUpdateOption (0:
@@ -269,7 +237,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     computer.DisableAutoUpdate = changes.BatchDisableAutoUpdateOption == 1;
 
                 var result = _computerService.Update(computer);
-                vm.Add(ComputerViewModelOf(computer));
+                vm.Add(new ComputerViewModel(computer, false));
                 if (!result.Success)
                     break;
             }
@@ -277,29 +245,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_EditComputerList", vm);
         }
 
-        /// <summary>
-        /// The computers whose name holds the filter, a page of them (page size 0: all).
-        /// </summary>
+#endif
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ComputerList(string filter, PagingInfo pagingInfo)
         {
+            // when pageSize == 0 -> no paging at all
             if (pagingInfo.PageSize <= 0) pagingInfo.PageSize = int.MaxValue;
 
-            var computers = _computerService.SearchComputers(filter, pagingInfo, out int total);
-            return PartialView("ComputerList", new PA7WebGridPage { Info = pagingInfo, Items = computers.Select(ComputerViewModelOf).ToList(), TotalItemCount = total });
+            pagingInfo.Term = filter;
+            var computers = _computerService.List(pagingInfo, out int total);
+            var vm = (from c in computers
+                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.ComputerId)))
+                      .ToList();
+            return PartialView("Index", new ComputerListViewModel() { Computers = vm, CanApprove = AppLogic.Instance.CanApprove(User.Identity), PagingInfo = pagingInfo, Filter = filter, Total = total });
         }
 
-        private ComputerViewModel ComputerViewModelOf(Computer computer)
-        {
-            var vm = new ComputerMapper().MapToModel(computer);
-            vm.AuthOptionsList = Enum.GetValues(typeof(PAAuthenticationOption)).Cast<PAAuthenticationOption>().Take((int)PAAuthenticationOption.Standard)
-                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.AuthOption }).ToList();
-            vm.DisconnectedOptionsList = Enum.GetValues(typeof(PADisconnectedOption)).Cast<PADisconnectedOption>()
-                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.DisconnectedOption }).ToList();
-            return vm;
-        }
-#endif
         [AjaxOrChildActionOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]

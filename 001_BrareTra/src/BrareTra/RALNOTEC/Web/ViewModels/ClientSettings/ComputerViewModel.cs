@@ -1,12 +1,32 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
 {
     public class ComputerViewModel
     {
+        public ComputerViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The computer's settings with the choices of its options, and whether the user may also approve it.
+        /// </summary>
+        public ComputerViewModel(Models.Computer computer, bool canApprove)
+        {
+            new ComputerMapper().MapToModel(this, computer);
+            CanApprove = canApprove;
+            AuthOptionsList = Enum.GetValues(typeof(Models.PAAuthenticationOption)).Cast<Models.PAAuthenticationOption>().Take((int)Models.PAAuthenticationOption.Standard)
+                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.AuthOption }).ToList();
+            DisconnectedOptionsList = Enum.GetValues(typeof(Models.PADisconnectedOption)).Cast<Models.PADisconnectedOption>()
+                .Select(o => new SelectListItem { Value = ((int)o).ToString(), Text = o.ToString(), Selected = o == computer.DisconnectedOption }).ToList();
+        }
+
         #region Properties
+
+        public bool CanApprove { get; set; }
 
         public int ComputerId { get; set; }
 
@@ -29,7 +49,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
         public int BatchDisableAutoUpdateOption { get; set; }
 
         /// <summary>
-        /// Dropdown sources for the matching int options above; none are populated by this class.
+        /// Dropdown sources for the matching int options above; the constructor from a computer fills the first two.
         /// </summary>
         public List<SelectListItem> AuthOptionsList { get; set; }
 
