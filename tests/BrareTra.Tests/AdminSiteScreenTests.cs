@@ -1129,11 +1129,13 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void ComputersAreDeletedAndCounted()
+        public void ComputersAreListedByNameAndDeleted()
         {
             var computers = _kernel.Get<IComputerService>();
             computers.AddUpdate("LAB-PC", "7.1");
             computers.AddUpdate("DESK-PC", "7.1");
+            var listed = (ComputerListViewModel)((PartialViewResult)Controller<ClientSettingsController>().ComputerList("LAB", new PagingInfo())).Model;
+            Assert.Equal(new[] { "LAB-PC" }, listed.Computers.Select(c => c.Name));
 
             Assert.Equal(1, Field(Controller<ClientSettingsController>().DeleteComputers(new List<int> { computers.Get("LAB-PC").ComputerId, 999 }), "count"));
             Assert.Null(computers.Get("LAB-PC"));
@@ -1231,6 +1233,17 @@ namespace BrareTra.Tests
 
             Assert.Equal(20, Field(Controller<PrinterController>().UpdateInline(id, "EnhancedColorMatching", "20"), "ColorMatchingQuality"));
             Assert.Equal(20, _kernel.Get<IPrinterService>().GetPrinterById(id).EnhancedColorMatchingQuality);
+        }
+
+        [Fact]
+        public void PrintersAreOfferedAsTheirNameIsTyped()
+        {
+            int floor2 = AddPrinter("Floor2", "ps1");
+            AddPrinter("Lobby", "ps2");
+
+            var offered = (List<Printers.TypeaheadListItemViewModel>)((JsonResult)Controller<PrinterController>().TypeaheadPrinters("floor", includeAllOption: true)).Data;
+            Assert.Equal(new[] { -1, floor2 }, offered.Select(p => p.Id));
+            Assert.StartsWith("Floor2", offered[1].DisplayName);
         }
 
         [Fact]

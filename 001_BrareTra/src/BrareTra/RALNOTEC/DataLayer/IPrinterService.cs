@@ -62,6 +62,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        System.Threading.Tasks.Task<APIResult<ClientServices.SpoolPrinterSearchResult>> SearchAsync(ApiServer server, object userSettings, string search, int skip, int take);
 
        /// <summary>
+       /// The name a print server's printer is shown by: its name, and its share name when it is
+       /// shared under another one.
+       /// </summary>
+       string CreateDisplayName(ClientServices.SpoolPrinter spool);
+
+       /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>
        List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount);
@@ -154,6 +160,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// The stored printer takes the changed field an inline edit carries (its colour matching quality).
        /// </summary>
        ValidateResult Update(int id, Printer changes);
+
+       /// <summary>
+       /// A page of the printers Search finds for the paging's term (criteria null: any profile and
+       /// connection), with their devices.
+       /// </summary>
+       PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging);
 
        void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
 
