@@ -410,6 +410,9 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v));
             Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Put, "printapi/customfields/values/search", token, new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 1000 }).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Put, "printapi/customfields/values/search", null, search).StatusCode);
+            var byCode = JObject.Parse(Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=ACME-2", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal("ACME-2", (string)byCode["Code"]);
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=NONE", token).StatusCode);
         }
 
         private class RootRequestContext : System.Web.HttpContextBase
@@ -443,7 +446,18 @@ namespace BrareTra.Tests
             var info = JObject.Parse(Send(HttpMethod.Get, "printapi/users/info", token).Content.ReadAsStringAsync().Result);
             Assert.Empty((JArray)info["Groups"]);
             Assert.Empty((JArray)info["LastUsedValues"]);
+            Assert.Equal("jsmith|True|False", info["Username"] + "|" + info["IsInternalUser"] + "|" + info["IsAdministrator"]);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/users/info", null).StatusCode);
+        }
+
+        [Fact]
+        public void SignedInClientSetsItsPINPasswordAndRegistersACard()
+        {
+            var token = SignIn(0);
+
+            Assert.True((bool)JObject.Parse(Send(HttpMethod.Post, "printapi/users/setpinpassword", token, "n3wpass").Content.ReadAsStringAsync().Result)["Success"]);
+            Assert.Equal("\"jsmith\"", Send(HttpMethod.Post, "printapi/users/registercard", token, new { UserCard = "CARD-9", Password = "n3wpass" }).Content.ReadAsStringAsync().Result);
+            Assert.NotNull(Token("grant_type", "password", "username", "CARD-9", "password", "n3wpass")["access_token"]);
         }
 
         [Fact]

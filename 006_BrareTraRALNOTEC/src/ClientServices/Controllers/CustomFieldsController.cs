@@ -93,13 +93,12 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             if (string.IsNullOrWhiteSpace(code))
                 return Search(new CustomFieldValueSearch { FieldId = fieldId, PageSize = 1, SearchFor = code });
 
-#if CLIENT_API_OTHER_VERSION
 
             CompleteCustomField field = _fieldService.GetCompleteCustomFieldById(fieldId);
             // User fields are looked up through the custom field search instead of the
             // tracking-code data source, returning at most one match.
             if (field.SourceField.FieldDataTypeId == (int)PACustomFieldType.User)
-                return Search(new CustomFieldValueSearch { FieldId = fieldId, MaximumResults = 1, SearchTerm = code });
+                return Search(new CustomFieldValueSearch { FieldId = fieldId, PageSize = 1, SearchFor = code });
 
             // The data source is built from the complete field so the ExternalCode lookup runs
             // against that field's own source.
@@ -112,12 +111,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             // A match is a TrackingCode rather than a CustomFieldValue, so it needs its own
             // mapping into the client shape.
             return Ok(SafeMapper.Map<TrackingCode, ClientCustomFieldValue>(value));
-#else
-            CustomFieldValue value = _fieldService.GetFieldValue(fieldId, parentValueId, code, false);
-            if (value == null)
-                return NotFound();
-            return Ok(SafeMapper.Map<CustomFieldValue, ClientCustomFieldValue>(value));
-#endif
         }
 
         /// <summary>

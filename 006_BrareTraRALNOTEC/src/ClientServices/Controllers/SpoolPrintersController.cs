@@ -4,9 +4,7 @@ using System.Web.Http;
 using BrareTra.RALNOTEC.DataLayer;
 using System.Data.SqlClient;
 using BrareTra.RALNOTEC.Models;
-#if CLIENT_API_OTHER_VERSION
 using BrareTra.RALNOTEC.OfflineLogging;
-#endif
 
 namespace BrareTra.RALNOTEC.ClientServices.Controllers {
   [NoPerformance]
@@ -58,13 +56,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers {
       // The service search may return loose matches; only exact printer name or host name matches
       // are kept, compared case-sensitively.
       var spoolPrinters =results.Where(p => p.PrinterName == criteria.SearchFor || p.PrinterHostName == criteria.SearchFor).ToList();
-#if CLIENT_API_OTHER_VERSION
       if(criteria.ExcludeGlobalPrinters) {
         // Drops printers whose queues are all global; a printer with no queues is also dropped,
         // because All is true on an empty list.
         spoolPrinters = spoolPrinters.Where(p => !p.Queues.All(q=>q.IsGlobalQueue)).ToList();
       }
-#endif
       return Ok(spoolPrinters);
     }
     #endregion

@@ -28,6 +28,14 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             _groupService = groupService;
         }
 
+        private User _activeUser;
+
+        /// <summary>The signed-in user, read once per request, so a change to it is saved with SaveUser.</summary>
+        private User GetActiveUser()
+        {
+            return _activeUser ?? (_activeUser = _userService.GetById(CurrentUser.UserId, true));
+        }
+
         [Authorize]
         public IHttpActionResult Get()
         {
@@ -38,7 +46,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Authorize]
         public IHttpActionResult GetInfo()
         {
-#if CLIENT_API_OTHER_VERSION
             try
             {
                 User user = GetActiveUser();
@@ -84,19 +91,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
                 InternalErrorResponseMessage.ThrowHttpResponseException(Request, string.Format("Error occured while processing request from User #{0}", GetActiveUser().ID), ex);
                 return InternalServerError();
             }
-#else
-            // The signed-in user's groups and last used custom field values, as the print client
-            // shows them.
-            User user = _userService.GetById(CurrentUser.UserId, true);
-            if (user == null)
-                return NotFound();
-            _logger.Debug("Returning user info for {0}", user.NetworkName);
-            return Ok(new UserInfo
-            {
-                Groups = _groupService.ListMembershipsForUser(user.UserId).Select(g => g.GroupId).ToList(),
-                LastUsedValues = _userService.GetLastUsedValues(user.UserId),
-            });
-#endif
         }
 
         [Authorize]
@@ -119,7 +113,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         {
             // A null or empty password is rejected before any user lookup, returning a failed
             // result with no message.
-#if CLIENT_API_OTHER_VERSION
             if (string.IsNullOrEmpty(newPassword))
                 return new ResultWithError(false, string.Empty);
 
@@ -137,12 +130,6 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             }
 
             return new ResultWithError(result, result ? string.Empty : "Error setting user PIN");
-#else
-            if (string.IsNullOrEmpty(newPassword))
-                return BadRequest();
-            _logger.Debug("Setting PIN password for user {0}", CurrentUser.UserId);
-            return ValidateActionResult(_userService.SetPINPassword(CurrentUser.UserId, newPassword, false));
-#endif
         }
 
         [HttpPost]
@@ -153,21 +140,16 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             if (credentials == null)
                 return BadRequest();
 
-#if CLIENT_API_OTHER_VERSION
             string username;
             // Success returns the username produced by the service; any failure is reported as 409
             // Conflict.
             return _userService.RegisterCard(credentials.UserCard, credentials.Password, out username) ? Ok(username) : (IHttpActionResult)Conflict();
-#else
-            return _userService.RegisterCard(CurrentUser.UserId, credentials.UserCard, credentials.Password).Success ? Ok(CurrentUser.NetworkName) : (IHttpActionResult)Conflict();
-#endif
         }
 
         /// <summary>
         /// Builds the client payload from the stored user, while the role flags come from the
         /// claims identity when there is one.
         /// </summary>
-#if CLIENT_API_OTHER_VERSION
         private UserInfo PopulateUserInfo(User dataUser)
         {
             _logger.Debug("Populating user info");
@@ -183,6 +165,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             returnUserInfo.AccountBalance = dataUser.AccountBalance;
             returnUserInfo.Session = GetUserSessionToken();
             returnUserInfo.Settings = _settingsService.GetClientSettings();
+            returnUserInfo.Groups = _groupService.ListMembershipsForUser(dataUser.UserId).Select(g => g.GroupId).ToList();
+            returnUserInfo.LastUsedValues = _userService.GetLastUsedValues(dataUser.UserId);
 
             User user;
             // For claims identities the user is rebuilt from the claims with the group service, so
@@ -209,6 +193,5 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
             return returnUserInfo;
         }
-#endif
     }
 }

@@ -20,6 +20,8 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         public bool ExcludeQueues { get; set; } = true;
         public PagingInfo PagingInfo { get; set; }
+        /// <summary>Leaves out the printers whose queues are all hub (global) queues.</summary>
+        public bool ExcludeGlobalPrinters { get; set; }
     }
 
     public class SpoolPrinterSearchResult

@@ -315,5 +315,21 @@ return (TotalBWBalance < jobCalcs.TotalCost);
 			get { return _lastUsedValues; }
 			set { _lastUsedValues = value; }
 		}
+
+		/// <summary>
+		/// The signed-in user as users/info answers it (UsersController.PopulateUserInfo).
+		/// </summary>
+		public int ID { get; set; }
+		public string Username { get; set; }
+		public string Name { get; set; }
+		public string TrackingNumbe { get; set; }
+		public decimal AccountBalance { get; set; }
+		public string Session { get; set; }
+		public BrareTra.RALNOTEC.Models.ClientSettings Settings { get; set; }
+		public bool IsAdministrator { get; set; }
+		public bool IsInternalUser { get; set; }
+		public bool IsDomainUser { get; set; }
+		public bool IsAnonymous { get; set; }
+		public string Alias { get; set; }
 	}
 }

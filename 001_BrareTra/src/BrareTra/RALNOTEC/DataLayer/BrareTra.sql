@@ -41,6 +41,7 @@ CREATE TABLE User (
     GoogleEmailAddresses    NVARCHAR(1024),
     DateLastPrint           DATETIME,
     DateLastActivity        DATETIME,
+    LastClientVersion       NVARCHAR(64),
     DateModified            DATETIME NOT NULL,
     UserModified            NVARCHAR(128),
     UserProfileId           INTEGER NOT NULL DEFAULT 0,

@@ -145,6 +145,18 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListAllFieldValues(fieldId, parentValueId));
         }
 
+        public CompleteCustomField GetCompleteCustomFieldById(int fieldId)
+        {
+            CustomField field = GetField(fieldId);
+            return field == null ? null : new CompleteCustomField { SourceField = field };
+        }
+
+        public TrackingCode GetTrackingCodeForFieldByCode(IPACustomFieldDataSource source, string code)
+        {
+            CustomFieldValue value = Read(r => r.ListAllFieldValues(source.FieldId)).FirstOrDefault(v => v.Code == code && v.IsActive);
+            return value == null ? null : Common.SafeMapper.Map<CustomFieldValue, TrackingCode>(value);
+        }
+
         public int CountFieldValues(int fieldId, int parentValueId = 0)
         {
             return Read(r => r.CountFieldValues(fieldId, parentValueId));

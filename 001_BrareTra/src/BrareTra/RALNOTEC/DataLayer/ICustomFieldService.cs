@@ -140,6 +140,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId);
 
+        /// <summary>
+        /// The field with the source of its values (null for an unknown field), and the active value
+        /// of a source with the code, under any parent value (null when none has it).
+        /// </summary>
+        CompleteCustomField GetCompleteCustomFieldById(int fieldId);
+        TrackingCode GetTrackingCodeForFieldByCode(IPACustomFieldDataSource source, string code);
+
 
 
 

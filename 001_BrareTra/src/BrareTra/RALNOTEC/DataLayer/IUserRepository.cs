@@ -60,6 +60,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         void UpdateLastActivity(int userId, DateTime? lastActivity = null);
 
+        void UpdateLastClientVersion(int userId, string version);
+
         /// <summary>
         /// A null time records the current time.
         /// </summary>

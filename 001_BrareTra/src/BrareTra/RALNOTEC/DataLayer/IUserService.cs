@@ -311,6 +311,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="cardData"></param>
         /// <param name="cardPassword">If a password is required for cards, it must be supplied on the initial card import.</param>
         ValidateResult RegisterCard(int userId, string cardData, string cardPassword = null);
+
+        /// <summary>
+        /// The client web API's user calls (UsersController): the card of a smart-card sign-in
+        /// registered to the user (IsNew when this call did it) and its PIN; the PIN password set;
+        /// the user saved; the desktop client version it signed in with; the user's reference of a
+        /// type in an outside system.
+        /// </summary>
+        UserCard AddCardIfNeeded(User user, string cardNumber);
+        /// <summary>The card registered to the signed-in user (the request's principal), answering the user's network name.</summary>
+        bool RegisterCard(string cardData, string cardPassword, out string username);
+        void SetUserCardPIN(User user, string cardNumber, string pin);
+        bool SetUserPassword(User user, string password);
+        ValidateResult SaveUser(User user);
+        void UpdateLastClientVersion(User user, string version);
+        string GetUserAliasByType(int userId, string aliasType);
         #endregion
 
         #region Groups

@@ -290,6 +290,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                 stored.DateLastActivity = lastActivity ?? DateTime.Now;
         }
 
+        public void UpdateLastClientVersion(int userId, string version)
+        {
+            User stored = DbContext.Users.Find(userId);
+            if (stored != null)
+                stored.LastClientVersion = version;
+        }
+
         public void UpdateLastPrint(int userId, DateTime? lastPrintTime = null)
         {
             User stored = DbContext.Users.Find(userId);

@@ -421,6 +421,57 @@ namespace BrareTra.RALNOTEC.DataLayer
                 Write(r => r.SetPINPassword(userId, cardPassword, false));
             return result;
         }
+
+        public bool RegisterCard(string cardData, string cardPassword, out string username)
+        {
+            int userId;
+            int.TryParse(System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value, out userId);
+            User user = GetById(userId, false);
+            username = user?.NetworkName;
+            return user != null && RegisterCard(userId, cardData, cardPassword).Success;
+        }
+
+        public UserCard AddCardIfNeeded(User user, string cardNumber)
+        {
+            bool isNew = user.CardData != cardNumber && RegisterCard(user.UserId, cardNumber).Success;
+            if (isNew)
+                user.CardData = cardNumber;
+            return new UserCard { CardNumber = cardNumber, IsNew = isNew };
+        }
+
+        /// <summary>A user holds one card, whose PIN is the user's PIN.</summary>
+        public void SetUserCardPIN(User user, string cardNumber, string pin)
+        {
+            if (user.CardData != cardNumber)
+                return;
+            user.PIN = pin;
+            UpdateUser(user);
+        }
+
+        public bool SetUserPassword(User user, string password)
+        {
+            return SetPINPassword(user.UserId, password, false).Success;
+        }
+
+        public ValidateResult SaveUser(User user)
+        {
+            return UpdateUser(user);
+        }
+
+        public void UpdateLastClientVersion(User user, string version)
+        {
+            if (user != null && !string.IsNullOrEmpty(version) && user.LastClientVersion != version)
+                Write(r => r.UpdateLastClientVersion(user.UserId, version));
+        }
+
+        /// <summary>
+        /// ACCMGMT_REF, the account-management reference, is the key outside systems and imports
+        /// know the user by (UniqueKey); no other type is kept.
+        /// </summary>
+        public string GetUserAliasByType(int userId, string aliasType)
+        {
+            return aliasType == "ACCMGMT_REF" ? GetById(userId, false)?.UniqueKey : null;
+        }
         #endregion
 
         #region Groups

@@ -139,6 +139,9 @@ namespace BrareTra.RALNOTEC.Models
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public string Name => _Caption;
 
+        /// <summary>The field's type as a number (CompleteCustomField.SourceField).</summary>
+        public int FieldDataTypeId => (int)FieldType;
+
         /// <summary>
         /// The field's place among the job's fields (ListPosition) as the job page names it.
         /// </summary>

@@ -169,6 +169,9 @@ namespace BrareTra.RALNOTEC.Models
         /// Jobs of the queue go to the anonymous user; guests may print to it.
         /// </summary>
         public bool NoUserAnonymous { get; set; }
+
+        /// <summary>A hub queue, which serves every queue group (Queue.IsCommunityHub).</summary>
+        public bool IsGlobalQueue { get; set; }
         public bool AllowGuestJobs { get; set; }
 
         /// <summary>

@@ -41,6 +41,8 @@ namespace BrareTra.RALNOTEC.Models
         //a plain text field (i.e. no storage space is needed in the db)
         Linked = 4, //field value links to another field value for advanced value setting
         // free text held to a set of allowed values; its values are shown by their code
-        ConstrainedText = 5
+        ConstrainedText = 5,
+        // values naming users: the client web API finds a value by code through the value search
+        User = 6
     }
 }

@@ -123,8 +123,40 @@ namespace BrareTra.RALNOTEC.Models
             return (jobCalcs.PhysicalBWPages > BWAllowanceBalance || jobCalcs.PhysicalColorPages > ColorAllowanceBalance);
         }
 
+        /// <summary>
+        /// The names the client web API (UsersController) reads the user by: its id, user name, account
+        /// number, balance and reset flag; the desktop client version it last signed in with (column).
+        /// </summary>
+        public int ID => UserId;
+        public string Username => UserName;
+        public string TrackingNumber => AccountNo;
+        public decimal AccountBalance => BalanceAvailable;
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool MustSetPassword { get { return MustResetPINPassword; } set { MustResetPINPassword = value; } }
+        public string LastClientVersion { get; set; }
+
+        /// <summary>The anonymous user, a domain (Windows NT or Active Directory) user, else one of this program's.</summary>
+        public AuthenticationTypes AuthenticationType =>
+            UserId == Constants.AnonymousUserId ? AuthenticationTypes.Anonymous
+            : NetworkType == PANetworkType.ActiveDirectory || NetworkType == PANetworkType.WindowsNT ? AuthenticationTypes.DomainUser
+            : AuthenticationTypes.Internal;
+
         protected internal int UserProfileId { get; set; }
         protected internal int SecurityProfileId { get; set; }
+    }
+
+    public enum AuthenticationTypes
+    {
+        Internal,
+        DomainUser,
+        Anonymous
+    }
+
+    /// <summary>A card as AddCardIfNeeded leaves it: IsNew when this call registered it to the user.</summary>
+    public class UserCard
+    {
+        public string CardNumber { get; set; }
+        public bool IsNew { get; set; }
     }
 
 }

@@ -71,6 +71,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 PhysicalPrinterId = PrinterId ?? 0,
                 PrinterSpoolName = PrintSpoolName,
                 Offline = Offline,
+                IsGlobalQueue = IsCommunityHub,
                 GoogleCloudPrinterId = GoogleId,
                 SupportsGoogleCloudPrint = GoogleAdded,
                 GoogleCloudAutoCreated = GoogleAutoCreated,
