@@ -36,6 +36,8 @@ namespace BrareTra.RALNOTEC.Models
         Invalid_Sixty_Minute_Password_Change_Limit,
         ServiceCommunicationError,
         AppConfigurationError,
+        // a device's setting that doesn't match the one registration expects
+        DataInvalid,
         // a device or record the call asked for was not found
         NotFound
     }
