@@ -132,8 +132,8 @@ namespace BrareTra.Tests
             var run = (ViewResult)Controller<JobController>().Edit(id);
             var model = (BrareTra.RALNOTEC.Web.ViewModels.Job.IndexViewModel)run.Model;
             Assert.Equal("Index", run.ViewName);
-            Assert.Equal(new object[] { admin, new DateTime(2026, 11, 30) }, new object[] { model.ActiveSearchCriteria.UserId, model.ActiveSearchCriteria.CustomToDate });
-            Assert.Equal("Mine", model.SavedJobSearchCriteriaForUser.Single().Name);
+            Assert.Equal(new object[] { admin, new DateTime(2026, 11, 30), "Mine" }, new object[] { model.Search.User.UserId, model.Search.End, model.SearchCriteriaName });
+            Assert.Equal("plan.pdf", model.SearchResult.Items.Single().DocumentName);
             var list = (JobSearchCriteriasViewModel)((PartialViewResult)Controller<JobController>().GetSavedSearchCriteria("MI")).Model;
             Assert.Equal("Mine", list.SavedFilters.Single().Name);
         }

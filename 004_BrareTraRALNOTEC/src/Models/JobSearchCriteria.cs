@@ -71,6 +71,13 @@ public int JobSearchCriteriaId { get;  set; }
         /// </summary>
         public JobSearchCriteriaVisibility Visibility { get; set; }
 
+        /// <summary>
+        /// The search as the job page runs it, with the records its filters name (the saved searches'
+        /// service fills it as it reads the search; not stored).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public JobSearch Search { get; set; }
+
         #endregion Properties
 
         #region Methods

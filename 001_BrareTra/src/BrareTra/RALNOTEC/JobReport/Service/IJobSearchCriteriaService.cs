@@ -15,5 +15,13 @@ namespace BrareTra.RALNOTEC.JobReport.Service
         /// (NewestToOldest: last changed first; else by name); the pager's TotalItems set.
         /// </summary>
         List<JobSearchCriteria> GetJobSearchCriteriaForUser(int userId, PagingInfo pager, string searchTerm);
+        /// <summary>
+        /// The saved search (as GetById, its Search filled) to run again.
+        /// </summary>
+        JobSearchCriteria GetJobSearchCriteria(int id);
+        /// <summary>
+        /// The first page (the search's page size) of the jobs the search finds, newest first.
+        /// </summary>
+        PaginatedResults<JobListItem> GetJobSearchResults(JobSearchCriteria criteria);
     }
 }

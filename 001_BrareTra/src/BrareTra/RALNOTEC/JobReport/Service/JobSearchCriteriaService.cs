@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.Models;
 using Newtonsoft.Json;
 
@@ -51,6 +52,25 @@ namespace BrareTra.RALNOTEC.JobReport.Service
                 .Select(Load).OrderBy(c => c.Name).ToList();
         }
 
+        public JobSearchCriteria GetJobSearchCriteria(int id)
+        {
+            return GetById(id);
+        }
+
+        public PaginatedResults<JobListItem> GetJobSearchResults(JobSearchCriteria criteria)
+        {
+            int total;
+            var pager = new PagingInfo { PageIndex = 0, PageSize = criteria.Search != null && criteria.Search.PageSize > 0 ? criteria.Search.PageSize : 25 };
+            var columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
+                .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
+            List<JobListItem> jobs = new JobSearchService().SearchDetail(criteria, columns, pager, out total).Select(j => new JobListItem
+            {
+                JobId = j.JobId ?? 0, DatePrinted = Convert.ToDateTime(j["DatePrinted"]), UserName = Convert.ToString(j["UserName"]), DocumentName = Convert.ToString(j["DocumentName"]),
+                PhysicalPages = Convert.ToInt32(j["PhysicalPages"] ?? 0), TotalCost = Convert.ToDecimal(j["TotalCost"] ?? 0m)
+            }).ToList();
+            return new PaginatedResults<JobListItem> { Items = jobs, TotalItems = total, PageNumber = 1, PageSize = pager.PageSize };
+        }
+
         public List<JobSearchCriteria> GetJobSearchCriteriaForUser(int userId, PagingInfo pager, string searchTerm)
         {
             List<JobSearchCriteria> found = ListAllForUser(userId).Where(c => c.Name.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
@@ -91,7 +111,7 @@ namespace BrareTra.RALNOTEC.JobReport.Service
         /// <summary>
         /// The stored search with its criteria read back from the blob.
         /// </summary>
-        private static JobSearchCriteria Load(JobSearchCriteria stored)
+        private JobSearchCriteria Load(JobSearchCriteria stored)
         {
             if (stored == null || string.IsNullOrEmpty(stored.JobSearchCriteriaBlob))
                 return stored;
@@ -103,7 +123,39 @@ namespace BrareTra.RALNOTEC.JobReport.Service
             criteria.CompanyId = stored.CompanyId;
             criteria.UserModified = stored.UserModified;
             criteria.DateModified = stored.DateModified;
+            criteria.Search = ToJobSearch(criteria);
             return criteria;
+        }
+
+        /// <summary>
+        /// The search as the job page runs it: its printed range (a relative one as of now), the records
+        /// its user, group, printer and printer group name, colour and simplex (duplex No) jobs, its
+        /// company's page size.
+        /// </summary>
+        private JobSearch ToJobSearch(JobSearchCriteria criteria)
+        {
+            var range = criteria.RangeType == PADateRangeType.Custom || criteria.RangeType == PADateRangeType.All ? null : new DateRangeCalculator().CalculateDateRange(criteria.RangeType);
+            using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
+            {
+                var db = unitOfWork.DataContext;
+                Printer printer = criteria.PrinterId.HasValue ? db.Printers.Find(criteria.PrinterId.Value) : null;
+                Group printerGroup = criteria.PrinterGroupId.HasValue ? db.Groups.Find(criteria.PrinterGroupId.Value) : null;
+                return new JobSearch
+                {
+                    CompanyID = criteria.CompanyId ?? 0,
+                    JobStart = range != null ? range.StartDate : criteria.RangeType == PADateRangeType.Custom ? criteria.DatePrintedStart : null,
+                    End = range != null ? range.EndDate : criteria.RangeType == PADateRangeType.Custom ? criteria.DatePrintedEnd : null,
+                    IsColor = criteria.ColorDevice.HasValue ? criteria.ColorDevice == PABasicFilter.Yes : (bool?)null,
+                    IsSimplex = criteria.DuplexDevice.HasValue ? criteria.DuplexDevice == PABasicFilter.No : (bool?)null,
+                    User = criteria.UserId.HasValue ? db.Users.Find(criteria.UserId.Value) : null,
+                    Group = criteria.UserGroupId.HasValue ? db.Groups.Find(criteria.UserGroupId.Value) : null,
+                    JobType = criteria.JobType,
+                    PrintersList = printer == null ? null : new List<Printer> { printer },
+                    JobGroupList = printerGroup == null ? null : new List<Group> { printerGroup },
+                    PageNumber = 1,
+                    PageSize = (criteria.CompanyId.HasValue ? db.Companies.Find(criteria.CompanyId.Value) : null)?.Options.JobsPerPage ?? 25
+                };
+            }
         }
     }
 }

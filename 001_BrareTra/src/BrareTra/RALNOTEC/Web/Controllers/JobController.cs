@@ -55,8 +55,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult Edit(int id)
         {
-#if JOB_SEARCH_OTHER_VERSION
             JobSearchCriteria selectedSearch = _jobSearchCriteriaService.GetJobSearchCriteria(id);
+            if (selectedSearch == null || selectedSearch.OwnerUserId != User.IntId())
+                throw new ArgumentOutOfRangeException("id");
             JobSearch selectedSearchCriteria = ModelConverter(selectedSearch);
             PaginatedResults<JobListItem> results = _jobSearchCriteriaService.GetJobSearchResults(selectedSearch);
             IndexViewModel model = new IndexViewModel
@@ -68,18 +69,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ResultView = (JobListView)selectedSearchCriteria.ResultView
             };
             return View("Index", model);
-#else
-            // The saved search is run again: the job search page with its criteria.
-            JobSearchCriteria selectedSearch = _jobSearchCriteriaService.GetById(id);
-            if (selectedSearch == null || selectedSearch.OwnerUserId != User.IntId())
-                throw new ArgumentOutOfRangeException("id");
-            IndexViewModel model = new IndexViewModel
-            {
-                ActiveSearchCriteria = ModelConverter(selectedSearch),
-                SavedJobSearchCriteriaForUser = _jobSearchCriteriaService.ListAllForUser(selectedSearch.OwnerUserId).Select(ModelConverter).ToList()
-            };
-            return View("Index", model);
-#endif
         }
         [AjaxOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         [HttpPost, ValidateAntiForgeryToken]
@@ -431,15 +420,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private JobSearchCriteriaViewModel ModelConverter(JobSearchCriteria jobSearchObject)
         {
-#if JOB_SEARCH_OTHER_VERSION
             var jobSearchViewModel = new JobSearchCriteriaViewModel()
             {
-                JobSearchCriteriaID = jobSearchObject.JobSearchCriteriaID,
+                JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId,
                 Company = _companyService.GetCompany(jobSearchObject.Search.CompanyID),
                 Name = jobSearchObject.Name,
                 Owner = new User()
                 {
-                    UserID = jobSearchObject.OwnerID
+                    UserId = jobSearchObject.OwnerUserId
                 },
                 Visibility = jobSearchObject.Visibility,
                 CompanyId = jobSearchObject.Search.CompanyID,
@@ -463,10 +451,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             if (jobSearchObject.Search.Group != null)
-                jobSearchViewModel.Group = new KeyValuePair<int, string>(jobSearchObject.Search.Group.GroupID, jobSearchObject.Search.Group.GroupName);
+                jobSearchViewModel.Group = new KeyValuePair<int, string>(jobSearchObject.Search.Group.GroupId, jobSearchObject.Search.Group.Name);
 
             if (jobSearchObject.Search.User != null)
-                jobSearchViewModel.User = new KeyValuePair<int, string>(jobSearchObject.Search.User.UserID, jobSearchObject.Search.User.UserName);
+                jobSearchViewModel.User = new KeyValuePair<int, string>(jobSearchObject.Search.User.UserId, jobSearchObject.Search.User.UserName);
 
             if (jobSearchObject.Search.CompanyList != null)
             {
@@ -474,7 +462,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] companyIds = new int[jobSearchObject.Search.CompanyList.Count()];
                 foreach (var item in jobSearchObject.Search.CompanyList)
                 {
-                    companyIds[counter - 1] = item.CompanyID;
+                    companyIds[counter - 1] = item.CompanyId;
                     ++counter;
                 }
                 jobSearchViewModel.CompanyTypeaheadData = companyIds;
@@ -486,7 +474,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] groupIds = new int[jobSearchObject.Search.JobGroupList.Count()];
                 foreach (var item in jobSearchObject.Search.JobGroupList)
                 {
-                    groupIds[counter - 1] = item.GroupID;
+                    groupIds[counter - 1] = item.GroupId;
                     ++counter;
                 }
                 jobSearchViewModel.GroupTypeaheadData = groupIds;
@@ -498,7 +486,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] userIds = new int[jobSearchObject.Search.JobUserList.Count()];
                 foreach (var item in jobSearchObject.Search.JobUserList)
                 {
-                    userIds[counter - 1] = item.UserID;
+                    userIds[counter - 1] = item.UserId;
                     ++counter;
                 }
                 jobSearchViewModel.UsersTypeaheadData = userIds;
@@ -510,7 +498,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] printerIds = new int[jobSearchObject.Search.PrintersList.Count()];
                 foreach (var item in jobSearchObject.Search.PrintersList)
                 {
-                    printerIds[counter - 1] = item.PrinterID;
+                    printerIds[counter - 1] = item.PrinterId;
                     ++counter;
                 }
                 jobSearchViewModel.PrinterTypeaheadData = printerIds;
@@ -522,21 +510,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] copierIds = new int[jobSearchObject.Search.CopiersList.Count()];
                 foreach (var item in jobSearchObject.Search.CopiersList)
                 {
-                    copierIds[counter - 1] = item.PrinterID;
+                    copierIds[counter - 1] = item.PrinterId;
                     ++counter;
                 }
                 jobSearchViewModel.CopierTypeaheadData = copierIds;
             }
             return jobSearchViewModel;
-#else
-            JobSearchCriteriaViewModel jobSearchViewModel = ToSearchCriteriaViewModel(jobSearchObject);
-            jobSearchViewModel.JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId;
-            jobSearchViewModel.Name = jobSearchObject.Name;
-            jobSearchViewModel.OwnerUserId = jobSearchObject.OwnerUserId;
-            jobSearchViewModel.UserModified = jobSearchObject.UserModified;
-            jobSearchViewModel.DateModified = jobSearchObject.DateModified;
-            return jobSearchViewModel;
-#endif
         }
 
         /// <summary>

@@ -56,5 +56,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
                 this.savedJobSearchCriteriaForUser = value;
             }
         }
+    
+        /// <summary>
+        /// A saved search run again (JobController.Edit): the search as the page runs it, the first page
+        /// of the jobs it finds, the saved search and its name, and the result view it asks for.
+        /// </summary>
+        public Models.JobSearch Search { get; set; }
+        public Models.PaginatedResults<Models.JobListItem> SearchResult { get; set; }
+        public Models.JobSearchCriteria SearchCriteria { get; set; }
+        public string SearchCriteriaName { get; set; }
+        public JobListView ResultView { get; set; }
+    }
+
+    /// <summary>
+    /// How a search's jobs are listed: each job (the job search's detail list) or summed up.
+    /// </summary>
+    public enum JobListView
+    {
+        Detail,
+        Summary
     }
 }

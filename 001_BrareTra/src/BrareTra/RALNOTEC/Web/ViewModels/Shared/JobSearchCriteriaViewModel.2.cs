@@ -5,6 +5,7 @@ using JobSearchCriteria = BrareTra.RALNOTEC.WebResources.Job.JobSearchCriteria;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
 
@@ -86,6 +87,60 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 
         /// <summary>The search the panel runs (its hidden action).</summary>
         public string SearchStatus { get; set; }
+
+        /// <summary>
+        /// A saved search as the job page runs it (JobController.ModelConverter from its JobSearch): its
+        /// company and owner, who sees it, the printed range, colour and simplex jobs, the user and group
+        /// (id, name; a fill type 1 none, 2 one), the ids of its companies, groups, users, printers and
+        /// copiers, and the page's settings.
+        /// </summary>
+        public Models.Company Company { get; set; }
+        public Models.User Owner { get; set; }
+        public JobSearchCriteriaVisibility Visibility { get; set; }
+        public DateTime? StartRange { get; set; }
+        public DateTime? EndRange { get; set; }
+        public bool? IsColour { get; set; }
+        public bool? IsSimplex { get; set; }
+        public int GroupFillType { get; set; }
+        public int UserFillType { get; set; }
+        public KeyValuePair<int, string> Group { get; set; }
+        public KeyValuePair<int, string> User { get; set; }
+        public int? JobStatus { get; set; }
+        public PAJobType? OriginalJobType { get; set; }
+        public bool ActiveUser { get; set; }
+        public int PageSize { get; set; }
+        public int PageNumber { get; set; }
+        public int ResultView { get; set; }
+        public string SortField { get; set; }
+        public string SortOrder { get; set; }
+        public string Status { get; set; }
+        public bool TextView { get; set; }
+        public int[] CompanyTypeaheadData { get; set; }
+        public int[] GroupTypeaheadData { get; set; }
+        public int[] UsersTypeaheadData { get; set; }
+        public int[] PrinterTypeaheadData { get; set; }
+        public int[] CopierTypeaheadData { get; set; }
+
+        /// <summary>
+        /// The job search the form's saved search stands for (its ids; the records by id only).
+        /// </summary>
+        public static implicit operator JobSearch(JobSearchCriteriaViewModel model)
+        {
+            return new JobSearch
+            {
+                CompanyID = model.CompanyId ?? 0, JobStart = model.StartRange, End = model.EndRange, IsColor = model.IsColour, IsSimplex = model.IsSimplex,
+                Group = model.GroupFillType == 2 ? new Models.Group { GroupId = model.Group.Key, Name = model.Group.Value } : null,
+                User = model.UserFillType == 2 ? new Models.User { UserId = model.User.Key, UserName = model.User.Value } : null,
+                JobStatus = model.JobStatus, JobType = model.JobType, OriginalJobType = model.OriginalJobType, ActiveUser = model.ActiveUser,
+                PageSize = model.PageSize, PageNumber = model.PageNumber, ResultView = model.ResultView, SortField = model.SortField, SortOrder = model.SortOrder,
+                Status = model.Status, TextView = model.TextView,
+                CompanyList = model.CompanyTypeaheadData?.Select(id => new Models.Company { CompanyId = id }).ToList(),
+                JobGroupList = model.GroupTypeaheadData?.Select(id => new Models.Group { GroupId = id }).ToList(),
+                JobUserList = model.UsersTypeaheadData?.Select(id => new Models.User { UserId = id }).ToList(),
+                PrintersList = model.PrinterTypeaheadData?.Select(id => new Models.Printer { DeviceId = id }).ToList(),
+                CopiersList = model.CopierTypeaheadData?.Select(id => new Models.Printer { DeviceId = id }).ToList()
+            };
+        }
     }
 
     /// <summary>A box or choice of the pending job search panel: its key, heading and value.</summary>
