@@ -348,178 +348,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return PartialView("_BulkPrinterDelete", toDelete);
         }
-        [HttpGet]
-        [AjaxOnly]
-        public ActionResult MergePrinter(BulkPrinterMergeViewModel toUpdate)
-        {
-            toUpdate.TextFilter = string.Empty;
-            // A merge needs exactly two printers; anything else gives an error and no accuracy is
-            // worked out.
-            if (toUpdate.SelectedPrinters == null || toUpdate.SelectedPrinters.Length != 2)
-            {
-                ModelState.AddModelError("NoMerge", "MergePrinter_Error1");
-            }
-            else
-            {
-                toUpdate.PercentMatch = _printerService.GetPrinterMatchAccuracy(toUpdate.SelectedPrinters[0],
-                    toUpdate.SelectedPrinters[1]);
-            }
-            return PartialView("_MergePrinterModal", toUpdate);
-        }
-
-        [HttpPost]
-        [ActionName("MergePrinter")]
-        [AjaxOnly]
-        [ValidateAntiForgeryToken]
-        public ActionResult MergePrinterPost(BulkPrinterMergeViewModel toMerge)
-        {
-            // SelectedPrinters is indexed here without the count check done in the GET action, so
-            // the posted model has to hold at least two ids.
-            if (ModelState.IsValid)
-            {
-                // Without confirmation nothing is merged; the match percentage is worked out again
-                // so the modal can ask the user to confirm.
-                if (toMerge.ConfirmMerge)
-                {
-                    // The first selected printer is passed first, and only it gets the learning
-                    // updates after a successful merge.
-                    var result = _printerService.MergePrinters(toMerge.SelectedPrinters[0],
-                        toMerge.SelectedPrinters[1]);
-                    if (result.IsSuccess)
-                    {
-                        _printerService.LearningUpdatePrinter(toMerge.SelectedPrinters[0]);
-                        _printerService.LearningUpdatePrinterProfile(toMerge.SelectedPrinters[0]);
-
-                        return PartialView("_MergePrinterComplete");
-                    }
-                    ModelState.AddModelError("ValidateResult", result);
-                }
-                else
-                {
-                    toMerge.PercentMatch = _printerService.GetPrinterMatchAccuracy(toMerge.SelectedPrinters[0],
-                        toMerge.SelectedPrinters[1]);
-                }
-            }
-            return PartialView("_MergePrinterModal", toMerge);
-        }
-        /// <summary>
-        /// This replaces the class-level rule: any one of these policies is enough to use the
-        /// lookup, even without CanManagePrinters.
-        /// </summary>
-        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
-        [AjaxOnly]
-        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
-        {
-            var results = _printerService.List(null, new PagingInfo
-            {
-                Term = searchTerm,
-                CurrentPage = 0,
-                NumberOfRowsPerPage = pageSize
-            }).Items.Select(pl =>
-            {
-                var item = new TypeaheadListItemViewModel
-                {
-                    Id = pl.Printer.Id,
-                    DisplayName = $"{pl.PrinterName} - {pl.PrinterDescription}",
-                    SecondaryDisplayName = $"{pl.Device.IPv4Address}:{pl.DevicePortNumber}",
-                    SupplementalData = pl.Device.MakeAndModel,
-                    SupplementalInfoTooltip = pl.Device.FirmwareVersion
-                };
-                // For WSD printers the IP:port text is replaced with the WSD alias as the
-                // secondary label.
-                if ((pl.Device.DeviceClassId == (int) BusinessLogic.PrintDeviceClass.Printer) && (pl.Device.SupplementalDeviceClassID == (int) PrinterDeviceType.WSD))
-                    item.SecondaryDisplayName = pl.Device.WSDAlias;
-
-                return item;
-            }).ToList();
-
-            if (includeAllOption)
-            {
-                // The "All printers" entry uses Id -1 and is put first, ahead of the search
-                // results.
-                results.Insert(0, new TypeaheadListItemViewModel
-                {
-                    Id = -1,
-                    DisplayName = Resources.PageText.AvailableReports_AllPrinters,
-                    SupplementalData = string.Empty
-                });
-            }
-            return
-                Json(
-                    results,
-                    JsonRequestBehavior.AllowGet);
-        }
-
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        [AjaxOnly]
-        public ActionResult UpdateInline(int id, string name, string value)
-        {
-            if (name == "EnhancedColorMatching")
-            {
-                // int.Parse throws on a non-numeric value, so a bad inline value fails the request
-                // instead of returning a validation message.
-                var enhancedColorMatching = int.Parse(value);
-                int? currentProfile = null;
-                var device = _printerService.Get(id);
-                if (device != null)
-                {
-                    device.EnhancedColorMatchingQuality = enhancedColorMatching;
-                    currentProfile = device.PrinterProfileId;
-                    // Old errors from binding id/name/value are cleared so that only the
-                    // validation of the changed printer decides the outcome.
-                    ModelState.Clear();
-                    TryValidateModel(device);
-                }
-                var validationResult = new ValidateResult();
-                if (ModelState.IsValid)
-                {
-                    // Only EnhancedColorMatchingQuality is set on the update model, so the other
-                    // fields sent to the service are left at their defaults.
-                    var updateResult = _printerService.Update(id, new Models.Printer { EnhancedColorMatchingQuality = enhancedColorMatching });
-                    if (updateResult.IsSuccess && (device != null))
-                    {
-                        _printerService.LearningUpdatePrinter(id);
-                        // currentProfile was read from the same object before Update, so this only
-                        // differs if the update changed device.PrinterProfileId on that object.
-                        if (currentProfile != device.PrinterProfileId)
-                            _printerService.LearningUpdatePrinterProfile(id);
-
-                        return Json(
-                            new
-                            {
-                                ColorMatchingQuality = enhancedColorMatching,
-                                updateResult.HasWarning,
-                                HasAlarm = updateResult.HasAlarm(),
-                                Messages = updateResult.Messages.Where(x => x.Value != null).Select(x => x.Value)
-                            },
-                            JsonRequestBehavior.AllowGet);
-                    }
-
-                    validationResult = updateResult;
-                }
-                // Every failure, including an unknown id, comes back as 404 with the validation
-                // HTML in the status text.
-                return
-                    HttpNotFound(
-                        string.Format(@"Update errors: \r\n{0}",
-                            validationResult.GetHtml()));
-            }
-
-            return HttpNotFound(@"There are no fields specified to update");
-        }
-        [HttpGet]
-        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
-        [AjaxOnly]
-        public ActionResult PrinterSelect(string search)
-        {
-            return PartialView("_PrinterSearch", new SelectPrinterDevicesViewModel
-            {
-                SearchText = search
-            });
-        }
-
-
 #else
         /// <summary>
         /// The form that changes several printers: the printer profiles to choose from.
@@ -575,35 +403,111 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_BulkPrinterDelete", toDelete);
         }
 
-        /// <summary>
-        /// The merge form: the printers to merge and the one they are merged into.
-        /// </summary>
+#endif
         [HttpGet]
         [AjaxOnly]
         public ActionResult MergePrinter(BulkPrinterMergeViewModel toUpdate)
         {
-            var printers = PrintersOf(toUpdate.SerializedPrinterIdList).Select(p => p.DeviceId).Concat(toUpdate.PrintersToMerge ?? new List<int>()).Distinct().ToList();
-            toUpdate.MergeFrom = printers.Where(id => id != toUpdate.MergeTo).Select(ListItemOf).ToList();
-            toUpdate.MergeToDevice = toUpdate.MergeTo > 0 ? ListItemOf(toUpdate.MergeTo) : null;
+            toUpdate.TextFilter = string.Empty;
+            // A merge needs exactly two printers; anything else gives an error and no accuracy is
+            // worked out.
+            if (toUpdate.SelectedPrinters == null || toUpdate.SelectedPrinters.Length != 2)
+            {
+                ModelState.AddModelError("NoMerge", "MergePrinter_Error1");
+            }
+            else
+            {
+                toUpdate.PercentMatch = _printerService.GetPrinterMatchAccuracy(toUpdate.SelectedPrinters[0],
+                    toUpdate.SelectedPrinters[1]);
+            }
             return PartialView("_MergePrinterModal", toUpdate);
         }
 
-        /// <summary>
-        /// Merges each printer to merge into the one chosen (the data layer's merge).
-        /// </summary>
         [HttpPost]
         [ActionName("MergePrinter")]
         [AjaxOnly]
         [ValidateAntiForgeryToken]
         public ActionResult MergePrinterPost(BulkPrinterMergeViewModel toMerge)
         {
-            if (toMerge.MergeTo <= 0 || toMerge.PrintersToMerge == null || !toMerge.PrintersToMerge.Any(id => id != toMerge.MergeTo))
-                return Json(new { success = false, errors = new[] { "Choose the printers to merge and the printer they are merged into." } });
-            foreach (var id in toMerge.PrintersToMerge.Where(id => id != toMerge.MergeTo))
-                _printerService.MergePrinter(id, toMerge.MergeTo, ElmeNixMergeType.Manual);
-            return Json(new { success = true });
+            // SelectedPrinters is indexed here without the count check done in the GET action, so
+            // the posted model has to hold at least two ids.
+            if (ModelState.IsValid)
+            {
+                // Without confirmation nothing is merged; the match percentage is worked out again
+                // so the modal can ask the user to confirm.
+                if (toMerge.ConfirmMerge)
+                {
+                    // The first selected printer is passed first, and only it gets the learning
+                    // updates after a successful merge.
+                    var result = _printerService.MergePrinters(toMerge.SelectedPrinters[0],
+                        toMerge.SelectedPrinters[1]);
+                    if (result.IsSuccess)
+                    {
+                        _printerService.LearningUpdatePrinter(toMerge.SelectedPrinters[0]);
+                        _printerService.LearningUpdatePrinterProfile(toMerge.SelectedPrinters[0]);
+
+                        return PartialView("_MergePrinterComplete");
+                    }
+                    ModelState.AddModelError("ValidateResult", result);
+                }
+                else
+                {
+                    toMerge.PercentMatch = _printerService.GetPrinterMatchAccuracy(toMerge.SelectedPrinters[0],
+                        toMerge.SelectedPrinters[1]);
+                }
+            }
+            return PartialView("_MergePrinterModal", toMerge);
+        }
+#if PRINTER_DEVICE_PROPERTIES
+        /// <summary>
+        /// This replaces the class-level rule: any one of these policies is enough to use the
+        /// lookup, even without CanManagePrinters.
+        /// </summary>
+        [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
+        [AjaxOnly]
+        public ActionResult TypeaheadPrinters(string searchTerm, bool includeAllOption = false, int pageSize = 25)
+        {
+            var results = _printerService.List(null, new PagingInfo
+            {
+                Term = searchTerm,
+                CurrentPage = 0,
+                NumberOfRowsPerPage = pageSize
+            }).Items.Select(pl =>
+            {
+                var item = new TypeaheadListItemViewModel
+                {
+                    Id = pl.Printer.Id,
+                    DisplayName = $"{pl.PrinterName} - {pl.PrinterDescription}",
+                    SecondaryDisplayName = $"{pl.Device.IPv4Address}:{pl.DevicePortNumber}",
+                    SupplementalData = pl.Device.MakeAndModel,
+                    SupplementalInfoTooltip = pl.Device.FirmwareVersion
+                };
+                // For WSD printers the IP:port text is replaced with the WSD alias as the
+                // secondary label.
+                if ((pl.Device.DeviceClassId == (int) BusinessLogic.PrintDeviceClass.Printer) && (pl.Device.SupplementalDeviceClassID == (int) PrinterDeviceType.WSD))
+                    item.SecondaryDisplayName = pl.Device.WSDAlias;
+
+                return item;
+            }).ToList();
+
+            if (includeAllOption)
+            {
+                // The "All printers" entry uses Id -1 and is put first, ahead of the search
+                // results.
+                results.Insert(0, new TypeaheadListItemViewModel
+                {
+                    Id = -1,
+                    DisplayName = Resources.PageText.AvailableReports_AllPrinters,
+                    SupplementalData = string.Empty
+                });
+            }
+            return
+                Json(
+                    results,
+                    JsonRequestBehavior.AllowGet);
         }
 
+#else
         /// <summary>
         /// The printers whose name, host or port hold the term, as type-ahead items (with an
         /// "All printers" item first on request).
@@ -619,55 +523,83 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(results, JsonRequestBehavior.AllowGet);
         }
 
-        /// <summary>
-        /// One of a printer's fields saved in place (name, asset number, location, account, model,
-        /// printer profile).
-        /// </summary>
+#endif
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            var printer = _printerService.GetPrinterById(id);
-            if (printer == null)
-                return HttpNotFound();
-            switch (name)
+            if (name == "EnhancedColorMatching")
             {
-                case "Name": printer.Name = value; break;
-                case "AssetNumber": printer.AssetNumber = value; break;
-                case "Location": printer.Location = value; break;
-                case "AccountNo": printer.AccountNo = value; break;
-                case "ManufacturerModel": printer.ManufacturerModel = value; break;
-                case "PrinterProfileId": printer.PrintProfileId = int.Parse(value); break;
-                default: return HttpNotFound("There are no fields specified to update");
-            }
-            var result = _printerService.Update(printer);
-            return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-        }
+                // int.Parse throws on a non-numeric value, so a bad inline value fails the request
+                // instead of returning a validation message.
+                var enhancedColorMatching = int.Parse(value);
+                int? currentProfile = null;
+                var device = _printerService.GetPrinterById(id);
+                if (device != null)
+                {
+                    device.EnhancedColorMatchingQuality = enhancedColorMatching;
+                    currentProfile = device.PrintProfileId;
+                    // Old errors from binding id/name/value are cleared so that only the
+                    // validation of the changed printer decides the outcome.
+                    ModelState.Clear();
+                    TryValidateModel(device);
+                }
+                var validationResult = new ValidateResult();
+                if (ModelState.IsValid)
+                {
+                    // Only EnhancedColorMatchingQuality is set on the update model, so the other
+                    // fields sent to the service are left at their defaults.
+                    var updateResult = _printerService.Update(id, new Models.Printer { EnhancedColorMatchingQuality = enhancedColorMatching });
+                    if (updateResult.IsSuccess && (device != null))
+                    {
+                        _printerService.LearningUpdatePrinter(id);
+                        // currentProfile was read from the same object before Update, so this only
+                        // differs if the update changed device.PrinterProfileId on that object.
+                        if (currentProfile != device.PrintProfileId)
+                            _printerService.LearningUpdatePrinterProfile(id);
 
-        /// <summary>
-        /// The printers the search finds, to choose one from.
-        /// </summary>
+                        return Json(
+                            new
+                            {
+                                ColorMatchingQuality = enhancedColorMatching,
+                                updateResult.HasWarning,
+                                HasAlarm = updateResult.HasAlarm(),
+                                Messages = updateResult.Messages.Where(x => x.Message != null).Select(x => x.Message)
+                            },
+                            JsonRequestBehavior.AllowGet);
+                    }
+
+                    validationResult = updateResult;
+                }
+                // Every failure, including an unknown id, comes back as 404 with the validation
+                // HTML in the status text.
+                return
+                    HttpNotFound(
+                        string.Format(@"Update errors: \r\n{0}",
+                            validationResult.GetHtml()));
+            }
+
+            return HttpNotFound(@"There are no fields specified to update");
+        }
         [HttpGet]
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageUsers | PAPolicies.CanViewReports | PAPolicies.CanManageSecureJobs | PAPolicies.CanManageJobAccounting, AnyPolicy = true)]
         [AjaxOnly]
         public ActionResult PrinterSelect(string search)
         {
-            return PartialView("_PrinterSearch", _printerService.Search(new PrinterSearchCriteria { FilterText = search, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = 50 }, out int total));
+            return PartialView("_PrinterSearch", new SelectPrinterDevicesViewModel
+            {
+                SearchText = search
+            });
         }
 
+#if !PRINTER_DEVICE_PROPERTIES
         /// <summary>
         /// The printers of a list of ids separated by commas.
         /// </summary>
         private List<Models.Printer> PrintersOf(string serializedIds)
         {
             return (serializedIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => _printerService.GetPrinterById(int.Parse(id))).Where(p => p != null).ToList();
-        }
-
-        private PrinterListItem ListItemOf(int id)
-        {
-            var printer = _printerService.GetPrinterById(id);
-            return new PrinterListItem { DeviceId = printer.DeviceId, Name = printer.Name, Host = printer.Host, Port = printer.Port, ManufacturerModel = printer.ManufacturerModel };
         }
 
 #endif
