@@ -1,7 +1,5 @@
 using BrareTra.RALNOTEC.Common;
-#if JOB_REPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.Common.Extensions;
-#endif
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using System.ComponentModel.DataAnnotations;
