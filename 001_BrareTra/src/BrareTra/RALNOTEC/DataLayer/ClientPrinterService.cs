@@ -234,6 +234,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        public string CreateDisplayName(ClientServices.SpoolPrinter spool)
+        {
+            return string.IsNullOrEmpty(spool.ShareName) || spool.ShareName == spool.Name ? spool.Name : spool.Name + " (" + spool.ShareName + ")";
+        }
+
         public List<DeviceListItem> SearchDevices(PrinterSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             throw new NotSupportedException();
@@ -307,6 +312,23 @@ namespace BrareTra.RALNOTEC.DataLayer
                 return new ValidateResult(false, "The printer could not be found.");
             printer.EnhancedColorMatchingQuality = changes.EnhancedColorMatchingQuality;
             return Update(printer);
+        }
+
+        public PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging)
+        {
+            var found = Search(criteria ?? new PrinterSearchCriteria { FilterText = paging.Term, ConnectionType = (ElmeNixConnectType)(-1) }, paging, out int total);
+            return new PrinterDeviceList
+            {
+                TotalCount = total,
+                Items = found.Select(item => GetPrinterById(item.DeviceId)).Where(p => p != null).Select(p => new PrinterDeviceListItem
+                {
+                    Printer = p,
+                    PrinterName = p.Name,
+                    PrinterDescription = p.Location,
+                    DevicePortNumber = p.IpPort,
+                    Device = new PrintDevice { IPv4Address = p.IPAddress, MakeAndModel = p.ManufacturerModel, DeviceClassId = (int)BusinessLogic.PrintDeviceClass.Printer }
+                }).ToList()
+            };
         }
 
         public void LearningUpdatePrinter(int id)
