@@ -199,12 +199,6 @@ namespace BrareTra.RALNOTEC.JobMerge
         }
 
         /// <summary>
-        /// Update the specified (existing) import with the provided settings.
-        /// </summary>
-        /// <param name="toUpdate">The import data containing updated information.</param>
-        /// <returns>ValidateResult</returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        /// <summary>
         /// <see cref="IJobMergeImportService.Attach"/>
         /// </summary>
         public void Attach(JobMergeImporter toUpdate)
@@ -214,6 +208,12 @@ namespace BrareTra.RALNOTEC.JobMerge
                 throw new InvalidOperationException(string.Join(" ", result.Errors.Select(e => e.Message)));
         }
 
+        /// <summary>
+        /// Update the specified (existing) import with the provided settings.
+        /// </summary>
+        /// <param name="toUpdate">The import data containing updated information.</param>
+        /// <returns>ValidateResult</returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ValidateResult UpdateImport(JobMergeImporter toUpdate)
         {
             try
