@@ -120,9 +120,6 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     #region Override Methods
 
     /// <summary>
-    /// to string method
-    /// </summary>
-    /// <summary>
     /// A SmartSDK package's definition (its Package.xml: the Parse attributes and the service's
     /// StartOrder and StopOrder); null when the file can't be read.
     /// </summary>
@@ -159,6 +156,9 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
     public int IntStartOrder { get; set; }
     public int IntStopOrder { get; set; }
 
+    /// <summary>
+    /// to string method
+    /// </summary>
     public override string ToString()
     {
       // Null properties format as empty text, so an unmatched package prints " version:,
