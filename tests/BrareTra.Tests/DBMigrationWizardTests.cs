@@ -72,8 +72,8 @@ namespace BrareTra.Tests
         /// </summary>
         const string LegacyTables = "CREATE TABLE PageSizes (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Width INT, Height INT); " +
             "CREATE TABLE Users (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), PIN NVARCHAR(10), CardNumber NVARCHAR(50), EmployeeID NVARCHAR(20)); " +
-            "CREATE TABLE Companies (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Code NVARCHAR(20)); " +
-            "CREATE TABLE Computers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), LastTransaction DATETIME); " +
+            "CREATE TABLE Companies (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Code NVARCHAR(20), ADGuid NVARCHAR(50), ADIsGroup BIT, ADSuppress BIT, ADUseParent BIT, Blocked BIT, Description NVARCHAR(50), Hidden BIT, LoadLevelingIndex INT); " +
+            "CREATE TABLE Computers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), LastTransaction DATETIME, CardNumber NVARCHAR(50), EmployeeID NVARCHAR(20), Location NVARCHAR(50), LoggingID INT, PIN NVARCHAR(10), SequenceNumber NVARCHAR(20)); " +
             "CREATE TABLE CustomFields (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), FieldType INT, LoadLevelingIndex INT); " +
             "CREATE TABLE Applications (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Description NVARCHAR(50), TrackOptions INT); " +
             "CREATE TABLE PrintProfiles (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), TrackOptions INT); " +
@@ -101,7 +101,7 @@ namespace BrareTra.Tests
                 var migrate = Migrate(wizard, folder, destination, LegacyTables +
                     "INSERT INTO PageSizes VALUES (3, 'Letter', 216, 279), (7, 'A4', 210, 297); " +
                     "INSERT INTO Users VALUES (12, 'jsmith', '4711', 'C0FFEE', 'E-17'); " +
-                    "INSERT INTO Companies VALUES (4, 'Acme', 'AC'); INSERT INTO Computers VALUES (6, 'WS-06', '2020-05-01 08:00:00'); " +
+                    "INSERT INTO Companies (ID, Name, Code) VALUES (4, 'Acme', 'AC'); INSERT INTO Computers (ID, Name, LastTransaction) VALUES (6, 'WS-06', '2020-05-01 08:00:00'); " +
                     "INSERT INTO CustomFields VALUES (9, 'Department', 0, 3); INSERT INTO Applications VALUES (2, 'winword.exe', 'Word', 2); " +
                     "INSERT INTO PrintProfiles VALUES (8, 'Colour', 1); INSERT INTO BasicRules VALUES (8, 2); INSERT INTO UserProfiles VALUES (5, 'Staff', 1); " +
                     "INSERT INTO Printers VALUES (21, 'HP-2', 'IP_10.0.0.2', 'srv', '2nd floor'); INSERT INTO Copiers VALUES (30, 'Copy room', 'Ricoh'); " +

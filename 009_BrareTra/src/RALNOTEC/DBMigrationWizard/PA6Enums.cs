@@ -22,3 +22,32 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard
         Control
     }
 }
+
+namespace BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices
+{
+    /// <summary>
+    /// A legacy (PA6) computer's way of signing its user in (ComputerMigrator.Move).
+    /// </summary>
+    internal enum PA6AuthenticationOption
+    {
+        None,
+        CardSwipe,
+        IntegratedWindows,
+        Password,
+        PIN,
+        UnifiedLogin
+    }
+}
+
+namespace BrareTra.RALNOTEC.DBMigrationWizard
+{
+    /// <summary>
+    /// A legacy installation's print control: Serial keeps the companies' load leveling order as
+    /// their ID order (CompanyMigrator).
+    /// </summary>
+    internal enum ElmeNixControlTypes
+    {
+        Standard,
+        Serial
+    }
+}

@@ -88,6 +88,32 @@ namespace BrareTra.RALNOTEC.Models
             set { Company._DefaultCompany = value; }
         }
 
+        /// <summary>
+        /// A legacy (PA6) company as its migration reads it (CompanyMigrator): its ID there, its code
+        /// (the merge code here), and what a company here keeps no column for (its directory group
+        /// link, description, blocked and hidden flags, load leveling place).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int ID { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string Code { get { return MergeCode; } set { MergeCode = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string ADGroupIDOnly { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool? ADIsGroup { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool ADSuppress { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool ADUseParent { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Blocked { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string Description { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Hidden { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int LoadLevelingIndex { get; set; }
+
         #endregion Public Attributes
 
         #region Public Methods

@@ -123,6 +123,32 @@ namespace BrareTra.RALNOTEC.Models
             set { this._UserModified = value; }
         }
 
+        /// <summary>
+        /// A legacy (PA6) workstation as its migration reads it (ComputerMigrator): its ID there, its
+        /// options and last transaction under their old names, and what a computer here keeps no
+        /// column for (card, employee id, location, logging, PIN, sequence number).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int ID { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public PAAuthenticationOption AuthenticationID { get { return AuthOption; } set { AuthOption = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public PADisconnectedOption DisconnectedID { get { return DisconnectedOption; } set { DisconnectedOption = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public DateTime? LastTransaction { get { return LastActivity; } set { LastActivity = value ?? DateTime.Now; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string CardNumber { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string EmployeeID { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string Location { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int LoggingID { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string PIN { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string SequenceNumber { get; set; }
+
         #endregion Public Attributes
     }
 }

@@ -6,6 +6,8 @@ namespace BrareTra.RALNOTEC.Models
         TrackSilent,
         IgnoreJobs,
         DisallowJobs,
-        IgnoreStaleJobs
+        IgnoreStaleJobs,
+        // the legacy (PA6) name of the default (ComputerMigrator)
+        None = TrackNormal
     }
 }

@@ -220,6 +220,15 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure
     /// <param name="reader">current datareader</param>
     /// <param name="columnName">column name you want to read</param>
     /// <returns></returns>
+    /// <summary>
+    /// The getters the row-by-row migrators read a legacy row with, by column name (the Map* above).
+    /// </summary>
+    public static int GetInt32(this DbDataReader reader, string columnName) => reader.MapToInteger(columnName);
+    public static string GetString(this DbDataReader reader, string columnName) => reader.MapToString(columnName);
+    public static bool GetBoolean(this DbDataReader reader, string columnName) => reader.MapToBoolean(columnName);
+    public static bool? GetBooleanNullable(this DbDataReader reader, string columnName) => reader[columnName] == DBNull.Value ? (bool?)null : reader.MapToBoolean(columnName);
+    public static DateTime? GetDateTimeNullable(this DbDataReader reader, string columnName) => reader.MapToNullableDateTime(columnName, false);
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static int MapToInteger(this DbDataReader reader, string columnName)
     {

@@ -2,6 +2,7 @@ using NLog;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
+using BrareTra.RALNOTEC.Models;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -164,6 +165,95 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
             using (var command = destination.CreateCommand($"SELECT MAX({idColumn}) FROM [{table}]"))
             {
                 return Convert.ToInt32(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>
+        /// A new, closed connection to the legacy database; Model.Database opens it for a read and
+        /// closes it after.
+        /// </summary>
+        protected DbConnection Connection => _config.SourceProviderConnectionSettings.Value.GetConnection(_config.SourceConnectionSettings.Value);
+
+        private MigrationModel _model;
+        protected MigrationModel Model => _model ?? (_model = new MigrationModel(this));
+
+        /// <summary>
+        /// The migration as the row-by-row migrators see it: the legacy print control type (Standard:
+        /// the legacy database names none to read) and Database, which reads legacy rows and saves
+        /// each migrated item to this program's table, its legacy ID mapped to the new one.
+        /// </summary>
+        protected class MigrationModel
+        {
+            public MigrationModel(BaseMigrator migrator)
+            {
+                Database = new MigrationDatabase(migrator);
+            }
+
+            public ElmeNixControlTypes PrintControlType { get; set; }
+            public MigrationDatabase Database { get; }
+        }
+
+        protected class MigrationDatabase
+        {
+            private readonly BaseMigrator _migrator;
+
+            public MigrationDatabase(BaseMigrator migrator)
+            {
+                _migrator = migrator;
+                migrator.CreateMigrateTable();
+            }
+
+            /// <summary>The query's rows, the reader standing on each in turn; the connection is closed at the end.</summary>
+            public IEnumerable<DbDataReader> GetRecords(DbConnection connection, string query)
+            {
+                using (connection)
+                using (var command = connection.CreateCommand(query))
+                {
+                    connection.Open();
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            yield return reader;
+                }
+            }
+
+            public int GetCount(DbConnection connection, string query)
+            {
+                using (connection)
+                {
+                    connection.Open();
+                    return Convert.ToInt32(connection.CreateCommand($"SELECT COUNT(*) FROM ({query}) counted").ExecuteScalar());
+                }
+            }
+
+            /// <summary>A statement run on this program's database.</summary>
+            public void Save(string statement)
+            {
+                Destination(destination => { destination.ExecuteNonQuery(statement); return 0; });
+            }
+
+            /// <summary>A company of its name, its code the merge code (a company here keeps no more).</summary>
+            public void Save(Company item)
+            {
+                _migrator.AddMappedId(item.ID, Destination(d => Insert(d, "Company", "CompanyId", new Dictionary<string, object> { { "Name", item.Name }, { "MergeCode", item.MergeCode } })));
+            }
+
+            /// <summary>A computer of its name, options and last transaction (a computer here keeps no card, PIN, location or logging).</summary>
+            public void Save(Computer item)
+            {
+                _migrator.AddMappedId(item.ID, Destination(d => Insert(d, "Computer", "ComputerId", new Dictionary<string, object>
+                {
+                    { "Name", item.Name }, { "LastActivity", item.LastActivity }, { "AuthOption", (int)item.AuthOption },
+                    { "DisconnectedOption", (int)item.DisconnectedOption }, { "DateModified", DateTime.Now }, { "UserModified", SYSTEM_USER_NAME }
+                })));
+            }
+
+            private int Destination(Func<DbConnection, int> write)
+            {
+                using (var destination = _migrator._config.DestinationProviderConnectionSettings.Value.GetConnection(_migrator._config.DestinationConnectionSettings.Value))
+                {
+                    destination.Open();
+                    return write(destination);
+                }
             }
         }
 

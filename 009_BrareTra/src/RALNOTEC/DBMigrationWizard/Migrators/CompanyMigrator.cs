@@ -1,8 +1,6 @@
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
-#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
-#endif
 using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using System.Collections.Generic;
@@ -20,7 +18,6 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         {
         }
 
-#if MIGRATORS_OTHER_VERSION
         public override bool Migrate(IMigrationProgressHandler handler)
         {
             string query = "SELECT * FROM Companies";
@@ -78,24 +75,5 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 
             return c;
         }
-#else
-        /// <summary>
-        /// Each legacy company becomes a company of its name, its code the merge code; the new id
-        /// is kept in the migration table.
-        /// </summary>
-        public override bool Migrate(IMigrationProgressHandler handler)
-        {
-            return MigrateTable(handler, "Companies", (rd, destination) =>
-            {
-                Company item = MoveCompanyData(rd);
-                return Insert(destination, "Company", "CompanyId", new Dictionary<string, object> { { "Name", item.Name }, { "MergeCode", item.MergeCode } });
-            });
-        }
-
-        private Company MoveCompanyData(DbDataReader rd)
-        {
-            return new Company { Name = rd.MapToString("Name"), MergeCode = rd.MapToString("Code") };
-        }
-#endif
     }
 }

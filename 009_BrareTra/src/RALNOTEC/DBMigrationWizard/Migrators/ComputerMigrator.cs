@@ -1,8 +1,6 @@
 using BrareTra.RALNOTEC.DBMigrationWizard.Services;
 using BrareTra.RALNOTEC.Models;
-#if MIGRATORS_OTHER_VERSION
 using BrareTra.RALNOTEC.StateHandling.DatabaseHandler.PresentationServices;
-#endif
 using BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure;
 using BrareTra.RALNOTEC.DBMigrationWizard.Models;
 using System;
@@ -21,7 +19,6 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         {
         }
 
-#if MIGRATORS_OTHER_VERSION
         public override bool Migrate(IMigrationProgressHandler handler)
         {
             string query = "SELECT * FROM Computers";
@@ -93,38 +90,5 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                     return PAAuthenticationOption.None;
             }
         }
-#else
-        /// <summary>
-        /// Each legacy workstation becomes a computer of its name, last active at its last
-        /// transaction; the new id is kept in the migration table.
-        /// </summary>
-        public override bool Migrate(IMigrationProgressHandler handler)
-        {
-            return MigrateTable(handler, "Computers", (rd, destination) =>
-            {
-                Computer item = MoveComputerData(rd);
-                return Insert(destination, "Computer", "ComputerId", new Dictionary<string, object>
-                {
-                    { "Name", item.Name }, { "LastActivity", item.LastActivity }, { "AuthOption", (int)item.AuthOption },
-                    { "DisconnectedOption", (int)item.DisconnectedOption }, { "DateModified", item.DateModified }, { "UserModified", item.UserModified }
-                });
-            });
-        }
-
-        /// <summary>
-        /// Authentication and disconnected options are not read from the old row; every migrated
-        /// computer starts at the defaults.
-        /// </summary>
-        private Computer MoveComputerData(DbDataReader rd)
-        {
-            return new Computer
-            {
-                Name = rd.MapToString("Name"),
-                LastActivity = rd.MapToNullableDateTime("LastTransaction", false) ?? DateTime.Now,
-                DateModified = DateTime.Now,
-                UserModified = SYSTEM_USER_NAME
-            };
-        }
-#endif
     }
 }

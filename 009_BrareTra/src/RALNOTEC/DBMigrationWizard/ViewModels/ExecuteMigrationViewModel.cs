@@ -291,6 +291,19 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
             return true;
         }
 
+        public int ModuleBasePercentage { get; set; }
+        public int ModuleIncrement { get; set; }
+
+        public void SetPersonalStatusMessage(string message)
+        {
+            ProgressDescription = message;
+        }
+
+        public void SetCurrentCount(int index, int total)
+        {
+            ProgressChange(ProgressDescription, index, total);
+        }
+
         /// <summary>
         /// Called by the group migrators for each member: the header and the group's place are the
         /// step's text, the member's place its progress.
