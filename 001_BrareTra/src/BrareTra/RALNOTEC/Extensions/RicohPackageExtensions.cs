@@ -24,12 +24,15 @@ namespace BrareTra.RALNOTEC.Extensions
 
         /// <summary>
         /// Extracts the cabinet file (Microsoft CAB: stored or MSZIP folders, each of one data block
-        /// or stored) into a new folder of the temp folder; answers that folder.
+        /// or stored) into the temp folder's folder of that cabinet's content; answers that folder.
         /// </summary>
         public static string Extract(this string cabinetPath)
         {
-            var folder = Path.Combine(Path.GetTempPath(), "braretra-cab-" + Path.GetFileNameWithoutExtension(cabinetPath) + "-" + Guid.NewGuid().ToString("N"));
             var cabinet = File.ReadAllBytes(cabinetPath);
+            string hash;
+            using (var sha = System.Security.Cryptography.SHA1.Create())
+                hash = BitConverter.ToString(sha.ComputeHash(cabinet)).Replace("-", "").Substring(0, 16);
+            var folder = Path.Combine(Path.GetTempPath(), "braretra-cab-" + Path.GetFileNameWithoutExtension(cabinetPath) + "-" + hash);
             if (Encoding.ASCII.GetString(cabinet, 0, 4) != "MSCF")
                 throw new InvalidDataException($"{cabinetPath} is no cabinet file.");
             int filesAt = BitConverter.ToInt32(cabinet, 16), folderCount = BitConverter.ToUInt16(cabinet, 26), fileCount = BitConverter.ToUInt16(cabinet, 28);
