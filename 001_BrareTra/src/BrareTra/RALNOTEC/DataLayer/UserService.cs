@@ -439,10 +439,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new UserCard { CardNumber = cardNumber, IsNew = isNew };
         }
 
-        /// <summary>A user holds one card, whose PIN is the user's PIN.</summary>
+        /// <summary>
+        /// A user holds one card, whose PIN is the user's PIN; a PIN signs its user in, so it is set
+        /// only where the user has none and no other user holds it.
+        /// </summary>
         public void SetUserCardPIN(User user, string cardNumber, string pin)
         {
-            if (user.CardData != cardNumber)
+            if (user.CardData != cardNumber || !string.IsNullOrEmpty(user.PIN) || GetByPIN(pin) != null)
                 return;
             user.PIN = pin;
             UpdateUser(user);
