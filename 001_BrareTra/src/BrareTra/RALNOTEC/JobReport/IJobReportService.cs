@@ -35,8 +35,8 @@ namespace BrareTra.RALNOTEC.JobReport
         List<User> GetAssignedUsers();
         List<User> GetUnassignedUsers();
         /// <summary>
-        /// The users who have a job data view and for whom the condition holds: an SQL condition on
-        /// AssignedUserId, the owner of a view (e.g. "AssignedUserId = 5").
+        /// The users who have a job data view and for whom the condition holds: a condition (DataTable filter
+        /// syntax) on AssignedUserId, the owner of a view (e.g. "AssignedUserId = 5").
         /// </summary>
         List<User> GetAssignedUsers(string filter);
         /// <summary>

@@ -165,7 +165,12 @@ namespace BrareTra.RALNOTEC.JobReport
         {
             using (var unitOfWork = (BrareTraUnitOfWork)_unitOfWorkFactory.CreateUnitOfWork())
             {
-                List<int> owners = unitOfWork.DataContext.Database.SqlQuery<int>("SELECT AssignedUserId FROM (SELECT DISTINCT UserId AS AssignedUserId FROM JobDataView) WHERE " + filter).ToList();
+                // The condition is evaluated on the owners in memory (DataTable.Select), not as SQL.
+                var table = new System.Data.DataTable();
+                table.Columns.Add("AssignedUserId", typeof(int));
+                foreach (int userId in unitOfWork.DataContext.JobDataViews.Select(v => v.UserId).Distinct().ToList())
+                    table.Rows.Add(userId);
+                List<int> owners = table.Select(filter).Select(r => (int)r["AssignedUserId"]).ToList();
                 return unitOfWork.DataContext.Users.AsNoTracking().Where(u => owners.Contains(u.UserId)).OrderBy(u => u.UserName).ToList();
             }
         }
