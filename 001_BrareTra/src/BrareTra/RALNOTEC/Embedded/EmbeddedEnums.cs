@@ -124,12 +124,12 @@ namespace BrareTra.RALNOTEC.Embedded
 
     public enum RicohEmbeddedLogLevel
     {
+        // the level a device's services report at by default
+        Normal = 1,
         /// <summary>
         /// The explicit values must stay in step with the aspect logging levels, so do not renumber
         /// them.
         /// </summary>
-        // the level a device's services report at by default
-        Normal = 1,
         Errors = 2, //used to correctly align with aspect logging levels
         Simple = 3,
         /// <summary>
