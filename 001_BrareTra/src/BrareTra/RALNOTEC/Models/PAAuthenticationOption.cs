@@ -17,12 +17,6 @@ namespace BrareTra.RALNOTEC.Models
         NetworkSegment,
         WindowsAccount,
         ExplicitLanraRixUser,
-        InitialLogin,
-        // The legacy (PA6) names of the options above, as its migration maps them (ComputerMigrator).
-        None = AutomaticLocal,
-        CardSwipe = CardReader,
-        IntegratedWindows = NetworkLocal,
-        Password = PINPassword,
-        UnifiedLogin = NetworkServer
+        InitialLogin
     }
 }

@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
         {
             // Authentication and disconnected options are not read from the old row; every
             // migrated computer starts at None.
-            PAAuthenticationOption authOption = PAAuthenticationOption.None;
+            PAAuthenticationOption authOption = PAAuthenticationOption.AutomaticLocal;
             PADisconnectedOption discOption = PADisconnectedOption.None;
 
             Computer c = new Computer()
@@ -75,19 +75,19 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
             switch (oldOption)
             {
                 case PA6AuthenticationOption.None:
-                    return PAAuthenticationOption.None;
+                    return PAAuthenticationOption.AutomaticLocal;
                 case PA6AuthenticationOption.CardSwipe:
-                    return PAAuthenticationOption.CardSwipe;
+                    return PAAuthenticationOption.CardReader;
                 case PA6AuthenticationOption.IntegratedWindows:
-                    return PAAuthenticationOption.IntegratedWindows;
+                    return PAAuthenticationOption.NetworkLocal;
                 case PA6AuthenticationOption.Password:
-                    return PAAuthenticationOption.Password;
+                    return PAAuthenticationOption.PINPassword;
                 //dont think PIN is valid in PA6
                 case PA6AuthenticationOption.PIN:
                 case PA6AuthenticationOption.UnifiedLogin:
-                    return PAAuthenticationOption.UnifiedLogin;
+                    return PAAuthenticationOption.NetworkServer;
                 default:
-                    return PAAuthenticationOption.None;
+                    return PAAuthenticationOption.AutomaticLocal;
             }
         }
     }
