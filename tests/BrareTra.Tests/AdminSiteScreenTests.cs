@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using System.IO;
@@ -504,6 +504,7 @@ namespace BrareTra.Tests
                 Assert.Equal(new object[] { "Floor 3", staff, 4 }, new object[] { queue.PrintSpoolName, queue.QueueGroupId, queue.QueueServerId });
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueCreateViewModel)((ViewResult)queues.ChangeSpoolPrinter(queue.QueueId)).Model).Queue.PrintSpoolName);
                 Assert.True((bool)Field(queues.ChangeSpoolPrinterAsync(queue.QueueId, "Plotter").Result, "success"));
+                Assert.Equal(new List<string> { "Floor 3" }, ((JsonResult)queues.RefreshPrinterSpoolListAsync(queue.QueueId).Result).Data);
                 Assert.Equal(BrareTra.RALNOTEC.ClientServices.SpoolPrinterStatus.Idle, ((JsonResult)queues.QueueStatusAsync(queue.QueueId).Result).Data);
                 var gone = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 9", QueueGroupId = staff, QueueServerId = 4, PcLogin = "floor9" };
                 _kernel.Get<IQueueService>().CreateQueue(gone);

@@ -41,6 +41,9 @@ namespace BrareTra.RALNOTEC.ClientServices
             API_SERVICE_URL = _baseUri.AbsoluteUri + "printapi/";
         }
 
+        /// <summary>How long a call may take (null: HttpClient's own limit).</summary>
+        public TimeSpan? Timeout { get; set; }
+
         public Exception LastException { get { return _lastException; } }
         public HttpStatusCode LastStatus { get { return _lastStatus; } }
         public string LastAuthError { get { return _lastAuthError; } }
@@ -301,6 +304,8 @@ namespace BrareTra.RALNOTEC.ClientServices
         private HttpClient CreateClient(string token)
         {
             var client = new HttpClient { BaseAddress = _baseUri };
+            if (Timeout.HasValue)
+                client.Timeout = Timeout.Value;
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             if (!string.IsNullOrEmpty(token))
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);

@@ -29,5 +29,16 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// <param name="critera">SpoolPrinterSearchCriteria used to specify various search requirements</param>
 		/// <returns>the list of SpoolPrinters or null if the objects could not be retrieved</returns>
 		Task<APIResult<SpoolPrinterSearchResult>> SearchPrintersAsync(SpoolPrinterSearchCriteria critera);
+
+		/// <summary>
+		/// One page (skip, take; 0: all) of the spooler's installed printers that the search finds,
+		/// shared or not, its own queues among them
+		/// </summary>
+		Task<APIResult<SpoolPrinterSearchResult>> GetInstalledSpoolersAsync(string search, int skip, int take);
+
+		/// <summary>
+		/// Reads the printer's state afresh from the spooler; not Success when it has no such printer
+		/// </summary>
+		Task<APIResult<PrinterInfo>> UpdateAsync(string spoolPrinterName);
 	}
 }

@@ -50,6 +50,11 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <returns>ISpoolPrinterWebApiService implementation</returns>
         ISpoolPrinterWebApiService CreateSpoolPrinterService(string uri);
 
+        /// <summary>
+        /// creates the SpoolPrinterWebApiService of the server (its ServicesUrl) whose calls take at most the timeout
+        /// </summary>
+        ISpoolPrinterWebApiService CreateWebApiService(Models.ApiServer server, Models.MilliSeconds timeout);
+
 
 
         /// <summary>

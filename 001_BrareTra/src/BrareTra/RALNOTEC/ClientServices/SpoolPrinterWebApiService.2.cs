@@ -69,5 +69,19 @@ namespace BrareTra.RALNOTEC.ClientServices
                 return await client.ExecuteAsync<APIResult<SpoolPrinterSearchResult>>("api/SpoolPrinter/SearchPrinters", default_method, new Dictionary<string, object>() { { "criteria", criteria } }).ConfigureAwait(false);
             }
         }
+
+        public Task<APIResult<SpoolPrinterSearchResult>> GetInstalledSpoolersAsync(string search, int skip, int take)
+        {
+            return SearchPrintersAsync(new SpoolPrinterSearchCriteria { SearchFor = search, SharedOnly = false, ExcludeQueues = false, PagingInfo = new PagingInfo { PageSize = take, PageIndex = take > 0 ? skip / take : 0 } });
+        }
+
+        public async Task<APIResult<PrinterInfo>> UpdateAsync(string spoolPrinterName)
+        {
+            var printer = await GetPrinterInfoAsync(spoolPrinterName).ConfigureAwait(false);
+            var result = new APIResult<PrinterInfo>(printer.Data == null ? System.Net.HttpStatusCode.NotFound : System.Net.HttpStatusCode.OK, printer.Message);
+            if (printer.Data != null)
+                result.Data = new PrinterInfo { Name = printer.Data.Name, IsActive = true, Enabled = (printer.Data.Status & SpoolPrinterStatus.Offline) == 0, Status = (int)printer.Data.Status };
+            return result;
+        }
     }
 }

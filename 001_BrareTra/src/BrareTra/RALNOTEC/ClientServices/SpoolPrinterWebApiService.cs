@@ -33,8 +33,8 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// The page's printers and the number of all found (PageResults, TotalResultCount), and
         /// the printers skipped and asked for (0: all), as the queue screen reads them.
         /// </summary>
-        public List<SpoolPrinter> Printers { get { return PageResults; } }
-        public int PrinterCount { get { return TotalResultCount; } }
+        public List<SpoolPrinter> Printers { get { return PageResults; } set { PageResults = value; } }
+        public int PrinterCount { get { return TotalResultCount; } set { TotalResultCount = value; } }
         public int Skip { get; set; }
         public int Take { get; set; }
     }

@@ -48,6 +48,11 @@ namespace BrareTra.RALNOTEC.ClientServices
             return new SpoolPrinterWebApiService(uri);
         }
 
+        public ISpoolPrinterWebApiService CreateWebApiService(Models.ApiServer server, Models.MilliSeconds timeout)
+        {
+            return new SpoolPrinterWebApiService(server.ServicesUrl) { Timeout = timeout.Value > 0 ? System.TimeSpan.FromMilliseconds(timeout.Value) : (System.TimeSpan?)null };
+        }
+
 
 
         public IRulesWebApiService CreateRulesService(string uri)

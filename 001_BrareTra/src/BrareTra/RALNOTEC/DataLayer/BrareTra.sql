@@ -197,6 +197,8 @@ CREATE TABLE QueueGroup (
 CREATE TABLE QueueServer (
     QueueServerId   INTEGER PRIMARY KEY AUTOINCREMENT,
     ApiServerType   INTEGER NOT NULL DEFAULT 0,
+    QueueType       INTEGER NOT NULL DEFAULT 0,
+    QueryTimeout    INTEGER NOT NULL DEFAULT 0,
     Host            NVARCHAR(256),
     ServicesUrl     NVARCHAR(512),
     PayloadPath     NVARCHAR(512),

@@ -234,6 +234,25 @@ namespace BrareTra.RALNOTEC.DataLayer
             return found;
         }
 
+        public bool IsQueueTypeMobile(int queueType)
+        {
+            return queueType == ApiServer.MobileQueueType;
+        }
+
+        /// <summary>
+        /// The printers installed on the spooler of the server of that host name (or at that
+        /// address), shared or not; empty when it has none or doesn't answer in time.
+        /// </summary>
+        public List<ClientServices.SpoolPrinter> RetrieveInstalledSpoolers(string serverName, int timeout)
+        {
+            var server = new QueueService(_unitOfWorkFactory, _repositoryFactory).GetQueueServer(serverName);
+            var url = server?.ServicesUrl ?? (Uri.IsWellFormedUriString(serverName, UriKind.Absolute) ? serverName : null);
+            if (string.IsNullOrEmpty(url))
+                return new List<ClientServices.SpoolPrinter>();
+            var client = new ClientServices.WebApiServiceFactory().CreateWebApiService(new ApiServer { ServicesUrl = url }, new MilliSeconds(timeout));
+            return client.GetPrintersAsync().ConfigureAwait(false).GetAwaiter().GetResult().Data ?? new List<ClientServices.SpoolPrinter>();
+        }
+
         public string CreateDisplayName(ClientServices.SpoolPrinter spool)
         {
             return string.IsNullOrEmpty(spool.ShareName) || spool.ShareName == spool.Name ? spool.Name : spool.Name + " (" + spool.ShareName + ")";

@@ -67,6 +67,12 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        string CreateDisplayName(ClientServices.SpoolPrinter spool);
 
+       /// <summary>Whether a server of that queue type (ApiServer.QueueType) holds mobile print queues.</summary>
+       bool IsQueueTypeMobile(int queueType);
+
+       /// <summary>The printers installed on the spooler of the server of that host name (or address).</summary>
+       List<ClientServices.SpoolPrinter> RetrieveInstalledSpoolers(string serverName, int timeout);
+
        /// <summary>
        /// Searches and returns device list items instead of printer list items.
        /// </summary>

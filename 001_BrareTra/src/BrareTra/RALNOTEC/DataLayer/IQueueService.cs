@@ -123,6 +123,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ApiServer GetQueueServerForQueue(int queueId);
 
+        /// <summary>The queue (GetQueue without its users).</summary>
+        Queue FindQueueById(int queueId);
+
+        /// <summary>How long a query of the server's spooler may take (its QueryTimeout).</summary>
+        MilliSeconds GetQueryTimeout(int serverId);
+
         List<ApiServer> GetQueueServers();
 
         /// <summary>

@@ -316,6 +316,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetQueueServers().FirstOrDefault(s => s.ApiServerId == serverId);
         }
 
+        public Queue FindQueueById(int queueId)
+        {
+            return GetQueue(queueId, false);
+        }
+
+        public MilliSeconds GetQueryTimeout(int serverId)
+        {
+            return new MilliSeconds(GetQueueServer(serverId)?.QueryTimeout ?? 0);
+        }
+
         public ApiServer GetQueueServerForQueue(int queueId)
         {
             var queue = GetQueue(queueId, false);

@@ -28,6 +28,17 @@ namespace BrareTra.RALNOTEC.Models
         /// The server's kind as a queue's PrintReleases value (QueueRepository.CountForServer).
         /// </summary>
         public int ApiServerType { get; set; }
+        /// <summary>
+        /// The kind of queues the server holds: 0 its spooler's printers, MobileQueueType those of
+        /// the mobile print API (the setting LegacyMobileAppApiServerName names its server).
+        /// </summary>
+        public int QueueType { get; set; }
+        public const int MobileQueueType = 1;
+        /// <summary>Milliseconds a query of the server's spooler may take (0: the client's own limit).</summary>
+        public int QueryTimeout { get; set; }
+        public int id => ApiServerId;
+        public String FQDN => Host;
+        public String displayName => String.IsNullOrEmpty(Description) ? Host : Description;
         public Boolean IsSpoolerMonitor { get; set; }
         public Boolean IsRemotePrintMonitor { get; set; }
 

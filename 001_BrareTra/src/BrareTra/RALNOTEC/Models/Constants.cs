@@ -38,6 +38,7 @@ namespace BrareTra.RALNOTEC.Models
         public static class MvcModelState
         {
             public const string GOOGLECONNECTFAILED = "GoogleConnectFailed";
+            public const string QUEUENAME = "QueueName";
         }
     }
 }

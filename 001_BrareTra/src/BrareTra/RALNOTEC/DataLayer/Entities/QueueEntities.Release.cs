@@ -30,6 +30,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         [NotMapped]
         public List<Printer> Printers { get; set; } = new List<Printer>();
 
+        /// <summary>The print server's printer the queue prints to: its spool name, and its printer's id
+        /// (SpoolPrinter.Id is the id of this program's printer; -1 for a queue bound to none).</summary>
+        [NotMapped]
+        public ClientServices.SpoolPrinter SpoolPrinter => new ClientServices.SpoolPrinter { Name = PrintSpoolName, Id = PrinterId ?? -1 };
+
         public bool IsActive()
         {
             return !Offline;

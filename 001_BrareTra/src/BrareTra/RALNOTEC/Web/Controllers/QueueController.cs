@@ -227,12 +227,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("BulkEditPanel", viewModel);
 		}
 
+#endif
 		#region Spool AJAX Methods
 
 		[HttpGet, AjaxOrChildActionOnly]
 		public async Task<ActionResult> RefreshPrinterSpoolListAsync(int queueId)
 		{
-			var server = queueService.FindServerQueue(queueId);
+			var server = queueService.GetQueueServerForQueue(queueId);
 			var spoolPrinters = await GenerateServerListAsync(server, serverId: queueId);
 
 			return Json(spoolPrinters, JsonRequestBehavior.AllowGet);
@@ -240,6 +241,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
+#if QUEUE_SPOOLER_SERVERS
 		#region AJAX Inline
 
 		/// <summary>
@@ -1189,18 +1191,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The printers of the queue's print server, but the one the queue prints to.
-		/// </summary>
-		[HttpGet, AjaxOrChildActionOnly]
-		public async Task<ActionResult> RefreshPrinterSpoolListAsync(int queueId)
-		{
-			var queue = GetQueue(queueId);
-			var printers = await SpoolPrinters(queue.QueueServerId).GetPrintersAsync();
-
-			return Json((printers.Data ?? new List<SpoolPrinter>()).Select(p => p.Name).Where(n => !string.Equals(n, queue.PrintSpoolName, StringComparison.OrdinalIgnoreCase)).ToList(), JsonRequestBehavior.AllowGet);
-		}
-
-		/// <summary>
 		/// The mobile settings of a queue: this version stores none of them (no anonymous option or
 		/// custom field requirement on its queues), so each is refused.
 		/// </summary>
@@ -1852,7 +1842,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return this.printerService.CreateDisplayName(spool);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		private async Task<List<string>> GenerateServerListAsync(ApiServer server, string newQueueName = "", int serverId = 0)
 		{
 			var deviceName = server.displayName;
@@ -1879,6 +1868,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				var queue = queueService.FindQueueById(serverId);
 				
 				spoolPrinters.RemoveAll(p => p.Id == queue.SpoolPrinter.Id);
+				// This program's print servers list their printers without ids: the queue's one is known by its name.
+				spoolPrinters.RemoveAll(p => string.Equals(p.Name, queue.SpoolPrinter.Name, StringComparison.OrdinalIgnoreCase));
 				// With a queue id, the device-name match ignores case. Without one, the match
 				// below is an exact, case-sensitive comparison.
 				spoolPrinters.RemoveAll(p => string.Equals(p.Name, deviceName, StringComparison.InvariantCultureIgnoreCase));
@@ -1981,7 +1972,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return names;
 		}
 
-#endif
 		private async Task<SpoolPrinterStatus> GetSpoolPrinterStatusAsync(int id)
 		{
 			var spoolerStatusResult = await printerService.QuerySpoolerStatusAsync(id);

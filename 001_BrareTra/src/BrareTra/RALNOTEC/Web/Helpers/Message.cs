@@ -10,13 +10,17 @@ namespace BrareTra.RALNOTEC.MessageLanguage
         public enum Error
         {
             SpoolServerIsOffline,
-            ValidRDSQueueNameWithGoogleRegister
+            ValidRDSQueueNameWithGoogleRegister,
+            QueueAssociationFound,
+            QueueCreatedAssociated
         }
 
         private static readonly Dictionary<Error, string> texts = new Dictionary<Error, string>
         {
             { Error.SpoolServerIsOffline, "The print server of this queue can't be reached." },
-            { Error.ValidRDSQueueNameWithGoogleRegister, "The queue is deleted; it could not be checked for its Google Cloud Print registration, which may remain." }
+            { Error.ValidRDSQueueNameWithGoogleRegister, "The queue is deleted; it could not be checked for its Google Cloud Print registration, which may remain." },
+            { Error.QueueAssociationFound, "The print server has no printer left to make a queue of: each one is a queue already." },
+            { Error.QueueCreatedAssociated, "The print server has no other printer for this queue: each one is a queue already." }
         };
 
         public static string GetMessage(Error error)
