@@ -125,6 +125,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// Gets all servers as an answer holding a list of its own
+        /// </summary>
+        public APIResult<List<ApiServer>> GetAll()
+        {
+            return new APIResult<List<ApiServer>>(System.Net.HttpStatusCode.OK, data: new List<ApiServer>(GetServers()));
+        }
+
+        /// <summary>
         /// Gets secure encrypted info
         /// </summary>
         /// <param name="apiServerId"></param>

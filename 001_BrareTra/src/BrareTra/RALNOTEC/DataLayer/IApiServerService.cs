@@ -57,6 +57,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         /// <returns>the List of ApiServer objects or an empty list if there are no servers</returns>
         List<ApiServer> GetServers();
+
+        /// <summary>
+        /// every api server, as an answer whose Data is a list of its own (the caller may sort it)
+        /// </summary>
+        APIResult<List<ApiServer>> GetAll();
         
         /// <summary>
         /// gets a ApiServerSecureInfo structure containing more secure information about a server than ApiServer.

@@ -15,6 +15,16 @@ namespace BrareTra.RALNOTEC.Models
         public ApiServerSecureKey ApiServerSecureKey => new ApiServerSecureKey { ApiServerKey = ServerIdentifier.ToString() };
 
         /// <summary>
+        /// The server's id, network user and key (its identifier) under the names the device screens read.
+        /// </summary>
+        [NotMapped]
+        public int Id => ApiServerId;
+        [NotMapped]
+        public string UserName => NetworkUserName ?? string.Empty;
+        [NotMapped]
+        public string ApiKey1 => ServerIdentifier == Guid.Empty ? null : ServerIdentifier.ToString();
+
+        /// <summary>
         /// Whether the server reaches its database (Running once it was read from there).
         /// </summary>
         [NotMapped]

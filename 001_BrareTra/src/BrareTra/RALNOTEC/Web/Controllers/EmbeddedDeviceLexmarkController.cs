@@ -639,7 +639,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
         
         #region "Helpers"
-#if LEXMARK_CLOUD_REGISTRATION
         private List<SelectListItem> GetApiServerKeys()
         {
             var result = new List<SelectListItem>();
@@ -672,7 +671,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return query.FirstOrDefault();
         }
-#endif
         /// <summary>
         /// What the Lexmark client takes to reach the device and register this server on it: the
         /// server registers under its client services URL (the address the device reports to).
