@@ -206,7 +206,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Queue GetQueue(int queueId, bool deepLoad)
         {
-            return Read(r => r.Get(queueId, deepLoad));
+            var queue = Read(r => r.Get(queueId, deepLoad));
+            if (queue != null)
+                queue.ApiServer = GetQueueServer(queue.QueueServerId);
+            return queue;
         }
 
         public Queue GetQueueByLogicalPrinterId(int logicalPrinterId, bool includeGroups)

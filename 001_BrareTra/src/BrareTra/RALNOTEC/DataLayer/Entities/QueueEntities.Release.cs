@@ -32,6 +32,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>The print server's printer the queue prints to: its spool name, and its printer's id
         /// (SpoolPrinter.Id is the id of this program's printer; -1 for a queue bound to none).</summary>
+        /// <summary>The queue's server as QueueService.GetQueue reads it along (none: a server of the spooler kind).</summary>
+        [NotMapped]
+        public ApiServer ApiServer { get { return apiServer ?? new ApiServer(); } set { apiServer = value; } }
+        private ApiServer apiServer;
+
         [NotMapped]
         public ClientServices.SpoolPrinter SpoolPrinter => new ClientServices.SpoolPrinter { Name = PrintSpoolName, Id = PrinterId ?? -1 };
 

@@ -1,4 +1,4 @@
-namespace BrareTra.RALNOTEC.Web.Controllers
+﻿namespace BrareTra.RALNOTEC.Web.Controllers
 {
 	using System;
 	using System.Collections.Generic;
@@ -241,7 +241,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		#region AJAX Inline
 
 		/// <summary>
@@ -287,6 +286,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Mobile Queue inline update
 		/// </summary>
@@ -325,8 +325,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			});
 		}
 
+#endif
 		#endregion
 
+#if QUEUE_SPOOLER_SERVERS
 		#region Alias
 
 		/// <summary>
@@ -1098,39 +1100,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 #if !QUEUE_SPOOLER_SERVERS
-		/// <summary>
-		/// Queue inline update: the fields of this version's edit form. A group change goes
-		/// through the service's group move, which refuses a queue that keeps users.
-		/// </summary>
-		[HttpPost]
-		[ValidateAntiForgeryToken]
-		[AjaxOnly]
-		public Task<ActionResult> UpdateInlineAsync(int id, string name, string value)
-		{
-			var q = GetQueue(id);
-			var result = new ValidateResult();
-
-			switch (name)
-			{
-				case "PrinterSpoolName":
-					q.PrintSpoolName = value;
-					result = queueService.UpdateQueue(q);
-					break;
-				case "Offline":
-					q.Offline = bool.Parse(value);
-					result = queueService.UpdateQueue(q);
-					break;
-				case "CompatibilityGroupId":
-					result = queueService.AddQueueToGroup(id, int.Parse(value));
-					break;
-				default:
-					result.AddError("This field can't be changed.", name);
-					break;
-			}
-
-			return Task.FromResult<ActionResult>(Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }));
-		}
-
 		/// <summary>
 		/// The bulk edit form of this version: the queue types and groups to choose from, and the
 		/// Google registration when the Google integration is on.

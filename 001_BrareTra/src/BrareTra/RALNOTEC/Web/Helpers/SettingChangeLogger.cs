@@ -1,6 +1,7 @@
 namespace BrareTra.Web.Configuration
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     using NLog;
 
@@ -14,6 +15,7 @@ namespace BrareTra.Web.Configuration
     {
         private static readonly ILogger changes = LogManager.GetLogger("SettingChanges");
         private readonly SiteUser user;
+        private object loaded;
 
         /// <param name="before">The settings before the change (none when the changes are given as text).</param>
         /// <param name="after">The settings after the change (none when the changes are given as text).</param>
@@ -21,6 +23,30 @@ namespace BrareTra.Web.Configuration
         public SettingChangeLogger(object before, object after, SiteUser user)
         {
             this.user = user;
+        }
+
+        /// <summary>
+        /// The values of the model's fields (its public settable text and value properties) before a change,
+        /// for Save(PageSetting) to compare with after it.
+        /// </summary>
+        public BrareTra.RALNOTEC.Models.PageSetting LoadSetting(object model)
+        {
+            loaded = model;
+            var setting = new BrareTra.RALNOTEC.Models.PageSetting();
+            foreach (var property in model.GetType().GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))))
+            {
+                setting[property.Name] = property.GetValue(model);
+            }
+            return setting;
+        }
+
+        /// <summary>
+        /// Records each field of the model given to LoadSetting whose value now differs from the one taken then.
+        /// </summary>
+        public void Save(BrareTra.RALNOTEC.Models.PageSetting before)
+        {
+            var after = LoadSetting(loaded);
+            Save(before.Where(b => !Equals(b.Value, after[b.Key])).Select(b => string.Format("{0} {1}: {2} changed to {3}", loaded.GetType().Name, b.Key, b.Value, after[b.Key])).ToList());
         }
 
         public void Save(IList<string> settingChanges)

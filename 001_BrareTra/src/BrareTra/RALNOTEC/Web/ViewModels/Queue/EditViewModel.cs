@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public bool ShowRemotePrint { get; set; }
         public bool RemotePrintEnabled { get; set; }
         public string PrinterSpoolName { get; set; }
+        /// <summary>The print server's printer the queue prints to.</summary>
+        public ClientServices.SpoolPrinter SpoolPrinter { get; set; }
 
         /// <summary>
         /// Each id or name below is paired with the list of choices the page renders for it; the
