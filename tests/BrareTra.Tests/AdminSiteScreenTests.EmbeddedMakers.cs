@@ -66,6 +66,8 @@ namespace BrareTra.Tests
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Ricoh", PACopierType.RicohEmbedded, "RC-3004"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
+                var configuration = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.ChoicesViewModel)((System.Web.Mvc.PartialViewResult)Controller<EmbeddedDeviceRicohController>().CustomConfiguration(listed.DeviceId)).Model;
+                Assert.Equal(address, configuration.MFPHostOrIP);
 
                 var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));

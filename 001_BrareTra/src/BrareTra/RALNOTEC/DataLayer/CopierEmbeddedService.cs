@@ -121,6 +121,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             return AsEmbedded(Copiers(repo => repo.Get(deviceId)));
         }
 
+        public RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId)
+        {
+            var copier = GetEmbedded(deviceId);
+            if (copier == null)
+                return null;
+            var profile = copier.ProfileId == 0 ? null : GetProfile(copier.ProfileId);
+            return profile?.Configuration as RicohEmbeddedConfiguration ?? new RicohEmbeddedConfiguration { MFPHostOrIP = copier.Host };
+        }
+
         /// <summary>
         /// The copier of this type with this key (its serial number), any case; null when there is none.
         /// </summary>

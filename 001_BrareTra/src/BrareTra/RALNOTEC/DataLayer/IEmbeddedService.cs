@@ -43,6 +43,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		EmbeddedCopier GetEmbedded(int deviceId);
 
 		/// <summary>
+		/// The Ricoh configuration of a copier: its profile's, else a new one for its address; null when there is no copier.
+		/// </summary>
+		RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId);
+
+		/// <summary>
 		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its"unique" criteria; type, copier key and company id.
 		/// </summary>
 		EmbeddedCopier GetEmbedded(PACopierType type, string copierKey);

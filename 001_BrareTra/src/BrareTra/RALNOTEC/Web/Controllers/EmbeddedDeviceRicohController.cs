@@ -6,9 +6,7 @@ using System.Web.Mvc;
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Embedded.Enums;
-#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 #if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Consts;
@@ -447,7 +445,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CustomConfiguration(int id)
         {
-#if RICOH_EIP_REGISTRATION
 
             var config = _embeddedService.GetRicohConfiguration(id);
             var choicesModel = config.MapTo<ChoicesViewModel>();
@@ -465,23 +462,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // The ids passed here are read from ViewBag, and this method never sets them.
                 ViewBag.ServerCommunicationMode = GetServerCommunicatonModeValue(ViewBag.ServerCommunicationModeId);
                 ViewBag.LogLevel = GetLogLevel(ViewBag.LogLevelId);
-                return PartialView();
+                return PartialView(choicesModel);
             }
 
             else
                 return null;
 
 
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
-                return HttpNotFound();
-            var package = _ricohService.GetPackageInfo(PackagePath(), RicohPackageName.HD.ToName());
-            return PartialView("_CustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPIPOrHost = copier.Host, EmbeddedProductVersion = package.Version, EmbeddedProductType = RicohEmbeddedProductType.Xlet });
-#endif
         }
 
-#if RICOH_EIP_REGISTRATION
         private List<SelectListItem> GetServerCommunicatonModesDropdown()
         {
             // Only HTTP and HTTPS are offered, and none is preselected.
@@ -492,7 +481,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return serverCommunicationModes;
         }
-#endif
 
         /// <summary>
         /// What the Ricoh client takes to reach the device.

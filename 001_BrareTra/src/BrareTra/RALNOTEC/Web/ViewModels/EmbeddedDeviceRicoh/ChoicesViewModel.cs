@@ -1,0 +1,40 @@
+using BrareTra.RALNOTEC.Embedded;
+using BrareTra.RALNOTEC.Enumerations;
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
+{
+    /// <summary>
+    /// A Ricoh device's configuration as its configuration page shows it: the values of the same
+    /// name mapped from the device's configuration, its copier (login, release) and card options.
+    /// </summary>
+    public class ChoicesViewModel
+    {
+        public DeviceLanguage Language { get; set; }
+        public string MFPHostOrIP { get; set; }
+        public string ClientServicesUrl { get; set; }
+        public RicohEmbeddedLogLevel LogLevel { get; set; }
+        public int InactivityTimeout { get; set; }
+        public bool IsAutomaticallyRegistered { get; set; }
+        public RicohEmbeddedProductType EmbeddedProductType { get; set; }
+        public string ProductVersion { get; set; }
+
+        public CopierAuthOption AuthOption { get; set; }
+        public bool ReleaseAuto { get; set; }
+        public bool RequirePassword { get; set; }
+        public bool AllowNetworkLoginFallback { get; set; }
+        public bool AllowCardRegistration { get; set; }
+
+        public void CopierOptionsFromRicohConfiguration(RicohEmbeddedConfiguration config)
+        {
+            AuthOption = config.AuthOption;
+            ReleaseAuto = config.ReleaseAuto;
+            RequirePassword = config.RequirePassword;
+        }
+
+        public void CardOptionsFromRicohConfiguration(RicohEmbeddedConfiguration config)
+        {
+            AllowCardRegistration = config.AllowCardRegistration;
+            AllowNetworkLoginFallback = config.AllowNetworkLoginFallback;
+        }
+    }
+}
