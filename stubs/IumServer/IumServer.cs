@@ -7,6 +7,11 @@
 // /registration (ip= only) answers the app number installed on the device (0: none); /settings answers
 // the configuration attributes set on the device (SetSetting), one name=value a line.
 // An unknown device is not found (404), a wrong password unauthorized (401).
+// It also stands in for a Xerox device reached at its own address (this server's host:port, given to
+// AddDevice as the device's address), each call posting adminId=, adminPassword= (or adminPassword9=)
+// and token=: /oauth/token answers a new access token; /registration/start registers the app with the
+// token (answers transaction code 0); /registration/end removes the registration of that token (answers
+// 0; 400 with code 1 when the device has no registration or did not issue the token).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -67,6 +72,11 @@ namespace IumServerStandIn
             form.TryGetValue("adminPassword", out adminPassword);
             form.TryGetValue("checkExistingAuth", out checkExistingAuth);
             Device device;
+            if (request.Url.AbsolutePath.StartsWith("/oauth/") || request.Url.AbsolutePath.StartsWith("/registration/"))
+            {
+                AnswerAsDevice(request.Url.Authority, request.Url.AbsolutePath, form, response);
+                return;
+            }
             if (request.HttpMethod != "POST" || !_devices.TryGetValue(ip ?? "", out device))
             {
                 response.StatusCode = 404;
@@ -119,6 +129,58 @@ namespace IumServerStandIn
             }
             response.StatusCode = 200;
             Write(response, answer);
+        }
+
+        /// <summary>
+        /// The tokens the devices issued (by the device's address and token).
+        /// </summary>
+        private readonly HashSet<string> _issuedTokens = new HashSet<string>();
+
+        private void AnswerAsDevice(string address, string path, Dictionary<string, string> form, HttpListenerResponse response)
+        {
+            Device device;
+            if (!_devices.TryGetValue(address, out device))
+            {
+                response.StatusCode = 404;
+                return;
+            }
+            string password, password9, token;
+            form.TryGetValue("adminPassword", out password);
+            form.TryGetValue("adminPassword9", out password9);
+            form.TryGetValue("token", out token);
+            if (device.AdminPassword != password && device.AdminPassword != password9)
+            {
+                response.StatusCode = 401;
+                return;
+            }
+            response.StatusCode = 200;
+            switch (path.TrimEnd('/'))
+            {
+                case "/oauth/token":
+                    token = Guid.NewGuid().ToString("N");
+                    _issuedTokens.Add(address + " " + token);
+                    Write(response, token);
+                    return;
+                case "/registration/start":
+                    device.AuthPresent = true;
+                    Registered[address] = _nextAppNumber++;
+                    Write(response, "0");
+                    return;
+                case "/registration/end":
+                    if (!Registered.ContainsKey(address) || !_issuedTokens.Contains(address + " " + token))
+                    {
+                        response.StatusCode = 400;
+                        Write(response, "1");
+                        return;
+                    }
+                    Registered.Remove(address);
+                    device.AuthPresent = false;
+                    Write(response, "0");
+                    return;
+                default:
+                    response.StatusCode = 404;
+                    return;
+            }
         }
     }
 }

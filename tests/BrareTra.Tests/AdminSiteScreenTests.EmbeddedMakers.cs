@@ -202,54 +202,61 @@ namespace BrareTra.Tests
             }
         }
 
-        private async Task<bool> RegisterXerox(string name, string device, string adminPassword)
+        /// <summary>The Xerox screen (the page's URLs on no routes), in a request that talks to the device itself or not.</summary>
+        private EmbeddedDeviceXeroxController XeroxScreen(bool toDevice = true)
         {
-            var registered = await Controller<EmbeddedDeviceXeroxController>().CreateAsync(new XeroxCreateViewModel { Name = name, MFPIPOrHost = device, MFPAdminPassword = adminPassword, XeroxServerIPOrHost = IumServerAddress });
-            return (bool)Field(registered, "success");
+            var screen = Controller<EmbeddedDeviceXeroxController>();
+            if (toDevice)
+                screen.Request.Headers[BrareTra.Web.Infrastructure.DataTranslationMiddlewareConstant.MIDDLEWARE_XHEADER_NAME] = "None";
+            screen.Url = new UrlHelper(new System.Web.Routing.RequestContext(screen.HttpContext, new System.Web.Routing.RouteData()), new System.Web.Routing.RouteCollection());
+            return screen;
+        }
+
+        /// <summary>
+        /// Adds the device as the create form does: registered on the device (its token answered), then
+        /// stored; the answer that ended it, and the token the device registered.
+        /// </summary>
+        private async Task<(ActionResult, string)> AddXerox(string adminPassword)
+        {
+            var page = new XeroxCreateViewModel { IPAddress = IumServerAddress, AdministratorId = "admin", AdministratorPassword = adminPassword, DeviceModelName = "Lobby Xerox", DeviceSerialNumber = "XRX-42" };
+            var registered = await XeroxScreen().CreateAsync(page);
+            if (HasField(registered, "Message"))
+                return (registered, null);
+            return (await XeroxScreen(toDevice: false).CreateAsync(page), (string)Field(registered, "OAuthToken"));
+        }
+
+        private static bool HasField(ActionResult json, string name)
+        {
+            return ((JsonResult)json).Data.GetType().GetProperty(name) != null;
         }
 
         [Fact]
-        public async Task XeroxDeviceIsRegisteredThroughItsServerUnderTheSerialNumberItHands()
+        public async Task XeroxDeviceIsAddedAndRegisteredOnItselfButNotWithAWrongPassword()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
-                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
+                server.AddDevice(IumServerAddress, "XRX-42", "admin1");
 
-                Assert.True(await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1"));
+                Assert.False((bool)Field((await AddXerox("wrong")).Item1, "AllowOverride"));
+                Assert.Empty(server.Registered);
+                Assert.Empty(EmbeddedDevices());
 
-                Assert.Contains("xerox-lobby", server.Registered.Keys);
+                Assert.True(HasField((await AddXerox("admin1")).Item1, "RedirectUrl"));
+                Assert.Contains(IumServerAddress, server.Registered.Keys);
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Xerox", PACopierType.XeroxEmbedded, "XRX-42"), (listed.Name, listed.Type, listed.SerialNumber));
             }
         }
 
         [Fact]
-        public async Task XeroxRegistrationRefusesAWrongPasswordAndADeviceRegisteredAlready()
+        public async Task XeroxDeviceConfigurationShowsTheAttributesTheDeviceReports()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
-                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
-
-                Assert.False(await RegisterXerox("Lobby Xerox", "xerox-lobby", "wrong"));
-                Assert.Empty(server.Registered);
-                Assert.True(await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1"));
-                int appNumber = server.Registered["xerox-lobby"];
-
-                Assert.False(await RegisterXerox("Lobby Xerox again", "xerox-lobby", "admin1"));
-                Assert.Equal(appNumber, server.Registered["xerox-lobby"]);
-                Assert.Equal(new[] { "Lobby Xerox" }, EmbeddedDevices().Select(d => d.Name));
-            }
-        }
-
-        [Fact]
-        public async Task XeroxDeviceConfigurationShowsTheAttributesItsServerReadsFromTheDevice()
-        {
-            using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
-            {
-                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
-                server.SetSetting("xerox-lobby", "EnableServerLogin", "true");
-                server.SetSetting("xerox-lobby", "EnableTimeoutSeconds", "90");
-                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
+                server.AddDevice(IumServerAddress, "XRX-42", "admin1");
+                server.SetSetting(IumServerAddress, "EnableServerLogin", "true");
+                server.SetSetting(IumServerAddress, "EnableTimeoutSeconds", "90");
+                await AddXerox("admin1");
 
                 var shown = (PartialViewResult)Controller<EmbeddedDeviceXeroxController>().CustomConfiguration(EmbeddedDevices().Single().DeviceId);
 
@@ -259,18 +266,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task XeroxDeviceIsUnregisteredThroughItsServerAndRemoved()
+        public async Task XeroxDeviceIsUnregisteredWithItsTokenAndRemoved()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
-                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
-                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
-                var unregister = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { DeviceId = EmbeddedDevices().Single().DeviceId, MFPIPOrHost = "xerox-lobby", MFPAdminPassword = "wrong", XeroxServerIPOrHost = IumServerAddress };
+                server.AddDevice(IumServerAddress, "XRX-42", "admin1");
+                var token = (await AddXerox("admin1")).Item2;
+                var unregister = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { Id = EmbeddedDevices().Single().DeviceId, IPAddress = IumServerAddress, AdministratorId = "admin", AdministratorPassword = "admin1", AccessToken = "not-the-token" };
 
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceXeroxController>().UnRegisterAsync(unregister), "success"));
+                Assert.True((bool)Field(await XeroxScreen().UnRegisterAsync(unregister), "AllowOverride"));
                 Assert.Single(EmbeddedDevices());
-                unregister.MFPAdminPassword = "admin1";
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceXeroxController>().UnRegisterAsync(unregister), "success"));
+                unregister.AccessToken = token;
+                Assert.True(HasField(await XeroxScreen().UnRegisterAsync(unregister), "RedirectUrl"));
 
                 Assert.Empty(server.Registered);
                 Assert.Empty(EmbeddedDevices());
@@ -278,24 +285,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task XeroxDeviceIsRegisteredAgainFromItsPageButNotOntoAnotherCopiersDevice()
+        public async Task XeroxDeviceIsRegisteredAgainFromItsPage()
         {
             using (var server = new IumServerStandIn.IumServer("http://" + IumServerAddress + "/"))
             {
-                server.AddDevice("xerox-lobby", "XRX-42", "admin1");
-                server.AddDevice("xerox-annex", "XRX-43", "admin1");
-                await RegisterXerox("Lobby Xerox", "xerox-lobby", "admin1");
-                await RegisterXerox("Annex Xerox", "xerox-annex", "admin1");
+                server.AddDevice(IumServerAddress, "XRX-42", "admin1");
+                await AddXerox("admin1");
                 server.Registered.Clear();
-                var register = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { DeviceId = EmbeddedDevices().Single(d => d.Name == "Lobby Xerox").DeviceId, MFPIPOrHost = "xerox-annex", MFPAdminPassword = "admin1", XeroxServerIPOrHost = IumServerAddress };
+                var register = new BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.RegisterViewModel { Id = EmbeddedDevices().Single().DeviceId, IPAddress = IumServerAddress, AdministratorId = "admin", AdministratorPassword = "wrong", AccessToken = "token-2" };
 
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+                Assert.False((bool)Field(await XeroxScreen().RegisterAsync(register), "AllowOverride"));
                 Assert.Empty(server.Registered);
-                register.MFPIPOrHost = "xerox-lobby";
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceXeroxController>().RegisterAsync(register), "success"));
+                register.AdministratorPassword = "admin1";
+                Assert.True(HasField(await XeroxScreen().RegisterAsync(register), "RedirectUrl"));
 
-                Assert.Contains("xerox-lobby", server.Registered.Keys);
-                Assert.Equal(new[] { "XRX-42", "XRX-43" }, EmbeddedDevices().Select(d => d.SerialNumber).OrderBy(n => n));
+                Assert.Contains(IumServerAddress, server.Registered.Keys);
             }
         }
     }

@@ -36,6 +36,11 @@ namespace BrareTra.RALNOTEC.Embedded
         }
 
         /// <summary>
+        /// The token the app holds on a device it reaches itself (the Xerox screen unregisters with it).
+        /// </summary>
+        public string OAuthToken { get; set; }
+
+        /// <summary>
         /// Always reports that functions can be restricted, while SupportedRestrictions returns
         /// null, so callers must accept a null list.
         /// </summary>

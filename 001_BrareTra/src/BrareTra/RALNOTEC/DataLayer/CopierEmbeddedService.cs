@@ -159,6 +159,45 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        /// <summary>
+        /// A new device is a Xerox embedded copier named by its model (its address when it reports
+        /// none), keyed by its serial number; it is reached again at its address with the administrator
+        /// password given and unregistered with the token
+        /// it holds (XeroxEmbeddedConfiguration, the device answering for itself).
+        /// </summary>
+        public System.Threading.Tasks.Task<RegisterDeviceResponse> RegisterDeviceAsync(DeviceDetails device, bool supportsExtensibility = true)
+        {
+            var result = new ValidateResult();
+            var deviceId = device.DeviceID;
+            if (deviceId == 0)
+            {
+                var copier = new EmbeddedCopier(PACopierType.XeroxEmbedded)
+                {
+                    Name = string.IsNullOrWhiteSpace(device.DeviceModelName) ? device.DeviceIPAddress : device.DeviceModelName,
+                    SerialNumber = device.DeviceSerialNumber,
+                    Host = device.DeviceIPAddress
+                };
+                result = CreateEmbedded(copier);
+                deviceId = copier.DeviceId;
+            }
+            var stored = GetEmbedded(deviceId);
+            if (stored == null)
+                result.AddError("Not found");
+            if (result.Success)
+                result = UpdateConfiguration(deviceId, new XeroxEmbeddedConfiguration { MFPHostOrIP = stored.Host, IUMXeroxServer = stored.Host, MFPAdminPassword = string.IsNullOrEmpty(device.Password) ? device.Password9 : device.Password, OAuthToken = device.Token });
+            return System.Threading.Tasks.Task.FromResult(new RegisterDeviceResponse { Result = result.Success ? deviceId : 0, Validation = result });
+        }
+
+        public System.Threading.Tasks.Task<ValidateResult> UnRegisterDeviceAsync(DeviceDetails device)
+        {
+            return System.Threading.Tasks.Task.FromResult(DeleteEmbedded(device.DeviceID));
+        }
+
+        public ValidateResult DeleteDevice(int deviceId)
+        {
+            return DeleteEmbedded(deviceId);
+        }
+
         private ValidateResult Validate(EmbeddedCopier copier)
         {
             var result = copier.Validate();

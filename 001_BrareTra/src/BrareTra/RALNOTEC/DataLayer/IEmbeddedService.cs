@@ -67,6 +67,22 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// </summary>
 		ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration);
 
+		/// <summary>
+		/// Stores a Xerox device the screen registered on itself (a new copier when DeviceID is 0, else
+		/// the stored one's address and sign-in); how it is reached again is its configuration.
+		/// </summary>
+		System.Threading.Tasks.Task<RegisterDeviceResponse> RegisterDeviceAsync(DeviceDetails device, bool supportsExtensibility = true);
+
+		/// <summary>
+		/// Removes a device unregistered from itself.
+		/// </summary>
+		System.Threading.Tasks.Task<ValidateResult> UnRegisterDeviceAsync(DeviceDetails device);
+
+		/// <summary>
+		/// Removes the stored device.
+		/// </summary>
+		ValidateResult DeleteDevice(int deviceId);
+
 
 
 

@@ -57,9 +57,17 @@ namespace BrareTra.RALNOTEC.Embedded
         public virtual bool AutoSerialNumber { get { return false; } }
 
         /// <summary>
+        /// Whether the copier's terminal offers the function: one it can restrict.
+        /// </summary>
+        public virtual bool IsSupportedFeature(EmbeddedCommunication.eFeatureID feature)
+        {
+            return System.Enum.IsDefined(typeof(RestrictionFunctionType), feature.ToString());
+        }
+
+        /// <summary>
         /// A copier needs a name.
         /// </summary>
-        public ValidateResult Validate()
+        public virtual ValidateResult Validate()
         {
             var result = new ValidateResult();
             if (string.IsNullOrWhiteSpace(Name))

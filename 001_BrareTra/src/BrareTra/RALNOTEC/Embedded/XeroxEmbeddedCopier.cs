@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
+using System.Net.Http;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
@@ -32,6 +35,111 @@ namespace BrareTra.RALNOTEC.Embedded
         public XeroxEmbeddedCopier(XeroxEmbeddedConfiguration device) : base(PACopierType.XeroxEmbedded)
         {
             _device = device;
+        }
+
+        [NonSerialized]
+        private readonly XeroxDevice _xeroxDevice;
+
+        [NonSerialized]
+        private readonly PIMode _mode;
+
+        /// <summary>
+        /// The copier of a device the Xerox screen reaches itself, at its address, for the mode's work.
+        /// </summary>
+        public XeroxEmbeddedCopier(XeroxDevice device, PIMode mode) : base(PACopierType.XeroxEmbedded)
+        {
+            _xeroxDevice = device;
+            _mode = mode;
+            Name = device.DevModelName;
+            SerialNumber = device.SerialNumber;
+            Host = device.MFPIPAddressV4;
+        }
+
+        /// <summary>
+        /// A device reached itself needs its address and the administrator's ID (and, to be added or
+        /// registered again, a password); other copiers need a name.
+        /// </summary>
+        public override ValidateResult Validate()
+        {
+            if (_xeroxDevice == null)
+                return base.Validate();
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(_xeroxDevice.MFPIPAddressV4))
+                result.AddError("The device's IP address is required", "IPAddress");
+            if (string.IsNullOrWhiteSpace(_xeroxDevice.AuthAdminID))
+                result.AddError("The administrator ID is required", "AdministratorId");
+            if (_mode != PIMode.Unregister && string.IsNullOrEmpty(_xeroxDevice.AuthAdminIDPassword) && string.IsNullOrEmpty(_xeroxDevice.AuthAdminIDPasswordAlt))
+                result.AddError("The administrator password is required", "AdministratorPassword");
+            return result;
+        }
+
+        /// <summary>
+        /// Signs in on the device as its administrator and takes the access token it issues for the app.
+        /// </summary>
+        public async Task<MFPAuthInfo> GetAccessTokenAndBuildMFPAuthInfoAsync()
+        {
+            var answer = await PostToDeviceAsync("oauth/token", null).ConfigureAwait(false);
+            if (answer.Item1 != HttpStatusCode.OK)
+                throw new PIEmbeddedRequestException("The device issued no token (" + (int)answer.Item1 + ")");
+            return new MFPAuthInfo { OAuthToken = answer.Item2.Trim(), MFPIPAddressV4 = _xeroxDevice.MFPIPAddressV4, IPAddress = _xeroxDevice.MFPIPAddressV4 };
+        }
+
+        /// <summary>
+        /// Registers the app on the device with the token.
+        /// </summary>
+        public Task<OAuthCtrlResult> StartRegistrationAsync(MFPAuthInfo authInfo)
+        {
+            return RegistrationAsync("registration/start", authInfo);
+        }
+
+        /// <summary>
+        /// Removes the app's registration of the token from the device.
+        /// </summary>
+        public Task<OAuthCtrlResult> EndRegistrationAsync(MFPAuthInfo authInfo)
+        {
+            return RegistrationAsync("registration/end", authInfo);
+        }
+
+        private async Task<OAuthCtrlResult> RegistrationAsync(string path, MFPAuthInfo authInfo)
+        {
+            var answer = await PostToDeviceAsync(path, authInfo.OAuthToken).ConfigureAwait(false);
+            int transactionCode;
+            int.TryParse(answer.Item2.Trim(), out transactionCode);
+            return new OAuthCtrlResult { ResultCode = answer.Item1, TransactionCode = transactionCode };
+        }
+
+        /// <summary>
+        /// Posts the administrator sign-in (and the token) as a form to http://{address}/{path}; the
+        /// device's status and answer. An address that is none, a refused sign-in or a device that can't
+        /// be reached throws.
+        /// </summary>
+        private async Task<Tuple<HttpStatusCode, string>> PostToDeviceAsync(string path, string token)
+        {
+            Uri uri;
+            if (string.IsNullOrWhiteSpace(_xeroxDevice.MFPIPAddressV4) || !Uri.TryCreate("http://" + _xeroxDevice.MFPIPAddressV4.Trim() + "/" + path, UriKind.Absolute, out uri))
+                throw new PIBadRequestException("Not a device address: " + _xeroxDevice.MFPIPAddressV4);
+            var form = new Dictionary<string, string>
+            {
+                { "adminId", _xeroxDevice.AuthAdminID ?? "" },
+                { "adminPassword", _xeroxDevice.AuthAdminIDPassword ?? "" },
+                { "adminPassword9", _xeroxDevice.AuthAdminIDPasswordAlt ?? "" },
+                { "token", token ?? _xeroxDevice.OAuthAccessToken ?? "" },
+                { "serialNumber", _xeroxDevice.SerialNumber ?? "" }
+            };
+            try
+            {
+                using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) })
+                {
+                    var response = await client.PostAsync(uri, new FormUrlEncodedContent(form)).ConfigureAwait(false);
+                    if (response.StatusCode == HttpStatusCode.Unauthorized)
+                        throw new PIUnauthorizedException("The device refused the administrator sign-in");
+                    return Tuple.Create(response.StatusCode, await response.Content.ReadAsStringAsync().ConfigureAwait(false));
+                }
+            }
+            catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException)
+            {
+                throw new PIEmbeddedRequestException("The device could not be reached: " + ex.Message, ex);
+            }
         }
 
         /// <summary>

@@ -42,6 +42,14 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
 			}
 		}
 
+		/// <summary>
+		/// The token the app holds on a Xerox device, and the device's address, as the Xerox screen
+		/// reaches the device itself.
+		/// </summary>
+		public string OAuthToken { get; set; }
+
+		public string MFPIPAddressV4 { get; set; }
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MFPAuthInfo()
 		{

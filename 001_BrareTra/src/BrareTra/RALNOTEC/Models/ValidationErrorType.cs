@@ -39,6 +39,8 @@ namespace BrareTra.RALNOTEC.Models
         // a device's setting that doesn't match the one registration expects
         DataInvalid,
         // a device or record the call asked for was not found
-        NotFound
+        NotFound,
+        // a failed result, as a device screen sets its severity (ValidateResult.Severity)
+        Error
     }
 }

@@ -19,6 +19,14 @@ namespace BrareTra.RALNOTEC.Web
             routes.MapRoute("GroupChangeMembers", "Group/ChangeMembers",
                 new { controller = "Groups", action = "ChangeMembers" });
 
+            // The printer pages the device screens lead to are the embedded device screen's: its list and a device's page.
+            routes.MapRoute("ManagePrinters", "ManagePrinters/{action}/{id}",
+                new { controller = "EmbeddedDevice", action = "Index", id = UrlParameter.Optional });
+            routes.MapRoute("PrinterDetailsEdit", "PrinterDetails/Edit/{id}",
+                new { controller = "EmbeddedDevice", action = "Edit" });
+            routes.MapRoute("PrinterDetailsAdd", "PrinterDetails/Add/{id}",
+                new { controller = "EmbeddedDevice", action = "Index", id = UrlParameter.Optional });
+
             routes.MapRoute("Default", "{controller}/{action}/{id}",
                 new { controller = "Home", action = "Index", id = UrlParameter.Optional });
         }

@@ -44,7 +44,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <returns>updated <see cref="SettingsViewModel"/></returns>
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
-#if XEROX_OAUTH_REGISTRATION
             MFPAuthInfo authInfoForSig = null;
             ValidateResult validateResult = null;
             var translate = Request.Headers.GetValues(DataTranslationMiddlewareConstant.MIDDLEWARE_XHEADER_NAME);
@@ -216,44 +215,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 };
                 return Json(returnObject);
             }
-#else
-            // the device hands its serial number itself, through the Xerox server that manages it
-            var embeddedCopier = new XeroxEmbeddedCopier { Type = PACopierType.XeroxEmbedded, Name = viewModel.Name, SerialNumber = viewModel.SerialNumber, Host = viewModel.MFPIPOrHost, ProfileId = viewModel.ProfileId };
-            var validateResult = embeddedCopier.Validate();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
-
-            if (validateResult.Success)
-            {
-                var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
-                var serialNumber = await ReadSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo, validateResult);
-                if (serialNumber != null)
-                {
-                    if (embeddedCopier.AutoSerialNumber)
-                        embeddedCopier.SerialNumber = serialNumber.Data;
-
-                    // a device registered already is refused before it is touched
-                    if (embeddedService.GetEmbedded(embeddedCopier.Type, embeddedCopier.SerialNumber) != null)
-                    {
-                        validateResult.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                    }
-                    else
-                    {
-                        var result = await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
-                        if (!result.Success)
-                            AddRegistrationError(validateResult, result);
-                        else
-                        {
-                            validateResult = this.embeddedService.CreateEmbedded(embeddedCopier);
-                            if (validateResult.Success)
-                                StoreDevice(embeddedCopier.DeviceId, viewModel.MFPIPOrHost, viewModel.XeroxServerIPOrHost, viewModel.MFPAdminPassword);
-                        }
-                    }
-                }
-            }
-
-            return Json(new { success = validateResult.Success, message = validateResult.ToString() });
-#endif
         }
 
         /// <summary>
@@ -350,14 +311,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Register(int id)
         {
-#if XEROX_OAUTH_REGISTRATION
             return PartialView("_LoginModal", new LoginViewModel { DeviceID = id });
-#else
-            var device = XeroxEmbeddedDevice(id);
-            if (device == null)
-                return HttpNotFound();
-            return PartialView("_LoginModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host });
-#endif
         }
 
         /// <summary>
@@ -370,7 +324,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
-#if XEROX_OAUTH_REGISTRATION
 
             if (!string.IsNullOrWhiteSpace(viewModel.AdministratorPassword9))
             {
@@ -506,82 +459,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 return Json(new { RedirectUrl = Url.Action("Edit", "PrinterDetails", new { id = viewModel.Id }) });
             }
-#else
-            var device = XeroxEmbeddedDevice(viewModel.DeviceId);
-            if (device == null)
-                return HttpNotFound();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
-
-            // the device at the address is registered with its Xerox server again; the copier takes its
-            // serial number and address unless another copier has that serial number
-            var validateResult = device.Validate();
-            var authInfo = new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword };
-            var serialNumber = await ReadSerialNumberAsync(viewModel.XeroxServerIPOrHost, authInfo, validateResult);
-            if (serialNumber != null)
-            {
-                var other = embeddedService.GetEmbedded(device.Type, serialNumber.Data);
-                var result = other != null && other.DeviceId != device.DeviceId ? null : await xerowelveFen.RegisterAsync(viewModel.XeroxServerIPOrHost, authInfo);
-                if (result == null)
-                    validateResult.AddError(Embedded.Resources.Embedded.DuplicateCopier, "SerialNumber");
-                else if (!result.Success)
-                    AddRegistrationError(validateResult, result);
-                else
-                {
-                    device.SerialNumber = serialNumber.Data;
-                    device.Host = viewModel.MFPIPOrHost;
-                    validateResult = embeddedService.UpdateEmbedded(device);
-                    if (validateResult.Success)
-                        StoreDevice(device.DeviceId, viewModel.MFPIPOrHost, viewModel.XeroxServerIPOrHost, viewModel.MFPAdminPassword);
-                }
-            }
-
-            return Json(new { success = validateResult.Success, message = validateResult.Success ? "Registration success" : validateResult.ToString() });
-#endif
-        }
-
-        /// <summary>
-        /// The stored Xerox embedded device of the id; null for no device or one of another type.
-        /// </summary>
-        private EmbeddedCopier XeroxEmbeddedDevice(int id)
-        {
-            var device = embeddedService.GetEmbedded(id);
-            return device == null || device.Type != PACopierType.XeroxEmbedded ? null : device;
-        }
-
-        /// <summary>
-        /// The device's serial number read through its Xerox server; null, with the reason added to the
-        /// validation result, when the administrator password is wrong or the device can't be read.
-        /// </summary>
-        private async Task<APIResult<string>> ReadSerialNumberAsync(string xeroxServer, MFPAuthInfo authInfo, ValidateResult validateResult)
-        {
-            var serialNumber = await xerowelveFen.GetSerialNumberAsync(xeroxServer, authInfo);
-            if (serialNumber.HttpStatus == HttpStatusCode.Unauthorized)
-                validateResult.AddError("Invalid administrator ID or password", "MFPAdminPassword");
-            else if (!serialNumber.Success)
-                validateResult.AddError(serialNumber.Message, "MFPIPOrHost");
-            else
-                return serialNumber;
-            return null;
-        }
-
-        /// <summary>
-        /// How the device is reached again (its configuration page reads its settings): its address, Xerox
-        /// server and administrator password.
-        /// </summary>
-        private void StoreDevice(int deviceId, string mfpHostOrIP, string iumXeroxServer, string mfpAdminPassword)
-        {
-            embeddedService.UpdateConfiguration(deviceId, new XeroxEmbeddedConfiguration { MFPHostOrIP = mfpHostOrIP, IUMXeroxServer = iumXeroxServer, MFPAdminPassword = mfpAdminPassword });
-        }
-
-        /// <summary>
-        /// Why the Xerox server refused to register the device.
-        /// </summary>
-        private static void AddRegistrationError(ValidateResult validateResult, APIResult<int> result)
-        {
-            validateResult.AddError(result.HttpStatus == HttpStatusCode.Unauthorized
-                ? "Invalid administrator ID or password"
-                : "Unknown registration error, please try reboot the printer and try again");
         }
 
         /// <summary>
@@ -592,14 +469,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Unregister(int id)
         {
-#if XEROX_OAUTH_REGISTRATION
             return PartialView("_UnregisterModal", new LoginViewModel { DeviceID = id });
-#else
-            var device = XeroxEmbeddedDevice(id);
-            if (device == null)
-                return HttpNotFound();
-            return PartialView("_UnregisterModal", new RegisterViewModel { DeviceId = id, MFPIPOrHost = device.Host, Unregistering = true });
-#endif
         }
 
         /// <summary>
@@ -611,7 +481,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public async Task<ActionResult> UnRegisterAsync(RegisterViewModel viewModel)
         {
-#if XEROX_OAUTH_REGISTRATION
             var device = this.xerowelveFen.GetDevice(viewModel.Id, true);
 
             if (device != null)
@@ -777,24 +646,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 catch { }
                 return Json(new { AllowOverride = false, Message = Web.Resources.Strings.Embedded_GeneralPrinterValidationError });
             }
-#else
-            var device = XeroxEmbeddedDevice(viewModel.DeviceId);
-            if (device == null)
-                return HttpNotFound();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) });
-
-            var result = await xerowelveFen.UnregisterAsync(viewModel.XeroxServerIPOrHost, new MFPAuthInfo { IPAddress = viewModel.MFPIPOrHost, AdminPassword = viewModel.MFPAdminPassword });
-            if (!result.Success)
-                return Json(new { success = false, AllowOverride = true, message = "Failed to remove properly from program install tool, delete it from the list to remove it from braretra anyway" });
-
-            // unregistered from the device, so removed here too
-            var validateResult = embeddedService.DeleteEmbedded(viewModel.DeviceId);
-            return Json(new { success = validateResult.Success, message = validateResult.Success ? "Unregistration success" : validateResult.ToString() });
-#endif
         }
 
-#if XEROX_OAUTH_REGISTRATION
         private List<SelectListItem> GetFeatureItems()
         {
             var items = new List<SelectListItem>();
@@ -816,6 +669,5 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
             return items;
         }
-#endif
     }
 }

@@ -26,5 +26,29 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox
         [Required(
           ErrorMessageResourceType = typeof(Xerox.Register), ErrorMessageResourceName = "XeroxServerIPOrHostRequired")]
         public string XeroxServerIPOrHost { get; set; }
+
+        // the device as the screen reaches it itself (EmbeddedDeviceXerox.CreateAsync): its address, the
+        // administrator sign-in (AdministratorPassword9: the password of at most 20 characters some
+        // devices take), what it is, the token the app holds on it, and the page it was added from
+        public string IPAddress { get; set; }
+        public string AdministratorId { get; set; }
+        public string AdministratorPassword { get; set; }
+        public string AdministratorPassword9 { get; set; }
+        public int DeviceTypeId { get; set; }
+        public string DeviceModelName { get; set; }
+        public string DeviceSerialNumber { get; set; }
+        public string OAuthToken { get; set; }
+        public DeviceOptionsMode Mode { get; set; }
+        public int PrinterId { get; set; }
+        public int OrganizationId { get; set; }
+    }
+
+    /// <summary>
+    /// Whether the device is added to a new printer or an existing one's.
+    /// </summary>
+    public enum DeviceOptionsMode
+    {
+        Add,
+        Edit
     }
 }
