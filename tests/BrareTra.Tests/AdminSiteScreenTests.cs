@@ -884,6 +884,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void JobsAreSearchedByTheirTextFiltersAndProcessedTimeOfDay()
+        {
+            _database.Execute("INSERT INTO Job (JobId, UserId, JobType, DocumentName, DatePrinted) VALUES " +
+                "(1, 1, 1, 'plan.pdf', '2026-11-02 09:00:00'), (2, 1, 1, 'plan-b.pdf', '2026-11-03 15:00:00'), (3, 1, 1, 'memo.docx', '2026-11-03 09:30:00')");
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _kernel.Get<IUserService>().CreateUser(new User { UserName = "admin", NetworkName = "admin", IsActive = true, SecurityProfileId = 1 });
+
+            var criteria = new JobSearchCriteriaViewModel { DocumentName = "plan", SearchJobTime = true, ProcessFrom = new DateTime(2026, 11, 1, 8, 0, 0), ProcessTo = new DateTime(2026, 11, 1, 10, 0, 0) };
+            var list = (PartialViewResult)Controller<JobController>().JobList(criteria, 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+        }
+
+        [Fact]
         public void JobsAreSearchedByDateRangeUserAndPrinter()
         {
             _database.Execute("INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES " +

@@ -66,6 +66,19 @@ public int JobSearchCriteriaId { get;  set; }
         public bool OnlyAccountingPending { get; set; }
 
         /// <summary>
+        /// The job grid's search on the processed (printed) time: the days from ProcessFrom to ProcessTo
+        /// (SearchJobDate), the hours of the day between theirs (SearchJobTime), and the days of the week
+        /// (JobDateInterval, Sunday first, 1 searched); the text filters by field name (a part of the value).
+        /// </summary>
+        public bool SearchJobDate { get; set; }
+        public bool SearchJobTime { get; set; }
+        public DateTime? ProcessFrom { get; set; }
+        public DateTime? ProcessTo { get; set; }
+        public int[] JobDateInterval { get; set; }
+        [XmlIgnore]
+        public Dictionary<string, string> TextFilters { get; set; } = new Dictionary<string, string>();
+
+        /// <summary>
         /// Who sees the search in the saved searches' list: its owner only (Private), or the ticked
         /// ones shared after them (Checked).
         /// </summary>

@@ -100,6 +100,7 @@ CREATE TABLE UserPreference (
     EnableEmailNotificationReachLimit       BIT NOT NULL DEFAULT 0,
     ViewArchives                            BIT NOT NULL DEFAULT 0,
     PageSize                                INTEGER NOT NULL DEFAULT 0,
+    RecentPageNumber                        INTEGER NOT NULL DEFAULT 1,
     DateFormat                              NVARCHAR(64),
     TimeFormat                              NVARCHAR(64)
 );

@@ -19,7 +19,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 .Ignore(c => c.PrinterGroupId).Ignore(c => c.PrinterId).Ignore(c => c.RangeType).Ignore(c => c.RangeTimeZone)
                 .Ignore(c => c.UserGroupId).Ignore(c => c.UserId).Ignore(c => c.JobType).Ignore(c => c.EnhancedMatchingDevice)
                 .Ignore(c => c.ColorDevice).Ignore(c => c.DuplexDevice).Ignore(c => c.OnlyAccountingPending)
-                .Ignore(c => c.CompareColumn).Ignore(c => c.OrderByReverse).Ignore(c => c.Visibility).Ignore(c => c.Search);
+                .Ignore(c => c.CompareColumn).Ignore(c => c.OrderByReverse).Ignore(c => c.Visibility).Ignore(c => c.Search)
+                .Ignore(c => c.SearchJobDate).Ignore(c => c.SearchJobTime).Ignore(c => c.ProcessFrom).Ignore(c => c.ProcessTo).Ignore(c => c.JobDateInterval).Ignore(c => c.TextFilters);
         }
     }
 }

@@ -52,6 +52,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         string GetQueueName();
 
         /// <summary>
+        /// The job grid's page (from 1) the user last looked at.
+        /// </summary>
+        int GetRecentUserPageNumber(int userId);
+
+        /// <summary>
         /// Retrieves the active PAAuthOption for the given computer.
         /// </summary>
         /// <param name="computer"></param>

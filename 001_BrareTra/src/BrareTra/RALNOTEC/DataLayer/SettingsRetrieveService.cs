@@ -32,6 +32,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        /// <summary>
+        /// The user's preferences' RecentPageNumber; the first page without one.
+        /// </summary>
+        public int GetRecentUserPageNumber(int userId)
+        {
+            return System.Math.Max(1, Read<IUserRepository, UserPreference>(repo => repo.GetPreferences(userId))?.RecentPageNumber ?? 1);
+        }
+
         public SystemSettings GetAllSettings(bool includeProfiles)
         {
             return Read<ISettingsRepository, SystemSettings>(repo => repo.GetAll(includeProfiles));

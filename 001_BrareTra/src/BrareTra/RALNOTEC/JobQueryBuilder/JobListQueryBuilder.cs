@@ -27,6 +27,37 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             { "UserName", "u.UserName" }, { "DisplayName", "u.DisplayName" }
         };
 
+        /// <summary>
+        /// The job grid's text filters on this program's jobs (a filter naming no field here is not applied).
+        /// </summary>
+        private static readonly Dictionary<string, string> TextColumns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "DocumentName", "j.DocumentName" }, { "UserName", "u.UserName" }, { "PrincipalName", "u.NetworkName" },
+            { "FormName", "j.PaperSize" }, { "Notes", "j.Comments" }, { "CopyCount", "j.Copies" },
+            { "PrinterName", "(SELECT Name FROM Printer WHERE DeviceId = j.DeviceId)" }, { "ServerName", "(SELECT Host FROM Printer WHERE DeviceId = j.DeviceId)" },
+            { "Location", "(SELECT Location FROM Printer WHERE DeviceId = j.DeviceId)" }, { "CompanyName", "(SELECT Name FROM Company WHERE CompanyId = j.CompanyId)" }
+        };
+
+        /// <summary>
+        /// The kind of a column's values: "text" (names and what users type), "date", "bool" or "number".
+        /// </summary>
+        internal static string ColumnType(string columnKey)
+        {
+            switch (columnKey)
+            {
+                case "ComputerName": case "ProcessName": case "Comments": case "DocumentName": case "PaperSize": case "UserName": case "DisplayName": return "text";
+                case "DatePrinted": return "date";
+                case "IsColor": case "Accounted": return "bool";
+                default: return "number";
+            }
+        }
+
+        /// <summary>
+        /// The first row of the page and its size when the page is given by them (PagingInfo.Skip, Take).
+        /// </summary>
+        internal int? FirstRecord { get; set; }
+        internal int? Take { get; set; }
+
         private const string From = " FROM Job j LEFT JOIN User u ON u.UserId = j.UserId";
 
         protected readonly JobSearchCriteria _criteria;
@@ -82,8 +113,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             if (pageSize > 0)
             {
                 rows.Append(" LIMIT @PageSize OFFSET @FirstRecord");
-                parameters["PageSize"] = pageSize;
-                parameters["FirstRecord"] = pageIndex * pageSize;
+                parameters["PageSize"] = Take ?? pageSize;
+                parameters["FirstRecord"] = FirstRecord ?? pageIndex * pageSize;
             }
 
             return new QueryBuilderResult(rows + ";\n" + total + ";", parameters);
@@ -128,6 +159,20 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             Add(conditions, parameters, _criteria.JobType.HasValue ? (int?)_criteria.JobType.Value : null, "j.JobType = @JobType", "JobType");
             if (_criteria.OnlyAccountingPending)
                 conditions.Add("j.Accounted = 0");
+            if (_criteria.SearchJobDate)
+            {
+                Add(conditions, parameters, _criteria.ProcessFrom?.ToString("yyyy-MM-dd"), "date(j.DatePrinted) >= @ProcessDateFrom", "ProcessDateFrom");
+                Add(conditions, parameters, _criteria.ProcessTo?.ToString("yyyy-MM-dd"), "date(j.DatePrinted) <= @ProcessDateTo", "ProcessDateTo");
+            }
+            if (_criteria.SearchJobTime)
+            {
+                Add(conditions, parameters, _criteria.ProcessFrom?.ToString("HH:mm:ss"), "time(j.DatePrinted) >= @ProcessTimeFrom", "ProcessTimeFrom");
+                Add(conditions, parameters, _criteria.ProcessTo?.ToString("HH:mm:ss"), "time(j.DatePrinted) <= @ProcessTimeTo", "ProcessTimeTo");
+            }
+            if (_criteria.JobDateInterval != null && _criteria.JobDateInterval.Contains(0))
+                conditions.Add("CAST(strftime('%w', j.DatePrinted) AS INTEGER) IN (" + string.Join(", ", Enumerable.Range(0, _criteria.JobDateInterval.Length).Where(d => _criteria.JobDateInterval[d] == 1).Concat(new[] { -1 })) + ")");
+            foreach (var filter in (_criteria.TextFilters ?? new Dictionary<string, string>()).Where(f => !string.IsNullOrEmpty(f.Value) && TextColumns.ContainsKey(f.Key)))
+                Add(conditions, parameters, "%" + filter.Value + "%", TextColumns[filter.Key] + " LIKE @Filter" + filter.Key, "Filter" + filter.Key);
 
             return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
         }

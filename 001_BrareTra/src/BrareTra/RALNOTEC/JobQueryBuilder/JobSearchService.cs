@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Utilities;
@@ -21,6 +22,23 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             IJobQueryBuilder query = new SummaryList(criteria, columns);
 
             return ExecuteSearchCriteria(query, pageInfo, out totalJobs);
+        }
+
+        public SearchParameters SearchParameters { get; private set; } = new SearchParameters();
+
+        public List<JobSearchResult> SearchJobs(int jobDataViewId, JobSearchCriteria criteria, PagingInfo pagingInfo, List<JobColumn> columns)
+        {
+            // Skip counts rows from 1 once JobList has set it (0: the first page); Take may hold one row
+            // more than the page, telling whether another page follows.
+            var query = new DetailList(criteria, columns) { FirstRecord = pagingInfo.Skip > 0 ? pagingInfo.Skip - 1 : pagingInfo.Skip, Take = pagingInfo.Take };
+            int totalJobs;
+            var jobs = ExecuteSearchCriteria(query, pagingInfo, out totalJobs);
+            SearchParameters = new SearchParameters
+            {
+                JobDataViewId = jobDataViewId, Criteria = criteria, Results = jobs, TotalRecords = totalJobs,
+                SelectColumns = columns.Where(c => c.ColumnKey != null).GroupBy(c => c.ColumnKey).ToDictionary(c => c.Key, c => new SearchColumn { Type = JobListQueryBuilder.ColumnType(c.Key) })
+            };
+            return jobs;
         }
 
         public void MarkAccounted()

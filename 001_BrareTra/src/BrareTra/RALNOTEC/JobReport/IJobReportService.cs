@@ -23,6 +23,11 @@ namespace BrareTra.RALNOTEC.JobReport
         ValidateResult Update(JobDataView toUpdate);
         void Delete(int jobDataViewId);
         JobDataView GetById(int id);
+        /// <summary>
+        /// The columns of the view its jobDataViewId names (e.g. new { jobDataViewId = 3 }); without one,
+        /// or with none in it, the printed jobs' main columns, newest first.
+        /// </summary>
+        List<JobColumn> GetColumns(object parameters);
         List<JobDataView> GetAllDataViewsForUser(int userId);
         /// <summary>
         /// The view with its owner (Users) and the owner's default view.

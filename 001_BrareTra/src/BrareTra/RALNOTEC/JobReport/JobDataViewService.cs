@@ -119,6 +119,16 @@ namespace BrareTra.RALNOTEC.JobReport
             }
         }
 
+        public List<JobColumn> GetColumns(object parameters)
+        {
+            var id = parameters?.GetType().GetProperty("jobDataViewId")?.GetValue(parameters) as int?;
+            var columns = id.GetValueOrDefault() != 0 ? GetById(id.Value)?.JobColumns : null;
+            if (columns == null || columns.Count == 0)
+                columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
+                    .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
+            return columns;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<JobDataView> GetAllDataViewsForUser(int userId)
         {

@@ -40,6 +40,13 @@ namespace BrareTra.RALNOTEC.Models
         public int TotalItems { get; set; }
 
         /// <summary>
+        /// The rows to skip and to take, when the page is given by them rather than by PageIndex and
+        /// PageSize (the job grid's); null when not given.
+        /// </summary>
+        public int? Skip { get; set; }
+        public int? Take { get; set; }
+
+        /// <summary>
         /// The text a search looks for.
         /// </summary>
         public string Term { get; set; }

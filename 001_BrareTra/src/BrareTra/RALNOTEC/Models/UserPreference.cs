@@ -19,6 +19,8 @@ namespace BrareTra.RALNOTEC.Models
         public bool EnableEmailNotificationReachLimit { get; set; }
         public bool ViewArchives { get; set; }
         public int PageSize { get; set; }
+        /// <summary>The job grid's page (from 1) the user last looked at.</summary>
+        public int RecentPageNumber { get; set; } = 1;
         public DateTimePreference DateTimePreference { get; set; } = new DateTimePreference();
         /// <summary>The custom field values the user chose last (IUserService.GetLastUsedValues).</summary>
         public System.Collections.Generic.List<LastUsedFieldValue> LastUsedValues { get; set; }

@@ -51,13 +51,11 @@ namespace BrareTra.Web.Infrastructure
         {
             int startingIndex = 0;
 
-            // A user who may not manage job accounting sees only their own jobs.
-            if (!User.HasAnyPolicy(PAPolicies.CanManageJobAccounting))
+            if (User.GetUserSettings().RecordSystemWide == false)
             {
                 criteriaViewModel.UserId = User.IntId();
             }
 
-#if JOB_DATA_VIEWS
             if (pagingInfo.Skip == null && pagingInfo.PageIndex == null)
             {
                 pagingInfo.Skip = (_settingsService.GetRecentUserPageNumber(User.IntId()) - 1) * pagingInfo.PageSize;
@@ -88,7 +86,7 @@ namespace BrareTra.Web.Infrastructure
                 }
             }
             
-            if (startingIndex != pagingInfo.Skip)
+            if (pagingInfo.Skip != null && startingIndex != pagingInfo.Skip)
             {
                 pagingInfo.Skip = pagingInfo.Skip.Value - startingIndex + 1;
                 pagingInfo.Take = pagingInfo.Take + 1;
@@ -97,21 +95,9 @@ namespace BrareTra.Web.Infrastructure
             var columns = _jobDataViewService.GetColumns(new { jobDataViewId = jobDataViewId });
 
             _jobSearchService.SearchJobs(jobDataViewId, criteriaViewModel, pagingInfo, columns);
-#else
-            ViewBag.RecordSystemWide = User.HasAnyPolicy(PAPolicies.CanManageJobAccounting);
-
-            // The chosen job data view's columns; without one (or with none in it), the printed jobs'
-            // main columns, newest first.
-            var columns = jobDataViewId != 0 ? _jobDataViewService.GetById(jobDataViewId)?.JobColumns : null;
-            if (columns == null || columns.Count == 0)
-                columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }
-                    .Select(key => new JobColumn { ColumnKey = key, SortDirection = key == "DatePrinted" ? PASortDirection.Descending : PASortDirection.None }).ToList();
-            int totalJobs;
             ViewBag.Columns = columns;
-            ViewBag.Jobs = _jobSearchService.SearchDetail(ToSearchCriteria(criteriaViewModel), columns, pagingInfo, out totalJobs);
-            ViewBag.TotalJobs = totalJobs;
-#endif
-#if JOB_DATA_VIEWS
+            ViewBag.Jobs = _jobSearchService.SearchParameters.Results;
+            ViewBag.TotalJobs = _jobSearchService.SearchParameters.TotalRecords;
 
             bool hasText = false;
             if (_jobSearchService.SearchParameters.SelectColumns.Count > 0)
@@ -196,7 +182,6 @@ namespace BrareTra.Web.Infrastructure
                     return PartialView("Partials/_JobViewHandlerSliced", criteriaViewModel);
                 }
             }
-#endif
             return PartialView("Partials/_JobViewHandlerSliced", criteriaViewModel);
         }
 
@@ -211,7 +196,9 @@ namespace BrareTra.Web.Infrastructure
                 UserId = model.UserId, UserGroupId = model.UserGroupId, PrinterId = model.PrinterId, PrinterGroupId = model.PrinterGroupId,
                 CompanyId = model.CompanyId, JobType = model.JobType, EnhancedMatchingDevice = model.EnhancedColorMatching,
                 ColorDevice = model.Color, DuplexDevice = model.Duplex, OnlyAccountingPending = model.OnlyAccountingPending,
-                RangeType = model.RangeType, DatePrintedStart = custom ? model.CustomFromDate : (DateTime?)null, DatePrintedEnd = custom ? model.CustomToDate : (DateTime?)null
+                RangeType = model.RangeType, DatePrintedStart = custom ? model.CustomFromDate : (DateTime?)null, DatePrintedEnd = custom ? model.CustomToDate : (DateTime?)null,
+                SearchJobDate = model.SearchJobDate, SearchJobTime = model.SearchJobTime, ProcessFrom = model.ProcessFrom, ProcessTo = model.ProcessTo,
+                JobDateInterval = model.JobDateInterval, TextFilters = model.TextFilters()
             };
         }
 

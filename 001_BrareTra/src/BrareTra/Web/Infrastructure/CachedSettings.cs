@@ -268,6 +268,11 @@ namespace BrareTra.Web.Infrastructure
             return _dataService.GetQueueName();
         }
 
+        public int GetRecentUserPageNumber(int userId)
+        {
+            return _dataService.GetRecentUserPageNumber(userId);
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SystemSettings GetAllSettings(bool includeProfiles)
         {

@@ -34,6 +34,24 @@ namespace BrareTra.RALNOTEC.Security
         }
     
         /// <summary>
+        /// The signed-in user's settings for the job screens: whether they see every user's jobs (they
+        /// may manage job accounting), and the time zone set for the site (General settings) when it is
+        /// not the server's, as its offset (minutes from it back to UTC).
+        /// </summary>
+        public static UserSettings GetUserSettings(this IPrincipal user)
+        {
+            string zoneName = CachedSettings._instance?.GetDateTimePreference()?.TimeZoneName;
+            var zone = System.Linq.Enumerable.FirstOrDefault(System.TimeZoneInfo.GetSystemTimeZones(), z => z.Id == zoneName);
+            bool other = zone != null && zone.GetUtcOffset(System.DateTime.UtcNow) != System.TimeZoneInfo.Local.GetUtcOffset(System.DateTime.UtcNow);
+            return new UserSettings
+            {
+                RecordSystemWide = user.HasAnyPolicy(PAPolicies.CanManageJobAccounting),
+                TimeZoneOverride = other,
+                TimeOffset = other ? -(int)zone.GetUtcOffset(System.DateTime.UtcNow).TotalMinutes : 0
+            };
+        }
+
+        /// <summary>
         /// The signed-in user's id: the user their login name (network name or PIN) names, as
         /// AuthenticationController.SignIn finds them; 0 when there is none.
         /// </summary>
@@ -43,5 +61,15 @@ namespace BrareTra.RALNOTEC.Security
             User found = users.GetByNetworkName(user.Identity.Name) ?? users.GetByPIN(user.Identity.Name);
             return found == null ? 0 : found.UserId;
         }
+    }
+
+    /// <summary>
+    /// A user's settings for the job screens (PrincipalExtensions.GetUserSettings).
+    /// </summary>
+    public class UserSettings
+    {
+        public bool RecordSystemWide { get; set; }
+        public bool TimeZoneOverride { get; set; }
+        public int TimeOffset { get; set; }
     }
 }

@@ -122,6 +122,65 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public int[] CopierTypeaheadData { get; set; }
 
         /// <summary>
+        /// The job grid's search on the processed time (JobSearchCriteria's SearchJobDate, SearchJobTime,
+        /// ProcessFrom, ProcessTo, JobDateInterval) and its text filters (TextFilters).
+        /// </summary>
+        public bool SearchJobDate { get; set; }
+        public bool SearchJobTime { get; set; }
+        public DateTime? ProcessFrom { get; set; }
+        public DateTime? ProcessTo { get; set; }
+        public int[] JobDateInterval { get; set; }
+        public int? GroupObjectMapId { get; set; }
+        public int? SearchId { get; set; }
+        public int? CopyCount { get; set; }
+        public string GroupObjectMapFilter { get; set; }
+        public string JobTypeFilter { get; set; }
+        public string PrinterName { get; set; }
+        public string ServerName { get; set; }
+        public string DocumentName { get; set; }
+        public string UserName { get; set; }
+        public string PrintFilename { get; set; }
+        public string Location { get; set; }
+        public string ShareName { get; set; }
+        public string FormName { get; set; }
+        public string CopyRange { get; set; }
+        public string Department { get; set; }
+        public string CustomFieldFilters { get; set; }
+        public string CabinetFilters { get; set; }
+        public string CostCenter { get; set; }
+        public string Notes { get; set; }
+        public string AssociatedName { get; set; }
+        public string Description { get; set; }
+        public string PrincipalName { get; set; }
+        public string BarcodeID { get; set; }
+        public string CompanyName { get; set; }
+        public string RuleName { get; set; }
+        public string PrintOrientationFilter { get; set; }
+
+        /// <summary>
+        /// The form's text filters by field name.
+        /// </summary>
+        public Dictionary<string, string> TextFilters()
+        {
+            return new Dictionary<string, string>
+            {
+                { "GroupObjectMapFilter", GroupObjectMapFilter }, { "JobTypeFilter", JobTypeFilter }, { "PrinterName", PrinterName }, { "ServerName", ServerName },
+                { "DocumentName", DocumentName }, { "UserName", UserName }, { "PrintFilename", PrintFilename }, { "Location", Location }, { "ShareName", ShareName },
+                { "FormName", FormName }, { "CopyRange", CopyRange }, { "CopyCount", CopyCount?.ToString() }, { "Department", Department }, { "CustomFieldFilters", CustomFieldFilters },
+                { "CabinetFilters", CabinetFilters }, { "CostCenter", CostCenter }, { "Notes", Notes }, { "AssociatedName", AssociatedName }, { "Description", Description },
+                { "PrincipalName", PrincipalName }, { "BarcodeID", BarcodeID }, { "CompanyName", CompanyName }, { "RuleName", RuleName }, { "PrintOrientationFilter", PrintOrientationFilter }
+            };
+        }
+
+        /// <summary>
+        /// The job search the form stands for (BaseJobController.ToSearchCriteria).
+        /// </summary>
+        public static implicit operator Models.JobSearchCriteria(JobSearchCriteriaViewModel model)
+        {
+            return BaseJobController.ToSearchCriteria(model);
+        }
+
+        /// <summary>
         /// The job search the form's saved search stands for (its ids; the records by id only).
         /// </summary>
         public static implicit operator JobSearch(JobSearchCriteriaViewModel model)
@@ -141,6 +200,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
                 CopiersList = model.CopierTypeaheadData?.Select(id => new Models.Printer { DeviceId = id }).ToList()
             };
         }
+    }
+
+    /// <summary>
+    /// The job search form's choice of searching by the processed date (DateInterval) or time of day
+    /// (TimeInterval): Now, the day or hour up to now, is a checked choice.
+    /// </summary>
+    public class DateInterval
+    {
+        public static readonly DateInterval Now = new DateInterval { IsChecked = true };
+        public bool IsChecked { get; private set; }
+    }
+
+    public class TimeInterval
+    {
+        public static readonly TimeInterval Now = new TimeInterval { IsChecked = true };
+        public bool IsChecked { get; private set; }
     }
 
     /// <summary>A box or choice of the pending job search panel: its key, heading and value.</summary>
