@@ -43,6 +43,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		EmbeddedCopier GetEmbedded(int deviceId);
 
 		/// <summary>
+		/// The Ricoh configuration of a copier: its profile's, else a new one for its address; null when there is no copier.
+		/// </summary>
+		RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId);
+
+		/// <summary>
 		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its"unique" criteria; type, copier key and company id.
 		/// </summary>
 		EmbeddedCopier GetEmbedded(PACopierType type, string copierKey);
@@ -66,6 +71,22 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// Stores a copier's maker configuration.
 		/// </summary>
 		ValidateResult UpdateConfiguration(int deviceId, EmbeddedConfiguration configuration);
+
+		/// <summary>
+		/// Stores a Xerox device the screen registered on itself (a new copier when DeviceID is 0, else
+		/// the stored one's address and sign-in); how it is reached again is its configuration.
+		/// </summary>
+		System.Threading.Tasks.Task<RegisterDeviceResponse> RegisterDeviceAsync(DeviceDetails device, bool supportsExtensibility = true);
+
+		/// <summary>
+		/// Removes a device unregistered from itself.
+		/// </summary>
+		System.Threading.Tasks.Task<ValidateResult> UnRegisterDeviceAsync(DeviceDetails device);
+
+		/// <summary>
+		/// Removes the stored device.
+		/// </summary>
+		ValidateResult DeleteDevice(int deviceId);
 
 
 
