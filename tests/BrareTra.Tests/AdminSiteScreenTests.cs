@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using System.IO;
@@ -613,6 +613,20 @@ namespace BrareTra.Tests
 
             var edit = (BrareTra.RALNOTEC.Web.ViewModels.Queue.EditViewModel)((ViewResult)Controller<QueueController>().EditAsync(queue.QueueId).Result).Model;
             Assert.Equal(new object[] { "Floor 2 colour", staff }, new object[] { edit.PrinterSpoolName, edit.CompatibilityGroupId });
+        }
+
+        [Fact]
+        public void QueueScreenBulkEditsTheTickedQueues()
+        {
+            _database.Execute("INSERT INTO QueueServer (QueueServerId, Host) VALUES (5, '127.0.0.1');");
+            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 4", QueueGroupId = QueueGroup("Staff"), QueueServerId = 5, PcLogin = "floor4" };
+            _kernel.Get<IQueueService>().CreateQueue(queue);
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            CachedSettings.RefreshSettings();
+
+            var panel = (PartialViewResult)Controller<QueueController>().BulkEditAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkEditViewModel { ChangeOffline = BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkChangeOffline.Offline }, new List<int> { queue.QueueId }).Result;
+            Assert.NotNull(((BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkEditViewModel)panel.Model).Message);
+            Assert.True(_kernel.Get<IQueueService>().GetQueue(queue.QueueId, false).Offline);
         }
 
         [Fact]

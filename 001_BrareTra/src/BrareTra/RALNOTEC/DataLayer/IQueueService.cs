@@ -123,6 +123,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ApiServer GetQueueServerForQueue(int queueId);
 
+        Queue GetQueueWithStatusSupportedCapabilities(int queueId);
+
+        /// <summary>The queue servers (IsQueueServer) the queue screens search.</summary>
+        List<ApiServer> GetForViewQueueSearchServers();
+
+        /// <summary>Saves the queue, its group change through AddQueueToGroup.</summary>
+        ValidateResult SaveQueueValidate(Queue queue);
+
         /// <summary>The queue (GetQueue without its users).</summary>
         Queue FindQueueById(int queueId);
 

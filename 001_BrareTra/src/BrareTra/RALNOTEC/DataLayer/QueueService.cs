@@ -319,6 +319,32 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetQueueServers().FirstOrDefault(s => s.ApiServerId == serverId);
         }
 
+        public Queue GetQueueWithStatusSupportedCapabilities(int queueId)
+        {
+            return GetQueue(queueId, false);
+        }
+
+        public List<ApiServer> GetForViewQueueSearchServers()
+        {
+            return GetQueueServers().Where(s => s.IsQueueServer).ToList();
+        }
+
+        /// <summary>
+        /// Saves the queue's fields; a change of its group goes first through the group move, which
+        /// refuses a queue that keeps users.
+        /// </summary>
+        public ValidateResult SaveQueueValidate(Queue queue)
+        {
+            var stored = GetQueue(queue.QueueId, false);
+            if (stored != null && stored.QueueGroupId != queue.QueueGroupId)
+            {
+                var moved = AddQueueToGroup(queue.QueueId, queue.QueueGroupId);
+                if (!moved.Success)
+                    return moved;
+            }
+            return UpdateQueue(queue);
+        }
+
         public Queue FindQueueById(int queueId)
         {
             return GetQueue(queueId, false);

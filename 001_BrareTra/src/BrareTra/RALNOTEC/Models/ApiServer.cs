@@ -37,6 +37,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>Milliseconds a query of the server's spooler may take (0: the client's own limit).</summary>
         public int QueryTimeout { get; set; }
         public int id => ApiServerId;
+        public String name => Host;
         public String FQDN => Host;
         public String displayName => String.IsNullOrEmpty(Description) ? Host : Description;
         public Boolean IsSpoolerMonitor { get; set; }

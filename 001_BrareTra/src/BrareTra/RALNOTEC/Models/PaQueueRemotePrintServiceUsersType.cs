@@ -21,6 +21,13 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         Domain,
         Email,
-        Any
+        Any,
+
+        /// <summary>
+        /// The users who may correct a remote print job's print settings (the one type the bulk
+        /// edit of queues offers).
+        /// </summary>
+        [System.ComponentModel.Description("May correct the print settings")]
+        AllowsCorrectPrintSettings
     }
 }

@@ -135,7 +135,6 @@
 			return PartialView("AddAlias", viewModel);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Load queues edit screen.
 		/// </summary>
@@ -148,6 +147,7 @@
 			viewModel.ServerNames.AddRange(queueService.GetForViewQueueSearchServers().Select(s => s.name));
 
 			viewModel.RemotePrintServiceUsersTypes = FilterRemotePrintServicesUsersType();
+			BulkEditLists(viewModel);
 
 			return View(viewModel);
 		}
@@ -163,6 +163,7 @@
 		{
 			// The user-type list is rebuilt on every post because it is not posted back.
 			viewModel.RemotePrintServiceUsersTypes = FilterRemotePrintServicesUsersType();
+			BulkEditLists(viewModel);
 
 			if (!ModelState.IsValid)
 			{
@@ -179,7 +180,8 @@
 				// The Google check runs for every id. Its message wording depends on whether the
 				// Google property is being changed.
 				result = await ValidateQueueAsync(id, viewModel.BulkChangeRegisterGoogle.Update);
-				if (result.Success == false)
+				// Without a Google change the queue's own checks are the save's.
+				if (result.Success == false && viewModel.BulkChangeRegisterGoogle.Update)
 				{
 					var message = viewModel.BulkChangeRegisterGoogle.Update ? "The queues' Google property" : "Google Print Service";
 					message += " cannot be updated because Google Cloud Print is not yet enabled on this account.";
@@ -198,6 +200,11 @@
 						new QueueBulkEditMapper(queue, viewModel).AssignFrom();
 
 						result = queueService.SaveQueueValidate(queue);
+						if (result.Success && viewModel.BulkChangeRegisterGoogle.Update)
+						{
+							var mobile = queueService.GetQueueAsMobile(id);
+							result = viewModel.ChangeGoogleRegister == BulkChangeGoogleRegister.Register ? await googleAPIService.RegisterQueueAsync(mobile) : await googleAPIService.UnregisterQueueAsync(mobile);
+						}
 
 						// The change log compares the queue after mapping and saving with the
 						// submitted bulk settings. It is written even when the save reported
@@ -227,7 +234,6 @@
 			return PartialView("BulkEditPanel", viewModel);
 		}
 
-#endif
 		#region Spool AJAX Methods
 
 		[HttpGet, AjaxOrChildActionOnly]
@@ -1101,65 +1107,6 @@
 
 #if !QUEUE_SPOOLER_SERVERS
 		/// <summary>
-		/// The bulk edit form of this version: the queue types and groups to choose from, and the
-		/// Google registration when the Google integration is on.
-		/// </summary>
-		[HttpGet]
-		public ActionResult BulkEdit()
-		{
-			return View(new BulkEditViewModel
-			{
-				QueueTypeList = Enum.GetValues(typeof(PAQueueType)).Cast<PAQueueType>().Select(t => new SelectListItem { Value = ((int)t).ToString(), Text = t.ToString() }).ToList(),
-				CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList(),
-				ShowGoogle = settingsService.GetGoogleSettings().IntegrationEnabled
-			});
-		}
-
-		/// <summary>
-		/// Applies the chosen changes (offline, queue type, group, Google registration) to each
-		/// queue; a change is left out where it is NoChange or 0. Stops at the first refusal.
-		/// </summary>
-		[AjaxOrChildActionOnly, HttpPost, ValidateAntiForgeryToken]
-		public async Task<ActionResult> BulkEditAsync(BulkEditViewModel viewModel, List<int> ids)
-		{
-			foreach (var id in ids ?? new List<int>())
-			{
-				var queue = GetQueue(id);
-				var result = new ValidateResult();
-				if (queue == null)
-				{
-					result.AddError("The queue " + id + " could not be found.");
-				}
-				else
-				{
-					if (viewModel.ChangeOffline != BulkChangeOffline.NoChange || viewModel.ChangeQueueType != 0)
-					{
-						if (viewModel.ChangeOffline != BulkChangeOffline.NoChange) queue.Offline = viewModel.ChangeOffline == BulkChangeOffline.Offline;
-						if (viewModel.ChangeQueueType != 0) queue.QueueType = (PAQueueType)viewModel.ChangeQueueType;
-						result = queueService.UpdateQueue(queue);
-					}
-					if (result.Success && viewModel.ChangeCompatibilityGroupId != 0 && viewModel.ChangeCompatibilityGroupId != queue.QueueGroupId)
-					{
-						result = queueService.AddQueueToGroup(id, viewModel.ChangeCompatibilityGroupId);
-					}
-					if (result.Success && viewModel.ChangeGoogleRegister == BulkChangeGoogleRegister.Register)
-					{
-						result = await googleAPIService.RegisterQueueAsync(queueService.GetQueueAsMobile(id));
-					}
-					else if (result.Success && viewModel.ChangeGoogleRegister == BulkChangeGoogleRegister.Unregister)
-					{
-						result = await googleAPIService.UnregisterQueueAsync(queueService.GetQueueAsMobile(id));
-					}
-				}
-				if (!result.Success)
-				{
-					return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
-				}
-			}
-			return Json(new { success = true });
-		}
-
-		/// <summary>
 		/// The mobile settings of a queue: this version stores none of them (no anonymous option or
 		/// custom field requirement on its queues), so each is refused.
 		/// </summary>
@@ -1598,6 +1545,25 @@
 			return queueService.GetQueue(id, false);
 		}
 
+		/// <summary>
+		/// The choices of the bulk edit form: the queue types, the groups, the Google registration
+		/// when the Google integration is on.
+		/// </summary>
+		private void BulkEditLists(BulkEditViewModel viewModel)
+		{
+			viewModel.QueueTypeList = Enum.GetValues(typeof(PAQueueType)).Cast<PAQueueType>().Select(t => new SelectListItem { Value = ((int)t).ToString(), Text = t.ToString() }).ToList();
+			viewModel.CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList();
+			viewModel.ShowGoogle = settingsService.GetGoogleSettings().IntegrationEnabled;
+		}
+
+		/// <summary>
+		/// The queue's own checks before a bulk change is saved.
+		/// </summary>
+		private Task<ValidateResult> ValidateQueueUpdate(Queue queue)
+		{
+			return Task.FromResult(queueService.QueueValidate(queue));
+		}
+
 #if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Queue edit with view model
@@ -1941,6 +1907,29 @@
 			return names;
 		}
 
+		/// <summary>
+		/// List of remote print service user types that could be assigned to Queue.
+		/// </summary>
+		/// <returns>Select list of remote print service user types.</returns>
+		private List<SelectListItem> FilterRemotePrintServicesUsersType()
+		{
+			var result = new List<SelectListItem>();
+			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
+			// returned, and its Description attribute must exist or First() throws.
+			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
+			{
+				// Only fields typed as the enum are compared, which skips the enum's internal
+				// value field.
+				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
+					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
+				{
+					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
+					break;
+				}
+			}
+			return result;
+		}
+
 		private async Task<SpoolPrinterStatus> GetSpoolPrinterStatusAsync(int id)
 		{
 			var spoolerStatusResult = await printerService.QuerySpoolerStatusAsync(id);
@@ -2262,29 +2251,6 @@
 
 
 		#region Remote Print Service
-
-		/// <summary>
-		/// List of remote print service user types that could be assigned to Queue.
-		/// </summary>
-		/// <returns>Select list of remote print service user types.</returns>
-		private List<SelectListItem> FilterRemotePrintServicesUsersType()
-		{
-			var result = new List<SelectListItem>();
-			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
-			// returned, and its Description attribute must exist or First() throws.
-			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
-			{
-				// Only fields typed as the enum are compared, which skips the enum's internal
-				// value field.
-				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
-					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
-				{
-					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
-					break;
-				}
-			}
-			return result;
-		}
 
 		/// <summary>
 		/// Refine remote print services users type that could be assigned to Queue depending on Queue seetings.

@@ -16,6 +16,8 @@ namespace BrareTra.Web.Configuration
         private static readonly ILogger changes = LogManager.GetLogger("SettingChanges");
         private readonly SiteUser user;
         private object loaded;
+        private readonly object before;
+        private readonly object after;
 
         /// <param name="before">The settings before the change (none when the changes are given as text).</param>
         /// <param name="after">The settings after the change (none when the changes are given as text).</param>
@@ -23,6 +25,19 @@ namespace BrareTra.Web.Configuration
         public SettingChangeLogger(object before, object after, SiteUser user)
         {
             this.user = user;
+            this.before = before;
+            this.after = after;
+        }
+
+        /// <summary>
+        /// Records each field the settings after the change hold under the same name as those before
+        /// it, where its value differs.
+        /// </summary>
+        public void Save()
+        {
+            var old = LoadSetting(before);
+            var now = LoadSetting(after);
+            Save(now.Where(n => old.ContainsKey(n.Key) && !Equals(old[n.Key], n.Value)).Select(n => string.Format("{0} {1}: {2} changed to {3}", before.GetType().Name, n.Key, old[n.Key], n.Value)).ToList());
         }
 
         /// <summary>

@@ -38,6 +38,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public List<SelectListItem> CompatibilityGroupList { get; set; }
         public int ChangeLoadBalanceGroupId { get; set; }
         public List<SelectListItem> LoadBalanceGroupList { get; set; }
+        /// <summary>The queue servers' names, the remote print user types, the message after a change.</summary>
+        public List<string> ServerNames { get; } = new List<string>();
+        public List<SelectListItem> RemotePrintServiceUsersTypes { get; set; }
+        public BulkChange.BulkChangeSetting BulkChangeRegisterGoogle => new BulkChange.BulkChangeSetting { Update = ChangeGoogleRegister != BulkChangeGoogleRegister.NoChange };
+        public UI.StatusMessageViewModel Message { get; set; }
         #endregion
     }
 }

@@ -26,6 +26,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         /// <summary>The print server's printer the queue prints to.</summary>
         public ClientServices.SpoolPrinter SpoolPrinter { get; set; }
 
+        public EditViewModel()
+        {
+        }
+
+        /// <summary>The queue's own fields.</summary>
+        public EditViewModel(DataLayer.Queue queue)
+        {
+            QueueId = queue.QueueId;
+            QueueType = queue.QueueType;
+            Offline = queue.Offline;
+            PrinterSpoolName = queue.PrintSpoolName;
+            CompatibilityGroupId = queue.QueueGroupId;
+            SpoolPrinter = queue.SpoolPrinter;
+        }
+
         /// <summary>
         /// Each id or name below is paired with the list of choices the page renders for it; the
         /// lists are not posted back, so they must be refilled before the view is shown again.

@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
             {
                 Valid = result.Success,
                 ModelState = result.ModelState,
-                EditViewModel = new EditViewModel { QueueId = queue.QueueId, Offline = queue.Offline, PrinterSpoolName = queue.PrintSpoolName, CompatibilityGroupId = queue.QueueGroupId, SpoolPrinter = queue.SpoolPrinter }
+                EditViewModel = new EditViewModel(queue)
             });
         }
 
