@@ -492,6 +492,8 @@ namespace BrareTra.Tests
             using (SpoolServer())
             {
                 int staff = QueueGroup("Staff");
+                CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+                CachedSettings.RefreshSettings();
                 var queues = Controller<QueueController>();
                 var shared = (BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListViewModel)((PartialViewResult)queues.SpoolPrinterListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterSearchViewModel { QueueServerId = 4, SharedOnly = true }, new PagingInfo()).Result).Model;
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListItemViewModel)shared.Items.Single()).LocalName);
@@ -504,6 +506,7 @@ namespace BrareTra.Tests
                 Assert.Equal(new object[] { "Floor 3", staff, 4 }, new object[] { queue.PrintSpoolName, queue.QueueGroupId, queue.QueueServerId });
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.QueueCreateViewModel)((ViewResult)queues.ChangeSpoolPrinter(queue.QueueId)).Model).Queue.PrintSpoolName);
                 Assert.True((bool)Field(queues.ChangeSpoolPrinterAsync(queue.QueueId, "Plotter").Result, "success"));
+                Assert.True((bool)Field(queues.UpdateInlineAsync(queue.QueueId, "PrinterSpoolName", "Plotter").Result, "success"));
                 Assert.Equal(new List<string> { "Floor 3" }, ((JsonResult)queues.RefreshPrinterSpoolListAsync(queue.QueueId).Result).Data);
                 Assert.Equal(BrareTra.RALNOTEC.ClientServices.SpoolPrinterStatus.Idle, ((JsonResult)queues.QueueStatusAsync(queue.QueueId).Result).Data);
                 var gone = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 9", QueueGroupId = staff, QueueServerId = 4, PcLogin = "floor9" };

@@ -136,5 +136,14 @@ public CultureInfo SystemCulture { get; }
         {
             return !string.IsNullOrWhiteSpace(format) && SupportedTimeFormats.Contains(format);
         }
+
+        /// <summary>The server of the mobile print API whose spoolers a mobile queue server's queues print to.</summary>
+        public string LegacyMobileAppApiServerName { get; set; }
+
+        /// <summary>Whether a spool printer's state is read afresh before it is listed (null: yes).</summary>
+        public bool? SpoolRefreshPrinter { get; set; }
+
+        /// <summary>The language of the admin site's texts (MessageLanguage.Language; 0: English).</summary>
+        public int Language { get; set; }
     }
 }

@@ -24,6 +24,7 @@ namespace BrareTra.RALNOTEC.ClientServices
         public string Driver { get; set; }
         public string LocalName { get; set; }
         public SpoolPrinterStatus Status { get; set; }
+        public string StatusString => Status.ToString();
         // a release queue's printer and its health (QueuesController)
         public int Id { get; set; }
         public string HealthScore { get; set; }

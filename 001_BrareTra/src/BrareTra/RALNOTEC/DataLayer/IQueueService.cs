@@ -131,6 +131,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <summary>Saves the queue, its group change through AddQueueToGroup.</summary>
         ValidateResult SaveQueueValidate(Queue queue);
 
+        /// <summary>The server (GetQueueServer).</summary>
+        ApiServer FindServerById(int serverId);
+
         /// <summary>The queue (GetQueue without its users).</summary>
         Queue FindQueueById(int queueId);
 

@@ -345,6 +345,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return UpdateQueue(queue);
         }
 
+        public ApiServer FindServerById(int serverId)
+        {
+            return GetQueueServer(serverId);
+        }
+
         public Queue FindQueueById(int queueId)
         {
             return GetQueue(queueId, false);

@@ -15,6 +15,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public static class SettingValueExtensions
     {
+        /// <summary>The system's general settings.</summary>
+        public static Models.GeneralSettings RetrieveSetting(this ISettingsRetrieveService settings)
+        {
+            return settings.GetGeneralSettings();
+        }
+
         /// <summary>
         /// The general setting of the key; the default where it holds none.
         /// </summary>

@@ -21,12 +21,26 @@ namespace BrareTra.RALNOTEC.Models
             get { return 0; }
         }
 
+        /// <summary>The names of the entities the messages name.</summary>
+        public static class Entities
+        {
+            public const string QUEUE = "queue";
+        }
+
         /// <summary>
         /// Messages the report services give back.
         /// </summary>
         public static class Messages
         {
             public const string GENERAL_REPORT_NOT_FOUND = "The report could not be found.";
+        }
+    }
+
+    public static class StringFormatExtensions
+    {
+        public static string FormatWith(this string format, params object[] values)
+        {
+            return string.Format(format, values);
         }
     }
 

@@ -184,12 +184,6 @@ namespace BrareTra.RALNOTEC.Models
                 return false;
             return true;
         }
-
-        /// <summary>The server of the mobile print API whose spoolers a mobile queue server's queues print to.</summary>
-        public string LegacyMobileAppApiServerName { get; set; }
-
-        /// <summary>Whether a spool printer's state is read afresh before it is listed (null: yes).</summary>
-        public bool? SpoolRefreshPrinter { get; set; }
     }
 
 }

@@ -8,6 +8,9 @@ namespace BrareTra.RALNOTEC.Models
     {
         public int PhysicalPrinterId { get; set; }
         public string PhysicalPrinterName { get; set; }
+        /// <summary>The printer that is the alias, as the queue screen's answers name it.</summary>
+        public int AliasId => PhysicalPrinterId;
+        public Printer Alias => new Printer { DeviceId = PhysicalPrinterId, Name = PhysicalPrinterName };
         /// <summary>
         /// These connection fields are separate copies, and nothing here keeps them in sync with
         /// the printer's own record.

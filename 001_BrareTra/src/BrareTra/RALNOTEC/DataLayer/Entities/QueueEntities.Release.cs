@@ -34,8 +34,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// (SpoolPrinter.Id is the id of this program's printer; -1 for a queue bound to none).</summary>
         /// <summary>The queue's server as QueueService.GetQueue reads it along (none: a server of the spooler kind).</summary>
         [NotMapped]
-        public ApiServer ApiServer { get { return apiServer ?? new ApiServer(); } set { apiServer = value; } }
+        public ApiServer ApiServer { get { return apiServer ?? (apiServer = new ApiServer()); } set { apiServer = value; } }
         private ApiServer apiServer;
+
+        [NotMapped]
+        public int ApiServerId { get { return QueueServerId; } set { QueueServerId = value; } }
+
+        /// <summary>The printers of the queue's print server, and the printers that are its aliases (as the queue screen reads them along).</summary>
+        [NotMapped]
+        public List<ClientServices.SpoolPrinter> SpoolPrinters { get; set; } = new List<ClientServices.SpoolPrinter>();
+        [NotMapped]
+        public List<QueueAliasListItem> Aliases { get; set; } = new List<QueueAliasListItem>();
 
         [NotMapped]
         public ClientServices.SpoolPrinter SpoolPrinter => new ClientServices.SpoolPrinter { Name = PrintSpoolName, Id = PrinterId ?? -1 };

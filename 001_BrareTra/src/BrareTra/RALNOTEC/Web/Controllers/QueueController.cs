@@ -617,7 +617,6 @@
 			return View(viewModel);
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Validate new queue
 		/// </summary>
@@ -736,6 +735,7 @@
 			return json;
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		[HttpGet, AjaxOrChildActionOnly]
 		public ActionResult BulkCreate(int serverId, bool addAll = false)
 		{
@@ -1213,28 +1213,6 @@
 		}
 
 		/// <summary>
-		/// The queue prints to the printer queueName of its print server from now on; a printer the
-		/// print server doesn't have is refused.
-		/// </summary>
-		[HttpPost, ValidateAntiForgeryToken, AjaxOrChildActionOnly]
-		public async Task<ActionResult> ChangeSpoolPrinterAsync(int id, string queueName)
-		{
-			var queue = GetQueue(id);
-			var printer = await SpoolPrinters(queue.QueueServerId).GetPrinterInfoAsync(queueName);
-
-			if (printer.Data == null)
-			{
-				ModelState.AddModelError("QueueName", string.Format("The print server has no printer {0}.", queueName));
-				return Json(new { success = false, errors = ChangeSpoolPrinter_GetModelStateErrors(ModelState) });
-			}
-
-			queue.PrintSpoolName = printer.Data.Name;
-			var result = queueService.UpdateQueue(queue);
-
-			return Json(new { success = result.Success, data = new { name = queue.PrintSpoolName, id = id } });
-		}
-
-		/// <summary>
 		/// The settings form of the queues to add for a print server's printers; with addAll, for all
 		/// of them.
 		/// </summary>
@@ -1554,6 +1532,48 @@
 			viewModel.QueueTypeList = Enum.GetValues(typeof(PAQueueType)).Cast<PAQueueType>().Select(t => new SelectListItem { Value = ((int)t).ToString(), Text = t.ToString() }).ToList();
 			viewModel.CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList();
 			viewModel.ShowGoogle = settingsService.GetGoogleSettings().IntegrationEnabled;
+		}
+
+		/// <summary>
+		/// The printer to match: the spool printer's name on the server of the queue (id; 0: a new
+		/// queue, of no server yet).
+		/// </summary>
+		private MatchPrinterQuery BuildMatchPrinterQuery(string queueName, int id)
+		{
+			var queue = id == 0 ? null : GetQueue(id);
+
+			return new MatchPrinterQuery { QueueName = queueName, QueueId = id, ApiServerId = queue == null ? 0 : queue.QueueServerId };
+		}
+
+		/// <summary>
+		/// The queue bound to the spool printer of that name on the query's print server, with the
+		/// server's printers and the queue's aliases; null when the print server has no such printer
+		/// or doesn't answer.
+		/// </summary>
+		private async Task<MatchPrinterResult> MatchPrinterAsync(MatchPrinterQuery query)
+		{
+			var server = queueService.GetQueueServer(query.ApiServerId);
+
+			if (server == null || string.IsNullOrEmpty(server.ServicesUrl))
+			{
+				return null;
+			}
+
+			var spooler = webApiServiceFactory.CreateWebApiService(server, queueService.GetQueryTimeout(server.id));
+			var found = await spooler.GetPrinterInfoAsync(query.QueueName);
+
+			if (found.Data == null)
+			{
+				return null;
+			}
+
+			var queue = query.QueueId == 0 ? new Queue { QueueServerId = server.id } : GetQueue(query.QueueId);
+
+			queue.PrintSpoolName = found.Data.Name;
+			queue.SpoolPrinters = (await spooler.GetPrintersAsync()).Data ?? new List<SpoolPrinter>();
+			queue.Aliases = query.QueueId == 0 ? new List<QueueAliasListItem>() : queueService.GetQueueAliases(query.QueueId);
+
+			return new MatchPrinterResult { Printer = queue, SpoolInfo = found.Data, Validation = new ValidateResult() };
 		}
 
 		/// <summary>

@@ -12,7 +12,8 @@ namespace BrareTra.RALNOTEC.MessageLanguage
             SpoolServerIsOffline,
             ValidRDSQueueNameWithGoogleRegister,
             QueueAssociationFound,
-            QueueCreatedAssociated
+            QueueCreatedAssociated,
+            EntityNotFound
         }
 
         private static readonly Dictionary<Error, string> texts = new Dictionary<Error, string>
@@ -20,7 +21,8 @@ namespace BrareTra.RALNOTEC.MessageLanguage
             { Error.SpoolServerIsOffline, "The print server of this queue can't be reached." },
             { Error.ValidRDSQueueNameWithGoogleRegister, "The queue is deleted; it could not be checked for its Google Cloud Print registration, which may remain." },
             { Error.QueueAssociationFound, "The print server has no printer left to make a queue of: each one is a queue already." },
-            { Error.QueueCreatedAssociated, "The print server has no other printer for this queue: each one is a queue already." }
+            { Error.QueueCreatedAssociated, "The print server has no other printer for this queue: each one is a queue already." },
+            { Error.EntityNotFound, "The {0} could not be found." }
         };
 
         public static string GetMessage(Error error)

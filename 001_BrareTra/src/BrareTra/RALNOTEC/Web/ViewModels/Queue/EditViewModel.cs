@@ -99,6 +99,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public DateTime DateModified { get; set; }
     }
 
+    /// <summary>The spool printer a queue is to print to: its name, the queue (0: a new one) and the queue's server.</summary>
+    public class MatchPrinterQuery
+    {
+        public string QueueName { get; set; }
+        public int QueueId { get; set; }
+        public int ApiServerId { get; set; }
+    }
+
     /// <summary>
     /// Carries both the validation outcome and the matched logical, physical and spool printer
     /// records, so callers can report a failure and show the match in one reply.
@@ -109,5 +117,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public RALNOTEC.Models.LogicalPrinter LogicalPrinter { get; set; }
         public RALNOTEC.Models.Printer PhysicalPrinter { get; set; }
         public ClientServices.SpoolPrinter SpoolInfo { get; set; }
+        /// <summary>The queue bound to the matched spool printer.</summary>
+        public DataLayer.Queue Printer { get; set; }
     }
 }
