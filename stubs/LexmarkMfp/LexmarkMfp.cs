@@ -10,7 +10,8 @@
 // (answers the device id, key and a new security key); DELETE /webglue/fls/registrations?key=&model=&serial=
 // removes that key's registration (none there, or another model or serial number: 404), ?except= all
 // registrations but the one of that security key; PUT /webglue/fls/configuration ({secret}) configures
-// the application with the secret (answers the platform level).
+// the application with the secret (answers the platform level); POST /webglue/fls/accounts creates a guest
+// account (answers its user id and password).
 using System;
 using System.IO;
 using System.Linq;
@@ -40,6 +41,7 @@ namespace LexmarkMfpStandIn
         /// </summary>
         public Dictionary<string, (string Secret, string SecurityKey)> Registrations { get; } = new Dictionary<string, (string, string)>();
         public string ConfiguredSecret { get; private set; }
+        public List<string> GuestAccounts { get; } = new List<string>();
         public const string ModelName = "MX622";
 
         /// <summary>
@@ -139,6 +141,12 @@ namespace LexmarkMfpStandIn
             {
                 if (request.QueryString["model"] != ModelName || request.QueryString["serial"] != _serialNumber || !Registrations.Remove(request.QueryString["key"] ?? ""))
                     response.StatusCode = 404;
+            }
+            else if (path == "/webglue/fls/accounts" && request.HttpMethod == "POST")
+            {
+                string userId = "guest" + (GuestAccounts.Count + 1);
+                GuestAccounts.Add(userId);
+                Write(response, $"{{\"UserId\":\"{userId}\",\"Password\":\"{Guid.NewGuid():N}\"}}");
             }
             else if (path == "/webglue/fls/configuration" && request.HttpMethod == "PUT")
             {

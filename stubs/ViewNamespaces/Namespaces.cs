@@ -250,3 +250,5 @@ namespace WebMatrix.WebData { }
 namespace YAF.Controls { }
 namespace YAF.Types { }
 namespace obriria { }
+namespace BrareTra.RALNOTEC.OutputProviders { }
+namespace BrareTra.RALNOTEC.DataLayer.Repository.Container { }

@@ -9,6 +9,7 @@ using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKy
 using KyoceraConfigureViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ConfigureViewModel;
 using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
 using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
+using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark;
 using LexmarkCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
 using LexmarkRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.RegisterViewModel;
 using RicohCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.CreateViewModel;
@@ -31,13 +32,15 @@ namespace BrareTra.Tests
         private static string LexmarkMfpAddress { get { return ConfigurationManager.AppSettings["LexmarkMfpAddress"]; } }
 
         [Fact]
-        public async Task LexmarkDeviceIsRegisteredWithTheServerAndUnregistered()
+        public async Task LexmarkDeviceIsAddedFromTheDeviceAndRegisteredWithTheCloudByItsPin()
         {
             using (var mfp = new LexmarkMfpStandIn.LexmarkMfp("http://" + LexmarkMfpAddress + "/", "LX-7001", "admin1"))
+            using (var cloud = new LexmarkCloudStandIn.LexmarkCloud(ConfigurationManager.AppSettings["LexmarkCloudUrl"]))
             {
-                var create = new LexmarkCreateViewModel { Type = PACopierType.LexmarkEmbedded, Name = "Lobby Lexmark", MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "wrong", ClientServicesUrl = "http://printserver/ClientServices", UseAutomaticRegistration = true };
+                cloud.AddDevice("LX-7001", "4711");
+                var create = new LexmarkCreateViewModel { Communication = EmbeddedDeviceLexmarkCommunication.Automatic, AutomaticCommunication = new AutomaticCommunicationViewModel { Name = "Lobby Lexmark", MfpIpOrHost = LexmarkMfpAddress, MfpUserId = "admin", MfpPassword = "wrong", ClientServicesUrl = "http://printserver/ClientServices" } };
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
-                create.MFPPassword = "admin1";
+                create.AutomaticCommunication.MfpPassword = "admin1";
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
                 Assert.Equal("http://printserver/ClientServices", mfp.Registrations.Keys.Single());
@@ -45,10 +48,15 @@ namespace BrareTra.Tests
                 Assert.Equal(("Lobby Lexmark", PACopierType.LexmarkEmbedded, "LX-7001"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
-                var unregister = new LexmarkRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "admin1", ClientServicesUrl = "http://printserver/ClientServices", Unregistering = true };
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
-                Assert.Empty(mfp.Registrations);
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
+                var register = new LexmarkRegisterViewModel { Id = listed.DeviceId, Name = "Lobby Lexmark", ClientServicesUrl = "http://printserver/ClientServices", DeviceRegPin = "0000", ClientName = "Acme" };
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().RegisterAsync(register), "success"));
+                register.DeviceRegPin = "4711";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().RegisterAsync(register), "success"));
+                Assert.Equal("Acme", cloud.Registrations["4711"]);
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(register), "success"));
+                Assert.Empty(cloud.Registrations);
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(register), "success"));
             }
         }
 

@@ -88,6 +88,7 @@ namespace BrareTra.Tests
         {
             public override Uri Url { get; } = new Uri("http://127.0.0.1/");
             public override bool IsLocal { get { return true; } }
+            public override string UserHostAddress { get { return "127.0.0.1"; } }
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();

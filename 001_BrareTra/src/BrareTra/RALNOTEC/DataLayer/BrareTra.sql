@@ -774,7 +774,9 @@ CREATE TABLE Copier (
     ConfigFormatVersion INTEGER NOT NULL DEFAULT 0,
     Config            BLOB,
     Passes            DECIMAL(18,4) NOT NULL DEFAULT 0,
-    TonerCoverage     DECIMAL(18,4) NOT NULL DEFAULT 0
+    TonerCoverage     DECIMAL(18,4) NOT NULL DEFAULT 0,
+    DeviceCustomData  NVARCHAR(4000),
+    EmbeddedSettings  NVARCHAR(4000)
 );
 
 -- Job data views (JobDataView model): a user's named column set for the job grid; its columns

@@ -56,7 +56,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                     CopierType = toCreate.Type,
                     CopierKey = toCreate.SerialNumber,
                     Host = toCreate.Host,
-                    CopierProfileId = toCreate.ProfileId > 0 ? toCreate.ProfileId : (int?)null
+                    CopierProfileId = toCreate.ProfileId > 0 ? toCreate.ProfileId : (int?)null,
+                    DeviceCustomData = toCreate.DeviceCustomData,
+                    EmbeddedSettings = SettingsOf(toCreate)
                 };
             Copiers(repo => { repo.Create(copier); return copier; });
             toCreate.DeviceId = copier.DeviceId;
@@ -84,6 +86,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     copier.Host = toUpdate.Host;
                     copier.CopierProfileId = toUpdate.ProfileId > 0 ? toUpdate.ProfileId : (int?)null;
                     copier.ReleaseToQueueId = toUpdate.ReleaseToQueueId;
+                    copier.DeviceCustomData = toUpdate.DeviceCustomData;
+                    copier.EmbeddedSettings = SettingsOf(toUpdate);
                 }
                 return copier != null;
             });
@@ -172,15 +176,24 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             if (copier == null)
                 return null;
-            return new EmbeddedCopier(copier.CopierType)
-            {
-                DeviceId = copier.DeviceId,
-                Name = copier.Name,
-                SerialNumber = copier.CopierKey,
-                Host = copier.Host,
-                ProfileId = copier.CopierProfileId ?? 0,
-                ReleaseToQueueId = copier.ReleaseToQueueId
-            };
+            // a Lexmark copier as the Lexmark screens find it; its account and features from EmbeddedSettings
+            var embedded = copier.CopierType == PACopierType.LexmarkEmbedded ? new LexmarkEmbeddedCopier() : new EmbeddedCopier();
+            if (!string.IsNullOrEmpty(copier.EmbeddedSettings))
+                Newtonsoft.Json.JsonConvert.PopulateObject(copier.EmbeddedSettings, embedded);
+            embedded.Type = copier.CopierType;
+            embedded.DeviceId = copier.DeviceId;
+            embedded.Name = copier.Name;
+            embedded.SerialNumber = copier.CopierKey;
+            embedded.Host = copier.Host;
+            embedded.ProfileId = copier.CopierProfileId ?? 0;
+            embedded.ReleaseToQueueId = copier.ReleaseToQueueId;
+            embedded.DeviceCustomData = copier.DeviceCustomData;
+            return embedded;
+        }
+
+        private static string SettingsOf(EmbeddedCopier copier)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(new { copier.CommunicationUserAuthInfo, copier.Features });
         }
     }
 }

@@ -43,6 +43,24 @@ namespace BrareTra.RALNOTEC.DataLayer
 		EmbeddedCopier GetEmbedded(int deviceId);
 
 		/// <summary>
+		/// The Lexmark cloud registration's members (CopierEmbeddedService.Lexmark.cs): a copier by its id
+		/// (refresh: read again from the database), a Lexmark copier by address or serial number, created,
+		/// saved, its account and features changed, a change recorded.
+		/// </summary>
+		EmbeddedCopier GetById(int id, bool refresh = false);
+		System.Threading.Tasks.Task<LexmarkEmbeddedCopier> FindByLexmarkIpOrHostAsync(string ipOrHost);
+		System.Threading.Tasks.Task<LexmarkEmbeddedCopier> FindByLexmarkSerialNumberAsync(string serialNumber);
+		System.Threading.Tasks.Task<ValidateResult> CreateAsync(out EmbeddedCopier copier, PALicenseFeatures licenseFeatures, int organizationId, int? releaseToQueueId, string name, string ipOrHost, string serialNumber, string userName, string password, EmbeddedDeviceType deviceType, bool installEmbeddedFiles, int? profileId, CustomerSettings customerSettings, string auditUser, string auditIpAddress);
+		System.Threading.Tasks.Task<ValidateResult> UpdateAsync(EmbeddedCopier copier, bool communicationChanged = false, System.DateTime? dateModified = null, string auditUser = null, string auditIpAddress = null, bool useTransaction = false);
+		void Update(EmbeddedCopier copier);
+		ValidateResult SetCommunicationCredentials(EmbeddedCopier copier, string userName, string password, out bool changed);
+		ValidateResult UpdateCopierFromLexmarkInfo(ref EmbeddedCopier copier, string name, string ipOrHost, out bool changed);
+		ValidateResult UpdateCopierFromLexmarkInfo(ref EmbeddedCopier copier, string name, string ipOrHost, EmbeddedCommunication.Models.LexmarkInfoResult info, CustomerSettings customerSettings, out bool changed);
+		int GetExtendedRelayAgentModeUsedCount();
+		bool EditFeatures(EmbeddedCopier copier, string enhancedAuditLogsDescription, string hardwareManagementDescription, string serverlessJobUploadDescription, string enhancedEmbeddedModeDescription, string extendedRelayAgentModeDescription, string allowLoginWithBarcodesDescription, PALicenseFeatures licenseFeatures, int organizationId, bool enhancedAuditLogs, bool hardwareManagement, bool serverlessJobUpload, bool enhancedEmbeddedMode, bool extendedRelayAgentMode, bool allowLoginWithBarcodes, string auditUser, string auditIpAddress, out bool changed);
+		void RegisterCopierChange(int copierId, string description, string user, string ipAddress);
+
+		/// <summary>
 		/// Gets an <see cref="EmbeddedCopier"/> configuration from the data store, using its"unique" criteria; type, copier key and company id.
 		/// </summary>
 		EmbeddedCopier GetEmbedded(PACopierType type, string copierKey);

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Embedded
     /// copier's type, its name and serial number (the key that tells one device from another) and
     /// its profile. Written from its callers; only the members they use.
     /// </summary>
-    public class EmbeddedCopier : IModelValidate
+    public partial class EmbeddedCopier : IModelValidate
     {
         public EmbeddedCopier()
         {

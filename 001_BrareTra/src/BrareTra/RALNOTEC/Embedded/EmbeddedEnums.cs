@@ -81,7 +81,20 @@ namespace BrareTra.RALNOTEC.Embedded
         /// <summary>
         /// Signs users in with their network credentials.
         /// </summary>
-        Network
+        Network,
+        /// <summary>
+        /// Signs users in with their account (user name and password).
+        /// </summary>
+        Account
+    }
+
+    /// <summary>
+    /// How a Lexmark device came in: read from the device (automatic) or registered with the Lexmark cloud by its PIN.
+    /// </summary>
+    public enum EmbeddedDeviceType
+    {
+        LexmarkAutomatic,
+        LexmarkCloud
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     using System.Net.Sockets;
     using System.Threading.Tasks;
 
-    public class LexmarkService : BaseAPIService, ILexmarkService
+    public partial class LexmarkService : BaseAPIService, ILexmarkService
     {
         private static ILogger _log = LogManager.GetCurrentClassLogger();
         private TcpClient _tcpClient;

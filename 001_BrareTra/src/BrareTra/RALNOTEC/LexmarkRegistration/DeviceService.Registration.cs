@@ -59,6 +59,14 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
         }
 
         /// <summary>
+        /// Creates a guest (service) account on the device: its user id and password.
+        /// </summary>
+        public Task<FLSResult<System.Collections.Generic.Dictionary<string, string>>> CreateGuestAccountAsync(Uri deviceUri, string userName, string password)
+        {
+            return CallAsync<System.Collections.Generic.Dictionary<string, string>>("Guest account", deviceUri.Authority, userName, password, HttpMethod.Post, WebGlueResources.AccountsPath, new { guest = true });
+        }
+
+        /// <summary>
         /// Removes the device's registrations but the one holding the security key.
         /// </summary>
         public async Task<InvokeResult> RemoveOldEntriesAsync(string ipOrHost, string userName, string password, string securityKey)

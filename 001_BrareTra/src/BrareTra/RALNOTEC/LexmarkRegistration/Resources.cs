@@ -28,6 +28,7 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
         public const string StatusDescriptionType = "ESF_REQUEST_INSTALL_APP";
         public const string IdentityPath = "webglue/fls/identity";
         public const string RegistrationsPath = "webglue/fls/registrations";
+        public const string AccountsPath = "webglue/fls/accounts";
         public const string ConfigurationPath = "webglue/fls/configuration";
     }
 }

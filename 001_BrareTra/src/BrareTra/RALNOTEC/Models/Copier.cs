@@ -35,6 +35,12 @@ namespace BrareTra.RALNOTEC.Models
         public int? CopierProfileId { get; set; }
 
         /// <summary>
+        /// An embedded copier's registration data and its account and features (JSON; EmbeddedCopier).
+        /// </summary>
+        public string DeviceCustomData { get; set; }
+        public string EmbeddedSettings { get; set; }
+
+        /// <summary>
         /// Gets or sets the copier key.
         /// </summary>
         /// <value>

@@ -23,6 +23,19 @@ namespace BrareTra.RALNOTEC.Models
             _errorList.Add(error);
         }
 
+        /// <summary>
+        /// A result holding these errors (none: a success); its errors as a screen's script takes them.
+        /// </summary>
+        public ValidateResult(IEnumerable<ValidationError> errors) : this()
+        {
+            _errorList.AddRange(errors);
+        }
+
+        public IEnumerable<ValidationError> GetErrors()
+        {
+            return Errors;
+        }
+
         public void AddErrorMessage(string message)
         {
             AddError(message);
@@ -76,5 +89,21 @@ namespace BrareTra.RALNOTEC.Models
             }
             set { _modelState = value; }
         }
+    }
+}
+
+namespace BrareTra.RALNOTEC.Models
+{
+    /// <summary>
+    /// A failed validation thrown (its result).
+    /// </summary>
+    public class ValidateException : System.Exception
+    {
+        public ValidateException(ValidateResult result) : base(result.ToString())
+        {
+            Result = result;
+        }
+
+        public ValidateResult Result { get; }
     }
 }

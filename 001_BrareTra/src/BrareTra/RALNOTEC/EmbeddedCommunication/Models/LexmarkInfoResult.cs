@@ -84,5 +84,20 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
         private BrareTra.RALNOTEC.Models.InvokeResult _invokeResult;
 
         public FLSInformation Identity { get; set; }
+
+        /// <summary>
+        /// How the lookup ended, the device's registration it found (the cloud's or the device's own),
+        /// and the host the device was reached at.
+        /// </summary>
+        public LexmarkInfoResultCode ResultCode { get; set; }
+        public LexmarkRegInfo RegistrationInfo { get; set; }
+        public string MfpHostName { get; set; }
+    }
+
+    public enum LexmarkInfoResultCode
+    {
+        Success,
+        NotFound,
+        Failed
     }
 }

@@ -79,6 +79,13 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
         public string Secret { get; set; }
 
         /// <summary>
+        /// What the device is known by: its serial number, asset tag and nickname (the Lexmark cloud's registration).
+        /// </summary>
+        public string SerialNumber { get; set; }
+        public string AssetTag { get; set; }
+        public string DeviceNickname { get; set; }
+
+        /// <summary>
         /// The device's platform generation (a PlatformLevel), and whether registrations of other
         /// servers are removed from the device when it is configured.
         /// </summary>

@@ -42,6 +42,16 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
         public string SecurityKey { get; set; }
         public LexmarkRegistration.Enums.PlatformLevel PlatformLevel { get; set; }
         public new DeviceState Status { get; set; }
+        /// <summary>
+        /// How a registration with the Lexmark cloud by PIN ended.
+        /// </summary>
+        public LexmarkRegResultCode ResultCode { get; set; }
+    }
+
+    public enum LexmarkRegResultCode
+    {
+        Success,
+        Failed
     }
 
     /// <summary>

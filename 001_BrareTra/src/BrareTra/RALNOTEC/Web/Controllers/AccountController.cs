@@ -24,6 +24,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ISettingsRetrieveService _settingsService;
 
         /// <summary>
+        /// The customer's settings the device screens take (the embedded profiles), the licence's features
+        /// (none without a valid licence) and the organization (the default company).
+        /// </summary>
+        public static BrareTra.RALNOTEC.Embedded.CustomerSettings CustomerSettings
+        {
+            get { return new BrareTra.RALNOTEC.Embedded.CustomerSettings { Profiles = DependencyResolver.Current.GetService<IEmbeddedService>()?.GetProfileListItems() ?? new List<CopierProfileListItem>() }; }
+        }
+
+        public static PALicenseFeatures LicenseInfo
+        {
+            get { var license = CachedSettings.License; return license != null && license.LicenseValid ? license.Features : 0; }
+        }
+
+        public const int OrganizationId = 1;
+
+        /// <summary>
         /// NoInlining stops the JIT from inlining this constructor into the code that creates the
         /// controller.
         /// </summary>

@@ -4,27 +4,17 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
-#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.DataLayer.Repository.Container;
-#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
-#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.HtmlHelpers;
-#endif
 using BrareTra.RALNOTEC.Models;
-#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.OutputProviders;
-#endif
-#if LEXMARK_CLOUD_REGISTRATION
 using BrareTra.RALNOTEC.Web.Resources;
-#endif
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark;
-#if LEXMARK_CLOUD_REGISTRATION
 using EmbeddedMapper = BrareTra.RALNOTEC.Dto.EmbeddedMapper;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
 using CreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
 
@@ -69,7 +59,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [System.Web.Mvc.ValidateAntiForgeryToken]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             // Clearing ModelState drops every binding error, so this IsValid check sees only
             // errors added after the clear; validation for this action comes from the service
             // results further down.
@@ -104,6 +93,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                         if (result.IsValid == false)
                             return Json(new { success = false, validationErrors = result.GetErrors() });
+                        existsCopier = await _embeddedService.FindByLexmarkIpOrHostAsync(viewModel.AutomaticCommunication.MfpIpOrHost);
 
                         return Json(new { success = true, message = LexmarkStrings.Created, successAndErrorStr = LexmarkStrings.ErrorCreatedServiceAccount, copierGuid = existsCopier.CopierId, guid = existsCopier.Id, profileId = viewModel.ProfileId });
                     }
@@ -118,6 +108,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                         if (result.IsValid == false)
                             return Json(new { success = false, validationErrors = result.GetErrors() });
+                        existsCopier = await _embeddedService.FindByLexmarkIpOrHostAsync(viewModel.AutomaticCommunication.MfpIpOrHost);
 
                         return Json(new { success = true, message = LexmarkStrings.Created, guid = existsCopier.Id, copierGuid = existsCopier.CopierId, profileId = viewModel.ProfileId });
                     }
@@ -136,7 +127,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     LexmarkInfoResult infoResult = await _embeddedServiceLexmark.GetDeviceRegistrationByPinAsync(viewModel.ManualCommunication.SerialNumber, viewModel.ManualCommunication.DevicePin);
 
                     if (infoResult == null || infoResult.ResultCode != LexmarkInfoResultCode.Success)
-                        return Json(new { success = false, validationErrors = new[] { new ValidationError("ManualCommunication.DevicePin", LexmarkStrings.ValidationErrorCouldNotRegisterCopier) } });
+                        return Json(new { success = false, validationErrors = new[] { new ValidationError(LexmarkStrings.ValidationErrorCouldNotRegisterCopier, "ManualCommunication.DevicePin") } });
 
                     var regInfo = infoResult.RegistrationInfo;
 
@@ -144,6 +135,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
                     if (result.IsValid == false)
                         return Json(new { success = false, validationErrors = result.GetErrors() });
+                    existsCopier = await _embeddedService.FindByLexmarkSerialNumberAsync(viewModel.ManualCommunication.SerialNumber);
 
                     return Json(new { success = true, message = LexmarkStrings.Created, guid = existsCopier.Id, copierGuid = existsCopier.CopierId, profileId = viewModel.ProfileId });
                 }
@@ -151,43 +143,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     // Any communication value other than Automatic or Manual throws.
                     throw new System.InvalidOperationException("Communication did not return an EmbeddedConfiguration.");
             }
-#else
-            var copier = new EmbeddedCopier(PACopierType.LexmarkEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            // on the device: its serial number read, the application installed; else the serial number given
-            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
-            var result = await EmbeddedRegistration.CreateAsync(_embeddedService, copier, viewModel.UseAutomaticRegistration,
-                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.Identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public ActionResult Register(int id)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
             var model = EmbeddedMapper.MapRegisterLexmark(copier);
             var result = _apiServerService.GetAll();
             model.APIServers = Helpers.EmbeddedHelpers.CreateAPIServers(result);
 
             return View(model);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, SerialNumber = copier.SerialNumber });
-#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
         [HttpPost]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             ModelState.Clear();
 
             if (ModelState.IsValid == false)
@@ -224,19 +196,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // True only when EnhancedEmbeddedMode is greater than zero; zero or a negative value
             // gives false.
             return Json(new { success = true, message = LexmarkStrings.ManagementApplicationFilesRegistered, copierGuid = copier.CopierId, guid = copier.Id, extendedRelayAgentActive = copier.Features.EnhancedEmbeddedMode > 0 ? true : false }); 
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
-            var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
-                () => _embeddedServiceLexmark.GetIdentityInfo(regInfo), identity => identity.Identity.SerialNumber, async () => await _embeddedServiceLexmark.Register(regInfo, PackagePath()));
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         #region "Unregister"
@@ -244,7 +203,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Unregister(int id)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
 
             EmbeddedMapper.LexmarkRegisterInfo regInfo;
@@ -263,19 +221,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             Helpers.EmbeddedHelpers.AddDefaultRegistrationValues(model);
 
             return PartialView("UnregisterPartial", model);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = true });
-#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
         [HttpPost]
         public async Task<ActionResult> UnregisterAsync(RegisterViewModel viewModel)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(viewModel.Id);
 
             LexmarkInfoResult result = await _embeddedServiceLexmark.GetDeviceRegistrationByPinAsync(copier.DeviceSerialNumber, viewModel.DeviceRegPin);
@@ -304,19 +255,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _embeddedService.RegisterCopierChange(copier.Id, LexmarkStrings.DescriptionLexmarkManagementFilesRemoved, User.Identity.Name, AuditIpAddress);
 
             return Json(new { success = true, message = LexmarkStrings.ManagementApplicationFilesRemoved, copierGuid = copier.CopierId, guid = copier.Id });
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-
-            // this server's registration is removed from the device; the copier stays registered here
-            var result = await _embeddedServiceLexmark.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect));
-
-            return Json(new { success = result.Success, message = result.Success ? "The device's registration with this server was removed." : result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
-#if LEXMARK_CLOUD_REGISTRATION
         /// <summary>
         /// With useAutomaticRegistration, registration info is first read from the device and a
         /// failure is reported on CommunicationUserName. If the credentials are unchanged, this
@@ -333,7 +273,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 var infoResult = await _embeddedServiceLexmark.GetDeviceRegistrationAutomaticAsync(mfpIpOrHost, mfpUserID, mfpPassword);
                 
                 if (infoResult == null || infoResult.ResultCode != LexmarkInfoResultCode.Success)
-                    return new ValidateResult(new[] { new ValidationError(nameof(copier.CommunicationUserName), LexmarkStrings.ValidationErrorAutomaticRegistration) });
+                    return new ValidateResult(new[] { new ValidationError(LexmarkStrings.ValidationErrorAutomaticRegistration, nameof(copier.CommunicationUserName)) });
 
                 regInfo = infoResult.RegistrationInfo;
                 
@@ -350,12 +290,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     // An AssetTag of 16 characters passes and 17 fails; a null AssetTag gives a
                     // null length, the comparison is false and it passes.
                     if ((regInfo.AssetTag?.Length > 16))
-                        return new ValidateResult(new[] { new ValidationError(nameof(copier.DeviceName), DomainStrings.ValidationErrorDeviceName16) });
+                        return new ValidateResult(new[] { new ValidationError(DomainStrings.ValidationErrorDeviceName16, nameof(copier.DeviceName)) });
 
                     // Any non-empty nickname already on the device is treated as the name being in
                     // use.
                     if (string.IsNullOrEmpty(regInfo.DeviceNickname) == false)
-                        return new ValidateResult(new[] { new ValidationError(nameof(copier.DeviceName), DomainStrings.ValidationErrorCopierNameInUse) });
+                        return new ValidateResult(new[] { new ValidationError(DomainStrings.ValidationErrorCopierNameInUse, nameof(copier.DeviceName)) });
 
                     // Registration info is copied onto the copier before the save, so both go out
                     // in the same transactional update.
@@ -403,6 +343,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private async Task<ValidateResult> ConfigureAutomaticCopier(string name, string mfpIpOrHost, string mfpUserId, string mfpPassword, string clientServicesUrl, EmbeddedCopier existsCopier, int? profileId)
         {
+            // a device added anew: its copier, saved by the first update below
+            existsCopier = existsCopier ?? new LexmarkEmbeddedCopier { Type = PACopierType.LexmarkEmbedded, Name = name, Host = mfpIpOrHost, ProfileId = profileId ?? 0 };
             var result = await ValidateAutomaticCommunicationCredentials(existsCopier, true, mfpIpOrHost, mfpUserId, mfpPassword, clientServicesUrl, profileId);
 
             if (result.IsValid == false)
@@ -411,7 +353,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var infoResult = await _embeddedServiceLexmark.GetDeviceInfoAutomaticAsync(mfpIpOrHost, mfpUserId, mfpPassword);
 
             if (infoResult == null || string.IsNullOrEmpty(infoResult.SerialNumber))
-                return new ValidateResult(new[] { new ValidationError("AutomaticCommunication." + nameof(infoResult.MfpHostName), LexmarkStrings.ValidationErrorCouldNotRegisterCopier) });
+                return new ValidateResult(new[] { new ValidationError(LexmarkStrings.ValidationErrorCouldNotRegisterCopier, "AutomaticCommunication." + nameof(infoResult.MfpHostName)) });
+
+            // this server registered on the device under its client services URL (the application installed)
+            if (string.IsNullOrEmpty(clientServicesUrl) == false)
+            {
+                var regResult = await _embeddedServiceLexmark.Register(new LexmarkRegInfo { MFPIPOrHost = mfpIpOrHost, AdminUsername = mfpUserId, AdminPassword = mfpPassword, ClientServicesUrl = clientServicesUrl, RegistrationKey = clientServicesUrl }, PackagePath());
+                if (regResult.Success == false)
+                    return new ValidateResult(new[] { new ValidationError(regResult.ToString(), "AutomaticCommunication.ClientServicesUrl") });
+            }
 
             result = _embeddedService.UpdateCopierFromLexmarkInfo(ref existsCopier, name, mfpIpOrHost, infoResult, AccountController.CustomerSettings, out bool lexmarkInfoChanged);
 
@@ -463,7 +413,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }
                 catch (ValidateException ex)
                 {
-                    return new ValidateResult(new[] { new ValidationError(string.Empty, string.Concat(LexmarkStrings.ValidationErrorCouldNotRegisterCopier, " ", ex)) });
+                    return new ValidateResult(new[] { new ValidationError(string.Concat(LexmarkStrings.ValidationErrorCouldNotRegisterCopier, " ", ex), string.Empty) });
                 }
             }
             else
@@ -489,7 +439,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return new ValidateResult();
         }
-#endif
         #endregion
 
 
@@ -499,7 +448,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult CustomConfiguration(int id)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             var copier = _embeddedService.GetById(id);
 
             // ConfigIsWebServicesUser is null unless EnhancedEmbeddedMode is greater than zero,
@@ -510,19 +458,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             communication.ProfileOptions = AccountController.CustomerSettings.Profiles.GetSelectListItems(copier.Settings.ProfileId);
 
             return PartialView("_ConfigurePartial", communication);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            return PartialView("_CustomConfiguration", new EditCustomViewModel { DeviceId = id, MFPHostOrIP = copier.Host });
-#endif
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Configure(int id)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             // Unlike CustomConfiguration, this reads the copier with refresh: true.
             var copier = _embeddedService.GetById(id, refresh: true);
 
@@ -532,12 +473,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             communication.ProfileOptions = AccountController.CustomerSettings.Profiles.GetSelectListItems(copier.Settings.ProfileId);
 
             return PartialView("ConfigurePartial", communication);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            return PartialView("_Configure", new ConfigureViewModel { DeviceId = id, MFPIPOrHost = copier.Host, SerialNumber = copier.SerialNumber });
-#endif
         }
 
         [System.Web.Mvc.ValidateAntiForgeryToken]
@@ -545,7 +480,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public async Task<ActionResult> ConfigureAsync(ConfigureViewModel viewModel)
         {
-#if LEXMARK_CLOUD_REGISTRATION
             // The copier is read with refresh and the posted values are mapped onto it before
             // ModelState is checked, so every later step works on the posted settings.
             var copier = _embeddedService.GetById(viewModel.Id, refresh: true);
@@ -616,25 +550,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // The success reply joins the update message and an extra notice with a single space.
             return Json(new { success = true, guid = copier.Id, copierGuid = copier.CopierId, successAndErrorStr = string.Concat(LexmarkStrings.Updated, " ", LexmarkStrings.ErrorCalendarViewNeedDelegatedPermissionsRequiresAdmin), profileId = viewModel.ProfileId });
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.LexmarkEmbedded)
-                return HttpNotFound();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            // the device's application is configured with the secret; the device's address is stored
-            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPUserID, viewModel.MFPPassword, viewModel.ClientServicesUrl, viewModel.LogLevel, viewModel.UnlockOnNetworkDisconnect);
-            regInfo.Secret = viewModel.Secret;
-            var result = (ValidateResult)await _embeddedServiceLexmark.ConfigureAsync(regInfo, PackagePath());
-            if (result.Success)
-            {
-                copier.Host = viewModel.MFPIPOrHost;
-                result = _embeddedService.UpdateEmbedded(copier);
-            }
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
         #endregion
         
@@ -672,12 +587,50 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return query.FirstOrDefault();
         }
         /// <summary>
-        /// What the Lexmark client takes to reach the device and register this server on it: the
-        /// server registers under its client services URL (the address the device reports to).
+        /// The device's registration onto the copier: its name (none: kept), its serial number (the
+        /// copier's when it has none) and the registration data with the client services URL (no
+        /// administrator password kept).
         /// </summary>
-        private static LexmarkRegInfo RegInfoOf(string mfpIpOrHost, string userId, string password, string clientServicesUrl, LexmarkLogLevel logLevel, bool unlockOnNetworkDisconnect)
+        private Task<ValidateResult> SetCopierDeviceRegistrationInfo(EmbeddedCopier copier, string name, string clientServicesUrl, LexmarkRegInfo regInfo)
         {
-            return new LexmarkRegInfo { MFPIPOrHost = mfpIpOrHost, AdminUsername = userId, AdminPassword = password, ClientServicesUrl = clientServicesUrl, RegistrationKey = clientServicesUrl, LogLevel = logLevel, UnlockOnNetworkDisconnect = unlockOnNetworkDisconnect };
+            if (string.IsNullOrEmpty(name) == false)
+                copier.Name = name;
+            if (string.IsNullOrEmpty(copier.DeviceSerialNumber))
+                copier.DeviceSerialNumber = regInfo.SerialNumber;
+            regInfo.ClientServicesUrl = clientServicesUrl ?? regInfo.ClientServicesUrl;
+            regInfo.AdminPassword = null;
+            copier.DeviceCustomData = Newtonsoft.Json.JsonConvert.SerializeObject(regInfo);
+            return Task.FromResult(copier.Validate());
+        }
+
+        /// <summary>
+        /// The registration data dropped from the copier.
+        /// </summary>
+        private Task<ValidateResult> RemoveCopierDeviceRegistrationInfo(EmbeddedCopier copier, LexmarkRegInfo regInfo)
+        {
+            copier.DeviceCustomData = null;
+            return Task.FromResult(new ValidateResult());
+        }
+
+        /// <summary>
+        /// A copier found in the Lexmark cloud: its serial number and address, the account it is used
+        /// with (a guest or the user given; none given: the administrator's) and its registration data.
+        /// Extended relay agent mode stays off while other devices use it.
+        /// </summary>
+        private ValidateResult SetLexmarkDeviceInfo(ref EmbeddedCopier copier, string mfpSerialNumber, string mfpIpOrHost, string mfpUserId, string mfpPassword, bool mfpUserIsGuest, string mfpUserName, string mfpUserPassword, LexmarkRegInfo regInfo, int extendedRelayAgentCount, CustomerSettings customerSettings, out bool changed)
+        {
+            changed = copier.DeviceSerialNumber != mfpSerialNumber || copier.CommunicationHost != mfpIpOrHost;
+            copier.DeviceSerialNumber = mfpSerialNumber;
+            copier.CommunicationHost = string.IsNullOrEmpty(mfpIpOrHost) ? copier.CommunicationHost : mfpIpOrHost;
+            if (extendedRelayAgentCount > 0)
+                copier.Features.ExtendedRelayAgentMode = false;
+            var auth = copier.CommunicationUserAuthInfo;
+            auth.AuthOption = mfpUserIsGuest ? CopierAuthOption.None : CopierAuthOption.Account;
+            auth.UserName = mfpUserIsGuest || string.IsNullOrEmpty(mfpUserName) ? mfpUserId : mfpUserName;
+            auth.Password = mfpUserIsGuest || string.IsNullOrEmpty(mfpUserName) ? mfpPassword : mfpUserPassword;
+            regInfo.SerialNumber = regInfo.SerialNumber ?? mfpSerialNumber;
+            copier.DeviceCustomData = Newtonsoft.Json.JsonConvert.SerializeObject(regInfo);
+            return copier.Validate();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark
 	/// Form model for changing settings on a Lexmark device; the host and service URL are always
 	/// required here, unlike on the register form.
 	/// </summary>
-	public class ConfigureViewModel
+	public partial class ConfigureViewModel
 	{
 		public int DeviceId
 		{

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark
 	/// <summary>
 	/// Extends the shared embedded-device create form with the Lexmark registration fields.
 	/// </summary>
-	public class CreateViewModel : BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.CreateViewModel
+	public partial class CreateViewModel : BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.CreateViewModel
 	{
 		public int NewDeviceId
 		{

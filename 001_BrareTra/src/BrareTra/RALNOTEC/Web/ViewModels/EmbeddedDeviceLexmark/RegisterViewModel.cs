@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark
 	/// Form model for registering or unregistering a Lexmark device; the password, user ID and
 	/// serial number carry no validation attributes.
 	/// </summary>
-	public class RegisterViewModel
+	public partial class RegisterViewModel
 	{
 		public int DeviceId
 		{
