@@ -35,6 +35,12 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// Who made a change and from where, as a copier's change log records it.
+        /// </summary>
+        protected string AuditUser { get { return User?.Identity?.Name; } }
+        protected string AuditIpAddress { get { return Request?.UserHostAddress; } }
+
+        /// <summary>
         /// The signed-in user as the secure and release services take it: found in the users given by network
         /// name, else PIN; id -1 when none is.
         /// </summary>
