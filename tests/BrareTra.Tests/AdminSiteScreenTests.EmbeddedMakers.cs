@@ -48,6 +48,7 @@ namespace BrareTra.Tests
                 Assert.Equal(("Lobby Lexmark", PACopierType.LexmarkEmbedded, "LX-7001"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
+                Assert.Equal("Lobby Lexmark", ((LexmarkRegisterViewModel)((ViewResult)Controller<EmbeddedDeviceLexmarkController>().Register(listed.DeviceId)).Model).Name);
                 var register = new LexmarkRegisterViewModel { Id = listed.DeviceId, Name = "Lobby Lexmark", ClientServicesUrl = "http://printserver/ClientServices", DeviceRegPin = "0000", ClientName = "Acme" };
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().RegisterAsync(register), "success"));
                 register.DeviceRegPin = "4711";

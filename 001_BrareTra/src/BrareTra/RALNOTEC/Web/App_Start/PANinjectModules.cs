@@ -84,9 +84,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<BrareTra.RALNOTEC.JobMerge.IJobMergeImportService>().ToMethod(context => new BrareTra.RALNOTEC.JobMerge.JobMergeImportService()).InScope(scope);
             // IDM integration screen
             kernel.Bind<BrareTra.RALNOTEC.IDMIntegration.IIDMIntegrationService>().To<BrareTra.RALNOTEC.IDMIntegration.IDMIntegrationService>().InScope(scope);
-            // The Torvibex and remote print screens take the API server service (another version's, left
-            // out); they call none of it, so none is built.
-            kernel.Bind<IApiServerService>().ToMethod(context => null).InScope(scope);
+            // API servers (004's service): the Lexmark screen's register form lists them
+            kernel.Bind<IApiServerService>().To<ApiServerService>().InScope(scope);
             // embedded devices screen
             kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
             // embedded maker device screens: the clients that reach the devices
