@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
+using Ninject;
 using Xunit;
 using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.CreateViewModel;
 using KyoceraConfigureViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ConfigureViewModel;
@@ -58,16 +59,22 @@ namespace BrareTra.Tests
             string address = ConfigurationManager.AppSettings["RicohMfpAddress"];
             using (var mfp = new RicohMfpStandIn.RicohMfp("http://" + address + "/", "MP C3004", "RC-3004", int.Parse(ConfigurationManager.AppSettings["RicohTelnetPort"])) { ReportServiceUrl = "http://printserver/ClientServices" })
             {
-                var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true };
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
-
-                Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
-                Assert.True(mfp.ReportEnabled);
+                BrareTra.RALNOTEC.DataLayer.DataLayerFactory.UserService = () => _kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>();
+                BrareTra.RALNOTEC.Web.MvcApplication.DataLayer = new BrareTra.Web.Infrastructure.DataLayer.EmbeddedDataLayer(() => _kernel.Get<BrareTra.RALNOTEC.DataLayer.IEmbeddedService>());
+                var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true, UserId = System.Guid.NewGuid().ToString() };
+                var screen = Controller<EmbeddedDeviceRicohController>();
+                screen.Url = new UrlHelper(screen.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+                Assert.True((bool)Field(await screen.CreateAsync(create), "success"));
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Ricoh", PACopierType.RicohEmbedded, "RC-3004"), (listed.Name, listed.Type, listed.SerialNumber));
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
                 var configuration = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.ChoicesViewModel)((System.Web.Mvc.PartialViewResult)Controller<EmbeddedDeviceRicohController>().CustomConfiguration(listed.DeviceId)).Model;
-                Assert.Equal(address, configuration.MFPHostOrIP);
+                Assert.Equal((address, "http://printserver/ClientServices"), (configuration.MFPHostOrIP, configuration.ClientServicesUrl));
+                await Assert.ThrowsAsync<System.InvalidOperationException>(() => screen.CreateAsync(create));
+
+                var register = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60 };
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().RegisterAsync(register), "success"));
+                Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
+                Assert.True(mfp.ReportEnabled);
 
                 var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));

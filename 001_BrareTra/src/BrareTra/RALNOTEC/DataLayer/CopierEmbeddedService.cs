@@ -126,8 +126,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             var copier = GetEmbedded(deviceId);
             if (copier == null)
                 return null;
-            var profile = copier.ProfileId == 0 ? null : GetProfile(copier.ProfileId);
-            return profile?.Configuration as RicohEmbeddedConfiguration ?? new RicohEmbeddedConfiguration { MFPHostOrIP = copier.Host };
+            var config = GetDevice(deviceId).Config;
+            var own = config == null || config.Length == 0 ? null : new RicohEmbeddedConfiguration().Deserialize(config) as RicohEmbeddedConfiguration;
+            var profile = own != null || copier.ProfileId == 0 ? null : GetProfile(copier.ProfileId);
+            return own ?? profile?.Configuration as RicohEmbeddedConfiguration ?? new RicohEmbeddedConfiguration { MFPHostOrIP = copier.Host };
         }
 
         /// <summary>

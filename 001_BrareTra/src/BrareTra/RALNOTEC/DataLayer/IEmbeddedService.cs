@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 		EmbeddedCopier GetEmbedded(int deviceId);
 
 		/// <summary>
-		/// The Ricoh configuration of a copier: its profile's, else a new one for its address; null when there is no copier.
+		/// The Ricoh configuration of a copier: its own, else its profile's, else a new one for its address; null when there is no copier.
 		/// </summary>
 		RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId);
 

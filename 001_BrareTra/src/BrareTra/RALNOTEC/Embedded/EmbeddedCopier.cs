@@ -23,6 +23,11 @@ namespace BrareTra.RALNOTEC.Embedded
         /// </summary>
         public int DeviceId { get; set; }
 
+        /// <summary>
+        /// The id a link to the stored copier takes (its DeviceId).
+        /// </summary>
+        public int PublicId => DeviceId;
+
         public PACopierType Type { get; set; }
 
         public string Name { get; set; }

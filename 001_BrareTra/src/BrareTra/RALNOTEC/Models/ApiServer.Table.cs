@@ -13,5 +13,37 @@ namespace BrareTra.RALNOTEC.Models
             ClientType = ApiServerType.ToString(),
             StoreRowVersion = DateModified.Ticks.ToString(),
         });
+
+        public System.Guid PublicId => ServerIdentifier;
+
+        /// <summary>
+        /// Where a device's EIP application reaches this server: its host and the EIP ports of the settings.
+        /// </summary>
+        public ApiServerEip EIP => new ApiServerEip { Domain = Host, Port0 = SettingStore.Store.EIP1Port, Port1 = SettingStore.Store.EIP2Port };
+    }
+
+    public class ApiServerEip
+    {
+        public string Domain { get; set; }
+        public int Port0 { get; set; }
+        public int Port1 { get; set; }
+    }
+
+    /// <summary>
+    /// The servers' EIP ports (app settings EIP1Port and EIP2Port; 0 when not set).
+    /// </summary>
+    public class SettingStore
+    {
+        public static SettingStore Store { get; } = new SettingStore();
+
+        public int EIP1Port => Port("EIP1Port");
+
+        public int EIP2Port => Port("EIP2Port");
+
+        private static int Port(string name)
+        {
+            int.TryParse(System.Configuration.ConfigurationManager.AppSettings[name], out int port);
+            return port;
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Models
     {
         public bool IsSuccess => Success;
 
-        public bool Valid => Success;
+        public bool? Valid => Success;
 
         /// <summary>The field of the first error (where the check failed).</summary>
         public string Location => _errorList.Select(e => e.Field).FirstOrDefault();

@@ -41,6 +41,8 @@ namespace BrareTra.RALNOTEC.Models
         // a device or record the call asked for was not found
         NotFound,
         // a failed result, as a device screen sets its severity (ValidateResult.Severity)
-        Error
+        Error,
+        // a value given that the check refuses (the Ricoh screen's user)
+        BadValue
     }
 }

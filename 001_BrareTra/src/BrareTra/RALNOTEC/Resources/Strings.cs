@@ -46,5 +46,20 @@ namespace BrareTra.RALNOTEC
         {
             get { return ResourceManager.GetString("Count_As_Physical", resourceCulture); }
         }
+
+        public static string EmbeddedDeviceCreate_CreateOptions_No_Results
+        {
+            get { return ResourceManager.GetString("EmbeddedDeviceCreate_CreateOptions_No_Results", resourceCulture); }
+        }
+
+        public static string EmbeddedDeviceCreate_CreateOptions_User_Search_Placeholder
+        {
+            get { return ResourceManager.GetString("EmbeddedDeviceCreate_CreateOptions_User_Search_Placeholder", resourceCulture); }
+        }
+
+        public static string EmbeddedDeviceRicoh_Delegation_Post_Event_Error
+        {
+            get { return ResourceManager.GetString("EmbeddedDeviceRicoh_Delegation_Post_Event_Error", resourceCulture); }
+        }
     }
 }

@@ -100,6 +100,19 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// The public id of that user (its id as a Guid); Guid.Empty when there is none.
+        /// </summary>
+        public System.Guid PublicId
+        {
+            get { return UserID == 0 ? System.Guid.Empty : new System.Guid(UserID, 0, 0, new byte[8]); }
+        }
+
+        public string Name
+        {
+            get { return FullName; }
+        }
+
+        /// <summary>
         /// That user's name as shown (DisplayName, else the user name).
         /// </summary>
         public string FullName

@@ -8,6 +8,18 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models
   public class RicohRegInfo
   {
     /// <summary>
+    /// the stored copier's id; 0 for a new registration
+    /// </summary>
+    public int Id { get; set; }
+
+    /// <summary>
+    /// the server the device's application reaches (its relay server) and that server's two ports
+    /// </summary>
+    public string DelegationServer { get; set; }
+    public int Port0 { get; set; }
+    public int Port1 { get; set; }
+
+    /// <summary>
     /// administrator login name
     /// </summary>
     public string AdminUsername { get; set; }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -20,9 +20,7 @@ using BrareTra.RALNOTEC.Extensions;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels;
 #endif
 using BrareTra.RALNOTEC.Models;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.Consts;
-#endif
 #if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.Controllers.Api;
 #endif
@@ -33,9 +31,7 @@ using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.ReportTest;
 #endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh;
 using BrareTra.Web.Infrastructure;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.Web.Infrastructure.DataLayer;
-#endif
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -53,7 +49,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _ricohService = ricohService;
         }
 
-#if RICOH_EIP_REGISTRATION
         /// <summary>
         /// Builds the copier from the view model and hands it back through the out parameter so the
         /// caller can run the remote check and read its configuration. Local copier rules come
@@ -71,16 +66,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             //viewmodel validation
             if (CurrentUser.PublicId == new Guid(viewModel.UserId))
-                result.AddError(nameof(viewModel.UserId), ErrorMessages.CannotChangeUser, ValidationErrorType.BadValue);
+                result.AddError(ErrorMessages.CannotChangeUser, nameof(viewModel.UserId), ValidationErrorType.BadValue);
 
             return result;
         }
-#endif
 
         [HttpPost]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
-#if RICOH_EIP_REGISTRATION
             //statement model validation
             var result = Validate(viewModel, out var copier);
 
@@ -132,25 +125,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // If ModelState already held binding errors, nothing is saved and no JSON is returned.
             return null;
-#else
-            var copier = new EmbeddedCopier(PACopierType.RicohEmbedded) { Name = viewModel.Name, Host = viewModel.MFPIPOrHost, SerialNumber = viewModel.SerialNumber, ProfileId = viewModel.ProfileId };
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            // on the device: its serial number read, the application installed; else the serial number given
-            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
-            var result = await EmbeddedRegistration.CreateAsync(_embeddedService, copier, viewModel.UseAutomaticRegistration,
-                () => _ricohService.GetSerialNumber(regInfo), device => device.SerialNumber, async () => await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions()
         {
-#if RICOH_EIP_REGISTRATION
             var apiServers = _apiServerService.GetAll().OrderBy(s => s.EIP.Domain).ToList();
 
             // With exactly one relay server there is no choice to offer, so the client is sent to
@@ -169,12 +149,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 User_Search_Placeholder = Strings.EmbeddedDeviceCreate_CreateOptions_User_Search_Placeholder
             });
             return PartialView();
-#else
-            return PartialView("_Create", new CreateViewModel { Type = PACopierType.RicohEmbedded, UseAutomaticRegistration = true, InactivityTimeout = 60 });
-#endif
         }
 
-#if RICOH_EIP_REGISTRATION
         private string GetApiServerDropdown()
         {
             var apiServers = _apiServerService.GetAll().OrderBy(s => s.EIP.Domain);
@@ -184,14 +160,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return apiServers
                 .Aggregate("", (current, server) => current + ($"<option value=\"{server.PublicId}\">{server.EIP.Domain}</option>"));
         }
-#endif
 
 
         [HttpPost]
         [AjaxOrChildActionOnly]
         public ActionResult CreateOptions(CreateViewModel model)
         {
-#if RICOH_EIP_REGISTRATION
 
             ViewBag.Language = (Enumerations.DeviceLanguage.RU);
 
@@ -219,9 +193,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
             return PartialView();
-#else
-            return PartialView("_Create", model);
-#endif
         }
 
         [HttpGet]

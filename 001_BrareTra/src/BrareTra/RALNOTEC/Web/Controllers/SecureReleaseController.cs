@@ -84,7 +84,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var queue = GetQueueOrRoute(queueId);
             ValidateResult result = new ValidateResult(queue == null ? ValidateResultType.badData : string.IsNullOrEmpty(releaseCode) ? ValidateResultType.insufficientData : ValidateResultType.valid, queue == null ? "queueId" : "releaseCode");
 
-            if (result.Valid)
+            if (result.Valid == true)
             {
                 logger.Info("Releasing Queue: {0}, with code", queueId);
                 var releaseResult = releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(userService), false);

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
     /// Ricoh fields apply only conditionally: URL, admin login name and address are required only
     /// when UseAutomaticRegistration is true.
     /// </summary>
-    public class CreateViewModel : EmbeddedDevice.CreateViewModel
+    public class CreateViewModel : EmbeddedDevice.CreateViewModel, IRicohCopierSource
     {
         public CreateViewModel()
         {
@@ -51,5 +51,31 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
         /// Drives the RequiredIf checks above by name; renaming it would break them.
         /// </summary>
         public bool UseAutomaticRegistration { get; set; }
+
+        /// <summary>
+        /// The user the device's application works as (their public id and name) and the relay server chosen.
+        /// </summary>
+        public string UserId { get; set; }
+
+        public string UserName { get; set; }
+
+        public string ApiServerPublicId { get; set; }
+
+        /// <summary>
+        /// The configuration and registration the copier's checks gave.
+        /// </summary>
+        public RicohEmbeddedConfiguration Configuration { get; set; }
+
+        public EmbeddedCommunication.Models.RicohRegInfo RegInfo { get; set; }
+
+        /// <summary>
+        /// The copier to store: the form's, with the serial number its registration read from the device.
+        /// </summary>
+        public EmbeddedDeviceRecord ToEntity()
+        {
+            var copier = new RicohEmbeddedCopier(this);
+            copier.SerialNumber = RegInfo?.SerialNumber ?? SerialNumber;
+            return new EmbeddedDeviceRecord { Device = copier };
+        }
     }
 }
