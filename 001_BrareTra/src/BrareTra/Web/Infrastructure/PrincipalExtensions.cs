@@ -35,20 +35,12 @@ namespace BrareTra.RALNOTEC.Security
     
         /// <summary>
         /// The signed-in user's settings for the job screens: whether they see every user's jobs (they
-        /// may manage job accounting), and the time zone set for the site (General settings) when it is
-        /// not the server's, as its offset (minutes from it back to UTC).
+        /// may manage job accounting). No user of this program stores a time zone of their own, so
+        /// none overrides the server's (TimeZoneOverride false, TimeOffset 0).
         /// </summary>
         public static UserSettings GetUserSettings(this IPrincipal user)
         {
-            string zoneName = CachedSettings._instance?.GetDateTimePreference()?.TimeZoneName;
-            var zone = System.Linq.Enumerable.FirstOrDefault(System.TimeZoneInfo.GetSystemTimeZones(), z => z.Id == zoneName);
-            bool other = zone != null && zone.GetUtcOffset(System.DateTime.UtcNow) != System.TimeZoneInfo.Local.GetUtcOffset(System.DateTime.UtcNow);
-            return new UserSettings
-            {
-                RecordSystemWide = user.HasAnyPolicy(PAPolicies.CanManageJobAccounting),
-                TimeZoneOverride = other,
-                TimeOffset = other ? -(int)zone.GetUtcOffset(System.DateTime.UtcNow).TotalMinutes : 0
-            };
+            return new UserSettings { RecordSystemWide = user.HasAnyPolicy(PAPolicies.CanManageJobAccounting) };
         }
 
         /// <summary>
