@@ -2382,7 +2382,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				QueueId = id,
 				UserType = PaQueueRemotePrintServiceUsersType.User,
 				RemotePrintservices = new SelectList(services, "RemotePrintServiceTypeId", "Name"),
-				PaQueueRemotePrintServiceUsersTypes = new SelectList(Enum.GetValues(typeof(PaQueueRemotePrintServiceUsersType)))
+				PaQueueRemotePrintServiceUsersTypes = new SelectList(Enum.GetValues(typeof(PaQueueRemotePrintServiceUsersType)).Cast<PaQueueRemotePrintServiceUsersType>().Where(t => t != PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings))
 			});
 		}
 
