@@ -4,11 +4,13 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
+using Ninject;
 using Xunit;
 using KyoceraCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.CreateViewModel;
 using KyoceraConfigureViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKyocera.ConfigureViewModel;
 using KonicaCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel;
 using XeroxCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceXerox.CreateViewModel;
+using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark;
 using LexmarkCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.CreateViewModel;
 using LexmarkRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceLexmark.RegisterViewModel;
 using RicohCreateViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.CreateViewModel;
@@ -31,13 +33,15 @@ namespace BrareTra.Tests
         private static string LexmarkMfpAddress { get { return ConfigurationManager.AppSettings["LexmarkMfpAddress"]; } }
 
         [Fact]
-        public async Task LexmarkDeviceIsRegisteredWithTheServerAndUnregistered()
+        public async Task LexmarkDeviceIsAddedFromTheDeviceAndRegisteredWithTheCloudByItsPin()
         {
             using (var mfp = new LexmarkMfpStandIn.LexmarkMfp("http://" + LexmarkMfpAddress + "/", "LX-7001", "admin1"))
+            using (var cloud = new LexmarkCloudStandIn.LexmarkCloud(ConfigurationManager.AppSettings["LexmarkCloudUrl"]))
             {
-                var create = new LexmarkCreateViewModel { Type = PACopierType.LexmarkEmbedded, Name = "Lobby Lexmark", MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "wrong", ClientServicesUrl = "http://printserver/ClientServices", UseAutomaticRegistration = true };
+                cloud.AddDevice("LX-7001", "4711");
+                var create = new LexmarkCreateViewModel { Communication = EmbeddedDeviceLexmarkCommunication.Automatic, AutomaticCommunication = new AutomaticCommunicationViewModel { Name = "Lobby Lexmark", MfpIpOrHost = LexmarkMfpAddress, MfpUserId = "admin", MfpPassword = "wrong", ClientServicesUrl = "http://printserver/ClientServices" } };
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
-                create.MFPPassword = "admin1";
+                create.AutomaticCommunication.MfpPassword = "admin1";
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
                 Assert.Equal("http://printserver/ClientServices", mfp.Registrations.Keys.Single());
@@ -45,10 +49,16 @@ namespace BrareTra.Tests
                 Assert.Equal(("Lobby Lexmark", PACopierType.LexmarkEmbedded, "LX-7001"), (listed.Name, listed.Type, listed.SerialNumber));
                 Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().CreateAsync(create), "success"));
 
-                var unregister = new LexmarkRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = LexmarkMfpAddress, MFPUserID = "admin", MFPPassword = "admin1", ClientServicesUrl = "http://printserver/ClientServices", Unregistering = true };
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
-                Assert.Empty(mfp.Registrations);
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(unregister), "success"));
+                Assert.Equal("Lobby Lexmark", ((LexmarkRegisterViewModel)((ViewResult)Controller<EmbeddedDeviceLexmarkController>().Register(listed.DeviceId)).Model).Name);
+                var register = new LexmarkRegisterViewModel { Id = listed.DeviceId, Name = "Lobby Lexmark", ClientServicesUrl = "http://printserver/ClientServices", DeviceRegPin = "0000", ClientName = "Acme" };
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().RegisterAsync(register), "success"));
+                register.DeviceRegPin = "4711";
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().RegisterAsync(register), "success"));
+                Assert.Equal("Acme", cloud.Registrations["4711"]);
+
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(register), "success"));
+                Assert.Empty(cloud.Registrations);
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceLexmarkController>().UnregisterAsync(register), "success"));
             }
         }
 
@@ -58,16 +68,22 @@ namespace BrareTra.Tests
             string address = ConfigurationManager.AppSettings["RicohMfpAddress"];
             using (var mfp = new RicohMfpStandIn.RicohMfp("http://" + address + "/", "MP C3004", "RC-3004", int.Parse(ConfigurationManager.AppSettings["RicohTelnetPort"])) { ReportServiceUrl = "http://printserver/ClientServices" })
             {
-                var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true };
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
-
-                Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
-                Assert.True(mfp.ReportEnabled);
+                BrareTra.RALNOTEC.DataLayer.DataLayerFactory.UserService = () => _kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>();
+                BrareTra.RALNOTEC.Web.MvcApplication.DataLayer = new BrareTra.Web.Infrastructure.DataLayer.EmbeddedDataLayer(() => _kernel.Get<BrareTra.RALNOTEC.DataLayer.IEmbeddedService>());
+                var create = new RicohCreateViewModel { Type = PACopierType.RicohEmbedded, Name = "Lobby Ricoh", MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60, UseAutomaticRegistration = true, UserId = System.Guid.NewGuid().ToString() };
+                var screen = Controller<EmbeddedDeviceRicohController>();
+                screen.Url = new UrlHelper(screen.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+                Assert.True((bool)Field(await screen.CreateAsync(create), "success"));
                 var listed = EmbeddedDevices().Single();
                 Assert.Equal(("Lobby Ricoh", PACopierType.RicohEmbedded, "RC-3004"), (listed.Name, listed.Type, listed.SerialNumber));
-                Assert.False((bool)Field(await Controller<EmbeddedDeviceRicohController>().CreateAsync(create), "success"));
                 var configuration = (BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh.ChoicesViewModel)((System.Web.Mvc.PartialViewResult)Controller<EmbeddedDeviceRicohController>().CustomConfiguration(listed.DeviceId)).Model;
-                Assert.Equal(address, configuration.MFPHostOrIP);
+                Assert.Equal((address, "http://printserver/ClientServices"), (configuration.MFPHostOrIP, configuration.ClientServicesUrl));
+                await Assert.ThrowsAsync<System.InvalidOperationException>(() => screen.CreateAsync(create));
+
+                var register = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60 };
+                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().RegisterAsync(register), "success"));
+                Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
+                Assert.True(mfp.ReportEnabled);
 
                 var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Embedded
     /// copier's type, its name and serial number (the key that tells one device from another) and
     /// its profile. Written from its callers; only the members they use.
     /// </summary>
-    public class EmbeddedCopier : IModelValidate
+    public partial class EmbeddedCopier : IModelValidate
     {
         public EmbeddedCopier()
         {
@@ -22,6 +22,11 @@ namespace BrareTra.RALNOTEC.Embedded
         /// The stored copier's id; 0 until it is created.
         /// </summary>
         public int DeviceId { get; set; }
+
+        /// <summary>
+        /// The id a link to the stored copier takes (its DeviceId).
+        /// </summary>
+        public int PublicId => DeviceId;
 
         public PACopierType Type { get; set; }
 

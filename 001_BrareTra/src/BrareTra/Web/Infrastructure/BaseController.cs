@@ -35,6 +35,12 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// Who made a change and from where, as a copier's change log records it.
+        /// </summary>
+        protected string AuditUser { get { return User?.Identity?.Name; } }
+        protected string AuditIpAddress { get { return Request?.UserHostAddress; } }
+
+        /// <summary>
         /// The signed-in user as the secure and release services take it: found in the users given by network
         /// name, else PIN; id -1 when none is.
         /// </summary>
@@ -97,6 +103,19 @@ namespace BrareTra.Web.Infrastructure
                 User found = Record;
                 return found == null ? 0 : found.UserId;
             }
+        }
+
+        /// <summary>
+        /// The public id of that user (its id as a Guid); Guid.Empty when there is none.
+        /// </summary>
+        public System.Guid PublicId
+        {
+            get { return UserID == 0 ? System.Guid.Empty : new System.Guid(UserID, 0, 0, new byte[8]); }
+        }
+
+        public string Name
+        {
+            get { return FullName; }
         }
 
         /// <summary>

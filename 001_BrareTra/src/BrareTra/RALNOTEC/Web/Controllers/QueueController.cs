@@ -1,4 +1,4 @@
-﻿namespace BrareTra.RALNOTEC.Web.Controllers
+namespace BrareTra.RALNOTEC.Web.Controllers
 {
 	using System;
 	using System.Collections.Generic;
@@ -2402,7 +2402,7 @@
 				QueueId = id,
 				UserType = PaQueueRemotePrintServiceUsersType.User,
 				RemotePrintservices = new SelectList(services, "RemotePrintServiceTypeId", "Name"),
-				PaQueueRemotePrintServiceUsersTypes = new SelectList(Enum.GetValues(typeof(PaQueueRemotePrintServiceUsersType)))
+				PaQueueRemotePrintServiceUsersTypes = new SelectList(Enum.GetValues(typeof(PaQueueRemotePrintServiceUsersType)).Cast<PaQueueRemotePrintServiceUsersType>().Where(t => t != PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings))
 			});
 		}
 
