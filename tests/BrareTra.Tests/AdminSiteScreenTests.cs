@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using System.IO;
@@ -496,6 +496,8 @@ namespace BrareTra.Tests
                 CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
                 CachedSettings.RefreshSettings();
                 var queues = Controller<QueueController>();
+                var page = (BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel)((ViewResult)queues.AddQueues(4)).Model;
+                Assert.Equal(new object[] { "printsrv", 4 }, new object[] { page.ConfigureServerSelectViewModel.Servers.Single().Host, page.ConfigureServerSelectViewModel.SelectedServerId });
                 var shared = (BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListViewModel)((PartialViewResult)queues.SpoolPrinterListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterSearchViewModel { QueueServerId = 4, SharedOnly = true }, new PagingInfo()).Result).Model;
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListItemViewModel)shared.Items.Single()).LocalName);
 

@@ -143,6 +143,9 @@ public CultureInfo SystemCulture { get; }
         /// <summary>Whether a spool printer's state is read afresh before it is listed (null: yes).</summary>
         public bool? SpoolRefreshPrinter { get; set; }
 
+        /// <summary>The key of the address completion service the queue forms use.</summary>
+        public string PaxCompleteKey { get; set; }
+
         /// <summary>The language of the admin site's texts (MessageLanguage.Language; 0: English).</summary>
         public int Language { get; set; }
     }

@@ -4,13 +4,15 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     /// <summary>
     /// The keys of the single settings read by ISettingsRetrieveService.GetSettingValue: each names
-    /// the GeneralSettings property that holds it.
+    /// the GeneralSettings property that holds it, or the settings the service's Get{key} reads.
     /// </summary>
     public static class Settings
     {
         public static string LegacyMobileAppApiServerNameKey() { return "LegacyMobileAppApiServerName"; }
 
         public static string ConfigurationSpoolRefreshPrinter() { return "SpoolRefreshPrinter"; }
+
+        public static string RemotePrintServiceSettings() { return "RemotePrintServiceSettings"; }
     }
 
     public static class SettingValueExtensions
@@ -22,11 +24,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// The general setting of the key; the default where it holds none.
+        /// The general setting of the key, else the settings the service's Get{key} answers; the
+        /// default where it holds none.
         /// </summary>
         public static T GetSettingValue<T>(this ISettingsRetrieveService settings, string key, T defaultValue = default(T))
         {
-            var value = typeof(Models.GeneralSettings).GetProperty(key, BindingFlags.Public | BindingFlags.Instance)?.GetValue(settings.GetGeneralSettings());
+            var general = typeof(Models.GeneralSettings).GetProperty(key, BindingFlags.Public | BindingFlags.Instance);
+            var value = general != null ? general.GetValue(settings.GetGeneralSettings()) : typeof(ISettingsRetrieveService).GetMethod("Get" + key, System.Type.EmptyTypes)?.Invoke(settings, null);
             return value == null ? defaultValue : (T)value;
         }
     }

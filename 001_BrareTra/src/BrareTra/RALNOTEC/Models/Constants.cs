@@ -53,6 +53,8 @@ namespace BrareTra.RALNOTEC.Models
         {
             public const string GOOGLECONNECTFAILED = "GoogleConnectFailed";
             public const string QUEUENAME = "QueueName";
+            /// <summary>The page's own message (the validation summary's).</summary>
+            public const string GLOBAL_MESSAGE = "";
         }
     }
 }

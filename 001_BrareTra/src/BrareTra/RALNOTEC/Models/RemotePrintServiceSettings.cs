@@ -100,6 +100,10 @@ namespace BrareTra.RALNOTEC.Models
         /// Indicates whether or not this site has an OrganizationId and Secret set.  Effectivly
         /// this measures if the server has been linked to the portal.
         /// </summary>
+        /// <summary>The service is on; the site is registered with it under its organization.</summary>
+        public bool Enabled => IsEnabled;
+        public bool IsDomainNameConfigured => IsSiteRegistered;
+
         public bool IsSiteRegistered { get { return !string.IsNullOrEmpty(OrganizationId) && !string.IsNullOrEmpty(Secret); } }
         /// <summary>
         /// Runs once per application domain before the first use of the type; because the region

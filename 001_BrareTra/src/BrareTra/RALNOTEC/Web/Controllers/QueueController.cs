@@ -1,4 +1,4 @@
-namespace BrareTra.RALNOTEC.Web.Controllers
+﻿namespace BrareTra.RALNOTEC.Web.Controllers
 {
 	using System;
 	using System.Collections.Generic;
@@ -540,6 +540,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#endregion Alias
+#endif
 
 		/// <summary>
 		/// Queue list page
@@ -605,7 +606,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return View(model);
 		}
 
-#endif
 		[HttpGet]
 		public ActionResult ChangeSpoolPrinter(int id)
 		{
@@ -1191,28 +1191,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The page that adds queues for the printers of a print server: the queue servers, and for
-		/// the chosen one the form of the queues' settings (its printers come from SpoolPrinterListAsync).
-		/// </summary>
-		[HttpGet]
-		public ActionResult AddQueues(int serverId = -1)
-		{
-			List<ApiServer> servers = queueService.GetQueueServers();
-
-			if (!servers.Any())
-			{
-				return RedirectToActionPermanent("InstallationSummary", "Setup");
-			}
-
-			if (serverId != -1 && queueService.GetQueueServer(serverId) == null)
-			{
-				ModelState.AddModelError(string.Empty, string.Format("The queue server {0} does not exist.", serverId));
-			}
-
-			return View(new ViewQueueViewModel(servers) { SelectedServerId = serverId });
-		}
-
-		/// <summary>
 		/// The settings form of the queues to add for a print server's printers; with addAll, for all
 		/// of them.
 		/// </summary>
@@ -1574,6 +1552,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			queue.Aliases = query.QueueId == 0 ? new List<QueueAliasListItem>() : queueService.GetQueueAliases(query.QueueId);
 
 			return new MatchPrinterResult { Printer = queue, SpoolInfo = found.Data, Validation = new ValidateResult() };
+		}
+
+		/// <summary>
+		/// The address completion settings of the queue forms.
+		/// </summary>
+		private SoolarConfig GetSoolarConfig(GeneralSettings settings)
+		{
+			return new SoolarConfig { PaxCompleteKey = settings.PaxCompleteKey };
+		}
+
+		/// <summary>
+		/// Whether the spool printers' state is read afresh before they are listed (unset: yes).
+		/// </summary>
+		private bool GetConfiguredViewSpoolerSetting(GeneralSettings settings)
+		{
+			return settings.SpoolRefreshPrinter ?? true;
 		}
 
 		/// <summary>

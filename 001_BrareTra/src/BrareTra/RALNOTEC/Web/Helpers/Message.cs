@@ -13,7 +13,8 @@ namespace BrareTra.RALNOTEC.MessageLanguage
             ValidRDSQueueNameWithGoogleRegister,
             QueueAssociationFound,
             QueueCreatedAssociated,
-            EntityNotFound
+            EntityNotFound,
+            QueueServerNotExist
         }
 
         private static readonly Dictionary<Error, string> texts = new Dictionary<Error, string>
@@ -22,7 +23,8 @@ namespace BrareTra.RALNOTEC.MessageLanguage
             { Error.ValidRDSQueueNameWithGoogleRegister, "The queue is deleted; it could not be checked for its Google Cloud Print registration, which may remain." },
             { Error.QueueAssociationFound, "The print server has no printer left to make a queue of: each one is a queue already." },
             { Error.QueueCreatedAssociated, "The print server has no other printer for this queue: each one is a queue already." },
-            { Error.EntityNotFound, "The {0} could not be found." }
+            { Error.EntityNotFound, "The {0} could not be found." },
+            { Error.QueueServerNotExist, "The queue server {0} does not exist." }
         };
 
         public static string GetMessage(Error error)

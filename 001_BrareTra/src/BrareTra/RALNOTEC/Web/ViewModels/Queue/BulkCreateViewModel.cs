@@ -27,5 +27,31 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public List<SelectListItem> CompatibilityGroupList { get; set; }
         public int LoadBalanceGroupId { get; set; }
         public List<SelectListItem> LoadBalanceGroupList { get; set; }
+
+        public BulkCreateViewModel()
+        {
+        }
+
+        /// <summary>The add-queues page: the print servers to choose from.</summary>
+        public BulkCreateViewModel(List<ApiServer> servers, GeneralSettings setting)
+        {
+            ConfigureServerSelectViewModel.Servers = servers;
+            PaxCompleteKey = setting.PaxCompleteKey;
+        }
+
+        public ConfigureServerSelectViewModel ConfigureServerSelectViewModel { get; } = new ConfigureServerSelectViewModel();
+        public string PaxCompleteKey { get; set; }
+        /// <summary>Whether the printers were searched; whether their state is read afresh from the spooler.</summary>
+        public bool Searched { get; set; }
+        public bool IsToRefreshPrinter { get; set; }
+        /// <summary>The printer search of the request (SearchFor, SharedOnly).</summary>
+        public string SearchFor { get; set; }
+        public bool SharedOnly { get; set; }
+
+        public void SetViewData(System.Web.HttpContextBase context)
+        {
+            SearchFor = context.Request.QueryString["SearchFor"];
+            SharedOnly = context.Request.QueryString["SharedOnly"] == "true";
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         }
 
         /// <summary>The server (QueueServerId) and search text (SearchFor) as the printer list reads them.</summary>
-        public int ApiServerId { get { return QueueServerId; } }
+        public int ApiServerId { get { return QueueServerId; } set { QueueServerId = value; } }
 
         public string Term { get { return SearchFor; } }
 
