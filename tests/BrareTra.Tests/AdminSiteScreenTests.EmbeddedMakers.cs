@@ -80,8 +80,11 @@ namespace BrareTra.Tests
                 Assert.Equal((address, "http://printserver/ClientServices"), (configuration.MFPHostOrIP, configuration.ClientServicesUrl));
                 await Assert.ThrowsAsync<System.InvalidOperationException>(() => screen.CreateAsync(create));
 
-                var register = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", ClientServicesUrl = "http://printserver/ClientServices", InactivityTimeout = 60 };
-                Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().RegisterAsync(register), "success"));
+                var register = (RicohRegisterViewModel)((ViewResult)screen.Register(listed.DeviceId)).Model;
+                Assert.Equal((listed.DeviceId, address, "http://printserver/ClientServices"), (register.DeviceId, register.MFPIPOrHost, register.ClientServicesUrl));
+                register.MFPAdminLoginName = "admin";
+                register.SmartNavigation = false;
+                Assert.True((bool)Field(await screen.RegisterAsync(register), "success"));
                 Assert.Equal(new[] { "braretra-hd_1.0", "braretra-sc_1.0" }, mfp.Packages.Keys.OrderBy(p => p));
                 Assert.True(mfp.ReportEnabled);
 

@@ -1,4 +1,6 @@
 using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
@@ -100,5 +102,31 @@ namespace BrareTra.RALNOTEC.Embedded
         public string RegInfo { get; set; }
 
         public RicohEmbeddedConfiguration RicohConfiguration => string.IsNullOrEmpty(Configuration) ? null : JsonConvert.DeserializeObject<RicohEmbeddedConfiguration>(Configuration);
+
+        /// <summary>
+        /// The API servers a device's application may reach.
+        /// </summary>
+        public List<ApiServer> ApiServers { get; set; } = new List<ApiServer>();
+
+        /// <summary>
+        /// The server the device's application reaches: the first API server by host, else this server.
+        /// </summary>
+        public ApiServer GetBestApiServer()
+        {
+            return ApiServers.OrderBy(s => s.Host).FirstOrDefault() ?? new ApiServer { Host = System.Net.Dns.GetHostName() };
+        }
+    }
+
+    /// <summary>
+    /// A copier as its registration page starts: the copier with its configuration, and whether it is
+    /// registered anew and answered as JSON (smart navigation).
+    /// </summary>
+    public class RegistrationParameters
+    {
+        public EmbeddedDeviceRecord EmbeddedDevice { get; set; }
+
+        public bool NewRegistration { get; set; }
+
+        public bool SmartNavigation { get; set; }
     }
 }

@@ -125,6 +125,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             return AsEmbedded(Copiers(repo => repo.Get(deviceId)));
         }
 
+        public RegistrationParameters GetRegistrationParameters(int deviceId)
+        {
+            var copier = GetEmbedded(deviceId);
+            if (copier == null)
+                return null;
+            var device = new EmbeddedDeviceRecord { Device = copier, Configuration = Newtonsoft.Json.JsonConvert.SerializeObject(GetRicohConfiguration(deviceId)), ApiServers = new ApiServerService(_unitOfWorkFactory, _repositoryFactory).GetServers() };
+            return new RegistrationParameters { EmbeddedDevice = device };
+        }
+
         public RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId)
         {
             var copier = GetEmbedded(deviceId);

@@ -48,6 +48,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		RicohEmbeddedConfiguration GetRicohConfiguration(int deviceId);
 
 		/// <summary>
+		/// A copier with its Ricoh configuration and the API servers, as its registration page starts; null when there is no copier.
+		/// </summary>
+		RegistrationParameters GetRegistrationParameters(int deviceId);
+
+		/// <summary>
 		/// The Lexmark cloud registration's members (CopierEmbeddedService.Lexmark.cs): a copier by its id
 		/// (refresh: read again from the database), a Lexmark copier by address or serial number, created,
 		/// saved, its account and features changed, a change recorded.

@@ -6,6 +6,10 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.EmbeddedCommunication;
+using BrareTra.RALNOTEC.EmbeddedCommunication.Consts;
+using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -14,6 +18,51 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     /// </summary>
     public partial class EmbeddedDeviceRicohController
     {
+        /// <summary>
+        /// The outcome of a registration as the page shows it after.
+        /// </summary>
+        public class PostRegistrationMessage
+        {
+            public EmbeddedConsts.RegistrationResult Result { get; set; }
+
+            public string Message { get; set; }
+
+            public bool IsSuccess { get; set; }
+        }
+
+        /// <summary>
+        /// The stored Ricoh copier's device registered again: its serial number and address taken (another
+        /// copier's refused), the application installed through RicohService; the outcome in the message.
+        /// </summary>
+        private async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel, PostRegistrationMessage message)
+        {
+            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
+            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
+            {
+                message.Result = EmbeddedConsts.RegistrationResult.Failed;
+                message.Message = string.Format(EmbeddedStrings.Postregistration_Failure, "no such device");
+                return HttpNotFound();
+            }
+
+            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
+            var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
+                () => _ricohService.GetSerialNumber(regInfo), device => device.SerialNumber, async () => await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
+
+            message.IsSuccess = result.Success;
+            message.Result = result.Success ? EmbeddedConsts.RegistrationResult.Success : EmbeddedConsts.RegistrationResult.Failed;
+            message.Message = result.Success ? "The device was registered." : string.Format(EmbeddedStrings.Postregistration_Failure, result);
+            return Json(new { success = result.Success, message = message.Message }, JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>
+        /// The application removed from the device (the copier stays stored here).
+        /// </summary>
+        private async Task<ActionResult> UnregisterAsync(RicohRegInfo regInfo)
+        {
+            var result = await _ricohService.Unregister(regInfo, null, PackagePath());
+            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
+        }
+
         /// <summary>
         /// The languages a device's application can show.
         /// </summary>
@@ -130,3 +179,9 @@ namespace BrareTra.Web.Infrastructure.DataLayer
         }
     }
 }
+
+// namespaces the Ricoh screen imports that hold nothing it uses here
+namespace BrareTra.RALNOTEC.EmbeddedCommunication.Enums { }
+namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels { }
+namespace BrareTra.RALNOTEC.Web.Controllers.Api { }
+namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.ReportTest { }

@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -8,27 +8,17 @@ using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Embedded.Enums;
 using BrareTra.RALNOTEC.EmbeddedCommunication;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Consts;
-#endif
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Enums;
-#endif
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models;
 using BrareTra.RALNOTEC.Extensions;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels;
-#endif
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Consts;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.Controllers.Api;
-#endif
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.ViewModels;
-#if RICOH_EIP_REGISTRATION
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.ReportTest;
-#endif
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh;
 using BrareTra.Web.Infrastructure;
 using BrareTra.Web.Infrastructure.DataLayer;
@@ -198,7 +188,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Register(int id)
         {
-#if RICOH_EIP_REGISTRATION
 
             //create viewmodel
             var registrationParameters = _embeddedService.GetRegistrationParameters(id);
@@ -218,19 +207,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ViewBag.Delegation = GetApiServerDropdown();
 
             return View(viewModel);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
-                return HttpNotFound();
-            return PartialView("_Register", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, InactivityTimeout = 60 });
-#endif
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
         public async Task<ActionResult> RegisterAsync(RegisterViewModel viewModel)
         {
-#if RICOH_EIP_REGISTRATION
 
             try
             {
@@ -328,43 +310,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     status = result.IsSuccess
                 });
             }
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
-                return HttpNotFound();
-            if (!ModelState.IsValid)
-                return Json(new { success = false, message = string.Join(" ", ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage)) }, JsonRequestBehavior.AllowGet);
-
-            var regInfo = RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel);
-            var result = await EmbeddedRegistration.RegisterAgainAsync(_embeddedService, copier, viewModel.MFPIPOrHost,
-                () => _ricohService.GetSerialNumber(regInfo), device => device.SerialNumber, async () => await _ricohService.Register(regInfo, viewModel.ClientServicesUrl, PackagePath()));
-
-            return Json(new { success = result.Success, message = result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]
         public ActionResult Unregister(int id)
         {
-#if RICOH_EIP_REGISTRATION
             var registrationParameters = _embeddedService.GetRegistrationParameters(id);
 
             var viewModel = new RegisterViewModel(registrationParameters.EmbeddedDevice, null);
             viewModel.MapFrom(registrationParameters);
 
             return View("Register", viewModel);
-#else
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
-                return HttpNotFound();
-            return PartialView("_Unregister", new RegisterViewModel { DeviceId = id, MFPIPOrHost = copier.Host, Unregistering = true });
-#endif
         }
 
         [HttpPost]
         public async Task<ActionResult> UnregisterAsync(RegisterViewModel viewModel)
         {
-#if RICOH_EIP_REGISTRATION
             try
             {
                 var result = new PostRegistrationMessage();
@@ -400,16 +361,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     error = Strings.EmbeddedDeviceRicoh_Delegation_Post_Event_Error
                 });
             }
-#else
-            var copier = _embeddedService.GetEmbedded(viewModel.DeviceId);
-            if (copier == null || copier.Type != PACopierType.RicohEmbedded)
-                return HttpNotFound();
-
-            // the application is removed from the device; the copier stays registered here
-            var result = await _ricohService.Unregister(RegInfoOf(viewModel.MFPIPOrHost, viewModel.MFPAdminLoginName, viewModel.MFPAdminPassword, viewModel.MFPInstallationPassword, viewModel.InactivityTimeout, viewModel.LogLevel), null, PackagePath());
-
-            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
-#endif
         }
 
         [HttpGet]

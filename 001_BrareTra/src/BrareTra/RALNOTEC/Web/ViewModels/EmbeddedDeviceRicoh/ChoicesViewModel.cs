@@ -38,3 +38,55 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
         }
     }
 }
+
+namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
+{
+    /// <summary>
+    /// What an unregistration of a Ricoh device takes (the registration form's values of the same name).
+    /// </summary>
+    public class RegisterUnregisterViewModel
+    {
+        public int DeviceId { get; set; }
+        public string MFPIPOrHost { get; set; }
+        public string MFPAdminLoginName { get; set; }
+        public string MFPAdminPassword { get; set; }
+        public string MFPInstallationPassword { get; set; }
+        public int InactivityTimeout { get; set; }
+        public RicohEmbeddedLogLevel LogLevel { get; set; }
+
+        /// <summary>
+        /// The device's registration info the Ricoh client reaches it with.
+        /// </summary>
+        public EmbeddedCommunication.Models.RicohRegInfo ToEntity()
+        {
+            return new EmbeddedCommunication.Models.RicohRegInfo { Id = DeviceId, MachineAddress = MFPIPOrHost, AdminUsername = MFPAdminLoginName, AdminPassword = MFPAdminPassword, InstallationPassword = MFPInstallationPassword, InactivityTimeout = InactivityTimeout, LogLevel = LogLevel };
+        }
+    }
+}
+
+namespace BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice
+{
+    public enum RegistrationAction
+    {
+        Register,
+        Unregister,
+        Reregister
+    }
+}
+
+namespace BrareTra.RALNOTEC.EmbeddedCommunication.Consts
+{
+    public static class EmbeddedConsts
+    {
+        public enum RegistrationResult
+        {
+            Success,
+            Failed
+        }
+    }
+
+    public static class EmbeddedStrings
+    {
+        public const string Postregistration_Failure = "The registration failed ({0}).";
+    }
+}

@@ -5,6 +5,7 @@ using BrareTra.Web.Infrastructure;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
+using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
 {
@@ -93,5 +94,46 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRicoh
 		public RegisterViewModel()
 		{
 		}
+
+		/// <summary>
+		/// The registration of a stored copier: its device's address and settings, and the relay server its
+		/// registration (when given) names.
+		/// </summary>
+		public RegisterViewModel(EmbeddedDeviceRecord device, RicohEmbeddedCopier copier)
+		{
+			copier = copier ?? new RicohEmbeddedCopier(device);
+			DeviceId = copier.DeviceId;
+			MFPIPOrHost = copier.RegInfo.MachineAddress;
+			InactivityTimeout = copier.RegInfo.InactivityTimeout;
+			LogLevel = copier.RegInfo.LogLevel;
+			ClientServicesUrl = copier.Configuration.ClientServicesUrl;
+			DelegationServer = copier.RegInfo.DelegationServer;
+			Port0 = copier.RegInfo.Port0;
+			Port1 = copier.RegInfo.Port1;
+		}
+
+		/// <summary>
+		/// A new registration registers; else the device is registered again.
+		/// </summary>
+		public void MapFrom(RegistrationParameters parameters)
+		{
+			SmartNavigation = parameters.SmartNavigation;
+			Action = parameters.NewRegistration ? RegistrationAction.Register : RegistrationAction.Reregister;
+		}
+
+		public RegistrationAction Action { get; set; }
+
+		/// <summary>
+		/// Whether the answer is JSON for the page's script (else the result goes to the next page).
+		/// </summary>
+		public bool SmartNavigation { get; set; }
+
+		public int PublicId => DeviceId;
+
+		public string DelegationServer { get; set; }
+
+		public int Port0 { get; set; }
+
+		public int Port1 { get; set; }
 	}
 }
