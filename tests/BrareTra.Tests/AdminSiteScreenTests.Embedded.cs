@@ -42,6 +42,7 @@ namespace BrareTra.Tests
             var page = (BrareTra.Web.Infrastructure.PA7WebGridPage)((ViewResult)Controller<EmbeddedDeviceController>().Index()).Model;
             Assert.Equal(("X123", "mfp2.local"), ((string)((dynamic)page.Items.Single()).SerialNumber, (string)((dynamic)page.Items.Single()).IPAddress));
             Assert.Equal("Edit", ((RedirectToRouteResult)Controller<EmbeddedDeviceController>().EmbeddedDeviceGrid(listed.DeviceId)).RouteValues["action"]);
+            Assert.Equal("mfp2.local", ((BrareTra.RALNOTEC.Embedded.EmbeddedCopier)((PartialViewResult)Controller<EmbeddedDeviceController>().CustomConfiguration(listed.DeviceId)).Model).Host);
 
             Assert.Equal("True", Field(Controller<EmbeddedDeviceController>().Delete(listed.DeviceId), "Success"));
             Assert.IsType<EmptyResult>(Controller<EmbeddedDeviceController>().EmbeddedList());

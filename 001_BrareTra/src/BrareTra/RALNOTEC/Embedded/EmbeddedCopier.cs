@@ -28,6 +28,11 @@ namespace BrareTra.RALNOTEC.Embedded
         /// </summary>
         public int PublicId => DeviceId;
 
+        /// <summary>
+        /// The label of the devices a user may manage (EmbeddedDevice's CanManage); this program keeps none.
+        /// </summary>
+        public string Label => null;
+
         public PACopierType Type { get; set; }
 
         public string Name { get; set; }

@@ -14,5 +14,14 @@ namespace BrareTra.Web.Infrastructure
         protected abstract T GetEmbedded(int id);
 
         protected abstract ValidateResult UpdateEmbedded(T toUpdate);
+
+        /// <summary>
+        /// Whether the signed-in user manages the devices of this label. This program keeps no device labels
+        /// nor rights by label: a device without one is managed by every user the screen's policy lets in.
+        /// </summary>
+        protected bool CanManage(string label)
+        {
+            return string.IsNullOrEmpty(label);
+        }
     }
 }

@@ -388,7 +388,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         }
 
-#if EMBEDDED_DEVICE_OTHER_VERSION
 
         List<string> GetPostRegistrationMessages(PostRegistrationMessage a)
         {
@@ -438,23 +437,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("EditTabs/CustomConfiguration", copier);
         }
 
-#else
-        /// <summary>
-        /// The maker's own settings of a copier (its maker screen's configuration form).
-        /// </summary>
-        [HttpGet]
-        [AjaxOrChildActionOnly]
-        public ActionResult CustomConfiguration(int id)
-        {
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null)
-            {
-                return new HttpUnauthorizedResult();
-            }
-
-            return PartialView("EditTabs/CustomConfiguration", copier);
-        }
-#endif
 
         [HttpPost]
         public ActionResult Delete(int id)
