@@ -498,6 +498,10 @@ namespace BrareTra.Tests
                 var queues = Controller<QueueController>();
                 var page = (BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel)((ViewResult)queues.AddQueues(4)).Model;
                 Assert.Equal(new object[] { "printsrv", 4 }, new object[] { page.ConfigureServerSelectViewModel.Servers.Single().Host, page.ConfigureServerSelectViewModel.SelectedServerId });
+                queues.Request.QueryString["SearchPrinterPerformed"] = "true";
+                var form = (BrareTra.RALNOTEC.Web.ViewModels.Queue.BulkCreateViewModel)((PartialViewResult)queues.BulkCreate(4)).Model;
+                queues.Request.QueryString.Remove("SearchPrinterPerformed");
+                Assert.Equal(new object[] { 4, "Staff", "Floor 3" }, new object[] { form.QueueServerId, form.CompatibilityGroupList.Single().Text, form.AvailablePrinters.Single().Name });
                 var shared = (BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListViewModel)((PartialViewResult)queues.SpoolPrinterListAsync(new BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterSearchViewModel { QueueServerId = 4, SharedOnly = true }, new PagingInfo()).Result).Model;
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Web.ViewModels.Queue.SpoolPrinterListItemViewModel)shared.Items.Single()).LocalName);
 

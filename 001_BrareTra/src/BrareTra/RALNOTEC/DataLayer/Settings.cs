@@ -13,6 +13,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public static string ConfigurationSpoolRefreshPrinter() { return "SpoolRefreshPrinter"; }
 
         public static string RemotePrintServiceSettings() { return "RemotePrintServiceSettings"; }
+
+        public static string PaxCompleteKey() { return "PaxCompleteKey"; }
     }
 
     public static class SettingValueExtensions

@@ -68,6 +68,9 @@ namespace BrareTra.RALNOTEC.Models
             get { return PageIndex + 1; }
         }
 
+        /// <summary>The page number, counted from 0 (PageIndex).</summary>
+        public int PageNo { get { return PageIndex; } set { PageIndex = value; } }
+
         /// <summary>
         /// The sort as the grid names it, "column-direction"; null without a sort column.
         /// </summary>

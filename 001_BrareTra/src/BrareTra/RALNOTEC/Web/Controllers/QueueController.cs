@@ -735,7 +735,6 @@
 			return json;
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		[HttpGet, AjaxOrChildActionOnly]
 		public ActionResult BulkCreate(int serverId, bool addAll = false)
 		{
@@ -751,6 +750,7 @@
 				viewModel.Searched = showPrinterList;
 
 				viewModel.SetViewData(ControllerContext.HttpContext);
+				viewModel.CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList();
 
 				if (showPrinterList)
 				{
@@ -784,6 +784,7 @@
 			return null;
 		}
 
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Create new queue dialog, enter new queue name
 		/// </summary>
@@ -1191,28 +1192,6 @@
 		}
 
 		/// <summary>
-		/// The settings form of the queues to add for a print server's printers; with addAll, for all
-		/// of them.
-		/// </summary>
-		[HttpGet, AjaxOrChildActionOnly]
-		public ActionResult BulkCreate(int serverId, bool addAll = false)
-		{
-			if (serverId > -1)
-			{
-				var viewModel = new BulkCreateViewModel
-				{
-					QueueServerId = serverId,
-					AddEntireServer = addAll ? 1 : 0,
-					CompatibilityGroupList = queueService.GetGroups().Select(g => new SelectListItem { Value = g.QueueGroupId.ToString(), Text = g.Name }).ToList()
-				};
-
-				return PartialView("BulkCreate", viewModel);
-			}
-
-			return null;
-		}
-
-		/// <summary>
 		/// Create a queue for each printer named on the chosen print server (with AddEntireServer,
 		/// for each of its printers), in the chosen group. A name the print server has no printer
 		/// of is refused.
@@ -1568,6 +1547,19 @@
 		private bool GetConfiguredViewSpoolerSetting(GeneralSettings settings)
 		{
 			return settings.SpoolRefreshPrinter ?? true;
+		}
+
+		/// <summary>
+		/// One page of the print server's printers that the search term finds (its Printers); the
+		/// search groups, when given, keep those of these names.
+		/// </summary>
+		private void SpoolServerSearch(int serverId, ref PrinterSearchSetting searchSetting, SoolarConfig soolarConfig)
+		{
+			var take = searchSetting.PageSize;
+			var found = printerService.SearchAsync(queueService.GetQueueServer(serverId), null, searchSetting.Term ?? string.Empty, searchSetting.PageNo * take, take).GetAwaiter().GetResult();
+			var groups = searchSetting.Groups;
+
+			searchSetting.Printers = found == null ? new List<SpoolPrinter>() : found.Result.Printers.Where(p => groups.Count == 0 || groups.Contains(p.Name, StringComparer.OrdinalIgnoreCase)).ToList();
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.ClientServices;
 using BrareTra.RALNOTEC.Models;
@@ -39,6 +40,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
             PaxCompleteKey = setting.PaxCompleteKey;
         }
 
+        /// <summary>The queues to add for a print server's printers (addAll: for all of them).</summary>
+        public BulkCreateViewModel(ApiServer server, bool addAll)
+        {
+            QueueServerId = server == null ? -1 : server.ApiServerId;
+            AddEntireServer = addAll ? 1 : 0;
+            ConfigureServerSelectViewModel.SelectedServerId = QueueServerId;
+        }
+
+        /// <summary>The printers found on the print server, a page of them (BulkChangeViewData.PagingInfo); whether its spooler emulates another.</summary>
+        public List<SpoolPrinter> AvailablePrinters { get; set; } = new List<SpoolPrinter>();
+        public BulkChangeViewData BulkChangeViewData { get; } = new BulkChangeViewData();
+        public bool IsEmulateModeDetected { get; set; }
+
         public ConfigureServerSelectViewModel ConfigureServerSelectViewModel { get; } = new ConfigureServerSelectViewModel();
         public string PaxCompleteKey { get; set; }
         /// <summary>Whether the printers were searched; whether their state is read afresh from the spooler.</summary>
@@ -52,6 +66,35 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         {
             SearchFor = context.Request.QueryString["SearchFor"];
             SharedOnly = context.Request.QueryString["SharedOnly"] == "true";
+            int page;
+            if (int.TryParse(context.Request.QueryString["page"], out page) && page > 0)
+                BulkChangeViewData.PagingInfo.PageIndex = page - 1;
+        }
+    }
+
+    /// <summary>The paging of a bulk change's table.</summary>
+    public class BulkChangeViewData
+    {
+        public PagingInfo PagingInfo { get; } = new PagingInfo();
+    }
+
+    /// <summary>
+    /// A search of a print server's printers: its term, its page (PageNo from 0, PageSize), the
+    /// printer names it keeps (SearchGroups; none: all), and what it found.
+    /// </summary>
+    public class PrinterSearchSetting
+    {
+        public string Term { get; set; }
+        public int PageSize { get; set; }
+        public int PageNo { get; set; }
+        public List<string> Groups { get; } = new List<string>();
+        public bool IsEmulateModeDetected { get; set; }
+        public List<SpoolPrinter> Printers { get; set; } = new List<SpoolPrinter>();
+
+        /// <summary>The printer names, comma separated.</summary>
+        public void SearchGroups(string names)
+        {
+            Groups.AddRange((names ?? string.Empty).Split(',').Select(n => n.Trim()).Where(n => n.Length > 0));
         }
     }
 }
