@@ -4,10 +4,8 @@ using System.Linq;
 using System.Globalization;
 using System.Web.Mvc;
 using BrareTra.Web.Infrastructure;
-#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.Web.Controllers;
 using BrareTra.RALNOTEC.Web.Infrastructure;
-#endif
 using Ninject;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
@@ -15,11 +13,11 @@ using AutoMapper.QueryableExtensions;
 using BrareTra.RALNOTEC.Embedded;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
-#if EMBEDDED_DEVICE_OTHER_VERSION
 using BrareTra.RALNOTEC.Web.ViewModels.Embedded.CreateOptions;
-#endif
 using BrareTra.RALNOTEC.Web.Enums.EmbeddedDevice;
 using BrareTra.RALNOTEC.Web.Enums;
+// the other version's names (PA7.Embedded, PA7.Models) are this program's
+using PA7 = BrareTra.RALNOTEC;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -780,11 +778,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <summary>
         /// Here updating only validates the copier; it saves nothing.
         /// </summary>
-#if EMBEDDED_DEVICE_OTHER_VERSION
         protected override ValidateResult UpdateEmbedded(PA7.Embedded.EmbeddedCopier toUpdate)
-#else
-        protected override ValidateResult UpdateEmbedded(EmbeddedCopier toUpdate)
-#endif
         {
             return toUpdate.Validate();
         }

@@ -185,3 +185,6 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication.Enums { }
 namespace BrareTra.RALNOTEC.EmbeddedCommunication.Models.UpdateRegInfoModels { }
 namespace BrareTra.RALNOTEC.Web.Controllers.Api { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice.ReportTest { }
+// and those the embedded devices screen imports
+namespace BrareTra.Web.Controllers { }
+namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded.CreateOptions { }
