@@ -620,6 +620,8 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(Controller<QueueController>().UpdateInlineAsync(queue.QueueId, "PrinterSpoolName", "Floor 2 colour").Result, "success"));
             Assert.False((bool)Field(Controller<QueueController>().UpdateInlineAsync(queue.QueueId, "CompatibilityGroupId", visitors.ToString()).Result, "success"));
+            Assert.True((bool)Field(Controller<QueueController>().UpdateMobileInline(queue.QueueId, "OnAnonymousOption", "ReleaseCode"), "success"));
+            Assert.Equal(PAQueueAnonymousOption.ReleaseCode, queues.GetQueue(queue.QueueId, false).OnAnonymousOption);
 
             var edit = (BrareTra.RALNOTEC.Web.ViewModels.Queue.EditViewModel)((ViewResult)Controller<QueueController>().EditAsync(queue.QueueId).Result).Model;
             Assert.Equal(new object[] { "Floor 2 colour", staff }, new object[] { edit.PrinterSpoolName, edit.CompatibilityGroupId });

@@ -223,6 +223,8 @@ CREATE TABLE Queue (
     QueueGroupId    INTEGER NOT NULL REFERENCES QueueGroup (QueueGroupId),
     QueueServerId   INTEGER NOT NULL REFERENCES QueueServer (QueueServerId),
     QueueType       INTEGER NOT NULL DEFAULT 0,
+    OnAnonymousOption INTEGER NOT NULL DEFAULT 0,
+    RequireCustomFieldEntry BIT NOT NULL DEFAULT 0,
     PrintSpoolName  NVARCHAR(260),
     PrinterId       INTEGER,
     LogicalQueueId  INTEGER,

@@ -131,6 +131,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <summary>Saves the queue, its group change through AddQueueToGroup.</summary>
         ValidateResult SaveQueueValidate(Queue queue);
 
+        /// <summary>Sets and saves the queue's mobile settings named in the setting.</summary>
+        ValidateResult UpdateMobileQueueFromSetting(ref Queue queue, PageSetting setting);
+
         /// <summary>The server (GetQueueServer).</summary>
         ApiServer FindServerById(int serverId);
 

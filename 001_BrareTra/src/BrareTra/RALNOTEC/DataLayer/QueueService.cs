@@ -345,6 +345,28 @@ namespace BrareTra.RALNOTEC.DataLayer
             return UpdateQueue(queue);
         }
 
+        /// <summary>
+        /// Sets the queue's mobile settings named in the setting (OnAnonymousOption, by name or
+        /// number; RequireCustomFieldEntry) and saves the queue; another name is refused.
+        /// </summary>
+        public ValidateResult UpdateMobileQueueFromSetting(ref Queue queue, PageSetting setting)
+        {
+            var result = new ValidateResult();
+            foreach (var entry in setting)
+            {
+                var value = Convert.ToString(entry.Value);
+                PAQueueAnonymousOption option;
+                bool required;
+                if (entry.Key == "OnAnonymousOption" && Enum.TryParse(value, out option) && Enum.IsDefined(typeof(PAQueueAnonymousOption), option))
+                    queue.OnAnonymousOption = option;
+                else if (entry.Key == "RequireCustomFieldEntry" && bool.TryParse(value, out required))
+                    queue.RequireCustomFieldEntry = required;
+                else
+                    result.AddError("This field can't be changed.", entry.Key);
+            }
+            return result.Success ? UpdateQueue(queue) : result;
+        }
+
         public ApiServer FindServerById(int serverId)
         {
             return GetQueueServer(serverId);

@@ -37,6 +37,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ApiServer ApiServer { get { return apiServer ?? (apiServer = new ApiServer()); } set { apiServer = value; } }
         private ApiServer apiServer;
 
+        /// <summary>The queue's mobile print settings: anonymous jobs, a custom field asked for each job.</summary>
+        public PAQueueAnonymousOption OnAnonymousOption { get; set; }
+        public bool RequireCustomFieldEntry { get; set; }
+
         [NotMapped]
         public int ApiServerId { get { return QueueServerId; } set { QueueServerId = value; } }
 

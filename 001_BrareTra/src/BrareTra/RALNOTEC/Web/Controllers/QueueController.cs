@@ -292,7 +292,6 @@
 			}
 		}
 
-#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Mobile Queue inline update
 		/// </summary>
@@ -331,7 +330,6 @@
 			});
 		}
 
-#endif
 		#endregion
 
 #if QUEUE_SPOOLER_SERVERS
@@ -1107,21 +1105,6 @@
 		}
 
 #if !QUEUE_SPOOLER_SERVERS
-		/// <summary>
-		/// The mobile settings of a queue: this version stores none of them (no anonymous option or
-		/// custom field requirement on its queues), so each is refused.
-		/// </summary>
-		[HttpPost]
-		[ValidateAntiForgeryToken]
-		[AjaxOnly]
-		public ActionResult UpdateMobileInline(int id, string name, string value)
-		{
-			var result = new ValidateResult();
-			result.AddError("This field can't be changed.", name);
-
-			return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) });
-		}
-
 		/// <summary>
 		/// Makes a printer an alias of the queue: jobs printed to the printer go to the queue. A
 		/// printer is the alias of one queue at most.

@@ -55,6 +55,12 @@ namespace BrareTra.Web.Configuration
             return setting;
         }
 
+        /// <summary>The queue's fields, its mobile settings among them, before a change of these.</summary>
+        public BrareTra.RALNOTEC.Models.PageSetting LoadMobileSetting(object queue)
+        {
+            return LoadSetting(queue);
+        }
+
         /// <summary>
         /// Records each field of the model given to LoadSetting whose value now differs from the one taken then.
         /// </summary>
