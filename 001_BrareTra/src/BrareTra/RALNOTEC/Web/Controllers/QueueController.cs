@@ -1,4 +1,4 @@
-﻿namespace BrareTra.RALNOTEC.Web.Controllers
+namespace BrareTra.RALNOTEC.Web.Controllers
 {
 	using System;
 	using System.Collections.Generic;
