@@ -306,6 +306,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterProfilesAreListedSortedByNameOrCostAndPaged()
+        {
+            foreach (var name in new[] { "Beta", "Alpha", "Gamma" })
+                Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = name });
+            var ids = _kernel.Get<IPrintProfileService>().GetAll().ToDictionary(p => p.Name, p => p.PrintProfileId);
+            Controller<PrinterProfileController>().UpdateProfileCosts(new[] { ("Gamma", 0.01m), ("Beta", 0.03m), ("Alpha", 0.05m) }
+                .Select(c => new PrintProfiles.ProfileListItemViewModel { PrintProfileId = ids[c.Item1], BWCost = c.Item2 }).ToList());
+            Func<PagingInfo, IEnumerable<string>> list = paging => ((List<PrintProfiles.ProfileListItemViewModel>)((PartialViewResult)Controller<PrinterProfileController>().PrinterProfileList(paging)).Model).Select(p => p.ProfileName);
+
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, list(new PagingInfo()));
+            Assert.Equal(new[] { "Gamma", "Beta", "Alpha" }, list(new PagingInfo { SortedBy = "3" }));
+            Assert.Equal(new[] { "Alpha" }, list(new PagingInfo { SortedBy = "2", ItemsPerPage = 2, CurrentPage = 2 }));
+        }
+
+        [Fact]
         public void SecurityProfilesAreListedFromTheFirstPage()
         {
             var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;

@@ -55,6 +55,14 @@ namespace BrareTra.RALNOTEC.Models
 
         public int NumberOfRowsPerPage { get { return PageSize; } set { PageSize = value; } }
 
+        public int ItemsPerPage { get { return PageSize; } set { PageSize = value; } }
+
+        /// <summary>
+        /// The sort a list's sort choice asks for, as the number of the list's sort option (odd
+        /// ascending, even descending); null when none is given.
+        /// </summary>
+        public string SortedBy { get; set; }
+
         /// <summary>
         /// The column the grid groups by.
         /// </summary>

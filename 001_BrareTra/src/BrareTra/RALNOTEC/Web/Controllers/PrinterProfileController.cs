@@ -56,12 +56,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
             return PartialView("_PrinterProfileList", vm);
 #else
-            return PartialView("_PrinterProfileList", _printProfileService.GetAll().Select(p => new ProfileListItemViewModel
+            var rd = _printProfileService.GetAll(true).Select(p => new ProfileListItemViewModel
             {
                 PrintProfileId = p.PrintProfileId,
                 ProfileName = p.Name,
-                TrackOption = p.TrackOption
-            }).ToList());
+                TrackOption = p.TrackOption,
+                BWCost = p.BasicRules?.PriceProfile?.BWUnitCost ?? 0,
+                ColorCost = p.BasicRules?.PriceProfile?.ColorUnitCost ?? 0
+            }).ToList();
+            // a page of ten profiles by name A to Z, unless the list's links ask for another
+            if (pagingInfo.ItemsPerPage <= 0)
+                pagingInfo.ItemsPerPage = PagingInfoJson.DEFAULT_PAGE_SIZE;
+            pagingInfo.SortedBy = pagingInfo.SortedBy ?? ((int)ProfileListSort.Nameasc).ToString();
+            pagingInfo.TotalItems = rd.Count;
+            ViewBag.PagingInfo = pagingInfo;
+            return PartialView("_PrinterProfileList", GetSortedList(pagingInfo, rd).ToList());
 #endif
         }
 
@@ -657,8 +666,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return p == null ? null : new ProfileListItemViewModel { PrintProfileId = p.PrintProfileId, ProfileName = p.Name, TrackOption = p.TrackOption };
         }
 
-#if PRINTER_PROFILE_OTHER_VERSION
-
         // Gets profiles sorted and paged
         private static IEnumerable<ProfileListItemViewModel> GetSortedList(PagingInfo pagingInfo, List<ProfileListItemViewModel> items)
         {
@@ -682,7 +689,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 items.AsQueryable().OrderBy(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage) :
                 items.AsQueryable().OrderByDescending(orderBy).Skip(skipPages).Take(pagingInfo.ItemsPerPage);
         }
-#endif
         #endregion
     }
 

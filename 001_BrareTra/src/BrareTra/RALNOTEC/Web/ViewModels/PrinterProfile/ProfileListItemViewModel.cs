@@ -24,6 +24,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PrinterProfile
     [UIHint("Cost")]
     public decimal ColorCost { get; set; }
 
+    /// <summary>
+    /// The profile's base print cost, that of a black-and-white page (the list's sort by cost).
+    /// </summary>
+    public decimal ProfileCost { get { return BWCost; } }
+
     public bool IsDefault { get; set; }
   }
 }
