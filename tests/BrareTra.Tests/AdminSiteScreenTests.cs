@@ -311,7 +311,7 @@ namespace BrareTra.Tests
             foreach (var name in new[] { "Beta", "Alpha", "Gamma" })
                 Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = name });
             var ids = _kernel.Get<IPrintProfileService>().GetAll().ToDictionary(p => p.Name, p => p.PrintProfileId);
-            Controller<PrinterProfileController>().UpdateProfileCosts(new[] { ("Gamma", 0.01m), ("Beta", 0.03m), ("Alpha", 0.05m) }
+            Controller<PrinterProfileController>().UpdateProfileCosts(new[] { ("Gamma", 0.5m), ("Beta", 2m), ("Alpha", 10m) }
                 .Select(c => new PrintProfiles.ProfileListItemViewModel { PrintProfileId = ids[c.Item1], BWCost = c.Item2 }).ToList());
             Func<PagingInfo, IEnumerable<string>> list = paging => ((List<PrintProfiles.ProfileListItemViewModel>)((PartialViewResult)Controller<PrinterProfileController>().PrinterProfileList(paging)).Model).Select(p => p.ProfileName);
 

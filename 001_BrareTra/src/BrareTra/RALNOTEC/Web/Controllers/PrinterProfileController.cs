@@ -676,7 +676,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             switch (orderByValue)
             {
                 case (int)ProfileListSort.Cost:
-                    orderBy = item => item.ProfileCost + item.ProfileName;
+                    orderBy = item => item.ProfileCost.ToString("0000000000.0000") + item.ProfileName;
                     break;
                 case (int)ProfileListSort.Nameasc:
                 case (int)ProfileListSort.Namedesc:
