@@ -807,13 +807,20 @@ namespace BrareTra.Tests
         public void SecureReleaseReleasesAHeldJobByItsCode()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
-            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
-            _kernel.Get<IQueueService>().CreateQueue(queue);
-            _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+            using (var api = new ClientApiListener())
+            {
+                // the queue's server: the client web API, which the site signs in to as that server acting for the user
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
+                _kernel.Get<IQueueService>().CreateQueue(queue);
+                _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
 
-            Assert.False((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "1111").Result, "success"));
-            Assert.True((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "4711").Result, "success"));
-            Assert.Equal("report.pdf", ReleaseJobs(FenvoVoJobStatus.Pending).Single().DocumentName);
+                Assert.Equal("Cancel", Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "1111").Result, "reason"));
+                var released = Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "4711").Result;
+                Assert.True((bool)Field(released, "success"));
+                Assert.Equal("report.pdf", ((List<ReleaseJob>)Field(released, "data")).Single().DocumentName);
+                Assert.Equal(admin, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleasedByUserId);
+            }
         }
 
         [Fact]

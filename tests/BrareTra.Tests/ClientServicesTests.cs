@@ -43,9 +43,16 @@ namespace BrareTra.Tests
 
         public ClientServicesTests()
         {
-            Assert.NotNull(Started);
             // in memory on Mono, an action that awaits leaves its caller's principal on the test thread
             System.Threading.Thread.CurrentPrincipal = null;
+            _server = NewServer();
+            _client = new HttpClient(_server) { BaseAddress = new Uri("http://localhost/") };
+        }
+
+        /// <summary>The API as it starts, to be driven in memory.</summary>
+        internal static HttpServer NewServer()
+        {
+            Assert.NotNull(Started);
             var kernel = (IKernel)typeof(NinjectWebCommon).GetMethod("CreateKernel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var config = new HttpConfiguration();
             // only the API's own controllers (the test domain also holds the WPF tools' assemblies)
@@ -53,8 +60,7 @@ namespace BrareTra.Tests
             WebApiConfig.Register(config);
             config.DependencyResolver = new NinjectResolver(kernel);
             config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
-            _server = new HttpServer(config);
-            _client = new HttpClient(_server) { BaseAddress = new Uri("http://localhost/") };
+            return new HttpServer(config);
         }
 
         public void Dispose()
@@ -556,6 +562,62 @@ namespace BrareTra.Tests
             Assert.Equal("boarding.pdf|7|" + (int)BrareTra.RALNOTEC.Models.PASecureJobDataType.PDF, _database.Query("SELECT DocumentName || '|' || SubmittedToQueueId || '|' || DataType FROM SecureJob"));
             Assert.Equal(2, System.IO.File.ReadAllBytes(System.IO.Path.Combine(_payloads, "Queue-7", "job_" + job.JobIdentifier + ".GhostScript")).Length);
             Assert.False(submit.SecurePreflightCheck(new BrareTra.RALNOTEC.Models.SecureJob { EmailAddress = "nobody@example.org", Document = new byte[1] }).Success);
+        }
+    }
+
+    /// <summary>
+    /// The client web API (ClientServicesTests.NewServer) served over HTTP on this machine, at Url, for
+    /// the site's web API clients that call a queue server's ServicesUrl.
+    /// </summary>
+    internal sealed class ClientApiListener : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly HttpMessageInvoker _api = new HttpMessageInvoker(ClientServicesTests.NewServer());
+
+        public string Url { get; }
+
+        public ClientApiListener()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            _listener.Prefixes.Add(Url);
+            _listener.Start();
+            System.Threading.Tasks.Task.Run(ServeAsync);
+        }
+
+        private async System.Threading.Tasks.Task ServeAsync()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = await _listener.GetContextAsync(); }
+                catch (Exception) { return; }
+                var body = new System.IO.MemoryStream();
+                context.Request.InputStream.CopyTo(body);
+                var request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), context.Request.Url) { Content = new ByteArrayContent(body.ToArray()) };
+                if (context.Request.ContentType != null)
+                    request.Content.Headers.TryAddWithoutValidation("Content-Type", context.Request.ContentType);
+                if (context.Request.Headers["Authorization"] != null)
+                    request.Headers.TryAddWithoutValidation("Authorization", context.Request.Headers["Authorization"]);
+                // no principal of an earlier request
+                System.Threading.Thread.CurrentPrincipal = null;
+                using (var response = await _api.SendAsync(request, System.Threading.CancellationToken.None))
+                {
+                    var answer = response.Content == null ? new byte[0] : await response.Content.ReadAsByteArrayAsync();
+                    context.Response.StatusCode = (int)response.StatusCode;
+                    context.Response.ContentType = response.Content?.Headers.ContentType?.ToString();
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+            _api.Dispose();
         }
     }
 }

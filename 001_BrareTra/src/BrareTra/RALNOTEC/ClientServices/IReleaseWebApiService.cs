@@ -46,5 +46,13 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// </summary>
         /// <returns>APIResult with the ReleaseQueue; without content when the server could not be asked</returns>
         Task<APIResult<ReleaseQueue>> QueueHealth();
+
+        /// <summary>
+        /// Releases the held jobs of a release code to the queue, for the user the service was authorized for
+        /// </summary>
+        /// <param name="queueId">ID of the Release To Queue</param>
+        /// <param name="releaseCode">the release code</param>
+        /// <returns>ReleaseToQueueResult with the released jobs, or the message and reason of a release that released none</returns>
+        Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, string releaseCode);
 	}
 }

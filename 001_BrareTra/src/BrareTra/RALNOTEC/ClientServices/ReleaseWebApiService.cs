@@ -45,6 +45,37 @@ namespace BrareTra.RALNOTEC.ClientServices
 		}
 
 		/// <summary>
+		/// Releases the held jobs of the code to the queue (ReleaseJobForCodeAsync: printapi/securejobs/releasecode/{queueId}?code=).
+		/// A release that released no job (no job has the code, or its job can't be released now) fails.
+		/// </summary>
+		public async Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, string releaseCode)
+		{
+			var released = await ReleaseJobForCodeAsync(queueId, releaseCode);
+			var result = new ReleaseToQueueResult { HttpStatus = LastStatus };
+			if (!released.Success || released.Data == null)
+			{
+				result.ErrorMessage = "The release could not be sent to the queue's server. Target: " + API_SERVICE_URL + ". " + released.Message;
+				result.Reason = LastStatus.ToString();
+			}
+			else if (released.Data.Result != FenvoVoJobResult.Success)
+			{
+				result.ErrorMessage = "No job was released for the code.";
+				result.Reason = released.Data.Result.ToString();
+			}
+			else if (released.Data.ReleaseJob == null)
+			{
+				result.ErrorMessage = "The job of the code can't be released now.";
+				result.Reason = FenvoVoJobResult.NotReady.ToString();
+			}
+			else
+			{
+				var jobs = new List<ReleaseJob> { released.Data.ReleaseJob };
+				result.Data = new ReleasedToQueue { Jobs = jobs, JobsReleased = jobs.Select(j => j.SecureJobId).ToList(), FilingNotificationFulfilled = released.Data.NotReleasedCount == 0 };
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// Gets job payload asynchronously
 		/// </summary>
 		/// <param name="jobIdentifier">The unique identifier of the job which payload has been requested</param>

@@ -69,6 +69,27 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
+        /// The release client of the queue's server (IWebApiServiceFactory.GetReleaseWebService), signed in
+        /// as that server acting for the signed-in user; a server with no services, or one that refuses
+        /// the sign-in, fails the validation (none then).
+        /// </summary>
+        private async Task<IReleaseWebApiService> ReleaseWebService(BrareTra.RALNOTEC.Models.Queue queue, ValidateResult validation)
+        {
+            if (validation.Valid != true)
+                return null;
+            if (queue.Server == null || string.IsNullOrEmpty(queue.Server.ServicesUrl))
+            {
+                validation.AddError("The queue's server has no services to release to.", "queueId");
+                return null;
+            }
+            var service = webApiFactory.GetReleaseWebService(queue.QueueId, handleExceptions: true);
+            if (await service.AuthorizeServerAsync(queue.Server.ServerIdentifier, SignedInUser(userService).UserId))
+                return service;
+            validation.AddError("The queue's server refused the release: " + service.LastAuthError, "queueId");
+            return null;
+        }
+
+        /// <summary>
         /// Connected pages would be told of the change; no part has a hub that pushes to them, so the
         /// update is logged.
         /// </summary>
@@ -83,30 +104,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The queue with the code is what the release needs; a missing one fails the validation.
             var queue = GetQueueOrRoute(queueId);
             ValidateResult result = new ValidateResult(queue == null ? ValidateResultType.badData : string.IsNullOrEmpty(releaseCode) ? ValidateResultType.insufficientData : ValidateResultType.valid, queue == null ? "queueId" : "releaseCode");
+            IReleaseWebApiService releaseService = await ReleaseWebService(queue, result);
 
             if (result.Valid == true)
             {
                 logger.Info("Releasing Queue: {0}, with code", queueId);
-                var releaseResult = releaseService.ReleaseJobForCode(releaseCode, queue, SignedInUser(userService), false);
+                var releaseResult = await releaseService.ReleaseJobToQueueAsync(queueId, releaseCode);
 
-                if (releaseResult.Result == FenvoVoJobResult.Success)
+                if (releaseResult.Success)
                 {
-                    var jobs = new List<ReleaseJob> { releaseResult.ReleaseJob };
+                    var jobs = releaseResult.Result.Jobs;
 
                     logger.Info("{0} Jobs Released", jobs.Count);
 
-                    // Connected pages receive the released jobs and their ids.
+                    // Connected pages receive the released jobs, their ids and the filing flag.
                     // The JSON reply to the caller carries only the jobs and ids.
-                    NotifyUpdate(new { lastrelease = jobs, released = new[] { releaseResult.ReleaseJob.SecureJobId } });
+                    NotifyUpdate(new { lastrelease = releaseResult.Result.Jobs, released = releaseResult.Result.JobsReleased, filfull = releaseResult.Result.FilingNotificationFulfilled });
 
-                    return Json(new { success = releaseResult.Success, data = jobs, retrieved = new[] { releaseResult.ReleaseJob.SecureJobId } });
+                    return Json(new { success = releaseResult.Success, data = releaseResult.Result.Jobs, retrieved = releaseResult.Result.JobsReleased });
                 }
                 else
                 {
-                    logger.Warn("ReleaseJob failed: {0}", releaseResult.Result);
+                    logger.Warn("ReleaseJob failed: {0}", releaseResult.Message);
                     // The reason is passed back along with the message so the page can tell why
                     // the code was rejected.
-                    return Json(new { success = false, message = "No job was released for the code.", reason = releaseResult.Result.ToString() });
+                    return Json(new { success = false, message = releaseResult.Message, reason = releaseResult.Reason });
                 }
             }
 
