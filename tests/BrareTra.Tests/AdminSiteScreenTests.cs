@@ -306,6 +306,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterProfilesAreListedSortedByNameOrCostAndPaged()
+        {
+            foreach (var name in new[] { "Beta", "Alpha", "Gamma" })
+                Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = name });
+            var ids = _kernel.Get<IPrintProfileService>().GetAll().ToDictionary(p => p.Name, p => p.PrintProfileId);
+            Controller<PrinterProfileController>().UpdateProfileCosts(new[] { ("Gamma", 0.5m), ("Beta", 2m), ("Alpha", 10m) }
+                .Select(c => new PrintProfiles.ProfileListItemViewModel { PrintProfileId = ids[c.Item1], BWCost = c.Item2 }).ToList());
+            Func<PagingInfo, IEnumerable<string>> list = paging => ((List<PrintProfiles.ProfileListItemViewModel>)((PartialViewResult)Controller<PrinterProfileController>().PrinterProfileList(paging)).Model).Select(p => p.ProfileName);
+
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, list(new PagingInfo()));
+            Assert.Equal(new[] { "Gamma", "Beta", "Alpha" }, list(new PagingInfo { SortedBy = "3" }));
+            Assert.Equal(new[] { "Alpha" }, list(new PagingInfo { SortedBy = "2", ItemsPerPage = 2, CurrentPage = 2 }));
+        }
+
+        [Fact]
         public void SecurityProfilesAreListedFromTheFirstPage()
         {
             var list = (SecurityProfileViewModel)((ViewResult)Controller<SecurityProfileController>().Index()).Model;
@@ -807,13 +822,20 @@ namespace BrareTra.Tests
         public void SecureReleaseReleasesAHeldJobByItsCode()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
-            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
-            _kernel.Get<IQueueService>().CreateQueue(queue);
-            _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+            using (var api = new ClientApiListener())
+            {
+                // the queue's server: the client web API, which the site signs in to as that server acting for the user
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
+                _kernel.Get<IQueueService>().CreateQueue(queue);
+                _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
 
-            Assert.False((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "1111").Result, "success"));
-            Assert.True((bool)Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "4711").Result, "success"));
-            Assert.Equal("report.pdf", ReleaseJobs(FenvoVoJobStatus.Pending).Single().DocumentName);
+                Assert.Equal("Cancel", Field(Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "1111").Result, "reason"));
+                var released = Controller<SecureReleaseController>().ReleaseJobForCodeAsync(queue.QueueId, "4711").Result;
+                Assert.True((bool)Field(released, "success"));
+                Assert.Equal("report.pdf", ((List<ReleaseJob>)Field(released, "data")).Single().DocumentName);
+                Assert.Equal(admin, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleasedByUserId);
+            }
         }
 
         [Fact]
