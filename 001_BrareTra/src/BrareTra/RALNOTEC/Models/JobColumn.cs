@@ -90,6 +90,22 @@ namespace BrareTra.RALNOTEC.Models
         [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
         public JobColumn Settings => this;
 
+        // What the report's column editor (JobReportController.ConvertToJobColumViewModel) reads: the field the
+        // report's rows carry the column under, its name, the alignment of its heading and cells, its width,
+        // whether the report totals on it (set as the report is read; TotalOnColumns holds it) and may sort it.
+        [Newtonsoft.Json.JsonIgnore]
+        public string KeyReportQueryAlias => UniqueKey;
+        [Newtonsoft.Json.JsonIgnore]
+        public string Name => DisplayName;
+        public string HeadingAlignment { get; set; }
+        public string TextAlignment { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public int DisplayWidth => AverageWidth;
+        [Newtonsoft.Json.JsonIgnore]
+        public bool ColumnTotal { get; set; }
+        [Newtonsoft.Json.JsonIgnore]
+        public bool CanSort => IsSortable;
+
         public string GetJobColumnName(string userFullName, string headerText)
         {
             return ColumnKey;

@@ -720,18 +720,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #endregion
 
         /// <summary>
-        /// A report's columns for its column editor, with those it totals on.
+        /// A report's columns for its column editor (ConvertToJobColumViewModel), with those it totals on; the
+        /// heading, sort (none too), custom field and whether it can total as the column has them.
         /// </summary>
-        private static List<JobColumnViewModel> ToJobColumnViewModels(JobCustomReport jobReport)
+        private List<JobColumnViewModel> ToJobColumnViewModels(JobCustomReport jobReport)
         {
-            return jobReport.SelectedColumns.Select(c => new JobColumnViewModel
+            jobReport.SelectedColumns.ForEach(c => c.ColumnTotal = jobReport.TotalOnColumns.Any(t => t.ColumnKey == c.ColumnKey));
+            var viewModel = ConvertToJobColumViewModel(jobReport.SelectedColumns);
+            foreach (var column in viewModel)
             {
-                ColumnKey = c.ColumnKey, DisplayName = c.DisplayName, SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId,
-                ColumnType = c.ColumnType, CanTotal = c.IsTotalable, TotalOn = jobReport.TotalOnColumns.Any(t => t.ColumnKey == c.ColumnKey)
-            }).ToList();
+                var c = jobReport.SelectedColumns[column.Index];
+                column.DisplayName = c.DisplayName;
+                column.SortDirection = c.SortDirection;
+                column.CustomFieldId = c.CustomFieldId;
+                column.CanTotal = c.IsTotalable;
+            }
+            return viewModel;
         }
 
-#if JOB_REPORT_OTHER_VERSION
         private List<JobColumnViewModel> ConvertToJobColumViewModel(List<JobColumn> jobColumn)
         {
             var viewModel = jobColumn.Select((x, i) =>
@@ -739,7 +745,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 {
                     Index = i,
                     JobColumnId = x.JobColumnId.ToString(),
-                    AssignedCustomField = (x.Key.ToLower().StartsWith("excel_")) ? _customFieldService.GetCustomField(x.Key.ToLower().Replace("excel_", "")).Name : (x.Key.ToLower() == "tblJobs.CustomField".ToLower()) ? x.Key : "",
+                    AssignedCustomField = (x.Key.ToLower().StartsWith("excel_")) ? _customFieldService.GetField(x.Key.ToLower().Replace("excel_", "")).Name : (x.Key.ToLower() == "tblJobs.CustomField".ToLower()) ? x.Key : "",
                     IsCustomField = (x.Key.ToLower().StartsWith("excel_")) ? true : (x.Key.ToLower() == "tblJobs.CustomField".ToLower()) ? true : false,
                     Key = x.KeyReportQueryAlias,
                     OriginalKey = (x.Key.ToLower() == "tblJobs.CustomField".ToLower()) ? x.Key : (x.Key.ToLower().StartsWith("excel_")) ? "excel_" + x.Key.ToLower().Replace("excel_", "") : x.Key, // Standard columns use just the Key field, Custom Fields use OriginalKey
@@ -752,7 +758,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     Total = x.ColumnTotal,
                     DisplayCol = true,
                     CanSort = (x.CanSort == true) ? true : false,
-                    SortOrder = (x.SortOrder == "ASC") ? "ASCENDING" : "DESCENDING",
+                    SortOrder = (x.SortDirection == PASortDirection.Ascending) ? "ASCENDING" : "DESCENDING",
                     IsDefaultColumn = x.IsDefault
                 }).ToList();
 
@@ -760,7 +766,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return viewModel;
         }
-#endif
 
         #region Validations
 

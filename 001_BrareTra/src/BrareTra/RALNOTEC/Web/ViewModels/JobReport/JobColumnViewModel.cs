@@ -41,5 +41,30 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
         public JobColumn Column { get; set; }
         public string Name { get; set; }
         public string ReadableName { get; set; }
+        /// <summary>
+        /// In the report's column editor (JobReportController.ConvertToJobColumViewModel): the column's id, the
+        /// custom field it shows, the field the report's rows carry it under, its key (ColumnKey), place, alignments
+        /// and width, its type (ColumnType) by name, whether it is totalled (TotalOn), shown (IsVisible) and may be
+        /// sorted, its sort (SortDirection) as ASCENDING or DESCENDING, and whether it is a default column.
+        /// </summary>
+        public string JobColumnId { get; set; }
+        public string AssignedCustomField { get; set; }
+        public bool IsCustomField { get; set; }
+        public string Key { get; set; }
+        public string OriginalKey { get => ColumnKey; set => ColumnKey = value; }
+        public int DisplayOrder { get; set; }
+        public string HeadingAlignment { get; set; }
+        public string TextAlignment { get; set; }
+        public int DisplayWidth { get; set; }
+        public string Type { get => ColumnType.ToString(); set => ColumnType = (PAColumnType)System.Enum.Parse(typeof(PAColumnType), value); }
+        public bool Total { get => TotalOn; set => TotalOn = value; }
+        public bool DisplayCol { get => IsVisible; set => IsVisible = value; }
+        public bool CanSort { get; set; }
+        public string SortOrder
+        {
+            get => SortDirection == PASortDirection.Descending ? "DESCENDING" : SortDirection == PASortDirection.Ascending ? "ASCENDING" : null;
+            set => SortDirection = value == "DESCENDING" ? PASortDirection.Descending : value == "ASCENDING" ? PASortDirection.Ascending : PASortDirection.None;
+        }
+        public bool IsDefaultColumn { get; set; }
     }
 }
