@@ -78,7 +78,8 @@ namespace BrareTra.Tests
             "CREATE TABLE Applications (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Description NVARCHAR(50), TrackOptions INT); " +
             "CREATE TABLE PrintProfiles (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), TrackOptions INT); " +
             "CREATE TABLE UserProfiles (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), TrackOptions INT); " +
-            "CREATE TABLE BasicRules (ObjectID INT, ColorDefault INT); " +
+            "CREATE TABLE BasicRules (ObjectID INT, Color NVARCHAR(20), ColorDefault INT, FromPA6 BIT, GroupID INT, NotificationEmail NVARCHAR(50), NotificationThresholds NVARCHAR(50), " +
+            "PageSizeID INT, PrintConcurrently BIT, PrintOptions NVARCHAR(50), SidesID INT, ZeroLimits BIT); CREATE TABLE Limits (ID INTEGER PRIMARY KEY, ObjectID INT, Dollar DECIMAL, Pages INT); " +
             "CREATE TABLE Printers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Port NVARCHAR(50), Host NVARCHAR(50), Location NVARCHAR(50)); " +
             "CREATE TABLE Copiers (ID INTEGER PRIMARY KEY, Name NVARCHAR(50), Description NVARCHAR(50)); " +
             "CREATE TABLE Groups (ID INTEGER PRIMARY KEY, Description NVARCHAR(50), Type INT); " +
@@ -103,7 +104,7 @@ namespace BrareTra.Tests
                     "INSERT INTO Users VALUES (12, 'jsmith', '4711', 'C0FFEE', 'E-17'); " +
                     "INSERT INTO Companies (ID, Name, Code) VALUES (4, 'Acme', 'AC'); INSERT INTO Computers (ID, Name, LastTransaction) VALUES (6, 'WS-06', '2020-05-01 08:00:00'); " +
                     "INSERT INTO CustomFields VALUES (9, 'Department', 0, 3); INSERT INTO Applications VALUES (2, 'winword.exe', 'Word', 2); " +
-                    "INSERT INTO PrintProfiles VALUES (8, 'Colour', 1); INSERT INTO BasicRules VALUES (8, 2); INSERT INTO UserProfiles VALUES (5, 'Staff', 1); " +
+                    "INSERT INTO PrintProfiles VALUES (8, 'Colour', 1); INSERT INTO BasicRules (ObjectID, ColorDefault, GroupID, PageSizeID) VALUES (8, 2, 40, 7); INSERT INTO Limits VALUES (1, 8, 12.5, 100); INSERT INTO UserProfiles VALUES (5, 'Staff', 1); " +
                     "INSERT INTO Printers VALUES (21, 'HP-2', 'IP_10.0.0.2', 'srv', '2nd floor'); INSERT INTO Copiers VALUES (30, 'Copy room', 'Ricoh'); " +
                     "INSERT INTO Groups VALUES (40, 'Sales', 0), (41, 'Floor 2', 1); INSERT INTO GroupMembers VALUES (40, 12), (41, 21)", "s3cret");
 

@@ -56,6 +56,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.PrintProfile>().Ignore(p => p.Description).HasOptional(p => p.BasicRules).WithOptionalDependent().Map(m => m.MapKey("BasicRuleId"));
             modelBuilder.Entity<Models.BasicRules>().HasKey(r => r.BasicRuleId).Ignore(r => r.Limits).Ignore(r => r.CustomFieldList)
                 .HasOptional(r => r.PriceProfile).WithOptionalDependent().Map(m => m.MapKey("PriceProfileId"));
+            // Nor are the legacy rule's settings the migration wizard reads.
+            modelBuilder.Entity<Models.BasicRules>().Ignore(r => r.Color).Ignore(r => r.FromPA6).Ignore(r => r.Group).Ignore(r => r.GroupID).Ignore(r => r.NotificationEmail).Ignore(r => r.NotificationThresholds)
+                .Ignore(r => r.PageSize).Ignore(r => r.PageSizeID).Ignore(r => r.PrintConcurrently).Ignore(r => r.PrintOptions).Ignore(r => r.SidesID).Ignore(r => r.ZeroLimitsEnabled);
             modelBuilder.Entity<Models.PriceProfile>().HasMany(p => p.SizeOverrides).WithRequired().HasForeignKey(o => o.PriceProfileId);
             modelBuilder.Entity<Models.PriceProfileSizeOverride>().HasKey(o => new { o.PriceProfileId, o.PaperSizeId }).Ignore(o => o.OverriddenSize);
             // An application's cost modifier and rules are not columns.

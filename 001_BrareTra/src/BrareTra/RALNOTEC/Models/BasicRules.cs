@@ -97,6 +97,25 @@ namespace BrareTra.RALNOTEC.Models
         public List<int> CustomFieldList { get; set; }
 
         /// <summary>
+        /// A legacy (PA6) rule's settings as the migration wizard reads them (BasicRulesMigrator):
+        /// its colours and print options, whether it came from PA6, its group and page size (ID and
+        /// description), its sides, notification address and thresholds, whether it prints
+        /// concurrently and enforces zero limits. They are not columns of the BasicRules table.
+        /// </summary>
+        public string Color { get; set; }
+        public bool FromPA6 { get; set; }
+        public string Group { get; set; }
+        public int GroupID { get; set; }
+        public string NotificationEmail { get; set; }
+        public string NotificationThresholds { get; set; }
+        public string PageSize { get; set; }
+        public int PageSizeID { get; set; }
+        public bool PrintConcurrently { get; set; }
+        public string PrintOptions { get; set; }
+        public int SidesID { get; set; }
+        public bool ZeroLimitsEnabled { get; set; }
+
+        /// <summary>
         /// Takes the text form of the custom field set. As shown, it changes neither
         /// CustomFieldList nor CustomFieldsOverridden, so both keep their previous values after an
         /// assignment.

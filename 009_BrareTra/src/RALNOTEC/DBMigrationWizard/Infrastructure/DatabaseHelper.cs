@@ -226,6 +226,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Infrastructure
     public static int GetInt32(this DbDataReader reader, string columnName) => reader.MapToInteger(columnName);
     public static string GetString(this DbDataReader reader, string columnName) => reader.MapToString(columnName);
     public static bool GetBoolean(this DbDataReader reader, string columnName) => reader.MapToBoolean(columnName);
+    public static decimal GetDecimal(this DbDataReader reader, string columnName) => reader.MapToDecimal(columnName);
     public static bool? GetBooleanNullable(this DbDataReader reader, string columnName) => reader[columnName] == DBNull.Value ? (bool?)null : reader.MapToBoolean(columnName);
     public static DateTime? GetDateTimeNullable(this DbDataReader reader, string columnName) => reader.MapToNullableDateTime(columnName, false);
 

@@ -225,6 +225,42 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 }
             }
 
+            /// <summary>The query's rows (its parameters given) made into items; the connection is closed at the end.</summary>
+            public List<T> ConstructList<T>(DbConnection connection, string query, Func<DbDataReader, T> construct, params DbParameter[] parameters)
+            {
+                var items = new List<T>();
+                using (connection)
+                using (var command = Command(connection, query, parameters))
+                {
+                    connection.Open();
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            items.Add(construct(reader));
+                }
+                return items;
+            }
+
+            /// <summary>The column of the query's first row; the type's default when there is none or it is null.</summary>
+            public T GetValue<T>(DbConnection connection, string query, string column, params DbParameter[] parameters)
+            {
+                using (connection)
+                using (var command = Command(connection, query, parameters))
+                {
+                    connection.Open();
+                    using (var reader = command.ExecuteReader())
+                        return reader.Read() && reader[column] != DBNull.Value ? (T)Convert.ChangeType(reader[column], typeof(T)) : default(T);
+                }
+            }
+
+            /// <summary>The query on the connection, the parameters' names and values taken on in its provider's own parameters.</summary>
+            private static DbCommand Command(DbConnection connection, string query, DbParameter[] parameters)
+            {
+                var command = connection.CreateCommand(query);
+                foreach (var parameter in parameters)
+                    command.AddParameter(parameter.ParameterName, parameter.Value);
+                return command;
+            }
+
             /// <summary>A statement run on this program's database.</summary>
             public void Save(string statement)
             {

@@ -48,11 +48,12 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 
             return result;
         }
+#endif
 
         private void MoveBasicRuleData(BasicRules b, DbDataReader rd)
         {
             b.Color = rd.GetString("Color");
-            b.ColorDefault = (PABasicColorOptions?)rd.GetInt32Nullable("ColorDefault");
+            b.ColorOptions = (PABasicColorOptions)rd.GetInt32("ColorDefault");
             b.FromPA6 = rd.GetBoolean("FromPA6");
             // The description is looked up before GroupID is set, and both come from the same
             // column, so the name and the ID always match.
@@ -60,7 +61,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
             b.GroupID = rd.GetInt32("GroupID");
             // Limits are fetched by the rule ID set in MapBasicRules, so that ID must be assigned
             // before this method runs.
-            b.Limits = GetLimits(b.ID);
+            b.Limits = GetLimits(b.BasicRuleId).Values.ToList();
             b.NotificationEmail = rd.GetString("NotificationEmail");
             b.NotificationThresholds = rd.GetString("NotificationThresholds");
             b.PageSize = GetPageSizeDescription(rd.GetInt32("PageSizeID"));
@@ -89,8 +90,8 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 ID = r.GetInt32("ID"),
                 Limit = new Limit()
             {
-                DollarLimit = r.GetDecimal("Dollar"),
-                PageLimit = r.GetInt32("Pages")
+                Value = r.GetDecimal("Dollar"),
+                limit = r.GetInt32("Pages")
             }
             }, param).ToDictionary(k => k.ID, v => v.Limit);
 
@@ -112,11 +113,12 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 
             return Model.Database.GetValue<string>(Connection, query, "Description", param);
         }
-#else
+
+#if !MIGRATORS_OTHER_VERSION
         /// <summary>
-        /// Adds the legacy basic rule of the object ID as a basic rule of its colour option (its
-        /// limits, group and page size stay behind: a basic rule here holds none of them); null
-        /// when the object has none.
+        /// Reads the legacy basic rule of the object ID (MoveBasicRuleData) and adds it as a basic
+        /// rule of its colour option (its limits, group and page size stay behind: this program's
+        /// BasicRules table holds none of them); null when the object has none.
         /// </summary>
         protected BasicRules MapBasicRules(int objectId)
         {
@@ -130,7 +132,8 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 {
                     if (!rd.Read())
                         return null;
-                    BasicRules b = new BasicRules { ColorOptions = (PABasicColorOptions)rd.MapToInteger("ColorDefault") };
+                    BasicRules b = new BasicRules { BasicRuleId = objectId };
+                    MoveBasicRuleData(b, rd);
                     destination.Open();
                     b.BasicRuleId = Insert(destination, "BasicRules", "BasicRuleId", new Dictionary<string, object> { { "ColorOptions", (int)b.ColorOptions } });
                     return b;
