@@ -4,9 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity.Infrastructure;
+using System.Data.SqlClient;
 using System.Data.Entity.Migrations;
 using System.Data.Entity;
 using BrareTra.RALNOTEC.DataLayer;
+using System.Runtime.Remoting.Contexts;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -235,7 +237,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             using (var db = getDb())
             {
                 db.Printers.AddOrUpdate(toUpdate);
-                db.SaveChanges();
+
+                // Saving goes through SaveLock so concurrent writes to the printer are serialised
+                // with other saves.
+                SaveLock.Save(db, x=> db.SaveChanges());
+
             }
         }
 
@@ -254,7 +260,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (toUpdate != null)
                 {
                     toUpdate.DateLastJob = lastJobTime;
-                    db.SaveChanges();
+                    SaveLock.Save(db, x => x.SaveChanges());
+
                 }
                 else
                     logger.Warn("UpdateLastJob: no printer with id {0}", printerId);
@@ -278,8 +285,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (toDelete.DateLastJob > (toKeep.DateLastJob ?? DateTime.MinValue))
                     toKeep.DateLastJob = toDelete.DateLastJob;
                 db.Printers.Remove(toDelete);
+                db.Printers.AddOrUpdate(toKeep);
 
-                db.SaveChanges();
+                SaveLock.Save(db, x => x.SaveChanges());
             }
         }
 
@@ -323,7 +331,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb())
             {
-                return db.Queues.Any(a => a.PrinterId == printerId);
+                return db.QueueAliases.Any(a => a.PrinterId == printerId);
             }
         }
 
