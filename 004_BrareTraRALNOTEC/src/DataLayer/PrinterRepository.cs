@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 IQueryable<Printer> pq = db.Printers;
                 pq = deepLoadPrinters(deepLoad, pq);
 
-                return pq.FirstOrDefault(a => a.DeviceId == printerId);
+                return pq.FirstOrDefault(a => a.PrinterId == printerId);
             }
         }
 
@@ -215,7 +215,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 using (var db = getDb())
                 {
-                    var toDelete = db.Printers.Where(a => a.DeviceId == printerId).FirstOrDefault();
+                    var toDelete = db.Printers.Where(a => a.PrinterId == printerId).FirstOrDefault();
 
                     // An id with no printer leaves toDelete null; the failure is swallowed by the
                     // catch below like every other failure, so a failed delete is silent to the
@@ -253,7 +253,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             using (var db = getDb())
             {
-                var toUpdate = db.Printers.SingleOrDefault(a => a.DeviceId == printerId);
+                var toUpdate = db.Printers.SingleOrDefault(a => a.PrinterId == printerId);
 
                 // The given time is stored as is, including null; the printer keeps no page costs
                 // of its own here, so costs are not stored.
@@ -272,9 +272,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb())
             {
+                Printer toDelete = null;
+                Printer toKeep = null;
+
                 // The printer merged from goes; its jobs and queues move to the printer merged to.
-                var toDelete = db.Printers.FirstOrDefault(a => a.DeviceId == mergeFromPrinterId);
-                var toKeep = db.Printers.FirstOrDefault(a => a.DeviceId == mergeToPrinterId);
+                toDelete = db.Printers.FirstOrDefault(a => a.PrinterId == mergeFromPrinterId);
+                toKeep = db.Printers.FirstOrDefault(a => a.PrinterId == mergeToPrinterId);
                 if (toDelete == null || toKeep == null)
                     return;
 
@@ -468,7 +471,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb())
             {
-                return db.Printers.Any(a => a.DeviceId == printerId);
+                return db.Printers.Any(a => a.PrinterId == printerId);
             }
         }
 
@@ -488,7 +491,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // printers.
                 return
                     db.Printers.
-                    Where(a => ids.Contains(a.DeviceId)).
+                    Where(a => ids.Contains(a.PrinterId)).
                     ToList();
             }
         }

@@ -643,7 +643,8 @@ CREATE TABLE Printer (
     UserModified          NVARCHAR(128),
     PrintProfileId        INTEGER NOT NULL DEFAULT 0,
     EnhancedColorMatchingQuality INTEGER NOT NULL DEFAULT 0,
-    CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+    CreatedAt             DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PrinterId             INTEGER GENERATED ALWAYS AS (DeviceId) VIRTUAL
 );
 
 -- Printer match rules (PrinterMatch model): the patterns (* any text) reported printers are

@@ -45,6 +45,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             printer.Property(p => p.PrintProfileId);
             printer.Ignore(p => p.PrintProfile).Ignore(p => p.PrinterMatch).Ignore(p => p.ConfigurationSetting);
             printer.Property(p => p.CreatedAt).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.Computed);
+            printer.Property(p => p.PrinterId).HasDatabaseGeneratedOption(System.ComponentModel.DataAnnotations.Schema.DatabaseGeneratedOption.Computed);
         }
     }
 }

@@ -7,7 +7,9 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public partial class Printer
     {
-        public int PrinterId => DeviceId;
+        /// <summary>The printer's id under the name the repositories query it by: column PrinterId, which
+        /// the database computes from DeviceId (so nothing sets it).</summary>
+        public int PrinterId { get => DeviceId; private set { } }
 
         /// <summary>A printer with no port can't be printed to.</summary>
         public bool Available => !string.IsNullOrEmpty(Port);
