@@ -113,18 +113,29 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb(false))
             {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
                 // Printers of the company with a print job at or after the time given.
                 var printerIds = db.Jobs.Where(j => j.DatePrinted >= hasJobsSince && j.JobType == PAJobType.Print && j.CompanyId == companyId)
                     .Select(j => j.DeviceId).Distinct();
-                return deepLoadPrinters(deepLoad, db.Printers).Where(p => printerIds.Contains(p.DeviceId)).ToList();
+                return pq.Where(a => a.CompanyId == companyId && printerIds.Contains(a.PrinterId)).ToList();
             }
         }
 
         public Printer GetDirectIPPrinterByMACAndPort(string macAddress, int ipport, int companyId = 1, bool deepLoad = false)
         {
-            // A direct IP printer's port is its IP port; the printer with the MAC address on it.
-            return DirectIPPrinters(companyId, deepLoad, p => p.MACAddress == macAddress)
-                .FirstOrDefault(p => p.IpPort == ipport);
+            using (var db = getDb())
+            {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
+                // A direct IP printer's port is its IP port (read from the port, so compared in
+                // memory); the printer with the MAC address on it.
+                return pq.Where(a => (a.CompanyId == companyId) &&
+                                           (a.MACAddress == macAddress && a.ConnectionType == ElmeNixConnectType.DirectIP)).
+                                           AsEnumerable().FirstOrDefault(a => a.IpPort == ipport);
+            }
         }
 
         public Printer GetLocalPrinter(string deviceName, string host, int companyId = 1, bool deepLoad = false)
@@ -135,9 +146,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                 pq = deepLoadPrinters(deepLoad, pq);
 
                 // A spooler/local printer is told apart from one of the same name on another
-                // workstation by its host.
-                return pq.FirstOrDefault(a => a.CompanyId == companyId && a.ConnectionType == ElmeNixConnectType.Local
-                                              && a.DeviceName == deviceName && a.Host == host);
+                // workstation by its host. When several spooled printers share the name and host, the
+                // one updated last is returned.
+                var result = pq.Where(a => a.CompanyId == companyId && a.ConnectionType == ElmeNixConnectType.Local
+                                              && a.DeviceName == deviceName && a.Host == host).OrderByDescending(a => a.DateModified).
+                    FirstOrDefault();
+
+                return result;
             }
         }
 
@@ -149,39 +164,80 @@ namespace BrareTra.RALNOTEC.DataLayer
                 pq = deepLoadPrinters(deepLoad, pq);
 
                 // A virtual printer has the device's name as its own, on the port given.
-                return pq.FirstOrDefault(a => a.CompanyId == companyId && a.Name == deviceName && a.DeviceName == deviceName && a.Port == port);
+                return pq.Where(a => a.CompanyId == companyId &&
+                                           a.Port != null && a.Port == port &&
+                                           a.DeviceName == deviceName &&
+                                           a.Name == deviceName).FirstOrDefault();
             }
         }
 
         public Printer GetDirectIPPrinterByHostAndPortLatest(string host, int ipport, int companyId = 1, bool deepLoad = false)
         {
-            // The one modified most recently, whatever its MAC address.
-            return DirectIPPrinters(companyId, deepLoad, p => p.Host == host)
-                .Where(p => p.IpPort == ipport)
-                .OrderByDescending(p => p.DateModified)
-                .FirstOrDefault();
+            using (var db = getDb())
+            {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
+                // The one modified most recently, whatever its MAC address.
+                return pq.Where(a => (a.CompanyId == companyId) &&
+                                                           (a.Host == host) &&
+                                                           (a.ConnectionType == ElmeNixConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).
+                                                            OrderByDescending(a => a.DateModified).
+                                                            FirstOrDefault();
+            }
         }
 
         public Printer GetDirectIPPrinterByHostAndPortNoMAC(string host, int ipport, int companyId = 1, bool deepLoad = false)
         {
-            return DirectIPPrinters(companyId, deepLoad, p => p.Host == host && (p.MACAddress == null || p.MACAddress == ""))
-                .Where(p => p.IpPort == ipport)
-                .OrderByDescending(p => p.DateModified)
-                .FirstOrDefault();
+            using (var db = getDb())
+            {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
+                var result = pq.Where(a => (a.CompanyId == companyId) &&
+                                           (a.Host == host) &&
+                                           (a.MACAddress == null || a.MACAddress == "") &&
+                                           (a.ConnectionType == ElmeNixConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).OrderByDescending(a => a.DateModified).
+                                           FirstOrDefault();
+
+                return result;
+            }
         }
 
         public Printer GetByPortLatest(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown,
             int companyId = 1, bool deepLoad = false)
         {
-            return ByPort(port, connectType, companyId, deepLoad).OrderByDescending(a => a.DateModified).FirstOrDefault();
+            using (var db = getDb())
+            {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
+                // The printers of the company on the port (in any case) and of the connection type.
+                var result = pq.Where(a => (a.CompanyId == companyId) &&
+                                            a.ConnectionType == connectType && (a.Port ?? "").ToLower() == (port ?? "").ToLower()).
+                                            OrderByDescending(a => a.DateModified).
+                                            FirstOrDefault();
+
+                return result;
+            }
         }
 
         public Printer GetByPortUnique(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, 
             int companyId = 1, bool deepLoad = false)
         {
-            // Only when one printer alone has the port; direct IP printers are found by MAC address.
-            var result = ByPort(port, connectType, companyId, deepLoad).Where(a => a.ConnectionType != ElmeNixConnectType.DirectIP).Take(2).ToList();
-            return result.Count == 1 ? result[0] : null;
+            using (var db = getDb())
+            {
+                IQueryable<Printer> pq = db.Printers;
+                pq = deepLoadPrinters(deepLoad, pq);
+
+                // Only when one printer alone has the port (in any case); direct IP printers are found
+                // by MAC address.
+                var result = pq.Where(a => (a.CompanyId == companyId) &&
+                                            a.ConnectionType == connectType && (a.Port ?? "").ToLower() == (port ?? "").ToLower() &&
+                                            a.ConnectionType != ElmeNixConnectType.DirectIP).Take(2).ToList();
+
+                return result.Count == 1 ? result[0] : null;
+            }
         }
 
         public Printer GetByUNC(string unc, int companyId = 1, bool deepLoad = false)
@@ -387,34 +443,6 @@ namespace BrareTra.RALNOTEC.DataLayer
             return printersQ;
         }
 
-        /// <summary>
-        /// The direct IP printers of the company that pass the filter, read into memory (the IP
-        /// port is read from the port).
-        /// </summary>
-        private List<Printer> DirectIPPrinters(int companyId, bool deepLoad, System.Linq.Expressions.Expression<Func<Printer, bool>> filter)
-        {
-            using (var db = getDb())
-            {
-                return deepLoadPrinters(deepLoad, db.Printers)
-                    .Where(p => p.CompanyId == companyId && p.ConnectionType == ElmeNixConnectType.DirectIP)
-                    .Where(filter).AsNoTracking().ToList();
-            }
-        }
-
-        /// <summary>
-        /// The printers of the company on the port (in any case) and of the connection type.
-        /// </summary>
-        private List<Printer> ByPort(string port, ElmeNixConnectType connectType, int companyId, bool deepLoad)
-        {
-            var lowered = (port ?? "").ToLower();
-            using (var db = getDb())
-            {
-                return deepLoadPrinters(deepLoad, db.Printers)
-                    .Where(a => a.CompanyId == companyId && a.ConnectionType == connectType && (a.Port ?? "").ToLower() == lowered)
-                    .AsNoTracking().ToList();
-            }
-        }
-
         private IQueryable<PrinterListItem> SearchPrinters(BrareTraEntities db, PrinterSearchCriteria pSearch)
         {
             // Printers whose name, host or port hold the filter text, of the company, profile (when
@@ -479,7 +507,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb(true))
             {
-                return db.Printers.Where(a => a.ConnectionType == ElmeNixConnectType.Local).ToList();
+                IQueryable<Printer> pq = db.Printers.Where(a => a.ConnectionType == ElmeNixConnectType.Local);
+
+                return pq.ToList();
             }
         }
 
