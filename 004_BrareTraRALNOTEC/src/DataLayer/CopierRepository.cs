@@ -14,11 +14,26 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// The unit of work's context, whose copier set the repository reads as Copier.
+        /// The unit of work's context, whose copier and job sets the repository reads as Copier and
+        /// Job.
         /// </summary>
-        private BrareTraEntities Context
+        private CopierContext Context
         {
-            get { return DbContext; }
+            get { return new CopierContext(DbContext); }
+        }
+
+        private class CopierContext
+        {
+            private readonly BrareTraEntities _db;
+
+            public CopierContext(BrareTraEntities db)
+            {
+                _db = db;
+            }
+
+            public DbSet<BrareTra.RALNOTEC.Models.Copier> Copier => _db.Copiers;
+
+            public DbSet<Job> Job => _db.Jobs;
         }
 
         /// <summary>
@@ -29,7 +44,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             newCopier.Config = null;
             newCopier.ConfigFormatVersion = 0;
-            Context.Copiers.Add(newCopier);
+            Context.Copier.Add(newCopier);
         }
 
         /// <summary>
@@ -38,7 +53,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void Update(BrareTra.RALNOTEC.Models.Copier toUpdate)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(toUpdate.DeviceId);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(toUpdate.DeviceId);
             existing.Port = toUpdate.Port;
             existing.Description = toUpdate.Description;
             existing.CopierKey = toUpdate.CopierKey;
@@ -48,7 +63,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void UpdateConfiguration(int deviceId, byte[] config)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
             existing.Config = config;
         }
 
@@ -57,7 +72,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void ChangeProfile(int deviceId, int profileId)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
             if (existing != null)
             {
                 existing.CopierProfileId = profileId;
@@ -66,13 +81,13 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int deviceId)
         {
-            BrareTra.RALNOTEC.Models.Copier existing = Context.Copiers.Find(deviceId);
-            Context.Copiers.Remove(existing);
+            BrareTra.RALNOTEC.Models.Copier existing = Context.Copier.Find(deviceId);
+            Context.Copier.Remove(existing);
         }
 
         public BrareTra.RALNOTEC.Models.Copier Get(int deviceId)
         {
-            return Context.Copiers.Find(deviceId);
+            return Context.Copier.Find(deviceId);
         }
 
         /// <summary>
@@ -82,14 +97,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // The key is compared in any case, as the database's collation did.
             var key = (copierKey ?? "").ToLower();
-            return Context.Copiers.FirstOrDefault(x => x.CompanyId == companyId && (x.CopierKey ?? "").ToLower() == key && (int)x.CopierType == (int)type);
+            return Context.Copier.FirstOrDefault(x => x.CompanyId == companyId && (x.CopierKey ?? "").ToLower() == key && (int)x.CopierType == (int)type);
         }
 
         public BrareTra.RALNOTEC.Models.Copier GetByReleaseQueueId(int releaseQueueId)
         {
             // Only embedded copiers are matched to a release queue (every copier here is one,
             // Copier.IsEmbedded).
-            return Context.Copiers.FirstOrDefault(x => x.ReleaseToQueueId == releaseQueueId);
+            return Context.Copier.FirstOrDefault(x => x.ReleaseToQueueId == releaseQueueId);
         }
 
         /// <summary>
@@ -98,7 +113,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool ReleaseQueueInUse(int deviceId, int releaseToQueueId)
         {
-            return Context.Copiers.Any(x => x.ReleaseToQueueId == releaseToQueueId && x.DeviceId != deviceId);
+            return Context.Copier.Any(x => x.ReleaseToQueueId == releaseToQueueId && x.DeviceId != deviceId);
         }
 
         /// <summary>
@@ -106,22 +121,22 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool Exists(PACopierType type, string name = "", string port = "", string host = "")
         {
-            return Context.Copiers.Any(x => x.CopierType == type && (x.Port == port || x.Host == host || x.Name == name));
+            return Context.Copier.Any(x => x.CopierType == type && (x.Port == port || x.Host == host || x.Name == name));
         }
 
         public List<BrareTra.RALNOTEC.Models.Copier> ListForType(PACopierType type)
         {
-            return Context.Copiers.Where(x => x.CopierType == type).ToList();
+            return Context.Copier.Where(x => x.CopierType == type).ToList();
         }
 
         public List<CopierListItem> ListItemsForParent(PACopierType type, string parentKey)
         {
-            return ToListItems(Context.Copiers.Where(c => c.CopierType == type && c.ParentKey == parentKey)).ToList();
+            return ToListItems(Context.Copier.Where(c => c.CopierType == type && c.ParentKey == parentKey)).ToList();
         }
 
         public List<CopierListItem> ListItemsForType(PACopierType type)
         {
-            return ToListItems(Context.Copiers.Where(c => c.CopierType == type)).ToList();
+            return ToListItems(Context.Copier.Where(c => c.CopierType == type)).ToList();
         }
 
         /// <summary>
@@ -129,7 +144,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<CopierListItem> ListEmbeddedItems()
         {
-            return ToListItems(Context.Copiers).ToList();
+            return ToListItems(Context.Copier).ToList();
         }
 
         /// <summary>
@@ -151,7 +166,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<Copier> ListEmbeddedForProfile(int profileId)
         {
-            return Context.Copiers.Where(x => x.CopierProfileId == profileId).ToList();
+            return Context.Copier.Where(x => x.CopierProfileId == profileId).ToList();
         }
 
         /// <summary>
@@ -159,7 +174,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Copier> ListEmbeddedWithNoProfile()
         {
-            return Context.Copiers.Where(x => x.CopierProfileId == null).ToList();
+            return Context.Copier.Where(x => x.CopierProfileId == null).ToList();
         }
 
         /// <summary>
@@ -167,13 +182,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<CopierCount> ListEmbeddedCounts()
         {
-            var results = (from cc in Context.Copiers
+            var results = (from cc in Context.Copier
                            group cc by cc.CopierType into SelectedGroup
                            select new CopierCount()
                            {
                                CopierType = SelectedGroup.Key,
                                Count = SelectedGroup.Count()
                            }).ToList();
+
             return results;
         }
 
@@ -182,7 +198,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public CopierCount GetCountsForType(PACopierType type)
         {
-            var counts = (from cc in Context.Copiers
+            var counts = (from cc in Context.Copier
                           where cc.CopierType == type
                           group cc by cc.CopierType into SelectedGroup
                           select new CopierCount()
@@ -190,6 +206,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                               CopierType = SelectedGroup.Key,
                               Count = SelectedGroup.Count()
                           }).FirstOrDefault();
+
             // With no copiers of the type, the query yields null, and an empty CopierCount is
             // returned instead.
             return counts ?? new CopierCount { CopierType = type };
@@ -197,7 +214,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<BrareTra.RALNOTEC.Models.Copier> ListForParent(PACopierType type, string parentKey)
         {
-            return Context.Copiers.Where(x => x.CopierType == type && x.ParentKey == parentKey).ToList();
+            return Context.Copier.Where(x => x.CopierType == type && x.ParentKey == parentKey).ToList();
         }
 
         /// <summary>
@@ -205,7 +222,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<string> ListParents(PACopierType type)
         {
-            return Context.Copiers.Where(x => x.CopierType == type && x.CopierKey != null)
+            return Context.Copier.Where(x => x.CopierType == type && x.CopierKey != null)
                                  .Select(x => x.CopierKey)
                                  .Distinct()
                                  .ToList();
@@ -217,9 +234,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Copier> ListHasJobs(DateTime hasJobsSince, int companyId = 1)
         {
-            return (from c in Context.Copiers
+            return (from c in Context.Copier
                     where c.CompanyId == companyId
-                    let jobs = (from j in Context.Jobs
+                    let jobs = (from j in Context.Job
                                 where j.DeviceId == c.DeviceId
                                    && j.JobType != PAJobType.Print
                                    && j.DatePrinted >= hasJobsSince
@@ -235,12 +252,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool HasJobs(int deviceId)
         {
-            var result = Context.Copiers.Where(x => x.DeviceId == deviceId).Select(x => new
+            var result = Context.Copier.Where(x => x.DeviceId == deviceId).Select(x => new
             {
                 Id = x.DeviceId,
                 CopierType = x.CopierType,
-                HasJobs = Context.Jobs.Any(j => j.DeviceId == deviceId && j.JobType != PAJobType.Print)
+                HasJobs = Context.Job.Any(j => j.DeviceId == deviceId && j.JobType != PAJobType.Print)
             }).FirstOrDefault();
+
             return result != null && result.HasJobs;
         }
 
@@ -251,22 +269,26 @@ namespace BrareTra.RALNOTEC.DataLayer
         private IQueryable<CopierListItem> GetCopiersForSearch(CopierSearchCriteria criteria)
         {
             // Ordered by copier name.
-            var query = ToListItems(from c in Context.Copiers
+            var query = ToListItems(from c in Context.Copier
                         orderby c.Name
                         where (c.CompanyId == criteria.CompanyId)
                         select c);
+
             if (!string.IsNullOrWhiteSpace(criteria.IPAddress))
             {
-                query = query.Where(x => Context.Copiers.Any(c => c.DeviceId == x.DeviceId && c.Host.Contains(criteria.IPAddress)));
+                query = query.Where(x => Context.Copier.Any(c => c.DeviceId == x.DeviceId && c.Host.Contains(criteria.IPAddress)));
             }
+
             if (!string.IsNullOrWhiteSpace(criteria.Location))
             {
                 query = query.Where(x => x.Description.Contains(criteria.Location));
             }
+
             if (!string.IsNullOrWhiteSpace(criteria.CopierName))
             {
                 query = query.Where(x => x.Name.Contains(criteria.CopierName));
             }
+
             if (criteria.CopierTypes != null && criteria.CopierTypes.Any())
             {
                 // OrderBy here replaces the name ordering, so type-filtered results are sorted by
