@@ -31,6 +31,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         public virtual DbSet<Queue> Queues { get; set; }
+        public virtual DbSet<QueueGroup> QueueGroups { get; set; }
         public virtual DbSet<BrareTra.RALNOTEC.Models.License> Licenses { get; set; }
         public virtual DbSet<QueueAlias> QueueAliases { get; set; }
         public virtual DbSet<QueueRoute> QueueRoutes { get; set; }
