@@ -171,6 +171,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        // Use this method if deviceName is not known. Only an issue for rawip prints
         public Printer GetDirectIPPrinterByHostAndPortLatest(string host, int ipport, int companyId = 1, bool deepLoad = false)
         {
             using (var db = getDb())
