@@ -4,6 +4,7 @@ using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -83,12 +84,16 @@ namespace BrareTra.Tests
         public void EmbeddedDeviceReleasesAQueueAndItsSettingsBecomeAProfileOfItsOwn()
         {
             int copier = (int)Field(RegisterCopier(PACopierType.XeroxEmbedded, "Floor 2 MFP", "X100"), "EditId");
-            int queue = HeldJobQueue("Floor2Release");
+            var held = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor2Release", PcLogin = "Floor2Release", QueueType = PAQueueType.SecureHold };
+            _kernel.Get<BrareTra.RALNOTEC.DataLayer.IQueueService>().CreateQueue(held);
+            int queue = held.QueueId;
+            HeldJobQueue("Floor2Direct");
 
             Assert.True((bool)Field(Controller<EmbeddedDeviceController>().SetReleaseQueue(new SetQueueViewModel { ReleaseForCopierId = copier, QueueId = queue }), "Success"));
             var form = (SetQueueViewModel)((PartialViewResult)Controller<EmbeddedDeviceController>().SetReleaseQueue(copier)).Model;
-            Assert.Equal(queue, form.QueueId);
-            Assert.Equal("Floor2Release", form.QueueList.Single(q => q.Selected).Text);
+            Assert.Equal((queue, "Floor2Release", copier), (form.QueueId, form.CurrentQueueName, form.ReleaseForCopierId));
+            // only a queue that holds jobs is offered
+            Assert.Equal(new[] { "Floor2Release" }, form.QueueList.Select(q => q.Text));
 
             var copied = Controller<EmbeddedDeviceController>().CopierToProfile(new BrareTra.RALNOTEC.Web.ViewModels.Embedded.CopyViewModel { EmbeddedId = copier, Name = "Floor 2 settings" });
             Assert.True((bool)Field(copied, "OperationSucceeded"));

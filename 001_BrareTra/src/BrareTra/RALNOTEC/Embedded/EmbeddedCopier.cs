@@ -1,4 +1,5 @@
 using BrareTra.RALNOTEC.Models;
+using Newtonsoft.Json;
 
 namespace BrareTra.RALNOTEC.Embedded
 {
@@ -29,6 +30,13 @@ namespace BrareTra.RALNOTEC.Embedded
         public int PublicId => DeviceId;
 
         /// <summary>
+        /// The id of the row the copier's pages link to, as the other version's copier pages read it
+        /// (there a copier is a printer row; here it is its own row: its DeviceId).
+        /// </summary>
+        [JsonIgnore]
+        public int LinkedId => DeviceId;
+
+        /// <summary>
         /// The label of the devices a user may manage (EmbeddedDevice's CanManage); this program keeps none.
         /// </summary>
         public string Label => null;
@@ -55,6 +63,18 @@ namespace BrareTra.RALNOTEC.Embedded
         /// The queue whose held jobs the copier releases; null when it releases none.
         /// </summary>
         public int? ReleaseToQueueId { get; set; }
+
+        /// <summary>
+        /// The queue of ReleaseToQueueId, as DataFactory.GetPrinter loads it; null when it releases none.
+        /// </summary>
+        [JsonIgnore]
+        public DataLayer.Queue LinkedQueue { get; set; }
+
+        /// <summary>
+        /// The copier's details as the release queue form reads them.
+        /// </summary>
+        [JsonIgnore]
+        public CopierDetail Detail => new CopierDetail { ApiServerId = LinkedQueue?.QueueServerId ?? 0 };
 
         /// <summary>
         /// Whether the copier can be registered from the server; each maker's copier says.
@@ -84,5 +104,13 @@ namespace BrareTra.RALNOTEC.Embedded
                 result.AddError(Resources.Embedded.InvalidName, "Name");
             return result;
         }
+    }
+
+    /// <summary>
+    /// A copier's details: the queue server (API server) of the queue it releases; 0 when none.
+    /// </summary>
+    public class CopierDetail
+    {
+        public int ApiServerId { get; set; }
     }
 }

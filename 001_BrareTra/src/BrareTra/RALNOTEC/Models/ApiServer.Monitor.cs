@@ -15,10 +15,12 @@ namespace BrareTra.RALNOTEC.Models
         public ApiServerSecureKey ApiServerSecureKey => new ApiServerSecureKey { ApiServerKey = ServerIdentifier.ToString() };
 
         /// <summary>
-        /// The server's id, network user and key (its identifier) under the names the device screens read.
+        /// The server's id, name (its host), network user and key (its identifier) under the names the device screens read.
         /// </summary>
         [NotMapped]
         public int Id => ApiServerId;
+        [NotMapped]
+        public string Name => Host;
         [NotMapped]
         public string UserName => NetworkUserName ?? string.Empty;
         [NotMapped]

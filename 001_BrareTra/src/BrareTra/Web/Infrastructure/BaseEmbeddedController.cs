@@ -1,10 +1,11 @@
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.ViewModels.Embedded;
 
 namespace BrareTra.Web.Infrastructure
 {
     /// <summary>
     /// Base of the embedded screens (embedded devices, embedded profiles): each finds one embedded
-    /// (a copier or a profile) by its id and validates it on update. Written from its callers.
+    /// (a copier or a profile) by its id, validates it on update and maps it to its page's model. Written from its callers.
     /// </summary>
     public abstract class BaseEmbeddedController<T> : BaseController
     {
@@ -14,6 +15,11 @@ namespace BrareTra.Web.Infrastructure
         protected abstract T GetEmbedded(int id);
 
         protected abstract ValidateResult UpdateEmbedded(T toUpdate);
+
+        /// <summary>
+        /// The embedded as its page's model.
+        /// </summary>
+        protected abstract EmbeddedViewModel MapToViewModel(T toMap);
 
         /// <summary>
         /// Whether the signed-in user manages the devices of this label. This program keeps no device labels

@@ -12,6 +12,11 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
         public string Name => PrintSpoolName;
 
+        /// <summary>
+        /// The queue's id, as the embedded device screen's release queue form reads it.
+        /// </summary>
+        public int Id => QueueId;
+
         public string Description => QueueServer == null ? PrintSpoolName : PrintSpoolName + " (" + QueueServer.Host + ")";
 
         /// <summary>The place of the queue's group in the list of groups (QueueService.GetUserQueues).</summary>

@@ -642,7 +642,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_CopierListPartial", copierListAsViewModel);
         }
 
-#if EMBEDDED_DEVICE_OTHER_VERSION
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult SetReleaseQueue(int id, int serverId = 0)
@@ -656,6 +655,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("_EditSetQueue", viewModel);
         }
 
+#if EMBEDDED_DEVICE_OTHER_VERSION
         [HttpPost]
         [ValidateAntiForgeryToken]
         [AjaxOnly]
@@ -674,27 +674,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 #else
-        /// <summary>
-        /// The queue whose held jobs the copier releases, chosen among the queues of a queue server.
-        /// </summary>
-        [HttpGet]
-        [AjaxOrChildActionOnly]
-        public ActionResult SetReleaseQueue(int id, int serverId = 0)
-        {
-            var copier = _embeddedService.GetEmbedded(id);
-            if (copier == null) return new HttpUnauthorizedResult();
-
-            var queues = new QueueService();
-            return PartialView("_EditSetQueue", new SetQueueViewModel
-            {
-                ReleaseForCopierId = id,
-                QueueServerId = serverId,
-                QueueId = copier.ReleaseToQueueId ?? 0,
-                QueueServerList = queues.GetQueueServers().Select(s => new SelectListItem { Value = s.ApiServerId.ToString(), Text = s.Host, Selected = s.ApiServerId == serverId }).ToList(),
-                QueueList = (serverId > 0 ? queues.GetQueuesForServer(serverId) : queues.GetQueues()).Select(q => new SelectListItem { Value = q.QueueId.ToString(), Text = q.PrintSpoolName, Selected = q.QueueId == copier.ReleaseToQueueId }).ToList()
-            });
-        }
-
         /// <summary>
         /// The copier releases the held jobs of the queue chosen (0: none).
         /// </summary>
@@ -783,7 +762,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return toUpdate.Validate();
         }
 
-#if EMBEDDED_DEVICE_OTHER_VERSION
         protected override EmbeddedViewModel MapToViewModel(PA7.Embedded.EmbeddedCopier toMap)
         {
             return new EmbeddedViewModel()
@@ -794,7 +772,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 OptionsHtml = new PA7.Web.Helpers.EmbeddedOptionsHtmlHelper(toMap).HtmlSet()
             };
         }
-#endif
         #endregion
 
         #region privates
@@ -832,6 +809,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return new BrareTra.Web.Infrastructure.PA7WebGridPage().Create(data);
         }
+#endif
 
         /// <summary>
         /// ApiServerId and LinkedQueueId override the stored server and queue selection only when
@@ -864,7 +842,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // Only queues with mixed public or mixed secure capability can be linked as release
             // queues.
-            var typemists = new List<int>() { (int)PAQueueType.MixedPublic, (int)PAQueueType.MixedSecure };
+            var typemists = new List<int>() { (int)PAQueueType.SecureHold }; // the queues that hold jobs for release here (the other version's MixedPublic, MixedSecure)
 
 
             var queues = DataFactory.Instance().GetQueues(new QueueServiceModel() { TypeCapabilities = typemists }).Select(t => new SelectListItem
@@ -897,7 +875,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
 
-#endif
 
         /// <summary>
         /// Each value is the enum as a long, formatted with the invariant culture, so model binding

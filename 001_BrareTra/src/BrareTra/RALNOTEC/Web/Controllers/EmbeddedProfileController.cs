@@ -254,7 +254,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return _embeddedService.UpdateProfile(toUpdate);
         }
         
-        protected EmbeddedViewModel MapToViewModel(EmbeddedProfile toMap)
+        protected override EmbeddedViewModel MapToViewModel(EmbeddedProfile toMap)
         {
             var model = new EditViewModel();
             _profileMapper.MapToModel(model, toMap);

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
     /// Base model for an embedded terminal's settings page. HasProfile is true unless a subclass
     /// overrides it; the lists are only filled by whoever builds the model, so they may be null.
     /// </summary>
-    public abstract class EmbeddedViewModel
+    public class EmbeddedViewModel
     {
         public virtual bool HasProfile => true;
         public int EmbeddedId { get; set; }
@@ -35,5 +35,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
         /// Order.
         /// </summary>
         public List<RestrictionViewModel> Restrictions { get; set; }
+
+        /// <summary>
+        /// A copier's page (EmbeddedDevice's MapToViewModel): the row it links to, its label, its name
+        /// and its options as HTML.
+        /// </summary>
+        public int Id { get; set; }
+        public string Label { get; set; }
+        public string Name { get; set; }
+        public string OptionsHtml { get; set; }
     }
 }

@@ -29,5 +29,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
             get;
             set;
         }
+
+        /// <summary>
+        /// The fields above under the other version's names (the copier its printer, the queue server
+        /// its API server, the release queue its linked queue).
+        /// </summary>
+        public int PrinterId { get { return ReleaseForCopierId; } set { ReleaseForCopierId = value; } }
+
+        public int ApiServerId { get { return QueueServerId; } set { QueueServerId = value; } }
+
+        public int QueueLinkedId { get { return QueueId; } set { QueueId = value; } }
+
+        public List<SelectListItem> PossibleApiServers { get { return QueueServerList; } set { QueueServerList = value; } }
+
+        public List<SelectListItem> Queues { get { return QueueList; } set { QueueList = value; } }
+
+        /// <summary>
+        /// The name of the queue the copier releases now.
+        /// </summary>
+        public string CurrentQueueName { get; set; }
     }
 }
