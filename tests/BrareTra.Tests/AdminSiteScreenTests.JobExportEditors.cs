@@ -124,6 +124,27 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
         }
 
         [Fact]
+        public void PostedColumnsKeepTheJobIdAndLeaveOutTheJobCountTheSearchAddsItself()
+        {
+            int id = (int)((RedirectToRouteResult)JobExportForm("Name", "Ids", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", Path.GetTempPath(),
+                "Exporter.FieldDelimiter", ",", "Columns[0].ColumnKey", "UserName").CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
+            Controller<JobExportController>().ChangeExportColumnsEnd(id, new[] { "JobId", "JobCount", "DocumentName" }.Select(key => new JobExportColumnViewModel { ColumnKey = key }).ToList());
+            Assert.Equal(new[] { "JobId", "DocumentName" }, _kernel.Get<IJobExportService>().Get(id).Columns.Select(c => c.ColumnKey));
+        }
+
+        [Fact]
+        public void JobExportIsRenamedInlineAndAnEmptyNameIsAnsweredAsInputErrors()
+        {
+            int id = (int)((RedirectToRouteResult)JobExportForm("Name", "Old", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", Path.GetTempPath(),
+                "Exporter.FieldDelimiter", ",", "Columns[0].ColumnKey", "UserName").CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
+            var renamed = (BrareTra.Web.Infrastructure.AjaxResult)Controller<JobExportController>().UpdateExportGeneralSettingsInline(id, "Name", "New");
+            var refused = (BrareTra.Web.Infrastructure.AjaxResult)Controller<JobExportController>().UpdateExportGeneralSettingsInline(id, "Name", "");
+            Assert.Equal(new object[] { BrareTra.Web.Infrastructure.AjaxResultStatus.Success, BrareTra.Web.Infrastructure.AjaxResultStatus.Error, "New" },
+                new object[] { renamed.ResultStatus, refused.ResultStatus, _kernel.Get<IJobExportService>().Get(id).Name });
+            Assert.Contains("\"Field\":\"Name\"", Newtonsoft.Json.JsonConvert.SerializeObject(refused.Data));
+        }
+
+        [Fact]
         public void AccountingRunIsRecordedUnderItsTaskStatusAndStopsAtItsStoredProcedure()
         {
             Assert.Equal("Success", ((ContentResult)Controller<JobExportController>().AccountingRunStart()).Content);

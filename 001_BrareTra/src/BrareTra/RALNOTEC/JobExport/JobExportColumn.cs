@@ -7,6 +7,12 @@ namespace BrareTra.RALNOTEC.JobExport {
     /// </summary>
     public class JobExportColumn : JobColumn {
         /// <summary>
+        /// The column the exported jobs are sorted by when no column sorts them: the job's id, which the
+        /// job search selects on every row.
+        /// </summary>
+        public static JobExportColumn DefaultSorting => new JobExportColumn { ColumnKey = JobQueryBuilder.JobColumnService.InternalColumnName, SortDirection = PASortDirection.Ascending };
+
+        /// <summary>
         /// Creates a new dummy-type column.
         /// </summary>
         public static JobExportColumn CreateDummyColumn() {

@@ -18,6 +18,13 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
     /// </summary>
     public class JobColumnService : BaseService, IJobColumnService
     {
+        /// <summary>
+        /// The columns the job search adds to its rows itself: the job's id (each job's row) and the
+        /// number of jobs (each summary row).
+        /// </summary>
+        public const string InternalColumnName = "JobId";
+        public const string InternalColumnName2 = "JobCount";
+
         public JobColumnService()
         {
         }

@@ -97,5 +97,6 @@ namespace BrareTra.Web.Infrastructure
     public static class ViewActionResult
     {
         public const string Success = "Success";
+        public const string Failure = "Failure";
     }
 }

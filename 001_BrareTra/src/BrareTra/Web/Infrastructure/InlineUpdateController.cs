@@ -60,6 +60,15 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// An ajax action's answer: its result (ViewActionResult) and what it is about (a failure's
+        /// input errors).
+        /// </summary>
+        protected AjaxResult ConstructResult(string result, object data = null)
+        {
+            return new AjaxResult { ResultStatus = result == ViewActionResult.Success ? AjaxResultStatus.Success : AjaxResultStatus.Error, StatusMessage = result, Data = data };
+        }
+
+        /// <summary>
         /// Drops the site's cached copies of changed data; the site caches only settings and the
         /// licence, so there is nothing to drop for the screens that call it.
         /// </summary>

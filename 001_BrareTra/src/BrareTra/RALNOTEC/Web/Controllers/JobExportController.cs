@@ -155,7 +155,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
 		}
 
-#if JOB_EXPORT_OTHER_VERSION
         private void FilterExtraColumns(EditExportViewModel export)
         {
             //If they aren't in one of the existing fields then remove them from extra fields
@@ -178,7 +177,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     export.ExtraPropertyNames.RemoveAt(pos);
             }
         }
-#endif
          
 		[BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
 		[HttpPost]
@@ -217,13 +215,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// The exporter's columns become those posted, in their order.
 			return WithExporter(exportId, exporter =>
 			{
-				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Select(ToColumn).ToList();
+				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Where(SelectExportColumn).Select(ToColumn).ToList();
 				return ValidateResultJson(_exportService.Update(exporter));
 			});
 #endif
 		}
 
-#if JOB_EXPORT_OTHER_VERSION
 		private void CheckAddColumn(EditExportViewModel export, JobExportColumnMapper mapper)
 		{
             // A name already among the new columns, or already among the extras, is never added
@@ -240,7 +237,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 export.ExtraPropertyNames.Add(mapper.FriendlyNameToPropertyName(export.ExtraFriendlyName));
             }   
 		}
-#endif
 
 
         [HttpGet]
@@ -840,13 +836,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return ConstructResult(ViewActionResult.Success);
 #else
-			// The exporter's name.
+			// The exporter's name, checked as the edit page checks it, then stored; a name refused by
+			// either is answered as the form's input errors.
 			if (name != "Name")
 				throw new ArgumentOutOfRangeException("name");
 			return WithExporter(id, exporter =>
 			{
-				exporter.Name = value;
-				return ValidateResultJson(_exportService.Update(exporter));
+				var form = ToViewModel(exporter);
+				form.Name = exporter.Name = value;
+				ModelState.Merge((TryValidateModel(form) ? _exportService.Update(exporter) : new ValidateResult()).ModelState);
+				return ModelState.IsValid ? ConstructResult(ViewActionResult.Success) : UpdateExportGeneralSettingsError();
 			});
 #endif
 		}
@@ -903,14 +902,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#region Private Helper Methods
 
-#if JOB_EXPORT_OTHER_VERSION
         private AjaxResult UpdateExportGeneralSettingsError()
         {
             return ConstructResult(
                     ViewActionResult.Failure,
-                    MvcApplication.InputErrors.CreateFromModel(ModelState));
+                    CreateModelStateErrors());
         }
-#endif
 		
 #if JOB_EXPORT_OTHER_VERSION
 		private AjaxResult ConstructChangeColumnResult(int exportId, string headerString)
@@ -947,6 +944,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				ExportId = exporter.TaskId, Name = exporter.Name, IsSchedulable = exporter.IsSchedulable, SendEmailNotification = exporter.SendEmailNotification,
 				DateFormat = exporter.DateFormat, TimeFormat = exporter.TimeFormat, DecimalPlaces = exporter.DecimalPlaces, CharactersToStrip = exporter.CharactersToStrip,
 				ReportType = exporter.OutputType, ExporterViewModel = exporterViewModel,
+				NewFriendlyNames = (exporter.Columns ?? new List<JobExportColumn>()).Select(c => c.DisplayName).ToList(),
 				Columns = (exporter.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).Select(c => { c.Filter = exporter.TaskId; c.Type = exporter.ExporterType; return c; }).ToList(),
 				SearchCriteriaModel = JobSearchCriteriaModel(exporter.SearchCriteria ?? new JobSearchCriteria()),
 				ValidDateFormats = GeneralSettings.SupportedDateFormats.Select(f => new SelectListItem { Text = f, Value = f }).ToList(),
@@ -966,7 +964,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
 		}
 
-#if JOB_EXPORT_OTHER_VERSION
         /// <summary>
         /// Explicitly removed invalid columns
         /// </summary>
@@ -983,7 +980,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	        
             return toReturn;
 		}
-#endif
 
 
 		/// <summary>
@@ -1050,7 +1046,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			if (!isNew)
 				return _exportService.Update(exporter);
 			int jobDataViewId;
-			exporter.Columns = viewModel.Columns != null && viewModel.Columns.Count > 0 ? viewModel.Columns.Select(ToColumn).ToList()
+			exporter.Columns = viewModel.Columns != null && viewModel.Columns.Count > 0 ? viewModel.Columns.Where(SelectExportColumn).Select(ToColumn).ToList()
 				: DataViewColumns(int.TryParse(ValueProvider.GetValue("jobDataViewId")?.AttemptedValue, out jobDataViewId) ? jobDataViewId : 0);
 			exporter.SearchCriteria = viewModel.SearchCriteriaModel == null ? new JobSearchCriteria() : BaseJobController.ToSearchCriteria(viewModel.SearchCriteriaModel);
 			return _exportService.Create(exporter);

@@ -76,6 +76,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         public ExporterTypeSelection LastSelectedExportType { get { return new ExporterTypeSelection { Id = (int)ExporterType, UID = ExporterType.ToString() }; } }
         /// <summary>The exporter's kind with the columns it offers to add.</summary>
         public JobExporterKind ExportEntity { get; set; }
+        /// <summary>
+        /// The column form's names: those of the export's columns, the one to add, and those added with
+        /// their keys (index for index).
+        /// </summary>
+        public List<string> NewFriendlyNames { get; set; } = new List<string>();
+        public string ExtraFriendlyName { get; set; }
+        public List<string> ExtraFriendlyNames { get; set; } = new List<string>();
+        public List<string> ExtraPropertyNames { get; set; } = new List<string>();
 
         public EditExportViewModel()
         {

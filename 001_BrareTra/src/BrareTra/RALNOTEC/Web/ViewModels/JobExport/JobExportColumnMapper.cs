@@ -2,6 +2,7 @@ using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Enums;
+using System.Linq;
 using System.Web;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
@@ -20,6 +21,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         public override void MapToModel(JobExportColumnViewModel existingModel, JobExportColumn domainModel)
         {
             base.MapToModel(existingModel, domainModel);
+        }
+
+        /// <summary>
+        /// The key of the job column shown under the name, or null when no job column has it.
+        /// </summary>
+        public string FriendlyNameToPropertyName(string friendlyName)
+        {
+            return new BrareTra.RALNOTEC.JobQueryBuilder.JobColumnService().ListReportingColumns().FirstOrDefault(c => c.DisplayName == friendlyName)?.ColumnKey;
         }
     }
 }

@@ -142,6 +142,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		public int Bandwidth { get; set; }
 
 		public string Name { get { return DisplayName; } }
+		public string ColumnName { get { return ColumnKey; } }
 		public PAColumnAction Action { get { return ColumnAction; } }
 		public PAAggregationType Aggregate { get { return AggregationType; } }
 
