@@ -43,6 +43,16 @@ namespace PersistentClientLib
             return IsIp && string.Equals(IpAddress, ipAddress, StringComparison.OrdinalIgnoreCase) && IpPort == ipPort;
         }
 
+        /// <summary>
+        /// True when the port matches the virtual printer filter (a pattern such as "pdf|fax|mail",
+        /// case ignored); never for an empty filter.
+        /// </summary>
+        public bool GetIsVirtual(string virtualFilter)
+        {
+            return !string.IsNullOrWhiteSpace(virtualFilter) && _port.Length > 0
+                   && System.Text.RegularExpressions.Regex.IsMatch(_port, virtualFilter, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        }
+
         public static bool IsTcpIp(string port)
         {
             return new CPortEngine(port).IsIp;

@@ -270,6 +270,22 @@ namespace BrareTra.Tests
             Assert.Equal(stored, (string)JObject.Parse(again.Content.ReadAsStringAsync().Result)["Id"]);
         }
 
+        [Fact]
+        public void ClientLearnsWhichReportedPrintersAreVirtual()
+        {
+            var token = SignIn(0);
+            Assert.True(new SettingsService().UpdateGeneralSettings(new BrareTra.RALNOTEC.Models.GeneralSettings { DefaultDateFormat = "M/d/yyyy", DefaultTimeFormat = "HH:mm", DefaultTimeZoneName = "UTC", VirtualPrinterFilter = "pdf|fax|mail" }).Success);
+            Func<object, bool> isVirtual = seen => (bool)JObject.Parse(Send(HttpMethod.Post, "printapi/printers/processprinter", token, seen).Content.ReadAsStringAsync().Result)["IsVirtual"];
+            var network = new { Name = "HP LaserJet", Host = "PRINTSRV", Port = "IP_10.1.2.3" };
+
+            Assert.False(isVirtual(network));
+            // the port the virtual printer filter matches
+            Assert.True(isVirtual(new { Name = "Scan Desk", Host = "PRINTSRV", Port = "MAILPORT:" }));
+            // the stored printer's type
+            _database.Execute("UPDATE Printer SET PrinterType = " + (int)BrareTra.RALNOTEC.Models.ElmeNixDeviceType.Virtual + " WHERE Name = 'HP LaserJet'");
+            Assert.True(isVirtual(network));
+        }
+
         /// <summary>A job held at queue 7 for the signed-in user (the one SignIn made).</summary>
         private BrareTra.RALNOTEC.Models.SecureJob HoldJob(string document, int userId, int minutesAgo = 0)
         {

@@ -8,10 +8,12 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
     public class PrintersController : BaseController
     {
         private readonly IPrinterService _printerService;
+        private readonly ISettingsRetrieveService _settingsService;
 
-        public PrintersController(IPrinterService printerService)
+        public PrintersController(IPrinterService printerService, ISettingsRetrieveService settingsService)
         {
             _printerService = printerService;
+            _settingsService = settingsService;
         }
 
         [HttpPost]
@@ -27,6 +29,8 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var answer = Common.SafeMapper.Map<Models.Printer, Printer>(toMatch);
             // the stored printer's key (the model's DeviceId) is the Id the client submits held jobs with
             answer.Id = toMatch.DeviceId;
+            // virtual: a local or file port, a virtual driver, a port the virtual printer filter matches, or stored as virtual
+            answer.IsVirtual = toMatch.DetectIsVirtual(_settingsService.GetGeneralSettings()?.VirtualPrinterFilter);
             return Ok(answer);
         }
     }

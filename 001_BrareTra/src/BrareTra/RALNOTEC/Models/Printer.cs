@@ -242,7 +242,6 @@ namespace BrareTra.RALNOTEC.Models
                        ));
         }
 
-#if PRINTER_IDENTITY
         /// <summary>
         /// Local-only connections (USB, file, LPT, parallel, serial), virtual model or name, or the
         /// filter mark the printer virtual and set the cached flag. Otherwise the stored device
@@ -262,8 +261,10 @@ namespace BrareTra.RALNOTEC.Models
                 _isVirtual = true;
                 return true;
             }
-            return Printer.CheckElmeNixDeviceType(UniqueDeviceID) != ElmeNixDeviceType.PhysicalPrinter;
+            return Printer.CheckElmeNixDeviceType(UniqueDeviceID) == ElmeNixDeviceType.Virtual;
         }
+
+#if PRINTER_IDENTITY
 
         public bool UpdateIPInfo(Printer updateFrom)
         {
