@@ -1224,6 +1224,26 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterAlreadyStoredOrOnABadShareIsNotAdded()
+        {
+            AddPrinter("Floor3", "ps3");
+            Func<string, string, string> create = (host, port) =>
+            {
+                var printers = Controller<PrinterController>();
+                var form = (Printers.CreateViewModel)((ViewResult)printers.Create()).Model;
+                form.Name = "FLOOR3";
+                form.ConnectionSettings.Host = host;
+                form.ConnectionSettings.Port = port;
+                Assert.Equal("_CreateModal", ((PartialViewResult)printers.Create(form)).ViewName);
+                return printers.ModelState["ValidateResult"].Errors.Single().ErrorMessage;
+            };
+
+            Assert.Contains("A printer with this information exists in the database", create("ps3", "IP_10.0.0.3"));
+            Assert.Contains("The share path is not valid", create("ps4", @"\\bad host\floor3"));
+            Assert.Equal("1", _database.Query("SELECT COUNT(*) FROM Printer"));
+        }
+
+        [Fact]
         public void PrintersAreChangedAndDeletedInBulk()
         {
             _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");

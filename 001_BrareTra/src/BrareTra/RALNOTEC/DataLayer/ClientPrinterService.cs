@@ -93,15 +93,30 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Printer FindExistingPrinter(Printer printerToMatch, bool deepLoad = false)
         {
+            return FindPrintersWithIdentity(printerToMatch).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The stored printers of the printer's identity (Printer.UniqueDeviceID): those of its MAC
+        /// address when it has one, else those of its host and name.
+        /// </summary>
+        public List<Printer> FindPrintersWithIdentity(Printer printer)
+        {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
             {
                 var printers = ((BrareTraUnitOfWork)unitOfWork).DataContext.Printers;
-                if (!string.IsNullOrWhiteSpace(printerToMatch.MACAddress))
-                    return printers.FirstOrDefault(p => p.MACAddress == printerToMatch.MACAddress);
-                var host = (printerToMatch.Host ?? "").ToLower();
-                var name = (printerToMatch.Name ?? "").ToLower();
-                return printers.FirstOrDefault(p => (p.Host ?? "").ToLower() == host && (p.Name ?? "").ToLower() == name);
+                if (!string.IsNullOrWhiteSpace(printer.MACAddress))
+                    return printers.Where(p => p.MACAddress == printer.MACAddress).ToList();
+                var host = (printer.Host ?? "").ToLower();
+                var name = (printer.Name ?? "").ToLower();
+                return printers.Where(p => (p.Host ?? "").ToLower() == host && (p.Name ?? "").ToLower() == name).ToList();
             }
+        }
+
+        /// <summary>Whether a job was printed to the printer or a queue prints to it.</summary>
+        public bool IsInUse(int id)
+        {
+            return Printers(repo => repo.PrinterHasJobs(id) || repo.PrinterBelongsToQueue(id));
         }
 
         public ValidateResult MatchCreatePrinter(ref Printer printerToMatch, bool deepLoad = false)
@@ -120,6 +135,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             var result = new ValidateResult();
             if (validate && string.IsNullOrWhiteSpace(printer.Name))
                 result.AddError("Printer Name is required.", "Name");
+            else if (validate)
+                result.Merge(printer.Validate());
             if (!result.Success)
                 return result;
 

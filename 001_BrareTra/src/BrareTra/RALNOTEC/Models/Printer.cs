@@ -8,10 +8,7 @@ using NLog;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public partial class Printer : Device
-#if PRINTER_IDENTITY
-        , IModelValidate
-#endif
+    public partial class Printer : Device, IModelValidate
     {
         private PrinterMatch _printerMatch;
         private string _assetNumber = "";
@@ -212,7 +209,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public bool PortIsUnc()
         {
-            if (!Port.TrimStart().StartsWith("\\\\"))
+            if (!(Port ?? "").TrimStart().StartsWith("\\\\"))
                 return false;
 
             // Removing every double backslash and then splitting on single backslashes gives, for
@@ -416,6 +413,7 @@ namespace BrareTra.RALNOTEC.Models
 
             return true;
         }
+#endif
 
         /// <summary>
         /// Edit checks run in order: change conflicts, identity ownership, UNC machine, then the
@@ -503,7 +501,7 @@ namespace BrareTra.RALNOTEC.Models
                 return true;
             }
 
-            if (PrinterMatch.EmptyIfNull() == ElmeNixers.MatchType.NoMatch)
+            if (PrinterMatch.Validate() == null)
                 return true;
 
             var devicesWithChanges = GetDevicesWithMatchingIdentity(true);
@@ -567,6 +565,7 @@ namespace BrareTra.RALNOTEC.Models
             return false;
         }
 
+#if PRINTER_IDENTITY
         /// <summary>
         /// Decides physical or virtual from the VirtualMode setting, where -1 means unset and
         /// values 4 and above are reduced by 4 before the check for 2. Any manual match overrides

@@ -26,6 +26,17 @@ namespace BrareTra.RALNOTEC.Models
             return this;
         }
 
+        /// <summary>A failed result with the message as its error (Printer.Validate).</summary>
+        public ValidateResult(string error) : this(false, error)
+        {
+        }
+
+        /// <summary>Adds the other result's errors (Merge under the name Printer.Validate calls).</summary>
+        public ValidateResult Append(ValidateResult other)
+        {
+            return Merge(other);
+        }
+
         public ValidateResult Capture(object source)
         {
             Source = source;
