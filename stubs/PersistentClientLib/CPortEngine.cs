@@ -44,13 +44,17 @@ namespace PersistentClientLib
         }
 
         /// <summary>
-        /// True when the port matches the virtual printer filter (a pattern such as "pdf|fax|mail",
-        /// case ignored); never for an empty filter.
+        /// True when the port holds one of the virtual printer filter's words ("pdf|fax|mail": the
+        /// words between the bars, case ignored); never for an empty filter.
         /// </summary>
         public bool GetIsVirtual(string virtualFilter)
         {
-            return !string.IsNullOrWhiteSpace(virtualFilter) && _port.Length > 0
-                   && System.Text.RegularExpressions.Regex.IsMatch(_port, virtualFilter, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            foreach (var word in (virtualFilter ?? string.Empty).Split('|'))
+            {
+                if (word.Trim().Length > 0 && Upper.Contains(word.Trim().ToUpperInvariant()))
+                    return true;
+            }
+            return false;
         }
 
         public static bool IsTcpIp(string port)

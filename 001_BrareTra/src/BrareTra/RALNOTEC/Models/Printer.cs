@@ -262,7 +262,6 @@ namespace BrareTra.RALNOTEC.Models
         }
 
 #if PRINTER_IDENTITY
-
         public bool UpdateIPInfo(Printer updateFrom)
         {
             bool sameDevice;
