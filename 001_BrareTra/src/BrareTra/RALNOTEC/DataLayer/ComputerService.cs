@@ -128,6 +128,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             return false;
         }
 
+        public ValidateResult Store(Computer toStore, System.Security.Principal.IIdentity user, bool approve)
+        {
+            var stored = Get(toStore.ComputerId);
+            if (stored == null)
+            {
+                var result = new ValidateResult();
+                result.AddError("The computer is not found.", "ComputerId");
+                return result;
+            }
+
+            stored.AuthOption = toStore.AuthOption;
+            stored.DisconnectedOption = toStore.DisconnectedOption;
+            stored.DisableAutoUpdate = toStore.DisableAutoUpdate;
+            stored.UserModified = user?.Name;
+            return Update(stored);
+        }
+
         public int Delete(List<int> ids, int? userId)
         {
             var found = ids.FindAll(id => Get(id) != null);

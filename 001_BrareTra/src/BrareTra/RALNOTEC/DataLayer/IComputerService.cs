@@ -70,5 +70,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// Whether the user may also approve the computer: this program's computers need no approval (false).
 		/// </summary>
 		bool CanAlsoApprove(System.Security.Principal.IIdentity user, int id);
+
+		/// <summary>
+		/// Stores the options of the computer given (by its ComputerId) as the user's change; its name,
+		/// client version and activity stay as its client reported them. approve: none is needed here.
+		/// </summary>
+		BrareTra.RALNOTEC.Models.ValidateResult Store(BrareTra.RALNOTEC.Models.Computer toStore, System.Security.Principal.IIdentity user, bool approve);
 	}
 }

@@ -160,5 +160,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Torvibex hub); siteId and computerId 0: the site and computer by guid and name.
         /// </summary>
         System.Threading.Tasks.Task<DMLocalDeviceInfoList> GetLocalPrintersForSiteAndCompAsnc(int siteId, System.Guid guidSite, int computerId, string computerName);
+
+        /// <summary>
+        /// Checks a computer's values before they are stored: the computer stored, its
+        /// authentication option one a client offers, the toner cartridge (where given) a guid.
+        /// </summary>
+        ValidateResult ValidateComputer(int id, string authenticationCode, string tonerCartridgeGuid, string pacDisplayName, PAAuthenticationOption authenticationOption, bool canApprove);
+
+        /// <summary>
+        /// Every authentication option: the client's, then the web login's ways (from Standard on).
+        /// </summary>
+        List<PAAuthenticationOption> GetAuthenticationOptions();
     }
 }

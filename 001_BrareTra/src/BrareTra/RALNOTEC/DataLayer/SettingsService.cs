@@ -170,5 +170,26 @@ namespace BrareTra.RALNOTEC.DataLayer
             var local = printers.Where(p => p.ConnectionType == ElmeNixConnectType.Local && string.Equals(p.Host, computerName, StringComparison.OrdinalIgnoreCase));
             return System.Threading.Tasks.Task.FromResult(DMLocalDeviceInfoList.ForSite(guidSite, local));
         }
+
+        /// <summary>
+        /// The code and the display name are free text; canApprove changes nothing, as this
+        /// program's computers need no approval.
+        /// </summary>
+        public ValidateResult ValidateComputer(int id, string authenticationCode, string tonerCartridgeGuid, string pacDisplayName, PAAuthenticationOption authenticationOption, bool canApprove)
+        {
+            var result = new ValidateResult();
+            if (_unitOfWorkFactory.Read(_repositoryFactory, (IComputerRepository repo) => repo.GetById(id)) == null)
+                result.AddError("The computer is not found.", "ComputerId");
+            if (!GetAuthenticationOptions().Contains(authenticationOption) || authenticationOption >= PAAuthenticationOption.Standard)
+                result.AddError("This authentication option is not one a client offers.", "AuthOption");
+            if (!string.IsNullOrEmpty(tonerCartridgeGuid) && !Guid.TryParse(tonerCartridgeGuid, out _))
+                result.AddError("The toner cartridge is no guid.", "TonerCartridgeGuid");
+            return result;
+        }
+
+        public List<PAAuthenticationOption> GetAuthenticationOptions()
+        {
+            return Enum.GetValues(typeof(PAAuthenticationOption)).Cast<PAAuthenticationOption>().ToList();
+        }
     }
 }

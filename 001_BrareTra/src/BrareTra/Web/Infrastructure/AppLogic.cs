@@ -10,6 +10,11 @@ namespace BrareTra.Web.Infrastructure
         public static AppLogic Instance { get; } = new AppLogic();
 
         /// <summary>
+        /// Whether the site's licence (as CachedSettings holds it) is valid.
+        /// </summary>
+        public static bool LicenceValid => CachedSettings.License.LicenseValid;
+
+        /// <summary>
         /// Whether the user may approve computers: this program's computers need no approval (false).
         /// </summary>
         public bool CanApprove(IIdentity user)

@@ -123,18 +123,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 #else
         /// <summary>
-        /// Saves the settings of one computer (its name stays as the client reported it).
+        /// Saves the settings of one computer when they pass _validateComputer (its name stays as
+        /// the client reported it).
         /// </summary>
         [AjaxOrChildActionOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult EditComputer(ComputerViewModel toUpdate)
         {
-            var computer = _computerService.Get(toUpdate.ComputerId);
-            computer.AuthOption = (PAAuthenticationOption)toUpdate.AuthOption;
-            computer.DisconnectedOption = (PADisconnectedOption)toUpdate.DisconnectedOption;
-            computer.DisableAutoUpdate = toUpdate.DisableAutoUpdate;
-            var result = _computerService.Update(computer);
+            var result = _validateComputer(toUpdate.ComputerId, toUpdate);
+            if (result.Success)
+                _storeComputer(toUpdate, false);
 
             return Json(new
             {
@@ -217,7 +216,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// <summary>
         /// Applies the changes to each computer: the authentication and disconnected options where
         /// they are 0 or more (-1: no change), automatic update by BatchDisableAutoUpdateOption (0:
-        /// no change, 1: off, 2: on). Stops at the first computer refused.
+        /// no change, 1: off, 2: on). Stops at the first computer _validateComputer refuses.
         /// </summary>
         [AjaxOrChildActionOnly]
         [HttpPost]
@@ -236,9 +235,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 if (changes.BatchDisableAutoUpdateOption != 0)
                     computer.DisableAutoUpdate = changes.BatchDisableAutoUpdateOption == 1;
 
-                var result = _computerService.Update(computer);
-                vm.Add(new ComputerViewModel(computer, false));
-                if (!result.Success)
+                var vmNext = new ComputerViewModel(computer, false);
+                var result = _validateComputer(id, vmNext);
+                vm.Add(vmNext);
+                if (result.Success)
+                    _storeComputer(vmNext, false);
+                else
                     break;
             }
 
@@ -518,6 +520,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Redirect($"https://downloads.vendor.example/PAM/PAM{revision}{AppLogic.LicenceSuffix}.msi");
         }
 
+#endif
         private string getConnectionStatus()
         {
             try
@@ -550,15 +553,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private ValidateResult _validateComputer(int id, ComputerViewModel vm, bool approve = false) 
             => _settingsService.ValidateComputer(id, vm.AuthenticationCode, vm.TonerCartridgeGuid, vm.PACDisplayName, 
-                PAAuthenticationOption.FromName(vm.AuthenticationOption), 
+                (PAAuthenticationOption)vm.AuthOption, 
                 _computerService.CanAlsoApprove(User.Identity, id) || approve);
 
         private List<PAAuthenticationOption> _safeAuthenticationOptions(bool clientOnly)
         {
             var options = _settingsService.GetAuthenticationOptions();
-            return clientOnly ? options.Where(o => o != PAAuthenticationOption.External).ToList() : options;
+            return clientOnly ? options.Where(o => o < PAAuthenticationOption.Standard).ToList() : options;
         }
 
+#if CLIENT_SETTINGS_TABLE
         private ValidateResult _validateAutoUpdateSetting(int id, AutoUpdateSettings viewModel)
         {
             var settings = _settingsService.GetAutoUpdateSettings().FirstOrDefault(s => s.Id == id);

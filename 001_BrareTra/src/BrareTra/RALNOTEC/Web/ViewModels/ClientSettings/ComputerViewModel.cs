@@ -57,6 +57,26 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
 
         public List<SelectListItem> BatchDisableAutoUpdateOptionsList { get; set; }
 
+        /// <summary>
+        /// Values a posted form may carry beside the options, which ISettingsService.ValidateComputer
+        /// checks: the code a client asks for, the toner cartridge (a guid) and the client's display
+        /// name. A computer here stores none of them.
+        /// </summary>
+        public string AuthenticationCode { get; set; }
+
+        public string TonerCartridgeGuid { get; set; }
+
+        public string PACDisplayName { get; set; }
+
         #endregion
+
+        /// <summary>
+        /// The computer these values stand for (by ComputerId), its options as their values; the
+        /// settings service is not needed to resolve them here.
+        /// </summary>
+        public Models.Computer GetData(DataLayer.ISettingsService settingsService)
+        {
+            return new ComputerMapper().MapToDomain(this);
+        }
     }
 }
