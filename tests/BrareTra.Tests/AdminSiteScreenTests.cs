@@ -1169,6 +1169,41 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ComputerIsEditedOnlyWithAClientsAuthenticationOption()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            int id = computers.Get("LAB-PC").ComputerId;
+
+            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(new ComputerViewModel { ComputerId = id, AuthOption = (int)PAAuthenticationOption.CardReader, DisableAutoUpdate = true }), "success"));
+            var stored = computers.Get(id);
+            Assert.Equal(new object[] { "LAB-PC", PAAuthenticationOption.CardReader, true, "admin" }, new object[] { stored.Name, stored.AuthOption, stored.DisableAutoUpdate, stored.UserModified });
+
+            // a web login's way is no client's option: refused, nothing stored
+            Assert.False((bool)Field(Controller<ClientSettingsController>().EditComputer(new ComputerViewModel { ComputerId = id, AuthOption = (int)PAAuthenticationOption.LDAP }), "success"));
+            Assert.Equal(PAAuthenticationOption.CardReader, computers.Get(id).AuthOption);
+        }
+
+        [Fact]
+        public void ComputersAreEditedTogetherUpToTheFirstRefused()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+            var ids = new List<int> { computers.Get("LAB-PC").ComputerId, computers.Get("DESK-PC").ComputerId };
+
+            Controller<ClientSettingsController>().EditComputers(ids, new ComputerViewModel { AuthOption = (int)PAAuthenticationOption.PINCode, DisconnectedOption = -1 });
+            Assert.Equal("PINCode PINCode", string.Join(" ", ids.Select(i => computers.Get(i).AuthOption)));
+
+            // an option that is none stops the batch at its first computer
+            var shown = (List<ComputerViewModel>)((PartialViewResult)Controller<ClientSettingsController>().EditComputers(ids, new ComputerViewModel { AuthOption = 99, DisconnectedOption = -1 })).Model;
+            Assert.Single(shown);
+            Assert.Equal("PINCode PINCode", string.Join(" ", ids.Select(i => computers.Get(i).AuthOption)));
+        }
+
+        [Fact]
         public void ComputersAreListedByNameAndDeleted()
         {
             var computers = _kernel.Get<IComputerService>();
