@@ -801,21 +801,30 @@ namespace BrareTra.Tests
         public void SecureReleaseListsReleasesAndDeletesTheUsersHeldJobs()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
-            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
-            _kernel.Get<IQueueService>().CreateQueue(queue);
-            var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
-            foreach (var name in new[] { "report.pdf", "photo.jpg" })
-                secure.CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = name, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+            using (var api = new ClientApiListener())
+            {
+                // released and deleted by the queue's server: the client web API
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
+                _kernel.Get<IQueueService>().CreateQueue(queue);
+                var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
+                foreach (var name in new[] { "report.pdf", "photo.jpg", "memo.txt" })
+                    secure.CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = name, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
 
-            var held = HeldJobs(queue.QueueId);
-            Assert.Equal(new[] { "photo.jpg", "report.pdf" }, held.Select(j => j.DocumentName).OrderBy(n => n));
-            int report = held.Single(j => j.DocumentName == "report.pdf").SecureJobId;
-            int photo = held.Single(j => j.DocumentName == "photo.jpg").SecureJobId;
+                var held = HeldJobs(queue.QueueId);
+                Assert.Equal(new[] { "memo.txt", "photo.jpg", "report.pdf" }, held.Select(j => j.DocumentName).OrderBy(n => n));
+                int report = held.Single(j => j.DocumentName == "report.pdf").SecureJobId;
+                int photo = held.Single(j => j.DocumentName == "photo.jpg").SecureJobId;
 
-            Controller<SecureReleaseController>().ReleaseAsync(queue.QueueId, new List<int> { report }).Wait();
-            Assert.Single(ReleaseJobs(FenvoVoJobStatus.Pending));
-            Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
-            Assert.Empty(HeldJobs(queue.QueueId));
+                var released = Controller<SecureReleaseController>().ReleaseAsync(queue.QueueId, new List<int> { report }).Result;
+                Assert.Equal("report.pdf", ((List<ReleaseJob>)Field(released, "data")).Single().DocumentName);
+                Assert.Equal(admin, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleasedByUserId);
+                Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
+                Assert.Equal("memo.txt", HeldJobs(queue.QueueId).Single().DocumentName);
+                Assert.True((bool)Field(Controller<SecureReleaseController>().ReleaseAllAsync(queue.QueueId).Result, "success"));
+                Assert.Equal(2, ReleaseJobs(FenvoVoJobStatus.Pending).Count);
+                Assert.Empty(HeldJobs(queue.QueueId));
+            }
         }
 
         [Fact]

@@ -54,5 +54,28 @@ namespace BrareTra.RALNOTEC.ClientServices
         /// <param name="releaseCode">the release code</param>
         /// <returns>ReleaseToQueueResult with the released jobs, or the message and reason of a release that released none</returns>
         Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, string releaseCode);
+
+        /// <summary>
+        /// Releases a held job of the user the service was authorized for to the queue
+        /// </summary>
+        /// <param name="queueId">ID of the Release To Queue</param>
+        /// <param name="jobId">ID of the held job</param>
+        /// <returns>ReleaseToQueueResult with the released job, or the message and reason of a release that released none</returns>
+        Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, int jobId);
+
+        /// <summary>
+        /// Releases every held job of the user the service was authorized for to the queue
+        /// </summary>
+        /// <param name="queueId">ID of the Release To Queue</param>
+        /// <returns>ReleaseToQueueResult with the released jobs (none when none was held)</returns>
+        Task<ReleaseToQueueResult> ReleaseJobsToQueueAsync(int queueId);
+
+        /// <summary>
+        /// Cancels a held job of the user the service was authorized for: it is deleted and never released
+        /// </summary>
+        /// <param name="queueId">ID of the queue the job is held for</param>
+        /// <param name="jobId">ID of the held job</param>
+        /// <returns>APIResult indicating success or failure</returns>
+        Task<APIResult> ReleaseJobToJobCancelledAsync(int queueId, int jobId);
 	}
 }

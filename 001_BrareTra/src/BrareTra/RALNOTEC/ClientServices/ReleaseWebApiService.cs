@@ -50,7 +50,42 @@ namespace BrareTra.RALNOTEC.ClientServices
 		/// </summary>
 		public async Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, string releaseCode)
 		{
-			var released = await ReleaseJobForCodeAsync(queueId, releaseCode);
+			return ToQueueResult(await ReleaseJobForCodeAsync(queueId, releaseCode), "No job was released for the code.");
+		}
+
+		/// <summary>
+		/// Releases the held job to the queue (ReleaseJobForUserAsync: printapi/securejobs/release/{jobId}/{queueId}).
+		/// </summary>
+		public async Task<ReleaseToQueueResult> ReleaseJobToQueueAsync(int queueId, int jobId)
+		{
+			return ToQueueResult(await ReleaseJobForUserAsync(jobId, queueId), "Job " + jobId + " was not released.");
+		}
+
+		/// <summary>
+		/// Releases all the user's held jobs to the queue (ReleaseAllJobsForUserAsync: printapi/securejobs/releaseall/{queueId}).
+		/// </summary>
+		public async Task<ReleaseToQueueResult> ReleaseJobsToQueueAsync(int queueId)
+		{
+			return ToQueueResult(await ReleaseAllJobsForUserAsync(queueId), "No job was released.");
+		}
+
+		/// <summary>
+		/// Cancels the held job: deleted for the user (DeleteJobAsync: printapi/securejobs/delete/{jobId}).
+		/// </summary>
+		public async Task<APIResult> ReleaseJobToJobCancelledAsync(int queueId, int jobId)
+		{
+			APIResult proxyRes = await DeleteJobAsync(jobId);
+			if (!proxyRes.Success)
+				proxyRes.Message = "There was an error cancelling job [ID=" + jobId + "] of release queue [ID=" + queueId + "]. Target: " + API_SERVICE_URL + ". " + proxyRes.Message;
+			return proxyRes;
+		}
+
+		/// <summary>
+		/// The jobs a release released; a call that failed, or a release that released none (no job, or
+		/// none that can be released now), fails with the message and the reason.
+		/// </summary>
+		private ReleaseToQueueResult ToQueueResult(APIResult<ReleaseJobResult> released, string notReleased)
+		{
 			var result = new ReleaseToQueueResult { HttpStatus = LastStatus };
 			if (!released.Success || released.Data == null)
 			{
@@ -59,17 +94,12 @@ namespace BrareTra.RALNOTEC.ClientServices
 			}
 			else if (released.Data.Result != FenvoVoJobResult.Success)
 			{
-				result.ErrorMessage = "No job was released for the code.";
+				result.ErrorMessage = notReleased;
 				result.Reason = released.Data.Result.ToString();
-			}
-			else if (released.Data.ReleaseJob == null)
-			{
-				result.ErrorMessage = "The job of the code can't be released now.";
-				result.Reason = FenvoVoJobResult.NotReady.ToString();
 			}
 			else
 			{
-				var jobs = new List<ReleaseJob> { released.Data.ReleaseJob };
+				var jobs = released.Data.ReleaseJob == null ? new List<ReleaseJob>() : new List<ReleaseJob> { released.Data.ReleaseJob };
 				result.Data = new ReleasedToQueue { Jobs = jobs, JobsReleased = jobs.Select(j => j.SecureJobId).ToList(), FilingNotificationFulfilled = released.Data.NotReleasedCount == 0 };
 			}
 			return result;

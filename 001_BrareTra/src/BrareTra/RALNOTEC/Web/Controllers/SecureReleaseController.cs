@@ -12,6 +12,7 @@ using BrareTra.RALNOTEC.Secure;
 using BrareTra.RALNOTEC.Web;
 using BrareTra.RALNOTEC.Web.ViewModels.SecureRelease;
 using BrareTra.Web.Infrastructure;
+using PAJobRecord = BrareTra.RALNOTEC.Models.ReleaseJob;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -26,7 +27,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private IQueueService queueService;
         private ISecureService secureService;
         private IWebApiServiceFactory webApiFactory;
-        private IReleaseService releaseService;
         private IUserService userService;
 
         private ILogger logger = LogManager.GetCurrentClassLogger();
@@ -38,11 +38,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ISecureService secureService,
             IUserService userService,
             ISettingsRetrieveService settingsService,
-            IWebApiServiceFactory webApiFactory,
-            IReleaseService releaseService)
+            IWebApiServiceFactory webApiFactory)
         {
             this.queueService = queueService;
-            this.releaseService = releaseService;
             this.userService = userService;
             this.secureService = secureService;
             this.settingsService = settingsService;
@@ -77,7 +75,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (validation.Valid != true)
                 return null;
-            if (queue.Server == null || string.IsNullOrEmpty(queue.Server.ServicesUrl))
+            if (queue == null || queue.Server == null || string.IsNullOrEmpty(queue.Server.ServicesUrl))
             {
                 validation.AddError("The queue's server has no services to release to.", "queueId");
                 return null;
@@ -101,10 +99,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly, HttpPost]
         public async Task<ActionResult> ReleaseJobForCodeAsync(int queueId, string releaseCode)
         {
+            ValidateResult result = null;
+            IReleaseWebApiService releaseService = null;
             // The queue with the code is what the release needs; a missing one fails the validation.
             var queue = GetQueueOrRoute(queueId);
-            ValidateResult result = new ValidateResult(queue == null ? ValidateResultType.badData : string.IsNullOrEmpty(releaseCode) ? ValidateResultType.insufficientData : ValidateResultType.valid, queue == null ? "queueId" : "releaseCode");
-            IReleaseWebApiService releaseService = await ReleaseWebService(queue, result);
+            result = new ValidateResult(queue == null ? ValidateResultType.badData : string.IsNullOrEmpty(releaseCode) ? ValidateResultType.insufficientData : ValidateResultType.valid, queue == null ? "queueId" : "releaseCode");
+            releaseService = await ReleaseWebService(queue, result);
 
             if (result.Valid == true)
             {
@@ -140,7 +140,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> DeleteAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult validateResult = null;
-            var user = SignedInUser(userService);
+
+            IReleaseWebApiService releaseService = null;
+            releaseService = await ReleaseWebService(GetQueueOrRoute(queueId), validateResult = new ValidateResult());
+            if (releaseService == null)
+                return Json(new { success = false, message = validateResult.Message });
 
             // selectedJobs must not be null, because Count is read before the loop runs.
             logger.Info("Request to delete {0} jobs from queue: {1}", selectedJobs.Count, queueId);
@@ -150,17 +154,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             foreach (int jobId in selectedJobs)
             {
                 logger.Info("DELETE Job: {0}", jobId);
-                var toDelete = secureService.GetSecureJobById(jobId);
-                ValidateResult result = toDelete == null ? new ValidateResult(ValidateResultType.badData) : secureService.DeleteSecureJob(toDelete, user, false);
+                APIResult result = await releaseService.ReleaseJobToJobCancelledAsync(queueId, jobId);
 
                 if (!result.Success)
                 {
-                    logger.Warn("DELETE Job Failed for Job: {0}", result);
+                    logger.Warn("DELETE Job Failed for Job: {0}", result.Message);
 
                     return Json(new
                     {
                         success = false,
-                        message = result.ToString()
+                        message = result.Message
                     });
                 }
             }
@@ -179,16 +182,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public async Task<ActionResult> ReleaseAsync(int queueId, List<int> selectedJobs)
         {
             ValidateResult result = null;
-            var user = SignedInUser(userService);
-            var queue = GetQueueOrRoute(queueId);
-            BrareTra.RALNOTEC.Models.QueueGroup compatibilityGroup = null;
+            IReleaseWebApiService releaseService = null;
+            releaseService = await ReleaseWebService(GetQueueOrRoute(queueId), result = new ValidateResult());
+            if (releaseService == null)
+                return Json(new { success = false, message = result.Message });
 
             // selectedJobs must not be null. An empty list releases nothing and still sends an
             // empty update.
             logger.Info("Releasing {0} selected Jobs from Queue: {1}", selectedJobs.Count, queueId);
 
             List<int> jobsReleased = new List<int>();
-            List<ReleaseJob> releasedJobs = new List<ReleaseJob>();
+            List<PAJobRecord> releasedJobs = new List<PAJobRecord>();
 
             // Jobs are released one at a time and a failure is only logged, so the loop keeps
             // going and the remaining jobs are still tried.
@@ -196,19 +200,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 logger.Info("Retireiving and releasing Job: {0}", jobId);
 
-                var toRelease = secureService.GetReleasableJobForUserAndQueue(user.UserId, queueId, jobId);
-                var releaseResult = toRelease == null ? null : releaseService.ReleaseJob(secureService.GetSecureJobById(jobId), queue, user, ref compatibilityGroup);
+                var releaseResult = await releaseService.ReleaseJobToQueueAsync(queueId, jobId);
 
-                if (releaseResult != null && releaseResult.Result == FenvoVoJobResult.Success)
+                if (releaseResult.Success)
                 {
                     logger.Info("Released Job: {0}", jobId);
 
-                    releasedJobs.Add(releaseResult.ReleaseJob);
-                    jobsReleased.Add(jobId);
+                    // Each single-job release is expected to return at least one job and one
+                    // released id; First() throws if either list is empty.
+                    releasedJobs.Add(releaseResult.Result.Jobs.First());
+                    jobsReleased.Add(releaseResult.Result.JobsReleased.First());
                 }
                 else
                 {
-                    logger.Warn("Error Releasing Job {0}: {1}", jobId, releaseResult == null ? "not releasable" : releaseResult.Result.ToString());
+                    logger.Warn("Error Releasing Job {0}: {1}", jobId, releaseResult.Message);
                 }
             }
 
@@ -234,17 +239,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly, HttpPost]
         public async Task<ActionResult> ReleaseAllAsync(int queueId)
         {
+            IReleaseWebApiService releaseService = null;
             ValidateResult result = null;
-            var user = SignedInUser(userService);
+            releaseService = await ReleaseWebService(GetQueueOrRoute(queueId), result = new ValidateResult());
+            if (releaseService == null)
+                return Json(new { success = false, message = result.Message });
 
             logger.Info("Request to release all Jobs from queue: {0}", queueId);
             // A single call releases every held job in the queue, so there is no partial-success
             // handling here, unlike the per-job loop in ReleaseAsync.
-            var releaseResult = releaseService.ReleaseMultipleJobs(secureService.GetReleasableJobsForUser(user.UserId), GetQueueOrRoute(queueId), user);
+            var releaseResult = await releaseService.ReleaseJobsToQueueAsync(queueId);
 
-            if (releaseResult.Result == FenvoVoJobResult.Success)
+            if (releaseResult.Success)
             {
-                var jobs = new List<ReleaseJob> { releaseResult.ReleaseJob };
+                var jobs = releaseResult.Result.Jobs;
 
                 logger.Info("{0} Jobs Released", jobs.Count);
 
@@ -253,7 +261,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 NotifyUpdate(new
                 {
                      lastrelease = jobs.ToList(),
-                     released = jobs.Count
+                     released = releaseResult.Result.JobsReleased
                 });
 
                 var response = new
@@ -269,7 +277,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new
                 {
                     success = false,
-                    message = releaseResult.Result.ToString()
+                    message = releaseResult.Message
                 });
             }
         }
