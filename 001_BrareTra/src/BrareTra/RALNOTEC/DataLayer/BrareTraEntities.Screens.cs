@@ -89,4 +89,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                 .Ignore(r => r.Parameters).Ignore(r => r.ReportFile).Ignore(r => r.ReportChartType).Ignore(r => r.ReportData);
         }
     }
+
+    /// <summary>
+    /// The name the user repository opens a BrareTra context of its own under, one per call.
+    /// </summary>
+    internal class BrareTraContext : BrareTraEntities
+    {
+        static BrareTraContext()
+        {
+            Database.SetInitializer<BrareTraContext>(null);
+        }
+    }
 }

@@ -106,7 +106,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public User GetByPINOrCardAndPassword(string pinCodeOrCard, string password, bool includeProfiles)
         {
-            return Read(r => r.GetByPINOrCardAndPassword(pinCodeOrCard, password, includeProfiles));
+            return Read(r => r.GetByPINOrCardAndPassword(pinCodeOrCard, PasswordEncoder.Encode(password), includeProfiles));
         }
 
         public User GetByEmail(string emailAddress, bool searchRemotePrintAddresses, bool includeProfiles)
