@@ -390,14 +390,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region UserSearch
 
         /// <summary>
-        /// A page of the users matching the criteria, by network name; totalCount counts all
-        /// matches.
+        /// Lists users for viewing in user search.
         /// </summary>
+        /// <returns></returns>
         public List<UserListItem> ListItemsForSearch(UserSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
-            IQueryable<User> users = Search(criteria);
-            totalCount = users.Count();
-            return ToListItems(users.OrderBy(u => u.NetworkName), pageInfo);
+            // The query is built once and used twice: first to count every match, then to fetch
+            // one page. totalCount is the count over all matches, not over the page.
+            IQueryable<UserListItem> userQuery = BuildUserListQuery(criteria);
+
+            totalCount = userQuery.Count();
+
+            // PageNumber is zero-based. Example: page 2 with 25 per page skips 50 rows and takes
+            // 25. Ordering by NetworkName is required before Skip; users with equal names can swap
+            // order between pages.
+            return Page(userQuery.OrderBy(u => u.NetworkName), pageInfo).ToList();
         }
 
         /// <summary>
@@ -409,14 +416,30 @@ namespace BrareTra.RALNOTEC.DataLayer
             List<int> queueUserIds = DbContext.Database.SqlQuery<int>(
                 "SELECT s.UserId FROM QueueRemotePrintServiceUsers q JOIN RemotePrintServiceUser s ON s.RemotePrintServiceUserId = q.RemotePrintServiceUserId WHERE q.QueueId = @queueId",
                 new SQLiteParameter("@queueId", queueId)).ToList();
-            IQueryable<User> users = Search(criteria).Where(u => queueUserIds.Contains(u.UserId));
+            IQueryable<User> users = Search(DbContext, criteria).Where(u => queueUserIds.Contains(u.UserId));
             totalCount = users.Count();
-            return ToListItems(users.OrderByDescending(u => u.DateLastPrint), pageInfo);
+            return ToListItems(DbContext, Page(users.OrderByDescending(u => u.DateLastPrint), pageInfo)).ToList();
         }
 
-        private IQueryable<User> Search(UserSearchCriteria criteria)
+        /// <summary>
+        /// Builds the query of user list items matching the search criteria.
+        /// </summary>
+        /// <param name="criteria">The search criteria.</param>
+        /// <returns></returns>
+        private IQueryable<UserListItem> BuildUserListQuery(UserSearchCriteria criteria)
         {
-            IQueryable<User> users = DbContext.Users;
+            // This context is not disposed here. The returned query stays tied to it and runs
+            // later in ListItemsForSearch.
+            BrareTraContext prinktAuditCtx = new BrareTraContext();
+
+            IQueryable<UserListItem> userQuery = ToListItems(prinktAuditCtx, Search(prinktAuditCtx, criteria));
+
+            return userQuery;
+        }
+
+        private static IQueryable<User> Search(BrareTraEntities context, UserSearchCriteria criteria)
+        {
+            IQueryable<User> users = context.Users;
             if (criteria.CompanyId != 0)
                 users = users.Where(u => u.CompanyId == criteria.CompanyId);
             if (!string.IsNullOrEmpty(criteria.FilterText))
@@ -441,12 +464,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             return users;
         }
 
-        private List<UserListItem> ToListItems(IQueryable<User> users, PagingInfo pageInfo)
+        /// <summary>
+        /// The page asked for (all rows when there is no page size).
+        /// </summary>
+        private static IQueryable<T> Page<T>(IOrderedQueryable<T> query, PagingInfo pageInfo)
         {
-            if (pageInfo != null && pageInfo.PageSize > 0)
-                users = users.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+            if (pageInfo == null || pageInfo.PageSize <= 0)
+                return query;
+            return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
+        }
+
+        private static IQueryable<UserListItem> ToListItems(BrareTraEntities context, IQueryable<User> users)
+        {
             return (from u in users
-                    join s in DbContext.SecurityProfiles on u.SecurityProfileId equals s.SecurityProfileId into profiles
+                    join s in context.SecurityProfiles on u.SecurityProfileId equals s.SecurityProfileId into profiles
                     from s in profiles.DefaultIfEmpty()
                     select new UserListItem
                     {
@@ -464,7 +495,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         SecurityProfileId = u.SecurityProfileId,
                         SecurityProfileName = s.Name,
                         DateModified = u.DateModified
-                    }).ToList();
+                    });
         }
 
         #endregion UserSearch
