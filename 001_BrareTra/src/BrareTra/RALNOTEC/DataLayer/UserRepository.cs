@@ -1097,13 +1097,36 @@ namespace BrareTra.RALNOTEC.DataLayer
                 
         public void AddToGroup(int userId, int groupId)
         {
-            if (!IsMemberOfGroup(userId, groupId))
-                DbContext.GroupMembers.Add(new GroupMember { GroupId = groupId, ObjectId = userId, Type = PAGroupMembershipType.User });
+            using (BrareTraContext brareTraContext = new BrareTraContext())
+            {
+                // The existence check and the insert are separate queries, so two concurrent calls
+                // could both pass the check.
+                if (!IsMemberOfGroup(userId, groupId))
+                {
+                    brareTraContext.GroupMembers.Add(new GroupMember()
+                                                       {
+                                                           ObjectId = userId,
+                                                           GroupId = groupId,
+                                                           Type = PAGroupMembershipType.User
+                                                       });
+
+                    brareTraContext.SaveChanges();
+                }
+            }
         }
 
         public void RemoveFromGroup(int userId, int groupId)
         {
-            DbContext.GroupMembers.RemoveRange(DbContext.GroupMembers.Where(m => m.GroupId == groupId && m.ObjectId == userId && m.Type == PAGroupMembershipType.User));
+            using (BrareTraContext brareTraContext = new BrareTraContext())
+            {
+                GroupMember member = brareTraContext.GroupMembers.Where(m => m.GroupId == groupId && m.ObjectId == userId && m.Type == PAGroupMembershipType.User).FirstOrDefault();
+                if (member != null)
+                {
+                    //seems to break if deleted via SQL.
+                    brareTraContext.GroupMembers.Remove(member);
+                    brareTraContext.SaveChanges();
+                }
+            }
         }
 
         public bool IsMemberOfGroup(int userId, int groupId)
