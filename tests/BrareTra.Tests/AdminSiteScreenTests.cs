@@ -801,21 +801,30 @@ namespace BrareTra.Tests
         public void SecureReleaseListsReleasesAndDeletesTheUsersHeldJobs()
         {
             int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
-            var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2" };
-            _kernel.Get<IQueueService>().CreateQueue(queue);
-            var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
-            foreach (var name in new[] { "report.pdf", "photo.jpg" })
-                secure.CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = name, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
+            using (var api = new ClientApiListener())
+            {
+                // released and deleted by the queue's server: the client web API
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
+                _kernel.Get<IQueueService>().CreateQueue(queue);
+                var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
+                foreach (var name in new[] { "report.pdf", "photo.jpg", "memo.txt" })
+                    secure.CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = name, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
 
-            var held = HeldJobs(queue.QueueId);
-            Assert.Equal(new[] { "photo.jpg", "report.pdf" }, held.Select(j => j.DocumentName).OrderBy(n => n));
-            int report = held.Single(j => j.DocumentName == "report.pdf").SecureJobId;
-            int photo = held.Single(j => j.DocumentName == "photo.jpg").SecureJobId;
+                var held = HeldJobs(queue.QueueId);
+                Assert.Equal(new[] { "memo.txt", "photo.jpg", "report.pdf" }, held.Select(j => j.DocumentName).OrderBy(n => n));
+                int report = held.Single(j => j.DocumentName == "report.pdf").SecureJobId;
+                int photo = held.Single(j => j.DocumentName == "photo.jpg").SecureJobId;
 
-            Controller<SecureReleaseController>().ReleaseAsync(queue.QueueId, new List<int> { report }).Wait();
-            Assert.Single(ReleaseJobs(FenvoVoJobStatus.Pending));
-            Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
-            Assert.Empty(HeldJobs(queue.QueueId));
+                var released = Controller<SecureReleaseController>().ReleaseAsync(queue.QueueId, new List<int> { report }).Result;
+                Assert.Equal("report.pdf", ((List<ReleaseJob>)Field(released, "data")).Single().DocumentName);
+                Assert.Equal(admin, ReleaseJobs(FenvoVoJobStatus.Pending).Single().ReleasedByUserId);
+                Assert.True((bool)Field(Controller<SecureReleaseController>().DeleteAsync(queue.QueueId, new List<int> { photo }).Result, "success"));
+                Assert.Equal("memo.txt", HeldJobs(queue.QueueId).Single().DocumentName);
+                Assert.True((bool)Field(Controller<SecureReleaseController>().ReleaseAllAsync(queue.QueueId).Result, "success"));
+                Assert.Equal(2, ReleaseJobs(FenvoVoJobStatus.Pending).Count);
+                Assert.Empty(HeldJobs(queue.QueueId));
+            }
         }
 
         [Fact]
@@ -1191,6 +1200,41 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ComputerIsEditedOnlyWithAClientsAuthenticationOption()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            int id = computers.Get("LAB-PC").ComputerId;
+
+            Assert.True((bool)Field(Controller<ClientSettingsController>().EditComputer(new ComputerViewModel { ComputerId = id, AuthOption = (int)PAAuthenticationOption.CardReader, DisableAutoUpdate = true }), "success"));
+            var stored = computers.Get(id);
+            Assert.Equal(new object[] { "LAB-PC", PAAuthenticationOption.CardReader, true, "admin" }, new object[] { stored.Name, stored.AuthOption, stored.DisableAutoUpdate, stored.UserModified });
+
+            // a web login's way is no client's option: refused, nothing stored
+            Assert.False((bool)Field(Controller<ClientSettingsController>().EditComputer(new ComputerViewModel { ComputerId = id, AuthOption = (int)PAAuthenticationOption.LDAP }), "success"));
+            Assert.Equal(PAAuthenticationOption.CardReader, computers.Get(id).AuthOption);
+        }
+
+        [Fact]
+        public void ComputersAreEditedTogetherUpToTheFirstRefused()
+        {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+            var ids = new List<int> { computers.Get("LAB-PC").ComputerId, computers.Get("DESK-PC").ComputerId };
+
+            Controller<ClientSettingsController>().EditComputers(ids, new ComputerViewModel { AuthOption = (int)PAAuthenticationOption.PINCode, DisconnectedOption = -1 });
+            Assert.Equal("PINCode PINCode", string.Join(" ", ids.Select(i => computers.Get(i).AuthOption)));
+
+            // an option that is none stops the batch at its first computer
+            var shown = (List<ComputerViewModel>)((PartialViewResult)Controller<ClientSettingsController>().EditComputers(ids, new ComputerViewModel { AuthOption = 99, DisconnectedOption = -1 })).Model;
+            Assert.Single(shown);
+            Assert.Equal("PINCode PINCode", string.Join(" ", ids.Select(i => computers.Get(i).AuthOption)));
+        }
+
+        [Fact]
         public void ComputersAreListedByNameAndDeleted()
         {
             var computers = _kernel.Get<IComputerService>();
@@ -1243,6 +1287,26 @@ namespace BrareTra.Tests
 
             var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
             Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
+        public void PrinterAlreadyStoredOrOnABadShareIsNotAdded()
+        {
+            AddPrinter("Floor3", "ps3");
+            Func<string, string, string> create = (host, port) =>
+            {
+                var printers = Controller<PrinterController>();
+                var form = (Printers.CreateViewModel)((ViewResult)printers.Create()).Model;
+                form.Name = "FLOOR3";
+                form.ConnectionSettings.Host = host;
+                form.ConnectionSettings.Port = port;
+                Assert.Equal("_CreateModal", ((PartialViewResult)printers.Create(form)).ViewName);
+                return printers.ModelState["ValidateResult"].Errors.Single().ErrorMessage;
+            };
+
+            Assert.Contains("A printer with this information exists in the database", create("ps3", "IP_10.0.0.3"));
+            Assert.Contains("The share path is not valid", create("ps4", @"\\bad host\floor3"));
+            Assert.Equal("1", _database.Query("SELECT COUNT(*) FROM Printer"));
         }
 
         [Fact]
