@@ -30,6 +30,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// The factory of this service's repositories: the one given, else the program's.
+        /// </summary>
+        private protected IRepositoryFactory RepositoryFactory
+        {
+            get { return _repositoryFactory ?? new RepositoryFactory(); }
+        }
+
+        /// <summary>
         /// Runs work on a unit of work (of the given factory, else of the program's database) and returns its result.
         /// </summary>
         private protected T UnitOfWorkScope<T>(System.Func<BrareTraUnitOfWork, T> work)

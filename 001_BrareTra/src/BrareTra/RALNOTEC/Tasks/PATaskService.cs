@@ -4,12 +4,16 @@ using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.Tasks.Resources;
+using AutoMapper;
+using System.Data.Entity;
+using PATaskStatus = BrareTra.RALNOTEC.Models.PATaskStatus;
+using PATaskSchedule = BrareTra.RALNOTEC.Models.PATaskSchedule;
 
 namespace BrareTra.RALNOTEC.Tasks
 {
     /// <summary>
-    /// Provides operations for the creation and execution of PATasks: the stored task
-    /// definitions, their schedules and their run statuses, each through its repository.
+    /// Provides operations for the creation and execution of PATasks.
     /// </summary>
     public partial class PATaskService : BaseService, IPATaskService
     {
@@ -17,7 +21,7 @@ namespace BrareTra.RALNOTEC.Tasks
         /// Simple constructor.
         /// </summary>
         /// <remarks>The default constructor uses the default <see cref="IUnitOfWorkFactory"/>.</remarks>
-        public PATaskService() : base(new UnitOfWorkFactory(), new RepositoryFactory()) { }
+        public PATaskService() : base() { }
 
         /// <summary>
         /// Primary constructor.
@@ -31,9 +35,9 @@ namespace BrareTra.RALNOTEC.Tasks
         /// </summary>
         private TResult Use<TRepository, TResult>(Func<TRepository, TResult> operation) where TRepository : class
         {
-            using (IUnitOfWork uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (IUnitOfWork uow = UnitOfWorkFactory.CreateUnitOfWork())
             {
-                return operation(_repositoryFactory.Create<TRepository>(uow));
+                return operation(RepositoryFactory.Create<TRepository>(uow));
             }
         }
 
@@ -65,6 +69,8 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <summary>
         /// Deletes the task (and its associated statuses and schedules).
         /// </summary>
+        /// <param name="taskId">The id of the task to delete.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
         public ValidateResult DeleteTask(int taskId)
         {
             ValidateResult result = new ValidateResult();
@@ -80,19 +86,32 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
-        /// Get a <see cref="PATask"/> by id; null when no task has the id.
+        /// Gets the task.
         /// </summary>
+        /// <param name="taskId">The id of the task to return.</param>
+        /// <returns>a reference to a <see cref="PATask"/> if found, else <see langword="null"/>.</returns>
         public PATask GetTask(int taskId)
         {
             return FromDefinition(Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId)));
         }
 
+        /// <summary>
+        /// Gets a list of all registered <see cref="PATask"/> that report <see cref="PATask.IsSchedulable"/> as <see langword="true"/>.
+        /// </summary>
+        /// <returns>a reference to a <see cref="List{T}">List</see> of <see cref="PATask"/>.</returns>
         public List<PATask> ListSchedulableTasks()
         {
             return Use<IPATaskRepository, List<PATaskDefinition>>(repo => repo.ListSchedulableTasks())
                 .Select(FromDefinition).Where(t => t != null).ToList();
         }
 
+        /// <summary>
+        /// Searches for registered <see cref="PATask"/>.
+        /// </summary>
+        /// <param name="criteria">A reference to a <see cref="TaskSearchCriteria"/> specifying which tasks to find (and a paging indicator).</param>
+        /// <param name="pageInfo">A reference to an optional <see cref="PagingInfo"/> specifying a subset to return.</param>
+        /// <param name="totalCount"><see langword="out"/>: a reference to an <see langword="int"/> that will contain the total number of items available from the database for these criteria.</param>
+        /// <returns>a reference to a <see cref="List{T}">List</see> of <see cref="PATask"/>.</returns>
         public List<PATask> SearchTasks(TaskSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             int count = 0;
@@ -102,8 +121,9 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
-        /// True when the task (or with -1 any task) has a status in the Running state.
+        /// Checks if the task is currently running.
         /// </summary>
+        /// <param name="taskId">The <see cref="PATask.TaskId"/> of the task to check; -1 checks for any task in the Running state.</param>
         public bool IsTaskRunning(int taskId)
         {
             if (taskId == -1)
@@ -111,22 +131,40 @@ namespace BrareTra.RALNOTEC.Tasks
             return Use<IPATaskRepository, bool>(repo => repo.IsRunning(taskId));
         }
 
+        /// <summary>
+        /// Checks if the database contains a Schedulable <see cref="PATask"/>.
+        /// </summary>
+        /// <returns><see langword="true"/> if such a task exists, else <see langword="false"/>.</returns>
         public bool SchedulableTasksExist()
         {
             return Use<IPATaskRepository, bool>(repo => repo.SchedulableTasksExist());
         }
 
         /// <summary>
-        /// Stores the task as a temporary definition, which a schedule and statuses can then
-        /// refer to; the task gets its new id.
+        /// Creates a <see cref="PATask"/> ephemeral tasks.
         /// </summary>
+        /// <param name="toCreate">A reference to the <see cref="PATask"/> for this operation.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="toCreate"/> is <see langword="null"/>.</exception>
+        /// <exception cref="ArgumentException">If the <see cref="PATask.TaskId"/> for <paramref name="toCreate"/> is not the default value (and if not 0, nothing will be added to the database).</exception>
         public ValidateResult CreateTemporaryTask(PATask toCreate)
         {
-            if (toCreate == null)
-                throw new ArgumentNullException("toCreate");
-            ValidateResult result = Store(toCreate, true);
-            if (result.Success)
-                toCreate.IsTemporary = true;
+            ValidateResult result = new ValidateResult();
+
+            if (toCreate != null)
+            {
+                // A TaskId of 0 marks a new task. Any other value throws before anything is
+                // written.
+                if (toCreate.TaskId == 0)
+                {
+                    result = Store(toCreate, true);
+                    if (result.Success)
+                        toCreate.IsTemporary = true;
+                }
+                else throw new ArgumentException("The PATask has an existing TaskId. If the PATask is derived from a pre-existing PATask entry, you need to create a new PATask.");
+            }
+            else throw new ArgumentNullException("toCreate", "Cannot create a null PATask.");
+
             return result;
         }
 
@@ -186,22 +224,230 @@ namespace BrareTra.RALNOTEC.Tasks
 
         #endregion
 
-        #region Schedule
+        #region TaskStatus data operations
 
+        /// <summary>
+        /// Creates a <see cref="PATaskStatus"/> entry.  <see cref="PATaskStatus.TaskId"/> is used to determine which <see cref="PATask"/> to associate it with.
+        /// </summary>
+        /// <param name="toCreate">A reference to the <see cref="PATaskStatus"/> for this operation.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="toCreate"/> is <see langword="null"/>.</exception>
+        public ValidateResult CreateStatus(PATaskStatus toCreate)
+        {
+            if (toCreate == null)
+                throw new ArgumentNullException("toCreate");
+            ValidateResult result = new ValidateResult();
+            Use<IPATaskStatusRepository>(repo => repo.Create(toCreate));
+            return result;
+        }
+
+        /// <summary>
+        /// Marks a <see cref="PATaskStatus"/> entries as inactive.
+        /// </summary>
+        /// <param name="taskStatusId">The id of the status entry to mark.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <remarks>No record of the entries are maintained and this cannot be reversed.</remarks>
+        public ValidateResult MarkStatusForDelete(int taskStatusId)
+        {
+            ValidateResult result = new ValidateResult();
+            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.Deleted));
+            return result;
+        }
+
+        /// <summary>
+        /// Marks a number of <see cref="PATaskStatus"/> entries as inactive.
+        /// </summary>
+        /// <param name="olderThan">Every finished entry that started before this value will be marked.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <remarks>No record of the entries are maintained and this cannot be reversed.</remarks>
+        public ValidateResult MarkStatusForDelete(DateTime olderThan)
+        {
+            ValidateResult result = new ValidateResult();
+            var finished = new[] { PATaskState.Cancelled, PATaskState.Successful, PATaskState.SuccessfulWithErrors, PATaskState.Unsuccessful };
+            Use<IPATaskStatusRepository>(repo =>
+            {
+                foreach (PATaskState state in finished)
+                    foreach (PATaskStatus status in repo.ListForState(state).Where(s => s.StartTimeStamp < olderThan))
+                        repo.UpdateState(status.TaskStatusId, PATaskState.Deleted);
+            });
+            return result;
+        }
+
+        /// <summary>
+        /// Deletes all <see cref="PATaskStatus"/> entries that have been marked for deletion.  This is an unrecoverable operation.
+        /// </summary>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        public ValidateResult DeleteMarkedStatuses()
+        {
+            ValidateResult result = new ValidateResult();
+            Use<IPATaskStatusRepository>(repo => repo.DeleteAllWithState(PATaskState.Deleted));
+            return result;
+        }
+
+        /// <summary>
+        /// Gets a <see cref="PATaskStatus"/>.
+        /// </summary>
+        /// <param name="taskStatusId">The id of the status to return.</param>
+        /// <returns>a reference to a <see cref="PATaskStatus"/> if found, else <see langword="null"/>.</returns>
+        public PATaskStatus GetStatusById(int taskStatusId)
+        {
+            // The repository's Get throws when no status has the id.
+            try
+            {
+                return Use<IPATaskStatusRepository, PATaskStatus>(repo => repo.Get(taskStatusId));
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Updates a <see cref="PATaskStatus"/> entry.
+        /// </summary>
+        /// <param name="toUpdate">A reference to the populated <see cref="PATaskStatus"/> for this operation.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="toUpdate"/> is <see langword="null"/>.</exception>
+        /// <exception cref="ArgumentException">The <see cref="PATaskStatus.TaskStatusId"/> must not be the default value.</exception>
+        public ValidateResult UpdateStatus(PATaskStatus toUpdate)
+        {
+            ValidateResult result = new ValidateResult();
+
+            if (toUpdate != null)
+            {
+                // A TaskStatusId of 0 means the status is not stored yet, so it cannot be updated.
+                if (toUpdate.TaskStatusId != 0)
+                {
+                    Use<IPATaskStatusRepository>(repo => repo.Update(toUpdate));
+                }
+                else throw new ArgumentException("The TaskStatusId was not set on the populated PATaskStatus.");
+            }
+            else throw new ArgumentNullException("toUpdate");
+
+            return result;
+        }
+
+        /// <summary>
+        /// Update all <see cref="PATaskState.Cancelling"/> statuses to <see cref="PATaskState.Cancelled"/>
+        /// </summary>
+        public void UpdateCancellingStatusToCancelled()
+        {
+            Use<IPATaskStatusRepository>(repo =>
+            {
+                foreach (PATaskStatus status in repo.ListForState(PATaskState.Cancelling))
+                {
+                    // Each status is switched to Cancelled individually. No other fields,
+                    // including LastUpdated, are touched here.
+                    repo.UpdateState(status.TaskStatusId, PATaskState.Cancelled);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Searches for <see cref="PATaskStatus"/> entries.
+        /// </summary>
+        /// <param name="criteria">A reference to a <see cref="TaskStatusSearchCriteria"/> specifying which tasks to find (and a paging indicator).</param>
+        /// <param name="pageInfo">A reference to an optional <see cref="PagingInfo"/> specifying a subset to return.</param>
+        /// <param name="totalCount"><see langword="out"/>: a reference to an <see langword="int"/> that will contain the total number of items available from the database for these criteria.</param>
+        /// <returns>a reference to a <see cref="List{T}">List</see> of <see cref="PATaskStatus"/>.</returns>
+        public List<PATaskStatus> SearchStatus(TaskStatusSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
+        {
+            List<PATaskStatus> ret = new List<PATaskStatus>();
+
+            if (criteria != null)
+            {
+                int count = 0;
+                ret = Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForSearch(criteria, pageInfo, out count));
+                totalCount = count;
+            }
+            else throw new ArgumentNullException("TaskStatusSearchCriteria cannot be null.");
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Gets all <see cref="PATaskStatus"/> entries with the given state.
+        /// </summary>
+        /// <returns>An empty <see cref="List{T}"/> if none were found.</returns>
+        public List<PATaskStatus> GetAllWithState(PATaskState state)
+        {
+            return Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForState(state));
+        }
+
+        /// <summary>
+        /// Gets all status entries who have a <see cref="PATaskState.CancelPending"/> state.
+        /// </summary>
+        public List<PATaskStatus> GetCancelPending()
+        {
+            return Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForState(PATaskState.CancelPending));
+        }
+
+        /// <summary>
+        /// Cancels a currently running <see cref="PATask"/>.
+        /// </summary>
+        /// <param name="taskStatusId">The id of the status associated with the running <see cref="PATask"/>.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <remarks>The status moves to CancelPending, which the task runner passes on to the task.</remarks>
+        public ValidateResult CancelStatus(int taskStatusId)
+        {
+            ValidateResult result = new ValidateResult();
+            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.CancelPending));
+            return result;
+        }
+
+        /// <summary>
+        /// The stored task (null when none has the id), its newest status's id (0 when it never
+        /// ran) and whether one of its schedules repeats.
+        /// </summary>
+        public PATaskDefinition GetStatus(int taskId, out int taskStatusId, out bool repeatJob)
+        {
+            PATaskStatus newest = Use<IPATaskStatusRepository, PATaskStatus>(repo => repo.GetNewest(taskId));
+            taskStatusId = newest == null ? 0 : newest.TaskStatusId;
+            repeatJob = GetSchedulesForTask(taskId).Any(s => s.RepeatType != PADateTimeRepeatType.Never);
+            return Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId));
+        }
+
+        public ValidateResult Stop(int taskId, int taskStatusId)
+        {
+            return CancelStatus(taskStatusId);
+        }
+
+        #endregion
+
+        #region TaskSchedule data operations
+
+        /// <summary>
+        /// Create a <see cref="PATaskSchedule"/> for a <see cref="PATask"/>.  <see cref="PATaskSchedule.TaskId"/> is used to determine which <see cref="PATask"/> to associate it with.
+        /// </summary>
+        /// <param name="toCreate">A reference to the <see cref="PATaskSchedule"/> for this operation.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="toCreate"/> is <see langword="null"/>.</exception>
         public ValidateResult CreateSchedule(PATaskSchedule toCreate)
         {
             ValidateResult result = new ValidateResult();
-            Use<IPATaskScheduleRepository>(repo => repo.Create(toCreate));
+
+            if (toCreate != null)
+            {
+                // A TaskScheduleId of 0 marks a new schedule. The task named by TaskId must exist,
+                // or an ArgumentException is thrown.
+                if (toCreate.TaskScheduleId == 0)
+                {
+                    if (Use<IPATaskRepository, PATaskDefinition>(taskRepo => taskRepo.Get(toCreate.TaskId)) != null)
+                        Use<IPATaskScheduleRepository>(repo => repo.Create(toCreate));
+                    else throw new ArgumentException("The PATaskStatus.Task.TaskId was not set on the populated PATaskStatus.");
+                }
+                else throw new ArgumentException("The TaskScheduleId must equal 0.");
+            }
+            else throw new ArgumentNullException("toCreate", "TaskSchedule cannot be null.");
+
             return result;
         }
 
-        public ValidateResult UpdateSchedule(PATaskSchedule toUpdate)
-        {
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskScheduleRepository>(repo => repo.Update(toUpdate));
-            return result;
-        }
-
+        /// <summary>
+        /// Deletes a <see cref="PATaskSchedule"/>.
+        /// </summary>
+        /// <param name="taskScheduleId">The id of the <see cref="PATaskSchedule"/> to delete.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
         public ValidateResult DeleteSchedule(int taskScheduleId)
         {
             ValidateResult result = new ValidateResult();
@@ -209,27 +455,78 @@ namespace BrareTra.RALNOTEC.Tasks
             return result;
         }
 
+        /// <summary>
+        /// Gets a <see cref="PATaskSchedule"/> record.
+        /// </summary>
+        /// <param name="taskScheduleId">The id of the <see cref="PATaskSchedule"/> to return.</param>
+        /// <returns>A reference to a fully populated <see cref="PATaskSchedule"/> if found, else <see langword="null"/>.</returns>
         public PATaskSchedule GetSchedule(int taskScheduleId)
         {
             return Use<IPATaskScheduleRepository, PATaskSchedule>(repo => repo.Get(taskScheduleId));
         }
 
+        /// <summary>
+        /// Gets a list of <see cref="PATaskSchedule"/> that have a NextRunTime before the indicated time.
+        /// </summary>
+        /// <param name="time">The time point to compare.</param>
+        /// <returns>A <see cref="List{T}">List{PATaskSchedule}</see> of all schedules found.</returns>
         public List<PATaskSchedule> GetPendingSchedules(DateTime time)
         {
             return Use<IPATaskScheduleRepository, List<PATaskSchedule>>(repo => repo.ListPending(time));
         }
 
+        /// <summary>
+        /// Searches for <see cref="PATaskSchedule"/> entries.
+        /// </summary>
+        /// <param name="criteria">A reference to a <see cref="TaskScheduledSearchCriteria"/> specifying which tasks to find (and a paging indicator).</param>
+        /// <param name="pageInfo">A reference to an optional <see cref="PagingInfo"/> specifying a subset to return.</param>
+        /// <param name="totalCount"><see langword="out"/>: a reference to an <see langword="int"/> that will contain the total number of items available from the database for these criteria.</param>
+        /// <returns>a reference to a <see cref="List{T}">List</see> of <see cref="TaskScheduleListItem"/>.</returns>
+        public List<TaskScheduleListItem> SearchSchedules(TaskScheduledSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
+        {
+            List<TaskScheduleListItem> ret = new List<TaskScheduleListItem>();
+
+            if (criteria != null)
+            {
+                int count = 0;
+                ret = Use<IPATaskScheduleRepository, List<TaskScheduleListItem>>(repo => repo.ListForSearch(criteria, pageInfo, out count));
+                totalCount = count;
+            }
+            else throw new ArgumentNullException("TaskScheduleSearchCriteria cannot be null.");
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Gets the <see cref="PATaskSchedule"/> records for a given <see cref="PATask"/>.
+        /// </summary>
+        /// <param name="taskId">The id of the task to return schedules for.</param>
+        /// <returns>a reference to a reference to a <see cref="List{T}">List</see> of <see cref="PATaskSchedule"/>.</returns>
         public List<PATaskSchedule> GetSchedulesForTask(int taskId)
         {
             return Use<IPATaskScheduleRepository, List<PATaskSchedule>>(repo => repo.ListForTask(taskId));
         }
 
-        public List<TaskScheduleListItem> SearchSchedules(TaskScheduledSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
+        /// <summary>
+        /// Updates a <see cref="PATaskSchedule"/> entry.
+        /// </summary>
+        /// <param name="toUpdate">A reference to the populated <see cref="PATaskSchedule"/> for this operation.</param>
+        /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
+        /// <exception cref="ArgumentNullException"><paramref name="toUpdate"/> is <see langword="null"/>.</exception>
+        /// <exception cref="ArgumentException">The <see cref="PATaskSchedule.TaskScheduleId"/> must not be the default value.</exception>
+        public ValidateResult UpdateSchedule(PATaskSchedule toUpdate)
         {
-            int count = 0;
-            var found = Use<IPATaskScheduleRepository, List<TaskScheduleListItem>>(repo => repo.ListForSearch(criteria, pageInfo, out count));
-            totalCount = count;
-            return found;
+            ValidateResult result = new ValidateResult();
+
+            if (toUpdate != null)
+            {
+                if (toUpdate.TaskScheduleId != 0)
+                    Use<IPATaskScheduleRepository>(repo => repo.Update(toUpdate));
+                else throw new ArgumentException("The TaskScheduleId was not set on the populated PATaskSchedule.");
+            }
+            else throw new ArgumentNullException("toUpdate","Cannot update a null TaskSchedule.");
+
+            return result;
         }
 
         /// <summary>
@@ -256,145 +553,11 @@ namespace BrareTra.RALNOTEC.Tasks
 
         public int Schedule(int taskId, System.IO.Stream upload)
         {
-            string folder = ImportExport.FileImportSourceUpload.UploadFolder(new SettingsRetrieveService(_unitOfWorkFactory, _repositoryFactory).GetTaskSettings().PayloadDirectoryPath, taskId);
+            string folder = ImportExport.FileImportSourceUpload.UploadFolder(new SettingsRetrieveService(UnitOfWorkFactory, RepositoryFactory).GetTaskSettings().PayloadDirectoryPath, taskId);
             System.IO.Directory.CreateDirectory(folder);
             using (var file = System.IO.File.Create(System.IO.Path.Combine(folder, "upload.csv")))
                 upload.CopyTo(file);
             return Schedule(taskId);
-        }
-
-        #endregion
-
-        #region Status
-
-        /// <summary>
-        /// Stores a new status; it gets its new id.
-        /// </summary>
-        public ValidateResult CreateStatus(PATaskStatus toCreate)
-        {
-            if (toCreate == null)
-                throw new ArgumentNullException("toCreate");
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.Create(toCreate));
-            return result;
-        }
-
-        public ValidateResult UpdateStatus(PATaskStatus toUpdate)
-        {
-            if (toUpdate == null)
-                throw new ArgumentNullException("toUpdate");
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.Update(toUpdate));
-            return result;
-        }
-
-        /// <summary>
-        /// Every status left in Cancelling becomes Cancelled.
-        /// </summary>
-        public void UpdateCancellingStatusToCancelled()
-        {
-            Use<IPATaskStatusRepository>(repo =>
-            {
-                foreach (PATaskStatus status in repo.ListForState(PATaskState.Cancelling))
-                    repo.UpdateState(status.TaskStatusId, PATaskState.Cancelled);
-            });
-        }
-
-        /// <summary>
-        /// Marks for deletion every finished status that started before <paramref name="olderThan"/>.
-        /// </summary>
-        public ValidateResult MarkStatusForDelete(DateTime olderThan)
-        {
-            ValidateResult result = new ValidateResult();
-            var finished = new[] { PATaskState.Cancelled, PATaskState.Successful, PATaskState.SuccessfulWithErrors, PATaskState.Unsuccessful };
-            Use<IPATaskStatusRepository>(repo =>
-            {
-                foreach (PATaskState state in finished)
-                    foreach (PATaskStatus status in repo.ListForState(state).Where(s => s.StartTimeStamp < olderThan))
-                        repo.UpdateState(status.TaskStatusId, PATaskState.Deleted);
-            });
-            return result;
-        }
-
-        public ValidateResult MarkStatusForDelete(int taskStatusId)
-        {
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.Deleted));
-            return result;
-        }
-
-        public ValidateResult DeleteMarkedStatuses()
-        {
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.DeleteAllWithState(PATaskState.Deleted));
-            return result;
-        }
-
-        /// <summary>
-        /// The status with the id; null when there is none.
-        /// </summary>
-        public PATaskStatus GetStatusById(int taskStatusId)
-        {
-            // The repository's Get throws when no status has the id.
-            try
-            {
-                return Use<IPATaskStatusRepository, PATaskStatus>(repo => repo.Get(taskStatusId));
-            }
-            catch (InvalidOperationException)
-            {
-                return null;
-            }
-        }
-
-        public List<PATaskStatus> GetAllWithState(PATaskState state)
-        {
-            return Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForState(state));
-        }
-
-        /// <summary>
-        /// Statuses whose task was asked to stop and has not yet.
-        /// </summary>
-        public List<PATaskStatus> GetCancelPending()
-        {
-            return Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForState(PATaskState.CancelPending));
-        }
-
-        /// <summary>
-        /// Asks a running task to stop: its status moves to CancelPending, which the task runner
-        /// passes on to the task.
-        /// </summary>
-        public ValidateResult CancelStatus(int taskStatusId)
-        {
-            ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.CancelPending));
-            return result;
-        }
-
-        /// <summary>
-        /// The stored task (null when none has the id), its newest status's id (0 when it never
-        /// ran) and whether one of its schedules repeats.
-        /// </summary>
-        public PATaskDefinition GetStatus(int taskId, out int taskStatusId, out bool repeatJob)
-        {
-            PATaskStatus newest = Use<IPATaskStatusRepository, PATaskStatus>(repo => repo.GetNewest(taskId));
-            taskStatusId = newest == null ? 0 : newest.TaskStatusId;
-            repeatJob = GetSchedulesForTask(taskId).Any(s => s.RepeatType != PADateTimeRepeatType.Never);
-            return Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId));
-        }
-
-        public ValidateResult Stop(int taskId, int taskStatusId)
-        {
-            return CancelStatus(taskStatusId);
-        }
-
-        public List<PATaskStatus> SearchStatus(TaskStatusSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
-        {
-            if (criteria == null)
-                throw new ArgumentNullException("TaskStatusSearchCriteria cannot be null.");
-            int count = 0;
-            var found = Use<IPATaskStatusRepository, List<PATaskStatus>>(repo => repo.ListForSearch(criteria, pageInfo, out count));
-            totalCount = count;
-            return found;
         }
 
         #endregion
