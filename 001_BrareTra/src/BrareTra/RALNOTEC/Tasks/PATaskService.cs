@@ -250,7 +250,23 @@ namespace BrareTra.RALNOTEC.Tasks
         public ValidateResult MarkStatusForDelete(int taskStatusId)
         {
             ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.Deleted));
+
+            using (IUnitOfWork uow = UnitOfWorkFactory.GetUnitOfWork())
+            {
+                IPATaskStatusRepository taskRepo = RepositoryFactory.Create<IPATaskStatusRepository>(uow);
+                PATaskStatus status = GetStatusById(taskStatusId);
+
+                if (status != null)
+                {
+                    taskRepo.UpdateState(taskStatusId, PATaskState.Deleted);
+                }
+                else result.AddError("The status was not found.", "TaskStatusId");
+
+                // The commit also runs when the status was not found. In that case there are no
+                // changes to write.
+                uow.Commit();
+            }
+
             return result;
         }
 
@@ -387,11 +403,28 @@ namespace BrareTra.RALNOTEC.Tasks
         /// </summary>
         /// <param name="taskStatusId">The id of the status associated with the running <see cref="PATask"/>.</param>
         /// <returns>A references to a <see cref="ValidateResult"/> listing the result of the operation.</returns>
-        /// <remarks>The status moves to CancelPending, which the task runner passes on to the task.</remarks>
+        /// <remarks>If the task is not actively running, an error will be returned.</remarks>
         public ValidateResult CancelStatus(int taskStatusId)
         {
             ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.UpdateState(taskStatusId, PATaskState.CancelPending));
+
+            using (IUnitOfWork uow = UnitOfWorkFactory.GetUnitOfWork())
+            {
+                IPATaskStatusRepository taskRepo = RepositoryFactory.Create<IPATaskStatusRepository>(uow);
+                PATaskStatus sendBack = GetStatusById(taskStatusId);
+                if (sendBack != null)
+                {
+                    // A waiting or running status moves to CancelPending, which the task runner
+                    // passes on to the task.
+                    if (sendBack.State == PATaskState.WaitingToRun || sendBack.State == PATaskState.Running)
+                    {
+                        taskRepo.UpdateState(taskStatusId, PATaskState.CancelPending);
+                    }
+                    else result.AddError("The task is not running.", "TaskStatusId", ValidationErrorType.Warning);
+                }
+                else result.AddError("The status was not found.", "TaskStatusId");
+            }
+
             return result;
         }
 
@@ -451,7 +484,22 @@ namespace BrareTra.RALNOTEC.Tasks
         public ValidateResult DeleteSchedule(int taskScheduleId)
         {
             ValidateResult result = new ValidateResult();
-            Use<IPATaskScheduleRepository>(repo => repo.Delete(taskScheduleId));
+
+            using (IUnitOfWork uow = UnitOfWorkFactory.GetUnitOfWork())
+            {
+                IPATaskScheduleRepository repo = RepositoryFactory.Create<IPATaskScheduleRepository>(uow);
+                PATaskSchedule sched = repo.Get(taskScheduleId);
+
+                if (sched != null)
+                {
+                    repo.Delete(taskScheduleId);
+                }
+                else result.AddError("The schedule was not found.", "TaskScheduleId", ValidationErrorType.Warning);
+
+                // The commit runs in every branch. Only a successful delete has anything to write.
+                uow.Commit();
+            }
+
             return result;
         }
 
@@ -521,7 +569,18 @@ namespace BrareTra.RALNOTEC.Tasks
             if (toUpdate != null)
             {
                 if (toUpdate.TaskScheduleId != 0)
-                    Use<IPATaskScheduleRepository>(repo => repo.Update(toUpdate));
+                {
+                    PATaskDefinition task = Use<IPATaskRepository, PATaskDefinition>(taskRepo => taskRepo.Get(toUpdate.TaskId));
+                    PATaskSchedule dataLayer = GetSchedule(toUpdate.TaskScheduleId);
+                    // Both the schedule and the task must exist. Each missing one is
+                    // reported under its own field name.
+                    if (dataLayer != null && task != null)
+                        Use<IPATaskScheduleRepository>(repo => repo.Update(toUpdate));
+                    else if (dataLayer == null)
+                        result.AddError("The schedule was not found.", "TaskScheduleId");
+                    else
+                        result.AddError("The task was not found.", "TaskId");
+                }
                 else throw new ArgumentException("The TaskScheduleId was not set on the populated PATaskSchedule.");
             }
             else throw new ArgumentNullException("toUpdate","Cannot update a null TaskSchedule.");
