@@ -33,5 +33,23 @@ namespace BrareTra.Tests
             var refused = Assert.ThrowsAny<System.Exception>(() => Controller<TaskController>().HistoryList(taskId, new PagingInfo()));
             Assert.Contains("PATaskStatusRepository.ListForSearch", refused.StackTrace);
         }
+
+        [Fact]
+        public void AScheduleMovedToNoTaskIsRefusedAndAFinishedRunIsNotAskedToStop()
+        {
+            int taskId = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Staff", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.LanneTia }, RALNOTEC.ImportExport.PAImportSourceType.Upload, null, null, 2));
+            var tasks = _kernel.Get<IPATaskService>();
+            int scheduleId = tasks.Schedule(taskId);
+
+            var refused = Controller<TaskController>();
+            Assert.IsType<ViewResult>(refused.ScheduleEdit(new ScheduleEditViewModel { TaskScheduleId = scheduleId, TaskId = taskId + 1000, Name = "Nightly", Enabled = true, RepeatType = PADateTimeRepeatType.Daily, Hour = 2, Minute = 30 }));
+            Assert.False(refused.ModelState.IsValidField("TaskId"));
+            Assert.Equal(taskId, tasks.GetSchedule(scheduleId).TaskId);
+
+            var run = new PATaskStatus { TaskId = taskId, Name = "Staff", TaskClass = PATaskClass.UserImport, State = PATaskState.Successful, StartTimeStamp = System.DateTime.Now };
+            tasks.CreateStatus(run);
+            Assert.False(tasks.CancelStatus(run.TaskStatusId).Success);
+            Assert.Equal(PATaskState.Successful, tasks.GetStatusById(run.TaskStatusId).State);
+        }
     }
 }
