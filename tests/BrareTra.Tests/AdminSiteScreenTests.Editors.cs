@@ -116,12 +116,15 @@ namespace BrareTra.Tests
             _kernel.Get<ICustomFieldService>().CreateField(field);
             var export = new PA7CustomFieldValuesFileExporter { Name = "Projects out", FieldId = field.FieldId, Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
             _kernel.Get<IPATaskService>().CreateTemporaryTask(export);
+            var run = new PATaskStatus { TaskId = export.TaskId, Name = export.Name, TaskClass = export.TaskClass, State = PATaskState.Successful, StartTimeStamp = System.DateTime.Now };
+            _kernel.Get<IPATaskService>().CreateStatus(run);
             var exports = CustomFieldImports();
 
             var listed = ((IndexViewModel)((ViewResult)exports.Index()).Model).Exports.Single();
             Assert.Equal(new object[] { export.TaskId, "Projects out", "Project", PAExportDestinationType.NetworkFolder }, new object[] { listed.TaskId, listed.TaskName, listed.FieldCaption, listed.ExportDestinationType });
             Assert.True((bool)Field(exports.Delete(export.TaskId), "success"));
             Assert.Empty(((IndexViewModel)((ViewResult)exports.Index()).Model).Exports);
+            Assert.Null(_kernel.Get<IPATaskService>().GetStatusById(run.TaskStatusId)); // its run history goes with it
         }
 
         [Fact]

@@ -252,6 +252,17 @@ namespace BrareTra.RALNOTEC.DataLayer
 			}
 		}
 
+		/// <summary>
+		/// List every status (the run history) of a task
+		/// </summary>
+		public List<PATaskStatus> ListForTask(int taskId)
+		{
+			using (PaServer ctx = new PaServer())
+			{
+				return ctx.PATaskStatuses.Where(pts => pts.TaskId == taskId).ToList();
+			}
+		}
+
 
         /// <summary>
         /// Find all PATaskStatus items with report build or report render task classes and run pending state

@@ -43,6 +43,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         List<PATaskStatus> ListForState(PATaskState state);
 
+        List<PATaskStatus> ListForTask(int taskId);
+
         void Update(PATaskStatus toUpdate);
 
         /// <summary>

@@ -74,14 +74,28 @@ namespace BrareTra.RALNOTEC.Tasks
         public ValidateResult DeleteTask(int taskId)
         {
             ValidateResult result = new ValidateResult();
-            if (Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId)) == null)
+            PATaskDefinition task = Use<IPATaskRepository, PATaskDefinition>(repo => repo.Get(taskId));
+
+            if (task != null)
             {
-                result.AddError("The task was not found.", "TaskId");
-                return result;
+                using (IUnitOfWork uow = UnitOfWorkFactory.GetUnitOfWork())
+                {
+                    IPATaskRepository taskRepo = RepositoryFactory.Create<IPATaskRepository>(uow);
+                    IPATaskScheduleRepository schedRepo = RepositoryFactory.Create<IPATaskScheduleRepository>(uow);
+                    IPATaskStatusRepository statusRepo = RepositoryFactory.Create<IPATaskStatusRepository>(uow);
+
+                    // Schedules and statuses are removed before the task, so no rows still refer
+                    // to it.
+                    schedRepo.DeleteForTask(taskId);
+                    foreach (PATaskStatus stat in statusRepo.ListForTask(taskId))
+                        statusRepo.Delete(stat.TaskStatusId);
+                    taskRepo.Delete(taskId);
+
+                    uow.Commit();
+                }
             }
-            // Schedules go before the task, so no rows still refer to it.
-            Use<IPATaskScheduleRepository>(repo => repo.DeleteForTask(taskId));
-            Use<IPATaskRepository>(repo => repo.Delete(taskId));
+            else result.AddError("The task was not found.", "TaskId");
+
             return result;
         }
 
