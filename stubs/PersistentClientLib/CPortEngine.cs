@@ -43,6 +43,20 @@ namespace PersistentClientLib
             return IsIp && string.Equals(IpAddress, ipAddress, StringComparison.OrdinalIgnoreCase) && IpPort == ipPort;
         }
 
+        /// <summary>
+        /// True when the port holds one of the virtual printer filter's words ("pdf|fax|mail": the
+        /// words between the bars, case ignored); never for an empty filter.
+        /// </summary>
+        public bool GetIsVirtual(string virtualFilter)
+        {
+            foreach (var word in (virtualFilter ?? string.Empty).Split('|'))
+            {
+                if (word.Trim().Length > 0 && Upper.Contains(word.Trim().ToUpperInvariant()))
+                    return true;
+            }
+            return false;
+        }
+
         public static bool IsTcpIp(string port)
         {
             return new CPortEngine(port).IsIp;
