@@ -47,6 +47,16 @@ namespace BrareTra.RALNOTEC.JobMerge
 		}
 
 		/// <summary>
+		/// A unit of work of the service's factory, and the repositories the merges read and store
+		/// with on it (the merge exporters are stored tasks: the task repository).
+		/// </summary>
+		protected IUnitOfWork CreateUnitOfWork() { return _unitOfWorkFactory.CreateUnitOfWork(); }
+		protected IUserRepository CreateUserRepo(IUnitOfWork uow) { return _repositoryFactory.Create<IUserRepository>(uow); }
+		protected ICopierRepository CreateCopierRepo(IUnitOfWork uow) { return _repositoryFactory.Create<ICopierRepository>(uow); }
+		protected ICustomFieldRepository CreateCustomFieldRepo(IUnitOfWork uow) { return _repositoryFactory.Create<ICustomFieldRepository>(uow); }
+		protected IPATaskRepository CreateJobMergeExporterRepo(IUnitOfWork uow) { return _repositoryFactory.Create<IPATaskRepository>(uow); }
+
+		/// <summary>
 		/// The default company the merges use (an import's rows without a company go to it) is
 		/// company 1 (Company.DefaultCompanyId); making another company the default is refused.
 		/// </summary>

@@ -24,9 +24,9 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Data Retrival
         public List<User> GetUsersForExport(DateTime exportFor)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var userRepo = _repositoryFactory.Create<IUserRepository>(uow);
+                var userRepo = this.CreateUserRepo(uow);
                 var results = userRepo.ListHasJobs(exportFor);
                 return results;
             }            
@@ -34,9 +34,9 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public List<Copier> GetCopiersForExport(DateTime exportFor)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var copierRepo = _repositoryFactory.Create<ICopierRepository>(uow);
+                var copierRepo = this.CreateCopierRepo(uow);
                 var results = copierRepo.ListHasJobs(exportFor);
                 return results;
             }            
@@ -44,7 +44,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public List<Printer> GetPrintersForExport(DateTime exportFor)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
                 // The printers with jobs printed since the date.
                 var context = ((BrareTraUnitOfWork)uow).DataContext;
@@ -55,9 +55,9 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public List<CustomFieldValue> GetFieldValuesForExport(DateTime exportFor)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var repo = _repositoryFactory.Create<ICustomFieldRepository>(uow);
+                var repo = this.CreateCustomFieldRepo(uow);
                 var results = repo.ListFieldValuesForJobExport(exportFor);
                 return results;
             }
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public int GetTotalJobExportCount(DateTime exportFor)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
                 // The jobs printed since the date, in the unit of work's context.
                 var results = ((BrareTraUnitOfWork)uow).DataContext.Jobs.Count(j => j.DatePrinted >= exportFor);
@@ -79,18 +79,22 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         public List<Job> GetJobsForExport(DateTime exportFor, int greaterThanId, int batchSize)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
                 var context = ((BrareTraUnitOfWork)uow).DataContext;
                 var results = context.Jobs.Where(j => j.JobId > greaterThanId && j.DatePrinted >= exportFor)
                     .OrderBy(j => j.JobId).Take(batchSize).ToList();
 
-                foreach (var job in results)
+                if (results != null)
                 {
-                    // Custom values are loaded separately for each job.
-                    job.CustomFieldValues = GetCustomJobValuesForJobId(context, job.JobId);
+                    foreach (var job in results)
+                    {
+                        // Custom values are loaded separately for each job.
+                        job.CustomFieldValues = GetCustomJobValuesForJobId(context, job.JobId);
+                    }
                 }
 
+                                
                 return results;
             }            
         }
@@ -123,15 +127,19 @@ namespace BrareTra.RALNOTEC.JobMerge
         // Exporters are stored as task definitions (class JobMergeExport), the JSON of the exporter.
         public ValidateResult CreateExport(JobMergeExporter toCreate)
         {
-            var result = toCreate.Validate();
-            if (!result.Success)
-            {
-                return result;
-            }
+            var result = new ValidateResult();
 
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var repo = this.CreateJobMergeExporterRepo(uow);
+                var validateResult = toCreate.Validate();
+                if (validateResult.IsSuccess == false)
+                {
+                    // Validation runs before anything is created. A failed
+                    // validation is returned as it is and nothing is saved.
+                    return validateResult;
+                }
+                
                 var definition = toCreate.ToDefinition();
                 definition.Name = toCreate.Name;
                 definition.IsSchedulable = toCreate.IsSchedulable;
@@ -141,27 +149,50 @@ namespace BrareTra.RALNOTEC.JobMerge
                 toCreate.TaskId = definition.TaskId;
                 result.SavedId = definition.TaskId;
                 return result;
-            }
+            }            
         }
 
         public ValidateResult UpdateExport(JobMergeExporter toUpdate)
         {
-            var validateResult = toUpdate.Validate();
-            if (!validateResult.Success)
+            using (var uow = CreateUnitOfWork())
             {
-                return validateResult;
-            }
+                var repo = this.CreateJobMergeExporterRepo(uow);
 
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
-            {
-                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                // Only the name and the exporter's settings are copied onto the stored record.
                 var existing = repo.Get(toUpdate.TaskId);
+                var validateResult = toUpdate.Validate();
+                if (validateResult.IsSuccess == false)
+                {
+                    return validateResult;
+                }
+                
                 existing.Name = toUpdate.Name;
                 existing.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
+
                 repo.Update(existing);
 
-                return new ValidateResult();
-            }
+                var result = new ValidateResult();
+                return result;
+            }            
+        }
+
+        public ValidateResult UpdateLastExported(int exportId, DateTime lastExported)
+        {
+            using (var uow = CreateUnitOfWork())
+            {
+                var repo = this.CreateJobMergeExporterRepo(uow);
+
+                var existing = repo.Get(exportId);
+                // The stored exporter takes the time; its other settings stay as stored.
+                var export = PATask.FromDefinition<JobMergeExporter>(existing);
+                export.LastExported = lastExported;
+                existing.TaskDefinitionBlob = export.ToDefinition().TaskDefinitionBlob;
+
+                repo.Update(existing);
+
+                var result = new ValidateResult();
+                return result;
+            }            
         }
 
         public void Attach(JobMergeExporter toUpdate)
@@ -169,13 +200,6 @@ namespace BrareTra.RALNOTEC.JobMerge
             var result = UpdateExport(toUpdate);
             if (!result.Success)
                 throw new InvalidOperationException(string.Join(" ", result.Errors.Select(e => e.Message)));
-        }
-
-        public ValidateResult UpdateLastExported(int exportId, DateTime lastExported)
-        {
-            var existing = GetExport(exportId);
-            existing.LastExported = lastExported;
-            return UpdateExport(existing);
         }
 
         public ValidateResult OverrideExportFieldMergeCode(int exportId, int fieldId, string mergeCode)
@@ -188,27 +212,30 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public ValidateResult DeleteExport(int taskId)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                _repositoryFactory.Create<IPATaskRepository>(uow).Delete(taskId);
-                return new ValidateResult();
+                var repo = this.CreateJobMergeExporterRepo(uow);
+                repo.Delete(taskId);
+
+                var result = new ValidateResult();
+                return result;
             }
         }
 
         public List<PATaskWithStatus> GetExportersWithStatus()
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var taskRepo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var taskRepo = this.CreateJobMergeExporterRepo(uow);
                 return taskRepo.ListWithStatus(PATaskClass.JobMergeExport).Select(o => new PATaskWithStatus(o)).Where(o => !((JobMergeExporter)o.Task).IsDeleted).ToList();
-            }
+            }            
         }
 
         public PATaskWithStatus GetExportWithStatus(int exportId)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var repo = this.CreateJobMergeExporterRepo(uow);
                 var task = repo.GetWithNewestStatus(exportId);
                 return task == null ? null : new PATaskWithStatus(task);
             }
@@ -217,9 +244,9 @@ namespace BrareTra.RALNOTEC.JobMerge
 
         public JobMergeExporter GetExport(int exportId)
         {
-            using (var uow = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var uow = CreateUnitOfWork())
             {
-                var repo = _repositoryFactory.Create<IPATaskRepository>(uow);
+                var repo = this.CreateJobMergeExporterRepo(uow);
                 var definition = repo.Get(exportId);
                 var result = PATask.FromDefinition<JobMergeExporter>(definition);
                 if (result != null)
@@ -229,7 +256,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 }
 
                 return result;
-            }
+            }            
         }
 
         public JobMergeExporter GetExportWithFieldMergeCodes(int exportId, out List<CustomFieldMergeCode> mergeCodes)

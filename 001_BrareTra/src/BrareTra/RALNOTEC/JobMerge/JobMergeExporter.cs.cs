@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.JobMerge
     /// Scheduled export that writes one tab-separated text file per run, holding job, user,
     /// printer, copier and cost rule rows under the merge code, plus a JSON summary beside it.
     /// </summary>
-    public class JobMergeExporter : PATask, IFileExporter
+    public class JobMergeExporter : FileExportTask
     {
     #region public properties
 
@@ -151,7 +151,7 @@ namespace BrareTra.RALNOTEC.JobMerge
             return result;
         }
 
-        public IFileExportDestination DeliverTo
+        public override IFileExportDestination DeliverTo
         {
             get
             {
@@ -186,28 +186,14 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Export
 
         /// <summary>
-        /// Runs the export and delivers the written files to the destination; any exception is
-        /// logged and turned into a Failed result.
+        /// A disabled export does not run; else the export runs and its files are delivered to the
+        /// destination (FileExportTask).
         /// </summary>
         public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            var result = new PATaskResult();
             if (!IsEnabled)
                 return new PATaskResult { State = PATaskResultState.Failed, Message = "The export is disabled." };
-            try
-            {
-                ExportFileResult exportResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);
-                var delivered = exportResult.State == PATaskResultState.Success ? await this.DeliverTo.DeliverAsync(exportResult, concierge).ConfigureAwait(false) : null;
-                result.State = delivered == null || delivered.Success ? exportResult.State : PATaskResultState.Failed;
-                result.Message = exportResult.Message;
-            }
-            catch (Exception ex)
-            {
-                concierge.Logger.Error(ex);
-                result.State = PATaskResultState.Failed;
-            }
-
-            return result;
+            return await base.ExecuteAsync(concierge).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -215,12 +201,12 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// the printers the jobs were printed on. Each section starts with its table line; the consumer of the file relies on
         /// each row's column order.
         /// </summary>
-        public ExportFileResult PerformExport(IPATaskConcierge concierge)
+        public override ExportFileResult PerformExport(IPATaskConcierge concierge)
         {
             // Taken before PrepareExport, so the text file keeps the plain merge code. The .mfo
             // summary and destination paths use the decorated one.
             fileName = MergeCode + ".txt";
-            var result = new ExportFileResult { State = PATaskResultState.Success };
+            var result = new ExportFileResult();
 
             var exportStartTime = DateTime.Now;
             
@@ -351,18 +337,12 @@ namespace BrareTra.RALNOTEC.JobMerge
             return result;
         }
 
-        public void Cleanup()
+        public override void Cleanup()
         {
             // The written files stay in the task's working folder with the task's other files.
         }
         
         #region Private Methods
-
-        private void WritePrinter(Printer p)
-        {
-            writer.WriteLine(string.Join("\t", p.DeviceId, p.CompanyId, p.Name, p.Port, p.Host, p.MACAddress, p.Location, p.DeviceName,
-                                p.ManufacturerModel, p.AssetNumber, p.AccountNo, p.ColorDevice, p.DuplexDevice, p.PrinterType));
-        }
 
         /// <summary>
         /// Changes state that persists on this instance: exportSince and the merge code itself.
@@ -423,6 +403,19 @@ namespace BrareTra.RALNOTEC.JobMerge
                 ));
         }
 
+        private void WritePrinter(Printer p)
+        {
+            writer.WriteLine(string.Join("\t", p.DeviceId, p.CompanyId, p.Name, p.Port, p.Host, p.MACAddress, p.Location, p.DeviceName,
+                                p.ManufacturerModel, p.AssetNumber, p.AccountNo, p.ColorDevice, p.DuplexDevice, p.PrinterType));
+        }
+
+
+        private void WriteTechnician(object technician,bool extra=false)
+        {
+
+        }
+
+        
         #endregion
 
         #endregion

@@ -16,7 +16,6 @@ namespace BrareTra.RALNOTEC.JobMerge
     /// </summary>
     public partial class JobMergeImporter
     {
-        private IPATaskConcierge _concierge;
         private Dictionary<int, List<JobCustomValue>> _jobCustomValues = new Dictionary<int, List<JobCustomValue>>();
 
         /// <summary>
@@ -25,22 +24,16 @@ namespace BrareTra.RALNOTEC.JobMerge
         public string ErrorMessage { get; set; }
 
         /// <summary>
-        /// Collects the files from the source, then imports them; the importer is cleaned up after.
+        /// A disabled import does not run; else the files are collected from the source and
+        /// imported (FileImportTask), and the importer is cleaned up after.
         /// </summary>
         public async override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            _concierge = concierge;
             if (!IsEnabled)
                 return new ImportFileResult { State = PATaskResultState.Failed, Message = "The import is disabled." };
-            var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
-            if (!collected.Success)
-            {
-                return new ImportFileResult { State = PATaskResultState.Failed, Message = collected.ToString() };
-            }
-
             try
             {
-                return PerformImport(concierge, collected.CollectedFiles);
+                return await base.ExecuteAsync(concierge).ConfigureAwait(false);
             }
             finally
             {

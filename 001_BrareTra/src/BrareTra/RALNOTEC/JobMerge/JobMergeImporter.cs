@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
-    public partial class JobMergeImporter : PATask, IFileImporter
+    public partial class JobMergeImporter : RALNOTEC.ImportExport.FileImportTask
     {
         #region Fields
         private PAJobMergeImportDuplicateOption _duplicateOption = PAJobMergeImportDuplicateOption.Ignore;
@@ -71,11 +71,11 @@ namespace BrareTra.RALNOTEC.JobMerge
         #endregion PATask Requirements
 
         #region Abstract Implementations
-        public IFileImportSource ImportFrom
+        public override IFileImportSource ImportFrom
         {
             get { return this.Source as IFileImportSource; }
         }
-        public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
+        public override ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
         {
             this.ImportFileInformation("---- start ----", true);
 
@@ -108,7 +108,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// Cleanup releases the merge service and the current reader. After this the importer
         /// cannot save until a new service is created.
         /// </summary>
-        public void Cleanup()
+        public override void Cleanup()
         {
             _mergeService = null;
             _sr?.Dispose();
