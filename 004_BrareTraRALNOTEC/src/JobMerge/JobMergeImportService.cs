@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public JobMergeImportService()
-            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+            : base()
         {
             this.MissingCompanyIds = new Dictionary<int, int>();
             this.MissingBudgetIds = new Dictionary<int, int>();
@@ -60,8 +60,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             this.MissingPrinterIds = new Dictionary<int, int>();
             this._fieldService = new CustomFieldService();
             this._userService = new UserService();
+            this._copierService = new CopierService();
             this._printerService = new PrinterService();
-            // No copier service is in the build; copiers are written through their repository.
         }
 
         /// <summary>
@@ -168,8 +168,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                             // Save is called here so the database assigns company.CompanyId before
                             // it is copied onto the importer.
                             company = new Models.Company { Name = newCompanyName, MergeCode = newCompanyMergeCode };
-                            unit.DataContext.Companies.Add(company);
-                            unit.DataContext.SaveChanges();
+                            unit.DataContext.Companies.Insert(company);
+                            unit.Save();
                         }
                     }
                     // Only reached with null when the selected CompanyId matches no company.
@@ -625,7 +625,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                         // the new job is inserted as a separate row.
                         unit.DataContext.Database.ExecuteSqlCommand("DELETE FROM JobCustomValue WHERE JobId = @p0", jobId);
                         unit.DataContext.Jobs.Remove(unit.DataContext.Jobs.First(x => x.JobId == jobId));
-                        unit.DataContext.SaveChanges();
+                        unit.Save();
                     }
                 }
 
@@ -634,8 +634,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // Every inserted job is stamped with the import time, whatever the file held.
                     toImport.JobId = 0;
                     toImport.DateModified = DateTime.Now;
-                    unit.DataContext.Jobs.Add(toImport);
-                    unit.DataContext.SaveChanges();
+                    unit.DataContext.Jobs.Insert(toImport);
+                    unit.Save();
                     foreach (var value in toImport.CustomFieldValues ?? new List<JobCustomValue>())
                     {
                         unit.DataContext.Database.ExecuteSqlCommand("INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (@p0, @p1, @p2, @p3, @p4)",
@@ -684,10 +684,10 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // The merge code is matched first. The name is only tried when nothing matches
                     // and a name is given. If several companies share the value, Find decides
                     // which one is returned.
-                    found = unit.DataContext.Companies.FirstOrDefault(x => x.MergeCode == mergeCode);
+                    found = unit.DataContext.Companies.Find(x => x.MergeCode == mergeCode);
                     if (found == null && !string.IsNullOrEmpty(name))
                     {
-                        found = unit.DataContext.Companies.FirstOrDefault(x => x.Name == name);
+                        found = unit.DataContext.Companies.Find(x => x.Name == name);
                     }
                 }
                 // Success is returned even when nothing is found. Callers treat a null company as

@@ -1,4 +1,5 @@
 using System.Data.Entity;
+using System.Linq;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -8,5 +9,22 @@ namespace BrareTra.RALNOTEC.DataLayer
     public partial class BrareTraEntities
     {
         public virtual DbSet<BrareTra.RALNOTEC.Models.Company> Companies { get; set; }
+    }
+
+    /// <summary>
+    /// The merge services' calls on the context's sets: Find by a condition (the first match, null
+    /// when none) and Insert (added; stored by the unit of work's Save).
+    /// </summary>
+    internal static class BrareTraEntitySetExtensions
+    {
+        public static T Find<T>(this DbSet<T> set, System.Linq.Expressions.Expression<System.Func<T, bool>> predicate) where T : class
+        {
+            return set.FirstOrDefault(predicate);
+        }
+
+        public static void Insert<T>(this DbSet<T> set, T entity) where T : class
+        {
+            set.Add(entity);
+        }
     }
 }

@@ -77,6 +77,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// Saves the changes of this unit of work (Commit).
+        /// </summary>
+        public void Save()
+        {
+            Commit();
+        }
+
+        /// <summary>
         /// A unique or primary key violation: SQL Server's errors 2627/2601, SQLite's constraint
         /// error naming one.
         /// </summary>

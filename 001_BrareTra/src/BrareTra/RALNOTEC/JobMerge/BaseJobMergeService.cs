@@ -32,6 +32,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 		internal const string _tableDeclaration = "-- table: ";
 
 		public BaseJobMergeService()
+			: this(new UnitOfWorkFactory(), new RepositoryFactory())
 		{
 
 		}

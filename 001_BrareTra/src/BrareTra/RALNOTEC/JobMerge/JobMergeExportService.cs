@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.JobMerge
     public class JobMergeExportService : BaseJobMergeService, IJobMergeExportService
     {
         #region Ctor
-        public JobMergeExportService() : base(new UnitOfWorkFactory(), new RepositoryFactory())
+        public JobMergeExportService()
         {
         }
 

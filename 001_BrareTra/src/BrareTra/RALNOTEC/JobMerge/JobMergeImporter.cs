@@ -1,3 +1,4 @@
+using BrareTra.Common.Database;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
@@ -7,7 +8,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
@@ -81,8 +81,9 @@ namespace BrareTra.RALNOTEC.JobMerge
 
             try
             {
+                ImportFileResult result;
                 // The merge service stores each record as it is imported.
-                ImportFileResult result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
+                result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
 
                 return result;
             }
@@ -110,9 +111,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         public override void Cleanup()
         {
-            _mergeService = null;
-            _sr?.Dispose();
-            _sr = null;
+            SafeDisposal.TryDisposeThis(ref _mergeService);
+            SafeDisposal.TryDisposeThis(ref _sr);
             _tableNamesInScript = null;
         }
         #endregion Abstract Implementations
