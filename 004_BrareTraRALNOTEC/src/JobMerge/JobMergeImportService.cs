@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // Selects an anonymous Id and Name pair first so only those two columns are
                     // loaded. The Company objects are built in memory after ToList, because LINQ
                     // to Entities cannot construct a mapped entity type inside a query.
-                    return unit.DataContext.Companies
+                    return unit.DataContext.Companies.Query()
                         .Select(x => new { x.CompanyId, x.Name })
                         .ToList()
                         .Select(x => new Models.Company { CompanyId = x.CompanyId, Name = x.Name })
@@ -224,9 +224,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                     var existing = repo.Get(toUpdate.TaskId);
                     if (existing == null)
                     {
-                        var notFound = new ValidateResult();
-                        notFound.AddError("Found no existing import with the specified ID.");
-                        return notFound;
+                        return new ValidateResult(false, "Found no existing import with the specified ID.");
                     }
                     existing.Name = toUpdate.Name;
                     existing.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
@@ -422,7 +420,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
                 // Check for existing value
                 var previous = this._fieldService.GetFieldValue(importValue.FieldId, importValue.ParentValueId, importValue.Code);
-                var ret = new ValidateResult();
+                var ret = new ValidateResult(false);
                 if (previous == null)
                 {
                     ret = this._fieldService.CreateFieldValue(importValue);
@@ -438,7 +436,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 {
                     // When overwrite is off and a value already exists, nothing is written but the
                     // result still reports success.
-                    ret = new ValidateResult();
+                    ret = new ValidateResult(true);
                 }
 
                 return ret; 
@@ -724,7 +722,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 }
 
                 // Outcome is we didn't find any job with the same fields
-                return new ValidateResult();
+                return new ValidateResult(true);
             }
             catch (Exception ex)
             {

@@ -168,7 +168,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// <summary>
         /// Default constructor.
         /// </summary>
-        public JobMergeExporter() : this(new JobMergeExportService())
+        public JobMergeExporter()
+            : this(new JobMergeExportService())
         {
         }
 
