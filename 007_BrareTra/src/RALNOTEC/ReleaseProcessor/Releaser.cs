@@ -97,8 +97,13 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         /// </summary>
         /// <param name="serverName">The name or IP address of the server this Releaser reads jobs from for processing.</param>
         public Releaser(string serverName) 
-            : this(serverName, new Secure.ReleaseService(), new QueueService(), new WebApiServiceFactory(), null)
         {
+            // Initialize everything.
+            this._serverName = serverName;
+            this._releaseService = new Secure.ReleaseService();
+            this._queueService = new QueueService(serverName);
+            this._log = LogManager.GetCurrentClassLogger();
+            _setupReleaserBeforeStart();
         }
 
         /// <summary>
@@ -139,9 +144,11 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             // this point without having read it.
             TaskRunSchedule = ConfigurationManager.AppSettings["TaskRunScheduleInMillisec"];
 
-            //Jobs left printing when the service last stopped are pending again; loads any pending jobs from the database.
+            //Jobs left printing when the service last stopped are pending again.
             this._releaseService.ResetReleaseJobStatus(this._serverName);
-            this._jobsToAssign = this._releaseService.GetReleaseJobsForServer(this._serverName, true);
+
+            //Loads any pending jobs from the database.
+            this._jobsToAssign = this._queueService.GetNewJobs();
             
             this._tasks = new ConcurrentDictionary<Int64, Task>();
             this._errorsPerJob = new ConcurrentDictionary<Int64, int>(); 
@@ -307,7 +314,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         /// the printer it is released to, with the engine for its kind of data, and records
         /// the outcome (the spool job id when printed).
         /// </summary>
-        /// <returns>An empty string, or the error that failed the job.</returns>
+        /// <param name="toRender">The job to be processed.</param>
+        /// <returns>If error occurs, returns the error message otherwise an empty string if success.</returns>
         private async Task<string> processJobAsync(ReleaseJob toRender, ApiServer hostServer)
         {
             await Task.Yield();
@@ -338,6 +346,10 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             }
         }
 
+        /// <summary>
+        /// Method that checks to see if any tasks are completed.
+        /// </summary>
+        /// <param name="completedTask">The task that is complete.</param>
         private void handleCompletedTasks(Task<Task> completedTask)
         {
             // completedTask comes from WhenAny, so it has already finished and reading Result does

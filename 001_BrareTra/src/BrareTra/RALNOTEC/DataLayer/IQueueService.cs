@@ -146,6 +146,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<ApiServer> GetQueueServers();
 
         /// <summary>
+        /// The release jobs waiting for the queue server this service was made for.
+        /// </summary>
+        List<ReleaseJob> GetNewJobs();
+
+        /// <summary>
         /// The queue's oldest sync task with the status; with includeProcessed false, only one the
         /// secure job clean-up has not flagged yet.
         /// </summary>

@@ -29,6 +29,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             return queues;
         }
 
+        /// <summary>The release jobs waiting (Pending) for this service's queue server, oldest first;
+        /// none for a service that names no server.</summary>
+        public List<ReleaseJob> GetNewJobs()
+        {
+            return _unitOfWorkFactory.Read(_repositoryFactory, (IReleaseJobRepository r) => r.ListPendingForServer(_serverName));
+        }
+
         public Queue GetUserReleaseQueue(int queueId)
         {
             return GetUserQueues().FirstOrDefault(q => q.QueueId == queueId);

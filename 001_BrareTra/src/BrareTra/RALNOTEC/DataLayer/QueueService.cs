@@ -23,6 +23,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
         }
 
+        /// <summary>
+        /// A queue service for the release service of the named queue server (its host).
+        /// </summary>
+        public QueueService(string serverName)
+            : this()
+        {
+            _serverName = serverName;
+        }
+
+        private readonly string _serverName;
+
         private T Read<T>(Func<IQueueRepository, T> read)
         {
             return _unitOfWorkFactory.Read(_repositoryFactory, read);
