@@ -86,6 +86,31 @@ namespace BrareTra.RALNOTEC.Models
         protected internal byte[] JobDetailsStorage { get; set; }
 
         /// <summary>
+        /// The release job's id under the name the releaser tracks its task by.
+        /// </summary>
+        internal int Id => ReleaseJobId;
+        /// <summary>
+        /// The server picked to release the job (in memory, while the releaser holds it).
+        /// </summary>
+        internal int? ReleaseServerId { get; set; }
+        /// <summary>
+        /// Time since the releaser took the job up, and time spent releasing it.
+        /// </summary>
+        internal System.Diagnostics.Stopwatch JobTimer { get; } = new System.Diagnostics.Stopwatch();
+        internal System.Diagnostics.Stopwatch ReleaseJobTimer { get; } = new System.Diagnostics.Stopwatch();
+        /// <summary>
+        /// The timings of each part of the job sent for release, by part id.
+        /// </summary>
+        internal System.Collections.Generic.Dictionary<long, ReleaseJobTimes> JobProcessingTimingMap { get; } = new System.Collections.Generic.Dictionary<long, ReleaseJobTimes>();
+        /// <summary>
+        /// The timings of one part of a job sent for release.
+        /// </summary>
+        internal class ReleaseJobTimes
+        {
+            public long jobPartID;
+        }
+
+        /// <summary>
         /// Parameterless constructor is required by XmlSerializer; all properties start at their
         /// type defaults.
         /// </summary>

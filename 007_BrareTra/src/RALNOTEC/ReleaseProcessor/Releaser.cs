@@ -191,13 +191,28 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                         //Loop through the jobs to send to the processing servers.
                         for (int i = 0; i < this._jobsToAssign.Count; i++)
                         {
+                            ReleaseJob job = this._jobsToAssign[i];
+                            
+                            //The jobs could theoretically time out while getting a hostServer.
+                            job.JobTimer.Start();
+                            ReleaseJob.ReleaseJobTimes timer = new ReleaseJob.ReleaseJobTimes();
+                            // _jobPartCounter is static and only this loop increments it, so part
+                            // ids are unique across every Releaser in the process. The value is
+                            // recorded before the increment, so the first job gets part 0.
+                            timer.jobPartID = _jobPartCounter;
+                            job.JobProcessingTimingMap.Add(_jobPartCounter, timer);
+                            _jobPartCounter++;
+                            
                             //Get the first server that is available to process a print job as the hostServer.
                             ApiServer hostServer = serverCollection.FirstOrDefault(x => shouldServerProcess(ref x));
 
                             if (hostServer != null)
                             {
+                                updateServerInMemory(hostServer);
+
                                 //Update the job's status before we start processing it.
                                 this._jobsToAssign[i].ReleaseStatus = FenvoVoJobStatus.Printing;
+                                this._jobsToAssign[i].ReleaseServerId = hostServer.ServerID;
                                 this._releaseService.UpdateReleaseJobStatus(this._jobsToAssign[i].ReleaseJobId, FenvoVoJobStatus.Printing);
                                 
                                 // The returned task is tracked by job Id and is not awaited here.
@@ -206,8 +221,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                                 Task task = this.processJobAsync(this._jobsToAssign[i], hostServer);
                                 
                                 //Add the task to a thread-safe collection.
-                                this._tasks.TryAdd(_jobsToAssign[i].ReleaseJobId, task);
-                                _errorsPerJob.TryAdd(_jobsToAssign[i].ReleaseJobId, 0);
+                                this._tasks.TryAdd(_jobsToAssign[i].Id, task);
+                                _errorsPerJob.TryAdd(_jobsToAssign[i].Id, 0);
                             }
                             else
                             {
@@ -219,6 +234,10 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                                 //no server is available to talk to, so bail
                                 break;
                             }
+
+                            // This also runs for the job that had no server, but the break above
+                            // skips it for that job.
+                            job.ReleaseJobTimer.Start();
                         }
 
                         //Remove all ReleaseJobs in memory if they were started. Don't want complete jobs hanging around.
@@ -308,6 +327,22 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         {
             //don't use server stats, so the server is always available to process a job.
             return true;
+        }
+        /// <summary>
+        /// Method to update in-memory representation of the ApiServer's properties since the Job Service
+        /// won't ask the API servers for their latest properties for awhile.
+        /// </summary>
+        /// <param name="a">An ApiServer object to update.</param>
+        private void updateServerInMemory(ApiServer a)
+        {
+            // The cached load is bumped by 20% per assigned job, so the snapshot reflects the new
+            // work until servers are queried again. For example, 50% becomes 60% and then 72%.
+            a.CurrentActiveJobs++;
+            // ProcessorLoad must be a number, optionally ending in %, in the current culture's
+            // format, or Convert.ToSingle throws.
+            float currentCPU = Convert.ToSingle(a.ProcessorLoad.TrimEnd('%'));
+            currentCPU = currentCPU + (float)(currentCPU * 0.2);
+            a.ProcessorLoad = currentCPU.ToString() + "%";            
         }
         /// <summary>
         /// Prints a release job's data, held by this server under the queue it was submitted to, to

@@ -20,11 +20,20 @@ namespace BrareTra.RALNOTEC.Models
         [NotMapped]
         public int Id => ApiServerId;
         [NotMapped]
+        internal int ServerID => ApiServerId;
+        [NotMapped]
         public string Name => Host;
         [NotMapped]
         public string UserName => NetworkUserName ?? string.Empty;
         [NotMapped]
         public string ApiKey1 => ServerIdentifier == Guid.Empty ? null : ServerIdentifier.ToString();
+
+        /// <summary>
+        /// The jobs the releaser has given the server since it last read it, and its processor load
+        /// as the releaser reckons it (no server reports its load here, so it starts at 0%).
+        /// </summary>
+        internal int CurrentActiveJobs { get; set; }
+        internal string ProcessorLoad { get; set; } = "0%";
 
         /// <summary>
         /// Whether the server reaches its database (Running once it was read from there).
