@@ -90,6 +90,10 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         internal int Id => ReleaseJobId;
         /// <summary>
+        /// The job's document name, under the name the releaser logs it by.
+        /// </summary>
+        internal string JobName => DocumentName;
+        /// <summary>
         /// The server picked to release the job (in memory, while the releaser holds it).
         /// </summary>
         internal int? ReleaseServerId { get; set; }

@@ -355,9 +355,11 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         {
             await Task.Yield();
             this._log.Info("Releasing job with id=" + toRender.ReleaseJobId);
-            this._log.Info(toRender.DocumentName + ": Release task created.");
+            this._log.Info(toRender.JobName + ": Release task created.");
+
             try
             {
+                string strErrorMessage = "";
                 uint spoolJobId;
                 IJobRelease jobRelease = this.CreateJobRelease(toRender.DataType);
                 // The job's data is in this server's payload folder, named as ApiServer.PathToJob names it.
@@ -365,9 +367,9 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                 if (jobRelease.Release(toRender.ReleaseToPrintSpoolName, toRender.DocumentName, pathToData, toRender.JobDetails ?? new JobSubmission(), out spoolJobId))
                 {
                     this._releaseService.UpdateReleaseJobStatus(toRender.ReleaseJobId, FenvoVoJobStatus.Complete, (int)spoolJobId);
-                    return "";
+                    return strErrorMessage;
                 }
-                string strErrorMessage = "Error occurred releasing job with id=" + toRender.ReleaseJobId + " to " + toRender.ReleaseToPrintSpoolName;
+                strErrorMessage = "Error occurred releasing job with id=" + toRender.ReleaseJobId + " to " + toRender.ReleaseToPrintSpoolName;
                 this.LogExceptionNoStackTrace(strErrorMessage);
                 this._releaseService.UpdateReleaseJobStatus(toRender.ReleaseJobId, FenvoVoJobStatus.QueueFailed);
                 return strErrorMessage;
