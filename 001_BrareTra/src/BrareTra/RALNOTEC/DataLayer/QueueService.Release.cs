@@ -33,6 +33,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// none for a service that names no server.</summary>
         public List<ReleaseJob> GetNewJobs()
         {
+            if (_serverName == null)
+                return new List<ReleaseJob>();
             return _unitOfWorkFactory.Read(_repositoryFactory, (IReleaseJobRepository r) => r.ListPendingForServer(_serverName));
         }
 
