@@ -97,8 +97,13 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         /// </summary>
         /// <param name="serverName">The name or IP address of the server this Releaser reads jobs from for processing.</param>
         public Releaser(string serverName) 
-            : this(serverName, new Secure.ReleaseService(), new QueueService(), new WebApiServiceFactory(), null)
         {
+            // Initialize everything.
+            this._serverName = serverName;
+            this._releaseService = new Secure.ReleaseService();
+            this._queueService = new QueueService(serverName);
+            this._log = LogManager.GetCurrentClassLogger();
+            _setupReleaserBeforeStart();
         }
 
         /// <summary>
@@ -139,9 +144,11 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             // this point without having read it.
             TaskRunSchedule = ConfigurationManager.AppSettings["TaskRunScheduleInMillisec"];
 
-            //Jobs left printing when the service last stopped are pending again; loads any pending jobs from the database.
+            //Jobs left printing when the service last stopped are pending again.
             this._releaseService.ResetReleaseJobStatus(this._serverName);
-            this._jobsToAssign = this._releaseService.GetReleaseJobsForServer(this._serverName, true);
+
+            //Loads any pending jobs from the database.
+            this._jobsToAssign = this._queueService.GetNewJobs();
             
             this._tasks = new ConcurrentDictionary<Int64, Task>();
             this._errorsPerJob = new ConcurrentDictionary<Int64, int>(); 
@@ -184,13 +191,28 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                         //Loop through the jobs to send to the processing servers.
                         for (int i = 0; i < this._jobsToAssign.Count; i++)
                         {
+                            ReleaseJob job = this._jobsToAssign[i];
+                            
+                            //The jobs could theoretically time out while getting a hostServer.
+                            job.JobTimer.Start();
+                            ReleaseJob.ReleaseJobTimes timer = new ReleaseJob.ReleaseJobTimes();
+                            // _jobPartCounter is static and only this loop increments it, so part
+                            // ids are unique across every Releaser in the process. The value is
+                            // recorded before the increment, so the first job gets part 0.
+                            timer.jobPartID = _jobPartCounter;
+                            job.JobProcessingTimingMap.Add(_jobPartCounter, timer);
+                            _jobPartCounter++;
+                            
                             //Get the first server that is available to process a print job as the hostServer.
                             ApiServer hostServer = serverCollection.FirstOrDefault(x => shouldServerProcess(ref x));
 
                             if (hostServer != null)
                             {
+                                updateServerInMemory(hostServer);
+
                                 //Update the job's status before we start processing it.
                                 this._jobsToAssign[i].ReleaseStatus = FenvoVoJobStatus.Printing;
+                                this._jobsToAssign[i].ReleaseServerId = hostServer.ServerID;
                                 this._releaseService.UpdateReleaseJobStatus(this._jobsToAssign[i].ReleaseJobId, FenvoVoJobStatus.Printing);
                                 
                                 // The returned task is tracked by job Id and is not awaited here.
@@ -199,8 +221,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                                 Task task = this.processJobAsync(this._jobsToAssign[i], hostServer);
                                 
                                 //Add the task to a thread-safe collection.
-                                this._tasks.TryAdd(_jobsToAssign[i].ReleaseJobId, task);
-                                _errorsPerJob.TryAdd(_jobsToAssign[i].ReleaseJobId, 0);
+                                this._tasks.TryAdd(_jobsToAssign[i].Id, task);
+                                _errorsPerJob.TryAdd(_jobsToAssign[i].Id, 0);
                             }
                             else
                             {
@@ -212,6 +234,10 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                                 //no server is available to talk to, so bail
                                 break;
                             }
+
+                            // This also runs for the job that had no server, but the break above
+                            // skips it for that job.
+                            job.ReleaseJobTimer.Start();
                         }
 
                         //Remove all ReleaseJobs in memory if they were started. Don't want complete jobs hanging around.
@@ -303,18 +329,37 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             return true;
         }
         /// <summary>
+        /// Method to update in-memory representation of the ApiServer's properties since the Job Service
+        /// won't ask the API servers for their latest properties for awhile.
+        /// </summary>
+        /// <param name="a">An ApiServer object to update.</param>
+        private void updateServerInMemory(ApiServer a)
+        {
+            // The cached load is bumped by 20% per assigned job, so the snapshot reflects the new
+            // work until servers are queried again. For example, 50% becomes 60% and then 72%.
+            a.CurrentActiveJobs++;
+            // ProcessorLoad must be a number, optionally ending in %, in the current culture's
+            // format, or Convert.ToSingle throws.
+            float currentCPU = Convert.ToSingle(a.ProcessorLoad.TrimEnd('%'));
+            currentCPU = currentCPU + (float)(currentCPU * 0.2);
+            a.ProcessorLoad = currentCPU.ToString() + "%";            
+        }
+        /// <summary>
         /// Prints a release job's data, held by this server under the queue it was submitted to, to
         /// the printer it is released to, with the engine for its kind of data, and records
         /// the outcome (the spool job id when printed).
         /// </summary>
-        /// <returns>An empty string, or the error that failed the job.</returns>
+        /// <param name="toRender">The job to be processed.</param>
+        /// <returns>If error occurs, returns the error message otherwise an empty string if success.</returns>
         private async Task<string> processJobAsync(ReleaseJob toRender, ApiServer hostServer)
         {
             await Task.Yield();
             this._log.Info("Releasing job with id=" + toRender.ReleaseJobId);
-            this._log.Info(toRender.DocumentName + ": Release task created.");
+            this._log.Info(toRender.JobName + ": Release task created.");
+
             try
             {
+                string strErrorMessage = "";
                 uint spoolJobId;
                 IJobRelease jobRelease = this.CreateJobRelease(toRender.DataType);
                 // The job's data is in this server's payload folder, named as ApiServer.PathToJob names it.
@@ -322,9 +367,9 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                 if (jobRelease.Release(toRender.ReleaseToPrintSpoolName, toRender.DocumentName, pathToData, toRender.JobDetails ?? new JobSubmission(), out spoolJobId))
                 {
                     this._releaseService.UpdateReleaseJobStatus(toRender.ReleaseJobId, FenvoVoJobStatus.Complete, (int)spoolJobId);
-                    return "";
+                    return strErrorMessage;
                 }
-                string strErrorMessage = "Error occurred releasing job with id=" + toRender.ReleaseJobId + " to " + toRender.ReleaseToPrintSpoolName;
+                strErrorMessage = "Error occurred releasing job with id=" + toRender.ReleaseJobId + " to " + toRender.ReleaseToPrintSpoolName;
                 this.LogExceptionNoStackTrace(strErrorMessage);
                 this._releaseService.UpdateReleaseJobStatus(toRender.ReleaseJobId, FenvoVoJobStatus.QueueFailed);
                 return strErrorMessage;
@@ -338,6 +383,10 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             }
         }
 
+        /// <summary>
+        /// Method that checks to see if any tasks are completed.
+        /// </summary>
+        /// <param name="completedTask">The task that is complete.</param>
         private void handleCompletedTasks(Task<Task> completedTask)
         {
             // completedTask comes from WhenAny, so it has already finished and reading Result does
