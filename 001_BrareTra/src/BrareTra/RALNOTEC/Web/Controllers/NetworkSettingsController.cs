@@ -1,12 +1,17 @@
 using System;
+using System.IO.Compression;
 using System.Linq;
+using System.Security.Authentication;
 using System.Web;
 using System.Web.Mvc;
 using System.Collections.Specialized;
 using System.Globalization;
 using NLog;
+using BrareTra.RALNOTEC.Authentication;
+using BrareTra.RALNOTEC.CopyAudit;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.UserImportExport;
 using BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings;
 using BrareTra.Web.Infrastructure;
 
@@ -105,6 +110,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { result.Success, Errors = result.Errors.Select(e => e.Message) });
         }
 
+        /// <summary>
+        /// This action has no ValidateAntiForgeryToken, unlike the other POST actions. It only
+        /// echoes the trimmed input and saves nothing.
+        /// </summary>
         [HttpPost,AjaxOnly]
         public ActionResult TestCardFormat(string cardData) {
             JsonResult result = new JsonResult();
@@ -129,6 +138,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private NetworkSettingsViewModel GetViewModel()
         {
             return new NetworkSettingsMapper().MapToModel(_settingsService.GetNetworkSettings());
+        }
+
+        private ValidateResult ValidateSettings(AuthenticatedUser user)
+        {
+            ValidateResult result = new ValidateResult();
+
+            return result;
         }
 
         private ValidateResult ValidateModel(NetworkSettings model)

@@ -1,10 +1,12 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.RemotePrintIntegration.Requests;
 using BrareTra.RALNOTEC.Web.ViewModels.User;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web.Mvc;
 
 
@@ -15,20 +17,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     {
         private static NLog.Logger _logger = NLog.LogManager.GetCurrentClassLogger();
 
-        IUserService _userService;
-
-        ISettingsRetrieveService _settingsService;
-
-        IGroupService _groupService;
-
         ISecurityProfileService _securityProfileService;
 
-        public UserController(IUserService userService, ISettingsRetrieveService settingsService, IGroupService groupService, ISecurityProfileService securityProfileService)
+        IUserService _userService;
+        IQueueService _queueService;
+        IGroupService _groupService;
+
+        ISettingsRetrieveService _settingsService;
+        IUserProfileService _userProfileService;
+
+        public UserController(IUserService userService, IUserProfileService userProfileService, ISecurityProfileService securityProfileService, ISettingsRetrieveService settingsService, IQueueService queueService, IGroupService groupService)
         {
             _userService = userService;
-            _settingsService = settingsService;
-            _groupService = groupService;
+            _userProfileService = userProfileService;
             _securityProfileService = securityProfileService;
+            _settingsService = settingsService;
+            _queueService = queueService;
+            _groupService = groupService;
         }
 
         #region Create Action Methods
@@ -477,8 +482,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult UserSelect(string search)
         {
-            // Returns at most ten active matches without a total count; this is a partial match,
-            // not an exact one.
+            // Returns at most ten active matches without a total count; this is a prefix/partial
+            // match, not an exact one.
             int totalCount;
             var users = _userService.Search(new UserSearchCriteria(search ?? "") { ActiveOption = UserActiveSearchOption.ActiveOnly }, new PagingInfo { PageSize = 10 }, out totalCount);
 
