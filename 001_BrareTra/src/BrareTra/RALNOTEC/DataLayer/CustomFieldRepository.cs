@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Util;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -25,77 +26,148 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool IsCustomFieldLinkedToJobs(int fieldId)
         {
-            return DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE FieldId = @fieldId", new SQLiteParameter("@fieldId", fieldId)).Single() > 0;
+            #region Implementation
+
+            var isLinked = DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE FieldId = @fieldId", new SQLiteParameter("@fieldId", fieldId)).Single() > 0;
+
+            return isLinked;
+
+            #endregion
         }
 
+        /// <summary>
+        /// True when a job carries the value (table JobCustomValue).
+        /// </summary>
         public bool IsCustomFieldValueLinkedToJobs(int valueId)
         {
-            return DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE ValueId = @valueId", new SQLiteParameter("@valueId", valueId)).Single() > 0;
+            #region Implementation
+
+            var isLinked = DbContext.Database.SqlQuery<int>("SELECT COUNT(*) FROM JobCustomValue WHERE ValueId = @valueId", new SQLiteParameter("@valueId", valueId)).Single() > 0;
+
+            return isLinked;
+
+            #endregion
         }
 
         public int CountFields()
         {
-            return DbContext.CustomFields.Count();
+            #region Implementation
+
+            var count = DbContext.CustomFields.Count();
+
+            return count;
+
+            #endregion
         }
 
         /// <summary>
-        /// parentValueId 0 counts the field's first-level values.
+        /// parentValueId 0 counts the field's first-level values; parentValueId defaults to 0 when not
+        /// given.
         /// </summary>
         public int CountFieldValues(int fieldId, int parentValueId = 0, bool activeOnly = false)
         {
-            return DbContext.CustomFieldValues.Count(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && (!activeOnly || v.IsActive));
+            #region Implementation
+
+            var count = DbContext.CustomFieldValues.Count(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && (!activeOnly || v.IsActive));
+
+            return count;
+
+            #endregion
         }
 
         public void Create(CustomField toCreate)
         {
+            #region Implementation
+
             DbContext.CustomFields.Add(toCreate);
+
+            #endregion
         }
 
         public void CreateValue(CustomFieldValue toCreate)
         {
+            #region Implementation
+
             // The cost modifier is stored with the value; a value without one stores none (zero).
             if (toCreate.Modifier == null)
                 toCreate.Modifier = new CostModifier();
             DbContext.CustomFieldValues.Add(toCreate);
+
+            #endregion
         }
 
-        /// <summary>
-        /// The field goes with its values.
-        /// </summary>
         public void Delete(int fieldId)
         {
+            #region Implementation
+
+            // The field goes with its values.
             DbContext.CustomFieldValues.RemoveRange(DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId));
             CustomField field = DbContext.CustomFields.Find(fieldId);
             if (field != null)
                 DbContext.CustomFields.Remove(field);
+
+            #endregion
         }
 
-        /// <summary>
-        /// The value goes with its child values.
-        /// </summary>
         public void DeleteValue(int valueId)
         {
+            #region Implementation
+
+            // The value goes with its child values.
             DbContext.CustomFieldValues.RemoveRange(DbContext.CustomFieldValues.Where(v => v.ValueId == valueId || v.ParentValueId == valueId));
+
+            #endregion
         }
 
         public CustomField GetFieldByCaption(string caption)
         {
-            return DbContext.CustomFields.FirstOrDefault(f => f.Caption == caption);
+            #region Implementation
+
+            CustomField tReturn = DbContext.CustomFields.FirstOrDefault(f => f.Caption == caption);
+
+            return tReturn;
+
+            #endregion
         }
 
         public CustomField GetFieldById(int fieldId)
         {
-            return DbContext.CustomFields.Find(fieldId);
+            #region Implementation
+
+            CustomField tReturn = DbContext.CustomFields.Find(fieldId);
+
+            return tReturn;
+
+            #endregion
         }
 
+        /// <summary>
+        /// Null for a code that the field does not hold under the parent value, so callers that treat
+        /// null as "code not found" will see it as unused.
+        /// </summary>
         public CustomFieldValue GetFieldValueByCode(int fieldId, int parentValueId, string code, bool allowInactive = true)
         {
-            return DbContext.CustomFieldValues.FirstOrDefault(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && v.Code == code && (allowInactive || v.IsActive));
+            #region Implementation
+
+            CustomFieldValue tReturn = DbContext.CustomFieldValues.FirstOrDefault(v => v.FieldId == fieldId && v.ParentValueId == parentValueId && v.Code == code && (allowInactive || v.IsActive));
+
+            return tReturn;
+
+            #endregion
         }
 
+        /// <summary>
+        /// Null for an inactive value unless inactive values are allowed.
+        /// </summary>
         public CustomFieldValue GetFieldValueById(int valueId, bool allowInactive = true)
         {
-            return DbContext.CustomFieldValues.FirstOrDefault(v => v.ValueId == valueId && (allowInactive || v.IsActive));
+            #region Implementation
+
+            CustomFieldValue tReturn = DbContext.CustomFieldValues.FirstOrDefault(v => v.ValueId == valueId && (allowInactive || v.IsActive));
+
+            return tReturn;
+
+            #endregion
         }
 
         /// <summary>
@@ -103,45 +175,80 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<CustomField> ListAll(List<PACustomFieldType> includeTypes = null, List<PACustomFieldType> excludeTypes = null)
         {
+            #region Implementation
+
             IQueryable<CustomField> fields = DbContext.CustomFields;
             if (includeTypes != null)
                 fields = fields.Where(f => includeTypes.Contains(f.FieldType));
             if (excludeTypes != null)
                 fields = fields.Where(f => !excludeTypes.Contains(f.FieldType));
-            return fields.OrderBy(f => f.ListPosition).ThenBy(f => f.Caption).ToList();
+            List<CustomField> toReturn = fields.OrderBy(f => f.ListPosition).ThenBy(f => f.Caption).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
         public List<CustomFieldValue> ListAllChildValues(int parentValueId)
         {
-            return DbContext.CustomFieldValues.Where(v => v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
+            #region Implementation
+
+            List<CustomFieldValue> toReturn = DbContext.CustomFieldValues.Where(v => v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
         public List<CustomFieldValue> ListAllFieldValues(int fieldId)
         {
-            return DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId).OrderBy(v => v.Code).ToList();
+            #region Implementation
+
+            List<CustomFieldValue> toReturn = DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId).OrderBy(v => v.Code).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
         public List<CustomFieldValue> ListAllFieldValues(int fieldId, int parentValueId)
         {
-            return DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId && v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
+            #region Implementation
+
+            List<CustomFieldValue> toReturn = DbContext.CustomFieldValues.Where(v => v.FieldId == fieldId && v.ParentValueId == parentValueId).OrderBy(v => v.Code).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
         /// <summary>
-        /// The values that jobs printed since the date carry (table JobCustomValue).
+        /// companyId defaults to 1 when a caller leaves it out; the result is the values that jobs
+        /// printed since the date carry (table JobCustomValue).
         /// </summary>
         public List<CustomFieldValue> ListFieldValuesForJobExport(DateTime jobPrintedSince, int companyId = 1)
         {
+            #region Implementation
+
             List<int> valueIds = DbContext.Database.SqlQuery<int>(
                 "SELECT DISTINCT v.ValueId FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DatePrinted >= @since AND j.CompanyId = @companyId",
                 new SQLiteParameter("@since", jobPrintedSince), new SQLiteParameter("@companyId", companyId)).ToList();
-            return DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
+            List<CustomFieldValue> toReturn = DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
+
+            return toReturn;
+            
+            #endregion
         }
 
+        /// <summary>
+        /// totalCount is the count of all the values found; the list is the page of them, each with its
+        /// field, its parent value and whether it has child values.
+        /// </summary>
         public List<CustomFieldValueListItem> ListFieldValueItemsForSearch(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount, bool restrictToParentValueId = true, bool autoContains = false)
         {
-            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, restrictToParentValueId, autoContains);
-            totalCount = values.Count();
+            #region Implementation
 
+            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, restrictToParentValueId, autoContains);
             var items = from v in values
                         join f in DbContext.CustomFields on v.FieldId equals f.FieldId
                         join p in DbContext.CustomFieldValues on v.ParentValueId equals p.ValueId into parents
@@ -161,54 +268,100 @@ namespace BrareTra.RALNOTEC.DataLayer
                             IsParent = DbContext.CustomFieldValues.Any(c => c.ParentValueId == v.ValueId),
                             LinkFieldId = f.LinkChildId
                         };
-            return Page(items.OrderBy(i => i.Code), pageInfo).ToList();
+            List<CustomFieldValueListItem> toReturn = Page(items.OrderBy(i => i.Code), pageInfo).ToList();
+            totalCount = values.Count();
+
+            return toReturn;
+
+            #endregion
         }
 
+        /// <summary>
+        /// Like the item search, this returns the page of the values found with the total count of them,
+        /// for the criteria and paging.
+        /// </summary>
         public List<CustomFieldValue> ListFieldValuesForSearch(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
+            #region Implementation
+
             IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, true, false);
+            List<CustomFieldValue> toReturn = Page(values.OrderBy(v => v.Code), pageInfo).ToList();
             totalCount = values.Count();
-            return Page(values.OrderBy(v => v.Code), pageInfo).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
+        /// <summary>
+        /// The stored values of the list's value ids.
+        /// </summary>
         public List<CustomFieldValue> ListFieldValuesLastUsed(List<LastUsedFieldValue> fromList)
         {
+            #region Implementation
+
             List<int> valueIds = fromList.Select(l => l.ValueId).ToList();
-            return DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
+            List<CustomFieldValue> toReturn = DbContext.CustomFieldValues.Where(v => valueIds.Contains(v.ValueId)).ToList();
+
+            return toReturn;
+
+            #endregion
         }
 
         public void Update(CustomField toUpdate)
         {
+            #region Implementation
+
             CustomField stored = DbContext.CustomFields.Find(toUpdate.FieldId);
             if (stored != null && !ReferenceEquals(stored, toUpdate))
                 DbContext.Entry(stored).CurrentValues.SetValues(toUpdate);
+
+            #endregion
         }
 
         public void UpdateFieldValue(CustomFieldValue toUpdate)
         {
+            #region Implementation
+
             CustomFieldValue stored = DbContext.CustomFieldValues.Find(toUpdate.ValueId);
             if (stored != null && !ReferenceEquals(stored, toUpdate))
             {
                 DbContext.Entry(stored).CurrentValues.SetValues(toUpdate);
                 stored.Modifier = toUpdate.Modifier ?? new CostModifier();
             }
+
+            #endregion
         }
 
+        /// <summary>
+        /// Stores the value's remaining budget.
+        /// </summary>
         public void UpdateFieldValueBudget(int valueId, decimal budgetRemaining)
         {
+            #region Implementation
+
             CustomFieldValue stored = DbContext.CustomFieldValues.Find(valueId);
             if (stored != null)
                 stored.BudgetRemaining = budgetRemaining;
+
+            #endregion
         }
 
+        /// <summary>
+        /// Sets the active state of each of the field's values; updatedBy is recorded with each.
+        /// </summary>
         public void UpdateFieldValuesActiveState(int forFieldId, bool active, string updatedBy)
         {
+            #region Implementation
+
             foreach (CustomFieldValue value in DbContext.CustomFieldValues.Where(v => v.FieldId == forFieldId))
             {
                 value.IsActive = active;
                 value.UserModified = updatedBy;
                 value.DateModified = DateTime.Now;
             }
+
+            #endregion
         }
 
         /// <summary>
@@ -216,6 +369,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy)
         {
+            #region Implementation
+
             foreach (CustomFieldValue child in DbContext.CustomFieldValues.Where(v => v.ParentValueId == parentValue.ValueId))
             {
                 child.UseBudget = parentValue.UseBudget;
@@ -223,6 +378,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 child.UserModified = updatedBy;
                 child.DateModified = DateTime.Now;
             }
+
+            #endregion
         }
 
         /// <summary>
@@ -230,8 +387,18 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public bool MergeCodeExists(CustomField toCheck)
         {
-            return DbContext.CustomFields.Any(f => f.MergeCode == toCheck.MergeCode && f.FieldId != toCheck.FieldId);
+            #region Implementation
+
+            var exists = DbContext.CustomFields.Any(f => f.MergeCode == toCheck.MergeCode && f.FieldId != toCheck.FieldId);
+
+            return exists;
+
+            #endregion
         }
+
+        #endregion
+
+        #region IEntity Members
 
         /// <summary>
         /// Values of the criteria's field whose code or description holds the search text, in any
@@ -240,6 +407,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         private IQueryable<CustomFieldValue> FilterValues(System.Data.Entity.DbSet<CustomFieldValue> values, CustomFieldValueSearchCriteria criteria, bool restrictToParentValueId, bool autoContains)
         {
+            #region Implementation
+
             IQueryable<CustomFieldValue> filtered = values.Where(v => v.FieldId == criteria.FieldId);
             if (restrictToParentValueId)
                 filtered = filtered.Where(v => v.ParentValueId == criteria.ParentValueId);
@@ -251,6 +420,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     : filtered.Where(v => v.Code.ToLower().StartsWith(searchFor) || v.Description.ToLower().StartsWith(searchFor));
             }
             return filtered;
+
+            #endregion
         }
 
         private static IQueryable<T> Page<T>(IQueryable<T> items, PagingInfo pageInfo)
@@ -258,14 +429,30 @@ namespace BrareTra.RALNOTEC.DataLayer
             return pageInfo == null || pageInfo.PageSize <= 0 ? items : items.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize);
         }
 
+        /// <summary>
+        /// True when a field has the id.
+        /// </summary>
         public bool FieldExists(int fieldId)
         {
+            #region Implementation
+
             return DbContext.CustomFields.Any(f => f.FieldId == fieldId);
+
+            #endregion
         }
 
+        /// <summary>
+        /// True when the field holds the value.
+        /// </summary>
         public bool ValueExists(int fieldId, int valueId)
         {
-            return DbContext.CustomFieldValues.Any(v => v.FieldId == fieldId && v.ValueId == valueId);
+            #region Implementation
+
+            bool exists = DbContext.CustomFieldValues.Any(v => v.FieldId == fieldId && v.ValueId == valueId);
+
+            return exists;
+
+            #endregion
         }
 
         #endregion
