@@ -53,6 +53,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListAll(includeTypes, excludeTypes));
         }
 
+        public CustomField GetCustomFieldById(int id)
+        {
+            return GetField(id);
+        }
+
+        public bool FieldHasChildren(CustomField field)
+        {
+            return field.LinkChildId != 0 || Read(r => r.ListAllFieldValues(field.FieldId)).Any(v => v.ParentValueId != 0);
+        }
+
         public List<JobColumn> GetAvailableCustomFieldColumns(bool includeLinked)
         {
             return GetAllFields(null, includeLinked ? null : new List<PACustomFieldType> { PACustomFieldType.Linked })
@@ -140,6 +150,17 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.GetFieldValueByCode(fieldId, parentValueId, code, allowInactive));
         }
 
+        public CustomFieldValue GetCustomFieldValueById(int valueId)
+        {
+            return GetFieldValue(valueId);
+        }
+
+        public List<CustomFieldValueListItem> GetValuesAsSelectListItems(int fieldId, int parentValueId, string searchFor, int pageSize)
+        {
+            int totalCount;
+            return SearchFieldValueItems(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchFor }, new PagingInfo { PageSize = pageSize }, out totalCount, true, true);
+        }
+
         public List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId)
         {
             return Read(r => r.ListAllFieldValues(fieldId, parentValueId));
@@ -204,6 +225,20 @@ namespace BrareTra.RALNOTEC.DataLayer
                 Write(r => r.UpdateFieldValue(toUpdate));
             }
             return result;
+        }
+
+        public ValidateResult ValidateUpdateExistingFieldValueActiveStatus(CustomFieldValue value, bool active)
+        {
+            CustomFieldValue changed = value.Clone();
+            changed.IsActive = active;
+            return ValidateFieldValue(changed);
+        }
+
+        public void UpdateFieldValueActiveStatus(CustomFieldValue value, bool active)
+        {
+            value.IsActive = active;
+            value.DateModified = DateTime.Now;
+            Write(r => r.UpdateFieldValue(value));
         }
 
         public ValidateResult UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy)

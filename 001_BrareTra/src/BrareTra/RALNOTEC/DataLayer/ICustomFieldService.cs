@@ -151,6 +151,29 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 
         /// <summary>
+        /// The field or value of the id, as GetField and GetFieldValue (null when none has it).
+        /// </summary>
+        CustomField GetCustomFieldById(int id);
+        CustomFieldValue GetCustomFieldValueById(int valueId);
+
+        /// <summary>
+        /// A page (pageSize) of the field's values under the parent value whose code or description holds
+        /// searchFor (all of them when it is null), for a select list.
+        /// </summary>
+        List<CustomFieldValueListItem> GetValuesAsSelectListItems(int fieldId, int parentValueId, string searchFor, int pageSize);
+
+        /// <summary>
+        /// True when the field's values lead to others: second-level values, or a linked field's.
+        /// </summary>
+        bool FieldHasChildren(CustomField field);
+
+        /// <summary>
+        /// Checks the value with the active state given; the update sets the state and stores the value.
+        /// </summary>
+        ValidateResult ValidateUpdateExistingFieldValueActiveStatus(CustomFieldValue value, bool active);
+        void UpdateFieldValueActiveStatus(CustomFieldValue value, bool active);
+
+        /// <summary>
         /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
         /// </summary>
         ValidateResult CreateField(CustomField toCreate);

@@ -139,6 +139,10 @@ namespace BrareTra.RALNOTEC.Models
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public string Name => _Caption;
 
+        /// <summary>The field's id (FieldId), as the custom field screens name it.</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public int Id => FieldId;
+
         /// <summary>The field's type as a number (CompleteCustomField.SourceField).</summary>
         public int FieldDataTypeId => (int)FieldType;
 

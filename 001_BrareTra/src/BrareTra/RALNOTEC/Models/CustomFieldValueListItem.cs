@@ -23,6 +23,9 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public int ListItemPosition { get; set; }
 
+        /// <summary>The value's id (ValueId), as a select list names it.</summary>
+        public int Id => ValueId;
+
         /// <summary>
         /// The value as its field shows it (code, description or both); its parent value's alike (null without one).
         /// </summary>

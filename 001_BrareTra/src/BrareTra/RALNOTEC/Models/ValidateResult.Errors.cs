@@ -74,6 +74,20 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The errors' messages, one a line, as a status line shows them.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string StatusMessage => ToString();
+
+        /// <summary>
+        /// Adds the errors to an MVC model state, by field.
+        /// </summary>
+        public void AddToModelState(ModelStateDictionary modelState)
+        {
+            _errorList.ForEach(e => modelState.AddModelError(e.Field ?? string.Empty, e.Message));
+        }
+
+        /// <summary>
         /// The errors by field (the errors added so far when first read, unless one was set).
         /// </summary>
         public ModelStateDictionary ModelState

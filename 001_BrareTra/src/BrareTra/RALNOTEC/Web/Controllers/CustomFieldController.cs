@@ -1,10 +1,14 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Web.Resources;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
+using System.Web;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -52,7 +56,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 // Service errors are copied into ModelState so the redisplayed form shows them
                 // beside the model-binding errors.
-                AddToModelState(result);
+                result.AddToModelState(ModelState);
                 return PartialView("CreateField", toCreate);
             }
 
@@ -85,7 +89,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ValidateResult result = _service.UpdateField(fieldToUpdate);
             if (result.Success == false)
             {
-                AddToModelState(result);
+                result.AddToModelState(ModelState);
                 return PartialView("EditField", toUpdate);
             }
 
@@ -144,7 +148,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ValidateResult result = _service.CreateFieldValue(valueToCreate);
             if (result.Success == false)
             {
-                AddToModelState(result);
+                result.AddToModelState(ModelState);
                 return PartialView("CreateValue", toCreate);
             }
 
@@ -170,12 +174,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string message = null;
             // A failed status change is not thrown; its message is passed to the redirected list
             // so the user sees why.
-            existingValue.IsActive = active;
-            existingValue.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateFieldValue(existingValue);
+            ValidateResult result = _service.ValidateUpdateExistingFieldValueActiveStatus(existingValue, active);
             if (result.Success == false)
             {
-                message = result.ToString();
+                message = result.StatusMessage;
+            }
+            else
+            {
+                existingValue.UserModified = User.Identity.Name;
+                _service.UpdateFieldValueActiveStatus(existingValue, active);
             }
             // Redirects to the value list so the refreshed list reflects the new active status.
             return RedirectToAction("GetValuesForManage", new { fieldId = existingValue.FieldId, parentValueId = existingValue.ParentValueId, message = message });
@@ -197,14 +204,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // "A//" searches "A".
             string[] tokens = (searchTerm ?? "").Split(splitter, StringSplitOptions.RemoveEmptyEntries);
             string last = tokens.LastOrDefault();
-            int totalCount;
-            // When there is no usable segment, no filter is passed, which returns the first page
-            // of values under the parent unfiltered.
-            List<CustomFieldValueListItem> vals = _service.SearchFieldValueItems(
-                new CustomFieldValueSearchCriteria { FieldId = field.FieldId, ParentValueId = parentValueId, SearchFor = last },
-                new PagingInfo { PageSize = pageSize }, out totalCount, true, true);
+            List<CustomFieldValueListItem> vals;
+            // When there is no usable segment, a null filter is passed, which returns the first
+            // page of values under the parent unfiltered.
+            if (string.IsNullOrEmpty(last))
+            {
+                vals = _service.GetValuesAsSelectListItems(field.Id, parentValueId, null, pageSize);
+            }
+            else
+            {
+                vals = _service.GetValuesAsSelectListItems(field.Id, parentValueId, last, pageSize);
+            }
 
-            var result = vals.Select(v => new { id = v.ValueId, label = v.Formatted, hasChildren = v.IsParent });
+            // hasChildren is worked out once for the field and copied onto every item, so it is
+            // the same for all values in the response.
+            var hasChildren = _service.FieldHasChildren(field);
+            var result = vals.Select(v => new { id = v.Id, label = v.Name, hasChildren });
             // AllowGet is required because MVC refuses JSON for GET requests by default, and this
             // action is GET-only.
             return Json(result, JsonRequestBehavior.AllowGet);
@@ -234,7 +249,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ValidateResult result = _service.UpdateFieldValue(valueToUpdate);
             if (result.Success == false)
             {
-                AddToModelState(result);
+                result.AddToModelState(ModelState);
                 return PartialView("EditValue", toUpdate);
             }
 
@@ -394,15 +409,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ManageValues(int fieldId, int parentValueId = 0)
         {
             var field = _GetExistingField(fieldId);
-            var byFieldModel = new ManageValuesViewModel
-            {
-                FieldId = fieldId,
-                ParentValueId = parentValueId,
-                FieldName = field.Caption,
-                FieldType = field.FieldType,
-                ChildFieldId = field.LinkChildId,
-                ParentFieldId = field.LinkParentId
-            };
+            var byFieldModel = new ManageValuesViewModel();
+            byFieldModel.FieldId = fieldId;
+            byFieldModel.ParentValueId = parentValueId;
+            byFieldModel.FieldName = field.Caption;
+            byFieldModel.FieldType = field.FieldType;
+            byFieldModel.ChildFieldId = field.LinkChildId;
+            byFieldModel.ParentFieldId = field.LinkParentId;
 
             // A second-level list names the value it belongs to.
             if (parentValueId != 0)
@@ -473,14 +486,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return _service.GetAllFields().Select(f => mapper.MapToModel(f)).ToList();
         }
 
-        private void AddToModelState(ValidateResult result)
-        {
-            foreach (var error in result.Errors)
-            {
-                ModelState.AddModelError(error.Field ?? "", error.Message);
-            }
-        }
-
         private ActionResult ResultJson(ValidateResult result)
         {
             return Json(new { result.Success, Errors = result.Errors.Select(e => e.Message) });
@@ -488,7 +493,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CustomField _GetExistingField(int id)
         {
-            CustomField result = _service.GetField(id);
+            CustomField result = _service.GetCustomFieldById(id);
             if (result == null)
             {
                 throw new InvalidOperationException(
@@ -500,7 +505,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CustomFieldValue _GetExistingValue(int id)
         {
-            CustomFieldValue result = _service.GetFieldValue(id);
+            CustomFieldValue result = _service.GetCustomFieldValueById(id);
             if (result == null)
             {
                 throw new InvalidOperationException(
