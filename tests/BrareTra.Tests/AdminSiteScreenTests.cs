@@ -347,6 +347,14 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void LinkedCustomFieldIsCreatedWithItsSecondField()
+        {
+            int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Client", ChildCaption = "Matter", FieldType = PACustomFieldType.Linked }), "FieldId");
+            var fields = _kernel.Get<ICustomFieldService>();
+            Assert.Equal("Matter", fields.GetField(fields.GetField(fieldId).LinkChildId).Caption);
+        }
+
+        [Fact]
         public void CustomFieldsManagePageListsTheFieldsAndDeletesTheChosenOnes()
         {
             int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Cost centre", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");

@@ -77,24 +77,40 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult CreateField(CustomField toCreate)
         {
-            ValidateResult result = ValidateField(toCreate);
+            ValidateResult result = ValidateNewField(toCreate);
             if (result.Success)
-            {
-                toCreate.DateModified = DateTime.Now;
-                Write(r => r.Create(toCreate));
-            }
+                CreateCustomField(toCreate);
             return result;
         }
 
         public ValidateResult UpdateField(CustomField toUpdate)
         {
-            ValidateResult result = ValidateField(toUpdate);
+            ValidateResult result = ValidateExistingField(toUpdate);
             if (result.Success)
-            {
-                toUpdate.DateModified = DateTime.Now;
-                Write(r => r.Update(toUpdate));
-            }
+                UpdateCustomField(toUpdate);
             return result;
+        }
+
+        public ValidateResult ValidateNewField(CustomField toCreate)
+        {
+            return ValidateField(toCreate);
+        }
+
+        public ValidateResult ValidateExistingField(CustomField toUpdate)
+        {
+            return ValidateField(toUpdate);
+        }
+
+        public void CreateCustomField(CustomField toCreate)
+        {
+            toCreate.DateModified = DateTime.Now;
+            Write(r => r.Create(toCreate));
+        }
+
+        public void UpdateCustomField(CustomField toUpdate)
+        {
+            toUpdate.DateModified = DateTime.Now;
+            Write(r => r.Update(toUpdate));
         }
 
         public ValidateResult CreateLinkedField(CustomField parentField, CustomField childField)
@@ -214,6 +230,16 @@ namespace BrareTra.RALNOTEC.DataLayer
                 Write(r => r.CreateValue(toCreate));
             }
             return result;
+        }
+
+        public ValidateResult ValidateNewFieldValue(CustomFieldValue toCreate)
+        {
+            return ValidateFieldValue(toCreate);
+        }
+
+        public ValidateResult ValidateExistingFieldValue(CustomFieldValue toUpdate)
+        {
+            return ValidateFieldValue(toUpdate);
         }
 
         public ValidateResult UpdateFieldValue(CustomFieldValue toUpdate)

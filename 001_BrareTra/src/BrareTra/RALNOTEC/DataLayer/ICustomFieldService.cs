@@ -174,6 +174,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         void UpdateFieldValueActiveStatus(CustomFieldValue value, bool active);
 
         /// <summary>
+        /// The rules of a new or changed field or value (a unique caption and merge code, a value's unique
+        /// code in its field); the create and update of a field store it without checking.
+        /// </summary>
+        ValidateResult ValidateNewField(CustomField toCreate);
+        ValidateResult ValidateExistingField(CustomField toUpdate);
+        ValidateResult ValidateNewFieldValue(CustomFieldValue toCreate);
+        ValidateResult ValidateExistingFieldValue(CustomFieldValue toUpdate);
+        void CreateCustomField(CustomField toCreate);
+        void UpdateCustomField(CustomField toUpdate);
+
+        /// <summary>
         /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
         /// </summary>
         ValidateResult CreateField(CustomField toCreate);

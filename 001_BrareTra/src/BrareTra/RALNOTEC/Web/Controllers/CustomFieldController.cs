@@ -1,5 +1,6 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Extensions;
 using BrareTra.RALNOTEC.Web.Resources;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
 using BrareTra.RALNOTEC.Web.ViewModels.Common;
@@ -43,21 +44,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid == false)
             {
-                return PartialView("CreateField", toCreate);
+                return _CreateFieldWithErrors(toCreate);
             }
 
-            // A linked field is created as a pair: the field and the second field its values lead
-            // to.
-            var fieldToCreate = new CustomField { Caption = toCreate.Caption, FieldType = toCreate.FieldType, UserModified = User.Identity.Name };
-            ValidateResult result = toCreate.FieldType == PACustomFieldType.Linked
-                ? _service.CreateLinkedField(fieldToCreate, new CustomField { Caption = toCreate.ChildCaption, FieldType = PACustomFieldType.SimpleDropdown, UserModified = User.Identity.Name })
-                : _service.CreateField(fieldToCreate);
+            // The view model becomes a domain object before validation, so the service checks the
+            // same object it will then persist.
+            CustomField fieldToCreate = toCreate.AsDomainObject();
+            fieldToCreate.UserModified = User.Identity.Name;
+            ValidateResult result = _service.ValidateNewField(fieldToCreate);
             if (result.Success == false)
             {
                 // Service errors are copied into ModelState so the redisplayed form shows them
                 // beside the model-binding errors.
                 result.AddToModelState(ModelState);
-                return PartialView("CreateField", toCreate);
+                return _CreateFieldWithErrors(toCreate);
+            }
+
+            _service.CreateCustomField(fieldToCreate);
+
+            // A linked field's values lead to a second field, created with it.
+            if (toCreate.FieldType == PACustomFieldType.Linked)
+            {
+                result = _service.CreateLinkedField(fieldToCreate, new CustomField { Caption = toCreate.ChildCaption, FieldType = PACustomFieldType.SimpleDropdown, UserModified = User.Identity.Name });
+                if (result.Success == false)
+                {
+                    result.AddToModelState(ModelState);
+                    return _CreateFieldWithErrors(toCreate);
+                }
             }
 
             return Json(new { Success = true, fieldToCreate.FieldId });
@@ -77,21 +90,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid == false)
             {
-                return PartialView("EditField", toUpdate);
+                return _EditFieldWithErrors(toUpdate);
             }
 
             // Throws when the id matches no field, so a stale or forged id fails before any
-            // validation runs. Posted edits are layered onto the stored field.
-            CustomField fieldToUpdate = _GetExistingField(toUpdate.FieldId);
-            fieldToUpdate.Caption = toUpdate.Caption;
-            fieldToUpdate.FieldType = toUpdate.FieldType;
+            // mapping or validation runs.
+            CustomField existingField = _GetExistingField(toUpdate.Id);
+            // Posted edits are layered onto the stored field, so properties missing from the form
+            // keep their stored values.
+            CustomField fieldToUpdate = toUpdate.AsUpdatedDomainObject(existingField);
             fieldToUpdate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateField(fieldToUpdate);
+            ValidateResult result = _service.ValidateExistingField(fieldToUpdate);
             if (result.Success == false)
             {
                 result.AddToModelState(ModelState);
-                return PartialView("EditField", toUpdate);
+                return _EditFieldWithErrors(toUpdate);
             }
+
+            _service.UpdateCustomField(fieldToUpdate);
 
             return Json(new { Success = true, fieldToUpdate.FieldId });
         }
@@ -119,21 +135,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CreateValueViewModel _BuildCreateValueModel(int fieldForId, int parentValueId = 0)
         {
-            // A nonzero parent id that matches no value throws here rather than producing a model
-            // with a dangling parent. Zero means "no parent".
-            _GetExistingField(fieldForId);
+            var field = _GetExistingField(fieldForId);
+            var model = field.AsCreateValueViewModelWithDefaults();
+            model.IsLimitReached = _service.IsFieldValueLimitReached(fieldForId);
+
+            CustomFieldValue parentValue = null;
+            // Zero means "no parent", so the parent lookup is skipped for top-level values.
             if (parentValueId != 0)
             {
-                _GetExistingValue(parentValueId);
+                // A nonzero parent id that matches no value throws here rather than producing a
+                // model with a dangling parent.
+                parentValue = _GetExistingValue(parentValueId);
             }
 
-            return new CreateValueViewModel
-            {
-                FieldId = fieldForId,
-                ParentValueId = parentValueId,
-                IsActive = true,
-                IsLimitReached = _service.IsFieldValueLimitReached(fieldForId)
-            };
+            // The id comes from the loaded value, so it is set only once the parent is confirmed
+            // to exist.
+            if (parentValue != null) model.ParentFieldValueId = parentValue.ValueId;
+            return model;
         }
 
         [HttpPost]
@@ -141,22 +159,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult CreateValue(CreateValueViewModel toCreate,bool createMore = false)
         {
-            if (ModelState.IsValid == false) { return PartialView("CreateValue", toCreate); }
+            if (ModelState.IsValid == false) { return _CreateValueWithErrors(toCreate); }
 
-            CustomFieldValue valueToCreate = new CreateValueMapper().MapToDomain(toCreate);
+            CustomField field = _GetExistingField(toCreate.CustomFieldId);
+            CustomFieldValue parent = null;
+            // The parent is loaded only to confirm it exists; a missing parent throws before
+            // anything is created.
+            if (toCreate.ParentFieldValueId != 0)
+            {
+                parent = _GetExistingValue(toCreate.ParentFieldValueId);
+            }
+
+            CustomFieldValue valueToCreate = toCreate.AsDomainObject();
             valueToCreate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.CreateFieldValue(valueToCreate);
+            ValidateResult result = _service.ValidateNewFieldValue(valueToCreate);
             if (result.Success == false)
             {
                 result.AddToModelState(ModelState);
-                return PartialView("CreateValue", toCreate);
+                return _CreateValueWithErrors(toCreate);
             }
+
+            _service.CreateFieldValue(valueToCreate);
 
             // With "create more" the form comes back empty for the same field and parent, so the
             // next value can be typed at once.
             if (createMore == true)
             {
-                var returnModel = _BuildCreateValueModel(toCreate.FieldId, toCreate.ParentValueId);
+                var returnModel = _BuildCreateValueModel(toCreate.CustomFieldId, toCreate.ParentFieldValueId);
                 returnModel.CreateMessage = string.Format("{0} saved.", valueToCreate.Code);
                 return PartialView("CreateValue", returnModel);
             }
@@ -232,7 +261,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult EditValue(int valueId)
         {
             CustomFieldValue existingValue = _GetExistingValue(valueId);
-            var model = new EditValueMapper().MapToModel(existingValue);
+            var model = existingValue.AsEditableValueViewModel();
             return PartialView("EditValue", model);
         }
 
@@ -241,17 +270,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditValue(EditValueViewModel toUpdate)
         {
-            if (ModelState.IsValid == false) { return PartialView("EditValue", toUpdate); }
+            if (ModelState.IsValid == false) { return _EditValueWithErrors(toUpdate); }
 
-            var valueToUpdate = _GetExistingValue(toUpdate.ValueId);
-            new EditValueMapper().MapToDomain(valueToUpdate, toUpdate);
+            var existingValue = _GetExistingValue(toUpdate.Id);
+            var valueToUpdate = toUpdate.AsUpdatedDomainObject(existingValue);
             valueToUpdate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateFieldValue(valueToUpdate);
+            ValidateResult result = _service.ValidateExistingFieldValue(valueToUpdate);
             if (result.Success == false)
             {
                 result.AddToModelState(ModelState);
-                return PartialView("EditValue", toUpdate);
+                return _EditValueWithErrors(toUpdate);
             }
+
+            _service.UpdateFieldValue(valueToUpdate);
 
             return Json(new { Success = true, valueToUpdate.ValueId });
         }
@@ -270,8 +301,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult ApplyDefaults(EditValueViewModel parentValue)
         {
-            // The model is only used to supply the id; defaults are applied from the stored value.
-            var value = _GetExistingValue(parentValue.ValueId);
+            // The model is only used to check binding and to supply the id; defaults are applied
+            // from the stored value.
+            if (ModelState.IsValid == false) { return _EditValueWithErrors(parentValue); }
+
+            var value = _GetExistingValue(parentValue.Id);
             return ResultJson(_service.UpdateChildValuesDefaults(value, User.Identity.Name));
         }
 
@@ -479,6 +513,31 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
+
+        private ActionResult _CreateFieldWithErrors(CreateFieldViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_CreateField_Invalid_Field);
+            return PartialView("CreateField", withErrors);
+        }
+
+        private ActionResult _CreateValueWithErrors(CreateValueViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_CreateValue_Invalid_Value);
+            return PartialView("CreateValue", withErrors);
+        }
+
+        private ActionResult _EditFieldWithErrors(EditFieldViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_EditField_Invalid_Field);
+            return PartialView("EditField", withErrors);
+        }
+
+
+        private ActionResult _EditValueWithErrors(EditValueViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_EditValue_Invalid_Value);
+            return PartialView("EditValue", withErrors);
+        }
 
         private List<ListItemViewModel> _ListFields()
         {

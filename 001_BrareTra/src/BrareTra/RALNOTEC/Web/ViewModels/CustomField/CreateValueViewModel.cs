@@ -40,6 +40,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
         public int FieldId { get; set; }
 
         /// <summary>
+        /// FieldId and ParentValueId as the controller names them
+        /// </summary>
+        public int CustomFieldId => FieldId;
+        public int ParentFieldValueId { get { return ParentValueId; } set { ParentValueId = value; } }
+
+        /// <summary>
         /// IsActive?
         /// </summary>
         public bool IsActive { get; set; }

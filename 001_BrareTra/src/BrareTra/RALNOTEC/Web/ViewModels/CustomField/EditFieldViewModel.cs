@@ -23,6 +23,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
             set { fieldId = value; }
         }
 
+        /// <summary>The field's id (FieldId), as the controller names it.</summary>
+        public int Id => FieldId;
+
         public int LinkChildId
         {
             get { return linkChildId; }

@@ -15,6 +15,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
 
         public PACustomFieldType FieldType { get; set; }
         public int ValueId { get; set; }
+        public int Id => ValueId;
         public int FieldId { get; set; }
         public int ParentValueId { get; set; }
 
