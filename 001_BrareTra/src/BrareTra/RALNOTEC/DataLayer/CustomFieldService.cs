@@ -140,6 +140,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        public bool CanDeleteField(CustomField toDelete)
+        {
+            return !Read(r => r.IsCustomFieldLinkedToJobs(toDelete.FieldId));
+        }
+
+        public ValidateResult DeleteField(CustomField toDelete)
+        {
+            return DeleteField(toDelete.FieldId);
+        }
+
         private ValidateResult ValidateField(CustomField toSave)
         {
             ValidateResult result = toSave.Validate();
@@ -291,6 +301,16 @@ namespace BrareTra.RALNOTEC.DataLayer
                     r.DeleteValue(valueId);
             });
             return result;
+        }
+
+        public bool CanDeleteValue(CustomFieldValue toDelete)
+        {
+            return !Read(r => r.IsCustomFieldValueLinkedToJobs(toDelete.ValueId));
+        }
+
+        public ValidateResult DeleteValue(CustomFieldValue toDelete)
+        {
+            return DeleteFieldValue(toDelete.ValueId);
         }
 
         private ValidateResult ValidateFieldValue(CustomFieldValue toSave)

@@ -185,6 +185,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         void UpdateCustomField(CustomField toUpdate);
 
         /// <summary>
+        /// False for a field or value that jobs use; the deletes are DeleteField and DeleteFieldValue's.
+        /// </summary>
+        bool CanDeleteField(CustomField toDelete);
+        bool CanDeleteValue(CustomFieldValue toDelete);
+        ValidateResult DeleteField(CustomField toDelete);
+        ValidateResult DeleteValue(CustomFieldValue toDelete);
+
+        /// <summary>
         /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
         /// </summary>
         ValidateResult CreateField(CustomField toCreate);

@@ -117,8 +117,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult DeleteField(int id)
         {
-            // A field that jobs use is refused; the refusal comes back in the result.
-            return ResultJson(_service.DeleteField(id));
+            CustomField existingField = _GetExistingField(id);
+            // Deletion is checked by the service first; a refused delete throws instead of
+            // returning a validation message.
+            if (_service.CanDeleteField(existingField) == false)
+            {
+                throw new InvalidOperationException("can't delete the field");
+            }
+            _service.DeleteField(existingField);
+            return Json(new { Success = true, existingField.FieldId });
         }
 
         #endregion
@@ -292,8 +299,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult DeleteValue(int id)
         {
-            // A value that jobs use is refused; the refusal comes back in the result.
-            return ResultJson(_service.DeleteFieldValue(id));
+            CustomFieldValue existingValue = _GetExistingValue(id);
+            if (_service.CanDeleteValue(existingValue) == false)
+            {
+                throw new InvalidOperationException("can't delete this value");
+            }
+            _service.DeleteValue(existingValue);
+            return Json(new { Success = true, existingValue.ValueId });
         }
 
         [HttpPost]
