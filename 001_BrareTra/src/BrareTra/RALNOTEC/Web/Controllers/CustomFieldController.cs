@@ -220,7 +220,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 existingValue.UserModified = User.Identity.Name;
                 _service.UpdateFieldValueActiveStatus(existingValue, active);
             }
-            // Redirects to the value list so the refreshed list reflects the new active status.
+            // Redirects to the manage grid so the refreshed list reflects the new active status.
             return RedirectToAction("GetValuesForManage", new { fieldId = existingValue.FieldId, parentValueId = existingValue.ParentValueId, message = message });
         }
 
