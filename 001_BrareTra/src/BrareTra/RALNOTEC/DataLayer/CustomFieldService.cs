@@ -53,6 +53,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListAll(includeTypes, excludeTypes));
         }
 
+        public CustomField GetCustomFieldById(int id)
+        {
+            return GetField(id);
+        }
+
+        public bool FieldHasChildren(CustomField field)
+        {
+            return field.LinkChildId != 0 || Read(r => r.ListAllFieldValues(field.FieldId)).Any(v => v.ParentValueId != 0);
+        }
+
         public List<JobColumn> GetAvailableCustomFieldColumns(bool includeLinked)
         {
             return GetAllFields(null, includeLinked ? null : new List<PACustomFieldType> { PACustomFieldType.Linked })
@@ -67,24 +77,40 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ValidateResult CreateField(CustomField toCreate)
         {
-            ValidateResult result = ValidateField(toCreate);
+            ValidateResult result = ValidateNewField(toCreate);
             if (result.Success)
-            {
-                toCreate.DateModified = DateTime.Now;
-                Write(r => r.Create(toCreate));
-            }
+                CreateCustomField(toCreate);
             return result;
         }
 
         public ValidateResult UpdateField(CustomField toUpdate)
         {
-            ValidateResult result = ValidateField(toUpdate);
+            ValidateResult result = ValidateExistingField(toUpdate);
             if (result.Success)
-            {
-                toUpdate.DateModified = DateTime.Now;
-                Write(r => r.Update(toUpdate));
-            }
+                UpdateCustomField(toUpdate);
             return result;
+        }
+
+        public ValidateResult ValidateNewField(CustomField toCreate)
+        {
+            return ValidateField(toCreate);
+        }
+
+        public ValidateResult ValidateExistingField(CustomField toUpdate)
+        {
+            return ValidateField(toUpdate);
+        }
+
+        public void CreateCustomField(CustomField toCreate)
+        {
+            toCreate.DateModified = DateTime.Now;
+            Write(r => r.Create(toCreate));
+        }
+
+        public void UpdateCustomField(CustomField toUpdate)
+        {
+            toUpdate.DateModified = DateTime.Now;
+            Write(r => r.Update(toUpdate));
         }
 
         public ValidateResult CreateLinkedField(CustomField parentField, CustomField childField)
@@ -114,6 +140,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        public bool CanDeleteField(CustomField toDelete)
+        {
+            return !Read(r => r.IsCustomFieldLinkedToJobs(toDelete.FieldId));
+        }
+
+        public ValidateResult DeleteField(CustomField toDelete)
+        {
+            return DeleteField(toDelete.FieldId);
+        }
+
         private ValidateResult ValidateField(CustomField toSave)
         {
             ValidateResult result = toSave.Validate();
@@ -138,6 +174,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         public CustomFieldValue GetFieldValue(int fieldId, int parentValueId, string code, bool allowInactive = true)
         {
             return Read(r => r.GetFieldValueByCode(fieldId, parentValueId, code, allowInactive));
+        }
+
+        public CustomFieldValue GetCustomFieldValueById(int valueId)
+        {
+            return GetFieldValue(valueId);
+        }
+
+        public List<CustomFieldValueListItem> GetValuesAsSelectListItems(int fieldId, int parentValueId, string searchFor, int pageSize)
+        {
+            int totalCount;
+            return SearchFieldValueItems(new CustomFieldValueSearchCriteria { FieldId = fieldId, ParentValueId = parentValueId, SearchFor = searchFor }, new PagingInfo { PageSize = pageSize }, out totalCount, true, true);
         }
 
         public List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId)
@@ -195,6 +242,16 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        public ValidateResult ValidateNewFieldValue(CustomFieldValue toCreate)
+        {
+            return ValidateFieldValue(toCreate);
+        }
+
+        public ValidateResult ValidateExistingFieldValue(CustomFieldValue toUpdate)
+        {
+            return ValidateFieldValue(toUpdate);
+        }
+
         public ValidateResult UpdateFieldValue(CustomFieldValue toUpdate)
         {
             ValidateResult result = ValidateFieldValue(toUpdate);
@@ -204,6 +261,20 @@ namespace BrareTra.RALNOTEC.DataLayer
                 Write(r => r.UpdateFieldValue(toUpdate));
             }
             return result;
+        }
+
+        public ValidateResult ValidateUpdateExistingFieldValueActiveStatus(CustomFieldValue value, bool active)
+        {
+            CustomFieldValue changed = value.Clone();
+            changed.IsActive = active;
+            return ValidateFieldValue(changed);
+        }
+
+        public void UpdateFieldValueActiveStatus(CustomFieldValue value, bool active)
+        {
+            value.IsActive = active;
+            value.DateModified = DateTime.Now;
+            Write(r => r.UpdateFieldValue(value));
         }
 
         public ValidateResult UpdateChildValuesDefaults(CustomFieldValue parentValue, string updatedBy)
@@ -230,6 +301,16 @@ namespace BrareTra.RALNOTEC.DataLayer
                     r.DeleteValue(valueId);
             });
             return result;
+        }
+
+        public bool CanDeleteValue(CustomFieldValue toDelete)
+        {
+            return !Read(r => r.IsCustomFieldValueLinkedToJobs(toDelete.ValueId));
+        }
+
+        public ValidateResult DeleteValue(CustomFieldValue toDelete)
+        {
+            return DeleteFieldValue(toDelete.ValueId);
         }
 
         private ValidateResult ValidateFieldValue(CustomFieldValue toSave)

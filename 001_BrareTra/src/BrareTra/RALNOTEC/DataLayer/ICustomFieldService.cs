@@ -151,6 +151,48 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 
         /// <summary>
+        /// The field or value of the id, as GetField and GetFieldValue (null when none has it).
+        /// </summary>
+        CustomField GetCustomFieldById(int id);
+        CustomFieldValue GetCustomFieldValueById(int valueId);
+
+        /// <summary>
+        /// A page (pageSize) of the field's values under the parent value whose code or description holds
+        /// searchFor (all of them when it is null), for a select list.
+        /// </summary>
+        List<CustomFieldValueListItem> GetValuesAsSelectListItems(int fieldId, int parentValueId, string searchFor, int pageSize);
+
+        /// <summary>
+        /// True when the field's values lead to others: second-level values, or a linked field's.
+        /// </summary>
+        bool FieldHasChildren(CustomField field);
+
+        /// <summary>
+        /// Checks the value with the active state given; the update sets the state and stores the value.
+        /// </summary>
+        ValidateResult ValidateUpdateExistingFieldValueActiveStatus(CustomFieldValue value, bool active);
+        void UpdateFieldValueActiveStatus(CustomFieldValue value, bool active);
+
+        /// <summary>
+        /// The rules of a new or changed field or value (a unique caption and merge code, a value's unique
+        /// code in its field); the create and update of a field store it without checking.
+        /// </summary>
+        ValidateResult ValidateNewField(CustomField toCreate);
+        ValidateResult ValidateExistingField(CustomField toUpdate);
+        ValidateResult ValidateNewFieldValue(CustomFieldValue toCreate);
+        ValidateResult ValidateExistingFieldValue(CustomFieldValue toUpdate);
+        void CreateCustomField(CustomField toCreate);
+        void UpdateCustomField(CustomField toUpdate);
+
+        /// <summary>
+        /// False for a field or value that jobs use; the deletes are DeleteField and DeleteFieldValue's.
+        /// </summary>
+        bool CanDeleteField(CustomField toDelete);
+        bool CanDeleteValue(CustomFieldValue toDelete);
+        ValidateResult DeleteField(CustomField toDelete);
+        ValidateResult DeleteValue(CustomFieldValue toDelete);
+
+        /// <summary>
         /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
         /// </summary>
         ValidateResult CreateField(CustomField toCreate);

@@ -1,10 +1,15 @@
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Extensions;
+using BrareTra.RALNOTEC.Web.Resources;
 using BrareTra.RALNOTEC.Web.ViewModels.CustomField;
+using BrareTra.RALNOTEC.Web.ViewModels.Common;
 using BrareTra.Web.Infrastructure;
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
+using System.Web;
 using System.Web.Mvc;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
@@ -39,21 +44,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid == false)
             {
-                return PartialView("CreateField", toCreate);
+                return _CreateFieldWithErrors(toCreate);
             }
 
-            // A linked field is created as a pair: the field and the second field its values lead
-            // to.
-            var fieldToCreate = new CustomField { Caption = toCreate.Caption, FieldType = toCreate.FieldType, UserModified = User.Identity.Name };
-            ValidateResult result = toCreate.FieldType == PACustomFieldType.Linked
-                ? _service.CreateLinkedField(fieldToCreate, new CustomField { Caption = toCreate.ChildCaption, FieldType = PACustomFieldType.SimpleDropdown, UserModified = User.Identity.Name })
-                : _service.CreateField(fieldToCreate);
+            // The view model becomes a domain object before validation, so the service checks the
+            // same object it will then persist.
+            CustomField fieldToCreate = toCreate.AsDomainObject();
+            fieldToCreate.UserModified = User.Identity.Name;
+            ValidateResult result = _service.ValidateNewField(fieldToCreate);
             if (result.Success == false)
             {
                 // Service errors are copied into ModelState so the redisplayed form shows them
                 // beside the model-binding errors.
-                AddToModelState(result);
-                return PartialView("CreateField", toCreate);
+                result.AddToModelState(ModelState);
+                return _CreateFieldWithErrors(toCreate);
+            }
+
+            _service.CreateCustomField(fieldToCreate);
+
+            // A linked field's values lead to a second field, created with it.
+            if (toCreate.FieldType == PACustomFieldType.Linked)
+            {
+                result = _service.CreateLinkedField(fieldToCreate, new CustomField { Caption = toCreate.ChildCaption, FieldType = PACustomFieldType.SimpleDropdown, UserModified = User.Identity.Name });
+                if (result.Success == false)
+                {
+                    result.AddToModelState(ModelState);
+                    return _CreateFieldWithErrors(toCreate);
+                }
             }
 
             return Json(new { Success = true, fieldToCreate.FieldId });
@@ -73,21 +90,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid == false)
             {
-                return PartialView("EditField", toUpdate);
+                return _EditFieldWithErrors(toUpdate);
             }
 
             // Throws when the id matches no field, so a stale or forged id fails before any
-            // validation runs. Posted edits are layered onto the stored field.
-            CustomField fieldToUpdate = _GetExistingField(toUpdate.FieldId);
-            fieldToUpdate.Caption = toUpdate.Caption;
-            fieldToUpdate.FieldType = toUpdate.FieldType;
+            // mapping or validation runs.
+            CustomField existingField = _GetExistingField(toUpdate.Id);
+            // Posted edits are layered onto the stored field, so properties missing from the form
+            // keep their stored values.
+            CustomField fieldToUpdate = toUpdate.AsUpdatedDomainObject(existingField);
             fieldToUpdate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateField(fieldToUpdate);
+            ValidateResult result = _service.ValidateExistingField(fieldToUpdate);
             if (result.Success == false)
             {
-                AddToModelState(result);
-                return PartialView("EditField", toUpdate);
+                result.AddToModelState(ModelState);
+                return _EditFieldWithErrors(toUpdate);
             }
+
+            _service.UpdateCustomField(fieldToUpdate);
 
             return Json(new { Success = true, fieldToUpdate.FieldId });
         }
@@ -97,8 +117,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult DeleteField(int id)
         {
-            // A field that jobs use is refused; the refusal comes back in the result.
-            return ResultJson(_service.DeleteField(id));
+            CustomField existingField = _GetExistingField(id);
+            // Deletion is checked by the service first; a refused delete throws instead of
+            // returning a validation message.
+            if (_service.CanDeleteField(existingField) == false)
+            {
+                throw new InvalidOperationException("can't delete the field");
+            }
+            _service.DeleteField(existingField);
+            return Json(new { Success = true, existingField.FieldId });
         }
 
         #endregion
@@ -115,21 +142,23 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CreateValueViewModel _BuildCreateValueModel(int fieldForId, int parentValueId = 0)
         {
-            // A nonzero parent id that matches no value throws here rather than producing a model
-            // with a dangling parent. Zero means "no parent".
-            _GetExistingField(fieldForId);
+            var field = _GetExistingField(fieldForId);
+            var model = field.AsCreateValueViewModelWithDefaults();
+            model.IsLimitReached = _service.IsFieldValueLimitReached(fieldForId);
+
+            CustomFieldValue parentValue = null;
+            // Zero means "no parent", so the parent lookup is skipped for top-level values.
             if (parentValueId != 0)
             {
-                _GetExistingValue(parentValueId);
+                // A nonzero parent id that matches no value throws here rather than producing a
+                // model with a dangling parent.
+                parentValue = _GetExistingValue(parentValueId);
             }
 
-            return new CreateValueViewModel
-            {
-                FieldId = fieldForId,
-                ParentValueId = parentValueId,
-                IsActive = true,
-                IsLimitReached = _service.IsFieldValueLimitReached(fieldForId)
-            };
+            // The id comes from the loaded value, so it is set only once the parent is confirmed
+            // to exist.
+            if (parentValue != null) model.ParentFieldValueId = parentValue.ValueId;
+            return model;
         }
 
         [HttpPost]
@@ -137,22 +166,33 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult CreateValue(CreateValueViewModel toCreate,bool createMore = false)
         {
-            if (ModelState.IsValid == false) { return PartialView("CreateValue", toCreate); }
+            if (ModelState.IsValid == false) { return _CreateValueWithErrors(toCreate); }
 
-            CustomFieldValue valueToCreate = new CreateValueMapper().MapToDomain(toCreate);
+            CustomField field = _GetExistingField(toCreate.CustomFieldId);
+            CustomFieldValue parent = null;
+            // The parent is loaded only to confirm it exists; a missing parent throws before
+            // anything is created.
+            if (toCreate.ParentFieldValueId != 0)
+            {
+                parent = _GetExistingValue(toCreate.ParentFieldValueId);
+            }
+
+            CustomFieldValue valueToCreate = toCreate.AsDomainObject();
             valueToCreate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.CreateFieldValue(valueToCreate);
+            ValidateResult result = _service.ValidateNewFieldValue(valueToCreate);
             if (result.Success == false)
             {
-                AddToModelState(result);
-                return PartialView("CreateValue", toCreate);
+                result.AddToModelState(ModelState);
+                return _CreateValueWithErrors(toCreate);
             }
+
+            _service.CreateFieldValue(valueToCreate);
 
             // With "create more" the form comes back empty for the same field and parent, so the
             // next value can be typed at once.
             if (createMore == true)
             {
-                var returnModel = _BuildCreateValueModel(toCreate.FieldId, toCreate.ParentValueId);
+                var returnModel = _BuildCreateValueModel(toCreate.CustomFieldId, toCreate.ParentFieldValueId);
                 returnModel.CreateMessage = string.Format("{0} saved.", valueToCreate.Code);
                 return PartialView("CreateValue", returnModel);
             }
@@ -170,14 +210,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string message = null;
             // A failed status change is not thrown; its message is passed to the redirected list
             // so the user sees why.
-            existingValue.IsActive = active;
-            existingValue.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateFieldValue(existingValue);
+            ValidateResult result = _service.ValidateUpdateExistingFieldValueActiveStatus(existingValue, active);
             if (result.Success == false)
             {
-                message = result.ToString();
+                message = result.StatusMessage;
             }
-            // Redirects to the value list so the refreshed list reflects the new active status.
+            else
+            {
+                existingValue.UserModified = User.Identity.Name;
+                _service.UpdateFieldValueActiveStatus(existingValue, active);
+            }
+            // Redirects to the manage grid so the refreshed list reflects the new active status.
             return RedirectToAction("GetValuesForManage", new { fieldId = existingValue.FieldId, parentValueId = existingValue.ParentValueId, message = message });
         }
 
@@ -197,14 +240,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // "A//" searches "A".
             string[] tokens = (searchTerm ?? "").Split(splitter, StringSplitOptions.RemoveEmptyEntries);
             string last = tokens.LastOrDefault();
-            int totalCount;
-            // When there is no usable segment, no filter is passed, which returns the first page
-            // of values under the parent unfiltered.
-            List<CustomFieldValueListItem> vals = _service.SearchFieldValueItems(
-                new CustomFieldValueSearchCriteria { FieldId = field.FieldId, ParentValueId = parentValueId, SearchFor = last },
-                new PagingInfo { PageSize = pageSize }, out totalCount, true, true);
+            List<CustomFieldValueListItem> vals;
+            // When there is no usable segment, a null filter is passed, which returns the first
+            // page of values under the parent unfiltered.
+            if (string.IsNullOrEmpty(last))
+            {
+                vals = _service.GetValuesAsSelectListItems(field.Id, parentValueId, null, pageSize);
+            }
+            else
+            {
+                vals = _service.GetValuesAsSelectListItems(field.Id, parentValueId, last, pageSize);
+            }
 
-            var result = vals.Select(v => new { id = v.ValueId, label = v.Formatted, hasChildren = v.IsParent });
+            // hasChildren is worked out once for the field and copied onto every item, so it is
+            // the same for all values in the response.
+            var hasChildren = _service.FieldHasChildren(field);
+            var result = vals.Select(v => new { id = v.Id, label = v.Name, hasChildren });
             // AllowGet is required because MVC refuses JSON for GET requests by default, and this
             // action is GET-only.
             return Json(result, JsonRequestBehavior.AllowGet);
@@ -217,7 +268,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult EditValue(int valueId)
         {
             CustomFieldValue existingValue = _GetExistingValue(valueId);
-            var model = new EditValueMapper().MapToModel(existingValue);
+            var model = existingValue.AsEditableValueViewModel();
             return PartialView("EditValue", model);
         }
 
@@ -226,17 +277,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult EditValue(EditValueViewModel toUpdate)
         {
-            if (ModelState.IsValid == false) { return PartialView("EditValue", toUpdate); }
+            if (ModelState.IsValid == false) { return _EditValueWithErrors(toUpdate); }
 
-            var valueToUpdate = _GetExistingValue(toUpdate.ValueId);
-            new EditValueMapper().MapToDomain(valueToUpdate, toUpdate);
+            var existingValue = _GetExistingValue(toUpdate.Id);
+            var valueToUpdate = toUpdate.AsUpdatedDomainObject(existingValue);
             valueToUpdate.UserModified = User.Identity.Name;
-            ValidateResult result = _service.UpdateFieldValue(valueToUpdate);
+            ValidateResult result = _service.ValidateExistingFieldValue(valueToUpdate);
             if (result.Success == false)
             {
-                AddToModelState(result);
-                return PartialView("EditValue", toUpdate);
+                result.AddToModelState(ModelState);
+                return _EditValueWithErrors(toUpdate);
             }
+
+            _service.UpdateFieldValue(valueToUpdate);
 
             return Json(new { Success = true, valueToUpdate.ValueId });
         }
@@ -246,8 +299,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult DeleteValue(int id)
         {
-            // A value that jobs use is refused; the refusal comes back in the result.
-            return ResultJson(_service.DeleteFieldValue(id));
+            CustomFieldValue existingValue = _GetExistingValue(id);
+            if (_service.CanDeleteValue(existingValue) == false)
+            {
+                throw new InvalidOperationException("can't delete this value");
+            }
+            _service.DeleteValue(existingValue);
+            return Json(new { Success = true, existingValue.ValueId });
         }
 
         [HttpPost]
@@ -255,8 +313,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult ApplyDefaults(EditValueViewModel parentValue)
         {
-            // The model is only used to supply the id; defaults are applied from the stored value.
-            var value = _GetExistingValue(parentValue.ValueId);
+            // The model is only used to check binding and to supply the id; defaults are applied
+            // from the stored value.
+            if (ModelState.IsValid == false) { return _EditValueWithErrors(parentValue); }
+
+            var value = _GetExistingValue(parentValue.Id);
             return ResultJson(_service.UpdateChildValuesDefaults(value, User.Identity.Name));
         }
 
@@ -394,15 +455,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult ManageValues(int fieldId, int parentValueId = 0)
         {
             var field = _GetExistingField(fieldId);
-            var byFieldModel = new ManageValuesViewModel
-            {
-                FieldId = fieldId,
-                ParentValueId = parentValueId,
-                FieldName = field.Caption,
-                FieldType = field.FieldType,
-                ChildFieldId = field.LinkChildId,
-                ParentFieldId = field.LinkParentId
-            };
+            var byFieldModel = new ManageValuesViewModel();
+            byFieldModel.FieldId = fieldId;
+            byFieldModel.ParentValueId = parentValueId;
+            byFieldModel.FieldName = field.Caption;
+            byFieldModel.FieldType = field.FieldType;
+            byFieldModel.ChildFieldId = field.LinkChildId;
+            byFieldModel.ParentFieldId = field.LinkParentId;
 
             // A second-level list names the value it belongs to.
             if (parentValueId != 0)
@@ -467,18 +526,35 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         #endregion
 
+        private ActionResult _CreateFieldWithErrors(CreateFieldViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_CreateField_Invalid_Field);
+            return PartialView("CreateField", withErrors);
+        }
+
+        private ActionResult _CreateValueWithErrors(CreateValueViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_CreateValue_Invalid_Value);
+            return PartialView("CreateValue", withErrors);
+        }
+
+        private ActionResult _EditFieldWithErrors(EditFieldViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_EditField_Invalid_Field);
+            return PartialView("EditField", withErrors);
+        }
+
+
+        private ActionResult _EditValueWithErrors(EditValueViewModel withErrors)
+        {
+            ModelState.AddModelError("", t_cust.CustomField_EditValue_Invalid_Value);
+            return PartialView("EditValue", withErrors);
+        }
+
         private List<ListItemViewModel> _ListFields()
         {
             var mapper = new ListItemMapper();
             return _service.GetAllFields().Select(f => mapper.MapToModel(f)).ToList();
-        }
-
-        private void AddToModelState(ValidateResult result)
-        {
-            foreach (var error in result.Errors)
-            {
-                ModelState.AddModelError(error.Field ?? "", error.Message);
-            }
         }
 
         private ActionResult ResultJson(ValidateResult result)
@@ -488,7 +564,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CustomField _GetExistingField(int id)
         {
-            CustomField result = _service.GetField(id);
+            CustomField result = _service.GetCustomFieldById(id);
             if (result == null)
             {
                 throw new InvalidOperationException(
@@ -500,7 +576,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private CustomFieldValue _GetExistingValue(int id)
         {
-            CustomFieldValue result = _service.GetFieldValue(id);
+            CustomFieldValue result = _service.GetCustomFieldValueById(id);
             if (result == null)
             {
                 throw new InvalidOperationException(
