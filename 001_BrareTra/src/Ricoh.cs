@@ -20,6 +20,13 @@ public class RicohEmbeddedPackageInfoViewModel
     public string PackageVersion { get; set; }
     public string AndroidEmbeddedVersion { get; set; }
     public string XletEmbdeddedVersion { get; set; }
+    /// <summary>The package files of the site's ricoh package folder (SystemSettings.UpdateRicohPackage).</summary>
+    public System.Collections.Generic.List<string> AvailablePackages { get; } = new System.Collections.Generic.List<string>();
+    public string LatestVersion { get; set; }
+    public string ServerStatusInstalledVersion { get; set; }
+    /// <summary>A package newer than the installed server status one is there: the embedded app needs rebuilding.</summary>
+    public bool RicohLatestUpdateRequired { get { return EmbeddedPackageVersion.UpdateRequired(LatestVersion, ServerStatusInstalledVersion); } }
+    public static string TryReadVersion(string fileName) { return EmbeddedPackageVersion.TryRead(fileName); }
 }
 
 #endregion
@@ -38,6 +45,31 @@ public class LexmarkEmbeddedPackageInfoViewModel
     public string PackageVersion { get; set; }
     public string AndroidEmbeddedVersion { get; set; }
     public string ClassicalEmbeddedVersion { get; set; }
+    /// <summary>The package files of the site's lexmark package folder (SystemSettings.UpdateLexmarkPackage).</summary>
+    public System.Collections.Generic.List<string> AvailablePackages { get; } = new System.Collections.Generic.List<string>();
+    public string LatestVersion { get; set; }
+    public string ServerStatusInstalledVersion { get; set; }
+    /// <summary>A package newer than the installed server status one is there: the embedded app needs rebuilding.</summary>
+    public bool LexmarkLatestUpdateRequired { get { return EmbeddedPackageVersion.UpdateRequired(LatestVersion, ServerStatusInstalledVersion); } }
+    public static string TryReadVersion(string fileName) { return EmbeddedPackageVersion.TryRead(fileName); }
 }
 
 #endregion
+
+/// <summary>
+/// The version an embedded package's file name carries ("BrareTraLexmark-2.1.0.zip": 2.1.0), compared as
+/// the package pages compare them: as strings.
+/// </summary>
+internal static class EmbeddedPackageVersion
+{
+    public static string TryRead(string fileName)
+    {
+        var match = System.Text.RegularExpressions.Regex.Match(fileName ?? "", @"(\d+(\.\d+)+)\.zip$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        return match.Success ? match.Groups[1].Value : null;
+    }
+
+    public static bool UpdateRequired(string latestVersion, string installedVersion)
+    {
+        return !string.IsNullOrEmpty(latestVersion) && latestVersion.CompareTo(installedVersion) > 0;
+    }
+}

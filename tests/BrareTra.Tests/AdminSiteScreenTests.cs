@@ -68,6 +68,25 @@ namespace BrareTra.Tests
             public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
             public override HttpResponseBase Response { get; } = new StatusResponse();
             public override HttpApplication ApplicationInstance { get; set; }
+            public override HttpServerUtilityBase Server { get { return _server ?? (_server = new SiteFolder()); } }
+            private HttpServerUtilityBase _server;
+        }
+
+        /// <summary>The site's folder: a new one under the temp folder, with the package folders the site ships.</summary>
+        private class SiteFolder : HttpServerUtilityBase
+        {
+            private readonly string _root = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bt-site-" + Guid.NewGuid())).FullName;
+            public SiteFolder() { foreach (var kind in new[] { "lexmark", "ricoh" }) System.IO.Directory.CreateDirectory(MapPath("~/ZipPackages/" + kind)); }
+            public override string MapPath(string path) { return System.IO.Path.Combine(_root, path.TrimStart('~', '/')); }
+        }
+
+        private class UploadedFile : HttpPostedFileBase
+        {
+            private readonly byte[] _data;
+            public UploadedFile(string name, byte[] data) { FileName = name; _data = data; }
+            public override string FileName { get; }
+            public override int ContentLength { get { return _data.Length; } }
+            public override void SaveAs(string filename) { System.IO.File.WriteAllBytes(filename, _data); }
         }
 
         private class StatusResponse : HttpResponseBase
@@ -415,6 +434,15 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
             Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
             listener.Stop();
+        }
+
+        [Fact]
+        public void EmbeddedPackagesAreUploadedWithTheirVersion()
+        {
+            var uploaded = Controller<SystemSettingsController>().UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.1.0.zip", new byte[] { 80, 75 }));
+            Assert.Equal("2.1.0", Field(uploaded, "latestVersion"));
+            Assert.True((bool)Field(uploaded, "rebuildNeeded"));
+            Assert.Equal("No file uploaded", Field(Controller<SystemSettingsController>().UpdateRicohPackage(new UploadedFile("BrareTraRicoh-1.0.zip", new byte[0])), "message"));
         }
 
         [Fact]

@@ -16,6 +16,11 @@ namespace BrareTra.Web.Infrastructure
         ValidationErrors = 1,
 
         /// <summary>
+        /// The call failed its checks (ValidationErrors).
+        /// </summary>
+        ValidateFailed = ValidationErrors,
+
+        /// <summary>
         /// Redirect to the given location.
         /// </summary>
         Redirect = 2,

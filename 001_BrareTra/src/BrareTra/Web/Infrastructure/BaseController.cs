@@ -51,6 +51,15 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// JSON sent as plain text: the answer to a file posted through a page's hidden frame, which a
+        /// browser would offer to save as a file if it came as application/json.
+        /// </summary>
+        protected JsonResult PJson(object data, JsonRequestBehavior behavior = JsonRequestBehavior.DenyGet)
+        {
+            return Json(data, "text/plain", behavior);
+        }
+
+        /// <summary>
         /// The locale the pages are shown in: the request's thread culture.
         /// </summary>
         protected virtual int GetLocaleId()

@@ -8,6 +8,8 @@ using System.Linq;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.Web.Infrastructure;
+using BrareTra.Web.Models;
+using BrareTra.Common.Exceptions;
 using BrareTra.RALNOTEC.Web.ViewModels.SystemSettings;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -71,6 +73,66 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { result.Success, Errors = result.Errors.Select(e => e.Message) });
         }
 
+        private void PopulateRicohSettings(RicohEmbeddedPackageInfoViewModel model)
+        {
+            // The package folder is rooted at the site root, not at "~". Only ".zip" entries are
+            // considered, matched without regard to case.
+            foreach (var path in Directory.GetFileSystemEntries(Server.MapPath("/ZipPackages/ricoh")))
+            {
+                if (!path.EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase)) continue;
+                var fileName = Path.GetFileName(path);
+                var version = RicohEmbeddedPackageInfoViewModel.TryReadVersion(fileName);
+                // A zip whose name yields no version is left out of both AvailablePackages and
+                // LatestVersion.
+                if (String.IsNullOrEmpty(version))
+                    continue; // error, invalid anyway so will not be populated properly by the package admin
+                model.AvailablePackages.Add(fileName);
+                // Versions are compared as strings, so LatestVersion ends up as the greatest
+                // version string among the valid zips.
+                if (version.CompareTo(model.LatestVersion) > 0)
+                    model.LatestVersion = version;
+            }
+            // The ServerStatus folder is optional. Without it, ServerStatusInstalledVersion stays
+            // at the model's default.
+            if (Directory.Exists(Server.MapPath("~/Controllers/Ricoh/ServerStatus")))
+            {
+                foreach (var path in Directory.GetFileSystemEntries(Server.MapPath("~/Controllers/Ricoh/ServerStatus")))
+                {
+                    if (!path.EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase)) continue;
+                    var fileName = Path.GetFileName(path);
+                    // The installed version is the first zip's name without ".zip"; for example,
+                    // "2.1.0.zip" gives "2.1.0". Any later zips in the folder are ignored.
+                    model.ServerStatusInstalledVersion = fileName.Substring(0, fileName.Length - ".zip".Length);
+                    break;
+                }
+            }
+        }
+
+        private void PopulateLexmarkSettings(LexmarkEmbeddedPackageInfoViewModel model)
+        {
+            foreach (var path in Directory.GetFileSystemEntries(Server.MapPath("/ZipPackages/lexmark")))
+            {
+                if (!path.EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase)) continue;
+                var fileName = Path.GetFileName(path);
+                var version = LexmarkEmbeddedPackageInfoViewModel.TryReadVersion(fileName);
+                if (String.IsNullOrEmpty(version))
+                    continue; // error, invalid anyway so will not be populated properly by the package admin
+                model.AvailablePackages.Add(fileName);
+                if (version.CompareTo(model.LatestVersion) > 0)
+                    model.LatestVersion = version;
+            }
+            if (Directory.Exists(Server.MapPath("~/Controllers/Lexmark/ServerStatus")))
+            {
+                foreach (var path in Directory.GetFileSystemEntries(Server.MapPath("~/Controllers/Lexmark/ServerStatus")))
+                {
+                    if (!path.EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase)) continue;
+                    var fileName = Path.GetFileName(path);
+                    model.ServerStatusInstalledVersion = fileName.Substring(0, fileName.Length - ".zip".Length);
+                    break;
+                }
+            }
+        }
+
         [AjaxOnly, HttpPut]
         public ActionResult SendTestEmail()
         {
@@ -78,6 +140,58 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (_notificationService.TestMessage())
                 return Json(new { Success = true, Errors = new string[0] }, JsonRequestBehavior.AllowGet);
             return Json(new { Success = false, Errors = new[] { "The test e-mail was not sent. " + _notificationService.GetLastError() } }, JsonRequestBehavior.AllowGet);
+        }
+
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdateLexmarkPackage(HttpPostedFileBase file)
+        {
+            try
+            {
+                // A zero-length upload is turned into an exception so that it takes the same
+                // ValidateFailed path as other errors.
+                if (file.ContentLength <= 0)
+                    throw new BrareTraException("No file uploaded");
+                var targetPath = Server.MapPath("~/ZipPackages/lexmark/" + Path.GetFileName(file.FileName));
+                file.SaveAs(targetPath);
+                // The model is seeded with the uploaded file name before the folder scan, and the
+                // scan then adds every valid zip, including the one just saved.
+                var model = new LexmarkEmbeddedPackageInfoViewModel { AvailablePackages = { Path.GetFileName(file.FileName) } };
+                // The scan runs after SaveAs, so the new package is counted when LatestVersion and
+                // the rebuild flag are worked out.
+                PopulateLexmarkSettings(model);
+                return PJson(new
+                {
+                    message = JsonResultType.Success,
+                    rebuildNeeded = model.LexmarkLatestUpdateRequired,
+                    latestVersion = model.LatestVersion
+                });
+            }
+            catch (Exception e)
+            {
+                // Any failure, including an empty upload, is returned to the client as a
+                // ValidateFailed message rather than an error status.
+                return PJson(new { message = e.Message, result = AjaxResultType.ValidateFailed });
+            }
+        }
+
+        [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
+        public ActionResult UpdateRicohPackage(HttpPostedFileBase file)
+        {
+            try
+            {
+                if (file.ContentLength <= 0)
+                    throw new BrareTraException("No file uploaded");
+                var targetPath = Server.MapPath("~/ZipPackages/ricoh/" + Path.GetFileName(file.FileName));
+                file.SaveAs(targetPath);
+                var model = new RicohEmbeddedPackageInfoViewModel { AvailablePackages = { Path.GetFileName(file.FileName) } };
+                PopulateRicohSettings(model);
+                return PJson(new { message = JsonResultType.Success, rebuildNeeded = model.RicohLatestUpdateRequired, latestVersion = model.LatestVersion });
+            }
+            catch (Exception e)
+            {
+                return PJson(new { message = e.Message, result = AjaxResultType.ValidateFailed });
+
+            }
         }
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken]
