@@ -408,17 +408,33 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// As ListItemsForSearch, among the queue's remote print service users, the most frequent
-        /// printers first.
+        /// Lists users for viewing in user search.
         /// </summary>
+        /// <returns></returns>
         public List<UserListItem> ListUsersForRemotePrintSearch(UserSearchCriteria criteria, int queueId, PagingInfo pageInfo, out int totalCount)
+        {
+            using (BrareTraContext brareTraContext = new BrareTraContext())
+            {
+                IQueryable<UserListItem> userQuery = ToListItems(brareTraContext, Search(brareTraContext, criteria));
+
+                // The query is composed inside the using block and passed on, so the count and
+                // page must run before this method returns. After return the context is disposed.
+                return BuildRemotePrintSearchFilter(userQuery, queueId, criteria, pageInfo, out totalCount);
+            }
+        }
+
+        /// <summary>
+        /// The users among the queue's remote print service users, counted, then a page by network
+        /// name.
+        /// </summary>
+        private List<UserListItem> BuildRemotePrintSearchFilter(IQueryable<UserListItem> userQuery, int queueId, UserSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             List<int> queueUserIds = DbContext.Database.SqlQuery<int>(
                 "SELECT s.UserId FROM QueueRemotePrintServiceUsers q JOIN RemotePrintServiceUser s ON s.RemotePrintServiceUserId = q.RemotePrintServiceUserId WHERE q.QueueId = @queueId",
                 new SQLiteParameter("@queueId", queueId)).ToList();
-            IQueryable<User> users = Search(DbContext, criteria).Where(u => queueUserIds.Contains(u.UserId));
-            totalCount = users.Count();
-            return ToListItems(DbContext, Page(users.OrderByDescending(u => u.DateLastPrint), pageInfo)).ToList();
+            userQuery = userQuery.Where(u => queueUserIds.Contains(u.UserId));
+            totalCount = userQuery.Count();
+            return Page(userQuery.OrderBy(u => u.NetworkName), pageInfo).ToList();
         }
 
         /// <summary>
