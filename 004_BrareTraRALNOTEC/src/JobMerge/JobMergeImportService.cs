@@ -17,6 +17,7 @@ namespace BrareTra.RALNOTEC.JobMerge
     using Newtonsoft.Json.Linq;
     using System.Runtime.Caching;
     using System.Transactions;
+    using System.Windows.Forms;
     using BrareTra.RALNOTEC.Tasks;
 
     /// <summary>
@@ -418,7 +419,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 // The value's field is the one the merge code names.
                 importValue.FieldId = fieldMergeCode.FieldId;
 
-                // Check for existing value
+                // Next check for existing value
                 var previous = this._fieldService.GetFieldValue(importValue.FieldId, importValue.ParentValueId, importValue.Code);
                 var ret = new ValidateResult(false);
                 if (previous == null)
