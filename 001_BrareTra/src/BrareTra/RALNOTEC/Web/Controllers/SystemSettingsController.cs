@@ -271,7 +271,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // A non-numeric value is rejected the same way as a value below 3. The lowest
                 // value accepted is 3 months.
                 if (!int.TryParse(value, out months) || months < 3)
-                    return Json(new {
+                    return PJson(new {
                                          message =
                                              "Insufficient history requested, please enter at least 3 months of history."
                                  });
