@@ -75,7 +75,7 @@ namespace BrareTra.RALNOTEC.DataLayer
               sj.SubmittedFrom == submittedFrom
         select sj;
 
-      foreach (SecureJob job in result.ToList())
+      foreach (SecureJob job in result)
       {
         job.SubmittedByUserId = userId;
         job.DateExpires = newExpiryDate;
@@ -217,7 +217,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
       // Every matching job is marked for delete first and saved once at the end, so nothing is
       // removed unless the final save runs.
-      foreach (SecureJob job in result.ToList())
+      foreach (SecureJob job in result)
       {
         DeleteEntity(job.SecureJobId);
       }
