@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public void Create(SecureJob toCreate)
     {
-      AddEntity(toCreate);
+      AddEntity(toCreate, CreateUpdateMode.All);
       SaveChanges();
     }
     

@@ -66,6 +66,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             Insert(entity);
         }
 
+        /// <summary>
+        /// All: the entity is added with the entities it references (EF adds the whole graph).
+        /// </summary>
+        protected void AddEntity(T entity, CreateUpdateMode mode)
+        {
+            Insert(entity);
+        }
+
         protected void DeleteEntity(int id)
         {
             var entity = _rootSet.Find(id);
@@ -179,5 +187,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
         #endregion
 
+    }
+
+    /// <summary>
+    /// What a repository's add writes.
+    /// </summary>
+    public enum CreateUpdateMode
+    {
+        All
     }
 }
