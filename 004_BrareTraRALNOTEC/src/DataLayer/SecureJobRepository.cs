@@ -171,15 +171,22 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
       // A user or queue id of 0 takes all; newest first unless sorted ascending.
       System.DateTime now = System.DateTime.Now;
-      var result = from sj in dbSet
-                   where (criteria.SubmittedByUserId == 0 || sj.SubmittedByUserId == criteria.SubmittedByUserId)
-                         && (criteria.SubmittedToQueueId == 0 || sj.SubmittedToQueueId == criteria.SubmittedToQueueId)
-                         && (!criteria.ReleasableOnly || (sj.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && sj.DateExpires > now && sj.ReleaseCount < sj.MaxReleaseCount))
-                         && (!criteria.UseDateRange || (sj.DateSubmitted >= criteria.FromUtcDate && sj.DateSubmitted <= criteria.ToUtcDate))
+      var result = from sj in ToListItems(dbSet)
                    select sj;
+                        
+      result = result.Where(
+        j =>
+          (criteria.SubmittedToQueueId == 0 || j.SubmittedToQueueId == criteria.SubmittedToQueueId)
+                    
+          && (criteria.SubmittedByUserId == 0 || j.SubmittedByUserId == criteria.SubmittedByUserId)
+
+          && (!criteria.ReleasableOnly || (j.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && j.DateExpires > now && j.ReleaseCount < j.MaxReleaseCount))
+
+          && (!criteria.UseDateRange || (j.DateSubmitted >= criteria.FromUtcDate && j.DateSubmitted <= criteria.ToUtcDate))
+      );
       result = pageInfo != null && pageInfo.SortDirection == "ASC" ? result.OrderBy(sj => sj.DateSubmitted) : result.OrderByDescending(sj => sj.DateSubmitted);
 
-      var page = GetPaginatedResult(ToListItems(result), pageInfo, out totalCount);
+      var page = GetPaginatedResult(result, pageInfo, out totalCount);
       foreach (var item in page)
         item.CanRelease = item.SubmissionStatus == PASecureSubmissionState.ReadyToRelease && item.ReleaseCount < item.MaxReleaseCount && item.DateExpires > now;
       return page;
