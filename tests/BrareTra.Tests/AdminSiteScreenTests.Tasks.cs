@@ -35,7 +35,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void AScheduleMovedToNoTaskIsRefusedAndAFinishedRunIsNotAskedToStop()
+        public void AScheduleOrRunOfNoTaskIsRefusedAndAFinishedRunIsNotAskedToStop()
         {
             int taskId = StoredTaskId(Controller<UserImportExportController>().CreateImport(new CreateImportViewModel { Name = "Staff", ImportType = RALNOTEC.UserImportExport.PAUserImporterTypes.LanneTia }, RALNOTEC.ImportExport.PAImportSourceType.Upload, null, null, 2));
             var tasks = _kernel.Get<IPATaskService>();
@@ -48,6 +48,7 @@ namespace BrareTra.Tests
 
             var run = new PATaskStatus { TaskId = taskId, Name = "Staff", TaskClass = PATaskClass.UserImport, State = PATaskState.Successful, StartTimeStamp = System.DateTime.Now };
             tasks.CreateStatus(run);
+            Assert.False(tasks.CreateStatus(new PATaskStatus { TaskId = taskId + 1000, Name = "Staff", State = PATaskState.Running, StartTimeStamp = System.DateTime.Now }).Success);
             Assert.False(tasks.CancelStatus(run.TaskStatusId).Success);
             Assert.Equal(PATaskState.Successful, tasks.GetStatusById(run.TaskStatusId).State);
         }

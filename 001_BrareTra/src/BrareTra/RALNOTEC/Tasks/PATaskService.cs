@@ -248,10 +248,22 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <exception cref="ArgumentNullException"><paramref name="toCreate"/> is <see langword="null"/>.</exception>
         public ValidateResult CreateStatus(PATaskStatus toCreate)
         {
-            if (toCreate == null)
-                throw new ArgumentNullException("toCreate");
             ValidateResult result = new ValidateResult();
-            Use<IPATaskStatusRepository>(repo => repo.Create(toCreate));
+
+            if (toCreate != null)
+            {
+                if (toCreate.TaskStatusId == 0)
+                {
+                    // A status of no task (a run of the system's own) is stored as given; one that
+                    // names a task needs the task stored.
+                    if (toCreate.TaskId == null || Use<IPATaskRepository, PATaskDefinition>(taskRepo => taskRepo.Get(toCreate.TaskId.Value)) != null)
+                        Use<IPATaskStatusRepository>(repo => repo.Create(toCreate));
+                    else result.AddError("The task was not found.", "TaskId");
+                }
+                else throw new ArgumentException("The TaskStatusId of toCreate must be the default value.");
+            }
+            else throw new ArgumentNullException("toCreate");
+
             return result;
         }
 
