@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public JobMergeImportService()
-            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+            : base()
         {
             this.MissingCompanyIds = new Dictionary<int, int>();
             this.MissingBudgetIds = new Dictionary<int, int>();
@@ -60,8 +60,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             this.MissingPrinterIds = new Dictionary<int, int>();
             this._fieldService = new CustomFieldService();
             this._userService = new UserService();
+            this._copierService = new CopierService();
             this._printerService = new PrinterService();
-            // No copier service is in the build; copiers are written through their repository.
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // Selects an anonymous Id and Name pair first so only those two columns are
                     // loaded. The Company objects are built in memory after ToList, because LINQ
                     // to Entities cannot construct a mapped entity type inside a query.
-                    return unit.DataContext.Companies
+                    return unit.DataContext.Companies.Query()
                         .Select(x => new { x.CompanyId, x.Name })
                         .ToList()
                         .Select(x => new Models.Company { CompanyId = x.CompanyId, Name = x.Name })
@@ -168,8 +168,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                             // Save is called here so the database assigns company.CompanyId before
                             // it is copied onto the importer.
                             company = new Models.Company { Name = newCompanyName, MergeCode = newCompanyMergeCode };
-                            unit.DataContext.Companies.Add(company);
-                            unit.DataContext.SaveChanges();
+                            unit.DataContext.Companies.Insert(company);
+                            unit.Save();
                         }
                     }
                     // Only reached with null when the selected CompanyId matches no company.
@@ -224,9 +224,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                     var existing = repo.Get(toUpdate.TaskId);
                     if (existing == null)
                     {
-                        var notFound = new ValidateResult();
-                        notFound.AddError("Found no existing import with the specified ID.");
-                        return notFound;
+                        return new ValidateResult(false, "Found no existing import with the specified ID.");
                     }
                     existing.Name = toUpdate.Name;
                     existing.TaskDefinitionBlob = toUpdate.ToDefinition().TaskDefinitionBlob;
@@ -422,7 +420,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
                 // Check for existing value
                 var previous = this._fieldService.GetFieldValue(importValue.FieldId, importValue.ParentValueId, importValue.Code);
-                var ret = new ValidateResult();
+                var ret = new ValidateResult(false);
                 if (previous == null)
                 {
                     ret = this._fieldService.CreateFieldValue(importValue);
@@ -438,7 +436,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 {
                     // When overwrite is off and a value already exists, nothing is written but the
                     // result still reports success.
-                    ret = new ValidateResult();
+                    ret = new ValidateResult(true);
                 }
 
                 return ret; 
@@ -625,7 +623,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                         // the new job is inserted as a separate row.
                         unit.DataContext.Database.ExecuteSqlCommand("DELETE FROM JobCustomValue WHERE JobId = @p0", jobId);
                         unit.DataContext.Jobs.Remove(unit.DataContext.Jobs.First(x => x.JobId == jobId));
-                        unit.DataContext.SaveChanges();
+                        unit.Save();
                     }
                 }
 
@@ -634,8 +632,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // Every inserted job is stamped with the import time, whatever the file held.
                     toImport.JobId = 0;
                     toImport.DateModified = DateTime.Now;
-                    unit.DataContext.Jobs.Add(toImport);
-                    unit.DataContext.SaveChanges();
+                    unit.DataContext.Jobs.Insert(toImport);
+                    unit.Save();
                     foreach (var value in toImport.CustomFieldValues ?? new List<JobCustomValue>())
                     {
                         unit.DataContext.Database.ExecuteSqlCommand("INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (@p0, @p1, @p2, @p3, @p4)",
@@ -684,10 +682,10 @@ namespace BrareTra.RALNOTEC.JobMerge
                     // The merge code is matched first. The name is only tried when nothing matches
                     // and a name is given. If several companies share the value, Find decides
                     // which one is returned.
-                    found = unit.DataContext.Companies.FirstOrDefault(x => x.MergeCode == mergeCode);
+                    found = unit.DataContext.Companies.Find(x => x.MergeCode == mergeCode);
                     if (found == null && !string.IsNullOrEmpty(name))
                     {
-                        found = unit.DataContext.Companies.FirstOrDefault(x => x.Name == name);
+                        found = unit.DataContext.Companies.Find(x => x.Name == name);
                     }
                 }
                 // Success is returned even when nothing is found. Callers treat a null company as
@@ -724,7 +722,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 }
 
                 // Outcome is we didn't find any job with the same fields
-                return new ValidateResult();
+                return new ValidateResult(true);
             }
             catch (Exception ex)
             {
