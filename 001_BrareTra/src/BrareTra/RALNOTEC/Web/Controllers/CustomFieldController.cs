@@ -325,14 +325,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult GetValuesForManage(PagingInfo pagingInfo, ManageValuesViewModel searchInfo)
         {
-            return PartialView("ValuesList", PerformValueSearch(pagingInfo, searchInfo, CustomFieldWebGridPage.CustomFieldListType.Manage));
+            // Paging and sorting always limit the results to the current parent value, unlike the
+            // first Manage load.
+            var pageResult = PerformValueSearch(pagingInfo, searchInfo, true);
+            return PartialView("ValuesList", pageResult);
         }
 
         // used for paging/sorting, no http binding directly 
         [AjaxOrChildActionOnly]
         public ActionResult GetValuesForSearch(PagingInfo pagingInfo, SearchViewModel searchInfo)
         {
-            return PartialView("ValuesList", PerformValueSearch(pagingInfo, searchInfo, CustomFieldWebGridPage.CustomFieldListType.Search));
+            var pageResult = PerformValueSearch(pagingInfo, searchInfo, true);
+            return PartialView("ValuesList", pageResult);
         }
 
         [HttpGet]
@@ -479,8 +483,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return View("Search", new SearchViewModel { Fields = _ListFields() });
         }
 
-        protected CustomFieldWebGridPage PerformValueSearch(PagingInfo pagingInfo, SearchCriteriaViewModel searchInfo, CustomFieldWebGridPage.CustomFieldListType listType)
+        protected CustomFieldWebGridPage PerformValueSearch(PagingInfo pagingInfo, SearchCriteriaViewModel searchInfo,
+            bool restrictToParentValueId = false)
         {
+            // The values page's grid, or the search's.
+            var listType = searchInfo is ManageValuesViewModel ? CustomFieldWebGridPage.CustomFieldListType.Manage : CustomFieldWebGridPage.CustomFieldListType.Search;
             if (pagingInfo.PageSize == 0)
             {
                 pagingInfo.PageSize = 25;
@@ -494,11 +501,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             CustomField field = _GetExistingField(searchInfo.FieldId);
             int totalCount;
-            // Values under the given parent only (a field's first level with parent 0); the search
-            // text matches anywhere in a code or description.
+            // Restricted: values under the given parent only (a field's first level with parent 0); the
+            // search text matches anywhere in a code or description.
             var foundValues = _service.SearchFieldValueItems(
                 new CustomFieldValueSearchCriteria { FieldId = searchInfo.FieldId, ParentValueId = searchInfo.ParentValueId, SearchFor = searchInfo.SearchFor },
-                pagingInfo, out totalCount, true, true)
+                pagingInfo, out totalCount, restrictToParentValueId, true)
                 .Where(v => !searchInfo.ActiveOnly || v.IsActive).ToList();
 
             // The grid's rows: each value's place on the page, its code, description and the time it was changed.
