@@ -118,11 +118,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult DeleteField(int id)
         {
             CustomField existingField = _GetExistingField(id);
-            // Deletion is checked by the service first; a refused delete throws instead of
-            // returning a validation message.
+            // Deletion is checked by the service first; a refused delete answers the refusal
+            // (the form that posted it shows it).
             if (_service.CanDeleteField(existingField) == false)
             {
-                throw new InvalidOperationException("can't delete the field");
+                return ResultJson(new ValidateResult(false, "The custom field is used by jobs and can't be deleted."));
             }
             _service.DeleteField(existingField);
             return Json(new { Success = true, existingField.FieldId });
@@ -302,7 +302,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             CustomFieldValue existingValue = _GetExistingValue(id);
             if (_service.CanDeleteValue(existingValue) == false)
             {
-                throw new InvalidOperationException("can't delete this value");
+                return ResultJson(new ValidateResult(false, "The value is used by jobs and can't be deleted."));
             }
             _service.DeleteValue(existingValue);
             return Json(new { Success = true, existingValue.ValueId });
