@@ -283,6 +283,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new ValidateResult();
         }
 
+        public void ApplyCustomFieldDefaults(CustomFieldValue parentValue)
+        {
+            UpdateChildValuesDefaults(parentValue, parentValue.UserModified);
+        }
+
         public void SetAllValuesInactive(int fieldId, string updatedBy)
         {
             Write(r => r.UpdateFieldValuesActiveState(fieldId, false, updatedBy));

@@ -193,6 +193,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult DeleteValue(CustomFieldValue toDelete);
 
         /// <summary>
+        /// The value's defaults go to its child values, stamped by the value's UserModified.
+        /// </summary>
+        void ApplyCustomFieldDefaults(CustomFieldValue parentValue);
+
+        /// <summary>
         /// Creates a new <see cref="CustomField"/> in the data store, ensuring business rules are respected.
         /// </summary>
         ValidateResult CreateField(CustomField toCreate);

@@ -318,7 +318,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (ModelState.IsValid == false) { return _EditValueWithErrors(parentValue); }
 
             var value = _GetExistingValue(parentValue.Id);
-            return ResultJson(_service.UpdateChildValuesDefaults(value, User.Identity.Name));
+            value.UserModified = User.Identity.Name;
+            _service.ApplyCustomFieldDefaults(value);
+            return Json(new { Success = true, value.ValueId });
         }
 
         // used for paging/sorting, no http binding directly 
