@@ -1,3 +1,4 @@
+using BrareTra.Common.Database;
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
@@ -7,11 +8,10 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.JobMerge
 {
-    public partial class JobMergeImporter : PATask, IFileImporter
+    public partial class JobMergeImporter : RALNOTEC.ImportExport.FileImportTask
     {
         #region Fields
         private PAJobMergeImportDuplicateOption _duplicateOption = PAJobMergeImportDuplicateOption.Ignore;
@@ -71,18 +71,19 @@ namespace BrareTra.RALNOTEC.JobMerge
         #endregion PATask Requirements
 
         #region Abstract Implementations
-        public IFileImportSource ImportFrom
+        public override IFileImportSource ImportFrom
         {
             get { return this.Source as IFileImportSource; }
         }
-        public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
+        public override ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
         {
             this.ImportFileInformation("---- start ----", true);
 
             try
             {
+                ImportFileResult result;
                 // The merge service stores each record as it is imported.
-                ImportFileResult result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
+                result = CreateUpdateMergeServiceFromFiles(collectedFiles, this.OverriddenFieldMergeCodes, this.ImportAsCompany);
 
                 return result;
             }
@@ -108,11 +109,10 @@ namespace BrareTra.RALNOTEC.JobMerge
         /// Cleanup releases the merge service and the current reader. After this the importer
         /// cannot save until a new service is created.
         /// </summary>
-        public void Cleanup()
+        public override void Cleanup()
         {
-            _mergeService = null;
-            _sr?.Dispose();
-            _sr = null;
+            SafeDisposal.TryDisposeThis(ref _mergeService);
+            SafeDisposal.TryDisposeThis(ref _sr);
             _tableNamesInScript = null;
         }
         #endregion Abstract Implementations
