@@ -24,8 +24,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(ReportBuild toCreate)
         {
-            Insert(toCreate);
-            DbContext.SaveChanges();
+            base.Create(toCreate);
         }
 
         public void MarkForDelete(int reportRunId)
@@ -33,6 +32,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             ReportBuild toMark = (from rb in Entities
                                   where rb.ReportBuildId == reportRunId
                                   select rb).SingleOrDefault();
+
             toMark.MarkedForDelete = true;
             DbContext.SaveChanges();
         }
@@ -57,8 +57,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The marked runs are loaded into a list first, so the deletes below do not change the
             // set being enumerated.
             var markedForDelete = ListMarkedForDelete();
+            
             foreach (ReportBuild item in markedForDelete)
                 Delete(item.ReportBuildId);
+
         }
 
         public void Delete(int reportRunId)
@@ -66,6 +68,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             ReportBuild delete = (from rb in Entities
                                   where rb.ReportBuildId == reportRunId
                                   select rb).SingleOrDefault();
+
             if (delete != null)
             {
                 Entities.Remove(delete);
@@ -75,15 +78,17 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public ReportBuild Get(int reportRunId)
         {
-            return Entities.Find(reportRunId);
+            return GetById(reportRunId);
         }
 
         public List<ReportBuild> ListAll(PagingInfo pagingInfo, out int count)
         {
             IQueryable<ReportBuild> builds = from rb in Entities
                                              select rb;
+
             // The count covers every stored run, as the query has no filter.
             count = builds.Count();
+
             return builds.ToList();
         }
 
@@ -95,6 +100,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                     select rb).ToList();
         }
 
+        /// <summary>
+        /// Only runs whose MarkedForDelete flag is set; these are what DeleteMarked removes.
+        /// </summary>
         public List<ReportBuild> ListMarkedForDelete()
         {
             return (from rb in Entities

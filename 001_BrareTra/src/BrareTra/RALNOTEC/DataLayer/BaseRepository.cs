@@ -132,6 +132,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             NewSet<Y>().Add(entity);
         }
 
+        /// <summary>
+        /// Adds the entity and saves it at once.
+        /// </summary>
+        protected virtual void Create(T entity)
+        {
+            Insert(entity);
+            DbContext.SaveChanges();
+        }
+
+        protected T GetById(int id)
+        {
+            return _rootSet.Find(id);
+        }
+
         #endregion
 
         #region Updates
