@@ -211,6 +211,14 @@ namespace BrareTra.RALNOTEC.Models
         public string EventLogFileName { get; set; }
         #endregion
 
+        /// <summary>
+        /// The report build a build task made (GeneratedObjectId), 0 while it has none.
+        /// </summary>
+        public int TargetReportBuildId()
+        {
+            return GeneratedObjectId ?? 0;
+        }
+
         #region Validate
 
         /// <summary>

@@ -16,6 +16,10 @@ namespace BrareTra.RALNOTEC.Reporting
         /// </summary>
         void Save(BrareTra.Common.DataLayer.IUnitOfWork handle);
         ReportBuild GetReportBuild(int reportRunId);
+        /// <summary>
+        /// The path of the build's PDF file.
+        /// </summary>
+        string GetReportBuildPdfPreview(int reportRunId);
         
         /// <summary>
         /// Filters history by task state; totalCount is the unpaged count and userId 0 is the

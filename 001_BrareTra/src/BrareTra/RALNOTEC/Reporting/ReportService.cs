@@ -56,6 +56,11 @@ namespace BrareTra.RALNOTEC.Reporting
             return Use<IReportBuildRepository, ReportBuild>(repo => repo.Get(reportRunId));
         }
 
+        public string GetReportBuildPdfPreview(int reportRunId)
+        {
+            return GetReportBuild(reportRunId).PdfPayloadPath;
+        }
+
         public List<PATaskStatus> GetReportBuildHistory(List<PATaskState> states, PagingInfo pageInfo, out int totalCount, int userId = 0)
         {
             int count = 0;

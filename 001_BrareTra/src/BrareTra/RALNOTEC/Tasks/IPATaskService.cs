@@ -214,6 +214,16 @@ namespace BrareTra.RALNOTEC.Tasks
         ValidateResult CancelStatus(int taskStatusId);
 
         /// <summary>
+        /// As <see cref="GetStatusById"/>.
+        /// </summary>
+        PATaskStatus GetTaskStatus(int taskStatusId);
+
+        /// <summary>
+        /// Cancels the status as <see cref="CancelStatus"/> does and sets its State to the one the cancel left.
+        /// </summary>
+        void CancelTaskStatus(PATaskStatus taskStatus);
+
+        /// <summary>
         /// Searches for station task statuses matching the given <paramref name="criteria"/>.
         /// </summary>
         /// <param name="criteria">The criteria to search for. Can not be null.</param>

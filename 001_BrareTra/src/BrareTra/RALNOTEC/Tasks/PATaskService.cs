@@ -459,6 +459,17 @@ namespace BrareTra.RALNOTEC.Tasks
             return CancelStatus(taskStatusId);
         }
 
+        public PATaskStatus GetTaskStatus(int taskStatusId)
+        {
+            return GetStatusById(taskStatusId);
+        }
+
+        public void CancelTaskStatus(PATaskStatus taskStatus)
+        {
+            CancelStatus(taskStatus.TaskStatusId);
+            taskStatus.State = GetStatusById(taskStatus.TaskStatusId).State;
+        }
+
         #endregion
 
         #region TaskSchedule data operations

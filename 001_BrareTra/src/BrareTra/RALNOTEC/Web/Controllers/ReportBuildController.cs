@@ -50,7 +50,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult CancelDelivery(int taskStatusId){
-            PATaskStatus taskStatus = _taskService.GetStatusById(taskStatusId);
+            PATaskStatus taskStatus = TaskManager.GetTaskStatus(taskStatusId);
             if (taskStatus == null){
                 return Json(new {
                     Message = "No delivery task was found for the supplied identifier",
@@ -58,17 +58,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
-            _taskService.CancelStatus(taskStatusId);
+            TaskManager.CancelTaskStatus(taskStatus);
             return Json(new {
                 Success = true,
-                Status = _taskService.GetStatusById(taskStatusId).State.ToString()
+                Status = taskStatus.State.GetDescription()
             });
         }
 
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult CheckBuildStatus(int taskStatusId){
-            PATaskStatus taskStatus = _taskService.GetStatusById(taskStatusId);
+            PATaskStatus taskStatus = TaskManager.GetTaskStatus(taskStatusId);
             if (taskStatus == null){
                 return Json(new{
                     Message = "No build task was found for the supplied identifier",
@@ -84,12 +84,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             		}, JsonRequestBehavior.AllowGet);
             	case PATaskState.Running:
             		return Json(new {
-            			ReportBuildId = taskStatus.GeneratedObjectId ?? 0,
+            			ReportBuildId = taskStatus.TargetReportBuildId(),
             			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
             	case PATaskState.Successful:
             	case PATaskState.SuccessfulWithErrors:
-            		var build = _reportService.GetReportBuild(taskStatus.GeneratedObjectId ?? 0);
+            		var build = _reportService.GetReportBuild(taskStatus.TargetReportBuildId());
             		return Json(new {
             			ReportBuildId = build.ReportBuildId,
             			Status = taskStatus.State.ToString()
@@ -106,7 +106,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             		}, JsonRequestBehavior.AllowGet);
             	default:
             		return Json(new {
-            			ReportBuildId = taskStatus.GeneratedObjectId ?? 0,
+            			ReportBuildId = taskStatus.TargetReportBuildId(),
             			Status = taskStatus.State.ToString()
             		}, JsonRequestBehavior.AllowGet);
             }
@@ -168,6 +168,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         /// </summary>
         private IReportService Reporting => _reportService;
 
+        /// <summary>
+        /// The tasks: their statuses and their cancelling.
+        /// </summary>
+        private IPATaskService TaskManager => _taskService;
+
         [HttpGet]
         [AjaxOrChildActionOnly]
         public ActionResult Deliver(int buildId, PAExportDestinationType destinationType = PAExportDestinationType.Email) {
@@ -180,7 +185,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             }
 
             var model = new DeliverReportRunViewModel(destinationType) {
-                ReportRunId = buildId,
+                ReportBuildId = buildId,
                 ReportDocumentName = build.ReportName
             };
 
@@ -193,7 +198,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             // the destination's fields (DeliverTo.*) bound to the form of its kind
             model.DestinationModel = new ExportDestinationViewModelFactory().Create(destinationType);
             TryUpdateModel((dynamic)model.DestinationModel, "DeliverTo");
-            PATaskStatus taskStatus = Reporting.ExportReport(model.ReportRunId, model.Destination.CreateExportDestination(), model.Notes);
+            PATaskStatus taskStatus = Reporting.ExportReport(model.ReportBuildId, model.Destination.CreateExportDestination(), model.Notes);
             Response.TrySkipIisCustomErrors = true;
             return Json(new {
                 Success = (taskStatus.State != PATaskState.Unsuccessful),
@@ -257,7 +262,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult HtmlPreview(int buildId) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
-            model.PageContent = AddBaseToAnchors(System.IO.File.ReadAllText(build.HtmlPayloadPath), buildId);
+            model.ActionName = "Preview";
+
+            var path = build.HtmlPayloadPath;
+            model.Content = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
             return View(model);
         }
 
@@ -265,6 +273,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult HtmlPreviewImage(int buildId, string imageName) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
+            model.ActionName = "GetPreviewImage";
+
             var path = Path.Combine(Path.GetDirectoryName(build.HtmlPayloadPath), Path.GetFileName(imageName));
             return File(path, MimeMapping.GetMimeMapping(path));
         }
@@ -274,10 +284,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         public ActionResult HtmlPreviewPage(int buildId, int pageNumber) {
             ReportBuild build = _reportService.GetReportBuild(buildId);
             HtmlPreviewModel model = GetModel(build, buildId);
+            model.ActionName = "GetPreviewPage";
             model.CurrentPage = pageNumber;
 
             var path = Path.Combine(Path.GetDirectoryName(build.HtmlPayloadPath), "Page" + (pageNumber - 1) + ".htm");
-            model.PageContent = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
+            model.Content = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
             return PartialView(model);
         }
 
@@ -323,7 +334,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [HttpGet]
         public ActionResult PdfPreview(int buildId) {
-            return File(_reportService.GetReportBuild(buildId).PdfPayloadPath, "application/pdf");
+            return File(Reporting.GetReportBuildPdfPreview(buildId), "application/pdf");
         }
 
         private string AddBaseToAnchors(string html, int buildId) {

@@ -72,6 +72,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         }
 
         /// <summary>
+        /// The build delivered (ReportRunId).
+        /// </summary>
+        public int ReportBuildId
+        {
+            get { return _reportRunId; }
+            set { _reportRunId = value; }
+        }
+
+        /// <summary>
         /// Only e-mail attachment and folder path are offered for delivery. A new list is built on
         /// every read, so changing it affects only the caller's copy.
         /// </summary>

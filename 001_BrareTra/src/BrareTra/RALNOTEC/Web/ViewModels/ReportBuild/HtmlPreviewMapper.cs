@@ -29,5 +29,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// Holds the HTML of CurrentPage only, not of the whole report.
         /// </summary>
         public string PageContent { get; set; }
+        /// <summary>
+        /// The page's HTML (PageContent).
+        /// </summary>
+        public string Content
+        {
+            get { return PageContent; }
+            set { PageContent = value; }
+        }
+        /// <summary>
+        /// The preview action the page was served by.
+        /// </summary>
+        public string ActionName { get; set; }
     }
 }
