@@ -10,6 +10,14 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         ValidateResult CreateReportBuild(ReportBuild toCreate);
         ValidateResult DeleteReportBuild(int reportRunId);
+        /// <summary>
+        /// As DeleteReportBuild by the build's id.
+        /// </summary>
+        ValidateResult DeleteReportBuild(ReportBuild build);
+        /// <summary>
+        /// Deletes the build of each id listed.
+        /// </summary>
+        void DeleteReportBuilds(string[] reportRunIds);
 
         /// <summary>
         /// Saves the report builds a task added to its concierge's handle.

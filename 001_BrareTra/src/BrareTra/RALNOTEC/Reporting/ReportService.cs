@@ -56,6 +56,17 @@ namespace BrareTra.RALNOTEC.Reporting
             return Use<IReportBuildRepository, ReportBuild>(repo => repo.Get(reportRunId));
         }
 
+        public ValidateResult DeleteReportBuild(ReportBuild build)
+        {
+            return DeleteReportBuild(build.ReportBuildId);
+        }
+
+        public void DeleteReportBuilds(string[] reportRunIds)
+        {
+            foreach (string reportRunId in reportRunIds)
+                DeleteReportBuild(int.Parse(reportRunId));
+        }
+
         public string GetReportBuildPdfPreview(int reportRunId)
         {
             return GetReportBuild(reportRunId).PdfPayloadPath;

@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 });
             }
 
-            _reportService.DeleteReportBuild(buildId);
+            _reportService.DeleteReportBuild(build);
 
             return Json(new {
                 Success = true
@@ -156,8 +156,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpPost]
         public ActionResult BulkDeleteCompletedReportBuilds(string toDelete)
         {
-            foreach (string buildId in toDelete.Split(','))
-                _reportService.DeleteReportBuild(int.Parse(buildId));
+            _reportService.DeleteReportBuilds(toDelete.Split(','));
             return Json(new {
                 Succes = true
             });
@@ -215,10 +214,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             switch (destinationType){
                 case PAExportDestinationType.Email:
-                    viewModel = new FileExportDestinationEmailViewModel {
-                        Subject = string.Format(ConfigurationManager.AppSettings.Get("EmailSubjectLine"), string.Empty,
+                    viewModel = new EmailDestinationViewModel {
+                        SubjectLine = string.Format(ConfigurationManager.AppSettings.Get("EmailSubjectLine"), string.Empty,
                             DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString()),
-                        Message = ConfigurationManager.AppSettings.Get("EmailBody")
+                        Body = ConfigurationManager.AppSettings.Get("EmailBody")
                     };
                     break;
             }

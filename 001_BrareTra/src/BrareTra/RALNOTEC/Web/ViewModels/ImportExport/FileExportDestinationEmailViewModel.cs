@@ -76,4 +76,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
             return new FileExportDestinationEmail { Subject = Subject, From = From, To = To, Message = Message };
         }
     }
+
+    /// <summary>
+    /// The e-mail a report build is delivered by: its subject line (Subject) and body (Message).
+    /// </summary>
+    public class EmailDestinationViewModel : FileExportDestinationEmailViewModel
+    {
+        public string SubjectLine
+        {
+            get { return Subject; }
+            set { Subject = value; }
+        }
+
+        public string Body
+        {
+            get { return Message; }
+            set { Message = value; }
+        }
+    }
 }
