@@ -45,10 +45,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             IQueryable<int?> deletedBuildIds = from s in DbContext.PATaskStatuses
                                                where s.State == PATaskState.Deleted
                                                select s.GeneratedObjectId;
-            foreach (ReportBuild toMark in (from rb in Entities
-                                            where deletedBuildIds.Contains(rb.ReportBuildId)
-                                            select rb).ToList())
+
+            // These queries are deferred, so nothing runs until the foreach below enumerates the
+            // run ids.
+            IEnumerable<int> deletedReportRunIds = from rb in Entities
+                                                   where deletedBuildIds.Contains(rb.ReportBuildId)
+                                                   select rb.ReportBuildId;
+
+            foreach (int id in deletedReportRunIds)
+            {
+                // Each run is fetched again by id; Single throws if no row or more than one row
+                // has that ReportRunId.
+                ReportBuild toMark = (from rb in Entities
+                                      where rb.ReportBuildId == id
+                                      select rb).Single();
+
                 toMark.MarkedForDelete = true;
+            }
             DbContext.SaveChanges();
         }
 
@@ -69,11 +82,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                                   where rb.ReportBuildId == reportRunId
                                   select rb).SingleOrDefault();
 
-            if (delete != null)
-            {
-                Entities.Remove(delete);
-                DbContext.SaveChanges();
-            }
+            Entities.Delete(delete);
+            DbContext.SaveChanges();
         }
 
         public ReportBuild Get(int reportRunId)
@@ -128,7 +138,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<ReportBuildWithDeliveryStatus> ListWithDeliveryStatus(PagingInfo pagingInfo, out int count)
         {
             var builds = Entities.ToList();
-            count = builds.Count;
+            count = builds.Count();
+
             return builds.Select(WithDeliveryStatus).ToList();
         }
 
@@ -141,7 +152,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                                              where s.InitiatorType == PATaskInitiatorType.User && s.InitiatorId == userId
                                              select s.GeneratedObjectId;
             var builds = Entities.Where(rb => usersBuildIds.Contains(rb.ReportBuildId)).ToList();
-            count = builds.Count;
+            count = builds.Count();
+
             return builds.Select(WithDeliveryStatus).ToList();
         }
     }

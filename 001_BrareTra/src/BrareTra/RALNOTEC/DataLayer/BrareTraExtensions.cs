@@ -15,6 +15,15 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
 
         /// <summary>
+        /// Removes the entity from the set; a null entity (none found) is passed over.
+        /// </summary>
+        public static void Delete<T>(this DbSet<T> set, T entity) where T : class
+        {
+            if (entity != null)
+                set.Remove(entity);
+        }
+
+        /// <summary>
         /// Always returns null whatever the column name, so callers must not chain query operators
         /// on the result.
         /// </summary>

@@ -28,6 +28,14 @@ namespace BrareTra.RALNOTEC.Models
             return value.StartsWith(toRemove, StringComparison.OrdinalIgnoreCase) ? value.Substring(toRemove.Length) : value;
         }
 
+        /// <summary>
+        /// The value with each of chars replaced by replacement.
+        /// </summary>
+        public static string ReplaceChars(this string value, string replacement, char[] chars)
+        {
+            return string.Join(replacement, value.Split(chars));
+        }
+
         public static bool EqualsIgnoreCase(this string value, string other)
         {
             return string.Equals(value, other, StringComparison.OrdinalIgnoreCase);

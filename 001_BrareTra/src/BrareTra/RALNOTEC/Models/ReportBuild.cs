@@ -37,6 +37,14 @@ namespace BrareTra.RALNOTEC.Models
         public string ReportName { get; set; }
 
         /// <summary>
+        /// The report's name (ReportName).
+        /// </summary>
+        public string Name
+        {
+            get { return ReportName; }
+        }
+
+        /// <summary>
         /// Where have we stored the HTML payload of the build? 
         /// null value indicates that file(s) are not set, and it is time to serve up "generate" button
         /// </summary>

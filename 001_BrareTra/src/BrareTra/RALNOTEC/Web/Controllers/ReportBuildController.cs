@@ -146,7 +146,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             _reportService.DeleteReportBuild(build);
 
             return Json(new {
-                Success = true
+                Success = true,
             });
         }
 
@@ -238,7 +238,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             // A stored build is a complete one; its result is the PDF and HTML payload it names.
             if (!build.PathsExist()) {
                 return Json(new {
-                    Message = string.Format("The report build \"{0}\" is marked as complete, but no result file could be found.", build.ReportName),
+                    Message = string.Format("The report build \"{0}\" is marked as complete, but no result file could be found.", build.Name),
                     Success = false
                 }, JsonRequestBehavior.AllowGet);
             }
@@ -246,7 +246,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             const string contentType = "application/zip";
 
             string downloadFilename =
-                string.Join("_", build.ReportName.Split(Path.GetInvalidFileNameChars().Concat(Path.GetInvalidPathChars()).ToArray())) + ".zip";
+                build.Name.ReplaceChars("_", Path.GetInvalidFileNameChars())
+                    .ReplaceChars("_", Path.GetInvalidPathChars()) + ".zip";
 
             using (var zipped = new MemoryStream()) {
                 using (var zip = new ZipArchive(zipped, ZipArchiveMode.Create, true)) {
