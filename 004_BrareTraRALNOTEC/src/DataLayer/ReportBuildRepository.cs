@@ -104,10 +104,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<ReportBuild> ListForReport(int reportId, EvnoNiaType reportType)
         {
-            return (from rb in Entities
-                    where rb.ReportType == reportType &&
-                          rb.ReportId == reportId
-                    select rb).ToList();
+            IQueryable<ReportBuild> builds = from rb in Entities
+                                             where rb.ReportType == reportType &&
+                                                rb.ReportId == reportId
+                                             select rb;
+
+            return builds.ToList();
         }
 
         /// <summary>
