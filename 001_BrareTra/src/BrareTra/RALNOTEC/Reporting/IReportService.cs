@@ -10,12 +10,24 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         ValidateResult CreateReportBuild(ReportBuild toCreate);
         ValidateResult DeleteReportBuild(int reportRunId);
+        /// <summary>
+        /// As DeleteReportBuild by the build's id.
+        /// </summary>
+        ValidateResult DeleteReportBuild(ReportBuild build);
+        /// <summary>
+        /// Deletes the build of each id listed.
+        /// </summary>
+        void DeleteReportBuilds(string[] reportRunIds);
 
         /// <summary>
         /// Saves the report builds a task added to its concierge's handle.
         /// </summary>
         void Save(BrareTra.Common.DataLayer.IUnitOfWork handle);
         ReportBuild GetReportBuild(int reportRunId);
+        /// <summary>
+        /// The path of the build's PDF file.
+        /// </summary>
+        string GetReportBuildPdfPreview(int reportRunId);
         
         /// <summary>
         /// Filters history by task state; totalCount is the unpaged count and userId 0 is the
