@@ -20,26 +20,36 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(Computer toCreate)
         {
-            Insert(toCreate);
+            AddComputer(toCreate);
         }
 
         public void Update(Computer toUpdate)
         {
             // An unknown id makes the update a no-op.
-            var computer = DbContext.Computers.Find(toUpdate.ComputerId);
-            if (computer != null && !ReferenceEquals(computer, toUpdate))
+            var computer = DbContext.Computers.Find(toUpdate.Id);
+            if (computer != null)
             {
-                // do not update the last client version
-                toUpdate.ClientVersion = computer.ClientVersion;
+                // do not update stitchLastClient
+                toUpdate.StitchLastClient = computer.StitchLastClient;
                 DbContext.Entry(computer).CurrentValues.SetValues(toUpdate);
             }
         }
 
         public void UpdateLastClient(int computerId, string clientVersion)
         {
-            var computer = DbContext.Computers.Find(computerId);
-            if (computer != null)
-                computer.ClientVersion = clientVersion;
+            // A separate short-lived context so only the client version is saved, independent of
+            // pending changes on the shared one.
+            using (var db = DB.NewDb())
+            {
+                var computer = (from cmp in db.Computers
+                                where cmp.Id == computerId
+                                select cmp).FirstOrDefault();
+                if (computer != null)
+                {
+                    computer.StitchLastClient = clientVersion;
+                    db.SaveChanges();
+                }
+            }
         }
 
         public void ResetAuthDisconnectedOptions(PAAuthenticationOption? authOption, PADisconnectedOption? disconnectedOption)
@@ -70,7 +80,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Computer GetById(int computerId)
         {
-            return DbContext.Computers.FirstOrDefault(e => e.ComputerId == computerId);
+            return DbContext.Computers.FirstOrDefault(e => e.Id == computerId);
         }
 
         public Computer GetByName(string computerName)
@@ -83,6 +93,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             return DbContext.Computers.OrderBy(c => c.Name).ToList();
         }
 
+        /// <summary>
+        /// An empty or null filter returns no computers and a count of 0 rather than all of them.
+        /// </summary>
         public List<Computer> ListMatching(string filter, PagingInfo pageInfo, out int totalCount)
         {
             if (string.IsNullOrEmpty(filter))
@@ -103,5 +116,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         #endregion
+
+        /// <summary>
+        /// Stages a new computer on the unit of work's context; the unit of work saves it.
+        /// </summary>
+        private void AddComputer(Computer toAdd)
+        {
+            Insert(toAdd);
+        }
     }
 }

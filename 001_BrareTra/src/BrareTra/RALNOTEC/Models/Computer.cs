@@ -44,6 +44,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// Stores an assigned value identifying a computer.
         /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public int ComputerId
         {
             // Zero is the default id of a new instance until one is assigned.
@@ -122,6 +123,16 @@ namespace BrareTra.RALNOTEC.Models
             get { return this._UserModified; }
             set { this._UserModified = value; }
         }
+
+        /// <summary>
+        /// The key as the repository's queries read it (the ComputerId column), and the client version
+        /// under the name the repository writes it.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Key]
+        [System.ComponentModel.DataAnnotations.Schema.Column("ComputerId")]
+        public int Id { get { return ComputerId; } set { ComputerId = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string StitchLastClient { get { return ClientVersion; } set { ClientVersion = value; } }
 
         /// <summary>
         /// A legacy (PA6) workstation as its migration reads it (ComputerMigrator): its ID there, its
