@@ -29,6 +29,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return _unitOfWork.DataContext; }
         }
 
+        protected DB DB
+        {
+            get { return new DB(DbContext); }
+        }
+
         private static readonly NLog.Logger Log = NLog.LogManager.GetCurrentClassLogger();
 
         public BaseRepository(BrareTraUnitOfWork unitOfWork)

@@ -31,7 +31,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // do not update stitchLastClient
                 toUpdate.StitchLastClient = computer.StitchLastClient;
+
                 DbContext.Entry(computer).CurrentValues.SetValues(toUpdate);
+
+                DB.Db.SaveChanges();
             }
         }
 
@@ -80,17 +83,21 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public Computer GetById(int computerId)
         {
-            return DbContext.Computers.FirstOrDefault(e => e.Id == computerId);
+            return DB.Db.Computers
+              .FirstOrDefault(e => e.Id == computerId);
         }
 
         public Computer GetByName(string computerName)
         {
-            return DbContext.Computers.FirstOrDefault(e => e.Name == computerName);
+            return DB.Db.Computers
+              .FirstOrDefault(e => e.Name == computerName);
         }
 
         public List<Computer> ListAll()
         {
-            return DbContext.Computers.OrderBy(c => c.Name).ToList();
+            return DB.Db.Computers
+                     .OrderBy(c => c.Name)
+                     .ToList();
         }
 
         /// <summary>

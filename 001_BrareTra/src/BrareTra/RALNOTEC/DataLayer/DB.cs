@@ -1,12 +1,25 @@
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The contexts the repositories open for themselves: NewDb is a short-lived context on the
-    /// program's database, apart from the unit of work's, which its caller saves and disposes.
+    /// The contexts a repository reaches through its DB: Db is the unit of work's, which the unit of
+    /// work saves and disposes; NewDb a short-lived context of its own on the same database, which
+    /// its caller saves and disposes.
     /// </summary>
-    internal static class DB
+    internal class DB
     {
-        public static BrareTraEntities NewDb()
+        private readonly BrareTraEntities _db;
+
+        public DB(BrareTraEntities db)
+        {
+            _db = db;
+        }
+
+        public BrareTraEntities Db
+        {
+            get { return _db; }
+        }
+
+        public BrareTraEntities NewDb()
         {
             return new BrareTraEntities();
         }
