@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(Job toCreate)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
 
                 context.Entry(toCreate).State = System.Data.Entity.EntityState.Added;
@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(Job toDelete)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // The job goes with its custom values.
                 context.JobCustomValues.RemoveRange(context.JobCustomValues.Where(cf => cf.JobId == toDelete.JobId));
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Job Get(int jobId, bool includeUserAndDevice = false, bool deepLoad = false)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // A job here has no navigations to load: its user, device, custom values and page sets
                 // are read by id.
@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             paramRVal.DbType = System.Data.DbType.Int32;
             paramRVal.Direction = System.Data.ParameterDirection.Output;
 
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // The procedure's return value is read through the output parameter and returned
                 // to the caller.
@@ -98,7 +98,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public Job GetByUniqueFields(int userId, int deviceId, string documentName, DateTime datePrinted, int companyId = 1, bool includeUserAndDevice = false, bool deepLoad = false)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // A job here has no navigations to load: its user, device, custom values and page sets
                 // are read by id.
@@ -116,7 +116,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForUser(int userId)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 return context.Jobs.Where(j => j.UserId == userId).Count();
             }
@@ -124,7 +124,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForPrinter(int printerId)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 return context.Jobs.Where(j => j.DeviceId == printerId).Count();
             }
@@ -132,7 +132,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int CountJobsForMerge(DateTime printedSince)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // Strictly later than printedSince, whereas ListJobsForMerge uses >=, so a job
                 // printed exactly at printedSince is listed but not counted.
@@ -147,7 +147,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void UpdateCustomFields(Job toUpdate, IEnumerable<CustomFieldValue> customFieldValues)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 var existingCfValues = context.JobCustomValues.Where(cf => cf.JobId == toUpdate.JobId).ToList();
 
@@ -175,7 +175,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void Update(Job toUpdate)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 context.Jobs.AddOrUpdate(toUpdate);
                 context.SaveChanges();
@@ -184,7 +184,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void UpdateDeviceForJobs(int currentDeviceId, int newDeviceId)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
                 // Moves every job of the duplicate printer to the surviving one in a single
                 // statement; the number of rows changed is only logged.
@@ -220,7 +220,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public List<Job> ListJobsForMerge(DateTime printedSince, int greaterThanId, int batchSize)
         {
-            using (BrareTraEntities context = new BrareTraEntities())
+            using (DatabaseContext context = new DatabaseContext())
             {
 
                 // TOP applies to joined rows, not to jobs, so a batch can hold fewer than
@@ -269,7 +269,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void SetJobToAnonymous(int jobId)
         {
-            using (var context = new BrareTraEntities())
+            using (var context = new DatabaseContext())
             {
                 var spSetJobToAnon = new SqlParameter("@JobId", jobId);
                     context.Database.ExecuteSqlCommand("EXEC stp_ud_job_anonymize @JobId", spSetJobToAnon);
@@ -278,7 +278,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int SetFinishedAccounting(int accountingRunId)
         {
-            using (var context = new BrareTraEntities())
+            using (var context = new DatabaseContext())
             {
                 var spParamAccountingRunId = new SqlParameter("@AccountingRunId", accountingRunId);
                 // Returns the number of rows the procedure reports as affected.
@@ -288,7 +288,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public int SetPendingAccounting()
         {
-            using (var context = new BrareTraEntities())
+            using (var context = new DatabaseContext())
             {
                 return context.Database.ExecuteSqlCommand("EXEC dbo.stp_ud_job_accounting_flag");
             }
@@ -297,7 +297,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public int ResetAccountedFlag(int accountingRunId)
         {
 
-			using (var context = new BrareTraEntities())
+			using (var context = new DatabaseContext())
             {
                 var spParamAccountingRunId = new SqlParameter("@AccountingRunId", accountingRunId);
                 return context.Database.ExecuteSqlCommand("EXEC dbo.stp_ud_job_reset @AccountingRunId", spParamAccountingRunId);
