@@ -67,18 +67,43 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        /// <summary>
+        /// Moves every computer from one authentication option to another, saving each row
+        /// separately.
+        /// </summary>
         public void SetAuthOptionFromTo(PAAuthenticationOption from, PAAuthenticationOption to)
         {
-            // When from equals to, nothing changes.
-            foreach (var computer in DbContext.Computers.Where(c => c.AuthOption == from).ToList())
-                computer.AuthOption = to;
+            using (var db = DB.NewDb())
+            {
+                var computerList = (from cmp in db.Computers
+                                    where cmp.AuthOption == @from
+                                    select cmp).ToList();
+
+                foreach (var computer in computerList)
+                {
+                    // When from equals to, nothing is written.
+                    if (computer.AuthOption != to)
+                    {
+                        computer.AuthOption = to;
+                        db.SaveChanges();
+                    }
+                }
+            }
         }
 
         public void Delete(int computerId)
         {
-            var computer = DbContext.Computers.Find(computerId);
-            if (computer != null)
-                DbContext.Computers.Remove(computer);
+            using (var db = DB.NewDb())
+            {
+                var computer = (from cmp in db.Computers
+                                where cmp.Id == computerId
+                                select cmp).FirstOrDefault();
+                if (computer != null)
+                {
+                    db.Computers.Remove(computer);
+                    db.SaveChanges();
+                }
+            }
         }
 
         public Computer GetById(int computerId)
