@@ -71,6 +71,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             Insert(entity);
         }
 
+        /// <summary>
+        /// All: the entity is added with the entities it references (EF adds the whole graph).
+        /// </summary>
+        protected void AddEntity(T entity, CreateUpdateMode mode)
+        {
+            Insert(entity);
+        }
+
         protected void DeleteEntity(int id)
         {
             var entity = _rootSet.Find(id);
@@ -184,5 +192,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
         #endregion
 
+    }
+
+    /// <summary>
+    /// What a repository's add writes.
+    /// </summary>
+    public enum CreateUpdateMode
+    {
+        All
     }
 }
