@@ -20,26 +20,39 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(Computer toCreate)
         {
-            Insert(toCreate);
+            AddComputer(toCreate);
         }
 
         public void Update(Computer toUpdate)
         {
             // An unknown id makes the update a no-op.
-            var computer = DbContext.Computers.Find(toUpdate.ComputerId);
-            if (computer != null && !ReferenceEquals(computer, toUpdate))
+            var computer = DbContext.Computers.Find(toUpdate.Id);
+            if (computer != null)
             {
-                // do not update the last client version
-                toUpdate.ClientVersion = computer.ClientVersion;
+                // do not update stitchLastClient
+                toUpdate.StitchLastClient = computer.StitchLastClient;
+
                 DbContext.Entry(computer).CurrentValues.SetValues(toUpdate);
+
+                DB.Db.SaveChanges();
             }
         }
 
         public void UpdateLastClient(int computerId, string clientVersion)
         {
-            var computer = DbContext.Computers.Find(computerId);
-            if (computer != null)
-                computer.ClientVersion = clientVersion;
+            // A separate short-lived context so only the client version is saved, independent of
+            // pending changes on the shared one.
+            using (var db = DB.NewDb())
+            {
+                var computer = (from cmp in db.Computers
+                                where cmp.Id == computerId
+                                select cmp).FirstOrDefault();
+                if (computer != null)
+                {
+                    computer.StitchLastClient = clientVersion;
+                    db.SaveChanges();
+                }
+            }
         }
 
         public void ResetAuthDisconnectedOptions(PAAuthenticationOption? authOption, PADisconnectedOption? disconnectedOption)
@@ -54,35 +67,67 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
+        /// <summary>
+        /// Moves every computer from one authentication option to another, saving each row
+        /// separately.
+        /// </summary>
         public void SetAuthOptionFromTo(PAAuthenticationOption from, PAAuthenticationOption to)
         {
-            // When from equals to, nothing changes.
-            foreach (var computer in DbContext.Computers.Where(c => c.AuthOption == from).ToList())
-                computer.AuthOption = to;
+            using (var db = DB.NewDb())
+            {
+                var computerList = (from cmp in db.Computers
+                                    where cmp.AuthOption == @from
+                                    select cmp).ToList();
+
+                foreach (var computer in computerList)
+                {
+                    // When from equals to, nothing is written.
+                    if (computer.AuthOption != to)
+                    {
+                        computer.AuthOption = to;
+                        db.SaveChanges();
+                    }
+                }
+            }
         }
 
         public void Delete(int computerId)
         {
-            var computer = DbContext.Computers.Find(computerId);
-            if (computer != null)
-                DbContext.Computers.Remove(computer);
+            using (var db = DB.NewDb())
+            {
+                var computer = (from cmp in db.Computers
+                                where cmp.Id == computerId
+                                select cmp).FirstOrDefault();
+                if (computer != null)
+                {
+                    db.Computers.Remove(computer);
+                    db.SaveChanges();
+                }
+            }
         }
 
         public Computer GetById(int computerId)
         {
-            return DbContext.Computers.FirstOrDefault(e => e.ComputerId == computerId);
+            return DB.Db.Computers
+              .FirstOrDefault(e => e.Id == computerId);
         }
 
         public Computer GetByName(string computerName)
         {
-            return DbContext.Computers.FirstOrDefault(e => e.Name == computerName);
+            return DB.Db.Computers
+              .FirstOrDefault(e => e.Name == computerName);
         }
 
         public List<Computer> ListAll()
         {
-            return DbContext.Computers.OrderBy(c => c.Name).ToList();
+            return DB.Db.Computers
+                     .OrderBy(c => c.Name)
+                     .ToList();
         }
 
+        /// <summary>
+        /// An empty or null filter returns no computers and a count of 0 rather than all of them.
+        /// </summary>
         public List<Computer> ListMatching(string filter, PagingInfo pageInfo, out int totalCount)
         {
             if (string.IsNullOrEmpty(filter))
@@ -103,5 +148,13 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         #endregion
+
+        /// <summary>
+        /// Stages a new computer on the unit of work's context; the unit of work saves it.
+        /// </summary>
+        private void AddComputer(Computer toAdd)
+        {
+            Insert(toAdd);
+        }
     }
 }
