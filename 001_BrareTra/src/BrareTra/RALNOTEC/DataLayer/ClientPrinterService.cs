@@ -49,6 +49,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return printer;
         }
 
+        public Printer Get(int id)
+        {
+            return GetPrinterById(id);
+        }
+
         private static PrinterMatch ReadMatch(System.Data.Common.DbConnection connection, int id)
         {
             if (connection.State != System.Data.ConnectionState.Open)

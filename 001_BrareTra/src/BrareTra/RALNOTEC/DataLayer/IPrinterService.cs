@@ -17,6 +17,9 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <returns></returns>
        Printer GetPrinterById(int id);
 
+       /// <summary>The printer (GetPrinterById), as the printers screen asks for it.</summary>
+       Printer Get(int id);
+
        /// <summary>
        /// The printer as the admin site names it: its share path (\\host\name), or its name when no host is known.
        /// </summary>

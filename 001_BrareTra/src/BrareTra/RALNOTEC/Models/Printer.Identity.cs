@@ -15,6 +15,14 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>The MAC address when known, else \\host\name.</summary>
         public string UniqueDeviceID => !string.IsNullOrWhiteSpace(MACAddress) ? MACAddress : @"\\" + Host + @"\" + Name;
 
+        /// <summary>The printer's print (cost) profile (PrintProfileId), as the printers screen names it.</summary>
+        [NotMapped, Newtonsoft.Json.JsonIgnore]
+        public int PrinterProfileId
+        {
+            get { return PrintProfileId; }
+            set { PrintProfileId = value; }
+        }
+
         /// <summary>The name the device reports (DeviceName), as the identity checks name it.</summary>
         [NotMapped]
         public string PrinterName

@@ -55,6 +55,8 @@ namespace BrareTra.RALNOTEC.Models
     public class ValidationMessage
     {
         public string Message { get; set; }
+        /// <summary>The text (Message), as a screen reads a message's value.</summary>
+        public string Value => Message;
         public string StackTrace { get; set; }
         public ValidationMessageType Type { get; set; }
         public ValidationErrorType ErrorType { get; set; }

@@ -163,7 +163,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var printer = _printerService.GetPrinterById(id);
+                var printer = _printerService.Get(id);
                 if (printer == null)
                 {
                     ModelState.AddModelError("NoMatch", "Learning_UpdateError");
@@ -185,7 +185,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // Get's result is mapped with no null check, so an unknown id makes the mapping
             // receive null.
             return PartialView("_PrinterConnectionSettings",
-                SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(_printerService.GetPrinterById(id)));
+                _printerService.Get(id).MapToViewModel<ConnectionSettingsViewModel>());
         }
 
         [HttpPost]
@@ -195,14 +195,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The printer is loaded before validation so the view can be rebuilt from stored
             // values even when the post is rejected.
-            var printer = _printerService.GetPrinterById(id);
+            var printer = _printerService.Get(id);
             if (ModelState.IsValid)
             {
-                SafeMapper.Map(toUpdate, printer);
-                _printerService.Update(printer);
+                printer = _printerService.UpdateConnectionSettings(printer, toUpdate);
             }
 
-            return PartialView("_PrinterConnectionSettings", SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(printer));
+            return PartialView("_PrinterConnectionSettings", printer.MapToViewModel<ConnectionSettingsViewModel>());
         }
 
         [HttpGet]
@@ -221,7 +220,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (isFiltered)
             {
-                return this.Search(new PagingInfo(), string.Empty, printerProfileFilterId, connectionTypeFilter, 0, 0, 0);
+                return this.Search(new PagingInfo { Term = string.Empty }, string.Empty, printerProfileFilterId, connectionTypeFilter, 0, 0, 0);
             }
             return PartialView("_GridPartialView");
         }
@@ -230,13 +229,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Search(PagingInfo pagingInfo, string textFilter, int printerProfileIdFilter, int connectionTypeFilter,
             int enhancedColorMatching, int colorDevice, int duplexDevice)
         {
-            var currentSearchNumberOfRowsPerPage = pagingInfo.PageSize;
+            var currentSearchNumberOfRowsPerPage = pagingInfo.NumberOfRowsPerPage;
 
             // The service is always asked for the first page of 25 rows, whatever paging the
             // client sent; the client's rows-per-page is put back on pagingInfo before returning
             // so the grid keeps its own setting.
-            pagingInfo.PageSize = 25;
-            pagingInfo.PageIndex = 0;
+            pagingInfo.NumberOfRowsPerPage = 25;
+            pagingInfo.CurrentPage = 0;
+            pagingInfo.Term = textFilter;
 
             int totalItems;
             var printerListItems = this._printerService.Search(
@@ -247,7 +247,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, pagingInfo, out totalItems);
             pagingInfo.TotalItems = totalItems;
 
-            pagingInfo.PageSize = currentSearchNumberOfRowsPerPage;
+            pagingInfo.NumberOfRowsPerPage = currentSearchNumberOfRowsPerPage;
 
             return this.View(new IndexViewModel
             {
@@ -517,11 +517,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // instead of returning a validation message.
                 var enhancedColorMatching = int.Parse(value);
                 int? currentProfile = null;
-                var device = _printerService.GetPrinterById(id);
+                var device = _printerService.Get(id);
                 if (device != null)
                 {
                     device.EnhancedColorMatchingQuality = enhancedColorMatching;
-                    currentProfile = device.PrintProfileId;
+                    currentProfile = device.PrinterProfileId;
                     // Old errors from binding id/name/value are cleared so that only the
                     // validation of the changed printer decides the outcome.
                     ModelState.Clear();
@@ -538,7 +538,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         _printerService.LearningUpdatePrinter(id);
                         // currentProfile was read from the same object before Update, so this only
                         // differs if the update changed device.PrinterProfileId on that object.
-                        if (currentProfile != device.PrintProfileId)
+                        if (currentProfile != device.PrinterProfileId)
                             _printerService.LearningUpdatePrinterProfile(id);
 
                         return Json(
@@ -547,7 +547,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                                 ColorMatchingQuality = enhancedColorMatching,
                                 updateResult.HasWarning,
                                 HasAlarm = updateResult.HasAlarm(),
-                                Messages = updateResult.Messages.Where(x => x.Message != null).Select(x => x.Message)
+                                Messages = updateResult.Messages.Where(x => x.Value != null).Select(x => x.Value)
                             },
                             JsonRequestBehavior.AllowGet);
                     }
@@ -587,7 +587,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #endif
         private EditViewModel BuildEditViewModel(int id)
         {
-            var printer = this._printerService.GetPrinterById(id);
+            var printer = this._printerService.Get(id);
 
             // The form's fields carry the printer's own names; profile, connection and linked
             // printers are filled here.
