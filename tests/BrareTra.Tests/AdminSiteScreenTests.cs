@@ -515,7 +515,7 @@ namespace BrareTra.Tests
             Assert.Equal(visitors, queues.GetQueue(hub.QueueId, false).QueueGroupId);
 
             Assert.False((bool)Field(Controller<QueueGroupController>().Delete(staff), "Success"));
-            Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "Success"));
+            Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "success"));
             var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
             Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
         }

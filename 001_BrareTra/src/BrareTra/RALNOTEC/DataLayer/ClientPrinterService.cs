@@ -318,6 +318,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Printers(repo => repo.Delete(id));
         }
 
+        public ValidateResult Remove(int id)
+        {
+            return Delete(id);
+        }
+
         public ValidateResult DeleteLogical(int id)
         {
             throw new NotSupportedException();

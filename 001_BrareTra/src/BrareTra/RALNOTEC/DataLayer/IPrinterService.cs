@@ -129,6 +129,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
        ValidateResult Delete(int id);
 
+       /// <summary>Deletes the printer (Delete), as the printers screen asks for it.</summary>
+       ValidateResult Remove(int id);
+
        ValidateResult DeleteLogical(int id);
 
        ValidateResult RemoveFromGroup(int id, int groupId);

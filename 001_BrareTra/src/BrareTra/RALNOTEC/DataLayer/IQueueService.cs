@@ -24,6 +24,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult UpdateGroup(QueueGroup toUpdate);
 
+        /// <summary>
+        /// The group of the id takes the change and is saved (UpdateGroup); no group types are
+        /// stored, so the type finds no other group.
+        /// </summary>
+        ValidateResult UpdateQueueGroup(PAQueueGroupType groupType, int groupId, Action<QueueGroup> update);
+
         ValidateResult DeleteGroup(int groupId);
 
         ValidateResult AddAliasToQueue(QueueAlias alias);
@@ -31,6 +37,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult DeleteAlias(int printerId);
 
         QueueGroup GetGroup(int groupId);
+
+        /// <summary>The group (GetGroup), as the queue groups screen asks for it.</summary>
+        QueueGroup FindQueueGroup(int groupId);
+
+        /// <summary>All groups by name, for the grid that pages them (AsPagedResultsViewModel).</summary>
+        List<QueueGroup> FetchQueueGroups(PagingInfo pagingInfo);
 
         QueueGroup GetGroupAndMembers(int groupId);
 
@@ -144,6 +156,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         MilliSeconds GetQueryTimeout(int serverId);
 
         List<ApiServer> GetQueueServers();
+
+        /// <summary>The queue servers (GetQueueServers), as the queue groups screen's filter lists them.</summary>
+        List<ApiServer> FetchServers();
 
         /// <summary>
         /// The release jobs waiting for the queue server this service was made for.

@@ -120,6 +120,19 @@ namespace BrareTra.RALNOTEC.DataLayer
             return WriteGroup(r => r.Update(toUpdate));
         }
 
+        public ValidateResult UpdateQueueGroup(PAQueueGroupType groupType, int groupId, Action<QueueGroup> update)
+        {
+            var group = GetGroup(groupId);
+            if (group == null)
+            {
+                var result = new ValidateResult();
+                result.AddError("There is no such group.", "QueueGroupId");
+                return result;
+            }
+            update(group);
+            return UpdateGroup(group);
+        }
+
         /// <summary>
         /// A group that still holds queues is kept.
         /// </summary>
@@ -137,6 +150,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         public QueueGroup GetGroup(int groupId)
         {
             return ReadGroups(r => r.Get(groupId));
+        }
+
+        public QueueGroup FindQueueGroup(int groupId)
+        {
+            return GetGroup(groupId);
+        }
+
+        public List<QueueGroup> FetchQueueGroups(PagingInfo pagingInfo)
+        {
+            return GetGroups().OrderBy(g => g.Name).ToList();
         }
 
         public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("A group's queues are listed by GetQueues (QueueGroupId)."); }
@@ -402,6 +425,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<ApiServer> GetQueueServers()
         {
             return Read(r => r.ListServers());
+        }
+
+        public List<ApiServer> FetchServers()
+        {
+            return GetQueueServers();
         }
 
         #region Sync tasks (table CloudSyncTask)

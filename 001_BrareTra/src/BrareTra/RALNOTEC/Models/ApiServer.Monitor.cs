@@ -23,6 +23,9 @@ namespace BrareTra.RALNOTEC.Models
         internal int ServerID => ApiServerId;
         [NotMapped]
         public string Name => Host;
+        /// <summary>The name the server is shown by (displayName: its description, else its host).</summary>
+        [NotMapped, Newtonsoft.Json.JsonIgnore]
+        public string DisplayName => displayName;
         [NotMapped]
         public string UserName => NetworkUserName ?? string.Empty;
         [NotMapped]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 
@@ -21,6 +22,18 @@ namespace BrareTra.Web.Infrastructure
         {
             foreach (var error in result.Errors)
                 modelState.AddModelError(key, error.Message);
+        }
+
+        /// <summary>
+        /// The message of the first error (the text given when that error has none, as a value
+        /// that could not be bound); null when there is no error.
+        /// </summary>
+        public static string FirstValidationError(this ModelStateDictionary modelState, string messageWithoutText)
+        {
+            var error = modelState.Values.SelectMany(v => v.Errors).FirstOrDefault();
+            if (error == null)
+                return null;
+            return string.IsNullOrEmpty(error.ErrorMessage) ? messageWithoutText : error.ErrorMessage;
         }
     }
 }

@@ -129,7 +129,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 // The modal shows the printer as it was: its view model is built before the delete.
                 var deleted = this.BuildEditViewModel(id);
-                this._printerService.Delete(id);
+                this._printerService.Remove(id);
                 return PartialView("_DeleteModal", deleted);
             }
             else

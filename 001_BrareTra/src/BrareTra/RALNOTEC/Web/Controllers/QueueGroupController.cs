@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Infrastructure.Utilities;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.QueueGroup;
 using BrareTra.Web.Infrastructure;
@@ -21,7 +22,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult Index()
         {
-            return View(_queueService.GetGroups().Select(g => new GroupListItemViewModel { QueueGroupId = g.QueueGroupId, Name = g.Name }).ToList());
+            var servers = _queueService.FetchServers().OrderBy(o => o.DisplayName).Select(s => new SelectListItem
+            {
+                Value = s.Id.ToString(),
+                Text = s.DisplayName
+            }).ToList();
+            // Value "0" is the "All Servers" sentinel. MemberList treats serverFilterId 0 as no
+            // filter, so real server ids must never be 0.
+            servers.Insert(0, new SelectListItem { Value = "0", Text = "All Servers", Selected = true });
+            ViewData["Servers"] = servers;
+            return View(_queueService.FetchQueueGroups(null).Select(g => new GroupListItemViewModel(g)).ToList());
         }
 
         [HttpGet, AjaxOrChildActionOnly]
@@ -45,7 +55,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int id)
         {
-            var group = _queueService.GetGroup(id);
+            var group = _queueService.FindQueueGroup(id);
             if (group == null)
                 return HttpNotFound();
             ViewData["Queues"] = Members(0);
@@ -62,11 +72,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken, AjaxOnly, HttpPost]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            // The name argument is not applied here. The new value always goes to the group's
-            // Name.
-            var group = _queueService.GetGroup(id);
-            group.Name = value;
-            return Result(_queueService.UpdateGroup(group), id);
+            if (ModelState.IsValid)
+            {
+                // The name argument is not applied here. The new value always goes to the group's
+                // Name and is looked up as a Compatibility group.
+                ModelState.AddModelError(name, _queueService.UpdateQueueGroup(PAQueueGroupType.Compatibility, id, q => q.Name = value));
+            }
+
+            return Json(new
+            {
+                success = ModelState.IsValid,
+                message = ModelState.FirstValidationError(string.Format("{0} is not a valid {1}", value, name))
+            });
         }
 
         /// <summary>
@@ -82,7 +99,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult MemberList(int groupId, int serverFilterId, PagingInfo pagingInfo)
         {
-            return PartialView(Page(Members(serverFilterId).Where(m => m.CurrentGroupId == groupId), groupId, pagingInfo));
+            var items = Members(serverFilterId).Where(m => m.CurrentGroupId == groupId);
+            return PartialView(items.AsPagedResultsViewModel(pagingInfo));
         }
 
         [AjaxOrChildActionOnly]
@@ -94,7 +112,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult QueueGroupList(PagingInfo pagingInfo)
         {
-            return PartialView(_queueService.GetGroups().Select(g => new GroupListItemViewModel { QueueGroupId = g.QueueGroupId, Name = g.Name }).ToList());
+            var groups = _queueService
+                .FetchQueueGroups(pagingInfo)
+                .Select(g => new GroupListItemViewModel(g));
+            return PartialView(groups.AsPagedResultsViewModel(pagingInfo));
         }
 
         /// <summary>

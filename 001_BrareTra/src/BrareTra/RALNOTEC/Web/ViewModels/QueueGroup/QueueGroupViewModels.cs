@@ -73,6 +73,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.QueueGroup
     /// <summary>Represents a queue group in the grid.</summary>
     public class GroupListItemViewModel
     {
+        public GroupListItemViewModel()
+        {
+        }
+
+        /// <summary>The group's row: its id and name.</summary>
+        public GroupListItemViewModel(BrareTra.RALNOTEC.DataLayer.QueueGroup group)
+        {
+            QueueGroupId = group.QueueGroupId;
+            Name = group.Name;
+        }
+
         /// <summary>Gets or sets the queue group ID.</summary>
         public int QueueGroupId { get; set; }
 
