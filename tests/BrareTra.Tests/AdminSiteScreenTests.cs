@@ -514,7 +514,8 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<QueueGroupController>().ChangeMembership(hub.QueueId, PAQueueGroupType.Compatibility, visitors), "Success"));
             Assert.Equal(visitors, queues.GetQueue(hub.QueueId, false).QueueGroupId);
 
-            Assert.False((bool)Field(Controller<QueueGroupController>().Delete(staff), "Success"));
+            var refused = Controller<QueueGroupController>().Delete(staff);
+            Assert.Equal(new object[] { false, "The group still holds queues." }, new[] { Field(refused, "success"), Field(refused, "message") });
             Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "success"));
             var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
             Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));

@@ -32,6 +32,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult DeleteGroup(int groupId);
 
+        /// <summary>Deletes the group of the key (DeleteGroup: one that still holds queues is kept).</summary>
+        ValidateResult DeleteQueueGroup(QueueGroup toDelete);
+
         ValidateResult AddAliasToQueue(QueueAlias alias);
 
         ValidateResult DeleteAlias(int printerId);

@@ -147,6 +147,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return WriteGroup(r => r.Delete(groupId));
         }
 
+        public ValidateResult DeleteQueueGroup(QueueGroup toDelete)
+        {
+            return DeleteGroup(toDelete.Id);
+        }
+
         public QueueGroup GetGroup(int groupId)
         {
             return ReadGroups(r => r.Get(groupId));

@@ -86,6 +86,14 @@ namespace BrareTra.RALNOTEC.DataLayer
     {
         public int QueueGroupId { get; set; }
         public string Name { get; set; }
+
+        /// <summary>The group's key (QueueGroupId), as the queue groups screen names it.</summary>
+        [NotMapped, Newtonsoft.Json.JsonIgnore]
+        public int Id
+        {
+            get { return QueueGroupId; }
+            set { QueueGroupId = value; }
+        }
     }
 
 

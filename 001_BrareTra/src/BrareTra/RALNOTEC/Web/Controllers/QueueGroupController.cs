@@ -65,8 +65,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
-            // A group that still holds queues is kept (the service says why).
-            return Result(_queueService.DeleteGroup(id), id);
+            if (ModelState.IsValid)
+            {
+                // Only the Id is set on this entity, so the service is given nothing to identify
+                // the group except its key.
+                // A group that still holds queues is kept (the service says why).
+                ModelState.AddModelError("QueueGroupId", _queueService.DeleteQueueGroup(new QueueGroup {Id = id}));
+            }
+
+            return Json(new { success = ModelState.IsValid, message = ModelState.FirstValidationError("The group was not deleted.") });
         }
 
         [ValidateAntiForgeryToken, AjaxOnly, HttpPost]
