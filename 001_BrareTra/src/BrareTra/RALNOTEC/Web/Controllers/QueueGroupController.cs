@@ -43,10 +43,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, AjaxOrChildActionOnly, ValidateAntiForgeryToken]
         public ActionResult Create(CreateViewModel toCreate)
         {
-            if (!ModelState.IsValid)
-                return PartialView(toCreate);
-            var group = new QueueGroup { Name = toCreate.Name };
-            return Result(_queueService.CreateGroup(group), group.QueueGroupId);
+            if (ModelState.IsValid)
+            {
+                var group = new QueueGroup
+                {
+                    Name = toCreate.Name,
+                };
+                return Result(_queueService.CreateGroup(group), group.QueueGroupId);
+            }
+
+            // A refused form comes back with its errors.
+            return PartialView(toCreate);
         }
 
         /// <summary>
