@@ -519,6 +519,9 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<QueueGroupController>().UpdateInline(staff, "Name", "Staff floor 2"), "success"));
             var groups = (List<BrareTra.RALNOTEC.Web.ViewModels.QueueGroup.GroupListItemViewModel>)((ViewResult)Controller<QueueGroupController>().Index()).Model;
             Assert.Equal(new[] { "Staff floor 2", "Visitors" }, groups.Select(g => g.Name));
+            var list = Controller<QueueGroupController>();
+            Assert.Contains(">Staff floor 2</a>", RenderPlain(list, "~/Views/QueueGroup/QueueGroupList.cshtml", ((PartialViewResult)list.QueueGroupList(new PagingInfo { PageSize = 1 })).Model));
+            Assert.Contains("<td>Floor 2</td>", RenderPlain(list, "~/Views/QueueGroup/MemberList.cshtml", ((PartialViewResult)list.MemberList(staff, 0, null)).Model));
         }
 
         private int QueueGroup(string name)
