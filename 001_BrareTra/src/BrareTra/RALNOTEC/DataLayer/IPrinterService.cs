@@ -17,6 +17,9 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <returns></returns>
        Printer GetPrinterById(int id);
 
+       /// <summary>The printer (GetPrinterById), as the printers screen asks for it.</summary>
+       Printer Get(int id);
+
        /// <summary>
        /// The printer as the admin site names it: its share path (\\host\name), or its name when no host is known.
        /// </summary>
@@ -125,6 +128,9 @@ namespace BrareTra.RALNOTEC.DataLayer
        void SetLastJobTime(int id);
 
        ValidateResult Delete(int id);
+
+       /// <summary>Deletes the printer (Delete), as the printers screen asks for it.</summary>
+       ValidateResult Remove(int id);
 
        ValidateResult DeleteLogical(int id);
 
