@@ -150,21 +150,58 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public System.Collections.Generic.List<SecureCleanupJob> ListAllCleanupForQueue(int queueId)
     {
-      return ToCleanupJobs(IncludeReferences(dbSet).Where(sj => sj.SubmittedToQueueId == queueId), SecureCleanupType.Completed);
+      // Uses a separate context disposed at the end, so the returned cleanup items are plain
+      // projections not tracked by the repository's own context.
+      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
+      {
+        var result = from sj in IncludeReferences(context.SecureJob)
+          where sj.SubmittedToQueueId == queueId
+          select new SecureCleanupJob
+          {
+            SecureJobId = sj.SecureJobId,
+            JobIdentifier = sj.JobIdentifier,
+            SubmittedToQueueId = sj.SubmittedToQueueId,
+            SubmittedByUserId = sj.SubmittedByUserId,
+            CleanupType = SecureCleanupType.Completed
+          };
+
+
+        return result.ToList();
+      }
     }
 
     public System.Collections.Generic.List<SecureCleanupJob> ListCleanupForQueue(int queueId, System.DateTime cleanupOlderThan)
     {
-      return ToCleanupJobs(IncludeReferences(dbSet).Where(sj => sj.SubmittedToQueueId == queueId && sj.DateExpires <= cleanupOlderThan), SecureCleanupType.Expired);
+      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
+      {
+        var result = from sj in IncludeReferences(context.SecureJob)
+          where sj.SubmittedToQueueId == queueId && sj.DateExpires <= cleanupOlderThan
+          select new SecureCleanupJob
+          {
+            SecureJobId = sj.SecureJobId,
+            JobIdentifier = sj.JobIdentifier,
+            SubmittedToQueueId = sj.SubmittedToQueueId,
+            SubmittedByUserId = sj.SubmittedByUserId,
+            CleanupType = SecureCleanupType.Expired
+          };
+
+        return result.ToList();
+      }
     }
 
+    /// <summary>
+    /// These entities come from a context disposed before return.
+    /// </summary>
     public System.Collections.Generic.List<SecureJob> ListForQueue(int queueId)
     {
-      var result = from sj in IncludeReferences(dbSet)
-        where sj.SubmittedToQueueId == queueId
-        select sj;
+      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
+      {
+        var result = from sj in IncludeReferences(context.SecureJob)
+          where sj.SubmittedToQueueId == queueId
+          select sj;
 
-      return result.ToList();
+        return result.ToList();
+      }
     }
 
     public System.Collections.Generic.List<SecureJobListItem> ListForSearch(SecureJobSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
@@ -194,8 +231,24 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public System.Collections.Generic.List<SecureCleanupJob> ListOrphansForQueue(int queueId)
     {
-      // orphans are jobs that are no longer on any queue: held for a queue that is gone
-      return ToCleanupJobs(dbSet.Where(sj => sj.SubmittedToQueueId == queueId && !DbContext.Queues.Any(q => q.QueueId == sj.SubmittedToQueueId)), SecureCleanupType.Orphan);
+      // orphans are jobs that are no longer on any queue
+      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
+      {
+        // Orphans are read from their own SecureQueueOrphanedJob set, not from SecureJob, yet are
+        // projected into the same SecureCleanupJob shape.
+        var result = from sj in IncludeReferences(context.SecureQueueOrphanedJob)
+          where sj.SubmittedToQueueId == queueId
+          select new SecureCleanupJob
+          {
+            SecureJobId = sj.SecureJobId,
+            JobIdentifier = sj.JobIdentifier,
+            SubmittedToQueueId = sj.SubmittedToQueueId,
+            SubmittedByUserId = sj.SubmittedByUserId,
+            CleanupType = SecureCleanupType.Orphan
+          };
+
+        return result.ToList();
+      }
     }
     
     public void DeleteOrphanJob(int orphanJobId)
@@ -338,24 +391,6 @@ namespace BrareTra.RALNOTEC.DataLayer
     private IQueryable<SecureJob> IncludeReferences(IQueryable<SecureJob> query)
     {
       return query;
-    }
-
-    /// <summary>
-    /// The returned cleanup items are plain projections, not tracked by the context.
-    /// </summary>
-    private System.Collections.Generic.List<SecureCleanupJob> ToCleanupJobs(IQueryable<SecureJob> query, SecureCleanupType cleanupType)
-    {
-      var result = from sj in query
-        select new SecureCleanupJob
-        {
-          SecureJobId = sj.SecureJobId,
-          JobIdentifier = sj.JobIdentifier,
-          SubmittedToQueueId = sj.SubmittedToQueueId,
-          SubmittedByUserId = sj.SubmittedByUserId,
-          CleanupType = cleanupType
-        };
-
-      return result.ToList();
     }
 
     private IQueryable<SecureJobListItem> ToListItems(IQueryable<SecureJob> query)

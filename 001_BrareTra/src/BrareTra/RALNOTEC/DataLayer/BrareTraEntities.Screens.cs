@@ -1,4 +1,5 @@
 using System.Data.Entity;
+using System.Linq;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
@@ -99,5 +100,38 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             Database.SetInitializer<BrareTraContext>(null);
         }
+    }
+
+    /// <summary>
+    /// The context the held-job repository reads a queue's jobs on, one per call, disposed before
+    /// it returns; SecureJob is its held jobs.
+    /// </summary>
+    internal class BrirotoContext : BrareTraEntities
+    {
+        static BrirotoContext()
+        {
+            Database.SetInitializer<BrirotoContext>(null);
+        }
+
+        public BrirotoContext(string applicationSecurityContext)
+            : base(applicationSecurityContext)
+        {
+        }
+
+        public IQueryable<Models.SecureJob> SecureJob => SecureJobs;
+
+        /// <summary>
+        /// Held jobs that are no longer on any queue: held for a queue that is gone.
+        /// </summary>
+        public IQueryable<Models.SecureJob> SecureQueueOrphanedJob => SecureJobs.Where(sj => !Queues.Any(q => q.QueueId == sj.SubmittedToQueueId));
+    }
+
+    /// <summary>
+    /// ApplicationSecurityContext: the connection the program signs in to its database with (the
+    /// config's BrareTraEntities, as BrareTraEntities opens it).
+    /// </summary>
+    internal static class DataLayerStatics
+    {
+        public static string ApplicationSecurityContext => "name=BrareTraEntities";
     }
 }
