@@ -253,14 +253,17 @@ namespace BrareTra.RALNOTEC.DataLayer
     
     public void DeleteOrphanJob(int orphanJobId)
     {
-      var orpanedJob = from j in IncludeReferences(dbSet)
-        where j.SecureJobId == orphanJobId
-        select j;
+      using (var context = new BrirotoContext(DataLayerStatics.ApplicationSecurityContext))
+      {
+        var orpanedJob = from j in IncludeReferences(context.SecureQueueOrphanedJob)
+          where j.SecureJobId == orphanJobId
+          select j;
 
-      // First throws when no orphan has this id, so callers must pass an id returned by
-      // ListOrphansForQueue.
-      Remove(orpanedJob.First());
-      SaveChanges();
+        // First throws when no orphan has this id, so callers must pass an id returned by
+        // ListOrphansForQueue.
+        context.SecureJobs.Remove(orpanedJob.First());
+        context.SaveChanges();
+      }
     }
 
     public void Delete(int secureJobId)
