@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Data.Entity;
 using BrareTra.Common.DataLayer;
+using BrareTra.Common.Logs;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer
@@ -35,7 +36,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<Copier> GetCopiersForParent(PACopierType copierType, string parent)
         {
-            return _unitOfWorkFactory.Read(_repositoryFactory, (ICopierRepository repo) => repo.ListForParent(copierType, parent));
+		    try
+		    {
+                return _unitOfWorkFactory.Read(_repositoryFactory, (ICopierRepository repo) => repo.ListForParent(copierType, parent));
+		    }
+		    catch(Exception err)
+		    {
+                Logger.Instance.Error(this.GetType().ToString(), MethodInfo.GetCurrentMethod().Name, err.ToString());
+		    }
+
+		    return null;
         }
 
         /// <summary>
@@ -44,7 +54,18 @@ namespace BrareTra.RALNOTEC.DataLayer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Copier GetCopier(PACopierType copierType, string copierKey, int companyId = 1)
         {
-            return _unitOfWorkFactory.Read(_repositoryFactory, (ICopierRepository repo) => repo.Get(copierType, copierKey, companyId));
+            Copier toReturn = null;
+
+            try
+            {
+                return _unitOfWorkFactory.Read(_repositoryFactory, (ICopierRepository repo) => repo.Get(copierType, copierKey, companyId));
+            }
+            catch (Exception err)
+            {
+                Logger.Instance.Error(this.GetType().ToString(), MethodInfo.GetCurrentMethod().Name, err.ToString());
+            }
+
+            return toReturn;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,3 +14,19 @@ namespace BrareTra.Common.Logging
         }
     }
 }
+
+namespace BrareTra.Common.Logs
+{
+    /// <summary>
+    /// The data services' log: an error of a class's method, on NLog's logger named after the class.
+    /// </summary>
+    public class Logger
+    {
+        public static Logger Instance { get; } = new Logger();
+
+        public void Error(string source, string method, string message)
+        {
+            LogManager.GetLogger(source).Error("{0}: {1}", method, message);
+        }
+    }
+}
