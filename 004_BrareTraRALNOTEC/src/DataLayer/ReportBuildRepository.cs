@@ -24,8 +24,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(ReportBuild toCreate)
         {
-            Insert(toCreate);
-            DbContext.SaveChanges();
+            base.Create(toCreate);
         }
 
         public void MarkForDelete(int reportRunId)
@@ -33,6 +32,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             ReportBuild toMark = (from rb in Entities
                                   where rb.ReportBuildId == reportRunId
                                   select rb).SingleOrDefault();
+
             toMark.MarkedForDelete = true;
             DbContext.SaveChanges();
         }
@@ -45,10 +45,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             IQueryable<int?> deletedBuildIds = from s in DbContext.PATaskStatuses
                                                where s.State == PATaskState.Deleted
                                                select s.GeneratedObjectId;
-            foreach (ReportBuild toMark in (from rb in Entities
-                                            where deletedBuildIds.Contains(rb.ReportBuildId)
-                                            select rb).ToList())
+
+            // These queries are deferred, so nothing runs until the foreach below enumerates the
+            // run ids.
+            IEnumerable<int> deletedReportRunIds = from rb in Entities
+                                                   where deletedBuildIds.Contains(rb.ReportBuildId)
+                                                   select rb.ReportBuildId;
+
+            foreach (int id in deletedReportRunIds)
+            {
+                // Each run is fetched again by id; Single throws if no row or more than one row
+                // has that ReportRunId.
+                ReportBuild toMark = (from rb in Entities
+                                      where rb.ReportBuildId == id
+                                      select rb).Single();
+
                 toMark.MarkedForDelete = true;
+            }
             DbContext.SaveChanges();
         }
 
@@ -57,8 +70,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The marked runs are loaded into a list first, so the deletes below do not change the
             // set being enumerated.
             var markedForDelete = ListMarkedForDelete();
+            
             foreach (ReportBuild item in markedForDelete)
                 Delete(item.ReportBuildId);
+
         }
 
         public void Delete(int reportRunId)
@@ -66,35 +81,40 @@ namespace BrareTra.RALNOTEC.DataLayer
             ReportBuild delete = (from rb in Entities
                                   where rb.ReportBuildId == reportRunId
                                   select rb).SingleOrDefault();
-            if (delete != null)
-            {
-                Entities.Remove(delete);
-                DbContext.SaveChanges();
-            }
+
+            Entities.Delete(delete);
+            DbContext.SaveChanges();
         }
 
         public ReportBuild Get(int reportRunId)
         {
-            return Entities.Find(reportRunId);
+            return GetById(reportRunId);
         }
 
         public List<ReportBuild> ListAll(PagingInfo pagingInfo, out int count)
         {
             IQueryable<ReportBuild> builds = from rb in Entities
                                              select rb;
+
             // The count covers every stored run, as the query has no filter.
             count = builds.Count();
+
             return builds.ToList();
         }
 
         public List<ReportBuild> ListForReport(int reportId, EvnoNiaType reportType)
         {
-            return (from rb in Entities
-                    where rb.ReportType == reportType &&
-                          rb.ReportId == reportId
-                    select rb).ToList();
+            IQueryable<ReportBuild> builds = from rb in Entities
+                                             where rb.ReportType == reportType &&
+                                                rb.ReportId == reportId
+                                             select rb;
+
+            return builds.ToList();
         }
 
+        /// <summary>
+        /// Only runs whose MarkedForDelete flag is set; these are what DeleteMarked removes.
+        /// </summary>
         public List<ReportBuild> ListMarkedForDelete()
         {
             return (from rb in Entities
@@ -120,7 +140,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<ReportBuildWithDeliveryStatus> ListWithDeliveryStatus(PagingInfo pagingInfo, out int count)
         {
             var builds = Entities.ToList();
-            count = builds.Count;
+            count = builds.Count();
+
             return builds.Select(WithDeliveryStatus).ToList();
         }
 
@@ -133,7 +154,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                                              where s.InitiatorType == PATaskInitiatorType.User && s.InitiatorId == userId
                                              select s.GeneratedObjectId;
             var builds = Entities.Where(rb => usersBuildIds.Contains(rb.ReportBuildId)).ToList();
-            count = builds.Count;
+            count = builds.Count();
+
             return builds.Select(WithDeliveryStatus).ToList();
         }
     }
