@@ -1271,6 +1271,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void OptionsAreAppliedToAllComputers()
+        {
+            var computers = _kernel.Get<IComputerService>();
+            computers.AddUpdate("LAB-PC", "7.1");
+            computers.AddUpdate("DESK-PC", "7.1");
+
+            Controller<ClientSettingsController>().ApplyToAllComputers((int)PAAuthenticationOption.CardReader, (int)PADisconnectedOption.IgnoreJobs);
+            Assert.Equal("CardReader IgnoreJobs CardReader IgnoreJobs", string.Join(" ", new[] { "LAB-PC", "DESK-PC" }.Select(computers.Get).SelectMany(c => new object[] { c.AuthOption, c.DisconnectedOption })));
+        }
+
+        [Fact]
         public void ComputersAreListedByNameAndDeleted()
         {
             var computers = _kernel.Get<IComputerService>();

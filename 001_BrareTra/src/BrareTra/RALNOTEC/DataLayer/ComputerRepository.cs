@@ -57,13 +57,43 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void ResetAuthDisconnectedOptions(PAAuthenticationOption? authOption, PADisconnectedOption? disconnectedOption)
         {
-            // Every computer gets each option that is passed.
-            foreach (var computer in DbContext.Computers.ToList())
+            using (var db = DB.NewDb())
             {
-                if (authOption != null)
-                    computer.AuthOption = authOption.Value;
-                if (disconnectedOption != null)
-                    computer.DisconnectedOption = disconnectedOption.Value;
+                List<Computer> computerList;
+                // Every computer gets each option that is passed.
+                if (authOption != null || disconnectedOption != null)
+                    computerList = db.Computers.ToList();
+                else
+                    computerList = new List<Computer>();
+
+                foreach (var computer in computerList)
+                {
+                    bool needsUpdate = false;
+                    if (authOption != null)
+                    {
+                        if (computer.AuthOption != authOption.Value)
+                        {
+                            computer.AuthOption = authOption.Value;
+                            needsUpdate = true;
+                        }
+
+                    }
+                    
+                    if(disconnectedOption != null)
+                    {
+                        if (computer.DisconnectedOption != disconnectedOption.Value)
+                        {
+                            computer.DisconnectedOption = disconnectedOption.Value;
+                            needsUpdate = true;
+                        }
+                    }
+
+                    // Saved per computer, so one failing save leaves earlier computers already
+                    // changed.
+                    if (needsUpdate)
+                        db.SaveChanges();
+                    
+                }
             }
         }
 
