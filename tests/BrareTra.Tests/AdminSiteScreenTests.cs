@@ -844,7 +844,7 @@ namespace BrareTra.Tests
             using (var api = new ClientApiListener())
             {
                 // released and deleted by the queue's server: the client web API
-                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', @url);", new SQLiteParameter("@url", api.Url));
                 var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
                 _kernel.Get<IQueueService>().CreateQueue(queue);
                 var secure = _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>();
@@ -874,7 +874,7 @@ namespace BrareTra.Tests
             using (var api = new ClientApiListener())
             {
                 // the queue's server: the client web API, which the site signs in to as that server acting for the user
-                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', '" + api.Url + "');");
+                _database.Execute("INSERT INTO QueueServer (QueueServerId, Host, ServicesUrl) VALUES (4, 'printsrv', @url);", new SQLiteParameter("@url", api.Url));
                 var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", PcLogin = "floor2", QueueServerId = 4 };
                 _kernel.Get<IQueueService>().CreateQueue(queue);
                 _kernel.Get<BrareTra.RALNOTEC.Secure.ISecureService>().CreateSecureJob(new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = admin, DocumentName = "report.pdf", ReleaseCode = "4711", MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) }, new BrareTra.RALNOTEC.Models.Queue { QueueId = queue.QueueId });
@@ -1665,7 +1665,7 @@ namespace BrareTra.Tests
                 ConfigSystem.SetValue(null, TestConfig);
         }
 
-        public void Execute(string sql)
+        public void Execute(string sql, params SQLiteParameter[] parameters)
         {
             using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
             {
@@ -1673,6 +1673,7 @@ namespace BrareTra.Tests
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    command.Parameters.AddRange(parameters);
                     command.ExecuteNonQuery();
                 }
             }
