@@ -840,9 +840,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
 
-            // Only queues with mixed public or mixed secure capability can be linked as release
-            // queues.
-            var typemists = new List<int>() { (int)PAQueueType.SecureHold }; // the queues that hold jobs for release here (the other version's MixedPublic, MixedSecure)
+            // Only queues that hold jobs for release (the other version's mixed public or mixed
+            // secure queues) can be linked as release queues.
+            var typemists = new List<int>() { (int)PAQueueType.SecureHold };
 
 
             var queues = DataFactory.Instance().GetQueues(new QueueServiceModel() { TypeCapabilities = typemists }).Select(t => new SelectListItem
