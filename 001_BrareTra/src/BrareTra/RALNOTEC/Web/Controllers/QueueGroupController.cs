@@ -120,7 +120,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult ChangeMemberList(int groupId, int serverFilterId, PagingInfo pagingInfo)
         {
-            return PartialView(Page(Members(serverFilterId).Where(m => m.CurrentGroupId != groupId), groupId, pagingInfo));
+            return PartialView(Members(serverFilterId).Where(m => m.CurrentGroupId != groupId).AsPagedResultsViewModel(pagingInfo, new MemberListViewModel { GroupId = groupId }));
         }
 
         [AjaxOrChildActionOnly]
@@ -147,13 +147,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     CurrentGroupId = q.QueueGroupId,
                     CurrentGroupName = groups.TryGetValue(q.QueueGroupId, out var name) ? name : null
                 }).ToList();
-        }
-
-        private static MemberListViewModel Page(IEnumerable<MemberListItemViewModel> items, int groupId, PagingInfo pagingInfo)
-        {
-            var all = items.ToList();
-            var paged = pagingInfo == null || pagingInfo.PageSize <= 0 ? all : all.Skip(pagingInfo.PageSize * pagingInfo.PageIndex).Take(pagingInfo.PageSize).ToList();
-            return new MemberListViewModel { GroupId = groupId, Info = pagingInfo, Items = paged, TotalItemCount = all.Count };
         }
 
         private ActionResult Result(ValidateResult result, int id)

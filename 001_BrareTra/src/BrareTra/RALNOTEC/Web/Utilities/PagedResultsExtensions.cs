@@ -16,9 +16,20 @@ namespace BrareTra.RALNOTEC.Infrastructure.Utilities
         /// </summary>
         public static PA7WebGridPage AsPagedResultsViewModel<T>(this IEnumerable<T> items, PagingInfo pagingInfo)
         {
+            return items.AsPagedResultsViewModel(pagingInfo, new PA7WebGridPage());
+        }
+
+        /// <summary>
+        /// The grid page given, holding the page of the items the paging names (no paging or no page
+        /// size: all of them) and the number of all items.
+        /// </summary>
+        public static TPage AsPagedResultsViewModel<T, TPage>(this IEnumerable<T> items, PagingInfo pagingInfo, TPage page) where TPage : PA7WebGridPage
+        {
             var all = items.ToList();
-            var page = pagingInfo == null || pagingInfo.PageSize <= 0 ? all : all.Skip(pagingInfo.PageSize * pagingInfo.PageIndex).Take(pagingInfo.PageSize).ToList();
-            return new PA7WebGridPage { Info = pagingInfo, Items = page.Cast<object>().ToList(), TotalItemCount = all.Count };
+            page.Info = pagingInfo;
+            page.Items = (pagingInfo == null || pagingInfo.PageSize <= 0 ? all : all.Skip(pagingInfo.PageSize * pagingInfo.PageIndex).Take(pagingInfo.PageSize)).Cast<object>().ToList();
+            page.TotalItemCount = all.Count;
+            return page;
         }
     }
 }
