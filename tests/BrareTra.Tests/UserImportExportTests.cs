@@ -255,6 +255,7 @@ namespace BrareTra.Tests
         public void NotifyPayload(string payloadFileName, PATaskStatusPayloadType payloadType) { Payload = payloadFileName; }
         public void NotifyGeneratedObjectId(int? objectId) { }
         public void RequestCancel() { CancelRequested = true; }
+        public BrareTra.RALNOTEC.Notifications.INotificationService NotificationService => new BrareTra.RALNOTEC.Notifications.NotificationService(new SettingsRetrieveService());
         public void Dispose() { _handle?.Dispose(); }
 
         public void Error(string message) { Events.Add(message); }

@@ -1,3 +1,4 @@
+using BrareTra.RALNOTEC.Extensions;
 using BrareTra.RALNOTEC.Models;
 using Newtonsoft.Json;
 using BrareTra.RALNOTEC.Notifications;
@@ -19,7 +20,7 @@ namespace BrareTra.RALNOTEC.ImportExport
             {
                 // Each getter replaces a missing value with a fixed default and stores it, so
                 // later reads return that default.
-                if (string.IsNullOrWhiteSpace(_subject))
+                if (_subject.IsMissing())
                 {
                     _subject = "Exported Files from";
                 }
@@ -36,7 +37,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (string.IsNullOrWhiteSpace(_from))
+                if (_from.IsMissing())
                 {
                     _from = "admin@mailhost.example";
                 }
@@ -53,7 +54,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (string.IsNullOrWhiteSpace(_to))
+                if (_to.IsMissing())
                 {
                     _to = "admin@mailhost.example";
                 }
@@ -70,7 +71,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         {
             get
             {
-                if (string.IsNullOrWhiteSpace(_message))
+                if (_message.IsMissing())
                 {
                     _message = "Please view attached files.";
                 }
@@ -81,6 +82,8 @@ namespace BrareTra.RALNOTEC.ImportExport
                 _message = value;
             }
         }
+
+        INotificationService _notificationService;
 
         /// <summary>
         /// The mail server the files are sent through; with none, the system's e-mail settings.
@@ -94,42 +97,63 @@ namespace BrareTra.RALNOTEC.ImportExport
         public override PAExportDestinationType DestinationType { get { return PAExportDestinationType.Email; } }
 
         /// <summary>
-        /// Sends one email with the exported files attached (none when the export failed) to the
-        /// recipients in To (separated by ; or ,).
+        /// Sends one email per report result, so a job with several reports produces several
+        /// emails.
         /// </summary>
         public override async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
         {
-            await Task.Yield();
-            var files = new List<string>();
-            // Files are attached only for an export that succeeded; a failed one still gets an
-            // email, just without attachments.
-            if (results.State == PATaskResultState.Success && results.Deliverables != null)
-            {
-                files.AddRange(results.Deliverables);
-            }
-            var request = new CustomEmailInfo()
-            {
-                From = From,
-                To = To.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Trim()).ToList(),
-                Subject = Subject,
-                Message = Message,
-            };
 
-            //only attach if there are results
-            if (files.Any())
+            var allResults = results.Results.ToList();
+            foreach (var result in allResults)
             {
-                request.FileAttachments.AddRange(files);
+                var files = new List<string>();
+                // Files are attached only for reports that fully succeeded; other reports still
+                // get an email, just without attachments.
+                if (result.State == PATaskResultState.Success)
+                {
+                    files.AddRange(result.GetExportFiles());
+                }
+                var request = new CustomEmailInfo()
+                {
+                    FromEmailAddress = From,
+                    ToEmailAddress = To,
+                    Subject = Subject,
+                    Message = Message,
+                    HtmlFormatted = false,
+                };
+
+                //only attach if there are results
+                if (files.Any())
+                {
+                    request.FileAttachments.AddRange(files);
+                }
+
+                // the destination's own mail server, when it names one
+                if (!SmtpServer.IsMissing())
+                {
+                    if (!new SystemNetMailSender().SendCustomEmail(new EmailServerSettings { EmailServer = SmtpServer, EmailServerPort = (ushort)PortNumber, EmailServerLogin = Username, EmailServerPassword = Password, EmailServerRequiresSSL = EnableSsl, EmailAddressSystem = From }, null, request))
+                    {
+                        return new ValidateResult(false, "The e-mail with the exported files could not be sent.");
+                    }
+                    continue;
+                }
+
+                // The first failed send stops the loop and is returned, so emails for later
+                // results are not sent and earlier ones are not taken back.
+                var validateResult = await concierge.NotificationService.SendCustomMessageAsync(request).ConfigureAwait(false);
+                if (!validateResult.Success)
+                {
+                    return validateResult;
+                }
             }
 
-            var sent = string.IsNullOrWhiteSpace(SmtpServer)
-                ? new NotificationService(new DataLayer.SettingsRetrieveService()).SendCustomEmail(request)
-                : new SystemNetMailSender().SendCustomEmail(new EmailServerSettings { EmailServer = SmtpServer, EmailServerPort = (ushort)PortNumber, EmailServerLogin = Username, EmailServerPassword = Password, EmailServerRequiresSSL = EnableSsl, EmailAddressSystem = From }, null, request);
-            return sent ? new ValidateResult() : new ValidateResult(false, "The e-mail with the exported files could not be sent.");
+            return ValidateResult.Passed();
+
         }
 
         public override ValidateResult Validate()
         {
-            return ValidateDestination(new CustomEmailInfo { To = (_to ?? "").Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).ToList() });
+            return ValidateDestination(new CustomEmailInfo { ToEmailAddress = _to });
         }
 
         /// <summary>
@@ -146,10 +170,9 @@ namespace BrareTra.RALNOTEC.ImportExport
                 return result;
             }
 
-            return new ValidateResult();
+            return ValidateResult.Passed();
 
         }
-
 
     }
 

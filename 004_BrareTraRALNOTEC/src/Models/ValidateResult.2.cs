@@ -33,6 +33,14 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		/// <summary>
+		/// A successful result.
+		/// </summary>
+		public static ValidateResult Passed()
+		{
+			return new ValidateResult();
+		}
+
+		/// <summary>
 		/// Both Merge overloads are virtual and return a ValidateResult, so derived results can
 		/// change how merging combines errors.
 		/// </summary>

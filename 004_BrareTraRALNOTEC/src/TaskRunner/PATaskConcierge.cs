@@ -94,6 +94,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
         public string WorkingPath { get { return _vworkingPath; } }
         private BrareTra.Common.DataLayer.IUnitOfWork _handle;
         public BrareTra.Common.DataLayer.IUnitOfWork Handle { get { return _handle ?? (_handle = new DataLayer.UnitOfWorkFactory().CreateUnitOfWork()); } }
+        public Notifications.INotificationService NotificationService { get { return new Notifications.NotificationService(new DataLayer.SettingsRetrieveService()); } }
         /// <summary>
         /// Release resources being used by the instance of this concierge.
         /// </summary>

@@ -9,5 +9,16 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// Full paths of the exported files. DeliverAsync implementations read the first entry.
         /// </summary>
         public List<string> Deliverables { get; set; }
+
+        /// <summary>
+        /// The results a destination delivers: this export's own.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public IEnumerable<ExportFileResult> Results => new[] { this };
+
+        /// <summary>
+        /// The exported files; none when nothing was exported.
+        /// </summary>
+        public IEnumerable<string> GetExportFiles() => Deliverables ?? new List<string>();
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BrareTra.RALNOTEC.Notifications
 {
@@ -21,6 +22,29 @@ namespace BrareTra.RALNOTEC.Notifications
         public string Message { get; set; }
 
         public List<string> FileAttachments { get; set; } = new List<string>();
+
+        /// <summary>
+        /// From under the name the export destination sets.
+        /// </summary>
+        public string FromEmailAddress
+        {
+            get { return From; }
+            set { From = value; }
+        }
+
+        /// <summary>
+        /// The recipients as one text, separated by ; or , (To holds them one by one).
+        /// </summary>
+        public string ToEmailAddress
+        {
+            get { return string.Join(";", To); }
+            set { To = (value ?? "").Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries).Select(a => a.Trim()).ToList(); }
+        }
+
+        /// <summary>
+        /// The message is sent as HTML when set.
+        /// </summary>
+        public bool HtmlFormatted { get; set; }
 
         /// <summary>
         /// A mail needs at least one recipient.

@@ -21,6 +21,10 @@ namespace BrareTra.RALNOTEC.Notifications
         bool LicensingUserIssue();
         bool SendCustomEmail(CustomEmailInfo emailInfo);
         /// <summary>
+        /// SendCustomEmail with its outcome as a result: the last error when the mail was not sent.
+        /// </summary>
+        System.Threading.Tasks.Task<ValidateResult> SendCustomMessageAsync(CustomEmailInfo emailInfo);
+        /// <summary>
         /// Task timing values arrive already formatted as strings, so callers choose the display
         /// format.
         /// </summary>

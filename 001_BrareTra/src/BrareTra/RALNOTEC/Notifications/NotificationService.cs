@@ -275,6 +275,12 @@ namespace BrareTra.RALNOTEC.Notifications
             return true;
         }
 
+        public System.Threading.Tasks.Task<Models.ValidateResult> SendCustomMessageAsync(CustomEmailInfo emailInfo)
+        {
+            var sent = SendCustomEmail(emailInfo);
+            return System.Threading.Tasks.Task.FromResult(sent ? Models.ValidateResult.Passed() : new Models.ValidateResult(false, ("The e-mail could not be sent. " + GetLastError()).Trim()));
+        }
+
         private EmailTemplate GetTemplate(PANotificationType notifyType)
         {
             return EmailTemplateManager.GetTemplate(notifyType);

@@ -46,5 +46,10 @@ namespace BrareTra.RALNOTEC.Tasks
         void NotifyGeneratedObjectId(int? objectId);
 
         void RequestCancel();
+
+        /// <summary>
+        /// Sends the task's mails (the system's e-mail settings).
+        /// </summary>
+        Notifications.INotificationService NotificationService { get; }
     }
 }
