@@ -159,6 +159,7 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				return _errorList.AsReadOnly();
 			}
+			set { _errorList = new List<ValidationError>(value); }
 		}
 	}
 

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
@@ -72,37 +70,78 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         public async Task<CollectResult> CollectAsync(IPATaskConcierge concierge)
         {
-            var collectResult = new CollectResult { CollectedFiles = new List<string>() };
-            // The folder is read with the rights of the process running the task (a mounted share
-            // or a local folder); an unreachable folder is reported as an error in the result.
-            if (string.IsNullOrEmpty(this.UNCPath) || !Directory.Exists(this.UNCPath))
+            NetworkCredential networkCredential;
+            // A missing path or username means no credential is passed, so the connection goes
+            // ahead with no login of its own; the password alone is never used.
+            if (string.IsNullOrEmpty(this.UNCPath) || string.IsNullOrEmpty(this.Username))
             {
-                collectResult.AddError("The folder " + this.UNCPath + " cannot be reached.", "UNCPath");
+                networkCredential = null;
+            }
+            else
+            {
+                networkCredential = new NetworkCredential()
+                {
+                    DomainAndUsername = this.Username,
+                    Password = this.Password
+                };
+            }
+            // Dispose of the connection before returning, in this method's only path; the errors
+            // and remote path are read while it is open.
+            using (var networkConnection = new NetworkConnection(this.UNCPath, networkCredential))
+            {
+                var unmappedRemotePath = networkConnection.Proxy.GetUnmappedRemotePath();
+                var collectResult = new CollectResult();
+                // Connection errors are copied into the result so the task can report them; any
+                // error wins over collecting files.
+                collectResult.Errors = networkConnection.Proxy.Errors;
+                if (collectResult.Errors.Any())
+                {
+                    collectResult.Status = CollectResult.CollectResultStatus.Error;
+                }
+                else if (!string.IsNullOrEmpty(unmappedRemotePath))
+                {
+                    // Files are copied locally through the concierge; status HasMoreData tells the
+                    // task that the collected files still need extracting and importing.
+                    var localCollectedFiles = await concierge.UploadExternalAsync(networkConnection.Proxy.UNCPaths).ConfigureAwait(false);
+                    collectResult.Status = CollectResult.CollectResultStatus.HasMoreData;
+                    collectResult.LocalCollectedFiles.AddRange(localCollectedFiles);
+                }
                 return collectResult;
             }
-            // Files are copied into the task's working folder, so the import reads local copies.
-            foreach (var remoteFile in Directory.GetFiles(this.UNCPath))
-            {
-                var localFile = Path.Combine(concierge.WorkingPath, Path.GetFileName(remoteFile));
-                using (var source = File.OpenRead(remoteFile))
-                using (var target = File.Create(localFile))
-                    await source.CopyToAsync(target).ConfigureAwait(false);
-                collectResult.CollectedFiles.Add(localFile);
-            }
-            return collectResult;
         }
 
         public ValidateResult Validate()
         {
+            NetworkCredential networkCredential;
             var validateResult = new ValidateResult();
             if (string.IsNullOrEmpty(this.UNCPath))
             {
-                validateResult.AddError("A folder path is required.", "UNCPath");
+                validateResult.AddError(Resources.ModelValidationErrors.FileImportSource_UNCPath_Required, "UNCPath");
             }
-            // An empty path also gets the unavailable error next to the required error.
-            if (string.IsNullOrEmpty(this.UNCPath) || !Directory.Exists(this.UNCPath))
+            // The same rule as in CollectAsync decides whether a credential is built, so
+            // validation tests the folder exactly as collection will open it.
+            if (string.IsNullOrEmpty(this.UNCPath) || string.IsNullOrEmpty(this.Username))
             {
-                validateResult.AddError("The folder cannot be reached.", "UNCPath");
+                networkCredential = null;
+            }
+            else
+            {
+                networkCredential = new NetworkCredential()
+                {
+                    DomainAndUsername = this.Username,
+                    Password = this.Password
+                };
+            }
+            // The connection is still opened when the path is empty, which adds the unavailable
+            // error next to the required error.
+            using (var networkConnection = new NetworkConnection(this.UNCPath, networkCredential))
+            {
+                // An empty unmapped remote path is taken to mean the folder cannot be reached with
+                // these settings.
+                if (string.IsNullOrEmpty(networkConnection.Proxy.GetUnmappedRemotePath()))
+                {
+                    validateResult.AddError(Resources.ModelValidationErrors.FileImportSource_UNCPath_Unavailable, "UNCPath");
+                }
             }
             return validateResult;
         }

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+
+namespace BrareTra.RALNOTEC.Tasks
+{
+    /// <summary>
+    /// What a task asks of its concierge on top of IPATaskConcierge, done through its members.
+    /// </summary>
+    public static class PATaskConciergeExtensions
+    {
+        /// <summary>
+        /// Copies files from outside (a network folder) into the task's working folder and returns
+        /// the local copies' paths; a file of the same name there is overwritten.
+        /// </summary>
+        public static async Task<List<string>> UploadExternalAsync(this IPATaskConcierge concierge, IEnumerable<string> externalFiles)
+        {
+            var localFiles = new List<string>();
+            foreach (var externalFile in externalFiles)
+            {
+                var localFile = Path.Combine(concierge.WorkingPath, Path.GetFileName(externalFile));
+                using (var source = File.OpenRead(externalFile))
+                using (var target = File.Create(localFile))
+                    await source.CopyToAsync(target).ConfigureAwait(false);
+                localFiles.Add(localFile);
+            }
+            return localFiles;
+        }
+    }
+}
