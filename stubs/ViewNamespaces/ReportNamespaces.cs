@@ -29,3 +29,6 @@ namespace BrareTra.Services { }
 namespace BrareTra.Common.Providers { }
 namespace BrareTra.RALNOTEC.ExtensionMethods { }
 namespace BrareTra.RALNOTEC.ObjectMapping { }
+// Namespaces the network folder export destination (004 ImportExport) only imports.
+namespace BrareTra.RALNOTEC.Dal { }
+namespace BrareTra.RALNOTEC.Web { }

@@ -1,6 +1,10 @@
+using NLog;
+using BrareTra.RALNOTEC;
+using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +15,7 @@ namespace BrareTra.RALNOTEC.ImportExport
     /// <summary>
     /// Delivers export deliverables to a network folder.
     /// </summary>
-    public class FileExportDestinationNetworkFolder : IFileExportDestination
+    public class FileExportDestinationNetworkFolder : BaseFileExportDestination
     {
         #region Constructors
         #endregion
@@ -24,7 +28,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// <summary>
         /// Local (mounted drive) or UNC
         /// </summary>
-        public PAExportDestinationType DestinationType => PAExportDestinationType.NetworkFolder;
+        public override PAExportDestinationType DestinationType => PAExportDestinationType.NetworkFolder;
         public string Password { get => _password; set => _password = value; }
         public string UNCPath { get => _uncpath; set => _uncpath = value; }
         public string Username { get => _username; set => _username = value; }
@@ -32,9 +36,9 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         #region Methods
 
-        public async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
+        public override async Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge)
         {
-            var vr = new ValidateResult();
+            var vr = new ValidateResult() { IsValid = true };
 
             // Each deliverable is copied into the folder (a mounted share or a local folder, read
             // with the rights of the process running the task); an existing file is overwritten.
@@ -52,7 +56,7 @@ namespace BrareTra.RALNOTEC.ImportExport
             return vr;
         }
 
-        public ValidateResult Validate()
+        public override ValidateResult Validate()
         {
             var ret = new ValidateResult();
 
@@ -60,6 +64,21 @@ namespace BrareTra.RALNOTEC.ImportExport
                 ret.AddError("The folder cannot be reached.", "UNCPath", ValidationErrorType.General);
 
             return ret;
+        }
+
+        private async Task<ValidateResult> TestConnectionAndValidateAsync(List<String> deliverables)
+        {
+            var vr = new ValidateResult()
+            {
+                IsValid = false
+            };
+
+            ImpersonateUser.RunAs(() =>
+            {
+
+            });
+
+            return vr;
         }
 
         #endregion

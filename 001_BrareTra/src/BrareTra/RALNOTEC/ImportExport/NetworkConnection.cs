@@ -82,4 +82,16 @@ namespace BrareTra.RALNOTEC.ImportExport
             return !string.IsNullOrEmpty(_uncPath) && Directory.Exists(_uncPath) ? _uncPath : string.Empty;
         }
     }
+
+    /// <summary>
+    /// Runs work as the user a network folder is reached with. This machine has no Windows logon to
+    /// impersonate, so the work runs with the rights of the process, as the folder is read.
+    /// </summary>
+    public static class ImpersonateUser
+    {
+        public static void RunAs(Action action)
+        {
+            action();
+        }
+    }
 }
