@@ -167,6 +167,7 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				return _errorList.AsReadOnly();
 			}
+			set { _errorList = new List<ValidationError>(value); }
 		}
 	}
 
