@@ -1,7 +1,11 @@
 using BrareTra.RALNOTEC.Models;
-using System.Linq;
+using BrareTra.RALNOTEC.Rules.ActionHandlers;
+using BrareTra.RALNOTEC.Rules.ConditionHandlers;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
+// the stored action types by the name ToDerived reads
+using ActionTypes = BrareTra.RALNOTEC.Rules.NorlaRiaActionType;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -49,130 +53,131 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The derived condition class for a stored condition, by its ConditionType.
         /// </summary>
-        public static RuleCondition ToDerived(this RuleCondition conditionToConvert)
+        public static RuleCondition ToDerived(this RuleCondition ruleToConvert)
         {
             // Stays null when the stored type code matches no case below, so callers receive
             // null rather than an exception for an unrecognized condition.
             RuleCondition retVal = null;
 
+            if (ruleToConvert is RuleCondition)
             {
                 // The stored ConditionType is cast straight to the enum; a number with no named
                 // member is not rejected here and simply falls through every case, leaving the
                 // result null.
-                switch ((NorlaRiaConditionType)conditionToConvert.ConditionType)
+                switch ((ConditionTypes)(ruleToConvert as RuleCondition).ConditionType)
                 {
-                    case NorlaRiaConditionType.ApplicationName:
-                        retVal = conditionToConvert.Clone<RuleConditionApplicationName>();
+                    case ConditionTypes.applicationName:
+                        retVal = ruleToConvert.ToSubApplicationNameCondition();
                         break;
 
-                    case NorlaRiaConditionType.BaseCost:
-                        retVal = conditionToConvert.Clone<RuleConditionBaseCost>();
+                    case ConditionTypes.basecost:
+                        retVal = ruleToConvert.ToSubBaseCostCondition();
                         break;
 
-                    case NorlaRiaConditionType.ColorPages:
-                        retVal = conditionToConvert.Clone<RuleConditionColorPages>();
+                    case ConditionTypes.colorpages:
+                        retVal = ruleToConvert.ToSubColorPagesCondition();
                         break;
 
-                    case NorlaRiaConditionType.ColorUnits:
-                        retVal = conditionToConvert.Clone<RuleConditionColorUnits>();
+                    case ConditionTypes.colorunits:
+                        retVal = ruleToConvert.ToSubColorUnitsCondition();
                         break;
 
-                    case NorlaRiaConditionType.ComputerName:
-                        retVal = conditionToConvert.Clone<RuleConditionComputerName>();
+                    case ConditionTypes.computername:
+                        retVal = ruleToConvert.ToSubComputerNameCondition();
                         break;
 
-                    case NorlaRiaConditionType.Copies:
-                        retVal = conditionToConvert.Clone<RuleConditionCopies>();
+                    case ConditionTypes.copies:
+                        retVal = ruleToConvert.ToSubCopiesCondition();
                         break;
 
-                    case NorlaRiaConditionType.DayOfWeek:
-                        retVal = conditionToConvert.Clone<RuleConditionDayOfWeek>();
+                    case ConditionTypes.dayofweek:
+                        retVal = ruleToConvert.ToSubDayOfWeekCondition();
                         break;
 
-                    case NorlaRiaConditionType.DocumentTitle:
-                        retVal = conditionToConvert.Clone<RuleConditionDocumentTitle>();
+                    case ConditionTypes.documenttitle:
+                        retVal = ruleToConvert.ToSubDocumentTitleCondition();
                         break;
 
-                    case NorlaRiaConditionType.DriverColorMode:
-                        retVal = conditionToConvert.Clone<RuleConditionDriverColorMode>();
+                    case ConditionTypes.drivercolormode:
+                        retVal = ruleToConvert.ToSubDriverColorModeCondition();
                         break;
 
-                    case NorlaRiaConditionType.JobDuplexed:
-                        retVal = conditionToConvert.Clone<RuleConditionJobDuplexed>();
+                    case ConditionTypes.jobduplexed:
+                        retVal = ruleToConvert.ToSubJobDuplexedCondition();
                         break;
 
-                    case NorlaRiaConditionType.JobFrom:
-                        retVal = conditionToConvert.Clone<RuleConditionJobFrom>();
+                    case ConditionTypes.jobfrom:
+                        retVal = ruleToConvert.ToSubJobFromCondition();
                         break;
 
-                    case NorlaRiaConditionType.JobNupValue:
-                        retVal = conditionToConvert.Clone<RuleConditionJobNupValue>();
+                    case ConditionTypes.jobnupvalue:
+                        retVal = ruleToConvert.ToSubJobNupValueCondition();
                         break;
 
-                    case NorlaRiaConditionType.JobType:
-                        retVal = conditionToConvert.Clone<RuleConditionJobType>();
+                    case ConditionTypes.jobtype:
+                        retVal = ruleToConvert.ToSubJobTypeCondition();
                         break;
 
-                    case NorlaRiaConditionType.MonoPages:
-                        retVal = conditionToConvert.Clone<RuleConditionMonoPages>();
+                    case ConditionTypes.monopages:
+                        retVal = ruleToConvert.ToSubMonoPagesCondition();
                         break;
 
-                    case NorlaRiaConditionType.MonoUnits:
-                        retVal = conditionToConvert.Clone<RuleConditionMonoUnits>();
+                    case ConditionTypes.monounits:
+                        retVal = ruleToConvert.ToSubMonoUnitsCondition();
                         break;
 
                     // An otherRule condition refers to another rule, which is why deleting a
                     // referenced rule is refused elsewhere with DeleteErrorReferencedInOtherRule.
-                    case NorlaRiaConditionType.OtherRule:
-                        retVal = conditionToConvert.Clone<RuleConditionOtherRule>();
+                    case ConditionTypes.otherRule:
+                        retVal = ruleToConvert.ToSubOtherRuleCondition();
                         break;
 
-                    case NorlaRiaConditionType.PrintedToFile:
-                        retVal = conditionToConvert.Clone<RuleConditionPrintedToFile>();
+                    case ConditionTypes.printedtofile:
+                        retVal = ruleToConvert.ToSubPrintedToFileCondition();
                         break;
 
-                    case NorlaRiaConditionType.Printer:
-                        retVal = conditionToConvert.Clone<RuleConditionPrinter>();
+                    case ConditionTypes.printer:
+                        retVal = ruleToConvert.ToSubPrinterCondition();
                         break;
 
-                    case NorlaRiaConditionType.PrinterGroup:
-                        retVal = conditionToConvert.Clone<RuleConditionPrinterGroup>();
+                    case ConditionTypes.printergroup:
+                        retVal = ruleToConvert.ToSubPrinterGroupCondition();
                         break;
 
-                    case NorlaRiaConditionType.PrinterProfile:
-                        retVal = conditionToConvert.Clone<RuleConditionPrinterProfile>();
+                    case ConditionTypes.printerprofile:
+                        retVal = ruleToConvert.ToSubPrinterProfileCondition();
                         break;
 
-                    case NorlaRiaConditionType.Secure:
-                        retVal = conditionToConvert.Clone<RuleConditionSecure>();
+                    case ConditionTypes.secure:
+                        retVal = ruleToConvert.ToSubSecureCondition();
                         break;
 
-                    case NorlaRiaConditionType.Time:
-                        retVal = conditionToConvert.Clone<RuleConditionTime>();
+                    case ConditionTypes.time:
+                        retVal = ruleToConvert.ToSubTimeCondition();
                         break;
 
-                    case NorlaRiaConditionType.TotalCost:
-                        retVal = conditionToConvert.Clone<RuleConditionTotalCost>();
+                    case ConditionTypes.totalcost:
+                        retVal = ruleToConvert.ToSubTotalCostCondition();
                         break;
 
-                    case NorlaRiaConditionType.TotalPages:
-                        retVal = conditionToConvert.Clone<RuleConditionTotalPages>();
+                    case ConditionTypes.totalpages:
+                        retVal = ruleToConvert.ToSubTotalPagesCondition();
                         break;
 
-                    case NorlaRiaConditionType.TotalUnits:
-                        retVal = conditionToConvert.Clone<RuleConditionTotalUnits>();
+                    case ConditionTypes.totalunits:
+                        retVal = ruleToConvert.ToSubTotalUnitsCondition();
                         break;
 
-                    case NorlaRiaConditionType.User:
-                        retVal = conditionToConvert.Clone<RuleConditionUser>();
+                    case ConditionTypes.user:
+                        retVal = ruleToConvert.ToSubUserCondition();
                         break;
 
-                    case NorlaRiaConditionType.UserGroup:
-                        retVal = conditionToConvert.Clone<RuleConditionUserGroup>();
+                    case ConditionTypes.userGroup:
+                        retVal = ruleToConvert.ToSubUserGroupCondition();
                         break;
 
-                    case NorlaRiaConditionType.UserProfile:
-                        retVal = conditionToConvert.Clone<RuleConditionUserProfile>();
+                    case ConditionTypes.userprofile:
+                        retVal = ruleToConvert.ToSubUserProfileCondition();
                         break;
                 }
             }
@@ -183,68 +188,69 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The derived action class for a stored action, by its ActionType.
         /// </summary>
-        public static RuleAction ToDerived(this RuleAction actionToConvert)
+        public static RuleAction ToDerived(this RuleAction ruleToConvert)
         {
             RuleAction retVal = null;
 
+            if (ruleToConvert is RuleAction)
             {
                 // Same pattern as for conditions: the stored ActionType number is cast to
-                // NorlaRiaActionType, and a value outside the listed cases produces a null result instead
+                // ActionTypes, and a value outside the listed cases produces a null result instead
                 // of an error.
-                switch ((NorlaRiaActionType)actionToConvert.ActionType)
+                switch ((ActionTypes)(ruleToConvert as RuleAction).ActionType)
                 {
-                    case NorlaRiaActionType.DisplayMessageAndCancel:
-                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndCancel>();
+                    case ActionTypes.DisplayMessageAndCancel:
+                        retVal = ruleToConvert.ToSubDisplayMessageAndCancelAction();
                         break;
 
-                    case NorlaRiaActionType.DisplayMessageAndContinue:
-                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndContinue>();
+                    case ActionTypes.DisplayMessageAndContinue:
+                        retVal = ruleToConvert.ToSubDisplayMessageAndContinueAction();
                         break;
 
-                    case NorlaRiaActionType.DisplayMessageAndConditionallyCancel:
-                        retVal = actionToConvert.Clone<RuleActionDisplayMessageAndConditionallyCancel>();
+                    case ActionTypes.DisplayMessageAndConditionallyCancel:
+                        retVal = ruleToConvert.ToSubDisplayMessageAndConditionallyCancelAction();
                         break;
 
-                    case NorlaRiaActionType.DoNotDeductFromBalance:
-                        retVal = actionToConvert.Clone<RuleActionDoNotDeductFromBalance>();
+                    case ActionTypes.DoNotDeductFromBalance:
+                        retVal = ruleToConvert.ToSubDoNotDeductFromBalanceAction();
                         break;
 
-                    case NorlaRiaActionType.DoNotHold:
-                        retVal = actionToConvert.Clone<RuleActionDoNotHold>();
+                    case ActionTypes.DoNotHold:
+                        retVal = ruleToConvert.ToSubDoNotHoldAction();
                         break;
 
-                    case NorlaRiaActionType.IgnoreAllLimits:
-                        retVal = actionToConvert.Clone<RuleActionIgnoreAllLimits>();
+                    case ActionTypes.IgnoreAllLimits:
+                        retVal = ruleToConvert.ToSubIgnoreAllLimitsAction();
                         break;
 
-                    case NorlaRiaActionType.SendEmail:
-                        retVal = actionToConvert.Clone<RuleActionSendEmail>();
+                    case ActionTypes.SendEmail:
+                        retVal = ruleToConvert.ToSubSendEmailAction();
                         break;
 
-                    case NorlaRiaActionType.SetAuthType:
-                        retVal = actionToConvert.Clone<RuleActionSetAuthType>();
+                    case ActionTypes.SetAuthType:
+                        retVal = ruleToConvert.ToSubSetAuthTypeAction();
                         break;
 
-                    case NorlaRiaActionType.SetCustomFields:
-                        retVal = actionToConvert.Clone<RuleActionSetCustomFields>();
+                    case ActionTypes.SetCustomFields:
+                        retVal = ruleToConvert.ToSubSetCustomFieldsAction();
                         break;
 
-                    case NorlaRiaActionType.SetPriceProfile:
-                        retVal = actionToConvert.Clone<RuleActionSetPriceProfile>();
+                    case ActionTypes.SetPriceProfile:
+                        retVal = ruleToConvert.ToSubSetPriceProfileAction();
                         break;
 
-                    case NorlaRiaActionType.SetTrackOption:
-                        retVal = actionToConvert.Clone<RuleActionSetTrackOption>();
+                    case ActionTypes.SetTrackOption:
+                        retVal = ruleToConvert.ToSubSetTrackOptionAction();
                         break;
 
-                    // Every NorlaRiaActionType member that can be stored needs a case here, otherwise
+                    // Every ActionTypes member that can be stored needs a case here, otherwise
                     // rules of that kind load as null.
-                    case NorlaRiaActionType.StopRuleProcessing:
-                        retVal = actionToConvert.Clone<RuleActionStopRuleProcessing>();
+                    case ActionTypes.StopRuleProcessing:
+                        retVal = ruleToConvert.ToSubStopRuleProcessingAction();
                         break;
 
-                    case NorlaRiaActionType.Pass:
-                        retVal = actionToConvert.Clone<RuleActionPass>();
+                    case ActionTypes.Pass:
+                        retVal = ruleToConvert.Clone<RuleActionPass>();
                         break;
                 }
             }
