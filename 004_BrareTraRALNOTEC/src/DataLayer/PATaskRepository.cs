@@ -24,15 +24,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         private IQueryable<PATaskDefinitionWithStatus> FetchTasksWithStatus(PATaskClass taskClass)
         {
             return
-                from task in DbContext.PATaskDefinitions
+                from task in contextProvider.PAContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 from taskStatus in DbContext.PATaskStatuses
                     .Where(taskStatus => taskStatus.TaskId == task.TaskId && !DbContext.PATaskStatuses.Any(later => later.TaskId == task.TaskId && later.StartTimeStamp > taskStatus.StartTimeStamp))
                     .DefaultIfEmpty()
                 select new PATaskDefinitionWithStatus
                 {
-                    Definition = task,
-                    Status = taskStatus
+                    TaskDefinition = task,
+                    TaskStatus = taskStatus
                 };
         }
 
@@ -42,24 +42,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public new void Create(PATaskDefinition toCreate)
         {
-            Insert(toCreate);
-            DbContext.SaveChanges();
+            base.Create(toCreate);
         }
 
         public void Delete(int taskDefinitionId)
         {
-            PATaskDefinition toRemove = (from task in DbContext.PATaskDefinitions
+            PATaskDefinition toRemove = (from task in contextProvider.PAContext.PATaskDefinitions
                                          where task.TaskId == taskDefinitionId
                                          select task).Single();
 
-            DbContext.PATaskDefinitions.Remove(toRemove);
-            DbContext.SaveChanges();
+            contextProvider.PAContext.PATaskDefinitions.Remove(toRemove);
+            contextProvider.Save();
         }
 
         public void DeleteByClass(PATaskClass taskClass, int? associatedObjectId = null)
         {
             var toRemove =
-                from task in DbContext.PATaskDefinitions
+                from task in contextProvider.PAContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 select task;
 
@@ -69,15 +68,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             // Each matching definition is marked for removal one by one and removed in a single
             // Save; when nothing matches, Save still runs with no changes.
             foreach (var task in toRemove)
-                DbContext.PATaskDefinitions.Remove(task);
+                contextProvider.PAContext.PATaskDefinitions.Remove(task);
 
-            DbContext.SaveChanges();
+            contextProvider.Save();
         }
 
         public PATaskDefinition Get(string name, PATaskClass taskClass)
         {
             return
-                (from task in DbContext.PATaskDefinitions
+                (from task in contextProvider.PAContext.PATaskDefinitions
                  where task.Name == name &&
                         task.TaskClass == taskClass
                  select task)
@@ -87,7 +86,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinition Get(int taskSettingsId)
         {
             return
-                (from task in DbContext.PATaskDefinitions
+                (from task in contextProvider.PAContext.PATaskDefinitions
                  where task.TaskId == taskSettingsId
                  select task)
                  .FirstOrDefault();
@@ -96,7 +95,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinition Get(PATaskClass taskClass, int associatedObjectId)
         {
             return
-                (from task in DbContext.PATaskDefinitions
+                (from task in contextProvider.PAContext.PATaskDefinitions
                  where task.TaskClass == taskClass &&
                         task.AssociatedObjectId == associatedObjectId
                  select task)
@@ -106,12 +105,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         public PATaskDefinitionWithStatus GetWithNewestStatus(int taskId)
         {
             return
-                (from td in DbContext.PATaskDefinitions
+                (from td in contextProvider.PAContext.PATaskDefinitions
                  where td.TaskId == taskId
                  select new PATaskDefinitionWithStatus
                  {
-                     Definition = td,
-                     Status = DbContext.PATaskStatuses.Where(ts => ts.TaskId == td.TaskId).OrderByDescending(ts => ts.StartTimeStamp).FirstOrDefault()
+                     TaskDefinition = td,
+                     TaskStatus = DbContext.PATaskStatuses.Where(ts => ts.TaskId == td.TaskId).OrderByDescending(ts => ts.StartTimeStamp).FirstOrDefault()
                  }).FirstOrDefault();
         }
 
@@ -121,8 +120,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             // definitions of one class the answer depends on whichever row the database returns
             // first.
             var result =
-                DbContext.PATaskDefinitions.FirstOrDefault(task => task.TaskClass == taskClass) is PATaskDefinition foundTask &&
-                (from status in DbContext.PATaskStatuses
+                contextProvider.PAContext.PATaskDefinitions.FirstOrDefault(task => task.TaskClass == taskClass) is PATaskDefinition foundTask &&
+                (from status in contextProvider.PAContext.PATaskStatuses
                  where status.TaskId == foundTask.TaskId
                  orderby status.StartTimeStamp descending
                  select status).FirstOrDefault() is PATaskStatus taskStatus &&
@@ -135,7 +134,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             return
                 Get(taskId) is PATaskDefinition foundTask &&
-                (from status in DbContext.PATaskStatuses
+                (from status in contextProvider.PAContext.PATaskStatuses
                  where status.TaskId == foundTask.TaskId
                  orderby status.StartTimeStamp descending
                  select status).FirstOrDefault() is PATaskStatus taskStatus &&
@@ -149,7 +148,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (List(taskClass, associatedObjectId).FirstOrDefault() is PATaskDefinition taskToCheck)
             {
                 int taskId = taskToCheck.TaskId;
-                PATaskStatus taskStatus = (from taskStatuses in DbContext.PATaskStatuses
+                PATaskStatus taskStatus = (from taskStatuses in contextProvider.PAContext.PATaskStatuses
                                            where taskStatuses.TaskId == taskId
                                            orderby taskStatuses.StartTimeStamp descending
                                            select taskStatuses).FirstOrDefault();
@@ -164,7 +163,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> List(PATaskClass taskClass, PagingInfo pagingInfo, out int totalCount)
         {
             var query =
-                from task in DbContext.PATaskDefinitions
+                from task in contextProvider.PAContext.PATaskDefinitions
                 where task.TaskClass == taskClass
                 select task;
 
@@ -175,8 +174,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             return
                 query
                 .OrderBy(td => td.Name)
-                .Skip(pagingInfo.PageIndex * pagingInfo.PageSize)
-                .Take(pagingInfo.PageSize)
+                .Skip((pagingInfo.RequestedPage - 1) * pagingInfo.ItemsPerPage)
+                .Take(pagingInfo.ItemsPerPage)
                 .ToList();
         }
 
@@ -187,7 +186,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> List(PATaskClass taskClass, int? associatedObjectId = null)
         {
             var taskList =
-                 from taskSettings in DbContext.PATaskDefinitions
+                 from taskSettings in contextProvider.PAContext.PATaskDefinitions
                  where taskSettings.TaskClass == taskClass
                  select taskSettings;
 
@@ -201,7 +200,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // A task counts as schedulable by its stored flag.
             return
-                (from task in DbContext.PATaskDefinitions
+                (from task in contextProvider.PAContext.PATaskDefinitions
                  where task.IsSchedulable
                  select task).ToList();
         }
@@ -214,17 +213,17 @@ namespace BrareTra.RALNOTEC.DataLayer
             // two separate database round trips and can disagree if rows change between them.
             return 
                 FetchTasksWithStatus(taskClass)
-                .OrderBy(t => t.Status.State)
-                .ThenBy(t => t.Definition.Name)
-                .Skip(pagingInfo.PageIndex * pagingInfo.PageSize )
-                .Take(pagingInfo.PageSize)
+                .OrderBy(t => t.TaskStatus.State)
+                .ThenBy(t => t.TaskDefinition.Name)
+                .Skip((pagingInfo.RequestedPage - 1) * pagingInfo.ItemsPerPage )
+                .Take(pagingInfo.ItemsPerPage)
                 .ToList();
         }
 
         public List<PATaskDefinitionWithStatus> ListWithStatus(PATaskClass taskClass)
         {
-            return FetchTasksWithStatus(taskClass).OrderByDescending(t => t.Status.State)
-                .ThenBy(t => t.Definition.Name).ToList();
+            return FetchTasksWithStatus(taskClass).OrderByDescending(t => t.TaskStatus.State)
+                .ThenBy(t => t.TaskDefinition.Name).ToList();
         }
 
         /// <summary>
@@ -233,7 +232,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public List<PATaskDefinition> Search(TaskSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             var query =
-                from task in DbContext.PATaskDefinitions
+                from task in contextProvider.PAContext.PATaskDefinitions
                 where !task.IsTemporary
                 select task;
 
@@ -246,20 +245,19 @@ namespace BrareTra.RALNOTEC.DataLayer
             totalCount = query.Count();
 
             return query.OrderBy(task => task.Name)
-                        .Skip(pageInfo.PageIndex * pageInfo.PageSize)
-                        .Take(pageInfo.PageSize)
+                        .Skip((pageInfo.RequestedPage - 1) * pageInfo.ItemsPerPage)
+                        .Take(pageInfo.ItemsPerPage)
                         .ToList();
         }
 
         public void Update(PATaskDefinition toUpdate)
         {
-            Modify(toUpdate);
-            DbContext.SaveChanges();
+            base.Update(toUpdate);
         }
 
         public bool SchedulableTasksExist()
         {
-            return DbContext.PATaskDefinitions.Any(task => task.IsSchedulable);
+            return contextProvider.PAContext.PATaskDefinitions.Any(task => task.IsSchedulable);
         }
         #endregion IPATaskRepository
     }

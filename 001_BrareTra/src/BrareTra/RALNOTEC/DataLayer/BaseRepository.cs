@@ -114,6 +114,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// The context as 004's task repository reaches it: contextProvider.PAContext, saved by
+        /// contextProvider.Save().
+        /// </summary>
+        protected PAContextProvider contextProvider
+        {
+            get { return new PAContextProvider(_unitOfWork); }
+        }
+
+        /// <summary>
         /// The query's rows on the page asked for (all when there is no page size); totalCount is
         /// the count of every row.
         /// </summary>
@@ -151,6 +160,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         protected virtual void Create(T entity)
         {
             Insert(entity);
+            DbContext.SaveChanges();
+        }
+
+        /// <summary>
+        /// Marks the entity modified and saves it at once.
+        /// </summary>
+        protected virtual void Update(T entity)
+        {
+            Modify(entity);
             DbContext.SaveChanges();
         }
 
@@ -206,6 +224,30 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
         #endregion
 
+    }
+
+    /// <summary>
+    /// A unit of work's context under the name the task repositories give it (PAContext), and its
+    /// save.
+    /// </summary>
+    internal class PAContextProvider
+    {
+        private readonly BrareTraUnitOfWork _unitOfWork;
+
+        public PAContextProvider(BrareTraUnitOfWork unitOfWork)
+        {
+            _unitOfWork = unitOfWork;
+        }
+
+        public BrareTraEntities PAContext
+        {
+            get { return _unitOfWork.DataContext; }
+        }
+
+        public void Save()
+        {
+            PAContext.SaveChanges();
+        }
     }
 
     /// <summary>

@@ -20,5 +20,20 @@ namespace BrareTra.RALNOTEC.Models
             get { return status; }
             set { status = value; }
         }
+
+        /// <summary>
+        /// The definition and the status under the names 004's task repository gives them.
+        /// </summary>
+        public PATaskDefinition TaskDefinition
+        {
+            get { return definition; }
+            set { definition = value; }
+        }
+
+        public PATaskStatus TaskStatus
+        {
+            get { return status; }
+            set { status = value; }
+        }
     }
 }

@@ -76,6 +76,9 @@ namespace BrareTra.RALNOTEC.Models
             get { return PageIndex + 1; }
         }
 
+        /// <summary>The page number, counted from 1 (PageIndex + 1).</summary>
+        public int RequestedPage { get { return PageIndex + 1; } }
+
         /// <summary>The page number, counted from 0 (PageIndex).</summary>
         public int PageNo { get { return PageIndex; } set { PageIndex = value; } }
 
