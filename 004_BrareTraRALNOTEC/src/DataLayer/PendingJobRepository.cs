@@ -122,10 +122,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 			// The count is taken before paging so the caller gets the total match count, not the
 			// size of one page.
 			totalCount = pendingJobs.Count();
-			var ordered = pendingJobs.OrderByDescending(pj => pj.SubmittedDate);
 			if (pageInfo == null || pageInfo.PageSize <= 0)
-				return ordered.ToList();
-			return ordered.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+				return pendingJobs.OrderByDescending(pj => pj.SubmittedDate).ToList();
+			return pendingJobs.OrderByDescending(pj => pj.SubmittedDate).
+				Skip(pageInfo.Offset).Take(pageInfo.Size).ToList();
 		}
 		/// <summary>
 		/// The returned query stays bound to the context and is never released here, because it

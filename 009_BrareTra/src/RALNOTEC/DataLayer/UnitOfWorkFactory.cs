@@ -54,4 +54,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             field.SetValue(dbCtx, true);
         }
     }
+
+    /// <summary>
+    /// The program's units of work under the name the services' parameterless constructors give them.
+    /// </summary>
+    class DefaultUnitOfWorkFactory : UnitOfWorkFactory
+    {
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BrareTra.Common.DataLayer;
+using BrareTra.Common.Extensions;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -11,7 +12,7 @@ namespace BrareTra.RALNOTEC.DataLayer
     public class JobAccountingRunService : BaseService, IJobAccountingRunService
     {
         public JobAccountingRunService()
-            : base(new UnitOfWorkFactory(), new RepositoryFactory())
+            : base(new DefaultUnitOfWorkFactory(), new DefaultRepositoryFactory())
         {
         }
 

@@ -109,4 +109,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new Repository<T>();
         }
     }
+
+    /// <summary>
+    /// The program's repositories under the name the services' parameterless constructors give them.
+    /// </summary>
+    class DefaultRepositoryFactory : RepositoryFactory
+    {
+    }
 }

@@ -79,6 +79,10 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>The page number, counted from 1 (PageIndex + 1).</summary>
         public int RequestedPage { get { return PageIndex + 1; } }
 
+        /// <summary>The rows before the page (PageIndex pages of PageSize) and the page's size.</summary>
+        public int Offset { get { return PageIndex * PageSize; } }
+        public int Size { get { return PageSize; } }
+
         /// <summary>The page number, counted from 0 (PageIndex).</summary>
         public int PageNo { get { return PageIndex; } set { PageIndex = value; } }
 
