@@ -34,6 +34,14 @@ namespace BrareTra.RALNOTEC.Models
         {
             public const string GENERAL_REPORT_NOT_FOUND = "The report could not be found.";
         }
+
+        /// <summary>
+        /// The actions an import record line names for a user (a loaded row).
+        /// </summary>
+        public static class ImportScenario
+        {
+            public const string ImportAction_Load = "Load";
+        }
     }
 
     public static class StringFormatExtensions

@@ -143,6 +143,34 @@ namespace BrareTra.RALNOTEC.Models
 
         protected internal int UserProfileId { get; set; }
         protected internal int SecurityProfileId { get; set; }
+
+        /// <summary>
+        /// The user's network account over the user's own fields (PANetwork); setting one copies its
+        /// values onto the user.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public PANetwork Network
+        {
+            get { return new PANetwork(this); }
+            set { NetworkName = value.NetworkName; Domain = value.DomainName; NetworkType = value.NetworkType; IsActive = !value.IsDisabled; MustResetPINPassword = value.RequirePasswordResetAtNextLogin; }
+        }
+
+        /// <summary>The names the user importers read and write: the unique key as a guid, the
+        /// e-mail address, the usage profile and the black-and-white and colour balances.</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public Guid Guid { get { return Guid.TryParse(UniqueKey, out var key) ? key : Guid.Empty; } set { UniqueKey = value.ToString(); } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string Email { get { return PrimaryEmailAddress; } set { PrimaryEmailAddress = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public UserProfile Profile { get { return UserProfile; } set { UserProfile = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal Balance { get { return BWAllowanceBalance; } set { BWAllowanceBalance = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal Additional { get { return BWAdditionalBalance; } set { BWAdditionalBalance = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal ColorBalance { get { return ColorAllowanceBalance; } set { ColorAllowanceBalance = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal AdditionalColor { get { return ColorAdditionalBalance; } set { ColorAdditionalBalance = value; } }
     }
 
     public enum AuthenticationTypes

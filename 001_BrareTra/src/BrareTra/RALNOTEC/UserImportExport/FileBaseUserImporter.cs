@@ -95,7 +95,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			var logger = concierge.Logger;
 			var users = new List<User>();
 
-			logger.Event(Texts.Processing_LookingForFileForTask);
+			logger.Commentary(Texts.Processing_LookingForFileForTask);
 
 			foreach (var file in collectedFiles)
 			{
@@ -106,7 +106,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				// inside the row loop and is counted as an error.
 				var networkNameColumn = GroupColumn;
 
-				logger.Event(string.Format(Texts.Processing_ReadLinesForFile, dataFileLines.Length, file));
+				logger.Commentary(string.Format(Texts.Processing_ReadLinesForFile, dataFileLines.Length, file));
 
 				if (dataFileLines.Length > 0)
 				{
@@ -120,7 +120,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 						if (!dataLineEntry.Contains(Delimiter))
 						{
 							var fileData = dataLineEntry.Split(new[] { Delimiter }, StringSplitOptions.None);
-							logger.Event(string.Format(Texts.Processing_IgnoringRowInvalidContentFormat, fileData.Length));
+							logger.Warning(string.Format(Texts.Processing_IgnoringRowInvalidContentFormat, fileData.Length));
 							totalErrors++;
 
 							universalMessages.Add(string.Format(Texts.Processing_IgnoringLineInFileInvalidContentFormat, file, (index + 1)));
@@ -138,7 +138,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 						//  Split up the data, and trim the whitespace on each split section.
 						var fileData = dataLineEntry.Split(new[] { Delimiter }, StringSplitOptions.None).Select(s => s.Trim()).ToArray();
 
-						logger.Event(string.Format(Texts.Processing_ReadingLineFromFile, fileData.Length, file, dataLineEntry));
+						logger.Verbose(string.Format(Texts.Processing_ReadingLineFromFile, fileData.Length, file, dataLineEntry));
 
 						try
 						{
@@ -149,7 +149,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 							{
 								// The reserved name "_alluser_" is rejected in any letter case;
 								// the row is counted as an error.
-								if (user.NetworkName.ToLower() == "_alluser_")
+								if (user.Network.NetworkName.ToLower() == "_alluser_")
 								{
 									throw new PAImportUserException(Texts._alluser__NetworkNameNotAllowed);
 								}
@@ -159,23 +159,24 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 								// The name is scrubbed after the reserved-name check, so
 								// "DOMAIN\_alluser_" passes that check.
-								var scrubbedName = ScrubNetworkName(user.NetworkName);
+								var scrubbedName = ScrubNetworkName(user.Network.NetworkName);
 
-								if (scrubbedName != user.NetworkName)
+								if (scrubbedName != user.Network.NetworkName)
 								{
-									logger.Event(string.Format(Texts.Processing_ScrubbingName, user.NetworkName, scrubbedName));
+									logger.Commentary(string.Format(Texts.Processing_ScrubbingName, user.Network.NetworkName, scrubbedName));
 								}
 
 								//  Now continue...
-								user.UserName = user.NetworkName = scrubbedName;
-								logger.Event(string.Format(Texts.Processing_CheckForExistingUser, user.NetworkName));
+								user.Network.NetworkName = scrubbedName;
+								user.UserName = scrubbedName;
+								logger.Commentary(string.Format(Texts.Processing_CheckForExistingUser, user.Network.NetworkName));
 								var evaluatedUser = user;
 
 								if (IsAllowableAndNotAdminUser(evaluatedUser))
 								{
-									logger.Event(string.Format(Texts.Commentary_CreatedUser, user.NetworkName));
+									logger.Verbose(string.Format(Texts.Commentary_CreatedUser, user.Network.NetworkName));
 
-									logger.Event(string.Format(Texts.Processing_MergingWithExistingUser, user.NetworkName));
+									logger.Commentary(string.Format(Texts.Processing_MergingWithExistingUser, user.Network.NetworkName));
 									// Merges the user with its own profile and security profile; a
 									// missing profile or security profile throws and the row is
 									// counted as an error.
@@ -194,9 +195,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
 									// Uploaded names are de-duplicated without regard to case,
 									// while the user list below matches names exactly, so "Bob"
 									// and "bob" both stay in the users list.
-									if (networkNamesFromUploadedFile.All(networkName => networkName.ToLower() != user.NetworkName.ToLower()))
+									if (networkNamesFromUploadedFile.All(networkName => networkName.ToLower() != user.Network.NetworkName.ToLower()))
 									{
-										networkNamesFromUploadedFile.Add(user.NetworkName);
+										networkNamesFromUploadedFile.Add(user.Network.NetworkName);
 									}
 
 									// Counts every accepted row, duplicates included, so it can be
@@ -205,7 +206,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 									// A later row with the same exact name replaces the earlier
 									// one, so the last row for a name wins.
-									users.RemoveAll(u => u.NetworkName == user.NetworkName);
+									users.RemoveAll(u => u.Network.NetworkName == user.Network.NetworkName);
 									users.Add(user);
 
 									//perform group membership changes
@@ -226,7 +227,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 								// A record line is written even for users rejected by
 								// IsAllowableAndNotAdminUser.
 								{
-									var userRecordEntry = new[] { file, user.NetworkName, "user", "Load", "unknown", MachineName };
+									var userRecordEntry = new[] { file, user.Network.NetworkName, "user", Constants.ImportScenario.ImportAction_Load, "unknown", MachineName };
 									var actedOnByUser = string.Join(Delimiter, userRecordEntry);
 									userImportRecordCache.Add(actedOnByUser);
 								}
@@ -234,7 +235,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 								continue;
 							}
 
-							logger.Event(string.Format(Texts.Processing_IgnoringRowEmptyNetworkName, fileData.Length));
+							logger.Warning(string.Format(Texts.Processing_IgnoringRowEmptyNetworkName, fileData.Length));
 							totalErrors++;
 
 							// IndexOf finds the first identical line, so for duplicate lines the
@@ -246,12 +247,12 @@ namespace BrareTra.RALNOTEC.UserImportExport
 							// Import and export exceptions abort the whole run after telling the
 							// originator; every other exception only skips the row.
 							var abortBecauseOfIssue = String.Format(Texts.AbortBecauseOfIssueF, importEx.Message);
-							concierge.NotifyProgress(abortBecauseOfIssue);
+							concierge.OnBroadcastToOriginator(abortBecauseOfIssue);
 							throw new PAImportUserException(abortBecauseOfIssue, importEx);
 						}
 						catch (Exception e)
 						{
-							logger.Event(string.Format(Texts.Processing_IgnoringRowWithBadContents, fileData.Length, e.Message));
+							logger.Warning(string.Format(Texts.Processing_IgnoringRowWithBadContents, fileData.Length, e.Message));
 							totalErrors++;
 
 							universalMessages.Add(string.Format(Texts.Processing_IgnoringLineInFileInvalidContentFormat, file, (Array.IndexOf(dataFileLines, dataLineEntry) + 1)));
@@ -260,32 +261,32 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				}
 				else
 				{
-					logger.Event(Texts.Processing_NoDataForFile);
+					logger.Warning(Texts.Processing_NoDataForFile);
 				}
 
-				logger.Event(string.Format(Texts.Processing_CompletedProcessing, file));
+				logger.Commentary(string.Format(Texts.Processing_CompletedProcessing, file));
 				importedFiles++;
 			}
 
 			{
 				if (universalMessages.Count > 0)
 				{
-					logger.Event(string.Format(Texts.Processing_ProcessingMessagesFileHeader));
+					logger.Information(string.Format(Texts.Processing_ProcessingMessagesFileHeader));
 				}
 
 				foreach (var message in universalMessages)
 				{
-					logger.Event(message);
+					logger.Information(message);
 				}
 
-				logger.Event(string.Format(Texts.Processing_ProcessingDetailsHeader));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_FilesProcessed, importedFiles));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_PotententialUsers, users.Count));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalNewUsers, totalNewUsers));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalLoadedUsers, totalLoadedUsers));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalChangedUsers, totalChangedUsers));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalSkippedUsers, totalSkippedUsers));
-				logger.Event(string.Format(Texts.Processing_ProcssingDetail_TotalErrors, totalErrors));
+				logger.Information(string.Format(Texts.Processing_ProcessingDetailsHeader));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_FilesProcessed, importedFiles));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_PotententialUsers, users.Count));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalNewUsers, totalNewUsers));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalLoadedUsers, totalLoadedUsers));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalChangedUsers, totalChangedUsers));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalSkippedUsers, totalSkippedUsers));
+				logger.Information(string.Format(Texts.Processing_ProcssingDetail_TotalErrors, totalErrors));
 
 				if (userImportRecordCache.Count > 0)
 				{
@@ -298,8 +299,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					var content = string.Join("\r\n", userImportRecordCache);
 
 					//  Save the details about what we've imported so the history screen/function works.
-					File.WriteAllText(Path.Combine(concierge.WorkingPath, fileName), content);
-					concierge.NotifyPayload(fileName, PATaskStatusPayloadType.Download);
+					concierge.OnSendUserImportRecords(fileName, content);
 				}
 			}
 
@@ -342,7 +342,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				throw new PAImportUserException(Texts.UserProfileDataToUsingIsNull);
 			}
 
-			if (string.IsNullOrEmpty(actOn.NetworkName))
+			if (string.IsNullOrEmpty(actOn.Network.NetworkName))
 			{
 				throw new PAImportUserException(Texts.UserToActOnNetworkNameIsNull);
 			}
@@ -364,7 +364,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			ValidateActions(@using, @using1, security, actionLogger, actOn);
 
 			ApplyUserStatistics(@using, actOn, actionLogger);
-			actOn.UserProfile = @using1;
+			actOn.Profile = @using1;
 			actOn.SecurityProfile = security;
 
 			return actOn;
@@ -372,7 +372,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
 		private void ApplyDisabledStatus(User userToBeMergedInto, string disableStatusText)
 		{
-			userToBeMergedInto.IsActive = !bool.Parse(disableStatusText);
+			userToBeMergedInto.Network.IsDisabled = bool.Parse(disableStatusText);
 		}
 
 		/// <summary>
@@ -381,15 +381,15 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		/// </summary>
 		private void ApplyUserStatistics(User userToUse, User userToBeMergedInto, IPATaskLogger concierge, bool resetPrevious = true, decimal previousBalance = 0m, decimal previousAdditional = 0m, decimal previousColorBalance = 0m, decimal previousAdditionalColor = 0m)
 		{
-			ApplyUserStatistics(userToBeMergedInto, userToUse.BWAllowanceBalance, userToUse.BWAdditionalBalance, userToUse.ColorAllowanceBalance, userToUse.ColorAdditionalBalance, resetPrevious);
+			ApplyUserStatistics(userToBeMergedInto, userToUse.Balance, userToUse.Additional, userToUse.ColorBalance, userToUse.AdditionalColor, resetPrevious);
 		}
 
 		private void ApplyUserStatistics(User userToBeMergedInto, decimal balance, decimal allowance, decimal colorBalance, decimal colorAllowance, bool resetPrevious)
 		{
-			userToBeMergedInto.BWAllowanceBalance = balance;
-			userToBeMergedInto.BWAdditionalBalance = allowance;
-			userToBeMergedInto.ColorAllowanceBalance = colorBalance;
-			userToBeMergedInto.ColorAdditionalBalance = colorAllowance;
+			userToBeMergedInto.Balance = balance;
+			userToBeMergedInto.Additional = allowance;
+			userToBeMergedInto.ColorBalance = colorBalance;
+			userToBeMergedInto.AdditionalColor = colorAllowance;
 		}
 
 		/// <summary>
@@ -397,7 +397,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		/// </summary>
 		private User MergeUser(User userToUse, IPATaskLogger logger)
 		{
-			return MergeUser(userToUse, userToUse.UserProfile, userToUse.SecurityProfile, logger, userToUse);
+			return MergeUser(userToUse, userToUse.Profile, userToUse.SecurityProfile, logger, userToUse);
 		}
 
 		private void ApplyNetworkType(User userToBeMergedInto, IPATaskLogger concierge)
