@@ -171,6 +171,26 @@ namespace BrareTra.RALNOTEC.Models
         public decimal ColorBalance { get { return ColorAllowanceBalance; } set { ColorAllowanceBalance = value; } }
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public decimal AdditionalColor { get { return ColorAdditionalBalance; } set { ColorAdditionalBalance = value; } }
+
+        /// <summary>
+        /// A user import's merge, not stored: the balances before it (the importers reset them to the
+        /// new ones), whether the user is being merged, and which of its properties the merge has
+        /// still to restrict and has restricted.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal PreviousBalance { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal PreviousAdditional { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal PreviousColorBalance { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public decimal PreviousAdditionalColor { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsMerging { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public System.Collections.Generic.List<string> ApplicableRestrictions { get; set; }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public System.Collections.Generic.List<string> EnactedRestrictions { get; set; }
     }
 
     public enum AuthenticationTypes

@@ -53,6 +53,10 @@ namespace BrareTra.RALNOTEC.Models {
 
         /// <summary>When the group was created (a column the database fills).</summary>
         public DateTime CreatedAt { get; set; }
+
+        /// <summary>The id a user import gives a group it reads from a file (not stored).</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public String IdentificationNumber { get; set; }
     }
     public class GroupMember {
         public Int32    GroupId  { get; set; }

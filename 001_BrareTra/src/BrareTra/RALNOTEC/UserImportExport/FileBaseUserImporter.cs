@@ -217,6 +217,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
 										var existingGroup = !importGroups.Exists(x => x.Name == groupName) ? null : importGroups.FirstOrDefault(x => x.Name == groupName);
 										var group = existingGroup ?? new Group();
 										group.Name = groupName;
+										// A reused group is given a new id every time it is seen,
+										// so only the last id assigned stays on it.
+										group.IdentificationNumber = Guid.NewGuid().ToString();
 										if (!importGroups.Contains(group))
 											importGroups.Add(group);
 									}
@@ -370,18 +373,53 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			return actOn;
 		}
 
+		/// <summary>
+		/// While merging, the first call fills ApplicableRestrictions with every User property
+		/// name, then moves each named property into EnactedRestrictions; outside a merge both
+		/// lists are emptied.
+		/// </summary>
+		private void ValidateUserAction(User userToBeMergedInto, string inPropertyName, IPATaskLogger concierge)
+		{
+			if (userToBeMergedInto.IsMerging)
+			{
+				if (userToBeMergedInto.EnactedRestrictions == null)
+				{
+					userToBeMergedInto.EnactedRestrictions = new List<string>();
+					userToBeMergedInto.ApplicableRestrictions = typeof(User).GetProperties().Select(prop => prop.Name).ToList();
+				}
+
+				userToBeMergedInto.ApplicableRestrictions.Remove(inPropertyName);
+				userToBeMergedInto.EnactedRestrictions.Add(inPropertyName);
+			}
+			else
+			{
+				concierge.Commentary(string.Format(Texts.Processing_UserSetForReset, userToBeMergedInto.Network.NetworkName, inPropertyName));
+
+				userToBeMergedInto.ApplicableRestrictions = new List<string>();
+				userToBeMergedInto.EnactedRestrictions = new List<string>();
+			}
+		}
+
 		private void ApplyDisabledStatus(User userToBeMergedInto, string disableStatusText)
 		{
 			userToBeMergedInto.Network.IsDisabled = bool.Parse(disableStatusText);
 		}
 
 		/// <summary>
-		/// Copies the balances of the imported user onto the user merged into (this version's user
-		/// keeps no previous balances).
+		/// With resetPrevious the previous values copy the new ones; otherwise the given previous
+		/// values are kept, and they default to zero.
 		/// </summary>
 		private void ApplyUserStatistics(User userToUse, User userToBeMergedInto, IPATaskLogger concierge, bool resetPrevious = true, decimal previousBalance = 0m, decimal previousAdditional = 0m, decimal previousColorBalance = 0m, decimal previousAdditionalColor = 0m)
 		{
 			ApplyUserStatistics(userToBeMergedInto, userToUse.Balance, userToUse.Additional, userToUse.ColorBalance, userToUse.AdditionalColor, resetPrevious);
+
+			if (!resetPrevious)
+			{
+				userToBeMergedInto.PreviousBalance = previousBalance;
+				userToBeMergedInto.PreviousAdditional = previousAdditional;
+				userToBeMergedInto.PreviousColorBalance = previousColorBalance;
+				userToBeMergedInto.PreviousAdditionalColor = previousAdditionalColor;
+			}
 		}
 
 		private void ApplyUserStatistics(User userToBeMergedInto, decimal balance, decimal allowance, decimal colorBalance, decimal colorAllowance, bool resetPrevious)
@@ -390,6 +428,14 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			userToBeMergedInto.Additional = allowance;
 			userToBeMergedInto.ColorBalance = colorBalance;
 			userToBeMergedInto.AdditionalColor = colorAllowance;
+
+			if (resetPrevious)
+			{
+				userToBeMergedInto.PreviousAdditional = allowance;
+				userToBeMergedInto.PreviousBalance = balance;
+				userToBeMergedInto.PreviousColorBalance = colorBalance;
+				userToBeMergedInto.PreviousAdditionalColor = colorAllowance;
+			}
 		}
 
 		/// <summary>

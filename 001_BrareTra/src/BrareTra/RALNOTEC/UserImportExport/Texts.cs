@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 		internal const string Processing_ReadLinesForFile = "Read {0} lines from {1}.";
 		internal const string Processing_ReadingLineFromFile = "Reading a row of {0} columns from {1}: {2}";
 		internal const string Processing_ScrubbingName = "Network name {0} scrubbed to {1}.";
+		internal const string Processing_UserSetForReset = "User {0}: {1} is reset.";
 		internal const string SecurityProfileDataIsNull = "The security profile is missing.";
 		internal const string TaskLoggerIsNull = "The task logger is missing.";
 		internal const string UserProfileDataToUsingIsNull = "The user profile is missing.";
