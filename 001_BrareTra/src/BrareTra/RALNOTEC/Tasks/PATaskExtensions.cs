@@ -37,6 +37,14 @@ namespace BrareTra.RALNOTEC.Tasks
         /// if cancelled.
         /// </summary>
         public bool IsCancelled { get { return _state == PATaskResultState.Cancelled; } }
+
+        /// <summary>
+        /// A successful result with its message.
+        /// </summary>
+        public static PATaskResult CreateSuccessResult(string message)
+        {
+            return new PATaskResult(PATaskResultState.Success) { Message = message };
+        }
     }
 
     /// <summary>

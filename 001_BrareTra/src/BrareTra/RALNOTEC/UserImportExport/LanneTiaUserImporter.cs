@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			if (!collected.Success)
 				return new PATaskResult { State = PATaskResultState.Failed, Message = collected.ToString() };
 			var tempResult = PerformImport(concierge, collected.CollectedFiles);
-			return new PATaskResult { State = PATaskResultState.Success, Message = string.Format(Texts.Processing_CompletedImportingSummaryF, ToDescriptiveText(tempResult)) };
+			return PATaskResult.CreateSuccessResult(string.Format(Texts.Processing_CompletedImportingSummaryF, ToDescriptiveText(tempResult)));
 		}
 
 		public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
@@ -58,43 +58,51 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				// An empty first column gives a new random Guid as the user's unique key.
 				var user = new User
 				{
-					UniqueKey = (fileData[0].Length > 0
+					IsActive = true,
+					Guid = fileData[0].Length > 0
 						? Guid.Parse(GuidValueTrim(fileData[0]))
-						: Guid.NewGuid()).ToString(),
-					IsActive = true
+						: Guid.NewGuid()
 				};
 
 				if (fileData.Length > 16)
 				{
 					// Column 16 is parsed before the name, so a bad disabled flag fails the row
 					// even when the name is valid.
-					user.IsActive = !Convert.ToBoolean(fileData[16]);
+					user.Network = new PANetwork
+					{
+						IsDisabled = Convert.ToBoolean(fileData[16])
+					};
 				}
 				if (fileData.Length > 1)
 				{
 					// Blank network names or "?" are not valid and should be ignored.
 					if (!string.IsNullOrEmpty(fileData[1]) && (fileData[1] != "?") && (fileData[1].ToLower() != "none"))
 					{
-						user.NetworkName = fileData[1].Length > 0 ? fileData[1] : "";
+						user.Network = user.Network
+							?? new PANetwork
+							{
+								IsDisabled = false
+							};
+						user.Network.NetworkName = fileData[1].Length > 0 ? fileData[1] : "";
 						// Column 8 is read without a length check; a row with 2 to 8 columns
 						// throws here and is counted as an error.
-						user.Domain = fileData[8].Length > 0 ? fileData[8] : null;
-						user.NetworkType = BrareTra.RALNOTEC.Models.PANetworkType.PADatabase;
+						user.Network.DomainName = fileData[8].Length > 0 ? fileData[8] : null;
+						user.Network.NetworkType = BrareTra.RALNOTEC.Models.PANetworkType.PADatabase;
 					}
 				}
 				if (fileData.Length > 15)
 				{
-					user.MustResetPINPassword =
+					user.Network.RequirePasswordResetAtNextLogin =
 						string.IsNullOrEmpty(fileData[15]) || fileData[15] == "0";
 				}
 
-				if (string.IsNullOrEmpty(user.NetworkName)) {
+				if (string.IsNullOrEmpty(user.Network.NetworkName)) {
 					throw new PAImportUserException(Texts.NetworkNameRequired);
 				}
 
 				if (fileData.Length > 2)
 				{
-					user.PrimaryEmailAddress = fileData[2].Length > 0 ? fileData[2] : "";
+					user.Email = fileData[2].Length > 0 ? fileData[2] : "";
 				}
 				if (fileData.Length > 3)
 				{
@@ -127,7 +135,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				if (fileData.Length > 6)
 				{
 					// The user gets the importer's usage profile.
-					user.UserProfile = new UserProfile
+					user.Profile = new UserProfile
 					{
 						UserProfileId = UserProfileId,
 					};
@@ -141,11 +149,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				// NOTE: We cannot trust an input file to have the proper number of columns even if the version claims to be PA v6.8.2.
 				if (fileData.Length > 20)
 				{
-					user.BWAllowanceBalance = Convert.ToDecimal(fileData[20]);
+					user.Balance = Convert.ToDecimal(fileData[20]);
 				}
 				if (fileData.Length > 21)
 				{
-					user.BWAdditionalBalance = Convert.ToDecimal(fileData[21]);
+					user.Additional = Convert.ToDecimal(fileData[21]);
 				}
 
 				return user;
@@ -154,7 +162,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			{
 				// The row length is logged for diagnosis, then the failure is rethrown so the base
 				// class counts it as a row error.
-				logger.Event($"Exception RowLength: {RowLength}, fileData.Length: {fileData.Length}");
+				logger.Information($"Exception RowLength: {RowLength}, fileData.Length: {fileData.Length}");
 				throw new PAImportUserException(Texts.ErrorProcessingDetails, ex);
 			}
 		}
