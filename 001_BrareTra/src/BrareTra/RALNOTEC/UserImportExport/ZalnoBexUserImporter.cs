@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 			if (!collected.Success)
 				return new PATaskResult { State = PATaskResultState.Failed, Message = collected.ToString() };
 			var tempResult = PerformImport(concierge, collected.CollectedFiles);
-			return new PATaskResult { State = PATaskResultState.Success, Message = string.Format(Texts.Processing_CompletedTask_DetailedF, ToDescriptiveText(tempResult)) };
+			return PATaskResult.CreateSuccessResult(string.Format(Texts.Processing_CompletedTask_DetailedF, ToDescriptiveText(tempResult)));
 		}
 
 		public ImportFileResult PerformImport(IPATaskConcierge concierge, List<string> collectedFiles)
@@ -52,27 +52,34 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				var user = new User
 				{
 					// New users will need an ID generated...
-					UniqueKey = (fileData[0].Length > 0
+					Guid = fileData[0].Length > 0
 						? Guid.Parse(GuidValueTrim(fileData[0]))
-						: Guid.NewGuid()).ToString(),
-					NetworkName = fileData[1],          //  Required.
-					MustResetPINPassword = string.IsNullOrEmpty(fileData[10]) || fileData[10] == "0",
-					NetworkType = PANetworkType.PADatabase,
-					IsActive = true,
-					PrimaryEmailAddress = fileData[2].Length > 0 ? fileData[2] : "",
+						: Guid.NewGuid(),
+					Network = new PANetwork
+					{
+						NetworkName = fileData[1],          //  Required.
+
+						RequirePasswordResetAtNextLogin = string.IsNullOrEmpty(fileData[10]) || fileData[10] == "0",
+						NetworkType = PANetworkType.PADatabase
+					},
+					Email = fileData[2].Length > 0 ? fileData[2] : "",
 
 					DisplayName = (fileData[3] + " " + fileData[4]).Trim()
 				};
 
+				// The name is replaced by the domain-prefixed form; the base class then scrubs it
+				// back to the part after the last backslash.
+				user.Network.NetworkName = user.Network.NetworkNameWithDomainPrefix;
+
 				//  11, 12, 13, 14
-				user.BWAllowanceBalance = decimal.Parse(fileData[11]);
-				user.ColorAllowanceBalance = decimal.Parse(fileData[12]);
-				user.BWAdditionalBalance = decimal.Parse(fileData[13]);
-				user.ColorAdditionalBalance = decimal.Parse(fileData[14]);
+				user.Balance = decimal.Parse(fileData[11]);
+				user.ColorBalance = decimal.Parse(fileData[12]);
+				user.Additional = decimal.Parse(fileData[13]);
+				user.AdditionalColor = decimal.Parse(fileData[14]);
 
 				// The user gets the importer's usage and security profiles; column 17 names the
 				// security profile and lists its flags.
-				user.UserProfile = new UserProfile
+				user.Profile = new UserProfile
 				{
 					UserProfileId = UserProfileId,
 					Name = user.DisplayName,
