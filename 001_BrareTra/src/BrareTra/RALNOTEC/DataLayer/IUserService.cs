@@ -129,6 +129,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<User> GetAll(bool includeProfiles);        
 
         /// <summary>
+        /// Gets all the users, without their profiles.
+        /// </summary>
+        List<User> RetrieveAll();
+
+        /// <summary>
         /// Gets all the users that are in a specified group.
         /// </summary>
         /// <param name="groupId"></param>

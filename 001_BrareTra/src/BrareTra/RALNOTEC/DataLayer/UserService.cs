@@ -143,6 +143,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.ListAll(includeProfiles));
         }
 
+        public List<User> RetrieveAll()
+        {
+            return GetAll(false);
+        }
+
         public List<User> GetUsersByGroup(int groupId)
         {
             return Read(r => r.GetUsersByGroup(groupId));

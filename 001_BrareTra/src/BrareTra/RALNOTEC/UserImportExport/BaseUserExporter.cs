@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Utilities;
 using System.IO;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Tasks;
@@ -16,18 +17,13 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// <summary>
 		/// Creates a new instance of BaseUserExporter
 		/// </summary>
-		public BaseUserExporter () : this (new DataLayer.UserService ()) { }
+		public BaseUserExporter () : base () { }
 
 		/// <summary>
 		/// Creates a new instance of BaseUserExporter
 		/// </summary>
 		/// <param name="userService"></param>
-		public BaseUserExporter (DataLayer.IUserService userService) { UserService = userService; }
-
-		/// <summary>
-		/// The users to export are read through this service
-		/// </summary>
-		protected DataLayer.IUserService UserService { get; set; }
+		public BaseUserExporter (DataLayer.IUserService userService) : base (userService) { }
 
 		IExportDestination _Destination;
 		/// <summary>
@@ -73,10 +69,7 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// </summary>
 		/// <returns></returns>
 		public override ValidateResult Validate () {
-			var result = this.DeliverTo == null ? new ValidateResult () : this.DeliverTo.Validate ();
-			if (this.DeliverTo == null || !GetValidDestinationTypes (this.UserExporterType).Contains (this.DeliverTo.DestinationType))
-				result.AddError ("The export destination is not valid for this exporter.", "Destination");
-			return result;
+			return UserExporterService.Validate (this, this.DeliverTo, GetValidDestinationTypes (this.UserExporterType));
 		}
 
 
@@ -108,7 +101,7 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 
 			// Every user is loaded in one call before any line is written, so memory grows with
 			// the user count.
-			var users = userService.GetAll (false);
+			var users = userService.RetrieveAll ();
 
 			string outputDir = concierge.WorkingPath;
 
@@ -161,7 +154,7 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		public static List<PAExportDestinationType> GetValidDestinationTypes (PAUserExporterTypes exporterTypes) {
 			// The exporterTypes argument is not consulted; every exporter type gets the same three
 			// destinations.
-			return Enum.GetValues (typeof (PAExportDestinationType)).Cast<PAExportDestinationType> ().Where ((x) => {
+			return ImportExport.ImportExportUtils.GetPAEnums<PAExportDestinationType> ().Where ((x) => {
 				switch (x) {
 					case PAExportDestinationType.Download:
 					case PAExportDestinationType.NetworkFolder:
