@@ -241,6 +241,7 @@ namespace BrareTra.Tests
         }
 
         public bool CancelRequested { get; private set; }
+        public bool ShouldCancel => CancelRequested;
         public IPATaskLogger Logger => this;
         public int TaskStatusId => 1;
         public string WorkingPath { get; }

@@ -74,6 +74,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
                 return _checkCancelRequested();
             }
         }
+
+        public bool ShouldCancel => CancelRequested;
         /// <summary>
         /// Gets the location of where files of this task could be saved as the task's data.
         /// The files are used to keep track of the result of the task's action and to be used

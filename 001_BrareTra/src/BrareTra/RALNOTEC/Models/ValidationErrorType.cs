@@ -43,6 +43,8 @@ namespace BrareTra.RALNOTEC.Models
         // a failed result, as a device screen sets its severity (ValidateResult.Severity)
         Error,
         // a value given that the check refuses (the Ricoh screen's user)
-        BadValue
+        BadValue,
+        // a required value missing (Check.IfVarIsInvalid)
+        IsNull
     }
 }

@@ -14,6 +14,11 @@ namespace BrareTra.RALNOTEC.Tasks
         /// </summary>
         bool CancelRequested { get; }
 
+        /// <summary>
+        /// The same as CancelRequested: the task should stop at its next opportunity.
+        /// </summary>
+        bool ShouldCancel { get; }
+
         IPATaskLogger Logger { get; }
 
         int TaskStatusId { get; }

@@ -5,6 +5,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
     using System.Threading.Tasks;
     using BrareTra.RALNOTEC.DataLayer;
     using BrareTra.RALNOTEC.DirectoryServices;
+    using BrareTra.RALNOTEC.Globalization;
     using BrareTra.RALNOTEC.ImportExport;
     using BrareTra.RALNOTEC.Models;
     using BrareTra.RALNOTEC.Tasks;
@@ -14,7 +15,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
     {
         private readonly IDirectoryService _directoryService;
 
-        public ActiveDirectoryUserImporter() : this(new UserService(), new UserProfileService(), new SecurityProfileService(new UnitOfWorkFactory(), new RepositoryFactory()), null, new GroupService(new UnitOfWorkFactory(), new RepositoryFactory()), new DirectoryService())
+        public ActiveDirectoryUserImporter()
+            : this(new UserService(), new UserProfileService(), new SecurityProfileService(new UnitOfWorkFactory(), new RepositoryFactory()), null, new GroupService(new UnitOfWorkFactory(), new RepositoryFactory()), new DirectoryService())
         {
         }
 
@@ -24,7 +26,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
             ISecurityProfileService securityProfileService,
             IUserImportExportService userImportExportService,
             IGroupService groupService,
-            IDirectoryService directoryService) : base(userService, userProfileService, securityProfileService, userImportExportService, groupService)
+            IDirectoryService directoryService)
+            : base(userService, userProfileService, securityProfileService, userImportExportService, groupService)
         {
             _directoryService = directoryService;
         }
@@ -48,9 +51,16 @@ namespace BrareTra.RALNOTEC.UserImportExport
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
             // The import runs on a separate long-running task so that a slow directory read does
-            // not hold a thread-pool thread for the whole run; its result is the task's.
-            return await Task.Factory.StartNew(() => new CustomSourceImportStrategy().ExecuteAsync(concierge, this), TaskCreationOptions.LongRunning)
-            .Unwrap().ConfigureAwait(false);
+            // not hold a thread-pool thread for the whole run.
+            return await Task.Factory.StartNew(() =>
+            {
+                // The task's result is PerformImport's: its state and the counts of the run.
+                PATaskResult result = this.PerformImport(concierge);
+
+                return result;
+
+            }, TaskCreationOptions.LongRunning)
+            .ConfigureAwait(false);
         }
 
         public void Cleanup()
@@ -59,13 +69,13 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
         public override ValidateResult Validate()
         {
-            ValidateResult validateResult = new ValidateResult();
-            if (string.IsNullOrWhiteSpace(this.DomainName))
-                validateResult.AddError("Domain Name is required.", "DomainName");
+            ValidateResult validateResult = null;
+            validateResult = Check.IfVarIsInvalid(string.Format(LocalizedStrings.Resolve("ErrorMessages", "PARAM_REQUIRED"), "Domain Name"), this.DomainName,
+            ValidationErrorType.IsNull);
 
             // The filter lists are checked only after a Domain Name is present, so a missing
             // domain is always the error reported first.
-            if (validateResult.Success)
+            if (!validateResult.HasError)
             {
                 // Only the list that belongs to the chosen filter type is checked. Filter types
                 // not listed here, and the exclude-child and attribute settings, get no checks in
@@ -77,7 +87,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                         // nothing to reject.
                         if (this.ActiveDirectoryOrganizationalUnits == null)
                         {
-                            return new ValidateResult(ValidateResultType.insufficientData, "ActiveDirectoryOrganizationalUnits");
+                            return new ValidateResult("Active Directory Organizational Units", this.ActiveDirectoryOrganizationalUnits as object, ValidationErrorType.IsNull);
                         }
                         else
                         {
@@ -89,7 +99,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                                 var adItem = this.ActiveDirectoryOrganizationalUnits[i];
                                 if (string.IsNullOrWhiteSpace(adItem))
                                 {
-                                    return new ValidateResult(ValidateResultType.badData, "ActiveDirectoryOrganizationalUnits");
+                                    return new ValidateResult("Active Directory Organizational Units", this.ActiveDirectoryOrganizationalUnits[i], ValidationErrorType.IsNull);
                                 }
                             }
                         }
@@ -98,7 +108,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                     case PAImportExportADSourceFilterType.SecurityGroupsOnly:
                         if (this.ActiveDirectoryGroups == null)
                         {
-                            return new ValidateResult(ValidateResultType.insufficientData, "ActiveDirectoryGroups");
+                            return new ValidateResult("Active Directory Groups", this.ActiveDirectoryGroups as object, ValidationErrorType.IsNull);
                         }
                         else
                         {
@@ -107,7 +117,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                                 var adItem = this.ActiveDirectoryGroups[i];
                                 if (string.IsNullOrWhiteSpace(adItem))
                                 {
-                                    return new ValidateResult(ValidateResultType.badData, "ActiveDirectoryGroups");
+                                    return new ValidateResult("Active Directory Groups", this.ActiveDirectoryGroups[i], ValidationErrorType.IsNull);
                                 }
                             }
                         }
@@ -116,7 +126,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                     case PAImportExportADSourceFilterType.DirectoryGroup:
                         if (this.DirectoryLinkedGroups == null)
                         {
-                            return new ValidateResult(ValidateResultType.insufficientData, "DirectoryLinkedGroups");
+                            return new ValidateResult("Directory Linked Groups", this.DirectoryLinkedGroups as object, ValidationErrorType.IsNull);
                         }
                         else
                         {
@@ -125,7 +135,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                                 var dItem = this.DirectoryLinkedGroups[i];
                                 if (string.IsNullOrWhiteSpace(dItem))
                                 {
-                                    return new ValidateResult(ValidateResultType.badData, "DirectoryLinkedGroups");
+                                    return new ValidateResult("Directory Linked Groups", this.DirectoryLinkedGroups[i], ValidationErrorType.IsNull);
                                 }
                             }
                         }
@@ -167,7 +177,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                 // Cancellation is checked only after a user is fully processed. A user is never
                 // left with its profile saved but its groups unset. Users already imported stay
                 // imported.
-                if (concierge.CancelRequested)
+                if (concierge.ShouldCancel)
                 {
                     return new PATaskResult(PATaskResultState.Cancelled);
                 }
@@ -175,7 +185,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
             // This second check catches a cancel request that arrives when the user list is empty,
             // since the loop body never runs in that case.
-            if (concierge.CancelRequested)
+            if (concierge.ShouldCancel)
             {
                 return new PATaskResult(PATaskResultState.Cancelled);
             }
