@@ -26,5 +26,22 @@ namespace BrareTra.RALNOTEC.Tasks
             }
             return localFiles;
         }
+
+        /// <summary>
+        /// The originator is told through the task's progress message.
+        /// </summary>
+        public static void OnBroadcastToOriginator(this IPATaskConcierge concierge, string message)
+        {
+            concierge.NotifyProgress(message);
+        }
+
+        /// <summary>
+        /// The import records are written to the run's working folder and handed on as its payload.
+        /// </summary>
+        public static void OnSendUserImportRecords(this IPATaskConcierge concierge, string fileName, string content)
+        {
+            File.WriteAllText(Path.Combine(concierge.WorkingPath, fileName), content);
+            concierge.NotifyPayload(fileName, Models.PATaskStatusPayloadType.Download);
+        }
     }
 }
