@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	/// attribute overrides this.
 	/// </summary>
 	[SessionState(SessionStateBehavior.ReadOnly), AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.BrareTraAdmin, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure)]
-	public class QueueController : InlineUpdateController
+	public class QueueController : Web.Infrastructure.InlineUpdateController
 	{
 		private readonly IGroupService groupService;
 		private readonly IQueueService queueService;
