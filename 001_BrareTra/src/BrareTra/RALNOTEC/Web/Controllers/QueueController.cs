@@ -73,7 +73,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			// A null server list is treated as empty, so it redirects to setup instead of
 			// throwing.
-			List<ApiServer> servers = queueService.GetQueueServers() ?? new List<ApiServer>();
+			List<ApiServer> servers = queueService.GetForViewQueueSearchServers() ?? new List<ApiServer>();
 
 			if (!servers.Any())
 			{
@@ -81,14 +81,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				return RedirectToActionPermanent("InstallationSummary", "Setup");
 			}
 
-			// The page's report filters are the queue list's search; no scheduler processes jobs here.
-			return View(new IndexViewModel
-			{
-				QueueServerId = serverId,
-				ServerList = servers.Select(s => new SelectListItem { Value = s.ApiServerId.ToString(), Text = s.Host, Selected = s.ApiServerId == serverId }).ToList(),
-				HasValidQueue = queueService.QueuesDefined(),
-				ReportFilter = new QueueSearchViewModel()
-			});
+			ViewQueueViewModel model = new ViewQueueViewModel(servers);
+			model.SelectedServerId = serverId;
+			model.HasValidQueue = queueService.QueuesDefined();
+
+			return View(model);
 		}
 
 		/// <summary>
