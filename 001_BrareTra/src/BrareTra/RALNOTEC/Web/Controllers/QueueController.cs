@@ -120,19 +120,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
-		/// </summary>
-		/// <param name="id">Queue identifier.</param>
-		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
-		[HttpGet, AjaxOrChildActionOnly]
-		public ActionResult AddAlias(int id)
-		{
-			var viewModel = new AddAliasViewModel(id);
-
-			return PartialView("AddAlias", viewModel);
-		}
-
-		/// <summary>
 		/// Load queues edit screen.
 		/// </summary>
 		/// <returns>Returns queues edit screen.</returns>
@@ -329,9 +316,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		#region Alias
 
+		/// <summary>
+		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
+		/// </summary>
+		/// <param name="id">Queue identifier.</param>
+		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult AddAlias(int id)
+		{
+			var viewModel = new AddAliasViewModel(id);
+
+			return PartialView("AddAlias", viewModel);
+		}
+
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Create a new queue alias.
 		/// </summary>
@@ -534,8 +534,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("AliasPrinterList");
 		}
 
-		#endregion Alias
 #endif
+		#endregion Alias
 
 		/// <summary>
 		/// Queue list page
@@ -1049,6 +1049,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
+		#region Table Metods
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1224,13 +1225,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 #endif
-		#region Table Metods
-
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> QueueListAsync(QueueSearchViewModel viewModel, PagingInfo pagingInfo)
 		{
 			// Spooler statuses are queried for every visible server, not only the filtered one.
-			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetQueueServers().Select(s => s.ApiServerId).ToList());
+			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetForViewQueueSearchServers().Select(s => s.id).ToList());
 
 			// The total count is taken separately from the page query so paging can be calculated
 			// from it.
@@ -1272,6 +1271,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return PartialView("PublicQueues", model);
 		}
+
 		/// <summary>
 		/// Queue delete
 		/// </summary>
@@ -1366,64 +1366,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#region helper methods
-
-		#region Validations
-
-		/// <summary>
-		/// List of error messages based on changes made on queue alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-						.Where((v) => v.Errors.Count > 0)
-						.Select((v) => new {
-							name = "Name",
-							err = v.Errors.ToList()
-						});
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with delete alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-							.SelectMany((modelStateErrors) => modelStateErrors.Errors
-							.Select((errorMessages) => new {
-								err = (errorMessages.ErrorMessage)
-							}));
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with changing spool printer.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Keys
-				.Select(v => new {
-					name = v
-				});
-		}
-
-		/// <summary>
-		/// List of errors associated with create queue.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
-		{
-			return modelState.Select((state) => new {
-				name = "QueueNames",
-				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
-			});
-		}
-		#endregion
 
 		/// <summary>
 		/// A deleted queue that was registered with Google Cloud Print is unregistered there too, as
@@ -1893,29 +1835,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return names;
 		}
 
-		/// <summary>
-		/// List of remote print service user types that could be assigned to Queue.
-		/// </summary>
-		/// <returns>Select list of remote print service user types.</returns>
-		private List<SelectListItem> FilterRemotePrintServicesUsersType()
-		{
-			var result = new List<SelectListItem>();
-			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
-			// returned, and its Description attribute must exist or First() throws.
-			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
-			{
-				// Only fields typed as the enum are compared, which skips the enum's internal
-				// value field.
-				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
-					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
-				{
-					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
-					break;
-				}
-			}
-			return result;
-		}
-
 		private async Task<SpoolPrinterStatus> GetSpoolPrinterStatusAsync(int id)
 		{
 			var spoolerStatusResult = await printerService.QuerySpoolerStatusAsync(id);
@@ -1946,8 +1865,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		#region Remote Print Service
+#if QUEUE_SPOOLER_SERVERS
 
 		/// <summary>
 		/// Get list of remote print service users for specific queue.
@@ -2226,18 +2145,98 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 		}
 
-		#endregion
 #endif
 		private void SettingsChangeLogger(IList<string> settingChanges)
 		{
 			var changeLogger = new SettingChangeLogger(null, null, GetCrudContext());
 			changeLogger.Save(settingChanges);
 		}
-#if QUEUE_SPOOLER_SERVERS
+		#endregion
 
+		#region Validations
+
+		/// <summary>
+		/// List of error messages based on changes made on queue alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+						.Where((v) => v.Errors.Count > 0)
+						.Select((v) => new {
+							name = "Name",
+							err = v.Errors.ToList()
+						});
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with delete alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+							.SelectMany((modelStateErrors) => modelStateErrors.Errors
+							.Select((errorMessages) => new {
+								err = (errorMessages.ErrorMessage)
+							}));
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with changing spool printer.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Keys
+				.Select(v => new {
+					name = v
+				});
+		}
+
+		/// <summary>
+		/// List of errors associated with create queue.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
+		{
+			return modelState.Select((state) => new {
+				name = "QueueNames",
+				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
+			});
+		}
+		#endregion
 
 		#region Remote Print Service
 
+		/// <summary>
+		/// List of remote print service user types that could be assigned to Queue.
+		/// </summary>
+		/// <returns>Select list of remote print service user types.</returns>
+		private List<SelectListItem> FilterRemotePrintServicesUsersType()
+		{
+			var result = new List<SelectListItem>();
+			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
+			// returned, and its Description attribute must exist or First() throws.
+			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
+			{
+				// Only fields typed as the enum are compared, which skips the enum's internal
+				// value field.
+				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
+					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
+				{
+					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
+					break;
+				}
+			}
+			return result;
+		}
+
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Refine remote print services users type that could be assigned to Queue depending on Queue seetings.
 		/// </summary>
@@ -2308,10 +2307,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return remotePrintServiceUsersTypes;
 		}
 
-		#endregion
 #else
-		#region Remote Print Service
-
 		/// <summary>
 		/// The remote print service accounts that may print to the queue.
 		/// </summary>
@@ -2464,7 +2460,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return viewModel == null ? new List<int>() : (viewModel.ObjectIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
 		}
 
-		#endregion
 #endif
+		#endregion
     }
 }
