@@ -62,6 +62,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         ValidateResult DeleteQueue(int queueId);
 
+        /// <summary>Deletes the queue (by its id); the queue is left as it was loaded.</summary>
+        ValidateResult DeleteQueue(ref Queue queue);
+
         /// <summary>
         /// forServerId set to 0 clears the Google queues on every server.
         /// </summary>
@@ -151,6 +154,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>The server (GetQueueServer).</summary>
         ApiServer FindServerById(int serverId);
+
+        /// <summary>The queue's server (GetQueueServerForQueue).</summary>
+        ApiServer FindServerQueue(int queueId);
+
+        /// <summary>The queue's checks before it is saved (QueueValidate).</summary>
+        System.Threading.Tasks.Task<ValidateResult> QueueUpdateValidateAsync(Queue queue);
 
         /// <summary>The queue (GetQueue without its users).</summary>
         Queue FindQueueById(int queueId);

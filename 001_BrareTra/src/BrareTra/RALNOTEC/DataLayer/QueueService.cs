@@ -231,6 +231,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Write(r => r.Delete(queueId));
         }
 
+        public ValidateResult DeleteQueue(ref Queue queue)
+        {
+            return queue == null ? QueueValidate(queue) : DeleteQueue(queue.QueueId);
+        }
+
         public ValidateResult ClearAllGoogleQueues(int forServerId = 0)
         {
             if (forServerId == 0)
@@ -409,6 +414,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ApiServer FindServerById(int serverId)
         {
             return GetQueueServer(serverId);
+        }
+
+        public ApiServer FindServerQueue(int queueId)
+        {
+            return GetQueueServerForQueue(queueId);
+        }
+
+        public System.Threading.Tasks.Task<ValidateResult> QueueUpdateValidateAsync(Queue queue)
+        {
+            return System.Threading.Tasks.Task.FromResult(QueueValidate(queue));
         }
 
         public Queue FindQueueById(int queueId)

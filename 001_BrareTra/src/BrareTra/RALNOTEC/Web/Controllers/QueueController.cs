@@ -223,7 +223,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[HttpGet, AjaxOrChildActionOnly]
 		public async Task<ActionResult> RefreshPrinterSpoolListAsync(int queueId)
 		{
-			var server = queueService.GetQueueServerForQueue(queueId);
+			var server = queueService.FindServerQueue(queueId);
 			var spoolPrinters = await GenerateServerListAsync(server, serverId: queueId);
 
 			return Json(spoolPrinters, JsonRequestBehavior.AllowGet);
@@ -1057,7 +1057,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			int resultCount = 0, skip = 0, take = 0;
 
 			var spoolDtoPrinters = new List<SpoolPrinter>();
-			var server = queueService.GetQueueServer(viewModel.ApiServerId);
+			var server = queueService.FindServerById(viewModel.ApiServerId);
 
 			// skip and take are 0, so the search is not paged by the API. The grid's paging info
 			// is applied afterwards with the reported count.
@@ -1282,8 +1282,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			var q = GetQueue(id);
 			// q is passed by reference and may be replaced by the service. The later validation
-			// The google deregistration below uses the queue as it was before the delete.
-			var result = queueService.DeleteQueue(id);
+			// uses whatever q holds afterwards.
+			var result = queueService.DeleteQueue(ref q);
 
 			if (result.Success)
 			{
@@ -1356,7 +1356,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				}
 				else
 				{
-					return Json(new { success = false, errors = result.Errors.Select(e => e.Message).ToList() });
+					return Json(new { success = false, errors = result.ModelState.Values.SelectMany(v => v.Errors).Select(v => v.ErrorMessage).ToList() });
 				}
 			}
 
@@ -1399,7 +1399,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		/// <returns></returns>
 		private Queue GetQueue(int id)
 		{
-			return queueService.GetQueue(id, false);
+			return queueService.GetQueueWithStatusSupportedCapabilities(id);
 		}
 
 		/// <summary>
@@ -1582,7 +1582,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var queue = queueService.GetQueue(id, true);
+			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
 
 			if (queue != null)
 			{
@@ -1608,7 +1608,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// A missing queue returns a default ValidateResult without running any checks.
 			var result = new ValidateResult();
 
-			var queue = queueService.GetQueue(id, true);
+			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
 
 			if (queue != null)
 			{
@@ -1627,7 +1627,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var apiServer = queueService.GetQueueServer(queue.QueueServerId);
+			var apiServer = queueService.FindServerById(queue.ApiServerId);
 
 			if (apiServer.Status == ApiServerStatus.Error)
 			{
@@ -1644,7 +1644,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = queueService.QueueValidate(queue);
+				result = await queueService.QueueUpdateValidateAsync(queue);
 
 				return result;
 			}
@@ -1663,7 +1663,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// spool server produces a failed result with a single global error before any Google
 			// call is made.
 			ValidateResult result;
-			var server = queueService.GetQueueServer(queue.QueueServerId);
+			var server = queueService.FindServerById(queue.ApiServerId);
 
 			if (server.Status == ApiServerStatus.Error)
 			{
@@ -1676,7 +1676,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = queueService.QueueValidate(queue);
+				result = await queueService.QueueUpdateValidateAsync(queue);
 			}
 
 			// Google validation overrides the queue result in two cases. The first is when the
