@@ -1485,11 +1485,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The queue's own checks before a bulk change is saved.
+		/// The queue's own checks before a bulk change is saved (QueueUpdateValidateAsync).
 		/// </summary>
 		private Task<ValidateResult> ValidateQueueUpdate(Queue queue)
 		{
-			return Task.FromResult(queueService.QueueValidate(queue));
+			return queueService.QueueUpdateValidateAsync(queue);
 		}
 
 #if QUEUE_SPOOLER_SERVERS
