@@ -22,5 +22,8 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public ValidateResult() { }
+
+        /// <summary>The object the call made or changed.</summary>
+        public T Data { get; set; }
     }
 }

@@ -152,6 +152,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             return result;
         }
 
+        public ValidateResult<Printer> Add(Printer printer)
+        {
+            var result = new ValidateResult<Printer> { Data = printer };
+            result.Merge(Create(printer));
+            return result;
+        }
+
         public PrinterListItem GetPrinterAsListItem(int id)
         {
             return Printers(repo => repo.GetListItem(id));

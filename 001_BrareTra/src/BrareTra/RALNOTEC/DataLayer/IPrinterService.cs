@@ -121,6 +121,9 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        ValidateResult Create(Printer printer, bool validate = true);
 
+       /// <summary>Creates the printer (Create); the result's Data is the printer.</summary>
+       ValidateResult<Printer> Add(Printer printer);
+
        ValidateResult AddToGroup(int id, int groupId);
 
        ValidateResult Update(Printer printer);

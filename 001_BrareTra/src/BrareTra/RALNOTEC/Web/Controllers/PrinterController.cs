@@ -54,17 +54,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                // The printer takes the form's name and its print (cost) profile, then its
-                // connection settings as the connection settings form maps them.
-                var printer = SafeMapper.Map<CreateViewModel, Models.Printer>(toCreate);
-                printer.PrintProfileId = toCreate.PrinterProfileId;
-                SafeMapper.Map(toCreate.ConnectionSettings, printer);
-                var result = this._printerService.Create(printer);
-                if (result.Success)
+                var result = this._printerService.Add(toCreate.UpdateModel(null));
+                if (result.IsSuccess)
                 {
-                    return PartialView("_CreateSuccess", printer);
+                    return PartialView("_CreateSuccess", result.Data);
                 }
-                ModelState.AddModelError("ValidateResult", result.ToString());
+                ModelState.AddModelError("ValidateResult", result);
                 return PartialView("_CreateModal", toCreate);
             }
             return PartialView("_CreateModal", toCreate);

@@ -15,6 +15,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             return SafeMapper.Map<Models.Printer, TViewModel>(printer);
         }
 
+        /// <summary>
+        /// The printer (a new one for null) takes the create form's name, its print (cost) profile,
+        /// then its connection settings as the connection settings form maps them.
+        /// </summary>
+        public static Models.Printer UpdateModel(this CreateViewModel toCreate, Models.Printer printer)
+        {
+            printer = SafeMapper.Map(toCreate, printer ?? new Models.Printer());
+            printer.PrintProfileId = toCreate.PrinterProfileId;
+            SafeMapper.Map(toCreate.ConnectionSettings, printer);
+            return printer;
+        }
+
         /// <summary>The printer takes the form's connection settings and is saved; the printer is returned.</summary>
         public static Models.Printer UpdateConnectionSettings(this IPrinterService printerService, Models.Printer printer, ConnectionSettingsViewModel toUpdate)
         {
