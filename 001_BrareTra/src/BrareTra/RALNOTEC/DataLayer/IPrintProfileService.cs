@@ -19,6 +19,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
        List<PrintProfile> GetAll(bool deepLoad = false);
 
+       /// <summary>The profiles by name (GetAll), as the printers screen lists them.</summary>
+       List<PrintProfile> List();
+
        PrintProfile GetDefault();
 
        void SetDefault(int id);

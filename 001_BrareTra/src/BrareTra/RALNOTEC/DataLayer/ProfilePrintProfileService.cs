@@ -35,6 +35,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return db.PrintProfiles.Include("BasicRules.PriceProfile.SizeOverrides").SingleOrDefault(p => p.PrintProfileId == id);
         }
 
+        public List<PrintProfile> List()
+        {
+            return GetAll();
+        }
+
         public List<PrintProfile> GetAll(bool deepLoad = false)
         {
             using (IUnitOfWork unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())

@@ -43,6 +43,10 @@ namespace BrareTra.RALNOTEC.Models
             }
         }
 
+        /// <summary>The profile's key (PrintProfileId), as the printers screen names it.</summary>
+        [NotMapped]
+        public int Id => PrintProfileId;
+
         /// <summary>
         /// Model validation rejects a null or empty name and any name longer than 50 characters.
         /// Messages and the display label come from the Strings resources, so renaming a resource

@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 View(
                     new CreateViewModel
                     {
-                        PrinterProfiles = (this._printerProfileService.GetAll().Where(x => x.PrintProfileId > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.PrintProfileId.ToString()})
+                        PrinterProfile = (this._printerProfileService.List().Where(x => x.Id > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.Id.ToString()})
                             .ToList()),
                         ConnectionSettings = new ConnectionSettingsViewModel()
                     });

@@ -71,6 +71,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             }
         }
 
+        /// <summary>
+        /// The choices for PrinterProfileId (PrinterProfiles), as the create action names them.
+        /// </summary>
+        public List<SelectListItem> PrinterProfile
+        {
+            get
+            {
+                return _PrinterProfiles;
+            }
+            set
+            {
+                _PrinterProfiles = value;
+            }
+        }
+
         public ConnectionSettingsViewModel ConnectionSettings
         {
             get
