@@ -11,6 +11,9 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Printer;
 using BrareTra.Web.Infrastructure;
 using NLog;
+using BrareTra.RALNOTEC.Web.ViewModels.Queue;
+using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.Printer.EditViewModel;
+using IndexViewModel = BrareTra.RALNOTEC.Web.ViewModels.Printer.IndexViewModel;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
