@@ -1341,6 +1341,14 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrintersPageFiltersByTheProfilesButTheDefault()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            var page = (Printers.IndexViewModel)((ViewResult)Controller<PrinterController>().Index()).Model;
+            Assert.Equal(new object[] { "2", "", -1 }, new object[] { page.PrinterProfile.Single().Value, page.SearchPagingInfo.Term, page.ConnectionTypeFilter });
+        }
+
+        [Fact]
         public void PrinterAlreadyStoredOrOnABadShareIsNotAdded()
         {
             AddPrinter("Floor3", "ps3");

@@ -207,8 +207,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             return View(new IndexViewModel
             {
-                SearchCriteria = string.Empty,
-                ConnectionType = (ElmeNixConnectType)(-1),
+                PrinterProfile =
+                    this._printerProfileService.List()
+                        .Where(x => x.Id > 1)
+                        .Select(
+                            p =>
+                                new SelectListItem {Text = p.Name, Value = p.Id.ToString()})
+                        .ToList(),
+                SearchPagingInfo = new PagingInfo {Term = string.Empty},
+                ConnectionTypeFilter = -1,
             });
         }
 

@@ -42,5 +42,20 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             get { return _ConnectionType; }
             set { _ConnectionType = value; }
         }
+
+        /// <summary>
+        /// The print profiles the page filters the printers by (printerProfileIdFilter).
+        /// </summary>
+        public List<System.Web.Mvc.SelectListItem> PrinterProfile { get; set; }
+
+        /// <summary>
+        /// The search the page starts with: its text (Term).
+        /// </summary>
+        public PagingInfo SearchPagingInfo { get; set; }
+
+        /// <summary>
+        /// The connection type the page filters by (-1 for all).
+        /// </summary>
+        public int ConnectionTypeFilter { get; set; }
     }
 }
