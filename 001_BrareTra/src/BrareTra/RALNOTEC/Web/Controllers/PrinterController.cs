@@ -11,6 +11,9 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Printer;
 using BrareTra.Web.Infrastructure;
 using NLog;
+using BrareTra.RALNOTEC.Web.ViewModels.Queue;
+using EditViewModel = BrareTra.RALNOTEC.Web.ViewModels.Printer.EditViewModel;
+using IndexViewModel = BrareTra.RALNOTEC.Web.ViewModels.Printer.IndexViewModel;
 
 namespace BrareTra.RALNOTEC.Web.Controllers
 {
@@ -41,7 +44,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 View(
                     new CreateViewModel
                     {
-                        PrinterProfiles = (this._printerProfileService.GetAll().Where(x => x.PrintProfileId > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.PrintProfileId.ToString()})
+                        PrinterProfile = (this._printerProfileService.List().Where(x => x.Id > 1).Select(x => new SelectListItem {Text = x.Name, Value = x.Id.ToString()})
                             .ToList()),
                         ConnectionSettings = new ConnectionSettingsViewModel()
                     });
@@ -54,17 +57,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                // The printer takes the form's name and its print (cost) profile, then its
-                // connection settings as the connection settings form maps them.
-                var printer = SafeMapper.Map<CreateViewModel, Models.Printer>(toCreate);
-                printer.PrintProfileId = toCreate.PrinterProfileId;
-                SafeMapper.Map(toCreate.ConnectionSettings, printer);
-                var result = this._printerService.Create(printer);
-                if (result.Success)
+                var result = this._printerService.Add(toCreate.UpdateModel(null));
+                if (result.IsSuccess)
                 {
-                    return PartialView("_CreateSuccess", printer);
+                    return PartialView("_CreateSuccess", result.Data);
                 }
-                ModelState.AddModelError("ValidateResult", result.ToString());
+                ModelState.AddModelError("ValidateResult", result);
                 return PartialView("_CreateModal", toCreate);
             }
             return PartialView("_CreateModal", toCreate);
@@ -209,8 +207,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             return View(new IndexViewModel
             {
-                SearchCriteria = string.Empty,
-                ConnectionType = (ElmeNixConnectType)(-1),
+                PrinterProfile =
+                    this._printerProfileService.List()
+                        .Where(x => x.Id > 1)
+                        .Select(
+                            p =>
+                                new SelectListItem {Text = p.Name, Value = p.Id.ToString()})
+                        .ToList(),
+                SearchPagingInfo = new PagingInfo {Term = string.Empty},
+                ConnectionTypeFilter = -1,
             });
         }
 
