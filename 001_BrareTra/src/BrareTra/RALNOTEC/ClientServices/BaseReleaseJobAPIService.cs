@@ -3,6 +3,7 @@ namespace BrareTra.RALNOTEC.ClientServices
     #region Namespaces
 
     using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Utils;
     using System;
     using System.Collections.Generic;
     using System.Net.Http;
@@ -41,7 +42,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // Some error condition was reached
             if (!response.Success)
             {
-                // Failures carry only an ErrorMessage, which marks the result failed. A null server
+                // Failures leave HadError unset and carry only an ErrorMessage. A null server
                 // message falls back to the localized resource text, so callers always get some
                 // message to show.
                 return new APIResult<int>
@@ -54,7 +55,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // The count endpoint returns a bare number as text. Any body that does not parse as an
             // Int32, including empty, decimal or out-of-range values, is treated as a failure, not
             // as zero.
-            if (!int.TryParse(response.Data, out count))
+            if (!int.TryParse(response.ReturnValue, out count))
             {
                 // Unparsable bodies reuse the generic queue-count error text, so the server's raw
                 // response is not shown to the user.
@@ -64,11 +65,12 @@ namespace BrareTra.RALNOTEC.ClientServices
                 };
             }
 
-            // Success paths record no error, so callers can branch on Success without inspecting
-            // Data.
+            // HadError is set to false explicitly on every success path, so callers can branch on
+            // it without inspecting ReturnValue.
             return new APIResult<int>
             {
-                Data = count
+                HadError = false,
+                ReturnValue = count
             };
         }
 
@@ -98,15 +100,16 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            // Neither the reader nor the StringReader is disposed. A null Data makes the
+            // Neither the reader nor the StringReader is disposed. A null ReturnValue makes the
             // StringReader constructor throw, and an empty body deserializes to null, which is
             // still reported as a success.
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // deserialize the result to the model to return
             return new APIResult<SecureQueueJob>
             {
-                Data = serializer.Deserialize<SecureQueueJob>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<SecureQueueJob>(reader)
             };
         }
 
@@ -145,12 +148,13 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // deserialize the result to the model to return
             return new APIResult<ReleaseJobList>
             {
-                Data = serializer.Deserialize<ReleaseJobList>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<ReleaseJobList>(reader)
             };
         }
 
@@ -198,15 +202,16 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            // A null Data on a successful response makes the StringReader constructor throw
+            // A null ReturnValue on a successful response makes the StringReader constructor throw
             // an ArgumentNullException, which escapes this method instead of being returned as an
             // APIResult error.
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                Data = serializer.Deserialize<ReleaseJobResult>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -244,11 +249,12 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             // JsonConvert is used here with default settings, so unlike the other release methods,
             // JSON nulls do overwrite property values.
-            var parsedResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<ReleaseJobResult>(response.Data);
+            var parsedResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<ReleaseJobResult>(response.ReturnValue);
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                Data = parsedResponse
+                HadError = false,
+                ReturnValue = parsedResponse
             };
         }
 
@@ -277,12 +283,13 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                Data = serializer.Deserialize<ReleaseJobResult>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -313,12 +320,13 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                Data = serializer.Deserialize<ReleaseJobResult>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -350,12 +358,13 @@ namespace BrareTra.RALNOTEC.ClientServices
             {
                 NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore
             };
-            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.Data));
+            var reader = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(response.ReturnValue));
 
             // Return the parsed response data
             return new APIResult<ReleaseJobResult>
             {
-                Data = serializer.Deserialize<ReleaseJobResult>(reader)
+                HadError = false,
+                ReturnValue = serializer.Deserialize<ReleaseJobResult>(reader)
             };
         }
 
@@ -375,7 +384,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // Some error condition was reached
             if (!response.Success)
             {
-                // Delete results carry no payload. Callers should check only Success and
+                // Delete results carry no payload. Callers should check only HadError and
                 // ErrorMessage.
                 return new APIResult
                 {
@@ -385,6 +394,7 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             return new APIResult
             {
+                HadError = false
             };
         }
 
@@ -416,6 +426,7 @@ namespace BrareTra.RALNOTEC.ClientServices
 
             return new APIResult
             {
+                HadError = false
             };
         }
 
@@ -444,6 +455,7 @@ namespace BrareTra.RALNOTEC.ClientServices
             // A successful result does not confirm that any job actually existed to be deleted.
             return new APIResult()
             {
+                HadError = false
             };
         }
 

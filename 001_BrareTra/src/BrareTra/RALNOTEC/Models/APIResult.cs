@@ -83,6 +83,12 @@ namespace BrareTra.RALNOTEC.Models
         private APIError _apiError;
 
         /// <summary>
+        /// Whether the call failed (not Success); setting it false clears the errors.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool HadError { get { return !Success; } set { Success = !value; } }
+
+        /// <summary>
         /// The HTTP status (HttpStatus), as the embedded devices' API clients name it.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
@@ -129,6 +135,12 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
         public T Content { get { return Data; } }
+
+        /// <summary>
+        /// The answer's data (Data), as the release clients name it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public T ReturnValue { get { return Data; } set { Data = value; } }
 
         /// <summary>
         /// The answer for a screen's script: success, the message and the data as the screen's
