@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BrareTra.Common.DataLayer;
+using BrareTra.Common.Logging;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
@@ -74,17 +75,19 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <exception cref="Exception"></exception>
         public LocalDeviceUpload GetLocalDeviceSettings()
         {
+            var result = new LocalDeviceUpload();
             try
             {
-                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                using (var unitOfWork = UnitOfWorkFactory.Create())
                 {
                     var task = GetIntegrationTask(unitOfWork);
-                    return task == null ? new LocalDeviceUpload() : PATask.FromDefinition<LocalDeviceUpload>(task);
+                    if (task != null) result = PATask.FromDefinition<LocalDeviceUpload>(task);
                 }
+                return result;
             }
             catch (Exception exception)
             {
-                Log.Error(exception);
+                Log.LogException(exception);
                 throw exception;
             }
         }
@@ -125,7 +128,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public PATaskSchedule GetLocalDeviceSchedule()
         {
-			using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+			using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 var task = GetIntegrationTask(unitOfWork);
 
@@ -149,7 +152,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             var result = new ValidateResult();
             try
             {
-                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                using (var unitOfWork = UnitOfWorkFactory.Create())
                 {
                     // GetWebApiService can throw here if the task row is missing or disabled; that
                     // lands in the general catch below.
@@ -162,6 +165,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                         var upload = PATask.FromDefinition<LocalDeviceUpload>(task);
                         upload.IntegrationToken = registerResult.Data.IntegrationToken;
                         SaveIntegrationTask(unitOfWork, task, upload);
+                        result.Success = true;
                         return result;
                     }
 
@@ -175,12 +179,12 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                 // A missing web API instance is reported the same way as any other failure, but it
                 // is caught separately so it can be logged on its own.
                 result.AddError(ex.Message);
-                Log.Error(ex);
+                Log.LogException(ex);
             }
             catch (Exception ex)
             {
                 result.AddError(ex.Message);
-                Log.Error(ex);
+                Log.LogException(ex);
             }
             // Reached only after an exception, whose message the result holds.
             return result;
@@ -268,7 +272,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             var authenticatedApi = _webApiService;
             if (authenticatedApi != null) return authenticatedApi;
 
-            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 var task = GetIntegrationTask(unitOfWork);
 
@@ -317,11 +321,11 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="printers">The printers.</param>
         private List<IDMLocalPrinter> GetLocalPrinters(List<Printer> printers)
         {
-            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 // The generator uses this unit of work's DbContext, so the conversion must finish
                 // before the using block disposes it.
-                var pag = new PrintersAbstractedGenerator(((BrareTraUnitOfWork)unitOfWork).DataContext);
+                var pag = new PrintersAbstractedGenerator(unitOfWork.GetDbContext());
 
                 var localPrinters = pag.ConvertModelToPrinterList(printers);
 
@@ -344,6 +348,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
                 return validateResult;
             }
+            validateResult.Success = true;
             return validateResult;
         }
 

@@ -13,6 +13,17 @@ namespace BrareTra.Common.Logging
             return LogManager.GetLogger(type.FullName);
         }
     }
+
+    /// <summary>
+    /// An exception written to a class's log as an error.
+    /// </summary>
+    public static class LoggerExtensions
+    {
+        public static void LogException(this ILogger logger, Exception exception)
+        {
+            logger.Error(exception);
+        }
+    }
 }
 
 namespace BrareTra.Common.Logs

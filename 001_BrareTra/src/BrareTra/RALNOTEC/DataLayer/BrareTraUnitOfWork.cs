@@ -152,5 +152,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             return (BrareTraUnitOfWork)factory.CreateUnitOfWork();
         }
+
+        /// <summary>
+        /// A unit of work of the factory (CreateUnitOfWork).
+        /// </summary>
+        public static IUnitOfWork Create(this IUnitOfWorkFactory factory)
+        {
+            return factory.CreateUnitOfWork();
+        }
+
+        /// <summary>
+        /// The database context of a unit of work on the program's database.
+        /// </summary>
+        public static BrareTraEntities GetDbContext(this IUnitOfWork unitOfWork)
+        {
+            return ((BrareTraUnitOfWork)unitOfWork).DataContext;
+        }
     }
 }
