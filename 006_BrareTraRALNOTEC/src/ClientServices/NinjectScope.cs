@@ -32,6 +32,13 @@ namespace BrareTra.RALNOTEC.ClientServices
             return new NinjectScope(kernel);
         }
     }
+    /// <summary>
+    /// The kernel's Web API resolver under the name the kernel's start gives it (NinjectResolver).
+    /// </summary>
+    public class NinjectDependencyResolver : NinjectResolver
+    {
+        public NinjectDependencyResolver(IKernel kernel) : base(kernel) { }
+    }
     public class NinjectScope : IDependencyScope
     {
         protected IResolutionRoot resolutionRoot;

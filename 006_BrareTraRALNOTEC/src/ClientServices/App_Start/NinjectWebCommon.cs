@@ -71,7 +71,8 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
                 // The services the controllers' constructors take, one per request.
                 kernel.Bind<IRuleService>().To<RuleService>().InRequestScope();
                 kernel.Bind<IUserService>().To<UserService>().InRequestScope();
-                kernel.Bind<ISettingsRetrieveService, ISettingsService>().To<SettingsService>().InRequestScope();
+                kernel.Bind<ISettingsRetrieveService>().To<SettingsRetrieveService>().InRequestScope();
+                kernel.Bind<ISettingsService>().To<SettingsService>().InRequestScope();
                 kernel.Bind<IComputerService>().To<ComputerService>().InRequestScope();
                 kernel.Bind<IJobService>().To<JobService>().InRequestScope();
                 kernel.Bind<IPrinterService>().To<PrinterService>().InRequestScope();
@@ -99,7 +100,7 @@ namespace BrareTra.RALNOTEC.ClientServices.App_Start
             
             // The resolver is set when the kernel is built, so Web API builds its controllers
             // through this kernel from the first request.
-            GlobalConfiguration.Configuration.DependencyResolver = new NinjectResolver(kernel);
+            GlobalConfiguration.Configuration.DependencyResolver = new NinjectDependencyResolver(kernel);
             // The info endpoints locate the server's core services through it.
             Server.Core.Services.CoreServices.Services = kernel;
             return kernel;
