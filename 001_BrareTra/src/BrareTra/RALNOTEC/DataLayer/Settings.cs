@@ -25,6 +25,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             return settings.GetGeneralSettings();
         }
 
+        /// <summary>The stored Google user token, or null when there is none or it is not valid.</summary>
+        public static Models.GoogleSettingsToken GetGoogleToken(this ISettingsRetrieveService settings)
+        {
+            var token = settings.GetGoogleSettings()?.UserToken;
+            return token != null && token.IsValid() ? token : null;
+        }
+
         /// <summary>
         /// The general setting of the key, else the settings the service's Get{key} answers; the
         /// default where it holds none.

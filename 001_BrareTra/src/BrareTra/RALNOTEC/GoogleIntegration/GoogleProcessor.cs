@@ -70,9 +70,9 @@ namespace BrareTra.RALNOTEC.GoogleIntegration {
         /// </summary>
         public void Start() {
             //Generate updated auth token
-            GoogleSettingsToken googleToken = settingService.GetGoogleSettings()?.UserToken;
+            GoogleSettingsToken googleToken = settingService.GetGoogleToken();
             // Without a token the loop is never started.
-            if (googleToken == null || !googleToken.IsValid()) {
+            if (googleToken == null) {
                 _logger.Log(LogLevel.Error, $"Unable to obtain Google token. Please contact BrareTra support. ");
                 return;
             }
