@@ -149,7 +149,9 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="clientLocation">The client location.</param>
         public async Task<ValidateResult> RegisterAsync(string idmLogin, string idmPassword, string idmActivationKey, string clientLocation)
         {
-            var result = new ValidateResult();
+            // ErrorList is created up front so every exit path, including the catch blocks, can
+            // add to it.
+            var result = new ValidateResult { ErrorList = new List<ValidationError>() };
             try
             {
                 using (var unitOfWork = UnitOfWorkFactory.Create())
@@ -289,13 +291,13 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                 // task is enabled.
                 if (PATask.FromDefinition<LocalDeviceUpload>(task).IntegrationEnabled == false)
                 {
-                    throw new InvalidOperationException(Resources.IDMIntegrationService.IntegrationDisabled);
+                    throw new InvalidOperationException(Resources.StringResource.Message_IDMIntegrationService_IDMIntegration_not_enabled);
                 }
 
                 authenticatedApi = WebApiHelper.ResolveIDMWebApiService();
                 // The client is cached only when resolution succeeds. A null result throws and
                 // leaves the field null, so the next call tries again.
-                _webApiService = authenticatedApi ?? throw new InvalidOperationException(string.Format(Resources.IDMIntegrationService.IDMApiFailedFormat, nameof(IIDMIntegrationWebApiService)));
+                _webApiService = authenticatedApi ?? throw new InvalidOperationException(Resources.StringResource.IDMIntegrationService_GetWebApiService_Unable_to_resolve_your_IDM_API__);
             }
 
             return authenticatedApi;
@@ -339,7 +341,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         private ValidateResult CheckTaskSchedule(PATaskSchedule schedule)
         {
-            var validateResult = new ValidateResult();
+            var validateResult = new ValidateResult { ErrorList = new List<ValidationError>() };
             // A schedule with repeat type Never never repeats, so it is rejected as an invalid
             // configuration.
             if (schedule.RepeatType == PADateTimeRepeatType.Never)

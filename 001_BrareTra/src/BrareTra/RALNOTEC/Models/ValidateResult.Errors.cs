@@ -24,6 +24,16 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// The result's errors, as a list to add to; setting it starts the result on the list given.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public List<ValidationError> ErrorList
+        {
+            get { return _errorList; }
+            set { _errorList = value ?? new List<ValidationError>(); }
+        }
+
+        /// <summary>
         /// A result holding these errors (none: a success); its errors as a screen's script takes them.
         /// </summary>
         public ValidateResult(IEnumerable<ValidationError> errors) : this()
