@@ -27,32 +27,66 @@ namespace BrareTra.RALNOTEC.Notifications
 
             // A null or empty address list leaves no recipients. NotificationService fills in the
             // admin address before calling.
-            if (null != toSend.To && toSend.To.Count > 0)
+            if (null != toSend.AddressList && toSend.AddressList.Count > 0)
             {
-                addressList.AddRange(toSend.To);
+                foreach (var to in toSend.AddressList)
+                {
+                    addressList.Add(to.Address);
+                };
             }
 
-            if (null != toSend.FileAttachments && toSend.FileAttachments.Count > 0)
+            mailMessage.Body = toSend.Body;
+            mailMessage.IsBodyHtml = toSend.HtmlFormatted;
+
+            if (null != toSend.FileList && toSend.FileList.Count > 0)
             {
-                foreach (var toFile in toSend.FileAttachments)
+                foreach (var toFile in toSend.FileList)
                 {
-                    // Attachment opens the file now, so a missing path throws before anything
-                    // is sent.
-                    var emailFile = new Attachment(toFile);
-                    var contentDisposition = emailFile.ContentDisposition;
-                    contentDisposition.CreationDate = File.GetCreationTime(toFile);
-                    contentDisposition.ModificationDate = File.GetLastWriteTime(toFile);
-                    contentDisposition.ReadDate = File.GetLastAccessTime(toFile);
-                    emailFile.ContentDisposition.Inline = false;
-                    emailFile.Name = Path.GetFileName(toFile);
-                    mailMessage.Attachments.Add(emailFile);
+                    // Non-image files become regular attachments carrying the file's own
+                    // timestamps. Image files are embedded in an HTML view instead.
+                    if (!toFile.IsImage)
+                    {
+                        // Attachment opens the file now, so a missing path throws before anything
+                        // is sent.
+                        var emailFile = new Attachment(toFile.FilePath);
+                        var contentDisposition = emailFile.ContentDisposition;
+                        contentDisposition.CreationDate = File.GetCreationTime(toFile.FilePath);
+                        contentDisposition.ModificationDate = File.GetLastWriteTime(toFile.FilePath);
+                        contentDisposition.ReadDate = File.GetLastAccessTime(toFile.FilePath);
+                        emailFile.ContentDisposition.Inline = false;
+                        emailFile.Name = toFile.FileName;
+                        mailMessage.Attachments.Add(emailFile);
+                    }
+                    else
+                    {
+                        // Every image file adds another HTML view of the same body, each linking
+                        // only its own image.
+                        var sanitizedBody = StringExtensions.Sanitize(toSend.Body).ToString();
+                        var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody,
+                                                                                            new ContentType(MediaTypeNames.Text.Html));
+                        // Embedded images are always labelled JPEG, whatever their actual format.
+                        var alternateViewImg = new LinkedResource(toFile.FilePath)
+                        {
+                            ContentType = new ContentType(MediaTypeNames.Image.Jpeg),
+                            TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
+                            ContentId = toFile.ImageContentId,
+                            ContentLink = new Uri("cid:" + toFile.ImageContentId)
+                        };
+                        alternateViewHtml.LinkedResources.Add(alternateViewImg);
+
+                        // The plain Body is left empty, so the content comes only from the
+                        // alternate view.
+                        mailMessage.Body = string.Empty;
+                        mailMessage.AlternateViews.Add(alternateViewHtml);
+                        mailMessage.IsBodyHtml = true;
+
+                    }
                 }
             }
-            mailMessage.Body = toSend.Message;
 
             ret = GenericSendMessage(smtpClient, mailMessage,
-                toSend.From ?? settings.EmailAddressSystem,
-                null,
+                toSend.From ?? settings.Sender,
+                settings.Alias,
                 addressList, 
                 toSend.CC ?? new List<string>(),
                 new List<string>(), 
@@ -67,27 +101,31 @@ namespace BrareTra.RALNOTEC.Notifications
 
             var smtpClient = GetSmtpClient(settings);
 
-            var alternateViewHtml = AlternateView.CreateAlternateViewFromString(toSend.BodyWithVariables, new ContentType(MediaTypeNames.Text.Html));
-            // The logo is embedded and referenced from the template HTML by cid:logo.
-            if (logo?.LogoData != null)
-            {
-                var alternateViewImg = new LinkedResource(new MemoryStream(logo.LogoData))
+            var sanitizedBody = StringExtensions.Sanitize(toSend.BodyText).ToString();
+            var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody, new ContentType(MediaTypeNames.Text.Html));
+            // The logo is embedded and referenced from the template HTML by cid:<ContentId>.
+            // Without logo data no logo is linked.
+            var alternateViewImg = logo?.LogoData == null ? null : new LinkedResource(new MemoryStream(logo.LogoData))
                                        {
-                                           ContentType = new ContentType(MediaTypeNames.Image.Jpeg),
+                                           ContentType = new ContentType(
+                                                                         settings.SecurityType ==
+                                                                         SecurityType.Default
+                                                                             ? MediaTypeNames.Image.Jpeg 
+                                                                             : "image/bmp"),
                                            TransferEncoding = System.Net.Mime.TransferEncoding.Base64,
-                                           ContentId = "logo",
-                                           ContentLink = new Uri("cid:logo")
+                                           ContentId = logo.ContentId, 
+                                           ContentLink = new Uri("cid:" + logo.ContentId)
                                        };
+            if (alternateViewImg != null)
                 alternateViewHtml.LinkedResources.Add(alternateViewImg);
-            }
             
             mailMessage.Body = string.Empty;
             mailMessage.AlternateViews.Add(alternateViewHtml);
             mailMessage.IsBodyHtml = true;
 
             var ret = GenericSendMessage(smtpClient, mailMessage,
-                                            settings.EmailAddressSystem,
-                                            null,
+                                            settings.Sender,
+                                            settings.Alias,
                                             addressList, new List<string>(),
                                             new List<string>(), toSend.SubjectWithVariables);
 
@@ -98,19 +136,26 @@ namespace BrareTra.RALNOTEC.Notifications
 
         private SmtpClient GetSmtpClient(EmailServerSettings settings)
         {
-            var client = new SmtpClient(settings.EmailServer, settings.EmailServerPort);
-            client.DeliveryMethod = SmtpDeliveryMethod.Network;
-            // SSL with the login from the settings; without a login the mail server is local and
-            // takes care of the auth.
-            client.EnableSsl = settings.EmailServerRequiresSSL;
+            var client = new SmtpClient(settings.Server, settings.Port);
+            // Default forces SSL and drops the process credentials. Anonymous clears credentials.
+            // Any other type keeps SmtpClient's defaults. A login in the settings is applied after.
+            switch (settings.SecurityType)
+            {
+                case (SecurityType.Default):
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.UseDefaultCredentials = false;
+                    client.EnableSsl = true;
+                    break;
+                case (SecurityType.Anonymous):
+                    // The mail server is local, it will take care of the auth.
+                    client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    client.Credentials = null;
+                    break;
+            }
             if (!string.IsNullOrEmpty(settings.EmailServerLogin))
             {
                 client.UseDefaultCredentials = false;
                 client.Credentials = new System.Net.NetworkCredential(settings.EmailServerLogin, settings.EmailServerPassword);
-            }
-            else
-            {
-                client.Credentials = null;
             }
 
             return client;

@@ -27,6 +27,11 @@ namespace BrareTra.RALNOTEC.Models
             get { return _logoData; }
         }
 
+        /// <summary>
+        /// The id a mail's HTML links the logo by (cid:logo).
+        /// </summary>
+        public string ContentId => "logo";
+
         public bool IsDefault
         {
             get 

@@ -59,5 +59,25 @@ namespace BrareTra.RALNOTEC.Models
         {
             return new ValidateResult();
         }
+
+        /// <summary>
+        /// The settings under the names the mail sender reads: the system address sends, the
+        /// server's SSL flag picks the security type; no sender alias is stored.
+        /// </summary>
+        public string Sender => EmailAddressSystem;
+        [System.Xml.Serialization.XmlIgnore]
+        public string Alias { get; set; }
+        public string Server => EmailServer;
+        public int Port => EmailServerPort;
+        public SecurityType SecurityType => EmailServerRequiresSSL ? SecurityType.Default : SecurityType.Anonymous;
+    }
+
+    /// <summary>
+    /// How the mail client meets the server: Default over SSL, Anonymous in the clear.
+    /// </summary>
+    public enum SecurityType
+    {
+        Default,
+        Anonymous
     }
 }

@@ -47,6 +47,21 @@ namespace BrareTra.RALNOTEC.Notifications
         public bool HtmlFormatted { get; set; }
 
         /// <summary>
+        /// Message under the name the mail sender reads.
+        /// </summary>
+        public string Body => Message;
+
+        /// <summary>
+        /// The recipients of To as mail addresses.
+        /// </summary>
+        public List<System.Net.Mail.MailAddress> AddressList => To?.Where(a => !string.IsNullOrWhiteSpace(a)).Select(a => new System.Net.Mail.MailAddress(a.Trim())).ToList();
+
+        /// <summary>
+        /// The files of FileAttachments as the mail sender takes them.
+        /// </summary>
+        public List<EmailFileInfo> FileList => FileAttachments?.Select(f => new EmailFileInfo(f)).ToList();
+
+        /// <summary>
         /// A mail needs at least one recipient.
         /// </summary>
         public Models.ValidateResult OnValidate()
@@ -58,5 +73,27 @@ namespace BrareTra.RALNOTEC.Notifications
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// A file sent with a custom mail: an image is shown in the message (linked by its content id),
+    /// any other file is attached.
+    /// </summary>
+    public class EmailFileInfo
+    {
+        private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+
+        public EmailFileInfo(string filePath)
+        {
+            FilePath = filePath;
+        }
+
+        public string FilePath { get; }
+
+        public string FileName => System.IO.Path.GetFileName(FilePath);
+
+        public bool IsImage => ImageExtensions.Contains(System.IO.Path.GetExtension(FilePath).ToLowerInvariant());
+
+        public string ImageContentId => FileName;
     }
 }

@@ -97,6 +97,12 @@ namespace BrareTra.RALNOTEC.Notifications
 
         public string BodyWithVariables => FormatString(Body);
 
+        /// <summary>
+        /// The body the mail sender sends: its variables filled in.
+        /// </summary>
+        [XmlIgnore]
+        public string BodyText => BodyWithVariables;
+
         #endregion
     }
 
