@@ -39,6 +39,16 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public DateTime? LastReleaseDate { get; set; }
 
+        /// <summary>
+        /// When the job last moved: its latest release, else its submission.
+        /// </summary>
+        public DateTime Timestamp => LastReleaseDate ?? DateSubmitted;
+
+        /// <summary>
+        /// The workstation the job was routed from (where it was submitted).
+        /// </summary>
+        public string WorkstationRouted => SubmittedFrom;
+
         public string ReleaseCode { get; set; }
 
         public int ReleaseCount { get; set; }

@@ -132,6 +132,25 @@ namespace BrareTra.RALNOTEC.Notifications
             return ret;
         }
 
+        public bool SendEmail(EmailServerSettings settings, string from, IEnumerable<string> to, IEnumerable<string> cc, IEnumerable<string> bcc,
+            string replyTo, string subject, string body, bool isHtml, EmailLogo logo, IEnumerable<string> attachments)
+        {
+            var mailMessage = new MailMessage { Body = isHtml ? string.Empty : body ?? string.Empty, IsBodyHtml = isHtml };
+            if (isHtml)
+            {
+                // the HTML body only as a view that the logo is linked into (cid:logo)
+                var view = AlternateView.CreateAlternateViewFromString(StringExtensions.Sanitize(body), new ContentType(MediaTypeNames.Text.Html));
+                if (logo?.LogoData != null)
+                    view.LinkedResources.Add(new LinkedResource(new MemoryStream(logo.LogoData), MediaTypeNames.Image.Jpeg) { ContentId = logo.ContentId });
+                mailMessage.AlternateViews.Add(view);
+            }
+            foreach (var file in attachments ?? new string[0])
+                mailMessage.Attachments.Add(new Attachment(file) { Name = Path.GetFileName(file) });
+
+            return GenericSendMessage(GetSmtpClient(settings), mailMessage, from ?? settings.Sender, settings.Alias,
+                (to ?? new string[0]).ToList(), (cc ?? new string[0]).ToList(), (bcc ?? new string[0]).ToList(), subject, replyTo);
+        }
+
         #region PRIVATE
 
         private SmtpClient GetSmtpClient(EmailServerSettings settings)
@@ -165,7 +184,7 @@ namespace BrareTra.RALNOTEC.Notifications
         /// Addresses and sends the message; a failed send is logged and reported as false.
         /// </summary>
         private bool GenericSendMessage(SmtpClient smtpClient, MailMessage mailMessage, string sender, string alias,
-            List<string> to, List<string> cc, List<string> bcc, string subject)
+            List<string> to, List<string> cc, List<string> bcc, string subject, string replyTo = null)
         {
             try
             {
@@ -179,6 +198,8 @@ namespace BrareTra.RALNOTEC.Notifications
                         mailMessage.CC.Add(address);
                     foreach (var address in bcc.Where(a => !string.IsNullOrWhiteSpace(a)))
                         mailMessage.Bcc.Add(address);
+                    if (!string.IsNullOrWhiteSpace(replyTo))
+                        mailMessage.ReplyToList.Add(replyTo);
                     mailMessage.Subject = subject;
                     smtpClient.Send(mailMessage);
                 }

@@ -70,6 +70,18 @@ namespace BrareTra.RALNOTEC.Models
         public string Server => EmailServer;
         public int Port => EmailServerPort;
         public SecurityType SecurityType => EmailServerRequiresSSL ? SecurityType.Default : SecurityType.Anonymous;
+
+        /// <summary>
+        /// The settings under the names the notification service fills them by.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailServerHost { get { return EmailServer; } set { EmailServer = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool EmailServerSSL { get { return EmailServerRequiresSSL; } set { EmailServerRequiresSSL = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailServerUsername { get { return EmailServerLogin; } set { EmailServerLogin = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailFrom { get { return EmailAddressSystem; } set { EmailAddressSystem = value; } }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
 using System.Threading;
@@ -31,8 +30,8 @@ namespace BrareTra.RALNOTEC.Notifications
 
         public bool TestMessage()
         {
-            EmailTemplate emailTemplate = GetTemplate(PANotificationType.TestEmail);
-            return SendTemplateEmail(null, emailTemplate);
+            EmailTemplate emailTemplate = GetTemplate(PANotificationType.TestMessage);
+            return SendTemplateEmail(_provider.GetEmailSettings()?.EmailAddressNotifications, emailTemplate);
         }
 
         /// <summary>
@@ -48,8 +47,8 @@ namespace BrareTra.RALNOTEC.Notifications
             var emailTemplate = GetTemplate(PANotificationType.JobRouted);
             // First throws when the template lacks the variable, so each placeholder used here
             // must exist in the JobRouted template.
-            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$JobRoutedDate")).Value = Convert.ToString(routed.DateSubmitted);
-            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$WorkstationName")).Value = routed.SubmittedFrom;
+            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$JobRoutedDate")).Value = Convert.ToString(routed.Timestamp);
+            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$WorkstationName")).Value = routed.WorkstationRouted;
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$PrinterName")).Value = routedTo;
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$UserName")).Value = userName;
 
@@ -67,8 +66,8 @@ namespace BrareTra.RALNOTEC.Notifications
         public bool JobReleased(Models.SecureJob routed, string releasedTo, string userEmail, string userName)
         {
             var emailTemplate = GetTemplate(PANotificationType.JobReleased);
-            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$JobReleasedDate")).Value = Convert.ToString(routed.LastReleaseDate ?? DateTime.Now); 
-            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$WorkstationName")).Value = routed.SubmittedFrom;
+            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$JobReleasedDate")).Value = Convert.ToString(routed.Timestamp); 
+            emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$WorkstationName")).Value = routed.WorkstationRouted;
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$UserName")).Value = userName;
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$PrinterName")).Value = releasedTo;
 
@@ -179,8 +178,8 @@ namespace BrareTra.RALNOTEC.Notifications
         {
             // The alert address comes from the LicenseAlert setting; a disabled or blank setting
             // suppresses the mail and returns false.
-            var licenseAlertAddress = _provider.GetEmailSettings()?.EmailAddressNotifications;
-            if (string.IsNullOrWhiteSpace(licenseAlertAddress))
+            var licenseSettingEntry = _provider.GetSetting((int)PANotificationType.LicenseAlert);
+            if ((!licenseSettingEntry.Enabled) || string.IsNullOrWhiteSpace(licenseSettingEntry.Value))
             {
                 return false;
             }
@@ -206,7 +205,7 @@ namespace BrareTra.RALNOTEC.Notifications
 
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$DaysRemaining")).Value = daysRemaining.ToString();
 
-            return SendTemplateEmail(licenseAlertAddress, emailTemplate);
+            return SendTemplateEmail(licenseSettingEntry.Value, emailTemplate);
         }
 
         public bool UserWarning(string emailAddress, string userName, string limitExceeded, long currentValue, long maxValue, string message)
@@ -233,8 +232,8 @@ namespace BrareTra.RALNOTEC.Notifications
             // when the variables are set below.
             var emailTemplate = GetTemplate(PANotificationType.LicenseUsersWarning);
 
-            var userCapacityAlertAddress = _provider.GetEmailSettings()?.EmailAddressNotifications;
-            if (string.IsNullOrWhiteSpace(userCapacityAlertAddress))
+            var foundUpdateUserCapacityAlert = _provider.GetSetting((int)PANotificationType.LicenseAlert);
+            if ((foundUpdateUserCapacityAlert == null) || !(foundUpdateUserCapacityAlert.Enabled) || string.IsNullOrWhiteSpace(foundUpdateUserCapacityAlert.Value))
             {
                 return false;
             }
@@ -242,7 +241,7 @@ namespace BrareTra.RALNOTEC.Notifications
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$LicenseCapacity")).Value = "Identified the current user capacity has reached one of the following";
             emailTemplate.EmailVariables.First(item => item.Name.Contains(@"$$CurrentLicenseCapacity")).Value = "The maximum supported user capacity";
             
-            return SendTemplateEmail(userCapacityAlertAddress, emailTemplate);
+            return SendTemplateEmail(foundUpdateUserCapacityAlert.Value, emailTemplate);
         }
 
         /// <summary>
@@ -269,7 +268,18 @@ namespace BrareTra.RALNOTEC.Notifications
             // SendTemplateEmail which returns false.
             if (emailSettings != null)
             {
-                return emailSender.SendCustomEmail(emailSettings, logo, emailInfo);
+                //Configure the reply to email address based on the system settings
+                string replyToAddress = string.Empty;
+                // The reply-to address is used only when the ContactUsReply setting is enabled and
+                // not blank; otherwise it stays empty.
+                var setting = _provider.GetSetting((int)PANotificationType.ContactUsReply);
+                if ((setting != null) && setting.Enabled && !string.IsNullOrWhiteSpace(setting.Value))
+                {
+                    replyToAddress = setting.Value;
+                }
+
+                // Sent with the HTML flag false, while template mails pass true.
+                return emailSender.SendEmail(emailSettings, emailInfo.From, emailInfo.To, emailInfo.CC, null, replyToAddress, emailInfo.Subject, emailInfo.Message, false, logo, emailInfo.FileAttachments);
             }
 
             return true;
@@ -303,26 +313,54 @@ namespace BrareTra.RALNOTEC.Notifications
 
             if (emailSettings != null)
             {
-                // TestMessage passes a null address: the test goes to the notification address.
-                return emailSender.SendEmailTemplate(emailSettings, logo, new List<string> { emailAddress ?? emailSettings.EmailAddressNotifications }, emailTemplate);
+                // TestMessage passes the notification address, so the recipient array then holds that
+                // entry.
+                return emailSender.SendEmail(emailSettings, emailSettings.EmailFrom, new[] { emailAddress }, null, null, emailAddress, emailTemplate.SubjectWithVariables, emailTemplate.BodyWithVariables, true, logo, null);
             }
 
             return false;
         }
 
         /// <summary>
-        /// Returns null when no mail server is set; callers take null to mean mail is not
-        /// configured.
+        /// Returns null unless EmailFrom is enabled and not blank, and also when the host is blank;
+        /// callers take null to mean mail is not configured.
         /// </summary>
         private Models.EmailServerSettings GetEmailTLSSettings()
         {
-            var settings = _provider.GetEmailSettings();
-            if (settings == null || string.IsNullOrWhiteSpace(settings.EmailServer))
+            var setting = _provider.GetSetting((int)PANotificationType.EmailFrom);
+            if ((setting != null) && setting.Enabled && (!string.IsNullOrWhiteSpace(setting.Value)))
+            {
+                Models.EmailServerSettings settings = new Models.EmailServerSettings();
+                // retrieve notification settings
+                settings.EmailServerHost = _provider.GetSetting((int)PANotificationType.EmailServerHost).Value;
+                if (string.IsNullOrWhiteSpace(settings.EmailServerHost))
+                {
+                    return null;
+                }
+                // TryParse sets the port to 0 on failure, so the check below restores 25; "abc" or
+                // "0" both give 25, and "587" stays 587.
+                int tmpInt = 25;
+                int.TryParse(_provider.GetSetting((int)PANotificationType.EmailServerPort).Value, out tmpInt);
+                if (tmpInt <= 0) tmpInt = 25;
+                settings.EmailServerPort = (ushort)tmpInt;
+
+                // SSL is on only when the setting's value is "yes", ignoring case; any other value
+                // turns it off.
+                settings.EmailServerSSL = string.Equals(_provider.GetSetting((int)PANotificationType.EmailServerSSL).Value, "yes", StringComparison.OrdinalIgnoreCase);
+
+                // Username and password are trimmed, so leading or trailing spaces in stored
+                // credentials are dropped.
+                settings.EmailServerUsername = _provider.GetSetting((int)PANotificationType.EmailServerUsername).Value.Trim();
+                settings.EmailServerPassword = _provider.GetSetting((int)PANotificationType.EmailServerPassword).Value.Trim();
+
+                settings.EmailFrom = setting.Value.Trim();
+
+                return settings;
+            }
+            else
             {
                 return null;
             }
-            if (settings.EmailServerPort == 0) settings.EmailServerPort = 25;
-            return settings;
         }
 
         private Models.EmailLogo GetLogo()
@@ -330,9 +368,21 @@ namespace BrareTra.RALNOTEC.Notifications
             return _provider.GetEmailLogo();
         }
 
+        /// <summary>
+        /// An enabled DebugMode setting of "yes", ignoring case, selects EmailDebugSender instead
+        /// of EmailSender.
+        /// </summary>
         private IEmailSender GetEmailSender()
         {
-            return new SystemNetMailSender();
+            var setting = _provider.GetSetting((int)PANotificationType.DebugMode);
+            if ((setting != null) && setting.Enabled && string.Equals(setting.Value, "yes", StringComparison.OrdinalIgnoreCase))
+            {
+                return new EmailDebugSender();
+            }
+            else
+            {
+                return new EmailSender();
+            }
         }
     }
 }

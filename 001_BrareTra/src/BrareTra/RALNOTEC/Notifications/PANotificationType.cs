@@ -15,6 +15,18 @@ namespace BrareTra.RALNOTEC.Notifications
         LicenseUsersWarning,
         TaskFinished,
         JobReleased,
-        UserLimitExceeded
+        UserLimitExceeded,
+        TestMessage,
+
+        // the notification settings, by these ids (NotificationSettings.GetSetting)
+        LicenseAlert,
+        ContactUsReply,
+        EmailFrom,
+        EmailServerHost,
+        EmailServerPort,
+        EmailServerSSL,
+        EmailServerUsername,
+        EmailServerPassword,
+        DebugMode
     }
 }
