@@ -85,10 +85,10 @@ namespace BrareTra.RALNOTEC.Notifications
             }
 
             ret = GenericSendMessage(smtpClient, mailMessage,
-                toSend.From ?? settings.Sender,
+                settings.Sender,
                 settings.Alias,
                 addressList, 
-                toSend.CC ?? new List<string>(),
+                new List<string>(),
                 new List<string>(), 
                 toSend.Subject);
 
