@@ -59,5 +59,37 @@ namespace BrareTra.RALNOTEC.Models
         {
             return new ValidateResult();
         }
+
+        /// <summary>
+        /// The settings under the names the mail sender reads: the system address sends, the
+        /// server's SSL flag picks the security type; no sender alias is stored.
+        /// </summary>
+        public string Sender => EmailAddressSystem;
+        [System.Xml.Serialization.XmlIgnore]
+        public string Alias { get; set; }
+        public string Server => EmailServer;
+        public int Port => EmailServerPort;
+        public SecurityType SecurityType => EmailServerRequiresSSL ? SecurityType.Default : SecurityType.Anonymous;
+
+        /// <summary>
+        /// The settings under the names the notification service fills them by.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailServerHost { get { return EmailServer; } set { EmailServer = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool EmailServerSSL { get { return EmailServerRequiresSSL; } set { EmailServerRequiresSSL = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailServerUsername { get { return EmailServerLogin; } set { EmailServerLogin = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string EmailFrom { get { return EmailAddressSystem; } set { EmailAddressSystem = value; } }
+    }
+
+    /// <summary>
+    /// How the mail client meets the server: Default over SSL, Anonymous in the clear.
+    /// </summary>
+    public enum SecurityType
+    {
+        Default,
+        Anonymous
     }
 }
