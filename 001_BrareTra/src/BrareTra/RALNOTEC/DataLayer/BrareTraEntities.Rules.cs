@@ -19,6 +19,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             var rule = modelBuilder.Entity<Rule>().ToTable("CustomRule").HasKey(r => r.CustomRuleId);
             rule.HasMany(r => r.Conditions).WithRequired().HasForeignKey(c => c.CustomRuleId);
             rule.HasMany(r => r.Actions).WithRequired().HasForeignKey(a => a.CustomRuleId);
+            rule.Ignore(r => r.IsActive);
 
             var condition = modelBuilder.Entity<RuleCondition>().ToTable("CustomRuleCondition").HasKey(c => c.CustomRuleConditionId);
             condition.Property(c => c.ForeignId);

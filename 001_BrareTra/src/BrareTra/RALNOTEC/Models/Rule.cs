@@ -85,6 +85,21 @@ namespace BrareTra.RALNOTEC.Models
             set { _enabled = value; }
         }
 
+        /// <summary>
+        /// CustomRuleId and Enabled under the names the rule screen (RuleController) gives them; no
+        /// columns (BrareTraEntities ignores them).
+        /// </summary>
+        public int ID
+        {
+            get { return _customRuleId; }
+        }
+
+        public bool IsActive
+        {
+            get { return _enabled; }
+            set { _enabled = value; }
+        }
+
         public List<RuleCondition> Conditions
         {
             get { return _conditions; }

@@ -39,5 +39,12 @@ namespace BrareTra.RALNOTEC.Rules
         ValidateResult InsertRuleAction(RuleAction toInsert);
         ValidateResult UpdateRuleAction(RuleAction toUpdate);
         ValidateResult DeleteRuleAction(int actionId);
+
+        // the rule screen's names (RuleController) for Get, Update, Delete and GetRules
+        Rule GetRule(int ruleId);
+        ValidateResult UpdateRule(Rule toUpdate);
+        ValidateResult DeleteRule(int ruleId);
+        List<Rule> GetRuleList();
+        int CountRules();
     }
 }

@@ -214,6 +214,13 @@ namespace BrareTra.RALNOTEC.Rules {
             return ChangeRule(action.CustomRuleId, rule => rule.Actions.RemoveAll(a => a.CustomRuleActionId == actionId));
         }
 
+        // the rule screen's names (RuleController)
+        public Rule GetRule(int ruleId) { return Get(ruleId); }
+        public ValidateResult UpdateRule(Rule toUpdate) { return Update(toUpdate); }
+        public ValidateResult DeleteRule(int ruleId) { return Delete(ruleId); }
+        public List<Rule> GetRuleList() { return GetRules(); }
+        public int CountRules() { return GetRules().Count; }
+
         /// <summary>
         /// Changes the stored rule and saves it; a rule that no longer validates (no condition or
         /// action left, a condition type twice) stays as it was, and the result tells why.

@@ -3,6 +3,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     using System.Collections.Generic;
     using System.Linq;
     using BrareTra.RALNOTEC.Models;
+    using BrareTra.RALNOTEC.Rules;
     using MimeKit;
 
     /// <summary>
@@ -14,6 +15,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public string Destination { get; set; }
         public string DestinationReturnValue { get; set; }
         public int? WorkflowId { get; set; }
+
+        // the action's type and rule under the names the rule screen (RuleController) gives them
+        public NorlaRiaActionType Type { get { return ActionType; } set { ActionType = value; } }
+        public int RuleID { get { return CustomRuleId; } set { CustomRuleId = value; } }
 
         public string AlertText { get { return Message; } set { Message = value; } }
         public string CancelReasonText { get { return EventMessage; } set { EventMessage = value; } }

@@ -11,6 +11,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     {
         public NorlaRiaOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
 
+        // the condition's type and rule under the names the rule screen (RuleController) gives them
+        public NorlaRiaConditionType Type { get { return ConditionType; } set { ConditionType = value; } }
+        public int RuleId { get { return CustomRuleId; } set { CustomRuleId = value; } }
+
         /// <summary>What the condition looks at, as its display text names it (the condition's name).</summary>
         public string ObserverName { get { return ConditionName; } set { ConditionName = value; } }
 

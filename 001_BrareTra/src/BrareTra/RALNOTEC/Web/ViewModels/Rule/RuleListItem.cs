@@ -8,6 +8,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     {
         public int RuleID { get; set; }
 
+        /// <summary>RuleID under the name the rule screen (RuleController.ListContains) gives it.</summary>
+        public int Id { get { return RuleID; } }
+
         public string Name { get; set; }
 
         /// <summary>

@@ -19,6 +19,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         public bool Enabled { get; set; }
 
+        /// <summary>Enabled under the name the rule screen (RuleController) gives it.</summary>
+        public bool IsActive { get { return Enabled; } set { Enabled = value; } }
+
         public bool StopProcessing { get; set; }
 
         /// <summary>
@@ -26,6 +29,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// list.
         /// </summary>
         public List<SelectListItem> RuleOrderOptions { get; set; }
+
+        /// <summary>RuleOrderOptions under the name the rule screen (RuleController) gives it.</summary>
+        public List<SelectListItem> OrderOptions { get { return RuleOrderOptions; } set { RuleOrderOptions = value; } }
 
         /// <summary>The print settings a rule's actions can set (QUASATOSettingsManager modes) and the print profiles as presets.</summary>
         public List<SelectListItem> ColorModeOptions { get; set; }
