@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult GetPartialViewForConditionType(RuleConditionViewModel viewModel)
         {
-            switch (viewModel.ConditionType)
+            switch (viewModel.Type)
             {
                 case NorlaRiaConditionType.UserProfile:
                     viewModel.DropDownList = _userProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.UserProfileId.ToString() }).ToList();
@@ -101,7 +101,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// Toggles Enabled and saves only if the whole rule still validates. Either way the
+        /// Toggles IsActive and saves only if the whole rule still validates. Either way the
         /// refreshed list is returned, so a failed validation just shows the old state.
         /// </summary>
         [ValidateAntiForgeryToken]
@@ -109,15 +109,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult UpdateEnabledStatus(int ruleId, bool active)
         {
-            var currentRule = _ruleService.Get(ruleId);
+            var currentRule = _ruleService.GetRule(ruleId);
             if (currentRule != null)
             {
-                currentRule.Enabled = active;
+                currentRule.IsActive = active;
 
                 // make sure the object is still valid, and save it
                 TryValidateModel(currentRule);
                 if (ModelState.IsValid)
-                    _ruleService.Update(currentRule);
+                    _ruleService.UpdateRule(currentRule);
             }
 
             // return the rule list
@@ -137,7 +137,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdateInline(int id, string name, string value)
         {
             // validate the request
-            var targetRule = _ruleService.Get(id);
+            var targetRule = _ruleService.GetRule(id);
             if (targetRule == null)
             {
                 return HttpNotFound();
@@ -206,7 +206,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             { // Insert the item into the database 
                 var domainRule = RuleConversion.RuleFrom(toCreate, Service);
                 var result = _ruleService.Create(domainRule);
-                itemId = domainRule.CustomRuleId;
+                itemId = domainRule.ID;
 
                 // return the confirmation response
                 response = new CommonModels.WindowResponseViewModel
@@ -230,7 +230,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult Delete(int id)
         {
-            _ruleService.Delete(id);
+            _ruleService.DeleteRule(id);
 
             // return the rule list
             var ruleItems = GetRuleListItems();
@@ -238,21 +238,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-
-        /// <summary>
-        /// Moves a rule using an order-change name matched case-insensitively against
-        /// NorlaRiaOrderChangeType. A name that does not parse is ignored and no error is reported.
-        /// </summary>
-        [ValidateAntiForgeryToken]
-        [HttpPost]
-        [AjaxOnly]
-        public void ChangeOrder(int ruleId, string orderAction)
-        {
-            NorlaRiaOrderChangeType action;
-            if (!Enum.TryParse(orderAction, true, out action)) return;
-
-            _ruleService.UpdateRuleOrder(ruleId, action);
-        }
 
         #region Main Editing Controller Actions
 
@@ -270,7 +255,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             // load up the rule by its id
-            var toEdit = _ruleService.Get(id);
+            var toEdit = _ruleService.GetRule(id);
             if (toEdit == null)
             {
                 return HttpNotFound();
@@ -280,6 +265,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // initialize any dropdowns/controls and return the final view
             SetEditFormValues(viewModel);
             return View("~/Views/Rule/_Edit.cshtml", viewModel);
+        }
+
+        /// <summary>
+        /// Moves a rule using an order-change name matched case-insensitively against
+        /// NorlaRiaOrderChangeType. A name that does not parse is ignored and no error is reported.
+        /// </summary>
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        [AjaxOnly]
+        public void ChangeOrder(int ruleId, string orderAction)
+        {
+            NorlaRiaOrderChangeType action;
+            if (!Enum.TryParse(orderAction, true, out action)) return;
+
+            _ruleService.UpdateRuleOrder(ruleId, action);
         }
 
         /// <summary>
@@ -293,13 +293,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var ruleViewModel = GetAddInitializedRuleViewModel();
             // The rule is dereferenced below without a null check, so ruleId must name an existing
             // rule.
-            var rule = _ruleService.Get(ruleId);
+            var rule = _ruleService.GetRule(ruleId);
             // Stays -1 if no option matches the rule's order. In that case the first check below
             // fails, and the second rewrites index 0.
             var ruleIndex = -1;
-            for (int i = 0; i < ruleViewModel.RuleOrderOptions.Count; i++)
+            for (int i = 0; i < ruleViewModel.OrderOptions.Count; i++)
             {
-                if (ruleViewModel.RuleOrderOptions[i].Value != rule.RuleOrder.ToString()) continue;
+                if (ruleViewModel.OrderOptions[i].Value != rule.RuleOrder.ToString()) continue;
                 ruleIndex = i;
                 break;
             }
@@ -307,9 +307,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // "2" and index 3 becomes "4". The bounds checks stop the first and last positions
             // from reaching outside the list.
             if (ruleIndex - 1 >= 0)
-                ruleViewModel.RuleOrderOptions[ruleIndex - 1] = new SelectListItem { Value = (rule.RuleOrder - 1).ToString(), Text = (rule.RuleOrder - 1).ToString() };
-            if (ruleIndex + 1 < ruleViewModel.RuleOrderOptions.Count)
-                ruleViewModel.RuleOrderOptions[ruleIndex + 1] = new SelectListItem { Value = (rule.RuleOrder + 1).ToString(), Text = (rule.RuleOrder + 1).ToString() };
+                ruleViewModel.OrderOptions[ruleIndex - 1] = new SelectListItem { Value = (rule.RuleOrder - 1).ToString(), Text = (rule.RuleOrder - 1).ToString() };
+            if (ruleIndex + 1 < ruleViewModel.OrderOptions.Count)
+                ruleViewModel.OrderOptions[ruleIndex + 1] = new SelectListItem { Value = (rule.RuleOrder + 1).ToString(), Text = (rule.RuleOrder + 1).ToString() };
 
             return PartialView("~/Views/Rule/RuleOrderDropdown.cshtml", ruleViewModel);
         }
@@ -322,7 +322,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var conditionViewModel = new RuleConditionViewModel
             {
-                CustomRuleId = ruleId
+                RuleId = ruleId
             };
             ViewData["FormAction"] = "AddCondition";
             return View("~/Views/Rule/Condition/Create.cshtml", conditionViewModel);
@@ -435,7 +435,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // The list view gets a Pass flag that is true when the parent rule's action type is
             // Pass. This assumes the rule exists and has an Action.
-            var parentRuleNotSelected = _ruleService.Get(ruleId).Action.Type == NorlaRiaActionType.Pass;
+            var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == NorlaRiaActionType.Pass;
 
             ViewData["Pass"] = parentRuleNotSelected;
             return PartialView("~/Views/Rule/RuleConditionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
@@ -450,13 +450,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var condition = new RuleConditionViewModel
             {
-                ConditionType = conditionType,
-                CustomRuleId = ruleId,
+                Type = conditionType,
+                RuleId = ruleId,
                 GroupOptions = GetGroupTypeOptions()
             };
             SetConditionFormValues(condition);
 
-            var rule = _ruleService.Get(ruleId);
+            var rule = _ruleService.GetRule(ruleId);
             ViewData["Pass"] = rule.Action.Type == NorlaRiaActionType.Pass;
 
 
@@ -470,7 +470,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult AddAction(int ruleId)
         {
-            var actionViewModel = new RuleActionViewModel {CustomRuleId = ruleId};
+            var actionViewModel = new RuleActionViewModel {RuleID = ruleId};
             ViewData["FormAction"] = "AddAction";
             return View("~/Views/Rule/RuleActionModal.cshtml", actionViewModel);
         }
@@ -583,7 +583,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GetActionFieldsForType(NorlaRiaActionType actionType)
         {
-            var viewModel = new RuleActionViewModel() {ActionType = actionType};
+            var viewModel = new RuleActionViewModel() {Type = actionType};
             SetActionFormValues(viewModel);
             return GetViewForActionType(viewModel);
         }
@@ -595,7 +595,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public ActionResult PriceOverrideList(int ruleId, int actionId)
         {
-            var rule = _ruleService.Get(ruleId);
+            var rule = _ruleService.GetRule(ruleId);
             if (rule == null) return HttpNotFound();
 
             var priceOverride = rule.Actions.OfType<RuleActionSetPriceProfile>().FirstOrDefault();
@@ -666,7 +666,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private List<RuleListItem> GetRuleListItems()
         {
-            var rules = _ruleService.GetRules();
+            var rules = _ruleService.GetRuleList();
             var items = rules.Select(RuleConversion.ListItemFrom).OrderBy(o => o.Order).ToList();
 
             // Max stays 0 for an empty list because Max would throw on an empty sequence.
@@ -701,7 +701,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var ruleViewModel = new RuleViewModel
             {
-                RuleOrderOptions = OrderList(_ruleService.GetRules().Count),
+                OrderOptions = OrderList(_ruleService.CountRules()),
                 ColorModeOptions = ColorModeList(),
                 DuplexModeOptions = DuplexModeList(),
                 OrientationOptions = OrientationList(),
@@ -711,7 +711,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Use4LineMessagesOptions = Use4LineMessageList(),
                 HoldJobOptions = HoldJobList(),
                 HoldSendJobOptions = HoldSendJobList(),
-                Enabled = true
+                IsActive = true
             };
             return ruleViewModel;
         }
@@ -940,7 +940,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private bool ListContains(IEnumerable<RuleListItem> ruleList, int ruleId)
         {
-            return ruleList.Any(r => r.RuleID == ruleId);
+            return ruleList.Any(r => r.Id == ruleId);
         }
 #if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
 
