@@ -1,6 +1,7 @@
 using NLog;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.ClientSettings;
+using BrareTra.Security;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.Web.Infrastructure;
 using System;
@@ -334,23 +335,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return model;
         }
 
-        [AjaxOnly]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
-        public ActionResult ApplyToAllComputers(int authOption, int disconnectedOption)
-        {
-            // The integers are cast to the enums without a range check, so values outside the enum
-            // are passed on unchanged.
-            var authenticationOption = (PAAuthenticationOption)authOption;
-            _computerService.UpdateAllComputers(authenticationOption, (PADisconnectedOption)disconnectedOption);
-
-            return Json(new
-            {
-                success = true,
-                authenticationOption = authenticationOption
-            });
-        }
-
 #if CLIENT_SETTINGS_TABLE
         [AjaxOnly]
         [HttpPost]
@@ -416,6 +400,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Content($"Not implemented for Id: {id}.");
         }
 
+#endif
+        [AjaxOnly]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult ApplyToAllComputers(int authOption, int disconnectedOption)
+        {
+            // The integers are cast to the enums without a range check, so values outside the enum
+            // are passed on unchanged.
+            var authenticationOption = (PAAuthenticationOption)authOption;
+            _computerService.UpdateAllComputers(authenticationOption, (PADisconnectedOption)disconnectedOption);
+
+            return Json(new
+            {
+                success = true,
+                authenticationOption = authenticationOption
+            });
+        }
+
+#if CLIENT_SETTINGS_TABLE
         [HttpGet]
         public ActionResult ChangeAutoUpdateDownload()
         {
