@@ -78,6 +78,16 @@ namespace BrareTra.RALNOTEC.Models
 		/// </summary>
 		public int SavedId { get; set; }
 
+		/// <summary>
+		/// The id of the record a create stored (SavedId).
+		/// </summary>
+		[XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+		public int NewEntityId
+		{
+			get { return SavedId; }
+			set { SavedId = value; }
+		}
+
 		public virtual bool Success
 		{
 			get
@@ -153,11 +163,11 @@ namespace BrareTra.RALNOTEC.Models
 			get { return _errorList; }
 		}
 
-		public ReadOnlyCollection<ValidationError> Errors
+		public List<ValidationError> Errors
 		{
 			get
 			{
-				return _errorList.AsReadOnly();
+				return _errorList;
 			}
 		}
 	}

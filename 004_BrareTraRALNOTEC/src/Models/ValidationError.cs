@@ -46,6 +46,30 @@ namespace BrareTra.RALNOTEC.Models
 			}
 		}
 
+		/// <summary>The field, as the canned report service names it.</summary>
+		[XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+		public string PropertyName
+		{
+			get { return Field; }
+			set { Field = value; }
+		}
+
+		/// <summary>The message, as the canned report service names it.</summary>
+		[XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+		public string Description
+		{
+			get { return Message; }
+			set { Message = value; }
+		}
+
+		/// <summary>The error type, as the canned report service names it.</summary>
+		[XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+		public ValidationErrorType Error
+		{
+			get { return ErrorType; }
+			set { ErrorType = value; }
+		}
+
 		/// <summary>The message, as the client web API's token provider reads it.</summary>
 		[XmlIgnore]
 		public string ErrorMessage => Message;

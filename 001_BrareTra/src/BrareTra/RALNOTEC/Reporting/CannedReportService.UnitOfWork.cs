@@ -1,5 +1,6 @@
 using BrareTra.Common.DataLayer;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Reporting.Enums;
 
 namespace BrareTra.RALNOTEC.Reporting
 {
@@ -39,6 +40,16 @@ namespace BrareTra.RALNOTEC.Reporting
         private int AppModuleId
         {
             get { return 1; }
+        }
+
+        /// <summary>
+        /// The screen's order actions as this service's moves (First: MoveFirst, ...); NoChange
+        /// moves nothing.
+        /// </summary>
+        void ICannedReportService.UpdateReportOrder(int reportId, EvnoNiaOrderChangeType changeType)
+        {
+            if (changeType != EvnoNiaOrderChangeType.NoChange)
+                UpdateReportOrder(reportId, (ReportSortingChangeType)System.Enum.Parse(typeof(ReportSortingChangeType), "Move" + changeType));
         }
 
         private ReportingUnitOfWork GetUnitOfWork()

@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 uow.Commit();
 
                 // The new id is read after Commit because the store assigns it when saving.
-                valid.SavedId = newContainer.CannedReportContainerId;
+                valid.NewEntityId = newContainer.CannedReportContainerId;
                 return valid;
             }
         }
@@ -95,7 +95,12 @@ namespace BrareTra.RALNOTEC.Reporting
                 else
                 {
                     result.IsValid = false;
-                    result.AddError(Constants.Language.ObjectDoesNotExist, Constants.Language.ReportContainer, ValidationErrorType.ObjectDoesNotExist);
+                    result.Errors.Add(new ValidationError
+                    {
+                        Error = ValidationErrorType.ObjectDoesNotExist,
+                        Description = Constants.Language.ObjectDoesNotExist,
+                        PropertyName = Constants.Language.ReportContainer
+                    });
                 }
 
                 return result;
@@ -243,7 +248,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
                 uow.Commit();
 
-                valid.SavedId = newCannedReport.CannedReportId;
+                valid.NewEntityId = newCannedReport.CannedReportId;
                 return valid;
             }
         }
@@ -279,7 +284,12 @@ namespace BrareTra.RALNOTEC.Reporting
                 else
                 {
                     result.IsValid = false;
-                    result.AddError(Constants.Language.ObjectDoesNotExist, Constants.Language.Report, ValidationErrorType.ObjectDoesNotExist);
+                    result.Errors.Add(new ValidationError
+                    {
+                        Error = ValidationErrorType.ObjectDoesNotExist,
+                        Description = Constants.Language.ObjectDoesNotExist,
+                        PropertyName = Constants.Language.Report
+                    });
                 }
 
 
@@ -434,7 +444,7 @@ namespace BrareTra.RALNOTEC.Reporting
             }
         }
 
-        public void UpdateReportOrder(int reportId, EvnoNiaOrderChangeType changeType)
+        public void UpdateReportOrder(int reportId, ReportSortingChangeType changeType)
         {
             using (var uow = GetUnitOfWork())
             {
@@ -459,7 +469,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
                 switch (changeType)
                 {
-                    case EvnoNiaOrderChangeType.First:
+                    case ReportSortingChangeType.MoveFirst:
                         // Min throws on an empty sequence, so MoveFirst needs at least one other
                         // report in the same container.
                         var min = sameContainerReports.Min(r => r.Sequence);
@@ -474,7 +484,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             KeySequenceAdjust(uow, min, min - currentMin + increment);
                         }
                         break;
-                    case EvnoNiaOrderChangeType.Down:
+                    case ReportSortingChangeType.MoveDown:
                         // With no later report the fallback is the report itself, so the check
                         // below fails and nothing changes at the bottom of the list.
                         var next = sameContainerReports.Where(r => r.Sequence > report.Sequence).OrderBy(r => r.Sequence)
@@ -490,7 +500,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             report.Sequence = nextSequence;
                         }
                         break;
-                    case EvnoNiaOrderChangeType.Last:
+                    case ReportSortingChangeType.MoveLast:
                         // Max throws on an empty sequence, so MoveLast needs at least one other
                         // report in the same container.
                         var max = sameContainerReports.Max(r => r.Sequence);
@@ -506,7 +516,7 @@ namespace BrareTra.RALNOTEC.Reporting
                             KeySequenceAdjust(uow, report.Sequence, report.Sequence - max + increment);
                         }
                         break;
-                    case EvnoNiaOrderChangeType.Up:
+                    case ReportSortingChangeType.MoveUp:
                         // With no earlier report the fallback is the report itself, so the check
                         // below fails and nothing changes at the top of the list.
                         var previous = sameContainerReports.Where(r => r.Sequence < report.Sequence)

@@ -149,7 +149,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var computers = _computerService.List(new PagingInfo { PageSize = int.MaxValue }, out int total);
             var vm = (from c in computers
-                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.ComputerId)))
+                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.Id)))
                       .ToList();
             return PartialView("_EditComputerList", vm);
         }
@@ -259,7 +259,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             pagingInfo.Term = filter;
             var computers = _computerService.List(pagingInfo, out int total);
             var vm = (from c in computers
-                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.ComputerId)))
+                      select new ComputerViewModel(c, _computerService.CanAlsoApprove(User.Identity, c.Id)))
                       .ToList();
             return PartialView("Index", new ComputerListViewModel() { Computers = vm, CanApprove = AppLogic.Instance.CanApprove(User.Identity), PagingInfo = pagingInfo, Filter = filter, Total = total });
         }
