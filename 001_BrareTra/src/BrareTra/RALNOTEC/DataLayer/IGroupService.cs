@@ -14,6 +14,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         Group Get(int groupId);
 
         /// <summary>
+        /// The <see cref="Group"/> of the id (<see cref="Get"/>), as the groups screen and the
+        /// directory user importer ask for it.
+        /// </summary>
+        Group GetGroup(int groupId);
+
+        /// <summary>
         /// Gets the "root" <see cref="Group"/> of a specific <see cref="PAGroupMembershipType"/> from the system.
         /// </summary>
         /// <remarks>All internal "sub groups" created will have a parent (no orphans), but there can be multiple roots, one per membership type</remarks>

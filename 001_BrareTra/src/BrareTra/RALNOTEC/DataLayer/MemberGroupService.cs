@@ -33,6 +33,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return GetAllGroups().FirstOrDefault(g => g.GroupId == groupId);
         }
 
+        public Group GetGroup(int groupId)
+        {
+            return Get(groupId);
+        }
+
         public DirectoryGroupSettings GetDirectoryGroupSetting(int groupId)
         {
             var group = Get(groupId);

@@ -76,6 +76,12 @@ namespace BrareTra.RALNOTEC.Models
             get { return PageIndex + 1; }
         }
 
+        /// <summary>The page number, counted from 1 (NoPage), as the groups screen reads it.</summary>
+        public int PageNumber
+        {
+            get { return NoPage; }
+        }
+
         /// <summary>The page number, counted from 0 (PageIndex).</summary>
         public int PageNo { get { return PageIndex; } set { PageIndex = value; } }
 

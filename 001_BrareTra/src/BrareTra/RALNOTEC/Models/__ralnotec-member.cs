@@ -22,6 +22,8 @@ namespace BrareTra.RALNOTEC.Models {
         /// GroupId or its children would be treated as top level.
         /// </summary>
         public Boolean IsTopLevelGroup { get { return (ParentGroupId == 0); } }
+        /// <summary>The parent group's id; null for a top level group (ParentGroupId 0).</summary>
+        public Int32? ParentId { get { return IsTopLevelGroup ? (Int32?)null : ParentGroupId; } }
         public override String ToString() { return Name; }
         public ValidateResult Validate() {
             var _errors = new List<String>();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Web.Mvc;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Web.Helpers;
 using BrareTra.Web.Infrastructure;
 using BrareTra.RALNOTEC.Utilities;
 using NLog;
@@ -133,7 +134,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The group is read before it is deleted so that its name is still available for the
             // success message.
-            var group = _groupService.Get(groupId);
+            var group = _groupService.GetGroup(groupId);
             try
             {
                 _groupService.Delete(groupId);
@@ -153,7 +154,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int groupId)
         {
-            var group = _groupService.Get(groupId);
+            var group = _groupService.GetGroup(groupId);
 
             var mapper = new GroupListItemMapper();
             var listItemViewModel = mapper.MapItem(group);
@@ -175,7 +176,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var group = _groupService.Get(model.Group.GroupId);
+                var group = _groupService.GetGroup(model.Group.GroupId);
                 group.ParentGroupId = model.Group.ParentGroupId;
                 group.Name = model.Group.Name;
                 group.Type = model.Group.Type;
@@ -214,14 +215,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // top of its ancestry.
             model.Group = GetTreeListStructure(groupId);
             var parentId = groupId;
-            var parent = _groupService.Get(parentId);
-            // This stops at the group that is top level. parentId is then the root of the
+            var parent = _groupService.GetGroup(parentId);
+            // This stops at the group whose ParentId is null. parentId is then the root of the
             // requested group's tree. A request for a root group makes no iterations and returns
             // its own id.
-            while (!parent.IsTopLevelGroup)
+            while (parent.ParentId != null)
             {
-                parentId = parent.ParentGroupId;
-                parent = _groupService.Get(parentId);
+                parentId = parent.ParentId.Value;
+                parent = _groupService.GetGroup(parentId);
             }
             model.Group.ParentGroupId = parentId;
 
@@ -234,7 +235,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ChangeMembers(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)
         {
-            var group = _groupService.Get(groupId);
+            var group = _groupService.GetGroup(groupId);
             // Asked for as a page (not the manage page's child list): every user or printer, the
             // group's members checked, to change them at once.
             if (!ControllerContext.IsChildAction && !Request.IsAjaxRequest())
@@ -253,13 +254,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             switch (group.Type)
             {
                 case PAGroupMembershipType.Printer:
-                    members = _groupService.GetPrintersNotInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
-                    totalMembers = _groupService.GetCountPrintersNotInGroup(groupId, searchCriteria.SearchText);
+                    members = _groupService.GetPrintersNotInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
+                    totalMembers = _groupService.GetCountPrintersNotInGroup(groupId, searchCriteria.Query);
                     noItems = members.Count <= 0;
                     model.ColumnMap = new MemberListMapper().PrinterMap;
                     break;
                 default:
-                    members = _groupService.GetUsersNotInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                    members = _groupService.GetUsersNotInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
                     totalMembers = _groupService.GetCountUsersNotInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText);
                     noItems = members.Count <= 0;
                     model.ColumnMap = new MemberListMapper().UserMap;
@@ -329,7 +330,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Members(PagingInfo pagingInfo, MemberSearchCriteria searchCriteria, int groupId)
         {
-            var group = _groupService.Get(groupId);
+            var group = _groupService.GetGroup(groupId);
             var model = new MemberListViewModel();
             var noItems = false;
             var totalMembers = 0;
@@ -343,30 +344,30 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 case PAGroupMembershipType.User:
                     members = !searchCriteria.ImmediateGroupOnly ?
-                        _groupService.GetUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize)
+                        _groupService.GetUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage)
                         :
-                        _groupService.GetUsersWithPrintersInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                        _groupService.GetUsersWithPrintersInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
                     totalMembers = !searchCriteria.ImmediateGroupOnly ?
-                        _groupService.GetCountUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText)
+                        _groupService.GetCountUsersWithPrintersInGroupAndSubGroups(groupId, searchCriteria.Query)
                         :
-                        _groupService.GetCountUsersWithPrintersInGroup(groupId, searchCriteria.SearchText);
+                        _groupService.GetCountUsersWithPrintersInGroup(groupId, searchCriteria.Query);
                     // The empty check always reads page 1 of the group's own members with the same
                     // query. It does not depend on the requested page number or on the sub-group
                     // setting.
                     noItems = !_groupService.GetUsersInGroup(groupId, searchCriteria.ImmediateGroupOnly, searchCriteria.SearchText,
-                        1, pagingInfo.PageSize).Any();
+                        1, pagingInfo.ItemsPerPage).Any();
                     model.ColumnMap = new MemberListMapper().UserMap;
                     break;
                 default:
                     members = !searchCriteria.ImmediateGroupOnly ?
-                        _groupService.GetPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize)
+                        _groupService.GetPrintersInGroupAndSubGroups(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage)
                         :
-                        _groupService.GetPrintersInGroup(groupId, searchCriteria.SearchText, pagingInfo.PageIndex + 1, pagingInfo.PageSize);
+                        _groupService.GetPrintersInGroup(groupId, searchCriteria.Query, pagingInfo.PageNumber, pagingInfo.ItemsPerPage);
                     totalMembers = !searchCriteria.ImmediateGroupOnly ?
-                        _groupService.GetCountPrintersInGroupAndSubGroups(groupId, searchCriteria.SearchText)
+                        _groupService.GetCountPrintersInGroupAndSubGroups(groupId, searchCriteria.Query)
                         :
-                        _groupService.GetCountPrintersInGroup(groupId, searchCriteria.SearchText);
-                    noItems = !_groupService.GetPrintersInGroup(groupId, searchCriteria.SearchText, 1, pagingInfo.PageSize).Any();
+                        _groupService.GetCountPrintersInGroup(groupId, searchCriteria.Query);
+                    noItems = !_groupService.GetPrintersInGroup(groupId, searchCriteria.Query, 1, pagingInfo.ItemsPerPage).Any();
                     model.ColumnMap = new MemberListMapper().PrinterMap;
                     break;
             }
@@ -759,7 +760,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 // The children are taken from allGroups rather than from parentGroup.SubGroups, so
                 // the mapped items come from the same ordered list as the rest of the tree.
-                var subGroups = allGroups.Where(g => g.ParentGroupId == parentGroup.GroupId).ToList();
+                var subGroups = allGroups.Where(g => g.ParentId == parentGroup.GroupId).ToList();
                 subGroups.Sort((g1, g2) => g1.GroupId.CompareTo(g2.GroupId));
                 foreach (var group in subGroups)
                 {

@@ -16,5 +16,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// </summary>
         public int? CompanyId { get; set; }
         public string SelectedCompanyName { get; set; }
+
+        /// <summary>
+        /// The text the members' names are searched for (SearchText).
+        /// </summary>
+        public string Query
+        {
+            get { return SearchText; }
+        }
     }
 }
