@@ -33,6 +33,14 @@ namespace BrareTra.RALNOTEC.Models
 		}
 
 		/// <summary>
+		/// A successful result.
+		/// </summary>
+		public static ValidateResult Passed()
+		{
+			return new ValidateResult();
+		}
+
+		/// <summary>
 		/// Both Merge overloads are virtual and return a ValidateResult, so derived results can
 		/// change how merging combines errors.
 		/// </summary>
@@ -169,6 +177,7 @@ namespace BrareTra.RALNOTEC.Models
 			{
 				return _errorList;
 			}
+			set { _errorList = new List<ValidationError>(value); }
 		}
 	}
 
