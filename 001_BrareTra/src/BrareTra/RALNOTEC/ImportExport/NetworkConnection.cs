@@ -67,7 +67,7 @@ namespace BrareTra.RALNOTEC.ImportExport
                 _errors.AddError("The folder " + uncPath + " cannot be reached.", "UNCPath");
         }
 
-        public ReadOnlyCollection<ValidationError> Errors => _errors.Errors;
+        public List<ValidationError> Errors => _errors.Errors;
 
         /// <summary>
         /// The files in the folder, by their full paths.
