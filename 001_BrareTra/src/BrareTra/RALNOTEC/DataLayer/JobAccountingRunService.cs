@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.Common.DataLayer;
 using BrareTra.Common.Extensions;
+using BrareTra.RALNOTEC.DataLayer.DataModel;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 
@@ -30,8 +31,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult CreateAccountingRun(JobAccountingRun toCreate)
         {
             var results = new ValidateResult();
+
+            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
+            {
+                // toCreate is added as the entity itself, not copied, so the caller's instance is
+                // tracked by this unit of work until it is disposed.
+                settingsUnit.Repository<JobAccountingRun>().Add(toCreate);
+                settingsUnit.SaveChanges();
+            }
+
             // No validation is done, so the result is always empty.
-            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo => repo.Create(toCreate));
             results.SavedId = toCreate.JobAccountingRunId;
             return results;
         }
@@ -43,7 +52,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public JobAccountingRun GetAccountingRun(int taskStatusId)
         {
-            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobAccountingRunRepository repo) => repo.GetByStatusId(taskStatusId));
+            // A read-uncommitted unit of work can return a run that another transaction has not
+            // committed yet.
+            using (var settingsUnitRO = _unitOfWorkFactory.CreateReadUncommittedUnitOfWork<DataModelContainer>())
+            {
+                return settingsUnitRO.Repository<JobAccountingRun>().Query(x => x.TaskStatusId == taskStatusId).FirstOrDefault();
+            }
         }
 
         /// <summary>
@@ -52,8 +66,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public List<JobAccountingRun> GetAccountingRuns()
         {
-            // Loads every run with no filter or paging, so the list grows with the table.
-            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobAccountingRunRepository repo) => repo.ListAll());
+            using (var settingsUnitRO = _unitOfWorkFactory.CreateReadUncommittedUnitOfWork<DataModelContainer>())
+            {
+                // Loads every run with no filter or paging, so the list grows with the table.
+                return settingsUnitRO.Repository<JobAccountingRun>().Query().OrderByDescending(x => x.AccountedDate).ToList();
+            }
         }
 
         /// <summary>
@@ -65,10 +82,18 @@ namespace BrareTra.RALNOTEC.DataLayer
         public ValidateResult RevertAccountingRun(int accountingRunId)
         {
             var results = new ValidateResult();
-            // The run's jobs are reset by the job repository's stored procedure (stp_ud_job_reset),
-            // then the run record goes.
-            _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.ResetAccountedFlag(accountingRunId));
-            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo => repo.Delete(accountingRunId));
+
+            // All the reverting is done by the RevertAccountingRun stored procedure. The returned
+            // result is always empty, so callers never see a validation error from here.
+            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
+            {
+                //reset jobs to Printed = 3
+                settingsUnit.SPExecuteNonQuery("RevertAccountingRun", new
+                {
+                    AccountingRunId = accountingRunId
+                });
+            }
+
             return results;
         }
 
@@ -82,16 +107,22 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The run's jobs are marked accounted by the job repository's stored procedure
             // (stp_ud_job_accounted); the run records how many and succeeds.
             var count = _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.SetFinishedAccounting(accountingRunId));
-            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo =>
+            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
             {
-                var run = repo.Get(accountingRunId);
-                // If no run has this id, run is null and this line throws a NullReferenceException;
-                // no error result is returned.
+                var run =
+                    settingsUnit.Repository<JobAccountingRun>()
+                        .Query(x => x.JobAccountingRunId == accountingRunId)
+                        .FirstOrDefault();
+                // If no run has this id, FirstOrDefault gives null and this line throws a
+                // NullReferenceException; no error result is returned.
                 run.AccountedJobCount = count;
                 run.Success = true;
-            });
-            // Always 0 once the save succeeds.
-            return 0;
+                settingsUnit.Repository<JobAccountingRun>().Update(run);
+                settingsUnit.SaveChanges();
+                // Always 0 once the save succeeds.
+                return 0;
+            }
+
         }
 
         /// <summary>
@@ -100,8 +131,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <returns></returns>
         public int MarkJobsAsPending()
         {
-            // The job repository's stored procedure (stp_ud_job_accounting_flag) marks them.
-            return _unitOfWorkFactory.Read(_repositoryFactory, (IJobRepository repo) => repo.SetPendingAccounting());
+            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
+            {
+                // The stored procedure runs exactly 1000 times within one unit of work. The count
+                // is fixed and does not depend on how many jobs remain.
+                for (int ix = 0; ix < 1000; ix++)
+                {
+                    settingsUnit.SPExecuteNonQuery("sp_UpdatePendingJobs");
+                }
+                // Always 0, whatever the stored procedure calls did.
+                return 0;
+            }
         }
 
         /// <summary>
@@ -173,17 +213,23 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             var results = new ValidateResult();
 
-            _unitOfWorkFactory.Write<IJobAccountingRunRepository>(_repositoryFactory, repo =>
+            using (var settingsUnit = _unitOfWorkFactory.CreateUnitOfWork<DataModelContainer>())
             {
-                var accountingRun = repo.Get(toUpdate.JobAccountingRunId);
+                var accountingRun =
+                    settingsUnit.Repository<JobAccountingRun>()
+                        .Query(x => x.JobAccountingRunId == toUpdate.JobAccountingRunId)
+                        .FirstOrDefault();
 
-                // Only these fields are copied from toUpdate; a missing Id leaves accountingRun
-                // null and this line throws.
+                // Only these four fields are copied from toUpdate; every other column keeps its
+                // stored value. A missing Id leaves accountingRun null and this line throws.
                 accountingRun.AccountedDate = toUpdate.AccountedDate;
                 accountingRun.AccountedJobCount = toUpdate.AccountedJobCount;
                 accountingRun.Success = toUpdate.Success;
                 accountingRun.TaskStatusId = toUpdate.TaskStatusId;
-            });
+
+                settingsUnit.Repository<JobAccountingRun>().Update(accountingRun);
+                settingsUnit.SaveChanges();
+            }
 
             return results;
         }
