@@ -66,8 +66,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public PATaskSchedule GetFirst(PATaskClass taskClass, int associatedObjectId)
         {
-            // The task class and object are matched through the schedule's task definition. With
-            // no ordering, which enabled match comes back first is up to the database.
+            // The task class and object are matched through the schedule's definition, so only schedules
+            // of that kind for the object are candidates. With no ordering, which enabled match
+            // comes back first is up to the database.
             return Db.PATaskSchedules
                      .FirstOrDefault(s =>
                                      s.Enabled &&
@@ -105,21 +106,30 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 ret = ret.Where(s => s.TaskDefinition.Name.Contains(criteria.SearchText) || s.TaskSchedule.Name.Contains(criteria.SearchText));
             }
+
             if (criteria.TaskId != null)
             {
                 ret = ret.Where(s => s.TaskSchedule.TaskId == criteria.TaskId);
             }
+
             if (criteria.HideDisabled)
             {
                 ret = ret.Where(s => s.TaskSchedule.Enabled);
             }
+
             if (criteria.SearchClass != PATaskClass.Unknown)
             {
                 ret = ret.Where(s => s.TaskDefinition.TaskClass == criteria.SearchClass);
             }
 
+            // A stable order is needed before Skip, since Entity Framework rejects Skip on an
+            // unordered query.
             ret = ret.OrderBy(s => s.TaskSchedule.Name);
+
+            // Counted after all filters but before paging, so totalCount is the full match count
+            // while at most one page of items comes back.
             totalCount = ret.Count();
+
             return ret.Skip(pageInfo.PageIndex * pageInfo.PageSize)
                       .Take(pageInfo.PageSize)
                       .Select(s => new
