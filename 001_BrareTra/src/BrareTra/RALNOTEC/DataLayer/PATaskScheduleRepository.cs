@@ -150,9 +150,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             // A schedule is due when it is enabled and its next run is at or before the given
             // time; one that has no next run yet is due at once.
             return Db.PATaskSchedules
-                     .Where(taskSchedule => taskSchedule.Enabled &&
-                                            (taskSchedule.NextRun ?? time) <= time)
-                     .ToList();
+                     .Where(
+                            taskSchedule => taskSchedule.Enabled &&
+                                            (taskSchedule.NextRun ?? time) <= time).ToList();
         }
 
         public void Update(PATaskSchedule toUpdate)
