@@ -1,0 +1,29 @@
+namespace BrareTra.RALNOTEC.Tasks
+{
+    /// <summary>
+    /// The log levels the importers write with: every level goes to the task's event log (a warning
+    /// tagged as one).
+    /// </summary>
+    public static class PATaskLogExtensions
+    {
+        public static void Commentary(this IPATaskLogger logger, string message)
+        {
+            logger.Event(message);
+        }
+
+        public static void Verbose(this IPATaskLogger logger, string message)
+        {
+            logger.Event(message);
+        }
+
+        public static void Information(this IPATaskLogger logger, string message)
+        {
+            logger.Event(message);
+        }
+
+        public static void Warning(this IPATaskLogger logger, string message)
+        {
+            logger.Event("[WARNING] " + message);
+        }
+    }
+}
