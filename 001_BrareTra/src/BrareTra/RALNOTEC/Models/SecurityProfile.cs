@@ -42,6 +42,23 @@ namespace BrareTra.RALNOTEC.Models
 		public bool IsActiveDirectory { get; set; }
 
 		/// <summary>
+		/// The names the user importers set a profile by: its name, and the sign-in and report
+		/// viewing policies, each as a flag of its own.
+		/// </summary>
+		[NotMapped]
+		public string Profilename { get { return Name; } set { Name = value; } }
+
+		[NotMapped]
+		public bool CanLoginToPA { get { return HasPolicy(PAPolicies.CanLoginToSite); } set { SetPolicy(PAPolicies.CanLoginToSite, value); } }
+
+		[NotMapped]
+		public bool ReportViewer { get { return HasPolicy(PAPolicies.CanViewReports); } set { SetPolicy(PAPolicies.CanViewReports, value); } }
+
+		private bool HasPolicy(PAPolicies policy) { return (Policies & policy) == policy; }
+
+		private void SetPolicy(PAPolicies policy, bool on) { Policies = on ? Policies | policy : Policies & ~policy; }
+
+		/// <summary>
 		/// Always returns a fresh ValidateResult without inspecting any field.
 		/// </summary>
 		public ValidateResult Validate()

@@ -119,10 +119,10 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					user.SecurityProfile = new SecurityProfile
 					{
 						SecurityProfileId = SecurityProfileId,
-						Name = fileData[5].Length > 0 ? fileData[5] : "",
+						Profilename = fileData[5].Length > 0 ? fileData[5] : "",
+						CanLoginToPA = Convert.ToBoolean(fileData[7]),
 						// fileData[8] from input above: network
-						Policies = (Convert.ToBoolean(fileData[7]) ? PAPolicies.CanLoginToSite : PAPolicies.NA)
-							| (Convert.ToBoolean(fileData[12]) ? PAPolicies.CanViewReports : PAPolicies.NA),
+						ReportViewer = Convert.ToBoolean(fileData[12]),
 					};
 					// Credit charging is set only when there are more than 20 columns, so a row
 					// with exactly 20 columns is not charged to a credit account.

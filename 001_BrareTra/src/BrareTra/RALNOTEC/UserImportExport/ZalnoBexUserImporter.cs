@@ -88,9 +88,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				user.SecurityProfile = new SecurityProfile
 				{
 					SecurityProfileId = SecurityProfileId,
-					Name = !string.IsNullOrEmpty(fileData[17]) ? fileData[17].Split(',')[0] : null,
-					Policies = (fileData[17].Split(',').Length > 3 && fileData[17].Split(',')[3] == "1" ? PAPolicies.CanLoginToSite : PAPolicies.NA)
-						| (fileData[17].Split(',').Length > 7 && fileData[17].Split(',')[7] == "1" ? PAPolicies.CanViewReports : PAPolicies.NA),
+					Profilename = !string.IsNullOrEmpty(fileData[17]) ? fileData[17].Split(',')[0] : null,
+					CanLoginToPA = fileData[17].Split(',').Length > 3 && fileData[17].Split(',')[3] == "1",
+					ReportViewer = fileData[17].Split(',').Length > 7 && fileData[17].Split(',')[7] == "1",
 				};
 
 				user.AccountNo = fileData[31].Length > 0 ? fileData[31] : null;
