@@ -3,7 +3,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
+    using BrareTra.RALNOTEC.ActiveDirectory;
     using BrareTra.RALNOTEC.DataLayer;
+    using BrareTra.RALNOTEC.DataLayerImpl;
     using BrareTra.RALNOTEC.DirectoryServices;
     using BrareTra.RALNOTEC.Globalization;
     using BrareTra.RALNOTEC.ImportExport;

@@ -1,0 +1,6 @@
+// Stand-in: empty declarations of the namespaces that the directory user importer (001
+// UserImportExport/ActiveDirectoryUserImporter.cs) only imports and that no part of the program
+// declares (another version's directory and data layer namespaces). They hold no type.
+// Compiled into the core library.
+namespace BrareTra.RALNOTEC.ActiveDirectory { }
+namespace BrareTra.RALNOTEC.DataLayerImpl { }
