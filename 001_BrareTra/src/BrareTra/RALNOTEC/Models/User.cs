@@ -172,6 +172,24 @@ namespace BrareTra.RALNOTEC.Models
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public decimal AdditionalColor { get { return ColorAdditionalBalance; } set { ColorAdditionalBalance = value; } }
 
+        private string _firstName, _lastName;
+
+        /// <summary>
+        /// The first and last names a user import reads; the user keeps them as its display name
+        /// ("first last"), which setting either one makes (while neither is set, the display name
+        /// stays as it is).
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string FirstName { get { return _firstName; } set { _firstName = value; ComposeDisplayName(); } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string LastName { get { return _lastName; } set { _lastName = value; ComposeDisplayName(); } }
+
+        private void ComposeDisplayName()
+        {
+            if (_firstName != null || _lastName != null)
+                DisplayName = (_firstName + " " + _lastName).Trim();
+        }
+
         /// <summary>
         /// A user import's merge, not stored: the balances before it (the importers reset them to the
         /// new ones), whether the user is being merged, and which of its properties the merge has
@@ -191,6 +209,16 @@ namespace BrareTra.RALNOTEC.Models
         public System.Collections.Generic.List<string> ApplicableRestrictions { get; set; }
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public System.Collections.Generic.List<string> EnactedRestrictions { get; set; }
+    }
+
+    /// <summary>
+    /// Limits of the user's fields, by the name the user importers read them by (a class: this
+    /// language version holds no constants in an interface): a last name takes at most half of the
+    /// display name's column (NVARCHAR(256)), so that the first name fits beside it.
+    /// </summary>
+    public static class IUserProperties
+    {
+        public const int LAST_NAME_MAX_LENGTH = 128;
     }
 
     public enum AuthenticationTypes

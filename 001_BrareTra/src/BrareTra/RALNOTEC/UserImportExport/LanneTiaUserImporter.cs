@@ -106,11 +106,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				}
 				if (fileData.Length > 3)
 				{
-					user.DisplayName = fileData[3].Length > 0 ? fileData[3] : "";
+					user.FirstName = fileData[3].Length > 0 ? fileData[3] : "";
 				}
 				if (fileData.Length > 4)
 				{
-					user.DisplayName = (user.DisplayName + " " + fileData[4]).Trim();
+					user.LastName = fileData[4].Length > 0 ? fileData[4].Substring(0, Math.Min(fileData[4].Length, IUserProperties.LAST_NAME_MAX_LENGTH)) : "";
 				}
 				if (fileData.Length > 5)
 				{

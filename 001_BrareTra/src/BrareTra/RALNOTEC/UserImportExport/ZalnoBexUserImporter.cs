@@ -64,7 +64,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					},
 					Email = fileData[2].Length > 0 ? fileData[2] : "",
 
-					DisplayName = (fileData[3] + " " + fileData[4]).Trim()
+					FirstName = fileData[3].Length > 0 ? fileData[3] : "",
+					LastName = fileData[4].Substring(0, Math.Min(fileData[4].Length, IUserProperties.LAST_NAME_MAX_LENGTH))
 				};
 
 				// The name is replaced by the domain-prefixed form; the base class then scrubs it
@@ -82,7 +83,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				user.Profile = new UserProfile
 				{
 					UserProfileId = UserProfileId,
-					Name = user.DisplayName,
+					Name = $"{user.FirstName} {user.LastName}",
 				};
 
 				user.SecurityProfile = new SecurityProfile
