@@ -56,8 +56,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
             // not hold a thread-pool thread for the whole run.
             return await Task.Factory.StartNew(() =>
             {
-                // The task's result is PerformImport's: its state and the counts of the run.
+                // The task's result is PerformImport's state, with the counts of the run.
                 PATaskResult result = this.PerformImport(concierge);
+                result.Message = string.Format(Texts.ImportSummaryF, 0, _created, _changed, _errors);
 
                 return result;
 
@@ -192,7 +193,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
                 return new PATaskResult(PATaskResultState.Cancelled);
             }
 
-            return new PATaskResult(PATaskResultState.Success) { Message = string.Format(Texts.ImportSummaryF, 0, _created, _changed, _errors) };
+            return new PATaskResult(PATaskResultState.Success);
         }
 
         private int _created, _changed, _errors;
