@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BrareTra.Common.DataLayer;
+using BrareTra.Common.Logging;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
@@ -74,17 +75,19 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <exception cref="Exception"></exception>
         public LocalDeviceUpload GetLocalDeviceSettings()
         {
+            var result = new LocalDeviceUpload();
             try
             {
-                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                using (var unitOfWork = UnitOfWorkFactory.Create())
                 {
                     var task = GetIntegrationTask(unitOfWork);
-                    return task == null ? new LocalDeviceUpload() : PATask.FromDefinition<LocalDeviceUpload>(task);
+                    if (task != null) result = PATask.FromDefinition<LocalDeviceUpload>(task);
                 }
+                return result;
             }
             catch (Exception exception)
             {
-                Log.Error(exception);
+                Log.LogException(exception);
                 throw exception;
             }
         }
@@ -125,7 +128,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         public PATaskSchedule GetLocalDeviceSchedule()
         {
-			using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+			using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 var task = GetIntegrationTask(unitOfWork);
 
@@ -146,10 +149,12 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="clientLocation">The client location.</param>
         public async Task<ValidateResult> RegisterAsync(string idmLogin, string idmPassword, string idmActivationKey, string clientLocation)
         {
-            var result = new ValidateResult();
+            // ErrorList is created up front so every exit path, including the catch blocks, can
+            // add to it.
+            var result = new ValidateResult { ErrorList = new List<ValidationError>() };
             try
             {
-                using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+                using (var unitOfWork = UnitOfWorkFactory.Create())
                 {
                     // GetWebApiService can throw here if the task row is missing or disabled; that
                     // lands in the general catch below.
@@ -162,6 +167,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                         var upload = PATask.FromDefinition<LocalDeviceUpload>(task);
                         upload.IntegrationToken = registerResult.Data.IntegrationToken;
                         SaveIntegrationTask(unitOfWork, task, upload);
+                        result.Success = true;
                         return result;
                     }
 
@@ -175,12 +181,12 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                 // A missing web API instance is reported the same way as any other failure, but it
                 // is caught separately so it can be logged on its own.
                 result.AddError(ex.Message);
-                Log.Error(ex);
+                Log.LogException(ex);
             }
             catch (Exception ex)
             {
                 result.AddError(ex.Message);
-                Log.Error(ex);
+                Log.LogException(ex);
             }
             // Reached only after an exception, whose message the result holds.
             return result;
@@ -268,7 +274,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             var authenticatedApi = _webApiService;
             if (authenticatedApi != null) return authenticatedApi;
 
-            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 var task = GetIntegrationTask(unitOfWork);
 
@@ -285,13 +291,13 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                 // task is enabled.
                 if (PATask.FromDefinition<LocalDeviceUpload>(task).IntegrationEnabled == false)
                 {
-                    throw new InvalidOperationException(Resources.IDMIntegrationService.IntegrationDisabled);
+                    throw new InvalidOperationException(Resources.StringResource.Message_IDMIntegrationService_IDMIntegration_not_enabled);
                 }
 
                 authenticatedApi = WebApiHelper.ResolveIDMWebApiService();
                 // The client is cached only when resolution succeeds. A null result throws and
                 // leaves the field null, so the next call tries again.
-                _webApiService = authenticatedApi ?? throw new InvalidOperationException(string.Format(Resources.IDMIntegrationService.IDMApiFailedFormat, nameof(IIDMIntegrationWebApiService)));
+                _webApiService = authenticatedApi ?? throw new InvalidOperationException(Resources.StringResource.IDMIntegrationService_GetWebApiService_Unable_to_resolve_your_IDM_API__);
             }
 
             return authenticatedApi;
@@ -317,11 +323,11 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// <param name="printers">The printers.</param>
         private List<IDMLocalPrinter> GetLocalPrinters(List<Printer> printers)
         {
-            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())
+            using (var unitOfWork = UnitOfWorkFactory.Create())
             {
                 // The generator uses this unit of work's DbContext, so the conversion must finish
                 // before the using block disposes it.
-                var pag = new PrintersAbstractedGenerator(((BrareTraUnitOfWork)unitOfWork).DataContext);
+                var pag = new PrintersAbstractedGenerator(unitOfWork.GetDbContext());
 
                 var localPrinters = pag.ConvertModelToPrinterList(printers);
 
@@ -335,7 +341,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
         /// </summary>
         private ValidateResult CheckTaskSchedule(PATaskSchedule schedule)
         {
-            var validateResult = new ValidateResult();
+            var validateResult = new ValidateResult { ErrorList = new List<ValidationError>() };
             // A schedule with repeat type Never never repeats, so it is rejected as an invalid
             // configuration.
             if (schedule.RepeatType == PADateTimeRepeatType.Never)
@@ -344,6 +350,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
                 return validateResult;
             }
+            validateResult.Success = true;
             return validateResult;
         }
 

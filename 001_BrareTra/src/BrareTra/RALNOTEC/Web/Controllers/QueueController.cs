@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 	/// attribute overrides this.
 	/// </summary>
 	[SessionState(SessionStateBehavior.ReadOnly), AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.BrareTraAdmin, RequireFeature = PALicenseFeatures.Analyze | PALicenseFeatures.Secure)]
-	public class QueueController : InlineUpdateController
+	public class QueueController : Web.Infrastructure.InlineUpdateController
 	{
 		private readonly IGroupService groupService;
 		private readonly IQueueService queueService;
@@ -73,7 +73,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			// A null server list is treated as empty, so it redirects to setup instead of
 			// throwing.
-			List<ApiServer> servers = queueService.GetQueueServers() ?? new List<ApiServer>();
+			List<ApiServer> servers = queueService.GetForViewQueueSearchServers() ?? new List<ApiServer>();
 
 			if (!servers.Any())
 			{
@@ -81,14 +81,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				return RedirectToActionPermanent("InstallationSummary", "Setup");
 			}
 
-			// The page's report filters are the queue list's search; no scheduler processes jobs here.
-			return View(new IndexViewModel
-			{
-				QueueServerId = serverId,
-				ServerList = servers.Select(s => new SelectListItem { Value = s.ApiServerId.ToString(), Text = s.Host, Selected = s.ApiServerId == serverId }).ToList(),
-				HasValidQueue = queueService.QueuesDefined(),
-				ReportFilter = new QueueSearchViewModel()
-			});
+			ViewQueueViewModel model = new ViewQueueViewModel(servers);
+			model.SelectedServerId = serverId;
+			model.HasValidQueue = queueService.QueuesDefined();
+
+			return View(model);
 		}
 
 		/// <summary>
@@ -120,19 +117,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			viewModel = await GetEditViewModelAsync(q);
 
 			return View(viewModel);
-		}
-
-		/// <summary>
-		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
-		/// </summary>
-		/// <param name="id">Queue identifier.</param>
-		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
-		[HttpGet, AjaxOrChildActionOnly]
-		public ActionResult AddAlias(int id)
-		{
-			var viewModel = new AddAliasViewModel(id);
-
-			return PartialView("AddAlias", viewModel);
 		}
 
 		/// <summary>
@@ -239,7 +223,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[HttpGet, AjaxOrChildActionOnly]
 		public async Task<ActionResult> RefreshPrinterSpoolListAsync(int queueId)
 		{
-			var server = queueService.GetQueueServerForQueue(queueId);
+			var server = queueService.FindServerQueue(queueId);
 			var spoolPrinters = await GenerateServerListAsync(server, serverId: queueId);
 
 			return Json(spoolPrinters, JsonRequestBehavior.AllowGet);
@@ -332,9 +316,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		#region Alias
 
+		/// <summary>
+		/// Initializes new instance of the <see cref="AddAliasViewModel"/> class.
+		/// </summary>
+		/// <param name="id">Queue identifier.</param>
+		/// <returns>Returns partial "AddAlias" view with an instance of the <see cref="AddAliasViewModel"/> class as its view model.</returns>
+		[HttpGet, AjaxOrChildActionOnly]
+		public ActionResult AddAlias(int id)
+		{
+			var viewModel = new AddAliasViewModel(id);
+
+			return PartialView("AddAlias", viewModel);
+		}
+
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Create a new queue alias.
 		/// </summary>
@@ -537,8 +534,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return PartialView("AliasPrinterList");
 		}
 
-		#endregion Alias
 #endif
+		#endregion Alias
 
 		/// <summary>
 		/// Queue list page
@@ -1052,6 +1049,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return Json(spoolerStatus, JsonRequestBehavior.AllowGet);
 		}
 
+		#region Table Metods
 
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> SpoolPrinterListAsync(SpoolPrinterSearchViewModel viewModel, PagingInfo pagingInfo)
@@ -1059,7 +1057,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			int resultCount = 0, skip = 0, take = 0;
 
 			var spoolDtoPrinters = new List<SpoolPrinter>();
-			var server = queueService.GetQueueServer(viewModel.ApiServerId);
+			var server = queueService.FindServerById(viewModel.ApiServerId);
 
 			// skip and take are 0, so the search is not paged by the API. The grid's paging info
 			// is applied afterwards with the reported count.
@@ -1227,13 +1225,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 #endif
-		#region Table Metods
-
 		[AjaxOrChildActionOnly]
 		public async Task<ActionResult> QueueListAsync(QueueSearchViewModel viewModel, PagingInfo pagingInfo)
 		{
 			// Spooler statuses are queried for every visible server, not only the filtered one.
-			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetQueueServers().Select(s => s.ApiServerId).ToList());
+			var spoolerStatuses = await printerService.QueryMultipleSpoolerStatusesAsync(queueService.GetForViewQueueSearchServers().Select(s => s.id).ToList());
 
 			// The total count is taken separately from the page query so paging can be calculated
 			// from it.
@@ -1275,6 +1271,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 			return PartialView("PublicQueues", model);
 		}
+
 		/// <summary>
 		/// Queue delete
 		/// </summary>
@@ -1285,8 +1282,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			var q = GetQueue(id);
 			// q is passed by reference and may be replaced by the service. The later validation
-			// The google deregistration below uses the queue as it was before the delete.
-			var result = queueService.DeleteQueue(id);
+			// uses whatever q holds afterwards.
+			var result = queueService.DeleteQueue(ref q);
 
 			if (result.Success)
 			{
@@ -1359,7 +1356,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				}
 				else
 				{
-					return Json(new { success = false, errors = result.Errors.Select(e => e.Message).ToList() });
+					return Json(new { success = false, errors = result.ModelState.Values.SelectMany(v => v.Errors).Select(v => v.ErrorMessage).ToList() });
 				}
 			}
 
@@ -1369,64 +1366,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		#region helper methods
-
-		#region Validations
-
-		/// <summary>
-		/// List of error messages based on changes made on queue alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-						.Where((v) => v.Errors.Count > 0)
-						.Select((v) => new {
-							name = "Name",
-							err = v.Errors.ToList()
-						});
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with delete alias.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Values
-							.SelectMany((modelStateErrors) => modelStateErrors.Errors
-							.Select((errorMessages) => new {
-								err = (errorMessages.ErrorMessage)
-							}));
-		}
-
-		/// <summary>
-		/// List of anonymous Queue Model associated with changing spool printer.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
-		{
-			return modelState.Keys
-				.Select(v => new {
-					name = v
-				});
-		}
-
-		/// <summary>
-		/// List of errors associated with create queue.
-		/// </summary>
-		/// <param name="modelState">Collection of ModelState</param>
-		/// <returns> Collection of Anonymous Queue Model</returns>
-		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
-		{
-			return modelState.Select((state) => new {
-				name = "QueueNames",
-				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
-			});
-		}
-		#endregion
 
 		/// <summary>
 		/// A deleted queue that was registered with Google Cloud Print is unregistered there too, as
@@ -1460,7 +1399,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		/// <returns></returns>
 		private Queue GetQueue(int id)
 		{
-			return queueService.GetQueue(id, false);
+			return queueService.GetQueueWithStatusSupportedCapabilities(id);
 		}
 
 		/// <summary>
@@ -1546,11 +1485,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// The queue's own checks before a bulk change is saved.
+		/// The queue's own checks before a bulk change is saved (QueueUpdateValidateAsync).
 		/// </summary>
 		private Task<ValidateResult> ValidateQueueUpdate(Queue queue)
 		{
-			return Task.FromResult(queueService.QueueValidate(queue));
+			return queueService.QueueUpdateValidateAsync(queue);
 		}
 
 #if QUEUE_SPOOLER_SERVERS
@@ -1643,7 +1582,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var queue = queueService.GetQueue(id, true);
+			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
 
 			if (queue != null)
 			{
@@ -1669,7 +1608,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// A missing queue returns a default ValidateResult without running any checks.
 			var result = new ValidateResult();
 
-			var queue = queueService.GetQueue(id, true);
+			var queue = queueService.GetQueueWithStatusSupportedCapabilities(id);
 
 			if (queue != null)
 			{
@@ -1688,7 +1627,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			ValidateResult result;
 
-			var apiServer = queueService.GetQueueServer(queue.QueueServerId);
+			var apiServer = queueService.FindServerById(queue.ApiServerId);
 
 			if (apiServer.Status == ApiServerStatus.Error)
 			{
@@ -1705,7 +1644,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = queueService.QueueValidate(queue);
+				result = await queueService.QueueUpdateValidateAsync(queue);
 
 				return result;
 			}
@@ -1724,7 +1663,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// spool server produces a failed result with a single global error before any Google
 			// call is made.
 			ValidateResult result;
-			var server = queueService.GetQueueServer(queue.QueueServerId);
+			var server = queueService.FindServerById(queue.ApiServerId);
 
 			if (server.Status == ApiServerStatus.Error)
 			{
@@ -1737,7 +1676,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 			else
 			{
-				result = queueService.QueueValidate(queue);
+				result = await queueService.QueueUpdateValidateAsync(queue);
 			}
 
 			// Google validation overrides the queue result in two cases. The first is when the
@@ -1896,29 +1835,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return names;
 		}
 
-		/// <summary>
-		/// List of remote print service user types that could be assigned to Queue.
-		/// </summary>
-		/// <returns>Select list of remote print service user types.</returns>
-		private List<SelectListItem> FilterRemotePrintServicesUsersType()
-		{
-			var result = new List<SelectListItem>();
-			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
-			// returned, and its Description attribute must exist or First() throws.
-			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
-			{
-				// Only fields typed as the enum are compared, which skips the enum's internal
-				// value field.
-				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
-					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
-				{
-					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
-					break;
-				}
-			}
-			return result;
-		}
-
 		private async Task<SpoolPrinterStatus> GetSpoolPrinterStatusAsync(int id)
 		{
 			var spoolerStatusResult = await printerService.QuerySpoolerStatusAsync(id);
@@ -1949,8 +1865,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 		#endregion
 
-#if QUEUE_SPOOLER_SERVERS
 		#region Remote Print Service
+#if QUEUE_SPOOLER_SERVERS
 
 		/// <summary>
 		/// Get list of remote print service users for specific queue.
@@ -2229,18 +2145,98 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			}
 		}
 
-		#endregion
 #endif
 		private void SettingsChangeLogger(IList<string> settingChanges)
 		{
 			var changeLogger = new SettingChangeLogger(null, null, GetCrudContext());
 			changeLogger.Save(settingChanges);
 		}
-#if QUEUE_SPOOLER_SERVERS
+		#endregion
 
+		#region Validations
+
+		/// <summary>
+		/// List of error messages based on changes made on queue alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<Object> QueueAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+						.Where((v) => v.Errors.Count > 0)
+						.Select((v) => new {
+							name = "Name",
+							err = v.Errors.ToList()
+						});
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with delete alias.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> DeleteAlias_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Values
+							.SelectMany((modelStateErrors) => modelStateErrors.Errors
+							.Select((errorMessages) => new {
+								err = (errorMessages.ErrorMessage)
+							}));
+		}
+
+		/// <summary>
+		/// List of anonymous Queue Model associated with changing spool printer.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private IEnumerable<object> ChangeSpoolPrinter_GetModelStateErrors(System.Web.Mvc.ModelStateDictionary modelState)
+		{
+			return modelState.Keys
+				.Select(v => new {
+					name = v
+				});
+		}
+
+		/// <summary>
+		/// List of errors associated with create queue.
+		/// </summary>
+		/// <param name="modelState">Collection of ModelState</param>
+		/// <returns> Collection of Anonymous Queue Model</returns>
+		private object CreateQueue_GetModelStateErrors(System.Collections.Generic.IDictionary<string, System.Web.Mvc.ModelState> modelState)
+		{
+			return modelState.Select((state) => new {
+				name = "QueueNames",
+				err = state.Value.Errors.Select((stateErrors) => (stateErrors.ErrorMessage))
+			});
+		}
+		#endregion
 
 		#region Remote Print Service
 
+		/// <summary>
+		/// List of remote print service user types that could be assigned to Queue.
+		/// </summary>
+		/// <returns>Select list of remote print service user types.</returns>
+		private List<SelectListItem> FilterRemotePrintServicesUsersType()
+		{
+			var result = new List<SelectListItem>();
+			// The enum's fields are scanned by reflection. Only AllowsCorrectPrintSettings is
+			// returned, and its Description attribute must exist or First() throws.
+			foreach (var member in typeof(PaQueueRemotePrintServiceUsersType).GetFields())
+			{
+				// Only fields typed as the enum are compared, which skips the enum's internal
+				// value field.
+				if (member.FieldType == typeof(PaQueueRemotePrintServiceUsersType)
+					&& (PaQueueRemotePrintServiceUsersType)member.GetValue(null) == PaQueueRemotePrintServiceUsersType.AllowsCorrectPrintSettings)
+				{
+					result.Add(new SelectListItem { Text = member.GetCustomAttributes(false).OfType<DescriptionAttribute>().First().Description, Value = ((int)member.GetValue(null)).ToString() });
+					break;
+				}
+			}
+			return result;
+		}
+
+#if QUEUE_SPOOLER_SERVERS
 		/// <summary>
 		/// Refine remote print services users type that could be assigned to Queue depending on Queue seetings.
 		/// </summary>
@@ -2311,10 +2307,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return remotePrintServiceUsersTypes;
 		}
 
-		#endregion
 #else
-		#region Remote Print Service
-
 		/// <summary>
 		/// The remote print service accounts that may print to the queue.
 		/// </summary>
@@ -2467,7 +2460,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			return viewModel == null ? new List<int>() : (viewModel.ObjectIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
 		}
 
-		#endregion
 #endif
+		#endregion
     }
 }
