@@ -106,11 +106,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				}
 				if (fileData.Length > 3)
 				{
-					user.DisplayName = fileData[3].Length > 0 ? fileData[3] : "";
+					user.FirstName = fileData[3].Length > 0 ? fileData[3] : "";
 				}
 				if (fileData.Length > 4)
 				{
-					user.DisplayName = (user.DisplayName + " " + fileData[4]).Trim();
+					user.LastName = fileData[4].Length > 0 ? fileData[4].Substring(0, Math.Min(fileData[4].Length, IUserProperties.LAST_NAME_MAX_LENGTH)) : "";
 				}
 				if (fileData.Length > 5)
 				{
@@ -119,10 +119,10 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					user.SecurityProfile = new SecurityProfile
 					{
 						SecurityProfileId = SecurityProfileId,
-						Name = fileData[5].Length > 0 ? fileData[5] : "",
+						Profilename = fileData[5].Length > 0 ? fileData[5] : "",
+						CanLoginToPA = Convert.ToBoolean(fileData[7]),
 						// fileData[8] from input above: network
-						Policies = (Convert.ToBoolean(fileData[7]) ? PAPolicies.CanLoginToSite : PAPolicies.NA)
-							| (Convert.ToBoolean(fileData[12]) ? PAPolicies.CanViewReports : PAPolicies.NA),
+						ReportViewer = Convert.ToBoolean(fileData[12]),
 					};
 					// Credit charging is set only when there are more than 20 columns, so a row
 					// with exactly 20 columns is not charged to a credit account.

@@ -64,7 +64,8 @@ namespace BrareTra.RALNOTEC.UserImportExport
 					},
 					Email = fileData[2].Length > 0 ? fileData[2] : "",
 
-					DisplayName = (fileData[3] + " " + fileData[4]).Trim()
+					FirstName = fileData[3].Length > 0 ? fileData[3] : "",
+					LastName = fileData[4].Substring(0, Math.Min(fileData[4].Length, IUserProperties.LAST_NAME_MAX_LENGTH))
 				};
 
 				// The name is replaced by the domain-prefixed form; the base class then scrubs it
@@ -82,15 +83,15 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				user.Profile = new UserProfile
 				{
 					UserProfileId = UserProfileId,
-					Name = user.DisplayName,
+					Name = $"{user.FirstName} {user.LastName}",
 				};
 
 				user.SecurityProfile = new SecurityProfile
 				{
 					SecurityProfileId = SecurityProfileId,
-					Name = !string.IsNullOrEmpty(fileData[17]) ? fileData[17].Split(',')[0] : null,
-					Policies = (fileData[17].Split(',').Length > 3 && fileData[17].Split(',')[3] == "1" ? PAPolicies.CanLoginToSite : PAPolicies.NA)
-						| (fileData[17].Split(',').Length > 7 && fileData[17].Split(',')[7] == "1" ? PAPolicies.CanViewReports : PAPolicies.NA),
+					Profilename = !string.IsNullOrEmpty(fileData[17]) ? fileData[17].Split(',')[0] : null,
+					CanLoginToPA = fileData[17].Split(',').Length > 3 && fileData[17].Split(',')[3] == "1",
+					ReportViewer = fileData[17].Split(',').Length > 7 && fileData[17].Split(',')[7] == "1",
 				};
 
 				user.AccountNo = fileData[31].Length > 0 ? fileData[31] : null;
