@@ -245,6 +245,7 @@ namespace BrareTra.Tests
         public int TaskStatusId => 1;
         public string WorkingPath { get; }
         public string DataPath { get; }
+        public DateTime TaskStarted { get; } = DateTime.Now;
         private BrareTra.Common.DataLayer.IUnitOfWork _handle;
         public BrareTra.Common.DataLayer.IUnitOfWork Handle => _handle ?? (_handle = new UnitOfWorkFactory().CreateUnitOfWork());
         public void NotifyFinish(PATaskState state, string message) { }

@@ -92,6 +92,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
         /// Gets the location of where files can be saved as the side effect of the task.
         /// </summary>
         public string WorkingPath { get { return _vworkingPath; } }
+        public DateTime TaskStarted { get { return _startTime; } }
         private BrareTra.Common.DataLayer.IUnitOfWork _handle;
         public BrareTra.Common.DataLayer.IUnitOfWork Handle { get { return _handle ?? (_handle = new DataLayer.UnitOfWorkFactory().CreateUnitOfWork()); } }
         /// <summary>

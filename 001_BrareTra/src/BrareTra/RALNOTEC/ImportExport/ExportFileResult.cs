@@ -9,5 +9,15 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// Full paths of the exported files. DeliverAsync implementations read the first entry.
         /// </summary>
         public List<string> Deliverables { get; set; }
+
+        /// <summary>
+        /// The number of jobs the export read.
+        /// </summary>
+        public int TotalJobs { get; set; }
+
+        /// <summary>
+        /// The export's result state (State).
+        /// </summary>
+        public PATaskResultState TaskResultState { get { return State; } set { State = value; } }
     }
 }

@@ -58,11 +58,13 @@ namespace BrareTra.RALNOTEC.JobExport
                 ExportFileResult exportResult = await Task.Run(() => this.PerformExport(concierge)).ConfigureAwait(false);
 
                 var delivered = await this.DeliverTo.DeliverAsync(exportResult, concierge).ConfigureAwait(false);
-                state = delivered.Success ? exportResult.State : PATaskResultState.Failed;
+                if (!delivered.Success)
+                    exportResult.TaskResultState = PATaskResultState.Failed;
+                state = exportResult.TaskResultState;
             }
             catch (Exception ex)
             {
-                concierge.Logger.Error(ex);
+                concierge.LogException(ex);
 
                 state = PATaskResultState.Failed;
             }
@@ -70,6 +72,10 @@ namespace BrareTra.RALNOTEC.JobExport
             PATaskResult result = new PATaskResult();
 
             result.State = state;
+            result.StartTime = concierge.TaskStarted;
+            // EndTime uses local time, unlike any UTC value the concierge may hold for
+            // TaskStarted.
+            result.EndTime = DateTime.Now;
 
             return result;
         }
@@ -129,13 +135,14 @@ namespace BrareTra.RALNOTEC.JobExport
             ExportFileResult result = new ExportFileResult();
             int currentJob = 0;
             int totalJobs = 0;
-            PATaskResultState rs = PATaskResultState.Success;
+            PATaskResultState rs = PATaskResultState.Completed;
 
             // The reader holds the query open while rows stream, so the using block releases it
             // even when WriteJobEntry fails partway.
             using (JobReportingDataReader rdr = new JobReportingDataReader(this._jobSearchService, this.SearchCriteria, this.Columns))
             {
                 totalJobs = rdr.TotalJobs;
+                result.TotalJobs = totalJobs;
                 concierge.Logger.Event("Jobs to export: {0}", totalJobs);
 
                 // Iterate through jobs in archive
@@ -147,10 +154,10 @@ namespace BrareTra.RALNOTEC.JobExport
                     {
                         // Values are looked up by the column's database field name, so each column
                         // must map to a field the reader returned.
-                        var rv = rdr[column.ColumnKey];
+                        var rv = rdr[column.DatabaseField(SQLServerVersion.RALNOTEC)];
 
                         // Produce value based on what data type this value is
-                        PAColumnType dataType = column.ColumnType;
+                        PAColumnType dataType = column.ColumnDataType();
                         string value = string.Empty;
 
                         switch (dataType)
@@ -258,7 +265,7 @@ namespace BrareTra.RALNOTEC.JobExport
                     currentJob++;
                     // Progress is a 0 to 1 fraction; totalJobs is 0 only when no rows are read, so
                     // the division never runs on zero.
-                    concierge.NotifyProgress("Exporting jobs", currentJob, totalJobs);
+                    concierge.UpdateStatus((Single)currentJob / (Single)totalJobs);
                 }
             }
 
@@ -266,7 +273,7 @@ namespace BrareTra.RALNOTEC.JobExport
             // properly.
             this.WriteDocumentEnd(writer);
 
-            result.State = rs;
+            result.TaskResultState = rs;
 
             return result;
         }

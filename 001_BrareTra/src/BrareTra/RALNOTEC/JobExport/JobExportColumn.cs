@@ -164,6 +164,21 @@ namespace BrareTra.RALNOTEC.JobExport {
         }
         
         /// <summary>
+        /// The kind of value the column holds (ColumnType), which decides how it is formatted.
+        /// </summary>
+        public PAColumnType ColumnDataType() {
+            return ColumnType;
+        }
+
+        /// <summary>
+        /// The name of the field the job search returns this column's value under on the given
+        /// database: its column key.
+        /// </summary>
+        public string DatabaseField(SQLServerVersion version) {
+            return ColumnKey;
+        }
+
+        /// <summary>
         /// Validates the column.
         /// </summary>
         public override ValidateResult Validate() {

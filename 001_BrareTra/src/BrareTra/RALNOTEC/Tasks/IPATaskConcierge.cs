@@ -23,6 +23,11 @@ namespace BrareTra.RALNOTEC.Tasks
         string DataPath { get; }
 
         /// <summary>
+        /// When the task started (NotifyStart), in local time.
+        /// </summary>
+        DateTime TaskStarted { get; }
+
+        /// <summary>
         /// The unit of work the task's records are added to until a service saves them.
         /// </summary>
         BrareTra.Common.DataLayer.IUnitOfWork Handle { get; }

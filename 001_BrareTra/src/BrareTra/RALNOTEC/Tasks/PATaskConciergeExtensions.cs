@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -25,6 +26,22 @@ namespace BrareTra.RALNOTEC.Tasks
                 localFiles.Add(localFile);
             }
             return localFiles;
+        }
+
+        /// <summary>
+        /// Writes an exception to the task's error log.
+        /// </summary>
+        public static void LogException(this IPATaskConcierge concierge, Exception ex)
+        {
+            concierge.Logger.Error(ex);
+        }
+
+        /// <summary>
+        /// Reports progress as a fraction from 0 to 1; the status reads it as a percentage.
+        /// </summary>
+        public static void UpdateStatus(this IPATaskConcierge concierge, float progress)
+        {
+            concierge.NotifyProgress(progress.ToString("P0"), (int)Math.Round(progress * 100), 100);
         }
     }
 }

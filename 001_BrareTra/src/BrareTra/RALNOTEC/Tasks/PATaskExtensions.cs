@@ -37,6 +37,13 @@ namespace BrareTra.RALNOTEC.Tasks
         /// if cancelled.
         /// </summary>
         public bool IsCancelled { get { return _state == PATaskResultState.Cancelled; } }
+
+        /// <summary>
+        /// When the task started and ended.
+        /// </summary>
+        public DateTime StartTime { get; set; }
+
+        public DateTime EndTime { get; set; }
     }
 
     /// <summary>

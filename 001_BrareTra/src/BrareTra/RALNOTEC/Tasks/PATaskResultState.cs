@@ -13,6 +13,11 @@ namespace BrareTra.RALNOTEC.Tasks
         Success = 0,
 
         /// <summary>
+        /// Station task ran to its end: a success.
+        /// </summary>
+        Completed = Success,
+
+        /// <summary>
         /// Station task was completed with some errors.
         /// </summary>
         SuccessWithErrors = 1,
