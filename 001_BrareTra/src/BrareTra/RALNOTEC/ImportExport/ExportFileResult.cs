@@ -19,5 +19,16 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// The export's result state (State).
         /// </summary>
         public PATaskResultState TaskResultState { get { return State; } set { State = value; } }
+
+        /// <summary>
+        /// The results a destination delivers: this export's own.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public IEnumerable<ExportFileResult> Results => new[] { this };
+
+        /// <summary>
+        /// The exported files; none when nothing was exported.
+        /// </summary>
+        public IEnumerable<string> GetExportFiles() => Deliverables ?? new List<string>();
     }
 }
