@@ -44,6 +44,14 @@ namespace BrareTra.RALNOTEC.Tasks
         public DateTime StartTime { get; set; }
 
         public DateTime EndTime { get; set; }
+
+        /// <summary>
+        /// A successful result with its message.
+        /// </summary>
+        public static PATaskResult CreateSuccessResult(string message)
+        {
+            return new PATaskResult(PATaskResultState.Success) { Message = message };
+        }
     }
 
     /// <summary>
