@@ -19,6 +19,14 @@ namespace BrareTra.RALNOTEC.Common
         }
 
         /// <summary>
+        /// MapToModel under the name the profile screens call it by.
+        /// </summary>
+        public TModel MapObject(TDomain domainModel)
+        {
+            return MapToModel(domainModel);
+        }
+
+        /// <summary>
         /// Inherited classes should override this
         /// </summary>
         public virtual void MapToModel(TModel existingModel, TDomain domainModel)

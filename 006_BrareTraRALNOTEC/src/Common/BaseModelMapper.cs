@@ -19,6 +19,14 @@ namespace BrareTra.RALNOTEC.Common
         }
 
         /// <summary>
+        /// MapToDomain under the name the profile screens call it by.
+        /// </summary>
+        public TDomain CreateFrom(TModel model)
+        {
+            return MapToDomain(model);
+        }
+
+        /// <summary>
         /// Iterate a list of Models into a list of TDomains
         /// </summary>
         /// <param name="modelList">List of TModel</param>

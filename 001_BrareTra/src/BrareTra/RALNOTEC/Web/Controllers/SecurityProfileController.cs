@@ -69,7 +69,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(
                 new
                 {
-                    tip = string.Format(message, _securityProfileService.GetById(value).Name)
+                    tip = string.Format(message, _securityProfileService.GetSecurityProfileById(value).Name)
                 });
         }
 
@@ -106,15 +106,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         if (profileToMakeDefault != null)
                         {
                             logger.Info("Defaulting profile: " + profileToCreate.Policies);
-                            _securityProfileService.SetDefault(profileToMakeDefault.Id);
+                            _securityProfileService.ChangeDefaultProfile(profileToMakeDefault.Id);
                         }
                     }
                     return RedirectToAction("Index");
                 }
-                logger.Warn(createResult.ToString());
+                logger.Warn(createResult.Message);
                 // The service's rejection message is attached to ProfileName so the Create form
                 // shows it beside the name field.
-                ModelState.AddModelError("ProfileName", createResult.ToString());
+                ModelState.AddModelError("ProfileName", createResult.Message);
             }
             // This line is reached both when model binding fails and when the service rejects the
             // profile.
@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             logger.Info(string.Format("Action security profile edit requested for profile {1} request model state: {0}. ViewData:" + viewModelInfo, ModelState.IsValid ? "Valid" : "Invalid", id));
             if (ModelState.IsValid)
             {
-                var profile = _securityProfileService.GetById(id);
+                var profile = _securityProfileService.GetSecurityProfileById(id);
                 var viewData = new SecurityProfileViewModel
                 {
                     ExistingProfile = profile
@@ -154,7 +154,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateInline(int id, string name, string value)
         {
-            SecurityProfile profileToEdit = _securityProfileService.GetById(id);
+            SecurityProfile profileToEdit = _securityProfileService.GetSecurityProfileById(id);
             switch (name)
             {
                 case "ProfileName":
@@ -172,7 +172,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // The profile is read again after the update so the response carries the stored name.
             // If the rename was rejected or the field was unknown, the client gets the unchanged
             // name back.
-            SecurityProfile updatedProfile = _securityProfileService.GetById(id);
+            SecurityProfile updatedProfile = _securityProfileService.GetSecurityProfileById(id);
             var profileName = updatedProfile.Name;
             logger.Info("Action security profile list requested edit on " + name + ". New Value is:" + profileName);
             return Json(new
@@ -187,7 +187,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdateInlinePolicies(int id, string name, string value)
         {
             logger.Info(string.Format("Update Inline Policies for id {0} - Policies {1} ", id, value));
-            SecurityProfile profileToEdit = _securityProfileService.GetById(id);
+            SecurityProfile profileToEdit = _securityProfileService.GetSecurityProfileById(id);
             if (name == "ProfilePolicies")
             {
                 logger.Info("Update Policies request. Field:ProfilePolicies. New Value:" + value + ". Current Value:" + profileToEdit.Name);
@@ -215,7 +215,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             logger.Info("Get Policies for SecurityProfile id: "+ id);
             var viewModelInfo = "..." + "...";
-            var profile = _securityProfileService.GetById(id);
+            var profile = _securityProfileService.GetSecurityProfileById(id);
             var viewData = new SecurityProfileViewModel
             {
                 ExistingProfile = profile
@@ -232,7 +232,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOnly]
         public ActionResult Delete(int id)
         {
-            return GetSecurityProfileViewModelAsJson(_securityProfileService.Delete(id));
+            return GetSecurityProfileViewModelAsJson(_securityProfileService.DeleteSecurityProfile(id));
         }
 
 
@@ -253,7 +253,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult ProfileMembers(int profileId, string profileName = "")
         {
-            var profile = _securityProfileService.GetById(profileId);
+            var profile = _securityProfileService.GetSecurityProfileById(profileId);
             var viewData = GetSecurityProfileUserListViewModel(profile);
             // The title comes from the query string, not from the loaded profile; its default is
             // an empty string.
@@ -264,7 +264,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Protected Member Functions
         protected object GetProfile(int id)
         {
-            return _securityProfileService.GetById(id);
+            return _securityProfileService.GetSecurityProfileById(id);
         }
 
         /// <summary>

@@ -78,21 +78,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         List<ProfileListItemViewModel> GetDefaultProfileList()
         {
-            return this.profileSvc.GetAll()
-                .Select(new Func<UserProfile, ProfileListItemViewModel>(profileListItemMapper.MapToModel))
+            return this.profileSvc.ListUserProfiles()
+                .Select(new Func<UserProfile, ProfileListItemViewModel>(profileListItemMapper.MapObject))
                 .OrderBy(a => a.Name).ToList();
         }
 
         UserProfileViewModel GetListItem(int id)
         {
-            UserProfile item = this.profileSvc.GetById(id);
+            UserProfile item = this.profileSvc.GetUserProfile(id);
 
             if (item == null)
             {
                 return null;
             }
 
-            return this.profileMapper.MapToModel(item);
+            return this.profileMapper.MapObject(item);
         }
 
         [AjaxOnly]
@@ -100,7 +100,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateDefaultProfile(int value)
         {
-            UserProfile item = this.profileSvc.GetById(value);
+            UserProfile item = this.profileSvc.GetUserProfile(value);
 
             if (item == null)
             {
@@ -109,7 +109,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             try
             {
-                this.profileSvc.SetDefault(value);
+                this.profileSvc.SetDefaultUserProfile(value);
 
                 return RedirectToAction("Index", new { defaultprofileid = value });
             }
@@ -154,7 +154,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 try
                 {
                     // check for existing profile with same name
-                    var itemWithSameName = this.profileSvc.GetAll().FindAll(p => string.Equals(p.Name, toCreate.Name, StringComparison.OrdinalIgnoreCase));
+                    var itemWithSameName = this.profileSvc.ListUserProfiles(new UserProfileListOptions() { Name = toCreate.Name });
                     // The name is checked through a list filter, so any match blocks the create;
                     // whether the match ignores case depends on the service.
                     if (itemWithSameName != null && itemWithSameName.Count > 0)
@@ -168,10 +168,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     toCreate.PostpaidBalance = 0;
                     toCreate.IsDefault = false;
 
-                    UserProfile modelItem = this.profileMapper.MapToDomain(toCreate);
+                    UserProfile modelItem = this.profileMapper.CreateFrom(toCreate);
                     modelItem.UserModified = this.HttpContext.User.Identity.Name;
 
-                    this.profileSvc.Create(modelItem);
+                    this.profileSvc.CreateUserProfile(modelItem);
 
                     //reset the cache
                     PAConfiguration.ResetPACacheItem("CoreAdminCache_GetUserProfileSelectList");
@@ -213,7 +213,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return Json(new { success = false, responseText = "Invalid field. No action taken." });
                 }
 
-                UserProfile item = this.profileSvc.GetById(id);
+                UserProfile item = this.profileSvc.GetUserProfile(id);
 
                 if (item != null)
                 {
@@ -307,13 +307,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 try
                 {
-                    UserProfile profile = this.profileSvc.GetById(id);
+                    UserProfile profile = this.profileSvc.GetUserProfile(id);
                     if (profile == null)
                     {
                         return Json(new { success = false, responseText = PAStrings.ERR_DELETE_OBJECT_GENERAL });
                     }
 
-                    this.profileSvc.Delete(id);
+                    this.profileSvc.DeleteUserProfile(id);
 
                     //reset the cache
                     PAConfiguration.ResetPACacheItem("CoreAdminCache_GetUserProfileSelectList");
@@ -341,7 +341,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 // The profile is read before the users are moved so its name can still go into the
                 // message; a missing profile gives an empty name.
-                UserProfile p = this.profileSvc.GetById(toDelete.ProfileToDelete);
+                UserProfile p = this.profileSvc.GetUserProfile(toDelete.ProfileToDelete);
 
                 //remove from list of users.
                 this.profileSvc.MoveUsersToNewProfile(toDelete.ProfileToDelete, Convert.ToInt32(toDelete.AssignUsersToProfile), this.HttpContext.User.Identity.Name);
@@ -385,7 +385,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 try
                 {                    
-                    UserProfile item = this.profileSvc.GetById(id);
+                    UserProfile item = this.profileSvc.GetUserProfile(id);
 
                     if (item != null && toUpdate != null)
                     {
@@ -455,7 +455,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Implement BasicRulesController abstract methods
         protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
         {
-            return this.profileSvc.GetById(id);
+            return this.profileSvc.GetUserProfile(id);
         }
 
         protected override ValidateResult UpdateRulesOwner(BasicRulesOwner updated, int id, string key = "")
@@ -471,8 +471,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         protected override BasicRulesOwner GetRulesOwnerAndModifier(int id, out CostModifier modifier, string key = "")
         {
-            var itemInterface = this.profileSvc.GetById(id);
-            modifier = itemInterface != null ? itemInterface.CostModifier : null;
+            CostModifier cm;
+            // The cost modifier comes back from the same lookup as the profile.
+            var itemInterface = this.profileSvc.GetUserProfile(id, out cm);
+            modifier = cm;
             return itemInterface;
         }
         #endregion
