@@ -24,6 +24,10 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         List<JobColumn> SearchAvailableColumns(string searchTerm);
         /// <summary>
+        /// As SearchAvailableColumns (the data view screen's name).
+        /// </summary>
+        List<JobColumn> Search(string searchTerm);
+        /// <summary>
         /// Every job data view with no columns gets the default ones.
         /// </summary>
         void EnsureDefaultColumnsAreSet();

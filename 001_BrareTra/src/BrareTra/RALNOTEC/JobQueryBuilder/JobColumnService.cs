@@ -155,6 +155,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 || (c.DisplayName ?? "").IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
         }
 
+        public List<JobColumn> Search(string searchTerm)
+        {
+            return SearchAvailableColumns(searchTerm);
+        }
+
         public List<JobColumn> GetAvailableJobReportColumns(bool includeDeprecated)
         {
             var columns = new List<Column>(Column.AvailableReportFields);

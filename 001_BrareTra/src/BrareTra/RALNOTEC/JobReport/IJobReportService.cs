@@ -14,6 +14,11 @@ namespace BrareTra.RALNOTEC.JobReport
         Up,
         Down,
         Last,
+        // the names the data view screen gives the moves (JobDataViewController.ChangeOrder)
+        ToFirst = First,
+        MoveUp = Up,
+        MoveDown = Down,
+        ToLast = Last,
         NoChange
     }
 
@@ -33,6 +38,14 @@ namespace BrareTra.RALNOTEC.JobReport
         /// The view with its owner (Users) and the owner's default view.
         /// </summary>
         JobDataView GetDataView(int id);
+        /// <summary>
+        /// The view as its screens read it: with its owner (GetDataView).
+        /// </summary>
+        JobDataView GetJobDataView(int id);
+        /// <summary>
+        /// Deletes the view only where it belongs to the user.
+        /// </summary>
+        void DeleteJobDataView(User user, int jobDataViewId);
         JobDataView GetJobDataViewDefinition();
         /// <summary>
         /// The users who have a job data view, and those who have none.

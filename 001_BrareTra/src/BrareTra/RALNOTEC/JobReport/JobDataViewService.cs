@@ -155,6 +155,18 @@ namespace BrareTra.RALNOTEC.JobReport
             return dataView;
         }
 
+        public JobDataView GetJobDataView(int id)
+        {
+            return GetDataView(id);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DeleteJobDataView(User user, int jobDataViewId)
+        {
+            if (user != null && GetById(jobDataViewId)?.UserId == user.UserId)
+                Delete(jobDataViewId);
+        }
+
         /// <summary>
         /// A new, unsaved view with no columns.
         /// </summary>

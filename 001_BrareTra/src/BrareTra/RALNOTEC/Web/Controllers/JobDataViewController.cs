@@ -102,7 +102,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpPost]
         [AjaxOnly]
         public ActionResult UpdateInline(int id, string name, string value) {
-            JobDataView jobDataViewToUpdate = jobDataViewService.GetById(id);
+            JobDataView jobDataViewToUpdate = jobDataViewService.GetJobDataView(id);
 
             switch (name) {
                 case "Name":
@@ -168,15 +168,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpPost]
         [AjaxOnly]
         public ActionResult DeleteJobDataView(int id) {
-            // the signed-in user's own view only
-            if (jobDataViewService.GetById(id)?.UserId == User.IntId())
-                jobDataViewService.Delete(id);
+            jobDataViewService.DeleteJobDataView(this.CurrentUser, id);
             
             return Json(new { success = true }, "text/json", JsonRequestBehavior.AllowGet);
         }
 
         private EditViewModel GetEditViewModel(int id) {
-            var jobDataView = jobDataViewService.GetById(id);
+            var jobDataView = jobDataViewService.GetJobDataView(id);
             var selectableJobDataView = jobDataViewService.GetJobDataViewForEdit(id);
 
             EditViewModel viewModel = new EditViewModel() {
@@ -202,11 +200,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult ManageColumns(int jobDataViewId) {
-            JobDataView thisView = jobDataViewService.GetDataView(jobDataViewId);
+            JobDataView thisView = jobDataViewService.GetJobDataView(jobDataViewId);
             JobColumnSettings settings = JobColumnSettings.Fetch(jobDataViewId);
 
             ManageColumnsViewModel viewModel = new ManageColumnsViewModel() {
-                JobDataView = thisView,
+                JobDataView = jobDataViewService.GetJobDataView(jobDataViewId),
                 ColumnsInUse = settings.Columns.Where((jc) => jc.IsColumnInUse)
                     .OrderBy((jc) => jc.ColumnOrder).Select((jc) => new JobColumnViewModel() {
                         Column = jc,
@@ -250,16 +248,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             switch (orderAction) {
                 case "Up":
-                    orderChangeType = PAOrderChangeType.Up;
+                    orderChangeType = PAOrderChangeType.MoveUp;
                     break;
                 case "Down":
-                    orderChangeType = PAOrderChangeType.Down;
+                    orderChangeType = PAOrderChangeType.MoveDown;
                     break;
                 case "Far-Left":
-                    orderChangeType = PAOrderChangeType.First;
+                    orderChangeType = PAOrderChangeType.ToFirst;
                     break;
                 case "Far-Right":
-                    orderChangeType = PAOrderChangeType.Last;
+                    orderChangeType = PAOrderChangeType.ToLast;
                     break;
                 default:
                     throw new Exception("Unknown order Action " + orderAction);
@@ -285,7 +283,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [AjaxOrChildActionOnly]
         [HttpGet]
         public ActionResult CopyJobDataView(int jobDataViewId, NavigationHeaders navigation) {
-            JobDataView jobDataViewToCopy = jobDataViewService.GetById(jobDataViewId);
+            JobDataView jobDataViewToCopy = jobDataViewService.GetJobDataView(jobDataViewId);
 
             JobDataView newJobDataView = jobDataViewService.GetJobDataViewDefinition();
             newJobDataView.IsPublic = jobDataViewToCopy.IsPublic;
@@ -327,7 +325,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
         [HttpGet]
         public ActionResult TypeaheadJobColumnSearch(int id, string searchTerm = "") {
             List<object> result = new List<object>();
-            List<JobColumn> jobColumns = jobColumnService.SearchAvailableColumns(searchTerm);
+            List<JobColumn> jobColumns = jobColumnService.Search(searchTerm);
 
             result.AddRange(jobColumns.Select(c => new {
                 id = c.ID,
