@@ -218,6 +218,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateJob(Job toUpdate);
 
         /// <summary>
+        /// Saves an existing <see cref="Job"/> (as UpdateJob)
+        /// </summary>
+        ValidateResult Save(Job toSave);
+
+        /// <summary>
         /// Updates a job with a specific set of <see cref="CustomFieldValue">CustomFieldValues</see>  until the data in the system matches, and recalculate job balances.
         /// </summary>
         ValidateResult UpdateJobCustomFields(Job toUpdate, List<CustomFieldValue> customFieldValues);

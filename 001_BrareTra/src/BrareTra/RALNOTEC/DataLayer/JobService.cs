@@ -361,6 +361,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             throw new NotSupportedException();
         }
 
+        public ValidateResult Save(Job toSave)
+        {
+            return UpdateJob(toSave);
+        }
+
         public ValidateResult UpdateJob(Job toUpdate)
         {
             // As at CreateJob, the job's user must exist; its counts and cost stay as stored.

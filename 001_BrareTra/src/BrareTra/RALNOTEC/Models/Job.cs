@@ -99,6 +99,11 @@ namespace BrareTra.RALNOTEC.Models
             get { return _companyId; }
             set { _companyId = value; }
         }
+        // JobId and CompanyId as the job screen names them (JobController)
+        [NotMapped]
+        public int JobID { get => JobId; set => JobId = value; }
+        [NotMapped]
+        public int CompanyID { get => CompanyId; set => CompanyId = value; }
 
         public User User
         {

@@ -37,12 +37,14 @@ namespace BrareTra.RALNOTEC.Models
         public int SortOrder { get; set; }
         public string RFormat { get; set; }
 
-        // What the column service (JobColumnService) lists: the column's number (ID; a report's column names it as
+        // What the column service (JobColumnService) lists: the column's number (ID, Id; a report's column names it as
         // ColumnID), its place in the report, whether it is a custom field, its values to pick from, its width and
         // whether it is shown by default or offered in reports, and the restriction operators, default value and unit.
         public ushort? ColumnID { get; set; }
         [Newtonsoft.Json.JsonIgnore]
         public ushort? ID { get => ColumnID; set => ColumnID = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public ushort? Id { get => ColumnID; set => ColumnID = value; }
         [Newtonsoft.Json.JsonIgnore]
         public string Key { get => ColumnKey; set => ColumnKey = value; }
         public int DisplayOrder { get; set; }

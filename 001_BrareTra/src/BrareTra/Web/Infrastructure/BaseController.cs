@@ -115,6 +115,14 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// As UserID (the job screen's name).
+        /// </summary>
+        public int UserId
+        {
+            get { return UserID; }
+        }
+
+        /// <summary>
         /// The public id of that user (its id as a Guid); Guid.Empty when there is none.
         /// </summary>
         public System.Guid PublicId

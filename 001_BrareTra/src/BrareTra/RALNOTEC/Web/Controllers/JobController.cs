@@ -75,7 +75,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdateInline(int id, string name, string value)
         {
             Job toUpdate = _jobService.GetJob(id);
-            if (toUpdate == null || toUpdate.CompanyId != CurrentUser.SelectedCompanyId)
+            if (toUpdate == null || toUpdate.CompanyID != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("id");
 
             ValidateResult result = null;
@@ -135,7 +135,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return Json(new
             {
-                success = result.Success
+                success = result.IsSuccess
             });
         }
 
@@ -212,12 +212,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult UpdatePageCounts(int id, string name, string value)
         {
             var jobToUpdate = _jobService.GetJob(id);
-            if (jobToUpdate == null || jobToUpdate.CompanyId != CurrentUser.SelectedCompanyId)
+            if (jobToUpdate == null || jobToUpdate.CompanyID != CurrentUser.SelectedCompanyId)
                 throw new ArgumentOutOfRangeException("id");
             var resultColor = UpdateJobColor(jobToUpdate, int.Parse(value));
             var resultBlackWhite = UpdateJobBlackWhite(jobToUpdate, int.Parse(value));
 
-            return Json(new { success = resultColor.Success && resultBlackWhite.Success });
+            return Json(new { success = resultColor.IsSuccess && resultBlackWhite.IsSuccess });
         }
 
         [HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOrChildActionOnly]
@@ -359,7 +359,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var pager = new Pager();
             pager.BindParameters(1, pageSize, new Dictionary<string, string>() { { "sortField", "NewestToOldest" } });
             searchTerm = (searchTerm == null) ? "" : searchTerm;
-            var list = _jobSearchCriteriaService.GetJobSearchCriteriaForUser(CurrentUser.UserID, pager, searchTerm);
+            var list = _jobSearchCriteriaService.GetJobSearchCriteriaForUser(CurrentUser.UserId, pager, searchTerm);
             List<JobSearchCriteria> privateList = list.Where(s => s.Visibility == JobSearchCriteriaVisibility.Private).ToList();
             IOrderedEnumerable<JobSearchCriteria> nameSortedPageredList = privateList.OrderBy(s => s.Name);
 
@@ -405,7 +405,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult GetSearchCriteria(int searchCriteriaId)
         {
-            return Json(_jobSearchCriteriaService.GetById(searchCriteriaId), JsonRequestBehavior.AllowGet);
+            return Json(_jobSearchCriteriaService.GetJobSearchCriteria(searchCriteriaId), JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
@@ -591,12 +591,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private ValidateResult UpdateJobPrintCost(Job jobToUpdate, int companyId, int? cfPos = null, int? cfNewValueId = null)
         {
             var addCostsForCF = true;
-            _jobService.UpdateJob(jobToUpdate);
+            _jobService.Save(jobToUpdate);
 
-            _jobService.UpdateJobCosts(jobToUpdate.JobId, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
+            _jobService.UpdateJobCosts(jobToUpdate.JobID, CurrentUser.SelectedCompany, cfPos, cfNewValueId);
             var result = _validationFactory.CreateJobValidator().ValidateAllAndThrow(jobToUpdate, addCostsForCF);
 
-            _jobService.UpdateJob(jobToUpdate);
+            _jobService.Save(jobToUpdate);
             return result;
         }
 

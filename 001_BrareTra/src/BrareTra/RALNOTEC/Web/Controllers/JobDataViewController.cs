@@ -328,7 +328,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             List<JobColumn> jobColumns = jobColumnService.Search(searchTerm);
 
             result.AddRange(jobColumns.Select(c => new {
-                id = c.ID,
+                id = c.Id,
                 text = c.ReadableName,
                 jobColumn = new JobColumnViewModel {
                     Column = c,
