@@ -32,6 +32,7 @@ namespace BrareTra.RALNOTEC.Models
             get { return this._Company_id; }
             set { this._Company_id = value; }
         }
+        public int CompanyID => CompanyId;
 
         /// <summary>
         /// Stores a user defined value identifying a company.

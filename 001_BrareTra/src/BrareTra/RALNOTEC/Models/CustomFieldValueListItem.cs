@@ -25,6 +25,7 @@ namespace BrareTra.RALNOTEC.Models
 
         /// <summary>The value's id (ValueId), as a select list names it.</summary>
         public int Id => ValueId;
+        public int CustomFieldValueID => ValueId;
 
         /// <summary>
         /// The value as its field shows it (code, description or both); its parent value's alike (null without one).

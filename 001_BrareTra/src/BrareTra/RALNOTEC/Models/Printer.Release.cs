@@ -10,6 +10,8 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>The printer's id under the name the repositories query it by: column PrinterId, which
         /// the database computes from DeviceId (so nothing sets it).</summary>
         public int PrinterId { get => DeviceId; private set { } }
+        /// <summary>The same id as the job screen names it (JobController).</summary>
+        public int PrinterID => DeviceId;
 
         /// <summary>A printer with no port can't be printed to.</summary>
         public bool Available => !string.IsNullOrEmpty(Port);

@@ -10,6 +10,7 @@ namespace BrareTra.RALNOTEC.Models
         public int DeviceId { get; set; }
         /// <summary>The printer's id: its device id.</summary>
         public int PrinterId { get { return DeviceId; } }
+        public int PrinterID => DeviceId;
         /// <summary>
         /// How Host, Port and SharedAs are read depends on the value of ConnectionType.
         /// </summary>

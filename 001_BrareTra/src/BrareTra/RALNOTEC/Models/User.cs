@@ -128,6 +128,7 @@ namespace BrareTra.RALNOTEC.Models
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
+        public int UserID => UserId;
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;

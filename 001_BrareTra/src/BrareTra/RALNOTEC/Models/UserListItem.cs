@@ -36,6 +36,10 @@ namespace BrareTra.RALNOTEC.Models
             set { userId = value; }
         }
 
+        /// <summary>The id and the login (network) name as the job screen's typeahead names them.</summary>
+        public int UserID => UserId;
+        public string UserName => NetworkName;
+
         public bool IsActive
         {
             get { return isActive; }

@@ -41,6 +41,9 @@ namespace BrareTra.RALNOTEC.Models {
         public List<Group> SubGroups { get; set; }
         /// <summary>No group is a department in this program (the job typeaheads' flag).</summary>
         public Boolean IsDepartment => false;
+        // GroupId and Name as the job screen names them (JobController)
+        public Int32 GroupID => GroupId;
+        public String GroupName => Name;
 
         /// <summary>The group's identity attributes (PaIdEntities): its name, id and parent's id.</summary>
         public IEnumerable<Util.PaIdAttribute> Attributes

@@ -27,6 +27,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         private readonly ICopierService _copierService;
         private readonly IUserService _userService;
         private readonly ValidationFactory _validationFactory;
+        /// <summary>The custom fields' values (the custom field service).</summary>
+        private ICustomFieldService _customFieldValueService => _customFieldService;
 
         public JobController(IJobService jobService, ICustomFieldService customFieldService, IJobSearchService jobSearchService, IJobDataViewService jobDataViewService, IJobColumnService columnService, ISettingsRetrieveService settingsService, IGroupService groupService, IPrinterService printerService, ICompanyService companyService, IJobSearchCriteriaService jobSearchCriteriaService, IUserService userService, ValidationFactory validationFactory)
             : base(jobService, customFieldService, jobSearchService, jobDataViewService, columnService, settingsService)
@@ -272,10 +274,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public JsonResult CustomFieldTypeahead(string searchTerm, int fieldId, int parentValueId = 0, int pageSize = 25)
         {
             var pager = new Pager(1, pageSize);
-            var values = _customFieldService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
+            var values = _customFieldValueService.ListCustomFieldValueForOwner(CurrentUser.SelectedCompanyId, fieldId, parentValueId,
                 pager, searchTerm).Select(v => new
                 {
-                    valueId = v.ValueId,
+                    valueId = v.CustomFieldValueID,
                     Name = v.Name,
                     listItemPosition = v.ListItemPosition,
                     parent = v.ParentName
@@ -296,8 +298,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var users = _userService.ListUsersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(u => new
                 {
-                    key = u.UserId,
-                    value = u.NetworkName,
+                    key = u.UserID,
+                    value = u.UserName,
                     isgroup = false,
                     isdepartment = u.IsDepartment
                 });
@@ -305,8 +307,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupId,
-                    value = g.Name,
+                    key = g.GroupID,
+                    value = g.GroupName,
                     isgroup = true,
                     isdepartment = g.IsDepartment
                 });
@@ -328,7 +330,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var printers = _printerService.ListPrintersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(d => new
                 {
-                    key = d.PrinterId,
+                    key = d.PrinterID,
                     value = d.Name,
                     isgroup = false
                 });
@@ -336,8 +338,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var groups = _groupService.ListGroups(searchTerm, pager, companyId, true)
                 .Select(g => new
                 {
-                    key = g.GroupId,
-                    value = g.Name,
+                    key = g.GroupID,
+                    value = g.GroupName,
                     isgroup = true
                 });
 
@@ -451,10 +453,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             };
 
             if (jobSearchObject.Search.Group != null)
-                jobSearchViewModel.Group = new KeyValuePair<int, string>(jobSearchObject.Search.Group.GroupId, jobSearchObject.Search.Group.Name);
+                jobSearchViewModel.Group = new KeyValuePair<int, string>(jobSearchObject.Search.Group.GroupID, jobSearchObject.Search.Group.GroupName);
 
             if (jobSearchObject.Search.User != null)
-                jobSearchViewModel.User = new KeyValuePair<int, string>(jobSearchObject.Search.User.UserId, jobSearchObject.Search.User.UserName);
+                jobSearchViewModel.User = new KeyValuePair<int, string>(jobSearchObject.Search.User.UserID, jobSearchObject.Search.User.UserName);
 
             if (jobSearchObject.Search.CompanyList != null)
             {
@@ -462,7 +464,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] companyIds = new int[jobSearchObject.Search.CompanyList.Count()];
                 foreach (var item in jobSearchObject.Search.CompanyList)
                 {
-                    companyIds[counter - 1] = item.CompanyId;
+                    companyIds[counter - 1] = item.CompanyID;
                     ++counter;
                 }
                 jobSearchViewModel.CompanyTypeaheadData = companyIds;
@@ -474,7 +476,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] groupIds = new int[jobSearchObject.Search.JobGroupList.Count()];
                 foreach (var item in jobSearchObject.Search.JobGroupList)
                 {
-                    groupIds[counter - 1] = item.GroupId;
+                    groupIds[counter - 1] = item.GroupID;
                     ++counter;
                 }
                 jobSearchViewModel.GroupTypeaheadData = groupIds;
@@ -486,7 +488,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] userIds = new int[jobSearchObject.Search.JobUserList.Count()];
                 foreach (var item in jobSearchObject.Search.JobUserList)
                 {
-                    userIds[counter - 1] = item.UserId;
+                    userIds[counter - 1] = item.UserID;
                     ++counter;
                 }
                 jobSearchViewModel.UsersTypeaheadData = userIds;
@@ -498,7 +500,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] printerIds = new int[jobSearchObject.Search.PrintersList.Count()];
                 foreach (var item in jobSearchObject.Search.PrintersList)
                 {
-                    printerIds[counter - 1] = item.PrinterId;
+                    printerIds[counter - 1] = item.PrinterID;
                     ++counter;
                 }
                 jobSearchViewModel.PrinterTypeaheadData = printerIds;
@@ -510,7 +512,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 int[] copierIds = new int[jobSearchObject.Search.CopiersList.Count()];
                 foreach (var item in jobSearchObject.Search.CopiersList)
                 {
-                    copierIds[counter - 1] = item.PrinterId;
+                    copierIds[counter - 1] = item.PrinterID;
                     ++counter;
                 }
                 jobSearchViewModel.CopierTypeaheadData = copierIds;
