@@ -122,10 +122,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         [AjaxOrChildActionOnly]
         public ActionResult CompleteList(PagingInfo pagingInfo){
-            int count;
-            var builds = _reportService.GetReportBuildsWithDeliveryStatus(pagingInfo, out count);
+            var builds = _reportService.GetCompleteReportBuilds(pagingInfo);
             var viewModel = new ListViewModel {
-                ReportBuilds = new CompletedListItemMapper().MapToModel(builds),
+                ReportBuilds = builds,
                 PagingInfo = pagingInfo
             };
             return View(viewModel);
