@@ -50,6 +50,11 @@ namespace BrareTra.RALNOTEC.Models
         /// <value><c>true</c> if integration is enabled; otherwise, <c>false</c>.</value>
         public bool IntegrationEnabled { get; set; }
         /// <summary>
+        /// Whether the integration is enabled (IntegrationEnabled).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public bool Enabled { get { return IntegrationEnabled; } }
+        /// <summary>
         /// Only the proxy id is cleared; tokens, jabber id and other options stay as they are.
         /// </summary>
         public void ClearRegistration()

@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 settings = _settingsService.GetGoogleSettings();
 
             // Null settings count as disabled.
-            bool enabled = settings != null && settings.IntegrationEnabled;
+            bool enabled = settings != null && settings.Enabled;
 
             // The token is read even when integration is disabled, so the store is always queried
             // once.
@@ -171,7 +171,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 settings = _settingsService.GetGoogleSettings();
 
                 token = await _settingsService.GetGoogleSettingsTokenAsync(Models.PAGoogleTokenType.AccessToken)
@@ -220,7 +220,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -310,7 +310,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -386,7 +386,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 api = new GoogleApiWrapper();
 
                 if (settings == null)
@@ -453,13 +453,13 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 api = new GoogleApiWrapper();
                 settings = _settingsService.GetGoogleSettings();
                 {
                     // Registration updates require enabled settings with both a client id and a
                     // client secret. Without them, the token is never read.
-                    if (settings == null || !settings.IntegrationEnabled || string.IsNullOrWhiteSpace(settings.ClientId)
+                    if (settings == null || !settings.Enabled || string.IsNullOrWhiteSpace(settings.ClientId)
                         || string.IsNullOrWhiteSpace(settings.ClientSecret))
                         result.AddError("save_cloud_integration_incomplete");
                     else
@@ -507,7 +507,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                     gsettings = settings;
                 }
 
-                result = new Models.ValidateResult();                
+                result = new Models.ValidateResult(this);                
             }
             
             // process
@@ -575,13 +575,13 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             Models.GoogleSettings settings = null;
 
             // validate
-            result = new Models.ValidateResult();
+            result = new Models.ValidateResult(this);
             settings = _settingsService.GetGoogleSettings();
             {
                 // No cloud call is made unless integration is enabled and the queue has a cloud
                 // printer id. A queue that was never registered fails here with a configuration
                 // error.
-                if (settings == null || !settings.IntegrationEnabled || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
+                if (settings == null || !settings.Enabled || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
                     result.AddError("cloud_integration_incomplete", Models.ValidationErrorType.AppConfigurationError);
                 else
                 {
@@ -655,7 +655,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             {
                 if (mobile == null || string.IsNullOrWhiteSpace(mobile.GoogleCloudPrinterId))
                 {
-                    var result = new Models.ValidateResult();
+                    var result = new Models.ValidateResult(this);
                     result.AddError("not_found", Models.ValidationErrorType.AppConfigurationError);
                     return result;
                 }
@@ -741,7 +741,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
             // validate
             {
-                result = new Models.ValidateResult();
+                result = new Models.ValidateResult(this);
                 api = new GoogleApiWrapper();
 
                 // Cloud error details are recorded only when a response exists and reports
@@ -770,24 +770,24 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                         queue.GoogleCloudAutoCreated = false;
                         queue.GoogleCloudDeleteInProgress = false;
 
-                        queue.PrinterSpoolName = registerResponse.printer.printer.displayName;
+                        queue.Name = registerResponse.printer.printer.displayName;
                         {
                             // The name is cut to 255 characters, so a 300-character display name
                             // keeps its first 255.
-                            if (queue.PrinterSpoolName != null && queue.PrinterSpoolName.Length > 255)
-                                queue.PrinterSpoolName = queue.PrinterSpoolName.Substring(0, 255);
+                            if (queue.Name != null && queue.Name.Length > 255)
+                                queue.Name = queue.Name.Substring(0, 255);
                         }
                                                 
                         queue.OS = registerResponse.printer.printer.connectionStatus;
 
                         // A null option list counts as empty, so the printer is marked colour
                         // unless it offers a STANDARD_MONOCHROME option.
-                        queue.ColorCapable = !(registerResponse.printer.printer.capabilities.color.option ?? new GoogleCpColorOption[] { }).Any(
+                        queue.PrinterColor = !(registerResponse.printer.printer.capabilities.color.option ?? new GoogleCpColorOption[] { }).Any(
                             (o) => (o.@type == "STANDARD_MONOCHROME"));
 
                         // Duplex is true only when a LONG_EDGE option is listed. A null list gives
                         // false.
-                        queue.DuplexCapable = (registerResponse.printer.printer.capabilities.duplex.option ?? new GoogleCpDuplexOption[] 
+                        queue.PrinterDuplex = (registerResponse.printer.printer.capabilities.duplex.option ?? new GoogleCpDuplexOption[] 
                                 { }).Any((o) => (o.type == "LONG_EDGE"));
 
                         queue.AllowGuestJobs = true; 
@@ -865,7 +865,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             int storedMobileJobId = 0;
 
             // validate
-            result = new Models.ValidateResult();
+            result = new Models.ValidateResult(this);
 
             // A null job fails with "job" and makes no cloud call.
             if (job == null)
@@ -1037,7 +1037,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 if (queue.AllowGuestJobs)
                     tags += "ALLOW GUESTS ";
                 {
-                    if (queue.OnAnonymousOption == Models.PAQueueAnonymousOption.Allow)
+                    if (queue.AnonymousOption == Models.PAQueueAnonymousOption.Allow)
                         tags += "PERSONAL USERS ";
                     {
                         tags += "V2";

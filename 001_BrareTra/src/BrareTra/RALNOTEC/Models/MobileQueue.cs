@@ -166,6 +166,19 @@ namespace BrareTra.RALNOTEC.Models
         public string GoogleCloudQueueName { get; set; }
 
         /// <summary>
+        /// The names the Google registration gives the spool name (PrinterSpoolName), the colour and
+        /// duplex capabilities (ColorCapable, DuplexCapable) and the anonymous option (OnAnonymousOption).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public string Name { get { return PrinterSpoolName; } set { PrinterSpoolName = value; } }
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public bool PrinterColor { get { return ColorCapable; } set { ColorCapable = value; } }
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public bool PrinterDuplex { get { return DuplexCapable; } set { DuplexCapable = value; } }
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public PAQueueAnonymousOption AnonymousOption { get { return OnAnonymousOption; } }
+
+        /// <summary>
         /// Jobs of the queue go to the anonymous user; guests may print to it.
         /// </summary>
         public bool NoUserAnonymous { get; set; }

@@ -31,6 +31,12 @@ namespace BrareTra.RALNOTEC.Models
         {
         }
 
+        /// <summary>A result without errors that keeps the object it was made for as its Source.</summary>
+        public ValidateResult(object source)
+        {
+            Source = source;
+        }
+
         /// <summary>Adds the other result's errors (Merge under the name Printer.Validate calls).</summary>
         public ValidateResult Append(ValidateResult other)
         {
