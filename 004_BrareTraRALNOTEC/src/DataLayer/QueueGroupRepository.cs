@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(QueueGroup toCreate)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(QueueGroup toUpdate)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -85,7 +85,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int groupId)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public QueueGroup Get(int groupId, bool deepLoad = false)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -151,7 +151,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public QueueGroup GetForQueueAndType(int queueId, PAQueueGroupType groupType, bool deepLoad = false)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -187,7 +187,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         // Security: do not load navigation properties
         public List<QueueGroup> ListForQueue(int queueId, PAQueueGroupType? groupType = null)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -231,7 +231,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<QueueGroup> ListAll(PAQueueGroupType? groupType = null)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 

@@ -103,6 +103,17 @@ namespace BrareTra.RALNOTEC.DataLayer
     }
 
     /// <summary>
+    /// The name the queue group repository opens a BrareTra context of its own under, one per call.
+    /// </summary>
+    internal class PAEntities : BrareTraEntities
+    {
+        static PAEntities()
+        {
+            Database.SetInitializer<PAEntities>(null);
+        }
+    }
+
+    /// <summary>
     /// The context the held-job repository reads a queue's jobs on, one per call, disposed before
     /// it returns; SecureJob is its held jobs.
     /// </summary>
