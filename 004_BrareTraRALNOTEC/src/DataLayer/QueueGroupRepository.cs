@@ -60,11 +60,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                 try
                 {
                     var record = db.QueueGroups
-                        .SingleOrDefault(b => b.QueueGroupId == toUpdate.QueueGroupId);
+                        .SingleOrDefault(b => b.ID == toUpdate.ID);
 
                     // A record that does not exist is turned into a not-found OperationException
                     // instead of an update of nothing.
-                    IfNullThrowNotFound(record, nameof(toUpdate.QueueGroupId));
+                    IfNullThrowNotFound(record, nameof(toUpdate.ID));
                     CheckRequiredNotNull(toUpdate.Name, nameof(toUpdate.Name));
                     CheckLengthInRange(toUpdate.Name, nameof(toUpdate.Name), 3, 100);
 
@@ -93,7 +93,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 try
                 {
-                    var record = db.QueueGroups.SingleOrDefault(b => b.QueueGroupId == groupId);
+                    var record = db.QueueGroups.SingleOrDefault(b => b.ID == groupId);
 
                     IfNullThrowNotFound(record, nameof(groupId));
 
@@ -129,7 +129,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // An unknown ID gives null rather than an exception, unlike
                     // GetForQueueAndType.
-                    var record = query.SingleOrDefault(b => b.QueueGroupId == groupId);
+                    var record = query.SingleOrDefault(b => b.ID == groupId);
 
                     logger.Debug("Finished Get method.");
 
@@ -165,7 +165,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     logger.Debug("Running GetForQueueAndType method.");
 
                     var record = query
-                        .SingleOrDefault(b => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == b.QueueGroupId));
+                        .SingleOrDefault(b => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == b.ID));
 
                     logger.Debug("Finished GetForQueueAndType method.");
 
@@ -207,7 +207,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // Fetch rest of required data
                     IQueryable<QueueGroup> query = db.QueueGroups
-                        .Where(a => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == a.QueueGroupId));
+                        .Where(a => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == a.ID));
 
                     // Sorted by name so callers get a stable order, for example "Alpha" before
                     // "Beta".

@@ -84,15 +84,25 @@ namespace BrareTra.RALNOTEC.DataLayer
 
     public partial class QueueGroup
     {
-        public int QueueGroupId { get; set; }
+        /// <summary>The group's key (column QueueGroupId), as the queue group repository queries it.</summary>
+        [Key, Column("QueueGroupId"), Newtonsoft.Json.JsonIgnore]
+        public int ID { get; set; }
         public string Name { get; set; }
 
-        /// <summary>The group's key (QueueGroupId), as the queue groups screen names it.</summary>
+        /// <summary>The group's key (ID), as the queues and the client web API name it.</summary>
+        [NotMapped]
+        public int QueueGroupId
+        {
+            get { return ID; }
+            set { ID = value; }
+        }
+
+        /// <summary>The group's key (ID), as the queue groups screen names it.</summary>
         [NotMapped, Newtonsoft.Json.JsonIgnore]
         public int Id
         {
-            get { return QueueGroupId; }
-            set { QueueGroupId = value; }
+            get { return ID; }
+            set { ID = value; }
         }
     }
 
