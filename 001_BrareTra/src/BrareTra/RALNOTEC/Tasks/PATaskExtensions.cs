@@ -39,6 +39,13 @@ namespace BrareTra.RALNOTEC.Tasks
         public bool IsCancelled { get { return _state == PATaskResultState.Cancelled; } }
 
         /// <summary>
+        /// When the task started and ended.
+        /// </summary>
+        public DateTime StartTime { get; set; }
+
+        public DateTime EndTime { get; set; }
+
+        /// <summary>
         /// A successful result with its message.
         /// </summary>
         public static PATaskResult CreateSuccessResult(string message)
