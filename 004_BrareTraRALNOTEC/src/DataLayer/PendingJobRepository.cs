@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 		{
 			var context = this.GetContext();
 			// A pending job's page sets are no rows of their own here.
-			context.PendingJobs.Remove(context.PendingJobs.Find(toDelete.PendingJobId));
+			context.PendingJobs.Remove(context.PendingJobs.Find(toDelete.Id));
 			try
 			{
 				context.SaveChanges();
@@ -103,10 +103,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 		{
 			var context = this.GetContext();
 			var user = context.Users.Find(userId);
-			var pendingJobs = context.PendingJobs.Where(pj => pj.UserId == user.UserId).OrderBy(pj => pj.DatePrinted);
+			var pendingJobs = context.PendingJobs.Where(pj => pj.UserId == user.Id);
 			try
 			{
-				return pendingJobs.ToList();
+				return pendingJobs.OrderBy(pj => pj.DatePrinted).ToList();
 			}
 			finally
 			{
@@ -124,7 +124,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			totalCount = pendingJobs.Count();
 			if (pageInfo == null || pageInfo.PageSize <= 0)
 				return pendingJobs.OrderByDescending(pj => pj.SubmittedDate).ToList();
-			return pendingJobs.OrderByDescending(pj => pj.SubmittedDate).
+			return pendingJobs.OrderByDescending(pj => pj.DateCreated).
 				Skip(pageInfo.Offset).Take(pageInfo.Size).ToList();
 		}
 		/// <summary>
@@ -144,6 +144,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 					UserNetworkName = u.NetworkName,
 					DeviceName = p.DeviceDisplayName,
 					SubmittedDate = p.DatePrinted,
+					DateCreated = p.DatePrinted,
 					DocumentName = p.DocumentName
 				};
 		}

@@ -77,6 +77,9 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public int PendingJobId { get; set; }
 
+        /// <summary>The pending job's id (PendingJobId) as the pending job repository reads it.</summary>
+        public int Id { get { return PendingJobId; } }
+
 
         /// <summary>
         ///     This is the UserId that will ultimately be the user owning the job. This is new as of v5.0.0.1

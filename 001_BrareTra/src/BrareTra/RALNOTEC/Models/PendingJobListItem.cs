@@ -16,6 +16,8 @@ namespace BrareTra.RALNOTEC.Models
         /// Defaults to DateTime.MinValue until it is assigned.
         /// </summary>
         public DateTime SubmittedDate { get; set; }
+        /// <summary>The same date (the job's DatePrinted), as the pending job repository orders the list by it.</summary>
+        public DateTime DateCreated { get; set; }
         public string DocumentName { get; set; }
         /// <summary>
         /// The black-and-white and colour costs are held separately as decimal amounts. Nothing

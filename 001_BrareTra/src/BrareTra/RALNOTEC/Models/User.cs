@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public int UserId { get; set; }
+        /// <summary>The user's id (UserId) as the pending job repository reads it.</summary>
+        public int Id { get { return UserId; } }
         public int CompanyId { get; set; }        
         public bool IsActive { get; set; }
         public string PIN { get; set; }
