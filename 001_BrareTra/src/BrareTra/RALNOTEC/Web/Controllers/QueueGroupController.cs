@@ -52,8 +52,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Result(_queueService.CreateGroup(group), group.QueueGroupId);
             }
 
-            // A refused form comes back with its errors.
-            return PartialView(toCreate);
+            // Callers get only a success flag, with no error details when validation fails.
+            return Json(new {success = ModelState.IsValid});
         }
 
         /// <summary>
