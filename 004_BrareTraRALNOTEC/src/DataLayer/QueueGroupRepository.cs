@@ -9,8 +9,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
     /// Queue groups (table QueueGroup): a queue belongs to one group through its QueueGroupId, so a
-    /// group's members are the queues that name it and there is one kind of group, with no default
-    /// among them.
+    /// group's members are the queues that name it, and there is no default group among them.
     /// </summary>
     class QueueGroupRepository : BaseRepository<QueueGroup>, IQueueGroupRepository
     {
@@ -145,10 +144,6 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        /// <summary>
-        /// The group the queue belongs to (groups are of one type here, so groupType selects
-        /// nothing).
-        /// </summary>
         public QueueGroup GetForQueueAndType(int queueId, PAQueueGroupType groupType, bool deepLoad = false)
         {
             using (var db = new PAEntities())
@@ -160,10 +155,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                 try
                 {
                     IQueryable<QueueGroup> query = db
-                     .QueueGroups;
+                     .QueueGroups
+                     .Where(b => b.GroupType == groupType);
 
                     logger.Debug("Running GetForQueueAndType method.");
 
+                    // SingleOrDefault expects at most one group per queue and type. A second match
+                    // throws InvalidOperationException, which the catch below does not handle.
                     var record = query
                         .SingleOrDefault(b => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == b.ID));
 
@@ -209,6 +207,10 @@ namespace BrareTra.RALNOTEC.DataLayer
                     IQueryable<QueueGroup> query = db.QueueGroups
                         .Where(a => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == a.ID));
 
+                    // When groupType is null, groups of every type for the queue are returned.
+                    if (groupType.HasValue)
+                        query = query.Where(a => a.GroupType == groupType);
+
                     // Sorted by name so callers get a stable order, for example "Alpha" before
                     // "Beta".
                     query = query.OrderBy(a => a.Name);
@@ -242,6 +244,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // Fetch rest of required data
                     IQueryable<QueueGroup> query = db.QueueGroups;
+
+                    if (groupType.HasValue)
+                        query = query.Where(a => a.GroupType == groupType);
 
                     query = query.OrderBy(a => a.Name);
 

@@ -188,9 +188,11 @@ CREATE TABLE JobCustomValue (
     PRIMARY KEY (JobId, FieldId)
 );
 
+-- GroupType: PAQueueGroupType (1 Compatibility, the groups the queue screens list).
 CREATE TABLE QueueGroup (
     QueueGroupId    INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name            NVARCHAR(128)
+    Name            NVARCHAR(128),
+    GroupType       INTEGER NOT NULL DEFAULT 1
 );
 
 -- The API servers (ApiServer model; queue servers have IsQueueServer): the host a release service

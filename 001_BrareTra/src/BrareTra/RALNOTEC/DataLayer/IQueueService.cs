@@ -25,8 +25,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateGroup(QueueGroup toUpdate);
 
         /// <summary>
-        /// The group of the id takes the change and is saved (UpdateGroup); no group types are
-        /// stored, so the type finds no other group.
+        /// The group of the id takes the change and is saved (UpdateGroup); the id alone finds it
+        /// (its type is not checked).
         /// </summary>
         ValidateResult UpdateQueueGroup(PAQueueGroupType groupType, int groupId, Action<QueueGroup> update);
 

@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>
         /// Queue groups through their repository: rows of QueueGroup; a queue holds the id of its one
-        /// group (no group types or member lists are stored). A name the repository refuses comes
+        /// group (no member lists are stored). A name the repository refuses comes
         /// back as the error.
         /// </summary>
         private ValidateResult WriteGroup(Action<IQueueGroupRepository> write)
@@ -170,7 +170,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public QueueGroup GetGroupAndMembers(int groupId) { throw new NotSupportedException("A group's queues are listed by GetQueues (QueueGroupId)."); }
 
         /// <summary>
-        /// All groups, or the group of the queue given (no group types are stored).
+        /// All groups, or the group of the queue given; of the type given (GroupType), else of every type.
         /// </summary>
         public List<QueueGroup> GetGroups(int forQueueId = 0, PAQueueGroupType? groupType = null)
         {

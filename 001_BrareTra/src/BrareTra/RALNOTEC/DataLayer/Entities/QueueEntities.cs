@@ -88,6 +88,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         [Key, Column("QueueGroupId"), Newtonsoft.Json.JsonIgnore]
         public int ID { get; set; }
         public string Name { get; set; }
+        /// <summary>The group's type: a group is made a Compatibility group (the queue screens' groups).</summary>
+        public PAQueueGroupType GroupType { get; set; } = PAQueueGroupType.Compatibility;
 
         /// <summary>The group's key (ID), as the queues and the client web API name it.</summary>
         [NotMapped]
