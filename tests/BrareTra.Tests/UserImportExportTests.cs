@@ -242,6 +242,7 @@ namespace BrareTra.Tests
 
         public bool CancelRequested { get; private set; }
         public bool ShouldCancel => CancelRequested;
+        public bool IsCancelled => CancelRequested;
         public IPATaskLogger Logger => this;
         public int TaskStatusId => 1;
         public string WorkingPath { get; }

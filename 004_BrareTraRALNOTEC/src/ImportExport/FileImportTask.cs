@@ -2,7 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Security.Cryptography;
+using BrareTra.RALNOTEC.Extensions;
+using BrareTra.RALNOTEC;
+using BrareTra.RALNOTEC.Dal;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.ImportExport;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+using BrareTra.RALNOTEC.Web;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {
@@ -34,7 +42,7 @@ namespace BrareTra.RALNOTEC.ImportExport
             return new ImportFileResult()
             {
                 State = PATaskResultState.Failed,
-                Message = error
+                ResultMessage = error
             };
         }
 
@@ -46,7 +54,8 @@ namespace BrareTra.RALNOTEC.ImportExport
             return new ImportFileResult()
             {
                 State = PATaskResultState.Failed,
-                Message = error + " " + ex.Message
+                Exception = ex,
+                ResultMessage = error
             };
         }
 
@@ -56,7 +65,7 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// </summary>
         protected Boolean CheckCancelled(ExportFileResult result)
         {
-            if (_concierge.CancelRequested)
+            if (_concierge.IsCancelled)
             {
                 Cleanup();
                 return true;

@@ -19,5 +19,19 @@ namespace BrareTra.RALNOTEC.ImportExport
         public int SkippedUsers { get; set; }
         public int MaxUsersRecorded { get; set; }
         public string NetworkNamesUploaded { get; set; }
+
+        /// <summary>
+        /// The exception a failed import stopped on.
+        /// </summary>
+        public System.Exception Exception { get; set; }
+
+        /// <summary>
+        /// The result's message; set after Exception, the exception's message follows it.
+        /// </summary>
+        public string ResultMessage
+        {
+            get { return Message; }
+            set { Message = Exception == null ? value : value + " " + Exception.Message; }
+        }
     }
 }

@@ -76,6 +76,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
         }
 
         public bool ShouldCancel => CancelRequested;
+        public bool IsCancelled => CancelRequested;
         /// <summary>
         /// Gets the location of where files of this task could be saved as the task's data.
         /// The files are used to keep track of the result of the task's action and to be used

@@ -19,6 +19,11 @@ namespace BrareTra.RALNOTEC.Tasks
         /// </summary>
         bool ShouldCancel { get; }
 
+        /// <summary>
+        /// The same as CancelRequested, under the name the import tasks read.
+        /// </summary>
+        bool IsCancelled { get; }
+
         IPATaskLogger Logger { get; }
 
         int TaskStatusId { get; }
