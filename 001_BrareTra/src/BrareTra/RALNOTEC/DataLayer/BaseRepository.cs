@@ -29,6 +29,13 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return _unitOfWork.DataContext; }
         }
 
+        /// <summary>
+        /// The context under the names the transaction code repository gives it (Db: its DB).
+        /// </summary>
+        protected DB Db => DB;
+
+        protected BrareTraEntities Ctx => DbContext;
+
         protected DB DB
         {
             get { return new DB(DbContext); }

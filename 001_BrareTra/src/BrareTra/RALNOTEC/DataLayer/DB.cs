@@ -19,6 +19,20 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return _db; }
         }
 
+        /// <summary>
+        /// The transaction codes of the unit of work's context (a second DbSet of the type on the
+        /// context is refused by EF).
+        /// </summary>
+        public System.Data.Entity.DbSet<Models.TransactionCode> TransactionCode
+        {
+            get { return _db.TransactionCodes; }
+        }
+
+        public int SaveChanges()
+        {
+            return _db.SaveChanges();
+        }
+
         public BrareTraEntities NewDb()
         {
             return new BrareTraEntities();

@@ -15,8 +15,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create( TransactionCode toCreate )
         {
-            _rootSet.Add( toCreate );
-            DBContext.SaveChanges();
+            Db.TransactionCode.Add( toCreate );
+            Db.SaveChanges();
         }
 
         /// <summary>
@@ -26,17 +26,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         public void Update( TransactionCode toUpdate )
         {
             TransactionCode dbEntry =
-                _rootSet.FirstOrDefault( t => t.Type == toUpdate.Type );
+                Db.TransactionCode.FirstOrDefault( t => t.Type == toUpdate.Type );
 
             if ( dbEntry == null ) {
-                DBContext.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
+                Ctx.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
                 Create( toUpdate );
                 return;
             }
 
             dbEntry.Description = toUpdate.Description;
             dbEntry.AccountingCode = toUpdate.AccountingCode;
-            DBContext.SaveChanges();
+            Db.SaveChanges();
         }
 
         /// <summary>
@@ -45,31 +45,31 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         public void Update( IEnumerable<TransactionCode> transactionCodeList )
         {
-            var dbEntries = _rootSet.ToList();
+            var dbEntries = Db.TransactionCode.ToList();
             foreach ( var toUpdate in transactionCodeList ) {
                 var dbEntry = dbEntries.FirstOrDefault( t => t.Type == toUpdate.Type );
                 if ( dbEntry == null ) {
-                    DBContext.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
+                    Ctx.Entry( toUpdate ).State = System.Data.Entity.EntityState.Added;
                     continue;
                 }
                 dbEntry.Description = toUpdate.Description;
                 dbEntry.AccountingCode = toUpdate.AccountingCode;
             }
-            DBContext.SaveChanges();
+            Db.SaveChanges();
         }
 
         public TransactionCode Get( PAJobType type )
         {
             // Looks up by the integer value of the job type, so each row's Type is
             // its PAJobType value; returns null if none exists.
-            TransactionCode dbEntry = _rootSet.FirstOrDefault( t => t.Type == (int) type );
+            TransactionCode dbEntry = Db.TransactionCode.FirstOrDefault( t => t.Type == (int) type );
 
             return dbEntry;
         }
 
         public List<TransactionCode> ListAll()
         {
-            return _rootSet.ToList();
+            return Db.TransactionCode.ToList();
         }
     }
 }
