@@ -34,6 +34,8 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         protected DB Db => DB;
 
+        protected BrareTraEntities Context => DbContext;
+
         protected BrareTraEntities Ctx => DbContext;
 
         protected DB DB

@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             return stored;
         }
 
-        public void Create(Rule toCreate)
+        private void CreateNew(Rule toCreate)
         {
             var stored = ToStored(toCreate);
             DbContext.Rules.Add(stored);
@@ -41,9 +41,47 @@ namespace BrareTra.RALNOTEC.DataLayer
             toCreate.CustomRuleId = stored.CustomRuleId;
         }
 
-        public Rule Get(int ruleId)
+        private Rule FindById(int ruleId)
         {
             return Items().FirstOrDefault(r => r.CustomRuleId == ruleId);
+        }
+
+        /// <summary>
+        /// Saves the rule's values and replaces its conditions and actions with the given ones.
+        /// </summary>
+        private void UpdateItem(Rule toUpdate)
+        {
+            var existing = Items().First(r => r.CustomRuleId == toUpdate.CustomRuleId);
+            var stored = ToStored(toUpdate);
+            DbContext.Entry(existing).CurrentValues.SetValues(stored);
+            DbContext.RuleConditions.RemoveRange(existing.Conditions.ToList());
+            DbContext.RuleActions.RemoveRange(existing.Actions.ToList());
+            stored.Conditions.ForEach(c => { c.CustomRuleConditionId = 0; c.CustomRuleId = existing.CustomRuleId; });
+            stored.Actions.ForEach(a => { a.CustomRuleActionId = 0; a.CustomRuleId = existing.CustomRuleId; });
+            DbContext.RuleConditions.AddRange(stored.Conditions);
+            DbContext.RuleActions.AddRange(stored.Actions);
+            DbContext.SaveChanges();
+        }
+
+        private void DeleteById(int ruleId)
+        {
+            var toRemove = Items().FirstOrDefault(r => r.CustomRuleId == ruleId);
+            if (toRemove == null)
+                return;
+            DbContext.RuleConditions.RemoveRange(toRemove.Conditions);
+            DbContext.RuleActions.RemoveRange(toRemove.Actions);
+            DbContext.Rules.Remove(toRemove);
+            DbContext.SaveChanges();
+        }
+
+        public void Create(Rule toCreate)
+        {
+            CreateNew(toCreate);
+        }
+
+        public Rule Get(int ruleId)
+        {
+            return FindById(ruleId);
         }
 
         public List<Rule> GetAll()
@@ -58,32 +96,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                 : Items().AsNoTracking().ToList();
         }
 
-        /// <summary>
-        /// Saves the rule's values and replaces its conditions and actions with the given ones.
-        /// </summary>
         public void Update(Rule toUpdate)
         {
-            var existing = Items().First(r => r.CustomRuleId == toUpdate.CustomRuleId);
-            var stored = ToStored(toUpdate);
-            DbContext.Entry(existing).CurrentValues.SetValues(stored);
-            DbContext.RuleConditions.RemoveRange(existing.Conditions.ToList());
-            DbContext.RuleActions.RemoveRange(existing.Actions.ToList());
-            stored.Conditions.ForEach(c => { c.CustomRuleConditionId = 0; c.CustomRuleId = existing.CustomRuleId; });
-            stored.Actions.ForEach(a => { a.CustomRuleActionId = 0; a.CustomRuleId = existing.CustomRuleId; });
-            DbContext.RuleConditions.AddRange(stored.Conditions);
-            DbContext.RuleActions.AddRange(stored.Actions);
-            DbContext.SaveChanges();
+            UpdateItem(toUpdate);
         }
 
         public void Delete(int ruleId)
         {
-            var toRemove = Items().FirstOrDefault(r => r.CustomRuleId == ruleId);
-            if (toRemove == null)
-                return;
-            DbContext.RuleConditions.RemoveRange(toRemove.Conditions);
-            DbContext.RuleActions.RemoveRange(toRemove.Actions);
-            DbContext.Rules.Remove(toRemove);
-            DbContext.SaveChanges();
+            DeleteById(ruleId);
         }
 
         public int CountRules(bool enabledOnly = false)
@@ -127,7 +147,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // Without a filter, every rule action is returned.
             return filterByType != null
                 ? DbContext.RuleActions.Where(a => a.ActionType == filterByType)
-                : DbContext.RuleActions.AsEnumerable();
+                : Context.RuleActions.AsEnumerable();
         }
 
         private void SaveConditions(List<RuleCondition> toCreate, List<RuleCondition> toUpdate)
@@ -138,7 +158,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             var index = toUpdate.Any() ? DbContext.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId)).Conditions.ToList().FindIndex(0, i => i.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId) : -1;
             // Every rule that already has conditions is marked Modified, not only the rule being
             // edited.
-            DbContext.Rules.ToList().FindAll(r => r.Conditions.Count > 0).ForEach((r) => DbContext.Entry(r).State = EntityState.Modified);
+            Context.Rules.ToList().FindAll(r => r.Conditions.Count > 0).ForEach((r) => Context.Entry(r).State = EntityState.Modified);
 
             if (toCreate.Any())
             {
@@ -160,7 +180,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // Each condition in the rebuilt list is marked Modified, so conditions that did
                 // not change are written back as well.
-                rule.Conditions.Select(c => c).ToList().ForEach(c => DbContext.Entry(c).State = EntityState.Modified);
+                rule.Conditions.Select(c => c).ToList().ForEach(c => Context.Entry(c).State = EntityState.Modified);
             }
         }
 
@@ -170,7 +190,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // owning rule's action list, taken before that list is changed below. It is -1 when
             // toUpdate is empty.
             var index = toUpdate.Any() ? DbContext.Rules.FirstOrDefault(r => r.Actions.Any(a => a.CustomRuleActionId == toUpdate[0].CustomRuleActionId)).Actions.ToList().FindIndex(0, i => i.CustomRuleActionId == toUpdate[0].CustomRuleActionId) : -1;
-            DbContext.Rules.ToList().FindAll(r => r.Actions.Count > 0).ForEach((r) => DbContext.Entry(r).State = EntityState.Modified);
+            Context.Rules.ToList().FindAll(r => r.Actions.Count > 0).ForEach((r) => Context.Entry(r).State = EntityState.Modified);
 
             if (toCreate.Any())
             {
@@ -187,7 +207,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 rule.Actions = actions.ToList();
 
-                rule.Actions.Select(c => c).ToList().ForEach(c => DbContext.Entry(c).State = EntityState.Modified);
+                rule.Actions.Select(c => c).ToList().ForEach(c => Context.Entry(c).State = EntityState.Modified);
             }
         }
 
