@@ -122,7 +122,10 @@ namespace BrareTra.RALNOTEC.ImportExport
                 // place.
                 if (!copyResult.Success)
                 {
-                    return new ValidateResult().Merge(copyResult);
+                    var rv = new ValidateResult();
+                    foreach (var error in copyResult.Errors) rv.Errors.Add(error);
+                    rv.Success = false;
+                    return rv;
                 }
                 //we track used files so we can clean them up later, in a removable media "casting" scenario
                 //the client has the ability to %usb% a file over to the USB drive instead of circumventing
@@ -149,7 +152,7 @@ namespace BrareTra.RALNOTEC.ImportExport
                 concierge.NotifyProgress(destinationFilename, 100 * n / deliverables.Count, 100);
             }
 
-            return new ValidateResult();
+            return new ValidateResult {Success = true};
         }
 
         public abstract ValidateResult Validate();
