@@ -153,7 +153,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 			    totalCount = query.Count();
                 // The offset and page size are cast to int for Skip and Take, so they must fit in
                 // an int.
-                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
 			}
 		}
 
@@ -177,7 +177,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 					.OrderByDescending(ts => ts.StartTimeStamp);
 
 				totalCount = query.Count();
-                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
             }
         }
 
@@ -201,7 +201,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     .OrderByDescending(ts => ts.StartTimeStamp);
 
 				totalCount = query.Count();
-                return query.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+                return query.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 				// Count is taken before paging, so totalCount is the full number of matches while
 				// the list holds only one page.
 				totalCount = searchResults.Count();
-				return searchResults.Skip(pageInfo.PageIndex * pageInfo.PageSize).Take(pageInfo.PageSize).ToList();
+				return searchResults.Skip((int)pageInfo.CurrentOffset).Take((int)pageInfo.PageSize).ToList();
 			}
 		}
 

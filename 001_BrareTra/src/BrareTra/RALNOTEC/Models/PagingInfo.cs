@@ -89,6 +89,9 @@ namespace BrareTra.RALNOTEC.Models
         public int Offset { get { return PageIndex * PageSize; } }
         public int Size { get { return PageSize; } }
 
+        /// <summary>The rows before the page (Offset), as the task status lists read it.</summary>
+        public int CurrentOffset { get { return Offset; } }
+
         /// <summary>The page number, counted from 0 (PageIndex).</summary>
         public int PageNo { get { return PageIndex; } set { PageIndex = value; } }
 
