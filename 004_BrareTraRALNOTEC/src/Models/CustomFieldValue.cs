@@ -30,6 +30,10 @@ namespace BrareTra.RALNOTEC.Models
 			set;
 		}
 
+		/// <summary>ValueId as the job screen names it (JobController).</summary>
+		[System.ComponentModel.DataAnnotations.Schema.NotMapped, Newtonsoft.Json.JsonIgnore, XmlIgnore]
+		public int ValueID { get => ValueId; set => ValueId = value; }
+
 		public int FieldId
 		{
 			get;

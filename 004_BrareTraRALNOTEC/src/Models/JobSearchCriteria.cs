@@ -44,6 +44,11 @@ public int JobSearchCriteriaId { get;  set; }
         public string UserModified { get; set; }
         public DateTime DateModified { get; set; }
         public int OwnerUserId { get; set; }
+        // the id and the owner as the job screen names them (JobController)
+        [Newtonsoft.Json.JsonIgnore]
+        public int JobSearchCriteriaID => JobSearchCriteriaId;
+        [Newtonsoft.Json.JsonIgnore]
+        public int OwnerID => OwnerUserId;
         public List<JobCustomFieldSearchCriteria> CustomFieldSearchCriteria { get; set; }
 
         public DateTime? DatePrintedEnd { get; set; }

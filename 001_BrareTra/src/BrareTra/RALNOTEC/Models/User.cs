@@ -128,7 +128,8 @@ namespace BrareTra.RALNOTEC.Models
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
-        public int UserID => UserId;
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, Newtonsoft.Json.JsonIgnore]
+        public int UserID { get => UserId; set => UserId = value; }
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;

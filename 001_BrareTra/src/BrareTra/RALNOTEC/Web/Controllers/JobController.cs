@@ -176,7 +176,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 CustomField = new CustomField() { Position = cf.Position },
                 Name = cf.Name,
-                ValueId = cf.SelectedValueId
+                ValueID = cf.NewValueId
             }).ToList());
 
             return Json(new { success = true });
@@ -398,7 +398,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ValidateResult result = _jobSearchCriteriaService.Create(created);
                 if (!result.Success)
                     return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
-                return new JsonResult { Data = new { key = created.Name, value = created.JobSearchCriteriaId } };
+                return new JsonResult { Data = new { key = created.Name, value = created.JobSearchCriteriaID } };
             }
 
             throw new ApplicationException("Bad serialization - model");
@@ -417,19 +417,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             ValidateResult result = _jobSearchCriteriaService.Update(updated);
             if (!result.Success)
                 return Json(new { success = false, errors = result.Errors.Select(e => e.Message) });
-            return new JsonResult { Data = new { key = updated.Name, value = updated.JobSearchCriteriaId } };
+            return new JsonResult { Data = new { key = updated.Name, value = updated.JobSearchCriteriaID } };
         }
 
         private JobSearchCriteriaViewModel ModelConverter(JobSearchCriteria jobSearchObject)
         {
             var jobSearchViewModel = new JobSearchCriteriaViewModel()
             {
-                JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaId,
+                JobSearchCriteriaId = jobSearchObject.JobSearchCriteriaID,
                 Company = _companyService.GetCompany(jobSearchObject.Search.CompanyID),
                 Name = jobSearchObject.Name,
                 Owner = new User()
                 {
-                    UserId = jobSearchObject.OwnerUserId
+                    UserID = jobSearchObject.OwnerID
                 },
                 Visibility = jobSearchObject.Visibility,
                 CompanyId = jobSearchObject.Search.CompanyID,

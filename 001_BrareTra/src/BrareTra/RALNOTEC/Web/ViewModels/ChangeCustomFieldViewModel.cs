@@ -22,6 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels {
 		/// </summary>
 		public Int32 ParentValueId { get; set; }
 		public Int32 SelectedValueId { get; set; }
+		public Int32 NewValueId => SelectedValueId;
 		public String NonValidatedValue { get; set; }
 		public String Code { get; set; }
 		/// <summary>
