@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using BrareTra.RALNOTEC.Enums;
 
 namespace BrareTra.RALNOTEC.Models
 {
@@ -59,6 +60,14 @@ namespace BrareTra.RALNOTEC.Models
         /// Date/time the report build this object refers to has completed and has been persisted.
         /// </summary>
         public DateTime CompletionTimeStamp { get; set; }
+
+        /// <summary>
+        /// Complete once the build was persisted at its completion (CompletionTimeStamp set).
+        /// </summary>
+        public ReportBuildStatus Status
+        {
+            get { return CompletionTimeStamp == default(DateTime) ? ReportBuildStatus.Incomplete : ReportBuildStatus.Complete; }
+        }
 
         /// <summary>
         /// Set on a build waiting to be deleted.

@@ -1,5 +1,6 @@
 using Microsoft.CSharp.RuntimeBinder;
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Enums;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Localization;
 using BrareTra.RALNOTEC.Models;
@@ -146,6 +147,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
             return Json(new {
                 Success = true,
+                Status = build.Status.GetDescription()
             });
         }
 
@@ -234,7 +236,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            // A stored build is a complete one; its result is the PDF and HTML payload it names.
+            if (build.Status != ReportBuildStatus.Complete) {
+                return Json(new {
+                    Message = string.Format("The report build \"{0}\" is not yet complete, it is marked as \"{1}\".", build.Name, build.Status.GetDescription()),
+                    Success = false
+                }, JsonRequestBehavior.AllowGet);
+            }
+
+            // Its result is the PDF and HTML payload it names.
             if (!build.PathsExist()) {
                 return Json(new {
                     Message = string.Format("The report build \"{0}\" is marked as complete, but no result file could be found.", build.Name),
