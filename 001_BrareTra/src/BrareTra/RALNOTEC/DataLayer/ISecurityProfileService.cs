@@ -12,6 +12,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Returns every security profile.
         /// </summary>
         List<SecurityProfile> GetAll();
+        int UserCount { get; }
         /// <summary>
         /// Validates and stores a new profile; failures come back in the ValidateResult rather than
         /// as exceptions.

@@ -24,6 +24,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             this.repositoryFactory = repositoryFactory;
         }
 
+        /// <summary>
+        /// The number of users; while there are none, a new profile becomes the default.
+        /// </summary>
+        public int UserCount
+        {
+            get { return repositoryFactory.Create<User>().GetAll().Count; }
+        }
+
         public List<SecurityProfile> GetAll()
         {
             var securityProfileRepo = repositoryFactory.Create<SecurityProfile>();
@@ -85,6 +93,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // SavedId is read from the object after Insert, so it carries whatever Id Insert
                 // left on toCreate.
                 result.SavedId = toCreate.Id;
+                result.ResultObject = toCreate;
             }
 
             return result;

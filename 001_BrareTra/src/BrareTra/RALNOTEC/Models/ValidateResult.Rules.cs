@@ -19,6 +19,9 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>The model the rules were checked on.</summary>
         public object Source { get; private set; }
 
+        /// <summary>The object a service stored (SecurityProfileService.Create: the new profile).</summary>
+        public object ResultObject { get; set; }
+
         public ValidateResult AddRule(bool passed, string message)
         {
             if (!passed)

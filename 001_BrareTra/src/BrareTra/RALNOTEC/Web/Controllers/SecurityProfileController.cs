@@ -99,10 +99,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 {
                     logger.Info("Created profile request with policies: " + toCreate.Policies);
                     // A new profile becomes the default only when the service reports zero users.
-                    if (_userService.GetAll(false).Count == 0)
+                    if (_securityProfileService.UserCount == 0)
                     {
-                        // The profile the service stored (its id is the result's SavedId).
-                        var profileToMakeDefault = _securityProfileService.GetById(createResult.SavedId);
+                        // The default is changed only when ResultObject is a SecurityProfile; any
+                        // other result leaves the default as it was.
+                        var profileToMakeDefault = createResult.ResultObject as SecurityProfile;
                         if (profileToMakeDefault != null)
                         {
                             logger.Info("Defaulting profile: " + profileToCreate.Policies);
