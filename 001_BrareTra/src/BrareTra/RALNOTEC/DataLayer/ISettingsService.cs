@@ -38,9 +38,19 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateGoogleSettings(GoogleSettings toUpdate);
 
         /// <summary>
-        /// The Google settings (one record: the id is not used).
+        /// The Google settings (one record: the id is not used); the defaults while none are stored.
         /// </summary>
         System.Threading.Tasks.Task<GoogleSettings> GetGoogleSettingsAsync(int id);
+
+        /// <summary>
+        /// The secure settings (one record: the id is not used); the defaults while none are stored.
+        /// </summary>
+        System.Threading.Tasks.Task<SecureSettings> GetSettingsAsync(int id);
+
+        /// <summary>
+        /// Stores the secure settings (UpdateSecureSettings).
+        /// </summary>
+        System.Threading.Tasks.Task<ValidateResult> UpdateAsync(SecureSettings toUpdate);
 
         /// <summary>
         /// The stored Google access or refresh token, or null when none is stored.

@@ -55,7 +55,17 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public System.Threading.Tasks.Task<GoogleSettings> GetGoogleSettingsAsync(int id)
         {
-            return System.Threading.Tasks.Task.FromResult(GetGoogleSettings());
+            return System.Threading.Tasks.Task.FromResult(GetGoogleSettings() ?? new GoogleSettings());
+        }
+
+        public System.Threading.Tasks.Task<SecureSettings> GetSettingsAsync(int id)
+        {
+            return System.Threading.Tasks.Task.FromResult(GetSecureSettings() ?? new SecureSettings());
+        }
+
+        public System.Threading.Tasks.Task<ValidateResult> UpdateAsync(SecureSettings toUpdate)
+        {
+            return System.Threading.Tasks.Task.FromResult(UpdateSecureSettings(toUpdate));
         }
 
         /// <summary>

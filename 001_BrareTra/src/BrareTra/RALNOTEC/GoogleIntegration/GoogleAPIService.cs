@@ -76,6 +76,16 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             return api.GetAuthorizationUrl();
         }
 
+        public Task<bool> TestAsync()
+        {
+            return TestIntegrationAsync();
+        }
+
+        public Task<Models.ValidateResult> UpdateAsync(Models.GoogleSettings settings)
+        {
+            return Task.FromResult(_settingsService.UpdateGoogleSettings(settings));
+        }
+
         /// <summary>
         /// TestIntegrationAsync returns true if integration is enabled and an access token is stored.
         /// </summary>

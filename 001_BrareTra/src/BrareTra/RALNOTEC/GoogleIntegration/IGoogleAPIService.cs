@@ -34,6 +34,16 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         Task<bool> TestIntegrationAsync(GoogleSettings settings = null);
 
         /// <summary>
+        /// TestIntegrationAsync on the stored settings.
+        /// </summary>
+        Task<bool> TestAsync();
+
+        /// <summary>
+        /// Stores the settings.
+        /// </summary>
+        Task<ValidateResult> UpdateAsync(GoogleSettings settings);
+
+        /// <summary>
         /// Checks that the settings name a client and that Google answers for the stored access token
         /// (the account's e-mail is kept on the settings).
         /// </summary>

@@ -102,7 +102,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             string val;
             // Page scripts receive sd_passed as the string "true" or "false", not as a JSON
             // boolean.
-            if (await _googleService.TestIntegrationAsync())
+            if (await _googleService.TestAsync())
             {
                 val = "true";
             }
@@ -298,7 +298,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             
             // The save runs whether or not a conversion exception was caught above. Any property
             // set before the exception stays on the cached model and is saved with it.
-            _service.UpdateSecureSettings(model);
+            _service.UpdateAsync(model);
 
             return Json(new
             {
@@ -389,7 +389,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // As in UpdateInline, the Google settings are saved whether or not the conversion
             // succeeded.
-            _service.UpdateGoogleSettings(googleModel);
+            _googleService.UpdateAsync(googleModel);
 
             return Json(new
             {
@@ -410,8 +410,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // TempData entries are removed once read, so the settings are stored back right after
             // being read. This keeps one cached object alive across requests, and each inline edit
             // changes that same object. While TempData holds a value, the id argument is not used
-            // and the service is not called; with no settings stored, the defaults apply.
-            var returnValue = TempData["SecureSettings"] as SecureSettings ?? _service.GetSecureSettings() ?? new SecureSettings();
+            // and the service is not called. The .Result call blocks the request thread until the
+            // service returns.
+            var returnValue = TempData["SecureSettings"] as SecureSettings ?? _service.GetSettingsAsync(id).Result;
             TempData["SecureSettings"] = returnValue;
 
             return returnValue;
@@ -427,7 +428,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // This works like GetSecureSettings, using the "GoogleModel" key. Edit writes to the
             // same key, so inline Google edits apply to the object that Edit loaded, and the id is
             // not used while that entry exists.
-            var returnValue = TempData["GoogleModel"] as GoogleSettings ?? _service.GetGoogleSettings() ?? new GoogleSettings();
+            var returnValue = TempData["GoogleModel"] as GoogleSettings ?? _service.GetGoogleSettingsAsync(id).Result;
             TempData["GoogleModel"] = returnValue;
 
             return returnValue;
