@@ -51,6 +51,16 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             service.SetDefault(id);
         }
+
+        /// <summary>
+        /// Moves the profile's users to the new profile; the signed-in user (the request's principal)
+        /// is recorded as the one who changed them.
+        /// </summary>
+        public static void RemoveProfileFromUsers(this IUserProfileService service, int currentProfileId, int newProfileId)
+        {
+            var principal = System.Threading.Thread.CurrentPrincipal;
+            service.MoveUsersToNewProfile(currentProfileId, newProfileId, principal != null ? principal.Identity.Name : null);
+        }
     }
 
     /// <summary>

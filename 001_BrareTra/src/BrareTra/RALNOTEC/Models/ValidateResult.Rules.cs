@@ -29,6 +29,11 @@ namespace BrareTra.RALNOTEC.Models
             return this;
         }
 
+        /// <summary>A failed result with the exception's message as its error.</summary>
+        public ValidateResult(System.Exception exception) : this(false, exception.Message)
+        {
+        }
+
         /// <summary>A failed result with the message as its error (Printer.Validate).</summary>
         public ValidateResult(string error) : this(false, error)
         {

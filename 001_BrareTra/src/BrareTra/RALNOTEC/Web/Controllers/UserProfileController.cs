@@ -119,7 +119,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
-
         [HttpGet]
         public ActionResult Edit(int id = 0)
         {
@@ -295,7 +294,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return Json(new { success = true, responseText = "" });
         }
 
-
         [AjaxOnly]
         [HttpPost]
         [ValidateAntiForgeryToken]
@@ -335,16 +333,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult UpdateAndDelete(DeleteViewModel toDelete)
         {
-            // AssignUsersToProfile carries the id of the profile that users move to; moving users onto
+            // UseRecordCheck carries the id of the profile that users move to; moving users onto
             // the profile being deleted is refused.
-            if (toDelete.ProfileToDelete != Convert.ToInt32(toDelete.AssignUsersToProfile))
+            if (toDelete.RecordIdToDelete != Convert.ToInt32(toDelete.UseRecordCheck))
             {
                 // The profile is read before the users are moved so its name can still go into the
                 // message; a missing profile gives an empty name.
-                UserProfile p = this.profileSvc.GetUserProfile(toDelete.ProfileToDelete);
+                UserProfile p = this.profileSvc.GetUserProfile(toDelete.RecordIdToDelete);
 
                 //remove from list of users.
-                this.profileSvc.MoveUsersToNewProfile(toDelete.ProfileToDelete, Convert.ToInt32(toDelete.AssignUsersToProfile), this.HttpContext.User.Identity.Name);
+                this.profileSvc.RemoveProfileFromUsers(toDelete.RecordIdToDelete, Convert.ToInt32(toDelete.UseRecordCheck));
 
                 return Json(new
                 {
@@ -358,7 +356,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return Json(new { success = false, responseText = "You must specify a different profile to move users to." });
             }
         }
-
 
         [AjaxOrChildActionOnly]
         [HttpGet]
@@ -403,7 +400,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             toUpdate.TrackAllowanceForXpressCopy = false;
                             toUpdate.TrackAllowanceForScanSend = false;
                         }
-
 
                         this.profileMapper.MapToDomain(item, toUpdate);
                         this.profileSvc.Update(item);
@@ -463,7 +459,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             UserProfile m = updated as UserProfile;
             if (m == null)
             {
-                return new ValidateResult(ValidateResultType.badData, "updated");
+                return new ValidateResult(exception: new ArgumentException("updated is not instance of UserProfile."));
             }
 
             return this.profileSvc.Update(m);

@@ -24,6 +24,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         public int NewDefaultProfile { get; set; }
         public int AssignUsersToProfile { get; set; }
         public int AssignGroupsToProfile { get; set; }
+
+        /// <summary>
+        /// ProfileToDelete and AssignUsersToProfile under the names the user profiles screen reads them by.
+        /// </summary>
+        public int RecordIdToDelete { get { return ProfileToDelete; } set { ProfileToDelete = value; } }
+        public string UseRecordCheck { get { return AssignUsersToProfile.ToString(); } set { AssignUsersToProfile = System.Convert.ToInt32(value); } }
         public bool IsDeletingDefault { get; set; }
         public bool RequiresMovingUsers { get; set; }
         public string DeleteTitle { get; set; }

@@ -1,7 +1,7 @@
 using AutoMapper;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
-using System;
+using BrareTra.RALNOTEC.Data;  using System;
 using System.Web;
 using System.Linq;
 

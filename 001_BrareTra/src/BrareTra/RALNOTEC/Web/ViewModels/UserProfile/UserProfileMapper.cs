@@ -19,11 +19,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
             // Every mapping method here sets up its own map right before calling Map.
             new MapperConfiguration(cfg => cfg.CreateMap<UserProfileViewModel, Models.UserProfile>()
                 .ForMember(option => option.UserProfileId, option => option.Ignore())
+                .ForMember(option => option.Account, option => option.Ignore())
+                .ForMember(option => option.Allowance, option => option.Ignore())
                 .ForMember(option => option.CostModifier, option => option.Ignore())
                 .ForMember(option => option.BasicRules, option => option.Ignore())
                 .ForMember(option => option.BWAllowanceDefault, option => option.MapFrom(m => m.AllowanceMono))
                 .ForMember(option => option.ColorAllowanceDefault, option => option.MapFrom(m => m.AllowanceColour))
-            // The key, cost modifier and rules are ignored so a form post cannot overwrite them.
+            // The key, account, allowance, cost modifier and rules are ignored so a form post cannot overwrite them.
             ).CreateMapper().Map(model, existingDomain);
         }
         public void MapAllowanceToDomain(Models.UserProfile existingDomain, UserProfileViewModel model)
