@@ -11,6 +11,16 @@ namespace BrareTra.RALNOTEC.ImportExport
         public List<string> Deliverables { get; set; }
 
         /// <summary>
+        /// The number of jobs the export read.
+        /// </summary>
+        public int TotalJobs { get; set; }
+
+        /// <summary>
+        /// The export's result state (State).
+        /// </summary>
+        public PATaskResultState TaskResultState { get { return State; } set { State = value; } }
+
+        /// <summary>
         /// The results a destination delivers: this export's own.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
