@@ -93,6 +93,22 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
         public new HttpStatusCode Status { get { return HttpStatus; } set { HttpStatus = value; } }
+
+        /// <summary>
+        /// The result's errors; an error added here makes the call a failure.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<ValidationError> ValidationErrors { get { return _errorList; } }
+    }
+
+    /// <summary>
+    /// An error of an API call: where it arose (its Field), its message and its kind.
+    /// </summary>
+    public class APIValidationError : ValidationError
+    {
+        public APIValidationError(string source, string message, ValidationErrorType errorType) : base(message, source, errorType)
+        {
+        }
     }
 
     /// <summary>
@@ -135,6 +151,12 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
         public T Content { get { return Data; } }
+
+        /// <summary>
+        /// The answer's data (Data), as the device registration services name it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public T Object { get { return Data; } set { Data = value; } }
 
         /// <summary>
         /// The answer's data (Data), as the release clients name it.

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public partial class ValidateResult
     {
-        public bool IsSuccess => Success;
+        public bool IsSuccess { get { return Success; } set { Success = value; } }
 
         public bool? Valid => Success;
 

@@ -46,14 +46,14 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             BrareTra.RALNOTEC.Models.APIResult result = await Instance.StartServlet();
             if (result != null)
             {
-                if (result.Success)
+                if (result.IsSuccess)
                 {
                     // On a non-OK reply GetDeviceInformation leaves Object null, so a failed
                     // lookup is handled by the null check below and also yields true.
                     APIResult<DeviceInformation> devInfoResult = await Instance.GetDeviceInformation();
 
-                    DeviceInformation deviceInformation = devInfoResult.Data;
-                    if (deviceInformation != null && deviceInformation.DeviceKind != BrareTra.RALNOTEC.RicohRegistration.Enums.DeviceKind.Unknown)
+                    DeviceInformation deviceInformation = devInfoResult.Object;
+                    if (deviceInformation != null && deviceInformation.Kind != BrareTra.RALNOTEC.RicohRegistration.Enums.DeviceKind.Unknown)
                         return false;
                 }
                 else
@@ -85,17 +85,20 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             HttpResponseMessage response = await client.SendAsync(request);
 
             // Only 200 counts as success here. Any other status, including other 2xx codes, gives
-            // a failed result with no DeviceInformation.
+            // IsSuccess false with no DeviceInformation.
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
+                result.IsSuccess = true;
+
                 // the device's answer is its device information document (DeviceInformation.Parse)
                 result.Data = DeviceInformation.Parse(stringResult);
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.HttpStatus = response.StatusCode;
-                result.AddError("Could not reach device to get device info.", "GetDeviceInfo");
+                result.IsSuccess = false;
+                result.ValidationErrors.Add(new APIValidationError("GetDeviceInfo",
+                    "Could not reach device to get device info.", ValidationErrorType.Error));
             }
 
             return result;
@@ -135,12 +138,13 @@ namespace BrareTra.RALNOTEC.RicohRegistration
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     string stringResult = await response.Content.ReadAsStringAsync();
-                    result.HttpStatus = HttpStatusCode.OK;
+                    result.IsSuccess = true;
                 }
                 else if (response.StatusCode != HttpStatusCode.OK)
                 {
-                    result.HttpStatus = response.StatusCode;
-                    result.AddError("Could not reach device to install application.", "InstallApplication");
+                    result.IsSuccess = false;
+                    result.ValidationErrors.Add(new APIValidationError("InstallApplication",
+                        "Could not reach device to install application.", ValidationErrorType.Error));
                 }
             }
 
@@ -172,12 +176,13 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.HttpStatus = HttpStatusCode.OK;
+                result.IsSuccess = true;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.HttpStatus = response.StatusCode;
-                result.AddError("Could not reach device to set function priority.", "SetFunctionPriority");
+                result.IsSuccess = false;
+                result.ValidationErrors.Add(new APIValidationError("SetFunctionPriority",
+                    "Could not reach device to set function priority.", ValidationErrorType.Error));
             }
 
             return result;
@@ -220,12 +225,13 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.HttpStatus = HttpStatusCode.OK;
+                result.IsSuccess = true;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.HttpStatus = response.StatusCode;
-                result.AddError("Could not reach device to uninstall application.", "UninstallApplication");
+                result.IsSuccess = false;
+                result.ValidationErrors.Add(new APIValidationError("UninstallApplication",
+                    "Could not reach device to uninstall application.", ValidationErrorType.Error));
             }
 
             return result;
@@ -253,7 +259,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration
         }
 
         /// <summary>
-        /// Only HTTP 200 succeeds. Other statuses add a validation error naming the uri.
+        /// Only HTTP 200 sets IsSuccess. Other statuses add a validation error naming the uri.
         /// Exceptions from SendAsync, such as timeouts or an unreachable host, are not caught and
         /// reach the caller instead of being placed in the result.
         /// </summary>
@@ -274,12 +280,13 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 string stringResult = await response.Content.ReadAsStringAsync();
-                result.HttpStatus = HttpStatusCode.OK;
+                result.IsSuccess = true;
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
-                result.HttpStatus = response.StatusCode;
-                result.AddError("Did not get expected response status response from uri: " + uri, "sendServletRequest");
+                result.IsSuccess = false;
+                result.ValidationErrors.Add(new APIValidationError("sendServletRequest",
+                    "Did not get expected response status response from uri: " + uri, ValidationErrorType.Error));
             }
 
             return result;

@@ -16,6 +16,11 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
         public DeviceKind DeviceKind { get; private set; }
 
         /// <summary>
+        ///     The kind of device (DeviceKind). 
+        /// </summary>
+        public DeviceKind Kind { get { return DeviceKind; } }
+
+        /// <summary>
         ///     Gets the model name. 
         /// </summary>
         public string Model { get; private set; }
