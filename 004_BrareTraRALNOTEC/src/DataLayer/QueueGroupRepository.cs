@@ -9,8 +9,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
     /// Queue groups (table QueueGroup): a queue belongs to one group through its QueueGroupId, so a
-    /// group's members are the queues that name it and there is one kind of group, with no default
-    /// among them.
+    /// group's members are the queues that name it, and there is no default group among them.
     /// </summary>
     class QueueGroupRepository : BaseRepository<QueueGroup>, IQueueGroupRepository
     {
@@ -21,7 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(QueueGroup toCreate)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -51,7 +50,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(QueueGroup toUpdate)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -60,11 +59,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                 try
                 {
                     var record = db.QueueGroups
-                        .SingleOrDefault(b => b.QueueGroupId == toUpdate.QueueGroupId);
+                        .SingleOrDefault(b => b.ID == toUpdate.ID);
 
                     // A record that does not exist is turned into a not-found OperationException
                     // instead of an update of nothing.
-                    IfNullThrowNotFound(record, nameof(toUpdate.QueueGroupId));
+                    IfNullThrowNotFound(record, nameof(toUpdate.ID));
                     CheckRequiredNotNull(toUpdate.Name, nameof(toUpdate.Name));
                     CheckLengthInRange(toUpdate.Name, nameof(toUpdate.Name), 3, 100);
 
@@ -85,7 +84,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int groupId)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -93,7 +92,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 try
                 {
-                    var record = db.QueueGroups.SingleOrDefault(b => b.QueueGroupId == groupId);
+                    var record = db.QueueGroups.SingleOrDefault(b => b.ID == groupId);
 
                     IfNullThrowNotFound(record, nameof(groupId));
 
@@ -115,7 +114,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public QueueGroup Get(int groupId, bool deepLoad = false)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -129,7 +128,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // An unknown ID gives null rather than an exception, unlike
                     // GetForQueueAndType.
-                    var record = query.SingleOrDefault(b => b.QueueGroupId == groupId);
+                    var record = query.SingleOrDefault(b => b.ID == groupId);
 
                     logger.Debug("Finished Get method.");
 
@@ -145,13 +144,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        /// <summary>
-        /// The group the queue belongs to (groups are of one type here, so groupType selects
-        /// nothing).
-        /// </summary>
         public QueueGroup GetForQueueAndType(int queueId, PAQueueGroupType groupType, bool deepLoad = false)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -160,12 +155,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                 try
                 {
                     IQueryable<QueueGroup> query = db
-                     .QueueGroups;
+                     .QueueGroups
+                     .Where(b => b.GroupType == groupType);
 
                     logger.Debug("Running GetForQueueAndType method.");
 
+                    // SingleOrDefault expects at most one group per queue and type. A second match
+                    // throws InvalidOperationException, which the catch below does not handle.
                     var record = query
-                        .SingleOrDefault(b => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == b.QueueGroupId));
+                        .SingleOrDefault(b => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == b.ID));
 
                     logger.Debug("Finished GetForQueueAndType method.");
 
@@ -187,7 +185,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         // Security: do not load navigation properties
         public List<QueueGroup> ListForQueue(int queueId, PAQueueGroupType? groupType = null)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -207,7 +205,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // Fetch rest of required data
                     IQueryable<QueueGroup> query = db.QueueGroups
-                        .Where(a => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == a.QueueGroupId));
+                        .Where(a => db.Queues.Any(q => q.QueueId == queueId && q.QueueGroupId == a.ID));
+
+                    // When groupType is null, groups of every type for the queue are returned.
+                    if (groupType.HasValue)
+                        query = query.Where(a => a.GroupType == groupType);
 
                     // Sorted by name so callers get a stable order, for example "Alpha" before
                     // "Beta".
@@ -231,7 +233,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<QueueGroup> ListAll(PAQueueGroupType? groupType = null)
         {
-            using (var db = getDb())
+            using (var db = new PAEntities())
             {
                 var logger = LogManager.GetCurrentClassLogger();
 
@@ -242,6 +244,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                     // Fetch rest of required data
                     IQueryable<QueueGroup> query = db.QueueGroups;
+
+                    if (groupType.HasValue)
+                        query = query.Where(a => a.GroupType == groupType);
 
                     query = query.OrderBy(a => a.Name);
 

@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public int UserId { get; set; }
+        /// <summary>The user's id (UserId) as the pending job repository reads it.</summary>
+        public int Id { get { return UserId; } }
         public int CompanyId { get; set; }        
         public bool IsActive { get; set; }
         public string PIN { get; set; }
@@ -128,6 +130,7 @@ namespace BrareTra.RALNOTEC.Models
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
+        public int UserID => UserId;
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;
