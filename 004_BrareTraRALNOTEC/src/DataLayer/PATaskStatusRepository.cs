@@ -219,11 +219,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 IQueryable<PATaskStatus> searchResults =
                     ctx.Database.SqlQuery<PATaskStatus>("PaTaskStatusSearch @TaskClass, @InitiatorName, @State, @Start, @End",
-                        new System.Data.SqlClient.SqlParameter("@TaskClass", DBNull.Value),
-                        !string.IsNullOrEmpty(criteria.InitiatorNameSearch) ? new System.Data.SqlClient.SqlParameter("@InitiatorName", criteria.InitiatorNameSearch) : new System.Data.SqlClient.SqlParameter("@InitiatorName", DBNull.Value),
-                        criteria.States != null && criteria.States.Count == 1 ? new System.Data.SqlClient.SqlParameter("@State", criteria.States[0]) : new System.Data.SqlClient.SqlParameter("@State", DBNull.Value),
-                        criteria.CompletedRangeStart.HasValue ? new System.Data.SqlClient.SqlParameter("@Start", criteria.CompletedRangeStart) : new System.Data.SqlClient.SqlParameter("@Start", DBNull.Value),
-                        criteria.CompletedRangeEnd.HasValue ? new System.Data.SqlClient.SqlParameter("@End", criteria.CompletedRangeEnd) : new System.Data.SqlClient.SqlParameter("@End", DBNull.Value)
+                        criteria.TaskClass.HasValue ? new System.Data.SqlClient.SqlParameter("@TaskClass", criteria.TaskClass) : new System.Data.SqlClient.SqlParameter("@TaskClass", DBNull.Value),
+                        !string.IsNullOrEmpty(criteria.InitiatorName) ? new System.Data.SqlClient.SqlParameter("@InitiatorName", criteria.InitiatorName) : new System.Data.SqlClient.SqlParameter("@InitiatorName", DBNull.Value),
+                        criteria.State.HasValue ? new System.Data.SqlClient.SqlParameter("@State", criteria.State) : new System.Data.SqlClient.SqlParameter("@State", DBNull.Value),
+                        criteria.Start.HasValue ? new System.Data.SqlClient.SqlParameter("@Start", criteria.Start) : new System.Data.SqlClient.SqlParameter("@Start", DBNull.Value),
+                        criteria.End.HasValue ? new System.Data.SqlClient.SqlParameter("@End", criteria.End) : new System.Data.SqlClient.SqlParameter("@End", DBNull.Value)
                         )
                         .AsQueryable()
                         .OrderByDescending(ptso => ptso.StartTimeStamp);

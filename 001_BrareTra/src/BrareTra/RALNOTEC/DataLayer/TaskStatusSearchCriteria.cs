@@ -26,5 +26,19 @@ namespace BrareTra.RALNOTEC.DataLayer
         public DateTime? CompletedRangeEnd { get; set; } = null;
         public DateTime? StartedRangeStart { get; set; } = null;
         public DateTime? StartedRangeEnd { get; set; } = null;
+
+        /// <summary>
+        /// The task class to match; null matches every class.
+        /// </summary>
+        public PATaskClass? TaskClass { get; set; } = null;
+
+        /// <summary>
+        /// The criteria under the names the status search (PaTaskStatusSearch) takes them: the
+        /// initiator's name, the state when one state is asked for, the completed range.
+        /// </summary>
+        public string InitiatorName { get { return InitiatorNameSearch; } }
+        public PATaskState? State { get { return States != null && States.Count == 1 ? States[0] : (PATaskState?)null; } }
+        public DateTime? Start { get { return CompletedRangeStart; } }
+        public DateTime? End { get { return CompletedRangeEnd; } }
     }
 }
