@@ -93,7 +93,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             		var build = _reportService.GetReportBuild(taskStatus.TargetReportBuildId());
             		return Json(new {
             			ReportBuildId = build.ReportBuildId,
-            			Status = taskStatus.State.ToString()
+            			Status = build.Status.GetDescription()
             		}, JsonRequestBehavior.AllowGet);
             	case PATaskState.Unsuccessful:
             		return Json(new {
