@@ -38,9 +38,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
 
         public JobDataViewController(
             IJobDataViewService jobDataViewService,
-             IJobColumnService jobColumnService,
             IJobSearchService jobSearchService,
-            IPrinterService printerService
+            IPrinterService printerService,
+             IJobColumnService jobColumnService
         ) {
             this.jobDataViewService = jobDataViewService;
             this.jobColumnService = jobColumnService;
@@ -66,8 +66,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             var viewModel = new ListViewModel
             {
                 AssignedUsers = jobDataViewService.GetAssignedUsers("AssignedUserId = " + CurrentUser.UserID.ToString()),
-                UnassignedUsers = new List<BrareTra.RALNOTEC.Models.User>(),
-                DataViews = jobDataViewService.GetAllDataViewsForUser(User.IntId())
+                DataViews = jobDataViewService.GetAllDataViewsForUser(User.IntId()),
+                UnassignedUsers = new List<BrareTra.RALNOTEC.Models.User>()
             };
 
             return View(viewModel);
@@ -180,7 +180,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             EditViewModel viewModel = new EditViewModel() {
                 JobDataView = jobDataView,
                 SelectableJobDataView = selectableJobDataView,
-                NavigationId = 0,
                 JobDataViewId = jobDataView.JobDataViewId,
                 Name = jobDataView.Name,
                 UserId = jobDataView.UserId,
@@ -188,7 +187,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
                 DateModified = jobDataView.DateModified,
                 JobColumns = jobDataView.JobColumns.Select(c => new JobColumnViewModel {
                     ColumnKey = c.ColumnKey, DisplayName = c.DisplayName, SortDirection = c.SortDirection, CustomFieldId = c.CustomFieldId, ColumnType = c.ColumnType, CanTotal = c.IsTotalable
-                }).ToList()
+                }).ToList(),
+                NavigationId = 0
             };
 
             viewModel.JobDataView.DateModified = DateTime.Now;
