@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
     /// </summary>
     public partial class ValidateResult
     {
-        public bool IsSuccess => Success;
+        public bool IsSuccess { get { return Success; } set { Success = value; } }
 
         public bool? Valid => Success;
 
@@ -19,11 +19,19 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>The model the rules were checked on.</summary>
         public object Source { get; private set; }
 
+        /// <summary>The object a service stored (SecurityProfileService.Create: the new profile).</summary>
+        public object ResultObject { get; set; }
+
         public ValidateResult AddRule(bool passed, string message)
         {
             if (!passed)
                 AddError(message);
             return this;
+        }
+
+        /// <summary>A failed result with the exception's message as its error.</summary>
+        public ValidateResult(System.Exception exception) : this(false, exception.Message)
+        {
         }
 
         /// <summary>A failed result with the message as its error (Printer.Validate).</summary>
