@@ -69,7 +69,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            concierge.Logger.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
+            concierge.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
 
             // The files are collected from the import source first.
             var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);

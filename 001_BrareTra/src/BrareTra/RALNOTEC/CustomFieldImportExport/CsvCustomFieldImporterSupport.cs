@@ -1,5 +1,5 @@
-// Members the custom field CSV importer calls and no part declares (task log lines by kind, the
-// CSV line/column parser, the linked value row's columns), written from its calls.
+// Members the custom field CSV importer and the user importer call and no part declares (task log lines by kind, the
+// CSV line/column parser, the linked value row's columns), written from their calls.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -30,6 +30,27 @@ namespace BrareTra.RALNOTEC.Tasks
         public static void AddLine(this IPATaskLogger logger, Exception ex)
         {
             logger.Error(ex);
+        }
+
+        /// <summary>
+        /// A task's own line goes to its logger.
+        /// </summary>
+        public static void AddLine(this IPATaskConcierge concierge, string message, PATaskLoggerMessageType type = PATaskLoggerMessageType.Information)
+        {
+            concierge.Logger.AddLine(message, type);
+        }
+
+        /// <summary>
+        /// Warnings and detail lines are events of the task's log.
+        /// </summary>
+        public static void Warning(this IPATaskLogger logger, string message, params object[] parameters)
+        {
+            logger.Event(message, parameters);
+        }
+
+        public static void Verbose(this IPATaskLogger logger, string message, params object[] parameters)
+        {
+            logger.Event(message, parameters);
         }
     }
 }

@@ -136,6 +136,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         User GetByPIN(string pinCode, bool deepLoad = false);
 
         /// <summary>
+        /// The users other than the named one that hold the PIN.
+        /// </summary>
+        List<User> GetUserByPIN(string pinCode, string exceptUsername);
+
+        /// <summary>
         /// One value is matched against both the PIN and the card data.
         /// </summary>
         User GetByPINOrCard(string pinCodeOrCard, bool deepLoad = false);

@@ -116,6 +116,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         User GetByPIN(string pinCode, bool includeProfiles = false);
 
         /// <summary>
+        /// The users other than the named one that hold the PIN (the user importer's duplicate check).
+        /// </summary>
+        IEnumerable<User> GetUserByPIN(string pinCode, string exceptUsername);
+
+        /// <summary>
         /// The network name is looked up within one company, company 1 by default.
         /// </summary>
         User GetByNetworkName(string networkName, bool includeProfiles = false, int companyId = 1);

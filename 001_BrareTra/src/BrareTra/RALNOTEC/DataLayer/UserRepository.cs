@@ -137,6 +137,17 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// The users other than the named one that hold the PIN.
+        /// </summary>
+        public List<User> GetUserByPIN(string pinCode, string exceptUsername)
+        {
+            using (BrareTraContext brareTraContext = new BrareTraContext())
+            {
+                return brareTraContext.Users.Where(u => u.PIN == pinCode && u.UserName != exceptUsername).ToList();
+            }
+        }
+
+        /// <summary>
         /// Gets a user by PIN or card.
         /// </summary>
         /// <param name="pinCodeOrCard">PIN code /  card of user.</param>

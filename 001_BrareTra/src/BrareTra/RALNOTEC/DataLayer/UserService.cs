@@ -132,6 +132,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             return Read(r => r.GetByPIN(pinCode, includeProfiles));
         }
 
+        public IEnumerable<User> GetUserByPIN(string pinCode, string exceptUsername)
+        {
+            return Read(r => r.GetUserByPIN(pinCode, exceptUsername));
+        }
+
         public User GetByNetworkName(string networkName, bool includeProfiles = false, int companyId = 1)
         {
             return Read(r => r.GetByNetworkName(networkName, includeProfiles, companyId));

@@ -1,6 +1,6 @@
 // The checks of a task's settings that the directory user importer calls and no part declares: a
-// value checked for its kind of error, a result naming the value it refused, and the error texts
-// by resource set and key.
+// value checked for its kind of error, a result naming the value it refused, a valid result, and the
+// error texts by resource set and key.
 using System.Collections.Generic;
 
 namespace BrareTra.RALNOTEC.Models
@@ -17,6 +17,12 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public bool HasError => !Success;
+
+        /// <summary>A successful result (Passed under the name the user importer calls).</summary>
+        public static ValidateResult ValidState()
+        {
+            return Passed();
+        }
     }
 
     public static class Check

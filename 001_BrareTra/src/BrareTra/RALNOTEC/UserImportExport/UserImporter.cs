@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             /*
              * This method is used in the tasks screen to indicate to the user whether the paramaters submitted are valid
              */
-            return new ValidateResult();
+            return ValidateResult.ValidState();
         }
 
         /// <summary>
@@ -162,14 +162,14 @@ namespace BrareTra.RALNOTEC.UserImportExport
                  * This is being done as rarely users will have an alternate ID set
                  * When a user is changing their ID to something uniquer they will login with the original - hence users are only checked against their own username
                  */
-                User existingUser = _userService.GetByPIN(userToAdd.PIN);
+                IEnumerable<User> existingUsers = _userService.GetUserByPIN(userToAdd.PIN, userToAdd.Username);
 
                 // A PIN already held by any other account (the call excludes this username) clears
                 // the incoming PIN and all its expiry fields, so the import never creates a second
                 // owner of the same PIN; the user is still imported, just without a PIN.
-                if (existingUser != null && existingUser.UserName != userToAdd.UserName)
+                if (existingUsers.Count() > 0)
                 {
-                    logger.Event("Cleared duplicate PIN from user to import; {0}", userToAdd.UserName);
+                    logger.Warning("Cleared duplicate PIN from user to import; {0}", userToAdd.Username);
                     userToAdd.PIN = null;
                 }
             }
@@ -181,7 +181,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             // path, which waits for the user to be saved.
             var userToGroup = _userService.AddToGroup(existingUser.UserId, existingGroup.GroupId);
 
-            logger.Event("User {0} added to group {1}", existingUser.UserName, existingGroup.Name);
+            logger.Verbose("User {0} added to group {1}", existingUser.Username, existingGroup.Name);
         }
     }
 }
