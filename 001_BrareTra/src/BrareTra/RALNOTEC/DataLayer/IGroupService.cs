@@ -142,6 +142,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         bool AddPrinterToGroup(int objectId, int groupId);
 
         /// <summary>
+        /// Adds the user to the user group (AddPrinterToGroup with the group first); false when the group does not exist.
+        /// </summary>
+        bool AddUserToGroup(int groupId, int userId);
+
+        /// <summary>
         /// Removes a member from a group; false when it was no member.
         /// </summary>
         bool RemovePrinterFromGroup(int objectId, int groupId);

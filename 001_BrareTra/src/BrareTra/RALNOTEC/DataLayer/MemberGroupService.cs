@@ -126,6 +126,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         #region Members
+        public bool AddUserToGroup(int groupId, int userId)
+        {
+            return AddPrinterToGroup(userId, groupId);
+        }
+
         public bool AddPrinterToGroup(int objectId, int groupId)
         {
             using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork())

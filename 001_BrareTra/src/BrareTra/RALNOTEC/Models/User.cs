@@ -124,10 +124,11 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// The names the client web API (UsersController) reads the user by: its id, user name, account
+        /// The names the client web API (UsersController) and the user importer read the user by: its id, user name, account
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
+        public int Id => UserId;
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;

@@ -41,6 +41,8 @@ namespace BrareTra.RALNOTEC.Models {
         public List<Group> SubGroups { get; set; }
         /// <summary>No group is a department in this program (the job typeaheads' flag).</summary>
         public Boolean IsDepartment => false;
+        /// <summary>The group's id under the name the user importer reads.</summary>
+        public Int32 Id => GroupId;
 
         /// <summary>The group's identity attributes (PaIdEntities): its name, id and parent's id.</summary>
         public IEnumerable<Util.PaIdAttribute> Attributes

@@ -179,7 +179,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
         {
             // Writes the membership straight through the group service, unlike the infinite-group
             // path, which waits for the user to be saved.
-            var userToGroup = _userService.AddToGroup(existingUser.UserId, existingGroup.GroupId);
+            var userToGroup = _groupService.AddUserToGroup(existingGroup.Id, existingUser.Id);
 
             logger.Verbose("User {0} added to group {1}", existingUser.Username, existingGroup.Name);
         }
