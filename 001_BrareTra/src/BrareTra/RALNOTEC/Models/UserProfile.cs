@@ -21,6 +21,8 @@ namespace BrareTra.RALNOTEC.Models
             set { userProfileId = value; }
             get { return userProfileId; }
         }
+        /// <summary>The user profile id under the name the user importer reads.</summary>
+        public int Id => UserProfileId;
         /// <summary>
         /// Starts as an empty string rather than null, so reading Name on a new profile never
         /// yields null.

@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             {
                 // The name is copied alongside the id and must be refreshed whenever the profile
                 // description changes, or the two drift apart.
-                userToUpdate.UserProfileId = userProfile.UserProfileId;
+                userToUpdate.UserProfileId = userProfile.Id;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             // Same rule as the usage profile: id and name are always set or cleared together.
             if (securityProfile != null)
             {
-                userToUpdate.SecurityProfileId = securityProfile.SecurityProfileId;
+                userToUpdate.SecurityProfileId = securityProfile.Id;
             }
             else
             {
