@@ -128,11 +128,8 @@ namespace BrareTra.RALNOTEC.Models
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
-<<<<<<< HEAD
-        public int Id => UserId;
-=======
         public int UserID => UserId;
->>>>>>> main
+        public int Id => UserId;
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;
