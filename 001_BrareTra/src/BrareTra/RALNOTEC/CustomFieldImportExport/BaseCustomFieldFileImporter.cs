@@ -1,3 +1,4 @@
+using BrareTra.DB2.Service;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
@@ -33,7 +34,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         // Default to base constructor.
         public BaseCustomFieldFileImporter()
-            : this(new CustomFieldService())
+            : this(DBServiceFactory.GetService<ICustomFieldService>(ServiceFactoryMode.Submission))
         {
         }
 
@@ -88,6 +89,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         public ImportFileResult PerformImport(IPATaskConcierge concierge, List<String> collectedFiles)
         {
+            List<String> errors = new List<String>();
+            this._errors = errors;
             this._concierge = concierge;
             this._logger = concierge.Logger;
             CustomField field = this._customFieldService.GetField(this.FieldId);
