@@ -23,6 +23,8 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         public int UserId { get; set; }
+        /// <summary>The user's id (UserId) as the pending job repository reads it.</summary>
+        public int Id { get { return UserId; } }
         public int CompanyId { get; set; }        
         public bool IsActive { get; set; }
         public string PIN { get; set; }
@@ -124,12 +126,12 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// The names the client web API (UsersController) and the user importer read the user by: its id, user name, account
+        /// The names the client web API (UsersController) reads the user by: its id, user name, account
         /// number, balance and reset flag; the desktop client version it last signed in with (column).
         /// </summary>
         public int ID => UserId;
-        public int UserID => UserId;
-        public int Id => UserId;
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, Newtonsoft.Json.JsonIgnore]
+        public int UserID { get => UserId; set => UserId = value; }
         public string Username => UserName;
         public string TrackingNumber => AccountNo;
         public decimal AccountBalance => BalanceAvailable;

@@ -22,6 +22,7 @@ namespace BrareTra.RALNOTEC.Models
             get { return userProfileId; }
         }
         /// <summary>The user profile id under the name the user importer reads.</summary>
+        [Newtonsoft.Json.JsonIgnore]
         public int Id => UserProfileId;
         /// <summary>
         /// Starts as an empty string rather than null, so reading Name on a new profile never

@@ -45,6 +45,7 @@ namespace BrareTra.RALNOTEC.Models {
         public Int32 GroupID => GroupId;
         public String GroupName => Name;
         /// <summary>The group's id under the name the user importer reads.</summary>
+        [Newtonsoft.Json.JsonIgnore]
         public Int32 Id => GroupId;
 
         /// <summary>The group's identity attributes (PaIdEntities): its name, id and parent's id.</summary>
