@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             /*
              * This method is used in the tasks screen to indicate to the user whether the paramaters submitted are valid
              */
-            return new ValidateResult();
+            return ValidateResult.ValidState();
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             {
                 // The name is copied alongside the id and must be refreshed whenever the profile
                 // description changes, or the two drift apart.
-                userToUpdate.UserProfileId = userProfile.UserProfileId;
+                userToUpdate.UserProfileId = userProfile.Id;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             // Same rule as the usage profile: id and name are always set or cleared together.
             if (securityProfile != null)
             {
-                userToUpdate.SecurityProfileId = securityProfile.SecurityProfileId;
+                userToUpdate.SecurityProfileId = securityProfile.Id;
             }
             else
             {
@@ -162,14 +162,14 @@ namespace BrareTra.RALNOTEC.UserImportExport
                  * This is being done as rarely users will have an alternate ID set
                  * When a user is changing their ID to something uniquer they will login with the original - hence users are only checked against their own username
                  */
-                User existingUser = _userService.GetByPIN(userToAdd.PIN);
+                IEnumerable<User> existingUsers = _userService.GetUserByPIN(userToAdd.PIN, userToAdd.Username);
 
                 // A PIN already held by any other account (the call excludes this username) clears
                 // the incoming PIN and all its expiry fields, so the import never creates a second
                 // owner of the same PIN; the user is still imported, just without a PIN.
-                if (existingUser != null && existingUser.UserName != userToAdd.UserName)
+                if (existingUsers.Count() > 0)
                 {
-                    logger.Event("Cleared duplicate PIN from user to import; {0}", userToAdd.UserName);
+                    logger.Warning("Cleared duplicate PIN from user to import; {0}", userToAdd.Username);
                     userToAdd.PIN = null;
                 }
             }
@@ -179,9 +179,9 @@ namespace BrareTra.RALNOTEC.UserImportExport
         {
             // Writes the membership straight through the group service, unlike the infinite-group
             // path, which waits for the user to be saved.
-            var userToGroup = _userService.AddToGroup(existingUser.UserId, existingGroup.GroupId);
+            var userToGroup = _groupService.AddUserToGroup(existingGroup.Id, existingUser.Id);
 
-            logger.Event("User {0} added to group {1}", existingUser.UserName, existingGroup.Name);
+            logger.Verbose("User {0} added to group {1}", existingUser.Username, existingGroup.Name);
         }
     }
 }
