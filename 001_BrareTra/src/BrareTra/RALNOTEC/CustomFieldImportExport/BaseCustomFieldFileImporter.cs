@@ -65,8 +65,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         /// <summary>
         /// The import runs on a pool thread via StartNew; ConfigureAwait(false) keeps the
-        /// continuation off the caller's context. The task result is always reported as complete
-        /// and successful, with row errors carried separately.
+        /// continuation off the caller's context. The task result is the import's own: failed when the
+        /// files can't be collected or the field is missing, with the row errors carried in it.
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
