@@ -9,6 +9,7 @@ using Ninject;
 using BrareTra.RALNOTEC;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.DirectoryServices;
+using BrareTra.RALNOTEC.Helpers;
 using BrareTra.RALNOTEC.Licensing;
 using BrareTra.RALNOTEC.Models;
 
@@ -77,6 +78,7 @@ namespace BrareTra.Web.Infrastructure
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static async Task<CachedLicense> RefreshLicensingAsync(bool forceRefresh = false, LicenseValidateResult licenseResult = null)
         {
+
             licenseResult = licenseResult ?? await _licenseService.GetAndValidateLicenseAsync().ConfigureAwait(false);
             var license = _licenseService.GetLicense();
             var cached = new CachedLicense
