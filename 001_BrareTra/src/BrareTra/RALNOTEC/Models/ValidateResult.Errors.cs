@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// The result's errors, as a list to add to; setting it starts the result on the list given.
         /// </summary>
-        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore, System.Xml.Serialization.XmlIgnore, System.Web.Script.Serialization.ScriptIgnore]
         public List<ValidationError> ErrorList
         {
             get { return _errorList; }
