@@ -78,6 +78,7 @@ namespace BrareTra.RALNOTEC.Models
         public int PendingJobId { get; set; }
 
         /// <summary>The pending job's id (PendingJobId) as the pending job repository reads it.</summary>
+        [Newtonsoft.Json.JsonIgnore]
         public int Id { get { return PendingJobId; } }
 
 
