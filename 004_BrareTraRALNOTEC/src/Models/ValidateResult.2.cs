@@ -171,6 +171,9 @@ namespace BrareTra.RALNOTEC.Models
 			get { return _errorList; }
 		}
 
+		// Read from JSON as a list of its own that the setter takes, not added to this result's list,
+		// which the APIErrors beside it in the same JSON fill already.
+		[Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
 		public List<ValidationError> Errors
 		{
 			get
