@@ -942,7 +942,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             return ruleList.Any(r => r.Id == ruleId);
         }
-#if RULE_EDITORS // another version's rule editor (per-type condition/action editors, order and price-override lists): README
+#if RULE_EDITORS // another version's flat rule model (the static condition/action conversions of its per-type editors): README
 
         
         /// <summary>
