@@ -1,3 +1,4 @@
+using BrareTra.DB2.Service;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.ImportExport;
 using BrareTra.RALNOTEC.Models;
@@ -33,7 +34,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         // Default to base constructor.
         public BaseCustomFieldFileImporter()
-            : this(new CustomFieldService())
+            : this(DBServiceFactory.GetService<ICustomFieldService>(ServiceFactoryMode.Submission))
         {
         }
 
@@ -69,7 +70,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            concierge.Logger.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
+            concierge.AddLine("Starting custom field changes", PATaskLoggerMessageType.Information);
 
             // The files are collected from the import source first.
             var collected = await this.ImportFrom.CollectAsync(concierge).ConfigureAwait(false);
@@ -88,6 +89,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         public ImportFileResult PerformImport(IPATaskConcierge concierge, List<String> collectedFiles)
         {
+            List<String> errors = new List<String>();
+            this._errors = errors;
             this._concierge = concierge;
             this._logger = concierge.Logger;
             CustomField field = this._customFieldService.GetField(this.FieldId);
