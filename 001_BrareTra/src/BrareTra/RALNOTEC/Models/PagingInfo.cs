@@ -53,6 +53,11 @@ namespace BrareTra.RALNOTEC.Models
 
         public int CurrentPage { get { return PageIndex; } set { PageIndex = value; } }
 
+        /// <summary>The sort column and direction (SortColumn, SortDirection) and the count of all items (TotalItems), as the report schedule lists name them.</summary>
+        public string OrderField { get { return SortColumn; } }
+        public string AscendingDir { get { return SortDirection; } }
+        public int TotalItem { get { return TotalItems; } set { TotalItems = value; } }
+
         public int NumberOfRowsPerPage { get { return PageSize; } set { PageSize = value; } }
 
         public int ItemsPerPage { get { return PageSize; } set { PageSize = value; } }

@@ -76,8 +76,8 @@ namespace BrareTra.Web.Infrastructure
                 }
                 else
                 {
-                    values.Add(_ScheduleNameKey, model.Name);
-                    values.Add(_ActiveKey, model.Enabled);
+                    values.Add(_ScheduleNameKey, model.ScheduleName);
+                    values.Add(_ActiveKey, model.ActiveSchedule);
                     values.Add(_StartDateKey, model.RunDate);
                     values.Add(pag_reporting_task_exportformat_column_name, model.ExportFormat);
                     values.Add(_dayandtimeKey, model.RunTime);
@@ -86,7 +86,7 @@ namespace BrareTra.Web.Infrastructure
                         values.Add(pag_reporting_task_interval_time_in_minutes_column_name, model.Interval);
                         values.Add(pag_reporting_task_recurring_end_column_name, model.RecurEnd);
                     }
-                    if (model.SendEmailNotification)
+                    if (model.UseEmailNotification)
                     {
                         values.Add(_SendEmailNtfyKey, true);
                         values.Add(_EmailsKey, model.Emails);
@@ -121,9 +121,9 @@ namespace BrareTra.Web.Infrastructure
             }
 
             // when model state not valid
-            values[_ScheduleNameKey] = model.Name;
+            values[_ScheduleNameKey] = model.ScheduleName;
             values.Add(MIXReportControllerName, model.ReportSource.ControllerName);
-            model.DestinationModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
+            model.destinationViewModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
 
             return View(model);
 
@@ -163,7 +163,7 @@ namespace BrareTra.Web.Infrastructure
                     scheduleToModify.ReportParameterSet.ReportSource, scheduleToModify);
 
                 var exportOption = _reportTaskService.GetReportExportOptions(scheduleId);
-                model.DestinationModel = getNewDestinationViewModel(exportOption, exportOption.GetType());
+                model.destinationViewModel = getNewDestinationViewModel(exportOption, exportOption.GetType());
             
                 return View("CreateSchedule", model);
             }
@@ -201,9 +201,9 @@ namespace BrareTra.Web.Infrastructure
                 }
                 else
                 {
-                    values.Add(_ScheduleIdKey, model.TaskId);
-                    values.Add(_ScheduleNameKey, model.Name);
-                    values.Add(_ActiveKey, model.Enabled);
+                    values.Add(_ScheduleIdKey, model.Id);
+                    values.Add(_ScheduleNameKey, model.ScheduleName);
+                    values.Add(_ActiveKey, model.ActiveSchedule);
                     values.Add(_StartDateKey, model.RunDate);
                     values.Add(pag_reporting_task_exportformat_column_name, model.ExportFormat);
                     values.Add(_dayandtimeKey, model.RunTime);
@@ -215,7 +215,7 @@ namespace BrareTra.Web.Infrastructure
                         values.Add(pag_reporting_task_interval_time_in_minutes_column_name, model.Interval);
                         values.Add(pag_reporting_task_recurring_end_column_name, model.RecurEnd);
                     }
-                    if (model.SendEmailNotification)
+                    if (model.UseEmailNotification)
                     {
                         values.Add(_SendEmailNtfyKey, true);
                         values.Add(_EmailsKey, model.Emails);
@@ -260,8 +260,8 @@ namespace BrareTra.Web.Infrastructure
 
             // when models state is not valid or errors during model updating
             values.Add(MIXReportControllerName, model.ReportSource.ControllerName);
-            model.DestinationModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
-            SetKeyValue("destinationViewModel", model.DestinationModel);
+            model.destinationViewModel = this.getNewDestinationViewModel(this.getSubmittedModel(destinationType), destinationType);
+            SetKeyValue("destinationViewModel", model.destinationViewModel);
 
             return MyPartialView(IsNewView, "~/Views/Shared/EditForExportDestination.cshtml", model);
         }
@@ -279,10 +279,10 @@ namespace BrareTra.Web.Infrastructure
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize = (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
-            var schedules = _taskService.ListScheduled(reportSource, true, pagingInfo.SortColumn, pagingInfo.SortDirection,
+            var schedules = _taskService.ListScheduled(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
                                                        (pagingInfo.PageIndex * pageSize),
                                                        pageSize);
-            pagingInfo.TotalItems = _taskService.ListedDataSize();
+            pagingInfo.TotalItem = _taskService.ListedDataSize();
             ViewData["PagingInfo"] = pagingInfo;
             return PartialView("~/Views/ImportExport/ScheduleList.cshtml", schedules);
         }
@@ -296,10 +296,10 @@ namespace BrareTra.Web.Infrastructure
 {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize =  (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
-            var histories = _taskService.ListHistory(reportSource, true, pagingInfo.SortColumn, pagingInfo.SortDirection,
+            var histories = _taskService.ListHistory(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
                 (pagingInfo.PageIndex * pageSize),
                 pageSize);
-            pagingInfo.TotalItems = _taskService.ListedDataSize();
+            pagingInfo.TotalItem = _taskService.ListedDataSize();
             ViewData["PagingInfo"] = pagingInfo;
             return PartialView("~/Views/ImportExport/HistoryList.cshtml", histories);
         }

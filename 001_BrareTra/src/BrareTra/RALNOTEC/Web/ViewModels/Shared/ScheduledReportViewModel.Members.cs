@@ -4,6 +4,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Reporting;
 using BrareTra.RALNOTEC.Services.Reporting;
 using BrareTra.RALNOTEC.Tasks;
+using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 
 namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 {
@@ -48,6 +49,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             UseRecurring = schedule.RepeatType == PADateTimeRepeatType.xMinutes;
             Interval = schedule.RepeatMinute;
         }
+
+        /// <summary>
+        /// The names BaseReportController reads the form by: the schedule's name, enabled box,
+        /// e-mail box, task id and delivery form.
+        /// </summary>
+        public string ScheduleName { get { return Name; } }
+        public bool ActiveSchedule { get { return Enabled; } }
+        public bool UseEmailNotification { get { return SendEmailNotification; } }
+        public int Id { get { return TaskId; } }
+        public BaseExportDestinationViewModel destinationViewModel { get { return DestinationModel; } set { DestinationModel = value; } }
 
         public EvnoNiaSource ReportSource { get; set; } = new EvnoNiaSource();
         public string ReportAccessKey { get; set; }
