@@ -16,6 +16,11 @@ namespace BrareTra.RALNOTEC.Models
         }
         #endregion
 
+        /// <summary>
+        /// The message of a clean-up period out of its range (0 to 365 days), as the settings form shows it.
+        /// </summary>
+        public static string CleanupDaysInvalid { get { return "A clean-up period is 0 to 365 days."; } }
+
         #region WorkingFolderPath
 
         /// <summary>

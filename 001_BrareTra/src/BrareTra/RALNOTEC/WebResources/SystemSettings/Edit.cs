@@ -10,7 +10,6 @@ namespace BrareTra.RALNOTEC.WebResources.SystemSettings
         public static string EmailAddressError { get { return "One of the notification e-mail addresses is not valid."; } }
         public static string EmailAddressSystemError { get { return "The system e-mail address is not valid."; } }
         public static string NumberDecimalPlacesError { get { return "The number of decimal places is 2 to 4."; } }
-        public static string CleanupDaysInvalid { get { return "A clean-up period is 0 to 365 days."; } }
         public static string TaskWorkingDirectoryEmptyError { get { return "A working folder is required."; } }
         public static string TaskDataDirectoryEmptyError { get { return "A data folder is required."; } }
         public static string TaskErrorLogNameEmptyError { get { return "An error log name is required."; } }

@@ -1,6 +1,8 @@
 using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.Common.Resources;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Models.Resources;
+using BrareTra.RALNOTEC.Web.ViewModels.Printer;
 using BrareTra.RALNOTEC.WebResources.SystemSettings;
 using BrareTra.Web.Infrastructure;
 using System;
@@ -359,21 +361,21 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         /// <summary>
         /// Limits are 0 to 365 inclusive. The constructor defaults all three cleanup periods to 0.
         /// </summary>
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
         public int AutoCleanupTaskHistoryDays
         {
             get { return this._autoCleanupTaskHistoryDays; }
             set { this._autoCleanupTaskHistoryDays = value; }
         }
 
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
         public int AutoCleanupServerLogsDays
         {
             get { return this._autoCleanupServerLogsDays; }
             set { this._autoCleanupServerLogsDays = value; }
         }
 
-        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(ViewResources))]
+        [Range(0, 365, ErrorMessageResourceName = "CleanupDaysInvalid", ErrorMessageResourceType = typeof(TaskSettings))]
         public int AutoCleanupJobEventsDays
         {
             get { return this._autoCleanupJobEventsDays; }
