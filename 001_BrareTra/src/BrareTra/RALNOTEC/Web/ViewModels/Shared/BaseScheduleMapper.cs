@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.Models;
 
@@ -20,17 +17,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <param name="model">Model.</param>
         public override void MapToDomain(PATaskSchedule existingDomain, TScheduleViewModel model)
         {
-            // The schedule keeps Repeat* numbers: the day and month as their enum values, the days
-            // of the week as one set of flags, the hour on a 24-hour clock (the form's 12-hour
-            // Hour and Meridiem).
-            existingDomain.RepeatDay = (int)model.Day;
-            existingDomain.RepeatDayOfWeek = (model.DaysOfWeek ?? new List<PADateTimeDayOfWeek>()).Aggregate(PADateTimeDayOfWeek.None, (all, day) => all | day);
-            existingDomain.RepeatHour = model.Hour % 12 + (model.Meridiem == PADateTimeMeridiam.PM ? 12 : 0);
-            existingDomain.RepeatMinute = model.Minute;
-            existingDomain.RepeatMonth = (int)model.Month;
+            // Day is written as its number, and MapToModel rebuilds it by casting DayAsDate back, so
+            // both directions must keep to that conversion.
+            existingDomain.DayAsDate = (int)model.Day;
+            existingDomain.DaysOfWeek = model.DaysOfWeek;
+            existingDomain.Hour = model.Hour;
+            existingDomain.Meridiam = model.Meridiem;
+            existingDomain.Minute = model.Minute;
+            existingDomain.Month = model.Month;
             existingDomain.RepeatType = model.RepeatType;
-            existingDomain.QuarterlyType = model.QuarterlyType;
-            existingDomain.RepeatSecond = model.Second;
+            // Domain members Meridiam and QuaterlyType keep their own spelling, so each pairs with
+            // Meridiem and QuarterlyType on the view model.
+            existingDomain.QuaterlyType = model.QuarterlyType;
+            existingDomain.Second = model.Second;
         }
 
         /// <summary>
@@ -42,15 +41,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         {
             // Every schedule field written in MapToDomain is read back here; a field added to one
             // method must be added to the other or it is lost on a round trip.
-            existingModel.Day = (PADateTimeDay) domainModel.RepeatDay;
-            existingModel.DaysOfWeek = Enum.GetValues(typeof(PADateTimeDayOfWeek)).Cast<PADateTimeDayOfWeek>().Where(day => day != PADateTimeDayOfWeek.None && (domainModel.RepeatDayOfWeek & day) == day && ((int)day & ((int)day - 1)) == 0).ToList();
-            existingModel.Hour = domainModel.RepeatHour % 12 == 0 ? 12 : domainModel.RepeatHour % 12;
-            existingModel.Meridiem = domainModel.RepeatHour >= 12 ? PADateTimeMeridiam.PM : PADateTimeMeridiam.AM;
-            existingModel.Minute = domainModel.RepeatMinute;
-            existingModel.Month = (PADateTimeMonth)domainModel.RepeatMonth;
-            existingModel.QuarterlyType = domainModel.QuarterlyType;
+            existingModel.Day = (PADateTimeDay) domainModel.DayAsDate;
+            existingModel.DaysOfWeek = domainModel.DaysOfWeek;
+            existingModel.Hour = domainModel.Hour;
+            existingModel.Meridiem = domainModel.Meridiam;
+            existingModel.Minute = domainModel.Minute;
+            existingModel.Month = domainModel.Month;
+            existingModel.QuarterlyType = domainModel.QuaterlyType;
             existingModel.RepeatType = domainModel.RepeatType;
-            existingModel.Second = domainModel.RepeatSecond;
+            existingModel.Second = domainModel.Second;
         }
     }
 }
