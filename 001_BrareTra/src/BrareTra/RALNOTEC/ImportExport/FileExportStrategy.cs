@@ -1,4 +1,7 @@
 using System;
+using System.Data.Entity;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 using BrareTra.RALNOTEC.Exceptions;
@@ -17,10 +20,10 @@ namespace BrareTra.RALNOTEC.ImportExport
             // as this check is something all strategies have to do, it did not make sense
             // to repeat this code.
             var validateResult = exporter.DeliverTo.Validate();
-            if (validateResult.Success == false)
+            if (validateResult.IsValid == false)
             {
-                result.Message = validateResult.ToString();
-                result.State = PATaskResultState.Failed;
+                result.Message = validateResult.Message;
+                result.State = PATaskResultState.ValidationFailed;
                 return result;
             }
 
@@ -38,10 +41,10 @@ namespace BrareTra.RALNOTEC.ImportExport
 
                 // A delivery-time validation failure is reported the same way as an up-front one,
                 // not as an error.
-                if (deliverResult.Success == false)
+                if (deliverResult.IsValid == false)
                 {
-                    result.Message = deliverResult.ToString();
-                    result.State = PATaskResultState.Failed;
+                    result.Message = deliverResult.Message;
+                    result.State = PATaskResultState.ValidationFailed;
                     return result;
                 }
 
@@ -59,13 +62,13 @@ namespace BrareTra.RALNOTEC.ImportExport
                 // Only the first inner exception's message is kept; any further inner exceptions
                 // are dropped.
                 result.Message = string.Format("Exception in {0}: {1}", this.GetType().Name, aggregateEx.InnerException.Message);
-                result.State = PATaskResultState.Failed;
+                result.State = PATaskResultState.Errored;
                 return result;
             }
             catch (Exception ex)
             {
                 result.Message = string.Format("Exception in {0}: {1}", this.GetType().Name, ex.Message);
-                result.State = PATaskResultState.Failed;
+                result.State = PATaskResultState.Errored;
                 return result;
             }
         }

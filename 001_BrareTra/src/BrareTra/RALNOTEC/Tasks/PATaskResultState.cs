@@ -28,6 +28,16 @@ namespace BrareTra.RALNOTEC.Tasks
         Failed = 2,
 
         /// <summary>
+        /// Station task failed: its settings or destination did not validate.
+        /// </summary>
+        ValidationFailed = Failed,
+
+        /// <summary>
+        /// Station task failed on an exception.
+        /// </summary>
+        Errored = Failed,
+
+        /// <summary>
         /// Station task was cancelled.
         /// </summary>
         Cancelled = 3
