@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Create(CopierProfile newProfile)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 dbContext.CopierProfiles.Add(newProfile);
                 dbContext.SaveChanges();
@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Update(CopierProfile toUpdate)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 // Find returns null when no profile has this id, so the next line throws; unlike
                 // Delete and UpdateConfiguration, a missing id is not ignored.
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void UpdateConfiguration(int profileId, byte[] config)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 var profile = dbContext.CopierProfiles.Find(profileId);
                 // An unknown profileId is ignored and nothing is saved.
@@ -55,7 +55,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void Delete(int profileId)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 var profile = dbContext.CopierProfiles.Find(profileId);
                 // Deleting an id that does not exist does nothing.
@@ -69,7 +69,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public CopierProfile GetById(int profileId)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 // SingleOrDefault gives null when no row matches and throws if more than one row
                 // has this id.
@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<CopierProfileListItem> ListItemsForEmbedded()
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 // Every profile here is an embedded copier's (the copier types are all embedded
                 // ones); this must match ListForEmbedded.
@@ -95,7 +95,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<CopierProfile> ListForEmbedded()
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 return dbContext.CopierProfiles
                     .AsNoTracking()
@@ -105,7 +105,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<CopierProfileListItem> ListItemsForType(PACopierType type)
         {
-            using (var dbContext = getDb())
+            using (var dbContext = GetDBContext())
             {
                 return dbContext.CopierProfiles
                     .AsNoTracking()

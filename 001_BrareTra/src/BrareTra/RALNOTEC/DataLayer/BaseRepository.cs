@@ -117,6 +117,15 @@ namespace BrareTra.RALNOTEC.DataLayer
             return new BrareTraEntities();
         }
 
+        /// <summary>
+        /// The same context of the repository's own under the name the copier profile repository
+        /// gives it.
+        /// </summary>
+        protected BrareTraEntities GetDBContext()
+        {
+            return getDb();
+        }
+
         protected void SaveChanges()
         {
             _unitOfWork.Commit();
