@@ -1,5 +1,6 @@
 using System;
 using BrareTra.Common.DataLayer;
+using BrareTra.RALNOTEC.DataLayer.Repositories;
 
 namespace BrareTra.RALNOTEC.DataLayer
 {
