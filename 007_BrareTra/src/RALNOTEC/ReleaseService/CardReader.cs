@@ -173,9 +173,11 @@ namespace BrareTra.RALNOTEC.ReleaseService
 			}
 			else
 			{
-				// disconnected: the connection monitor is let go (a running task can't be disposed);
-				// it reconnects after a silent period or ends with the connection.
-				timerTask = null;
+				// disconnected stop timer if enabled...
+				if (null != timerTask)
+				{
+					timerTask = null;
+				}
 			}
 		}
 
@@ -206,9 +208,11 @@ namespace BrareTra.RALNOTEC.ReleaseService
 				oLabel.SyncParameters();
 				oLabel.FlashOn();
 
-				// disconnected: the connection monitor is let go (a running task can't be disposed);
-				// it reconnects after a silent period or ends with the connection.
-				timerTask = null;
+				// disconnected stop timer if enabled...
+				if (null != timerTask)
+				{
+					timerTask = null;
+				}
 			}
 			else
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using BrareTra.RALNOTEC.GlobalResources;
 
 
 namespace BrareTra.RALNOTEC.Models
@@ -44,10 +45,10 @@ namespace BrareTra.RALNOTEC.Models
                 switch (_myCardReaderFormat)
                 {
                     //Standard Unknown - just strip control/invalid characters
-                    case PACardReaderFormat.All:
+                    case PACardReaderFormat.Unknown:
                         return CheckCardData(cardData);
                     //Standard Mag-Stripe Track 2
-                    case PACardReaderFormat.SwipeISO2:
+                    case PACardReaderFormat.MagStripeTrack2:
                         //Split Tracks
                         string[] spl = tracks.Split('\x0B');
                         // Two parts means the number runs up to the \x0F marker in the second
@@ -64,6 +65,17 @@ namespace BrareTra.RALNOTEC.Models
                             default:
                                 return string.Empty;
                         }
+                    //Serial / COM
+                    case PACardReaderFormat.Serial:
+                        return cardData.Trim();
+                    //Parity Check
+                    case PACardReaderFormat.ParityCheck:
+                        // Keeps only characters whose low eight bits hold an even number of set
+                        // bits, then clears bit 7 of each, e.g. 0xB1 (four bits set) becomes '1'
+                        // (0x31).
+                        return cardData.Where(c => ((((c >> 7) ^ (c >> 6) ^ (c >> 5) ^ (c >> 4) ^ (c >> 3) ^ (c >> 2) ^ (c >> 1) ^ c) & 0x01) == 0)).Aggregate(String.Empty,
+                                                                                                        (current, c) => current + (char)(c & Convert.ToByte("01111111", 2))).
+                                                                                            Trim();
                     //Standard Unknown - just strip control/invalid characters
                     default:
                         return CheckCardData(cardData);
@@ -75,9 +87,9 @@ namespace BrareTra.RALNOTEC.Models
         public ValidateResult Validate()
         {
             string errCardData;
-            // Only the Custom format carries a custom definition that has to be checked.
-            if (CardReaderFormat == PACardReaderFormat.Custom && !ValidateCardDataObj(CardReaderCustom, out errCardData))
-                return new ValidateResult().Merge(new[] { new ValidationError(errCardData, "CardReaderCustom") });
+            // Only the MagStripeCustom format carries a custom definition that has to be checked.
+            if (CardReaderFormat == PACardReaderFormat.MagStripeCustom && !ValidateCardDataObj(CardReaderCustom, out errCardData))
+                return new ValidateResult { Error = errCardData };
             return new ValidateResult();
         }
 
