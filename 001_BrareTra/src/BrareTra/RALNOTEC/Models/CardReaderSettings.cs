@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using BrareTra.RALNOTEC.GlobalResources;
+using BrareTra.RALNOTEC.Web.Utility;
 
 
 namespace BrareTra.RALNOTEC.Models

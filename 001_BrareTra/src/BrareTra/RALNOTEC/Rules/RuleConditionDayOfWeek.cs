@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using BrareTra.RALNOTEC.Base;
 using BrareTra.RALNOTEC.Models;
+using IxmeNo.Artifacts.Extensions;
 
 namespace BrareTra.RALNOTEC.Rules
 {
@@ -29,11 +31,11 @@ namespace BrareTra.RALNOTEC.Rules
 
             // Both sides are turned into enum value strings, so the comparison runs on strings
             // rather than on DayOfWeek values.
-var day = ((int)criteria.RulesStarted.DayOfWeek).ToString();
+            var day = criteria.CheckTime.DayOfWeek.ToEnumValueString();
 
             var eval = System.Linq.Expressions.Expression.Parameter(typeof(string), "x");
-var expDayOne = System.Linq.Expressions.Expression.Constant(((int)DayOne).ToString());
-var expDayTwo = System.Linq.Expressions.Expression.Constant(((int)DayTwo).ToString());
+            var expDayOne = System.Linq.Expressions.Expression.Constant(DayOne.ToEnumValueString());
+            var expDayTwo = System.Linq.Expressions.Expression.Constant(DayTwo.ToEnumValueString());
             var body = GetExpressionBodyString(Operator, eval, expDayOne, expDayTwo);
             var lambda = System.Linq.Expressions.Expression.Lambda(body, eval);
             var func = (Func<string, bool>)lambda.Compile();
@@ -66,7 +68,7 @@ var expDayTwo = System.Linq.Expressions.Expression.Constant(((int)DayTwo).ToStri
             {
 	            return (DayOfWeek)(int)Parameter3;
             }
-            set
+            set 
             {
 	            Parameter3 = (int)value;
             }
@@ -94,7 +96,7 @@ var expDayTwo = System.Linq.Expressions.Expression.Constant(((int)DayTwo).ToStri
 		/// </summary>
 		public bool EvaluateInRange(DayOfWeek currentDay)
 		{
-var day = DateTime.Today;
+			var day = APDateTime.CreateToday();
 
 			// Advances to the next date that falls on DayOne; the loop ends within seven steps.
 			while (day.DayOfWeek != DayOne)

@@ -43,6 +43,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// When the rules started running; the time and day-of-week conditions compare against it.
         /// </summary>
         public System.DateTime RulesStarted { get; set; }
+        /// <summary>
+        /// The time the day-of-week condition checks: when the rules started.
+        /// </summary>
+        public System.DateTime CheckTime { get { return RulesStarted; } }
 
         /// <summary>
         /// Whether the job's user is among the ids (isIn) or not among them (!isIn).
