@@ -7,6 +7,9 @@ namespace BrareTra.RALNOTEC.Models
         DateOnly,
         HoursOnly,
         /// <summary>The short pattern (DateTimePreference.ShortDateFormat, ShortTimeFormat).</summary>
-        Short
+        Short,
+        /// <summary>The long date with the time on a 12- or a 24-hour clock.</summary>
+        LongDate12Hour,
+        LongDate24Hour
     }
 }

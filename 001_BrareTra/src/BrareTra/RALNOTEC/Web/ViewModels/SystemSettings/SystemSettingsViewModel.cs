@@ -252,6 +252,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
         }
 
         /// <summary>
+        /// Shows the current server time in the chosen time zone as a preview. Use24HourClock alone
+        /// picks the 12- or 24-hour long format.
+        /// </summary>
+        public string GetFormattedDateTime()
+        {
+            DateTime date = DateTime.Now;
+            PADateTimeFormatOption option = this.Use24HourClock ? PADateTimeFormatOption.LongDate24Hour : PADateTimeFormatOption.LongDate12Hour;
+
+            return ViewModelConfigurationResource.GetDateTimeDisplayFormat(
+                this.DefaultTimeZoneName,
+                date,
+                option
+            );
+        }
+
+        /// <summary>
         /// The system's id and the database its connection string names (the page's header fields).
         /// </summary>
         public string SystemID { get; set; }
