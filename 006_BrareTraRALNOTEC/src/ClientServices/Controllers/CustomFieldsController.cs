@@ -1,5 +1,4 @@
 using AutoMapper;
-using BrareTra.RALNOTEC.Common;
 using BrareTra.RALNOTEC.DataLayer;
 using BrareTra.RALNOTEC.Models;
 using System;
@@ -12,6 +11,7 @@ using System.Web.Http;
 namespace BrareTra.RALNOTEC.ClientServices.Controllers
 {
     using CustomField = BrareTra.RALNOTEC.Models.CustomField;
+    using Mapper = BrareTra.RALNOTEC.Common.SafeMapper;
 
     /// <summary>
     /// This API end point is used to retrieve and update custom field information.
@@ -53,9 +53,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         {
             // A parentValueId of 0 is the value GetAll passes when every value of the field is
             // wanted.
-            IEnumerable<CustomFieldValue> values = _fieldService.GetFieldValues(fieldId, parentValueId);
+            IEnumerable<CustomFieldValue> values = _fieldService.GetValuesForField(fieldId, parentValueId);
 
-            return Ok(SafeMapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(values));
+            return Ok(Mapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(values));
         }
 
         /// <summary>
@@ -68,13 +68,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpGet]
         public IHttpActionResult GetValueForFieldById(int fieldId, int valueId)
         {
-            CustomFieldValue value = _fieldService.GetFieldValue(valueId, false);
+            CustomFieldValue value = _fieldService.GetValueById(fieldId, valueId);
 
             // A missing value gives 404 instead of an empty 200 body.
-            if (value == null || value.FieldId != fieldId)
+            if (value == null)
                 return NotFound();
 
-            return Ok(SafeMapper.Map<CustomFieldValue, ClientCustomFieldValue>(value));
+            return Ok(Mapper.Map<CustomFieldValue, ClientCustomFieldValue>(value));
         }
 
         /// <summary>
@@ -91,14 +91,13 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             // An empty or whitespace code goes to Search, whose null-term check still lets it
             // through, so the search runs with the blank term capped at one result.
             if (string.IsNullOrWhiteSpace(code))
-                return Search(new CustomFieldValueSearch { FieldId = fieldId, PageSize = 1, SearchFor = code });
-
+                return Search(new CustomFieldValueSearch { FieldId = fieldId, MaximumResults = 1, SearchTerm = code });
 
             CompleteCustomField field = _fieldService.GetCompleteCustomFieldById(fieldId);
             // User fields are looked up through the custom field search instead of the
             // tracking-code data source, returning at most one match.
             if (field.SourceField.FieldDataTypeId == (int)PACustomFieldType.User)
-                return Search(new CustomFieldValueSearch { FieldId = fieldId, PageSize = 1, SearchFor = code });
+                return Search(new CustomFieldValueSearch { FieldId = fieldId, MaximumResults = 1, SearchTerm = code });
 
             // The data source is built from the complete field so the ExternalCode lookup runs
             // against that field's own source.
@@ -110,7 +109,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
             // A match is a TrackingCode rather than a CustomFieldValue, so it needs its own
             // mapping into the client shape.
-            return Ok(SafeMapper.Map<TrackingCode, ClientCustomFieldValue>(value));
+            return Ok(Mapper.Map<TrackingCode, ClientCustomFieldValue>(value));
         }
 
         /// <summary>
@@ -120,15 +119,15 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [HttpGet]
         public IHttpActionResult GetAll()
         {
-            IEnumerable<CustomField> customFields = _fieldService.GetAllFields();
-            IEnumerable<ClientCustomField> outgoing = SafeMapper.Map<IEnumerable<CustomField>, IEnumerable<ClientCustomField>>(customFields);
+            IEnumerable<CustomField> customFields = _fieldService.GetEnabledCustomFields();
+            IEnumerable<ClientCustomField> outgoing = Mapper.Map<IEnumerable<CustomField>, IEnumerable<ClientCustomField>>(customFields);
 
             // Setting Values on each item relies on the mapped sequence yielding the same
             // instances when it is enumerated again for the response.
             foreach (ClientCustomField field in outgoing)
             {
                 // This makes one service call per enabled field, always with parent 0.
-                field.Values = SafeMapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(_fieldService.GetFieldValues(field.Id, 0));
+                field.Values = Mapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(_fieldService.GetValuesForField(field.Id, 0));
             }
 
             return Ok(outgoing);
@@ -149,31 +148,30 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         {
             // A zero FieldId or MaximumResults is treated as not supplied. An empty SearchTerm is
             // not rejected here, only a null one.
-            if (search == null || search.SearchFor == null || search.FieldId == 0 || search.PageSize == 0)
+            if (search == null || search.SearchTerm == null || search.FieldId == 0 || search.MaximumResults == 0)
                 return BadRequest("The provided Search object is not valid. Please ensure FieldId, SearchTerm, and MaximumResults are supplied.");
 
             // The cap is checked before any service call, so an oversized request never reaches
             // the data layer.
-            if (search.PageSize > PAConstants.MaxCustomFieldSearchResults)
+            if (search.MaximumResults > PAConstants.MaxCustomFieldSearchResults)
                 return BadRequest(string.Format("The provided MaximumResults exceeds the limit of {0}.", PAConstants.MaxCustomFieldSearchResults));
 
             // The field is loaded only to stamp its Id and name onto each result, because the
             // mapped values do not carry them.
-            CustomField field = _fieldService.GetField(search.FieldId);
+            CustomField field = _fieldService.GetCompleteCustomFieldById(search.FieldId).SourceField;
             if (field == null)
                 return NotFound();
-            int totalCount;
-            IEnumerable<CustomFieldValue> values = _fieldService.SearchFieldValues(SafeMapper.Map<CustomFieldValueSearch, CustomFieldValueSearchCriteria>(search), new PagingInfo { PageSize = search.PageSize }, out totalCount);
+            IEnumerable<CustomFieldValue> values = _fieldService.SearchCustomField(search.FieldId, search.SearchTerm, search.MaximumResults);
 
-            IEnumerable<ClientCustomFieldValue> outgoing = SafeMapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(values);
+            IEnumerable<ClientCustomFieldValue> outgoing = Mapper.Map<IEnumerable<CustomFieldValue>, IEnumerable<ClientCustomFieldValue>>(values);
 
             // ToArray takes a single snapshot of the mapping, and the response returns that same
             // outgoing sequence. The stamped Id and name only appear if enumerating it again
             // yields the same instances.
             Array.ForEach(outgoing.ToArray(), o =>
             {
-                o.CustomFieldId = field.FieldId;
-                o.CustomFieldName = field.Caption;
+                o.CustomFieldId = field.Id;
+                o.CustomFieldName = field.FieldName;
             });
 
             return Ok(outgoing);

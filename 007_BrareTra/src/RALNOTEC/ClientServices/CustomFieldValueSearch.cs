@@ -44,6 +44,19 @@ namespace BrareTra.RALNOTEC.ClientServices
             get { return _pageSize; }
             set { _pageSize = value; }
         }
+        /// <summary>
+        /// SearchFor and PageSize as the client web API's search names them.
+        /// </summary>
+        public string SearchTerm
+        {
+            get { return _searchFor; }
+            set { _searchFor = value; }
+        }
+        public int MaximumResults
+        {
+            get { return _pageSize; }
+            set { _pageSize = value; }
+        }
         public int PageCount
         {
             get { return _pageCount; }

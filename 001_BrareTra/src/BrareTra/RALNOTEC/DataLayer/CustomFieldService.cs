@@ -194,14 +194,35 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public CompleteCustomField GetCompleteCustomFieldById(int fieldId)
         {
-            CustomField field = GetField(fieldId);
-            return field == null ? null : new CompleteCustomField { SourceField = field };
+            return new CompleteCustomField { SourceField = GetField(fieldId) };
         }
 
         public TrackingCode GetTrackingCodeForFieldByCode(IPACustomFieldDataSource source, string code)
         {
             CustomFieldValue value = Read(r => r.ListAllFieldValues(source.FieldId)).FirstOrDefault(v => v.Code == code && v.IsActive);
             return value == null ? null : Common.SafeMapper.Map<CustomFieldValue, TrackingCode>(value);
+        }
+
+        public List<CustomField> GetEnabledCustomFields()
+        {
+            return GetAllFields();
+        }
+
+        public List<CustomFieldValue> GetValuesForField(int fieldId, int parentValueId)
+        {
+            return GetFieldValues(fieldId, parentValueId);
+        }
+
+        public CustomFieldValue GetValueById(int fieldId, int valueId)
+        {
+            CustomFieldValue value = GetFieldValue(valueId, false);
+            return value != null && value.FieldId == fieldId ? value : null;
+        }
+
+        public List<CustomFieldValue> SearchCustomField(int fieldId, string searchTerm, int maximumResults)
+        {
+            int totalCount;
+            return SearchFieldValues(new CustomFieldValueSearchCriteria { FieldId = fieldId, SearchFor = searchTerm }, new PagingInfo { PageSize = maximumResults }, out totalCount);
         }
 
         public int CountFieldValues(int fieldId, int parentValueId = 0)

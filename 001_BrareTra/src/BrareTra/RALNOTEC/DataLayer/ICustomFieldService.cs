@@ -141,11 +141,21 @@ namespace BrareTra.RALNOTEC.DataLayer
         List<CustomFieldValue> GetFieldValues(int fieldId, int parentValueId);
 
         /// <summary>
-        /// The field with the source of its values (null for an unknown field), and the active value
-        /// of a source with the code, under any parent value (null when none has it).
+        /// The field with the source of its values (its SourceField null for an unknown field), and the
+        /// active value of a source with the code, under any parent value (null when none has it).
         /// </summary>
         CompleteCustomField GetCompleteCustomFieldById(int fieldId);
         TrackingCode GetTrackingCodeForFieldByCode(IPACustomFieldDataSource source, string code);
+
+        /// <summary>
+        /// The client web API's lookups: the fields (each field defined is enabled), a field's values
+        /// under a parent value, its active value by id (null when the value is another field's), and
+        /// its values that match the term, at most the number given.
+        /// </summary>
+        List<CustomField> GetEnabledCustomFields();
+        List<CustomFieldValue> GetValuesForField(int fieldId, int parentValueId);
+        CustomFieldValue GetValueById(int fieldId, int valueId);
+        List<CustomFieldValue> SearchCustomField(int fieldId, string searchTerm, int maximumResults);
 
 
 

@@ -139,6 +139,10 @@ namespace BrareTra.RALNOTEC.Models
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public string Name => _Caption;
 
+        /// <summary>The field's caption, as the client web API's search names it.</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string FieldName => _Caption;
+
         /// <summary>The field's id (FieldId), as the custom field screens name it.</summary>
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public int Id => FieldId;
