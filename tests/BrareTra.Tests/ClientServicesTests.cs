@@ -435,6 +435,9 @@ namespace BrareTra.Tests
             var byCode = JObject.Parse(Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=ACME-2", token).Content.ReadAsStringAsync().Result);
             Assert.Equal("ACME-2", (string)byCode["Code"]);
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=NONE", token).StatusCode);
+            var valueId = fields.GetFieldValue(field.FieldId, 0, "ACME-1").ValueId;
+            Assert.Equal("ACME-1", (string)JObject.Parse(Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/value/" + valueId, token).Content.ReadAsStringAsync().Result)["Code"]);
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/customfields/" + (field.FieldId + 1) + "/value/" + valueId, token).StatusCode);
         }
 
         private class RootRequestContext : System.Web.HttpContextBase
