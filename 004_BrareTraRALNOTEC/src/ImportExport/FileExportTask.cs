@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.Models;
 using NLog;
+using FileExportState = BrareTra.RALNOTEC.Tasks.PATaskResultState;
 
 namespace BrareTra.RALNOTEC.ImportExport
 {
@@ -28,16 +29,17 @@ namespace BrareTra.RALNOTEC.ImportExport
             };
 
             // PerformExport is synchronous; running it on the thread pool keeps the caller
-            // unblocked. The strategy exports, then delivers to DeliverTo.
+            // unblocked.
+            // The strategy exports, then delivers to DeliverTo.
             var spoolResult = await Task.Run(() => new FileExportStrategy().ExecuteAsync(concierge, this)).ConfigureAwait(false);
 
             if (CheckCancelled(spoolResult))
             {
                 returnValue.State = PATaskResultState.Cancelled;
             }
-            else if (spoolResult.State != PATaskResultState.Success)
+            else if (spoolResult.State != FileExportState.Success)
             {
-                returnValue.State = PATaskResultState.Failed;
+                returnValue.State = PATaskResultState.Failure;
                 returnValue.Message = spoolResult.Message;
             }
 
@@ -46,7 +48,7 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         protected bool CheckCancelled(ExportFileResult result)
         {
-            // Returns true on cancellation; the message, if any, is logged.
+            // Returns true on cancellation even when nothing is logged.
             if (result.State == PATaskResultState.Cancelled || _concierge.CancelRequested)
             {
                 if (result.Message != null)

@@ -28,6 +28,11 @@ namespace BrareTra.RALNOTEC.Tasks
         Failed = 2,
 
         /// <summary>
+        /// Station task failed (Failed).
+        /// </summary>
+        Failure = Failed,
+
+        /// <summary>
         /// Station task failed: its settings or destination did not validate.
         /// </summary>
         ValidationFailed = Failed,
