@@ -115,8 +115,9 @@ namespace BrareTra.RALNOTEC.JobExport
         /// <summary>
         /// Initializes a new instance of the BaseJobExporter class.
         /// </summary>
-        protected BaseJobExporter() : this(new JobQueryBuilder.JobSearchService(), null, null)
+        protected BaseJobExporter()
         {
+            this._jobSearchService = new JobQueryBuilder.JobSearchService();
         }
 
         /// <summary>
@@ -166,7 +167,7 @@ namespace BrareTra.RALNOTEC.JobExport
                 {
                     // Null or empty values return early above, so in fixed-width mode an empty
                     // field is output as "" rather than as Size spaces.
-                    int width = column.Width;
+                    int width = column.Size;
 
                     if (value.Length > width)
                     {
@@ -215,15 +216,15 @@ namespace BrareTra.RALNOTEC.JobExport
 
             // ensure columns assigned
             if (this.Columns == null || !this.Columns.Any())
-                result.AddError("You must select at least one column to export.", "Columns");
+                result.Add("You must select at least one column to export.", "Columns");
 
             // Validate dates
             if (string.IsNullOrWhiteSpace(this.DateFormat))
-                result.AddError("You must select a date format to use for job submission date data.", "DateFormat");
+                result.Add("You must select a date format to use for job submission date data.", "DateFormat");
 
             // Validate time
             if (string.IsNullOrWhiteSpace(this.TimeFormat))
-                result.AddError("You must select a time format to use for job submission time data.", "TimeFormat");
+                result.Add("You must select a time format to use for job submission time data.", "TimeFormat");
 
             // Validate array of valid exporter types
             List<PAJobExporterType> availExporters = new List<PAJobExporterType>() {
@@ -234,18 +235,18 @@ namespace BrareTra.RALNOTEC.JobExport
 
             // Guards against an ExporterType value outside the three supported kinds.
             if (!availExporters.Contains(this.ExporterType))
-                result.AddError("Invalid exporter type.", "ExportType");
+                result.Add("Invalid exporter type.", "ExportType");
 
             // validate destination
             if (this.Destination == null)
             {
-                result.AddError("You must provide a valid destination for this task.", "Destination");
+                result.Add("You must provide a valid destination for this task.", "Destination");
             }
             else
             {
                 // The destination adds its own messages to the same result, so it is only asked
                 // when one is set.
-                result.Merge(this.Destination.Validate());
+                this.Destination.Validate(result);
             }
 
             return result;

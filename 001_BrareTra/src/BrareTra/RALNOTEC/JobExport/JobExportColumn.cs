@@ -148,6 +148,12 @@ namespace BrareTra.RALNOTEC.JobExport {
                 }
             }
         }
+
+        /// <summary>
+        /// The column's width (Width), as the fixed-width formatting reads it.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public int Size => Width;
         
         private bool isFixedWidth;
 

@@ -52,6 +52,14 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
+        /// Adds the message as an error on the field (AddError), as the job exporter's checks add theirs.
+        /// </summary>
+        public void Add(string message, string field)
+        {
+            AddError(message, field);
+        }
+
+        /// <summary>
         /// The forms the Ricoh SmartSDK registration marks its steps in: failed with a message, or
         /// succeeded; and a step's errors taken over into the result of the whole.
         /// </summary>
