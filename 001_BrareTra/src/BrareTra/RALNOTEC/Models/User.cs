@@ -139,6 +139,19 @@ namespace BrareTra.RALNOTEC.Models
         public bool MustSetPassword { get { return MustResetPINPassword; } set { MustResetPINPassword = value; } }
         public string LastClientVersion { get; set; }
 
+        /// <summary>
+        /// The names the ZalnoBex user export writes the user by: its key, PIN, card and account
+        /// number, and its four balances (black and white, color, then their additional amounts).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public string UserNumber => UniqueKey;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public string Pin => PIN;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public string CardNumber => CardData;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public string AccessIdNumber => AccountNo;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public decimal CurrencyBalance1 => BWAllowanceBalance;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public decimal CurrencyBalance2 => ColorAllowanceBalance;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public decimal CurrencyBalance3 => BWAdditionalBalance;
+        [Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore] public decimal CurrencyBalance4 => ColorAdditionalBalance;
+
         /// <summary>The anonymous user, a domain (Windows NT or Active Directory) user, else one of this program's.</summary>
         public AuthenticationTypes AuthenticationType =>
             UserId == Constants.AnonymousUserId ? AuthenticationTypes.Anonymous

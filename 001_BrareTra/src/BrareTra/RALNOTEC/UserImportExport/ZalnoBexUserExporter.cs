@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrareTra.RALNOTEC.Models;
 using System.IO;
-using System.Globalization;
+using BrareTra.RALNOTEC.Utilities;
 
 namespace BrareTra.RALNOTEC.UserImportExport {
 	/// <summary>
@@ -20,18 +20,18 @@ namespace BrareTra.RALNOTEC.UserImportExport {
 		/// </summary>
 		protected override void Write (User user, StreamWriter writer) {
 			List<String> currencyInfo = new List<String> ();
-			currencyInfo.Add (user.BWAllowanceBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
-			currencyInfo.Add (user.ColorAllowanceBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
-			currencyInfo.Add (user.BWAdditionalBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
-			currencyInfo.Add (user.ColorAdditionalBalance.ToString ("N", CultureInfo.CurrentCulture.NumberFormat));
+			currencyInfo.Add (user.CurrencyBalance1.ToString ("N", CurrencyUtils.Currency.NumberFormat));
+			currencyInfo.Add (user.CurrencyBalance2.ToString ("N", CurrencyUtils.Currency.NumberFormat));
+			currencyInfo.Add (user.CurrencyBalance3.ToString ("N", CurrencyUtils.Currency.NumberFormat));
+			currencyInfo.Add (user.CurrencyBalance4.ToString ("N", CurrencyUtils.Currency.NumberFormat));
 			// The nested joins flatten into one tab-separated line: five identity fields, then four
 			// balances. Tabs inside a field would shift the columns.
 			writer.WriteLine (String.Join ("\t", new String[] {
-				user.UniqueKey,
-				user.UserName,
-				user.PIN,
-				user.CardData,
-				user.AccountNo,
+				user.UserNumber,
+				user.Username,
+				user.Pin,
+				user.CardNumber,
+				user.AccessIdNumber,
 				String.Join("\t", currencyInfo),
 			}));
 		}
