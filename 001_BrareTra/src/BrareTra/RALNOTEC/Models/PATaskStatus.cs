@@ -74,6 +74,22 @@ namespace BrareTra.RALNOTEC.Models
         public string InitiatorName { get; set; }
         #endregion
 
+        #region CreatedByName, CreatedUserId, CreatedScheduleId, CreationTime
+
+        /// <summary>
+        /// The names a new status is written under (PATask): the initiator's name, the user's or the
+        /// schedule's id (InitiatorId, read back for its own kind of initiator only), and the start.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+        public string CreatedByName { get { return InitiatorName; } set { InitiatorName = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+        public int? CreatedUserId { get { return InitiatorType == PATaskInitiatorType.User ? InitiatorId : null; } set { InitiatorId = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+        public int? CreatedScheduleId { get { return InitiatorType == PATaskInitiatorType.Schedule ? InitiatorId : null; } set { InitiatorId = value; } }
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped, System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+        public DateTime CreationTime { get { return StartTimeStamp; } set { StartTimeStamp = value; } }
+        #endregion
+
         #region InitiatorType
 
         /// <summary>

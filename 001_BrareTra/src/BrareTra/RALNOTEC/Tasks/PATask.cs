@@ -90,9 +90,9 @@ namespace BrareTra.RALNOTEC.Tasks
             return new PATaskStatus
             {
                 InitiatorType = PATaskInitiatorType.User,
-                InitiatorName = username,
-                InitiatorId = userId,
-                StartTimeStamp = DateTime.Now,
+                CreatedByName = username,
+                CreatedUserId = userId,
+                CreationTime = DateTime.Now,
                 AssociatedObjectId = AssociatedObjectId,
 
                 State = PATaskState.WaitingToRun
@@ -109,9 +109,9 @@ namespace BrareTra.RALNOTEC.Tasks
             return new PATaskStatus
             {
                 InitiatorType = PATaskInitiatorType.Schedule,
-                InitiatorName = scheduleName,
-                InitiatorId = scheduleId,
-                StartTimeStamp = DateTime.Now,
+                CreatedByName = scheduleName,
+                CreatedScheduleId = scheduleId,
+                CreationTime = DateTime.Now,
                 AssociatedObjectId = AssociatedObjectId,
 
                 State = PATaskState.WaitingToRun
