@@ -105,6 +105,17 @@ namespace BrareTra.RALNOTEC.Models
 			set { _TaskDefinitionBlob = value; }
 		}
 		#endregion
+
+		/// <summary>
+		/// The stored task as an object: the blob read as JSON (null when there is none); setting a
+		/// task stores it as the blob, as PATask.ToDefinition writes it.
+		/// </summary>
+		[System.ComponentModel.DataAnnotations.Schema.NotMapped, System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore, System.Web.Script.Serialization.ScriptIgnore]
+		public object Definition
+		{
+			get { return string.IsNullOrEmpty(_TaskDefinitionBlob) ? null : Newtonsoft.Json.Linq.JObject.Parse(_TaskDefinitionBlob); }
+			set { _TaskDefinitionBlob = value == null ? null : Newtonsoft.Json.JsonConvert.SerializeObject(value, Tasks.PATask.DefinitionSettings); }
+		}
 		
 		#region CreatorId
 			

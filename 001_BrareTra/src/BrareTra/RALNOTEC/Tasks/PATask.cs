@@ -137,7 +137,7 @@ namespace BrareTra.RALNOTEC.Tasks
         /// The stored JSON names the class of members declared as interfaces (an importer's source,
         /// an exporter's destination), so they are read back as that class.
         /// </summary>
-        private static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings = new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
+        internal static readonly Newtonsoft.Json.JsonSerializerSettings DefinitionSettings = new Newtonsoft.Json.JsonSerializerSettings { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto };
 
         /// <summary>
         /// Returns a task instance for the definition. Throws an exception if the task class
@@ -146,7 +146,7 @@ namespace BrareTra.RALNOTEC.Tasks
         public static PATask FromDefinition(PATaskDefinition definition)
         {
             // Can't pass the PATask type directly to Newtonsoft
-            if (definition == null || string.IsNullOrEmpty(definition.TaskDefinitionBlob)) return null;
+            if (definition == null || definition.Definition == null) return null;
             var blob = definition.TaskDefinitionBlob;
             // The stored JSON is read back into the task class the definition names; any other
             // class throws, even if ToDefinition could save it.
@@ -256,7 +256,7 @@ namespace BrareTra.RALNOTEC.Tasks
             // The task object itself is stored as the definition, so members marked XmlIgnore,
             // such as TaskId and the creator fields, are stored or left out according to how the
             // definition is serialized, not according to these attributes.
-            definition.TaskDefinitionBlob = Newtonsoft.Json.JsonConvert.SerializeObject(this, DefinitionSettings);
+            definition.Definition = this;
             definition.TaskClass = TaskClass;
             definition.AssociatedObjectId = AssociatedObjectId;
 
