@@ -7,8 +7,9 @@ using BrareTra.RALNOTEC.Tasks;
 namespace BrareTra.RALNOTEC.CustomFieldImportExport
 {
     /// <summary>
-    /// Manages the importer and exporter tasks and their status: each is a stored task definition
-    /// (class CustomFieldImport or CustomFieldExport) that the task runner runs on its schedules.
+    /// Manages the importer and exporter tasks and their status through the shared task service
+    /// (PATaskService): each is a stored task definition (class CustomFieldImport or
+    /// CustomFieldExport) that the task runner runs on its schedules.
     /// </summary>
     public class CustomFieldImportExportService : BaseService, ICustomFieldImportExportService
     {

@@ -213,8 +213,20 @@ namespace BrareTra.RALNOTEC.Models
         /// <returns></returns>
         public bool CanTransitionTo(PACustomFieldType destination)
         {
-            // The field types here carry no built-in or hidden flag, so every transition is allowed.
-            return true;
+            // A built-in custom field may transition to a user-defined one
+            if (this._FieldType == PACustomFieldType.pa && destination == PACustomFieldType.user)
+                return true;
+
+            // When both the current and the destination types are not hidden
+            if ((this._FieldType & PACustomFieldType.hidden) == 0 && (destination & PACustomFieldType.hidden) == 0)
+                return true;
+
+            // When both the current and the destination types are hidden
+            if ((this._FieldType & PACustomFieldType.hidden) != 0 && (destination & PACustomFieldType.hidden) != 0)
+                return true;
+
+            // All other transitions are not allowed
+            return false;
         }
 
         /// <summary>
@@ -239,6 +251,11 @@ namespace BrareTra.RALNOTEC.Models
             // characters is the upper limit.
             if (this._Caption.Length > 50)
                 return new ValidateResult(ValidateResultType.badData, "Caption");
+            // Only the exact pa or hidden values are refused; a combined value that includes the
+            // hidden flag still validates.
+            if (this._FieldType == PACustomFieldType.pa || this._FieldType == PACustomFieldType.hidden)
+                return new ValidateResult(ValidateResultType.badField);
+
             // Validate can change the field by clearing a blank merge code, so call it before
             // saving.
             return new ValidateResult(ValidateResultType.valid);

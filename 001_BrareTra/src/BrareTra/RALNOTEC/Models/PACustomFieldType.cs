@@ -43,6 +43,11 @@ namespace BrareTra.RALNOTEC.Models
         // free text held to a set of allowed values; its values are shown by their code
         ConstrainedText = 5,
         // values naming users: the client web API finds a value by code through the value search
-        User = 6
+        User = 6,
+        // flags of a field's origin and display, above the kinds: pa a built-in field, user a
+        // user-defined one, hidden a field not shown; no stored field has them
+        pa = 8,
+        user = 16,
+        hidden = 32
     }
 }
