@@ -6,6 +6,9 @@ using BrareTra.RALNOTEC.Tasks;
 
 namespace BrareTra.RALNOTEC.CustomFieldImportExport
 {
+    // Common names BrareTra.Common here, not BrareTra.RALNOTEC.Common
+    using Common = BrareTra.Common;
+
     /// <summary>
     /// Manages the importer and exporter tasks and their status through the shared task service
     /// (PATaskService): each is a stored task definition (class CustomFieldImport or
@@ -16,7 +19,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         #region Constructor
 
         public CustomFieldImportExportService() : base() { }
-        public CustomFieldImportExportService(IUnitOfWorkFactory unitOfWorkFactory, IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory) { }
+        public CustomFieldImportExportService(Common.DataLayer.IUnitOfWorkFactory unitOfWorkFactory, Common.DataLayer.IRepositoryFactory repositoryFactory) : base(unitOfWorkFactory, repositoryFactory) { }
 
         #endregion
 
