@@ -15,7 +15,7 @@ namespace DBMaintenance
 
     public override PageId PageType
     {
-      get { return PageId.SqlLoginInfo; }
+      get { return default(PageId); }
     }
 
     public override void Initialize()
