@@ -111,14 +111,6 @@ namespace BrareTra.RALNOTEC.Secure
             return null;
         }
 
-        public Job UpdateJobCustomFields(int? jobId, IEnumerable<CustomFieldValue> fieldValues)
-        {
-            var job = jobId.HasValue ? _jobService.GetJob(jobId.Value) : null;
-            if (job == null)
-                return null;
-            return _jobService.UpdateJobCustomFields(job, fieldValues.ToList()).Success ? job : null;
-        }
-
         public void UpdatePayloadAvailable(SecureJob toUpdate, AuthenticatedUser user)
         {
             // The payload is in: a job waiting for it becomes ready to release.
@@ -128,6 +120,14 @@ namespace BrareTra.RALNOTEC.Secure
                 repo.ClearSubmissionState(toUpdate.JobIdentifier, PASecureSubmissionState.WaitingForPayload);
                 return true;
             });
+        }
+
+        public Job UpdateJobCustomFields(int? jobId, IEnumerable<CustomFieldValue> fieldValues)
+        {
+            var job = jobId.HasValue ? _jobService.GetJob(jobId.Value) : null;
+            if (job == null)
+                return null;
+            return _jobService.UpdateJobCustomFields(job, fieldValues.ToList()).Success ? job : null;
         }
 
         /// <summary>
@@ -199,7 +199,9 @@ namespace BrareTra.RALNOTEC.Secure
         public SecureJob GetSecureJobByIdentifier(string jobIdentifier)
         {
             Guid identifier;
-            return Guid.TryParse(jobIdentifier, out identifier) ? Jobs(repo => repo.Get(identifier)) : null;
+            if (Guid.TryParse(jobIdentifier, out identifier))
+                return Jobs(repo => repo.Get(identifier));
+            return null;
         }
 
         public SecureJob GetSecureJobByReleaseCode(string releaseCode)
@@ -289,7 +291,9 @@ namespace BrareTra.RALNOTEC.Secure
         public SecureQueueJob GetReleasableJobForUserAndQueue(int userId, int releaseToQueueId, int secureJobId)
         {
             var job = Releasable(userId).FirstOrDefault(j => j.SubmittedToQueueId == releaseToQueueId && j.SecureJobId == secureJobId);
-            return job == null ? null : ToQueueJob(job);
+            if (job != null)
+                return ToQueueJob(job);
+            return null;
         }
 
         public void DeleteCleanupJob(SecureCleanupJob toDelete)
