@@ -1,4 +1,4 @@
-// Members the custom field CSV importer and the user importer call and no part declares (task log lines by kind, the
+// Members the custom field CSV importer calls and no part declares (task log lines by kind, the
 // CSV line/column parser, the linked value row's columns), written from their calls.
 using System;
 using System.Collections.Generic;
@@ -40,18 +40,6 @@ namespace BrareTra.RALNOTEC.Tasks
             concierge.Logger.AddLine(message, type);
         }
 
-        /// <summary>
-        /// Warnings and detail lines are events of the task's log.
-        /// </summary>
-        public static void Warning(this IPATaskLogger logger, string message, params object[] parameters)
-        {
-            logger.Event(message, parameters);
-        }
-
-        public static void Verbose(this IPATaskLogger logger, string message, params object[] parameters)
-        {
-            logger.Event(message, parameters);
-        }
     }
 }
 

@@ -25,5 +25,18 @@ namespace BrareTra.RALNOTEC.Tasks
         {
             logger.Event("[WARNING] " + message);
         }
+
+        /// <summary>
+        /// The same levels with the message's parameters filled in (string.Format).
+        /// </summary>
+        public static void Verbose(this IPATaskLogger logger, string message, params object[] parameters)
+        {
+            logger.Verbose(string.Format(message, parameters));
+        }
+
+        public static void Warning(this IPATaskLogger logger, string message, params object[] parameters)
+        {
+            logger.Warning(string.Format(message, parameters));
+        }
     }
 }
