@@ -155,6 +155,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UsersBalancesTabShowsItsBalances()
+        {
+            _database.Execute("INSERT INTO User (UserId, UserName, NetworkName, BWAllowanceBalance, ColorAdditionalBalance, DateModified) VALUES (7, 'ann', 'ann', 40, 2.5, '2026-01-01')");
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var users = Controller<UserController>();
+            users.RouteData.Values["controller"] = "User";
+
+            var tab = (PartialViewResult)users.BalancesTabContent(7);
+            string html = Render(users, "~/Views/User/" + tab.ViewName + ".cshtml", tab.Model);
+            Assert.Contains("<td data-field=\"ColDescription\">Black and white allowance</td>", html);
+            Assert.Contains("data-sort=\"2.5", html);
+        }
+
+        [Fact]
         public void CompaniesAreFoundByPartOfTheirName()
         {
             _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");

@@ -13,6 +13,9 @@ namespace BrareTra.RALNOTEC.Models
         // allowance based upon controlled job total color pages
         ColorPages,
         // allowance based upon controlled job total black and white and color pages
-        BWColorPages
+        BWColorPages,
+        // not a profile's choice: a user's balance granted by the profile's allowance, whatever it is
+        // based upon (the user's balances list it beside the additional balances, which are None)
+        Standard
     }
 }

@@ -320,15 +320,24 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #if USER_CONTROLLER_OTHER_VERSION
 
             return View("User/_Edit", editViewModel);
+#else
+            if (editViewModel == null)
+            {
+                return HttpNotFound();
+            }
+
+            return View("Edit", editViewModel);
+#endif
         }
 
         private BrareTra.RALNOTEC.Models.User GetUser(int id)
         {
-            // Profiles and session queues are loaded eagerly because logout and the edit mapping
-            // both read them; the result is null when the id does not exist.
-            return _userService.Expand("UserProfile,SecurityProfile,Session.Queues").GetById(id);
+            // Profiles are loaded eagerly because the edit mapping reads them (this user keeps no
+            // session queues); the result is null when the id does not exist.
+            return _userService.GetById(id, true);
         }
 
+#if USER_CONTROLLER_OTHER_VERSION
         private EditViewModel GetEditViewModel(int id)
         {
             BrareTra.RALNOTEC.Models.User user = this.GetUser(id);
@@ -347,23 +356,22 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             editViewModel.UserProfileMap = _userProfileService.GetUserProfileMap();
             editViewModel.SecurityProfileMap = _securityProfileService.GetSecurityProfileMap();
 #else
-            if (editViewModel == null)
-            {
-                return HttpNotFound();
-            }
-
-            return View("Edit", editViewModel);
-        }
-
         /// <summary>
-        /// The edit page's tabs (loaded into it by its layout's script): the user's details and PIN, the groups
-        /// the user is in, and the security profile.
+        /// The edit page's tabs (loaded into it by its layout's script): the user's details and PIN, the user's
+        /// balances, the groups the user is in, and the security profile.
         /// </summary>
         [AjaxOnly]
         [HttpGet]
         public ActionResult DetailsTabContent(int id)
         {
             return TabContent("DetailsTabContent", id);
+        }
+
+        [AjaxOnly]
+        [HttpGet]
+        public ActionResult BalancesTabContent(int id)
+        {
+            return TabContent("BalancesTabContent", id);
         }
 
         [AjaxOnly]
@@ -399,7 +407,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             // The security profile is loaded with the user; the result is null when the id does
             // not exist.
-            BrareTra.RALNOTEC.Models.User user = _userService.GetById(id, true);
+            BrareTra.RALNOTEC.Models.User user = this.GetUser(id);
             if (user == null)
             {
                 return null;
@@ -427,7 +435,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 UserModified = user.UserModified,
                 DateModified = user.DateModified,
                 SelectedSecurityProfile = user.SecurityProfileId,
-                PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel
+                PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel,
+                Balances = UserBalanceViewModel.ListFor(user)
             };
 #endif
 

@@ -358,5 +358,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
             get { return selectedUserProfile; }
             set { selectedUserProfile = value; }
         }
+
+        private List<UserBalanceViewModel> balances = new List<UserBalanceViewModel>();
+
+        /// <summary>
+        /// The user's balances (the Balances tab's rows)
+        /// </summary>
+        public List<UserBalanceViewModel> Balances
+        {
+            get { return balances; }
+            set { balances = value; }
+        }
     }
 }
