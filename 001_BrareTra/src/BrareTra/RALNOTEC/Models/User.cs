@@ -92,6 +92,10 @@ namespace BrareTra.RALNOTEC.Models
         
         /// <summary>What the user may still spend: both allowances and both additional balances.</summary>
         public decimal BalanceAvailable => TotalBWBalance(true) + TotalColorBalance(true);
+        public decimal TotalBalance => BalanceAvailable;
+
+        /// <summary>What the user's balances count: the allowance type of the user's profile (None without one).</summary>
+        public PAAllowanceType AllowanceType => UserProfile == null ? PAAllowanceType.None : UserProfile.AllowanceType;
 
         public decimal TotalColorBalance(bool useAdditional)
         {

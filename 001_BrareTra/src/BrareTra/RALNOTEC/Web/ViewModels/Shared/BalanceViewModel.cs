@@ -17,8 +17,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared {
 				// total turns them off.
 				this.UseBalances = user.TotalBalance > 0m;
 				this.AllowanceType = user.AllowanceType;
-				this.TotalBWBalance = user.TotalBWBalance;
-				this.TotalColorBalance = user.TotalColorBalance;
+				this.TotalBWBalance = user.TotalBWBalance(true);
+				this.TotalColorBalance = user.TotalColorBalance(true);
 			}
 		}
 
