@@ -129,6 +129,23 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void NupConditionMatchesJobsByImagesPerSheetAndRefusesAValueNoSheetHolds()
+        {
+            Assert.False(_service.Create(NewRule("No sheet holds 0 images", 1,
+                new RuleConditionJobNupValue { Operator = NorlaRiaOperatorType.Is, JobNupValue = 0 }, new RuleActionDoNotHold())).Success);
+            Assert.True(_service.Create(NewRule("4-up jobs print at once", 1,
+                new RuleConditionJobNupValue { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, JobNupValue = 4 },
+                new RuleActionDoNotHold())).Success);
+
+            Func<int, RuleResults> process = nup => _service.ProcessRulesForJob(
+                new JobSubmission { ComputerName = "DESK-1", CostDrivers = new JobCostDrivers { NUpCount = nup } },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            Assert.True(process(4).IgnoreSecureHold);
+            Assert.False(process(2).IgnoreSecureHold);
+        }
+
+        [Fact]
         public void SendEmailActionDeliversThroughTheConfiguredMailServer()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

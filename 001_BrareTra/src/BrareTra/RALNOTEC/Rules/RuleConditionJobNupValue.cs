@@ -13,7 +13,25 @@ namespace BrareTra.RALNOTEC.Rules
 
         public override ValidateResult Validate()
         {
-            return ValidateNonNegative();
+            // An n-up value (both ends of a range) holds ValidNums.Min to ValidNums.Max images per sheet.
+            var result = ValidateNonNegative();
+            if (result.Success && (OutOfRange(ValueOne) || IsRange && OutOfRange(ValueTwo)))
+                return new ValidateResult(ValidateResultType.badData, "ValueOne");
+            return result;
+        }
+
+        private static bool OutOfRange(int value)
+        {
+            return value < ValidNums.Min || value > ValidNums.Max;
+        }
+
+        /// <summary>
+        /// The n-up values a condition may name, both inclusive.
+        /// </summary>
+        private class ValidNums
+        {
+            public const int Min = 1;
+            public const int Max = 1024;
         }
     }
 }
