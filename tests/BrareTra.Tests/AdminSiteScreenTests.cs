@@ -776,6 +776,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CompleteReportBuildIsDeliveredToAFolderWithTheFormsFileOption()
+        {
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = "usage.pdf", HtmlPayloadPath = "usage.html", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var reports = WithForm(Controller<ReportBuildController>(), "DeliverTo.UNCPath", "/tmp/reports", "DeliverTo.Username", "ann", "DeliverTo.FileOptions", "CreateWithDateTime");
+            Assert.True((bool)Field(reports.Deliver(new ReportBuilds.DeliverReportRunViewModel { ReportRunId = build.ReportBuildId }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.NetworkFolder), "Success"));
+
+            var tasks = _kernel.Get<IPATaskService>();
+            var folder = (BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder)((ReportDeliveryTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId)).Destination;
+            Assert.Equal(new object[] { "/tmp/reports", "ann", BrareTra.RALNOTEC.ImportExport.ExportFileOptions.CreateWithDateTime }, new object[] { folder.UNCPath, folder.Username, folder.FileOptions });
+        }
+
+        [Fact]
         public void JobEventsAreSearchedByTypeAndDate()
         {
             var jobs = _kernel.Get<IJobService>();

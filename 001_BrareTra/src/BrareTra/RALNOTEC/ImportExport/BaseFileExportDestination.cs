@@ -48,6 +48,10 @@ namespace BrareTra.RALNOTEC.ImportExport
             set => _fileOptions = value;
         }
 
+        /// <summary>FileOptions under the name the destination mappers use.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public ExportFileOptions ExportFileOptions { get => _fileOptions; set => _fileOptions = value; }
+
         #endregion
 
         #region Methods

@@ -134,7 +134,7 @@ namespace BrareTra.Web.Infrastructure
                 return new FileExportDestinationEmailViewModel { From = email.From, To = email.To, Subject = email.Subject, Message = email.Message };
             var folder = options.Destination as FileExportDestinationNetworkFolder;
             if (folder != null)
-                return new FileExportDestinationNetworkFolderViewModel { UNCPath = folder.UNCPath, Username = folder.Username };
+                return new FileExportDestinationNetworkFolderMapper().MapToModel(folder);
             return getNewDestinationViewModel(options, options.Destination?.DestinationType ?? PAExportDestinationType.Email);
         }
     }

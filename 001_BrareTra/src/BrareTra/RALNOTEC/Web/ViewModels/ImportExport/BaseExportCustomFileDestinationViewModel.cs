@@ -16,6 +16,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
 
 		public ExportFileOptions FileOptions { get; set; }
 
+		/// <summary>FileOptions under the name the destination mappers use (not a field of its own on the forms).</summary>
+		[System.ComponentModel.DataAnnotations.ScaffoldColumn(false)]
+		public ExportFileOptions ExportFileOptions { get => FileOptions; set => FileOptions = value; }
+
 		protected BaseExportCustomFileDestinationViewModel()
 		{
 		}

@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
     
         public override IExportDestination CreateExportDestination()
         {
-            return new FileExportDestinationNetworkFolder { UNCPath = UNCPath, Username = Username, Password = Password?.Password };
+            return new FileExportDestinationNetworkFolderMapper().MapToDomain(this);
         }
     }
 }

@@ -16,5 +16,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 				/// where it will be clear text.
 				/// </summary>
 				public string Password { get; set; }
+
+				public EncryptedPasswordViewModel() { }
+
+				/// <summary>
+				/// The form of a stored password (the export destination mappers' MapToModel).
+				/// </summary>
+				public EncryptedPasswordViewModel(string password) { Password = password; }
+
+				/// <summary>
+				/// Password under the name the export destination mappers use.
+				/// </summary>
+				public string Value { get => Password; set => Password = value; }
 		}
 }
