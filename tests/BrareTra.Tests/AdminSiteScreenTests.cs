@@ -1223,6 +1223,9 @@ namespace BrareTra.Tests
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
             Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
+
+            Controller<ClientSettingsController>().UpdateInline(0, "WaitForPageCount", "true");
+            Assert.True(((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).WaitForPageCount);
         }
 
         [Fact]

@@ -166,6 +166,17 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         public bool PreAuthenticationRequired { get { return preAuthenticationRequired; } set { preAuthenticationRequired = value; } }
         /// <summary>
+        /// Whether a client waits for a job's page count before it reports the job (the settings page's
+        /// Wait For Page Count); off by default.
+        /// </summary>
+        public bool WaitForPageCount { get; set; }
+        /// <summary>
+        /// The automatic update settings shown with these; stored apart (ISettingsService's
+        /// Get/UpdateAutoUpdateSettings), so not part of this blob.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public AutoUpdateSettings AutoUpdate { get; set; }
+        /// <summary>
         /// Validate ths settings for errors.
         /// </summary>
         public override ValidateResult Validate()

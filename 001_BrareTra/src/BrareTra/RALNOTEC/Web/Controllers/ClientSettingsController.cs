@@ -70,7 +70,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             else
             {
                 var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
-                SafeMapper.Map(model, settings);
+                new ClientSettingsMapper().MapToDomain(settings, model);
                 result = _settingsService.UpdateClientSettings(settings);
             }
             if (result.Success)
@@ -309,7 +309,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return Content(string.Join(" ", ModelState[name].Errors.Select(e => e.ErrorMessage)));
                 }
                 var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
-                SafeMapper.Map(model, settings);
+                new ClientSettingsMapper().MapToDomain(settings, model);
                 _settingsService.UpdateClientSettings(settings);
 
                 return Content(value);
@@ -320,7 +320,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private ClientSettingsViewModel GetViewModel(int? computerId = null)
         {
-            var model = SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
+            var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
+            settings.AutoUpdate = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
+            var model = new ClientSettingsMapper().MapToModel(settings);
             model.ClientLogo = new ClientLogoMapper().MapToModel(_settingsService.GetClientLogo());
 #if !CLIENT_SETTINGS_TABLE
             model.AutoUpdate = GetAutoUpdateViewModel();

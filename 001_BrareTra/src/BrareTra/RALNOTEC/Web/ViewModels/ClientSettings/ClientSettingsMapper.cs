@@ -7,25 +7,25 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
 // ReSharper restore CheckNamespace
 {
     /// <summary>
-    /// Converts client settings between the stored record, which keeps option fields as ints, and
-    /// the editing form, which uses the matching enums.
+    /// Converts client settings between the stored record and the editing form; the automatic
+    /// update settings go to the form only (they are saved apart).
     /// </summary>
     public class ClientSettingsMapper : BaseModelMapper<ClientSettingsViewModel, BrareTra.RALNOTEC.Models.ClientSettings>
     {
         static ClientSettingsMapper()
         {
-            // Each int is cast to its enum without a range check, so a stored value with no named
-            // member reaches the form as a bare number.
+            // The stored record keeps the options as the same enums the form uses; a stored value
+            // with no named member reaches the form as a bare number.
             SafeMapper.CreateMap<RALNOTEC.Models.ClientSettings, ClientSettingsViewModel>()
                 .ForMember(
                     d => d.ClientAuthenticate,
-                    opt => opt.MapFrom(r => ((Enums.AuthenticationTypes) r.ClientAuthenticate)))
+                    opt => opt.MapFrom(r => r.ClientAuthenticate))
                 .ForMember(
                     d => d.DisconnectedJobOption,
-                    opt => opt.MapFrom(r => (Enums.DisconnectedJobOptions) r.DisconnectedJobOption))
+                    opt => opt.MapFrom(r => r.DisconnectedJobOption))
                 .ForMember(
                     d => d.BatchingMode,
-                    opt => opt.MapFrom(r => (BrareTra.RALNOTEC.Common.Enums.BatchingMode) r.BatchingMode))
+                    opt => opt.MapFrom(r => r.BatchingMode))
                 .ForMember(
                     d => d.WaitForPageCount,
                     opt => opt.MapFrom(r => r.WaitForPageCount))
@@ -47,7 +47,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
                     opt => opt.MapFrom(r => ((int)r.BatchingMode)))
                 .ForMember(
                     d => d.AlwaysPopEarly,
-                    opt => opt.MapFrom(r => r.AlwaysPopEarly));
+                    opt => opt.MapFrom(r => r.AlwaysPopEarly))
+                .ForMember(d => d.AutoUpdate, opt => opt.Ignore());
         }
     }
 }

@@ -43,6 +43,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ClientSettings
 
       public List<PAAuthenticationOption> ClientAuthentList { get; set; }
 
+      public bool AlwaysPopEarly { get; set; }
+
       public bool AlwaysPopSecure { get; set; }
 
       public bool WaitForPageCount { get; set; }
