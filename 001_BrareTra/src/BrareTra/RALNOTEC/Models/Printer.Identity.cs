@@ -23,6 +23,18 @@ namespace BrareTra.RALNOTEC.Models
             set { PrintProfileId = value; }
         }
 
+        /// <summary>The name of the printer's profile (PrintProfile, when it is read along), as the printers screen names it.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string PrinterProfileName => PrintProfile?.Name;
+
+        /// <summary>Whether the client pops up as soon as a job is sent to this printer (BehaviorFlags' AlwaysPopEarly).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool AlwaysPopEarly => (BehaviorFlags & ElmeNixBehaviorFlags.AlwaysPopEarly) != 0;
+
+        /// <summary>Whether the printer's colour is detected by enhanced colour matching: its matching quality is rated (Low or High, not 0).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool EnhancedColorDetection => EnhancedColorMatchingQuality != 0;
+
         /// <summary>The name the device reports (DeviceName), as the identity checks name it.</summary>
         [NotMapped]
         public string PrinterName

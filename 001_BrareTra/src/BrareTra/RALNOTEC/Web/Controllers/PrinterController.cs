@@ -596,8 +596,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // The form's fields carry the printer's own names; profile, connection and linked
             // printers are filled here.
-            var model = SafeMapper.Map<Models.Printer, EditViewModel>(printer);
-            model.PrinterProfileId = printer.PrintProfileId;
+            printer.PrintProfile = printer.PrintProfile ?? this._printerProfileService.Get(printer.PrintProfileId);
+            var model = new EditMapper(this._printerProfileService).MapToModel(printer);
             model.PrinterProfiles = this._printerProfileService.GetAll().Where(x => x.PrintProfileId != 1).Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
             model.ConnectionSettings = SafeMapper.Map<Models.Printer, ConnectionSettingsViewModel>(printer);
             model.LogicalPrinters = GetLogicalPrinters(printer.DeviceId);

@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             // to the enums keeps every bit as it stands, including values the enum does not name.
             SafeMapper.CreateMap<EditViewModel, Models.Printer>()
                 .ForMember(dom => dom.BehaviorFlags, opt => opt.MapFrom(vm => (ElmeNixBehaviorFlags)vm.BehaviorFlags))
-                .ForMember(dom => dom.AdvancedMatching, opt => opt.MapFrom(vm => (AdvancedMatchingType)vm.AdvancedMatching))
+                .ForMember(dom => dom.AdvancedMatching, opt => opt.MapFrom(vm => vm.AdvancedMatching))
                 .ForMember(dom => dom.AssetNumber, opt => opt.MapFrom(vm => vm.AssetNumber))
                 .ForMember(dom => dom.ManufacturerModel, opt => opt.MapFrom(vm => vm.ManufacturerModel))
                 .ForMember(dom => dom.Location, opt => opt.MapFrom(vm => vm.Location))

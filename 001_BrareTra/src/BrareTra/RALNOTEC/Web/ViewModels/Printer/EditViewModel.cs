@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         public string AccountNo { get; set; }
         public bool AdvancedMatching { get; set; }
         public bool AlwaysPopEarly { get; set; }
+        public int BehaviorFlags { get; set; }
         public string AssetNumber { get; set; }
         public bool ColorDevice { get; set; }
         public bool EnhancedColorDetection { get; set; }
