@@ -1251,6 +1251,9 @@ namespace BrareTra.Tests
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
             Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
+
+            Controller<ClientSettingsController>().UpdateInline(0, "WaitForPageCount", "true");
+            Assert.True(((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).WaitForPageCount);
         }
 
         [Fact]
@@ -1367,6 +1370,15 @@ namespace BrareTra.Tests
 
             var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
             Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
+        public void PrinterEditPageShowsItsProfileAndBehaviour()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost'); INSERT INTO Printer (DeviceId, Name, PrintProfileId, BehaviorFlags, EnhancedColorMatchingQuality) VALUES (7, 'Floor7', 2, 1, 20)");
+
+            var edit = (Printers.EditViewModel)((ViewResult)Controller<PrinterController>().Edit(7)).Model;
+            Assert.Equal(new object[] { 2, "Colour at cost", true, true, 1 }, new object[] { edit.PrinterProfileId, edit.PrinterProfileName, edit.AlwaysPopEarly, edit.EnhancedColorDetection, edit.BehaviorFlags });
         }
 
         [Fact]
