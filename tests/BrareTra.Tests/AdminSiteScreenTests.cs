@@ -169,6 +169,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UsersProfileIsChosenInThePermissionsTabsSelect()
+        {
+            _database.Execute("INSERT INTO UserProfile (UserProfileId, Name, DateModified) VALUES (4, 'Students', '2026-01-01'), (5, 'Staff', '2026-01-01'); INSERT INTO User (UserId, UserName, NetworkName, UserProfileId, DateModified) VALUES (7, 'ann', 'ann', 4, '2026-01-01')");
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var users = Controller<UserController>();
+
+            Assert.True((bool)Field(users.UpdateInline(7, "SelectedUserProfile", "5"), "Success"));
+            var tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            string html = RenderPlain(users, "~/Views/User/PermissionsTabContent.cshtml", tab);
+            Assert.Contains("<option selected=\"selected\" value=\"5\">Staff</option>", html);
+            Assert.Contains("<option selected=\"selected\" value=\"2\">Users</option>", html);
+        }
+
+        [Fact]
         public void CompaniesAreFoundByPartOfTheirName()
         {
             _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");

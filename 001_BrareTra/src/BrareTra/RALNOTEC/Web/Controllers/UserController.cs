@@ -358,7 +358,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #else
         /// <summary>
         /// The edit page's tabs (loaded into it by its layout's script): the user's details and PIN, the user's
-        /// balances, the groups the user is in, and the security profile.
+        /// balances, the groups the user is in, and the security and user profiles.
         /// </summary>
         [AjaxOnly]
         [HttpGet]
@@ -400,6 +400,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 Text = p.Name,
                 Selected = p.SecurityProfileId == editViewModel.SelectedSecurityProfile
             }).ToList();
+            editViewModel.UserProfileList = _userProfileService.GetAll().Select(p => new SelectListItem
+            {
+                Value = p.UserProfileId.ToString(),
+                Text = p.Name,
+                Selected = p.UserProfileId == editViewModel.SelectedUserProfile
+            }).ToList();
             return PartialView(view, editViewModel);
         }
 
@@ -435,6 +441,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 UserModified = user.UserModified,
                 DateModified = user.DateModified,
                 SelectedSecurityProfile = user.SecurityProfileId,
+                SelectedUserProfile = user.UserProfileId,
                 PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel,
                 Balances = UserBalanceViewModel.ListFor(user)
             };
@@ -811,6 +818,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         break;
                     case "SelectedSecurityProfile":
                         user.SecurityProfileId = int.Parse(value);
+                        break;
+                    case "SelectedUserProfile":
+                        user.UserProfileId = int.Parse(value);
                         break;
                     default:
                         throw new Exception("field did not map in UserController.UpdateInline");
