@@ -169,7 +169,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UsersProfileIsChosenInThePermissionsTabsSelect()
+        public void UsersProfilesAreChosenInThePermissionsTabAndBulkUpdateSelects()
         {
             _database.Execute("INSERT INTO UserProfile (UserProfileId, Name, DateModified) VALUES (4, 'Students', '2026-01-01'), (5, 'Staff', '2026-01-01'); INSERT INTO User (UserId, UserName, NetworkName, UserProfileId, DateModified) VALUES (7, 'ann', 'ann', 4, '2026-01-01')");
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
@@ -180,6 +180,12 @@ namespace BrareTra.Tests
             string html = RenderPlain(users, "~/Views/User/PermissionsTabContent.cshtml", tab);
             Assert.Contains("<option selected=\"selected\" value=\"5\">Staff</option>", html);
             Assert.Contains("<option selected=\"selected\" value=\"2\">Users</option>", html);
+
+            var bulk = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel)((PartialViewResult)users.BulkUserUpdate()).Model;
+            Assert.Equal(new[] { "Staff", "Students" }, bulk.SelectableUserProfiles.Select(p => p.Text));
+            users.BulkUserUpdate(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel { SerializedUsersIdList = "[7]", NewSecurityProfile = 1, NewUserProfile = 4 });
+            tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            Assert.Equal(new[] { 1, 4 }, new[] { tab.SelectedSecurityProfile, tab.SelectedUserProfile });
         }
 
         [Fact]

@@ -394,19 +394,32 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             EditViewModel editViewModel = GetEditViewModel(id);
             if (editViewModel == null)
                 return HttpNotFound();
-            editViewModel.SecurityProfileList = _securityProfileService.GetAll().Select(p => new SelectListItem
+            editViewModel.SecurityProfileList = SecurityProfileSelectList(editViewModel.SelectedSecurityProfile);
+            editViewModel.UserProfileList = UserProfileSelectList(editViewModel.SelectedUserProfile);
+            return PartialView(view, editViewModel);
+        }
+
+        /// <summary>
+        /// The profiles a user can be given, as a select's items, the one of the id chosen.
+        /// </summary>
+        private List<SelectListItem> SecurityProfileSelectList(int selectedId)
+        {
+            return _securityProfileService.GetAll().Select(p => new SelectListItem
             {
                 Value = p.SecurityProfileId.ToString(),
                 Text = p.Name,
-                Selected = p.SecurityProfileId == editViewModel.SelectedSecurityProfile
+                Selected = p.SecurityProfileId == selectedId
             }).ToList();
-            editViewModel.UserProfileList = _userProfileService.GetAll().Select(p => new SelectListItem
+        }
+
+        private List<SelectListItem> UserProfileSelectList(int selectedId)
+        {
+            return _userProfileService.GetAll().Select(p => new SelectListItem
             {
                 Value = p.UserProfileId.ToString(),
                 Text = p.Name,
-                Selected = p.UserProfileId == editViewModel.SelectedUserProfile
+                Selected = p.UserProfileId == selectedId
             }).ToList();
-            return PartialView(view, editViewModel);
         }
 
         private EditViewModel GetEditViewModel(int id)
@@ -871,6 +884,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return this.SmartPartialView("user/_BulkUserUpdate", vm);
 #else
+            vm.SelectableSecurityProfiles = SecurityProfileSelectList(0);
+            vm.SelectableUserProfiles = UserProfileSelectList(0);
 
             return PartialView("BulkUserUpdate", vm);
 #endif
@@ -949,13 +964,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return this.AjaxResult(updated > 0 ? "User(s) Updated." : "Error with update - Please contact BrareTra with the circumstance of this problem.", updated);
 #else
                 // The users are listed as a JSON array of ids; each is moved to the new security
-                // profile on its own, so a failure on one does not stop the rest.
+                // profile (and the new user profile, when one is chosen) on its own, so a failure on
+                // one does not stop the rest.
                 foreach (var id in Newtonsoft.Json.JsonConvert.DeserializeObject<List<int>>(toUpdate.SerializedUsersIdList ?? "[]"))
                 {
                     try
                     {
                         var user = _userService.GetById(id, false);
                         user.SecurityProfileId = toUpdate.NewSecurityProfile;
+                        if (toUpdate.NewUserProfile != 0)
+                            user.UserProfileId = toUpdate.NewUserProfile;
                         user.UserModified = User.Identity.Name;
                         updated += _userService.UpdateUser(user).Success ? 1 : 0;
                     }
