@@ -810,6 +810,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CompleteReportBuildIsDeliveredToAFolderWithTheFormsFileOption()
+        {
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = "usage.pdf", HtmlPayloadPath = "usage.html", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var reports = WithForm(Controller<ReportBuildController>(), "DeliverTo.UNCPath", "/tmp/reports", "DeliverTo.Username", "ann", "DeliverTo.FileOptions", "CreateWithDateTime");
+            Assert.True((bool)Field(reports.Deliver(new ReportBuilds.DeliverReportRunViewModel { ReportRunId = build.ReportBuildId }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.NetworkFolder), "Success"));
+
+            var tasks = _kernel.Get<IPATaskService>();
+            var folder = (BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder)((ReportDeliveryTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId)).Destination;
+            Assert.Equal(new object[] { "/tmp/reports", "ann", BrareTra.RALNOTEC.ImportExport.ExportFileOptions.CreateWithDateTime }, new object[] { folder.UNCPath, folder.Username, folder.FileOptions });
+        }
+
+        [Fact]
         public void JobEventsAreSearchedByTypeAndDate()
         {
             var jobs = _kernel.Get<IJobService>();
@@ -1257,6 +1271,9 @@ namespace BrareTra.Tests
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
             Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
+
+            Controller<ClientSettingsController>().UpdateInline(0, "WaitForPageCount", "true");
+            Assert.True(((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).WaitForPageCount);
         }
 
         [Fact]
@@ -1271,6 +1288,7 @@ namespace BrareTra.Tests
             Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
+            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
         }
 
         [Fact]
@@ -1372,6 +1390,15 @@ namespace BrareTra.Tests
 
             var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
             Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
+        public void PrinterEditPageShowsItsProfileAndBehaviour()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost'); INSERT INTO Printer (DeviceId, Name, PrintProfileId, BehaviorFlags, EnhancedColorMatchingQuality) VALUES (7, 'Floor7', 2, 1, 20)");
+
+            var edit = (Printers.EditViewModel)((ViewResult)Controller<PrinterController>().Edit(7)).Model;
+            Assert.Equal(new object[] { 2, "Colour at cost", true, true, 1 }, new object[] { edit.PrinterProfileId, edit.PrinterProfileName, edit.AlwaysPopEarly, edit.EnhancedColorDetection, edit.BehaviorFlags });
         }
 
         [Fact]
