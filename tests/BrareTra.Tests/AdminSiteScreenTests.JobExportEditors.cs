@@ -111,6 +111,50 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
         }
 
         [Fact]
+        public void DelimitedExportsSettingsAreChangedInTheDialogThenWrittenSo()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "braretra-jobexport-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "work"));
+            _database.Execute(@"INSERT INTO User (UserId, UserName, DateModified) VALUES (1, 'ann', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, TotalCost, DatePrinted) VALUES (1, 1, 10, 1, 'plan.pdf', 4, 0.4, '2026-11-02 09:00:00');");
+            try
+            {
+                int id = (int)((RedirectToRouteResult)JobExportForm("Name", "Costs", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", folder,
+                    "Exporter.FieldDelimiter", ",", "Exporter.WriteColumnHeaders", "true", "Columns[0].ColumnKey", "DocumentName", "Columns[1].ColumnKey", "TotalCost", "Columns[1].ColumnType", "Cost", "SearchCriteriaModel.UserId", "1")
+                    .CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
+                Assert.IsType<RedirectToRouteResult>(JobExportForm("Name", "Costs", "DecimalPlaces", "2", "Destination.UNCPath", folder, "csvModel.Delimiter", "Other", "csvModel.OtherDelimiter", "#",
+                    "csvModel.ExportHeaderRow", "false", "csvModel.DateFormat", "yyyy-MM-dd", "csvModel.TimeFormat", "HH:mm", "csvModel.DecimalDelimiterChar", "Comma",
+                    "csvModel.MaxLineLength", "6", "csvModel.BreakColumnAfterMaxLength", "true").ChangeExporterConfiguration(id, PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder));
+
+                PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
+                Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
+                Assert.Equal(new[] { "plan.p#0,40" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                // the dialog (ASP Exporters/ConfigEdit) shows the settings of the kind (rendering reads the site's config, so last)
+                var dialog = Controller<JobExportController>();
+                dialog.RouteData.Values["controller"] = "JobExport";
+                var engines = ViewEngines.Engines.ToList();
+                ViewEngines.Engines.Clear();
+                ViewEngines.Engines.Add(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobExportController).Assembly)); // its columns' and jobs' editors: MVC's own templates
+                try
+                {
+                    string page = Render(dialog, "~/Views/JobExport/Exporters/ConfigEdit.cshtml", ((PartialViewResult)dialog.ExporterConfig(PAJobExporterType.StringDelimited)).ViewData);
+                    Assert.Contains("<option selected=\"selected\" value=\"Other\">", page);
+                    Assert.Contains("name=\"csvModel.OtherDelimiter\"", page);
+                }
+                finally
+                {
+                    ViewEngines.Engines.Clear();
+                    engines.ForEach(ViewEngines.Engines.Add);
+                }
+
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void FixedWidthColumnRowsSetAColumnsWidthAndRemoveAnother()
         {
             var created = (RedirectToRouteResult)JobExportForm("Name", "Widths", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", Path.GetTempPath(),

@@ -75,7 +75,7 @@ namespace BrareTra.Tests
             var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(RuleController).Assembly);
             var view = engine.FindPartialView(controller.ControllerContext, path, false).View;
             var writer = new System.IO.StringWriter();
-            view.Render(new ViewContext(controller.ControllerContext, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
+            view.Render(new ViewContext(controller.ControllerContext, view, model as ViewDataDictionary ?? new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
             return writer.ToString();
         }
 

@@ -95,6 +95,7 @@ namespace BrareTra.Tests
             public override bool TrySkipIisCustomErrors { get; set; }
             public override string ContentType { get; set; }
             public override System.Text.Encoding ContentEncoding { get; set; }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
             public override void Write(string s) { Written.Append(s); }
         }
@@ -113,6 +114,15 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
+            public override HttpBrowserCapabilitiesBase Browser { get; } = new DesktopBrowser();
+            public override string UserAgent { get { return null; } }
+        }
+
+        /// <summary>A desktop browser (the views' editor templates look for a mobile one's first).</summary>
+        private class DesktopBrowser : HttpBrowserCapabilitiesBase
+        {
+            public override bool IsMobileDevice { get { return false; } }
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>

@@ -38,7 +38,7 @@ var info = (BaseJobExporterViewModel)Model;
 
 switch (info.ExporterType)
     {
-    case PAJobExporterType.StringDelimitedFile:
+    case PAJobExporterType.StringDelimited:
     var csvModel = (JobStringDelimitedFileExporterViewModel)Model;
 
 

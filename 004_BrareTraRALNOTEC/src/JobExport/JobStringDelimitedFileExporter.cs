@@ -1,6 +1,7 @@
 namespace BrareTra.RALNOTEC.JobExport
 {
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Text;
 
@@ -59,6 +60,66 @@ namespace BrareTra.RALNOTEC.JobExport
         /// </summary>
         public bool WriteColumnHeaders { get; set; }
 
+        /// <summary>
+        /// The name of the encoding the file is written in (utf-8, …); empty for the system's
+        /// default code page.
+        /// </summary>
+        public string CharacterSet { get; set; }
+
+        /// <summary>
+        /// The longest line (or field, with BreakColumnAfterMaxLength) written, in characters;
+        /// 0 for no limit.
+        /// </summary>
+        public int MaxLineLength { get; set; }
+
+        /// <summary>
+        /// A row longer than MaxLineLength goes on over several lines, broken between fields.
+        /// </summary>
+        public bool BreakLineAfterMaxColumnCount { get; set; }
+
+        /// <summary>
+        /// A field longer than MaxLineLength is cut at that length.
+        /// </summary>
+        public bool BreakColumnAfterMaxLength { get; set; }
+
+        /// <summary>
+        /// The character between a number's whole and decimal part.
+        /// </summary>
+        public PADecimalDelimiter DecimalDelimiter { get; set; }
+
+        /// <summary>
+        /// The settings dialog's further fields, kept with the export's settings: the job file's
+        /// handling after the export, the addresses to tell, the attempts allowed, and how a
+        /// field's value is read and typed.
+        /// </summary>
+        public bool RenameJobFileExtensionToExported { get; set; }
+
+        public bool MoveJobFileToSubDir { get; set; }
+
+        public string SubDirName { get; set; }
+
+        public int DeleteJobFileAfterImportedInDays { get; set; }
+
+        public int DeleteJobFileAfterFailedImportInDays { get; set; }
+
+        public string EmailAddresses { get; set; }
+
+        public int MaximumFailedAttempts { get; set; }
+
+        public bool DateTimeToUniversalTime { get; set; }
+
+        public bool DateTimeLocalToOffset { get; set; }
+
+        public bool SourceIsSpecificAttribute { get; set; }
+
+        public PASourceMetadataAttribute SourceSpecificAttribute { get; set; }
+
+        public string SourceAttributeXPath { get; set; }
+
+        public PARawDataType DataType { get; set; }
+
+        public string DataFormat { get; set; }
+
         #endregion
 
         #region  Public Methods and Operators
@@ -100,6 +161,14 @@ namespace BrareTra.RALNOTEC.JobExport
         #region Methods
 
         /// <summary>
+        /// The CharacterSet's encoding, else the system's default code page.
+        /// </summary>
+        protected override Encoding FileEncoding
+        {
+            get { return string.IsNullOrEmpty(this.CharacterSet) ? base.FileEncoding : Encoding.GetEncoding(this.CharacterSet); }
+        }
+
+        /// <summary>
         /// Custom logic for formatting jobs processed by the exporter.
         /// </summary>
         /// <param name="column">
@@ -113,6 +182,17 @@ namespace BrareTra.RALNOTEC.JobExport
         /// </returns>
         protected override string FormatValue(JobExportColumn column, string value)
         {
+            var dataType = column.ColumnDataType();
+            if (this.DecimalDelimiter != PADecimalDelimiter.Period && (dataType == Models.Enums.PAColumnType.Decimal || dataType == Models.Enums.PAColumnType.Cost))
+            {
+                value = value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, this.DecimalDelimiter.GetAttribute<PADecodeAttribute>().Decode);
+            }
+
+            if (this.BreakColumnAfterMaxLength && this.MaxLineLength > 0 && value.Length > this.MaxLineLength)
+            {
+                value = value.Substring(0, this.MaxLineLength);
+            }
+
             if (this.EscapeFields)
             {
                 // Embedded quotes are doubled, so a"b becomes "a""b". An empty or whitespace value
@@ -188,8 +268,17 @@ namespace BrareTra.RALNOTEC.JobExport
                 row.Append(this.FieldDelimiter);
             }
 
+            var lineStart = 0;
             for (var i = 0; i < formattedValues.Count; i++)
             {
+                // A value that would take the line past MaxLineLength starts a new line.
+                if (this.BreakLineAfterMaxColumnCount && this.MaxLineLength > 0 && row.Length > lineStart
+                    && row.Length - lineStart + formattedValues[i].Length > this.MaxLineLength)
+                {
+                    row.Append(this.JobExportRowDelimiterType == PAJobExportRowDelimiterType.Custom ? this.CustomRowDelimiter : writer.NewLine);
+                    lineStart = row.Length;
+                }
+
                 row.Append(formattedValues[i]);
 
                 // The trailing delimiter is dropped after the last value unless DelimiterOnRowEnd

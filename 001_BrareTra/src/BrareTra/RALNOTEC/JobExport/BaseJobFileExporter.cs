@@ -85,9 +85,8 @@ namespace BrareTra.RALNOTEC.JobExport
             // The file is written in the task's working folder; ExecuteAsync delivers it.
             string outputFile = Path.Combine(concierge.WorkingPath, this.OutputFilename);
 
-            // Encoding.GetEncoding(0) is the system's default code page, so the file is written
-            // in that encoding.
-            using (StreamWriter writer = new StreamWriter(outputFile, false, Encoding.GetEncoding(0)))
+            // The file is written in the exporter's encoding (FileEncoding).
+            using (StreamWriter writer = new StreamWriter(outputFile, false, this.FileEncoding))
             {
                 this.WriteDocumentStart(writer);
 
@@ -108,6 +107,15 @@ namespace BrareTra.RALNOTEC.JobExport
 
         protected virtual void WriteDocumentStart(StreamWriter writer)
         {
+        }
+
+        /// <summary>
+        /// The encoding the file is written in: the system's default code page
+        /// (Encoding.GetEncoding(0)) unless the exporter has its own.
+        /// </summary>
+        protected virtual Encoding FileEncoding
+        {
+            get { return Encoding.GetEncoding(0); }
         }
 
         protected virtual string OutputFilename

@@ -691,8 +691,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			var exporter = _exportService.ExportEditorFactory.CreateEditor(exporterType);
 			return View(ToViewModel(exporter));
 #else
-			// The kind's settings for the create form.
-			return PartialView("Exporters/ConfigEdit", ToViewModel((BaseJobExporter)ExporterFactory.CreateDomainModel(exporterType)).ExporterViewModel);
+			// The kind's settings for the create form. The page names its fields after its variable
+			// csvModel, and its selects find their values by that name in the view data.
+			var settings = ToViewModel((BaseJobExporter)ExporterFactory.CreateDomainModel(exporterType)).ExporterViewModel;
+			ViewData["csvModel"] = settings;
+			return PartialView("Exporters/ConfigEdit", settings);
 #endif
 		}
 
@@ -1043,6 +1046,21 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			exporter.TimeFormat = viewModel.TimeFormat;
 			exporter.DecimalPlaces = viewModel.DecimalPlaces;
 			exporter.CharactersToStrip = viewModel.CharactersToStrip;
+			// The settings dialog's fields of the kind (ASP Exporters/ConfigEdit: csvModel.*), over
+			// the kind's settings as they now stand.
+			if (ValueProvider.ContainsPrefix("csvModel"))
+			{
+				var settings = (BaseJobExporterViewModel)ExporterFactory.CreateViewModel(exporterType);
+				var mapper = (dynamic)ExporterFactory.GetMapper(exporterType);
+				mapper.MapToModel((dynamic)settings, (dynamic)exporter);
+				settings.DestinationModel = new ExportDestinationViewModelFactory().Create(exporter.Destination.DestinationType); // read by the binder's checks
+				TryUpdateModel((dynamic)settings, "csvModel", null, new[] { "DestinationModel" });
+				foreach (var error in ModelState.Values.SelectMany(v => v.Errors))
+					result.AddError(error.ErrorMessage);
+				if (!result.Success)
+					return result;
+				mapper.MapToDomain((dynamic)exporter, (dynamic)settings);
+			}
 			if (!isNew)
 				return _exportService.Update(exporter);
 			int jobDataViewId;

@@ -26,9 +26,15 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 
 
 		public override void MapToDomain(TDomain existingDomain, TModel model) {
+			existingDomain.Name = model.Name;
+			existingDomain.DateFormat = model.DateFormat;
+			existingDomain.TimeFormat = model.TimeFormat;
 		}
 
 		public override void MapToModel(TModel existingModel, TDomain domainModel) {
+			existingModel.Name = domainModel.Name;
+			existingModel.DateFormat = domainModel.DateFormat;
+			existingModel.TimeFormat = domainModel.TimeFormat;
 		}
 
 

@@ -18,6 +18,18 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 	public abstract class BaseJobExporterViewModel {
 		public abstract PAJobExporterType ExporterType { get; }
 
+		/// <summary>
+		/// The export's name (its exporter's Name).
+		/// </summary>
+		public string Name { get; set; }
+
+		/// <summary>
+		/// How the export writes a job's date and time (its exporter's DateFormat, TimeFormat).
+		/// </summary>
+		public string DateFormat { get; set; }
+
+		public string TimeFormat { get; set; }
+
 		private BaseExportDestinationViewModel _Destination;
 		public BaseExportDestinationViewModel DestinationModel {
 			get { return this._Destination; }

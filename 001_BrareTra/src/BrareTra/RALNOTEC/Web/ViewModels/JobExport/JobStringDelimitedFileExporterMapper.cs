@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using BrareTra.Common;
 using BrareTra.RALNOTEC.JobExport;
 using BrareTra.Web.Infrastructure;
@@ -30,6 +32,27 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
                                               : model.RowDelimiterType.GetAttribute<PADecodeAttribute>().Decode; ;
             existingDomain.StripDuplicatedDelimiters = model.StripDuplicatedDelimiters;
             existingDomain.WriteColumnHeaders = model.WriteColumnHeaders;
+            // the settings dialog's (ASP Exporters/ConfigEdit)
+            existingDomain.DecimalPlaces = model.DecimalPlace;
+            existingDomain.DecimalDelimiter = model.DecimalDelimiterChar;
+            existingDomain.CharacterSet = model.CharacterSet;
+            existingDomain.MaxLineLength = model.MaxLineLength;
+            existingDomain.BreakLineAfterMaxColumnCount = model.BreakLineAfterMaxColumnCount;
+            existingDomain.BreakColumnAfterMaxLength = model.BreakColumnAfterMaxLength;
+            existingDomain.RenameJobFileExtensionToExported = model.RenameJobFileExtensionToExported;
+            existingDomain.MoveJobFileToSubDir = model.MoveJobFileToSubDir;
+            existingDomain.SubDirName = model.SubDirName;
+            existingDomain.DeleteJobFileAfterImportedInDays = model.DeleteJobFileAfterImportedInDays;
+            existingDomain.DeleteJobFileAfterFailedImportInDays = model.DeleteJobFileAfterFailedImportInDays;
+            existingDomain.EmailAddresses = model.EmailAddresses;
+            existingDomain.MaximumFailedAttempts = model.MaximumFailedAttempts;
+            existingDomain.DateTimeToUniversalTime = model.DateTimeToUniversalTime;
+            existingDomain.DateTimeLocalToOffset = model.DateTimeLocalToOffset;
+            existingDomain.SourceIsSpecificAttribute = model.SourceIsSpecificAttribute;
+            existingDomain.SourceSpecificAttribute = model.SourceSpecificAttribute;
+            existingDomain.SourceAttributeXPath = model.SourceAttributeXPath;
+            existingDomain.DataType = model.DataType;
+            existingDomain.DataFormat = model.DataFormat;
             base.MapToDomain(existingDomain, model);
         }
 
@@ -47,6 +70,30 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
                                                    : string.Empty;
             existingModel.StripDuplicatedDelimiters = domainModel.StripDuplicatedDelimiters;
             existingModel.WriteColumnHeaders = domainModel.WriteColumnHeaders;
+            existingModel.DecimalPlace = domainModel.DecimalPlaces;
+            existingModel.DecimalDelimiterChar = domainModel.DecimalDelimiter;
+            // without one of its own, the file's encoding is the system's code page
+            existingModel.CharacterSet = string.IsNullOrEmpty(domainModel.CharacterSet) ? System.Text.Encoding.GetEncoding(0).WebName : domainModel.CharacterSet;
+            existingModel.MaxLineLength = domainModel.MaxLineLength;
+            existingModel.BreakLineAfterMaxColumnCount = domainModel.BreakLineAfterMaxColumnCount;
+            existingModel.BreakColumnAfterMaxLength = domainModel.BreakColumnAfterMaxLength;
+            existingModel.RenameJobFileExtensionToExported = domainModel.RenameJobFileExtensionToExported;
+            existingModel.MoveJobFileToSubDir = domainModel.MoveJobFileToSubDir;
+            existingModel.SubDirName = domainModel.SubDirName;
+            existingModel.DeleteJobFileAfterImportedInDays = domainModel.DeleteJobFileAfterImportedInDays;
+            existingModel.DeleteJobFileAfterFailedImportInDays = domainModel.DeleteJobFileAfterFailedImportInDays;
+            existingModel.EmailAddresses = domainModel.EmailAddresses;
+            existingModel.DefaultEmailAddresses = domainModel.EmailAddresses;
+            existingModel.MaximumFailedAttempts = domainModel.MaximumFailedAttempts;
+            existingModel.DateTimeToUniversalTime = domainModel.DateTimeToUniversalTime;
+            existingModel.DateTimeLocalToOffset = domainModel.DateTimeLocalToOffset;
+            existingModel.SourceIsSpecificAttribute = domainModel.SourceIsSpecificAttribute;
+            existingModel.SourceSpecificAttribute = domainModel.SourceSpecificAttribute;
+            existingModel.SourceAttributeXPath = domainModel.SourceAttributeXPath;
+            existingModel.DataType = domainModel.DataType;
+            existingModel.DataFormat = domainModel.DataFormat;
+            existingModel.Columns = (domainModel.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).ToList();
+            existingModel.Conditions = BrareTra.Web.Infrastructure.BaseJobController.ToSearchCriteriaViewModel(domainModel.SearchCriteria ?? new BrareTra.RALNOTEC.Models.JobSearchCriteria());
             base.MapToModel(existingModel, domainModel);
         }
     }
