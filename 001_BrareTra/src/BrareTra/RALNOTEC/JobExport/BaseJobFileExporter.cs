@@ -118,6 +118,15 @@ namespace BrareTra.RALNOTEC.JobExport
             get { return Encoding.GetEncoding(0); }
         }
 
+        /// <summary>
+        /// The name of the file the export writes (OutputFilename).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string FileName
+        {
+            get { return this.OutputFilename; }
+        }
+
         protected virtual string OutputFilename
         {
             get

@@ -33,6 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 
 		public override void MapToModel(TModel existingModel, TDomain domainModel) {
 			existingModel.Name = domainModel.Name;
+			existingModel.UID = domainModel.TaskId;
 			existingModel.DateFormat = domainModel.DateFormat;
 			existingModel.TimeFormat = domainModel.TimeFormat;
 		}

@@ -24,6 +24,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		public string Name { get; set; }
 
 		/// <summary>
+		/// The export's id (its exporter's TaskId).
+		/// </summary>
+		public int UID { get; set; }
+
+		/// <summary>
 		/// How the export writes a job's date and time (its exporter's DateFormat, TimeFormat).
 		/// </summary>
 		public string DateFormat { get; set; }

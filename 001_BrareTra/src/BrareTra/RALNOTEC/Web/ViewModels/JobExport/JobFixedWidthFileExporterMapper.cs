@@ -37,6 +37,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 
 			existingModel.CustomRowDelimiter = domainModel.CustomRowDelimiter;
 			existingModel.RowDelimiterType = domainModel.RowDelimiterType;
+			existingModel.FileName = domainModel.FileName;
 
 		}
 		#endregion

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 	/// Screen settings for the fixed-width text export. Adds only the row delimiter choice to the
 	/// base.
 	/// </summary>
-	public class JobFixedWidthFileExporterViewModel : BaseJobExporterViewModel {
+	public class JobFixedWidthFileExporterViewModel : BaseJobExporterViewModel, JobExportViewModel {
 
 		public override PAJobExporterType ExporterType {
 			get { return PAJobExporterType.FixedWidth; }
@@ -36,6 +36,27 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 		public PAJobExportRowDelimiterType RowDelimiterType {
 			get { return _RowDelimiterType; }
 			set { _RowDelimiterType = value; }
+		}
+
+		// What the fixed width file pages (ASP Exporters/FixedWidthFile, FixedWidthFileEdit) show.
+		public PAJobExportRowDelimiterType RowDelimeterType {
+			get { return RowDelimiterType; }
+		}
+
+		/// <summary>
+		/// The name of the file the export writes.
+		/// </summary>
+		public string FileName { get; set; }
+
+		public int Uid {
+			get { return UID; }
+		}
+
+		/// <summary>
+		/// The page of the export's column widths (JobExport/ExporterColumnEdit).
+		/// </summary>
+		public string ExportReportUrl {
+			get { return "/JobExport/ExporterColumnEdit?filter=" + UID; }
 		}
 	}
 }
