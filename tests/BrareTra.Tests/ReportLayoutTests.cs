@@ -98,6 +98,40 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         }
 
         [Fact]
+        public void AScheduledReportBuildRunsFromItsStoredTaskIntoAFileHoldingTheRows()
+        {
+            _database.Execute(@"
+INSERT INTO User (UserId, UserName, DisplayName, DateModified) VALUES (1, 'ann', 'Ann', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, PhysicalPages, TotalCost, DatePrinted) VALUES (1, 1, 10, 1, 'plan.pdf', 4, 4, 0.40, '2026-11-02 09:00:00');");
+            int id = new JobCustomReportService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(new JobCustomReport
+            {
+                ReportName = "Prints", ReportType = PAJobReportType.Full, SearchCriteria = new JobSearchCriteria(),
+                SelectedColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName" } }
+            }).SavedId;
+            var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService(new UnitOfWorkFactory(), new RepositoryFactory());
+            var scheduled = new ScheduledReportBuildTask { Name = "Monthly prints", ReportId = id, ReportType = EvnoNiaType.AdHoc, Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationDownload() };
+            Assert.True(tasks.CreateTemporaryTask(scheduled).Success);
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                var task = (ScheduledReportBuildTask)tasks.GetTask(scheduled.TaskId);
+                Assert.Equal(PATaskClass.ScheduledAdHocReport, task.TaskClass);
+                Assert.Equal(BrareTra.RALNOTEC.Tasks.PATaskResultState.Success, task.ExecuteAsync(new TaskConcierge(folder)).Result.State);
+                Assert.Contains("ann\tplan.pdf", File.ReadAllText(Directory.GetFiles(folder, "*.pdf").Single()));
+
+                // with no file destination nothing is built
+                task.Destination = null;
+                var refused = task.ExecuteAsync(new TaskConcierge(folder)).Result;
+                Assert.Equal(BrareTra.RALNOTEC.Tasks.PATaskResultState.ValidationFailed, refused.State);
+                Assert.Equal("No FTP/SFTP Provided", refused.Message);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void ACannedReportQueryIsRunOnSqlServer()
         {
             var data = new ReportDataService().GetCannedReportData(new ReportQuery { QueryString = "SELECT TOP 10 UserName FROM dbo.[User] WITH (NOLOCK)" }, new Dictionary<string, object>());

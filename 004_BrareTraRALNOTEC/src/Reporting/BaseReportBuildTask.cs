@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Reporting
     /// <summary>
     /// Abstract Base Class to be inherited by the Parent Report Building Tasks
     /// </summary>    
-    public abstract class BaseReportBuildTask : PATask
+    public abstract partial class BaseReportBuildTask : PATask
     {
         /// <summary>
         /// Both services stay null when the parameterless constructor is used.

@@ -31,6 +31,8 @@ namespace BrareTra.RALNOTEC.ImportExport
 
         public abstract PAExportDestinationType DestinationType { get; }
 
+        public virtual PAFileExporterType AdapterType => PAFileExporterType.None;
+
         public string CustomFilename
         {
             get => _customFilename;

@@ -30,5 +30,20 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// The exported files; none when nothing was exported.
         /// </summary>
         public IEnumerable<string> GetExportFiles() => Deliverables ?? new List<string>();
+
+        /// <summary>
+        /// When the export was made (UTC).
+        /// </summary>
+        public System.DateTime CreatedOn { get; set; }
+
+        /// <summary>
+        /// The parameters a report export was built with.
+        /// </summary>
+        public List<RALNOTEC.Models.ReportParameter> Parameters { get; set; }
+
+        /// <summary>
+        /// The address the exported file was stored at by its adapter (FTP); null when none stored it.
+        /// </summary>
+        public string ExportedFile { get; set; }
     }
 }

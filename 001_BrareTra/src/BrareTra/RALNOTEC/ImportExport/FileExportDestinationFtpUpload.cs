@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.ImportExport {
     /// An FTP export destination; uploads files to a remote location.
     /// </summary>
     public class FileExportDestinationFtpUpload
-        : FileExportDestinationWebClientUpload
+        : FileExportDestinationWebClientUpload, IFtpDestination
     {
         private PAHttpUploadMethod _method = PAHttpUploadMethod.Post;
 
@@ -18,6 +18,8 @@ namespace BrareTra.RALNOTEC.ImportExport {
         /// settings.
         /// </summary>
         public override PAExportDestinationType DestinationType => PAExportDestinationType.FtpUpload;
+
+        public override PAFileExporterType AdapterType => PAFileExporterType.FTP;
 
         public PAHttpUploadMethod HttpMethod
         {

@@ -13,5 +13,10 @@ namespace BrareTra.RALNOTEC.ImportExport
         /// failures instead of throwing.
         /// </summary>
         Task<ValidateResult> DeliverAsync(ExportFileResult results, IPATaskConcierge concierge);
+
+        /// <summary>
+        /// The adapter a report export hands its file to (FTP, SFTP), None when it has none.
+        /// </summary>
+        PAFileExporterType AdapterType { get; }
     }
 }

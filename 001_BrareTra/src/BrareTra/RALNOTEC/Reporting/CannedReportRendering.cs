@@ -201,7 +201,19 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>A report's setup that is not valid to build.</summary>
     public class ValidationException : Exception
     {
-        public ValidationException(string message) : base(message) { }
+        private readonly string[] _validationMessages;
+
+        public ValidationException(string message, params string[] validationMessages) : base(message) { _validationMessages = validationMessages; }
+
+        /// <summary>
+        /// The state a task that stops on it ends in.
+        /// </summary>
+        public BrareTra.RALNOTEC.Tasks.PATaskResultState State { get; set; } = BrareTra.RALNOTEC.Tasks.PATaskResultState.ValidationFailed;
+
+        /// <summary>
+        /// The single messages of the validation that failed, as it gave them.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<string> GetOriginalValidationMessages() => _validationMessages;
     }
 
     /// <summary>The folder under which the web server serves its files (the program's folder here).</summary>

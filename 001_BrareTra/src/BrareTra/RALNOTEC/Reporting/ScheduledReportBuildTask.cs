@@ -6,6 +6,7 @@ using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Tasks;
 using NLog;
 using NLog.Targets;
+using ValidationException = BrareTra.RALNOTEC.Models.ValidationException;
 
 namespace BrareTra.RALNOTEC.Reporting
 {
@@ -19,6 +20,14 @@ namespace BrareTra.RALNOTEC.Reporting
         /// file destination, otherwise null.
         /// </summary>
         private IExportDestination _destination;
+
+        /// <summary>
+        /// The services the build reads its report from, as the report build task has them.
+        /// </summary>
+        public ScheduledReportBuildTask()
+            : base(new CannedReportService { GodMode = true }, new JobCustomReportService(new DataLayer.UnitOfWorkFactory(), new DataLayer.RepositoryFactory()))
+        {
+        }
 
         #region IFileExporter Implementation
 

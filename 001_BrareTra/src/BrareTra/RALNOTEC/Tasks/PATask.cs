@@ -192,6 +192,8 @@ namespace BrareTra.RALNOTEC.Tasks
                 case PATaskClass.CannedReportBuild:
                 case PATaskClass.AdhocReportBuild: taskType = typeof(Reporting.ReportBuildTask); break;
                 case PATaskClass.ReportDelivery: taskType = typeof(Reporting.ReportDeliveryTask); break;
+                case PATaskClass.ScheduledCannedReport:
+                case PATaskClass.ScheduledAdHocReport: taskType = typeof(Reporting.ScheduledReportBuildTask); break;
                 case PATaskClass.IDMIntegration: taskType = typeof(IDMIntegration.LocalDeviceUpload); break;
                 default:
                     throw new InvalidOperationException("Invalid task type!");

@@ -46,6 +46,11 @@ namespace BrareTra.RALNOTEC.Tasks
         public DateTime EndTime { get; set; }
 
         /// <summary>
+        /// The single messages of a failed validation, beside the result's Message.
+        /// </summary>
+        public System.Collections.Generic.List<string> ValidationMessages { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>
         /// A successful result with its message.
         /// </summary>
         public static PATaskResult CreateSuccessResult(string message)

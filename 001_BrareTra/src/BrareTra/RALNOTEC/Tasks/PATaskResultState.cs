@@ -43,6 +43,11 @@ namespace BrareTra.RALNOTEC.Tasks
         Errored = Failed,
 
         /// <summary>
+        /// Station task failed on an exception (Errored).
+        /// </summary>
+        Faulted = Failed,
+
+        /// <summary>
         /// Station task was cancelled.
         /// </summary>
         Cancelled = 3
