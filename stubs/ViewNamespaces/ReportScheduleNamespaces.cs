@@ -1,4 +1,4 @@
-// Stand-in: empty declarations of the namespaces that BaseReportController and CannedReportController
+// Stand-in: empty declarations of the namespaces that BaseReportController, CannedReportController and ScheduledReportScheduleMapper
 // only import, that no part of the program declares (other versions' namespaces). They hold no type.
 namespace BrareTra.RALNOTEC.Web.ViewModel { }
 namespace BrareTra.RALNOTEC.Web.ViewModel.Shared { }
@@ -14,3 +14,4 @@ namespace BrareTra.RALNOTEC.Reporting.Templates { }
 namespace BrareTra.Telerik.Reporting { }
 namespace BrareTra.Web.Helpers { }
 namespace BrareTra.Web.Infrastructure.Interfaces { }
+namespace BrareTra.RALNOTEC.Reporting.Queries { }
