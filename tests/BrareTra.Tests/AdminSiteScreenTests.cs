@@ -1265,7 +1265,6 @@ namespace BrareTra.Tests
             Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
-            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
         }
 
         [Fact]

@@ -38,8 +38,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int? id)
         {
-            var model = GetViewModel(id);
-            return model == null ? (ActionResult)HttpNotFound() : View(model);
+            return View(GetViewModel(id));
         }
 
         /// <summary>
@@ -51,8 +50,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Edit(int? id, FormCollection form)
         {
             var model = GetViewModel(id);
-            if (model == null)
-                return HttpNotFound();
             TryUpdateModel(model, form);
             // As in UpdateInline, the fields posted are checked (stored values may lie outside the
             // form's ranges).
@@ -330,8 +327,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (computerId.HasValue)
             {
                 var computer = _computerService.Get(computerId.Value);
-                if (computer == null)
-                    return null;
                 model.Id = model.PapiClientId = computer.ComputerId;
                 model.ClientName = computer.Name;
                 model.ClientAuthenticate = computer.AuthOption;
