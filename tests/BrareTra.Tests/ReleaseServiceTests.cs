@@ -172,6 +172,14 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AReleaseCodeNoHeldJobHasReleasesNothingAndSaysSo()
+        {
+            var result = new RALNOTEC.Secure.ReleaseService().ReleaseJobForCode("0000", new RALNOTEC.Models.Queue { QueueId = 7 }, new AuthenticatedUser { UserId = 5 }, false);
+            Assert.Equal(FenvoVoJobResult.Cancel, result.Result);
+            Assert.False(result.Success);
+        }
+
+        [Fact]
         public void TheSecureJobCleanUpCancelsThePendingSyncTaskOfAnExpiredHeldJob()
         {
             var job = new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = 5, DocumentName = "Old.docx", MaxReleaseCount = 1, DateSubmitted = DateTime.Now.AddDays(-30), DateExpires = DateTime.Now.AddDays(-1) };

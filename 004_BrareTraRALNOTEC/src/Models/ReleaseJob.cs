@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// If the job released successfully
         /// </summary>
-        public bool Success { get { return true; } }
+        public bool Success { get { return Result == FenvoVoJobResult.Success; } }
 
         /// <summary>
         /// A release the releasing application could not take now (it is busy).
