@@ -749,7 +749,10 @@ namespace BrareTra.Tests
         {
             string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
             File.WriteAllText(pdf, "%PDF-1.4 usage");
-            File.WriteAllText(html, "<p>usage</p>");
+            // a build's HTML is a zip holding the rendered page
+            using (var zip = new ZipArchive(File.Create(html), ZipArchiveMode.Create))
+            using (var page = new StreamWriter(zip.CreateEntry("Usage.html").Open()))
+                page.Write("<p>usage</p>");
             var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = pdf, HtmlPayloadPath = html, CompletionTimeStamp = DateTime.Now };
             _kernel.Get<IReportService>().CreateReportBuild(build);
 

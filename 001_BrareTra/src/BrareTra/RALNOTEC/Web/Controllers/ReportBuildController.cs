@@ -273,7 +273,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             model.ActionName = "Preview";
 
             var path = build.HtmlPayloadPath;
-            model.Content = AddBaseToAnchors(System.IO.File.ReadAllText(path), buildId);
+            // the build's HTML is rendered into a zip: the page is its entry
+            using (var zip = ZipFile.OpenRead(path))
+            using (var html = new StreamReader(zip.Entries.First().Open()))
+                model.Content = AddBaseToAnchors(html.ReadToEnd(), buildId);
             return View(model);
         }
 
