@@ -247,6 +247,26 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ARulesPriceProfileGivesTheClientItsUnitCosts()
+        {
+            var token = SignIn(0);
+            var profile = new BrareTra.RALNOTEC.Models.PrintProfile { Name = "Lab", BasicRules = new BrareTra.RALNOTEC.Models.BasicRules { PriceProfile = new BrareTra.RALNOTEC.Models.PriceProfile { BWUnitCost = 0.05m, ColorUnitCost = 0.25m } } };
+            Assert.True(new PrintProfileService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(profile).Success);
+            Assert.True(new BrareTra.RALNOTEC.Rules.RuleService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(new BrareTra.RALNOTEC.Models.Rule
+            {
+                Name = "Lab prices",
+                RuleOrder = 1,
+                Enabled = true,
+                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" } },
+                Actions = new List<BrareTra.RALNOTEC.Models.RuleAction> { new BrareTra.RALNOTEC.Rules.RuleActionSetPriceProfile { PriceProfileId = profile.BasicRules.PriceProfile.PriceProfileId } }
+            }).Success);
+
+            var result = JObject.Parse(Send(HttpMethod.Put, "printapi/rules/process?startStage=JobInitialization&stopAfterStage=JobSave", token, new { ComputerName = "LAB-PC" }).Content.ReadAsStringAsync().Result);
+            Assert.Equal(0.05m, (decimal)result["BWUnitCost"]);
+            Assert.Equal(0.25m, (decimal)result["ColorUnitCost"]);
+        }
+
+        [Fact]
         public void SignedInClientReportsAJobTheSpoolerCouldNotCancel()
         {
             var token = SignIn(0);

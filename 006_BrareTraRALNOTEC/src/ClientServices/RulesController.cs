@@ -117,7 +117,11 @@ namespace BrareTra.RALNOTEC.ClientServices
             if (toProcess == null)
                 return BadRequest("JobSubmission:Can not be null");
             RuleResults results = _ruleService.ProcessRulesForJob(toProcess, startStage, stopAfterStage);
-            return Ok(Common.SafeMapper.Map<RuleResults, ProcessJobResult>(results));
+            var processed = Common.SafeMapper.Map<RuleResults, ProcessJobResult>(results);
+            // the price profile a rule set fills the same result (its unit costs and price option)
+            if (results.PriceProfile != null)
+                Common.SafeMapper.Map(results.PriceProfile, processed);
+            return Ok(processed);
         }
     }
 }

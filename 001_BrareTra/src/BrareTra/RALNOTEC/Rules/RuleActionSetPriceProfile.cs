@@ -1,3 +1,4 @@
+using System.Linq;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.Rules
@@ -13,7 +14,9 @@ namespace BrareTra.RALNOTEC.Rules
 
         internal override bool Execute(RuleResults result, RuleCriteria criteria)
         {
-            result.PriceProfile = PriceProfile;
+            // the rule stores the id of the profile it sets (PriceProfileId): the printer profile's price profile of that id
+            result.PriceProfile = PriceProfile ?? new DataLayer.PrintProfileService(new DataLayer.UnitOfWorkFactory(), new DataLayer.RepositoryFactory())
+                .GetAll(true).Select(p => p.BasicRules?.PriceProfile).FirstOrDefault(p => p != null && p.PriceProfileId == PriceProfileId);
             return true;
         }
 
