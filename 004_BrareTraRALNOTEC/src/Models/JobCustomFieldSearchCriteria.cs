@@ -16,6 +16,15 @@ namespace BrareTra.RALNOTEC.Models
         public int? SelectedChildValueId { get; set; }
         public string ChildValueSearchText { get; set; }
 
+        /// <summary>
+        /// The captions of the field, its child field and their values chosen, kept with the
+        /// condition as the search form showed them (JobCustomFieldSearchCriteriaMapper).
+        /// </summary>
+        public string FieldCaption { get; set; }
+        public string SelectedValueCaption { get; set; }
+        public string ChildFieldCaption { get; set; }
+        public string SelectedChildValueCaption { get; set; }
+
         #endregion
         #region Methods
 
