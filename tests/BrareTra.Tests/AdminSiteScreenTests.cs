@@ -155,6 +155,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void UsersBalancesTabShowsItsBalances()
+        {
+            _database.Execute("INSERT INTO User (UserId, UserName, NetworkName, BWAllowanceBalance, ColorAdditionalBalance, DateModified) VALUES (7, 'ann', 'ann', 40, 2.5, '2026-01-01')");
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var users = Controller<UserController>();
+            users.RouteData.Values["controller"] = "User";
+
+            var tab = (PartialViewResult)users.BalancesTabContent(7);
+            string html = Render(users, "~/Views/User/" + tab.ViewName + ".cshtml", tab.Model);
+            Assert.Contains("<td data-field=\"ColDescription\">Black and white allowance</td>", html);
+            Assert.Contains("data-sort=\"2.5", html);
+        }
+
+        [Fact]
         public void CompaniesAreFoundByPartOfTheirName()
         {
             _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");
@@ -776,6 +790,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void CompleteReportBuildIsDeliveredToAFolderWithTheFormsFileOption()
+        {
+            var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = "usage.pdf", HtmlPayloadPath = "usage.html", CompletionTimeStamp = DateTime.Now };
+            _kernel.Get<IReportService>().CreateReportBuild(build);
+
+            var reports = WithForm(Controller<ReportBuildController>(), "DeliverTo.UNCPath", "/tmp/reports", "DeliverTo.Username", "ann", "DeliverTo.FileOptions", "CreateWithDateTime");
+            Assert.True((bool)Field(reports.Deliver(new ReportBuilds.DeliverReportRunViewModel { ReportRunId = build.ReportBuildId }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.NetworkFolder), "Success"));
+
+            var tasks = _kernel.Get<IPATaskService>();
+            var folder = (BrareTra.RALNOTEC.ImportExport.FileExportDestinationNetworkFolder)((ReportDeliveryTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId)).Destination;
+            Assert.Equal(new object[] { "/tmp/reports", "ann", BrareTra.RALNOTEC.ImportExport.ExportFileOptions.CreateWithDateTime }, new object[] { folder.UNCPath, folder.Username, folder.FileOptions });
+        }
+
+        [Fact]
         public void JobEventsAreSearchedByTypeAndDate()
         {
             var jobs = _kernel.Get<IJobService>();
@@ -1237,6 +1265,7 @@ namespace BrareTra.Tests
             Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
+            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
         }
 
         [Fact]
