@@ -38,8 +38,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult Edit(int? id)
         {
-            var model = GetViewModel(id);
-            return model == null ? (ActionResult)HttpNotFound() : View(model);
+            return View(GetViewModel(id));
         }
 
         /// <summary>
@@ -51,8 +50,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Edit(int? id, FormCollection form)
         {
             var model = GetViewModel(id);
-            if (model == null)
-                return HttpNotFound();
             TryUpdateModel(model, form);
             // As in UpdateInline, the fields posted are checked (stored values may lie outside the
             // form's ranges).
@@ -70,7 +67,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             else
             {
                 var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
-                SafeMapper.Map(model, settings);
+                new ClientSettingsMapper().MapToDomain(settings, model);
                 result = _settingsService.UpdateClientSettings(settings);
             }
             if (result.Success)
@@ -309,7 +306,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     return Content(string.Join(" ", ModelState[name].Errors.Select(e => e.ErrorMessage)));
                 }
                 var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
-                SafeMapper.Map(model, settings);
+                new ClientSettingsMapper().MapToDomain(settings, model);
                 _settingsService.UpdateClientSettings(settings);
 
                 return Content(value);
@@ -320,7 +317,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         private ClientSettingsViewModel GetViewModel(int? computerId = null)
         {
-            var model = SafeMapper.Map<ClientSettings, ClientSettingsViewModel>(_settingsService.GetClientSettings() ?? new ClientSettings());
+            var settings = _settingsService.GetClientSettings() ?? new ClientSettings();
+            settings.AutoUpdate = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
+            var model = new ClientSettingsMapper().MapToModel(settings);
             model.ClientLogo = new ClientLogoMapper().MapToModel(_settingsService.GetClientLogo());
 #if !CLIENT_SETTINGS_TABLE
             model.AutoUpdate = GetAutoUpdateViewModel();
@@ -330,8 +329,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (computerId.HasValue)
             {
                 var computer = _computerService.Get(computerId.Value);
-                if (computer == null)
-                    return null;
                 model.Id = model.PapiClientId = computer.ComputerId;
                 model.ClientName = computer.Name;
                 model.ClientAuthenticate = computer.AuthOption;
