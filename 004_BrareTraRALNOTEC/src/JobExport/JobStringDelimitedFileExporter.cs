@@ -1,5 +1,6 @@
 namespace BrareTra.RALNOTEC.JobExport
 {
+    using System;
     using System.Collections.Generic;
     using System.Globalization;
     using System.IO;
@@ -88,6 +89,11 @@ namespace BrareTra.RALNOTEC.JobExport
         public PADecimalDelimiter DecimalDelimiter { get; set; }
 
         /// <summary>
+        /// Dates and times are written in UTC, as stored, not in local time.
+        /// </summary>
+        public bool DateTimeToUniversalTime { get; set; }
+
+        /// <summary>
         /// The settings dialog's further fields, kept with the export's settings: the job file's
         /// handling after the export, the addresses to tell, the attempts allowed, and how a
         /// field's value is read and typed.
@@ -105,8 +111,6 @@ namespace BrareTra.RALNOTEC.JobExport
         public string EmailAddresses { get; set; }
 
         public int MaximumFailedAttempts { get; set; }
-
-        public bool DateTimeToUniversalTime { get; set; }
 
         public bool DateTimeLocalToOffset { get; set; }
 
@@ -166,6 +170,19 @@ namespace BrareTra.RALNOTEC.JobExport
         protected override Encoding FileEncoding
         {
             get { return string.IsNullOrEmpty(this.CharacterSet) ? base.FileEncoding : Encoding.GetEncoding(this.CharacterSet); }
+        }
+
+        /// <summary>
+        /// With DateTimeToUniversalTime, dates and times are written in UTC, as stored.
+        /// </summary>
+        protected override DateTime ToExportTime(DateTime stored)
+        {
+            if (!this.DateTimeToUniversalTime)
+            {
+                return base.ToExportTime(stored);
+            }
+
+            return stored.Kind == DateTimeKind.Local ? stored.ToUniversalTime() : DateTime.SpecifyKind(stored, DateTimeKind.Utc);
         }
 
         /// <summary>

@@ -119,6 +119,15 @@ namespace BrareTra.RALNOTEC.JobExport
         }
 
         /// <summary>
+        /// A stored date and time (UTC) as the file shows it: local time, unless the exporter
+        /// writes another. ToLocalTime treats an Unspecified-kind value as UTC.
+        /// </summary>
+        protected virtual DateTime ToExportTime(DateTime stored)
+        {
+            return stored.ToLocalTime();
+        }
+
+        /// <summary>
         /// The name of the file the export writes (OutputFilename).
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
@@ -205,9 +214,8 @@ namespace BrareTra.RALNOTEC.JobExport
                                 // format for date display.
                                 if (rv != DBNull.Value)
                                 {
-                                    // ToLocalTime treats an Unspecified-kind value as UTC; values
-                                    // are assumed to be stored in UTC.
-                                    DateTime d = ((DateTime)rv).ToLocalTime();
+                                    // Values are assumed to be stored in UTC (ToExportTime).
+                                    DateTime d = this.ToExportTime((DateTime)rv);
 
                                     value = d.ToString(this.DateFormat);
                                 }
@@ -218,7 +226,7 @@ namespace BrareTra.RALNOTEC.JobExport
                                 // As above, with Date types, we need to be wary of missing values, as the base datatype is nullable.
                                 if ((rv as DateTime?).HasValue == true)
                                 {
-                                    DateTime? d = (rv as DateTime?).Value.ToLocalTime();
+                                    DateTime? d = this.ToExportTime((rv as DateTime?).Value);
 
                                     value = d.Value.ToString(this.DateFormat + " " + this.TimeFormat);
                                 }
