@@ -129,6 +129,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void TotalCostConditionReadsTheJobsCost()
+        {
+            _service.Create(NewRule("Dear jobs print at once", 1,
+                new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1m }, new RuleActionDoNotHold()));
+
+            var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m, IsDuplex = false,
+                PageSets = new List<PageSet> { new PageSet { BWPages = 12 } } } }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            // 12 pages at 0.10 cost 1.20
+            Assert.True(results.IgnoreSecureHold);
+        }
+
+        [Fact]
         public void NupConditionMatchesJobsByImagesPerSheetAndRefusesAValueNoSheetHolds()
         {
             Assert.False(_service.Create(NewRule("No sheet holds 0 images", 1,

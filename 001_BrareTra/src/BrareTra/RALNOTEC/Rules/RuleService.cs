@@ -279,7 +279,7 @@ namespace BrareTra.RALNOTEC.Rules {
             var criteria = overrideCriteria ?? new RuleCriteria
             {
                 Job = new Job(job) { User = job.UserId > 0 ? GetUserFromId(job.UserId) : null },
-                Calculations = new JobCalculations(),
+                Calculations = new JobCalculations(new Job(job)),
                 RulesStarted = DateTime.Now
             };
             if (overrideCriteria == null) {
