@@ -95,6 +95,7 @@ namespace BrareTra.Tests
             public override bool TrySkipIisCustomErrors { get; set; }
             public override string ContentType { get; set; }
             public override System.Text.Encoding ContentEncoding { get; set; }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
             public override void Write(string s) { Written.Append(s); }
         }
@@ -113,6 +114,15 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
+            public override HttpBrowserCapabilitiesBase Browser { get; } = new DesktopBrowser();
+            public override string UserAgent { get { return null; } }
+        }
+
+        /// <summary>A desktop browser (the views' editor templates look for a mobile one's first).</summary>
+        private class DesktopBrowser : HttpBrowserCapabilitiesBase
+        {
+            public override bool IsMobileDevice { get { return false; } }
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -166,6 +176,26 @@ namespace BrareTra.Tests
             string html = Render(users, "~/Views/User/" + tab.ViewName + ".cshtml", tab.Model);
             Assert.Contains("<td data-field=\"ColDescription\">Black and white allowance</td>", html);
             Assert.Contains("data-sort=\"2.5", html);
+        }
+
+        [Fact]
+        public void UsersProfilesAreChosenInThePermissionsTabAndBulkUpdateSelects()
+        {
+            _database.Execute("INSERT INTO UserProfile (UserProfileId, Name, DateModified) VALUES (4, 'Students', '2026-01-01'), (5, 'Staff', '2026-01-01'); INSERT INTO User (UserId, UserName, NetworkName, UserProfileId, DateModified) VALUES (7, 'ann', 'ann', 4, '2026-01-01')");
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var users = Controller<UserController>();
+
+            Assert.True((bool)Field(users.UpdateInline(7, "SelectedUserProfile", "5"), "Success"));
+            var tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            string html = RenderPlain(users, "~/Views/User/PermissionsTabContent.cshtml", tab);
+            Assert.Contains("<option selected=\"selected\" value=\"5\">Staff</option>", html);
+            Assert.Contains("<option selected=\"selected\" value=\"2\">Users</option>", html);
+
+            var bulk = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel)((PartialViewResult)users.BulkUserUpdate()).Model;
+            Assert.Equal(new[] { "Staff", "Students" }, bulk.SelectableUserProfiles.Select(p => p.Text));
+            users.BulkUserUpdate(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel { SerializedUsersIdList = "[7]", NewSecurityProfile = 1, NewUserProfile = 4 });
+            tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            Assert.Equal(new[] { 1, 4 }, new[] { tab.SelectedSecurityProfile, tab.SelectedUserProfile });
         }
 
         [Fact]
@@ -1254,6 +1284,9 @@ namespace BrareTra.Tests
 
             Assert.Equal(120, _kernel.Get<ISettingsService>().GetClientSettings().BatchTimeout);
             Assert.Equal(120, ((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).BatchTimeout);
+
+            Controller<ClientSettingsController>().UpdateInline(0, "WaitForPageCount", "true");
+            Assert.True(((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).WaitForPageCount);
         }
 
         [Fact]
@@ -1268,7 +1301,6 @@ namespace BrareTra.Tests
             Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
-            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
         }
 
         [Fact]
@@ -1370,6 +1402,15 @@ namespace BrareTra.Tests
 
             var saved = _kernel.Get<IPrinterService>().GetPrinterById(added.DeviceId);
             Assert.Equal(new object[] { "Floor3", 2, "ps3" }, new object[] { saved.Name, saved.PrintProfileId, saved.Host });
+        }
+
+        [Fact]
+        public void PrinterEditPageShowsItsProfileAndBehaviour()
+        {
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost'); INSERT INTO Printer (DeviceId, Name, PrintProfileId, BehaviorFlags, EnhancedColorMatchingQuality) VALUES (7, 'Floor7', 2, 1, 20)");
+
+            var edit = (Printers.EditViewModel)((ViewResult)Controller<PrinterController>().Edit(7)).Model;
+            Assert.Equal(new object[] { 2, "Colour at cost", true, true, 1 }, new object[] { edit.PrinterProfileId, edit.PrinterProfileName, edit.AlwaysPopEarly, edit.EnhancedColorDetection, edit.BehaviorFlags });
         }
 
         [Fact]

@@ -26,9 +26,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport {
 
 
 		public override void MapToDomain(TDomain existingDomain, TModel model) {
+			existingDomain.Name = model.Name;
+			existingDomain.DateFormat = model.DateFormat;
+			existingDomain.TimeFormat = model.TimeFormat;
 		}
 
 		public override void MapToModel(TModel existingModel, TDomain domainModel) {
+			existingModel.Name = domainModel.Name;
+			existingModel.UID = domainModel.TaskId;
+			existingModel.DateFormat = domainModel.DateFormat;
+			existingModel.TimeFormat = domainModel.TimeFormat;
 		}
 
 
