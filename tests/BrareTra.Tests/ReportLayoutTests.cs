@@ -109,15 +109,22 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 SelectedColumns = new List<JobColumn> { new JobColumn { ColumnKey = "UserName" }, new JobColumn { ColumnKey = "DocumentName" } }
             }).SavedId;
             var tasks = new BrareTra.RALNOTEC.Tasks.PATaskService(new UnitOfWorkFactory(), new RepositoryFactory());
-            var scheduled = new ScheduledReportBuildTask { Name = "Monthly prints", ReportId = id, ReportType = EvnoNiaType.AdHoc, Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationDownload() };
-            Assert.True(tasks.CreateTemporaryTask(scheduled).Success);
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            using (var ftp = new FtpServerStandIn.FtpServer("braretra", "secret"))
             try
             {
+                var scheduled = new ScheduledReportBuildTask
+                {
+                    Name = "Prints", ReportId = id, ReportType = EvnoNiaType.AdHoc,
+                    Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationFtpUpload { Url = "ftp://127.0.0.1:" + ftp.Port + "/reports/monthly-", Username = "braretra", Password = "secret" }
+                };
+                Assert.True(tasks.CreateTemporaryTask(scheduled).Success);
                 var task = (ScheduledReportBuildTask)tasks.GetTask(scheduled.TaskId);
                 Assert.Equal(PATaskClass.ScheduledAdHocReport, task.TaskClass);
-                Assert.Equal(BrareTra.RALNOTEC.Tasks.PATaskResultState.Success, task.ExecuteAsync(new TaskConcierge(folder)).Result.State);
-                Assert.Contains("ann\tplan.pdf", File.ReadAllText(Directory.GetFiles(folder, "*.pdf").Single()));
+                var result = (BrareTra.RALNOTEC.ImportExport.ExportFileResult)task.ExecuteAsync(new TaskConcierge(folder)).Result;
+                Assert.Equal(BrareTra.RALNOTEC.Tasks.PATaskResultState.Success, result.State);
+                Assert.Equal("ftp://127.0.0.1:" + ftp.Port + "/reports/monthly-Prints.pdf", result.ExportedFile);
+                Assert.Contains("ann\tplan.pdf", Encoding.UTF8.GetString(ftp.Files["/reports/monthly-Prints.pdf"]));
 
                 // with no file destination nothing is built
                 task.Destination = null;
