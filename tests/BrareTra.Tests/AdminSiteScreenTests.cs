@@ -1373,6 +1373,14 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PrinterLogicalPrintersListIsShownEmpty()
+        {
+            var printers = Controller<PrinterController>();
+            var list = (PartialViewResult)printers.LogicalPrintersList(7);
+            Assert.Contains("No logical printers.", RenderPlain(printers, "~/Views/Printer/" + list.ViewName + ".cshtml", list.Model));
+        }
+
+        [Fact]
         public void PrinterEditPageShowsItsProfileAndBehaviour()
         {
             _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost'); INSERT INTO Printer (DeviceId, Name, PrintProfileId, BehaviorFlags, EnhancedColorMatchingQuality) VALUES (7, 'Floor7', 2, 1, 20)");
