@@ -1269,6 +1269,7 @@ namespace BrareTra.Tests
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
             Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
+            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().EditComputer(id + 1));
         }
 
         [Fact]

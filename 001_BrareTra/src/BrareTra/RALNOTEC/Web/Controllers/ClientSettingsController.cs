@@ -102,6 +102,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult EditComputer(int id)
         {
+            if (_computerService.Get(id) == null)
+                return HttpNotFound();
             var vm = new ComputerViewModel(_computerService.GetComputerForEdit(id, User.Identity), 
                 _computerService.CanAlsoApprove(User.Identity, id));
             return View(vm);
