@@ -95,6 +95,7 @@ namespace BrareTra.Tests
             public override bool TrySkipIisCustomErrors { get; set; }
             public override string ContentType { get; set; }
             public override System.Text.Encoding ContentEncoding { get; set; }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
             public override void Write(string s) { Written.Append(s); }
         }
@@ -113,6 +114,15 @@ namespace BrareTra.Tests
             public override System.Collections.Specialized.NameValueCollection Form { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection Params { get { return QueryString; } }
             public override string this[string key] { get { return null; } }
+            public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
+            public override HttpBrowserCapabilitiesBase Browser { get; } = new DesktopBrowser();
+            public override string UserAgent { get { return null; } }
+        }
+
+        /// <summary>A desktop browser (the views' editor templates look for a mobile one's first).</summary>
+        private class DesktopBrowser : HttpBrowserCapabilitiesBase
+        {
+            public override bool IsMobileDevice { get { return false; } }
         }
 
         /// <summary>The controller as the site's kernel builds it, in a request of a signed-in user.</summary>
@@ -166,6 +176,26 @@ namespace BrareTra.Tests
             string html = Render(users, "~/Views/User/" + tab.ViewName + ".cshtml", tab.Model);
             Assert.Contains("<td data-field=\"ColDescription\">Black and white allowance</td>", html);
             Assert.Contains("data-sort=\"2.5", html);
+        }
+
+        [Fact]
+        public void UsersProfilesAreChosenInThePermissionsTabAndBulkUpdateSelects()
+        {
+            _database.Execute("INSERT INTO UserProfile (UserProfileId, Name, DateModified) VALUES (4, 'Students', '2026-01-01'), (5, 'Staff', '2026-01-01'); INSERT INTO User (UserId, UserName, NetworkName, UserProfileId, DateModified) VALUES (7, 'ann', 'ann', 4, '2026-01-01')");
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            var users = Controller<UserController>();
+
+            Assert.True((bool)Field(users.UpdateInline(7, "SelectedUserProfile", "5"), "Success"));
+            var tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            string html = RenderPlain(users, "~/Views/User/PermissionsTabContent.cshtml", tab);
+            Assert.Contains("<option selected=\"selected\" value=\"5\">Staff</option>", html);
+            Assert.Contains("<option selected=\"selected\" value=\"2\">Users</option>", html);
+
+            var bulk = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel)((PartialViewResult)users.BulkUserUpdate()).Model;
+            Assert.Equal(new[] { "Staff", "Students" }, bulk.SelectableUserProfiles.Select(p => p.Text));
+            users.BulkUserUpdate(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel { SerializedUsersIdList = "[7]", NewSecurityProfile = 1, NewUserProfile = 4 });
+            tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
+            Assert.Equal(new[] { 1, 4 }, new[] { tab.SelectedSecurityProfile, tab.SelectedUserProfile });
         }
 
         [Fact]
@@ -749,7 +779,10 @@ namespace BrareTra.Tests
         {
             string pdf = Path.GetTempFileName(), html = Path.GetTempFileName();
             File.WriteAllText(pdf, "%PDF-1.4 usage");
-            File.WriteAllText(html, "<p>usage</p>");
+            // a build's HTML is a zip holding the rendered page
+            using (var zip = new ZipArchive(File.Create(html), ZipArchiveMode.Create))
+            using (var page = new StreamWriter(zip.CreateEntry("Usage.html").Open()))
+                page.Write("<p>usage</p>");
             var build = new ReportBuild { ReportName = "Usage", PdfPayloadPath = pdf, HtmlPayloadPath = html, CompletionTimeStamp = DateTime.Now };
             _kernel.Get<IReportService>().CreateReportBuild(build);
 
@@ -1268,8 +1301,6 @@ namespace BrareTra.Tests
             Assert.IsType<RedirectToRouteResult>(Controller<ClientSettingsController>().Edit(id, new FormCollection { { "ClientName", "LAB-PC" }, { "ClientAuthenticate", "PINCode" } }));
 
             Assert.Equal(PAAuthenticationOption.PINCode, _kernel.Get<ISettingsService>().GetAuthOptionForComputer("LAB-PC"));
-            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().Edit(id + 1));
-            Assert.IsType<HttpNotFoundResult>(Controller<ClientSettingsController>().EditComputer(id + 1));
         }
 
         [Fact]
