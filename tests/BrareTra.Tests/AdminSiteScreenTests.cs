@@ -179,23 +179,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UsersProfilesAreChosenInThePermissionsTabAndBulkUpdateSelects()
+        public void BulkUpdateMovesUsersToTheProfilesChosenInItsSelects()
         {
             _database.Execute("INSERT INTO UserProfile (UserProfileId, Name, DateModified) VALUES (4, 'Students', '2026-01-01'), (5, 'Staff', '2026-01-01'); INSERT INTO User (UserId, UserName, NetworkName, UserProfileId, DateModified) VALUES (7, 'ann', 'ann', 4, '2026-01-01')");
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
             var users = Controller<UserController>();
 
-            Assert.True((bool)Field(users.UpdateInline(7, "SelectedUserProfile", "5"), "Success"));
-            var tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
-            string html = RenderPlain(users, "~/Views/User/PermissionsTabContent.cshtml", tab);
-            Assert.Contains("<option selected=\"selected\" value=\"5\">Staff</option>", html);
-            Assert.Contains("<option selected=\"selected\" value=\"2\">Users</option>", html);
-
             var bulk = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel)((PartialViewResult)users.BulkUserUpdate()).Model;
             Assert.Equal(new[] { "Staff", "Students" }, bulk.SelectableUserProfiles.Select(p => p.Text));
-            users.BulkUserUpdate(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel { SerializedUsersIdList = "[7]", NewSecurityProfile = 1, NewUserProfile = 4 });
-            tab = (BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.PermissionsTabContent(7)).Model;
-            Assert.Equal(new[] { 1, 4 }, new[] { tab.SelectedSecurityProfile, tab.SelectedUserProfile });
+            users.BulkUserUpdate(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserUpdateViewModel { SerializedUsersIdList = "[7]", NewSecurityProfile = 1, NewUserProfile = 5 });
+            var user = _kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>().GetById(7, false);
+            Assert.Equal(new[] { 1, 5 }, new[] { user.SecurityProfileId, user.UserProfileId });
         }
 
         [Fact]

@@ -358,7 +358,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 #else
         /// <summary>
         /// The edit page's tabs (loaded into it by its layout's script): the user's details and PIN, the user's
-        /// balances, the groups the user is in, and the security and user profiles.
+        /// balances, the groups the user is in, and the security profile.
         /// </summary>
         [AjaxOnly]
         [HttpGet]
@@ -395,7 +395,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (editViewModel == null)
                 return HttpNotFound();
             editViewModel.SecurityProfileList = SecurityProfileSelectList(editViewModel.SelectedSecurityProfile);
-            editViewModel.UserProfileList = UserProfileSelectList(editViewModel.SelectedUserProfile);
             return PartialView(view, editViewModel);
         }
 
@@ -412,13 +411,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }).ToList();
         }
 
-        private List<SelectListItem> UserProfileSelectList(int selectedId)
+        private List<SelectListItem> UserProfileSelectList()
         {
             return _userProfileService.GetAll().Select(p => new SelectListItem
             {
                 Value = p.UserProfileId.ToString(),
-                Text = p.Name,
-                Selected = p.UserProfileId == selectedId
+                Text = p.Name
             }).ToList();
         }
 
@@ -454,7 +452,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 UserModified = user.UserModified,
                 DateModified = user.DateModified,
                 SelectedSecurityProfile = user.SecurityProfileId,
-                SelectedUserProfile = user.UserProfileId,
                 PINPasswordLabel = _settingsService.GetNetworkSettings().PINPasswordLabel,
                 Balances = UserBalanceViewModel.ListFor(user)
             };
@@ -832,9 +829,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     case "SelectedSecurityProfile":
                         user.SecurityProfileId = int.Parse(value);
                         break;
-                    case "SelectedUserProfile":
-                        user.UserProfileId = int.Parse(value);
-                        break;
                     default:
                         throw new Exception("field did not map in UserController.UpdateInline");
                 }
@@ -885,7 +879,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return this.SmartPartialView("user/_BulkUserUpdate", vm);
 #else
             vm.SelectableSecurityProfiles = SecurityProfileSelectList(0);
-            vm.SelectableUserProfiles = UserProfileSelectList(0);
+            vm.SelectableUserProfiles = UserProfileSelectList();
 
             return PartialView("BulkUserUpdate", vm);
 #endif
@@ -964,16 +958,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return this.AjaxResult(updated > 0 ? "User(s) Updated." : "Error with update - Please contact BrareTra with the circumstance of this problem.", updated);
 #else
                 // The users are listed as a JSON array of ids; each is moved to the new security
-                // profile (and the new user profile, when one is chosen) on its own, so a failure on
-                // one does not stop the rest.
+                // profile and the new user profile on its own, so a failure on one does not stop the
+                // rest.
                 foreach (var id in Newtonsoft.Json.JsonConvert.DeserializeObject<List<int>>(toUpdate.SerializedUsersIdList ?? "[]"))
                 {
                     try
                     {
                         var user = _userService.GetById(id, false);
                         user.SecurityProfileId = toUpdate.NewSecurityProfile;
-                        if (toUpdate.NewUserProfile != 0)
-                            user.UserProfileId = toUpdate.NewUserProfile;
+                        user.UserProfileId = toUpdate.NewUserProfile;
                         user.UserModified = User.Identity.Name;
                         updated += _userService.UpdateUser(user).Success ? 1 : 0;
                     }
