@@ -93,37 +93,6 @@ namespace BrareTra.RALNOTEC.JobExport
         /// </summary>
         public bool DateTimeToUniversalTime { get; set; }
 
-        /// <summary>
-        /// The settings dialog's further fields, kept with the export's settings: the job file's
-        /// handling after the export, the addresses to tell, the attempts allowed, and how a
-        /// field's value is read and typed.
-        /// </summary>
-        public bool RenameJobFileExtensionToExported { get; set; }
-
-        public bool MoveJobFileToSubDir { get; set; }
-
-        public string SubDirName { get; set; }
-
-        public int DeleteJobFileAfterImportedInDays { get; set; }
-
-        public int DeleteJobFileAfterFailedImportInDays { get; set; }
-
-        public string EmailAddresses { get; set; }
-
-        public int MaximumFailedAttempts { get; set; }
-
-        public bool DateTimeLocalToOffset { get; set; }
-
-        public bool SourceIsSpecificAttribute { get; set; }
-
-        public PASourceMetadataAttribute SourceSpecificAttribute { get; set; }
-
-        public string SourceAttributeXPath { get; set; }
-
-        public PARawDataType DataType { get; set; }
-
-        public string DataFormat { get; set; }
-
         #endregion
 
         #region  Public Methods and Operators

@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.JobExport
     }
 
     /// <summary>
-    /// The kind of value a delimited job export's field holds (stored with its settings).
+    /// The kind of value a delimited job export's field holds (a select of its settings dialog).
     /// </summary>
     public enum PARawDataType
     {
@@ -51,7 +51,7 @@ namespace BrareTra.RALNOTEC.JobExport
 
     /// <summary>
     /// The job attribute a delimited job export's field is read from, when not by an XPath (stored
-    /// with its settings).
+    /// with its settings dialog).
     /// </summary>
     public enum PASourceMetadataAttribute
     {

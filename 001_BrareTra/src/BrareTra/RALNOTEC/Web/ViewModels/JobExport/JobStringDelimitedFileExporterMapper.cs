@@ -39,20 +39,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
             existingDomain.MaxLineLength = model.MaxLineLength;
             existingDomain.BreakLineAfterMaxColumnCount = model.BreakLineAfterMaxColumnCount;
             existingDomain.BreakColumnAfterMaxLength = model.BreakColumnAfterMaxLength;
-            existingDomain.RenameJobFileExtensionToExported = model.RenameJobFileExtensionToExported;
-            existingDomain.MoveJobFileToSubDir = model.MoveJobFileToSubDir;
-            existingDomain.SubDirName = model.SubDirName;
-            existingDomain.DeleteJobFileAfterImportedInDays = model.DeleteJobFileAfterImportedInDays;
-            existingDomain.DeleteJobFileAfterFailedImportInDays = model.DeleteJobFileAfterFailedImportInDays;
-            existingDomain.EmailAddresses = model.EmailAddresses;
-            existingDomain.MaximumFailedAttempts = model.MaximumFailedAttempts;
             existingDomain.DateTimeToUniversalTime = model.DateTimeToUniversalTime;
-            existingDomain.DateTimeLocalToOffset = model.DateTimeLocalToOffset;
-            existingDomain.SourceIsSpecificAttribute = model.SourceIsSpecificAttribute;
-            existingDomain.SourceSpecificAttribute = model.SourceSpecificAttribute;
-            existingDomain.SourceAttributeXPath = model.SourceAttributeXPath;
-            existingDomain.DataType = model.DataType;
-            existingDomain.DataFormat = model.DataFormat;
             base.MapToDomain(existingDomain, model);
         }
 
@@ -77,21 +64,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
             existingModel.MaxLineLength = domainModel.MaxLineLength;
             existingModel.BreakLineAfterMaxColumnCount = domainModel.BreakLineAfterMaxColumnCount;
             existingModel.BreakColumnAfterMaxLength = domainModel.BreakColumnAfterMaxLength;
-            existingModel.RenameJobFileExtensionToExported = domainModel.RenameJobFileExtensionToExported;
-            existingModel.MoveJobFileToSubDir = domainModel.MoveJobFileToSubDir;
-            existingModel.SubDirName = domainModel.SubDirName;
-            existingModel.DeleteJobFileAfterImportedInDays = domainModel.DeleteJobFileAfterImportedInDays;
-            existingModel.DeleteJobFileAfterFailedImportInDays = domainModel.DeleteJobFileAfterFailedImportInDays;
-            existingModel.EmailAddresses = domainModel.EmailAddresses;
-            existingModel.DefaultEmailAddresses = domainModel.EmailAddresses;
-            existingModel.MaximumFailedAttempts = domainModel.MaximumFailedAttempts;
             existingModel.DateTimeToUniversalTime = domainModel.DateTimeToUniversalTime;
-            existingModel.DateTimeLocalToOffset = domainModel.DateTimeLocalToOffset;
-            existingModel.SourceIsSpecificAttribute = domainModel.SourceIsSpecificAttribute;
-            existingModel.SourceSpecificAttribute = domainModel.SourceSpecificAttribute;
-            existingModel.SourceAttributeXPath = domainModel.SourceAttributeXPath;
-            existingModel.DataType = domainModel.DataType;
-            existingModel.DataFormat = domainModel.DataFormat;
             existingModel.Columns = (domainModel.Columns ?? new List<JobExportColumn>()).Select(c => new JobExportColumnMapper().MapToModel(c)).ToList();
             existingModel.Conditions = BrareTra.Web.Infrastructure.BaseJobController.ToSearchCriteriaViewModel(domainModel.SearchCriteria ?? new BrareTra.RALNOTEC.Models.JobSearchCriteria());
             base.MapToModel(existingModel, domainModel);

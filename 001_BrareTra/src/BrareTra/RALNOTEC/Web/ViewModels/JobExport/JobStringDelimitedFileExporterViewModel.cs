@@ -127,6 +127,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
 
         public bool BreakColumnAfterMaxLength { get; set; }
 
+        public bool DateTimeToUniversalTime { get; set; }
+
+        // The page's fields of a job file's handling, notices and source attributes: no exporter
+        // here keeps or acts on them, so they show their defaults and are not stored.
         public bool RenameJobFileExtensionToExported { get; set; }
 
         public bool MoveJobFileToSubDir { get; set; }
@@ -139,14 +143,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
 
         public string EmailAddresses { get; set; }
 
-        /// <summary>
-        /// The stored EmailAddresses, which the dialog's reset button puts back.
-        /// </summary>
         public string DefaultEmailAddresses { get; set; }
 
         public int MaximumFailedAttempts { get; set; }
-
-        public bool DateTimeToUniversalTime { get; set; }
 
         public bool DateTimeLocalToOffset { get; set; }
 
