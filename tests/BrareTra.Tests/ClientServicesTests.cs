@@ -434,6 +434,8 @@ namespace BrareTra.Tests
 
             var printers = JArray.Parse(Send(HttpMethod.Get, "printapi/spoolprinters/getall", token).Content.ReadAsStringAsync().Result);
             Assert.Equal(new[] { "Floor3|relhost|2", "Lobby|relhost|1" }, printers.Select(p => p["PrinterName"] + "|" + p["PrinterHostName"] + "|" + ((JArray)p["Queues"]).Count).OrderBy(p => p));
+            // a search by the print server's host name finds its printers
+            Assert.Equal(2, JArray.Parse(Send(HttpMethod.Post, "printapi/spoolprinters/search", token, new { SearchFor = "relhost" }).Content.ReadAsStringAsync().Result).Count);
             Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Get, "printapi/spoolprinters/getall", null).StatusCode);
         }
 

@@ -70,6 +70,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AnUnreadableRowIsReportedAndTheRunStillCompletes()
+        {
+            File.WriteAllLines(Path.Combine(_folder, "share", "values.csv"), new[] { "x," + _field.FieldId + ",P9,Bad", "1," + _field.FieldId + ",P1,Roof" });
+            var tasks = new PATaskService();
+            var stored = new GenericCSVCustomFieldValuesFileImporter { Name = "Projects in", FieldId = _field.FieldId, Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+
+            var result = tasks.GetTask(stored.TaskId).ExecuteAsync(_concierge).Result;
+
+            // the task runner records the run by this state (it threw on any other)
+            Assert.Equal(PATaskState.Successful, result.State.ToTaskState());
+            Assert.Contains("line 1", result.Message);
+            Assert.Equal("P1", _fields.GetFieldValues(_field.FieldId, 0).Single().Code);
+        }
+
+        [Fact]
         public void ValuesAreExportedInTheFormTheImporterReads()
         {
             _fields.CreateFieldValue(new CustomFieldValue { FieldId = _field.FieldId, Code = "P1", Description = "Roof", IsActive = true });

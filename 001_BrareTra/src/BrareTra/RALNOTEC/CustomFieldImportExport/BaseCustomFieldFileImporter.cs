@@ -66,7 +66,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         /// <summary>
         /// The import runs on a pool thread via StartNew; ConfigureAwait(false) keeps the
         /// continuation off the caller's context. The task result is the import's own: failed when the
-        /// files can't be collected or the field is missing, with the row errors carried in it.
+        /// files can't be collected or the field is missing, else complete, with the row errors carried in it.
         /// </summary>
         public override async Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
@@ -118,7 +118,7 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
             {
                 FilesProcessed = collectedFiles.Count,
                 Errors = this._errors.Count,
-                State = this._errors.Count == 0 ? PATaskResultState.Success : PATaskResultState.SuccessWithErrors,
+                State = PATaskResultState.Success,
                 Message = String.Join(Environment.NewLine, this._errors)
             };
         }

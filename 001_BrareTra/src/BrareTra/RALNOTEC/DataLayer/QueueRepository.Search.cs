@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (criteria.QueueType.HasValue)
                 queues = queues.Where(q => q.QueueType == criteria.QueueType.Value);
             if (!string.IsNullOrEmpty(criteria.SearchFor))
-                queues = queues.Where(q => q.PrintSpoolName.Contains(criteria.SearchFor));
+                queues = queues.Where(q => q.PrintSpoolName.Contains(criteria.SearchFor) || q.QueueServer.Host.Contains(criteria.SearchFor));
             if (criteria.OffLineOnly)
                 queues = queues.Where(q => q.Offline);
             if (criteria.GoogleRegistered == QueueSearchGoogleOption.RegisteredOnly)
