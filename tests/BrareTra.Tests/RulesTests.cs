@@ -142,6 +142,22 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void PageUnitAndBaseCostConditionsReadTheJobsFigures()
+        {
+            var rule = NewRule("Long mono jobs print at once", 1,
+                new RuleConditionTotalPages { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12 }, new RuleActionDoNotHold());
+            rule.Conditions.Add(new RuleConditionMonoUnits { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12m });
+            rule.Conditions.Add(new RuleConditionBaseCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1.2m });
+            Assert.True(_service.Create(rule).Success);
+
+            var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m,
+                PageSets = new List<PageSet> { new PageSet { BWPages = 12 } } } }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            // 12 pages, 12 mono units at 0.10: a base cost of 1.20
+            Assert.True(results.IgnoreSecureHold);
+        }
+
+        [Fact]
         public void NupConditionMatchesJobsByImagesPerSheetAndRefusesAValueNoSheetHolds()
         {
             Assert.False(_service.Create(NewRule("No sheet holds 0 images", 1,

@@ -29,6 +29,15 @@ namespace BrareTra.RALNOTEC.Models
             ColorImposedCount = calcs.ColorImposedCount;
             AddedCost = calcs.AddedCost;
             TotalCost = BWImposedCount * BWUnitCost + ColorImposedCount * ColorUnitCost + AddedCost;
+            // the same figures under the names the rules' page, unit and base cost conditions read
+            LogicalBWPages = BWImposedCount;
+            LogicalColorPages = ColorImposedCount;
+            LogicalPages = BWImposedCount + ColorImposedCount;
+            TotalBWUnits = BWImposedCount;
+            TotalColorUnits = ColorImposedCount;
+            TotalUnits = LogicalPages;
+            ActualBWUnitCost = BWUnitCost;
+            ActualColorUnitCost = ColorUnitCost;
         }
 
         /// <summary>What the job costs.</summary>

@@ -323,6 +323,10 @@ namespace BrareTra.RALNOTEC.Rules {
             }
         }
 
+        private Printer GetPrinterWithId(int printerId) {
+            return null;
+        }
+
         private Application GetApplicationByName(string name) {
             return null;
         }
