@@ -1290,6 +1290,12 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ClientSettingsIndexLeadsToTheSettingsPage()
+        {
+            Assert.Equal("Edit", ((RedirectToRouteResult)Controller<ClientSettingsController>().Index()).RouteValues["action"]);
+        }
+
+        [Fact]
         public void ClientSettingsAreSavedForAComputer()
         {
             var computers = _kernel.Get<IComputerService>();

@@ -42,6 +42,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
+        /// The automatic update form's Close link (/ClientSettings).
+        /// </summary>
+        public ActionResult Index()
+        {
+            return RedirectToAction("Edit");
+        }
+
+        /// <summary>
         /// The page's form (it carries no anti-forgery token): the fields it posts are set on the
         /// settings shown and saved (a computer's authentication and disconnected options; its name
         /// stays as the client reported it).
