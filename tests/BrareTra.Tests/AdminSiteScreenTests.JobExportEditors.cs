@@ -96,8 +96,15 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 var edit = (EditExportViewModel)((ViewResult)Controller<JobExportController>().EditExport(id)).Model;
                 Assert.Equal(new object[] { "Ann's jobs", 2, "DocumentName" }, new object[] { edit.Name, edit.SearchCriteriaModel.UserId, edit.Columns[0].ColumnKey });
 
-                PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
-                Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
+                // Run now (ExportStart): the task runner starts it from its schedule and writes the file
+                using (var uow = new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory().CreateUnitOfWork())
+                    new BrareTra.RALNOTEC.DataLayer.RepositoryFactory().Create<BrareTra.RALNOTEC.DataLayer.ISettingsRepository>(uow).CreateUpdateAll(new BrareTra.RALNOTEC.Models.SystemSettings { TaskSettings = new BrareTra.RALNOTEC.Models.TaskSettings { WorkingFolderPath = Path.Combine(folder, "work"), PayloadDirectoryPath = Path.Combine(folder, "work"), EventLogName = "events.log", ErrorLogName = "errors.log" } });
+                Controller<JobExportController>().ExportStart(id);
+                var runner = new BrareTra.RALNOTEC.TaskRunner.PATaskRunner();
+                runner.Start();
+                for (var until = DateTime.Now.AddSeconds(10); _kernel.Get<IJobExportService>().GetTaskStatusOfExport(id)?.State != BrareTra.RALNOTEC.Models.PATaskState.Successful && DateTime.Now < until; )
+                    System.Threading.Thread.Sleep(100);
+                runner.Stop();
                 Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
                 // the page's jobs choice (ASP ChangeExporterFilter): the export's own filter first (rendering reads the site's config, so last)
                 var filters = WithForm(Controller<JobExportController>());
