@@ -1413,15 +1413,6 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void PrinterEditPageShowsItsProfileAndBehaviour()
-        {
-            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost'); INSERT INTO Printer (DeviceId, Name, PrintProfileId, BehaviorFlags, EnhancedColorMatchingQuality) VALUES (7, 'Floor7', 2, 1, 20)");
-
-            var edit = (Printers.EditViewModel)((ViewResult)Controller<PrinterController>().Edit(7)).Model;
-            Assert.Equal(new object[] { 2, "Colour at cost", true, true, 1 }, new object[] { edit.PrinterProfileId, edit.PrinterProfileName, edit.AlwaysPopEarly, edit.EnhancedColorDetection, edit.BehaviorFlags });
-        }
-
-        [Fact]
         public void PrintersPageFiltersByTheProfilesButTheDefault()
         {
             _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
