@@ -202,7 +202,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         [Fact]
         public void LogArchiverRemovesTaskHistoryOlderThanTheSetDays()
         {
-            StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });
+            // server logs on too, with no web log folder to clean
+            StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30, AutoCleanupServerLogsDays = 10 });
             var tasks = new PATaskService();
             var old = new PATaskStatus { Name = "Export", State = PATaskState.Successful, StartTimeStamp = DateTime.Now.AddDays(-40) };
             var recent = new PATaskStatus { Name = "Export", State = PATaskState.Successful, StartTimeStamp = DateTime.Now.AddDays(-1) };

@@ -226,10 +226,11 @@ namespace BrareTra.RALNOTEC.TaskRunner
         {
             // With no settings stored yet, nothing is due for clean-up.
             var taskSettings = settingsService.GetTaskSettings() ?? new TaskSettings();
-            if (taskSettings.AutoCleanupServerLogsDays > 0)
-                new CleanupServerLogs().Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupServerLogsDays));
+            // The task history first: a missing web log folder makes the server log clean-up throw.
             if (taskSettings.AutoCleanupTaskHistoryDays > 0)
                 new CleanupTaskHistory(taskService).Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupTaskHistoryDays));
+            if (taskSettings.AutoCleanupServerLogsDays > 0)
+                new CleanupServerLogs().Run(cancellationTokenSource, DateTime.Now.AddDays(-taskSettings.AutoCleanupServerLogsDays));
         }
 
         private async Task CreateProcessTaskAsync(BrareTra.RALNOTEC.Tasks.PATask task, int taskStatusId, BrareTra.RALNOTEC.Models.GeneralSettings generalSettings, BrareTra.RALNOTEC.Models.TaskSettings taskSettings)
