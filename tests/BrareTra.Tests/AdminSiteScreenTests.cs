@@ -1023,6 +1023,21 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void OwnPendingJobIsSavedWithTheChosenValuesCode()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            int admin = (int)Field(Controller<UserController>().Create(new CreateViewModel { NetworkName = "admin" }), "UserId");
+            _database.Execute("INSERT INTO CustomField (FieldId, FieldType, Caption, ListPosition, DateModified) VALUES (4, 1, 'Project', 2, CURRENT_TIMESTAMP)");
+            _database.Execute("INSERT INTO CustomFieldValue (ValueId, FieldId, Code, Description, DateModified) VALUES (9, 4, 'P9', 'Bridge', CURRENT_TIMESTAMP)");
+            var held = new PendingJob { UserId = admin, DocumentName = "held.pdf" };
+            _kernel.Get<IJobService>().CreatePendingJob(held);
+
+            var project = new List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = 4, SelectedValueId = 9 } };
+            Controller<MyPendingJobsController>().BulkAddCustomFields("[" + held.PendingJobId + "]", project);
+            Assert.Equal("held.pdf P9 Bridge", _database.Query("SELECT DocumentName || ' ' || Code || ' ' || Description FROM Job JOIN JobCustomValue USING (JobId)"));
+        }
+
+        [Fact]
         public void MyJobsListsTheSignedInUsersJobsOnly()
         {
             DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
