@@ -129,31 +129,19 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void TotalCostConditionReadsTheJobsCost()
-        {
-            _service.Create(NewRule("Dear jobs print at once", 1,
-                new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1m }, new RuleActionDoNotHold()));
-
-            var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m, IsDuplex = false,
-                PageSets = new List<PageSet> { new PageSet { BWPages = 12 } } } }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
-
-            // 12 pages at 0.10 cost 1.20
-            Assert.True(results.IgnoreSecureHold);
-        }
-
-        [Fact]
-        public void PageUnitAndBaseCostConditionsReadTheJobsFigures()
+        public void CostAndPageConditionsReadTheJobsFigures()
         {
             var rule = NewRule("Long mono jobs print at once", 1,
                 new RuleConditionTotalPages { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12 }, new RuleActionDoNotHold());
             rule.Conditions.Add(new RuleConditionMonoUnits { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12m });
             rule.Conditions.Add(new RuleConditionBaseCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1.2m });
+            rule.Conditions.Add(new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1m });
             Assert.True(_service.Create(rule).Success);
 
             var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m,
                 PageSets = new List<PageSet> { new PageSet { BWPages = 12 } } } }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
 
-            // 12 pages, 12 mono units at 0.10: a base cost of 1.20
+            // 12 pages, 12 mono units at 0.10: a base and total cost of 1.20
             Assert.True(results.IgnoreSecureHold);
         }
 
