@@ -181,12 +181,13 @@ namespace BrareTra.Tests
         {
             AsAdministrator(() =>
             {
-                _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" });
+                int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
 
                 var list = (ViewResult)Controller<CannedReportController>().Index();
 
                 Assert.Equal("ContainerList", list.ViewName);
-                Assert.Equal(new[] { "Monthly usage" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemViewModel>)list.ViewBag.selectedContainer).Select(c => c.Name));
+                var listed = ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemViewModel>)list.ViewBag.selectedContainer).Single();
+                Assert.Equal(new object[] { "Monthly usage", id }, new object[] { listed.Name, listed.ContainerId });
             });
         }
 

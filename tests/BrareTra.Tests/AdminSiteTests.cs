@@ -124,6 +124,9 @@ namespace BrareTra.Tests
             Assert.Equal(PALicenseState.Trial, model.LicenseState);
             Assert.True(model.NoLicense);
             Assert.Equal(DateTime.UtcNow.Date.AddDays(License.TrialDays), model.DateExpires);
+            var license = _kernel.Get<ILicenseService>().GetLicense();
+            Assert.True(license.IsTrial);
+            Assert.Equal(new[] { License.TrialDocumentCount, License.TrialPrinterCount, License.TrialUserCount }, new[] { license.DocumentsMonthly, license.PrinterLimit, license.UserCount });
         }
 
         [Fact]

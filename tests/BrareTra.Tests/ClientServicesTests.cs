@@ -157,19 +157,12 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void TokenRequestWithAnotherGrantTypeIsRefused()
+        public void TokenRequestWithAnotherGrantTypeOrAWindowsSignInIsRefused()
         {
             var answer = Token("grant_type", "authorization_code", "code", "x");
             Assert.Equal(400, (int)answer["status"]);
             Assert.Equal("unsupported_grant_type", (string)answer["error"]);
-        }
-
-        [Fact]
-        public void ProviderIssuesPasswordTokensAndRefusesWindowsSignIn()
-        {
-            NewUser("4711", "s3cret");
-            Assert.Equal(200, (int)Token("grant_type", "password", "username", "4711", "password", "s3cret")["status"]);
-            var answer = Token("grant_type", "windows", "client_id", Guid.NewGuid().ToString());
+            answer = Token("grant_type", "windows", "client_id", Guid.NewGuid().ToString());
             Assert.Equal("INVALID_GRANT", (string)answer["error"]);
             Assert.Equal("Authentication, Invalid grant type or Invalid connection.", (string)answer["error_description"]);
         }

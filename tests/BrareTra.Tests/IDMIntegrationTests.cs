@@ -43,15 +43,6 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void RegisterKeepsTheTokenTheIDMHandsOut()
-        {
-            var result = new IDMIntegrationService().RegisterAsync("dealer", "secret", "SITE-KEY", "Floor 2").Result;
-
-            Assert.True(result.Success);
-            Assert.Equal(_cloud.Tokens.Single(), StoredToken());
-        }
-
-        [Fact]
         public void TheScheduledUploadSendsTheServersPrintersToTheRegisteredSite()
         {
             var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));

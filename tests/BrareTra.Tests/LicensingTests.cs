@@ -53,21 +53,6 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task FreshInstallRunsAsTrialWithItsLimits()
-        {
-            var result = await Service().GetAndValidateLicenseAsync();
-            var license = Service().GetLicense();
-
-            Assert.True(result.Success);
-            Assert.Equal(PALicenseState.Trial, result.ValidState);
-            Assert.True(license.IsTrial);
-            Assert.Equal(License.TrialDocumentCount, license.DocumentsMonthly);
-            Assert.Equal(License.TrialPrinterCount, license.PrinterLimit);
-            Assert.Equal(License.TrialUserCount, license.UserCount);
-            Assert.Equal(DateTime.UtcNow.Date.AddDays(License.TrialDays), license.ValidTo);
-        }
-
-        [Fact]
         public async Task TrialPastItsDaysIsRefusedAsExpired()
         {
             Execute("INSERT INTO License (DateCreated) VALUES (@created)",

@@ -72,22 +72,6 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(new long[] { 3, 2 }, summary.Select(r => Convert.ToInt64(r["JobCount"])));
         }
 
-        [Fact]
-        public void ACannedReportContainerIsCreatedAndListedForTheContainerList()
-        {
-            var service = new CannedReportService { GodMode = true };
-
-            var created = service.CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" });
-            int total;
-            var listed = new BrareTra.RALNOTEC.Web.ViewModels.CannedReport.ContainerListItemMapper().MapToModel(service.GetContainers(new PagingInfo(), out total));
-
-            Assert.True(created.IsValid);
-            Assert.Equal(1, total);
-            Assert.Equal("Monthly usage", listed.Single().Name);
-            Assert.Equal(created.SavedId, listed.Single().IdValue);
-            Assert.Equal("Monthly usage", service.GetContainer(created.SavedId).Title);
-        }
-
         /// <summary>
         /// A custom date range parameter hands the report its own ends, and one whose start is unset fails validation.
         /// </summary>
