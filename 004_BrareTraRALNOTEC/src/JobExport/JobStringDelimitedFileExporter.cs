@@ -254,15 +254,16 @@ namespace BrareTra.RALNOTEC.JobExport
                 row.Append(this.FieldDelimiter);
             }
 
-            var lineStart = 0;
             for (var i = 0; i < formattedValues.Count; i++)
             {
-                // A value that would take the line past MaxLineLength starts a new line.
-                if (this.BreakLineAfterMaxColumnCount && this.MaxLineLength > 0 && row.Length > lineStart
-                    && row.Length - lineStart + formattedValues[i].Length > this.MaxLineLength)
+                // A value that would take the line past MaxLineLength starts a new line: the line so
+                // far is written and ended with the row delimiter.
+                if (this.BreakLineAfterMaxColumnCount && this.MaxLineLength > 0 && row.Length > 0
+                    && row.Length + formattedValues[i].Length > this.MaxLineLength)
                 {
-                    row.Append(this.JobExportRowDelimiterType == PAJobExportRowDelimiterType.Custom ? this.CustomRowDelimiter : writer.NewLine);
-                    lineStart = row.Length;
+                    writer.Write(row.ToString());
+                    this.WriteRowDelimiter(writer);
+                    row.Clear();
                 }
 
                 row.Append(formattedValues[i]);
