@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
+using BrareTra.RALNOTEC.Localization;
 
 namespace ASP
 {
@@ -27,14 +27,8 @@ namespace ASP
         /// </summary>
         public static string GetDisplayName(Enum value)
         {
-            FieldInfo field = value.GetType().GetField(value.ToString());
-            if (field == null)
-                return value.ToString();
-            var display = field.GetCustomAttribute<DisplayAttribute>();
-            if (display != null)
-                return display.GetName();
-            var description = field.GetCustomAttribute<DescriptionAttribute>();
-            return description != null ? description.Description : value.ToString();
+            var display = value.GetType().GetField(value.ToString())?.GetCustomAttribute<DisplayAttribute>();
+            return display != null ? display.GetName() : value.GetDescription();
         }
     }
 
