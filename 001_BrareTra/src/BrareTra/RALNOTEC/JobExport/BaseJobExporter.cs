@@ -97,6 +97,11 @@ namespace BrareTra.RALNOTEC.JobExport
             set { _outputType = value; }
         }
 
+        /// <summary>
+        /// The export's format, stored with its settings; a Placeholder export has no columns to edit.
+        /// </summary>
+        public PAJobExportExportFormatType ExportFormatType { get; set; }
+
         public override PATaskClass TaskClass
         {
             get { return PATaskClass.JobExport; }

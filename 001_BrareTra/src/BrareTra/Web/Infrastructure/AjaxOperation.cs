@@ -22,6 +22,14 @@ namespace BrareTra.Web.Infrastructure
         private System.Web.Mvc.ViewResultBase view;
 
         /// <summary>
+        /// A new answer that the action did its work.
+        /// </summary>
+        public static AjaxResult Success
+        {
+            get { return new AjaxResult { ResultStatus = AjaxResultStatus.Success, StatusMessage = ViewActionResult.Success }; }
+        }
+
+        /// <summary>
         /// The view when the site has it, else the fallback notification.
         /// </summary>
         public static AjaxResult CheckResult(System.Web.Mvc.ViewResultBase view, AjaxResult fallback)

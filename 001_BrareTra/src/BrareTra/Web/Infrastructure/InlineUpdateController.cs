@@ -69,6 +69,16 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
+        /// An ajax action's answer that shows the view with the model when the site has the view,
+        /// else the result's notification.
+        /// </summary>
+        protected AjaxResult ConstructResult(ViewResultBase view, object model, AjaxResult result)
+        {
+            view.ViewData.Model = model;
+            return AjaxResult.CheckResult(view, result);
+        }
+
+        /// <summary>
         /// Drops the site's cached copies of changed data; the site caches only settings and the
         /// licence, so there is nothing to drop for the screens that call it.
         /// </summary>

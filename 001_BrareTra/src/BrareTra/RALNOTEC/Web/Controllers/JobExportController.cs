@@ -912,20 +912,18 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     CreateModelStateErrors());
         }
 		
-#if JOB_EXPORT_OTHER_VERSION
 		private AjaxResult ConstructChangeColumnResult(int exportId, string headerString)
 		{
-			var export = _exportService.GetExportById(exportId);
-            // A Placeholder export returns an empty result without loading an exporter.
+			var export = _exportService.Get(exportId);
+            // A Placeholder export returns an empty result, with no column view.
             if (export.ExportFormatType == PAJobExportExportFormatType.Placeholder)
                 return new AjaxResult();
 
-			var exporter = _exportService.LoadExportFromModel(export);
+			var exporter = export; // the stored export is its exporter
 			var viewModel = ToViewModel(exporter);
 			viewModel.NewHeaderString = headerString;
 			return ConstructResult(PartialView("ExportColumns/End"), viewModel, AjaxResult.Success);
 		}
-#endif
 
 		private EditExportViewModel ToViewModel(BaseJobExporter exporter)
 		{

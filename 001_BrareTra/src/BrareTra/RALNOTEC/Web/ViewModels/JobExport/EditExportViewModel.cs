@@ -84,6 +84,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
         public string ExtraFriendlyName { get; set; }
         public List<string> ExtraFriendlyNames { get; set; } = new List<string>();
         public List<string> ExtraPropertyNames { get; set; } = new List<string>();
+        /// <summary>
+        /// The column heading text the column form was given.
+        /// </summary>
+        public string NewHeaderString { get; set; }
 
         public EditExportViewModel()
         {
