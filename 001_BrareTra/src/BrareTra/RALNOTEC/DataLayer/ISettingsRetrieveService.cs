@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BrareTra.RALNOTEC.Models;
 
 namespace BrareTra.RALNOTEC.DataLayer
@@ -62,5 +63,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <param name="computer"></param>
         /// <returns></returns>
         PAAuthenticationOption GetAuthOptionForComputer(string computer);        
+
+        /// <summary>
+        /// The card formats a card may be read in, by number (PACardReaderFormat) and name.
+        /// </summary>
+        Dictionary<int, string> GetAvailableCardFormats();
     }
 }

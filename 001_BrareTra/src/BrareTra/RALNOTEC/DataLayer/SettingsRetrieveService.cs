@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using BrareTra.RALNOTEC.Models;
 
@@ -147,6 +148,24 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (stored != null)
                 return stored.AuthOption;
             return GetClientSettings()?.ClientAuthenticate ?? default(PAAuthenticationOption);
+        }
+
+        /// <summary>
+        /// The formats the card parser reads (CardReaderSettings.ParseCard); the custom one only
+        /// once the network settings hold its definition, which CardReaderSettings.Validate asks of it.
+        /// </summary>
+        public Dictionary<int, string> GetAvailableCardFormats()
+        {
+            var formats = new Dictionary<int, string>
+            {
+                { (int)PACardReaderFormat.Unknown, "Standard Unknown" },
+                { (int)PACardReaderFormat.MagStripeTrack2, "Standard Mag-Stripe Track 2" },
+                { (int)PACardReaderFormat.Serial, "Serial / COM" },
+                { (int)PACardReaderFormat.ParityCheck, "Parity Check" }
+            };
+            if (!string.IsNullOrWhiteSpace(GetNetworkSettings().ReaderSettings?.CardReaderCustom))
+                formats.Add((int)PACardReaderFormat.MagStripeCustom, "Mag-Stripe Custom");
+            return formats;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq.Expressions;
 using System.Threading;
@@ -273,6 +274,11 @@ namespace BrareTra.Web.Infrastructure
         public int GetRecentUserPageNumber(int userId)
         {
             return _dataService.GetRecentUserPageNumber(userId);
+        }
+
+        public Dictionary<int, string> GetAvailableCardFormats()
+        {
+            return _dataService.GetAvailableCardFormats();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,4 +1,5 @@
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Localization;
 using BrareTra.RALNOTEC.Models;
 #if USER_CONTROLLER_OTHER_VERSION
 using BrareTra.RALNOTEC.RemotePrintIntegration.Constants;
@@ -1112,7 +1113,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-#if USER_CONTROLLER_OTHER_VERSION
 
         #region Private methods
         
@@ -1135,7 +1135,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return (cards != null ? cards.ToSelectListItems() : new List<SelectListItem>());
         }
         #endregion
-#endif
 
     }
 }

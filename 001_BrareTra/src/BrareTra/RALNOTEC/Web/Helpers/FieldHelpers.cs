@@ -165,6 +165,12 @@ namespace BrareTra
         {
             return choices.Select(c => new SelectListItem { Value = Convert.ToString(c), Text = Convert.ToString(c) });
         }
+
+        /// <summary>The name and value pairs as a list of drop-down items.</summary>
+        public static List<SelectListItem> ToSelectListItems<TKey, TValue>(this IEnumerable<KeyValuePair<TKey, TValue>> choices)
+        {
+            return FormatValues(choices).ToList();
+        }
     }
 }
 
