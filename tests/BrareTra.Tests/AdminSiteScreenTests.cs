@@ -304,6 +304,7 @@ namespace BrareTra.Tests
 
             Assert.False((bool)Field(profiles.UpdateAndDelete(new DeleteViewModel { ProfileToDelete = ids["Visitors"], AssignUsersToProfile = ids["Visitors"] }), "success"));
             Assert.True((bool)Field(profiles.UpdateAndDelete(new DeleteViewModel { ProfileToDelete = ids["Visitors"], AssignUsersToProfile = ids["Staff"] }), "success"));
+            Assert.Null(_kernel.Get<IUserProfileService>().GetById(ids["Visitors"]));
             Assert.Equal(new[] { "ann", "bob" }, (List<string>)((ViewResult)profiles.ProfileMembers(ids["Staff"])).Model);
 
             Assert.IsType<RedirectToRouteResult>(profiles.UpdateDefaultProfile(ids["Staff"]));

@@ -53,13 +53,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
-        /// Moves the profile's users to the new profile; the signed-in user (the request's principal)
-        /// is recorded as the one who changed them.
+        /// Moves the profile's users to the new profile (the signed-in user, the request's principal,
+        /// is recorded as the one who changed them), then deletes the profile.
         /// </summary>
         public static void RemoveProfileFromUsers(this IUserProfileService service, int currentProfileId, int newProfileId)
         {
             var principal = System.Threading.Thread.CurrentPrincipal;
             service.MoveUsersToNewProfile(currentProfileId, newProfileId, principal != null ? principal.Identity.Name : null);
+            service.Delete(currentProfileId);
         }
     }
 
