@@ -35,5 +35,18 @@ namespace BrareTra.Tests
             // INSERT … OUTPUT INSERTED.Id is T-SQL
             Assert.Throws<DashboardException>(() => Controller<DashboardController>().AddComponent(edit));
         }
+
+        [Fact]
+        public void DashboardComponentKeepsItsTitleWhenRetitledAsAnotherOfTheUsersComponents()
+        {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
+            _database.Execute(@"INSERT INTO User (UserId, UserName, NetworkName, DateModified) VALUES (5, 'admin', 'admin', '2026-01-01');
+                INSERT INTO Dashboard (Id, UserId, TemplateSchema, Title, Settings, Ordinal) VALUES (1, 5, 'graphTemplate', 'This Week', '{}', 1), (2, 5, 'graphTemplate', 'Last Week', '{}', 2);");
+
+            var edit = new AddEditViewModel { DashboardComponentId = 1, Title = "Last Week", SelectedTemplateResourceName = "graphTemplate", Position = 1 };
+            Assert.IsType<ContentResult>(Controller<DashboardController>().EditComponent(edit));
+
+            Assert.Equal("This Week", _database.Query("SELECT Title FROM Dashboard WHERE Id = 1"));
+        }
     }
 }

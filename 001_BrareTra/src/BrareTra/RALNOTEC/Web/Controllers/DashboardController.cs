@@ -190,7 +190,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // Unlike AddComponent, the edit path checks the name before saving and returns the
             // message instead of updating.
-            var checkNameKeyErr = CheckNameExists(toEdit.Title,true);
+            var checkNameKeyErr = CheckNameExists(toEdit.Title, toEdit.DashboardComponentId);
 
             if (!checkNameKeyErr.IsNullOrEmpty())
             {
@@ -312,10 +312,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// The message refusing a title that another of the user's components has (an edited
         /// component may keep its own), or null.
         /// </summary>
-        string CheckNameExists(string name, bool isEdit)
+        string CheckNameExists(string name, int componentId)
         {
-            var named = mDashboardService.GetDashboard(CurrentUser.UserID).Count(c => c.Title == name);
-            return named > (isEdit ? 1 : 0) ? "A dashboard component with this title exists." : null;
+            var named = mDashboardService.GetDashboard(CurrentUser.UserID).Count(c => c.Title == name && c.Id != componentId);
+            return named > 0 ? "A dashboard component with this title exists." : null;
         }
 
         /// <summary>
