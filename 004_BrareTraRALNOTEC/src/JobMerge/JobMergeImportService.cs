@@ -635,6 +635,9 @@ namespace BrareTra.RALNOTEC.JobMerge
                     toImport.DateModified = DateTime.Now;
                     unit.DataContext.Jobs.Insert(toImport);
                     unit.Save();
+                    var priced = toImport.CalculatedValues ?? new JobCalculations();
+                    unit.DataContext.Database.ExecuteSqlCommand("UPDATE Job SET LogicalPages = @p0, PhysicalPages = @p1, TotalCost = @p2, BWUnitCost = @p3, ColorUnitCost = @p4, AddedCost = @p5 WHERE JobId = @p6",
+                        priced.LogicalPages, priced.PhysicalPages, priced.TotalCost, priced.BWUnitCost, priced.ColorUnitCost, priced.AddedCost, toImport.JobId);
                     foreach (var value in toImport.CustomFieldValues ?? new List<JobCustomValue>())
                     {
                         unit.DataContext.Database.ExecuteSqlCommand("INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (@p0, @p1, @p2, @p3, @p4)",

@@ -91,6 +91,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                     {
                         // Custom values are loaded separately for each job.
                         job.CustomFieldValues = GetCustomJobValuesForJobId(context, job.JobId);
+                        // Its priced figures are columns the job model does not map.
+                        job.CalculatedValues = GetPricedFiguresForJobId(context, job.JobId);
                     }
                 }
 
@@ -103,13 +105,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             var values = new List<JobCustomValue>();
             var connection = context.Database.Connection;
             if (connection.State != System.Data.ConnectionState.Open) connection.Open();
-            using (var command = connection.CreateCommand())
+            using (var command = JobCommand(context, "SELECT FieldId, ValueId, Code, Description FROM JobCustomValue WHERE JobId = @jobId", jobId))
             {
-                command.CommandText = "SELECT FieldId, ValueId, Code, Description FROM JobCustomValue WHERE JobId = @jobId";
-                var parameter = command.CreateParameter();
-                parameter.ParameterName = "@jobId";
-                parameter.Value = jobId;
-                command.Parameters.Add(parameter);
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -120,6 +117,24 @@ namespace BrareTra.RALNOTEC.JobMerge
             }
 
             return values;
+        }
+        private static JobCalculations GetPricedFiguresForJobId(BrareTraEntities context, int jobId)
+        {
+            using (var command = JobCommand(context, "SELECT LogicalPages, PhysicalPages, TotalCost, BWUnitCost, ColorUnitCost, AddedCost FROM Job WHERE JobId = @jobId", jobId))
+            using (var reader = command.ExecuteReader())
+                return reader.Read() ? new JobCalculations { LogicalPages = Convert.ToInt32(reader[0]), PhysicalPages = Convert.ToInt32(reader[1]), TotalCost = Convert.ToDecimal(reader[2]),
+                    BWUnitCost = Convert.ToDecimal(reader[3]), ColorUnitCost = Convert.ToDecimal(reader[4]), AddedCost = Convert.ToDecimal(reader[5]) } : new JobCalculations();
+        }
+
+        private static System.Data.Common.DbCommand JobCommand(BrareTraEntities context, string sql, int jobId)
+        {
+            var command = context.Database.Connection.CreateCommand();
+            command.CommandText = sql;
+            var parameter = command.CreateParameter();
+            parameter.ParameterName = "@jobId";
+            parameter.Value = jobId;
+            command.Parameters.Add(parameter);
+            return command;
         }
         #endregion Data Retrival
 

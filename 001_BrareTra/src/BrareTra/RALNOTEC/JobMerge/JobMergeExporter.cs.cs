@@ -370,7 +370,9 @@ namespace BrareTra.RALNOTEC.JobMerge
                            job.ComputerName, job.ProcessName, job.Comments, job.DocumentName, job.PaperSize,
                            job.PageWidth, job.PageHeight, job.PageUnits, job.OperatingSystem, job.PrintDriverName, job.PrintDriverVersion,
                            job.TrackOption, job.IsColor, job.DatePrinted.ToString("o"), job.DateModified.ToString("o"), job.UserModified,
-                           job.Accounted, job.AccountedBy, job.ModeFlags
+                           job.Accounted, job.AccountedBy, job.ModeFlags, job.BWPages, job.ColorPages,
+                           job.CalculatedValues.LogicalPages, job.CalculatedValues.PhysicalPages, job.CalculatedValues.TotalCost,
+                           job.CalculatedValues.BWUnitCost, job.CalculatedValues.ColorUnitCost, job.CalculatedValues.AddedCost
                            ));
 
 

@@ -353,7 +353,11 @@ namespace BrareTra.RALNOTEC.JobMerge
                 UserModified = c[21],
                 Accounted = Int32.Parse(c[22]),
                 AccountedBy = c[23].Length == 0 ? (int?)null : Int32.Parse(c[23]),
-                ModeFlags = (PAJobModeFlags)Enum.Parse(typeof(PAJobModeFlags), c[24])
+                ModeFlags = (PAJobModeFlags)Enum.Parse(typeof(PAJobModeFlags), c[24]),
+                BWPages = Int32.Parse(c[25]),
+                ColorPages = Int32.Parse(c[26]),
+                CalculatedValues = new JobCalculations { LogicalPages = Int32.Parse(c[27]), PhysicalPages = Int32.Parse(c[28]), TotalCost = Decimal.Parse(c[29]),
+                    BWUnitCost = Decimal.Parse(c[30]), ColorUnitCost = Decimal.Parse(c[31]), AddedCost = Decimal.Parse(c[32]) }
             };
             job.UserId = Int32.Parse(c[2]);
             job.DeviceId = Int32.Parse(c[3]);
