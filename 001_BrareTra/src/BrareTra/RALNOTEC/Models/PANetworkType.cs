@@ -5,6 +5,8 @@ namespace BrareTra.RALNOTEC.Models
         WindowsPeer = 0,
         WindowsNT,
         ActiveDirectory,
-        PADatabase
+        PADatabase,
+        // the setup pages' start value, before a network type is chosen; no settings page offers it
+        Unknown = -1
     }
 }

@@ -27,13 +27,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             SafeMapper.CreateMap<BrareTra.RALNOTEC.Models.Printer, CreateViewModel>()
                 .AfterMap(((from, to) =>
                 {
-                    to.Model = from.Model;
+                    to.Model = from.ManufacturerModel;
                 }));
 
             SafeMapper.CreateMap<CreateViewModel, BrareTra.RALNOTEC.Models.Printer>()
                 .AfterMap((from, to) =>
                 {
-                    to.Model = from.Model;
+                    to.ManufacturerModel = from.Model;
                 });
         }
     }

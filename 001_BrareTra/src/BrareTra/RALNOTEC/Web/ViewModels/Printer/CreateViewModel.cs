@@ -109,6 +109,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             }
         }
 
+        /// <summary>
+        /// The printer's make and model (Printer.ManufacturerModel), which CreateMapper copies both ways.
+        /// </summary>
+        public string Model { get; set; }
+
         #endregion
     }
 }
