@@ -27,7 +27,9 @@ namespace BrareTra.RALNOTEC.Models
     public enum PAGroupMembershipType
     {
         User = 0,
-        Printer
+        Printer,
+        // a group of servers, as the group select list names one (TypeaheadExtensions)
+        Server
     }
 
     /// <summary>
