@@ -115,6 +115,12 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ClientDownloadNeedsNoLogin()
+        {
+            Assert.Null(Authorize(_kernel.Get<ClientSettingsController>(), "DownloadClient", null));
+        }
+
+        [Fact]
         public void LicensingScreenShowsTheTrialTheCoreDecides()
         {
             var controller = new LicensingController(_kernel.Get<ILicenseService>(), null);

@@ -70,6 +70,10 @@ namespace BrareTra.Web.Infrastructure
                 }
             }
 
+            // An action marked AllowAnonymous needs no policy (as base.OnAuthorization lets it in).
+            if (filterContext.ActionDescriptor != null && filterContext.ActionDescriptor.IsDefined(typeof(AllowAnonymousAttribute), true))
+                return;
+
             // Check for authorize attribute and no policy set
             if (_requiredPolicy == PAPolicies.NA && AnyPolicy == false)
             {
