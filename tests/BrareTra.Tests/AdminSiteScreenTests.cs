@@ -193,6 +193,15 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void BulkDeleteRemovesTheUsersOfItsList()
+        {
+            _database.Execute("INSERT INTO User (UserId, UserName, NetworkName, DateModified) VALUES (7, 'ann', 'ann', '2026-01-01')");
+            var done = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserDeleteViewModel)((PartialViewResult)Controller<UserController>().BulkUserDelete(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserDeleteViewModel { SerializedUsersIdList = "[7]", DeleteAllUsers = true })).Model;
+            Assert.Equal(1, done.DeletedUsers);
+            Assert.Null(_kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>().GetById(7, false));
+        }
+
+        [Fact]
         public void CompaniesAreFoundByPartOfTheirName()
         {
             _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");

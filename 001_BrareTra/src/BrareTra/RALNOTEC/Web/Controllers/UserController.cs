@@ -277,11 +277,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult BulkUserDelete(BulkUserDeleteViewModel toDelete)
         {
-            if (ModelState.IsValid && toDelete.UsersToDelete != null)
+            // The ids come as a list, or as the form's JSON list (SerializedUsersIdList).
+            var ids = toDelete.UsersToDelete ?? Newtonsoft.Json.JsonConvert.DeserializeObject<List<int>>(toDelete.SerializedUsersIdList ?? "null");
+            if (ModelState.IsValid && ids != null)
             {
                 // Each user is handled on its own: users with jobs are kept unless all are to be
                 // deleted, and a failure on one does not stop the rest.
-                foreach (var id in toDelete.UsersToDelete)
+                foreach (var id in ids)
                 {
                     try
                     {
