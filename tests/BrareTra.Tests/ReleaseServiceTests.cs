@@ -172,6 +172,34 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void AFailedReleaseRetriedIsPrintedByTheRunningReleaser()
+        {
+            var job = new SecureJob { JobIdentifier = Guid.NewGuid(), SubmittedByUserId = 5, DocumentName = "Report.docx", DataType = PASecureJobDataType.Raw, TotalPageCount = 2, MaxReleaseCount = 1, DateSubmitted = DateTime.Now, DateExpires = DateTime.Now.AddDays(1) };
+            var queue = new RALNOTEC.Models.Queue { QueueId = 7, PrinterSpoolName = "Floor3" };
+            ISecureService secureService = new SecureService();
+            secureService.CreateSecureJob(job, queue);
+            var releaseService = new RALNOTEC.Secure.ReleaseService();
+            releaseService.ReleaseMultipleJobs(secureService.GetReleasableJobsForUser(5), queue, new AuthenticatedUser { UserId = 5 });
+            Func<ReleaseJob> release = () => releaseService.GetReleaseJobsForServer("relhost", false).Single();
+
+            var releaser = new Releaser("relhost", releaseService, new QueueService(), new WebApiServiceFactory(), null);
+            releaser.Start(new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.ManualReset));
+            // its payload is not there yet: the release fails
+            for (int i = 0; i < 100 && release().ReleaseStatus != FenvoVoJobStatus.QueueFailed; i++)
+                System.Threading.Thread.Sleep(100);
+            Directory.CreateDirectory(Path.Combine(_folder, "Queue-7"));
+            File.WriteAllText(Path.Combine(_folder, "Queue-7", "job_" + job.JobIdentifier + ".GhostScript"), "RAW DATA");
+            // the failed jobs page's Retry
+            releaseService.UpdateReleaseJobStatus(release().ReleaseJobId, FenvoVoJobStatus.Pending);
+            for (int i = 0; i < 100 && release().ReleaseStatus != FenvoVoJobStatus.Complete; i++)
+                System.Threading.Thread.Sleep(100);
+            releaser.Stop();
+
+            Assert.Equal(FenvoVoJobStatus.Complete, release().ReleaseStatus);
+            Assert.Equal("RAW DATA", File.ReadAllText(Directory.GetFiles(_printer).Single()));
+        }
+
+        [Fact]
         public void AReleaseCodeNoHeldJobHasReleasesNothingAndSaysSo()
         {
             var result = new RALNOTEC.Secure.ReleaseService().ReleaseJobForCode("0000", new RALNOTEC.Models.Queue { QueueId = 7 }, new AuthenticatedUser { UserId = 5 }, false);

@@ -312,6 +312,9 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
         /// </summary>
         public void NotifyNewJobs() 
         {
+            // Finished releases are let go, so a job set pending again (a retry) is released again.
+            foreach (var finished in this._tasks.Values.Where(t => t.IsCompleted).ToList())
+                this.handleCompletedTasks(Task.FromResult(finished));
             // Jobs already waiting or being processed are not added a second time.
             var newJobs = this._releaseService.GetReleaseJobsForServer(this._serverName, true)
                 .Where(j => !this._tasks.ContainsKey(j.ReleaseJobId) && !this._jobsToAssign.Any(a => a.ReleaseJobId == j.ReleaseJobId))
