@@ -69,6 +69,7 @@ namespace BrareTra.Tests
             public override HttpResponseBase Response { get; } = new StatusResponse();
             public override HttpApplication ApplicationInstance { get; set; }
             public override HttpServerUtilityBase Server { get { return _server ?? (_server = new SiteFolder()); } }
+            public override object GetService(Type serviceType) { return null; }
             private HttpServerUtilityBase _server;
         }
 
@@ -98,6 +99,7 @@ namespace BrareTra.Tests
             public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public System.Text.StringBuilder Written { get; } = new System.Text.StringBuilder();
             public override void Write(string s) { Written.Append(s); }
+            public override string ApplyAppPathModifier(string virtualPath) { return virtualPath; }
         }
 
         /// <summary>
@@ -107,6 +109,7 @@ namespace BrareTra.Tests
         private class LocalRequest : HttpRequestBase
         {
             public override Uri Url { get; } = new Uri("http://127.0.0.1/");
+            public override string ApplicationPath { get { return "/"; } }
             public override bool IsLocal { get { return true; } }
             public override string UserHostAddress { get { return "127.0.0.1"; } }
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
@@ -842,6 +845,28 @@ namespace BrareTra.Tests
                 new JobEventSearchCriteria { EventType = PAJobEventType.JobPrinted, FromUtcDate = DateTime.Now.AddDays(-1) }, new PagingInfo { PageSize = 25 })).Model;
             Assert.Equal(1, found.TotalCount);
             Assert.Equal("report.pdf", found.Events.Single().DocumentName);
+        }
+
+        [Fact]
+        public void JobEventsNextPageKeepsTheSearchedDates()
+        {
+            var jobs = _kernel.Get<IJobService>();
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "report.pdf", EventDate = new DateTime(2026, 12, 2) });
+            jobs.CreateEvent(new JobEvent { EventType = PAJobEventType.JobPrinted, UserId = 1, UserName = "admin", DocumentName = "memo.pdf", EventDate = new DateTime(2026, 12, 3) });
+            var events = Controller<JobEventController>();
+            var page = ((ViewResult)events.JobEventList(new JobEventSearchCriteria { FromUtcDate = new DateTime(2026, 12, 1), ToUtcDate = new DateTime(2026, 12, 4) }, new PagingInfo { PageSize = 1 })).Model;
+
+            // the page's links as the site's route makes them
+            var route = RouteTable.Routes.MapRoute("JobEventPages", "{controller}/{action}");
+            events.ControllerContext.RouteData.Values["controller"] = "JobEvent";
+            try
+            {
+                Assert.Contains("FromUtcDate=2026-12-01&amp;ToUtcDate=2026-12-04&amp;PageIndex=1\">Next", RenderPlain(events, "~/Views/JobEvent/JobEventList.cshtml", page));
+            }
+            finally
+            {
+                RouteTable.Routes.Remove(route);
+            }
         }
 
         private void InsertReleaseJob(int id, FenvoVoJobStatus status, int releasedBy)
