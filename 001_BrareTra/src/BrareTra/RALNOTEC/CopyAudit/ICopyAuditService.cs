@@ -85,5 +85,10 @@ namespace BrareTra.RALNOTEC.CopyAudit
         /// </summary>
         /// <returns>List of terminal strings with their copier counts</returns>
         List<string> GetTerminals();
+
+        /// <summary>
+        /// When the clean-up task last reported on a run
+        /// </summary>
+        System.DateTime GetCleanupTaskLastUpdated();
     }
 }

@@ -40,6 +40,40 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// The account needs a user (an empty password keeps the stored ones). Every embedded copier
+        /// whose agent signs in with network credentials (CopierAuthOption.Network) takes it as its
+        /// account and is saved; then the network settings keep it as their domain account
+        /// (DirectorySettings). A copier refused leaves the settings as they were.
+        /// </summary>
+        public ValidateResult TestAndResetAllEmbeddedAgents(DomainInformation domainAuthentication)
+        {
+            var result = new ValidateResult();
+            if (string.IsNullOrWhiteSpace(domainAuthentication?.DomainUsername))
+            {
+                result.AddError("The domain account's user is required.", nameof(DomainInformation.DomainUsername));
+                return result;
+            }
+            foreach (var copier in GetEmbeddedListItems().Select(c => GetEmbedded(c.DeviceId)))
+            {
+                if (copier?.CommunicationUserAuthInfo?.AuthOption != CopierAuthOption.Network)
+                    continue;
+                result.Merge(SetCommunicationCredentials(copier, domainAuthentication.DomainUsername, domainAuthentication.DomainPassword, out bool changed));
+                if (changed && result.Success)
+                    result.Merge(UpdateEmbedded(copier));
+            }
+            if (!result.Success)
+                return result;
+
+            var settingsService = new SettingsService(_unitOfWorkFactory, _repositoryFactory);
+            var network = settingsService.GetNetworkSettings();
+            network.DirectorySettings = network.DirectorySettings ?? new ActiveDirectorySettings();
+            network.DirectorySettings.DomainUsername = domainAuthentication.DomainUsername;
+            if (!string.IsNullOrEmpty(domainAuthentication.DomainPassword))
+                network.DirectorySettings.DomainPassword = domainAuthentication.DomainPassword;
+            return settingsService.UpdateNetworkSettings(network);
+        }
+
+        /// <summary>
         /// A copier without a name, or of a type and serial number already registered, is refused.
         /// </summary>
         public ValidateResult CreateEmbedded(EmbeddedCopier toCreate)

@@ -14,6 +14,11 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// </summary>
 		ValidateResult DisableSingleFactorAuth();
 
+		/// <summary>
+		/// Tests the domain account given against the embedded devices' agents that sign in with it and resets them to it; the account is kept as the network settings' domain account.
+		/// </summary>
+		ValidateResult TestAndResetAllEmbeddedAgents(DomainInformation domainAuthentication);
+
 		
 		/// <summary>
 		/// Creates an embedded <see cref="EmbeddedCopier"/> in the data store.

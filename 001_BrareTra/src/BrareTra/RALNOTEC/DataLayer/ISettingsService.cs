@@ -84,6 +84,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         ValidateResult UpdateNetworkSettings(NetworkSettings toUpdate);
 
         /// <summary>
+        /// The charge (job accounting) code of a job type, as the job accounting codes keep it.
+        /// </summary>
+        TransactionCode GetChargeCode(int id);
+
+        /// <summary>
         /// Update the task service settings.
         /// </summary>
         /// <param name="toUpdate"></param>

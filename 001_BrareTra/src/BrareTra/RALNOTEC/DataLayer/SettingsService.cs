@@ -21,6 +21,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
         }
 
+        public TransactionCode GetChargeCode(int id)
+        {
+            return new TransactionCodeService(_unitOfWorkFactory).Get((PAJobType)id);
+        }
+
         private void Write<TRepository>(Action<TRepository> write) where TRepository : class
         {
             using (var uow = _unitOfWorkFactory.CreateUnitOfWork())

@@ -19,6 +19,22 @@ namespace BrareTra.RALNOTEC.Models
         public string PINPasswordLabel { get; set; }
         public CardReaderSettings ReaderSettings { get; set; }
         public ActiveDirectorySettings DirectorySettings { get; set; }
+
+        /// <summary>
+        /// A job type's charge code (ISettingsService.GetChargeCode); not kept with the settings.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public TransactionCode ChargebackCodes { get; set; }
+
+        /// <summary>
+        /// The domain account the directory searches and the embedded devices' agents sign in with:
+        /// DirectorySettings' DomainUsername and DomainPassword (empty while none is kept).
+        /// </summary>
+        public DomainInformation DomainAuthentication
+        {
+            get { return new DomainInformation { DomainUsername = DirectorySettings?.DomainUsername ?? "", DomainPassword = DirectorySettings?.DomainPassword ?? "" }; }
+        }
+
         /// <summary>
         /// How the web login decides who may sign in (AuthenticationController).
         /// </summary>

@@ -195,6 +195,8 @@ namespace BrareTra.RALNOTEC.Tasks
                 case PATaskClass.ScheduledCannedReport:
                 case PATaskClass.ScheduledAdHocReport: taskType = typeof(Reporting.ScheduledReportBuildTask); break;
                 case PATaskClass.IDMIntegration: taskType = typeof(IDMIntegration.LocalDeviceUpload); break;
+                // the directory clean-up is the one task of this class
+                case PATaskClass.System: taskType = typeof(UserImportExport.ActiveDirectoryCleanupTask); break;
                 default:
                     throw new InvalidOperationException("Invalid task type!");
             }

@@ -88,6 +88,8 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             kernel.Bind<IApiServerService>().To<ApiServerService>().InScope(scope);
             // embedded devices screen
             kernel.Bind<IEmbeddedService>().To<EmbeddedService>().InScope(scope);
+            // network settings page: the copy audit service's clean-up task (the embedded copiers' service)
+            kernel.Bind<BrareTra.RALNOTEC.CopyAudit.ICopyAuditService>().To<EmbeddedService>().InScope(scope);
             // embedded maker device screens: the clients that reach the devices
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKyoceraService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KyoceraService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKonicaService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KonicaService>().InScope(scope);

@@ -32,7 +32,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     public class NetworkSettingsController : InlineUpdateController
     {
         private ISettingsService _settingsService;
-#if NETWORK_SETTINGS_OTHER_VERSION
         private IEmbeddedService _embeddedService;
         private ICopyAuditService _copyAuditService;
         private IUserImportExportService _userImportExportService;
@@ -49,13 +48,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             _embeddedService = embeddedService;
             _copyAuditService = copyAuditService;
             _userImportExportService = userImportExportService;
-#else
-        private static Logger Logger = LogManager.GetCurrentClassLogger();
-
-        public NetworkSettingsController(ISettingsService settingsService)
-        {
-            _settingsService = settingsService;
-#endif
         }
 
         #region General Navigation Actions
@@ -261,7 +253,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-#if NETWORK_SETTINGS_OTHER_VERSION
 
         #region DomainAuthenticationEdit
 
@@ -279,7 +270,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // them in one call. The JSON result reports the outcome and errors as a single string.
             var result = _embeddedService.TestAndResetAllEmbeddedAgents(toUpdate.DomainAuthentication);
 
-            return Json(new { success = result.Success, errors = result.GetErrorsAsString() });
+            return Json(new { success = result.Success, errors = result.ToString() });
         }
 
         #endregion
@@ -302,7 +293,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-#endif
 
         #region Private Methods
 
@@ -329,7 +319,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             return result;
         }
-#if NETWORK_SETTINGS_OTHER_VERSION
 
         private NetworkSettings GetModel(int id)
         {
@@ -338,7 +327,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ChargebackCodes = _settingsService.GetChargeCode(id)
             };
         }
-#endif
 
         private ValidateResult ValidateModel(NetworkSettings model)
         {

@@ -20,5 +20,24 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings
         /// Domain password.
         /// </summary>
         public EncryptedPasswordViewModel DomainPassword { get; set; }
+
+        /// <summary>
+        /// The domain account of the network settings (NetworkSettings.DomainAuthentication) as the
+        /// fields above hold it: a stored password is shown as the dummy value, and a password left
+        /// at the dummy value (or empty) is read as none, which keeps the stored one.
+        /// </summary>
+        public DomainInformation DomainAuthentication
+        {
+            get
+            {
+                var password = DomainPassword?.Password;
+                return new DomainInformation { DomainUsername = DomainUsername, DomainPassword = password == EncryptedPasswordViewModel.DummyPasswordValue ? null : password };
+            }
+            set
+            {
+                DomainUsername = value?.DomainUsername;
+                DomainPassword = new EncryptedPasswordViewModel(string.IsNullOrEmpty(value?.DomainPassword) ? null : EncryptedPasswordViewModel.DummyPasswordValue);
+            }
+        }
     }
 }
