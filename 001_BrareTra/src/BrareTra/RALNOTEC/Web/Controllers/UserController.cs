@@ -1,4 +1,5 @@
 using BrareTra.RALNOTEC.DataLayer;
+using BrareTra.RALNOTEC.Localization;
 using BrareTra.RALNOTEC.Models;
 #if USER_CONTROLLER_OTHER_VERSION
 using BrareTra.RALNOTEC.RemotePrintIntegration.Constants;
@@ -277,11 +278,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult BulkUserDelete(BulkUserDeleteViewModel toDelete)
         {
-            if (ModelState.IsValid && toDelete.UsersToDelete != null)
+            // The ids come as a list, or as the form's JSON list (SerializedUsersIdList).
+            var ids = toDelete.UsersToDelete ?? Newtonsoft.Json.JsonConvert.DeserializeObject<List<int>>(toDelete.SerializedUsersIdList ?? "null");
+            if (ModelState.IsValid && ids != null)
             {
                 // Each user is handled on its own: users with jobs are kept unless all are to be
                 // deleted, and a failure on one does not stop the rest.
-                foreach (var id in toDelete.UsersToDelete)
+                foreach (var id in ids)
                 {
                     try
                     {
@@ -1112,7 +1115,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         #endregion
-#if USER_CONTROLLER_OTHER_VERSION
 
         #region Private methods
         
@@ -1135,7 +1137,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return (cards != null ? cards.ToSelectListItems() : new List<SelectListItem>());
         }
         #endregion
-#endif
 
     }
 }
