@@ -6,3 +6,5 @@ namespace BrareTra.RALNOTEC.DataLayer.ObjectModel { }
 namespace BrareTra.RALNOTEC.DataLayer.Repositories { }
 namespace BrareTra.RALNOTEC.Web.ViewModels.Extensions { }
 namespace BrareTra.RALNOTEC.Logging { }
+// Imported by the job custom value map (001 Web/ViewModels/ChangeCustomCustomFieldViewMapper.cs): another version's model exceptions.
+namespace BrareTra.RALNOTEC.Models.Exceptions { }
