@@ -144,9 +144,12 @@ namespace BrareTra.Tests
             AdminJobAndAnotherUser();
             _kernel.Get<IGroupService>().Create(new Group { Name = "jsales", Type = PAGroupMembershipType.User });
 
-            var items = ((System.Collections.IEnumerable)Field(Controller<JobController>().UsersAndGroupsTypeahead("js"), "items")).Cast<object>()
+            var found = Controller<JobController>().UsersAndGroupsTypeahead("js");
+            var items = ((System.Collections.IEnumerable)Field(found, "items")).Cast<object>()
                 .Select(i => i.GetType().GetProperty("value").GetValue(i) + "/" + i.GetType().GetProperty("isgroup").GetValue(i));
             Assert.Equal(new[] { "jsmith/False", "jsales/True" }, items);
+            // the users and the groups found
+            Assert.Equal(2, Field(found, "total"));
         }
 
         [Fact]

@@ -284,7 +284,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             string term = (searchTerm ?? "").ToLower();
             List<Group> found = GetAllGroups().Where(g => autoContains ? g.Name.ToLower().Contains(term) : g.Name.ToLower().StartsWith(term)).OrderBy(g => g.Name).ToList();
-            pager.TotalItems = found.Count;
+            // added to what the pager counts already: the job search's typeaheads list the users
+            // or printers found, then the groups, on one pager
+            pager.TotalItems += found.Count;
             return found.Skip(pager.PageIndex * pager.PageSize).Take(pager.PageSize).ToList();
         }
 
