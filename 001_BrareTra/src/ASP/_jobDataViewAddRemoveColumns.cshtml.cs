@@ -58,7 +58,7 @@ namespace ASP
     
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/_jobDataViewAddRemoveColumns.cshtml")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
-    public class _Views_Shared__jobDataViewAddRemoveColumns_cshtml : System.Web.Mvc.WebViewPage<BrareTra.PA7.Web.ViewModels.JobDataView.JobDataViewWebGridPage>
+    public class _Views_Shared__jobDataViewAddRemoveColumns_cshtml : System.Web.Mvc.WebViewPage<BrareTra.RALNOTEC.Web.ViewModels.JobDataView.JobDataViewWebGridPage>
     {
         static _Views_Shared__jobDataViewAddRemoveColumns_cshtml()
         {
