@@ -17,10 +17,9 @@ namespace BrareTra.Tests
     /// </summary>
     public partial class AdminSiteScreenTests
     {
-        /// <summary>A profile (after the Default one, id 1) with the paper sizes A4 and A3.</summary>
+        /// <summary>A profile (after the built-in Default, id 1) with the paper sizes A4 and A3.</summary>
         private int AddProfileWithPaperSizes()
         {
-            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default')");
             _database.Execute("INSERT INTO PaperSize (Description, ListPosition, Width, Height, DateModified) VALUES ('A4', 1, 210, 297, CURRENT_TIMESTAMP), ('A3', 2, 297, 420, CURRENT_TIMESTAMP)");
             Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = "Colour at cost" });
             return _kernel.Get<IPrintProfileService>().GetAll().Single(p => p.Name == "Colour at cost").PrintProfileId;

@@ -339,7 +339,7 @@ namespace BrareTra.Tests
         {
             var profiles = Controller<PrinterProfileController>();
             profiles.Create(new PrintProfiles.CreateViewModel { Name = "Mono" });
-            int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
+            int id = _kernel.Get<IPrintProfileService>().GetAll().Single(p => p.Name == "Mono").PrintProfileId;
 
             // the edit page's fields as its Save button posts them
             var form = (PrintProfiles.EditViewModel)((ViewResult)profiles.Edit(id)).Model;
@@ -352,14 +352,14 @@ namespace BrareTra.Tests
             Assert.True(stored.CountAsPhysical);
 
             Assert.True((bool)Field(profiles.Delete(id), "success"));
-            Assert.Empty(_kernel.Get<IPrintProfileService>().GetAll());
+            Assert.Equal(new[] { "Default" }, _kernel.Get<IPrintProfileService>().GetAll().Select(p => p.Name));
         }
 
         [Fact]
         public void PrinterProfileIsMadeTheDefaultCostedAndListsItsPrinters()
         {
             Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = "Colour" });
-            int id = _kernel.Get<IPrintProfileService>().GetAll().Single().PrintProfileId;
+            int id = _kernel.Get<IPrintProfileService>().GetAll().Single(p => p.Name == "Colour").PrintProfileId;
             var printer = new Printer { Name = "Floor2", Host = "ps1", PrintProfileId = id };
             _kernel.Get<IPrinterService>().Create(printer);
 
@@ -382,9 +382,9 @@ namespace BrareTra.Tests
                 .Select(c => new PrintProfiles.ProfileListItemViewModel { PrintProfileId = ids[c.Item1], BWCost = c.Item2 }).ToList());
             Func<PagingInfo, IEnumerable<string>> list = paging => ((List<PrintProfiles.ProfileListItemViewModel>)((PartialViewResult)Controller<PrinterProfileController>().PrinterProfileList(paging)).Model).Select(p => p.ProfileName);
 
-            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, list(new PagingInfo()));
-            Assert.Equal(new[] { "Gamma", "Beta", "Alpha" }, list(new PagingInfo { SortedBy = "3" }));
-            Assert.Equal(new[] { "Alpha" }, list(new PagingInfo { SortedBy = "2", ItemsPerPage = 2, CurrentPage = 2 }));
+            Assert.Equal(new[] { "Alpha", "Beta", "Default", "Gamma" }, list(new PagingInfo()));
+            Assert.Equal(new[] { "Default", "Gamma", "Beta", "Alpha" }, list(new PagingInfo { SortedBy = "3" }));
+            Assert.Equal(new[] { "Beta", "Alpha" }, list(new PagingInfo { SortedBy = "2", ItemsPerPage = 2, CurrentPage = 2 }));
         }
 
         [Fact]
@@ -1416,7 +1416,8 @@ namespace BrareTra.Tests
         [Fact]
         public void PrinterIsAddedWithItsPrintProfile()
         {
-            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            // on a new database the first profile made is offered: the built-in Default is 1
+            Controller<PrinterProfileController>().Create(new PrintProfiles.CreateViewModel { Name = "Colour at cost" });
             var form = (Printers.CreateViewModel)((ViewResult)Controller<PrinterController>().Create()).Model;
             Assert.Equal(new[] { "Colour at cost" }, form.PrinterProfiles.Select(p => p.Text));
 
@@ -1440,7 +1441,7 @@ namespace BrareTra.Tests
         [Fact]
         public void PrintersPageFiltersByTheProfilesButTheDefault()
         {
-            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost')");
             var page = (Printers.IndexViewModel)((ViewResult)Controller<PrinterController>().Index()).Model;
             Assert.Equal(new object[] { "2", "", -1 }, new object[] { page.PrinterProfile.Single().Value, page.SearchPagingInfo.Term, page.ConnectionTypeFilter });
         }
@@ -1468,7 +1469,7 @@ namespace BrareTra.Tests
         [Fact]
         public void PrintersAreChangedAndDeletedInBulk()
         {
-            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default'), (2, 'Colour at cost')");
+            _database.Execute("INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (2, 'Colour at cost')");
             int floor2 = AddPrinter("Floor2", "ps1"), floor3 = AddPrinter("Floor3", "ps1"), lobby = AddPrinter("Lobby", "ps2");
             var printers = _kernel.Get<IPrinterService>();
 

@@ -116,7 +116,8 @@ CREATE TABLE "Group" (
     IsDirectoryGroup BIT NOT NULL DEFAULT 0,
     CreatedAt       DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
--- Printers' print (cost) profiles (Printer.PrintProfileId).
+-- Printers' print (cost) profiles (Printer.PrintProfileId). A new database starts with the built-in
+-- profile 1, Default, which the printer screens don't offer.
 CREATE TABLE PrintProfile (
     PrintProfileId   INTEGER PRIMARY KEY AUTOINCREMENT,
     Name             NVARCHAR(50) NOT NULL,
@@ -127,6 +128,7 @@ CREATE TABLE PrintProfile (
     UserModified     NVARCHAR(128),
     BasicRuleId      INTEGER REFERENCES BasicRules (BasicRuleId)
 );
+INSERT INTO PrintProfile (PrintProfileId, Name) VALUES (1, 'Default');
 CREATE TABLE GroupMember (
     GroupId         INTEGER NOT NULL,
     ObjectId        INTEGER NOT NULL,
