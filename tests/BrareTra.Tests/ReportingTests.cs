@@ -20,7 +20,7 @@ namespace BrareTra.Tests
         {
             _database.Execute(@"
 INSERT INTO User (UserId, UserName, DisplayName, DateModified) VALUES (1, 'ann', 'Ann', '2026-01-01'), (2, 'bob', 'Bob', '2026-01-01');
-INSERT INTO GroupMember (GroupId, ObjectId, Type) VALUES (7, 2, 0);
+INSERT INTO GroupMember (GroupId, ObjectId, Type) VALUES (7, 2, 0), (8, 11, 1);
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, PhysicalPages, TotalCost, DatePrinted) VALUES
  (1, 1, 10, 1, 'plan.pdf',   4,  4, 0.40, '2026-11-02 09:00:00'),
  (2, 2, 10, 1, 'memo.docx',  2,  1, 0.10, '2026-11-03 10:00:00'),
@@ -59,11 +59,13 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         }
 
         [Fact]
-        public void SearchRestrictsToTheUserGroupAndSummarizesPerColumn()
+        public void SearchRestrictsToTheUserAndPrinterGroupAndSummarizesPerColumn()
         {
             int total;
             var groupJobs = new JobSearchService().SearchDetail(new JobSearchCriteria { UserGroupId = 7 }, new List<JobColumn> { Column("JobId", PASortDirection.Ascending) }, null, out total);
             Assert.Equal(new int?[] { 2, 4 }, groupJobs.Select(j => j.JobId));
+            var printerGroupJobs = new JobSearchService().SearchDetail(new JobSearchCriteria { PrinterGroupId = 8 }, new List<JobColumn> { Column("JobId", PASortDirection.Ascending) }, null, out total);
+            Assert.Equal(new int?[] { 3, 4 }, printerGroupJobs.Select(j => j.JobId));
 
             var summary = new JobSearchService().SearchSummary(new JobSearchCriteria(), new List<JobColumn> { Column("UserName", PASortDirection.Ascending), Column("PhysicalPages", aggregation: PAAggregationType.Sum) }, null, out total);
             Assert.Equal(2, total);

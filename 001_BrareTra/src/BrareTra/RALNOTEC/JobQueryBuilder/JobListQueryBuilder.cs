@@ -134,7 +134,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// <summary>
         /// The criteria as a WHERE clause: printed date range (a date-range type other than All or
         /// Custom gives the range; else the start and end dates), user, user group, printer,
-        /// company, job type and jobs not yet accounted.
+        /// printer group, company, job type and jobs not yet accounted.
         /// </summary>
         private string Where(Dictionary<string, object> parameters)
         {
@@ -155,6 +155,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             if (_criteria.UserGroupId.HasValue)
                 parameters["UserMemberType"] = (int)PAGroupMembershipType.User;
             Add(conditions, parameters, _criteria.PrinterId, "j.DeviceId = @PrinterId", "PrinterId");
+            Add(conditions, parameters, _criteria.PrinterGroupId, "j.DeviceId IN (SELECT ObjectId FROM GroupMember WHERE GroupId = @PrinterGroupId AND Type = @PrinterMemberType)", "PrinterGroupId");
+            if (_criteria.PrinterGroupId.HasValue)
+                parameters["PrinterMemberType"] = (int)PAGroupMembershipType.Printer;
             Add(conditions, parameters, _criteria.CompanyId, "j.CompanyId = @CompanyId", "CompanyId");
             Add(conditions, parameters, _criteria.JobType.HasValue ? (int?)_criteria.JobType.Value : null, "j.JobType = @JobType", "JobType");
             if (_criteria.OnlyAccountingPending)
