@@ -119,6 +119,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 int count;
                 var stored = new ReportService().GetReportBuilds(new PagingInfo(), out count).Single();
                 Assert.True(stored.PathsExist());
+                // the build's run names the build it made (the build screen's status and "mine only" list read it)
+                Assert.Equal(stored.ReportBuildId, tasks.GetAllWithState(PATaskState.Successful).Single(s => s.TaskClass == PATaskClass.AdhocReportBuild).GeneratedObjectId);
                 Assert.Contains("ann\tplan.pdf", File.ReadAllText(stored.PdfPayloadPath));
                 Assert.Equal(PATaskState.Successful, new ReportService().GetReportBuildsWithDeliveryStatus(new PagingInfo(), out count).Single().DeliveryStatus.State);
 

@@ -109,6 +109,7 @@ namespace BrareTra.RALNOTEC.Reporting
             // Persists the timestamp change through the concierge's handle. Without this call the
             // completion time set above would be lost.
             this.reportService.Save(concierge.Handle);
+            concierge.NotifyGeneratedObjectId(reportBuild.ReportBuildId);
 
             // A scheduled report's build goes on to the delivery of its export options, when it has one.
             var delivery = new Services.Reporting.ReportTaskService(new UnitOfWorkFactory(), new RepositoryFactory()).GetReportExportOptions(TaskId).Destination;
