@@ -219,6 +219,19 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
         }
 
         [Fact]
+        public void ARunAskedToStopWhileNoRunnerRunsItIsCancelledWhenTheRunnerStarts()
+        {
+            var tasks = new PATaskService();
+            var left = new PATaskStatus { Name = "Export", State = PATaskState.Running, StartTimeStamp = DateTime.Now.AddHours(-1) };
+            tasks.CreateStatus(left);
+            Assert.True(tasks.CancelStatus(left.TaskStatusId).Success);
+
+            RunUntil(() => tasks.GetStatusById(left.TaskStatusId).State == PATaskState.Cancelled);
+
+            Assert.Equal(PATaskState.Cancelled, tasks.GetStatusById(left.TaskStatusId).State);
+        }
+
+        [Fact]
         public void ReportArchiverRemovesReportBuildsOlderThanTheSetDays()
         {
             StoreTaskSettings(new TaskSettings { AutoCleanupTaskHistoryDays = 30 });

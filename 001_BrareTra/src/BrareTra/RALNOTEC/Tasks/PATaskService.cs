@@ -370,13 +370,14 @@ namespace BrareTra.RALNOTEC.Tasks
         }
 
         /// <summary>
-        /// Update all <see cref="PATaskState.Cancelling"/> statuses to <see cref="PATaskState.Cancelled"/>
+        /// Update all <see cref="PATaskState.Cancelling"/> statuses, and those whose stop was asked for
+        /// (<see cref="PATaskState.CancelPending"/>, as CancelStatus stores it), to <see cref="PATaskState.Cancelled"/>
         /// </summary>
         public void UpdateCancellingStatusToCancelled()
         {
             Use<IPATaskStatusRepository>(repo =>
             {
-                foreach (PATaskStatus status in repo.ListForState(PATaskState.Cancelling))
+                foreach (PATaskStatus status in repo.ListForState(PATaskState.Cancelling).Concat(repo.ListForState(PATaskState.CancelPending)))
                 {
                     // Each status is switched to Cancelled individually. No other fields,
                     // including LastUpdated, are touched here.
