@@ -119,6 +119,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 int count;
                 var stored = new ReportService().GetReportBuilds(new PagingInfo(), out count).Single();
                 Assert.True(stored.PathsExist());
+                // the build's run names the build it made (the build screen's status and "mine only" list read it)
+                Assert.Equal(stored.ReportBuildId, tasks.GetAllWithState(PATaskState.Successful).Single(s => s.TaskClass == PATaskClass.AdhocReportBuild).GeneratedObjectId);
                 Assert.Contains("ann\tplan.pdf", File.ReadAllText(stored.PdfPayloadPath));
                 Assert.Equal(PATaskState.Successful, new ReportService().GetReportBuildsWithDeliveryStatus(new PagingInfo(), out count).Single().DeliveryStatus.State);
 
@@ -214,6 +216,19 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
 
             Assert.Null(tasks.GetStatusById(old.TaskStatusId));
             Assert.NotNull(tasks.GetStatusById(recent.TaskStatusId));
+        }
+
+        [Fact]
+        public void ARunAskedToStopWhileNoRunnerRunsItIsCancelledWhenTheRunnerStarts()
+        {
+            var tasks = new PATaskService();
+            var left = new PATaskStatus { Name = "Export", State = PATaskState.Running, StartTimeStamp = DateTime.Now.AddHours(-1) };
+            tasks.CreateStatus(left);
+            Assert.True(tasks.CancelStatus(left.TaskStatusId).Success);
+
+            RunUntil(() => tasks.GetStatusById(left.TaskStatusId).State == PATaskState.Cancelled);
+
+            Assert.Equal(PATaskState.Cancelled, tasks.GetStatusById(left.TaskStatusId).State);
         }
 
         [Fact]
