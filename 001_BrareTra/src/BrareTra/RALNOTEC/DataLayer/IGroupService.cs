@@ -62,7 +62,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>
         /// The groups (of users and of printers; groups belong to no company here) whose names hold the
-        /// term (start with it unless autoContains), by name, the pager's page of them; its TotalItems set.
+        /// term (start with it unless autoContains), by name, the pager's page of them; their count added to its TotalItems.
         /// </summary>
         List<Group> ListGroups(string searchTerm, PagingInfo pager, int? companyId, bool autoContains);
 
