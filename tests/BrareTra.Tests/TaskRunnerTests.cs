@@ -50,7 +50,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void QueueRunnerRunsADueStoredTaskAndRecordsItsRun()
+        public void QueueRunnerRunsADueStoredTaskRecordsItsRunAndMovesItsScheduleToItsNextTime()
         {
             var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
             var share = Path.Combine(folder, "share");
@@ -62,7 +62,7 @@ namespace BrareTra.Tests
                 var tasks = new PATaskService();
                 var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
                 Assert.True(tasks.CreateTemporaryTask(exporter).Success);
-                var schedule = new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, NextRun = DateTime.Now.AddMinutes(-1) };
+                var schedule = new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, RepeatHour = 2, NextRun = DateTime.Now.AddMinutes(-1) };
                 tasks.CreateSchedule(schedule);
 
                 RunUntil(() => tasks.GetAllWithState(PATaskState.Successful).Any());
@@ -71,7 +71,9 @@ namespace BrareTra.Tests
                 Assert.Equal(exporter.TaskId, run.TaskId);
                 Assert.NotNull(run.EndTimeStamp);
                 Assert.Contains("jsmith", File.ReadAllText(Path.Combine(share, "BaseUserExport.txt")));
-                Assert.True(tasks.GetSchedule(schedule.TaskScheduleId).NextRun > DateTime.Now);
+                // a daily 02:00 schedule runs next at the next 02:00
+                var nextTwoOClock = DateTime.Today.AddHours(2) > DateTime.Now ? DateTime.Today.AddHours(2) : DateTime.Today.AddDays(1).AddHours(2);
+                Assert.Equal(nextTwoOClock, tasks.GetSchedule(schedule.TaskScheduleId).NextRun);
             }
             finally
             {
@@ -147,7 +149,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 var tasks = new PATaskService();
                 var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
                 tasks.CreateTemporaryTask(exporter);
-                tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily });
+                tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, NextRun = DateTime.Now });
                 // the destination is gone by the time the task runs
                 Directory.Delete(share);
 
@@ -170,7 +172,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             var tasks = new PATaskService();
             var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.GetTempPath() } };
             tasks.CreateTemporaryTask(exporter);
-            tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily });
+            tasks.CreateSchedule(new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, NextRun = DateTime.Now });
 
             RunUntil(() => tasks.GetAllWithState(PATaskState.Unsuccessful).Any());
 

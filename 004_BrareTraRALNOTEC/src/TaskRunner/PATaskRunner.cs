@@ -321,18 +321,10 @@ namespace BrareTra.RALNOTEC.TaskRunner
             // The schedule moves on before the task runs, so a long task is not started twice.
             var now = DateTime.Now;
             patTaskSchedule.LastRun = now;
-            switch (patTaskSchedule.RepeatType)
-            {
-                case PADateTimeRepeatType.Hourly: patTaskSchedule.NextRun = now.AddHours(1); break;
-                case PADateTimeRepeatType.Daily: patTaskSchedule.NextRun = now.AddDays(1); break;
-                case PADateTimeRepeatType.Weekly: patTaskSchedule.NextRun = now.AddDays(7); break;
-                case PADateTimeRepeatType.Monthly: patTaskSchedule.NextRun = now.AddMonths(1); break;
-                case PADateTimeRepeatType.Quarterly: patTaskSchedule.NextRun = now.AddMonths(3); break;
-                case PADateTimeRepeatType.Yearly: patTaskSchedule.NextRun = now.AddYears(1); break;
-                case PADateTimeRepeatType.xMinutes: patTaskSchedule.NextRun = now.AddMinutes(Math.Max(1, patTaskSchedule.RepeatMinute)); break;
-                case PADateTimeRepeatType.xDays: patTaskSchedule.NextRun = now.AddDays(Math.Max(1, patTaskSchedule.RepeatDay)); break;
-                default: patTaskSchedule.Enabled = false; break;
-            }
+            // The next run keeps the schedule's time of day (and week day, month day, quarter, date);
+            // a schedule that does not repeat is done.
+            var nextRun = patTaskSchedule.NextRunAfter(now);
+            if (nextRun.HasValue) patTaskSchedule.NextRun = nextRun; else patTaskSchedule.Enabled = false;
             taskService.UpdateSchedule(patTaskSchedule);
 
             tasksProcessStatus[status.TaskStatusId] = CreateProcessTaskAsync(task, status.TaskStatusId, generalSettings, taskSettings);

@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.Common
         {
             // Next whole hour with the given minute and second; 10:50 with minute 15 gives 11:15,
             // one hour on, not the same hour. Out-of-range minute or second throws.
-            return startTime.AddHours(1).SetMinute(minute).SetSecond(second);
+            return startTime.AddHours(1).SetMinute(minute).SetSecond(second).SetMillisecond(0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -44,7 +44,7 @@ namespace BrareTra.RALNOTEC.Common
         {
             // Always the following calendar day at the given time, even when that time is still
             // ahead today.
-            return startTime.AddDays(1).SetHour(hour).SetMinute(minute).SetSecond(second);
+            return startTime.AddDays(1).SetHour(hour).SetMinute(minute).SetSecond(second).SetMillisecond(0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

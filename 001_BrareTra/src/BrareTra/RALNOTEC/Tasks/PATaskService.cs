@@ -504,7 +504,11 @@ namespace BrareTra.RALNOTEC.Tasks
                 if (toCreate.TaskScheduleId == 0)
                 {
                     if (Use<IPATaskRepository, PATaskDefinition>(taskRepo => taskRepo.Get(toCreate.TaskId)) != null)
+                    {
+                        // A schedule given no first run starts at the first moment that fits it.
+                        toCreate.NextRun = toCreate.NextRun ?? toCreate.NextRunAfter(DateTime.Now);
                         Use<IPATaskScheduleRepository>(repo => repo.Create(toCreate));
+                    }
                     else throw new ArgumentException("The PATaskStatus.Task.TaskId was not set on the populated PATaskStatus.");
                 }
                 else throw new ArgumentException("The TaskScheduleId must equal 0.");
