@@ -20,6 +20,7 @@ using BrareTra.Web.Models;
 using BrareTra.RALNOTEC.Web.ViewModels.Shared;
 using BrareTra.RALNOTEC.Web.ViewModels.ImportExport;
 using BrareTra.ReportViewerWeb.Models.ReportViewer;
+using IReportTaskService = BrareTra.RALNOTEC.Services.Reporting.IReportTaskService;
 
 namespace BrareTra.Web.Infrastructure
 {
