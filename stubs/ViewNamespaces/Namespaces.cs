@@ -55,6 +55,7 @@ namespace BrareTra.RALNOTEC.Caching { }
 namespace BrareTra.RALNOTEC.Common.ActiveDirectory { }
 namespace BrareTra.RALNOTEC.Common.Models { }
 namespace BrareTra.RALNOTEC.Common.Resources { }
+namespace BrareTra.RALNOTEC.Common.Web { }
 namespace BrareTra.RALNOTEC.Core.Extensions { }
 namespace BrareTra.RALNOTEC.Core.Extensions.Html { }
 namespace BrareTra.RALNOTEC.Core.Extensions.String { }
