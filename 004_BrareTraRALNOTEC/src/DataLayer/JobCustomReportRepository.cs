@@ -6,6 +6,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     internal class JobCustomReportRepository : BaseRepository<JobCustomReport>, IJobCustomReportRepository
     {
+        public JobCustomReportRepository(BrareTraUnitOfWork unitOfWork) : base(unitOfWork) { }
+
         public void Create(JobCustomReport toCreate)
         {
             base.Create(toCreate);
@@ -31,14 +33,14 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // SingleOrDefault returns null when no report has this id and throws if more than one
             // matches.
-            return PA7Query<JobCustomReport>().Where(r => r.ReportId == id).SingleOrDefault();
+            return PA7Query<JobCustomReport>().Where(r => r.JobCustomReportId == id).SingleOrDefault();
         }
 
         public JobCustomReport GetByName(string name)
         {
             // Names must be unique here: two reports with the same name make SingleOrDefault
             // throw, none gives null.
-            return PA7Query<JobCustomReport>().Where(r => r.Name == name).SingleOrDefault();
+            return PA7Query<JobCustomReport>().Where(r => r.ReportName == name).SingleOrDefault();
         }
 
         public List<JobCustomReport> ListAll()
@@ -48,9 +50,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public List<JobCustomReport> ListAllForUser(int userId)
         {
-            // Only reports whose ImportUserId matches are returned; an unknown user gives an empty
+            // Only reports whose CreatorId matches are returned; an unknown user gives an empty
             // list, not null.
-            return PA7Query<JobCustomReport>().Where(r => r.ImportUserId == userId).ToList();
+            return PA7Query<JobCustomReport>().Where(r => r.CreatorId == userId).ToList();
         }
 
         public void Update(JobCustomReport toUpdate)

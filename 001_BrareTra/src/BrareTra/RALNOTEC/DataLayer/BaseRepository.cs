@@ -195,6 +195,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             return _rootSet.Find(id);
         }
 
+        /// <summary>
+        /// The context's set of Y to query (the custom job report repository's PA7Query).
+        /// </summary>
+        protected IQueryable<Y> PA7Query<Y>() where Y : class
+        {
+            return DbContext.Set<Y>();
+        }
+
         #endregion
 
         #region Updates
@@ -222,6 +230,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         protected virtual void Remove(T entity)
         {
             _rootSet.Remove(entity);
+        }
+
+        /// <summary>
+        /// Removes the entity and saves it at once (the custom job report repository's Delete).
+        /// </summary>
+        protected virtual void Delete(T entity)
+        {
+            Remove(entity);
+            DbContext.SaveChanges();
         }
 
         protected virtual void Remove<Y>(Y entity) where Y : class

@@ -1,0 +1,1 @@
+namespace BrareTra.RALNOTEC.DataLayer.Hardwired { } namespace BrareTra.RALNOTEC.Models.Factory { }
