@@ -23,15 +23,6 @@ namespace BrareTra.RALNOTEC.DataLayer
             get { return DBContext; }
         }
 
-        /// <summary>
-        /// The unit of work must hold its context.
-        /// </summary>
-        private void CheckDbIsValid()
-        {
-            if (_BrareTra == null)
-                throw new InvalidOperationException("The unit of work has no database context.");
-        }
-
         public void Create(JobSearchCriteria toCreate)
         {
             CheckDbIsValid();

@@ -7,6 +7,8 @@ namespace BrareTra.RALNOTEC.DataLayer
     /// </summary>
     class LogicalPrinterRepository : BaseRepository<LogicalPrinter>, ILogicalPrinterRepository
     {
+        public LogicalPrinterRepository(BrareTraUnitOfWork unitOfWork) : base(unitOfWork) { }
+
         public void Create(LogicalPrinter toCreate) { }
 
         public void Update(LogicalPrinter toUpdate) { }

@@ -196,6 +196,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         /// <summary>
+        /// Throws when the unit of work holds no database context (the job search criteria and logical printer repositories check it before each call).
+        /// </summary>
+        protected void CheckDbIsValid()
+        {
+            if (DbContext == null)
+                throw new System.InvalidOperationException("The unit of work has no database context.");
+        }
+
+        /// <summary>
         /// The context's set of Y to query (the custom job report repository's PA7Query).
         /// </summary>
         protected IQueryable<Y> PA7Query<Y>() where Y : class
