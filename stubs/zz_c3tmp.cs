@@ -1,1 +1,0 @@
-namespace BrareTra.RALNOTEC.DataLayer.Hardwired { } namespace BrareTra.RALNOTEC.Models.Factory { }
