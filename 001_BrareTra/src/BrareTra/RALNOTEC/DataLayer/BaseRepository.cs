@@ -195,6 +195,23 @@ namespace BrareTra.RALNOTEC.DataLayer
             return _rootSet.Find(id);
         }
 
+        /// <summary>
+        /// Throws when the unit of work holds no database context (the job search criteria and logical printer repositories check it before each call).
+        /// </summary>
+        protected void CheckDbIsValid()
+        {
+            if (DbContext == null)
+                throw new System.InvalidOperationException("The unit of work has no database context.");
+        }
+
+        /// <summary>
+        /// The context's set of Y to query (the custom job report repository's PA7Query).
+        /// </summary>
+        protected IQueryable<Y> PA7Query<Y>() where Y : class
+        {
+            return DbContext.Set<Y>();
+        }
+
         #endregion
 
         #region Updates
@@ -222,6 +239,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         protected virtual void Remove(T entity)
         {
             _rootSet.Remove(entity);
+        }
+
+        /// <summary>
+        /// Removes the entity and saves it at once (the custom job report repository's Delete).
+        /// </summary>
+        protected virtual void Delete(T entity)
+        {
+            Remove(entity);
+            DbContext.SaveChanges();
         }
 
         protected virtual void Remove<Y>(Y entity) where Y : class
