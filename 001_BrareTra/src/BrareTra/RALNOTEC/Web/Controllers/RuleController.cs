@@ -931,7 +931,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private List<SelectListItem> GetGroupTypeOptions()
         {
-            return Enum.GetValues(typeof(PAGroupMembershipType)).Cast<PAGroupMembershipType>()
+            return new[] { PAGroupMembershipType.User, PAGroupMembershipType.Printer }
                 .Select(type => new SelectListItem { Text = type.ToString(), Value = type.ToString() }).ToList();
         }
 
