@@ -118,6 +118,8 @@ namespace BrareTra.Tests
                 var registered = _kernel.Get<IQueueService>().GetQueueAsMobile(queue.QueueId);
                 Assert.Equal("Floor 3", cloud.Printers[registered.GoogleCloudPrinterId]);
                 Assert.True(registered.SupportsGoogleCloudPrint);
+                Assert.False((bool)Field(Controller<QueueController>().RegisterGoogleQueueAsync(queue.QueueId).Result, "success"));
+                Assert.Single(cloud.Printers);
                 var list = (BrareTra.RALNOTEC.Web.ViewModels.Queue.PublicQueueListViewModel)((PartialViewResult)Controller<QueueController>().PublicGoogleQueueList(new BrareTra.RALNOTEC.Models.PagingInfo())).Model;
                 Assert.Equal("Floor 3", ((BrareTra.RALNOTEC.Models.MobileQueue)list.Items.Single()).PrinterSpoolName);
                 Assert.True((bool)Field(Controller<QueueController>().UpdateGoogleQueueAsync(queue.QueueId).Result, "success"));

@@ -1679,11 +1679,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				result = await queueService.QueueUpdateValidateAsync(queue);
 			}
 
-			// Google validation overrides the queue result in two cases. The first is when the
-			// queue check passed. The second is when it failed without a Google connect failure
-			// and the caller asked for an update. So a plain validation failure can still end as a
-			// Google result instead of the original errors.
-			if (result.Success == true || (!result.ModelState.ContainsKey(Constant.MvcModelState.GOOGLECONNECTFAILED) && result.Success == false && update))
+			// Google validation overrides the queue result when the queue check passed, or when it
+			// failed without a Google connect failure and the caller asked for an update (or a
+			// registration): a registration is validated as one.
+			if ((result.Success == true && !register) || (!result.ModelState.ContainsKey(Constant.MvcModelState.GOOGLECONNECTFAILED) && result.Success == false && update))
 			{
 				result = await googleAPIService.ValidateQueueToUpdateAsync(queue);
 			}
