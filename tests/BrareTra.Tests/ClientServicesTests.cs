@@ -455,6 +455,20 @@ namespace BrareTra.Tests
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/customfields/" + (field.FieldId + 1) + "/value/" + valueId, token).StatusCode);
         }
 
+        [Fact]
+        public void ACopierSessionCarriesTheCopierAndTheSystemsSettings()
+        {
+            var token = SignIn(0);
+            _database.Execute("INSERT INTO Copier (Name, CopierKey, ParentKey, CopierType) VALUES ('MFP 2', 'SN2', 'Floor 1', 1);");
+            Assert.True(new SettingsService().UpdateSecureSettings(new BrareTra.RALNOTEC.Models.SecureSettings { UseReleaseCodes = true, ReleaseCodeLength = 6 }).Success);
+
+            var session = JObject.Parse(Send(HttpMethod.Get, "printapi/copiers/1/SN2/session", token).Content.ReadAsStringAsync().Result);
+            Assert.Equal("MFP 2", (string)session["Copier"]["Name"]);
+            // the settings are kept in the system settings' parts (here the held job settings)
+            Assert.True((bool)session["Settings"]["UseReleaseCodes"]);
+            Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/copiers/1/SN9/session", token).StatusCode);
+        }
+
         private class RootRequestContext : System.Web.HttpContextBase
         {
             public override System.Web.HttpRequestBase Request { get; } = new RootRequest();

@@ -8,6 +8,19 @@ namespace BrareTra.RALNOTEC.ClientServices
     /// </summary>
     public class CommonSettingsMapper : BaseModelMapper<CommonSettings, BrareTra.RALNOTEC.Models.SystemSettings>
     {
+        static CommonSettingsMapper()
+        {
+            // Each value is kept in one of the system settings' parts under the same name.
+            SafeMapper.CreateMap<BrareTra.RALNOTEC.Models.SystemSettings, CommonSettings>()
+                .ForMember(x => x.AllowAnonymousRelease, opt => opt.MapFrom(src => src.SecureSettings.AllowAnonymousRelease))
+                .ForMember(x => x.UseReleaseCodes, opt => opt.MapFrom(src => src.SecureSettings.UseReleaseCodes))
+                .ForMember(x => x.PINLabel, opt => opt.MapFrom(src => src.NetworkSettings.PINLabel))
+                .ForMember(x => x.PINPasswordLabel, opt => opt.MapFrom(src => src.NetworkSettings.PINPasswordLabel))
+                .ForMember(x => x.NetworkType, opt => opt.MapFrom(src => src.NetworkSettings.NetworkType))
+                .ForMember(x => x.NumberDecimalPlaces, opt => opt.MapFrom(src => src.GeneralSettings.NumberDecimalPlaces))
+                .ForMember(x => x.PercentageModifierOption, opt => opt.MapFrom(src => src.GeneralSettings.PercentageModifierOption));
+        }
+
         #region Overrides of BaseModelMapper<CommonSettings,BrareTra.RALNOTEC.Models.SystemSettings>
 
         /// <summary>
