@@ -110,6 +110,11 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
             Assert.Contains("\"success\":true", ((StatusResponse)merges.HttpContext.Response).Written.ToString());
             Assert.Equal("BR2", ((BrareTra.RALNOTEC.JobMerge.JobMergeExporter)_kernel.Get<IPATaskService>().GetTask(export.TaskId)).MergeCode);
             Assert.Equal(AjaxResultStatus.Error, ((AjaxResult)merges.ExportUpdateInline(export.TaskId, "ExportType", "SinceLastExport")).ResultStatus);
+            // a custom field's merge code overridden for the export (the built-in fields, below 200, take none)
+            var field = new CustomField { Caption = "Project", MergeCode = "PRJ" };
+            _kernel.Get<ICustomFieldService>().CreateField(field);
+            Assert.True((bool)Field(Controller<JobMergeController>().OverrideExportMergeCode(export.TaskId, new CustomFieldViewModel { FieldId = field.FieldId, MergeCode = "PROJ" }), "success"));
+            Assert.Contains(((System.Collections.Generic.List<CustomFieldViewModel>)((ViewResult)Controller<JobMergeController>().EditExport(export.TaskId)).ViewBag.FieldMergeCodes), c => c.Caption == "Project" && c.MergeCode == "PROJ" && c.Overridden);
         }
 
         [Fact]

@@ -158,6 +158,8 @@ CREATE TABLE CustomField (
     DateModified        DATETIME NOT NULL,
     UserModified        NVARCHAR(128)
 );
+-- Custom field ids start at 200: those below are the job merge's built-in fields (CommonCustomFieldID), which no merge code override may take.
+INSERT INTO sqlite_sequence (name, seq) VALUES ('CustomField', 199);
 CREATE TABLE CustomFieldValue (
     ValueId                         INTEGER PRIMARY KEY AUTOINCREMENT,
     FieldId                         INTEGER NOT NULL,
