@@ -321,8 +321,10 @@ namespace BrareTra.Tests
             var token = SignIn(0);
             var userId = new UserService().GetByPINOrCard("4711", false).UserId;
             HoldJob("held.pdf", userId);
-            HoldJob("someone else's.pdf", userId + 1);
+            var theirs = HoldJob("someone else's.pdf", userId + 1);
             Assert.Equal("1", Send(HttpMethod.Get, "printapi/securejobs/count", token).Content.ReadAsStringAsync().Result);
+            // another user's job named in a release of several is not released
+            Assert.Equal(0, (int)JObject.Parse(Send(HttpMethod.Post, "printapi/securejobs/release/7", token, new[] { theirs.SecureJobId }).Content.ReadAsStringAsync().Result)["ReleasedCount"]);
 
             var released = JObject.Parse(Send(HttpMethod.Post, "printapi/securejobs/releaseall/7", token).Content.ReadAsStringAsync().Result);
             Assert.Equal(1, (int)released["ReleasedCount"]);

@@ -150,7 +150,9 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var releaseTo = GetQueueOrRoute(releaseToQueueId);
             if (releaseTo == null || secureJobIds == null)
                 return NotFound();
-            return Ok(_releaseService.ReleaseMultipleJobs(secureJobIds, releaseTo, CurrentUser));
+            // Only the jobs the signed-in user submitted are released (as ReleaseJob and DeleteJobs).
+            var toRelease = secureJobIds.Select(_secureService.GetSecureJobById).Where(j => j != null && j.SubmittedByUserId == CurrentUser.UserId).ToList();
+            return Ok(_releaseService.ReleaseMultipleJobs(toRelease, releaseTo, CurrentUser));
         }
 
         [Authorize]
