@@ -88,7 +88,7 @@ namespace BrareTra.Tests
                 new JobColumnViewModel { ColumnKey = "" },
                 new JobColumnViewModel { ColumnKey = "PhysicalPages", SortDirection = PASortDirection.Descending }
             }), "success"));
-            Assert.True((bool)Field(reports.UpdateJobCriteriaFilters(id, new JobSearchCriteriaViewModel { RangeType = PADateRangeType.LastMonth, UserId = 3 }), "success"));
+            Assert.True((bool)Field(reports.UpdateJobCriteriaFilters(id, new JobSearchCriteriaViewModel { RangeType = PADateRangeType.LastMonth, UserId = 3, DocumentName = "plan", CopyCount = 2, SearchJobTime = true }), "success"));
 
             var report = JobReportEdit(id);
             Assert.Equal("Costs by page", report.ReportName);
@@ -98,6 +98,8 @@ namespace BrareTra.Tests
             Assert.True((bool)((JsonResult)reports.TotalOnList(id)).Data);
             Assert.Equal(PADateRangeType.LastMonth, report.SearchCriteriaModel.RangeType);
             Assert.Equal(3, report.SearchCriteriaModel.UserId);
+            // the filters the form posted are shown again, so saving the form keeps them
+            Assert.Equal(new object[] { "plan", 2, true }, new object[] { report.SearchCriteriaModel.DocumentName, report.SearchCriteriaModel.CopyCount, report.SearchCriteriaModel.SearchJobTime });
 
             Assert.True((bool)Field(reports.Delete(id), "success"));
             Assert.Empty(MyJobReportNames());

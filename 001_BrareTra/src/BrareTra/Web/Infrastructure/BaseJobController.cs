@@ -208,14 +208,23 @@ namespace BrareTra.Web.Infrastructure
         internal static JobSearchCriteriaViewModel ToSearchCriteriaViewModel(JobSearchCriteria criteria)
         {
             bool custom = criteria.RangeType == PADateRangeType.Custom;
-            return new JobSearchCriteriaViewModel
+            var model = new JobSearchCriteriaViewModel
             {
                 UserId = criteria.UserId, UserGroupId = criteria.UserGroupId, PrinterId = criteria.PrinterId, PrinterGroupId = criteria.PrinterGroupId,
                 CompanyId = criteria.CompanyId, JobType = criteria.JobType, EnhancedColorMatching = criteria.EnhancedMatchingDevice,
                 Color = criteria.ColorDevice, Duplex = criteria.DuplexDevice, OnlyAccountingPending = criteria.OnlyAccountingPending, RangeType = criteria.RangeType,
                 CustomFromDate = custom ? criteria.DatePrintedStart ?? DateTime.MinValue : DateTime.MinValue,
-                CustomToDate = custom ? criteria.DatePrintedEnd ?? DateTime.MinValue : DateTime.MinValue
+                CustomToDate = custom ? criteria.DatePrintedEnd ?? DateTime.MinValue : DateTime.MinValue,
+                SearchJobDate = criteria.SearchJobDate, SearchJobTime = criteria.SearchJobTime, ProcessFrom = criteria.ProcessFrom, ProcessTo = criteria.ProcessTo,
+                JobDateInterval = criteria.JobDateInterval
             };
+            // the text filters back into the form's fields of their names (ToSearchCriteria's TextFilters)
+            foreach (var filter in (criteria.TextFilters ?? new Dictionary<string, string>()).Where(f => f.Value != null))
+            {
+                var field = typeof(JobSearchCriteriaViewModel).GetProperty(filter.Key);
+                field?.SetValue(model, System.ComponentModel.TypeDescriptor.GetConverter(field.PropertyType).ConvertFromInvariantString(filter.Value));
+            }
+            return model;
         }
 
 

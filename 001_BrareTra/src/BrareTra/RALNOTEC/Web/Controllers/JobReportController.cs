@@ -615,13 +615,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ReportDescription = jobReport.ReportDescription, ReportType = jobReport.ReportType,
                 DateModified = jobReport.DateModified, UserModified = jobReport.UserModified,
                 Columns = ToJobColumnViewModels(jobReport),
-                SearchCriteriaModel = new JobSearchCriteriaViewModel
-                {
-                    UserId = criteria.UserId, UserGroupId = criteria.UserGroupId, PrinterId = criteria.PrinterId, PrinterGroupId = criteria.PrinterGroupId,
-                    CompanyId = criteria.CompanyId, JobType = criteria.JobType, EnhancedColorMatching = criteria.EnhancedMatchingDevice,
-                    Color = criteria.ColorDevice, Duplex = criteria.DuplexDevice, OnlyAccountingPending = criteria.OnlyAccountingPending,
-                    RangeType = criteria.RangeType, CustomFromDate = criteria.DatePrintedStart ?? default(DateTime), CustomToDate = criteria.DatePrintedEnd ?? default(DateTime)
-                }
+                SearchCriteriaModel = BaseJobController.ToSearchCriteriaViewModel(criteria)
             };
 #else
             List<JobColumnViewModel> jobColumnViewModel = null;
