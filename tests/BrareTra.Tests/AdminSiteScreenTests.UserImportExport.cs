@@ -64,6 +64,11 @@ namespace BrareTra.Tests
                 Assert.True(tasks.CreateStatus(new PATaskStatus { TaskId = fromUpload, Name = "Upload", State = PATaskState.Running, StartTimeStamp = DateTime.Now }).Success);
                 var latest = ((List<ListImportViewModel>)((ViewResult)Controller<UserImportExportController>().Index()).Model).Find(i => i.TaskId == fromUpload).Status;
                 Assert.Equal(new object[] { PATaskState.Running, fromUpload }, new object[] { latest.State, latest.TaskId });
+                // the other import's stop leaves this run alone; its own asks it to stop
+                Controller<UserImportExportController>().ImportStop(fromFolder, 1);
+                Assert.Equal(PATaskState.Running, tasks.GetStatusById(1).State);
+                Controller<UserImportExportController>().ImportStop(fromUpload, 1);
+                Assert.Equal(PATaskState.CancelPending, tasks.GetStatusById(1).State);
                 Directory.CreateDirectory(Path.Combine(folder, "1"));
                 Assert.Equal(PATaskResultState.Success, tasks.GetTask(fromUpload).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "1"))).Result.State);
                 Assert.Equal("Mary Jones", new UserService().GetByNetworkName("mjones").DisplayName);

@@ -469,7 +469,9 @@ namespace BrareTra.RALNOTEC.Tasks
 
         public ValidateResult Stop(int taskId, int taskStatusId)
         {
-            return CancelStatus(taskStatusId);
+            // the run of the task named; another task's run with the id is left
+            PATaskStatus run = GetStatusById(taskStatusId);
+            return CancelStatus(run != null && run.TaskId == taskId ? taskStatusId : 0);
         }
 
         public PATaskStatus GetTaskStatus(int taskStatusId)
