@@ -182,6 +182,12 @@ namespace BrareTra.Tests
             Assert.Equal("jdoe@example.com", model.PrimaryEmail);
             Assert.Null(model.GoogleAccounts);
             Assert.True(model.HasPINOrCard);
+
+            // the allowance is the one of the user's profile
+            var staff = new UserProfile { Name = "Staff", AllowanceType = PAAllowanceType.TotalPages };
+            _kernel.Get<IUserProfileService>().Create(staff);
+            _kernel.Get<IUserProfileService>().MoveUsersToNewProfile(0, staff.UserProfileId, "admin");
+            Assert.Equal(PAAllowanceType.TotalPages, ((AccountViewModel)((ViewResult)Account("jdoe").Edit()).Model).AllowanceType);
         }
 
         [Fact]

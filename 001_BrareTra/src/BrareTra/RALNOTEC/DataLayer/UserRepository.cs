@@ -21,12 +21,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region Base
 
         /// <summary>
-        /// With deepLoad the user's security profile is loaded too.
+        /// With deepLoad the user's security profile and user profile are loaded too.
         /// </summary>
         private User Load(User user, bool deepLoad)
         {
             if (deepLoad && user != null)
+            {
                 user.SecurityProfile = DbContext.SecurityProfiles.Find(user.SecurityProfileId);
+                user.UserProfile = DbContext.UserProfiles.Find(user.UserProfileId);
+            }
             return user;
         }
 
