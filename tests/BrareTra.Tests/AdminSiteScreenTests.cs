@@ -1070,6 +1070,12 @@ namespace BrareTra.Tests
             var project = new List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = 4, SelectedValueId = 9 } };
             Controller<MyPendingJobsController>().BulkAddCustomFields("[" + held.PendingJobId + "]", project);
             Assert.Equal("held.pdf P9 Bridge", _database.Query("SELECT DocumentName || ' ' || Code || ' ' || Description FROM Job JOIN JobCustomValue USING (JobId)"));
+
+            // a typed value, posted as the site's pending job form posts it
+            var typed = new PendingJob { UserId = admin, DocumentName = "typed.pdf" };
+            _kernel.Get<IJobService>().CreatePendingJob(typed);
+            Controller<MyPendingJobsController>().BulkAddCustomFields("[" + typed.PendingJobId + "]", new List<BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.ChangeCustomFieldViewModel { FieldId = 4, NonValidatedValue = "X1" } });
+            Assert.Equal("typed.pdf X1", _database.Query("SELECT DocumentName || ' ' || Code FROM Job JOIN JobCustomValue USING (JobId) WHERE DocumentName = 'typed.pdf'"));
         }
 
         [Fact]

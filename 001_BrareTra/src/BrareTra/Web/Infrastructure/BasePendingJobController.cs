@@ -81,7 +81,7 @@ namespace BrareTra.Web.Infrastructure
                 return Task.FromResult<ActionResult>(new HttpStatusCodeResult(403));
 
             var values = (fields ?? new List<ChangeCustomFieldViewModel>())
-                .Select(f => f.SelectedValueId > 0 ? _customFieldService.GetFieldValue(f.SelectedValueId) : new CustomFieldValue { FieldId = f.FieldId, ValueId = f.SelectedValueId, ParentValueId = f.ParentValueId, Code = f.Code })
+                .Select(f => f.SelectedValueId > 0 ? _customFieldService.GetFieldValue(f.SelectedValueId) : new CustomFieldValue { FieldId = f.FieldId, ValueId = f.SelectedValueId, ParentValueId = f.ParentValueId, Code = f.Code ?? f.NonValidatedValue })
                 .ToList();
             var result = _jobService.BulkCreateJobFromPending(jobIds, values);
             return Task.FromResult<ActionResult>(Json(new { Success = result.Success, Errors = result.Errors.Select(e => e.Message) }));
