@@ -226,6 +226,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void DayRangeChosenInTheConditionEditorRunsRoundTheWeek()
+        {
+            int id = RuleForComputer("Lab", "LAB-PC");
+            var today = System.DateTime.Now.DayOfWeek;
+            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.IsInRange,
+                DayOne = (System.DayOfWeek)(((int)today + 2) % 7), DayTwo = today });
+
+            Assert.True(NotHeld("LAB-PC"));
+        }
+
+        [Fact]
         public void UserGroupConditionChosenInTheConditionEditorIsListedUnderItsParentGroup()
         {
             var groups = _kernel.Get<IGroupService>();
