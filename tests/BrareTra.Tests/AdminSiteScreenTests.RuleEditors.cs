@@ -148,7 +148,7 @@ namespace BrareTra.Tests
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = WithForm(Controller<RuleController>());
 
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost",
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost", CC = "lead@localhost",
                 Subject = "Lab <i>job</i>", Content = "Printed <b onclick=\"x()\">in the lab</b><script>x()</script>", ReceiverUsers = new[] { ann.UserId } });
             int email = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.SendEmail).CustomRuleActionId;
             var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, email)).Model;
@@ -166,6 +166,7 @@ namespace BrareTra.Tests
             Assert.Contains("RCPT TO:<desk@localhost>", receiving.Result);
             Assert.Contains("RCPT TO:<ann@localhost>", receiving.Result);
             Assert.Contains("RCPT TO:<bob@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<lead@localhost>", receiving.Result);
             Assert.Contains("Subject: Lab job", receiving.Result);
         }
 

@@ -91,11 +91,8 @@ namespace BrareTra.RALNOTEC.Rules
                     emailInfo.CC = null;
                     if (CC != null && CC.Length > 0)
                     {
-                        emailInfo.CC = new List<string>();
-                        foreach (string s in CC.Split(','))
-                        {
-                            emailInfo.CC.Add(s);
-                        }
+                        // the list is filled before it is set: the CC setter drops an empty list
+                        emailInfo.CC = new List<string>(CC.Split(','));
                     }
 
                     emailInfo.Subject = Subject;
