@@ -132,10 +132,11 @@ namespace BrareTra.Tests
         public void CostAndPageConditionsReadTheJobsFigures()
         {
             var rule = NewRule("Long mono jobs print at once", 1,
-                new RuleConditionTotalPages { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12 }, new RuleActionDoNotHold());
+                new RuleConditionTotalPages { Operator = NorlaRiaOperatorType.IsGreaterThan, ValueOne = 11 }, new RuleActionDoNotHold());
             rule.Conditions.Add(new RuleConditionMonoUnits { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12m });
             rule.Conditions.Add(new RuleConditionBaseCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1.2m });
-            rule.Conditions.Add(new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1m });
+            rule.Conditions.Add(new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsLessThan, ValueOne = 2m });
+            rule.Conditions.Add(new RuleConditionTotalUnits { Operator = NorlaRiaOperatorType.IsGreaterThan, ValueOne = 11m });
             Assert.True(_service.Create(rule).Success);
 
             var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m,

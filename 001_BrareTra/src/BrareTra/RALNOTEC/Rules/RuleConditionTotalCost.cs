@@ -21,6 +21,10 @@ namespace BrareTra.RALNOTEC.Rules
                 return criteria.Calculations.TotalCost <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.TotalCost >= ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsLessThan)
+                return criteria.Calculations.TotalCost < ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+                return criteria.Calculations.TotalCost > ValueOne;
 
             // Both range ends are inclusive. With ValueOne = 5 and ValueTwo = 10, costs 5 and 10 are
             // in range. Not In Range is the exact complement.

@@ -11,7 +11,6 @@ namespace BrareTra.RALNOTEC.Rules
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            // Only operators listed here can match. Any other operator returns false.
             if (Operator == NorlaRiaOperatorType.Is)
                 return criteria.Calculations.LogicalPages == ValueOne;
             if (Operator == NorlaRiaOperatorType.IsNot)
@@ -21,6 +20,10 @@ namespace BrareTra.RALNOTEC.Rules
                 return criteria.Calculations.LogicalPages <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.LogicalPages >= ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsLessThan)
+                return criteria.Calculations.LogicalPages < ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+                return criteria.Calculations.LogicalPages > ValueOne;
 
             // Both ends are inclusive. With 1 and 20, jobs of 1 and 20 pages are in range. Not In
             // Range is the exact complement.

@@ -20,6 +20,10 @@ namespace BrareTra.RALNOTEC.Rules
                 return criteria.Calculations.TotalUnits <= ValueOne;
             if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.TotalUnits >= ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsLessThan)
+                return criteria.Calculations.TotalUnits < ValueOne;
+            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+                return criteria.Calculations.TotalUnits > ValueOne;
 
             // Both ends are inclusive, and Not In Range is the exact complement.
             if (Operator == NorlaRiaOperatorType.IsInRange)
