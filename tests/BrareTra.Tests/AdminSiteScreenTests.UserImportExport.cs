@@ -64,6 +64,13 @@ namespace BrareTra.Tests
                 Assert.True(tasks.CreateStatus(new PATaskStatus { TaskId = fromUpload, Name = "Upload", State = PATaskState.Running, StartTimeStamp = DateTime.Now }).Success);
                 var latest = ((List<ListImportViewModel>)((ViewResult)Controller<UserImportExportController>().Index()).Model).Find(i => i.TaskId == fromUpload).Status;
                 Assert.Equal(new object[] { PATaskState.Running, fromUpload }, new object[] { latest.State, latest.TaskId });
+                // the status page's Stop link names the run
+                var imports = Controller<UserImportExportController>();
+                var routes = new System.Web.Routing.RouteCollection();
+                routes.MapRoute("Pages", "{controller}/{action}");
+                imports.ControllerContext.RouteData.Values["controller"] = "UserImportExport";
+                imports.Url = new UrlHelper(imports.ControllerContext.RequestContext, routes);
+                Assert.EndsWith("/UserImportExport/ImportStop?importId=" + fromUpload + "&taskStatusId=1", ((BrareTra.Web.Infrastructure.AjaxOperationStatusOptions)((ViewResult)imports.ImportStatus(fromUpload)).Model).StopTaskPartialId);
                 // the other import's stop leaves this run alone; its own asks it to stop
                 Controller<UserImportExportController>().ImportStop(fromFolder, 1);
                 Assert.Equal(PATaskState.Running, tasks.GetStatusById(1).State);

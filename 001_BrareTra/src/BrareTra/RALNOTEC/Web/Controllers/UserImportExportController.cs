@@ -119,10 +119,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult ImportStatus(int importId)
         {
-            return TaskStatus(importId, Url.Action("QuickImport", new { importId }), Url.Action("ImportStop", new { importId }));
+            // the status page's Stop link (a GET) names the latest run
+            _taskService.GetStatus(importId, out int taskStatusId, out bool repeatJob);
+            return TaskStatus(importId, Url.Action("QuickImport", new { importId }), Url.Action("ImportStop", new { importId, taskStatusId }));
         }
 
-        [HttpPost]
+        [AcceptVerbs(HttpVerbs.Get | HttpVerbs.Post)]
         public ActionResult ImportStop(int importId, int taskStatusId)
         {
             return TaskStop(importId, taskStatusId);
@@ -183,10 +185,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         public ActionResult ExportStatus(int exportId)
         {
-            return TaskStatus(exportId, Url.Action("ExportStart", new { exportId }), Url.Action("ExportStop", new { exportId }));
+            // the status page's Stop link (a GET) names the latest run
+            _taskService.GetStatus(exportId, out int taskStatusId, out bool repeatJob);
+            return TaskStatus(exportId, Url.Action("ExportStart", new { exportId }), Url.Action("ExportStop", new { exportId, taskStatusId }));
         }
 
-        [HttpPost]
+        [AcceptVerbs(HttpVerbs.Get | HttpVerbs.Post)]
         public ActionResult ExportStop(int exportId, int taskStatusId)
         {
             return TaskStop(exportId, taskStatusId);
