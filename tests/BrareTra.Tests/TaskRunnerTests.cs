@@ -201,6 +201,13 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(20, reset.ColorAllowanceBalance);
             using (var db = new BrareTraEntities())
                 Assert.Equal(due.AddMonths(1), db.UserProfiles.Single().AutoResetAllowanceWhen.Value, TimeSpan.FromSeconds(1));
+
+            // reset option ZeroAndNegative: only a balance at zero or below is reset
+            using (var db = new BrareTraEntities())
+                db.Database.ExecuteSqlCommand("UPDATE UserProfile SET AllowanceResetOption = @p0, AutoResetAllowanceWhen = @p1; UPDATE User SET BWAllowanceBalance = 3, ColorAllowanceBalance = -2",
+                    (int)PABalanceResetOption.ZeroAndNegative, due);
+            RunUntil(() => new UserService().GetById(user.UserId, false).ColorAllowanceBalance == 20);
+            Assert.Equal(3, new UserService().GetById(user.UserId, false).BWAllowanceBalance);
         }
 
         [Fact]

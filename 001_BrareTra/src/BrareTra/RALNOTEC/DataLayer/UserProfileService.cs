@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
     /// User profiles on the UserProfile table. The task runner's user checker calls
-    /// AutoResetMemberBalances: the active users of each profile whose allowance reset is due get
+    /// AutoResetMemberBalances: the active users of each profile whose allowance reset is due get (as its reset option says)
     /// the profile's allowances again, and the profile's reset date moves to the next one. The
     /// profiles screen lists, creates, edits and deletes them, sets the default profile, moves a
     /// profile's users to another and lists its members; the members nothing in the build calls are
@@ -39,7 +39,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                     .Where(p => p.AutoResetAllowance != PADateTimeRepeatType.Never && p.AutoResetAllowanceWhen <= now).ToList();
                 foreach (UserProfile profile in due)
                 {
-                    users.UpdateAllUserBalances(profile.UserProfileId, profile.BWAllowanceDefault, profile.ColorAllowanceDefault, false);
+                    // the profile's reset option: only the balances at zero, or at zero or below; else all
+                    if (profile.AllowanceResetOption == PABalanceResetOption.Zero)
+                        users.UpdateAllUserZeroBalances(profile.UserProfileId, profile.BWAllowanceDefault, profile.ColorAllowanceDefault, false);
+                    else if (profile.AllowanceResetOption == PABalanceResetOption.ZeroAndNegative)
+                        users.UpdateAllUserZeroAndNonNegativeBalances(profile.UserProfileId, profile.BWAllowanceDefault, profile.ColorAllowanceDefault, false);
+                    else
+                        users.UpdateAllUserBalances(profile.UserProfileId, profile.BWAllowanceDefault, profile.ColorAllowanceDefault, false);
                     profile.AutoResetAllowanceWhen = profile.CalculateNextAllowanceResetDate();
                 }
                 unitOfWork.Commit();
