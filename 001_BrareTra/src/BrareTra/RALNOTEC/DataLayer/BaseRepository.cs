@@ -209,7 +209,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         protected IQueryable<Y> PA7Query<Y>() where Y : class
         {
-            return DbContext.Set<Y>();
+            return NewSet<Y>();
         }
 
         #endregion
