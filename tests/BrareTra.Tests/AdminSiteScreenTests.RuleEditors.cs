@@ -278,6 +278,7 @@ namespace BrareTra.Tests
         [Fact]
         public void TimeConditionHoldsOnlyBetweenTheDatesGivenInTheConditionEditor()
         {
+            DataLayerFactory.UserService = () => _kernel.Get<IUserService>();
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = WithForm(Controller<RuleController>());
             var tomorrow = System.DateTime.Today.AddDays(1);
