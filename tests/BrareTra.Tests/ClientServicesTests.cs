@@ -130,12 +130,14 @@ namespace BrareTra.Tests
         {
             NewUser("4711", "s3cret");
             Assert.True(new SettingsService().UpdateClientSettings(new BrareTra.RALNOTEC.Models.ClientSettings { ClientAuthenticate = BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword }).Success);
+            Assert.True(new SettingsService().UpdateSecureSettings(new BrareTra.RALNOTEC.Models.SecureSettings { UseReleaseCodes = true, ReleaseCodeLength = 6 }).Success);
             var token = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
 
             var response = Send(HttpMethod.Get, "printapi/settings/PC-1", token);
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             var settings = JObject.Parse(response.Content.ReadAsStringAsync().Result);
             Assert.Equal((int)BrareTra.RALNOTEC.Models.PAAuthenticationOption.PINPassword, (int)settings["AuthenticationType"]);
+            Assert.True((bool)settings["UseReleaseCodes"]);
 
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", null).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/settings/PC-1", token + "x").StatusCode);

@@ -52,7 +52,10 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         [Route("{computerName}")]
         public IHttpActionResult GetClientSettings(string computerName)
         {
-            return Ok(Common.SafeMapper.Map<Models.ClientSettings, ClientSettings>(_settingsService.GetClientSettings() ?? new Models.ClientSettings()));
+            // The settings all clients share (CommonSettings) come from the system settings' parts, as for a copier.
+            var all = _settingsService.GetAllSettings(false) ?? new SystemSettings();
+            var answer = Common.SafeMapper.Map<Models.ClientSettings, ClientSettings>(all.ClientSettings ?? new Models.ClientSettings());
+            return Ok(Common.SafeMapper.Map<SystemSettings, CommonSettings>(all, answer));
         }
     }
 
