@@ -89,8 +89,12 @@ namespace BrareTra.Tests
                 Assert.False((bool)Field(GoogleEnabled("4/unknown"), "success"));
                 Assert.Equal("false", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
 
+                var settingsPage = Controller<SecureSettingsController>();
+                settingsPage.Edit();
                 Assert.True((bool)Field(GoogleEnabled("4/consent"), "success"));
                 Assert.Equal("print@example.com", _kernel.Get<ISettingsService>().GetGoogleSettings().AuthUserEmail);
+                // a field edited on the page opened before keeps the integration enabled
+                Assert.True((bool)Field(settingsPage.UpdateInlineGoogle(1, "XMPPJabberId", "jid1"), "success"));
                 Assert.Equal("true", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
 
                 Assert.False((bool)Field(Controller<SecureSettingsController>().GoogleDisableAsync().Result, "enabled"));

@@ -62,8 +62,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             var googleModel = GetGoogleSettings(1);
 
             ViewBag.GoogleModel = googleModel;
-            // The Google settings go into TempData under the key GetGoogleSettings reads. ViewBag
-            // is only for rendering this view.
+            // ViewBag is only for rendering this view.
             TempData["GoogleModel"] = googleModel;
             return View(new SecureSettingsMapper().MapToModel(model));
         }
@@ -419,16 +418,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// Gets the google settings. Checks if settings exist in cache, otherwise hits database.
+        /// Gets the google settings as stored: enabling (the consent's tokens) and disabling save them
+        /// too, so a copy kept from an earlier request would undo that.
         /// </summary>
         /// <param name="id">The identifier.</param>
         /// <returns></returns>
         private GoogleSettings GetGoogleSettings(int id)
         {
-            // This works like GetSecureSettings, using the "GoogleModel" key. Edit writes to the
-            // same key, so inline Google edits apply to the object that Edit loaded, and the id is
-            // not used while that entry exists.
-            var returnValue = TempData["GoogleModel"] as GoogleSettings ?? _service.GetGoogleSettingsAsync(id).Result;
+            var returnValue = _service.GetGoogleSettingsAsync(id).Result;
             TempData["GoogleModel"] = returnValue;
 
             return returnValue;
