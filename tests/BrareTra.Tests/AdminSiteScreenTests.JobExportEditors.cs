@@ -131,11 +131,11 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                     .CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
                 Assert.IsType<RedirectToRouteResult>(JobExportForm("Name", "Costs", "DecimalPlaces", "2", "Destination.UNCPath", folder, "csvModel.Delimiter", "Other", "csvModel.OtherDelimiter", "#",
                     "csvModel.ExportHeaderRow", "false", "csvModel.DateFormat", "yyyy-MM-dd", "csvModel.TimeFormat", "HH:mm", "csvModel.DecimalDelimiterChar", "Comma",
-                    "csvModel.MaxLineLength", "6", "csvModel.BreakColumnAfterMaxLength", "true").ChangeExporterConfiguration(id, PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder));
+                    "csvModel.MaxLineLength", "6", "csvModel.BreakColumnAfterMaxLength", "true", "csvModel.RowDelimiter", "CarriageReturnLineFeed").ChangeExporterConfiguration(id, PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder));
 
                 PATask exporter = _kernel.Get<IPATaskService>().GetTask(id);
                 Assert.Equal(PATaskResultState.Success, exporter.ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
-                Assert.Equal(new[] { "plan.p#0,40" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                Assert.Equal("plan.p#0,40\r\n", File.ReadAllText(Path.Combine(folder, "job.csv")));
                 // the dialog (ASP Exporters/ConfigEdit) shows the settings of the kind (rendering reads the site's config, so last)
                 var dialog = Controller<JobExportController>();
                 dialog.RouteData.Values["controller"] = "JobExport";

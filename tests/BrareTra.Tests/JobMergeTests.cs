@@ -39,7 +39,10 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted, BW
  (1, 7, 10, 1, 'plan.pdf', '2026-11-02 09:00:00', 4, 2, 1.4),
  (2, 7, 10, 1, 'memo.docx', '2026-11-03 10:00:00', 3, 0, 0.3);
 INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (2, 201, 5, 'P-17', 'Project 17');
-INSERT INTO Printer (DeviceId, Name, Host, MACAddress) VALUES (10, 'Branch laser', 'br1-print', '00:11:22:33:44:55');");
+INSERT INTO Printer (DeviceId, Name, Host, MACAddress) VALUES (10, 'Branch laser', 'br1-print', '00:11:22:33:44:55');
+INSERT INTO Company (CompanyId, Name) VALUES (2, 'Merged earlier');
+INSERT INTO User (UserId, UserName, NetworkName, DateModified) VALUES (8, 'bob', 'bob', '2026-01-01');
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted, CompanyId) VALUES (3, 8, 10, 1, 'bob.pdf', '2026-11-04 10:00:00', 2);");
                 var exporter = new JobMergeExporter
                 {
                     Name = "Merge to head office",
@@ -61,18 +64,19 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VA
                 var importer = new JobMergeImporter
                 {
                     Name = "Merge from branch 1",
+                    ImportAsCompany = 1,
                     Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
                 };
                 Assert.True(tasks.CreateTemporaryTask(importer).Success);
                 Run(tasks.GetTask(importer.TaskId), "import");
 
-                Assert.Equal("own.pdf|zoe|Head office laser;plan.pdf|ann|Branch laser;memo.docx|ann|Branch laser", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName || '|' || p.Name, ';') FROM (SELECT j.DocumentName, j.UserId, j.DeviceId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId JOIN Printer p ON p.DeviceId = j.DeviceId"));
+                Assert.Equal("own.pdf|zoe|Head office laser;plan.pdf|ann|Branch laser;memo.docx|ann|Branch laser;bob.pdf|bob|Branch laser", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName || '|' || p.Name, ';') FROM (SELECT j.DocumentName, j.UserId, j.DeviceId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId JOIN Printer p ON p.DeviceId = j.DeviceId"));
                 Assert.Equal("P-17", target.Query("SELECT v.Code FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DocumentName = 'memo.docx'"));
-                Assert.Equal("4|2|1.40;3|0|0.30", target.Query("SELECT group_concat(BWPages || '|' || ColorPages || '|' || printf('%.2f', TotalCost), ';') FROM (SELECT BWPages, ColorPages, TotalCost FROM Job WHERE JobId > 1 ORDER BY JobId)"));
+                Assert.Equal("4|2|1.40;3|0|0.30", target.Query("SELECT group_concat(BWPages || '|' || ColorPages || '|' || printf('%.2f', TotalCost), ';') FROM (SELECT BWPages, ColorPages, TotalCost FROM Job WHERE JobId IN (2, 3) ORDER BY JobId)"));
 
                 // The same file merged again: the jobs already stored are not duplicated.
                 Run(tasks.GetTask(importer.TaskId), "again");
-                Assert.Equal("3", target.Query("SELECT count(*) FROM Job"));
+                Assert.Equal("4", target.Query("SELECT count(*) FROM Job"));
                 Assert.Equal("2", target.Query("SELECT count(*) FROM Printer"));
             }
         }

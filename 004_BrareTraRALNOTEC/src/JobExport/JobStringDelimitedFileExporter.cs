@@ -303,9 +303,14 @@ namespace BrareTra.RALNOTEC.JobExport
             {
                 writer.Write(this.CustomRowDelimiter);
             }
+            else if (this.JobExportRowDelimiterType != PAJobExportRowDelimiterType.None)
+            {
+                // CR, LF or CR-LF, as the type decodes.
+                writer.Write(this.JobExportRowDelimiterType.GetAttribute<PADecodeAttribute>().Decode);
+            }
             else
             {
-                // Any type other than Custom falls back to the writer's NewLine.
+                // None falls back to the writer's NewLine.
                 writer.WriteLine();
             }
         }

@@ -26,8 +26,9 @@ namespace BrareTra.RALNOTEC.JobMerge
         {
             using (var uow = CreateUnitOfWork())
             {
-                var userRepo = this.CreateUserRepo(uow);
-                var results = userRepo.ListHasJobs(exportFor);
+                // The users of the jobs the export writes (GetJobsForExport: every company's, printed since the date).
+                var context = ((BrareTraUnitOfWork)uow).DataContext;
+                var results = context.Users.Where(u => context.Jobs.Any(j => j.UserId == u.UserId && j.DatePrinted >= exportFor)).ToList();
                 return results;
             }            
         }
