@@ -38,6 +38,7 @@ INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified, Date
 INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted, BWPages, ColorPages, TotalCost) VALUES
  (1, 7, 10, 1, 'plan.pdf', '2026-11-02 09:00:00', 4, 2, 1.4),
  (2, 7, 10, 1, 'memo.docx', '2026-11-03 10:00:00', 3, 0, 0.3);
+INSERT INTO CustomField (FieldId, Caption, MergeCode, DateModified) VALUES (201, 'Project', 'PRJ', '2026-01-01');
 INSERT INTO JobCustomValue (JobId, FieldId, ValueId, Code, Description) VALUES (2, 201, 5, 'P-17', 'Project 17');
 INSERT INTO Printer (DeviceId, Name, Host, MACAddress) VALUES (10, 'Branch laser', 'br1-print', '00:11:22:33:44:55');
 INSERT INTO Company (CompanyId, Name) VALUES (2, 'Merged earlier');
@@ -60,18 +61,21 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted, Co
                 target.Execute(@"
 INSERT INTO User (UserId, UserName, NetworkName, DisplayName, DateModified) VALUES (1, 'zoe', 'zoe', 'Zoe', '2026-01-01');
 INSERT INTO Printer (DeviceId, Name, Host) VALUES (3, 'Head office laser', 'ho-print');
-INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 1, 3, 1, 'own.pdf', '2026-11-01 08:00:00');");
+INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (1, 1, 3, 1, 'own.pdf', '2026-11-01 08:00:00');
+INSERT INTO CustomField (FieldId, Caption, MergeCode, DateModified) VALUES (201, 'Cost centre', 'CC', '2026-01-01'), (202, 'Project', 'PROJECT', '2026-01-01');");
                 var importer = new JobMergeImporter
                 {
                     Name = "Merge from branch 1",
                     ImportAsCompany = 1,
+                    // this server's Project field takes the branch's merge code
+                    OverriddenFieldMergeCodes = new System.Collections.Generic.List<CustomFieldMergeCode> { new CustomFieldMergeCode { FieldId = 202, MergeCode = "PRJ" } },
                     Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
                 };
                 Assert.True(tasks.CreateTemporaryTask(importer).Success);
                 Run(tasks.GetTask(importer.TaskId), "import");
 
                 Assert.Equal("own.pdf|zoe|Head office laser;plan.pdf|ann|Branch laser;memo.docx|ann|Branch laser;bob.pdf|bob|Branch laser", target.Query("SELECT group_concat(DocumentName || '|' || u.NetworkName || '|' || p.Name, ';') FROM (SELECT j.DocumentName, j.UserId, j.DeviceId FROM Job j ORDER BY j.JobId) j JOIN User u ON u.UserId = j.UserId JOIN Printer p ON p.DeviceId = j.DeviceId"));
-                Assert.Equal("P-17", target.Query("SELECT v.Code FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DocumentName = 'memo.docx'"));
+                Assert.Equal("202|P-17", target.Query("SELECT v.FieldId || '|' || v.Code FROM JobCustomValue v JOIN Job j ON j.JobId = v.JobId WHERE j.DocumentName = 'memo.docx'"));
                 Assert.Equal("4|2|1.40;3|0|0.30", target.Query("SELECT group_concat(BWPages || '|' || ColorPages || '|' || printf('%.2f', TotalCost), ';') FROM (SELECT BWPages, ColorPages, TotalCost FROM Job WHERE JobId IN (2, 3) ORDER BY JobId)"));
 
                 // The same file merged again: the jobs already stored are not duplicated.

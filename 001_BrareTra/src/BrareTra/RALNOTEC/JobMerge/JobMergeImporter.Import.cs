@@ -133,6 +133,8 @@ namespace BrareTra.RALNOTEC.JobMerge
             var result = new ImportFileResult { State = PATaskResultState.Success };
             var jobRows = new List<List<string>>();
             _jobCustomValues = new Dictionary<int, List<JobCustomValue>>();
+            // The fields' merge codes here, with this import's overrides over them.
+            var mergeCodes = IncludeCustomFields ? _mergeService.GetImportFieldMergeCodes(this) : null;
             foreach (var row in ReadTableRows())
             {
                 if (row.Key == "Job")
@@ -142,6 +144,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                 else if (row.Key == "JobCustomValue" && IncludeCustomFields)
                 {
                     var value = CreateJobCustomValueFromFile(row.Value);
+                    // The value goes to the field of the row's merge code, else to the file's field id.
+                    value.FieldId = mergeCodes.FirstOrDefault(m => row.Value[0].Length > 0 && m.MergeCode == row.Value[0])?.FieldId ?? value.FieldId;
                     if (!_jobCustomValues.ContainsKey(value.JobId)) _jobCustomValues[value.JobId] = new List<JobCustomValue>();
                     _jobCustomValues[value.JobId].Add(value);
                 }
