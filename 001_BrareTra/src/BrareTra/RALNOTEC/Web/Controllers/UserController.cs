@@ -381,7 +381,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GroupsTabContent(int id)
         {
-            ViewBag.Groups = _groupService.ListMembershipsForUser(id);
+            // the memberships name only their groups' ids: the groups themselves, by name
+            ViewBag.Groups = _groupService.ListMembershipsForUser(id).Select(g => _groupService.Get(g.GroupId)).Where(g => g != null).ToList();
             return TabContent("GroupsTabContent", id);
         }
 
