@@ -1272,6 +1272,12 @@ namespace BrareTra.Tests
             var manage = (BrareTra.RALNOTEC.Web.ViewModels.Group.ManageGroupsViewModel)((ViewResult)Controller<GroupsController>().Manage(floor)).Model;
             Assert.Equal(staff, manage.Group.ParentGroupId);
             Assert.Equal(new[] { "Floor 2" }, manage.Group.Children.Select(g => g.Name));
+            // a group further down: the tree from the top group down to it
+            int desk = CreateGroup("Desk 4", PAGroupMembershipType.User, floor);
+            manage = (BrareTra.RALNOTEC.Web.ViewModels.Group.ManageGroupsViewModel)((ViewResult)Controller<GroupsController>().Manage(desk)).Model;
+            Assert.Equal("Staff", manage.Group.Name);
+            Assert.Equal(new[] { "Floor 2" }, manage.Group.Children.Select(g => g.Name));
+            Assert.Equal(new[] { "Desk 4" }, manage.Group.Children.Single().Children.Select(g => g.Name));
 
             Controller<GroupsController>().Delete(staff);
             Assert.Empty(TopLevelGroups());

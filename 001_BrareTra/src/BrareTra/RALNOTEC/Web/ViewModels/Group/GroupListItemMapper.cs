@@ -33,9 +33,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// <summary>Every item mapped, in order.</summary>
         public List<GroupListItemViewModel> SearchResults { get; } = new List<GroupListItemViewModel>();
 
-        /// <summary>Maps a group (none gives an empty item) and adds it under the active item.</summary>
+        /// <summary>
+        /// Maps a group (none gives an empty item) and adds it under the active item; a group already
+        /// there is not added again. The first group comes under its ancestors (ParentGroup), each
+        /// mapped above it, and is the active item then, so BackToParent climbs them.
+        /// </summary>
         public GroupListItemViewModel MapItem(Models.Group group)
         {
+            bool underAncestors = ActiveItem == null && group?.ParentGroup != null;
+            if (underAncestors)
+                MapItem(group.ParentGroup);
+            var mapped = group == null ? null : ActiveItem?.Children.Find(c => c.GroupId == group.GroupId);
+            if (mapped != null)
+                return mapped;
             var item = group == null ? new GroupListItemViewModel() : MapToModel(group);
             item.Children = new List<GroupListItemViewModel>();
             if (ActiveItem == null)
@@ -45,6 +55,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
                 ActiveItem.Children.Add(item);
                 _parents[item] = ActiveItem;
             }
+            if (underAncestors)
+                ActiveItem = item;
             SearchResults.Add(item);
             return item;
         }
