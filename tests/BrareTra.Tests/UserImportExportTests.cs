@@ -222,6 +222,12 @@ namespace BrareTra.Tests
                 Assert.True(users.IsMemberOfGroup(bob.UserId, sales.GroupId));
                 Assert.False(users.IsMemberOfGroup(users.GetByNetworkName("alice").UserId, sales.GroupId));
                 Assert.Contains("new users: 0, changed users: 2", importer.ExecuteAsync(_concierge).Result.Message);
+
+                // the members of a security group (by its guid) only
+                var salesGuid = new BrareTra.RALNOTEC.DirectoryServices.DirectoryService().GetDomainGroupStructure(directory.Server).Keys.Single(g => g.Name == "Sales").Guid;
+                stored = new BrareTra.RALNOTEC.UserImportExport.ActiveDirectoryUserImporter { Name = "Sales", DomainName = directory.Server, SourceFilterType = PAImportExportADSourceFilterType.SecurityGroupsOnly, ActiveDirectoryGroups = new List<string> { salesGuid }, SecurityProfileId = 2 };
+                Assert.True(tasks.CreateTemporaryTask(stored).Success);
+                Assert.Contains("new users: 0, changed users: 1", tasks.GetTask(stored.TaskId).ExecuteAsync(_concierge).Result.Message);
             }
         }
     }

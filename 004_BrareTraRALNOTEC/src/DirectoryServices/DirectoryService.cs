@@ -482,8 +482,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
     {
       if (user != null && securityGroupGuidsToSearch != null && securityGroupGuidsToSearch.Count > 0)
       {
-        // The context is built from the user's distinguished name rather than a domain name.
-        using (var context = GetContext(user.DistinguishedName))
+        // the groups are looked up in the domain (or server) the user was found in
+        using (var context = GetContext(user.Context.Name))
         {
           var isMember = false;
 
