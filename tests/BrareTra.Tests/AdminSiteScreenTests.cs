@@ -1246,6 +1246,9 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { true }, checkedRows());
             Assert.Equal(new[] { userId }, ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)members()).Model).MembershipItems.Cast<User>().Select(u => u.UserId));
             Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
+            // the user's page's groups tab names them
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.Equal(new[] { "Staff" }, ((List<Group>)((PartialViewResult)Controller<UserController>().GroupsTabContent(userId)).ViewData["Groups"]).Select(g => g.Name));
 
             // unchecked, the user leaves it
             Controller<GroupsController>().ChangeMembers(groupId, null, null);
@@ -1269,6 +1272,12 @@ namespace BrareTra.Tests
             var manage = (BrareTra.RALNOTEC.Web.ViewModels.Group.ManageGroupsViewModel)((ViewResult)Controller<GroupsController>().Manage(floor)).Model;
             Assert.Equal(staff, manage.Group.ParentGroupId);
             Assert.Equal(new[] { "Floor 2" }, manage.Group.Children.Select(g => g.Name));
+            // a group further down: the tree from the top group down to it
+            int desk = CreateGroup("Desk 4", PAGroupMembershipType.User, floor);
+            manage = (BrareTra.RALNOTEC.Web.ViewModels.Group.ManageGroupsViewModel)((ViewResult)Controller<GroupsController>().Manage(desk)).Model;
+            Assert.Equal("Staff", manage.Group.Name);
+            Assert.Equal(new[] { "Floor 2" }, manage.Group.Children.Select(g => g.Name));
+            Assert.Equal(new[] { "Desk 4" }, manage.Group.Children.Single().Children.Select(g => g.Name));
 
             Controller<GroupsController>().Delete(staff);
             Assert.Empty(TopLevelGroups());
