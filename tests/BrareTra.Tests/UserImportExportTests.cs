@@ -77,9 +77,11 @@ namespace BrareTra.Tests
             Assert.Equal("ACC-7", mary.AccountNo);
             Assert.Equal(12.5m, mary.BWAllowanceBalance);
 
-            // A second run updates the users it already holds.
+            // A second run updates the users it already holds; the PIN and card the file has no column for stay.
+            _database.Execute("UPDATE User SET PIN = '4711', CardData = 'CARD-7' WHERE NetworkName = 'jsmith'");
             result = importer.ExecuteAsync(_concierge).Result;
             Assert.Contains("new users: 0, changed users: 2", result.Message);
+            Assert.Equal("4711", users.GetByPINOrCard("CARD-7", false)?.PIN);
         }
 
         [Fact]

@@ -245,6 +245,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             else
             {
                 toInsert.UserId = existing.UserId;
+                // What the imported user does not carry (a file without those columns) stays as stored.
+                toInsert.PIN = toInsert.PIN ?? existing.PIN;
+                toInsert.CardData = toInsert.CardData ?? existing.CardData;
+                toInsert.GoogleEmailAddresses = toInsert.GoogleEmailAddresses ?? existing.GoogleEmailAddresses;
+                toInsert.DateLastPrint = toInsert.DateLastPrint ?? existing.DateLastPrint;
                 Write(r => r.Update(toInsert));
             }
 
