@@ -425,10 +425,13 @@ namespace BrareTra.Tests
         public void SignedInClientListsTheSpoolPrintersOfTheQueues()
         {
             var token = SignIn(0);
-            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3'), (8, 1, 4, 'Floor3'), (9, 1, 4, 'Lobby');");
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, QueueType, OnAnonymousOption) VALUES (7, 1, 4, 'Floor3', 0, 0), (8, 1, 4, 'Floor3', 0, 0), (9, 1, 4, 'Lobby', 1, 1);");
 
             var printers = JArray.Parse(Send(HttpMethod.Get, "printapi/spoolprinters/getall", token).Content.ReadAsStringAsync().Result);
             Assert.Equal(new[] { "Floor3|relhost|2", "Lobby|relhost|1" }, printers.Select(p => p["PrinterName"] + "|" + p["PrinterHostName"] + "|" + ((JArray)p["Queues"]).Count).OrderBy(p => p));
+            // a queue that holds its jobs (SecureHold) is answered as one, with its anonymous option
+            var lobby = printers.Single(p => (string)p["PrinterName"] == "Lobby")["Queues"][0];
+            Assert.Equal(new object[] { true, 1 }, new object[] { (bool)lobby["HoldQueue"], (int)lobby["OnAnonymousOption"] });
             // a search by the print server's host name finds its printers
             Assert.Equal(2, JArray.Parse(Send(HttpMethod.Post, "printapi/spoolprinters/search", token, new { SearchFor = "relhost" }).Content.ReadAsStringAsync().Result).Count);
             Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Get, "printapi/spoolprinters/getall", null).StatusCode);

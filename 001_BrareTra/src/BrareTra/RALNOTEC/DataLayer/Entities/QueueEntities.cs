@@ -70,6 +70,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 QueueId = QueueId,
                 PhysicalPrinterId = PrinterId ?? 0,
                 PrinterSpoolName = PrintSpoolName,
+                HoldQueue = QueueType == PAQueueType.SecureHold,
+                OnAnonymousOption = OnAnonymousOption,
                 Offline = Offline,
                 IsGlobalQueue = IsCommunityHub,
                 GoogleCloudPrinterId = GoogleId,
