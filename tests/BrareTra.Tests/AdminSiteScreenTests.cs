@@ -753,9 +753,15 @@ namespace BrareTra.Tests
             var queues = _kernel.Get<IQueueService>();
             var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" };
             queues.CreateQueue(queue);
+            int printer = AddPrinter("Old floor 2 printer", "ws12");
+            queues.AddAliasToQueue(new BrareTra.RALNOTEC.DataLayer.QueueAlias { QueueId = queue.QueueId, PrinterId = printer });
 
             Assert.True((bool)Field(Controller<QueueController>().DeleteAsync(queue.QueueId).Result, "success"));
             Assert.Null(queues.GetQueue(queue.QueueId, false));
+            // its alias printer is free to become another queue's alias
+            var lobby = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = queue.QueueGroupId, PcLogin = "lobby" };
+            queues.CreateQueue(lobby);
+            Assert.True((bool)Field(Controller<QueueController>().AddAlias(new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer }), "success"));
         }
 
         [Fact]

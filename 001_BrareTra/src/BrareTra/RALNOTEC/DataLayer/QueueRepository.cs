@@ -116,6 +116,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             var toRemove = DbContext.Queues.Find(queueId);
             if (null == toRemove) return;
+            DbContext.QueueAliases.RemoveRange(DbContext.QueueAliases.Where(a => a.QueueId == queueId));
             DbContext.Queues.Remove(toRemove);
             DbContext.SaveChanges();
         }
