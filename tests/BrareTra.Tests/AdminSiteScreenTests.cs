@@ -447,6 +447,13 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
             var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
             Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+            // the edit form (EditValuePage) posts no cost modifier: the value's stored one stays
+            var value = _kernel.Get<ICustomFieldService>().GetFieldValue(valueId);
+            value.Modifier = new CostModifier { ModifierType = PAModifierOption.AddedCost, BWModifier = 2m };
+            _kernel.Get<ICustomFieldService>().UpdateFieldValue(value);
+            Assert.True((bool)Field(Controller<CustomFieldController>().EditValue(new EditValueViewModel { ValueId = valueId, FieldId = fieldId, Code = "P300", IsActive = true }), "Success"));
+            value = _kernel.Get<ICustomFieldService>().GetFieldValue(valueId);
+            Assert.Equal(new object[] { "P300", 2m }, new object[] { value.Code, value.Modifier.BWModifier });
 
             Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
             Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));

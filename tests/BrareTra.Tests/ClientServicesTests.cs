@@ -439,14 +439,16 @@ namespace BrareTra.Tests
         {
             var token = SignIn(0);
             var fields = new CustomFieldService();
-            var field = new BrareTra.RALNOTEC.Models.CustomField { Caption = "Project", FieldType = BrareTra.RALNOTEC.Models.PACustomFieldType.SimpleDropdown };
+            var field = new BrareTra.RALNOTEC.Models.CustomField { Caption = "Project", FieldType = BrareTra.RALNOTEC.Models.PACustomFieldType.Dropdown };
             Assert.True(fields.CreateField(field).Success);
             foreach (var code in new[] { "ACME-1", "ACME-2", "OTHER" })
                 Assert.True(fields.CreateFieldValue(new BrareTra.RALNOTEC.Models.CustomFieldValue { FieldId = field.FieldId, Code = code, Description = code, IsActive = true }).Success);
+            // a second-level value (under ACME-1) is found too
+            Assert.True(fields.CreateFieldValue(new BrareTra.RALNOTEC.Models.CustomFieldValue { FieldId = field.FieldId, ParentValueId = fields.GetFieldValue(field.FieldId, 0, "ACME-1").ValueId, Code = "ACME-1.1", Description = "Roof", IsActive = true }).Success);
             var search = new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 10 };
 
             var found = JArray.Parse(Send(HttpMethod.Put, "printapi/customfields/values/search", token, search).Content.ReadAsStringAsync().Result);
-            Assert.Equal(new[] { "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v));
+            Assert.Equal(new[] { "ACME-1.1|Project", "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v, StringComparer.Ordinal));
             Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Put, "printapi/customfields/values/search", token, new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 1000 }).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Put, "printapi/customfields/values/search", null, search).StatusCode);
             var byCode = JObject.Parse(Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=ACME-2", token).Content.ReadAsStringAsync().Result);

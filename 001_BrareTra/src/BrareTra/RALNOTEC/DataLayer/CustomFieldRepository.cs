@@ -278,13 +278,13 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         /// <summary>
         /// Like the item search, this returns the page of the values found with the total count of them,
-        /// for the criteria and paging.
+        /// for the criteria and paging; without a parent value, those of every level.
         /// </summary>
         public List<CustomFieldValue> ListFieldValuesForSearch(CustomFieldValueSearchCriteria criteria, PagingInfo pageInfo, out int totalCount)
         {
             #region Implementation
 
-            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, true, false);
+            IQueryable<CustomFieldValue> values = FilterValues(DbContext.CustomFieldValues, criteria, criteria.ParentValueId != 0, false);
             List<CustomFieldValue> toReturn = Page(values.OrderBy(v => v.Code), pageInfo).ToList();
             totalCount = values.Count();
 

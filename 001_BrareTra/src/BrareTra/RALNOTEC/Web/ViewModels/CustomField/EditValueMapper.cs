@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomField
                 .ForMember(x => x.BudgetRemaining, opt => opt.MapFrom(src => src.BudgetRemaining));
 
             SafeMapper.CreateMap<EditValueViewModel, CustomFieldValue>()
-                .ForMember(x => x.Modifier, opt => opt.MapFrom(src => MapCostModifier(src.CostModifier)))
+                .ForMember(x => x.Modifier, opt => opt.MapFrom((src, dest) => src.CostModifier == null ? dest.Modifier : MapCostModifier(src.CostModifier)))
                 .ForMember(x => x.BudgetRemaining, opt => opt.MapFrom(src => src.BudgetRemaining));
         }
 
