@@ -105,5 +105,26 @@ namespace BrareTra.Tests
             var lines = File.ReadAllLines(Path.Combine(_folder, "share", stored.TaskId + ".csv"));
             Assert.Equal(new[] { "\"1\",\"" + _field.FieldId + "\",\"P1\",\"Roof\"" }, lines);
         }
+
+        [Fact]
+        public void ALinkedFieldsSecondFieldIsExportedUnderTheFirstFieldsValuesAndReadBack()
+        {
+            var matter = new CustomField { Caption = "Matter", FieldType = PACustomFieldType.SimpleDropdown };
+            Assert.True(_fields.CreateLinkedField(_field, matter).Success);
+            _fields.CreateFieldValue(new CustomFieldValue { FieldId = _field.FieldId, Code = "P1", Description = "Roof", IsActive = true });
+            int p1 = _fields.GetFieldValue(_field.FieldId, 0, "P1").ValueId;
+            _fields.CreateFieldValue(new CustomFieldValue { FieldId = matter.FieldId, ParentValueId = p1, Code = "M1", Description = "Merger", IsActive = true });
+            var tasks = new PATaskService();
+            var export = new PA7CustomFieldValuesFileExporter { Name = "Matters out", FieldId = matter.FieldId, Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+            Assert.True(tasks.CreateTemporaryTask(export).Success);
+            Assert.Equal(PATaskResultState.Success, tasks.GetTask(export.TaskId).ExecuteAsync(_concierge).Result.State);
+            Assert.Equal(new[] { "\"1\",\"" + matter.FieldId + "\",\"M1\",\"Merger\",\"P1\"" }, File.ReadAllLines(Path.Combine(_folder, "share", export.TaskId + ".csv")));
+
+            Assert.True(_fields.DeleteFieldValue(_fields.GetFieldValue(matter.FieldId, p1, "M1").ValueId).Success);
+            var import = new GenericCSVCustomFieldValuesFileImporter { Name = "Matters in", FieldId = matter.FieldId, Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+            Assert.True(tasks.CreateTemporaryTask(import).Success);
+            tasks.GetTask(import.TaskId).ExecuteAsync(_concierge).Wait();
+            Assert.Equal("Merger", _fields.GetFieldValues(matter.FieldId, p1).Single().Description);
+        }
     }
 }

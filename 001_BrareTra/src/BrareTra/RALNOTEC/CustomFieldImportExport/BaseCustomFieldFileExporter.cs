@@ -63,7 +63,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         }
 
         /// <summary>
-        /// Writes every value of the field, each value's child values after it, into the task's working folder.
+        /// Writes every value of the field, each value's child values after it, into the task's working folder;
+        /// a linked field's second field, its values under each value of the first field.
         /// </summary>
         public ExportFileResult PerformExport(IPATaskConcierge concierge)
         {
@@ -85,6 +86,9 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                     foreach (var child in _customFieldService.GetFieldValues(field.FieldId, value.ValueId))
                         Write(writer, field, child, value);
                 }
+                foreach (var parent in field.LinkParentId == 0 ? new List<CustomFieldValue>() : _customFieldService.GetFieldValues(field.LinkParentId, 0))
+                    foreach (var value in _customFieldService.GetFieldValues(field.FieldId, parent.ValueId))
+                        Write(writer, field, value, parent);
             }
 
             concierge.Logger.Event("Finished exporting custom field values.");

@@ -55,6 +55,19 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
         #region Methods
 
         /// <summary>
+        /// The field a child value's parent value belongs to: a linked field's first field for its
+        /// second, else the imported field itself.
+        /// </summary>
+        protected Int32 ParentValueFieldId
+        {
+            get
+            {
+                CustomField imported = _customFieldService.GetField(FieldId);
+                return imported != null && imported.LinkParentId != 0 ? imported.LinkParentId : FieldId;
+            }
+        }
+
+        /// <summary>
         /// On a parse failure the result is default(T) and false is returned; the caller decides
         /// whether the row fails. The logger must already be set, and an index past the entry's end
         /// throws out of this method.

@@ -35,14 +35,14 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
         /// <summary>
         /// Columns after the entry type and field id: code, description, and for a child value
-        /// its parent value's code. A row with no code, or whose parent doesn't exist, gives no value.
+        /// its parent value's code (a value of the first field, for a linked field's second). A row with no code, or whose parent doesn't exist, gives no value.
         /// </summary>
         protected override bool TryParseValue(string[] entry, int fieldId, PACustomFieldType fieldType, out CustomFieldValue value)
         {
             value = null;
             if (entry.Length < 3 || string.IsNullOrWhiteSpace(entry[2]))
                 return false;
-            CustomFieldValue parent = entry.Length > 4 && !string.IsNullOrWhiteSpace(entry[4]) ? _customFieldService.GetFieldValue(FieldId, 0, entry[4].Trim()) : null;
+            CustomFieldValue parent = entry.Length > 4 && !string.IsNullOrWhiteSpace(entry[4]) ? _customFieldService.GetFieldValue(ParentValueFieldId, 0, entry[4].Trim()) : null;
             if (parent == null && entry.Length > 4 && !string.IsNullOrWhiteSpace(entry[4]))
                 return false;
             value = new CustomFieldValue { FieldId = fieldId, ParentValueId = parent == null ? 0 : parent.ValueId, Code = entry[2].Trim(), Description = entry.Length > 3 ? entry[3].Trim() : null };
