@@ -1340,6 +1340,17 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ClientAutoUpdateIsSetAndTheClientDownloadGoesToItsAddress()
+        {
+            Assert.True((bool)Field(Controller<ClientSettingsController>().ChangeAutoUpdateDownload(new AutoUpdateSettingsViewModel { Enabled = true, FromDate = DateTime.Today.AddHours(22), ToDate = DateTime.Today.AddHours(5), DownloadUrl = "http://dl.example/client.msi" }), "success"));
+            Assert.Equal("21:00", ((ContentResult)Controller<ClientSettingsController>().UpdateAutoUpdateInline(0, "FromDate", DateTime.Today.AddHours(21).ToString("yyyy-MM-dd HH:mm"))).Content.Substring(11));
+
+            var stored = _kernel.Get<ISettingsService>().GetAutoUpdateSettings();
+            Assert.Equal((21, 5), (stored.FromHours, stored.ToHours));
+            Assert.Equal("http://dl.example/client.msi", ((RedirectResult)Controller<ClientSettingsController>().DownloadClient()).Url);
+        }
+
+        [Fact]
         public void ClientSettingsIndexLeadsToTheSettingsPage()
         {
             Assert.Equal("Edit", ((RedirectToRouteResult)Controller<ClientSettingsController>().Index()).RouteValues["action"]);

@@ -632,7 +632,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (id == 0)
             {
                 var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
-                var model = SafeMapper.Map<AutoUpdateSettings, AutoUpdateSettingsViewModel>(settings);
+                var model = GetAutoUpdateViewModel();
                 TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture));
                 if (!ModelState.IsValidField(name))
                 {
