@@ -106,6 +106,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                     System.Threading.Thread.Sleep(100);
                 runner.Stop();
                 Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                // its schedules (TaskScheduleList): the run now's one, done
+                var schedules = (System.Collections.IList)Field(Controller<JobExportController>().TaskScheduleList(id, new BrareTra.RALNOTEC.Models.PagingInfo { PageSize = 10 }), "items");
+                Assert.False(((BrareTra.RALNOTEC.Web.ViewModels.Task.ScheduleListItemViewModel)schedules.Cast<object>().Single()).Enabled);
                 // the page's jobs choice (ASP ChangeExporterFilter): the export's own filter first (rendering reads the site's config, so last)
                 var filters = WithForm(Controller<JobExportController>());
                 filters.RouteData.Values["controller"] = "JobExport";

@@ -132,16 +132,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             return ret.Skip(pageInfo.PageIndex * pageInfo.PageSize)
                       .Take(pageInfo.PageSize)
-                      .Select(s => new
-                                   {
-                                       TaskSchedule = s.TaskSchedule,
-                                       TaskDefinition = s.TaskDefinition,
-                                       TaskStatus = Db.PATaskStatuses.Where(r => r.TaskId == s.TaskDefinition.TaskId)
-                                                      .OrderByDescending(r => r.StartTimeStamp)
-                                                      .FirstOrDefault()
-                                   })
                       .ToList()
-                      .Select(t => new TaskScheduleListItem(t.TaskSchedule, t.TaskDefinition, t.TaskStatus))
+                      .Select(t => new TaskScheduleListItem(t.TaskSchedule, t.TaskDefinition,
+                                       // the task's newest status, read for each row of the page (SQLite has no APPLY join)
+                                       Db.PATaskStatuses.Where(r => r.TaskId == t.TaskDefinition.TaskId)
+                                                      .OrderByDescending(r => r.StartTimeStamp)
+                                                      .FirstOrDefault()))
                       .ToList();
         }
 
