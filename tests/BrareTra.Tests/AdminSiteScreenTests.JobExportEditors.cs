@@ -130,7 +130,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             try
             {
                 int id = (int)((RedirectToRouteResult)JobExportForm("Name", "Costs", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", folder,
-                    "Exporter.FieldDelimiter", ",", "Exporter.WriteColumnHeaders", "true", "Columns[0].ColumnKey", "DocumentName", "Columns[1].ColumnKey", "TotalCost", "Columns[1].ColumnType", "Cost", "SearchCriteriaModel.UserId", "1")
+                    "Exporter.FieldDelimiter", ",", "Exporter.WriteColumnHeaders", "true", "Columns[0].ColumnKey", "DocumentName", "Columns[1].ColumnKey", "TotalCost", "SearchCriteriaModel.UserId", "1")
                     .CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
                 Assert.IsType<RedirectToRouteResult>(JobExportForm("Name", "Costs", "DecimalPlaces", "2", "Destination.UNCPath", folder, "csvModel.Delimiter", "Other", "csvModel.OtherDelimiter", "#",
                     "csvModel.ExportHeaderRow", "false", "csvModel.DateFormat", "yyyy-MM-dd", "csvModel.TimeFormat", "HH:mm", "csvModel.DecimalDelimiterChar", "Comma",
@@ -173,6 +173,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
 
             Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnUpdate("User", id, 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min));
             Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnRemove("Document", id));
+            // the edit page's form posts the columns' keys and headings: the widths and totals stay
+            Assert.IsType<RedirectToRouteResult>(JobExportForm().EditExport(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "UserName", DisplayName = "User" } }, new JobSearchCriteriaViewModel()));
             var columns = ((EditExportViewModel)((ViewResult)Controller<JobExportController>().ExporterColumnEdit(id)).Model).Columns;
             Assert.Equal(new object[] { "UserName", 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min, id }, new object[] { columns.Single().ColumnKey, columns.Single().Size, columns.Single().DefaultValue, columns.Single().Aggregate, columns.Single().Filter });
         }

@@ -17,6 +17,7 @@ using BrareTra.RALNOTEC.JobQueryBuilder;
 using BrareTra.RALNOTEC.JobReport;
 using BrareTra.RALNOTEC.JobReport.Service;
 using BrareTra.RALNOTEC.Models;
+using BrareTra.RALNOTEC.Models.Enums;
 using BrareTra.RALNOTEC.Security;
 #if JOB_EXPORT_OTHER_VERSION
 using BrareTra.RALNOTEC.QueueService;
@@ -215,7 +216,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// The exporter's columns become those posted, in their order.
 			return WithExporter(exportId, exporter =>
 			{
-				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Where(SelectExportColumn).Select(ToColumn).ToList();
+				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Where(SelectExportColumn).Select(c => ToColumn(c, (exporter.Columns ?? new List<JobExportColumn>()).Concat(DataViewColumns(0)))).ToList();
 				return ValidateResultJson(_exportService.Update(exporter));
 			});
 #endif
@@ -1062,8 +1063,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			if (!isNew)
 				return _exportService.Update(exporter);
 			int jobDataViewId;
-			exporter.Columns = viewModel.Columns != null && viewModel.Columns.Count > 0 ? viewModel.Columns.Where(SelectExportColumn).Select(ToColumn).ToList()
-				: DataViewColumns(int.TryParse(ValueProvider.GetValue("jobDataViewId")?.AttemptedValue, out jobDataViewId) ? jobDataViewId : 0);
+			var columns = DataViewColumns(int.TryParse(ValueProvider.GetValue("jobDataViewId")?.AttemptedValue, out jobDataViewId) ? jobDataViewId : 0);
+			exporter.Columns = viewModel.Columns != null && viewModel.Columns.Count > 0 ? viewModel.Columns.Where(SelectExportColumn).Select(c => ToColumn(c, columns)).ToList() : columns;
 			exporter.SearchCriteria = viewModel.SearchCriteriaModel == null ? new JobSearchCriteria() : BaseJobController.ToSearchCriteria(viewModel.SearchCriteriaModel);
 			return _exportService.Create(exporter);
 		}
@@ -1076,13 +1077,20 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		{
 			var columns = jobDataViewId != 0 ? _dataViewService.GetById(jobDataViewId)?.JobColumns : null;
 			if (columns == null || columns.Count == 0)
-				columns = new[] { "DatePrinted", "UserName", "DocumentName", "PhysicalPages", "TotalCost" }.Select(key => new JobColumn { ColumnKey = key, DisplayName = key }).ToList();
+				columns = new Dictionary<string, PAColumnType> { { "DatePrinted", PAColumnType.DateTime }, { "UserName", PAColumnType.String }, { "DocumentName", PAColumnType.String }, { "PhysicalPages", PAColumnType.Integer }, { "TotalCost", PAColumnType.Cost } }
+					.Select(c => new JobColumn { ColumnKey = c.Key, DisplayName = c.Key, ColumnType = c.Value }).ToList();
 			return columns.Select(JobExportColumn.CreateFromJobColumn).ToList();
 		}
 
-		private static JobExportColumn ToColumn(JobExportColumnViewModel column)
+		/// <summary>
+		/// A posted column (the forms post its key and heading): the known column of its key (the export's own, else the
+		/// job data view's: its type, width, total and text) under the posted heading; else the column as posted.
+		/// </summary>
+		private static JobExportColumn ToColumn(JobExportColumnViewModel column, IEnumerable<JobExportColumn> known)
 		{
-			var exportColumn = new JobExportColumnMapper().MapToDomain(column);
+			var exportColumn = known.FirstOrDefault(c => c.ColumnKey == column.ColumnKey) ?? new JobExportColumnMapper().MapToDomain(column);
+			if (!string.IsNullOrEmpty(column.DisplayName))
+				exportColumn.DisplayName = column.DisplayName;
 			if (string.IsNullOrEmpty(exportColumn.DisplayName))
 				exportColumn.DisplayName = exportColumn.ColumnKey;
 			return exportColumn;
