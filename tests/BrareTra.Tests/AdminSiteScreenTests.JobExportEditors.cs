@@ -109,6 +109,11 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 // its schedules (TaskScheduleList): the run now's one, done
                 var schedules = (System.Collections.IList)Field(Controller<JobExportController>().TaskScheduleList(id, new BrareTra.RALNOTEC.Models.PagingInfo { PageSize = 10 }), "items");
                 Assert.False(((BrareTra.RALNOTEC.Web.ViewModels.Task.ScheduleListItemViewModel)schedules.Cast<object>().Single()).Enabled);
+                // Stop (ExportStop) names the export's own run: another task's run is left running
+                var other = new BrareTra.RALNOTEC.Models.PATaskStatus { Name = "Accounting run", State = BrareTra.RALNOTEC.Models.PATaskState.Running, StartTimeStamp = DateTime.Now };
+                _kernel.Get<IPATaskService>().CreateStatus(other);
+                Controller<JobExportController>().ExportStop(id, other.TaskStatusId);
+                Assert.Equal(BrareTra.RALNOTEC.Models.PATaskState.Running, _kernel.Get<IPATaskService>().GetStatusById(other.TaskStatusId).State);
                 // the page's jobs choice (ASP ChangeExporterFilter): the export's own filter first (rendering reads the site's config, so last)
                 var filters = WithForm(Controller<JobExportController>());
                 filters.RouteData.Values["controller"] = "JobExport";

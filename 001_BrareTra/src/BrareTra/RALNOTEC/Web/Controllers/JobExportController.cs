@@ -750,7 +750,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		[HttpGet]
 		public ActionResult ExportStop(int exportId, int taskStatusId)
 		{
-			_exportService.StopTask(taskStatusId);
+			_taskService.Stop(exportId, taskStatusId); // the export's own run: another task's run with the id is left
 		    var status = ExportStatus(exportId);
             return status;
 		}
