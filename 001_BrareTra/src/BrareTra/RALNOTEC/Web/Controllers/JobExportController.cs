@@ -1083,12 +1083,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 		}
 
 		/// <summary>
-		/// A posted column (the forms post its key and heading): the known column of its key (the export's own, else the
-		/// job data view's: its type, width, total and text) under the posted heading; else the column as posted.
+		/// A posted column (the forms post its key and heading): a copy of the known column of its key (the export's own, else
+		/// the job data view's: its type, width, total and text) under the posted heading; else the column as posted.
 		/// </summary>
 		private static JobExportColumn ToColumn(JobExportColumnViewModel column, IEnumerable<JobExportColumn> known)
 		{
-			var exportColumn = known.FirstOrDefault(c => c.ColumnKey == column.ColumnKey) ?? new JobExportColumnMapper().MapToDomain(column);
+			var exportColumn = known.Where(c => c.ColumnKey == column.ColumnKey).Select(c => Newtonsoft.Json.JsonConvert.DeserializeObject<JobExportColumn>(Newtonsoft.Json.JsonConvert.SerializeObject(c))).FirstOrDefault()
+				?? new JobExportColumnMapper().MapToDomain(column);
 			if (!string.IsNullOrEmpty(column.DisplayName))
 				exportColumn.DisplayName = column.DisplayName;
 			if (string.IsNullOrEmpty(exportColumn.DisplayName))
