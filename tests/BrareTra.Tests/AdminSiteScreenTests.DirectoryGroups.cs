@@ -12,6 +12,7 @@ using System.Web.Routing;
 using BrareTra.RALNOTEC.Models;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.Group;
+using Ninject;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -100,7 +101,7 @@ namespace BrareTra.Tests
             }
         }
 
-        private ActionResult ImportDirectoryGroups(string server, string password)
+        private ActionResult ImportDirectoryGroups(string server, string password, string username = DirectoryAdmin)
         {
             var groups = Controller<GroupsController>();
             groups.ControllerContext = new ControllerContext(new SessionContext(), new RouteData(), groups);
@@ -108,7 +109,7 @@ namespace BrareTra.Tests
             {
                 SelectedDomainFilterType = PAImportExportADSourceFilterType.MyDomain,
                 SelectedDomain = server,
-                Username = DirectoryAdmin,
+                Username = username,
                 Password = password
             });
         }
@@ -138,6 +139,14 @@ namespace BrareTra.Tests
                     Assert.Equal("GroupsDirectoryImport", result.ViewName);
                     Assert.NotEmpty(result.ViewData.ModelState["SelectedDomain"].Errors);
                 }
+
+            // with no account on the form, the domain account of the network settings binds
+            using (var directory = new TestDirectory())
+            {
+                BrareTra.Web.Infrastructure.CachedSettings.Setup(_kernel.Get<RALNOTEC.DataLayer.SettingsRetrieveService>(), null, null, new BrareTra.Web.Infrastructure.WebCachedSettingsStore(), new BrareTra.Web.Infrastructure.WebCachedLicenseStore());
+                Controller<NetworkSettingsController>().DomainAuthenticationEdit(new RALNOTEC.Web.ViewModels.NetworkSettings.DomainAuthenticationViewModel { DomainUsername = DirectoryAdmin, DomainPassword = new RALNOTEC.Web.ViewModels.Shared.EncryptedPasswordViewModel("wrong") });
+                Assert.IsType<ViewResult>(ImportDirectoryGroups(directory.Server, null, null));
+            }
         }
     }
 }

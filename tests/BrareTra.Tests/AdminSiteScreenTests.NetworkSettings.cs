@@ -7,6 +7,7 @@ using BrareTra.RALNOTEC.Tasks;
 using BrareTra.RALNOTEC.UserImportExport;
 using BrareTra.RALNOTEC.Web.Controllers;
 using BrareTra.RALNOTEC.Web.ViewModels.NetworkSettings;
+using BrareTra.Web.Infrastructure;
 using Ninject;
 using Xunit;
 
@@ -21,6 +22,7 @@ namespace BrareTra.Tests
         [Fact]
         public void DomainAccountIsSetOnTheNetworkSignInAgentsAndKeptAnEmptyUserRefused()
         {
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
             var embedded = _kernel.Get<IEmbeddedService>();
             var network = new EmbeddedCopier(PACopierType.LexmarkEmbedded) { Name = "Hall", SerialNumber = "L1" };
             network.CommunicationUserAuthInfo = new CopierAuthInfo { AuthOption = CopierAuthOption.Network, UserName = "old", Password = "old-pw" };

@@ -382,15 +382,13 @@ namespace BrareTra.Web.Infrastructure
         }
 
         /// <summary>
-        /// Both out parameters are assigned on every path, as C# requires before the method
-        /// returns.
+        /// The directory account the network settings keep (DirectorySettings' DomainUsername and
+        /// DomainPassword, set on the domain authentication page), as the data layer reads it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool GetDirectoryCredentials(out String userName, out String password)
         {
-            userName = null;
-            password = null;
-            return true;
+            return new DataLayerCredentialsSource(this).GetDirectoryCredentials(out userName, out password);
         }
     }
 

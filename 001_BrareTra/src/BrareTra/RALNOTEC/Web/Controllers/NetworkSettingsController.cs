@@ -269,6 +269,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // This tests the submitted domain credentials against every embedded agent and resets
             // them in one call. The JSON result reports the outcome and errors as a single string.
             var result = _embeddedService.TestAndResetAllEmbeddedAgents(toUpdate.DomainAuthentication);
+            // the site's settings cache reads the directory account again
+            CachedSettings.RefreshSettings();
 
             return Json(new { success = result.Success, errors = result.ToString() });
         }
