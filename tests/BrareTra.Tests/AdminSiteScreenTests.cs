@@ -159,6 +159,9 @@ namespace BrareTra.Tests
 
             Assert.True((bool)Field(users.UpdateInline(id, "PrimaryEmailAddress", "j@example.com"), "Success"));
             Assert.Equal("j@example.com", SearchUsers(users, "smith").Single().PrimaryEmailAddress);
+            // a new network name is the name the user is known by (the client's user info, job events)
+            users.UpdateInline(id, "NetworkName", "jsmith2");
+            Assert.Equal("jsmith2", _kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>().GetById(id, false).Username);
             // the edit page's details tab shows what was saved
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
             Assert.Equal("j@example.com", ((BrareTra.RALNOTEC.Web.ViewModels.User.EditViewModel)((PartialViewResult)users.DetailsTabContent(id)).Model).PrimaryEmailAddress);

@@ -810,7 +810,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                         user.DisplayName = value;
                         break;
                     case "NetworkName":
-                        user.NetworkName = value;
+                        // the log-in name is the user's name, as a new user is created
+                        user.NetworkName = user.UserName = value;
                         break;
                     case "PrimaryEmailAddress":
                         user.PrimaryEmailAddress = value;
