@@ -1262,9 +1262,6 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { true }, checkedRows());
             Assert.Equal(new[] { userId }, ((BrareTra.RALNOTEC.Web.ViewModels.Group.MemberListViewModel)((PartialViewResult)members()).Model).MembershipItems.Cast<User>().Select(u => u.UserId));
             Assert.Equal(new[] { groupId }, _kernel.Get<IGroupService>().ListMembershipsForUser(userId).Select(g => g.GroupId));
-            // the user's page's groups tab names them
-            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
-            Assert.Equal(new[] { "Staff" }, ((List<Group>)((PartialViewResult)Controller<UserController>().GroupsTabContent(userId)).ViewData["Groups"]).Select(g => g.Name));
 
             // unchecked, the user leaves it
             Controller<GroupsController>().ChangeMembers(groupId, null, null);

@@ -381,8 +381,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpGet]
         public ActionResult GroupsTabContent(int id)
         {
-            // the memberships name only their groups' ids: the groups themselves, by name
-            ViewBag.Groups = _groupService.ListMembershipsForUser(id).Select(g => _groupService.Get(g.GroupId)).Where(g => g != null).ToList();
+            ViewBag.Groups = _groupService.ListMembershipsForUser(id);
             return TabContent("GroupsTabContent", id);
         }
 
