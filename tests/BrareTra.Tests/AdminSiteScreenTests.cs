@@ -442,6 +442,8 @@ namespace BrareTra.Tests
         public void CustomFieldValuesPageListsSavesTypedCodesAndDeletesTheChosenValues()
         {
             int fieldId = (int)Field(Controller<CustomFieldController>().CreateField(new CreateFieldViewModel { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown }), "FieldId");
+            // value ids run on past 999
+            _database.Execute("INSERT INTO sqlite_sequence (name, seq) VALUES ('CustomFieldValue', 999)");
             var added = (CreateValueViewModel)((ViewResult)Controller<CustomFieldController>().NewValue(fieldId)).Model;
             added.Code = "P100";
             Controller<CustomFieldController>().CreateValue(added);

@@ -341,10 +341,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private ValidateResult ValidateFieldValue(CustomFieldValue toSave)
         {
-            ValidateResult result = toSave.Validate();
-            if (!result.Success)
-                return result;
-
+            // The value's field and code are checked; its id is the database's (past 999 too).
+            ValidateResult result = new ValidateResult();
             if (!Read(r => r.FieldExists(toSave.FieldId)))
                 result.AddError("The custom field does not exist.", "FieldId");
             else
