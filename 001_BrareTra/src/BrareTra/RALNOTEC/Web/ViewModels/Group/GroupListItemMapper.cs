@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         /// <summary>The item new items are added under: the first item mapped, until BackToParent moves up.</summary>
         public GroupListItemViewModel ActiveItem { get; private set; }
 
-        /// <summary>Every item mapped, in order.</summary>
+        /// <summary>Every item mapped, in order (not the first one's ancestors).</summary>
         public List<GroupListItemViewModel> SearchResults { get; } = new List<GroupListItemViewModel>();
 
         /// <summary>
@@ -42,7 +42,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Group
         {
             bool underAncestors = ActiveItem == null && group?.ParentGroup != null;
             if (underAncestors)
+            {
                 MapItem(group.ParentGroup);
+                // the ancestors hold the tree; they are no results
+                SearchResults.Clear();
+            }
             var mapped = group == null ? null : ActiveItem?.Children.Find(c => c.GroupId == group.GroupId);
             if (mapped != null)
                 return mapped;
