@@ -106,6 +106,14 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                     System.Threading.Thread.Sleep(100);
                 runner.Stop();
                 Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                // its schedules (TaskScheduleList): the run now's one, done
+                var schedules = (System.Collections.IList)Field(Controller<JobExportController>().TaskScheduleList(id, new BrareTra.RALNOTEC.Models.PagingInfo { PageSize = 10 }), "items");
+                Assert.False(((BrareTra.RALNOTEC.Web.ViewModels.Task.ScheduleListItemViewModel)schedules.Cast<object>().Single()).Enabled);
+                // Stop (ExportStop) names the export's own run: another task's run is left running
+                var other = new BrareTra.RALNOTEC.Models.PATaskStatus { Name = "Accounting run", State = BrareTra.RALNOTEC.Models.PATaskState.Running, StartTimeStamp = DateTime.Now };
+                _kernel.Get<IPATaskService>().CreateStatus(other);
+                Controller<JobExportController>().ExportStop(id, other.TaskStatusId);
+                Assert.Equal(BrareTra.RALNOTEC.Models.PATaskState.Running, _kernel.Get<IPATaskService>().GetStatusById(other.TaskStatusId).State);
                 // the page's jobs choice (ASP ChangeExporterFilter): the export's own filter first (rendering reads the site's config, so last)
                 var filters = WithForm(Controller<JobExportController>());
                 filters.RouteData.Values["controller"] = "JobExport";
@@ -127,7 +135,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             try
             {
                 int id = (int)((RedirectToRouteResult)JobExportForm("Name", "Costs", "DateFormat", "yyyy-MM-dd", "TimeFormat", "HH:mm", "DecimalPlaces", "2", "Destination.UNCPath", folder,
-                    "Exporter.FieldDelimiter", ",", "Exporter.WriteColumnHeaders", "true", "Columns[0].ColumnKey", "DocumentName", "Columns[1].ColumnKey", "TotalCost", "Columns[1].ColumnType", "Cost", "SearchCriteriaModel.UserId", "1")
+                    "Exporter.FieldDelimiter", ",", "Exporter.WriteColumnHeaders", "true", "Columns[0].ColumnKey", "DocumentName", "Columns[1].ColumnKey", "TotalCost", "SearchCriteriaModel.UserId", "1")
                     .CreateExport(PAJobExporterType.StringDelimited, PAExportDestinationType.NetworkFolder)).RouteValues["id"];
                 Assert.IsType<RedirectToRouteResult>(JobExportForm("Name", "Costs", "DecimalPlaces", "2", "Destination.UNCPath", folder, "csvModel.Delimiter", "Other", "csvModel.OtherDelimiter", "#",
                     "csvModel.ExportHeaderRow", "false", "csvModel.DateFormat", "yyyy-MM-dd", "csvModel.TimeFormat", "HH:mm", "csvModel.DecimalDelimiterChar", "Comma",
@@ -170,6 +178,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
 
             Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnUpdate("User", id, 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min));
             Assert.IsType<RedirectToRouteResult>(Controller<JobExportController>().ExportColumnRemove("Document", id));
+            // the edit page's form posts the columns' keys and headings: the widths and totals stay
+            Assert.IsType<RedirectToRouteResult>(JobExportForm().EditExport(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "UserName", DisplayName = "User" } }, new JobSearchCriteriaViewModel()));
             var columns = ((EditExportViewModel)((ViewResult)Controller<JobExportController>().ExporterColumnEdit(id)).Model).Columns;
             Assert.Equal(new object[] { "UserName", 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min, id }, new object[] { columns.Single().ColumnKey, columns.Single().Size, columns.Single().DefaultValue, columns.Single().Aggregate, columns.Single().Filter });
         }

@@ -450,6 +450,13 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(Controller<CustomFieldController>().CustomKeySave(new[] { valueId }, new[] { "P200" }), "Success"));
             var rows = (System.Collections.IEnumerable)Field(Controller<CustomFieldController>().CustomKeyFetch(fieldId), "data");
             Assert.Equal("P200", Field(new JsonResult { Data = rows.Cast<object>().Single() }, "ID"));
+            // the edit form (EditValuePage) posts no cost modifier: the value's stored one stays
+            var value = _kernel.Get<ICustomFieldService>().GetFieldValue(valueId);
+            value.Modifier = new CostModifier { ModifierType = PAModifierOption.AddedCost, BWModifier = 2m };
+            _kernel.Get<ICustomFieldService>().UpdateFieldValue(value);
+            Assert.True((bool)Field(Controller<CustomFieldController>().EditValue(new EditValueViewModel { ValueId = valueId, FieldId = fieldId, Code = "P300", IsActive = true }), "Success"));
+            value = _kernel.Get<ICustomFieldService>().GetFieldValue(valueId);
+            Assert.Equal(new object[] { "P300", 2m }, new object[] { value.Code, value.Modifier.BWModifier });
 
             Assert.True((bool)Field(Controller<CustomFieldController>().IdsProcess("DeleteValue", new[] { valueId }), "Success"));
             Assert.Empty(_kernel.Get<ICustomFieldService>().GetFieldValues(fieldId, 0));
@@ -756,9 +763,15 @@ namespace BrareTra.Tests
             var queues = _kernel.Get<IQueueService>();
             var queue = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Floor 2", QueueGroupId = QueueGroup("Staff"), PcLogin = "floor2" };
             queues.CreateQueue(queue);
+            int printer = AddPrinter("Old floor 2 printer", "ws12");
+            queues.AddAliasToQueue(new BrareTra.RALNOTEC.DataLayer.QueueAlias { QueueId = queue.QueueId, PrinterId = printer });
 
             Assert.True((bool)Field(Controller<QueueController>().DeleteAsync(queue.QueueId).Result, "success"));
             Assert.Null(queues.GetQueue(queue.QueueId, false));
+            // its alias printer is free to become another queue's alias
+            var lobby = new BrareTra.RALNOTEC.DataLayer.Queue { PrintSpoolName = "Lobby", QueueGroupId = queue.QueueGroupId, PcLogin = "lobby" };
+            queues.CreateQueue(lobby);
+            Assert.True((bool)Field(Controller<QueueController>().AddAlias(new BrareTra.RALNOTEC.Web.ViewModels.Queue.AddAliasViewModel(lobby.QueueId) { PhysicalPrinterId = printer }), "success"));
         }
 
         [Fact]
@@ -1349,6 +1362,17 @@ namespace BrareTra.Tests
 
             Controller<ClientSettingsController>().UpdateInline(0, "WaitForPageCount", "true");
             Assert.True(((ClientSettingsViewModel)((ViewResult)Controller<ClientSettingsController>().Edit(null)).Model).WaitForPageCount);
+        }
+
+        [Fact]
+        public void ClientAutoUpdateIsSetAndTheClientDownloadGoesToItsAddress()
+        {
+            Assert.True((bool)Field(Controller<ClientSettingsController>().ChangeAutoUpdateDownload(new AutoUpdateSettingsViewModel { Enabled = true, FromDate = DateTime.Today.AddHours(22), ToDate = DateTime.Today.AddHours(5), DownloadUrl = "http://dl.example/client.msi" }), "success"));
+            Assert.Equal("21:00", ((ContentResult)Controller<ClientSettingsController>().UpdateAutoUpdateInline(0, "FromDate", DateTime.Today.AddHours(21).ToString("yyyy-MM-dd HH:mm"))).Content.Substring(11));
+
+            var stored = _kernel.Get<ISettingsService>().GetAutoUpdateSettings();
+            Assert.Equal((21, 5), (stored.FromHours, stored.ToHours));
+            Assert.Equal("http://dl.example/client.msi", ((RedirectResult)Controller<ClientSettingsController>().DownloadClient()).Url);
         }
 
         [Fact]

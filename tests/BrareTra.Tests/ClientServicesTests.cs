@@ -427,10 +427,13 @@ namespace BrareTra.Tests
         public void SignedInClientListsTheSpoolPrintersOfTheQueues()
         {
             var token = SignIn(0);
-            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName) VALUES (7, 1, 4, 'Floor3'), (8, 1, 4, 'Floor3'), (9, 1, 4, 'Lobby');");
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (1, 'Floor 3'); INSERT INTO QueueServer (QueueServerId, Host) VALUES (4, 'relhost'); INSERT INTO Queue (QueueId, QueueGroupId, QueueServerId, PrintSpoolName, QueueType, OnAnonymousOption) VALUES (7, 1, 4, 'Floor3', 0, 0), (8, 1, 4, 'Floor3', 0, 0), (9, 1, 4, 'Lobby', 1, 1);");
 
             var printers = JArray.Parse(Send(HttpMethod.Get, "printapi/spoolprinters/getall", token).Content.ReadAsStringAsync().Result);
             Assert.Equal(new[] { "Floor3|relhost|2", "Lobby|relhost|1" }, printers.Select(p => p["PrinterName"] + "|" + p["PrinterHostName"] + "|" + ((JArray)p["Queues"]).Count).OrderBy(p => p));
+            // a queue that holds its jobs (SecureHold) is answered as one, with its anonymous option
+            var lobby = printers.Single(p => (string)p["PrinterName"] == "Lobby")["Queues"][0];
+            Assert.Equal(new object[] { true, 1 }, new object[] { (bool)lobby["HoldQueue"], (int)lobby["OnAnonymousOption"] });
             // a search by the print server's host name finds its printers
             Assert.Equal(2, JArray.Parse(Send(HttpMethod.Post, "printapi/spoolprinters/search", token, new { SearchFor = "relhost" }).Content.ReadAsStringAsync().Result).Count);
             Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Get, "printapi/spoolprinters/getall", null).StatusCode);
@@ -441,14 +444,16 @@ namespace BrareTra.Tests
         {
             var token = SignIn(0);
             var fields = new CustomFieldService();
-            var field = new BrareTra.RALNOTEC.Models.CustomField { Caption = "Project", FieldType = BrareTra.RALNOTEC.Models.PACustomFieldType.SimpleDropdown };
+            var field = new BrareTra.RALNOTEC.Models.CustomField { Caption = "Project", FieldType = BrareTra.RALNOTEC.Models.PACustomFieldType.Dropdown };
             Assert.True(fields.CreateField(field).Success);
             foreach (var code in new[] { "ACME-1", "ACME-2", "OTHER" })
                 Assert.True(fields.CreateFieldValue(new BrareTra.RALNOTEC.Models.CustomFieldValue { FieldId = field.FieldId, Code = code, Description = code, IsActive = true }).Success);
+            // a second-level value (under ACME-1) is found too
+            Assert.True(fields.CreateFieldValue(new BrareTra.RALNOTEC.Models.CustomFieldValue { FieldId = field.FieldId, ParentValueId = fields.GetFieldValue(field.FieldId, 0, "ACME-1").ValueId, Code = "ACME-1.1", Description = "Roof", IsActive = true }).Success);
             var search = new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 10 };
 
             var found = JArray.Parse(Send(HttpMethod.Put, "printapi/customfields/values/search", token, search).Content.ReadAsStringAsync().Result);
-            Assert.Equal(new[] { "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v));
+            Assert.Equal(new[] { "ACME-1.1|Project", "ACME-1|Project", "ACME-2|Project" }, found.Select(v => v["Code"] + "|" + v["CustomFieldName"]).OrderBy(v => v, StringComparer.Ordinal));
             Assert.Equal(HttpStatusCode.BadRequest, Send(HttpMethod.Put, "printapi/customfields/values/search", token, new { FieldId = field.FieldId, SearchFor = "ACME", PageSize = 1000 }).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Put, "printapi/customfields/values/search", null, search).StatusCode);
             var byCode = JObject.Parse(Send(HttpMethod.Get, "printapi/customfields/" + field.FieldId + "/valueforcode/0?code=ACME-2", token).Content.ReadAsStringAsync().Result);
