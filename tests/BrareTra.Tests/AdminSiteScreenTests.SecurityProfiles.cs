@@ -45,14 +45,15 @@ namespace BrareTra.Tests
             public override System.Collections.IDictionary Items { get; } = new System.Collections.Hashtable();
         }
 
-        /// <summary>The refusal the controller's AuthorizeQUASATOSecurity gives the signed-in user, or null.</summary>
+        /// <summary>The refusal the action's AuthorizeQUASATOSecurity (else its controller's) gives the signed-in user, or null.</summary>
         private static ActionResult Authorize(Controller controller, string action, string userName)
         {
             var context = new ControllerContext(new AuthorizingContext { User = new GenericPrincipal(new GenericIdentity(userName), new string[0]) }, new RouteData(), controller);
             context.HttpContext.Request.Headers["X-Requested-With"] = "XMLHttpRequest";
-            var filterContext = new AuthorizationContext(context, new ReflectedControllerDescriptor(controller.GetType()).FindAction(context, action));
-            foreach (AuthorizeQUASATOSecurityAttribute attribute in controller.GetType().GetCustomAttributes(typeof(AuthorizeQUASATOSecurityAttribute), true))
-                attribute.OnAuthorization(filterContext);
+            var descriptor = new ReflectedControllerDescriptor(controller.GetType()).FindAction(context, action);
+            var filterContext = new AuthorizationContext(context, descriptor);
+            foreach (var filter in FilterProviders.Providers.GetFilters(context, descriptor))
+                (filter.Instance as AuthorizeQUASATOSecurityAttribute)?.OnAuthorization(filterContext);
             return filterContext.Result;
         }
 
@@ -121,9 +122,12 @@ namespace BrareTra.Tests
 
             users.UpdateInline(jdoe, "SelectedSecurityProfile", SecurityProfileNamed("Accountants").ToString());
             Assert.Null(Authorize(Controller<PendingJobController>(), "JobList", "jdoe"));
+            // the printer lookup takes any one of its policies
+            Assert.Null(Authorize(Controller<PrinterController>(), "TypeaheadPrinters", "jdoe"));
 
             users.UpdateInline(jdoe, "SelectedSecurityProfile", "2");
             Assert.IsType<RedirectToRouteResult>(Authorize(Controller<PendingJobController>(), "JobList", "jdoe"));
+            Assert.IsType<RedirectToRouteResult>(Authorize(Controller<PrinterController>(), "TypeaheadPrinters", "jdoe"));
         }
     }
 }

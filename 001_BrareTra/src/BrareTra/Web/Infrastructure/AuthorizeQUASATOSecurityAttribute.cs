@@ -81,7 +81,7 @@ namespace BrareTra.Web.Infrastructure
                 return;
             }
             // user must hold the required policy
-            if (filterContext.HttpContext.User.HasAnyPolicy(_requiredPolicy))
+            if (filterContext.HttpContext.User.HasAnyPolicy(_requiredPolicy, AnyPolicy))
             {
                 base.OnAuthorization(filterContext);
                 return;

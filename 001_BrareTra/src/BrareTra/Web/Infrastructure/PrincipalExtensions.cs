@@ -20,17 +20,17 @@ namespace BrareTra.RALNOTEC.Security
         }
 
         /// <summary>
-        /// The signed-in user's security profile, as stored now, holds the policy (all its parts);
-        /// with no policy named (NA), any policy at all.
+        /// The signed-in user's security profile, as stored now, holds the policy (all its parts, or
+        /// with any set one of them); with no policy named (NA), any policy at all.
         /// </summary>
-        public static bool HasAnyPolicy(this IPrincipal user, PAPolicies policy)
+        public static bool HasAnyPolicy(this IPrincipal user, PAPolicies policy, bool any = false)
         {
             if (user == null || !user.Identity.IsAuthenticated)
                 return false;
             IUserService users = DataLayerFactory.UserService();
             User found = users.GetByNetworkName(user.Identity.Name, true) ?? users.GetByPIN(user.Identity.Name, true);
             var held = found?.SecurityProfile?.Policies ?? PAPolicies.NA;
-            return policy == PAPolicies.NA ? held != PAPolicies.NA : (held & policy) == policy;
+            return policy == PAPolicies.NA ? held != PAPolicies.NA : any ? (held & policy) != PAPolicies.NA : (held & policy) == policy;
         }
     
         /// <summary>
