@@ -63,6 +63,7 @@ namespace BrareTra.Tests
             public override string HttpMethod { get { return "GET"; } }
             public override string UserHostAddress { get { return "127.0.0.1"; } }
             public override bool IsAuthenticated { get { return false; } }
+            public override bool IsLocal { get { return true; } }
             // what the view engine's display modes read
             public override HttpCookieCollection Cookies { get; } = new HttpCookieCollection();
             public override string UserAgent { get { return ""; } }
@@ -136,7 +137,7 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void LoginRefusesAWrongPassword()
+        public void LoginAndPasswordChangeRefuseAWrongPassword()
         {
             var users = _kernel.Get<IUserService>();
             var admin = new User { UserName = "admin", NetworkName = "admin", IsActive = true, PIN = "1234", SecurityProfileId = 1 };
@@ -151,6 +152,11 @@ namespace BrareTra.Tests
 
             Assert.IsType<ViewResult>(result);
             Assert.Empty(controller.Response.Cookies);
+
+            // a password change with a wrong old password is refused, and the page says why
+            var reset = (ResetPasswordViewModel)((ViewResult)controller.ResetPassword(new ResetPasswordViewModel { UserName = "admin", OldPassword = "wrong", NewPassword = "new", ConfirmPassword = "new" })).Model;
+            Assert.Equal("The user name or password is not correct", reset.ErrorMessage);
+            Assert.NotNull(users.GetByPINOrCardAndPassword("1234", "secret", false));
         }
 
         /// <summary>The account controller as the site's kernel builds it, in a request of the signed-in user.</summary>

@@ -368,7 +368,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 				{
 					resetInfo.SetErrorMessage(dbResp.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal, dbResp.Exception);
                     resetInfo.MaintainState = PAStatics.ShowElement;
-					return ResetPassword((string)null);
+					return View(resetInfo);
 				}
             }
             else /*We're here and need to follow the AuthProvider switch */
@@ -417,7 +417,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             resetInfo.SetErrorMessage(result.ErrorMessage ?? "Unable to Reset Password", Request.IsLocal,
                 result.Exception);
-            return ResetPassword((string)null);
+            return View(resetInfo);
         }
 
         /// <summary>Logout</summary>
