@@ -297,7 +297,7 @@ namespace BrareTra.RALNOTEC.Notifications
         }
 
         /// <summary>
-        /// Sends one template mail to a single recipient, who is also the reply-to address, from
+        /// Sends one template mail to the recipients, who are also the reply-to addresses, from
         /// the configured EmailFrom address.
         /// </summary>
         private bool SendTemplateEmail(string emailAddress, EmailTemplate emailTemplate)
@@ -313,8 +313,9 @@ namespace BrareTra.RALNOTEC.Notifications
 
             if (emailSettings != null)
             {
-                // TestMessage passes the notification address, so the recipient array then holds that
-                // entry.
+                // TestMessage passes the notification addresses, a list separated by ';' as the
+                // settings take it; the mail addresses separate them by ','.
+                emailAddress = emailAddress?.Replace(';', ',');
                 return emailSender.SendEmail(emailSettings, emailSettings.EmailFrom, new[] { emailAddress }, null, null, emailAddress, emailTemplate.SubjectWithVariables, emailTemplate.BodyWithVariables, true, logo, null);
             }
 
