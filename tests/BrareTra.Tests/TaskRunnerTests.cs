@@ -55,12 +55,21 @@ namespace BrareTra.Tests
             var folder = Path.Combine(Path.GetTempPath(), "braretra-task-" + Guid.NewGuid().ToString("N"));
             var share = Path.Combine(folder, "share");
             Directory.CreateDirectory(share);
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var receiving = NotificationTests.ReceiveOneMail(listener);
             try
             {
-                StoreTaskSettings(new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" });
-                new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith" });
+                using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
+                    new RepositoryFactory().Create<ISettingsRepository>(uow).CreateUpdateAll(new SystemSettings
+                    {
+                        TaskSettings = new TaskSettings { WorkingFolderPath = folder, PayloadDirectoryPath = folder, EventLogName = "events.log", ErrorLogName = "errors.log" },
+                        EmailSettings = new EmailServerSettings { EmailServer = "127.0.0.1", EmailServerPort = (ushort)((System.Net.IPEndPoint)listener.LocalEndpoint).Port, EmailAddressSystem = "braretra@localhost" }
+                    });
+                new UserService().CreateUser(new User { UserName = "jsmith", NetworkName = "jsmith", PrimaryEmailAddress = "jsmith@localhost" });
                 var tasks = new PATaskService();
-                var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share } };
+                // made on a screen that keeps its creator by sign-in name, with the e-mail notice ticked
+                var exporter = new ZalnoBexUserExporter { Name = "Users to payroll", Destination = new FileExportDestinationNetworkFolder { UNCPath = share }, SendEmailNotification = true, CreatorName = "jsmith" };
                 Assert.True(tasks.CreateTemporaryTask(exporter).Success);
                 var schedule = new PATaskSchedule { TaskId = exporter.TaskId, Name = "Nightly", RepeatType = PADateTimeRepeatType.Daily, RepeatHour = 2, NextRun = DateTime.Now.AddMinutes(-1) };
                 tasks.CreateSchedule(schedule);
@@ -74,9 +83,13 @@ namespace BrareTra.Tests
                 // a daily 02:00 schedule runs next at the next 02:00
                 var nextTwoOClock = DateTime.Today.AddHours(2) > DateTime.Now ? DateTime.Today.AddHours(2) : DateTime.Today.AddDays(1).AddHours(2);
                 Assert.Equal(nextTwoOClock, tasks.GetSchedule(schedule.TaskScheduleId).NextRun);
+                // its creator is told the run has finished
+                Assert.True(receiving.Wait(5000));
+                Assert.Contains("RCPT TO:<jsmith@localhost>", receiving.Result);
             }
             finally
             {
+                listener.Stop();
                 Directory.Delete(folder, true);
             }
         }

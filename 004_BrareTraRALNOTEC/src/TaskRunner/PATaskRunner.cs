@@ -336,8 +336,10 @@ namespace BrareTra.RALNOTEC.TaskRunner
                 return;
             var endTime = patTaskStatus.EndTimeStamp ?? DateTime.Now;
             InsertTaskLog("Task " + task.Name + " finished with " + patTaskStatus.State + ": " + patTaskStatus.Message);
-            // The mail goes to the user who created the task.
-            var creator = task.SendEmailNotification && task.CreatorId.HasValue ? userService.GetById(task.CreatorId.Value, false) : null;
+            // The mail goes to the user who created the task: by id, else by the name the screens
+            // keep (CreatorName: the site's sign-in name, a network name or a PIN).
+            var creator = !task.SendEmailNotification ? null : task.CreatorId.HasValue ? userService.GetById(task.CreatorId.Value, false)
+                : string.IsNullOrEmpty(task.CreatorName) ? null : userService.GetByNetworkName(task.CreatorName) ?? userService.GetByPIN(task.CreatorName);
             if (creator != null && !string.IsNullOrEmpty(creator.PrimaryEmailAddress))
                 notificationService.TaskFinished(creator.PrimaryEmailAddress, task.Name, task.TaskClass.ToString(), patTaskStatus.State.ToString(),
                     patTaskStatus.Message, endTime.ToString(), (endTime - patTaskStatus.StartTimeStamp).ToString());
