@@ -171,9 +171,9 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void UsersBalancesTabShowsItsBalances()
+        public void UsersBalancesAndGroupsTabsShowItsBalancesAndGroups()
         {
-            _database.Execute("INSERT INTO User (UserId, UserName, NetworkName, BWAllowanceBalance, ColorAdditionalBalance, DateModified) VALUES (7, 'ann', 'ann', 40, 2.5, '2026-01-01')");
+            _database.Execute("INSERT INTO User (UserId, UserName, NetworkName, BWAllowanceBalance, ColorAdditionalBalance, DateModified) VALUES (7, 'ann', 'ann', 40, 2.5, '2026-01-01'); INSERT INTO \"Group\" (GroupId, Name, Type) VALUES (3, 'Sales', 0); INSERT INTO GroupMember (GroupId, ObjectId, Type) VALUES (3, 7, 0)");
             CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
             var users = Controller<UserController>();
             users.RouteData.Values["controller"] = "User";
@@ -182,6 +182,9 @@ namespace BrareTra.Tests
             string html = Render(users, "~/Views/User/" + tab.ViewName + ".cshtml", tab.Model);
             Assert.Contains("<td data-field=\"ColDescription\">Black and white allowance</td>", html);
             Assert.Contains("data-sort=\"2.5", html);
+
+            users.GroupsTabContent(7);
+            Assert.Equal("Sales", ((List<Group>)users.ViewBag.Groups).Single().Name);
         }
 
         [Fact]

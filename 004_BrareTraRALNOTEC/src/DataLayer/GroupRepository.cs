@@ -157,13 +157,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         #region Override Methods
 
         /// <summary>
-        /// The groups the object is a member of, from its GroupMember rows (no parent groups are
-        /// added).
+        /// The groups the object is a member of, from its GroupMember rows, as stored (with their
+        /// names; no parent groups are added).
         /// </summary>
         protected List<Group> ListAllForObject(int id, PAGroupMembershipType membershipType)
         {
-            return DbContext.GroupMembers.Where(m => m.ObjectId == id && m.Type == membershipType).AsNoTracking().ToList()
-                .Select(m => new Group { GroupId = m.GroupId, Type = m.Type }).ToList();
+            var members = DbContext.GroupMembers.Where(m => m.ObjectId == id && m.Type == membershipType).AsNoTracking().ToList();
+            var groupIds = members.Select(m => m.GroupId).ToList();
+            var stored = _rootSet.Where(g => groupIds.Contains(g.GroupId)).AsNoTracking().ToList();
+            return members.Select(m => stored.FirstOrDefault(g => g.GroupId == m.GroupId) ?? new Group { GroupId = m.GroupId, Type = m.Type }).ToList();
         }
 
         protected List<Group> ListImmediateForObject(int id, PAGroupMembershipType membershipType)
