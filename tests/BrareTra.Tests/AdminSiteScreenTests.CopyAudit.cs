@@ -37,6 +37,11 @@ namespace BrareTra.Tests
             refused.EditSimpleCopyActivity(new SimpleActivityViewModel { Id = device.DeviceId, Type = ActivityTypes.ManualCopy, Name = "Copies", BWCost = -1 });
             Assert.False(refused.ModelState.IsValid);
             Assert.Equal(0.1m, CopyActivity(Controller<CopyAuditController>().EditSimpleCopyActivity(device.DeviceId)).BWCost);
+
+            // the dialog's office kind edits the same copy activity (no second one)
+            Controller<CopyAuditController>().EditSimpleCopyActivity(new SimpleActivityViewModel { Id = device.DeviceId, Type = ActivityTypes.OfficeActivity, Name = "Office copies", BWCost = 0.2m, ColorCost = 0.5m });
+            Assert.Equal("Office copies", CopyActivity(Controller<CopyAuditController>().EditSimpleCopyActivity(device.DeviceId, ActivityTypes.OfficeActivity)).Name);
+            Assert.Equal(0.2m, CopyActivity(Controller<CopyAuditController>().EditSimpleCopyActivity(device.DeviceId)).BWCost);
         }
     }
 }

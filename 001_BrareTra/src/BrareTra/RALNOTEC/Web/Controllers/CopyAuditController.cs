@@ -12,7 +12,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     /// <summary>
     /// A copy audit copier's simple copy activity, shown and saved in the EditSimpleCopyActivity
     /// dialog (its form posts to /CopyAudit/EditSimpleCopyActivity). The copier's activities are kept
-    /// in its record's Config (CopyAuditModels.Copier.MapFromDevice/MapToDevice).
+    /// in its record's Config (CopyAuditModels.Copier.MapFromDevice/MapToDevice); the dialog's kind (Type)
+    /// names only its heading: whatever the kind, it edits the copier's one copy activity.
     /// </summary>
     // copiers are managed with the printers; no copy audit code names a licence feature
     [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManagePrinters)]
@@ -35,7 +36,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return HttpNotFound();
 
             var model = new SimpleActivityViewModel { Id = id, Type = type };
-            var activity = copier.FindActivity(type) as ManualCopyActivity;
+            var activity = copier.FindActivity(ActivityTypes.ManualCopy) as ManualCopyActivity;
             if (activity != null)
             {
                 model.Name = activity.Description;
@@ -57,7 +58,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             if (ModelState.IsValid)
             {
-                var activity = copier.FindActivity(model.Type) as ManualCopyActivity;
+                var activity = copier.FindActivity(ActivityTypes.ManualCopy) as ManualCopyActivity;
                 if (activity == null)
                 {
                     activity = new ManualCopyActivity();
