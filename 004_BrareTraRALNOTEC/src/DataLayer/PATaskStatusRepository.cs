@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 		    using (PaServer ctx = new PaServer())
 			{
 			    IQueryable<PATaskStatus> query = ctx.PATaskStatuses
-				    .Where(es => es.TaskClass == PATaskClass.CannedReportBuild
+				    .Where(es => (es.TaskClass == PATaskClass.CannedReportBuild || es.TaskClass == PATaskClass.AdhocReportBuild)
 				              && states.Contains(es.State))
 				    .OrderByDescending(es => es.StartTimeStamp);
 
@@ -172,7 +172,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
 				IQueryable<PATaskStatus> query = ctx.PATaskStatuses
 					.Where(x => x.InitiatorId == userId
-					&& x.TaskClass == PATaskClass.CannedReportBuild
+					&& (x.TaskClass == PATaskClass.CannedReportBuild || x.TaskClass == PATaskClass.AdhocReportBuild)
 					&& states.Contains(x.State))
 					.OrderByDescending(ts => ts.StartTimeStamp);
 
