@@ -125,6 +125,8 @@ namespace BrareTra.Tests
                 Assert.Equal(PATaskResultState.Success, _kernel.Get<IPATaskService>().GetTask(id).ExecuteAsync(new TaskConcierge(Path.Combine(folder, "work"))).Result.State);
                 Assert.Contains("jsmith", File.ReadAllText(Path.Combine(folder, "BaseUserExport.txt")));
                 Assert.Equal("Users out", ((EditExportViewModel)((ViewResult)exports.EditExport(id)).Model).Name);
+                // kept with its creator, whom the task runner's e-mail notice goes to
+                Assert.Equal("admin", _kernel.Get<IPATaskService>().GetTask(id).CreatorName);
             }
             finally
             {

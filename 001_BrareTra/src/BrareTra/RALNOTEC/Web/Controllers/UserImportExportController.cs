@@ -134,7 +134,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         public ActionResult CreateExport(CreateExportViewModel model, [Bind(Prefix = "Destination")] FileExportDestinationNetworkFolder destination)
         {
-            var exporter = new ZalnoBexUserExporter { Name = model.Name, Destination = destination };
+            var exporter = new ZalnoBexUserExporter { Name = model.Name, Destination = destination, CreatorName = User.Identity.Name };
             return Stored(ModelState.IsValid ? _service.CreateExporter(exporter) : null, exporter, "EditExport");
         }
 
