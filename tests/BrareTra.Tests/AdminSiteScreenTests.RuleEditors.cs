@@ -148,7 +148,7 @@ namespace BrareTra.Tests
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = WithForm(Controller<RuleController>());
 
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost", CC = "lead@localhost",
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost;front@localhost", CC = "lead@localhost",
                 Subject = "Lab <i>job</i>", Content = "Printed <b onclick=\"x()\">in the lab</b><script>x()</script>", ReceiverUsers = new[] { ann.UserId } });
             int email = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.SendEmail).CustomRuleActionId;
             var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, email)).Model;
@@ -158,12 +158,13 @@ namespace BrareTra.Tests
             var listed = ((PA7WebGridPage)((PartialViewResult)rules.RuleActionList(id)).Model).List.Cast<RuleActionViewModel>().Single(a => a.ActionType == NorlaRiaActionType.SendEmail);
             Assert.Equal(new[] { ann.UserId }, listed.ReceiverUsers);
             Assert.Equal("Members of group " + sales.GroupId, listed.ReceiverGroups.Single().GroupText);
-            Assert.Equal("desk@localhost", listed.ReceiverAddresses.Single().Address);
+            Assert.Equal(new[] { "desk@localhost", "front@localhost" }, listed.ReceiverAddresses.Select(a => a.Address));
             Assert.Equal("Printed <b>in the lab</b>", listed.Content);
             _kernel.Get<IRuleService>().ProcessRulesForJob(Job("LAB-PC", "a.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
             Assert.True(receiving.Wait(System.TimeSpan.FromSeconds(30)));
             listener.Stop();
             Assert.Contains("RCPT TO:<desk@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<front@localhost>", receiving.Result);
             Assert.Contains("RCPT TO:<ann@localhost>", receiving.Result);
             Assert.Contains("RCPT TO:<bob@localhost>", receiving.Result);
             Assert.Contains("RCPT TO:<lead@localhost>", receiving.Result);

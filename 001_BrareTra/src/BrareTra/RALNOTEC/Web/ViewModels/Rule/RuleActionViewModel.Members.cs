@@ -32,13 +32,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public int[] ReceiverUsers { get; set; }
         public RuleSendEmailViewModel[] ReceiverGroups { get; set; }
 
-        /// <summary>The addresses of To (one that is no address is left out); set, they become To.</summary>
+        /// <summary>The addresses of To, separated by , or ; (one that is no address is left out); set, they become To.</summary>
         public List<MailboxAddress> ReceiverAddresses
         {
             get
             {
                 MailboxAddress address = null;
-                return (To ?? "").Split(',').Where(a => MailboxAddress.TryParse(a.Trim(), out address)).Select(a => address).ToList();
+                return (To ?? "").Split(',', ';').Where(a => MailboxAddress.TryParse(a.Trim(), out address)).Select(a => address).ToList();
             }
             set { To = value == null || !value.Any() ? null : string.Join(",", value.Select(a => a.Address)); }
         }
