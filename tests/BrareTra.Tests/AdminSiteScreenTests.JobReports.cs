@@ -276,6 +276,8 @@ namespace BrareTra.Tests
                 var schedule = ((IEnumerable<PATaskSchedule>)((PartialViewResult)reports.ScheduleList(new PagingInfo(), id, EvnoNiaType.Canned)).Model).Single();
                 Assert.Equal(new DateTime(2026, 12, 1, 6, 30, 0), schedule.NextRun);
                 Assert.Equal(60, schedule.RepeatMinute);
+                // kept with its creator, whom the task runner's e-mail notice goes to
+                Assert.Equal("admin", _kernel.Get<BrareTra.RALNOTEC.Tasks.IPATaskService>().GetTask(schedule.TaskId).CreatorName);
                 var edit = (ScheduledReportViewModel)((ViewResult)reports.EditSchedule(schedule.TaskId)).Model;
                 Assert.Equal("Monthly", edit.Name);
                 Assert.Equal(new TimeSpan(6, 30, 0), edit.RunTime);

@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Tasks
     /// Scheduled reports: a report build task of the report (its AssociatedObjectId the report's id)
     /// with the one schedule it owns; the task's id is the scheduled report's id. The schedule form's
     /// values come under the keys ScheduleId, ScheduleName, Active, StartDate, DayAndTime,
-    /// IntervalMinutes and SendEmail.
+    /// IntervalMinutes and SendEmail (and, when created, CreatorName).
     /// </summary>
     public partial interface IPATaskService
     {
@@ -44,6 +44,7 @@ namespace BrareTra.RALNOTEC.Tasks
         {
             var task = new ReportBuildTask { ReportId = source.ReportId, ReportType = source.ReportType, AssociatedObjectId = source.ReportId };
             NameFromValues(task, values);
+            task.CreatorName = values.TryGetValue("CreatorName", out var creator) ? (string)creator : null;
             ThrowOnErrors(CreateTemporaryTask(task));
             var schedule = new PATaskSchedule { TaskId = task.TaskId, OwnsTask = true };
             ScheduleFromValues(schedule, values);

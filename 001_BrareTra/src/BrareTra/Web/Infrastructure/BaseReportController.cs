@@ -78,6 +78,8 @@ namespace BrareTra.Web.Infrastructure
                 else
                 {
                     values.Add(_ScheduleNameKey, model.ScheduleName);
+                    // its creator, whom the task runner's e-mail notice goes to
+                    values.Add("CreatorName", User.Identity.Name);
                     values.Add(_ActiveKey, model.ActiveSchedule);
                     values.Add(_StartDateKey, model.RunDate);
                     values.Add(pag_reporting_task_exportformat_column_name, model.ExportFormat);
