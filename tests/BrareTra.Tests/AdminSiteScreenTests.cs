@@ -1150,7 +1150,9 @@ namespace BrareTra.Tests
             _database.Execute("UPDATE User SET BWAllowanceBalance = 100, ColorAllowanceBalance = 100 WHERE UserId = " + admin);
             var drivers = new JobCostDrivers { IsDuplex = false, OverrodeCostPerUnit = true, OverriddenBWUnitCost = 0.05m, OverriddenColorUnitCost = 0.3m };
             drivers.PageSets.Add(new PageSet { BWPages = 10, ColorPages = 2 });
-            var mine = new PendingJob(new JobSubmission { UserId = admin, DocumentName = "held.pdf", CostDrivers = drivers });
+            // the user's modifier adds 0.01 to each black-and-white page
+            var modifier = new CostModifier { Active = true, CostType = CostModifierType.Add, ImpactCost = CostModifierImpact.BWCost, PriceModifier = 0.01m };
+            var mine = new PendingJob(new JobSubmission { UserId = admin, DocumentName = "held.pdf", CostDrivers = drivers, UserModifier = modifier });
             var theirs = new PendingJob { UserId = other, DocumentName = "theirs.pdf" };
             jobs.CreatePendingJob(mine);
             jobs.CreatePendingJob(theirs);
@@ -1165,7 +1167,7 @@ namespace BrareTra.Tests
             Assert.NotNull(jobs.GetPendingJob(theirs.PendingJobId));
             int printed;
             Assert.Equal("held.pdf", jobs.SearchJobEvents(new JobEventSearchCriteria { UserId = admin, EventType = PAJobEventType.JobPrinted }, null, out printed).Single().DocumentName);
-            Assert.Equal("10 2 1.1", _database.Query("SELECT BWPages || ' ' || ColorPages || ' ' || ROUND(TotalCost, 2) FROM Job WHERE DocumentName = 'held.pdf'"));
+            Assert.Equal("10 2 1.2", _database.Query("SELECT BWPages || ' ' || ColorPages || ' ' || ROUND(TotalCost, 2) FROM Job WHERE DocumentName = 'held.pdf'"));
         }
 
         [Fact]

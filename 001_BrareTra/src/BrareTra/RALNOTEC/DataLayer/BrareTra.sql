@@ -579,7 +579,9 @@ CREATE TABLE PendingJob (
     OperatingSystem    NVARCHAR(64),
     PrintDriverName    NVARCHAR(256),
     PrintDriverVersion NVARCHAR(128),
-    CostDrivers        NTEXT
+    CostDrivers        NTEXT,
+    UserModifier       NTEXT,
+    ProcessModifier    NTEXT
 );
 
 -- A job's steps (printed, cancelled by the rules, ...) as JobService records them; the names are JobEvent's.

@@ -28,10 +28,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             modelBuilder.Entity<Models.Company>().Ignore(c => c.Copiers);
 
             // The device is kept by the name the client gave (its constructor keeps only the name);
-            // the cost drivers (pages, prices) as their XML.
+            // the cost drivers (pages, prices) and modifiers as their XML.
             var pending = modelBuilder.Entity<Models.PendingJob>();
             pending.HasKey(p => p.PendingJobId);
             pending.Property(p => p.CostDriversXml).HasColumnName("CostDrivers");
+            pending.Property(p => p.UserModifierXml).HasColumnName("UserModifier");
+            pending.Property(p => p.ProcessModifierXml).HasColumnName("ProcessModifier");
             pending.Ignore(p => p.DeviceId).Ignore(p => p.PendingCustomFields).Ignore(p => p.CostDrivers)
                 .Ignore(p => p.ProcessModifier).Ignore(p => p.UserModifier);
 

@@ -191,19 +191,25 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        ///     The cost drivers as the XML they serialize to: how they are stored (column CostDrivers of table PendingJob)
+        ///     The cost drivers and modifiers as the XML they serialize to: how they are stored (columns CostDrivers,
+        ///     UserModifier and ProcessModifier of table PendingJob)
         /// </summary>
-        internal string CostDriversXml
+        internal string CostDriversXml { get { return ToXml(_costDrivers); } set { _costDrivers = FromXml<JobCostDrivers>(value); } }
+        internal string UserModifierXml { get { return ToXml(UserModifier); } set { UserModifier = FromXml<CostModifier>(value); } }
+        internal string ProcessModifierXml { get { return ToXml(ProcessModifier); } set { ProcessModifier = FromXml<CostModifier>(value); } }
+
+        private static string ToXml<T>(T value) where T : class
         {
-            get
-            {
-                if (_costDrivers == null)
-                    return null;
-                var writer = new StringWriter();
-                new XmlSerializer(typeof(JobCostDrivers)).Serialize(writer, _costDrivers);
-                return writer.ToString();
-            }
-            set { _costDrivers = value == null ? null : (JobCostDrivers)new XmlSerializer(typeof(JobCostDrivers)).Deserialize(new StringReader(value)); }
+            if (value == null)
+                return null;
+            var writer = new StringWriter();
+            new XmlSerializer(typeof(T)).Serialize(writer, value);
+            return writer.ToString();
+        }
+
+        private static T FromXml<T>(string xml) where T : class
+        {
+            return xml == null ? null : (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(xml));
         }
 
         /// <summary>
