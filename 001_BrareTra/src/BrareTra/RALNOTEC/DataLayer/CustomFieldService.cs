@@ -341,7 +341,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private ValidateResult ValidateFieldValue(CustomFieldValue toSave)
         {
-            // The value's field and code are checked; its id is the database's (past 999 too).
+            // The value's field and code are checked.
             ValidateResult result = new ValidateResult();
             if (!Read(r => r.FieldExists(toSave.FieldId)))
                 result.AddError("The custom field does not exist.", "FieldId");

@@ -418,8 +418,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// Gets the google settings as stored: enabling (the consent's tokens) and disabling save them
-        /// too, so a copy kept from an earlier request would undo that.
+        /// Gets the google settings as stored.
         /// </summary>
         /// <param name="id">The identifier.</param>
         /// <returns></returns>
