@@ -1124,6 +1124,9 @@ namespace BrareTra.Tests
             var criteria = new JobSearchCriteriaViewModel { DocumentName = "plan", SearchJobTime = true, ProcessFrom = new DateTime(2026, 11, 1, 8, 0, 0), ProcessTo = new DateTime(2026, 11, 1, 10, 0, 0) };
             var list = (PartialViewResult)Controller<JobController>().JobList(criteria, 0, new PagingInfo { PageSize = 25 });
             Assert.Equal(new object[] { "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+            _database.Execute("UPDATE Job SET Copies = JobId * 10 - 9");
+            list = (PartialViewResult)Controller<JobController>().JobList(new JobSearchCriteriaViewModel { CopyCount = 1 }, 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
         }
 
         [Fact]
@@ -1138,6 +1141,10 @@ namespace BrareTra.Tests
             var criteria = new JobSearchCriteriaViewModel { UserId = 1, PrinterId = 7, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30) };
             var list = (PartialViewResult)jobs.JobList(criteria, 0, new PagingInfo { PageSize = 25 });
             Assert.Equal(new object[] { "plan.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
+            // a relative range: this year's jobs (one printed on its first day), not only today's
+            _database.Execute("INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (5, 3, 9, 1, 'new-year.pdf', '" + DateTime.Now.Year + "-01-01 00:00:01')");
+            list = (PartialViewResult)jobs.JobList(new JobSearchCriteriaViewModel { UserId = 3, RangeType = PADateRangeType.ThisYear }, 0, new PagingInfo { PageSize = 25 });
+            Assert.Equal(new object[] { "new-year.pdf" }, ((List<BrareTra.RALNOTEC.JobQueryBuilder.JobSearchResult>)list.ViewData["Jobs"]).Select(j => j["DocumentName"]));
         }
 
         [Fact]

@@ -175,7 +175,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             if (_criteria.JobDateInterval != null && _criteria.JobDateInterval.Contains(0))
                 conditions.Add("CAST(strftime('%w', j.DatePrinted) AS INTEGER) IN (" + string.Join(", ", Enumerable.Range(0, _criteria.JobDateInterval.Length).Where(d => _criteria.JobDateInterval[d] == 1).Concat(new[] { -1 })) + ")");
             foreach (var filter in (_criteria.TextFilters ?? new Dictionary<string, string>()).Where(f => !string.IsNullOrEmpty(f.Value) && TextColumns.ContainsKey(f.Key)))
-                Add(conditions, parameters, "%" + filter.Value + "%", TextColumns[filter.Key] + " LIKE @Filter" + filter.Key, "Filter" + filter.Key);
+                // a count is matched whole (a copy count of 1 is not 11's), a text by what it holds
+                Add(conditions, parameters, filter.Key == "CopyCount" ? filter.Value : "%" + filter.Value + "%", TextColumns[filter.Key] + (filter.Key == "CopyCount" ? " = @Filter" : " LIKE @Filter") + filter.Key, "Filter" + filter.Key);
 
             return conditions.Count == 0 ? string.Empty : " WHERE " + string.Join(" AND ", conditions);
         }

@@ -68,6 +68,26 @@ namespace BrareTra.RALNOTEC.Models
 
                     break;
 
+                case PADateRangeType.ThisQuarter:
+                case PADateRangeType.LastQuarter:
+                case PADateRangeType.ThisYear:
+                case PADateRangeType.LastYear:
+
+                    // a quarter or a year from its first day, the last one a period back
+                    bool year = rangeType == PADateRangeType.ThisYear || rangeType == PADateRangeType.LastYear;
+                    int months = year ? 12 : 3;
+                    from = new DateTime(designatedLocalTime.Year, year ? 1 : (designatedLocalTime.Month - 1) / 3 * 3 + 1, 1, 0, 0, 0, DateTimeKind.Unspecified);
+                    if (rangeType == PADateRangeType.LastQuarter || rangeType == PADateRangeType.LastYear)
+                        from = from.AddMonths(-months);
+                    to = from.AddMonths(months);
+                    break;
+
+                case PADateRangeType.Last30:
+                    // the 30 days before today and today
+                    to = new DateTime(designatedLocalTime.Year, designatedLocalTime.Month, designatedLocalTime.Day, 0, 0, 0, DateTimeKind.Unspecified).AddDays(1);
+                    from = to.AddDays(-31);
+                    break;
+
                 case PADateRangeType.Yesterday:
                     // Midnight today minus one day; the swap below never fires for this case since
                     // from is always before to.
