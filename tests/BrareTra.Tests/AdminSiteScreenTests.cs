@@ -1178,13 +1178,16 @@ namespace BrareTra.Tests
             var tasks = _kernel.Get<IPATaskService>();
             var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
             var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            // an ad hoc build's failed run is listed beside the canned one's
+            var adhoc = new PATaskStatus { Name = "Prints", TaskClass = PATaskClass.AdhocReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now.AddMinutes(1) };
             tasks.CreateStatus(failed);
             tasks.CreateStatus(done);
+            tasks.CreateStatus(adhoc);
 
             var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
-                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
-            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
-            Assert.Equal("no data", incomplete.Message);
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().ToList();
+            Assert.Equal(new object[] { adhoc.TaskStatusId, "AdHoc", failed.TaskStatusId, "Canned" }, incomplete.SelectMany(b => new object[] { b.TaskStatusId, b.ReportType.ToString() }));
+            Assert.Equal("no data", incomplete.Last().Message);
 
             Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
         }
