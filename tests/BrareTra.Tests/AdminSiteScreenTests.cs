@@ -492,7 +492,7 @@ namespace BrareTra.Tests
             string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServer", "127.0.0.1"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServerPort", port), "Success"));
-            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost;ops@localhost"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
             Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
@@ -506,7 +506,9 @@ namespace BrareTra.Tests
             Assert.Equal(0, model.AutoCleanupServerLogsDays);
 
             Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
+            // to each of the notification addresses, which the form takes separated by ';'
             Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<ops@localhost>", receiving.Result);
             listener.Stop();
         }
 

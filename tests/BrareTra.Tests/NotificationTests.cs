@@ -83,24 +83,6 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public async Task TestMessageGoesToEachNotificationAddress()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var receiving = ReceiveOneMail(listener);
-            // the settings form takes a list of notification addresses separated by ';'
-            var settings = new Settings { Mail = new EmailServerSettings { EmailServer = "127.0.0.1", EmailServerPort = (ushort)((IPEndPoint)listener.LocalEndpoint).Port, EmailAddressSystem = "braretra@localhost", EmailAddressNotifications = "admin@localhost;ops@localhost" } };
-
-            var sent = new NotificationService(settings).TestMessage();
-            var mail = sent ? await receiving : "";
-            listener.Stop();
-
-            Assert.True(sent);
-            Assert.Contains("RCPT TO:<admin@localhost>", mail);
-            Assert.Contains("RCPT TO:<ops@localhost>", mail);
-        }
-
-        [Fact]
         public void NoMailServerSetMeansNothingIsSent()
         {
             var settings = new Settings { Mail = new EmailServerSettings { EmailAddressNotifications = "admin@localhost" } };
