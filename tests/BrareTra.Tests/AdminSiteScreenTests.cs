@@ -492,7 +492,7 @@ namespace BrareTra.Tests
             string port = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServer", "127.0.0.1"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailServerPort", port), "Success"));
-            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressNotifications", "admin@localhost;ops@localhost"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineEmail(1, "EmailAddressSystem", "braretra@localhost"), "Success"));
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupTaskHistoryDays", "30"), "Success"));
             Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
@@ -506,7 +506,9 @@ namespace BrareTra.Tests
             Assert.Equal(0, model.AutoCleanupServerLogsDays);
 
             Assert.True((bool)Field(Controller<SystemSettingsController>().SendTestEmail(), "Success"));
+            // to each of the notification addresses, which the form takes separated by ';'
             Assert.Contains("RCPT TO:<admin@localhost>", receiving.Result);
+            Assert.Contains("RCPT TO:<ops@localhost>", receiving.Result);
             listener.Stop();
         }
 
@@ -1185,13 +1187,16 @@ namespace BrareTra.Tests
             var tasks = _kernel.Get<IPATaskService>();
             var failed = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now, Message = "no data" };
             var done = new PATaskStatus { Name = "Usage", TaskClass = PATaskClass.CannedReportBuild, State = PATaskState.Successful, StartTimeStamp = DateTime.Now, GeneratedObjectId = build.ReportBuildId };
+            // an ad hoc build's failed run is listed beside the canned one's
+            var adhoc = new PATaskStatus { Name = "Prints", TaskClass = PATaskClass.AdhocReportBuild, State = PATaskState.Unsuccessful, StartTimeStamp = DateTime.Now.AddMinutes(1) };
             tasks.CreateStatus(failed);
             tasks.CreateStatus(done);
+            tasks.CreateStatus(adhoc);
 
             var incomplete = ((ReportBuilds.ListViewModel)((ViewResult)Controller<ReportBuildController>().IncompleteList(new PagingInfo { PageSize = 15 })).Model)
-                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().Single();
-            Assert.Equal(failed.TaskStatusId, incomplete.TaskStatusId);
-            Assert.Equal("no data", incomplete.Message);
+                .ReportBuilds.Cast<ReportBuilds.IncompleteListItemViewModel>().ToList();
+            Assert.Equal(new object[] { adhoc.TaskStatusId, "AdHoc", failed.TaskStatusId, "Canned" }, incomplete.SelectMany(b => new object[] { b.TaskStatusId, b.ReportType.ToString() }));
+            Assert.Equal("no data", incomplete.Last().Message);
 
             Assert.Equal(build.ReportBuildId, Field(Controller<ReportBuildController>().CheckBuildStatus(done.TaskStatusId), "ReportBuildId"));
         }
