@@ -106,6 +106,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                     System.Threading.Thread.Sleep(100);
                 runner.Stop();
                 Assert.Equal(new[] { "Document", "memo.docx" }, File.ReadAllLines(Path.Combine(folder, "job.csv")));
+                // its run keeps the progress its status page (ExportStatus) shows: 1 of 1 job
+                Assert.Equal(100, _kernel.Get<IJobExportService>().GetTaskStatusOfExport(id).CurrentProgress);
                 // its schedules (TaskScheduleList): the run now's one, done
                 var schedules = (System.Collections.IList)Field(Controller<JobExportController>().TaskScheduleList(id, new BrareTra.RALNOTEC.Models.PagingInfo { PageSize = 10 }), "items");
                 Assert.False(((BrareTra.RALNOTEC.Web.ViewModels.Task.ScheduleListItemViewModel)schedules.Cast<object>().Single()).Enabled);

@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.TaskRunner
             return status != null && (status.State == PATaskState.CancelPending || status.State == PATaskState.Cancelling);
         }
 
-        private void _updateTaskStatus(PATaskState state, string message)
+        private void _updateTaskStatus(PATaskState state, string message, int? currentProgress = null, int? maxProgress = null)
         {
             _istatusMessage = message;
             _istatusLastUpdate = DateTime.Now;
@@ -35,6 +35,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
                 return;
             status.State = state;
             status.Message = message;
+            status.CurrentProgress = currentProgress ?? status.CurrentProgress;
+            status.MaxProgress = maxProgress ?? status.MaxProgress;
             status.UpdateTimeStamp = _istatusLastUpdate;
             _vtaskService.UpdateStatus(status);
         }

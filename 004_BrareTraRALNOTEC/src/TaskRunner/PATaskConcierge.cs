@@ -172,9 +172,8 @@ namespace BrareTra.RALNOTEC.TaskRunner
         public void NotifyProgress(string message, int currentProgress, System.Nullable<int> maxProgress = default(Nullable<int>))
         {
             // status update
-            _updateTaskStatus(PATaskState.Running, message);
-            // currentProgress and maxProgress are accepted, but only the message is stored and
-            // logged here.
+            _updateTaskStatus(PATaskState.Running, message, currentProgress, maxProgress);
+            // the bar's progress is stored with the message, which is logged
             Logger.Event(message);
         }
         /// <summary>
