@@ -100,6 +100,8 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 using (var uow = new BrareTra.RALNOTEC.DataLayer.UnitOfWorkFactory().CreateUnitOfWork())
                     new BrareTra.RALNOTEC.DataLayer.RepositoryFactory().Create<BrareTra.RALNOTEC.DataLayer.ISettingsRepository>(uow).CreateUpdateAll(new BrareTra.RALNOTEC.Models.SystemSettings { TaskSettings = new BrareTra.RALNOTEC.Models.TaskSettings { WorkingFolderPath = Path.Combine(folder, "work"), PayloadDirectoryPath = Path.Combine(folder, "work"), EventLogName = "events.log", ErrorLogName = "errors.log" } });
                 Controller<JobExportController>().ExportStart(id);
+                // its schedules (TaskScheduleList) list the run now's one before the runner has started it
+                Assert.True(((BrareTra.RALNOTEC.Web.ViewModels.Task.ScheduleListItemViewModel)((System.Collections.IList)Field(Controller<JobExportController>().TaskScheduleList(id, new BrareTra.RALNOTEC.Models.PagingInfo { PageSize = 10 }), "items")).Cast<object>().Single()).Enabled);
                 var runner = new BrareTra.RALNOTEC.TaskRunner.PATaskRunner();
                 runner.Start();
                 for (var until = DateTime.Now.AddSeconds(10); _kernel.Get<IJobExportService>().GetTaskStatusOfExport(id)?.State != BrareTra.RALNOTEC.Models.PATaskState.Successful && DateTime.Now < until; )

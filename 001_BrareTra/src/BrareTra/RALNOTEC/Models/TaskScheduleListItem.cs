@@ -11,13 +11,13 @@ namespace BrareTra.RALNOTEC.Models
         public TaskScheduleListItem() { }
 
         /// <summary>
-        /// Copies run state from the status and the display name from the task's Name; any
-        /// null argument throws.
+        /// Copies run state from the status and the display name from the task's Name; a task
+        /// that has not run yet (no status) is not running.
         /// </summary>
         public TaskScheduleListItem(PATaskSchedule schedule, PATaskDefinition task, PATaskStatus status)
         {
             Enabled = schedule.Enabled;
-            IsRunning = status.State == PATaskState.Running;
+            IsRunning = status?.State == PATaskState.Running;
             LastRun = schedule.LastRun;
             Name = schedule.Name;
             NextRun = schedule.NextRun;
