@@ -200,13 +200,18 @@ namespace BrareTra.Tests
             _service.Create(NewRule("Plotters have no limits", 2,
                 new RuleConditionPrinterGroup { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 70 },
                 new RuleActionIgnoreAllLimits()));
+            _database.Execute("INSERT INTO Printer (DeviceId, Name, PrintProfileId) VALUES (3, 'Lab laser', 2)");
+            _service.Create(NewRule("Profile 2 printers are free", 3,
+                new RuleConditionPrinterProfile { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 2 },
+                new RuleActionDoNotDeductFromBalance()));
 
             var results = _service.ProcessRulesForJob(new JobSubmission { UserId = 4, DeviceId = 3, ComputerName = "DESK-1" },
                 PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
 
-            // User 4 is in group 50; printer 3 is in no group.
+            // User 4 is in group 50; printer 3 is in no group, and has print profile 2.
             Assert.True(results.IgnoreSecureHold);
             Assert.False(results.IgnoreAllLimits);
+            Assert.True(results.IgnoreBalances);
         }
     }
 }

@@ -278,7 +278,8 @@ namespace BrareTra.RALNOTEC.Rules {
                                              RuleCriteria overrideCriteria = null) {
             var criteria = overrideCriteria ?? new RuleCriteria
             {
-                Job = new Job(job) { User = job.UserId > 0 ? GetUserFromId(job.UserId) : null },
+                Job = new Job(job) { User = job.UserId > 0 ? GetUserFromId(job.UserId) : null,
+                                     Device = job.DeviceId > 0 ? GetPrinterWithId(job.DeviceId.Value) : null },
                 Calculations = new JobCalculations(new Job(job)),
                 RulesStarted = DateTime.Now
             };
@@ -324,7 +325,9 @@ namespace BrareTra.RALNOTEC.Rules {
         }
 
         private Printer GetPrinterWithId(int printerId) {
-            return null;
+            using (var unitOfWork = _unitOfWorkFactory.CreateUnitOfWork()) {
+                return _repositoryFactory.Create<IPrinterRepository>(unitOfWork).Get(printerId);
+            }
         }
 
         private Application GetApplicationByName(string name) {
