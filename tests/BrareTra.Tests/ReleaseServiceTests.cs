@@ -271,6 +271,7 @@ namespace BrareTra.Tests
             // job's rules can't be applied and its handler cancels it, telling the user's desktop client
             var desktopClient = new StandIns.DesktopClientStandIn("BrareTra.DesktopClient.Tests");
             desktopClient.Start();
+            var seen = RALNOTEC.SpoolMonitor.PrintSpooler.FindJobsForPrinter("SpoolSecure").Single();
             var monitor = RALNOTEC.SpoolMonitor.SpoolJobMonitor.ForServer(Environment.MachineName);
             monitor.Start(null);
             bool held = false;
@@ -279,17 +280,20 @@ namespace BrareTra.Tests
                 held |= File.Exists(Path.Combine(spool, "00007.shd")) && File.ReadAllText(Path.Combine(spool, "00007.shd")).Contains("Status=1");
                 System.Threading.Thread.Sleep(50);
             }
+            // a later pass that saw the job held before its handling ended hands it on no more
+            System.Threading.Thread.Sleep(1000);
+            monitor.CheckPausedJob(seen.JobID, seen, new ApiServerService().GetServer(Environment.MachineName), null, null, true, "SpoolSecure", 0);
             monitor.Stop();
             string received;
-            bool told = false;
-            while (!told && desktopClient.Commands.TryTake(out received, 5000))
-                told = received == "JobCancelled";
+            int told = 0;
+            while (desktopClient.Commands.TryTake(out received, 5000))
+                told += received == "JobCancelled" ? 1 : 0;
             desktopClient.Stop();
             Directory.Delete(spool, true);
 
             Assert.True(held);
             Assert.False(File.Exists(Path.Combine(spool, "00007.spl")));
-            Assert.True(told);
+            Assert.Equal(1, told);
         }
     }
 }

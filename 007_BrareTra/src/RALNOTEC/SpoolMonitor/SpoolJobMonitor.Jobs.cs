@@ -80,7 +80,7 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
         /// A held job of one of the monitored queues goes to the spool job handler, unless it is
         /// already being handled.
         /// </summary>
-        private void CheckPausedJob(uint jobId, SpoolJobInfo jobInfo, ApiServer apiServer, object propMgrV2, SemaphoreSlim pauseLock,
+        internal void CheckPausedJob(uint jobId, SpoolJobInfo jobInfo, ApiServer apiServer, object propMgrV2, SemaphoreSlim pauseLock,
             bool wePaused, string queueName, double elapsed)
         {
             Queue queue;
@@ -90,6 +90,12 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
             var handled = new TaskCompletionSource<bool>();
             if (!this.runningJobs.TryAdd(jobId, handled.Task))
                 return;
+            // a job seen held on an earlier look at the spooler may have been handled since
+            if (!PrintSpooler.FindJobsForPrinter(queueName).Any(j => j.JobID == jobId))
+            {
+                this.runningJobs.TryRemove(jobId, out _);
+                return;
+            }
 
             logger.Debug($"Spool job {jobId} on {queueName} held for {elapsed:0} ms goes to its handler.");
             Task.Run(async () =>
