@@ -157,6 +157,10 @@ namespace BrareTra.Tests
             var reset = (ResetPasswordViewModel)((ViewResult)controller.ResetPassword(new ResetPasswordViewModel { UserName = "admin", OldPassword = "wrong", NewPassword = "new", ConfirmPassword = "new" })).Model;
             Assert.Equal("The user name or password is not correct", reset.ErrorMessage);
             Assert.NotNull(users.GetByPINOrCardAndPassword("1234", "secret", false));
+
+            // a right one sends the user to the home page, written in the case its view is found by
+            var done = (RedirectResult)controller.ResetPassword(new ResetPasswordViewModel { UserName = "admin", OldPassword = "secret", NewPassword = "new", ConfirmPassword = "new" });
+            Assert.Equal("/Home/Index", done.Url);
         }
 
         /// <summary>The account controller as the site's kernel builds it, in a request of the signed-in user.</summary>

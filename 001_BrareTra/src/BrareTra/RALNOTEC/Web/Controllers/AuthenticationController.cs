@@ -405,8 +405,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (result.Success ?? false)
             {
                 var returnURL = MvcApplication.OperationMode == ProjectOperationModes.DisplayFrontEnd
-                    ? "/authenticationcookie/index"
-                    : "/home/index";
+                    ? "/AuthenticationCookie/Index"
+                    : "/Home/Index";
 
                 if (!string.IsNullOrWhiteSpace(resetInfo.ReturnUrl) && Url.IsLocalUrl(resetInfo.ReturnUrl))
                 {
