@@ -206,6 +206,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SignedInClientRecordsJobsPrintedWhileDisconnectedWithoutCharge()
+        {
+            var token = SignIn(0);
+
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Post, "printapi/disconnectedjobs", token, PrintJob("offline.pdf", 2, 0.10m)).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Post, "printapi/disconnectedjobs", token, PrintJob("later.pdf", 3, 0.10m)).StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Post, "printapi/disconnectedjobs", null, PrintJob("anyone.pdf", 1, 0.10m)).StatusCode);
+
+            var user = new UserService().GetByPINOrCard("4711", false);
+            Assert.Equal(0m, user.BWAllowanceBalance);
+            Assert.Equal("later.pdf,offline.pdf", _database.Query("SELECT group_concat(DocumentName) FROM (SELECT DocumentName FROM Job WHERE UserId = " + user.UserId + " ORDER BY DocumentName)"));
+        }
+
+        [Fact]
         public void SignedInClientSavesAJobForLaterAndListsIt()
         {
             var token = SignIn(0);
@@ -535,8 +549,10 @@ namespace BrareTra.Tests
             // an administrator's profile holds every policy, acting as a server among them
             _database.Execute("UPDATE User SET SecurityProfileId = 1 WHERE UserId = " + user.UserId);
             var serverToken = (string)Token("grant_type", "password", "username", "4711", "password", "s3cret")["access_token"];
+            HoldJob("held.pdf", user.UserId);
+            HoldJob("also held.pdf", user.UserId + 1);
             var stats = JObject.Parse(Send(HttpMethod.Get, "printapi/info/stats", serverToken).Content.ReadAsStringAsync().Result);
-            Assert.Equal("2|1|0", stats["NumQueues"] + "|" + stats["NumOfflineQueues"] + "|" + stats["NumUnreleasedSecureJobs"]);
+            Assert.Equal("2|1|2", stats["NumQueues"] + "|" + stats["NumOfflineQueues"] + "|" + stats["NumUnreleasedSecureJobs"]);
             Assert.Equal(typeof(WebApiConfig).Assembly.GetName().Version.ToString(), Send(HttpMethod.Get, "printapi/info/get", serverToken).Content.ReadAsAsync<string>().Result);
 
             var refresh = new HttpRequestMessage(HttpMethod.Put, "printapi/info/spoolmonitor");

@@ -94,10 +94,11 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
         public IHttpActionResult ProcessDisconnectedJob([FromBody]Job disconnectedJob)
         {
             
-            // The route binds only the Job in the body. Nothing here charges or stops the print,
+            // The job is recorded for the signed-in user. Nothing here charges or stops the print,
             // so a retried post has no cost effect in this method.
             if (disconnectedJob == null)
                 return BadRequest("Job:Can not be null");
+            disconnectedJob.UserId = CurrentUser.UserId;
             return ValidateActionResult(_jobService.CreateJob(disconnectedJob, PAJobBalanceOption.Ignore));
         }
 		/// <summary>

@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Server.Core.Services
         public SpoolStats Get()
         {
             int held;
-            _secureService.SearchForSecureJobs(new SecureJobSearchCriteria(), new PagingInfo(), 0, out held);
+            _secureService.SearchForSecureJobs(new SecureJobSearchCriteria { UseDateRange = false }, new PagingInfo(), 0, out held);
             return new SpoolStats { NumQueues = _queueService.GetQueues().Count, NumUnreleasedSecureJobs = held };
         }
 
