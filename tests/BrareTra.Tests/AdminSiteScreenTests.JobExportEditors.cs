@@ -39,6 +39,12 @@ namespace BrareTra.Tests
         /// <summary>The site's plain view at the path, compiled from its .cshtml and rendered with the model.</summary>
         private static string RenderPlain(Controller controller, string path, object model)
         {
+            return RenderPage(controller, path, PlainPage(path), model);
+        }
+
+        /// <summary>The site's plain view at the path, compiled from its .cshtml.</summary>
+        private static WebViewPage PlainPage(string path)
+        {
             var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!Directory.Exists(Path.Combine(root.FullName, "001_BrareTra")))
                 root = root.Parent;
@@ -52,11 +58,23 @@ namespace BrareTra.Tests
             var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => a.Location).ToArray();
             var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromDom(new System.CodeDom.Compiler.CompilerParameters(references), code.GeneratedCode);
             Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<System.CodeDom.Compiler.CompilerError>().Where(e => !e.IsWarning)));
-            var page = (WebViewPage)Activator.CreateInstance(compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t)));
+            return (WebViewPage)Activator.CreateInstance(compiled.CompiledAssembly.GetTypes().Single(t => typeof(WebViewPage).IsAssignableFrom(t)));
+        }
+
+        /// <summary>The view's page at the path rendered with the model.</summary>
+        private static string RenderPage(Controller controller, string path, WebViewPage page, object model)
+        {
             var writer = new StringWriter();
             var view = new PlainView(controller.ControllerContext, path, page);
             view.Render(new ViewContext(controller.ControllerContext, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
             return writer.ToString();
+        }
+
+        /// <summary>The site's plain views, as the layouts of the pages given this (VirtualPathFactory).</summary>
+        private class PlainPages : System.Web.WebPages.IVirtualPathFactory
+        {
+            public bool Exists(string path) { return true; }
+            public object CreateInstance(string path) { return PlainPage(path); }
         }
 
         private class PlainView : RazorView

@@ -227,6 +227,10 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(applications.Create(new BrareTra.RALNOTEC.Web.ViewModels.Application.EditViewModel { ProcessName = "winword.exe" }), "Success"));
 
             Assert.True((bool)Field(applications.UpdateInline(id, "Description", "Word"), "Success"));
+            // the site's settings cache, which the save refreshes
+            CachedSettings.Setup(_kernel.Get<SettingsRetrieveService>(), null, null, new WebCachedSettingsStore(), new WebCachedLicenseStore());
+            Assert.True((bool)Field(applications.UpdateTrackOnlyListed(false), "Success"));
+            Assert.False(((BrareTra.RALNOTEC.Web.ViewModels.Application.IndexViewModel)((ViewResult)Controller<ApplicationController>().Index()).Model).TrackOnlyListed);
             var edit = (BrareTra.RALNOTEC.Web.ViewModels.Application.EditViewModel)((ViewResult)applications.Edit(id)).Model;
             Assert.Equal(new object[] { "winword.exe", "Word", PATrackOption.Ignore }, new object[] { edit.ProcessName, edit.Description, edit.TrackOption });
 
@@ -417,6 +421,30 @@ namespace BrareTra.Tests
 
             var values = (CustomFieldWebGridPage)((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
             Assert.Equal("P100", values.CustomFieldValueListItems.Single().Value);
+            // 31 values: the grid (ASP ValuesList) shows 25 a page, its pager 2 pages
+            _database.Execute("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 30) INSERT INTO CustomFieldValue (FieldId, Code, Description, DateModified) SELECT " + fieldId + ", 'R' || i, 'Roof ' || i, CURRENT_TIMESTAMP FROM n");
+            var page = ((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
+            var grid = (WebViewPage)new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(CustomFieldController).Assembly).CreateInstance("~/Views/CustomField/ValuesList.cshtml");
+            grid.VirtualPathFactory = new PlainPages(); // its layout, _LayoutInner, is a plain view
+            string html;
+            var engines = ViewEngines.Engines.ToList();
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new NamedPartialEngine());
+            // WebGrid reads the request of System.Web's own context
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                html = RenderPage(fields, "~/Views/CustomField/ValuesList.cshtml", grid, page);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+                SchemaDatabase.UseTestConfig();
+                ViewEngines.Engines.Clear();
+                engines.ForEach(ViewEngines.Engines.Add);
+            }
+            Assert.Equal(25, html.Split(new[] { "<td>Roof " }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("1 <a href=\"/?page=2\">2</a> <a href=\"/?page=2\">&gt;</a>", html);
 
             Assert.True((bool)Field(fields.DeleteField(fieldId), "Success"));
             Assert.Empty(((ManageViewModel)((ViewResult)fields.Manage()).Model).Fields);

@@ -94,10 +94,11 @@ WriteLiteral("\r\n");
     var grid = new WebGrid(null,
                            canPage: true,
                            canSort: true,
+                           rowsPerPage: Model.PageSize,
                            pageIndexParameterName: pagination.PageIndexParameterName,
                            sortColumnParameterName: pagination.SortColumnParameterName,
                            sortDirectionParameterName: pagination.SortDirectionParameterName);
-    grid.Bind(Model.CustomFieldValueListItems, rowCount: Model.CustomFieldValueListItems.Count(), autoSortAndPage: false);
+    grid.Bind(Model.CustomFieldValueListItems, rowCount: Model.TotalItems, autoSortAndPage: false);
     grid.Pager(WebGridPagerModes.All);
 
             

@@ -11,10 +11,9 @@ namespace BrareTra.RALNOTEC.Models
     public class GeneralSettings : SettingsBlob<GeneralSettings>
     {
         /// <summary>
-        /// Application always runs in application tracking mode
-        /// This is now always True
+        /// Whether only the listed applications are tracked (the Application page sets it; on by default)
         /// </summary>
-        public bool AppTrackOnly { get { return true; } set { } }
+        public bool AppTrackOnly { get; set; } = true;
         /// <summary>
         /// DEPRECATED
         /// </summary>

@@ -108,7 +108,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
       [ValidateAntiForgeryToken]
       public ActionResult UpdateTrackOnlyListed(bool value)
       {
-         return null;
+         var general = settingsService.GetAllSettings(false)?.GeneralSettings ?? new GeneralSettings();
+         general.AppTrackOnly = value;
+         var result = settingsService.UpdateGeneralSettings(general);
+         CachedSettings.RefreshSettings();
+         return Result(result);
       }
 
       protected override BasicRulesOwner GetRulesOwner(int id, string key = "")
