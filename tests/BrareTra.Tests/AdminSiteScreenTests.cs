@@ -444,6 +444,7 @@ namespace BrareTra.Tests
                 engines.ForEach(ViewEngines.Engines.Add);
             }
             Assert.Equal(25, html.Split(new[] { "<td>Roof " }, StringSplitOptions.None).Length - 1);
+            Assert.Matches("<td>R[0-9]+</td>", html); // the Value column: each value's code
             Assert.Contains("1 <a href=\"/?page=2\">2</a> <a href=\"/?page=2\">&gt;</a>", html);
 
             Assert.True((bool)Field(fields.DeleteField(fieldId), "Success"));

@@ -143,7 +143,7 @@ WriteLiteralTo(__razor_template_writer, "                                       
 
 ),
 grid.Column(Strings.Value, format: (item) =>
-{ return item.Value; }),
+{ return item["Value"]; }),
 grid.Column(Strings.Description, format: (item) =>
 { return item.Description; }),
 grid.Column(Strings.DateModified, Strings.DateModified, format: (item) =>
