@@ -186,6 +186,33 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             Assert.IsType<RedirectToRouteResult>(JobExportForm().EditExport(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "UserName", DisplayName = "User" } }, new JobSearchCriteriaViewModel()));
             var columns = ((EditExportViewModel)((ViewResult)Controller<JobExportController>().ExporterColumnEdit(id)).Model).Columns;
             Assert.Equal(new object[] { "UserName", 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min, id }, new object[] { columns.Single().ColumnKey, columns.Single().Size, columns.Single().DefaultValue, columns.Single().Aggregate, columns.Single().Filter });
+            // the edit row (ASP …FixedWidthEdit) posts its total from its select alone, as MVC binds a name's first value;
+            // its anti-forgery token needs a request and the application's path, its editors MVC's own templates
+            var rows = WithForm(Controller<JobExportController>());
+            rows.RouteData.Values["controller"] = "JobExport";
+            var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobExportController).Assembly) { ViewLocationCache = DefaultViewLocationCache.Null };
+            var view = engine.FindPartialView(rows.ControllerContext, "~/Views/JobExport/ExporterColumns/ColumnListRowFixedWidthEdit.cshtml", false).View;
+            var engines = ViewEngines.Engines.ToList();
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(engine);
+            AppDomain.CurrentDomain.SetData(".appPath", Path.GetTempPath());
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://127.0.0.1/", ""), new System.Web.HttpResponse(new StringWriter()));
+            try
+            {
+                var row = new StringWriter();
+                view.Render(new ViewContext(rows.ControllerContext, view, new ViewDataDictionary(columns.Single()), new TempDataDictionary(), row), row);
+                string html = row.ToString();
+                Assert.StartsWith("<select", html.Substring(html.LastIndexOf('<', html.IndexOf("name=\"Aggregate\""))));
+            }
+            finally
+            {
+                System.Web.HttpContext.Current = null;
+                AppDomain.CurrentDomain.SetData(".appPath", null);
+                AppDomain.CurrentDomain.SetData(".appVPath", null);
+                ViewEngines.Engines.Clear();
+                engines.ForEach(ViewEngines.Engines.Add);
+            }
         }
 
         [Fact]

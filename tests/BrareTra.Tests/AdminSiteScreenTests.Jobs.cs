@@ -123,6 +123,8 @@ namespace BrareTra.Tests
         public void JobSearchIsSavedOnceAndRunAgain()
         {
             int admin = AdminJobAndAnotherUser()[0];
+            // printed on the search's To day, after midnight: the Custom end runs to that day's end
+            _database.Execute("INSERT INTO Job (JobId, CompanyId, UserId, DeviceId, JobType, DocumentName, DatePrinted) VALUES (2, 1, " + admin + ", 7, 1, 'late.pdf', '2026-11-30 18:30:00')");
             var jobs = Controller<JobController>();
             var search = new JobSearchCriteriaViewModel { Name = "Mine", UserId = admin, RangeType = PADateRangeType.Custom, CustomFromDate = new DateTime(2026, 11, 1), CustomToDate = new DateTime(2026, 11, 30) };
 
@@ -133,7 +135,7 @@ namespace BrareTra.Tests
             var model = (BrareTra.RALNOTEC.Web.ViewModels.Job.IndexViewModel)run.Model;
             Assert.Equal("Index", run.ViewName);
             Assert.Equal(new object[] { admin, new DateTime(2026, 11, 30), "Mine" }, new object[] { model.Search.User.UserId, model.Search.End, model.SearchCriteriaName });
-            Assert.Equal("plan.pdf", model.SearchResult.Items.Single().DocumentName);
+            Assert.Equal(new[] { "late.pdf", "plan.pdf" }, model.SearchResult.Items.Select(j => j.DocumentName));
             var list = (JobSearchCriteriasViewModel)((PartialViewResult)Controller<JobController>().GetSavedSearchCriteria("MI")).Model;
             Assert.Equal("Mine", list.SavedFilters.Single().Name);
         }

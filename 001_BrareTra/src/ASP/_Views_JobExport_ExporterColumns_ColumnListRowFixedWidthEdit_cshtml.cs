@@ -82,13 +82,6 @@ WriteLiteral(Html.Hidden("Bandwidth", Model.Bandwidth));
     
     #line default
     #line hidden
-    
-    #line 11 "..\..\Views\JobExport\ExporterColumns\ColumnListRowFixedWidthEdit.cshtml"
-WriteLiteral(Html.Hidden("Aggregate", Model.Aggregate));
-
-    
-    #line default
-    #line hidden
     WriteLiteral("        <tr>\r\n            <td>");
     
     #line 13 "..\..\Views\JobExport\ExporterColumns\ColumnListRowFixedWidthEdit.cshtml"

@@ -147,6 +147,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 start = fromDate;
                 end = toDate;
             }
+            else if (_criteria.RangeType == PADateRangeType.Custom && end.HasValue && end.Value.TimeOfDay == TimeSpan.Zero)
+                end = end.Value.AddDays(1).AddTicks(-1); // a To date with no time of day holds that day's jobs
 
             Add(conditions, parameters, start, "j.DatePrinted >= @DatePrintedStart", "DatePrintedStart");
             Add(conditions, parameters, end, "j.DatePrinted <= @DatePrintedEnd", "DatePrintedEnd");
