@@ -29,8 +29,10 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // a range runs from DayOne round the week to DayTwo (Friday to Monday: the weekend)
-            if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
-                return Operator == NorlaRiaOperatorType.IsInRange ? EvaluateInRange(criteria.CheckTime.DayOfWeek) : EvaluateNotInRange(criteria.CheckTime.DayOfWeek);
+            if (Operator == NorlaRiaOperatorType.IsInRange)
+                return EvaluateInRange(criteria.CheckTime.DayOfWeek);
+            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+                return EvaluateNotInRange(criteria.CheckTime.DayOfWeek);
 
             // Both sides are turned into enum value strings, so the comparison runs on strings
             // rather than on DayOfWeek values.

@@ -216,7 +216,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// The exporter's columns become those posted, in their order.
 			return WithExporter(exportId, exporter =>
 			{
-				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Where(SelectExportColumn).Select(c => ToColumn(c, (exporter.Columns ?? new List<JobExportColumn>()).Concat(DataViewColumns(0)))).ToList();
+				var known = (exporter.Columns ?? new List<JobExportColumn>()).Concat(DataViewColumns(0)).ToList();
+				exporter.Columns = (columnViewModels ?? new List<JobExportColumnViewModel>()).Where(SelectExportColumn).Select(c => ToColumn(c, known)).ToList();
 				return ValidateResultJson(_exportService.Update(exporter));
 			});
 #endif
