@@ -111,6 +111,7 @@ namespace BrareTra.Tests
             public override Uri Url { get; } = new Uri("http://127.0.0.1/");
             public override string ApplicationPath { get { return "/"; } }
             public override bool IsLocal { get { return true; } }
+            public override bool IsAuthenticated { get { return true; } }
             public override string UserHostAddress { get { return "127.0.0.1"; } }
             public override System.Collections.Specialized.NameValueCollection Headers { get; } = new System.Collections.Specialized.NameValueCollection();
             public override System.Collections.Specialized.NameValueCollection QueryString { get; } = new System.Collections.Specialized.NameValueCollection();
@@ -527,10 +528,11 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(Controller<SystemSettingsController>().UpdateInlineTaskSettings("AutoCleanupServerLogsDays", "400"), "Success"));
             // the general group saves on a new database: its date and time defaults are stored with it
             Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateInline(1, "NumberDecimalPlaces", "3"), "Success"));
+            Assert.True((bool)Field(Controller<SystemSettingsController>().UpdateDateTimeInline(1, "DefaultDateFormat", "d/M/yyyy"), "Success"));
 
             var model = (SystemSettingsViewModel)((ViewResult)Controller<SystemSettingsController>().Edit()).Model;
             Assert.Equal("127.0.0.1", model.EmailServer);
-            Assert.Equal(3, model.NumberDecimalPlaces);
+            Assert.Equal((3, "d/M/yyyy"), (model.NumberDecimalPlaces, model.DefaultDateFormat));
             Assert.Equal(30, _kernel.Get<ISettingsService>().GetTaskSettings().AutoCleanupTaskHistoryDays);
             Assert.Equal(0, model.AutoCleanupServerLogsDays);
 
@@ -559,6 +561,23 @@ namespace BrareTra.Tests
             var model = (SystemSettingsViewModel)((ViewResult)controller.Edit()).Model;
             Assert.EndsWith(".db", model.DatabaseName);
             Assert.Equal(Environment.MachineName, model.DatabaseServer);
+
+            // the site layout shows the settings under the form, each saved on change (issue 43)
+            var form = (WebViewPage)new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SystemSettingsController).Assembly).CreateInstance("~/Views/SystemSettings/Edit.cshtml");
+            form.VirtualPathFactory = new PlainPages();
+            var engines = ViewEngines.Engines.ToList();
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new NamedPartialEngine());
+            try
+            {
+                Assert.Contains("[partial ~/Views/SystemSettings/_Settings.cshtml]", RenderPage(controller, "~/Views/SystemSettings/Edit.cshtml", form, model));
+            }
+            finally
+            {
+                ViewEngines.Engines.Clear();
+                engines.ForEach(ViewEngines.Engines.Add);
+            }
+            Assert.NotNull(PlainPage("~/Views/SystemSettings/_Settings.cshtml")); // compiles against the model (its token needs a hosted site)
         }
 
         [Fact]
