@@ -632,7 +632,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             if (id == 0)
             {
                 var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
-                var model = GetAutoUpdateViewModel();
+                var model = GetAutoUpdateViewModel(settings);
                 TryUpdateModel(model, new[] { name }, new NameValueCollectionValueProvider(new NameValueCollection { { name, value } }, CultureInfo.CurrentCulture));
                 if (!ModelState.IsValidField(name))
                 {
@@ -661,9 +661,12 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             return PartialView("ChangeAutoUpdateDownload", GetAutoUpdateViewModel());
         }
 
-        private AutoUpdateSettingsViewModel GetAutoUpdateViewModel()
+        /// <summary>
+        /// The automatic update form of the settings given, else of the stored ones.
+        /// </summary>
+        private AutoUpdateSettingsViewModel GetAutoUpdateViewModel(AutoUpdateSettings settings = null)
         {
-            var settings = _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
+            settings = settings ?? _settingsService.GetAutoUpdateSettings() ?? new AutoUpdateSettings();
             var viewModel = SafeMapper.Map<AutoUpdateSettings, AutoUpdateSettingsViewModel>(settings);
             viewModel.FromDate = DateTime.Today.AddHours(settings.FromHours);
             viewModel.ToDate = DateTime.Today.AddHours(settings.ToHours);
