@@ -77,7 +77,7 @@ WriteLiteral("(url) {\r\n");
             #line 15 "..\..\Views\Queue\AddRemotePrintServiceUserGroup.cshtml"
                   
                     string id = "GroupContainsUsers";
-                    string name = string.Format("'{0}_{1}'", id, Model.CurrentAppCategory);
+                    string name = string.Format("'{0}'", HttpUtility.JavaScriptStringEncode(string.Format("{0}_{1}", id, Model.CurrentAppCategory)));
                 
 
             
@@ -114,7 +114,7 @@ WriteLiteral(" /></label>\' +\r\n                \'</div>\').replace(\'<<name>>\
 
             
             #line 23 "..\..\Views\Queue\AddRemotePrintServiceUserGroup.cshtml"
-                                                                           Write(name);
+                                                                           WriteLiteral(name);
 
             
             #line default
