@@ -263,7 +263,7 @@ Write(Html.UIHiddenWithModelError(m => m.PAType));
             WriteLiteral("\">\r\n\t\t</div>\r\n\t\t<div class=\"input-field col m4s 12\">\r\n\r\n\r\n");
             
             #line 45 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\Create.cshtml"
-             using (Html.BeginForm("Create", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("GetEmbeddedDeviceDetails", "EmbeddedDevice") }))
+             Html.BeginForm("Create", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("GetEmbeddedDeviceDetails", "EmbeddedDevice") });
 		{
 			//SCAN BUTTON
 
@@ -306,7 +306,7 @@ Write(Html.UIHiddenWithModelError(m => m.PAType));
             WriteLiteral("\r\n\t\t</div>\r\n");
             
             #line 57 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\Create.cshtml"
-         using (Html.BeginForm("Create", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDeviceSoftwaresDeviceVersions", "EmbeddedDevice") }))
+         Html.BeginForm("Create", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDeviceSoftwaresDeviceVersions", "EmbeddedDevice") });
             {
 
             
@@ -421,7 +421,7 @@ Write(Html.UIHiddenWithModelError(m => m.PAType));
             
             #line 82 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\Create.cshtml"
 
-             using (Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") }))
+             Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") });
             {
                 
             
@@ -546,7 +546,7 @@ Write(Html.UIHiddenWithModelError(m => m.PAType));
             
             #line 111 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\Create.cshtml"
 
-			using (Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") }))
+			Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") });
 			{
 			
             
@@ -671,7 +671,7 @@ Write(Html.UIHiddenWithModelError(m => m.PAType));
 ");
             
             #line 142 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\Create.cshtml"
-         using (Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") }))
+         Html.BeginForm("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice", FormMethod.Post, new { @class = "ajaxSelectForm", @data_post_action = Url.Action("EmbeddedDdeviceHardwareConnectionNames", "EmbeddedDevice") });
         {
             
             #line default
