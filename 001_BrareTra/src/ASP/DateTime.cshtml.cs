@@ -239,14 +239,14 @@ namespace ASP
     var amName = UserContext.CurrentSessionUser.AMDesignator;
     var pmName = UserContext.CurrentSessionUser.PMDesignator;
     var customDateHeaderFormat = String.Format("MM{0}dd{0}yyyy", dateFormat);
-    var shortDateHeaderFormat = String.Concat(dateFormat, "mm");
+    var shortDateHeaderFormat = String.Format("MM{0}dd", dateFormat);
 
     var amFormat = String.Format("\"{0}\"", amName);
     var pmFormat = String.Format("\"{0}\"", pmName);
 
     string mmIndicatorFormat = null;
     if (!amName.IsNullOrEmpty() && !pmName.IsNullOrEmpty()) {
-        mmIndicatorFormat = String.Format(" {0}&#124;{1}", amFormat, pmFormat);
+        mmIndicatorFormat = String.Format(" {0}", Model.Hour < 12 ? amFormat : pmFormat);
     }
 
     var formatHeader = customDateHeaderFormat;
