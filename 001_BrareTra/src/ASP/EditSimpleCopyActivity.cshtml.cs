@@ -207,7 +207,7 @@ WriteLiteral("\r\n            </div>\r\n");
 WriteLiteral("            ");
 
 #line 44 "Z:\Files\Branches\10.5.x\apps\lanrarix-main\Views\CopyAudit\EditSimpleCopyActivity.cshtml"
-       Write(Html.Partial(Links.Views.CopyAudit.OfficeActivityRules, new { Model.Rules, groupId = ViewBag.groupId }));
+       Write(Html.Partial(Links.Views.CopyAudit.OfficeActivityRules, new { Rules = Model != null ? Model.Rules : new BrareTra.RALNOTEC.Web.ViewModels.CopyAudit.SimpleActivityViewModel(), groupId = ViewBag.groupId }));
 
 #line default
 #line hidden
