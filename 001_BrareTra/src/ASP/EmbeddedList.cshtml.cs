@@ -59,7 +59,7 @@ namespace ASP
             WriteLiteral("\t<div class=\"col l4 m4 s12\">\r\n\t\t");
             
             #line 10 "D:\DevProjects\BrareTra.Web\BrareTra.Web\Views\EmbeddedDevice\EmbeddedList.cshtml"
-   Write(Html.ActionLink(@PA.CreateANewEmbeddedDevice, String.Format("EmbeddedDeviceGrid/" + String.Format("?pid={0}", Request.QueryString["pid"])), null, new { @class = "btn-flat green-text" }));
+   Write(Html.ActionLink(@PA.CreateANewEmbeddedDevice, "EmbeddedDeviceGrid", new { pid = Request.QueryString["pid"] }, new { @class = "btn-flat green-text" }));
 
             
             #line default
