@@ -41,7 +41,7 @@ namespace ASP
 
 ViewBag.Title = "Incomplete Reports";
 int province = Session[PA7Session.SelectedProvince].ToInt();
-string selectedCustomer = Session[PA7Session.SelectedCustomer].ToString();
+string selectedCustomer = System.Convert.ToString(Session[PA7Session.SelectedCustomer]);
 string customerFilter = string.IsNullOrEmpty(selectedCustomer) ? "all" : selectedCustomer;
  var policies = PA7.Context.Policies.FirstOrDefault();
  
