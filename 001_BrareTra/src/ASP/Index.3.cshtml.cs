@@ -305,7 +305,7 @@ WriteLiteral("                ");
             #line default
             #line hidden
 WriteLiteral(" <!-- x of x pages -->\r\n            </td>\r\n        </tr>\r\n        </tfoot>\r\n    </" +
-"div>\r\n");
+"table>\r\n</div>\r\n");
 
         }
     }
