@@ -87,7 +87,7 @@ WriteLiteral(" method=\"post\"");
 
 WriteAttribute("action", Tuple.Create(" action=\"", 631), Tuple.Create("\"", 677)
 #line 18 "..\..\Views\Queue\Index.cshtml"
-, Tuple.Create(Tuple.Create("", 640), Tuple.Create<System.Object, System.Int32>(Url.Action(Html.ViewContext.View.ToString()+"Report")
+, Tuple.Create(Tuple.Create("", 640), Tuple.Create<System.Object, System.Int32>(Url.Action(Html.ViewContext.RouteData.GetRequiredString("action")+"Report")
 #line default
 #line hidden
 , 640), false)
