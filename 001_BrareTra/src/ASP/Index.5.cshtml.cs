@@ -292,8 +292,8 @@ WriteLiteral(" v-bind:class=\"pageIndex<pageTotal?\'sr-page-able\':\'sr-page-una
 
 WriteLiteral(" id=\'Form_Auth\'");
 
-WriteLiteral(" v-if=\"deviceSecret && AuthUI==\'AUTH_LEVEL_NUMERIC_PIN\' || AuthUI==\'AUTH_LEVEL_A" +
-"LPHANUMERIC_PIN\' || AuthUI==\'AUTH_LEVEL_PIN_AGAINST_BADGE\'\">\r\n        <p>");
+WriteLiteral(" v-if=\"deviceSecret && (AuthUI==\'AUTH_LEVEL_NUMERIC_PIN\' || AuthUI==\'AUTH_LEVEL_A" +
+"LPHANUMERIC_PIN\' || AuthUI==\'AUTH_LEVEL_PIN_AGAINST_BADGE\')\">\r\n        <p>");
 
 WriteLiteral(" ");
 
@@ -664,7 +664,7 @@ WriteLiteral(" {{errorMessage}}</div\u003E\r\n        </form\u003E\r\n    </div>
 
 WriteLiteral(" id=\'Form_RemoteUsers\'");
 
-WriteLiteral(" v-if=\"deviceSecret && AuthUI==\'AUTH_LEVEL_SERVER_AUTH\' || AuthUI==\'REMOTE\'\">\r" +
+WriteLiteral(" v-if=\"deviceSecret && (AuthUI==\'AUTH_LEVEL_SERVER_AUTH\' || AuthUI==\'REMOTE\')\">\r" +
 "\n        <p>");
 
 WriteLiteral(" ");
