@@ -343,7 +343,7 @@ Write(ViewData["AccessDeniedMessage"]);
                 sortColumn = $('#sortColumn').val(),
                 sortDir = $('#sortDir').val(),
                 dataStr = jobs.state.filter.toString(),
-                expDataStr = encodeURI(dataStr),
+                expDataStr = encodeURIComponent(dataStr),
                 urlPath = baseUrl + '?printType=' + printType + '&siteId=' + siteId + '&data=' + expDataStr + '&sortColumn=' + sortColumn + '&sortDir=' + sortDir,
                 url = window.location.origin + urlPath,
                 title = 'BELTAZA - Print Job',
@@ -387,7 +387,7 @@ Write(ViewData["AccessDeniedMessage"]);
             visible: false,
             height: '400px',
             width: '300px',
-            onClose: function () {
+            close: function () {
                 saveColumnState();
             }
         }).data(""kendoWindow"");
