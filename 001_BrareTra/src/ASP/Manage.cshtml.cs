@@ -52,7 +52,7 @@ namespace ASP
 
 
 
-Write("<link");
+WriteLiteral("<link");
 
 WriteAttribute("id", Tuple.Create(" id=\"", 5), Tuple.Create("\"", 65)
 , Tuple.Create(Tuple.Create("", 10), Tuple.Create<System.Object, System.Int32>(Html.StylesheetId()
