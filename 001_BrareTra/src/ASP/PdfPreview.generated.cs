@@ -147,7 +147,7 @@ WriteLiteral("		<pre id=\"menu-list\">");
 
             
             #line 64 "..\..\Views\ReportBuild\PdfPreview.cshtml"
-                  Write(Html.Raw(Newtonsoft.Json.JsonConvert.SerializeObject(summaryConverter.ReportMenu(HttpContext.Current)))); 
+                  Write(Newtonsoft.Json.JsonConvert.SerializeObject(summaryConverter.ReportMenu(HttpContext.Current))); 
             
             #line default
             #line hidden
