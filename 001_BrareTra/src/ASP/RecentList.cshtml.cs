@@ -138,7 +138,7 @@ Write(Html.Script(item => new System.Web.WebPages.HelperResult(__razor_template_
 
     WriteLiteralTo(__razor_template_writer, ">\r\n\r\n        $.fn.dataTableExt.afnFiltering.push(\r\n            function (oSettings, aData, iDataIndex) {\r\n\r\n");
 
-    WriteLiteralTo(__razor_template_writer, "                if ((aData[1].replace($.trim(/<.*?>/g, ''), '')) == \"Completed\" || (aData[1].replace($.trim(/<.*?>/g, ''), '')) == \"Aborted\" || (aData[1].replace($.trim(/<.*?>/g, ''), '')) == \"Failed\") {\r\n");
+    WriteLiteralTo(__razor_template_writer, "                if ($.trim(aData[1].replace(/<.*?>/g, '')) == \"Completed\" || $.trim(aData[1].replace(/<.*?>/g, '')) == \"Aborted\" || $.trim(aData[1].replace(/<.*?>/g, '')) == \"Failed\") {\r\n");
 
     WriteLiteralTo(__razor_template_writer, "                    return true;\r\n                }\r\n            }\r\n        );\r\n\r\n    </script>");
 
