@@ -87,7 +87,7 @@ Write(Html.Hidden("remotePrintServicePrinters", null, new { id = "remotePrintSer
             #line default
             #line hidden
 WriteLiteral("\r\n<script>\r\n  function getRemotePrintServiceId() {\r\n    var hidden = $(\"#remotePrin" +
-"tServiceId\");\r\n    return hidden.val();\r\n  };\r\n\r\n</script>\r\n");
+"tServiceId\");\r\n    return { remotePrintServiceId: hidden.val() };\r\n  };\r\n\r\n</script>\r\n");
 
         }
         #pragma warning restore 1998
