@@ -65,7 +65,6 @@ WriteLiteral(@"<script language=""javascript"" type=""text/javascript"">
                 if (tq.trim() === '')
                     return;
 
-                tq = encodeURIComponent(tq);
                 $.ajax({
                     type: 'GET',
                     url: URLs.DataView.GetTypeAheadMappingColumn,
