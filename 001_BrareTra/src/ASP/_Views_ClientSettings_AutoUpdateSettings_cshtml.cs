@@ -35,9 +35,9 @@ namespace ASP
 WriteLiteral("\r\n");
 
 DefineSection("TextPrinting", () => {
-WriteLiteral(@"<input checked=""checked"" id=""autoUpdateSettings.TextPrinting"" type=""radio"" data-bind=""checked: TextPrinting, event: {change: function(data,event) { return $root.TextPrinting(parseInt($(event.target).val())); }}"" value=""1"" style=""margin-bottom: 8px; margin-left: 10px;"" />
+WriteLiteral(@"<input checked=""checked"" id=""autoUpdateSettings.TextPrinting"" name=""autoUpdateSettings.TextPrinting"" type=""radio"" data-bind=""checked: TextPrinting, checkedValue: 1, event: {change: function(data,event) { return $root.TextPrinting(parseInt($(event.target).val())); }}"" value=""1"" style=""margin-bottom: 8px; margin-left: 10px;"" />
 <label>Enable Text Only Printing</label>
-<input id=""autoUpdateSettings.NoTextPrinting"" type=""radio"" data-bind=""checked: NoTextPrinting, event: {change: function(data,event) { return $root.NoTextPrinting(parseInt($(event.target).val())); }}"" value=""1"" style=""margin-bottom: 8px; margin-left: 10px;"" />
+<input id=""autoUpdateSettings.NoTextPrinting"" name=""autoUpdateSettings.TextPrinting"" type=""radio"" data-bind=""checked: TextPrinting, checkedValue: 0, event: {change: function(data,event) { return $root.TextPrinting(parseInt($(event.target).val())); }}"" value=""0"" style=""margin-bottom: 8px; margin-left: 10px;"" />
 <label>Disable Text Only Printing</label>
 ");
 
