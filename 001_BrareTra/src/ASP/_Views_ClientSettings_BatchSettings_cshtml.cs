@@ -34,7 +34,7 @@ WriteLiteral("<!DOCTYPE html>\r\n<html>\r\n<head>\r\n    <meta name=\"viewport\"
 "ettings\">\r\n            ");
 
 #line 29 "B:\GIT_WS\RALNOTEC_WEB_5_2\Views\ClientSettings\BatchSettings.cshtml"
-       Html.BeginForm(new { @class = "ajaxify-form" });
+       Html.BeginForm(null, null, FormMethod.Post, new { @class = "ajaxify-form" });
 
     #line default
     #line hidden
