@@ -60,7 +60,7 @@ WriteLiteral(@"<div class=""modal-footer"">
 
 WriteLiteral(" class=\"handleBase64File\"");
 
-WriteLiteral(" data-bind=\"event { change: $parent.ReadFile } value: Base64DeploymentString\">");
+WriteLiteral(" data-bind=\"event: { change: $parent.ReadFile }, value: Base64DeploymentString\">");
 
 WriteLiteral("</select>\r\n                                    </span>\r\n                      " +
 "              <span");
@@ -69,7 +69,7 @@ WriteLiteral(" class=\"input-group-addon\"");
 
 WriteLiteral(@" style=""width: 1%;"">
                                         <span data-bind=""visible: true"">
-                                            <input type=""checkbox"" id=""Download"" data-bind=""checked: AttemptDownload, event: {click: function (data, e) { AutoUpdateSettings().AttemptDownload(e.target.checked); }, change: AutoUpdateSettings().AttemptDownload"" />
+                                            <input type=""checkbox"" id=""Download"" data-bind=""checked: AttemptDownload, event: {click: function (data, e) { AutoUpdateSettings().AttemptDownload(e.target.checked); }, change: AutoUpdateSettings().AttemptDownload }"" />
                                         </span>
                                     </span>
                                     <input type=""text""");
