@@ -64,7 +64,7 @@ WriteLiteral("\r\n");
 WriteLiteral("\r\n");
 
 #line 22 "B:\GIT_WS\RALNOTEC_WEB_5_2\Views\ClientSettings\Edit.cshtml"
-Html.BeginForm(new { @class = "ajaxify-form" });
+Html.BeginForm(null, null, FormMethod.Post, new { @class = "ajaxify-form" });
 
     #line default
     #line hidden
