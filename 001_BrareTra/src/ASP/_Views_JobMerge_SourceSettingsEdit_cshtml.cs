@@ -504,7 +504,7 @@ WriteLiteral(">\n");
                 var test = n.FieldName;
                 if (test == imported_brareTraFieldMappings.ElementAt(j).FileFieldName)
                 {
-                    templateFieldName = n.FileFieldName;
+                    templateFieldName = n.FieldName;
                 }
             }
             j += 1;
