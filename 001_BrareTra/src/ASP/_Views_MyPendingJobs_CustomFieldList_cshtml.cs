@@ -225,7 +225,7 @@ WriteLiteral("].Changes,\r\n                    optionsText: function(item) { re
 
             
             #line 19 "..\..\Views\MyPendingJobs\CustomFieldList.cshtml"
-                                                 Write(Html.Raw("function(item) { return item.Text; }"));
+                                                 Write(Html.Raw("item.Text"));
 
             
             #line default
@@ -428,7 +428,7 @@ WriteLiteral("                       ");
 
             
             #line 54 "..\..\Views\MyPendingJobs\CustomFieldList.cshtml"
-                  Write(Html.Raw("data-bind=\"visible: ChangePropertiesList()[" + @count + "].PendingChange != null && ReturnedChangePropertiesList()[" + @count + "].ChangeType(), enable:ReturnedChangePropertiesList()[" + @count + "].ChangeType(), value: ReturnedChangePropertiesList()[" + @count + "].Value, return  function() {  return  dropDownValues["+@count+"]; } \""));
+                  Write(Html.Raw("data-bind=\"visible: ChangePropertiesList()[" + @count + "].PendingChange != null && ReturnedChangePropertiesList()[" + @count + "].ChangeType(), enable:ReturnedChangePropertiesList()[" + @count + "].ChangeType(), value: ReturnedChangePropertiesList()[" + @count + "].Value\""));
 
             
             #line default
@@ -476,7 +476,7 @@ WriteLiteral("],\r\n                        optionsText: function(item) { return
 
             
             #line 59 "..\..\Views\MyPendingJobs\CustomFieldList.cshtml"
-                                                     Write(Html.Raw("function(item) { return item.Text; }"));
+                                                     Write(Html.Raw("item.Text"));
 
             
             #line default
@@ -518,7 +518,7 @@ WriteLiteral("    <script type=\"text/javascript\">\r\n        function loadDrop
 }
 catch (Exception e)
 {
-    Response.Write(e.Message + "--" + e.StackTrace);
+    System.Diagnostics.Trace.TraceError(e.ToString());
 }
 
             
