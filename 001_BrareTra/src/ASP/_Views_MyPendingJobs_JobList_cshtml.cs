@@ -118,7 +118,7 @@ WriteLiteralTo(__razor_template_writer, " />\n            </div>\n");
         {
             var types = gridOptions.CheckBoxes.CheckBoxTableName.Select(name => Type.GetType(Model.GetType().FullName + "+Models+" + name));
             var pkName = types.Select(t => t.GetProperties().FirstOrDefault(c => c.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.KeyAttribute), false).Length > 0));
-            var id = pkName.Select(p => ((IEnumerable<dynamic>)resultList).Min(item => (int)p.GetValue(item.SourceModel)));
+            var id = pkName.Select(p => ((IEnumerable<dynamic>)resultList).Min(item => (int?)p.GetValue(item.SourceModel)));
             var filterConditions = Model.Setting.Filters.Where(f => f.SqlOr != null && f.SqlOr.Count > 0);
             var sqlWhereAryList = types.Select(t => new List<string>()).ToList();
 
