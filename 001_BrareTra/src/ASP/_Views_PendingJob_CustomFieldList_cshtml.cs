@@ -159,7 +159,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 574), Tuple.Cr
 );
 WriteLiteral(" data-value=\"-1\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 611), Tuple.Create("", 620));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 611), Tuple.Create("\"", 620)
+, Tuple.Create(Tuple.Create("", 611), Tuple.Create<System.Object, System.Int32>(item.Value != "1" && item.Value != "0", 611), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
 WriteLiteral("<label");
@@ -186,7 +188,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 784), Tuple.Cr
 );
 WriteLiteral(" data-value=\"1\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 819), Tuple.Create("", 828));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 819), Tuple.Create("\"", 828)
+, Tuple.Create(Tuple.Create("", 819), Tuple.Create<System.Object, System.Int32>(item.Value == "1", 819), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
 WriteLiteral("<label");
@@ -213,7 +217,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 994), Tuple.Cr
 );
 WriteLiteral(" data-value=\"0\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 1029), Tuple.Create("", 1038));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 1029), Tuple.Create("\"", 1038)
+, Tuple.Create(Tuple.Create("", 1029), Tuple.Create<System.Object, System.Int32>(item.Value == "0", 1029), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
             
@@ -346,7 +352,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 1368), Tuple.C
 );
 WriteLiteral(" data-value=\"-1\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 1405), Tuple.Create("", 1414));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 1405), Tuple.Create("\"", 1414)
+, Tuple.Create(Tuple.Create("", 1405), Tuple.Create<System.Object, System.Int32>(item.Value != "1" && item.Value != "0", 1405), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
 WriteLiteral("<label");
@@ -373,7 +381,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 1578), Tuple.C
 );
 WriteLiteral(" data-value=\"1\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 1613), Tuple.Create("", 1622));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 1613), Tuple.Create("\"", 1622)
+, Tuple.Create(Tuple.Create("", 1613), Tuple.Create<System.Object, System.Int32>(item.Value == "1", 1613), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
 WriteLiteral("<label");
@@ -400,7 +410,9 @@ WriteAttribute("data-field-id", Tuple.Create(" data-field-id=\"", 1788), Tuple.C
 );
 WriteLiteral(" data-value=\"0\"");
 
-WriteAttribute("checked", Tuple.Create(" checked", 1823), Tuple.Create("", 1832));
+WriteAttribute("checked", Tuple.Create(" checked=\"", 1823), Tuple.Create("\"", 1832)
+, Tuple.Create(Tuple.Create("", 1823), Tuple.Create<System.Object, System.Int32>(item.Value == "0", 1823), false)
+);
 WriteLiteral(" class=\"js-custom-field-checkbox\" />");
 
             
