@@ -69,7 +69,7 @@ WriteLiteral(@">
 {
     Write(Html.Raw(@"<div class=""form-group"">
                 <label class=""control-label"" for=""SelectedPrinter"">Alias Path <span class=""pm-field-required"">*</span></label>
-                <select class=""form-control"" data-bind=""options: $root.ServerPrinters, optionsText: function(item) { return item; }, optionsValue: function(item) { return function(item) { return item; }; }, value: PrinterAliases[" + p.PrinterId + "]\"></select>\r\n            </div>\r\n"));
+                <select class=""form-control"" data-bind=""options: $root.ServerPrinters, optionsText: function(item) { return item; }, optionsValue: function(item) { return item; }, value: PrinterAliases[" + p.PrinterId + "]\"></select>\r\n            </div>\r\n"));
 
 #line 22 "..\..\Views\Queue\AliasPrinterSelect.cshtml"
 }
