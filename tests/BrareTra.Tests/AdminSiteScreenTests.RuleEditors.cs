@@ -363,7 +363,7 @@ namespace BrareTra.Tests
             var list = (PartialViewResult)rules.PriceOverrideList(id, 0);
 
             Assert.Equal(priceProfile, ((PriceProfileViewModel)list.Model).PriceProfileId);
-            Assert.Contains("recid=\"" + priceProfile + "\">Colour at cost</option>", Render(rules, list.ViewName, list.Model));
+            Assert.Contains("<option value=\"Colour at cost\" recid=\"" + priceProfile + "\">Colour at cost</option>", Render(rules, list.ViewName, list.Model));
         }
 
         [Fact]

@@ -72,7 +72,9 @@ WriteLiteral("<option");
 
 WriteLiteral(" value=\"");
 
-WriteLiteral(" \"");
+Write(item.PriceProfile.Name);
+
+WriteLiteral("\"");
 
 WriteAttribute("recid", Tuple.Create(" recid=\"", 535), Tuple.Create("\"", 569)
 , Tuple.Create(Tuple.Create("", 545), Tuple.Create<System.Object, System.Int32>(item.PriceProfile
