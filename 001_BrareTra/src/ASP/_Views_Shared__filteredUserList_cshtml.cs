@@ -89,7 +89,7 @@ WriteLiteral("    <table class=\"table table-striped\">\r\n        <thead>\r\n  
                     }
                     Grid.AddNavigationHeaders_FromColumnCollection();
                     
-                    var column = Grid.NavHeaders_bySortOrder()[0];
+                    foreach (var column in Grid.NavHeaders_bySortOrder()) {
 
 #line default
 #line hidden
@@ -98,6 +98,7 @@ WriteLiteral("                ");
             
             #line 32 "..\..\Views\Shared\_filteredUserList.cshtml"
            Write(Html.DisplayHeaderCellFor(column.Col_SortProp, column.Col_Name, column.Col_ClassName, column.Col_Width, column.Col_Align, column.Col_IsSortable, (int)ViewBag.ColCount, column.Col_IsCheckbox));
+                    }
 
             
             #line default
