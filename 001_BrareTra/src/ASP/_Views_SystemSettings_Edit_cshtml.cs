@@ -65,7 +65,7 @@ WriteLiteral("\r\n");
 WriteLiteral("\r\n");
 
 #line 19 "B:\GIT_WS\RALNOTEC_WEB_5_2\Views\SystemSettings\Edit.cshtml"
-Html.BeginForm(new { @class = "ajaxify-form" });
+Html.BeginForm(null, null, FormMethod.Post, new { @class = "ajaxify-form" });
 
     #line default
     #line hidden
