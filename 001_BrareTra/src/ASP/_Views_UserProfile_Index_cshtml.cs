@@ -259,7 +259,7 @@ WriteLiteral(" id=\"hdnFrameworkAvailable\"");
 
 WriteLiteral(" type=\"hidden\"");
 
-WriteLiteral(" value=");
+WriteLiteral(" value=\"");
 
             
             #line 24 "..\..\..\Views\UserProfile\Index.cshtml"
@@ -268,7 +268,7 @@ WriteLiteral(" value=");
             
             #line default
             #line hidden
-WriteLiteral("/>\r\n\r\n");
+WriteLiteral("\"/>\r\n\r\n");
 
 
             
