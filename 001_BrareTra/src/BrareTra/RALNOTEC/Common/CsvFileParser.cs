@@ -106,17 +106,25 @@ namespace BrareTra.RALNOTEC.Common
             if (underlyingType != null)
                 type = underlyingType;
 
-            // see if the desired type can be converted from a string
-            var converter = TypeDescriptor.GetConverter(type);
-            if (converter != null && converter.CanConvertFrom(typeof(string)))
+            try
             {
-                // A value that fails to parse throws from the converter rather than returning
-                // false, so the method never returns false.
-                result = (T)converter.ConvertFrom(fieldValue);
+                // see if the desired type can be converted from a string
+                var converter = TypeDescriptor.GetConverter(type);
+                if (converter != null && converter.CanConvertFrom(typeof(string)))
+                {
+                    // A value that fails to parse throws from the converter; that is caught below
+                    // and reported as false.
+                    result = (T)converter.ConvertFrom(fieldValue);
+                }
+                else
+                {
+                    result = (T)Convert.ChangeType(fieldValue, type);
+                }
             }
-            else
+            catch (Exception)
             {
-                result = (T)Convert.ChangeType(fieldValue, type);
+                result = default(T);
+                return false;
             }
 
             return true;
