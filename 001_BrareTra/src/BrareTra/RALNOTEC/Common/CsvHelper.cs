@@ -66,17 +66,18 @@ namespace BrareTra.RALNOTEC.Common
                     continue;
                 }
 
-                // A lone "\n" is skipped and does not end the record; only "\r\n" does.
+                // A lone "\n" ends the record, as does "\r\n".
                 if (@char != '\r')
                 {
-                    continue;
+                    break;
                 }
 
-                // On "\r\n" the "\n" is left unread, so the next record begins with it and skips
-                // it.
+                // On "\r\n" the "\n" is read as well, so the next record begins after it.
                 var peek = reader.Peek();
 
                 if (peek != '\n') continue;
+
+                reader.Read();
 
                 break;
             }
