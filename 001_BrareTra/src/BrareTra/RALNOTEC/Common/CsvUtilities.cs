@@ -53,8 +53,8 @@ namespace BrareTra.RALNOTEC.Common {
 			var matches = re.Matches(row);
 			int matchCount = matches.Count;
 
-			//if the last match is empty, just pretend like it isn't there.
-			if (matchCount > 0 && matches[matchCount - 1].ToString() == "") {
+			//if the last match is empty and does not follow a delimiter, just pretend like it isn't there.
+			if (matchCount > 0 && matches[matchCount - 1].ToString() == "" && (matchCount == 1 || !matches[matchCount - 2].ToString().EndsWith(delimiterCharacter.ToString()))) {
 				// Drops the trailing empty match, so "a,b" yields two fields and not three.
 				matchCount -= 1;
 			}
@@ -62,7 +62,7 @@ namespace BrareTra.RALNOTEC.Common {
 
 			for (int j = 0; j < matchCount; j++) {
 				var mat = matches[j];
-				string csvVal = mat.ToString();
+				string csvVal = mat.Groups[1].Value;
 				var sbVal = new StringBuilder();
 
 				int trimRight = 0;
