@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.Common
             {
                 if (documentName != null && documentName.Length >= 27)
                 {
-                    int result = int.Parse(documentName.Substring(24, 3));
+                    int result = int.Parse(documentName.Substring(24, 2));
                     if (result > 0)
                     {
                         return result;
