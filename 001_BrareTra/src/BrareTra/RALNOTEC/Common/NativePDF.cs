@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Common
             // This is the folder holding the managed assembly, which comes from CodeBase because
             // it may run from a shadow copy.
             string text = Path.GetDirectoryName(Uri.UnescapeDataString(new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath));
-            if (!text.EndsWith(".dll"))
+            if (!text.EndsWith(".dll") && !Directory.Exists(text))
             {
                 text = text + ".dll";
             }
