@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -110,6 +112,10 @@ namespace BrareTra.RALNOTEC.Common
             {
                 writer.WriteString(instance.ToString());
             }
+            else if (type == typeof(DateTime))
+                writer.WriteString(((DateTime)instance).ToString("o"));
+            else if (type == typeof(double) || type == typeof(float))
+                writer.WriteString(((IFormattable)instance).ToString("R", null));
             else if (type.IsValueType || type == typeof(string))
                 writer.WriteString(instance.ToString());
             else if (instance is System.Collections.IList)
@@ -343,8 +349,10 @@ namespace BrareTra.RALNOTEC.Common
 
                 string strValue = reader.ReadElementString();
 
-                if (typeToDeserialize.IsValueType)
-                    value = Convert.ChangeType(strValue, typeToDeserialize);
+                if (typeToDeserialize == typeof(DateTime))
+                    value = DateTime.Parse(strValue, null, DateTimeStyles.RoundtripKind);
+                else if (typeToDeserialize.IsValueType)
+                    value = this.ConvertFromString(strValue, typeToDeserialize);
                 else
                     value = strValue;
 
@@ -407,7 +415,7 @@ namespace BrareTra.RALNOTEC.Common
                 while (reader.MoveToContent() == System.Xml.XmlNodeType.Element)
                 {
                     // *** Load the Key
-                    object LKey = Convert.ChangeType(reader.ReadElementString(), LKeyType);
+                    object LKey = this.ConvertFromString(reader.ReadElementString(), LKeyType);
 
                     // *** Recursively deserialize the value
                     reader.MoveToContent();
@@ -458,6 +466,15 @@ namespace BrareTra.RALNOTEC.Common
         private object CreateInstance(Type type, Dictionary<string, string> attributes)
         {
             return System.Activator.CreateInstance(type);
+        }
+
+        private object ConvertFromString(string value, Type type)
+        {
+            if (type.IsEnum)
+                return Enum.Parse(type, value);
+            if (typeof(IConvertible).IsAssignableFrom(type))
+                return Convert.ChangeType(value, type);
+            return TypeDescriptor.GetConverter(type).ConvertFromString(value);
         }
 
         /// <summary>
