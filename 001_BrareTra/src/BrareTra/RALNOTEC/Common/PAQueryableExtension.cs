@@ -29,14 +29,21 @@ namespace BrareTra.RALNOTEC.Common
             // Create Expression to check for null on the search on Null entry.
             Expression nullCheckExpression = Expression.NotEqual(parameterExpression, Expression.Constant(null, typeof(TSource)));
 
-            // Only the first selector in propertiesToSearch is used here, and the term is passed
+            // Every selector in propertiesToSearch is searched, and the term is passed
             // to string.Contains unchanged, with no '*' handling.
-            var contains = Expression.Call(  //.Contains(searchString)
-                propertiesToSearch[0].Body,
-                typeof(string).GetMethod("Contains",
-                    new[] { typeof(string) }),
-                Expression.Constant(searchString)
-            );
+            Expression contains = null;
+            foreach (var searchProperty in propertiesToSearch)
+            {
+                var propertyContains = Expression.Call(  //.Contains(searchString)
+                    searchProperty.Body,
+                    typeof(string).GetMethod("Contains",
+                        new[] { typeof(string) }),
+                    Expression.Constant(searchString)
+                );
+                contains = contains == null ? propertyContains : Expression.OrElse(contains, propertyContains);
+            }
+            if (contains == null)
+                return source;
             // AndAlso short-circuits, so the property is not read when the row itself is null.
             Expression wholeExpression = Expression.AndAlso(nullCheckExpression, contains);
 
@@ -64,8 +71,8 @@ namespace BrareTra.RALNOTEC.Common
         }
 
         /// <summary>
-        /// Builds one term's clause across all properties: the null check OR'd with a match on each
-        /// property, so any one property matching is enough.
+        /// Builds one term's clause across all properties: the null check AND'd with the matches on
+        /// each property OR'd together, so any one property matching is enough.
         /// </summary>
         static Expression CreateWhereClause<TSource>(IQueryable<TSource> source, ParameterExpression parameterExpression, string searchString, bool autoContains, Expression<Func<TSource, string>>[] propertiesToSearch)
         {
@@ -78,20 +85,18 @@ namespace BrareTra.RALNOTEC.Common
             // parameterExpression for the tree to bind.
             foreach (var searchProperty in propertiesToSearch)
             {
-                var contains = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("Contains", new[] { typeof(string) }), arguments: Expression.Constant(value: (autoContains && !searchString.StartsWith("*") && !searchString.EndsWith("*")) ? $"*{searchString}*" : searchString.Replace("*", "")));
-                // A term ending in '*' becomes a StartsWith on the term without its first
-                // character, for example "*abc*" gives "abc*".
-                var whilecard = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("StartsWith", new[] { typeof(string) }), arguments: Expression.Constant(searchString.Substring(1)));
-                // The first pass seeds the chain with the null check, and each later property is
-                // added with OrElse.
-                wholeExpression = Expression.OrElse(
-                    wholeExpression == null ? nullCheckExpression : wholeExpression,
-                    searchString.EndsWith("*") ? whilecard : contains
-                );
+                var contains = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("Contains", new[] { typeof(string) }), arguments: Expression.Constant(value: searchString.Replace("*", "")));
+                // A term ending in '*' becomes a StartsWith on the term without its asterisks,
+                // for example "abc*" gives "abc".
+                var whilecard = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("StartsWith", new[] { typeof(string) }), arguments: Expression.Constant(searchString.Replace("*", "")));
+                // The first property seeds the chain, and each later property is added with
+                // OrElse; the null check is joined to the whole chain below.
+                Expression match = searchString.EndsWith("*") ? whilecard : contains;
+                wholeExpression = wholeExpression == null ? match : Expression.OrElse(wholeExpression, match);
             }
 
             // With no properties this is null, and the callers pass it on to Expression.Lambda.
-            return wholeExpression;
+            return wholeExpression == null ? null : Expression.AndAlso(nullCheckExpression, wholeExpression);
         }
 
         /// <summary>
@@ -269,7 +274,7 @@ namespace BrareTra.RALNOTEC.Common
             bool reset = false;
             if (source != null && pageInfo != null)
             {
-                if (pageInfo.SortField == "0" && pageInfo.SortField == null)
+                if (pageInfo.SortField == "0" || pageInfo.SortField == null)
                 {
                     reset = true;
                     pageInfo.SortField = "Created";
@@ -318,14 +323,14 @@ namespace BrareTra.RALNOTEC.Common
 
             ParameterExpression naampe = Expression.Parameter(typeof(TSource));
             MemberExpression nameExpr = Expression.Property(naampe, keySelector);
-            // The key lambda is typed as Func<TSource, object>, so one generic instantiation
-            // serves properties of any type.
-            var exp = Expression.Lambda(typeof(Func<,>).MakeGenericType(typeof(TSource), typeof(object)), nameExpr, naampe);
+            // The key lambda is typed with the property's own type, so value-typed properties
+            // need no conversion.
+            var exp = Expression.Lambda(typeof(Func<,>).MakeGenericType(typeof(TSource), nameExpr.Type), nameExpr, naampe);
 
             // Invoke runs through reflection, so an exception thrown inside Queryable.OrderBy
             // reaches the caller wrapped in a TargetInvocationException.
             var orderByName =
-                                      genericMethod.MakeGenericMethod(typeof(TSource), typeof(object)).Invoke(null, new object[] { source, exp });
+                                      genericMethod.MakeGenericMethod(typeof(TSource), nameExpr.Type).Invoke(null, new object[] { source, exp });
 
             return (IOrderedQueryable<TSource>)orderByName;
         }
@@ -340,16 +345,16 @@ namespace BrareTra.RALNOTEC.Common
 
             ParameterExpression naampe = Expression.Parameter(typeof(TSource));
             MemberExpression nameExpr = Expression.Property(naampe, keySelector);
-            var nameLambda = Expression.Lambda(typeof(Func<,>).MakeGenericType(typeof(TSource), typeof(object)), nameExpr, naampe);
+            var nameLambda = Expression.Lambda(typeof(Func<,>).MakeGenericType(typeof(TSource), nameExpr.Type), nameExpr, naampe);
 
             var orderByName =
-                                      genericMethod.MakeGenericMethod(typeof(TSource), typeof(object)).Invoke(null, new object[] { source, nameLambda });
+                                      genericMethod.MakeGenericMethod(typeof(TSource), nameExpr.Type).Invoke(null, new object[] { source, nameLambda });
 
             return (IOrderedQueryable<TSource>)orderByName;
         }
 
         /// <summary>
-        /// Unlike the public string overloads, this version types the key with the property's own
+        /// Like the public string overloads, this version types the key with the property's own
         /// type, so no object-typed key is involved.
         /// </summary>
         private static IOrderedQueryable<T> OrderBy<T>(this IQueryable<T> source, string property, PASortDirection direction)
