@@ -57,7 +57,8 @@ namespace BrareTra.RALNOTEC.Common
             // Loop all the search properties
             foreach (var propertyToSearch in propertiesToSearch)
             {
-                var expRight = GetLowerSearchExpression<TSource>(propertyToSearch.Body);
+                var body = new ParameterReplacer(propertyToSearch.Parameters[0], propertiesToSearch[0].Parameters[0]).Visit(propertyToSearch.Body);
+                var expRight = GetLowerSearchExpression<TSource>(body);
 
                 var methodCallExpression =
                     Expression.Call(expRight, StringContainsMethodInfo, lowerSearchExpression);
@@ -277,6 +278,23 @@ namespace BrareTra.RALNOTEC.Common
 
             return Expression.Call(typeof(Queryable), "Where", new[] { typeof(TSource) }, query.Expression,
                             Expression.Quote(predicate));
+        }
+
+        private sealed class ParameterReplacer : ExpressionVisitor
+        {
+            private readonly ParameterExpression _from;
+            private readonly ParameterExpression _to;
+
+            public ParameterReplacer(ParameterExpression from, ParameterExpression to)
+            {
+                _from = from;
+                _to = to;
+            }
+
+            protected override Expression VisitParameter(ParameterExpression node)
+            {
+                return node == _from ? _to : base.VisitParameter(node);
+            }
         }
 
         public static IQueryable<T> PagedList<T>(this IQueryable<T> query, int pageNumber, int pageSize, out int totalCount)
