@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Common
         /// <summary>
         /// The optional leading [01] digit lets octets such as "010" match as well.
         /// </summary>
-        private static readonly Regex _ipv4Regex = new Regex(@"(\b25[0-5]|\b2[0-4][0-9]|\b[01]?[0-9][0-9]?)(\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)){3}\b", RegexOptions.Compiled);
+        private static readonly Regex _ipv4Regex = new Regex(@"\A(\b25[0-5]|\b2[0-4][0-9]|\b[01]?[0-9][0-9]?)(\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)){3}\z", RegexOptions.Compiled);
 
         /// <summary>
         /// True for MAC addresses in the format of XX-XX-XX-XX-XX-XX (with dashes), or XXXXXXXXXXXXXXX (with no delimiters)
