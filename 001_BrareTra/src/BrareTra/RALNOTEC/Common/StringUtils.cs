@@ -42,9 +42,9 @@ namespace BrareTra.RALNOTEC.Common
         public static string GetPropertyName<T>(Expression<System.Func<T, object>> property)
         {
             var stringBuilder = new StringBuilder();
-            // Value-type members are wrapped in a Convert node, so Body is not a MemberExpression
-            // and the result is empty.
-            var expression = property.Body as MemberExpression;
+            // Value-type members are wrapped in a Convert node, so its operand holds the MemberExpression.
+            var body = property.Body is UnaryExpression unary && unary.NodeType == ExpressionType.Convert ? unary.Operand : property.Body;
+            var expression = body as MemberExpression;
 
             while (expression != null)
             {
