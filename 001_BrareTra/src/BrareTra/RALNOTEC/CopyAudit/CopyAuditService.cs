@@ -315,9 +315,9 @@ namespace BrareTra.RALNOTEC.CopyAudit
                 // I'd like to have the ChargeCode as editable in the UI frame, but since it's not
                 // do not overwrite the object with data
                 if (toUpdate.Meter)
-                    toUpdate.ChargeCodeID = retrievedCopier.MeterActivityCollection.FirstOrDefault(x => x.Meter)?.ChargeCodeID ?? 0;
+                    toUpdate.ChargeCodeID = (target ?? retrievedCopier.MeterActivityCollection.FirstOrDefault(x => x.Meter))?.ChargeCodeID ?? 0;
                 else
-                    toUpdate.ChargeCodeID = retrievedCopier.MeterActivityCollection.FirstOrDefault(x => !x.Meter)?.ChargeCodeID ?? 0;
+                    toUpdate.ChargeCodeID = (target ?? retrievedCopier.MeterActivityCollection.FirstOrDefault(x => !x.Meter))?.ChargeCodeID ?? 0;
 
                 retrievedCopier.MeterActivityCollection.Add(toUpdate);
 
