@@ -124,9 +124,9 @@ namespace BrareTra.RALNOTEC.CopyAudit
                     var dataStoBeSent1 = new byte[] { 0x78, 0x78, 0x59, 0x31, 0x49, 0x50, 0x3D };
                     var dataStoBeSent2 = new byte[] { 0x0D, 0x0A };
 
-                    string[] ipAddressStringArr = ipAddress.Split('.');
-                    string[] subnetStringArr = subNet.Split('.');
-                    string[] gatewayStringArr = gateway.Split('.');
+                    string[] ipAddressStringArr = Array.ConvertAll(ipAddress.Split('.'), s => s.PadLeft(3, '0'));
+                    string[] subnetStringArr = Array.ConvertAll(subNet.Split('.'), s => s.PadLeft(3, '0'));
+                    string[] gatewayStringArr = Array.ConvertAll(gateway.Split('.'), s => s.PadLeft(3, '0'));
 
                     //Makes four calls to write three digits under each group seperated with full stops at a time
                     //Under each call write digits to byte array
