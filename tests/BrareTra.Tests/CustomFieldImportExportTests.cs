@@ -86,6 +86,20 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void ARowWithoutACodeIsReportedAndTheRowsAfterItAreStillImported()
+        {
+            File.WriteAllLines(Path.Combine(_folder, "share", "values.csv"), new[] { "1," + _field.FieldId + ",P1,Roof", "1," + _field.FieldId + ",,No code", "1," + _field.FieldId + ",P2,Basement" });
+            var tasks = new PATaskService();
+            var stored = new GenericCSVCustomFieldValuesFileImporter { Name = "Projects in", FieldId = _field.FieldId, Source = new FileImportSourceNetworkFolder { UNCPath = Path.Combine(_folder, "share") } };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+
+            var result = tasks.GetTask(stored.TaskId).ExecuteAsync(_concierge).Result;
+
+            Assert.Contains("Line 2", result.Message);
+            Assert.Equal(new[] { "P1", "P2" }, _fields.GetFieldValues(_field.FieldId, 0).Select(v => v.Code).OrderBy(c => c));
+        }
+
+        [Fact]
         public void ValuesAreExportedInTheFormTheImporterReads()
         {
             _fields.CreateFieldValue(new CustomFieldValue { FieldId = _field.FieldId, Code = "P1", Description = "Roof", IsActive = true });

@@ -328,8 +328,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                         return _result;
                     }
 
-                    // If no entry was returned, this is the end of the file. Bye.
-                    if (_result.IsEmpty) _result.EndOfFile = true;
+                    // If no entry was returned, the row failed to parse; reading continues.
+                    if (_result.IsEmpty) _result.Success = false;
                 }
             }
             catch (Exception ex)
