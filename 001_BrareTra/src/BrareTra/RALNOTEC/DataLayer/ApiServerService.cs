@@ -220,8 +220,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     // new ApiServer column means adding it here as well.
                     var query = @"select 
 	                    api.*,
-	                    count(j.JobId) as 'JobCount',
-	                    count(q.QueueId) as 'QueueCount'
+	                    count(distinct j.JobId) as 'JobCount',
+	                    count(distinct q.JobId) as 'QueueCount'
                     from apiserver api
 	                    left join Job j
 		                    on j.ApiServerId = api.ApiServerId
