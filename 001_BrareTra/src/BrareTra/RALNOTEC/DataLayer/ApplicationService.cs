@@ -97,9 +97,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 IRepository<Models.Application> repo = _repositoryFactory.New<Models.Application>();
 
                 Models.Application originalApp = repo.Find(toUpdate.ApplicationId);
-                // A null from Find throws here rather than producing the "not a valid application"
+                // A null from Find produces the "not a valid application"
                 // error.
-                if (toUpdate.ApplicationId != originalApp.ApplicationId)
+                if (originalApp == null || toUpdate.ApplicationId != originalApp.ApplicationId)
                 {
                     validateResult.AddValidationError(ValidationErrorType.SaveFailed, "Application", "The Application passed in is not a valid application.");
                     return validateResult;
