@@ -74,9 +74,9 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         protected void UpdateRulesOwner(T existing, T updateTo)
         {
-            // Writes the incoming scalars into OriginalValues, not CurrentValues, so the tracked
-            // entity's current state is kept and only differences against it are saved.
-            DB.Db.Entry(existing).OriginalValues.SetValues(updateTo);
+            // Writes the incoming scalars into CurrentValues, so only differences against the
+            // tracked entity's original state are saved.
+            DB.Db.Entry(existing).CurrentValues.SetValues(updateTo);
 
             if (updateTo.CounterRules != null)
             {
