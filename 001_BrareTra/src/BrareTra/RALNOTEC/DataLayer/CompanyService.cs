@@ -192,8 +192,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     }
                     else
                     {
-                        // This is the company with id 1, not necessarily the one being updated.
-                        removeAsDefaultCompany = this.GetDefaultCompany().CompanyId;
+                        // This is the company being updated.
+                        removeAsDefaultCompany = originalCompany.CompanyId;
                     }
                 }
 
