@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             var profile = DB.Db.CopierProfiles.SingleOrDefault(m => m.Id == toUpdate.Id);
             if (profile != null)
             {
-                DB.Db.Entry(profile).OriginalValues.SetValues(toUpdate);
+                DB.Db.Entry(profile).CurrentValues.SetValues(toUpdate);
                 // With stored overrides, those missing from the incoming list (or all, when it is
                 // null) are removed, matching ids are updated, and the rest added.
                 if (profile.CopierSizeOverrides.Any())
