@@ -260,6 +260,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                             foreach (PAGroup item in settingsUnit.Repository<PAGroup>()
                                 .Query(x => x.GroupId == toUpdate.GroupId))
                             {
+                                item.Name = toUpdate.Name;
+                                item.Description = toUpdate.Description;
                                 foreach (PAAccessControl accessControl in item.PAAccessControls)
                                 {
                                     accessControl.IsOwnerAces = (byte)(toUpdate.IsUserControlAccess ? 1 : 0);
@@ -614,6 +616,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     if (!IsAxiomReached(item.GroupId))
                     {
                         result.AddRange(ListParentsForGroup(item.ParentGroupId));
+                        break;
                     }
                 }
             }
@@ -666,6 +669,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     {
 #if DEBUG
                         results.AddException(ex);
+#else
+                        throw;
 #endif
                     }
                     finally
