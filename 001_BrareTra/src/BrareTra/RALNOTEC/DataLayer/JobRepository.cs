@@ -359,12 +359,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 			";
 			#endregion sql
 
-			// The SQL also references @UserId, @DeviceId and @AccountId, so this call supplies
-			// only two of the parameters the statement uses.
+			// The SQL also references @UserId, @DeviceId and @AccountId; these are passed as NULL.
 			return base.Context.Database.ExecuteSqlCommand(
 				sql,
 				new SqlParameter { ParameterName = "AccountingRunId", SqlDbType = System.Data.SqlDbType.Int, Value = accountingRunId, Direction = System.Data.ParameterDirection.Input },
-				new SqlParameter("CompanyId", this.GetCompanyId())
+				new SqlParameter("CompanyId", this.GetCompanyId()),
+				new SqlParameter { ParameterName = "UserId", SqlDbType = System.Data.SqlDbType.Int, Value = DBNull.Value },
+				new SqlParameter { ParameterName = "DeviceId", SqlDbType = System.Data.SqlDbType.Int, Value = DBNull.Value },
+				new SqlParameter { ParameterName = "AccountId", SqlDbType = System.Data.SqlDbType.Int, Value = DBNull.Value }
 			);
 		}
 
