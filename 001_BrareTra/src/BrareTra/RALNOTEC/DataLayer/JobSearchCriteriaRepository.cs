@@ -25,6 +25,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // Only the listed properties are marked modified, so CreatedDate, IsEnabled and any
             // other column keep their stored values on save.
+            if (DataContext.Entry(toUpdate).State == EntityState.Detached)
+            {
+                DataContext.JobSearchCriteria.Attach(toUpdate);
+            }
             var entry = DataContext.Entry(toUpdate);
             entry.Property(e => e.Name).IsModified = true;
             entry.Property(e => e.DeviceId).IsModified = true;
