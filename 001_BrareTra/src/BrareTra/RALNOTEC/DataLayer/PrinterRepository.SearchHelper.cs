@@ -26,13 +26,24 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         ///<summary>
+        /// Same as above, but when keepHostPlaceholder is set only rows on the host placeholder port are kept.
+        ///</summary>
+        private IQueryable<Printer> BuildSaveablePrinterViewQuery(IQueryable<Printer> printers, bool keepHostPlaceholder)
+        {
+            return keepHostPlaceholder
+                ? printers.Where(p => p.Port == DirectIPSettings.IpHostPlaceholder && p.ElmeNixConnectTypeId != (int)ElmeNixConnectType.DirectIP)
+                : BuildSaveablePrinterViewQuery(printers);
+        }
+
+        ///<summary>
         /// Builds a 'light version' of query to get raw data... We can then enrich this data in a query
         /// of the selected printers in a second query if there are too many to sort easily
         ///</summary>
         IQueryable<PrinterListItem> BuildPrinterViewQueryForSearch(PrinterSearchCriteria printerSearchCriteria)
         {
             // Make guarantees about the kinds of printers we want to get
-            var mutable = BuildSaveablePrinterViewQuery(ContextRead.Printers);
+            bool unassignedOnly = printerSearchCriteria.RelatedModelId == null && printerSearchCriteria.ShowUnassignedQueuesOnly == true;
+            var mutable = BuildSaveablePrinterViewQuery(ContextRead.Printers, unassignedOnly);
 
             // if these parameters are passed in, these take precedence in creating our list
             if (printerSearchCriteria.RelatedModelId != null)
@@ -78,7 +89,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 {
                     // Replaces the base query with logical printers, so this has to run before any
                     // other filter is added.
-                    mutable = BuildSaveablePrinterViewQuery(ContextRead.LogicalPrinters);
+                    mutable = BuildSaveablePrinterViewQuery(ContextRead.LogicalPrinters, unassignedOnly);
                 }
 
                 // if they choose any non printer connect type, lets filter on 'has jobs'
