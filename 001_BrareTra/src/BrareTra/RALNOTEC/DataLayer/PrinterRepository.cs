@@ -105,8 +105,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             // order of printerIds.
             printerListItems = printerQuery
                 .Where(pv => printerIds.Contains(pv.PrinterId))
-                .OrderByAndPaginate(pageInfo)
                 .AsNoTracking()
+                .ToList()
+                .OrderBy(pv => printerIds.IndexOf(pv.PrinterId))
                 .ToList();
 
             return printerListItems;
