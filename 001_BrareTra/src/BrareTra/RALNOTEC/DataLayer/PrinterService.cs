@@ -371,7 +371,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (existingPrinterThatMatches == null)
                 {
                     var result = this.Create(printerToMatch);
-                    printerToMatch = GetPrinterById(result.CreatedId);
+                    printerToMatch = GetPrinterById(printerToMatch.Id);
                     return result;
                 }
 
@@ -403,7 +403,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 {
                     existingPrinterThatMatches = incomingPrinter;
                     var result = this.Create(existingPrinterThatMatches);
-                    existingPrinterThatMatches = GetPrinterById(result.CreatedId);
+                    existingPrinterThatMatches = GetPrinterById(existingPrinterThatMatches.Id);
+                    if (existingPrinterThatMatches == null)
+                        return result;
                 }
                 else
                 {
@@ -1019,7 +1021,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 DMLocalDeviceInfo device = new DMLocalDeviceInfo();
 
                 device.DeviceUid = p.DeviceUid;
-                // The cast throws when LocalDeviceID is null.
+                // Devices without a local id are skipped.
+                if (p.LocalDeviceID == null)
+                    continue;
                 device.LocalDeviceID = (int)p.LocalDeviceID;
 
                 devices.Add(device);
