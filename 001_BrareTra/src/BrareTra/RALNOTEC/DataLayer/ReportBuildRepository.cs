@@ -78,9 +78,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                       pats.Where( s => s.State == PATaskState.Deleting && s.BatchId == rb.BatchId ).Count() >
                       0 );
 
-            // Saving inside the loop commits each mark as it is made, while the query is still
-            // being enumerated.
-            foreach ( ReportBuild reportBuild in ids )
+            // The heads are loaded first; saving inside the loop then commits each mark as it is
+            // made.
+            foreach ( ReportBuild reportBuild in ids.ToList() )
             {
                 reportBuild.MarkForDelete = true;
                 context.SaveChanges();
@@ -113,9 +113,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // A run with no batch is deleted alone; otherwise every run sharing its BatchId is
             // deleted, along with the task statuses of each, with one save per run.
-            foreach ( ReportBuild reportRun in rb.BatchId == null
+            foreach ( ReportBuild reportRun in ( rb.BatchId == null
                 ? dbSet.Where( _ => _.ReportRunId == reportRunId )
-                : dbSet.Where( _ => _.BatchId == rb.BatchId ) )
+                : dbSet.Where( _ => _.BatchId == rb.BatchId ) ).ToList() )
             {
                 DbSet<PATaskStatus> patss = context.Set<PATaskStatus>();
 
@@ -127,10 +127,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 }
                 else
                 {
-                    // In batch mode this compares task BatchId to the id passed in, not to the
-                    // run's BatchId, so task statuses are removed only when the passed id is the
-                    // batch's own id.
-                    taskStatus = patss.Where( _ => _.BatchId == reportRunId );
+                    // In batch mode this compares task BatchId to the run's BatchId, so task
+                    // statuses are removed whichever run of the batch was passed in.
+                    taskStatus = patss.Where( _ => _.BatchId == rb.BatchId );
                 }
 
                 foreach ( PATaskStatus patStatus in taskStatus )
@@ -228,7 +227,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         } ).Select( _ => new ReportBuildWithDeliveryStatus
                         {
                             ReportBuild = _.Details,
-                            DeliverySuccess = _.Status != null ? _.Status.ErrCount > 0 : false,
+                            DeliverySuccess = _.Status != null ? _.Status.ErrCount == 0 : false,
                             DeliveryCount = _.Status != null?_.Status.DeliveryCount:0
                         } )
                     .ToList();
@@ -274,7 +273,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         } ).Select( _ => new ReportBuildWithDeliveryStatus
                         {
                             ReportBuild = _.Details,
-                            DeliverySuccess = _.Status != null ? _.Status.ErrCount > 0 : false,
+                            DeliverySuccess = _.Status != null ? _.Status.ErrCount == 0 : false,
                             DeliveryCount = _.Status != null ? _.Status.DeliveryCount : 0
                         } )
                 .ToList();
