@@ -172,9 +172,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 var rule = DbContext.Rules.FirstOrDefault(r => r.Conditions.Any(c => c.CustomRuleConditionId == toUpdate[0].CustomRuleConditionId));
 
-                // Only the condition at index is replaced, by all of toUpdate in order. With
+                // The condition at index is replaced by all of toUpdate in order, and the old copies
+                // of the other updated conditions are dropped. With
                 // conditions [A,B,C], index 1 and toUpdate [B'], the result is [A,B',C].
-                var conditions = rule.Conditions.Take(index).Concat(toUpdate).Concat(rule.Conditions.Skip(index + 1));
+                var conditions = rule.Conditions.Take(index).Where(c => !toUpdate.Any(u => u.CustomRuleConditionId == c.CustomRuleConditionId)).Concat(toUpdate).Concat(rule.Conditions.Skip(index + 1).Where(c => !toUpdate.Any(u => u.CustomRuleConditionId == c.CustomRuleConditionId)));
 
                 rule.Conditions = conditions.ToList();
 
@@ -201,9 +202,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 var rule = DbContext.Rules.FirstOrDefault(r => r.Actions.Any(c => c.CustomRuleActionId == toUpdate[0].CustomRuleActionId));
 
-                // The action at index is swapped for the whole toUpdate list. With [A,B,C], index
+                // The action at index is swapped for the whole toUpdate list, and the old copies of
+                // the other updated actions are dropped. With [A,B,C], index
                 // 0 and toUpdate [A'], the result is [A',B,C].
-                var actions = rule.Actions.Take(index).Concat(toUpdate).Concat(rule.Actions.Skip(index + 1));
+                var actions = rule.Actions.Take(index).Where(a => !toUpdate.Any(u => u.CustomRuleActionId == a.CustomRuleActionId)).Concat(toUpdate).Concat(rule.Actions.Skip(index + 1).Where(a => !toUpdate.Any(u => u.CustomRuleActionId == a.CustomRuleActionId)));
 
                 rule.Actions = actions.ToList();
 
