@@ -67,8 +67,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             // Only jobs submitted from this anonymous id with a session id equal to the user id,
             // and expiring before the new date, are moved; jobs already expiring later keep their
             // dates and owner.
+            var userIdText = userId.ToString();
             var jobList = _context.SecureJobs.Where(sj => sj.AnonymousUserId == submittedFrom
-                                                            && Convert.ToInt32(sj.AnonymousUserSessionId) == userId
+                                                            && sj.AnonymousUserSessionId == userIdText
                                                             && sj.ExpiryDate < newExpiryDate).ToList();
             // ToList never returns null, so an empty match list just saves nothing.
             if (jobList != null)
@@ -332,19 +333,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                 query = query.Where(x => x.AnonymousUserId.Contains(criteria.Submitter) || x.ApiUser.Contains(criteria.Submitter) || x.SubmittedFromIpAddress.Contains(criteria.Submitter));
             #endregion
 
-            totalCount = query.Count();
-
-            var typedQuery = this.ApplyListItemJoin(query)
-                .OrderByDescending(sj => sj.SubmittedTime)
-                .Skip(pageInfo.SkipCount)
-                .Take(pageInfo.PageSize);
+            var typedQuery = this.ApplyListItemJoin(query);
 
             switch (criteria.StatusFilter)
             {
                 case SecureJobSearchCriteria.SecureJobStatusOptions.Pending:
-                    // The status filter is applied after Skip/Take, so it narrows only the rows of
-                    // the current page; totalCount counts rows before any status filter, so it can
-                    // exceed the rows returned.
+                    // The status filter is applied before paging, and totalCount includes it.
                     typedQuery = typedQuery.Where(x => x.CalculatedStatus == PASecureSubmissionState.Pending);
                     break;
                 case SecureJobSearchCriteria.SecureJobStatusOptions.NoMatch:
@@ -370,7 +364,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                     break;
             }
 
-            return typedQuery.ToList();
+            totalCount = typedQuery.Count();
+
+            return typedQuery
+                .OrderByDescending(sj => sj.SubmittedTime)
+                .Skip(pageInfo.SkipCount)
+                .Take(pageInfo.PageSize)
+                .ToList();
         }
 
         public List<SecureCleanupJob> ListOrphansForQueue(int queueId)
@@ -531,6 +531,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         ExpiryDate = sj.ExpiryDate,
                         GenerateReleaseCode = sj.GenerateReleaseCode,
                         GiveGroupAccess = sj.GivePublicAccess,
+                        GivePublicAccess = sj.GivePublicAccess,
                         GivenGroupIds = sj.GivenGroupIds,
                         GiveUserAccess = sj.GiveUserAccess,
                         GivenUserIds = sj.GivenUserIds,
@@ -575,6 +576,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         ExpiryDate = sj.ExpiryDate,
                         GenerateReleaseCode = sj.GenerateReleaseCode,
                         GiveGroupAccess = sj.GiveGroupAccess,
+                        GivePublicAccess = sj.GivePublicAccess,
                         GivenGroupIds = sj.GivenGroupIds,
                         GiveUserAccess = sj.GiveUserAccess,
                         GivenUserIds = sj.GivenUserIds,
