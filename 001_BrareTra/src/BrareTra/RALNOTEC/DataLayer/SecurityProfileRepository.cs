@@ -23,9 +23,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public SecurityProfile GetFirstAdminProfile()
         {
-            // The admin profile is the one that allows item default editing; this assumes at most
-            // one such profile exists.
-            return SingleOrDefault(g => g.AllowItemDefaultEditing == true);
+            // An admin profile is one that allows item default editing; when several exist the
+            // first one found is returned.
+            IEnumerable<SecurityProfile> profiles = Find(g => g.AllowItemDefaultEditing == true);
+            return profiles != null ? profiles.FirstOrDefault() : null;
         }
         
         public SecurityProfile GetDefault()
