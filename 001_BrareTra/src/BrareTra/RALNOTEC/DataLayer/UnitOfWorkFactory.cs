@@ -20,8 +20,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public IUnitOfWork CreateUnitOfWork(int queryTimeoutSeconds)
         {
-            BrareTraUnitOfWork unitOfWork = new BrareTraUnitOfWork(new RepositoryFactory(), 0);
+            BrareTraUnitOfWork unitOfWork = new BrareTraUnitOfWork(new RepositoryFactory(), queryTimeoutSeconds);
             SetUnitOfWorkTimeout(unitOfWork);
+            unitOfWork.QueryTimeoutSeconds = queryTimeoutSeconds;
             return unitOfWork;
         }
 
