@@ -295,7 +295,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     {"Id", profile.Id}
                 };
 
-                Context.ExecuteQuery(BuiltInQueries.UPDATE_USERPROFILE_ALLOWANCERESETDATE, dict);
+                Context.ExecuteQuery(BuiltInQueries.UPDATE_USERPROFILE_TRACKOPTION, dict);
             }
         }
 
