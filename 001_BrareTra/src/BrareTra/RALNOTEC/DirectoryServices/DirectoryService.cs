@@ -126,7 +126,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 				UserPrincipal result = (UserPrincipal)GetUserByNetworkName(principal.SamAccountName);
 
 
-				if (!result.Guid.HasValue)
+				if (result == null || !result.Guid.HasValue)
 				{
 					continue;
 				}
@@ -617,8 +617,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 
 
 				o.Properties["path"] = new DirectoryObjectProperty(sr.Path, sr.Path.GetType());
-				string path = sr.Path.Substring(sr.Path.IndexOf(@"/", StringComparison.OrdinalIgnoreCase) + 1);
-				path = path.Substring(0, path.IndexOf(@"/", StringComparison.OrdinalIgnoreCase));
+				string path = sr.Path.Substring(sr.Path.IndexOf(@"//", StringComparison.OrdinalIgnoreCase) + 2);
+				path = path.Substring(0, Math.Max(0, path.IndexOf(@"/", StringComparison.OrdinalIgnoreCase)));
 				o.Properties["domain"] = new DirectoryObjectProperty(path, path.GetType());
 				o.Properties["sid"] = new DirectoryObjectProperty(pSID, pSID.GetType());
 				o.Properties["guid"] = new DirectoryObjectProperty(objectGuid, objectGuid.GetType());
@@ -648,13 +648,13 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 			// Pull out the bytes we need to convert to a guid (SID & GUID)
 			var pGUID = result.Properties["objectGUID"][0] as byte[];
 			var ouGUID = new Guid(pGUID);
-			var pSID = result.Properties["objectSid"][0] as byte[];
+			var pSID = result.Properties["objectSid"].Count > 0 ? result.Properties["objectSid"][0] as byte[] : null;
 			// The SID is read from offset 0 of the raw attribute bytes.
-			var ouSID = new SecurityIdentifier(pSID, 0);
+			var ouSID = pSID != null ? new SecurityIdentifier(pSID, 0) : null;
 
 			returnValue.ItemPath = result.Path;
 			returnValue.ItemGUID = ouGUID.ToString();
-			returnValue.ItemSID = ouSID.ToString();
+			returnValue.ItemSID = ouSID?.ToString();
 			returnValue.ItemName = GetPropertyValueFromResult(result, "name");
 
 			return returnValue;
@@ -817,8 +817,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 				var dirObject = new DirectoryObject();
 
 				// Pull out the bytes we need to convert to a guid (SID & GUID)
-				var pSID = result.Properties["objectSid"][0] as byte[];
-				var windowsSid = new SecurityIdentifier(pSID, 0);
+				var pSID = result.Properties["objectSid"].Count > 0 ? result.Properties["objectSid"][0] as byte[] : null;
+				var windowsSid = pSID != null ? new SecurityIdentifier(pSID, 0) : null;
 				var pGUID = result.Properties["objectGUID"][0] as byte[];
 				var objectGuid = new Guid(pGUID);
 				dirObject.Properties["path"] = new DirectoryObjectProperty(result.Path, result.Path.GetType());
@@ -836,7 +836,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 				}
 
 				dirObject.Properties["domain"] = new DirectoryObjectProperty(domain, domain.GetType());
-				dirObject.Properties["sid"] = new DirectoryObjectProperty(pSID, pSID.GetType(), windowsSid.ToString());
+				dirObject.Properties["sid"] = new DirectoryObjectProperty(pSID, typeof(byte[]), windowsSid?.ToString());
 				dirObject.Properties["guid"] = new DirectoryObjectProperty(pGUID, pGUID.GetType(), objectGuid.ToString());
 
 				yield return dirObject;
@@ -873,13 +873,17 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 			string ouName = distinguishedName.Substring(distinguishedName.IndexOf("CN=", StringComparison.OrdinalIgnoreCase));
 			ouName = ouName.Substring(ouName.IndexOf(",", StringComparison.Ordinal) + 1);
 
-			var ouSearchResult = LookupOrganizationalUnitByGuid(null, ouName);
+			string ouDomain = string.Join(".", ouName.Split(',').Where(c => c.Trim().StartsWith("DC=", StringComparison.OrdinalIgnoreCase)).Select(c => c.Trim().Substring(3)));
+			var ouSearcher = new DirectorySearcher(GetDirectoryEntry(ouDomain),
+				$"(&(objectClass=organizationalUnit)(distinguishedName={EscapeLdapFilterValue(ouName)}))");
+			ouSearcher.PropertiesToLoad.Add("objectGUID");
+			var ouSearchResult = ouSearcher.FindOne();
 
 			if (ouSearchResult == null)
 			{
                 return null;
             }
-			string convertedGroup = ouSearchResult.Name;
+			string convertedGroup = new Guid(ouSearchResult.Properties["objectGUID"][0] as byte[]).ToString();
 
 			return convertedGroup;
 		}
