@@ -79,18 +79,19 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 				}
 				List<string> list;
 				nextStart = index + 1;
-				// lastIndex is the character just before the separator, or the final character
-				// when no separator was found.
-				lastIndex = ((index <= remaining.Length) ? (index - 1) : index);
+				// lastIndex is the first '=' inside the segment; without one it is the character
+				// just before the separator, or the final character when no separator was found.
+				lastIndex = remaining.IndexOf('=', 0, index);
+				lastIndex = ((lastIndex >= 0) ? lastIndex : (index - 1));
 				string type;
 				string value;
 				if ((lastChar = remaining[lastIndex]) != ',')
 				{
-					if (lastChar == '+' || (lastChar == '=' && previousType == null))
+					if (lastChar == '=')
 					{
 						// Type keys are uppercased and trimmed, so lookups must use that form.
 						type = remaining.Substring(0, lastIndex).ToUpper().Trim();
-						value = ((nextStart < remaining.Length) ? remaining.Substring(nextStart, remaining.Length - nextStart) : remaining.Substring(nextStart, remaining.Length - (nextStart - 1)));
+						value = remaining.Substring(lastIndex + 1, index - lastIndex - 1);
 						NormalizeSid(type);
 					}
 					else
