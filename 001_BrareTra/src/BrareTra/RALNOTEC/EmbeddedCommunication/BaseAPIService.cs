@@ -252,7 +252,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
                 {
                     // On success the whole result is replaced by the reply body; Status and Error
                     // are then overwritten below, so any status the body carried is lost.
-                    toRet = response.Content.ReadAsAsync<APIResult>().Result;
+                    toRet = response.Content.ReadAsAsync<APIResult>().Result ?? toRet;
                 }
                 else
                 {
@@ -304,9 +304,10 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
                 if (response.IsSuccessStatusCode)
                 {
                     // A 2xx reply whose body reports a non-OK Status still counts as a failure.
-                    toRet = response.Content.ReadAsAsync<APIResult>().Result;
+                    APIResult body = response.Content.ReadAsAsync<APIResult>().Result;
+                    toRet = body ?? toRet;
 
-                    if (toRet.Status != System.Net.HttpStatusCode.OK)
+                    if (body != null && toRet.Status != System.Net.HttpStatusCode.OK)
                     {
                         _lastStatusCode = toRet.Status;
                         _lastException = new Exception("Error occured while processing request");
