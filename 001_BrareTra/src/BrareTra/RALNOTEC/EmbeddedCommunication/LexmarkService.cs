@@ -153,7 +153,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
             var isIncompatible = flsInformation.PlatformLevel == PlatformLevel.LegacyIncompatible;            
             Task<bool> tryUpdateIpTask = null;            
             var updateAssertiveParallelService = new UpdateAssertiveParallelService(_log);
-            var secret = string.Empty;
+            var secret = registrationInfo.Secret;
             // The update service hands back a secret through this callback; the captured local is
             // later used for ConfigureAsync, so this registration must happen before
             // AssertiveParallelInvokeAsync runs.
@@ -228,8 +228,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
             }
             var platformLevel = flsInformation.PlatformLevel;
             // The secret passed here is whatever the update callback stored; when no update ran,
-            // or the callback never fired, it is still string.Empty rather than
-            // registrationInfo.Secret.
+            // or the callback never fired, it is still registrationInfo.Secret.
             var configureResult = await deviceService.ConfigureAsync(new Uri(registrationInfo.DeviceUrl), registrationInfo.UserName, registrationInfo.Password, secret).ConfigureAwait(false);
             if (configureResult.InvokeResult.IsError)
             {
