@@ -345,7 +345,15 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
 
       //See that payload items are in order 
       var hdPkgInfo = this.GetPackageInfo(redistributablePath, RicohPackageName.HD.ToName());
+      if (hdPkgInfo.HasValidationErrors) {
+        hdPkgInfo.AddToResults(ref result);
+        return result;
+      }
       var scPkgInfo = this.GetPackageInfo(redistributablePath, RicohPackageName.SC.ToName());
+      if (scPkgInfo.HasValidationErrors) {
+        scPkgInfo.AddToResults(ref result);
+        return result;
+      }
 
       //Get actual device package name(s)
       var hdPkgName = hdPkgInfo.DevicePackageName;
@@ -409,10 +417,16 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
           var xml = servicesResponse.Data;
 
           //SC
-          if (this.ValidateServiceIndex(xml, scPkgName, scPkgInfo.IntStartOrder, scPkgInfo.IntStopOrder) == false) return result;
+          if (this.ValidateServiceIndex(xml, scPkgName, scPkgInfo.IntStartOrder, scPkgInfo.IntStopOrder) == false) {
+            result.MarkAsFailed($"Couldn't decipher the services schema, correct then try again");
+            return result;
+          }
 
           //HD
-          if (this.ValidateServiceStartStop(xml, hdPkgName, hdPkgInfo.IntStartOrder, hdPkgInfo.IntStopOrder) == false) return result;
+          if (this.ValidateServiceStartStop(xml, hdPkgName, hdPkgInfo.IntStartOrder, hdPkgInfo.IntStopOrder) == false) {
+            result.MarkAsFailed($"Couldn't decipher the services schema, correct then try again");
+            return result;
+          }
 
           // Applications are deleted only after both service definitions match. HD is deleted
           // before SC, and an HD failure leaves SC installed.
@@ -517,9 +531,9 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
       var command = $"SSDK LIST";
       while (query) {
         //Check for busy status
+        busy = false;
         var reply = await service.SendTelnetCommand(command);
-        // A busy reply is not re-checked. The pass after any busy result ends polling without
-        // reading the new reply.
+        // Each pass re-checks the new reply.
         if (busy == false) { //Telnet already sends the reply so we don't have to do it twice if we're busy
           if (reply.Success) {
             if (reply.Data != null) {
@@ -542,7 +556,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
         if (busy) await Task.Delay(1000 * 60);
 
         //Break if the command is taking too long to run
-        if (DateTime.Now.Subtract(processStarted).Minutes >= 4) query = false;
+        if (query && DateTime.Now.Subtract(processStarted).Minutes >= 4) return false;
       }
 
       return query == false;
