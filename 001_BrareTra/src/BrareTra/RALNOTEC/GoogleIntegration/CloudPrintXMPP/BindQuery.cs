@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP {
         {
             var bindRequest = new XElement(bindNS + "bind");
             // The resource defaults to "Cloud Printer" until ResourceName is assigned.
-            bindRequest.SetElementValue("resource", "Cloud Printer");
+            bindRequest.SetElementValue(bindNS + "resource", "Cloud Printer");
             bindRequest.SetAttributeValue("xmlns", "urn:ietf:params:xml:ns:xmpp-bind");
             Fragment = bindRequest.ToString();
         }
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP {
                 XElement xElement = XElement.Parse(Fragment);
                 // The assigned value is not written; the resource always becomes "Cloud
                 // Printer-random_key".
-                xElement.SetElementValue("resource", string.Format(CultureInfo.InvariantCulture, "Cloud Printer-{0}", "random_key"));
+                xElement.SetElementValue(bindNS + "resource", string.Format(CultureInfo.InvariantCulture, "Cloud Printer-{0}", "random_key"));
                 Fragment = xElement.ToString();
             }
         }
@@ -52,7 +52,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP {
             {
                 // Read from a bind response; throws NullReferenceException when the fragment has
                 // no jid child.
-                return XElement.Parse(Fragment).Element("jid").Value;
+                return XElement.Parse(Fragment).Element(bindNS + "jid").Value;
             }
         }
 
