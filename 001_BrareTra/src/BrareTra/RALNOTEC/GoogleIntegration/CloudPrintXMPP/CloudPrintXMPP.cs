@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP
     internal class StreamHeader : XmlMessage
     {
         XNamespace _stream = "http://etherx.jabber.org/streams";
-        XNamespace _jabberServer = "jabber:server";
+        XNamespace _jabberServer = "jabber:client";
 
         public StreamHeader()
         {
@@ -27,10 +27,10 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP
             var trimmed = source.Trim();
             var reader = trimmed.Remove(trimmed.Length - 1).Insert(trimmed.Length - 1, "/>");
             _xmlDocument = XDocument.Parse(reader, LoadOptions.PreserveWhitespace);
-            // The parsed header keeps only its own attributes, so both namespace declarations are
-            // added again for serialisation.
-            _xmlDocument.Root.Add(new XAttribute("xmlns", _jabberServer));
-            _xmlDocument.Root.Add(new XAttribute(XNamespace.Xmlns + "stream", _stream));
+            // Both namespace declarations are ensured for serialisation, keeping any received
+            // default namespace.
+            _xmlDocument.Root.SetAttributeValue("xmlns", (string)_xmlDocument.Root.Attribute("xmlns") ?? _jabberServer.NamespaceName);
+            _xmlDocument.Root.SetAttributeValue(XNamespace.Xmlns + "stream", _stream.NamespaceName);
         }
 
         /// <summary>
