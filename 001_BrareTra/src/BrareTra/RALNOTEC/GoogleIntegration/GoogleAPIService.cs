@@ -251,9 +251,14 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                     {
                         printerList = await api.ListPrintersAsync(token.Token).ConfigureAwait(false);
                         {
-                            // A null listing deletes nothing, so the result stays valid and the
-                            // local reset below still runs.
-                            if (printerList != null && printerList.printers != null)
+                            // A null listing deletes nothing and makes the result invalid, so the
+                            // local reset below is skipped.
+                            if (printerList == null)
+                            {
+                                result.IsValid = false;
+                                result.AddError("delete_error");
+                            }
+                            else if (printerList.printers != null)
                             {
                                 foreach (var cloudPrinter in printerList.printers)
                                 {
@@ -483,6 +488,12 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                             {
                                 response = await api.UpdateQueueRegistrationAsync(mobileQueue, token.Token)
                                     .ConfigureAwait(false);
+                                if (response == null || !response.success)
+                                {
+                                    result.AddError("register_queue_error");
+                                    if (response?.message != null)
+                                        result.AddError(response.message);
+                                }
                             }
                         }
                     }
