@@ -187,7 +187,17 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 }
                 // Connect must run after Login, because it writes to the protocol object that
                 // Login creates.
-                if (!Connect())
+                bool connected;
+                try
+                {
+                    connected = Connect();
+                }
+                catch (Exception ex)
+                {
+                    logger.Error(ex);
+                    connected = false;
+                }
+                if (!connected)
                 {
                     await Task.Delay(10000).ConfigureAwait(false); // retry 10 seconds later.
                     continue;
@@ -267,7 +277,8 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
         /// </summary>
         private async Task RecieveMessages()
         {
-            while (listenCancel != null && !listenCancel.IsCancellationRequested)
+            var cancel = listenCancel;
+            while (cancel != null && !cancel.IsCancellationRequested)
             {
                 // A dropped socket is reported once and stops listening; there is no reconnect
                 // from here.
