@@ -205,10 +205,17 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 					}
 					else
 					{
-						// Error replies are assumed to carry an APIResult body; its fields are
-						// merged into the result for the caller.
-						reply = response.Content.ReadAsAsync<APIResult>().Result;
-						rv.Merge(reply);
+						// Error replies normally carry an APIResult body whose fields are merged
+						// into the result; any other body is kept as the exception text.
+						try
+						{
+							reply = response.Content.ReadAsAsync<APIResult>().Result;
+							rv.Merge(reply);
+						}
+						catch
+						{
+							rv.ExceptionText = response.Content.ReadAsStringAsync().Result;
+						}
 						// The body may not describe an exception; any failure to read it leaves
 						// LastException null rather than surfacing a second error.
 						try
