@@ -203,21 +203,20 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             // Layered as JSON writer over text writer over GZip over memory, so the printers are
             // compressed in memory before any copy or upload.
             using (var stream = new MemoryStream())
-            using (var writer = new GZipStream(stream, CompressionMode.Compress))
+            using (var writer = new GZipStream(stream, CompressionMode.Compress, true))
             using (var swriter = new StreamWriter(writer))
             using (var textWriter = new JsonTextWriter(swriter))
             {
                 this.SerializeDevices(textWriter, printers);
+                textWriter.Close();
 
                 var uploadSource = DateTime.Now.ToString("yyMMddHHmm");
                 if (settings.UploadCompressedPath.IsNotNullOrWhiteSpace())
                 {
                     using (var stream1 = File.OpenWrite(Path.Combine(settings.UploadCompressedPath, Path.GetFileName(filename).Replace(".json", ".gz"))))
                     {
-                        // Flushing the text writer pushes buffered JSON into the GZip stream; GZip
-                        // may still hold data until it is disposed, so the bytes already in the
-                        // memory stream can be fewer than the full payload.
-                        await swriter.FlushAsync().ConfigureAwait(false);
+                        // The writers and GZip were closed above, so the memory stream already
+                        // holds the full compressed payload.
                         // Rewinds so the copy starts at the first compressed byte; the stream is
                         // left at its end after the copy.
                         stream.Seek(0, SeekOrigin.Begin);
@@ -230,6 +229,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
                     uploadSource = @"Channel\Automation"; //- Set Automation to process compressed file
                 }
 
+                stream.Seek(0, SeekOrigin.Begin);
                 var uploadRes = await this.GetWebApiService().UploadDevicesAsync(new UploadDevicesRequest
                 {
                     TaskId = taskId,
