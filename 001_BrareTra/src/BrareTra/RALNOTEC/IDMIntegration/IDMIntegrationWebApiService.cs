@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
             APIResult responseObj = new APIResult();
             var httpClient = BuildHttpClient();
 
-            var query = $"{ApiPath}/Authorize?integrationToken={integrationToken}";
+            var query = $"{ApiPath}/Authorize?integrationToken={WebUtility.UrlEncode(integrationToken)}";
 
             // Captured before the await because ConfigureAwait(false) may resume without the
             // request context, where HttpContext.Current is null.
@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
             // Blocks on .Result instead of awaiting; the response is never inspected, so the
             // status of this call is not reported.
-            var response = httpClient.GetAsync($"{ApiPath}/UseExistingToken?existingToken={token}").Result;
+            var response = httpClient.GetAsync($"{ApiPath}/UseExistingToken?existingToken={WebUtility.UrlEncode(token)}").Result;
         }
     }
 }
