@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.ImportExport
 
                 if (!Directory.Exists(parentDir)) Directory.CreateDirectory(parentDir);
 
-                using (FileStream sourceStream = new FileStream(sourceFile, FileMode.Open))
+                using (FileStream sourceStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read))
                 {
                     // Only the folder and bare file name are passed on, so the combined path is
                     // split again here.
