@@ -113,9 +113,11 @@ namespace BrareTra.RALNOTEC.ImportExport
             {
                 var nLocal = n; //have to copy the iterator so the lamdas work
                 var deliverable = deliverables[n];
-                // When several deliverables share an extension, a custom name gives each the same
-                // destination name, so later copies overwrite earlier ones.
+                // When several deliverables share an extension, a custom name gives each of them a
+                // numbered suffix so that they keep distinct destination names.
                 var destinationFilename = GetDestinationFilename(deliverable);
+                if (!string.IsNullOrWhiteSpace(CustomFilename) && deliverables.FindAll(d => string.Equals(Path.GetExtension(d), Path.GetExtension(deliverable), StringComparison.OrdinalIgnoreCase)).Count > 1)
+                    destinationFilename = Path.GetFileNameWithoutExtension(destinationFilename) + "_" + (n + 1) + Path.GetExtension(destinationFilename);
 
                 //Ok using CopyFileAsync at all is an abstraction currently we are always moving things from a location we are exporting to a location we are serving the files from.
                 //At the present time that location is the filesystem. However that filesystem could be an SMB share for instance and access to it would be the same.
