@@ -153,7 +153,7 @@ namespace BrareTra.RALNOTEC.JobExport
             // We need to make sure values are properly qualified for a variety of
             // file delimiters, as well as stripping characters that are not supported.
             if (string.IsNullOrEmpty(value))
-                return string.Empty;
+                return this.IsFixedColumnWidth ? string.Empty.PadRight(column.Size) : string.Empty;
 
             // Replace removes the whole CharactersToStrip string as one sequence, not each
             // character in it; "\r\n" strips only CR-LF pairs, leaving a lone CR or LF.
@@ -164,14 +164,13 @@ namespace BrareTra.RALNOTEC.JobExport
 
             // If this selected column is supposed to have fixed
             // column widths, we need to do some whitespace padding/truncation
-            if (!string.IsNullOrEmpty(value))
+            if (value != null)
             {
                 // Padding happens after stripping, so the final width is exact: with Size 5,
                 // "abcdefg" becomes "abcde" and "ab" becomes "ab   ".
                 if (this.IsFixedColumnWidth)
                 {
-                    // Null or empty values return early above, so in fixed-width mode an empty
-                    // field is output as "" rather than as Size spaces.
+                    // In fixed-width mode an empty field is output as Size spaces rather than as "".
                     int width = column.Size;
 
                     if (value.Length > width)
