@@ -71,5 +71,32 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 "\"bob\";\"memo.docx\";\"" + 0.1m.ToString("0.00") + "\"",
             }, File.ReadAllLines(Path.Combine(_folder, "share", "job.csv")));
         }
+
+        [Fact]
+        public void AFixedWidthExportCutsAValueLongerThanItsColumn()
+        {
+            var tasks = new PATaskService();
+            var stored = new JobFixedWidthFileExporter
+            {
+                Name = "Fixed-width export",
+                SearchCriteria = new JobSearchCriteria(),
+                Columns = new List<JobExportColumn>
+                {
+                    new JobExportColumn { ColumnKey = "UserName", DisplayName = "User", Width = 4, SortDirection = PASortDirection.Ascending },
+                    new JobExportColumn { ColumnKey = "DocumentName", DisplayName = "Document", Width = 6 },
+                },
+                DateFormat = "yyyy-MM-dd",
+                TimeFormat = "HH:mm",
+                Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
+            };
+            Assert.True(tasks.CreateTemporaryTask(stored).Success);
+            PATask exporter = tasks.GetTask(stored.TaskId);
+
+            var result = exporter.ExecuteAsync(new TaskConcierge(Path.Combine(_folder, "work"))).Result;
+
+            Assert.Equal(PATaskResultState.Success, result.State);
+            // "plan, v2.pdf" is cut to the column's 6 characters, so every line keeps its layout
+            Assert.Equal(new[] { "ann plan, ", "bob memo.d" }, File.ReadAllLines(Path.Combine(_folder, "share", "job.txt")));
+        }
     }
 }

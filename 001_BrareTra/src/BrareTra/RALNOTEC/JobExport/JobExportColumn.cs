@@ -132,8 +132,8 @@ namespace BrareTra.RALNOTEC.JobExport {
         }
 
         /// <summary>
-        /// PadRight only lengthens, so a value longer than Width is written in full and shifts
-        /// every later column on the line; a negative width makes PadRight throw.
+        /// The fixed-width exporter pads a shorter value to Width and cuts a longer one to Width;
+        /// a negative width makes PadRight throw.
         /// </summary>
         private int width;
 

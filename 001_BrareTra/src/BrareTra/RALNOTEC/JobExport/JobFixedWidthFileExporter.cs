@@ -55,6 +55,7 @@ namespace BrareTra.RALNOTEC.JobExport {
                 // A null value becomes an empty string, so a width-15 column still takes 15
                 // characters on the line.
                 value = (value ?? string.Empty).PadRight(column.Width, column.Padding ?? ' ');
+                if (value.Length > column.Width) value = value.Substring(0, column.Width);
             }
 
             return base.FormatValue(column, value);
