@@ -43,9 +43,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
             string orderExpr = GetOrderByText();
 
-            // Yields text such as "SUM(T.C/1024) T.C Descending": the aggregate, the qualified
-            // column, then the sort direction's enum name.
-            orderBy.Append($"{orderExpr} {Column.Table.Name}.{Column.Name} {SortOrder}");
+            // Yields text such as "SUM(T.C/1024) DESC": the aggregate, or the qualified column
+            // when there is no aggregate, then the SQL sort direction.
+            string orderKey = orderExpr.Length > 0 ? orderExpr : $"{Column.Table.Name}.{Column.Name}";
+            string direction = SortOrder.ToString() == "Descending" ? "DESC" : "ASC";
+            orderBy.Append($"{orderKey} {direction}");
 
             return orderBy;
         }
@@ -60,8 +62,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                     return string.Format(_avg, Column.Table.Name, Column.Name);
                 case PAAggregationType.Sum:
                     return string.Format(_sum, Column.Table.Name, Column.Name);
-                // Any other aggregation type yields an empty expression, leaving only the column
-                // and sort direction in the text.
+                // Any other aggregation type yields an empty expression, so the column is used
+                // with the sort direction instead.
                 default:
                     return string.Empty;
             }
