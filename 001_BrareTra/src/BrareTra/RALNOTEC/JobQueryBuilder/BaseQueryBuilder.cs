@@ -120,6 +120,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             var stringBuilder = new StringBuilder();
             if (this._groupBys.Any())
             {
+                stringBuilder.Append(" GROUP BY ");
                 stringBuilder.Append(this._groupBys.Select(g => g.Build()).Aggregate((a, b) => string.Format("{0}, {1}", a, b)));
             }
             return stringBuilder.ToString();
@@ -181,6 +182,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             {
                 // Restrictions are ANDed together; with none, the fragment is empty and the 1=1
                 // branch is never reached.
+                stringBuilder.Append(" WHERE ");
                 stringBuilder.Append(strArray.Length != 0 ? strArray.Aggregate((a, b) => string.Format("{0} AND {1}", a, b)) : "1=1");
             }
             return stringBuilder.ToString();
