@@ -147,7 +147,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 // definition name.
                 if (foundColumn == null)
                 {
-                    foundColumn = (from x in GetAllColumns() where x.DefinitionName == columnName select x).FirstOrDefault();
+                    foundColumn = (from x in GetAllColumns(false) where x.DefinitionName == columnName select x).FirstOrDefault();
                 }
             }
             return foundColumn;
@@ -253,7 +253,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         private List<Column> CreateCustomFieldColumns()
         {
-            var customFieldColumns = _customFieldIds.SelectMany(i => new List<CustomFieldColumn>
+            var customFieldColumns = (_customFieldIds ?? new List<int>()).SelectMany(i => new List<CustomFieldColumn>
             {
                 FindIdColumn(i),
                 FindCodeColumn(i),
