@@ -74,10 +74,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                     ? "AND"
                     : "OR";
 
-            // Only the first two restrictions are rendered. Fewer than two throws an index
-            // exception. Each side is already parenthesised, and the outer parentheses keep mixed
-            // AND/OR nesting unambiguous.
-            restriction.Append($"({_restrictions[0].GetRestriction()} {op} {_restrictions[1].GetRestriction()})");
+            // Every restriction is rendered, joined by the operator. Each side is already
+            // parenthesised, and the outer parentheses keep mixed AND/OR nesting unambiguous.
+            restriction.Append($"({string.Join($" {op} ", _restrictions.Select(r => r.GetRestriction()))})");
 
             return restriction;
         }
