@@ -24,8 +24,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             // Both expressions are built once here, so later changes to SortOrder do not alter the
             // text GetOrderBy returns.
             _columnExpression = $"{Column.Table.Name}.{Column.Name}";
-            // The sort direction is written as its enum member name.
-            _sortExpression = $"{SortOrder}";
+            // The sort direction is written as its SQL keyword.
+            _sortExpression = SortOrder == PASortDirection.Descending ? "DESC" : "ASC";
         }
 
         /// <summary>
