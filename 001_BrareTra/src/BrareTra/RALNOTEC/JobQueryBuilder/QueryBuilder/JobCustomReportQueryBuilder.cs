@@ -88,6 +88,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
                         // skips anything.
                         if (testColumn.ColumnType == PAColumnType.NodeID)
                             continue;
+                        if (newColumns.Any(c => c.ColumnID == testColumn.ID) || jobCustomReport.Columns.Any(c => c.ColumnID == testColumn.ID))
+                            continue;
                         newColumns.Add(new JobColumn()
                                        {
                                            SortDirection =  jobColumn.SortDirection, 
@@ -105,6 +107,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
                     foreach (var testColumn in testColumns)
                     {
                         if (testColumn.ColumnType == PAColumnType.NodeID)
+                            continue;
+                        if (newColumns.Any(c => c.ColumnID == testColumn.ID) || jobCustomReport.Columns.Any(c => c.ColumnID == testColumn.ID))
                             continue;
                         newColumns.Add(new JobColumn()
                         {
@@ -156,13 +160,13 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
         /// <param name="columns">The columns.</param>
         protected void BuildSelects(JobCustomReport jobCustomReport, List<JobColumn> columns, ColumnFactory factory)
         {
-            // Added columns must be in the report before the filter below runs, or they would
+            // Added columns must be in the report before the loop below runs, or they would
             // never be selected.
             this.AddMissingColumnPaths(jobCustomReport, columns, factory);
             Column column;
             
             // add columns tos elect
-            var jobColumns = jobCustomReport.Columns.Where(c => c.SortDirection != PASortDirection.None).ToList();
+            var jobColumns = jobCustomReport.Columns.ToList();
             foreach (var jobColumn in jobColumns)
             {
                 var selectedColumn = columns.FirstOrDefault(c => c.ID == jobColumn.ColumnID);
@@ -282,8 +286,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
             var jobColumn = this.jobColumns.FirstOrDefault(c => c.ColumnType == columnType);
             if (jobColumn == null)
             {
-                // The new entry carries only the sort direction, not the column ID.
-                this.jobColumns.Add(new JobColumn() { SortDirection = sortDirection });
+                // The new entry carries the column ID, the column type and the sort direction.
+                this.jobColumns.Add(new JobColumn() { ColumnID = ushort.Parse(column.ID), ColumnType = columnType, SortDirection = sortDirection });
             }
             else
             {
