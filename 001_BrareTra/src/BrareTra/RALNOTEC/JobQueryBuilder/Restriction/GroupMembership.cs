@@ -11,6 +11,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
         private readonly Column _column;
         private readonly int _groupId;
         private readonly Models.PAGroupMembershipType _membershipType;
+        private readonly string _identifier = DateTime.Now.Ticks.ToString() + @"_GroupMem_";
         private Column Column => _column;
 
         /// <summary>
@@ -53,7 +54,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
             {
                 // A tick-count prefix keeps the names of separate restrictions in one query apart,
                 // such as two GroupMembership filters.
-                return DateTime.Now.Ticks.ToString() + @"_GroupMem_";
+                return _identifier;
             }
         }
 
@@ -83,11 +84,11 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
 
             // Build the SQL output
             var returnValue = new StringBuilder();
-            // The membership type appears by its enum name, followed by the alias, and the
+            // The membership type appears as its named parameter, and the
             // GroupMemberID test is completed by the IN clause below.
-            returnValue.AppendFormat(@"{0}.GroupMembershipType = @{1}_{2} AND pa_GroupMembership.GroupMemberID ",
+            returnValue.AppendFormat(@"{0}.GroupMembershipType = @{1} AND pa_GroupMembership.GroupMemberID ",
                                     Column.Table,
-                                    _membershipType.ToString(),
+                                    namedMembershipType,
                                     _column.Alias,
                                     _groupId.ToString());
 
