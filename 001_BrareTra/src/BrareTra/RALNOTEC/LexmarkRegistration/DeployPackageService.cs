@@ -189,7 +189,7 @@ EQIDAQAB
             request.ContentType = "application/octet-stream";
             request.ContentLength = System.Text.Encoding.Default.GetByteCount(body);
             _logger.Info($"{nameof(FlashBundle)} {url}");
-            UnsafeAction.ServerCertificateValidation();
+            request.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
             try
             {
                 var streamWriter = new System.IO.StreamWriter(request.GetRequestStream());
