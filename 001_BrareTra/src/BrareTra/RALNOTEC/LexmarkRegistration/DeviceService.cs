@@ -476,7 +476,7 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
             {
                 try
                 {
-                    runTimeFile.CopyTo(Path.Combine(DeviceInformation.WorkingFolder.FullName, bundleInformation.zipName, ".xml"), overwrite: true);
+                    runTimeFile.CopyTo(Path.Combine(extractPath, bundleInformation.zipName + ".xml"), overwrite: true);
                     using var streamReader = runTimeFile.OpenText();
                     var text = streamReader.ReadToEnd().Trim();
 
