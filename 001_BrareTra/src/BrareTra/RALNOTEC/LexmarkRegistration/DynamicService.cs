@@ -177,7 +177,7 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
             }
             processLine(out line, sr);
 
-            while ((line.Length > 0) && (line.IndexOf('=') == -1))
+            while (!string.IsNullOrEmpty(line) && (line.IndexOf('=') == -1))
             {
                 combinedString += line + "\t";
                 processLine(out line, sr);
@@ -188,7 +188,7 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
                 combinedString = combinedString.Substring(0, combinedString.Length - 1);
             }
 
-            if (line.Length > 0)
+            if (!string.IsNullOrEmpty(line))
             {
                 combinedString += ";" + line;
             }
@@ -274,12 +274,12 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
                         request = new HttpRequestMessage(HttpMethod.Post, "http://" + CPCUrl + "/cgi-bin/fleet/postFleet.cgi?type=fls");
                     }
                     request.Content = formFileDataContent;
-                    client.DefaultRequestHeaders.Add("Host", CPCUrl);
-                    client.DefaultRequestHeaders.Add("User-Agent", "PAEmbeded");
-                    client.DefaultRequestHeaders.Add("Accept", "*/*");
-                    client.DefaultRequestHeaders.Add("Accept-Charset", "UTF-8");
-                    client.DefaultRequestHeaders.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getRererNameCPC(CPCUrl));
-                    client.DefaultRequestHeaders.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
+                    request.Headers.Add("Host", CPCUrl);
+                    request.Headers.Add("User-Agent", "PAEmbeded");
+                    request.Headers.Add("Accept", "*/*");
+                    request.Headers.Add("Accept-Charset", "UTF-8");
+                    request.Headers.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getRererNameCPC(CPCUrl));
+                    request.Headers.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
                     HttpResponseMessage responseMessage = await client.SendAsync(request);
                             
                     if (responseMessage.StatusCode == HttpStatusCode.OK )
@@ -318,12 +318,12 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
                     formFileDataContent.Add(streamContent, "file");
                     var request = new HttpRequestMessage(HttpMethod.Post, BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getAppInstallURL(CPCUrl));
                     request.Content = formFileDataContent;
-                    client.DefaultRequestHeaders.Add("Host", CPCUrl);
-                    client.DefaultRequestHeaders.Add("User-Agent", "PAEmbeded");
-                    client.DefaultRequestHeaders.Add("Accept", "*/*");
-                    client.DefaultRequestHeaders.Add("Accept-Charset", "UTF-8");
-                    client.DefaultRequestHeaders.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getRererNameCPC(CPCUrl));
-                    client.DefaultRequestHeaders.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
+                    request.Headers.Add("Host", CPCUrl);
+                    request.Headers.Add("User-Agent", "PAEmbeded");
+                    request.Headers.Add("Accept", "*/*");
+                    request.Headers.Add("Accept-Charset", "UTF-8");
+                    request.Headers.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getRererNameCPC(CPCUrl));
+                    request.Headers.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
                     HttpResponseMessage response = await client.SendAsync(request);
                     var stringResult = await response.Content.ReadAsStringAsync();
                     if (response.StatusCode == HttpStatusCode.OK &&
@@ -376,12 +376,12 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
                     new KeyValuePair<string, string>("commandCount", "1")
                 };
                 request.Content = new FormUrlEncodedContent(postValues);
-                client.DefaultRequestHeaders.Add("Host", CPCUrl);
-                client.DefaultRequestHeaders.Add("User-Agent", "PAEmbeded");
-                client.DefaultRequestHeaders.Add("Accept", "application/json, text/javascript, */*");
-                client.DefaultRequestHeaders.Add("Accept-Charset", "UTF-8");
-                client.DefaultRequestHeaders.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getReferAppDeleteURL(CPCUrl));
-                client.DefaultRequestHeaders.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
+                request.Headers.Add("Host", CPCUrl);
+                request.Headers.Add("User-Agent", "PAEmbeded");
+                request.Headers.Add("Accept", "application/json, text/javascript, */*");
+                request.Headers.Add("Accept-Charset", "UTF-8");
+                request.Headers.Add("Referer", BrareTra.RALNOTEC.LexmarkRegistration.HelpClasses.Utils.getReferAppDeleteURL(CPCUrl));
+                request.Headers.Add("Cookie", "JSESSIONID=" + sessionCookie.Value);
                 HttpResponseMessage respnseMessage = await client.SendAsync(request);
                 
                 if (respnseMessage.StatusCode == HttpStatusCode.OK)
