@@ -446,12 +446,17 @@ namespace BrareTra.RALNOTEC.LexmarkRegistration
             XmlSerializer xmlSerilizer = new XmlSerializer(securityWebGlue.GetType());
             XmlSerializer xmlSerilizerRoot = new XmlSerializer(typeof(ESFSettingsRoot));
 
-            // Both objects are serialized into the same stream one after the other, so the text
-            // handed to LoadXml holds more than one root element.
-            xmlSerilizer.Serialize(xmlStream, securityWebGlue, xmlns);
-            xmlSerilizer.Serialize(xmlStream, new ESFSettingsRoot());
+            // The root object is serialized and loaded first; the settings object is serialized
+            // separately and appended under that single root element.
+            xmlSerilizerRoot.Serialize(xmlStream, new ESFSettingsRoot(), xmlns);
 
             xmlDoc.LoadXml(Encoding.UTF8.GetString(xmlStream.ToArray()));
+
+            MemoryStream contentStream = new MemoryStream();
+            xmlSerilizer.Serialize(contentStream, securityWebGlue, xmlns);
+            XmlDocument contentDoc = new XmlDocument();
+            contentDoc.LoadXml(Encoding.UTF8.GetString(contentStream.ToArray()));
+            xmlDoc.DocumentElement.AppendChild(xmlDoc.ImportNode(contentDoc.DocumentElement, true));
 
             // The XML is converted to JSON with the root element omitted, HTML-encoded, and sent
             // as the value of the config form field.
