@@ -58,9 +58,9 @@ namespace BrareTra.RALNOTEC.Models
                         switch (spl.Length)
                         {
                             case 2:
-                                // If the second part has no \x0F, IndexOf returns -1 and Substring
-                                // throws.
-                                return spl[1].Substring(0, spl[1].IndexOf("\x0F")).Trim();
+                                // If the second part has no \x0F, an empty string is returned.
+                                int markerIndex = spl[1].IndexOf("\x0F");
+                                return markerIndex < 0 ? string.Empty : spl[1].Substring(0, markerIndex).Trim();
                             case 3:
                                 return spl[1].Trim();
                             default:
