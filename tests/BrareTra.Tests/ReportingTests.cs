@@ -90,5 +90,21 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             Assert.Equal(PAMessageState.Failed, result.State);
             Assert.Equal("Printed", result.ValidationMessages.Single().Key);
         }
+
+        /// <summary>
+        /// A relative range reckoned for another zone starts at that zone's midnight, given in UTC.
+        /// </summary>
+        [Fact]
+        public void TodayInAnotherZoneStartsAtThatZonesMidnight()
+        {
+            var tokyo = TimeZoneInfo.FindSystemTimeZoneById("Asia/Tokyo");
+            DateTime from, to;
+            PADateRangeType.Today.Range(tokyo, out from, out to, true);
+
+            var midnight = TimeZoneInfo.ConvertTime(DateTime.UtcNow, tokyo).Date;
+            // Tokyo is 9 hours ahead of UTC all year
+            Assert.Equal(midnight.AddHours(-9), from);
+            Assert.Equal(midnight.AddHours(15), to);
+        }
     }
 }

@@ -113,10 +113,10 @@ namespace BrareTra.RALNOTEC.Models
                 to = tmp;
             }
 
-            // The local midnights are recast from the reporting zone's point of view before the
-            // final conversion below.
-            from = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(from, "UTC", forTimeZone.Id);
-            to = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(to, "UTC", forTimeZone.Id);
+            // The local midnights are kept as unspecified wall-clock times in the reporting zone
+            // for the final conversion below.
+            from = DateTime.SpecifyKind(from, DateTimeKind.Unspecified);
+            to = DateTime.SpecifyKind(to, DateTimeKind.Unspecified);
 
             // Result is either UTC or the server's own zone, chosen by returnUTC.
             fromDate = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(from, forTimeZone.Id, returnUTC ? "UTC" : TimeZoneInfo.Local.Id);
