@@ -15,8 +15,8 @@ namespace BrareTra.RALNOTEC.Models
         private string _TimeFormat;
         private string _TimeZoneName;
         /// <summary>
-        /// Filled lazily from TimeZoneName on first use; setting TimeZoneName afterwards does not
-        /// clear it, so the earlier zone is kept.
+        /// Filled lazily from TimeZoneName on first use; setting TimeZoneName afterwards clears it,
+        /// so the new zone is looked up on next use.
         /// </summary>
         private TimeZoneInfo _TimeZone;
         
@@ -70,6 +70,7 @@ namespace BrareTra.RALNOTEC.Models
             set
             {
                 _TimeZoneName = value;
+                _TimeZone = null;
             }
         }
 
