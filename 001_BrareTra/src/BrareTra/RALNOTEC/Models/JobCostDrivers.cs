@@ -355,7 +355,7 @@ namespace BrareTra.RALNOTEC.Models
                         case PACostModifierType.Shipping:
                             if (iModifier.ModifierValue != null && iModifier.ModifierValue.HasData &&
                                 iModifier.ChargeableUnits != null && iModifier.ChargeableUnits.HasData &&
-                                (this.PriceOption != PAPriceOption.OverrideCostMode || this.OverrodeAddedCosts == false))
+                                this.PriceOption != PAPriceOption.OverrideCostMode)
                             {
                                 totalChargesPerJob += (iModifier.ModifierValue.Value * iModifier.ChargeableUnits.Value);
                             }
