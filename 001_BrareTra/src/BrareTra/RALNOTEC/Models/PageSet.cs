@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.Models
       if (priceOption == PAPriceOption.GottenFromMedia || priceOption == PAPriceOption.Manual)
         return Decimal.MaxValue;
 
-      bwCost = (this.BaseBWUnitCost / bwPageRatio);
+      bwCost = bwPageRatio == 0 ? 0 : (this.BaseBWUnitCost / bwPageRatio);
       // A zero colour count gives a colour cost of 0 instead of dividing by it.
       colorCost = colorPageRatio == 0 ? 0 : (this.BaseColorUnitCost / colorPageRatio);
       // The larger of the BW and colour figures wins. For example, 0.20 BW against 0 colour
