@@ -54,10 +54,10 @@ namespace BrareTra.RALNOTEC.Models
             UserModifier = fromJob.UserModifier;
             ProcessModifier = fromJob.ProcessModifier;
             CostDrivers = fromJob.CostDrivers;
-            // DeviceDisplayName is assigned after this line, which resets DeviceId to 0; the
-            // constructed job keeps only the name, even when the submission carried both.
-            DeviceId = fromJob.DeviceId ?? 0;
-            DeviceDisplayName = fromJob.DeviceName;
+            // The backing fields are assigned directly so the constructed job keeps both the id
+            // and the name when the submission carried both.
+            _deviceId = fromJob.DeviceId ?? 0;
+            _deviceName = fromJob.DeviceName;
             OperatingSystem = fromJob.OperatingSystem;
             PrintDriverName = fromJob.PrintDriverName;
             PrintDriverVersion = fromJob.PrintDriverVersion;
