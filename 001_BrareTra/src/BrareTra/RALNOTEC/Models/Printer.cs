@@ -340,8 +340,7 @@ namespace BrareTra.RALNOTEC.Models
                         {
                             var key = "";
                             // The key is built by joining the key columns with "_", so it always
-                            // begins with "_". Check this prefix test before relying on MACAddress
-                            // being set.
+                            // begins with "_". That leading "_" is trimmed before the prefix test.
                             for (var i = 0; i < IdentityTable.Columns.Count; i++)
                             {
                                 var column = IdentityTable.Columns[i];
@@ -350,7 +349,7 @@ namespace BrareTra.RALNOTEC.Models
                                     key = key + "_" + row[i];
                                 }
                             }
-                            if (!key.StartsWith("MACADDR"))
+                            if (!key.TrimStart('_').StartsWith("MACADDR"))
                                 continue;
 
                             MACAddress = row["FDBVALUE"].To<string>();
