@@ -146,7 +146,7 @@ namespace BrareTra.RALNOTEC.Models
                 bool first = true;
 
                 // Both sequences are evaluated lazily by the loops below, and the action loop runs
-                // after the condition loop, so any actions decide the final value of ret.
+                // after the condition loop, so an action replaces ret only when it is earlier.
                 var conlist = this._conditions.Select(c => c.EarliestRuleStage).OrderByDescending(c => c);
                 var actlist = this._actions.Select(a => a.EarliestRuleStage).OrderByDescending(c => c);
 
@@ -171,7 +171,10 @@ namespace BrareTra.RALNOTEC.Models
                 {
                     if (first)
                     {
-                        ret = act;
+                        if (!conlist.Any() || act < ret)
+                        {
+                            ret = act;
+                        }
                     }
                     else if (ret != act)
                     {
