@@ -31,9 +31,9 @@ namespace BrareTra.RALNOTEC.Models
             get { return (MaxReleaseCount - ReleaseCount); }
         }
         /// <summary>
-        /// True only while SecureJobId is 0.
+        /// True only while SubmittedToQueueId is 0.
         /// </summary>
-        public bool IsUniversal { get { return (SecureJobId == 0); } }
+        public bool IsUniversal { get { return (SubmittedToQueueId == 0); } }
         public bool IsReleaseable
         {
             // A DateExpires of DateTime.MaxValue means the job never expires. The comparison uses
