@@ -42,9 +42,9 @@ namespace BrareTra.RALNOTEC.Models
                 // before release count.
                 if (DateExpires > DateTime.Now)
                 {
-                    // Uses <=, so a job with ReleaseCount equal to MaxReleaseCount still reads as
-                    // releasable even though ReleasesRemaining is zero.
-                    if (MaxReleaseCount == 0 || ReleaseCount <= MaxReleaseCount)
+                    // Uses <, so a job with ReleaseCount equal to MaxReleaseCount reads as
+                    // exceeded, matching a ReleasesRemaining of zero.
+                    if (MaxReleaseCount == 0 || ReleaseCount < MaxReleaseCount)
                         return PASecureReleasableState.Ready;
                     else
                         return PASecureReleasableState.MaxReleased;
