@@ -88,6 +88,7 @@ namespace BrareTra.Tests
             var settings = new Settings { Mail = new EmailServerSettings { EmailAddressNotifications = "admin@localhost" } };
 
             Assert.False(new NotificationService(settings).TestMessage());
+            Assert.False(new NotificationService(settings).SendCustomEmail(new CustomEmailInfo { From = "rules@localhost", To = { "ann@localhost" }, Subject = "Prints", Message = "The report" }));
         }
     }
 }

@@ -264,8 +264,8 @@ namespace BrareTra.RALNOTEC.Notifications
                 Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             }
 
-            // Without usable server settings nothing is sent, yet this returns true, unlike
-            // SendTemplateEmail which returns false.
+            // Without usable server settings nothing is sent and this returns false, as
+            // SendTemplateEmail does.
             if (emailSettings != null)
             {
                 //Configure the reply to email address based on the system settings
@@ -282,7 +282,7 @@ namespace BrareTra.RALNOTEC.Notifications
                 return emailSender.SendEmail(emailSettings, emailInfo.From, emailInfo.To, emailInfo.CC, null, replyToAddress, emailInfo.Subject, emailInfo.Message, false, logo, emailInfo.FileAttachments);
             }
 
-            return true;
+            return false;
         }
 
         public System.Threading.Tasks.Task<Models.ValidateResult> SendCustomMessageAsync(CustomEmailInfo emailInfo)
