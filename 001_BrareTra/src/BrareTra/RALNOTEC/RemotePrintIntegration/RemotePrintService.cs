@@ -691,9 +691,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
 
                 user = userListItem.User;
 
-                // The check uses the user's own IsDeleted flag, so deleted users never reach
-                // either dictionary here.
-                if (!user.IsDeleted)
+                // Deleted users skip the membership check and always go to the remove list.
                 {
                     List<QueueRemotePrintServiceUsers> userMemberships = cachedUsers.Where(u => u.UserId == userId && u.Type == PaQueueRemotePrintServiceUsersType.User).ToList();
 
@@ -703,7 +701,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                     // Only queues with StateCode 1 are counted. If a user has no memberships, or
                     // all of them have StateCode 2, queueCount stays 0 and the email goes to the
                     // add list.
-                    if (userMemberships.Count() > 0 && userMemberships.Any(setting => setting.Queue.StateCode != 2))
+                    if (!user.IsDeleted && userMemberships.Count() > 0 && userMemberships.Any(setting => setting.Queue.StateCode != 2))
                     {
                         // Any membership whose queue has no Device aborts the whole partition. The
                         // exception reaches the caller's catch block.
@@ -720,7 +718,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                     // A user with at least one StateCode 1 membership goes to the remove list for
                     // this queue instead. Duplicate emails are possible when the same user and
                     // queue appear in several cache items.
-                    if (!(queueCount > 0))
+                    if (!(queueCount > 0) && !user.IsDeleted)
                     {
                         if (addToCloud.ContainsKey(queueId))
                         {
