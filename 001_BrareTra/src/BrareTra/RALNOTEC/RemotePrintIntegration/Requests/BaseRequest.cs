@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
             var payload = string.Empty;
             // serializedHeader is the request URI here. A relative value resolves against
             // BaseAddress.
-            var response = this.GetAsync(serializedHeader);
+            var response = this.SendAsync(new HttpRequestMessage(new HttpMethod(method), serializedHeader));
             if (response != null)
             {
                 // The body is read whatever the status code, so an error reply is also
