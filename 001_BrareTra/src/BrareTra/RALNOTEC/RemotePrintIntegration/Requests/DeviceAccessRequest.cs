@@ -268,9 +268,11 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
 
             using (var client = GetHttpClient(token, header.Serialize()))
             {
-                // No body is sent, so only the device in the header identifies what gets removed,
-                // even though deviceAccess holds a user email.
-                var response = await client.DeleteAsync(uriBuilder.Uri.PathAndQuery).ConfigureAwait(false);
+                // The deviceAccess object, including the user email, is sent as the body of a
+                // hand-built DELETE message alongside the device in the header.
+                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Delete, uriBuilder.Uri.PathAndQuery);
+                request.Content = new StringContent(deviceAccess.Serialize(), Encoding.UTF8, "application/json");
+                var response = await client.SendAsync(request).ConfigureAwait(false);
                 if (!response.IsSuccessStatusCode)
                 {
                     var responseContentString = response.Content.ReadAsStringAsync().Result;
