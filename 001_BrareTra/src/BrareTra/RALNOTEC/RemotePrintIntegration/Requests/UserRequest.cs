@@ -25,6 +25,13 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
             return JsonConvert.SerializeObject(this);
         }
 
+        private string SerializeOpen()
+        {
+            string body = this.Serialize();
+            body = body.Substring(0, body.LastIndexOf('}')).TrimEnd();
+            return body.EndsWith("{") ? body : body + ",";
+        }
+
         /// <summary>
         /// Check if an user exists in the BrareTra vault based on its email
         /// </summary>
@@ -123,7 +130,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
             // The payload adds LocalAdmininistrator, Users and a Cancel flag that is always false.
             // The property names come from nameof, so renaming those properties changes the JSON
             // keys.
-            string json = string.Concat("{", this.Serialize(), "\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), ",\"", nameof(Users), "\":", JsonConvert.SerializeObject(users), ",\"Cancel\": false}");
+            string json = string.Concat(this.SerializeOpen(), "\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), ",\"", nameof(Users), "\":", JsonConvert.SerializeObject(users), ",\"Cancel\": false}");
             HttpResponseMessage response = await HttpRequester.HttpPostAsync(token, null, json, HttpRequester.UsersEndpoint).ConfigureAwait(false);
             string data = await (response.Content as StreamContent).ReadAsStringAsync().ConfigureAwait(false);
             if (null != response && response.IsSuccessStatusCode)
@@ -186,7 +193,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
             Models.User localAdmininistrator = this.LocalAdmininistrator ?? new Models.User();
             // Unlike the batch delete, this payload has no Users key. The target email goes to the
             // requester separately.
-            string json = string.Concat("{", this.Serialize(), "\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), "}");
+            string json = string.Concat(this.SerializeOpen(), "\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), "}");
             HttpResponseMessage response = await HttpRequester.HttpDeleteAsync(token, userEmail, json, HttpRequester.UsersEndpoint).ConfigureAwait(false);
             string data = await (response.Content as StreamContent).ReadAsStringAsync().ConfigureAwait(false);
             if (null != response && response.IsSuccessStatusCode)
@@ -221,7 +228,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
             ApiResponse<string[]> apiResponse = new ApiResponse<string[]> { Result = false };
             Models.User localAdmininistrator = this.LocalAdmininistrator ?? new Models.User();
             // Here the Users key holds a list of email strings, not User objects.
-            string json = string.Concat("{", this.Serialize(), "\"", nameof(Users), "\":", JsonConvert.SerializeObject(usersEmail), ",\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), "}");
+            string json = string.Concat(this.SerializeOpen(), "\"", nameof(Users), "\":", JsonConvert.SerializeObject(usersEmail), ",\"", nameof(LocalAdmininistrator), "\":", JsonConvert.SerializeObject(localAdmininistrator), "}");
             // No single email is passed. The targets travel only in the JSON body.
             HttpResponseMessage response = await HttpRequester.HttpDeleteAsync(token, null, json, HttpRequester.UsersEndpoint).ConfigureAwait(false);
             string data = await (response.Content as StreamContent).ReadAsStringAsync().ConfigureAwait(false);
