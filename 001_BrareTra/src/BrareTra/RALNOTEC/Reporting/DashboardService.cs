@@ -236,13 +236,13 @@ namespace BrareTra.RALNOTEC.Reporting
                                                         VALUES (@UserId, @Schema, '0', @item1, 'This Letter', @Now, @Now);
 
                                         INSERT INTO Dashboard (UserId, TemplateSchema, ordinal, settings, title, created, updated)
-                                                        VALUES (@UserId,  @Schema, '1', @item2, 'This Week', @Now, @Now);
+                                                        VALUES (@UserId,  @Schema, '1', @item2, 'Last Week', @Now, @Now);
                                          
                                         INSERT INTO Dashboard (UserId, TemplateSchema, ordinal,settings, title, created, updated)
-                                                        VALUES (@UserId,  @Schema, '2', @item3, 'Last Quarter', @Now, @Now);
+                                                        VALUES (@UserId,  @Schema, '2', @item3, 'Last Month', @Now, @Now);
 
                                         INSERT INTO Dashboard (UserId, TemplateSchema, ordinal, settings, title, created, updated)
-                                                        VALUES (@UserId, @Schema, '3', @item4, 'This Quarter', @Now, @Now)";
+                                                        VALUES (@UserId, @Schema, '3', @item4, 'Month to Date', @Now, @Now)";
 
                     uow.Connection.Execute(sql, new { UserId = userId, 
                                                       Schema = ReportResources.graphTemplateResourceName, 
