@@ -41,8 +41,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <returns>A new instance of <see cref="ParameterDateRange"/> containing copies of the key details</returns>
         public override ReportParameter Clone()
         {
-            // The range type and custom bounds are not copied, so a clone starts with default
-            // range settings; LinkedKeys keeps the same reference.
+            // The range type and custom bounds are copied; LinkedKeys keeps the same reference.
             var ret = new ParameterDateRange
             {
                 IsVisible = this.IsVisible,
@@ -52,6 +51,9 @@ namespace BrareTra.RALNOTEC.Reporting
                 Name = this.Name,
                 Title = this.Title,
                 Type = this.Type,
+                _rangeType = this.RangeType,
+                _originalStart = this.CustomRangeStart,
+                _originalEnd = this.CustomRangeEnd,
                 LinkedKeys = this.LinkedKeys //Intentionally linked here
             };
 
