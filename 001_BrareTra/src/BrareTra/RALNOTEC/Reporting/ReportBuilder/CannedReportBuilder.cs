@@ -264,8 +264,8 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             DataTable showTotalsForTable = null;
 
             // Leading tables are metadata and get removed so that the report rows end up at index
-            // 0. With 3 tables, table 1 holds the totals-for label. If that label is non-empty,
-            // only table 0 is dropped; otherwise both metadata tables are dropped.
+            // 0. With 3 tables, table 1 holds the totals-for label, and both metadata tables are
+            // dropped whether or not that label is empty.
             if (serviceDataResult.ReportResults.Data.Tables.Count == 3)
             {
                 if (!String.IsNullOrEmpty(serviceDataResult.ReportResults.Data.Tables[1].Rows[0][0].ToString()))
@@ -275,6 +275,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     showTotals = DateTime.Now.ToShortDateString();
                     showTotalsFor = serviceDataResult.ReportResults.Data.Tables[1].Rows[0][0].ToString();
                     showTotalsForTable = serviceDataResult.ReportResults.Data.Tables[0];
+                    serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
                     serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
                 }
                 else
