@@ -137,6 +137,8 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
         protected JobCustomReportCrosstabReport(JobCustomReport report, GeneralSettings settings)
         {
+            _report = report;
+            _settings = settings;
             InitializeReport();
         }
 
