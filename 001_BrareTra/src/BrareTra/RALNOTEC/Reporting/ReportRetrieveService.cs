@@ -17,12 +17,13 @@ namespace BrareTra.RALNOTEC.Reporting
             proc.AddParameter("PageSize", pageInfo.PageSize);
             proc.AddParameter("PageSort", pageInfo.PageSortDirection);
             var totalCountResult = proc.AddOutputParameter("TotalCount", System.Data.SqlDbType.Int);
-            var con = OpenConnection();
+            using (var con = OpenConnection())
+            {
+                var result = proc.ExecuteReader<PATaskStatus>(con);
+                totalCount = (int)totalCountResult.Value;
 
-            var result = proc.ExecuteReader<PATaskStatus>(con);
-            totalCount = (int)totalCountResult.Value;
-            
-            return result;
+                return result;
+            }
         }
 
         public ValidateResult CreateReportBuild(ReportBuild toCreate)
