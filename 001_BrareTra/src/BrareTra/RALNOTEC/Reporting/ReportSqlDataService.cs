@@ -224,8 +224,12 @@ namespace BrareTra.RALNOTEC.Reporting
                 CreateQueryObject(null, null);
 
                 var commentIndex = decryptedSQL.IndexOf("--"); // Find the index of the comment at begining of sql query.
-                var commentString = decryptedSQL.Substring(0, commentIndex+1) + Environment.NewLine; // set the comment remove from sql string.
-                decryptedSQL = decryptedSQL.Replace(commentString, string.Empty);
+                var lineEndIndex = commentIndex >= 0 ? decryptedSQL.IndexOf('\n', commentIndex) : -1;
+                if (lineEndIndex >= 0 && string.IsNullOrWhiteSpace(decryptedSQL.Substring(0, commentIndex)))
+                {
+                    var commentString = decryptedSQL.Substring(0, lineEndIndex + 1); // set the comment remove from sql string.
+                    decryptedSQL = decryptedSQL.Substring(commentString.Length);
+                }
 
                 doc = BaseReportDocument.ConvertToDocument(Query(new SqlCommand(decryptedSQL), paramDict).Result.ToList());
 
