@@ -67,7 +67,7 @@ namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
     " = \'uvw_RPClientDetail\'),1) \t= 0";
             this.summaryDataSource.Parameters.AddRange(new Telerik.Reporting.SqlDataSourceParameter[] {
             new Telerik.Reporting.SqlDataSourceParameter("@SiteParametersId", System.Data.DbType.Int32, "=Parameters!@SiteParametersId"),
-            new Telerik.Reporting.SqlDataSourceParameter("@FilterDateMin", System.Data.DbType.DateTime, "=Parameters!FilterDateMin"),
+            new Telerik.Reporting.SqlDataSourceParameter("@FilterDateMin", System.Data.DbType.DateTime, "=Parameters!@FilterDateMin"),
             new Telerik.Reporting.SqlDataSourceParameter("@RPClientDetailId", System.Data.DbType.Int32, "=Parameters!@RPClientDetailId")});
             //
             // clientDetailDataSource
@@ -87,7 +87,7 @@ AND RPClientDetailId=@RPClientDetailId
 ";
             this.clientDetailDataSource.Parameters.AddRange(new Telerik.Reporting.SqlDataSourceParameter[] {
             new Telerik.Reporting.SqlDataSourceParameter("@SiteParametersId", System.Data.DbType.Int32, "=Parameters!@SiteParametersId"),
-            new Telerik.Reporting.SqlDataSourceParameter("@FilterDateMin", System.Data.DbType.DateTime, "=Parameters!FilterDateMin"),
+            new Telerik.Reporting.SqlDataSourceParameter("@FilterDateMin", System.Data.DbType.DateTime, "=Parameters!@FilterDateMin"),
             new Telerik.Reporting.SqlDataSourceParameter("@RPClientDetailId", System.Data.DbType.Int32, "=Parameters!@RPClientDetailId")});
             //
             // pageHeaderSection
