@@ -228,6 +228,7 @@ namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
             this.printTotalsTable.Body.SetCellContent(4, 0, this.printTotalsOtherTextBox);
             this.printTotalsTable.Body.SetCellContent(5, 0, this.printTotalsTotalTextBox);
             this.printTotalsTable.Body.SetCellContent(6, 0, this.printTotalsSectionCaptionTextBox);
+            this.printTotalsTable.Body.SetCellContent(7, 0, this.printTotalsSectionTextBox);
             tableGroup1.Name = "tableGroup";
             this.printTotalsTable.ColumnGroups.Add(tableGroup1);
             this.printTotalsTable.ColumnHeadersPrintOnEveryPage = true;
@@ -373,6 +374,7 @@ namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
             this.copyTotalsTable.Body.SetCellContent(4, 0, this.copyTotalsOtherTextBox);
             this.copyTotalsTable.Body.SetCellContent(5, 0, this.copyTotalsTotalTextBox);
             this.copyTotalsTable.Body.SetCellContent(6, 0, this.copyTotalsSectionCaptionTextBox);
+            this.copyTotalsTable.Body.SetCellContent(7, 0, this.copyTotalsSectionTextBox);
             tableGroup3.Name = "group";
             this.copyTotalsTable.ColumnGroups.Add(tableGroup3);
             this.copyTotalsTable.ColumnHeadersPrintOnEveryPage = true;
