@@ -275,6 +275,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration
             {
                 Content = content
             };
+            request.Headers.Authorization = getAuthorisationHeader(useDefaultCredentials);
 
             HttpResponseMessage response = await client.SendAsync(request);
             if (response.StatusCode == HttpStatusCode.OK)
