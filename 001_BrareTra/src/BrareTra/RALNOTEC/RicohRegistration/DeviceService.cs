@@ -173,11 +173,11 @@ namespace BrareTra.RALNOTEC.RicohRegistration
                         ValidationErrors = new ErrorCollection { { nameof(productId), "Is required.", ValidationErrorType.Required } }
                     };
 
-            if (_disposed)
+            if (_disposed || _deviceInformation == null)
                 return new APIResult { Success = false, Result = APIResult.APIResultCode.BadResult };
 
             // Relies on Initialize having succeeded first; until then _deviceInformation is null
-            // and dereferencing it throws instead of returning an APIResult.
+            // and BadResult is returned above.
             return _deviceInformation.DeviceKind == DeviceKind.IsDSDK
                 ? await SetFunctionPriorityRecent(productId)
                 : await SetFunctionPriorityLegacy(productId);
