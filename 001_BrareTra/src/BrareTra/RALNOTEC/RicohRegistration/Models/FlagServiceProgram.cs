@@ -47,10 +47,9 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
             }
             else if (Is.In(underlyingType, typeof(Int16), typeof(UInt16)))
             {
-                // Reads two bytes at offset 0 when big-endian, else at offset 2, so the buffer
-                // must hold at least four bytes in the little-endian case. BitConverter uses the
-                // machine's byte order, so the bytes are not swapped here.
-                raw = BitConverter.ToUInt16(bytes, this.IsBigEndian ? 0 : 2);
+                // Reads the low word: the last two bytes when big-endian, else the first two.
+                // BitConverter uses the machine's byte order, so the bytes are not swapped here.
+                raw = BitConverter.ToUInt16(bytes, this.IsBigEndian ? bytes.Length - 2 : 0);
             }
             else
             {
@@ -94,9 +93,7 @@ namespace BrareTra.RALNOTEC.RicohRegistration.Models
             }
             else if (Is.In(underlyingType, typeof(Int16), typeof(UInt16)))
             {
-                // GetBytes yields two bytes in the machine's order regardless of IsBigEndian,
-                // while FromArray expects four bytes when little-endian, so written bytes may not
-                // read back the same.
+                // GetBytes yields two bytes in the machine's order regardless of IsBigEndian.
                 bytes = BitConverter.GetBytes((UInt16)raw);
             }
             else
