@@ -49,8 +49,8 @@ namespace BrareTra.RALNOTEC.RicohRegistration
                         new KeyValuePair<string, string>("kind", "MFPSDKAPI"),
                         new KeyValuePair<string, string>("resourceUri", "device/applications/install"),
                         new KeyValuePair<string, string>("method", "INSTALL"),
-                        new KeyValuePair<string, string>("key[applicationId]", nameof(applicationIdOrComponent) == "applicationId" ? applicationIdOrComponent : ""),
-                        new KeyValuePair<string, string>("key[component]", nameof(applicationIdOrComponent) == "component" ? applicationIdOrComponent : "")
+                        new KeyValuePair<string, string>("key[applicationId]", applicationIdOrComponent != null && !applicationIdOrComponent.Contains(".") ? applicationIdOrComponent : ""),
+                        new KeyValuePair<string, string>("key[component]", applicationIdOrComponent != null && applicationIdOrComponent.Contains(".") ? applicationIdOrComponent : "")
                     });
 
                 HttpResponseMessage Response = await Http.SendAsync(Request);
