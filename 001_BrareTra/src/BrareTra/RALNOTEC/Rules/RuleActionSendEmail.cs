@@ -77,14 +77,17 @@ namespace BrareTra.RALNOTEC.Rules
                     emailInfo.From = From;
 
                     emailInfo.To = null;
-                    // Split on commas with no trimming here; the To and CC setters trim each part
-                    // and drop empty ones, so "a@x, ,b@x" gives two addresses.
+                    // Split on commas; each part is trimmed and empty ones are dropped, so
+                    // "a@x, ,b@x" gives two addresses.
                     if (To != null && To.Length > 0)
                     {
                         emailInfo.To = new List<string>();
                         foreach (string s in To.Split(','))
                         {
-                            emailInfo.To.Add(s);
+                            if (s.Trim().Length > 0)
+                            {
+                                emailInfo.To.Add(s.Trim());
+                            }
                         }
                     }
 
