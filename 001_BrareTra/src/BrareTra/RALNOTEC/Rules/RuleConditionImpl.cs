@@ -120,9 +120,9 @@ namespace BrareTra.RALNOTEC.Rules
     public abstract class RuleConditionImplString : RuleConditionImpl
     {
         /// <summary>
-        /// Never assigned here, so ValidOperators returns null for string conditions.
+        /// Operators accepted by string conditions.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOperators;
+        private static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType> { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot, NorlaRiaOperatorType.Contains };
 
         public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return _validOperators; } }
 
