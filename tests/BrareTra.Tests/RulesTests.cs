@@ -94,6 +94,22 @@ namespace BrareTra.Tests
             Assert.Equal(PATrackOption.Ignore, results.TrackOption);
         }
         [Fact]
+        public void APriceProfileSetAfterATrackOptionStillPricesTheJob()
+        {
+            var profile = new PrintProfile { Name = "Lab", BasicRules = new BasicRules { PriceProfile = new PriceProfile { BWUnitCost = 0.05m } } };
+            Assert.True(new PrintProfileService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(profile).Success);
+            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            _service.Create(NewRule("Track only", 1, condition, new RuleActionSetTrackOption { TrackOption = PATrackOption.TrackOnly }));
+            _service.Create(NewRule("Lab prices", 2, condition.Clone<RuleConditionComputerName>(),
+                new RuleActionSetPriceProfile { PriceProfileId = profile.BasicRules.PriceProfile.PriceProfileId }));
+
+            var results = _service.ProcessRulesForJob(new JobSubmission { ComputerName = "DESK-1" },
+                PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
+
+            Assert.Equal(PATrackOption.TrackOnly, results.TrackOption);
+            Assert.Equal(0.05m, results.PriceProfile.BWUnitCost);
+        }
+        [Fact]
         public void ANewRuleTakesThePlaceItNamesAndAnEditedOneMoves()
         {
             var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };

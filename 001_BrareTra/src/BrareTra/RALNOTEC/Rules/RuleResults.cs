@@ -73,8 +73,8 @@ namespace BrareTra.RALNOTEC.Rules
         public PATrackOption TrackOption { 
             get { return track_option; } 
             set {
-                // TrackOption and PriceProfile share one flag. Whichever is assigned first sets
-                // it, and that locks out the other unless TrackOptionSet is cleared in between.
+                // The first track option assigned sets the flag and locks out later ones unless
+                // TrackOptionSet is cleared in between.
                 if (this.user_mod_is_set == false)
                 {
                     track_option = value;
@@ -86,10 +86,9 @@ namespace BrareTra.RALNOTEC.Rules
         public PriceProfile PriceProfile {
             get { return price_profile; } 
             set {
-                if (this.user_mod_is_set == false)
+                if (this.price_profile == null)
                 {
                     price_profile = value;
-                    this.user_mod_is_set = true;
                 }
             } 
         }
@@ -216,18 +215,18 @@ namespace BrareTra.RALNOTEC.Rules
 
                 case PATrackOption.COST_MODEL_PAPER_COLOR:
                     {
-                        // This model expects both a colour and a mono page set. If either is
-                        // missing, the impressions read below throw.
+                        // This model prices a colour and a mono page set. A missing set is
+                        // priced as zero.
                         PageSet ps = job.page_sets.Where(s => s.color == true).FirstOrDefault();
                         PageSet pss =  job.page_sets.Where(s => s.color == false).FirstOrDefault();
 
-                        rmd.ColorValue = ((decimal)ps.impressions / 100) * this.PriceProfile.ImpressionPriceColor;
-                        decimal bw_value = ((decimal)pss.impressions / 100) * this.PriceProfile.ImpressionPrice;
+                        rmd.ColorValue = ps == null ? 0 : ((decimal)ps.impressions / 100) * this.PriceProfile.ImpressionPriceColor;
+                        decimal bw_value = pss == null ? 0 : ((decimal)pss.impressions / 100) * this.PriceProfile.ImpressionPrice;
 
                         // The per-sheet mono and colour values are stored alongside the impression
                         // totals but do not feed TotalValue.
-                        rmd.mono_value = ((decimal)pss.sheets / 100) * this.PriceProfile.ImpressionPrice;
-                        rmd.color_value = ((decimal)ps.sheets / 100) * this.PriceProfile.ImpressionPriceColor;
+                        rmd.mono_value = pss == null ? 0 : ((decimal)pss.sheets / 100) * this.PriceProfile.ImpressionPrice;
+                        rmd.color_value = ps == null ? 0 : ((decimal)ps.sheets / 100) * this.PriceProfile.ImpressionPriceColor;
 
                         rmd.TotalValue = rmd.ColorValue + bw_value;
 
@@ -237,9 +236,9 @@ namespace BrareTra.RALNOTEC.Rules
 
                 case PATrackOption.COST_MODEL_PAPER:
                     {
-                        // Sheets are averaged across page sets and truncated, so sets of 3 and 4
-                        // sheets give 3. An empty page_sets list throws here.
-                        int sheets = (int)job.page_sets.Average(s => s.sheets);
+                        // Sheets are summed across page sets, so sets of 3 and 4 sheets give 7.
+                        // An empty page_sets list gives 0.
+                        int sheets = (int)job.page_sets.Sum(s => s.sheets);
 
                         rmd.TotalValue = ((decimal)sheets / 100) * this.PriceProfile.ImpressionPrice;
                         rmd.sheet_value = rmd.TotalValue;
