@@ -84,7 +84,10 @@ namespace BrareTra.RALNOTEC.Tasks {
 				//If we get a failure return the error
 				var result = DeleteTask(taskId, UnitOfWork);
 				// An invalid result returns before Commit, so neither delete is committed here.
-				if (!result.Valid) return result;
+				if (!result.Valid) {
+					UnitOfWork.Rollback();
+					return result;
+				}
 				UnitOfWork.Commit();
 
 				return ValidateResult.CreateValidationOK();
