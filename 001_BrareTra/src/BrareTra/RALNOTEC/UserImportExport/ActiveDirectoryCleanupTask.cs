@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 
         public override Task<PATaskResult> ExecuteAsync(IPATaskConcierge concierge)
         {
-            return Task.Factory.StartNew(() => 
+            return System.Threading.Tasks.Task.Factory.StartNew(() => 
             {
                 try
                 {
