@@ -75,7 +75,8 @@ namespace BrareTra.RALNOTEC.Web.App_Start
 			}
 			catch 
             {
-                return null;
+                kernel.Dispose();
+                throw;
             }
 
             return kernel;
