@@ -183,11 +183,11 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             if (!ModelState.IsValid) return TaskErrResult(null);
 
-            // The export is scheduled here, and ExportStart schedules it again by export id after
-            // the redirect.
+            // The export is scheduled here, and the start view is shown with this run's status id.
             int taskStatusId = _taskService.Schedule(viewModel.Exporter, viewModel.Destination);
+            ViewBag.TaskId = viewModel.Exporter.ExportId;
 
-            return RedirectToAction("ExportStart", new { exportId = viewModel.Exporter.ExportId, redirect = true });
+            return View("AjaxOperationStart", (object)new { TaskStatusId = taskStatusId, Redirect = Url.Action("EditExport", new { id = viewModel.Exporter.ExportId }) });
 #else
             // This version's form model reads its exporter kind through its exporter view model, so
             // it is made with the posted kind's before the form (the name) is bound into it.
