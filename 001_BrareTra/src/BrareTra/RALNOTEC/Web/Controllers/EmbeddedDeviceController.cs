@@ -437,6 +437,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
 #if EMBEDDED_DEVICE_OTHER_VERSION
