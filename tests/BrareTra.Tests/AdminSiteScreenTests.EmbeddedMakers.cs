@@ -204,6 +204,8 @@ namespace BrareTra.Tests
 
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(page), "success"));
                 Assert.Empty(server.Registered);
+                // no longer registered there, a second unregister is refused
+                Assert.False((bool)Field(await Controller<EmbeddedDeviceKMController>().UnRegisterAsync(page), "success"));
                 Assert.Equal(new[] { "Lobby KM" }, EmbeddedDevices().Select(d => d.Name));
             }
         }

@@ -31,6 +31,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         #region Create
 
         
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> CreateAsync(BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceKM.CreateViewModel viewModel)
         {
             var copier = new KonicaEmbeddedCopier(viewModel.ContractID, viewModel.CopierType, viewModel.CopierIpAddress);
@@ -398,6 +400,19 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     regInfo.AdministratorPassword = GlobalStorage.SettingsCache.ServerConfig.ConnectedSystems.EmbeddedDevice.AdminPassword;
 
                     APIResult unregResult = await _konicaService.UninstallAsync(regInfo);
+
+                    if (!unregResult.Success)
+                    {
+                        result.Success = false;
+                        result.Messages.Add(new ValidationMessage()
+                        {
+                            Message = "There was an issue un-registering the device",
+                            StackTrace = unregResult.APIError == null ? null : unregResult.APIError.ToString(),
+                            Type = ValidationMessageType.Error,
+                            ErrorType = ValidationErrorType.None
+                        });
+                        return Json(result.ToJsonResult(HttpContext.Response, false), JsonRequestBehavior.AllowGet);
+                    }
 
                     result.Success = true;
                     result.Messages.Add(new ValidationMessage
