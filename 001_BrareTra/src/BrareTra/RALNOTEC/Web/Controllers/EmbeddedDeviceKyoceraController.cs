@@ -36,6 +36,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         //-------------------------------------------
         //【Create】
         //-------------------------------------------
+        [HttpPost, ValidateAntiForgeryToken]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
             if (viewModel == null)
