@@ -103,9 +103,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// Delete has no anti-forgery check, unlike the other POST actions in this controller.
+        /// Delete carries the same anti-forgery check as the other POST actions in this controller.
         /// </summary>
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             if (GetEmbedded(id) == null)
