@@ -119,6 +119,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 {
                     SetNotification("An error occurred trying to create the new group, please try again.", NotificationType.Error);
                     Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
+                    return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
                 }
 
                 return new HttpStatusCodeResult(System.Net.HttpStatusCode.OK);
@@ -147,6 +148,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // this one message.
                 SetNotification("An error occurred trying to get delete the group. This is because the group or one of its children is in use.", NotificationType.Error);
                 Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
+                return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
             }
             return new HttpStatusCodeResult(System.Net.HttpStatusCode.OK);
         }
@@ -191,6 +193,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 {
                     SetNotification("An error occurred trying to update changes to the group, please try again.", NotificationType.Error);
                     Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
+                    return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
                 }
 
                 return new HttpStatusCodeResult(System.Net.HttpStatusCode.OK);
@@ -408,6 +411,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 SetNotification("An error occurred trying to move these printers, please try again.", NotificationType.Error);
                 Response.StatusCode = (int) System.Net.HttpStatusCode.InternalServerError;
+                return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
             } 
             
             return new HttpStatusCodeResult(System.Net.HttpStatusCode.OK);
