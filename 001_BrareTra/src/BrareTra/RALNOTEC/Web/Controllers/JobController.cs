@@ -385,6 +385,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting), AjaxOnly, HttpPost]
         public ActionResult DeleteSearchCriteria(int id)
         {
+            JobSearchCriteria toDelete = _jobSearchCriteriaService.GetJobSearchCriteria(id);
+            if (toDelete == null || toDelete.OwnerUserId != User.IntId())
+                throw new ArgumentOutOfRangeException("id");
             _jobSearchCriteriaService.Delete(id);
             return Json(new { success = true });
         }
