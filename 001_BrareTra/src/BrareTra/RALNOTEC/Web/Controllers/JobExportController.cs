@@ -863,6 +863,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             using (var scope = new TransactionScope())
             {
                 var exportToUpdate = _exportService.LoadExportFromModel(id);
+                if (exportToUpdate == null)
+                    return ConstructResult(AjaxResult.Failure(new InvalidDataException("The export you are updating does not exist.")));
 	            // Enum.Parse accepts the enum member name or its numeric value as text and throws
 	            // for anything else, which leaves the scope uncompleted.
 	            exportToUpdate.ExportFormatType = (PAJobExportExportFormatType)Enum.Parse(typeof(PAJobExportExportFormatType), value);
