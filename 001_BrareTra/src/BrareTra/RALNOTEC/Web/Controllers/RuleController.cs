@@ -1191,10 +1191,10 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             // gets folded into UserDefData1.
             if (ModelState.IsValidField("CustomUserFieldCount"))
             {
-                // Job fields keep the posted UserDefData1 text. Other list kinds replace it with
-                // the selected search id (Guid, or int for print profiles) before merging in the
-                // count.
-                a.UserDefData1 = a.ListItemType != CustomFieldSelectListItemAssociationType.Job
+                // Job fields and text searches keep the posted UserDefData1 text. Other list
+                // searches replace it with the selected search id (Guid, or int for print
+                // profiles) before merging in the count.
+                a.UserDefData1 = a.ListItemType != CustomFieldSelectListItemAssociationType.Job && a.SearchType != SearchType.TextField
                     ? ConditionConversion.MergeUserDefCount(
                         a.ListItemType != CustomFieldSelectListItemAssociationType.PrintProfile
                             ? a.DbCustomGuidSearch.ToString()
