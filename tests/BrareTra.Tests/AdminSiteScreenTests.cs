@@ -549,6 +549,10 @@ namespace BrareTra.Tests
             var uploaded = Controller<SystemSettingsController>().UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.1.0.zip", new byte[] { 80, 75 }));
             Assert.Equal("2.1.0", Field(uploaded, "latestVersion"));
             Assert.True((bool)Field(uploaded, "rebuildNeeded"));
+            // a later version with a part of more digits is the latest: 2.10.0 after 2.9.0
+            var settings = Controller<SystemSettingsController>();
+            settings.UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.9.0.zip", new byte[] { 80, 75 }));
+            Assert.Equal("2.10.0", Field(settings.UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.10.0.zip", new byte[] { 80, 75 })), "latestVersion"));
             Assert.Equal("No file uploaded", Field(Controller<SystemSettingsController>().UpdateRicohPackage(new UploadedFile("BrareTraRicoh-1.0.zip", new byte[0])), "message"));
         }
 
