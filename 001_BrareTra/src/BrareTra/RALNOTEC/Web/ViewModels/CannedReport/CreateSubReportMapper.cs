@@ -21,8 +21,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         {
             existingDomain.DefaultTitle = model.Title;
             existingDomain.SelectedTemplateResourceName = model.SelectedReportTemplateResourceName;
-            // UserOverriddenTitle takes its value straight from UseDefaultTitle.
-            existingDomain.UserOverriddenTitle = model.UseDefaultTitle;
+            // UserOverriddenTitle is the inverse of UseDefaultTitle.
+            existingDomain.UserOverriddenTitle = !model.UseDefaultTitle;
 
             // Parameters must not be null. Each parameter is appended, so calling this twice on
             // the same report adds duplicates.
