@@ -35,12 +35,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
         }
 
         /// <summary>
-        /// AutoMapper.Mapper.Initialize replaces the global static configuration on every call, so
-        /// each mapping method must set up its own maps immediately before mapping.
+        /// Each mapping method builds its own local mapper configuration immediately before mapping,
+        /// so no global static configuration is shared between calls.
         /// </summary>
         public override void MapToModel(PriceProfileViewModel existingModel, PriceProfile domainModel)
         {
-            AutoMapper.Mapper.Initialize(cfg =>
+            var mapper = new AutoMapper.MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<PriceProfile, PriceProfileViewModel>().ForMember(t => t.ID, option =>
                 option.MapFrom(s => s.PriceProfileId))
@@ -58,9 +58,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
                 option.MapFrom(s => s.MainPages))
                 .ForMember(t => t.PriceProfilePrices, option =>
                 option.MapFrom(s => s.Prices));
-            });
+            }).CreateMapper();
             
-            AutoMapper.Mapper.Map(domainModel, existingModel);
+            mapper.Map(domainModel, existingModel);
             // Overrides are rebuilt as a new list instead of being mapped by AutoMapper, so each
             // entry can get a readable size name.
             existingModel.PriceProfileSizeOverrides = MapSetSizeOverridesFromDomain(domainModel);
@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
 
         public override void MapToDomain(PriceProfile existingDomain, PriceProfileViewModel model)
         {
-            AutoMapper.Mapper.Initialize(cfg =>
+            var mapper = new AutoMapper.MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<PriceProfileViewModel, PriceProfile>().ForMember(t => t.PriceProfileId, option =>
                 option.MapFrom(s => s.ID))
@@ -86,9 +86,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
                 option.MapFrom(s => s.ColorIntervalMain))
                 .ForMember(t => t.Prices, option =>
                 option.MapFrom(s => s.PriceProfilePrices));
-            });
+            }).CreateMapper();
             
-            AutoMapper.Mapper.Map(model, existingDomain);
+            mapper.Map(model, existingDomain);
             
             // Assigns a fresh list, so stored overrides missing from the submitted model, or
             // filtered out below, are dropped from the profile.
@@ -171,7 +171,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
                 Name = SetPaperSizeName(paperSize)
             };
 
-            AutoMapper.Mapper.Initialize(cfg =>
+            var mapper = new AutoMapper.MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<SizeOverrideViewModel, PriceProfileSizeOverride>().ForMember(dest => dest.PriceProfileSizeOverrideId,
                         option => option.MapFrom(source => source.ID))
@@ -187,9 +187,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
                         option => option.MapFrom(source => source.ColorPrice))
                         .ForMember(dest => dest.Name,
                         option => option.MapFrom(source => SetPaperSizeName(paperSize)));
-            });
+            }).CreateMapper();
 
-           AutoMapper.Mapper.Map(item, so);
+           mapper.Map(item, so);
             return so;
         }
 
