@@ -13,6 +13,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common {
         /// Serializes the whole item, skipping nulls and default values, so a zero Limit, false
         /// StopJob or zero Type is left out of the JSON.
         /// </summary>
+        [JsonIgnore]
         public string FormattedLimit {
             get {
                 JsonSerializerSettings jsettings = new JsonSerializerSettings() { NullValueHandling = NullValueHandling.Ignore, DefaultValueHandling = DefaultValueHandling.Ignore };
