@@ -50,8 +50,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CustomFieldImportExport
         /// Get-only, so binders and callers can change the list's contents but cannot replace the
         /// list itself.
         /// </summary>
-        public List<PACustomFieldImporterType> ValidImporterTypes { get; }
+        public List<PACustomFieldImporterType> ValidImporterTypes { get; } = new List<PACustomFieldImporterType>();
 
-        public List<PAImportSourceType> ValidSourceTypes { get; }
+        public List<PAImportSourceType> ValidSourceTypes { get; } = new List<PAImportSourceType>();
     }
 }
