@@ -43,11 +43,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Embedded
                 bool found = false;
                 foreach (var domainRestriction in domainRestrictions)
                 {
-                    // The first restriction with Action None ends the search for this group, so
-                    // any later restriction for the same group is not seen and the group gets a
-                    // default.
+                    // A restriction with Action None is skipped, and the search goes on to any
+                    // later restriction for this group.
                     if (domainRestriction.Action == RestrictionAction.None)
-                        break;
+                        continue;
 
                     // A restriction without a group can never match by name, so skip it.
                     if (domainRestriction.EmbeddedRestrictionGroup == null)
