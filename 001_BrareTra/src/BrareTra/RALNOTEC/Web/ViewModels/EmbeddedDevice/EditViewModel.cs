@@ -290,18 +290,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDevice
             existingModel.IsTinySNMP = domainModel.AddressInfo.IsTinySNMP;
             existingModel.IsCheckOutdatedTask = domainModel.IsCheckOutdatedTask;
 
-            // When unmapped values are in use, both report-as selections are replaced by lists
-            // from the services, overriding the ids set above. The printer id becomes the first
-            // hosted device; FirstOrDefault throws a NullReferenceException if that list is empty,
+            // When unmapped values are in use, both report-as lists are loaded from the services,
+            // and the printer id set above is overridden. The printer id becomes the first
+            // hosted device; if that list is empty the id set above is kept,
             // and Convert.ToInt32 throws on a non-numeric Value.
             if (domainModel.MapToNoValue)
             {
                 existingModel.ReportAsPrinter = _printerService.GetPrinterList(_printerService.Criteria.Filter(PrinterObject.HostedDevices));
-                existingModel.ReportAsPrinterId = Convert.ToInt32(existingModel.ReportAsPrinter.FirstOrDefault().Value);
+                var firstPrinter = existingModel.ReportAsPrinter.FirstOrDefault();
+                if (firstPrinter != null)
+                {
+                    existingModel.ReportAsPrinterId = Convert.ToInt32(firstPrinter.Value);
+                }
 
                 existingModel.ReportAsUser = _userService.GetUserList(_userService.Criteria.Filter(UserObject.System));
-                // The user id is set from MapToPrinterId, not MapToUserId.
-                existingModel.ReportAsUserId = domainModel.MapToPrinterId;
+                // The user id is set from MapToUserId.
+                existingModel.ReportAsUserId = domainModel.MapToUserId;
             }
             existingModel.DefaultColorMode = domainModel.DefaultColorMode;
 
