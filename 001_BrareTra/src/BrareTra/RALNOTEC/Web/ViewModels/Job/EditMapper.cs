@@ -17,10 +17,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
     public class EditMapper : BaseModelMapper<EditViewModel, Models.Job>
     {
         /// <summary>
-        /// This is static, so every instance shares it, and each new EditMapper replaces it.
-        /// MapToModel uses whichever service was set last.
+        /// Each EditMapper holds its own service, and MapToModel uses the one this instance was given.
         /// </summary>
-        private static ICustomFieldService _customFieldService;
+        private ICustomFieldService _customFieldService;
 
         /// <summary>
         /// Runs once per type and registers every map in this file before any instance is used.
@@ -56,8 +55,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
                 .ForMember(m => m.ActualColorUnitCost, opt => opt.MapFrom(u => u.CostDrivers.OverriddenColorUnitCost))
                 .ForMember(m => m.ActualAddedCosts, opt => opt.MapFrom(u => u.CostDrivers.OverriddenAddedCosts))
                 .ForMember(m => m.OverrideUnitCosts, opt => opt.MapFrom(u => u.OverrideUnitCosts != null))
-                .ForMember(m => m.OverriddenBWUnitCosts, opt => opt.MapFrom(u => u.OverrideUnitCosts))
-                .ForMember(m => m.OverriddenColorUnitCosts, opt => opt.MapFrom(u => u.OverrideUnitCosts))
+                .ForMember(m => m.OverriddenBWUnitCosts, opt => opt.Ignore())
+                .ForMember(m => m.OverriddenColorUnitCosts, opt => opt.Ignore())
                 .ForMember(m => m.OverrideAddedCosts, opt => opt.MapFrom(u => u.CostDrivers.OverrodeAddedCosts))
                 .ForMember(m => m.OverriddenAddedCosts, opt => opt.MapFrom(u => u.CostDrivers.OverriddenAddedCosts));
             // CostDrivers is ignored here because MapToDomain builds it separately from the same
@@ -111,8 +110,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
            // mapped from the model, such as PageSets, is not carried over from the stored record.
            // That is why JobCost and JobId are set again below.
            domain.CostDrivers = AutoMapper.Mapper.Map<JobCostDrivers>(model);
-           // A conversion edit sets type, source, duration and date from the conversion data, and
-           // then skips the units update below.
+           // A conversion edit sets type, source, duration and date from the conversion data.
            if (!Equals(model.EditJobConversion, null)) {
                domain.TransactionFrom = model.EditJobConversion.EditJobFrom;
                domain.JobType = model.EditJobConversion.EditJobType;
@@ -120,10 +118,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Job
                // With no date given, the job is stamped with the current UTC time.
                domain.TransactionOn = model.EditJobConversion.EditJobDate ?? DateTime.Now.ToUniversalTime();
            }
-           else if (!Equals(domain.CostDrivers.Units, model.TotalUnits))
+           if (!Equals(domain.CostDrivers.Units, model.TotalUnits))
            {
-               // The units are written only outside a conversion, so a conversion keeps the units
-               // mapped from the model.
+               // The units are taken from the model's total, with or without a conversion.
                domain.CostDrivers.Units = model.TotalUnits;
            }
            domain.AllowDuplexCustomization = model.AllowDuplexCustomization;
