@@ -66,7 +66,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobExport
                     // Only the placeholder token is swapped; an expression without it is copied
                     // unchanged into the formatted name.
                     if(col.ColumnSettings.PropertyType == BrareTra.RALNOTEC.JobExport.PAJobExportPropertyType.TIMESPAN)
-                        newSet.FormattedPropertyName = col.ColumnSettings.ColumnFormatExpression.Replace("{0:SECONDS}", "HH:mm:ss");
+                        newSet.FormattedPropertyName = col.ColumnSettings.ColumnFormatExpression.Replace("{0:SECONDS}", "{0:HH:mm:ss}");
 
                     // Date-time columns get the same long-date swap as date columns, e.g.
                     // "{0:LONGDATE}" becomes "{0:dd MMM yyyy}".
