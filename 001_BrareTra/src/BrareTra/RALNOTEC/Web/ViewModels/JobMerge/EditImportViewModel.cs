@@ -172,10 +172,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
         /// </summary>
         public PAImportSourceType SourceType
         {
-            // Source must be set before this property is read or written; both the getter and
-            // setter dereference it and throw when it is null.
+            // While Source is null the getter returns Unknown and a value written is not kept.
             get
             {
+                if (this.Source == null)
+                {
+                    return PAImportSourceType.Unknown;
+                }
                 //Need to set SourceType here if unknown. This is in the Get to deal with view models that
                 //are created through node.js, and don't set the SourceType.
                 if (this.Source.SourceType == PAImportSourceType.Unknown)
@@ -186,7 +189,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobMerge
             }
             // Writing here changes Source.SourceType directly, so the value lives on the source
             // view model and not on this one.
-            set { this.Source.SourceType = value; }
+            set { if (this.Source != null) { this.Source.SourceType = value; } }
         }
         #endregion Properties
     }
