@@ -34,7 +34,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.MyAccount
             // Password holds only whether a password was supplied; the text itself goes to
             // PasswordText, so a null form password clears both.
             existingDomain.Password = model.Password != null;
-            existingDomain.PasswordText = model.Password;
+            if (model.Password != "somenumberofhiddenchars")
+            {
+                existingDomain.PasswordText = model.Password;
+            }
 
             existingDomain.Enabled = model.Enabled;
             existingDomain.Department = model.Department;
