@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.PendingJob
         public bool IsDuplex { get; set; }
         public decimal BaseBWUnitCost { get; set; }
         public decimal BaseColorUnitCost { get; set; }
-        public ChangeCustomFieldsViewModel CustomFields;
+        public ChangeCustomFieldsViewModel CustomFields { get; set; }
         public DateTime DatePrinted { get; set; }
     }
 }
