@@ -25,9 +25,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
         public override void MapToDomain(Models.Queue existingDomain, MobileSettingsViewModel model)
         {
             existingDomain.OnAnonymousOption = model.OnAnonymousOption;
-            // Passing true keeps the queue's current CustomDataRequired value, so
-            // RequireCustomFieldEntry from the form is not written back here.
+            // Passing true keeps the queue's current CustomDataRequired value, which is then
+            // replaced by RequireCustomFieldEntry from the form.
             UpdateAdvancedFlags(existingDomain.AdvancedFlags, existingDomain, true);
+            existingDomain.AdvancedFlags.CustomDataRequired = model.RequireCustomFieldEntry;
         }
 
         public override void MapToModel(MobileSettingsViewModel existingModel, Models.Queue domainModel)
