@@ -5,8 +5,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
     public class QueueBulkEditMapper
     {
         /// <summary>
-        /// Copies every bulk-edited setting onto the queue unconditionally, so any value left blank
-        /// in the form overwrites the stored one. Always returns true.
+        /// Copies the bulk-edited settings onto the queue; a nullable value left blank in the form
+        /// keeps the stored one, while other values overwrite it. Always returns true.
         /// </summary>
         public bool MapToDomain(BrareTra.RALNOTEC.Models.Queue queue, BulkEditViewModel viewModel)
         {
@@ -77,15 +77,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Queue
                 queue.PTCalOffset = viewModel.PTCalOffset;
             
             
-                // Nullable form values fall back to false or zero, so clearing a field resets the
-                // stored setting rather than keeping it.
-                queue.UseUULines = viewModel.UseUULines ?? false;
+                // Nullable form values left blank keep the stored setting rather than resetting it.
+                queue.UseUULines = viewModel.UseUULines ?? queue.UseUULines;
             
-                queue.UULinePageY = viewModel.UULinePageY ?? 0;
+                queue.UULinePageY = viewModel.UULinePageY ?? queue.UULinePageY;
             
-                queue.UULinePagePromptX = viewModel.UULinePagePromptX ?? 0;
+                queue.UULinePagePromptX = viewModel.UULinePagePromptX ?? queue.UULinePagePromptX;
             
-                queue.UULinePagePromptWidth = viewModel.UULinePagePromptWidth ?? 0;
+                queue.UULinePagePromptWidth = viewModel.UULinePagePromptWidth ?? queue.UULinePagePromptWidth;
 
             
                 // These three flags are copied as posted, with no null handling, unlike the fields
