@@ -59,7 +59,7 @@ namespace ASP
 
 
 
-Write("<link");
+WriteLiteral("<link");
 
 WriteAttribute("id", Tuple.Create(" id=\"", 8), Tuple.Create("\"", 65)
 , Tuple.Create(Tuple.Create("", 13), Tuple.Create<System.Object, System.Int32>(Html.StylesheetId()
