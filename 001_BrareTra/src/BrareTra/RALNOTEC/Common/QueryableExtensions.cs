@@ -111,7 +111,7 @@ namespace BrareTra.RALNOTEC.Common
                         var lowerSearchExpression = Expression.Call(trimmedSearchExpression, StringToLowerMethodInfo);
 
                         // Convert to lowercase to do an insensitive search (toLower)
-                        var expRight = GetLowerSearchExpression<TSource>(propertyToSearch.Body);
+                        var expRight = GetLowerSearchExpression<TSource>(new ParameterReplacer(propertyToSearch.Parameters[0], propertiesToSearch[0].Parameters[0]).Visit(propertyToSearch.Body));
 
                         var methodCallExpression = Expression.Call(expRight, StringContainsMethodInfo, lowerSearchExpression);
 
@@ -146,7 +146,7 @@ namespace BrareTra.RALNOTEC.Common
                     var lowerSearchExpression = Expression.Call(trimmedSearchExpression, StringToLowerMethodInfo);
 
                     // Convert to lowercase to do an insensitive search (toLower)
-                    var expRight = GetLowerSearchExpression<TSource>(propertyToSearch.Body);
+                    var expRight = GetLowerSearchExpression<TSource>(new ParameterReplacer(propertyToSearch.Parameters[0], propertiesToSearch[0].Parameters[0]).Visit(propertyToSearch.Body));
 
                     // Check for how the search terms are structured
                     // http://stackoverflow.com/a/1232454
@@ -239,7 +239,7 @@ namespace BrareTra.RALNOTEC.Common
             {
                 // Leverage toLower method
 
-                var expRight = GetLowerSearchExpression<TSource>(propertyToSearch.Body);
+                var expRight = GetLowerSearchExpression<TSource>(new ParameterReplacer(propertyToSearch.Parameters[0], propertiesToSearch[0].Parameters[0]).Visit(propertyToSearch.Body));
 
                 // The prefix test runs on the raw string, so leading spaces stop the prefix from
                 // being recognised.
