@@ -35,7 +35,7 @@ namespace BrareTra.RALNOTEC.Common
             foreach (var searchProperty in propertiesToSearch)
             {
                 var propertyContains = Expression.Call(  //.Contains(searchString)
-                    searchProperty.Body,
+                    new QueryableExtensions.ParameterReplacer(searchProperty.Parameters[0], parameterExpression).Visit(searchProperty.Body),
                     typeof(string).GetMethod("Contains",
                         new[] { typeof(string) }),
                     Expression.Constant(searchString)
@@ -81,14 +81,15 @@ namespace BrareTra.RALNOTEC.Common
 
             // Create Expression for each parameter to search.
             Expression wholeExpression = null;
-            // Each selector's Body is used directly, so every selector must be built on
-            // parameterExpression for the tree to bind.
+            // Each selector's Body is rebound to parameterExpression, so selectors written as
+            // their own lambdas bind to the one parameter of the tree.
             foreach (var searchProperty in propertiesToSearch)
             {
-                var contains = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("Contains", new[] { typeof(string) }), arguments: Expression.Constant(value: searchString.Replace("*", "")));
+                var body = new QueryableExtensions.ParameterReplacer(searchProperty.Parameters[0], parameterExpression).Visit(searchProperty.Body);
+                var contains = Expression.Call(instance: body, method: typeof(string).GetMethod("Contains", new[] { typeof(string) }), arguments: Expression.Constant(value: searchString.Replace("*", "")));
                 // A term ending in '*' becomes a StartsWith on the term without its asterisks,
                 // for example "abc*" gives "abc".
-                var whilecard = Expression.Call(instance: searchProperty.Body, method: typeof(string).GetMethod("StartsWith", new[] { typeof(string) }), arguments: Expression.Constant(searchString.Replace("*", "")));
+                var whilecard = Expression.Call(instance: body, method: typeof(string).GetMethod("StartsWith", new[] { typeof(string) }), arguments: Expression.Constant(searchString.Replace("*", "")));
                 // The first property seeds the chain, and each later property is added with
                 // OrElse; the null check is joined to the whole chain below.
                 Expression match = searchString.EndsWith("*") ? whilecard : contains;

@@ -280,7 +280,7 @@ namespace BrareTra.RALNOTEC.Common
                             Expression.Quote(predicate));
         }
 
-        private sealed class ParameterReplacer : ExpressionVisitor
+        internal sealed class ParameterReplacer : ExpressionVisitor
         {
             private readonly ParameterExpression _from;
             private readonly ParameterExpression _to;
