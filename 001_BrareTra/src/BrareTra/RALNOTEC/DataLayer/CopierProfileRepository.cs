@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         {
                             var o = profile.CopierSizeOverrides.FirstOrDefault(m => m.Id == mo.Id);
                             if (o != null)
-                                DB.Db.Entry(o).OriginalValues.SetValues(mo);
+                                DB.Db.Entry(o).CurrentValues.SetValues(mo);
                             else
                                 profile.CopierSizeOverrides.Add(mo);
                         }
