@@ -94,7 +94,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     var existingCounter = DB.Db.BasicCounterRules.SingleOrDefault(m => m.Id == incomingCounter.Id);
                     if (existingCounter != null)
                     {
-                        DB.Db.Entry(existingCounter).OriginalValues.SetValues(incomingCounter);
+                        DB.Db.Entry(existingCounter).CurrentValues.SetValues(incomingCounter);
                         // An existing profile is updated in place; if only the incoming side has
                         // one it is added; if the incoming profile is null the existing one is
                         // left as is.
@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         var existingPaper = DB.Db.BasicPaperRules.Single(m => m.Id == incomingPaper.Id);
                         // Paper rules have no price profile handling here, unlike counters and
                         // coverage.
-                        DB.Db.Entry(existingPaper).OriginalValues.SetValues(incomingPaper);
+                        DB.Db.Entry(existingPaper).CurrentValues.SetValues(incomingPaper);
                     }
                     else
                     {
@@ -163,7 +163,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     {
                         // Update existing one.
                         var existingCoverage = DB.Db.BasicCoverageRules.Single(m => m.Id == incomingCoverage.Id);
-                        DB.Db.Entry(existingCoverage).OriginalValues.SetValues(incomingCoverage);
+                        DB.Db.Entry(existingCoverage).CurrentValues.SetValues(incomingCoverage);
                         
                         if (existingCoverage.PriceProfile != null && incomingCoverage.PriceProfile != null)
                             UpdatePriceProfile(existingCoverage.PriceProfile, incomingCoverage.PriceProfile, false);
