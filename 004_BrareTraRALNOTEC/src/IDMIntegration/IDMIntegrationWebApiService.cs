@@ -43,9 +43,9 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 
         public async Task<APIResult> AuthorizeAsync(string integrationToken)
         {
-            // The token is inserted into the query string as-is, with no URL encoding, so
-            // characters like '&', '+' or '#' in it would change the request.
-            return await this.GetAsync($"api/idm/AuthorizeIntegrationToken?token={integrationToken}").ConfigureAwait(false);
+            // The token is URL-encoded, so characters like '&', '+' or '#' in it reach the server
+            // unchanged.
+            return await this.GetAsync($"api/idm/AuthorizeIntegrationToken?token={Uri.EscapeDataString(integrationToken)}").ConfigureAwait(false);
         }
 
         public async Task<APIResult<RegisterResult>> RegisterAsync(RegisterRequest request)
