@@ -276,8 +276,15 @@ namespace BrareTra.RALNOTEC.IDMIntegration
 					}
 					else
 					{
-						reply = response.Content.ReadAsAsync<APIResult>().Result;
-						rv.Merge(reply);
+						try
+						{
+							reply = response.Content.ReadAsAsync<APIResult>().Result;
+							rv.Merge(reply);
+						}
+						catch
+						{
+							rv.ExceptionText = response.Content.ReadAsStringAsync().Result;
+						}
 						try
 						{
 							this.LastException = response.Content.ReadAsAsync<Exception>().Result;
