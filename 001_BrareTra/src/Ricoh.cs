@@ -58,7 +58,7 @@ public class LexmarkEmbeddedPackageInfoViewModel
 
 /// <summary>
 /// The version an embedded package's file name carries ("BrareTraLexmark-2.1.0.zip": 2.1.0), compared as
-/// the package pages compare them: as strings.
+/// the package pages compare them: part by part, as numbers (2.10.0 after 2.9.0).
 /// </summary>
 internal static class EmbeddedPackageVersion
 {
@@ -70,6 +70,6 @@ internal static class EmbeddedPackageVersion
 
     public static bool UpdateRequired(string latestVersion, string installedVersion)
     {
-        return !string.IsNullOrEmpty(latestVersion) && latestVersion.CompareTo(installedVersion) > 0;
+        return !string.IsNullOrEmpty(latestVersion) && BrareTra.RALNOTEC.Web.Controllers.SystemSettingsController.CompareVersions(latestVersion, installedVersion) > 0;
     }
 }

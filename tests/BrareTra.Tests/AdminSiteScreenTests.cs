@@ -551,8 +551,13 @@ namespace BrareTra.Tests
             Assert.True((bool)Field(uploaded, "rebuildNeeded"));
             // a later version with a part of more digits is the latest: 2.10.0 after 2.9.0
             var settings = Controller<SystemSettingsController>();
+            System.IO.Directory.CreateDirectory(settings.Server.MapPath("~/Controllers/Lexmark/ServerStatus"));
+            System.IO.File.WriteAllBytes(settings.Server.MapPath("~/Controllers/Lexmark/ServerStatus/2.9.0.zip"), new byte[] { 80, 75 });
             settings.UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.9.0.zip", new byte[] { 80, 75 }));
-            Assert.Equal("2.10.0", Field(settings.UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.10.0.zip", new byte[] { 80, 75 })), "latestVersion"));
+            var newer = settings.UpdateLexmarkPackage(new UploadedFile("BrareTraLexmark-2.10.0.zip", new byte[] { 80, 75 }));
+            Assert.Equal("2.10.0", Field(newer, "latestVersion"));
+            // and newer than the 2.9.0 installed
+            Assert.True((bool)Field(newer, "rebuildNeeded"));
             Assert.Equal("No file uploaded", Field(Controller<SystemSettingsController>().UpdateRicohPackage(new UploadedFile("BrareTraRicoh-1.0.zip", new byte[0])), "message"));
         }
 

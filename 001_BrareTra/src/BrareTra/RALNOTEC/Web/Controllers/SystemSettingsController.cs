@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
         }
 
-        private static int CompareVersions(string left, string right)
+        internal static int CompareVersions(string left, string right)
         {
             if (right == null) return left == null ? 0 : 1;
             if (left == null) return -1;
