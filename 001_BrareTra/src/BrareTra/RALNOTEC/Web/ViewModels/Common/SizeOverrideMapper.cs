@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
 
         public override void MapToModel(SizeOverrideViewModel existingModel, PriceProfileSizeOverride domainModel)
         {
-            AutoMapper.Mapper.Initialize(cfg =>
+            var mapper = new AutoMapper.MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<PriceProfileSizeOverride, SizeOverrideViewModel>().ForMember(dest => dest.ID,
                     option => option.MapFrom(source => source.PriceProfileSizeOverrideId))
@@ -101,9 +101,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Common
                     option => option.MapFrom(source => source.TwoSidedMultiplierValue))
                     .ForMember(dest => dest.ColorPrice,
                     option => option.MapFrom(source => source.ColorPrice));
-            });
+            }).CreateMapper();
             
-            AutoMapper.Mapper.Map(domainModel, existingModel);
+            mapper.Map(domainModel, existingModel);
         }
 
         private string SetName(Models.PaperSize ps)
