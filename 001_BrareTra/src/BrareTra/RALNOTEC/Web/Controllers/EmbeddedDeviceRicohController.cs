@@ -62,6 +62,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> CreateAsync(CreateViewModel viewModel)
         {
             //statement model validation
