@@ -7,15 +7,17 @@ namespace BrareTra.RALNOTEC.Models
 	public partial class DateTimePreference
 	{
 		/// <summary>
-		/// Cached on first read of TimeZone; changing TimeZoneName afterwards does not refresh it.
+		/// Cached on first read of TimeZone; changing TimeZoneName afterwards clears it.
 		/// </summary>
 		private TimeZoneInfo timeZone;
+
+		private string timeZoneName;
 
 		public string DateFormat { get; set; }
 
 		public string TimeFormat { get; set; }
 
-		public string TimeZoneName { get; set; }
+		public string TimeZoneName { get { return this.timeZoneName; } set { this.timeZoneName = value; this.timeZone = null; } }
 
 		public string DateTimeFormat
 		{
