@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             // throws.
             Mapper.CreateMap<Models.Rule, RuleListItem>()
                 .ForMember(
-                    d => d.RuleId,
+                    d => d.RuleID,
                     opt => opt.MapFrom(src => src.Id))
                 .ForMember(
                     d => d.RuleType,
