@@ -38,8 +38,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             var model = new List<JobCustomFieldSearchCriteriaViewModel>();
             // customFieldSearches must not be null; it is read with FirstOrDefault in both loops.
             var fields = this.customFieldService.GetCustomFields(false, false);
-            // CustomField and CustomGroup usages pass both filters, so such a field can appear
-            // twice in the result, once under users and once under printers.
+            // CustomField and CustomGroup usages pass both filters, so such a field is listed
+            // once, under users, and skipped under printers.
             var userFields = fields.Where(c => CustomFieldUsage.CustomField.IsRelatedTo(c.RefersTo) || CustomFieldUsage.CustomUser.IsRelatedTo(c.RefersTo) || CustomFieldUsage.CustomGroup.IsRelatedTo(c.RefersTo));
             var printerFields = fields.Where(c => CustomFieldUsage.CustomField.IsRelatedTo(c.RefersTo) || CustomFieldUsage.CustomPrinter.IsRelatedTo(c.RefersTo) || CustomFieldUsage.CustomGroup.IsRelatedTo(c.RefersTo));
 
@@ -56,7 +56,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
                     model.Add(new JobCustomFieldSearchCriteriaViewModel(field) { SearchValue = selectedField != null ? selectedField.SearchValue : null });
             }
 
-            foreach (var field in printerFields.Where(c => c.PAInternalQueryField == null))
+            foreach (var field in printerFields.Where(c => c.PAInternalQueryField == null && !userFields.Contains(c)))
             {
                 var selectedField = customFieldSearches.FirstOrDefault(c => c.CustomField == field);
                 if (selectedField != null || field.HasListOfValues)
