@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         {
             // The selected option is set before the list is built so each item's Selected flag can
             // be compared with it.
-            existingModel.SelectedOption = domainModel.Value.Value;
+            existingModel.SelectedOption = domainModel.Value != null ? domainModel.Value.Value : null;
             existingModel.SelectableOptions = domainModel.SelectableValues.Select(x => new System.Web.Mvc.SelectListItem
             {
                 Text = x.DisplayValue,
