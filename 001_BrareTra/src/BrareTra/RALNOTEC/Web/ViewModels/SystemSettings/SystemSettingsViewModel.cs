@@ -105,9 +105,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.SystemSettings
 
             // Only specific cultures are listed, because neutral ones carry no full regional
             // formats. Each item's value is the LCID as text, which SystemLocaleId binds back to
-            // as an int. Entries are sorted by display name, so their order follows the culture of
-            // the running thread.
+            // as an int. Cultures whose LCID is shared with another culture cannot be told apart
+            // by that value, so they are left out. Entries are sorted by display name, so their
+            // order follows the culture of the running thread.
             this.LocaleList = CultureInfo.GetCultures(CultureTypes.SpecificCultures)
+                .GroupBy(c => c.LCID)
+                .Where(g => g.Count() == 1)
+                .Select(g => g.First())
                 .OrderBy(c => c.DisplayName)
                 .Select(c => new SelectListItem()
                 {
