@@ -140,7 +140,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
                         var toBeremoved=new System.Collections.Generic.List<string>();
                         exitstedGroups.ForEach(id =>
                         {
-                            var group= _userProfileService.MachineGroupServiceRef.GetEntityById(Convert.ToInt32(id));
+                            int groupId;
+                            if (!int.TryParse(id, out groupId))
+                                return;
+                            var group= _userProfileService.MachineGroupServiceRef.GetEntityById(groupId);
                             if(group!=null)
                             {
                                 // At the all-parents level, a group survives only if its
@@ -168,7 +171,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
                         var toBeremoved = new System.Collections.Generic.List<string>();
                         exitstedGroups.ForEach(id =>
                         {
-                            var group = _userProfileService.MachineGroupServiceRef.GetEntityById(Convert.ToInt32(id));
+                            int groupId;
+                            if (!int.TryParse(id, out groupId))
+                                return;
+                            var group = _userProfileService.MachineGroupServiceRef.GetEntityById(groupId);
                             if (group != null)
                             {
                                 // For a specific tenant, a group survives only if its
@@ -208,7 +214,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
                         var toBeremoved = new System.Collections.Generic.List<string>();
                         exitstedPrinters.ForEach(id =>
                         {
-                            var machine = _userProfileService.MachineServiceRef.GetEntityById(Convert.ToInt32(id));
+                            int machineId;
+                            if (!int.TryParse(id, out machineId))
+                                return;
+                            var machine = _userProfileService.MachineServiceRef.GetEntityById(machineId);
                             if (machine != null)
                             {
                                 // At the all-parents level, only printers whose ParentRecordID is
@@ -235,7 +244,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.User
                         var toBeremoved = new System.Collections.Generic.List<string>();
                         exitstedPrinters.ForEach(id =>
                         {
-                            var machine = _userProfileService.MachineServiceRef.GetEntityById(Convert.ToInt32(id));
+                            int machineId;
+                            if (!int.TryParse(id, out machineId))
+                                return;
+                            var machine = _userProfileService.MachineServiceRef.GetEntityById(machineId);
                             if (machine != null)
                             {
                                 // For a specific tenant, only printers owned by the selected
