@@ -71,7 +71,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
                         && (model != null)))
             {
                 // A null importer type sends the edit to the alert branch, where UserImporterType
-                // is still read and would throw.
+                // is only read when it is present.
                 if (((model.UserImporterType != null) 
                             && (model.UserImporterType.SelectedUserImporterType == BrareTra.RALNOTEC.UserImportExport.PAUserImporterTypes.Profile)))
                 {
@@ -103,12 +103,16 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport
                     }
                     // The alert branch also checks visibility on UserImporterType, and resets the
                     // alert settings to defaults in Simple mode.
-                    if ((model.UserImporterType.SelectedUserImportVisibility == BrareTra.RALNOTEC.UserImportExport.PAImportVisibility.Simple))
+                    if (((model.UserImporterType != null) 
+                                && (model.UserImporterType.SelectedUserImportVisibility == BrareTra.RALNOTEC.UserImportExport.PAImportVisibility.Simple)))
                     {
                         existingDomain.TransAlertImporterModel.ClearWithDefaultValues();
                     }
                     // Alert imports point the template screen at the alert import screen.
-                    model.UserImporterType.TemplateScreen = BrareTra.RALNOTEC.UserImportExport.PAUserImporterConstants.AImportScreenName;
+                    if ((model.UserImporterType != null))
+                    {
+                        model.UserImporterType.TemplateScreen = BrareTra.RALNOTEC.UserImportExport.PAUserImporterConstants.AImportScreenName;
+                    }
                 }
                 existingDomain.GroupingOption = model.GroupingOption;
                 existingDomain.SelectedDelimiter = model.SelectedDelimiter;
