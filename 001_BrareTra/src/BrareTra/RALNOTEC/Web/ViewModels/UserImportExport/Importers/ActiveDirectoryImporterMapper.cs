@@ -11,6 +11,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport.Importers
     {
         public override void MapToDomain(ActiveDirectoryUserImporter existingDomain, ActiveDirectoryImporterViewModel model)
         {
+            base.MapToDomain(existingDomain, model);
             existingDomain.ValidSettings = model.ValidSettings;
             existingDomain.Domain = model.ViewModelDomain;
             existingDomain.LdapFilter = model.ViewModelLDAPFilter;
@@ -23,6 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserImportExport.Importers
 
         public override void MapToModel(ActiveDirectoryImporterViewModel existingModel, ActiveDirectoryUserImporter domainModel)
         {
+            base.MapToModel(existingModel, domainModel);
             existingModel.ValidSettings = domainModel.ValidSettings;
             existingModel.ViewModelDomain = domainModel.Domain;
             existingModel.ViewModelLDAPFilter = domainModel.LdapFilter;
