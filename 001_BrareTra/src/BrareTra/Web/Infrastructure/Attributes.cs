@@ -396,6 +396,8 @@ namespace BrareTra.Web.Infrastructure
                             return new ValidationResult("Value has to be between " + MinRangeValue + " and " + MaxRangeValue + ".", new[] { validationContext.MemberName });
                         }
                     }
+                    else
+                        return new ValidationResult("Value is not numeric.", new[] { validationContext.MemberName });
                 }
                 else
                 {
