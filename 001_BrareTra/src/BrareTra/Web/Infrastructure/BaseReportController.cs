@@ -156,7 +156,7 @@ namespace BrareTra.Web.Infrastructure
         {
             // return the read-only view if the schedule is pending (currently being run)
             if (_reportTaskService.IsPending(scheduleId))
-                return Shared("PendingSchedule", new KeyValuePair<string, string>("ReturnUrl", HttpContext.Request.UrlReferrer.AbsoluteUri));
+                return Shared("PendingSchedule", new KeyValuePair<string, string>("ReturnUrl", HttpContext.Request.UrlReferrer != null ? HttpContext.Request.UrlReferrer.AbsoluteUri : Url.Action("Index")));
 
             var scheduleToModify = _taskService.GetTask(scheduleId);
             if (scheduleToModify != null)
