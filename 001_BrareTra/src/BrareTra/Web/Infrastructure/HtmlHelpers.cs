@@ -75,12 +75,14 @@ namespace BrareTra.Web.Infrastructure
 				bool isChecked = (alike == Convert.ToUInt64(i));
 
 				// Build the input html tag
-				if (isChecked)
 				{
 					TagBuilder tag = new TagBuilder("input");
 					tag.Attributes.Add("type", "checkbox");
 					tag.Attributes.Add("name", name);
-					tag.Attributes.Add("checked", "true");
+					if (isChecked)
+					{
+						tag.Attributes.Add("checked", "true");
+					}
 					// Invariant culture keeps the value a plain number that model binding can read
 					// back.
 					tag.Attributes.Add("value", i.ToString(System.Globalization.CultureInfo.InvariantCulture));
