@@ -42,7 +42,7 @@ namespace BrareTra.Web.Infrastructure
         public IEnumerable<System.Web.Mvc.ModelClientValidationRule> GetClientValidationRules(System.Web.Mvc.ModelMetadata metaData, System.Web.Mvc.ControllerContext context)
         {
             // No client rules are emitted, so the browser applies no address check for this field.
-            return null;
+            return Enumerable.Empty<System.Web.Mvc.ModelClientValidationRule>();
         }
 
     }
