@@ -52,7 +52,7 @@ namespace BrareTra.Web.Infrastructure
         public IEnumerable<System.Web.Mvc.ModelClientValidationRule> GetClientValidationRules(System.Web.Mvc.ModelMetadata metadata, System.Web.Mvc.ControllerContext context)
         {
             // No client rules are returned, so any less-than check runs only on the server.
-            return null;
+            return new System.Web.Mvc.ModelClientValidationRule[0];
         }
 
 
