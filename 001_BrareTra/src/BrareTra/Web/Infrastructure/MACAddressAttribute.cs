@@ -24,7 +24,7 @@ namespace BrareTra.Web.Infrastructure
         public IEnumerable<System.Web.Mvc.ModelClientValidationRule> GetClientValidationRules(System.Web.Mvc.ModelMetadata metaData, System.Web.Mvc.ControllerContext context)
         {
             // No client-side rule is produced for this field.
-            return null;
+            return new System.Web.Mvc.ModelClientValidationRule[0];
         }
     }
 }
