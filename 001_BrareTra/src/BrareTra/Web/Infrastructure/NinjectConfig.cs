@@ -98,10 +98,9 @@ namespace BrareTra.Web.Infrastructure
             this.Bind<RuleService>().ToMethod(context => new RuleService(context.Kernel.Get<CachedSettings>(), context.Kernel.Get<JobService>()));
             this.Bind<SecureService>().ToMethod(context => new SecureService(context.Kernel.Get<CachedSettings>(), context.Kernel.Get<JobService>()));
             this.Bind<SecurityProfileService>().ToMethod(context => new SecurityProfileService(context.Kernel.Get<CachedSettings>()));
-            // CachedSettings is bound a second time with the same factory; Ninject treats this as
-            // two bindings for one type, and a plain Get for it can then fail with more than one
-            // matching binding.
-            this.Bind<CachedSettings>().ToMethod(context => CachedSettings.Current);
+            // CachedSettings is rebound here with the same factory; Rebind replaces the earlier
+            // binding, so a plain Get for it finds exactly one matching binding.
+            this.Rebind<CachedSettings>().ToMethod(context => CachedSettings.Current);
             this.Bind<SettingsService>().ToMethod(context => new SettingsService(context.Kernel.Get<CachedSettings>()));
             this.Bind<SetupService>().ToMethod(context => new SetupService(context.Kernel.Get<CachedSettings>()));
             this.Bind<TransactionCodeService>().ToMethod(context => new TransactionCodeService(context.Kernel.Get<CachedSettings>()));
