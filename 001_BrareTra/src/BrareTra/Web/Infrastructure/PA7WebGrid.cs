@@ -53,7 +53,7 @@ namespace BrareTra.Web.Infrastructure
         {
             WebGridColumn column = new WebGridColumn()
             {
-                ColumnName = property.Compile().Method.Name,
+                ColumnName = GetPropertyName(property),
                 CanSort = canSort
             };
 
@@ -61,13 +61,13 @@ namespace BrareTra.Web.Infrastructure
             // becomes an empty span.
             column.Header = string.Format("<span>{0}</span>", (
                 includeSpans
-                ? (string.IsNullOrEmpty(header) ? property.Compile().Method.Name : header)
+                ? (string.IsNullOrEmpty(header) ? GetPropertyName(property) : header)
                 : header));
 
             Func<TItem, object> func = property.Compile();
             // The value is encoded once here and then wrapped as MvcHtmlString, so the grid does
             // not encode it a second time.
-            column.Format = item => new MvcHtmlString((string)this.HtmlEncodeValue(func(item)));
+            column.Format = item => new MvcHtmlString((string)this.HtmlEncodeValue((format ?? func)((TItem)item)));
             // The default th class is only combined when a style is given. Otherwise the column
             // gets no style.
             if (style != null)
@@ -85,13 +85,13 @@ namespace BrareTra.Web.Infrastructure
         {
             WebGridColumn column = new WebGridColumn()
             {
-                ColumnName = property.Compile().Method.Name,
+                ColumnName = GetPropertyName(property),
                 CanSort = canSort
             };
 
             column.Header = string.Format("<span>{0}</span>", (
                 includeSpans
-                ? (string.IsNullOrEmpty(header) ? property.Compile().Method.Name : header)
+                ? (string.IsNullOrEmpty(header) ? GetPropertyName(property) : header)
                 : header));
 
             // Template output is turned into a string by concatenating an empty string. It is not
@@ -125,7 +125,10 @@ namespace BrareTra.Web.Infrastructure
                 ? (string.IsNullOrEmpty(header) ? columnName : header)
                 : header));
 
-            column.Format = item => new MvcHtmlString((string)this.HtmlEncodeValue(format((TItem)item)));
+            if (format != null)
+            {
+                column.Format = item => new MvcHtmlString((string)this.HtmlEncodeValue(format((TItem)item)));
+            }
             if (style != null)
             {
                 column.Style = string.Format("{0} {1}", defaultThClass, style);
@@ -159,6 +162,18 @@ namespace BrareTra.Web.Infrastructure
             }
 
             return column;
+        }
+
+        private static string GetPropertyName(LambdaExpression property)
+        {
+            Expression body = property.Body;
+            UnaryExpression unary = body as UnaryExpression;
+            if (unary != null)
+            {
+                body = unary.Operand;
+            }
+            MemberExpression member = body as MemberExpression;
+            return member != null ? member.Member.Name : null;
         }
 
         private object HtmlEncodeValue(object item)
