@@ -54,9 +54,8 @@ namespace BrareTra.Web.Infrastructure
                         if (string.Compare(pi.PropertyType.Name, "string", true) != 0)
                         {
                             // Empty input converts as "0", so clearing a numeric field stores
-                            // zero. A Nullable target reaches ChangeType with its wrapper type,
-                            // which throws, so the call returns false.
-                            changeValue = Convert.ChangeType((newValue == null || newValue == string.Empty ? "0" : newValue), pi.PropertyType);
+                            // zero. A Nullable target converts to its underlying type.
+                            changeValue = Convert.ChangeType((newValue == null || newValue == string.Empty ? "0" : newValue), propType);
                         }
                         // A null newValue is written as null, not as the converted "0".
                         pi.SetValue(targetPropertyOwner, (newValue == null ? null : changeValue), null);
