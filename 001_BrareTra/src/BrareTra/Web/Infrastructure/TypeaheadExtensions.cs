@@ -27,7 +27,7 @@ namespace BrareTra.Web.Infrastructure
             var script =
                 new TagBuilder("script");
             script.Attributes.Add("type", "text/javascript");
-            script.InnerHtml = "$(function () {  var $options{0} = options = { param: '{0}', searchUrl: '" + searchUrl + "', additionalFunction:" + jsFunction + " }; $('#" + htmlName + "').setTypeahead($options{0}); }); ";
+            script.InnerHtml = "$(function () {  var $options = options = { param: '" + htmlName + "', searchUrl: '" + searchUrl + "', additionalFunction:" + jsFunction + " }; $('#" + htmlName + "').setTypeahead($options); }); ";
 
             wrapperDiv.InnerHtml += script;
 
@@ -45,7 +45,7 @@ namespace BrareTra.Web.Infrastructure
 
             var jsFunction = htmlAttributes is Dictionary<string, string> ? (htmlAttributes as Dictionary<string, string>)["additional"] : "null";
             var selectedData = selectedLabels is null ? "[]" : "[{ label: \"" + String.Join("\"}, { label: \"",
-                    selectedLabels.Select(s => s.Text).ToArray())  + "\"}]";
+                    selectedLabels.Select(s => HttpUtility.JavaScriptStringEncode(s.Text)).ToArray())  + "\"}]";
 
 
 
@@ -53,7 +53,7 @@ namespace BrareTra.Web.Infrastructure
                 new TagBuilder("script");
             script.AddCssClass("multi-source");
             script.Attributes.Add("type", "text/javascript");
-            script.InnerHtml = "$(function () {  var $options{0} = options = { param: '{0}', searchUrl: '" + searchUrl + "',  placeholderText: '" + placeholderText + "', nameHtml: '" + htmlFormattedName + "',  additionalFunction:" + jsFunction + ",  selectedData: " + selectedData + " }; $('#" + htmlName + "').setMultiTypeahead($options{0}); }); ";
+            script.InnerHtml = "$(function () {  var $options = options = { param: '" + htmlName + "', searchUrl: '" + searchUrl + "',  placeholderText: '" + placeholderText + "', nameHtml: '" + htmlFormattedName + "',  additionalFunction:" + jsFunction + ",  selectedData: " + selectedData + " }; $('#" + htmlName + "').setMultiTypeahead($options); }); ";
 
 
             var ul = new TagBuilder("ul");
@@ -125,7 +125,7 @@ namespace BrareTra.Web.Infrastructure
             {
                 var option = new TagBuilder("option");
                 option.MergeAttribute("value", g.Id.ToString());
-                option.InnerHtml = g.Name;
+                option.SetInnerText(g.Name);
                 select.InnerHtml += option;
             });
 
