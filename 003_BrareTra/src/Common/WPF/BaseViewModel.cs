@@ -108,10 +108,11 @@ namespace BrareTra.Common.WPF
         {
             // The whole error set is rebuilt on every call. Errors added through
             // AddValidationError survive only if ValidatePropertiesCustom adds them again.
-            _validationErrors.Clear();
             // Every public property of the runtime type is checked against its data annotation
             // attributes. Only properties that fail get a dictionary entry, so HasErrors is true
             // only when at least one message exists.
+            var oldKeys = _validationErrors.Keys.ToList();
+            _validationErrors.Clear();
             var errors = from p in this.GetType().GetProperties()
                          let results = new List<ValidationResult>()
                          let validationContext = new ValidationContext(this, null, null) { MemberName = p.Name }
@@ -122,6 +123,7 @@ namespace BrareTra.Common.WPF
             // that may already exist for the same property.
             ValidatePropertiesCustom(); //validate any manually added validation errors as well.            
             RefreshErrors();
+            foreach (var key in oldKeys.Union(_validationErrors.Keys).ToList()) { OnErrorsChanged(key); }
         }
         /// <summary>
         /// Refreshes the observable errors from the current validation errors.
