@@ -57,14 +57,14 @@ namespace BrareTra.Common.WPF
                 stream.Seek(0, SeekOrigin.Begin);
 
                 var bitmapImage = BitmapFrame.Create(stream).Decoder.Frames;
-                // Only frames strictly wider than Size qualify, largest first. With frames of 16,
-                // 32 and 48 and Size 16, the result is the 48 frame; a 16 frame never matches Size
-                // 16.
-                var larger = bitmapImage.Where(f => f.Width > SizeValue).OrderByDescending(f => f.Width);
+                // Frames at least as wide as Size come first, smallest first; narrower frames
+                // follow, largest first. With frames of 16, 32 and 48 and Size 16, the result is
+                // the 16 frame; with Size 64 it is the 48 frame.
+                var larger = bitmapImage.OrderBy(f => f.Width < SizeValue).ThenBy(f => f.Width < SizeValue ? -f.Width : f.Width);
 
                 Console.WriteLine("IconImageExtension: Width='{0}'", larger.First().Width);
 
-                // If no frame is wider than Size, First() throws InvalidOperationException.
+                // First() throws InvalidOperationException only if the icon has no frames.
                 return BitmapFrame.Create(larger.First());
         }
 
