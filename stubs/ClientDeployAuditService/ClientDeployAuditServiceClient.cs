@@ -7,6 +7,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.ServiceModel;
 using System.Xml.Linq;
 
 namespace BrareTra.RALNOTEC.ClientDeployAuditService
@@ -85,6 +86,10 @@ namespace BrareTra.RALNOTEC.ClientDeployAuditService
             doc.Save(file);
         }
 
-        public void Close() { }
+        public CommunicationState State { get; private set; } = CommunicationState.Opened;
+
+        public void Close() { State = CommunicationState.Closed; }
+
+        public void Abort() { State = CommunicationState.Closed; }
     }
 }

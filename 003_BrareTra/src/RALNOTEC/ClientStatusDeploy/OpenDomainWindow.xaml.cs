@@ -43,8 +43,18 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 ClientDeployAuditServiceClient clientDeployAuditServiceClient = CreateServiceClient();
                 // Synchronous call on the UI thread; the window is unresponsive until the service
                 // answers.
-                bool result = clientDeployAuditServiceClient.ValidateOpenDomain(txtDomain.Text);
-                clientDeployAuditServiceClient.Close();
+                bool result;
+                try
+                {
+                    result = clientDeployAuditServiceClient.ValidateOpenDomain(txtDomain.Text);
+                    clientDeployAuditServiceClient.Close();
+                }
+                catch (Exception ex)
+                {
+                    clientDeployAuditServiceClient.Abort();
+                    MessageBox.Show($"Open Domain '{txtDomain.Text}' could not be validated: {ex.Message}");
+                    return;
+                }
                 // the domain, unit and name filter are kept for the computer list
                 if (result && ((ViewModels.OpenDomainWindowViewModel)DataContext).ValidateToContinue())
                 {
