@@ -1,5 +1,6 @@
 using BrareTra.Common.WPF;
 using System;
+using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
@@ -49,8 +50,11 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
             }
             finally
             {
-                // The proxy is closed whether the repoint succeeded or threw.
-                clientDeployAuditServiceClient.Close();
+                // The proxy is released whether the repoint succeeded or threw; a faulted proxy is aborted.
+                if (clientDeployAuditServiceClient.State == CommunicationState.Faulted)
+                    clientDeployAuditServiceClient.Abort();
+                else
+                    clientDeployAuditServiceClient.Close();
             }
 
             // Runs after both success and failure, so the window always closes once the message is
