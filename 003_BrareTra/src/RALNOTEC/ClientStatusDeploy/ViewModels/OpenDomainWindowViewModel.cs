@@ -31,7 +31,10 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         /// Constructor
         /// </summary>
         public OpenDomainWindowViewModel()
-        { }
+        {
+            CancelCommand = new RelayCommand(param => Cancel());
+            OpenCommand = new RelayCommand(param => ValidateToContinue());
+        }
 
         ///  <summary>
         /// Constructor
@@ -40,7 +43,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         public OpenDomainWindowViewModel(ClientStatusViewModelBase parentViewModel)
             : base(parentViewModel)
         {
-
+            CancelCommand = new RelayCommand(param => Cancel());
+            OpenCommand = new RelayCommand(param => ValidateToContinue());
         }
 
         #endregion
