@@ -163,7 +163,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 
                         var trustedDomainsNames = new List<string>();
 
-                        foreach (SearchResult each in searcher.FindAll())
+                        using (SearchResultCollection results = searcher.FindAll())
+                        foreach (SearchResult each in results)
                         {
                             // dnsroot can repeat across results. The list keeps only the first
                             // occurrence of each value.
@@ -282,8 +283,11 @@ namespace BrareTra.RALNOTEC.DirectoryServices
         {
             DirectoryService directoryService = new DirectoryService();
             var ouDN = directoryService.LookupOrganizationalUnitByGuid(rootOUGuid, domain)
-                .Path.Replace("LDAP://" + domain, string.Empty).Split('/')
+                ?.Path.Replace("LDAP://" + domain, string.Empty).Split('/')
                 .Where(x => !string.IsNullOrWhiteSpace(x)).FirstOrDefault();
+
+            if (ouDN == null)
+                return null;
 
             string oUName;
             string cleanDomain;
@@ -709,7 +713,8 @@ namespace BrareTra.RALNOTEC.DirectoryServices
             computerSearcher.PropertiesToLoad.Add("canonicalName");
             computerSearcher.PropertiesToLoad.Add("objectGUID");
 
-            foreach (SearchResult result in computerSearcher.FindAll())
+            using (SearchResultCollection results = computerSearcher.FindAll())
+            foreach (SearchResult result in results)
             {
                 // handle the result
                 DirectoryEntry directoryEntry = result.GetDirectoryEntry();
@@ -796,7 +801,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
             ouSearcher.PropertiesToLoad.Add("canonicalName");
             ouSearcher.PropertiesToLoad.Add("objectGUID");
 
-            var res = ouSearcher.FindAll();
+            using (var res = ouSearcher.FindAll())
 
             foreach (SearchResult curRes in res)
             {
