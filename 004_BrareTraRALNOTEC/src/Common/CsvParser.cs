@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
 using System.Text;
 using System;
 
@@ -25,6 +26,7 @@ namespace BrareTra.RALNOTEC.Common
             var elementList = new StringBuilder(200);
             var delimCount = 0;
             var elementIndex = 0;
+            var elementEnds = new List<int>();
             // 'x' is a placeholder meaning no previous character.
             var lastChr = 'x';
 
@@ -42,9 +44,9 @@ namespace BrareTra.RALNOTEC.Common
                     var chr = builder[i];
 
                     // An escape character at the very start of the first field, when nothing has
-                    // been collected yet or the previous character was also an escape, discards
+                    // been collected yet and the previous character was also an escape, discards
                     // the whole line and ends the scan.
-                    if (elementIndex == 0 && delimCount == 0 && IsEscapeCharacter(escapeCharacter, chr) && (string.IsNullOrEmpty(elementList.ToString()) || IsEscapeCharacter(escapeCharacter, lastChr)))
+                    if (elementIndex == 0 && delimCount == 0 && IsEscapeCharacter(escapeCharacter, chr) && (string.IsNullOrEmpty(elementList.ToString()) && IsEscapeCharacter(escapeCharacter, lastChr)))
                     {
                         builder.Clear();
                         builder.Length = 0;
@@ -69,7 +71,7 @@ namespace BrareTra.RALNOTEC.Common
 
                     // delimCount tracks quoting in the first field only: 0 outside quotes, 1
                     // inside, 2 after the closing quote.
-                    if (elementIndex == 0 && IsEscapeCharacter(escapeCharacter, chr))
+                    if (elementIndex == 0 && delimCount == 0 && IsEscapeCharacter(escapeCharacter, chr))
                     {
                         if (delimCount == 0)
                         {
@@ -84,8 +86,9 @@ namespace BrareTra.RALNOTEC.Common
                     }
 
                     // found field delimiter in csv
-                    if ((chr == delimiterCharacter && delimCount < 2) || ((chr == delimiterCharacter && delimCount == 2)))
+                    if ((chr == delimiterCharacter && delimCount == 0) || ((chr == delimiterCharacter && delimCount == 2)))
                     {
+                        elementEnds.Add(elementList.Length);
                         delimCount = 0;
                         elementIndex++;
                         continue;
@@ -114,12 +117,15 @@ namespace BrareTra.RALNOTEC.Common
                 }
                 result = GetFromChunk(reader, builder);
             }
-            // All characters, across every element, are joined into one string and returned as a
-            // single element. Delimiters are not kept.
-            var parts = new string[elementList.Length == 0 ? 0 : 1];
-            if (parts.Length > 0)
+            // Each element is returned as its own string. Delimiters are not kept.
+            elementEnds.Add(elementList.Length);
+            var text = elementList.ToString();
+            var parts = new string[elementList.Length == 0 && elementIndex == 0 ? 0 : elementEnds.Count];
+            var start = 0;
+            for (var p = 0; p < parts.Length; p++)
             {
-                parts[0] = elementList.ToString();
+                parts[p] = text.Substring(start, elementEnds[p] - start);
+                start = elementEnds[p];
             }
             return GetRecordFromElements(parts);
         }
