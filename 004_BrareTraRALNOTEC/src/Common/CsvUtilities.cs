@@ -40,11 +40,14 @@ namespace BrareTra.RALNOTEC.Common
                             sb.Clear();
                         }
                         else
-                            if (ch == '\r' && (char)reader.Read() == '\n')
+                            if (ch == '\r' && reader.Peek() == '\n')
                         {
+                            reader.Read();
                             results.Add(sb.ToString());
                             break;
                         }
+                        else
+                            sb.Append(ch);
                     }
                     else
                     {
@@ -80,6 +83,12 @@ namespace BrareTra.RALNOTEC.Common
         {
             // A missing field is not a failure: the default is used and true is returned.
             if (fieldValue == null)
+            {
+                result = defaultValue;
+                return true;
+            }
+
+            if (allowEmpty && fieldValue.Trim() == String.Empty)
             {
                 result = defaultValue;
                 return true;
