@@ -15,15 +15,17 @@ namespace BrareTra.RALNOTEC.Common
     internal static partial class HtmlResizing
     {
         /// <summary>
-        /// Decodes, resizes and re-encodes the image. The stream is left open, as the decoded image
-        /// may still read from it.
+        /// Decodes, resizes and re-encodes the image. The stream is kept open until re-encoding is
+        /// done, as the decoded image may still read from it.
         /// </summary>
         public static byte[] ResizeWithAspectRatio(this byte[] imageData, Size desiredSize)
         {
-            var ms = new MemoryStream(imageData);
-            var img = System.Drawing.Image.FromStream(ms);
-            var resized = img.ResizeWithAspectRatio(desiredSize);
-            return resized.ToBytes();
+            using (var ms = new MemoryStream(imageData))
+            using (var img = System.Drawing.Image.FromStream(ms))
+            using (var resized = img.ResizeWithAspectRatio(desiredSize))
+            {
+                return resized.ToBytes();
+            }
         }
 
         public static Image ResizeWithAspectRatio(this Image image, Size desiredSize)
