@@ -98,7 +98,7 @@ namespace BrareTra.RALNOTEC.Common
                         {
                             case "B96B3CAF-0728-11D3-9D7B-0000F81EF32E":
                                 return "data:image/png;base64," + Convert.ToBase64String(source);
-                            case "B96B3CAB-0728-11D3-9D7B-0000F81EF32E":
+                            case "B96B3CAE-0728-11D3-9D7B-0000F81EF32E":
                                 return "data:image/jpeg;base64," + Convert.ToBase64String(source);
                             case "B96B3CB0-0728-11D3-9D7B-0000F81EF32E":
                                 return "data:image/gif;base64," + Convert.ToBase64String(source);
