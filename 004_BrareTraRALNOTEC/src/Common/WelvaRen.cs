@@ -102,10 +102,12 @@ namespace BrareTra.RALNOTEC.Common
 
             var properties = GetProperties(type);
 
+            writer.WriteStartElement(instanceName);
             foreach (var prop in properties)
             {
                 OutputProperty(writer, instance, type, prop);
             }
+            writer.WriteEndElement();
         }
 
         /// <summary>
@@ -125,7 +127,7 @@ namespace BrareTra.RALNOTEC.Common
                     return props;
 
 
-                props.AddRange((from p in type.GetProperties(BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance) where (p.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0) || (p.GetCustomAttributes(typeof(XmlOverrideIgnoreAttribute), true).Length > 0) select p).ToList());
+                props.AddRange((from p in type.GetProperties(BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) where (p.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0) || (p.GetCustomAttributes(typeof(XmlOverrideIgnoreAttribute), true).Length > 0) select p).ToList());
 
                 type = type.BaseType;
             }
@@ -151,7 +153,7 @@ namespace BrareTra.RALNOTEC.Common
             var objectType = prop.PropertyType;
             var objectCode = Type.GetTypeCode(objectType);
 
-            if (objectType.IsPrimitive || objectCode == TypeCode.String || objectCode == TypeCode.Decimal ||
+            if (objectType.IsPrimitive || objectType.IsEnum || objectCode == TypeCode.String || objectCode == TypeCode.Decimal ||
                 objectType == typeof(Guid))
             {
                 // String, Decimal, and primitives (all the basic types like in, double, boolean, char)
@@ -176,7 +178,7 @@ namespace BrareTra.RALNOTEC.Common
                 {
                     var underlyingType = objectType.GetGenericArguments()[0];
 
-                    if (underlyingType.IsPrimitive || objectCode == TypeCode.String || objectCode == TypeCode.Decimal ||
+                    if (underlyingType.IsPrimitive || Type.GetTypeCode(underlyingType) == TypeCode.String || Type.GetTypeCode(underlyingType) == TypeCode.Decimal ||
                         underlyingType == typeof(Guid))
                     {
                         // String, Decimal, and primitives (all the basic types like in, double, boolean, char)
@@ -286,6 +288,11 @@ namespace BrareTra.RALNOTEC.Common
 
             var resultInstance = Activator.CreateInstance(result);
 
+            var isEmpty = reader.IsEmptyElement;
+            reader.Read();
+            if (isEmpty)
+                return resultInstance;
+
             while (!reader.EOF)
             {
 
@@ -325,8 +332,7 @@ namespace BrareTra.RALNOTEC.Common
         {
             if (reader.HasAttributes)
             {
-                reader.Read();
-                return reader.Value;
+                return reader.GetAttribute(0);
             }
             else
                 return string.Empty;
@@ -354,6 +360,9 @@ namespace BrareTra.RALNOTEC.Common
                     ProcessPrimitiveType(resultInstance, propertyType, propInfo, reader.Value);
                 }
 
+                if (reader.NodeType != XmlNodeType.EndElement)
+                    reader.Read();
+                reader.Read();
             }
             else if (propertyTypeCode == TypeCode.DateTime)
             {
@@ -448,13 +457,20 @@ namespace BrareTra.RALNOTEC.Common
                     var iType = xType.GetInterface("IEnumerable");
                     if (iType != null)
                     {
-                        var list = (IList)Activator.CreateInstance(xType);
                         var itemType = GetItemType(xType);
+                        var list = (IList)Activator.CreateInstance(xType.IsArray ? typeof(List<>).MakeGenericType(itemType) : xType);
 
                         while (reader.LocalName != propInfo.Name)
                         {
                             var listItem = DeserializeObject(reader, itemType);
                             list.Add(listItem);
+                        }
+
+                        if (xType.IsArray)
+                        {
+                            var array = Array.CreateInstance(itemType, list.Count);
+                            list.CopyTo(array, 0);
+                            list = array;
                         }
 
                         propInfo.SetValue(resultInstance, list, null);
@@ -501,6 +517,12 @@ namespace BrareTra.RALNOTEC.Common
             if (propType == typeof(Guid))
             {
                 propInfo.SetValue(resultInstance, Guid.Parse(strValue), null);
+                return;
+            }
+
+            if (tc == TypeCode.Char || tc == TypeCode.Single || tc == TypeCode.Double)
+            {
+                propInfo.SetValue(resultInstance, Convert.ChangeType(strValue, propType), null);
                 return;
             }
 
