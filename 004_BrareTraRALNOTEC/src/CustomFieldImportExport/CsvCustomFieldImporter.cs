@@ -82,10 +82,8 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
 
             try
             {
-                // Split never yields null elements, so an empty column is parsed and fails for
-                // decimal rather than taking the default; only an out-of-range index is caught,
-                // and it returns false.
-                result = entry[columnIndex] != null ? (T)Convert.ChangeType(entry[columnIndex], typeof(T)) : defaultValue;
+                // An empty or missing column takes the default value.
+                result = columnIndex < entry.Length && !String.IsNullOrWhiteSpace(entry[columnIndex]) ? (T)Convert.ChangeType(entry[columnIndex], typeof(T)) : defaultValue;
                 return true;
             }
             catch (Exception e)
