@@ -21,8 +21,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public void UpdateAllTrackOption(BrareTra.RALNOTEC.Models.PATrackOption from, BrareTra.RALNOTEC.Models.PATrackOption to)
         {
-            // Only entities already loaded into the context's Local cache are switched;
-            // applications not yet loaded keep the old option.
+            // Matching applications are loaded into the context's Local cache first, so both
+            // stored and already loaded applications are switched.
+            this._rootSet.Where(a => a.TrackPAOption == from).Load();
             var clients = this._rootSet.Local.Where(a => a.TrackPAOption == from).ToList();
 
             // Marks the loaded applications Unchanged before editing them, so the option change
