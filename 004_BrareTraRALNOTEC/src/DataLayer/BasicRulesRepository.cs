@@ -66,7 +66,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 			if (updateTo.BasicRules != null)
 			{
 				//update the basic rules
-				UpdateBasicRules(existing.BasicRules, updateTo.BasicRules);
+				if (existing.BasicRules == null) existing.BasicRules = updateTo.BasicRules;
+				else UpdateBasicRules(existing.BasicRules, updateTo.BasicRules);
 			}
 
 			// UpdateLimits, UpdateBasicRules and UpdatePriceProfile write straight into the
@@ -80,7 +81,8 @@ namespace BrareTra.RALNOTEC.DataLayer
 			if (updateTo.PriceProfile != null)
 			{
 				//handle updates to the price profile
-				UpdatePriceProfile(existing.PriceProfile, updateTo.PriceProfile);
+				if (existing.PriceProfile == null) existing.PriceProfile = updateTo.PriceProfile;
+				else UpdatePriceProfile(existing.PriceProfile, updateTo.PriceProfile);
 			}
 		}
 
@@ -194,7 +196,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 			var bwColorUpdate = updateTo.FirstOrDefault(l => l.Condition == LimitCondition.ColorCount && l.Type == LimitType.BlackAndWhite);
 
 			//update overall counts
-			if (bwOverallExisting != null)
+			if (bwOverallExisting != null && bwOverallUpdate == null)
+			{
+				//limit no longer configured, mark it for delete
+				this.Context.Limits.Remove(bwOverallExisting);
+			}
+			else if (bwOverallExisting != null)
 			{
 				//we already have a configured limit, update it
 				bwOverallExisting.MaxForPeriod = bwOverallUpdate.MaxForPeriod;
@@ -209,7 +216,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 				if (bwOverallUpdate != null) existing.Add(bwOverallUpdate);
 			}
 
-			if (colorOverallExisting != null)
+			if (colorOverallExisting != null && colorOverallUpdate == null)
+			{
+				//limit no longer configured, mark it for delete
+				this.Context.Limits.Remove(colorOverallExisting);
+			}
+			else if (colorOverallExisting != null)
 			{
 				//we already have a configured limit, update it
 				colorOverallExisting.MaxForPeriod = colorOverallUpdate.MaxForPeriod;
@@ -223,7 +235,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 			}
 
 			//update bw-color counts
-			if (bwColorExisting != null)
+			if (bwColorExisting != null && bwColorUpdate == null)
+			{
+				//limit no longer configured, mark it for delete
+				this.Context.Limits.Remove(bwColorExisting);
+			}
+			else if (bwColorExisting != null)
 			{
 				//we already have a configured limit, update it
 				bwColorExisting.MaxForPeriod = bwColorUpdate.MaxForPeriod;
