@@ -84,9 +84,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                         }
                 }
 
-                // A copier's profile is replaced only when it already has one; a copier without a
-                // profile keeps none even if the update names one.
-                if (toSave.CopierProfileId != null && toSave.CopierProfileId.Value > 0)
+                // A copier's profile is replaced when it already has one or when the update names
+                // one.
+                if ((toSave.CopierProfileId != null && toSave.CopierProfileId.Value > 0) || (toUpdate.CopierProfileId != null && toUpdate.CopierProfileId.Value > 0))
                     toSave.CopierProfileId = toUpdate.CopierProfileId;
 
                 uow.GetNewRepository<ICopierRepository>().MarkModifiedOnSubmit(toSave);
@@ -362,13 +362,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                 {
                     case PACopierType.LIA2:
                         {
-                            var embedded = new PA6Embedded() { };
+                            var embedded = XmlPropertyParser.Parse<PA6Embedded>(copier.CustomSettings, "PA6EmbeddedData");
                             retVal = embedded == null ? null : embedded.AsPA7EmbeddedProfile(copier);
                             break;
                         }
                     case PACopierType.SapphireEnt:
                         {
-                            var embedded = new PAEmbedded();
+                            var embedded = XmlPropertyParser.Parse<PAEmbedded>(copier.CustomSettings, "PAEmbeddedData");
                             retVal = embedded == null ? null : embedded.AsPA7EmbeddedProfile(copier);
                             break;
                         }
@@ -382,17 +382,22 @@ namespace BrareTra.RALNOTEC.DataLayer
                 {
                     case PACopierType.LIA2:
                         {
-                            newSettings = new PA6Embedded();
+                            newSettings = XmlPropertyParser.Parse<PA6Embedded>(copier.CustomSettings, "PA6EmbeddedData");
                             break;
                         }
                     case PACopierType.SapphireEnt:
                         {
-                            newSettings = new PAEmbedded();
+                            newSettings = XmlPropertyParser.Parse<PAEmbedded>(copier.CustomSettings, "PAEmbeddedData");
                             break;
                         }
                 }
 
-                retVal = newSettings == null ? null : newSettings.AsPA7EmbeddedProfile(copier, copierProfile);
+                var profileSettings = XmlPropertyParser.Parse<RALNOTEC.Embedded.PAEmbedded>(tempProfile.CustomSettings, "PAEmbeddedData");
+                if (profileSettings != null)
+                    profileSettings.CopierType = (Int32)tempProfile.CopierType.Value;
+                var loadedProfile = profileSettings == null ? copierProfile : profileSettings.AsPA7EmbeddedProfile(tempProfile.Id, tempProfile.Name);
+
+                retVal = newSettings == null ? null : newSettings.AsPA7EmbeddedProfile(copier, loadedProfile);
             }
             if (retVal != null)
             {
