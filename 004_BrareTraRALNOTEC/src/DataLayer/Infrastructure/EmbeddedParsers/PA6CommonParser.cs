@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using BrareTra.RALNOTEC.Embedded;
@@ -25,7 +26,7 @@ namespace BrareTra.RALNOTEC.DataLayer.Infrastructure.EmbeddedParsers
         public void Parse(IMigrateRepository migrateRepository, byte[] configData, EmbeddedCopier copier)
         {
             _migrateRepository = migrateRepository;
-            string xml = Convert.ToBase64String(configData);
+            string xml = Encoding.UTF8.GetString(configData);
             // A string starting with "PK" is read through ZipArchiveLib using the "embedded" name
             // before it is parsed as XML.
             if (xml.StartsWith("PK"))
@@ -208,7 +209,7 @@ namespace BrareTra.RALNOTEC.DataLayer.Infrastructure.EmbeddedParsers
                     bool value;
                     // Text that does not parse as a bool disables the function instead of
                     // throwing.
-                    if (bool.TryParse(fe.Attribute("Enabled").Value, out value)) func.IsEnabled = value;
+                    if (bool.TryParse((string)fe.Attribute("Enabled"), out value)) func.IsEnabled = value;
                     else func.IsEnabled = false;
                 }
                 else
@@ -257,13 +258,13 @@ namespace BrareTra.RALNOTEC.DataLayer.Infrastructure.EmbeddedParsers
                 if (ae != null)
                 {
                     bool value;
-                    if (bool.TryParse(ae.Attribute("Enabled").Value, out value)) act.IsEnabled = value;
+                    if (bool.TryParse((string)ae.Attribute("Enabled"), out value)) act.IsEnabled = value;
                     else act.IsEnabled = false;
 
                     decimal price;
                     // Negative and unparseable prices both become 0. For example, "-1.50" gives 0
                     // and "2.25" gives 2.25. Parsing uses the current culture.
-                    if ((decimal.TryParse(ae.Attribute("Price").Value, out price)) && (price >= 0))  act.Price = price;
+                    if ((decimal.TryParse((string)ae.Attribute("Price"), out price)) && (price >= 0))  act.Price = price;
                     else act.Price = 0;
                 }
                 else
