@@ -62,6 +62,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 				{
 					var settingsRepository = _repositoryFactory.GetRepository<ISettingsRepository>(unitOfWork);
 					
+					var keepWithNoBalance = false;
 					//validate job credits
 					if (balanceOption == PAJobBalanceOption.CheckAndUpdate)
 					{
@@ -227,15 +228,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                                         result.Errors.Add(new ValidationError { Field = "BWCost", ErrorMessage = "No allowance remaining", Type = ValidationErrorType.NoAllowanceRemaining });
                                         // With no alternative balances the method returns at once
                                         // and the job is not saved. With alternative balances the
-                                        // reduced costs are kept, but the error stays in the
-                                        // result, so IsValid is false and the save step below is
-                                        // skipped.
+                                        // reduced costs are kept and the job is still saved, with
+                                        // the error in the result deciding the event type.
                                         if (alternativeSettings.Count == 0)
                                         {
                                             return result;
                                         }
                                         else
                                         {
+                                            keepWithNoBalance = true;
                                             useToCreate.CalcedBWCost = jobForCheck.CalcedBWCost;
                                             useToCreate.CalcedClrCost = jobForCheck.CalcedClrCost;
                                             useToCreate.CalcedBWCostExtra = jobForCheck.CalcedBWCostExtra;
@@ -257,7 +258,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 						}
 					}
 					
-					if (result.IsValid)
+					if (result.IsValid || keepWithNoBalance)
                     {
                         var jobData = MapToDataModel(useToCreate);
 						// HasCustomValues always starts as false on insert; UpdateJobCustomFields
@@ -310,8 +311,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 						// here, after the job row has already been inserted.
 						var device = _repositoryFactory.GetRepository<IPrinterRepository>(unitOfWork).Get(useToCreate.PrinterID).Device;
 						var eventType = PAJobEventType.SavedToDb;
-						// This method returns early whenever the result is invalid, so this block
-						// only runs if errors were added after the allowance step. It logs a typed
+						// This block runs for a job kept with no balance remaining. It logs a typed
 						// "added" event, then resets the result to valid.
 						if (!result.IsValid)
 						{
@@ -890,6 +890,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // NoAllowance.
                 foreach (var result in validationResults)
                 {
+                    var errorsBefore = combinedResults.Count;
                     combinedResults.AddRange(ValidationError.DetailFromString(result.Result));
 
                     var deviceRepo = _repositoryFactory.GetRepository<IDeviceRepository>(unitOfWork);
@@ -935,10 +936,9 @@ namespace BrareTra.RALNOTEC.DataLayer
 							if(allowanceValidation != null)
                                 combinedResults.AddRange(ValidationError.DetailFromString(allowanceValidation.Result));
 
-                            // Here the alternative cost adjustment runs only when no errors
-                            // remain. CreateJob runs it only when errors do remain, so the two
-                            // paths behave differently.
-                            if (combinedResults.Count == 0)
+                            // As in CreateJob, the alternative cost adjustment runs when errors
+                            // remain, and clears this result's errors when it succeeds.
+                            if (combinedResults.Count > 0)
 							{
 								var bwCost = details.BWCost;
 								var clrCost = details.ClrCost;
@@ -948,6 +948,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                                 {
                                     useJob.CalcedBWCost = bwCost;
                                     useJob.CalcedClrCost = clrCost;
+                                    combinedResults.RemoveRange(errorsBefore, combinedResults.Count - errorsBefore);
                                 }
                             }
 							else
