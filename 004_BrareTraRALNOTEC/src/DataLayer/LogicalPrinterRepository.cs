@@ -53,9 +53,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // Clearing the tracked collection before swapping in the caller's collection detaches
             // the old shares from this printer.
-            target.LogicalPrinterShares.Clear();
+            if (!ReferenceEquals(target.LogicalPrinterShares, toUpdate.LogicalPrinterShares))
+            {
+                target.LogicalPrinterShares.Clear();
 
-            target.LogicalPrinterShares = toUpdate.LogicalPrinterShares;
+                target.LogicalPrinterShares = toUpdate.LogicalPrinterShares;
+            }
 
         }
 
