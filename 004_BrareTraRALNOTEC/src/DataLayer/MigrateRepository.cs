@@ -25,7 +25,7 @@ internal class MigrateRepository : IMigrateRepository
 
     public int GetMappedCustomFieldId(int oldId) => GetMappedId("CustomField", oldId);
 
-    public int GetMappedCustomFieldValueId(int oldId) => GetMappedId("CustomField", oldId);
+    public int GetMappedCustomFieldValueId(int oldId) => GetMappedId("CustomFieldValue", oldId);
 
     public int GetMappedDeviceId(int oldId) => GetMappedId("PrintQueue", oldId);
 
