@@ -186,13 +186,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 var paperSizeRepository = RepositoryFactory.CreatePaperSizeRepository(unitOfWork);
                 var paperSizeToUpdate = paperSizeRepository.Get(paperSizeId);
-                var listOrderToUpdate = paperSizeToUpdate.ListOrder;
 
-                var paperSizesList = paperSizeRepository.GetAll().ToList();
+                var paperSizesList = paperSizeRepository.GetAll().OrderBy(p => p.ListOrder).ToList();
                 // IndexOf finds the entity by reference, so this relies on Get and GetAll
                 // returning the same tracked instance within one unit of work; otherwise the
-                // result is -1. Positions come from the order GetAll returns, not from sorting by
-                // ListOrder.
+                // result is -1. Positions come from sorting the rows by ListOrder.
                 var currentIndex = paperSizesList.IndexOf(paperSizeToUpdate);
                 var maxIndex = paperSizesList.Count - 1;
                 // Moves that cannot change the position return success without saving anything.
@@ -227,16 +225,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                         break;
                 }
 
-                //The last item (updateAtIndex) now needs to get the list order from the first item
-                var listOrderToGive = paperSizesList[updateAtIndex].ListOrder;
-                paperSizesList[updateAtIndex].ListOrder = listOrderToUpdate;
-                paperSizeRepository.Update(paperSizesList[updateAtIndex]);
-
                 //Everything between currentIndex and (updateAtIndex-1) needs to be flipped
                 if (updateAtIndex > currentIndex)
                 {
                     //Moving down, update rows currentIndex thru to updateAtIndex-1
-                    for (var index = currentIndex; index < updateAtIndex; index++)
+                    for (var index = updateAtIndex - 1; index >= currentIndex; index--)
                     {
                         var theListOrderTemp = paperSizesList[index].ListOrder;
                         paperSizesList[index].ListOrder = paperSizesList[index+1].ListOrder;
@@ -248,7 +241,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 else
                 {
                     //Moving up, update rows currentIndex back thru to updateAtIndex+1
-                    for (var index = currentIndex; index > updateAtIndex; index--)
+                    for (var index = updateAtIndex + 1; index <= currentIndex; index++)
                     {
                         var theListOrderTemp = paperSizesList[index].ListOrder;
                         paperSizesList[index].ListOrder = paperSizesList[index - 1].ListOrder;
