@@ -605,7 +605,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // Either side may be null when no match was found or when the settings block a
                 // logged merge. In that case nothing is changed and nothing is saved.
-                if (fromMerge == null || toMerge == null)
+                if (fromMerge == null || toMerge == null || ReferenceEquals(fromMerge, toMerge))
                 {
                     return;
                 }
