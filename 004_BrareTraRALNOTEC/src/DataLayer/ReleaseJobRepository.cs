@@ -207,7 +207,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                                               (criteria.NetworkPlotterPrinterId == 0 || rji.PrinterID == criteria.NetworkPlotterPrinterId) &&
                                               (criteria.VectorPlotterPrinterId == 0 || rji.PrinterID == criteria.VectorPlotterPrinterId)
                                               orderby rj.DateCreated descending
-                                              select rj).Distinct();
+                                              select rj).AsEnumerable().Distinct();
 
                 // Same filters as the pending query, but ordered by page creation date.
                 var allControllerQuery = (from rj in latestControllersForAllItems
@@ -227,7 +227,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                                           (criteria.NetworkPlotterPrinterId == 0 || rji.PrinterID == criteria.NetworkPlotterPrinterId) &&
                                           (criteria.VectorPlotterPrinterId == 0 || rji.PrinterID == criteria.VectorPlotterPrinterId)
                                           orderby rjp.DateCreated descending
-                                          select rj).Distinct();
+                                          select rj).AsEnumerable().Distinct();
 
                 // Merge sequences
                 var reportData = pendingControllerQuery.Concat(allControllerQuery).GroupBy(r => r.ReleaseJobId).Select(r => r.FirstOrDefault()).ToList();
