@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The timestamp is set before SetValues so it is copied onto the stored rule.
             toUpdate.UpdatedDate = MyTimeZone.Now;
 
-            var toModify = Get(toUpdate.RuleId);
+            var toModify = Context.Rules.SingleOrDefault(r => r.RuleId == toUpdate.RuleId);
             
             Context.Entry(toModify).CurrentValues.SetValues(toUpdate);
             var conditions = Context.RuleConditions.Where(rc => rc.RuleId == toUpdate.RuleId).ToList();
