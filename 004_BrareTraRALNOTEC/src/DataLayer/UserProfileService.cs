@@ -284,8 +284,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 //remove member limit users in profile
                 Models.MemberLimitRuleProfile[] memberLimitRuleProfileQuery = _repositoryFactory.CreateRepository<Models.MemberLimitRuleProfile>(unitOfWork).GetQuery(p => p.ProfileId == id).ToArray();
                 // The members removed depend on the profile's source. For a group profile, the
-                // group membership rows themselves are deleted. Otherwise, the member rows for
-                // this profile are deleted.
+                // member rows of the group's users in this profile are deleted. Otherwise, the
+                // member rows for this profile are deleted.
                 if(memberLimitRuleProfileQuery.Length > 0)
                 {
                     Models.MemberLimitRuleProfile memberLimitRuleProfile = memberLimitRuleProfileQuery[0];
@@ -296,7 +296,10 @@ namespace BrareTra.RALNOTEC.DataLayer
                         Models.UserGroupMembership[] uGQuery = _repositoryFactory.CreateRepository<Models.UserGroupMembership>(unitOfWork).GetQuery(ug => ug.GroupId == memberLimitRuleProfile.UserGroupId).ToArray();
                         for (int i = 0; i < uGQuery.Length; i++)
                         {
-                            _repositoryFactory.CreateRepository<Models.UserGroupMembership>(unitOfWork).Delete(uGQuery[i]);
+                            var groupUserId = uGQuery[i].UserId;
+                            var groupMemberRows = _repositoryFactory.CreateRepository<Models.MemberLimitRuleMember>(unitOfWork).GetQuery(m => m.UserId == groupUserId && m.ProfileId == id).ToArray();
+                            foreach (Models.MemberLimitRuleMember groupMemberRow in groupMemberRows)
+                                _repositoryFactory.CreateRepository<Models.MemberLimitRuleMember>(unitOfWork).Delete(groupMemberRow);
                         }
                     }
                     else
@@ -527,10 +530,10 @@ namespace BrareTra.RALNOTEC.DataLayer
                     if (memberLimitRuleProfile.BrareTraBalanceResetSchedule == null)
                         continue;
 
-                    // The check skips a profile whose NextRunDate is earlier than now, so only
-                    // schedules whose next run is still ahead get reset here. Any change to this
+                    // The check skips a profile whose NextRunDate is later than now, so only
+                    // schedules whose next run is due get reset here. Any change to this
                     // comparison changes which profiles are reset on each call.
-                    if (memberLimitRuleProfile.BrareTraBalanceResetSchedule.Schedule.NextRunDate < System.DateTime.Now)
+                    if (memberLimitRuleProfile.BrareTraBalanceResetSchedule.Schedule.NextRunDate > System.DateTime.Now)
                         continue;
 
                     if(memberLimitRuleProfile.UserGroupId.HasValue)
