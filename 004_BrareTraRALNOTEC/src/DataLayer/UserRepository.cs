@@ -238,6 +238,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 IQueryable<User> users = context.Users;
 
+                users = this.filterResults(users, criteria);
+
                 #region Update paging
 
                 var totalRecordCount = users.Count();
@@ -721,10 +723,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                                             || o.JobCode.Contains(criteria.Terms)
                                             || o.DivisionCode.Contains(criteria.Terms)
                                             || o.UnitCode.Contains(criteria.Terms)
+                                            || o.AlternateIDs.Alias.Contains(criteria.Terms)
+                                            || o.PINs.Cards.Any(c => c.CardData.Contains(criteria.Terms))
                                             );
 
                     if (criteria.HasCriteria())
                         users = users.Where(o =>  
+                                                o.FirstName.Contains(criteria.Terms) ||
+                                                o.LastName.Contains(criteria.Terms) ||
+                                                o.Login.Contains(criteria.Terms) ||
                                                 (criteria.SearchDepartmentCode && o.DepartmentCode.Contains(criteria.Terms)) ||
                                                 (criteria.SearchWorkgroupCode && o.WorkgroupCode.Contains(criteria.Terms)) ||
                                                 (criteria.SearchJobCode && o.JobCode.Contains(criteria.Terms)) ||
@@ -736,6 +743,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                             );
                     else
                         users = users.Where(o =>
+                                                o.FirstName.Contains(criteria.Terms) ||
+                                                o.LastName.Contains(criteria.Terms) ||
+                                                o.Login.Contains(criteria.Terms) ||
                                                 o.DepartmentCode.Contains(criteria.Terms) ||
                                                 o.WorkgroupCode.Contains(criteria.Terms) ||
                                                 o.JobCode.Contains(criteria.Terms) ||
