@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 				if (text.Trim().Length > 0)
 				{
 					string[] pair = text.Split('=');
-					string type = pair[0];
+					string type = pair[0].Trim();
 					string value = pair[1];
 					AddParsedComponent(type, value);
 				}
