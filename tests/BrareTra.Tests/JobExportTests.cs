@@ -70,6 +70,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 "\"ann\";\"plan, v2.pdf\";\"" + 0.4m.ToString("0.00") + "\"",
                 "\"bob\";\"memo.docx\";\"" + 0.1m.ToString("0.00") + "\"",
             }, File.ReadAllLines(Path.Combine(_folder, "share", "job.csv")));
+
+            stored.FieldDelimiter = "\t";
+            Assert.True(stored.Validate().Success);
         }
 
         [Fact]

@@ -119,9 +119,8 @@ namespace BrareTra.RALNOTEC.JobExport
                 }
             }
 
-            // A field delimiter made only of whitespace is also rejected, so a tab delimiter
-            // cannot pass this check.
-            if (string.IsNullOrWhiteSpace(this.FieldDelimiter))
+            // An empty field delimiter is rejected, while whitespace such as a tab is accepted.
+            if (string.IsNullOrEmpty(this.FieldDelimiter))
             {
                 result.AddError("No field delimiter specified!", "FieldDelimiter");
             }
