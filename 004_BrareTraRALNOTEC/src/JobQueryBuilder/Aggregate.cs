@@ -87,7 +87,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         /// </summary>
         private string GetColumnAlias()
         {
-            if (this.Column.GetType().IsSubclassOf(typeof(JobCountColumn)))
+            if (this.Column.Source is JobCountColumn)
             {
                 JobCountColumn jobCountCol = (JobCountColumn)this.Column.Source;
                 return "CAST(" + jobCountCol.GetCaseExpression() + " as nvarchar(max))";
