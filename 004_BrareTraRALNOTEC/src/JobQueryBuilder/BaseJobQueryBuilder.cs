@@ -21,9 +21,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             {
                 var useAggregation = columns.Any(c => !string.IsNullOrEmpty(c.AggregationType));
                 BuildSelects(columns, factory, useAggregation);
+                BuildRestrictions(criteria, factory);
                 BuildJoins(columns, factory);
                 BuildGroupBys(columns, factory);
-                BuildRestrictions(criteria, factory);
                 BuildOrderBys(columns, factory, useAggregation);
                 select.Select = dbQuery.ToString();
                 select.Take = pageSize;
@@ -125,8 +125,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 criteria.DateRestrictions.ForEach(osd => dbQuery.AddRestriction(factory.GetRestriction(PAColumnType.PrintDateTime, osd.RangeType, osd.RangeEndDate)));
             }
 
-            // The group list and the user list are ORed together. Within each list the IDs are
-            // ANDed, and a list with a single ID is added without a wrapper.
+            // The group list and the user list are ORed together. Group IDs are ANDed and user
+            // IDs are ORed, and a group list with a single ID is added without a wrapper.
             if ((criteria.GroupIDs != null && criteria.GroupIDs.Count > 0) || (criteria.UserIDs != null && criteria.UserIDs.Count > 0)) {
                 var restriction = new OrRestriction();
                 if (criteria.GroupIDs != null && criteria.GroupIDs.Count > 0) {
@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                         restrictionAnd.Add(factory.GetRestriction(PAColumnType.UserID, id, PAWhereOperator.Equal));
                     }
                     if (restrictionAnd.Restrictions.Count == 1) restriction.Add(restrictionAnd.Restrictions[0]);
-                    else restriction.Add(restrictionAnd);
+                    else foreach (var userRestriction in restrictionAnd.Restrictions) restriction.Add(userRestriction);
                 }
                 dbQuery.AddRestriction(restriction);
             }
