@@ -80,11 +80,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                     var key = pair.Key;
                     var counter = 0;
 
-                    // A clashing name gets a counter suffix, for example "Id", "Id1", "Id2". An
-                    // empty array is added under its plain name even if that name is taken, so Add
-                    // throws in that case.
-                    while ((!pair.Value.GetType().IsArray && parameterDictionary.ContainsKey(key)) ||
-                            (pair.Value.GetType().IsArray && ((Array)pair.Value).Length > 0 && parameterDictionary.ContainsKey(key)))
+                    // A clashing name gets a counter suffix, for example "Id", "Id1", "Id2". Arrays,
+                    // empty or not, are renamed the same way.
+                    while (parameterDictionary.ContainsKey(key))
                     {
                         key = pair.Key + ++counter;
                     }
