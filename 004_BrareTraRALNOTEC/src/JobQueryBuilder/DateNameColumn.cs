@@ -18,38 +18,38 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         {
             var format = string.Empty;
             string columnFormatExpression;
-            // Every case uses the same DATEADD expression and differs only in format.
-            // QuarterOfYear uses "MM", so its current value is a month number, not a quarter.
+            // Every case shifts the source by the same DATEADD expression and extracts its part.
+            // QuarterOfYear's current value is computed from the month in FormatCurrentValue.
             // Unknown values fall back to day.
             switch (DateName)
             {
                 case PADateName.Day:
-                    format = "dd";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    format = "%d";
+                    columnFormatExpression = "DATEPART(dd, DATEADD(hh, {1}, {0}))";
                     break;
                 case PADateName.Hour:
-                    format = "HH";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    format = "%H";
+                    columnFormatExpression = "DATEPART(hh, DATEADD(hh, {1}, {0}))";
                     break;
                 case PADateName.Month:
-                    format = "MM";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    format = "%M";
+                    columnFormatExpression = "DATEPART(mm, DATEADD(hh, {1}, {0}))";
                     break;
                 case PADateName.QuarterOfYear:
                     format = "MM";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    columnFormatExpression = "DATEPART(qq, DATEADD(hh, {1}, {0}))";
                     break;
                 case PADateName.Year:
                     format = "yyyy";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    columnFormatExpression = "DATEPART(yy, DATEADD(hh, {1}, {0}))";
                     break;
                 case PADateName.DayOfWeek:
                     format = "dddd";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    columnFormatExpression = "DATENAME(dw, DATEADD(hh, {1}, {0}))";
                     break;
                 default:
-                    format = "dd";
-                    columnFormatExpression = "DATEADD(hh, {1}, {0})";
+                    format = "%d";
+                    columnFormatExpression = "DATEPART(dd, DATEADD(hh, {1}, {0}))";
                     break;
             }
             // The object initializer runs after the constructor, so _functionCall set here
@@ -66,16 +66,19 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             // means no shift.
             var timeZoneDiff = timeZone == null ? TimeSpan.Zero : timeZone.GetUtcOffset(DateTime.UtcNow);
             // Only the whole hours of the offset go into DATEADD, so minutes are dropped. For
-            // +05:30, Hours is 5. The result is converted to VARCHAR(4), which fits a year such as
-            // "2024".
-            return PAQueryBuilderHelpers.BuildFunction("CONVERT", "VARCHAR(4)", string.Format(columnFormatExpression, _sourceColumn, timeZoneDiff.Hours));
+            // +05:30, Hours is 5. The result is converted to VARCHAR(MAX), which fits a part number
+            // or a weekday name.
+            return PAQueryBuilderHelpers.BuildFunction("CONVERT", "VARCHAR(MAX)", string.Format(columnFormatExpression, _sourceColumn, timeZoneDiff.Hours));
         }
 
         private string FormatCurrentValue(string format, TimeZoneInfo timeZone)
         {
-            // The time zone argument is not used here. The value comes from the current UTC time
-            // in the current culture and is wrapped in single quotes for use as a SQL literal.
-            return String.Format("\'{0}\'", PAQueryBuilderHelpers.SafeFormatDate(DateTime.UtcNow, CultureInfo.CurrentCulture.ToString(), format));
+            // The value comes from the current UTC time shifted by the same whole hours as the source
+            // column, in the current culture, and is wrapped in single quotes for use as a SQL literal.
+            var now = timeZone == null ? DateTime.UtcNow : DateTime.UtcNow.AddHours(timeZone.GetUtcOffset(DateTime.UtcNow).Hours);
+            if (DateName == PADateName.QuarterOfYear)
+                return String.Format("\'{0}\'", ((now.Month - 1) / 3) + 1);
+            return String.Format("\'{0}\'", PAQueryBuilderHelpers.SafeFormatDate(now, CultureInfo.CurrentCulture.ToString(), format));
         }
 
         public PADateName DateName
