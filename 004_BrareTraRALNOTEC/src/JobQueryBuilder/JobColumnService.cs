@@ -69,7 +69,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 
             // Only settings columns of type "Job" marked DisplayInGrid are listed; job columns
             // come first in the result, then custom-field columns, each in settings order.
-            foreach (var col in jobQueryBuilderSettings.Columns.Where(o => o.Type == "Job" && o.DisplayInGrid).Select(getJobColumnFromColumn))
+            foreach (var col in jobQueryBuilderSettings.Columns.Where(o => o.Type == "Job" && o.DisplayInGrid && !(o is CustomFieldColumn)).Select(getJobColumnFromColumn))
             {
                 var jobColumn = col;
 
