@@ -144,10 +144,12 @@ namespace BrareTra.RALNOTEC.Models
             {
                 // The allowed characters are read from the InvalidCharactersAttribute on
                 // NetworkName, but they are tested against LoginName, which has the domain prefix
-                // removed. If that attribute is missing from the property, this line throws.
+                // removed. If that attribute is missing from the property, the check is skipped.
                 PropertyInfo info = GetType().GetProperty(nameof(NetworkName));
                 string loginName = LoginName;
-                foreach (char c in info.Attribute<InvalidCharactersAttribute>().InvalidCharacters)
+                InvalidCharactersAttribute invalidAttribute = info.Attribute<InvalidCharactersAttribute>();
+                if (invalidAttribute != null)
+                foreach (char c in invalidAttribute.InvalidCharacters)
                 {
                     if (loginName.IndexOf(c) > -1)
                     {
