@@ -91,8 +91,12 @@ namespace BrareTra.RALNOTEC.Models
                         }
                     default:
                         {
-                            // It translates directly
-                            days.Add((DayOfWeek)day);
+                            // Single days match the .NET day of the same name
+                            DayOfWeek dotNetDay;
+                            if (Enum.TryParse(day.ToString(), out dotNetDay))
+                            {
+                                days.Add(dotNetDay);
+                            }
                             break;
                         }
                 }
