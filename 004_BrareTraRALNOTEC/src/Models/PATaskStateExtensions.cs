@@ -41,9 +41,10 @@ namespace BrareTra.RALNOTEC.Models
                 case PATaskState.Received:
                 case PATaskState.Processing:
                 case PATaskState.Processed:
+                case PATaskState.Routing:
                     {
-                        // Received, Processing and Processed are all running states, so Abort is
-                        // always allowed from them.
+                        // Received, Processing, Processed and Routing are all running states, so
+                        // Abort is always allowed from them.
                         if (fromState.IsRunningState())
                         {
                             validStates.Add(PATaskState.Abort);
@@ -51,8 +52,7 @@ namespace BrareTra.RALNOTEC.Models
                         validStates.Add(PATaskState.Failed);
                         validStates.Add(PATaskState.Error);
                         validStates.Add(PATaskState.Success);
-                        // A task that has reached Routing falls to the default case and may only
-                        // stay in Routing.
+                        // A running task may also move on to Routing.
                         validStates.Add(PATaskState.Routing);
                         break;
                     }
@@ -93,7 +93,7 @@ namespace BrareTra.RALNOTEC.Models
                     }
             }
 
-            // Any state without a case, such as Routing, matches only itself.
+            // Any state without a case, such as Delivered, matches only itself.
             return validStates.Contains(toState);
         }
 
