@@ -48,9 +48,8 @@ namespace BrareTra.RALNOTEC.Models
                 bool match = _DeviceMatch.Equals(toMatch.DeviceName, StringComparison.CurrentCultureIgnoreCase);
                 AddFieldMatch(PrinterRuleResources.DeviceExactMatchField, match ? 1 : 0);
 
-                // Adds the length of the printer's value, not of the pattern, and only when they
-                // differ and the pattern is not a bare "*".
-                _NonWildcardCharCount += IsNonWildcard(toMatch.DeviceName, _DeviceMatch) ? 
+                // Adds the length of the printer's value only when it equals the pattern.
+                _NonWildcardCharCount += match ? 
                     toMatch.DeviceName.Length : 0;
                 _ConnectionTypes++;
             }
@@ -85,9 +84,8 @@ namespace BrareTra.RALNOTEC.Models
                     toMatch.PrinterModel.Length : 0;
             }
 
-            // True as soon as any pattern is non-blank, even if none matched, since AddFieldMatch
-            // counts every tested field.
-            return _TotalMatches > 0;
+            // True when at least one tested field equalled its pattern.
+            return _ExactMatches > 0;
         }
 
         private void AddFieldMatch(string field, int exact)
@@ -123,7 +121,7 @@ namespace BrareTra.RALNOTEC.Models
             _ExactMatches = 0;
 
             // Test for exact matches
-            if (_DeviceMatch.Trim() != "")
+            if (_DeviceMatch != null && _DeviceMatch.Trim() != "")
             {
                 AddFieldMatch(PrinterRuleResources.DeviceExactMatchField, _DeviceMatch.Contains("*") ? 0 : 1);
                 _ConnectionTypes++;
