@@ -45,7 +45,8 @@ namespace BrareTra.RALNOTEC.Models
             return
                 (_allowanceType != PAAllowanceType.Mixed || jobCalcs.ColourPages == 0 || colorBalance <= 0) &&
                         (_allowanceType != PAAllowanceType.Counts || jobCalcs.BlackWhitePages + jobCalcs.ColourPages <= 0 || bwBalance + colorBalance <= 0) &&
-                        (_allowanceType == PAAllowanceType.Counts || jobCalcs.ColourPages + jobCalcs.BlackWhitePages <= 0 || jobCalcs.ColourPages != 0 || bwBalance <= 0);
+                        (_allowanceType == PAAllowanceType.Counts || _allowanceType == PAAllowanceType.Dollars || jobCalcs.ColourPages + jobCalcs.BlackWhitePages <= 0 || jobCalcs.ColourPages != 0 || bwBalance <= 0) &&
+                        (_allowanceType != PAAllowanceType.Dollars || jobCalcs.ColourPages + jobCalcs.BlackWhitePages <= 0 || colorBalance <= 0);
         }
 
         /// <summary>
