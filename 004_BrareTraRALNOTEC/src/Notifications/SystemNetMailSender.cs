@@ -38,6 +38,8 @@ namespace BrareTra.RALNOTEC.Notifications
             mailMessage.Body = toSend.Body;
             mailMessage.IsBodyHtml = toSend.HtmlFormatted;
 
+            AlternateView alternateViewHtml = null;
+
             if (null != toSend.FileList && toSend.FileList.Count > 0)
             {
                 foreach (var toFile in toSend.FileList)
@@ -59,11 +61,15 @@ namespace BrareTra.RALNOTEC.Notifications
                     }
                     else
                     {
-                        // Every image file adds another HTML view of the same body, each linking
-                        // only its own image.
-                        var sanitizedBody = StringExtensions.Sanitize(toSend.Body).ToString();
-                        var alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody,
+                        // All image files share one HTML view of the body, each linking
+                        // its own image.
+                        if (null == alternateViewHtml)
+                        {
+                            var sanitizedBody = StringExtensions.Sanitize(toSend.Body).ToString();
+                            alternateViewHtml = AlternateView.CreateAlternateViewFromString(sanitizedBody,
                                                                                             new ContentType(MediaTypeNames.Text.Html));
+                            mailMessage.AlternateViews.Add(alternateViewHtml);
+                        }
                         // Embedded images are always labelled JPEG, whatever their actual format.
                         var alternateViewImg = new LinkedResource(toFile.FilePath)
                         {
@@ -77,7 +83,6 @@ namespace BrareTra.RALNOTEC.Notifications
                         // The plain Body is left empty, so the content comes only from the
                         // alternate view.
                         mailMessage.Body = string.Empty;
-                        mailMessage.AlternateViews.Add(alternateViewHtml);
                         mailMessage.IsBodyHtml = true;
 
                     }
