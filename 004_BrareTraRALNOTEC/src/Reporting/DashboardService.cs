@@ -77,8 +77,8 @@ namespace BrareTra.RALNOTEC.Reporting
                 SetDefaultDashboard(userId);
             }
 
-            // This query passes no filter and a limit of 100, so it does not narrow by userId.
-            return Repository.GetEnumerable<DashboardComponent>(null, 100);
+            // This query filters by userId and keeps the limit of 100.
+            return Repository.GetEnumerable<DashboardComponent>(c => c.UserId == userId, 100);
         }
 
         public DashboardComponent GetComponent(int id)
