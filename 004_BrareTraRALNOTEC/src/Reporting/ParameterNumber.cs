@@ -130,16 +130,16 @@ namespace BrareTra.RALNOTEC.Reporting
             // If minvalue and maxvalue are set, make sure the are maxed correctly and the value is within min-max
             bool minValueIsSet = !Double.IsNaN(this.MinValue);
             bool maxValueIsSet = !Double.IsNaN(this.MaxValue);
-            // A maximum on its own is only checked inside this branch. So with MinValue as NaN and
-            // MaxValue 10, a Value of 50 still passes.
-            if (minValueIsSet)
+            // Either bound may be set on its own. So with MinValue as NaN and MaxValue 10, a Value
+            // of 50 fails.
+            if (minValueIsSet || maxValueIsSet)
             {
                 // Ensure value is within the acceptable range
-                bool valueIsLessThanMin = this.Value < this.MinValue;
+                bool valueIsLessThanMin = minValueIsSet && this.Value < this.MinValue;
                 // With Min 1 and Max 10, a Value of 0 or 11 fails and a Value of 1 or 10 passes.
                 // If MaxValue is NaN, only the lower bound applies.
                 bool valueIsGreaterThanMax = maxValueIsSet && this.Value > this.MaxValue;
-                if (minValueIsSet && (valueIsLessThanMin || valueIsGreaterThanMax))
+                if (valueIsLessThanMin || valueIsGreaterThanMax)
                 {
                     result.AddError("value is not within min-max range", "Value", ValidationErrorType.InvalidParameter);
                     return result;
