@@ -44,6 +44,7 @@ namespace BrareTra.RALNOTEC.Reporting
             theClone.AllowEmpty = this.AllowEmpty;
             theClone.Default = this.Default;
             theClone.HasEditor = this.HasEditor;
+            theClone.Name = this.Name;
             theClone.Order = this.Order;
             theClone.Prompt = this.Prompt;
             theClone.ReportId = this.ReportId;
