@@ -168,6 +168,7 @@ namespace BrareTra.RALNOTEC.Reporting
                                         }
                                     },
                                     true);
+                                result.IsSuccess = false;
                                 result.Result = PATaskResultState.Faulted;
 
                                 return result;
@@ -182,9 +183,13 @@ namespace BrareTra.RALNOTEC.Reporting
                             break;
                         }
                         case ReportDeliveryMethod.DownloadOnly:
-                            // DownloadOnly renders nothing, so the save below also writes an empty
-                            // stream.
+                        {
+                            // DownloadOnly renders the PDF so the save below writes the report.
+                            var renderedReport = await _cannedReportService.RenderReportAsync(this, ReportParametersSerialized, concierge, "PDF");
+                            renderedReport.ReportStream.CopyTo(stream);
+                            stream.Position = 0;
                             break;
+                        }
                         default:
                             // Any delivery value not listed here is caught by the outer catch and
                             // reported as a Faulted result.
@@ -225,6 +230,7 @@ namespace BrareTra.RALNOTEC.Reporting
                         if (!saveResult.IsSuccess)
                         {
                             result.Exception = saveResult.Exception;
+                            result.IsSuccess = false;
                             result.Result = PATaskResultState.Faulted;
                             result.Message = saveResult.Message;
 
@@ -239,6 +245,7 @@ namespace BrareTra.RALNOTEC.Reporting
                         if (!jsonSaveResult.IsSuccess)
                         {
                             result.Exception = jsonSaveResult.Exception;
+                            result.IsSuccess = false;
                             result.Result = PATaskResultState.Faulted;
                             result.Message = jsonSaveResult.Message;
 
@@ -281,6 +288,9 @@ namespace BrareTra.RALNOTEC.Reporting
                         // separators it contains create subfolders, which is why the parent
                         // directory is created below.
                         var globalPath = Path.Combine(coreDownloadDirectory, downloadPath);
+                        var downloadRoot = Path.GetFullPath(coreDownloadDirectory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                        if (!Path.GetFullPath(globalPath).StartsWith(downloadRoot, StringComparison.OrdinalIgnoreCase))
+                            throw new ArgumentException("The report file name must stay within the download directory.");
 
                         // Ensure the directory exists...
                         var directory = new FileInfo(globalPath).Directory;
@@ -318,8 +328,9 @@ namespace BrareTra.RALNOTEC.Reporting
                         }
 
                         // The outcome of the download save is copied into the result and returned
-                        // as it stands. IsSuccess is not updated from it.
+                        // as it stands. IsSuccess is updated from it.
                         var destinationResult = await concierge.SaveAsync(globalPath, stream);
+                        result.IsSuccess = destinationResult.IsSuccess;
                         result.Message = destinationResult.Message;
                         result.Result = destinationResult.Result;
                         return result;
