@@ -200,8 +200,8 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 // key.
                 var columnType = _report.Columns.SingleOrDefault(m => m.ColumnKey == jobSummaryColumn.ColumnKey)?.ColumnType ?? PAColumnType.String;
 
-                // HTML columns get only a value box, with no heading label. They also do not move
-                // panelLeft, so the next column starts at the same left position.
+                // HTML columns get only a value box, with no heading label. The box takes the
+                // type's column width, and panelLeft moves past it plus the spacing.
                 if (columnType == PAColumnType.HTML)
                 {
                     var htmlTextBox = CreateHTMLTextBox(columnType, 0, 0);
@@ -210,12 +210,15 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     htmlTextBox.Value = reportItem is Group ? "=Fields." + jobSummaryColumn.ModelField?.UniqueKey : "=Fields." + jobSummaryColumn.ModelField.UniqueKey;
 
                     htmlTextBox.Left = Unit.Inch(panelLeft);
+                    htmlTextBox.Width = Unit.Inch(GetColumnWidth(columnType));
                     htmlTextBox.Style.Font.Bold = false;
                     htmlTextBox.Style.Font.Size = Unit.Point(FONT_SIZE_DETAILS);
                     htmlTextBox.Top = Unit.Inch(JobSummaryTextBoxTopPosition);
                     htmlTextBox.Height = Unit.Inch(JobSummaryTextBoxBottomPosition);
 
                     jobSummaryWrapperPanel.Items.Add(htmlTextBox);
+
+                    panelLeft += GetColumnWidth(columnType) + JOBSUMMARY_DATAFIELD_COLUMN_SPACING;
 
                     continue;
                 }
@@ -283,9 +286,9 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 case PAColumnType.DateTime:
                     cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
                     break;
-                // Types not listed keep the incoming cellWidth. The caller passes 0, so the cell
-                // gets no width and the next column starts only 0.05 inch further right.
+                // Types not listed use the larger of the label and detail widths, like the others.
                 default:
+                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
                     break;
             }
 
