@@ -233,6 +233,10 @@ namespace BrareTra.RALNOTEC.Reporting
                     // Create the command
                     var cmd = new SqlCommand(query.QueryString, cn);
                     cmd.CommandType = System.Data.CommandType.Text;
+                    foreach (var p in parameters)
+                    {
+                        cmd.Parameters.AddWithValue(p.Key, p.Value);
+                    }
 
                     // Open the connection
                     cn.Open();
@@ -334,7 +338,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 { "@ComputerGroupID", string.Join(", ", userParameters.Select(pair => pair.Value)) }
             };
 
-            // The result is passed to GetQueryData, which never adds it to the SqlCommand.
+            // The result is passed to GetQueryData, which adds it to the SqlCommand.
             return parameters;
         }
 
