@@ -103,7 +103,7 @@ namespace BrareTra.RALNOTEC.Reporting.Templates.Layouts.TelerikLayouts
             // 
             // pageTextBox
             // 
-            this.pageTextBox.Format = "{0:f1}%";
+            this.pageTextBox.Format = "{0}";
             this.pageTextBox.Location = new Telerik.Reporting.Drawing.PointU(Telerik.Reporting.Drawing.Unit.Inch(1.6999998092651367), Telerik.Reporting.Drawing.Unit.Inch(0.050000011920928955));
             this.pageTextBox.Name = "pageTextBox";
             this.pageTextBox.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Inch(0.85000002384185791), Telerik.Reporting.Drawing.Unit.Inch(0.19999998807907104));
