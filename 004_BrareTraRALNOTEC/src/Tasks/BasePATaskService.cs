@@ -160,7 +160,19 @@ namespace BrareTra.RALNOTEC.Tasks
         {
             using (UnitOfWork uow = UnitOfWork)
             {
-                return DeleteTask(taskId, uow);
+                ValidateResult result = DeleteTask(taskId, uow);
+                if (!result.Success)
+                {
+                    return result;
+                }
+
+                //Commit changes
+                ValidateResult commitResult = uow.Commit();
+                if (!commitResult.Success)
+                {
+                    return commitResult;
+                }
+                return result;
             }
         }
 
@@ -211,7 +223,19 @@ namespace BrareTra.RALNOTEC.Tasks
                 }
 
                 //Delete
-                return taskRep.Delete(def.Id);
+                ValidateResult result = taskRep.Delete(def.Id);
+                if (!result.Success)
+                {
+                    return result;
+                }
+
+                //Commit changes
+                ValidateResult commitResult = uow.Commit();
+                if (!commitResult.Success)
+                {
+                    return commitResult;
+                }
+                return result;
             }
         }
         #endregion Task
