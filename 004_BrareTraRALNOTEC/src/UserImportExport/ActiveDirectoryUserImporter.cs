@@ -90,7 +90,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
             IPATaskConcierge concierge)
         {
             //Check if the network user has a primary group and whether this primary group Id matches the groupId of any of the groups that have been created or updated
-            if (!HasPrimaryGroup(concierge))
+            if (!HasPrimaryGroup(concierge) || user == null)
             {
                 return;
             }
@@ -400,6 +400,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
             var logger = concierge.Diagnostic;
 
             HandleNoGroupsPreviouslyJoined(logger);
+
+            if (user == null)
+            {
+                return;
+            }
 
             // Bring the User's groups in from the database.
             List<Group> userParentGroups = GetUserParentGroups(user);
@@ -829,25 +834,17 @@ namespace BrareTra.RALNOTEC.UserImportExport
                 return;
             }
 
-            // userProfile is non-null here. With a PrimaryGroup set, the profile joins only the
-            // group whose GroupId matches PrimaryGroupId; for any other group the PrimaryGroup is
-            // cleared, so after the first non-matching group later groups take the regular path.
+            // userProfile is non-null here. With a PrimaryGroup set, the profile joins the group
+            // whose GroupId matches PrimaryGroupId as a primary member; any other group takes the
+            // regular path.
             if (userProfile?.PrimaryGroup != null)
             {
                 if (p.GroupId == userProfile.PrimaryGroupId)
                 {
                     p.PrimaryMemberProfiles
                         .Add(userProfile);
+                    return;
                 }
-                else
-                {
-                    // This clears the profile's primary group as a side effect of walking
-                    // newGroups; the order of newGroups therefore decides the outcome. Example:
-                    // groups [5,7] with PrimaryGroupId 7 clear it at 5, and 7 is then joined as
-                    // regular.
-                    userProfile.PrimaryGroup = null;
-                }
-                return;
             }
             // Duplicates are avoided by UserProfileId, so running the import twice adds the
             // profile once.
@@ -1592,7 +1589,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
             IGroupService groupService,
             DirectoryServices.IDirectoryService directoryService)
         {
-            // Only the directory service is kept here.
+            UserService = userService;
+            UserProfileService = userProfileService;
+            SecurityProfileService = securityProfileService;
+            UserImportExportService = userImportExportService;
+            GroupService = groupService;
             _directoryService = directoryService;
         }
         #endregion
