@@ -193,7 +193,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
       UpdateUser(foundUser, validatedProfile, validatedSecurityProfile, logger);
 
       UpsertEntityCustomProperies(foundUser, importerCopy, logger);
-      // forUpdate is true here, so the top-up work only runs when foundUser has no UserId.
+      // forUpdate is true here, so the top-up work only runs when foundUser has a UserId.
       UpdateTopUpData(importerCopy, foundUser, logger, true, previousBalance, previousAdditional, previousColorBalance, previousAdditionalColor);
 
       P2wUserSyncModelAudit.UpdateModelAudit(foundUser.Guid, P2wUserSyncModelAudit.AuditDataType.Profile, foundUser);
@@ -209,15 +209,14 @@ namespace BrareTra.RALNOTEC.UserImportExport
     /// <param name="logger">Process logger</param>
     private void UpdateTopUpData(User importUser, User foundUser, IPATaskLogger logger, bool forUpdate = true, decimal previousBalance = 0m, decimal previousAdditional = 0m, decimal previousColorBalance = 0m, decimal previousAdditionalColor = 0m)
     {
-      // Both branches need a null UserId; a found user that has an id gets no top-up changes at
-      // all.
-      if (foundUser?.UserId == null && forUpdate)
+      // Both branches need a found user with a UserId; otherwise no top-up changes are made.
+      if (foundUser?.UserId != null && forUpdate)
       {
         UpdateTopUpData(importUser, previousBalance, previousAdditional, previousColorBalance, previousAdditionalColor, true);
       }
-      else if (foundUser?.UserId == null && !forUpdate)
+      else if (foundUser?.UserId != null && !forUpdate)
       {
-        // This branch reads foundUser.UserProfile while foundUser may itself be null.
+        // This branch reads the balances from foundUser.UserProfile.
         UpdateTopUpData(importUser, foundUser.UserProfile.Balance ?? 0, foundUser.UserProfile.Additional ?? 0, foundUser.UserProfile.ColorBalance ?? 0, foundUser.UserProfile.ColorAdditional ?? 0, false);
       }
     }
