@@ -64,9 +64,12 @@ namespace BrareTra.Common.WPF
         /// </summary>
         protected void ValidateModel()
         {
+            var previousErrorProperties = _validationErrors.Keys.ToList();
             ValidateModelProperties();
             ValidatePropertiesCustom();
             RefreshErrors();
+            foreach (var name in previousErrorProperties.Union(_validationErrors.Keys).ToList())
+                InvokeErrorsChanged(name);
         }
 
         /// <summary>
@@ -111,7 +114,7 @@ namespace BrareTra.Common.WPF
                 IEnumerable<string> propertyErrors = propertyInfo.GetCustomAttributes(typeof(ValidationAttribute), true)
                     .OfType<ValidationAttribute>()
                     .Where(a => !a.IsValid(propertyInfo.GetValue(this, null)))
-                    .Select(a => a.ErrorMessage)
+                    .Select(a => a.FormatErrorMessage(propertyInfo.Name))
                     .ToList();
                 if (propertyErrors.Any())
                 {
@@ -125,8 +128,7 @@ namespace BrareTra.Common.WPF
         }
 
         /// <summary>
-        /// Nothing in the shown code raises this event, so bindings learn of new errors only
-        /// through CurrentErrors or property change notifications.
+        /// Raised after each validation pass for every property that had or now has errors.
         /// </summary>
         public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
         private void InvokeErrorsChanged(string propertyName) { var handler = ErrorsChanged; if (handler != null) handler(this, new DataErrorsChangedEventArgs(propertyName)); }
