@@ -73,7 +73,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
             var retQueues = new List<ReleaseQueue>();
             foreach (var q in dbQueues)
             {
-              if (serverGroups.Any(g => g.QueueGroupId == q.QueueId)) giveBackForGroup = true;
+              if (!serverGroups.Any(g => g.QueueGroupId != 0 && g.QueueGroupId == q.QueueGroupId)) giveBackForGroup = true;
               if (q.IsActive())
                 retQueues.Add(await ConvertToReleaseQueue(q));
             }
@@ -121,7 +121,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
           
           if (nc.Refresh(true))
           {
-            return Ok(new { readers = nc.Readers / 10});
+            return Ok(new { readers = nc.Readers });
           }
           return NotFound();
         }
