@@ -156,17 +156,19 @@ namespace BrareTra.RALNOTEC.ClientServices.Controllers
 
             UserInfo returnUserInfo = new UserInfo();
            
-            // dataUser is dereferenced here without a null check, so a null user fails before the
-            // later null checks are reached.
-            returnUserInfo.ID = dataUser.ID;
-            returnUserInfo.Username = dataUser.Username;
-            returnUserInfo.Name = dataUser.FullName;
-            returnUserInfo.TrackingNumbe = dataUser.TrackingNumber;
-            returnUserInfo.AccountBalance = dataUser.AccountBalance;
+            // The stored-user fields are copied only when there is a stored user.
+            if (dataUser != null)
+            {
+                returnUserInfo.ID = dataUser.ID;
+                returnUserInfo.Username = dataUser.Username;
+                returnUserInfo.Name = dataUser.FullName;
+                returnUserInfo.TrackingNumbe = dataUser.TrackingNumber;
+                returnUserInfo.AccountBalance = dataUser.AccountBalance;
+                returnUserInfo.Groups = _groupService.ListMembershipsForUser(dataUser.UserId).Select(g => g.GroupId).ToList();
+                returnUserInfo.LastUsedValues = _userService.GetLastUsedValues(dataUser.UserId);
+            }
             returnUserInfo.Session = GetUserSessionToken();
             returnUserInfo.Settings = _settingsService.GetClientSettings();
-            returnUserInfo.Groups = _groupService.ListMembershipsForUser(dataUser.UserId).Select(g => g.GroupId).ToList();
-            returnUserInfo.LastUsedValues = _userService.GetLastUsedValues(dataUser.UserId);
 
             User user;
             // For claims identities the user is rebuilt from the claims with the group service, so
