@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
 
                 _logger.Log(LogLevel.Debug, string.Format("Server: {0}", apiServer.Table.Value<string>("Description")));
 
-                _settings = _settingsService.GetSettings(apiServer);
+                NetworkSettings _settings = _settingsService.GetSettings(apiServer);
 
                 _logger.Log(LogLevel.Debug, string.Format("NetworkSetting: {0} {1}", _settings.Hostname, _settings.Port));
 
