@@ -102,7 +102,7 @@ namespace BrareTra.Common
             }
 
             // Runs once per AppDomain, because it is inside the static constructor.
-            _pdfLibrary = LoadLibrary(localPath);
+            _pdfLibrary = LoadLibrary(localPath + "belrovo.dll");
 
             // InitializePDF runs only when the load succeeded.
             if (_pdfLibrary != IntPtr.Zero)
