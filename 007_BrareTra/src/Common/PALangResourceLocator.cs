@@ -28,7 +28,7 @@ namespace BrareTra.Common
             {
                 if (arg.Name.StartsWith("RALNOTEC.Resource_", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    return Assembly.LoadFrom("platform\\" + new AssemblyName(arg.Name).Name + ".dll");
+                    return Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "platform\\" + new AssemblyName(arg.Name).Name + ".dll"));
                 }
             }
             catch (Exception)
