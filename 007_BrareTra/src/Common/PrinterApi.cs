@@ -43,7 +43,7 @@ namespace BrareTra.Common
         [DllImport("painativeprint.dll", EntryPoint = "ScheduleRawJob", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool NativeScheduleRawJob([MarshalAs(UnmanagedType.LPWStr)] string printerName, [MarshalAs(UnmanagedType.LPWStr)] string documentName, [MarshalAs(UnmanagedType.LPWStr)] string pathToData, out uint spoolJobId);
 
-        [DllImport("painativeprint.dll", EntryPoint = "ScheduleRawJob", CharSet = CharSet.Unicode, SetLastError = true)]
+        [DllImport("painativeprint.dll", EntryPoint = "ScheduleEmfJob", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool NativeScheduleEmfJob([MarshalAs(UnmanagedType.LPWStr)] string printerName, [MarshalAs(UnmanagedType.LPWStr)] string documentName, [MarshalAs(UnmanagedType.LPWStr)] string pathToData, out uint spoolJobId, IntPtr devMode);
 
         /// <summary>
