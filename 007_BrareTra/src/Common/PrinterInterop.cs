@@ -42,7 +42,7 @@ namespace BrareTra.Common
         [DllImport("gardevex.dll", EntryPoint = "ScheduleRawJob", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool NativeScheduleRawJob([MarshalAs(UnmanagedType.LPWStr)] string p0, [MarshalAs(UnmanagedType.LPWStr)] string p1, [MarshalAs(UnmanagedType.LPWStr)] string p2, out uint p3);
 
-        [DllImport("gardevex.dll", EntryPoint = "ScheduleRawJob", CharSet = CharSet.Unicode, SetLastError = true)]
+        [DllImport("gardevex.dll", EntryPoint = "ScheduleEMFJob", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern bool NativeScheduleEmfJob([MarshalAs(UnmanagedType.LPWStr)] string p0, [MarshalAs(UnmanagedType.LPWStr)] string p1, [MarshalAs(UnmanagedType.LPWStr)] string p2, out uint p3, nint p4);
 
         /// <summary>
