@@ -232,7 +232,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
                 if (pipeStream != null && pipeStream.IsConnected)
                 {
                     byte[] buffer = new byte[4096];
-                    var data = Encoding.Default.GetBytes(command);                    
+                    var data = Encoding.UTF8.GetBytes(command);                    
                     await pipeStream.WriteAsync(data, 0, data.Length).ConfigureAwait(false); // Write the message to the pipe                    
                     // Only one read is made, of at most 4096 bytes, and whatever it returns is
                     // taken as the whole response.
@@ -241,7 +241,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
                     // A read of zero bytes means the other end closed the pipe. The method then
                     // returns an empty string, which callers handle the same way as no answer.
                     if (readBytes > 0)
-                        return Encoding.Default.GetString(buffer, 0, readBytes);
+                        return Encoding.UTF8.GetString(buffer, 0, readBytes);
                     else return string.Empty;
                 }
                 else
