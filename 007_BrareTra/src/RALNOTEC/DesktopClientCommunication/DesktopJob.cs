@@ -45,8 +45,8 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
 
         /// <summary>
         /// Builds a fresh submission rather than returning this object, so the Options element
-        /// never reaches the result. Order, OrderCount and DocStyle-independent fields not assigned
-        /// here keep their defaults.
+        /// never reaches the result. DocStyle-independent fields not assigned here keep their
+        /// defaults.
         /// </summary>
         public JobSubmission ToSubmission()
         {
@@ -74,6 +74,8 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
             }
             j.JobID = JobID;
             j.CustomData1 = CustomData1;
+            j.Order = Order;
+            j.OrderCount = OrderCount;
             j.PageFlags = PageFlags;
             j.UserName = UserName;
 
