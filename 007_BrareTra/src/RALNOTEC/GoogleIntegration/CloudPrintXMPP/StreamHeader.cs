@@ -154,15 +154,15 @@ namespace BrareTra.RALNOTEC.GoogleIntegration.CloudPrintXMPP
         #region Instance Methods ................................................
 
         /// <summary>
-        /// The root has no child elements, so the base output ends in "/&gt;"; trimming leaves an
-        /// open start tag that the rest of the stream continues. Any '/' or '&gt;' at the very end
-        /// is removed.
+        /// The root has no child elements, so the base output ends in "/&gt;"; trimming and closing
+        /// the tag leaves an open start tag that the rest of the stream continues. Any '/' or '&gt;'
+        /// at the very end is removed, then a single '&gt;' is appended.
         /// </summary>
         public override string ToString()
         {
             return base
                 .ToString()
-                    .TrimEnd(new char[] { '/', '>' });
+                    .TrimEnd(new char[] { '/', '>' }) + ">";
         }
 
         #endregion Instance Methods .............................................
