@@ -70,7 +70,14 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             if (_listenTask != null)
             {
                 StopListen();
-                _listenTask.Wait();
+                try
+                {
+                    _listenTask.Wait();
+                }
+                catch (AggregateException ex)
+                {
+                    _logger.Warn("Previous listener ended with: {0}", ex.InnerException != null ? ex.InnerException.Message : ex.Message);
+                }
                 _listenTask = null;
             }
 
@@ -188,6 +195,7 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
             catch
             {
                 _logger.Warn("SocketListen connection to configure connection failed");
+                Close();
                 return;
             }
             
@@ -227,6 +235,11 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 _tcpClient.Close();
                 _tcpClient.Dispose();
                 _tcpClient = null;
+            }
+            if (_streamingResponse != null)
+            {
+                _streamingResponse.Close();
+                _streamingResponse = null;
             }
         }
 
@@ -301,9 +314,6 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 userCertificateValidationCallback: new RemoteCertificateValidationCallback(ValidateServerCertificate)
             );
 
-            _logger.Debug("Calling _sslStream.WriteLine");
-            _sslStream.WriteLine("<stream:stream to='" + "gmail.com" + "' xmlns='jabber:client' xmlns:stream='http://etherx.jabber.org/streams' version='1.0'>");
-
             try
             {
                 _logger.Debug("Calling AuthenticateAsClient(ExtendedProtectionPolicy)");
@@ -319,6 +329,9 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                 
                 return GoogleNotificationError.TokenExpired;
             }
+
+            _logger.Debug("Calling _sslStream.WriteLine");
+            _sslStream.WriteLine("<stream:stream to='" + "gmail.com" + "' xmlns='jabber:client' xmlns:stream='http://etherx.jabber.org/streams' version='1.0'>");
 
             try
             {
