@@ -163,12 +163,11 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
 
                                 nlog.Info("G-Suite - Submitting print job: Document ID: {0}", doc.Organization_GoogleCloudPrint_DocId);
 
-                                // The task is started before the duplicate check, so a document
-                                // that already has a task is still submitted again; only its new
-                                // task goes untracked.
-                                var task = this.StartPrintJobForDocumentAsync(activeQueue.printer, doc, job.Filename);
+                                // The task is started only after the duplicate check, so a document
+                                // that already has a task is not submitted again.
                                 if (this.activeTasks.ContainsKey(doc.DocId) == false)
                                 {
+                                    var task = this.StartPrintJobForDocumentAsync(activeQueue.printer, doc, job.Filename);
                                     this.activeTasks.Add(doc.DocId, task);
                                     nlog.Debug("ProcessServerJob({0}) - Added Task to ActiveTasks", Thread.CurrentThread.ManagedThreadId);
                                 }
@@ -184,10 +183,9 @@ namespace BrareTra.RALNOTEC.GoogleIntegration
                                         nlog.Warn("No queue named {0} was found. Unable to determine target accounts.", job.PrintedQueueName);
                                         continue;
                                     }
-                                    var task = StartPrintJobForDocumentAsync(queue.printer, doc, job.Filename);
-
                                     if (this.activeTasks.ContainsKey(doc.DocId) == false)
                                     {
+                                        var task = StartPrintJobForDocumentAsync(queue.printer, doc, job.Filename);
                                         this.activeTasks.Add(doc.DocId, task);
                                     }
                                 }
