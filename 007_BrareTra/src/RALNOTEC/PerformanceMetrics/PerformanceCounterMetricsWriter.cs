@@ -3,6 +3,8 @@ using BrareTra.RALNOTEC.ClientServer;
 namespace BrareTra.RALNOTEC.PerformanceMetrics {
 	public class PerformanceCounterMetricsWriter : IPAPerformanceMetricsWriter {
 
+		private static readonly ClientsServedPerDay clientsServedPerDay = new ClientsServedPerDay();
+
 		public void AddProcessJobTime(long milliseconds) {
 			// The cast to uint discards the upper bits, so a negative or very large duration wraps
 			// instead of failing.
@@ -36,7 +38,7 @@ namespace BrareTra.RALNOTEC.PerformanceMetrics {
 			if (client == PaAgentInfoPackageExtensions.SERVER_CLIENT_INFO) {
 				return;
 			}
-			new ClientsServedPerDay().AddClient(client);
+			clientsServedPerDay.AddClient(client);
 		}
 
 	}
