@@ -42,6 +42,8 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
             // explicitly run in MTA to take advantage of .NET print routines (otherwise they trigger runtime exceptions!)
             var t = new System.Threading.Thread(() =>
             {
+                try
+                {
                 // With no ticket nothing is submitted, so the job stays unsuccessful with id 0.
                 if (ticket != null)
                 {
@@ -63,6 +65,11 @@ namespace BrareTra.RALNOTEC.ReleaseProcessor
                         job.SpoolJobId = jobId;
                     }
                     server.Dispose();
+                }
+                }
+                catch (System.Exception ex)
+                {
+                    Log.Error(ex, "XPS job release failed");
                 }
             });
             t.SetApartmentState(System.Threading.ApartmentState.MTA);
