@@ -115,6 +115,7 @@ namespace BrareTra.RALNOTEC.ReleaseService
 					// Cleared before Connect() so the reconnect starts from a non-connecting
 					// state; Connect() sets it again.
 					isConnecting = false;
+					socket?.Close();
 					Connect();
 					// Leaves this loop because the new connection has its own socket.
 					break;
@@ -188,7 +189,17 @@ namespace BrareTra.RALNOTEC.ReleaseService
 			activityFlag = 0;
 			NetworkStream ns = (NetworkStream)a.AsyncState; // state of connection this is the arg at ns.BeginRead...!!!
 
-			var bytesRead = ns.EndRead(a); //EndRead returns the Number of bytes read...
+			int bytesRead;
+			try
+			{
+				bytesRead = ns.EndRead(a); //EndRead returns the Number of bytes read...
+			}
+			catch (Exception ex)
+			{
+				// A reset or closed connection is handled the same way as a close by the reader.
+				logger.Error(ex, "Reading from CardReader failed.");
+				bytesRead = 0;
+			}
 
 			// Zero bytes means the reader closed the connection: the label turns red and no
 			// further read is issued.
