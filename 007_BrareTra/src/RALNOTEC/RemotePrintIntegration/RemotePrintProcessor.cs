@@ -152,7 +152,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                                             {
                                                 // Takes the last job of the first user model as the
                                                 // new completion point. An empty user or job list
-                                                // throws here and is rethrown below.
+                                                // throws here and is logged below.
                                                 remoteprint.CompletionDate = userModels.FirstOrDefault().Jobs.LastOrDefault().CreatedAtUtc;
                                                 remoteprint.LastPageCounted = userModels.FirstOrDefault().Jobs.LastOrDefault().Pages;
                                             }
@@ -174,7 +174,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                                                 }
 
                                                 // Value throws when ImpressionCount is null, which
-                                                // ends the pipeline through the rethrow.
+                                                // is logged below.
                                                 pagesProcessed = userModels.FirstOrDefault().Jobs.FirstOrDefault().PrintInfo.ImpressionCount.Value;
 
                                                 _logger.Info("[TRY] pageProcessed [{0}]", pagesProcessed);
@@ -213,10 +213,9 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                                 catch (Exception ex)
                                 {
                                     HandleException(ex, string.Empty);
-                                    // The rethrow leaves the device loop and the outer while, so
-                                    // one failing device in this pass ends the whole pipeline
-                                    // through the outer catch.
-                                    throw;
+                                    // A failing device is logged and the pass moves on to the
+                                    // next device, so the pipeline keeps running.
+                                    continue;
                                 }
                             }
                         }
@@ -310,9 +309,8 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                         continue;
                     }
 
-                    // Here the same sync.interval value is passed to Task.Delay, which reads it as
-                    // milliseconds.
-                    await Task.Delay(Convert.ToInt32(ConfigurationManager.AppSettings["sync.interval"]), token);
+                    // Here the same sync.interval value is passed to Task.Delay as seconds.
+                    await Task.Delay(TimeSpan.FromSeconds(Convert.ToInt32(ConfigurationManager.AppSettings["sync.interval"])), token);
                 }
             }
             catch (Exception ex)
