@@ -441,20 +441,25 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
 
             var queueUsers = _queueService.GetQueueRemotePrintServiceUsers();
 
+            var previousSnapshot = _userToken;
+
             SplitQueueUserAccess(queueUsers, out var addUserEmails, out var deleteUserEmails);
 
             var printersByQueueId = _queueService.GetQueues()
                 .GroupBy(queue => queue.QueueId)
                 .ToDictionary(group => group.Key, group => group.Select(queue => queue.PrinterSpoolName).ToList());
 
-            // Queues that have changes but no longer exist locally are skipped, so their changes
-            // are dropped; the snapshot has already recorded them as sent.
+            // Queues that have changes but no longer exist locally are skipped; their snapshot
+            // entry is restored so the changes are sent again on a later round.
             foreach (var queueId in addUserEmails.Keys.Union(deleteUserEmails.Keys))
             {
                 if (!printersByQueueId.TryGetValue(queueId, out var printerSpoolNames))
                 {
+                    RestoreQueueSnapshot(previousSnapshot, queueId);
                     continue;
                 }
+
+                var queueSent = true;
 
                 addUserEmails.TryGetValue(queueId, out var addCloudUserEmails);
                 deleteUserEmails.TryGetValue(queueId, out var deleteCloudUserEmails);
@@ -468,10 +473,37 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                     result = await UpdatePrinterAccess(settings, printerSpoolName,
                         addCloudUserEmails ?? new List<string>(),
                         deleteCloudUserEmails ?? new List<string>());
+
+                    if (!result.IsSuccessful)
+                    {
+                        queueSent = false;
+                    }
+                }
+
+                if (!queueSent)
+                {
+                    RestoreQueueSnapshot(previousSnapshot, queueId);
                 }
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Puts back the previous snapshot entry of a queue so its changes are sent again.
+        /// </summary>
+        /// <param name="previousSnapshot">The snapshot before the current round.</param>
+        /// <param name="queueId">The ID of the queue.</param>
+        private void RestoreQueueSnapshot(Dictionary<int, List<QueueRemotePrintServiceUsers>> previousSnapshot, int queueId)
+        {
+            if (previousSnapshot != null && previousSnapshot.TryGetValue(queueId, out var previous))
+            {
+                _userToken[queueId] = previous;
+            }
+            else
+            {
+                _userToken.Remove(queueId);
+            }
         }
 
         /// <summary>
@@ -517,8 +549,8 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                 }
             }
 
-            // The snapshot is replaced before any access request is sent, so changes whose
-            // requests later fail are not sent again on the next round. On the first call the
+            // The snapshot is replaced before any access request is sent; the caller restores the
+            // entries of queues whose requests fail, so those changes are sent again. On the first call the
             // previous snapshot is empty, so every current queue user is sent as an addition.
             _userToken = currentUsers;
         }
