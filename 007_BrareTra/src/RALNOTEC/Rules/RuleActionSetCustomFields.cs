@@ -50,9 +50,9 @@ namespace BrareTra.RALNOTEC.Rules
             PAJob job = criteria.Job;
             List<CustomField> destFields = new List<CustomField>();
             
-            // This throws if the list was never set; Validate flags a null or empty list but does
+            // A list that was never set is treated as empty; Validate flags a null or empty list but does
             // not stop Execute.
-            foreach (int val in this.includedSourceFieldIds)
+            foreach (int val in this.includedSourceFieldIds ?? new List<int>())
             {
                 try
                 {
