@@ -23,7 +23,7 @@ namespace BrareTra.RALNOTEC.Rules
             else if (Operator == NorlaRiaOperatorType.IsNotInRange)
                 return EvaluateNotInRange(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek);
             else
-                return (int)(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek) == (int)DayOne;
+                return ((int)(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek) == (int)DayOne) != (Operator == NorlaRiaOperatorType.IsNot);
         }
 
         public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return BITWISE_VALID_OPERATORS; } }
