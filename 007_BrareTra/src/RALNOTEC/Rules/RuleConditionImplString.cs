@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Rules
             if (!caseSensitive)
             {
                 // Null values stay null, so Is and IsNot still compare null with null; the other
-                // operators call methods on the job value and need it non-null.
+                // operators treat a null job value as no match.
                 if(_toEvaluate != null)
                     _toEvaluate = _toEvaluate.ToUpper();
                 if(_matchTo != null)
@@ -56,13 +56,13 @@ namespace BrareTra.RALNOTEC.Rules
                 case NorlaRiaOperatorType.IsNot:
                     return _toEvaluate != _matchTo;
                 case NorlaRiaOperatorType.Contains:
-                    return _toEvaluate.Contains(_matchTo) == true;
+                    return _toEvaluate?.Contains(_matchTo) == true;
                 case NorlaRiaOperatorType.DoesNotContain:
-                    return _toEvaluate.Contains(_matchTo) == false;
+                    return _toEvaluate?.Contains(_matchTo) == false;
                 case NorlaRiaOperatorType.StartsWith:
-                    return _toEvaluate.StartsWith(_matchTo);
+                    return _toEvaluate?.StartsWith(_matchTo) == true;
                 case NorlaRiaOperatorType.EndsWith:
-                    return _toEvaluate.EndsWith(_matchTo);
+                    return _toEvaluate?.EndsWith(_matchTo) == true;
             }
             throw new NotSupportedException("Operator not found: " + Operator);
         }
