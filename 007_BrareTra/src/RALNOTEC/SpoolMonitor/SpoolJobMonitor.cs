@@ -123,6 +123,12 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
                         continue;
                     }
 
+                    if (apiServer == null)
+                    {
+                        await Task.Delay(delayMilliseconds);
+                        continue;
+                    }
+
                     // With a null masterLic, GetValueOrDefault gives false, so availability then
                     // rests only on the database connection status of the server record.
                     bool isDatabaseAvailable = masterLic.GetValueOrDefault() || apiServer.DatabaseConnectionStatus == ApiServerStatus.Running;
@@ -232,7 +238,7 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
                         JObj jobObj = new JObj { Obj = null };
 
                         if (!this.serverService.IsMasterApiServerRunning(
-                            this.serverName, apiServer.ApiServerSecureKey.ApiServerKey))
+                            this.serverName, apiServer.ApiServerSecureKey?.ApiServerKey))
                         {
                             jobObj.Obj = this.printerService
                                 .GetByServerNameSpoolJobIdAndLocalStatus(Environment.MachineName, jobInfo.JobID, 309);
