@@ -97,7 +97,8 @@ namespace BrareTra.Common.WPF
 
                 if (errors != null)
                 {
-                    _validationErrors.Add(propertyName, errors);        // add new validation errors
+                    if (errors.Count > 0)
+                        _validationErrors.Add(propertyName, errors);    // add new validation errors
                     UpdateObservableErrors();                           // update observable errors
                     RaiseErrorsChanged(propertyName);                   // send events for errors.
                     // Marks the model dirty and notifies the property after its errors are
