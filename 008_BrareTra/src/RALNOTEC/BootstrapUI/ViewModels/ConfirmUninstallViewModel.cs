@@ -85,7 +85,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
             // Detaching first keeps a later plan or apply from running these handlers again.
             this.UnregisterEvents();
 
-            // On restart Executing stays true, so exit stays disabled in this branch.
+            // When the reboot is accepted Executing stays true, so exit stays disabled.
             if(e.Restart == ApplyRestart.RestartInitiated || e.Restart == ApplyRestart.RestartRequired)
             {
                 var rebootMesg = Uninstall.RebootDoneMesg;
@@ -95,6 +95,12 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
                     // Setting Result to Restart asks the engine to reboot; answering No leaves the
                     // reboot to the user.
                     e.Result = Result.Restart;
+                }
+                else
+                {
+                    Description = ConfirmUninstall.UninstallCompleteMesg;
+                    this.ExitLabel = ConfirmUninstall.DoneButton;
+                    this.Executing = false;
                 }
             }
             else
