@@ -92,9 +92,10 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
             // Don't allow more than client on home editions of software
             if (_installConfig.OSHomeVersion || _installConfig.WebDAVInstalled) features = PAFeatureOptions.Client;
             
-            // Sets the field directly, bypassing the toggling setter, and raises a notification
-            // under its own name.
-            ChangeNotifyProperty(ref _features, features, propertyName: "InitFeatures");
+            // Sets the field directly, bypassing the toggling setter, and raises notifications
+            // for Features and WebServicesOptional.
+            ChangeNotifyProperty(ref _features, features, propertyName: "Features");
+            OnPropertyChanged("WebServicesOptional", true);
             CanMoveNext = _features != 0 || _installConfig.PreviousConfig != null;
         }
 
