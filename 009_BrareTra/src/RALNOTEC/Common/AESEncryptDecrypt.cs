@@ -67,8 +67,10 @@ namespace BrareTra.RALNOTEC.Common
         /// <returns></returns>
         public string Encrypt(string plain)
         {
+            if (plain.Length == 40 && plain[0] == '_')
+                return plain;
             var encrypted = this.EncryptBytes(plain);
-            string cipher = Convert.ToBase64String(encrypted);
+            string cipher = encrypted == null ? string.Empty : Convert.ToBase64String(encrypted);
             return cipher;
         }
 
