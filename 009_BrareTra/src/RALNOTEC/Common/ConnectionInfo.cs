@@ -136,6 +136,11 @@ namespace BrareTra.RALNOTEC.Common
             if (connectFilePath == null)
             {
                 connectFilePath = FindConnectInfoPath();
+                if (connectFilePath == null)
+                {
+                    connectFilePath = Path.Combine(@"config", @"connections", @"connect.xml");
+                    Directory.CreateDirectory(Path.GetDirectoryName(connectFilePath));
+                }
             }
             
             // Encrypted once before the lookup so the same ciphertext is used for both the update
