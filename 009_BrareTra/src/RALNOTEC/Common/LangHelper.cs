@@ -22,11 +22,11 @@ namespace BrareTra.RALNOTEC.Common
       try
       {
         string actualKey = "";
-        // actualKey ends up as the last subkey name listed; the Equals result is never used.
+        // actualKey ends up as the last subkey whose Install value is "SoftwarePath".
         softwareKey.GetSubKeyNames().ToList().ForEach(k =>
         {
           var brareTra = softwareKey.OpenSubKey(k);
-          "SoftwarePath".Equals(brareTra.GetValue("Install")); actualKey = k;
+          if ("SoftwarePath".Equals(brareTra.GetValue("Install"))) actualKey = k;
         });
         if (actualKey != "")
         {
