@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                         // a parenthesis after FROM and appending a closing suffix. This only works
                         // if SetupCountCommand produces that exact "SELECT COUNT(*) FROM " prefix.
                         countCmd.CommandText = countCmd.CommandText
-                            .Replace("SELECT COUNT(*) FROM ", "SELECT COUNT(*) FROM (") + ") ]";
+                            .Replace("SELECT COUNT(*) FROM ", "SELECT COUNT(*) FROM (") + ") AS CountSource";
 
                         // A false result from InitializeMigration is passed straight back to the
                         // caller as a failed migration.
