@@ -290,6 +290,11 @@ namespace BrareTra.Tests
                     .EditSchedule(edit, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
                 delivery = _kernel.Get<BrareTra.RALNOTEC.Services.Reporting.IReportTaskService>().GetReportExportOptions(schedule.TaskId).Destination;
                 Assert.Equal("bob@localhost", ((BrareTra.RALNOTEC.ImportExport.FileExportDestinationEmail)delivery).To);
+
+                // while it runs, its edit page opened with no referrer is the read-only one
+                _kernel.Get<BrareTra.RALNOTEC.Tasks.IPATaskService>().CreateStatus(new PATaskStatus { TaskId = schedule.TaskId, Name = "Monthly", State = PATaskState.Running, StartTimeStamp = DateTime.Now });
+                reports.Url = new UrlHelper(reports.ControllerContext.RequestContext, new System.Web.Routing.RouteCollection());
+                Assert.Equal("~/Views/Shared/PendingSchedule.cshtml", ((PartialViewResult)reports.EditSchedule(schedule.TaskId)).ViewName);
             });
         }
 

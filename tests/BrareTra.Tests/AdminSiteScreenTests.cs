@@ -109,6 +109,7 @@ namespace BrareTra.Tests
         private class LocalRequest : HttpRequestBase
         {
             public override Uri Url { get; } = new Uri("http://127.0.0.1/");
+            public override Uri UrlReferrer { get { return null; } }
             public override string ApplicationPath { get { return "/"; } }
             public override bool IsLocal { get { return true; } }
             public override bool IsAuthenticated { get { return true; } }
