@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.ServiceModel;
 using BrareTra.RALNOTEC.ClientDeployAuditService;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Common;
 using BrareTra.RALNOTEC.ClientStatusDeploy.Model;
@@ -114,7 +115,10 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.Services
             }
             finally
             {
-                client.Close();
+                if (client.State == CommunicationState.Faulted)
+                    client.Abort();
+                else
+                    client.Close();
             }
         }
     }
