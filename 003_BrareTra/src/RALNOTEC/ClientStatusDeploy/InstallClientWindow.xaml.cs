@@ -67,24 +67,33 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
             string configPath = ConfigPath;
             string packagePath = txtPackagePath.Text;
             string installTo = txtInstallTo.Text;
-            // The service call runs off the UI thread so the window stays responsive during the
-            // install.
-            await Task.Run(() => installResult = clientDeployAuditServiceClient.InstallClient(new InstallClientWindowArgs
+            try
             {
-                ConfigPath = configPath,
-                PackagePath = packagePath,
-                InstallTo = installTo
-            }));
+                // The service call runs off the UI thread so the window stays responsive during the
+                // install.
+                await Task.Run(() => installResult = clientDeployAuditServiceClient.InstallClient(new InstallClientWindowArgs
+                {
+                    ConfigPath = configPath,
+                    PackagePath = packagePath,
+                    InstallTo = installTo
+                }));
 
-            // the installed client reports to the services URL given
-            string servicesUrl = viewModel.ServicesUrl;
-            if (installResult != null && !installResult.Failed)
-                await Task.Run(() => clientDeployAuditServiceClient.RepointClient(configPath, servicesUrl, "", true));
+                // the installed client reports to the services URL given
+                string servicesUrl = viewModel.ServicesUrl;
+                if (installResult != null && !installResult.Failed)
+                    await Task.Run(() => clientDeployAuditServiceClient.RepointClient(configPath, servicesUrl, "", true));
 
-            clientDeployAuditServiceClient.Close();
+                clientDeployAuditServiceClient.Close();
+            }
+            catch (Exception ex)
+            {
+                clientDeployAuditServiceClient.Abort();
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
-            // An exception from the call leaves installResult null and skips Close, so only a
-            // returned result reaches this branch.
+            // An exception from the calls is shown above, so only a returned result reaches this
+            // branch.
             if (installResult.Failed)
             {
                 MessageBox.Show(installResult.Message);
