@@ -850,6 +850,9 @@ namespace BrareTra.Tests
 
             var edit = (PaperSizeViewModel)((ViewResult)Controller<PaperSizeController>().Edit(letterId)).Model;
             Assert.Equal(8.5m, edit.Width);
+            // the edit form's fields get their client rules as TextBoxFor asks for them (FromWidth's LessThan adds none)
+            var fromWidth = ModelMetadataProviders.Current.GetMetadataForProperty(() => edit.FromWidth, typeof(PaperSizeViewModel), "FromWidth");
+            Assert.Contains("required", ModelValidatorProviders.Providers.GetValidators(fromWidth, new ControllerContext()).SelectMany(v => v.GetClientValidationRules()).Select(r => r.ValidationType));
             edit.BWPageCost = 0.07m;
             Controller<PaperSizeController>().Update(edit);
             Controller<PaperSizeController>().UpdateListPosition(a4Id, "up");
