@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             sb.Append(" ");
 
             string okGroupBy = null;
-            if (Column.GetType().IsSubclassOf(typeof(JobCountColumn)))
+            if (this.Column.Source is JobCountColumn)
             {
                 JobCountColumn jobCountCol = (JobCountColumn)this.Column.Source;
                 okGroupBy = " " + jobCountCol.GetCaseExpression();
