@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             sb.Append(" ");
             sb.Append("JOIN");
             sb.Append(" ");
-            sb.Append("jobs");
+            sb.Append("jobs j");
             sb.Append(" ");
             sb.Append("ON");
             sb.Append(" ");
