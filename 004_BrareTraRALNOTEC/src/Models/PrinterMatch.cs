@@ -42,8 +42,9 @@ namespace BrareTra.RALNOTEC.Models
 
         public bool Matches(Printer toMatch)
         {
-            // Trim throws when a pattern is null, so every pattern must be set before this runs.
-            if (_DeviceMatch.Trim() != "")
+            // Trim throws when a host, port or model pattern is null, so those must be set before
+            // this runs.
+            if (_DeviceMatch != null && _DeviceMatch.Trim() != "")
             {
                 bool match = _DeviceMatch.Equals(toMatch.DeviceName, StringComparison.CurrentCultureIgnoreCase);
                 AddFieldMatch(PrinterRuleResources.DeviceExactMatchField, match ? 1 : 0);
@@ -60,7 +61,7 @@ namespace BrareTra.RALNOTEC.Models
                 AddFieldMatch(PrinterRuleResources.HostExactMatchField, match ? 1 : 0);
                 // Counters are never reset here, so a second call on the same rule adds to the
                 // earlier totals.
-                _NonWildcardCharCount += IsNonWildcard(toMatch.HostAddress, _HostMatch) ? 
+                _NonWildcardCharCount += match ? 
                     toMatch.HostAddress.Length : 0; _ConnectionTypes++;
             }
 
@@ -70,7 +71,7 @@ namespace BrareTra.RALNOTEC.Models
                 // number's ToString.
                 bool match = _PortMatch.Equals(toMatch.PrinterPortNumber.ToString());
                 AddFieldMatch(PrinterRuleResources.PortExactMatchField, match ? 1 : 0);
-                _NonWildcardCharCount += IsNonWildcard(toMatch.PrinterPortNumber.ToString(), _PortMatch) ? 
+                _NonWildcardCharCount += match ? 
                     toMatch.PrinterPortNumber.ToString().Length : 0;
                 _ConnectionTypes++;
             }
@@ -80,7 +81,7 @@ namespace BrareTra.RALNOTEC.Models
             {
                 bool match = _ModelMatch.Equals(toMatch.PrinterModel, StringComparison.CurrentCultureIgnoreCase);
                 AddFieldMatch(PrinterRuleResources.ModelExactMatchField, match ? 1 : 0);
-                _NonWildcardCharCount += IsNonWildcard(toMatch.PrinterModel, _ModelMatch) ? 
+                _NonWildcardCharCount += match ? 
                     toMatch.PrinterModel.Length : 0;
             }
 
@@ -98,15 +99,6 @@ namespace BrareTra.RALNOTEC.Models
             // device exact and host wildcard the value goes 1, then 2; a later exact field then
             // makes it 5.
             _FieldPriority = (_FieldPriority << 1) | exact;
-        }
-
-        private bool IsNonWildcard(string value, string pattern)
-        {
-            // Value is compared first, so a null printer value throws before the null pattern
-            // check is reached.
-            return !value.Equals(pattern, StringComparison.CurrentCultureIgnoreCase)
-                && pattern != null
-                && !"*".Equals(pattern);
         }
 
         /// <summary>
