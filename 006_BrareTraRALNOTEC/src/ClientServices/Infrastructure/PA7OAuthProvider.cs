@@ -250,7 +250,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
         {
             var client = context.ClientId.ToLower();
             var apiServer = _serverService.GetServerUsingClientId(client);
-            _settings = _settingsService.GetSettings(apiServer);
+            NetworkSettings _settings = _settingsService.GetSettings(apiServer);
 
             var errorRecord = new List<ValidationError>
             {
@@ -316,7 +316,7 @@ namespace BrareTra.RALNOTEC.ClientServices.Infrastructure
             }
 
             var apiServer = _serverService.GetServerUsingClientId(context.ClientId);
-            _settings = _settingsService.GetSettings(apiServer);
+            NetworkSettings _settings = _settingsService.GetSettings(apiServer);
             if (_settings == null)
             {
                 context.SetError("invalid_clientId", string.Format("Client '{0}' is not registered in the system.", context.ClientId));
