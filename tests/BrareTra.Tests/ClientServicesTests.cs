@@ -525,6 +525,9 @@ namespace BrareTra.Tests
             Assert.Empty((JArray)info["LastUsedValues"]);
             Assert.Equal("jsmith|True|False", info["Username"] + "|" + info["IsInternalUser"] + "|" + info["IsAdministrator"]);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/users/info", null).StatusCode);
+            // a token whose user is no longer stored is answered from its claims
+            _database.Execute("DELETE FROM User;");
+            Assert.True((bool)JObject.Parse(Send(HttpMethod.Get, "printapi/users/info", token).Content.ReadAsStringAsync().Result)["IsInternalUser"]);
         }
 
         [Fact]
@@ -577,6 +580,10 @@ namespace BrareTra.Tests
             // a USB printer's health isn't known, so no printer counts as online
             Assert.Equal(new[] { "HP Floor 3|Unknown", "No Printers online|No Printers online" }, queue["QueueHealth"]["Printers"].Select(p => p["Name"] + "|" + p["Condition"]));
             Assert.Equal(new[] { "Ungrouped", "Annex", "Floor 3" }, ((JArray)listed["groups"]).Select(g => (string)g["Name"]));
+            // a group whose id is a queue's id adds no Ungrouped entry; a queue's card reader is counted
+            _database.Execute("INSERT INTO QueueGroup (QueueGroupId, Name) VALUES (7, 'Lobby'); UPDATE Queue SET ReleaseCardReaderIPAddress = '10.0.0.5' WHERE QueueId = 7;");
+            Assert.Equal(new[] { "Floor3" }, JObject.Parse(Send(HttpMethod.Get, "printapi/queues/release", token).Content.ReadAsStringAsync().Result)["queues"].Select(q => (string)q["Name"]));
+            Assert.Equal(1, (int)JObject.Parse(Send(HttpMethod.Put, "printapi/queues/readers", token).Content.ReadAsStringAsync().Result)["readers"]);
             Assert.Equal(HttpStatusCode.NotFound, Send(HttpMethod.Get, "printapi/queues/release/9", token).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "printapi/queues/release", null).StatusCode);
             Assert.Equal("http://relhost:8000/", (string)JObject.Parse(Send(HttpMethod.Get, "printapi/queues/server/relhost", token).Content.ReadAsStringAsync().Result)["ServicesUrl"]);
