@@ -872,18 +872,11 @@ namespace BrareTra.RALNOTEC.UserImportExport
                 return;
             }
 
-            if (securityProfile?.PrimaryGroup != null)
+            // Same rule as for user profiles: the group whose GroupId matches PrimaryGroupId takes
+            // the profile as a primary member; any other group takes the regular path.
+            if (securityProfile?.PrimaryGroup != null && p.GroupId == securityProfile.PrimaryGroupId)
             {
-                // Same rule as for user profiles: a non-matching group clears PrimaryGroup, and
-                // later groups are treated as regular.
-                if (p.GroupId == securityProfile.PrimaryGroupId)
-                {
-                    p.PrimaryMemberSecurityProfiles.Add(securityProfile);
-                }
-                else
-                {
-                    securityProfile.PrimaryGroup = null;
-                }
+                p.PrimaryMemberSecurityProfiles.Add(securityProfile);
             }
             else
             {
