@@ -160,7 +160,17 @@ namespace BrareTra.RALNOTEC.ReleaseService
 				{
 					// Get the prompt (Customer)
 					// Socket.Receive() blocks until data is available.
-					var rs = socket.Receive(readBuf, SocketFlags.None);
+					int rs;
+					try
+					{
+						rs = socket.Receive(readBuf, SocketFlags.None);
+					}
+					catch (Exception ex)
+					{
+						// A reset or closed connection leaves the reader not logged in.
+						logger.Error(ex, "Reading from CardReader failed.");
+						return;
+					}
 
 					string s = BrareTra.RALNOTEC.Device.StringLib.RecogniseString(System.Text.Encoding.ASCII.GetString(readBuf, 0, rs), null);
 
