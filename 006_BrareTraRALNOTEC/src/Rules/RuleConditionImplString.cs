@@ -82,28 +82,28 @@ namespace BrareTra.RALNOTEC.Rules
 				case (int)NorlaRiaOperatorType.Contains:
 					// IndexOf returns -1 when absent, so 0 or more means found, including at the
 					// very start.
-					if (0 <= toEvaluate.IndexOf(this.MatchToValue, comparison))
+					if (toEvaluate != null && 0 <= toEvaluate.IndexOf(this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
 				case (int)NorlaRiaOperatorType.DoesNotContain:
-					if (0 > toEvaluate.IndexOf(this.MatchToValue, comparison))
+					if (toEvaluate != null && 0 > toEvaluate.IndexOf(this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
 				case (int)NorlaRiaOperatorType.StartsWith:
-					if (toEvaluate.StartsWith(this.MatchToValue, comparison))
+					if (toEvaluate != null && toEvaluate.StartsWith(this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
 				case (int)NorlaRiaOperatorType.EndsWith:
-					if (toEvaluate.EndsWith(this.MatchToValue, comparison))
+					if (toEvaluate != null && toEvaluate.EndsWith(this.MatchToValue, comparison))
 					{
 						return true;
 					}
