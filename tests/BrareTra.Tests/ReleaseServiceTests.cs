@@ -255,6 +255,11 @@ namespace BrareTra.Tests
             Directory.CreateDirectory(spool);
             File.WriteAllText(Path.Combine(spool, "00007.spl"), "SPOOLED");
             File.WriteAllText(Path.Combine(spool, "00007.shd"), "Document=Plan.pdf\nUserName=alice\nPages=2\n");
+            // as ReleaseService.OnStart builds and starts it, here before this machine's print server
+            // is recorded: its passes wait for the record
+            var monitor = RALNOTEC.SpoolMonitor.SpoolJobMonitor.ForServer(Environment.MachineName);
+            monitor.Start(null);
+            System.Threading.Thread.Sleep(1000);
             using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(_folder, "BrareTra.test.db")))
             {
                 connection.Open();
@@ -267,13 +272,11 @@ namespace BrareTra.Tests
                 }
             }
 
-            // as ReleaseService.OnStart builds and starts it; no client web API answers, so the
-            // job's rules can't be applied and its handler cancels it, telling the user's desktop client
+            // no client web API answers, so the job's rules can't be applied and its handler
+            // cancels it, telling the user's desktop client
             var desktopClient = new StandIns.DesktopClientStandIn("BrareTra.DesktopClient.Tests");
             desktopClient.Start();
             var seen = RALNOTEC.SpoolMonitor.PrintSpooler.FindJobsForPrinter("SpoolSecure").Single();
-            var monitor = RALNOTEC.SpoolMonitor.SpoolJobMonitor.ForServer(Environment.MachineName);
-            monitor.Start(null);
             bool held = false;
             for (int i = 0; i < 300 && File.Exists(Path.Combine(spool, "00007.spl")); i++)
             {
