@@ -53,7 +53,7 @@ namespace BrareTra.Web.Infrastructure
         {
             WebGridColumn column = new WebGridColumn()
             {
-                ColumnName = GetPropertyName(property),
+                ColumnName = BrareTra.RALNOTEC.Common.Utilities.GetPropertyName(property),
                 CanSort = canSort
             };
 
@@ -61,7 +61,7 @@ namespace BrareTra.Web.Infrastructure
             // becomes an empty span.
             column.Header = string.Format("<span>{0}</span>", (
                 includeSpans
-                ? (string.IsNullOrEmpty(header) ? GetPropertyName(property) : header)
+                ? (string.IsNullOrEmpty(header) ? BrareTra.RALNOTEC.Common.Utilities.GetPropertyName(property) : header)
                 : header));
 
             Func<TItem, object> func = property.Compile();
@@ -85,13 +85,13 @@ namespace BrareTra.Web.Infrastructure
         {
             WebGridColumn column = new WebGridColumn()
             {
-                ColumnName = GetPropertyName(property),
+                ColumnName = BrareTra.RALNOTEC.Common.Utilities.GetPropertyName(property),
                 CanSort = canSort
             };
 
             column.Header = string.Format("<span>{0}</span>", (
                 includeSpans
-                ? (string.IsNullOrEmpty(header) ? GetPropertyName(property) : header)
+                ? (string.IsNullOrEmpty(header) ? BrareTra.RALNOTEC.Common.Utilities.GetPropertyName(property) : header)
                 : header));
 
             // Template output is turned into a string by concatenating an empty string. It is not
@@ -162,18 +162,6 @@ namespace BrareTra.Web.Infrastructure
             }
 
             return column;
-        }
-
-        private static string GetPropertyName(LambdaExpression property)
-        {
-            Expression body = property.Body;
-            UnaryExpression unary = body as UnaryExpression;
-            if (unary != null)
-            {
-                body = unary.Operand;
-            }
-            MemberExpression member = body as MemberExpression;
-            return member != null ? member.Member.Name : null;
         }
 
         private object HtmlEncodeValue(object item)
