@@ -12,7 +12,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's cloud integration screens (issue 8): Torvibex, against the hub stand-in; remote print's
+    /// The admin site's cloud integration screens: Torvibex, against the hub stand-in; remote print's
     /// stored settings.
     /// </summary>
     public partial class AdminSiteScreenTests

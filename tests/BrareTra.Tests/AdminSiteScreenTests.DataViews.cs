@@ -14,7 +14,7 @@ using DataViews = BrareTra.RALNOTEC.Web.ViewModels.JobDataView;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Job data views, the job grid's column sets (issue 10).
+    /// Job data views, the job grid's column sets.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The stored task definitions created on the admin site's screens (issues 9 and 10, web-editors).
+    /// The stored task definitions created on the admin site's screens.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The embedded devices screen (issue 8): register, list and delete copiers.
+    /// The embedded devices screen: register, list and delete copiers.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

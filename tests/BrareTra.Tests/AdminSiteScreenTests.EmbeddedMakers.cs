@@ -19,7 +19,7 @@ using RicohRegisterViewModel = BrareTra.RALNOTEC.Web.ViewModels.EmbeddedDeviceRi
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The embedded maker device screens (issue 8): each maker's device registered against its device stand-in.
+    /// The embedded maker device screens: each maker's device registered against its device stand-in.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

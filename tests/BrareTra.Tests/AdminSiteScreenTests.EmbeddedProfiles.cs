@@ -12,7 +12,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The embedded profiles screen (issue 8): create, list, edit, copy and delete profiles.
+    /// The embedded profiles screen: create, list, edit, copy and delete profiles.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

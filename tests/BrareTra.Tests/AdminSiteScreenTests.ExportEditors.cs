@@ -13,7 +13,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Custom field exports created and renamed on the admin site's import/export screen (issue 9, web-editors2).
+    /// Custom field exports created and renamed on the admin site's import/export screen.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -17,7 +17,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Job exporters created and edited on the job export screen (issue 22).
+    /// Job exporters created and edited on the job export screen.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -16,7 +16,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Job merge exports and imports created on the job merge screen (issue 22).
+    /// Job merge exports and imports created on the job merge screen.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

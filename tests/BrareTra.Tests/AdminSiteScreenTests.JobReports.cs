@@ -15,7 +15,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Custom job reports: the signed-in user's report definitions (issue 10).
+    /// Custom job reports: the signed-in user's report definitions.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Job edit on the job search and the signed-in user's job events (issue 10).
+    /// Job edit on the job search and the signed-in user's job events.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// Report builds' download (issue 21).
+    /// Report builds' download.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

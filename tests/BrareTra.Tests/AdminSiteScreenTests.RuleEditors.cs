@@ -14,8 +14,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The rules screen's enable toggle and order change (issue 9); its condition and action editors
-    /// (issue 20).
+    /// The rules screen's enable toggle and order change; its condition and action editors.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

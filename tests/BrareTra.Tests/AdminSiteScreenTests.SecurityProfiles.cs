@@ -17,7 +17,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The security profiles screen and a user's security profile (issue 9).
+    /// The security profiles screen and a user's security profile.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The task screens (issue 20): a task's schedule edited; its history is searched.
+    /// The task screens: a task's schedule edited; its history is searched.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

@@ -17,7 +17,7 @@ namespace BrareTra.Tests
 {
     /// <summary>
     /// User importers and exporters stored on the user import/export screen and run as the task
-    /// runner runs them (issue 20).
+    /// runner runs them.
     /// </summary>
     public partial class AdminSiteScreenTests
     {

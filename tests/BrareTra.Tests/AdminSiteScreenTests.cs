@@ -39,7 +39,7 @@ using Xunit;
 namespace BrareTra.Tests
 {
     /// <summary>
-    /// The admin site's screens (issues 8-10), each controller built by a kernel loaded with the
+    /// The admin site's screens, each controller built by a kernel loaded with the
     /// site's modules, on a fresh database made from the shipped schema.
     /// </summary>
     [Collection("Database")]
@@ -572,7 +572,7 @@ namespace BrareTra.Tests
             Assert.EndsWith(".db", model.DatabaseName);
             Assert.Equal(Environment.MachineName, model.DatabaseServer);
 
-            // the site layout shows the settings under the form, each saved on change (issue 43)
+            // the site layout shows the settings under the form, each saved on change
             var form = (WebViewPage)new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SystemSettingsController).Assembly).CreateInstance("~/Views/SystemSettings/Edit.cshtml");
             form.VirtualPathFactory = new PlainPages();
             var engines = ViewEngines.Engines.ToList();
