@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The sets the data layer's repositories of issue 23 read: a job's custom values (table
+    /// The sets the data layer's repositories read: a job's custom values (table
     /// JobCustomValue, one row a field), the job accounting runs (table JobAccountingRun), the print jobs a release
     /// service has seen spooled (table JobActivity).
     /// </summary>

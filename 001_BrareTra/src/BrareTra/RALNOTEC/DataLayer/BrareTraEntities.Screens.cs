@@ -4,7 +4,7 @@ using System.Linq;
 namespace BrareTra.RALNOTEC.DataLayer
 {
     /// <summary>
-    /// The sets of the admin site's screens (issues 9-10), on the tables of BrareTra.sql.
+    /// The sets of the admin site's screens, on the tables of BrareTra.sql.
     /// </summary>
     public partial class BrareTraEntities
     {
