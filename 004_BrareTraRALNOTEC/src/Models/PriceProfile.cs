@@ -122,42 +122,42 @@ namespace BrareTra.RALNOTEC.Models
 		public ValidateResult Validate()
 		{
 			// True when either unit cost is non-zero. Only then are negative unit costs reported.
-			bool flag = this.BWUnitCost != decimal.Zero || this.ColorUnitCost != decimal.Zero;
-			bool flag2 = !flag || this.BWUnitCost >= decimal.Zero;
-			bool flag3 = !flag || this.ColorUnitCost >= decimal.Zero;
+			bool hasUnitCost = this.BWUnitCost != decimal.Zero || this.ColorUnitCost != decimal.Zero;
+			bool bwUnitCostValid = !hasUnitCost || this.BWUnitCost >= decimal.Zero;
+			bool colorUnitCostValid = !hasUnitCost || this.ColorUnitCost >= decimal.Zero;
 			ValidateResult result;
-			bool flag4 = false;
-			bool flag5 = true;
+			bool hasOverrides = false;
+			bool overridesValid = true;
 			if (this.SizeOverrides != null)
 			{
 				// Overrides with both page costs zero are skipped and do not count as having
 				// overrides.
-				foreach (PriceProfileSizeOverride current in 
+				foreach (PriceProfileSizeOverride sizeOverride in 
 					from so in this.SizeOverrides
 					where so.BWPageCost != decimal.Zero || so.ColorPageCost != decimal.Zero
 					select so)
 				{
-					flag4 = true;
+					hasOverrides = true;
 					// A non-zero unit cost lets the override's cost be any non-negative value. A
 					// zero unit cost forces the override's cost to stay zero.
 					if (this.BWUnitCost != decimal.Zero)
 					{
-						flag5 = (flag5 && current.BWPageCost >= decimal.Zero);
+						overridesValid = (overridesValid && sizeOverride.BWPageCost >= decimal.Zero);
 					}
 					else
 					{
-						flag5 = (flag5 && current.BWPageCost == decimal.Zero);
+						overridesValid = (overridesValid && sizeOverride.BWPageCost == decimal.Zero);
 					}
 					if (this.ColorUnitCost != decimal.Zero)
 					{
-						flag5 = (flag5 && current.ColorPageCost >= decimal.Zero);
+						overridesValid = (overridesValid && sizeOverride.ColorPageCost >= decimal.Zero);
 					}
 					else
 					{
-						flag5 = (flag5 && current.ColorPageCost == decimal.Zero);
+						overridesValid = (overridesValid && sizeOverride.ColorPageCost == decimal.Zero);
 					}
-					// Stops at the first failing override. flag5 stays false from then on.
-					if (!flag5)
+					// Stops at the first failing override. overridesValid stays false from then on.
+					if (!overridesValid)
 					{
 						break;
 					}
@@ -167,13 +167,13 @@ namespace BrareTra.RALNOTEC.Models
 			// every checked override passed. For example, BW -1 with one override at BW 0.05
 			// passes, but the same profile with no overrides fails. The BW error is reported
 			// before the colour error.
-			if (!flag2 && flag && (!flag4 || !flag5))
+			if (!bwUnitCostValid && hasUnitCost && (!hasOverrides || !overridesValid))
 			{
 				result = new ValidateResult(false, "Invalid BW page cost");
 			}
 			else
 			{
-				if (!flag3 && flag && (!flag4 || !flag5))
+				if (!colorUnitCostValid && hasUnitCost && (!hasOverrides || !overridesValid))
 				{
 					result = new ValidateResult(false, "Invalid color page cost");
 				}
