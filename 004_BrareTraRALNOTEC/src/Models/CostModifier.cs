@@ -90,13 +90,13 @@ namespace BrareTra.RALNOTEC.Models
 
 		public void AddPercentageModifiers(ref decimal bwCost, ref decimal colorCost, ref decimal addedCosts)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			this.DeterminePercentageModifier(this.ModifierType, ref num, ref num2, ref num3);
+			int bwPercent = 0;
+			int colorPercent = 0;
+			int jobPercent = 0;
+			this.DeterminePercentageModifier(this.ModifierType, ref bwPercent, ref colorPercent, ref jobPercent);
 			// Example: bwCost 10 with a 25 percent modifier adds 10 * 25 / 100 = 2.5, giving 12.5.
-			decimal bwAdded = bwCost * (decimal)num / 100m;
-			decimal colorAdded = colorCost * (decimal)num2 / 100m;
+			decimal bwAdded = bwCost * (decimal)bwPercent / 100m;
+			decimal colorAdded = colorCost * (decimal)colorPercent / 100m;
 			bwCost += bwAdded;
 			colorCost += colorAdded;
 			addedCosts += bwAdded + colorAdded;
@@ -111,8 +111,7 @@ namespace BrareTra.RALNOTEC.Models
 			colorPercent = 0;
 			bwPercent = 0;
 			jobPercent = 0;
-			PAModifierOption pAPercentageModifierOption = percentageOption;
-			switch (pAPercentageModifierOption)
+			switch (percentageOption)
 			{
 			case PAModifierOption.UnitPercentage:
 				// The cast to int drops any fraction, so a modifier of 12.9 counts as 12 percent.
@@ -120,7 +119,7 @@ namespace BrareTra.RALNOTEC.Models
 				bwPercent = (int)this.BWModifier;
 				break;
 			default:
-				if (pAPercentageModifierOption == PAModifierOption.AddedPercentage)
+				if (percentageOption == PAModifierOption.AddedPercentage)
 				{
 					// The job percentage is carried in BWModifier; ColorModifier is not read for
 					// this option.
