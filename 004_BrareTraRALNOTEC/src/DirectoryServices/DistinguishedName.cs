@@ -24,13 +24,12 @@ namespace BrareTra.RALNOTEC.DirectoryServices
 		/// </summary>
 		public DistinguishedName(string rawDistinguishedName)
 		{
-			string[] array = rawDistinguishedName.Split(',');
-			string[] array2 = array;
-			foreach (string text in array2)
+			string[] components = rawDistinguishedName.Split(',');
+			foreach (string component in components)
 			{
-				if (text.Trim().Length > 0)
+				if (component.Trim().Length > 0)
 				{
-					string[] pair = text.Split('=');
+					string[] pair = component.Split('=');
 					string type = pair[0].Trim();
 					string value = pair[1];
 					AddParsedComponent(type, value);
