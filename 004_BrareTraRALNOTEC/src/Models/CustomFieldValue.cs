@@ -192,27 +192,27 @@ namespace BrareTra.RALNOTEC.Models
 			StringBuilder stringBuilder = new StringBuilder();
 			// The ": " separator is added only when a code is present, so a description alone has
 			// no leading colon.
-			string value = (!string.IsNullOrEmpty(this.Code)) ? this.Code.Substring(0, Math.Min(this.Code.Length, maxCodeLength)) : string.Empty;
-			stringBuilder.Append(value);
-			if (!string.IsNullOrEmpty(value))
+			string code = (!string.IsNullOrEmpty(this.Code)) ? this.Code.Substring(0, Math.Min(this.Code.Length, maxCodeLength)) : string.Empty;
+			stringBuilder.Append(code);
+			if (!string.IsNullOrEmpty(code))
 			{
 				stringBuilder.Append(": ");
 			}
-			string value2 = (!string.IsNullOrEmpty(this.Description)) ? this.Description.Substring(0, Math.Min(this.Description.Length, maxCodeDescriptionLength)) : string.Empty;
-			stringBuilder.Append(value2);
+			string description = (!string.IsNullOrEmpty(this.Description)) ? this.Description.Substring(0, Math.Min(this.Description.Length, maxCodeDescriptionLength)) : string.Empty;
+			stringBuilder.Append(description);
 			return stringBuilder.ToString();
 		}
 
 		public ValidateResult Validate()
 		{
 			ValidateResult validateResult = new ValidateResult();
-			int fieldId = this.FieldId;
+			int id = this.FieldId;
 			// The ids are checked as text of length 1 to 3, so values from 0 to 999 pass and
 			// negatives up to -99 also fit.
-			if (fieldId.ToString().Length > 3)
+			if (id.ToString().Length > 3)
 				validateResult.AddError("Field Id must be 1 to 3 characters.", "FieldId");
-			fieldId = this.ValueId;
-			if (fieldId.ToString().Length > 3)
+			id = this.ValueId;
+			if (id.ToString().Length > 3)
 				validateResult.AddError("Field Value Id must be 1 to 3 characters.", "FieldValueId");
 			return validateResult;
 		}
