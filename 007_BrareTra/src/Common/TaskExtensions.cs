@@ -31,9 +31,9 @@ namespace BrareTra.Common
                 Task.WaitAll(taskList.ToArray());
                 return;
             }
-            catch (Exception ex2)
+            catch (Exception caught)
             {
-                ex = (ex2 as AggregateException);
+                ex = (caught as AggregateException);
                 // Swallows only when every inner exception is a cancellation; a single real fault
                 // among cancelled tasks rethrows the whole AggregateException.
                 if (ex == null || ex.InnerExceptions.Any(e => !(e is OperationCanceledException)))
