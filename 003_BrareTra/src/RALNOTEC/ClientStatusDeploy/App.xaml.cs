@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                     Exception ex = (Exception)args.ExceptionObject;
                     Logger.Error(ex, "Not handled exception ({0}): {1}\n{2}", (ex == null) ? "null" : ex.GetType().ToString(), ex?.Message, ex?.StackTrace);
                 }
-                catch (Exception e2)
+                catch (Exception)
                 {
                     try
                     {
@@ -79,11 +79,11 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy
                 KernelLoader.Load();
                 Logger.Info(ProductName + " started.");
             }
-            catch (Exception exc2)
+            catch (Exception exc)
             {
                 // This can run before the logger is initialized, so the message may not be written
                 // anywhere.
-                Logger.Error(exc2, "Unable to start logger.");
+                Logger.Error(exc, "Unable to start logger.");
             }
 
             MainWindow mainWindow = new MainWindow();
