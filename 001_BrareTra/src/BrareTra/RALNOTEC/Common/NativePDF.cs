@@ -21,24 +21,24 @@ namespace BrareTra.RALNOTEC.Common
             NativePDF.sLogger = LogManager.GetCurrentClassLogger();
             // This is the folder holding the managed assembly, which comes from CodeBase because
             // it may run from a shadow copy.
-            string text = Path.GetDirectoryName(Uri.UnescapeDataString(new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath));
-            if (!text.EndsWith(".dll") && !Directory.Exists(text))
+            string libraryPath = Path.GetDirectoryName(Uri.UnescapeDataString(new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath));
+            if (!libraryPath.EndsWith(".dll") && !Directory.Exists(libraryPath))
             {
-                text = text + ".dll";
+                libraryPath = libraryPath + ".dll";
             }
             // Bitness picks which native build is loaded. The process must match the DLL, or
             // LoadLibrary returns zero.
             if (!Environment.Is64BitProcess)
             {
-                text = Path.Combine(text, "x86.dll");
+                libraryPath = Path.Combine(libraryPath, "x86.dll");
             }
             else
             {
-                text = Path.Combine(text, "belrovox64.dll");
+                libraryPath = Path.Combine(libraryPath, "belrovox64.dll");
             }
             // Preloading by full path lets the later DllImport calls bind to this already-loaded
             // module instead of searching the default paths.
-            NativePDF.moduleHandle = NativePDF.LoadLibrary(text);
+            NativePDF.moduleHandle = NativePDF.LoadLibrary(libraryPath);
             if (NativePDF.moduleHandle != IntPtr.Zero)
             {
                 NativePDF.InitializePDF();
@@ -47,7 +47,7 @@ namespace BrareTra.RALNOTEC.Common
             {
                 // On failure InitializePDF is skipped and the class still loads, so later calls
                 // fail when the DllImport is first used.
-                NativePDF.sLogger.Warn("Failed to open native PDF.DLL", text);
+                NativePDF.sLogger.Warn("Failed to open native PDF.DLL", libraryPath);
             }
         }
 
