@@ -24,11 +24,11 @@ namespace BrareTra.RALNOTEC.Common
                 {
                     rng.GetBytes(uintBuffer);
 
-                    var num = System.BitConverter.ToUInt32(uintBuffer, 0);
+                    var randomValue = System.BitConverter.ToUInt32(uintBuffer, 0);
 
                     // Modulo over 33 or 9 characters gives a very slight bias toward the first
                     // characters, since 2^32 is not a multiple of either.
-                    stringChars[i] = chars[(int)(num % (uint)chars.Length)];
+                    stringChars[i] = chars[(int)(randomValue % (uint)chars.Length)];
                 }
             }
 
