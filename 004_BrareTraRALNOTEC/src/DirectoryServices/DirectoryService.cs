@@ -788,7 +788,7 @@ namespace BrareTra.RALNOTEC.DirectoryServices
             var resultGUID = string.Empty;
 
             //Sort by shortest distinguished name length so we just end up with the parent path (Active Directory has a bug where it doesn't return it in DN order for some reason)
-            var currentResult = result.Cast<SearchResult>().Select(obj => Tuple.Create(((string)obj.GetDirectoryEntry().Properties["distinguishedName"].Value).Length, obj.GetDirectoryEntry().Guid));
+            var currentResult = result.Cast<SearchResult>().Select(searchResult => Tuple.Create(((string)searchResult.GetDirectoryEntry().Properties["distinguishedName"].Value).Length, searchResult.GetDirectoryEntry().Guid));
             currentResult = currentResult.OrderBy(y => y.Item1);
 
             // An OU matches when its GUID, in "D" format, appears inside the user's DN text.
