@@ -610,8 +610,7 @@ namespace BrareTra.RALNOTEC.Common
         /// </summary>        
         private string[] GetNameForType(string qualifiedType)
         {
-            var ar1 = qualifiedType.Split(',');
-            return ar1;
+            return qualifiedType.Split(',');
         }
 
         /// <summary>        

@@ -1190,8 +1190,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 allMembers = allMembers.Where(m => m.ObjectId == criteria.UserId);
             }
 
-            var queryTest2 = allMembers.Select(m => m.ObjectId);
-            return queryTest2.Distinct();
+            return allMembers.Select(m => m.ObjectId).Distinct();
         }
 
         #endregion

@@ -710,20 +710,17 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 			// A running export is not started again; the current status is returned.
 			if (_exportService.GetTaskStatusOfExport(exportId)?.State == PATaskState.Running)
 			{
-				var model1 = ExportStatus(exportId);
-				return model1;
+				return ExportStatus(exportId);
 			}
 
 			var task = _exportService.StartTask(exportId);
 		    // A null task means no run was started, so the stored status is shown instead.
 		    if (task == null)
 		    {
-		        var model2 = ExportStatus(exportId);
-		        return model2;
+		        return ExportStatus(exportId);
 		    }
 
-		    var model = PartialView("Status", task.Status);
-		    return model;
+		    return PartialView("Status", task.Status);
 		}
 
         [BrareTra.Web.Infrastructure.AjaxOrChildActionOnly]
