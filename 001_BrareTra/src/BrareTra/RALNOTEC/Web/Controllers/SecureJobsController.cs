@@ -620,13 +620,13 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 }, JsonRequestBehavior.AllowGet);
             }
 
-            var job2 = _secureService.UpdateJobCustomFields(job?.JobId, fields.Select(f => new CustomFieldValue(f.CustomFieldId, f.Value)));
+            var updatedJob = _secureService.UpdateJobCustomFields(job?.JobId, fields.Select(f => new CustomFieldValue(f.CustomFieldId, f.Value)));
 
             return Json(new
             {
-                status = job2 != null ? "Success" : "Error",
-                reload = job2 != null,
-                errormessage = job2 != null ? string.Empty : "Internal Error Occurred",
+                status = updatedJob != null ? "Success" : "Error",
+                reload = updatedJob != null,
+                errormessage = updatedJob != null ? string.Empty : "Internal Error Occurred",
                 redirect = false,
                 url = string.Empty
             }, JsonRequestBehavior.AllowGet);
