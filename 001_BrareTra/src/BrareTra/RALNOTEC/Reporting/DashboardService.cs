@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 return new ReportTemplate()
                 {
                     Schema = resourceName,
-                    Markup = (string)resources.GetString(resourceName)
+                    Markup = resources.GetString(resourceName)
                 };
             }
             catch (System.Exception exc)
