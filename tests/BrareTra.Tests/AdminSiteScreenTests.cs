@@ -216,7 +216,7 @@ namespace BrareTra.Tests
         public void CompaniesAreFoundByPartOfTheirName()
         {
             _database.Execute("INSERT INTO Company (Name) VALUES ('Northwind')");
-            var found = (IEnumerable<object>)((JsonResult)Controller<CompanyController>().TypeAheadSearch(" WIND ")).Data;
+            var found = (IEnumerable<object>)Controller<CompanyController>().TypeAheadSearch(" WIND ").Data;
 
             Assert.Equal(new[] { "Northwind" }, found.Select(c => (string)c.GetType().GetProperty("name").GetValue(c)));
         }
