@@ -28,13 +28,13 @@ namespace BrareTra.RALNOTEC.Managers.NetworkAudit
                 return true;
             if (address == null)
                 return false;
-            var a = address.GetAddressBytes();
-            var n = network.GetAddressBytes();
-            var m = mask.GetAddressBytes();
-            if (a.Length != n.Length || n.Length != m.Length)
+            var addressBytes = address.GetAddressBytes();
+            var networkBytes = network.GetAddressBytes();
+            var maskBytes = mask.GetAddressBytes();
+            if (addressBytes.Length != networkBytes.Length || networkBytes.Length != maskBytes.Length)
                 return false;
-            for (var i = 0; i < a.Length; i++)
-                if ((a[i] & m[i]) != (n[i] & m[i]))
+            for (var i = 0; i < addressBytes.Length; i++)
+                if ((addressBytes[i] & maskBytes[i]) != (networkBytes[i] & maskBytes[i]))
                     return false;
             return true;
         }
