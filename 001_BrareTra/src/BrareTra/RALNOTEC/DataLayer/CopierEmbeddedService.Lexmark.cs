@@ -131,15 +131,15 @@ namespace BrareTra.RALNOTEC.DataLayer
         public bool EditFeatures(EmbeddedCopier copier, string enhancedAuditLogsDescription, string hardwareManagementDescription, string serverlessJobUploadDescription, string enhancedEmbeddedModeDescription, string extendedRelayAgentModeDescription, string allowLoginWithBarcodesDescription, PALicenseFeatures licenseFeatures, int organizationId, bool enhancedAuditLogs, bool hardwareManagement, bool serverlessJobUpload, bool enhancedEmbeddedMode, bool extendedRelayAgentMode, bool allowLoginWithBarcodes, string auditUser, string auditIpAddress, out bool changed)
         {
             changed = false;
-            var f = copier.Features;
+            var features = copier.Features;
             var edits = new (bool Old, bool New, string Description, Action Set)[]
             {
-                (f.EnhancedAuditLogs, enhancedAuditLogs, enhancedAuditLogsDescription, () => f.EnhancedAuditLogs = enhancedAuditLogs),
-                (f.HardwareManagement, hardwareManagement, hardwareManagementDescription, () => f.HardwareManagement = hardwareManagement),
-                (f.ServerlessJobUpload, serverlessJobUpload, serverlessJobUploadDescription, () => f.ServerlessJobUpload = serverlessJobUpload),
-                (f.EnhancedEmbeddedMode > 0, enhancedEmbeddedMode, enhancedEmbeddedModeDescription, () => f.EnhancedEmbeddedMode = enhancedEmbeddedMode ? 1 : 0),
-                (f.ExtendedRelayAgentMode, extendedRelayAgentMode, extendedRelayAgentModeDescription, () => f.ExtendedRelayAgentMode = extendedRelayAgentMode),
-                (f.AllowLoginWithBarcodes, allowLoginWithBarcodes, allowLoginWithBarcodesDescription, () => f.AllowLoginWithBarcodes = allowLoginWithBarcodes)
+                (features.EnhancedAuditLogs, enhancedAuditLogs, enhancedAuditLogsDescription, () => features.EnhancedAuditLogs = enhancedAuditLogs),
+                (features.HardwareManagement, hardwareManagement, hardwareManagementDescription, () => features.HardwareManagement = hardwareManagement),
+                (features.ServerlessJobUpload, serverlessJobUpload, serverlessJobUploadDescription, () => features.ServerlessJobUpload = serverlessJobUpload),
+                (features.EnhancedEmbeddedMode > 0, enhancedEmbeddedMode, enhancedEmbeddedModeDescription, () => features.EnhancedEmbeddedMode = enhancedEmbeddedMode ? 1 : 0),
+                (features.ExtendedRelayAgentMode, extendedRelayAgentMode, extendedRelayAgentModeDescription, () => features.ExtendedRelayAgentMode = extendedRelayAgentMode),
+                (features.AllowLoginWithBarcodes, allowLoginWithBarcodes, allowLoginWithBarcodesDescription, () => features.AllowLoginWithBarcodes = allowLoginWithBarcodes)
             };
             foreach (var edit in edits.Where(e => e.Old != e.New))
             {
