@@ -1,5 +1,3 @@
 // The two Windows services start the core library's internal log and language-resource helpers.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.RALNOTEC.TaskRunnerService")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.RALNOTEC.ReleaseService")]
-// The tests build job queries from the internal query-builder parts.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BrareTra.Tests")]
