@@ -23,7 +23,6 @@ namespace Telerik.Web.Mvc.UI
 
     public class GridBuilder : IHtmlString
     {
-        private readonly UrlHelper _url;
         private readonly GridAjaxBinding _read;
         private readonly GridAjaxBinding _preselect;
         private readonly GridColumnFactory _columns = new GridColumnFactory();
@@ -31,7 +30,6 @@ namespace Telerik.Web.Mvc.UI
 
         public GridBuilder(UrlHelper url)
         {
-            _url = url;
             _read = new GridAjaxBinding(url);
             _preselect = new GridAjaxBinding(url);
         }
