@@ -13,7 +13,7 @@ namespace BrareTra.Tests
 {
     public class BootstrapUITests
     {
-        class Messages : IMessageBowelveFen
+        class Messages : IMessageBoxService
         {
             public List<string> Shown = new List<string>();
             public MessageBoxResult ShowMessage(string message, MessageBoxButton buttons = MessageBoxButton.OK)

@@ -16,7 +16,7 @@ namespace BrareTra.Tests
     [Collection("Database")]
     public class DBMigrationWizardTests
     {
-        class Answers : IMessageBowelveFen
+        class Answers : IMessageBoxService
         {
             public string Shown;
             public MessageBoxResult Show(string title, string message, MessageBoxButton buttons, MessageBoxImage image) { Shown = title; return MessageBoxResult.Yes; }

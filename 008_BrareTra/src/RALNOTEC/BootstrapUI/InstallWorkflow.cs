@@ -15,13 +15,13 @@ namespace BrareTra.RALNOTEC.BootstrapUI
         private BaseWizardViewModel _currentPage;
         private InstallerConfig _installConfig;
         private InstallWorkflowType _workflowType;
-        private IMessageBowelveFen _messageBowelveFen;
+        private IMessageBoxService _messageBoxService;
 
-        public InstallWorkflow(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBowelveFen messageBowelveFen)
+        public InstallWorkflow(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBoxService messageBoxService)
         {
             _installConfig = installConfig;
 			_bootstrap = bootstrap;
-			_messageBowelveFen = messageBowelveFen;
+			_messageBoxService = messageBoxService;
 
             // Type is set before pages are built, so the setter's presets are already in the
             // config when the page view models are constructed.
@@ -262,23 +262,23 @@ namespace BrareTra.RALNOTEC.BootstrapUI
         {
             _pages = new Dictionary<InstallWorkflowStep, BaseWizardViewModel>();
 
-            _pages.Add(InstallWorkflowStep.LicenseAgreement, new LicenseAgreementViewModel(_installConfig, _messageBowelveFen));
+            _pages.Add(InstallWorkflowStep.LicenseAgreement, new LicenseAgreementViewModel(_installConfig, _messageBoxService));
             // The strategy page gets this workflow so the user's choice can set Type and rerun its
             // presets.
-            _pages.Add(InstallWorkflowStep.SelectStrategy, new SelectInstallWorkflowViewModel(_installConfig, this, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.SelectInstallFolder, new SelectInstallFolderViewModel(_installConfig, new CommonSelectFolder(), _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.SelectFeatures, new SelectFeaturesViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.WarnClientInstall, new WarnClientInstallViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.SetHTTPPorts, new SetHTTPPortsViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.AskCreateDatabase, new AskCreateDatabaseViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.AskInstallSQLExpress, new AskInstallSQLExpressViewModel(_installConfig, _messageBowelveFen));
-			_pages.Add(InstallWorkflowStep.AskClientUrl, new AskClientUrlViewModel(_installConfig, _messageBowelveFen));
-			_pages.Add(InstallWorkflowStep.InstallSummary, new InstallSummaryViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.ModifyInstallSummary, new ModifyInstallSummaryViewModel(_installConfig, _messageBowelveFen));
-			_pages.Add(InstallWorkflowStep.ConfirmUninstall, new ConfirmUninstallViewModel(_installConfig, _bootstrap, _messageBowelveFen));
-			_pages.Add(InstallWorkflowStep.InstallProgress, new InstallProgressViewModel(_installConfig, _bootstrap, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.NotifyHomeOS, new NotifyHomeOSViewModel(_installConfig, _messageBowelveFen));
-            _pages.Add(InstallWorkflowStep.NotifyWebDAV, new NotifyWebDAVInstalledViewModel(_installConfig, _messageBowelveFen));
+            _pages.Add(InstallWorkflowStep.SelectStrategy, new SelectInstallWorkflowViewModel(_installConfig, this, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.SelectInstallFolder, new SelectInstallFolderViewModel(_installConfig, new CommonSelectFolder(), _messageBoxService));
+            _pages.Add(InstallWorkflowStep.SelectFeatures, new SelectFeaturesViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.WarnClientInstall, new WarnClientInstallViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.SetHTTPPorts, new SetHTTPPortsViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.AskCreateDatabase, new AskCreateDatabaseViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.AskInstallSQLExpress, new AskInstallSQLExpressViewModel(_installConfig, _messageBoxService));
+			_pages.Add(InstallWorkflowStep.AskClientUrl, new AskClientUrlViewModel(_installConfig, _messageBoxService));
+			_pages.Add(InstallWorkflowStep.InstallSummary, new InstallSummaryViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.ModifyInstallSummary, new ModifyInstallSummaryViewModel(_installConfig, _messageBoxService));
+			_pages.Add(InstallWorkflowStep.ConfirmUninstall, new ConfirmUninstallViewModel(_installConfig, _bootstrap, _messageBoxService));
+			_pages.Add(InstallWorkflowStep.InstallProgress, new InstallProgressViewModel(_installConfig, _bootstrap, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.NotifyHomeOS, new NotifyHomeOSViewModel(_installConfig, _messageBoxService));
+            _pages.Add(InstallWorkflowStep.NotifyWebDAV, new NotifyWebDAVInstalledViewModel(_installConfig, _messageBoxService));
         }
 
         /// <summary>

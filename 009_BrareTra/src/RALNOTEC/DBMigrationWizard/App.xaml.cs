@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard
         {
             base.OnStartup(e);
             var window = new MainWindow();
-            var viewModel = new MainWindowViewModel(new MessageBowelveFen(window));
+            var viewModel = new MainWindowViewModel(new MessageBoxService(window));
             if (!viewModel.Initialize())
             {
                 Shutdown(1);

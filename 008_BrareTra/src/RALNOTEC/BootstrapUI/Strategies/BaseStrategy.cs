@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
         protected BootstrapperApplication _bootstrap;
         protected InstallerConfig _installConfig;
 
-        private IMessageBowelveFen _messageBowelveFen;
+        private IMessageBoxService _messageBoxService;
 
         public abstract void Run();
 
@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
         {
             _bootstrap = bootstrap;
             _installConfig = installConfig;
-            _messageBowelveFen = new MessageBowelveFen();
+            _messageBoxService = new MessageBoxService();
 
             // Silent runs have no view model to start apply, so these handlers do it.
             if (IsSilent)
@@ -56,7 +56,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
 
         protected MessageBoxResult ShowMessage(string message, MessageBoxButton buttons = MessageBoxButton.OK)
         {
-            return _messageBowelveFen.ShowMessage(message, buttons);
+            return _messageBoxService.ShowMessage(message, buttons);
         }
         void DoSilentPlanComplete(object sender, PlanCompleteEventArgs e)
         {

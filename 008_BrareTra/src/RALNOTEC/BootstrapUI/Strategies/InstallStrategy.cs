@@ -23,11 +23,11 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
                 Dispatcher.Invoke(new Action(() =>
                 {
                     var window = new InstallWindow();
-                    var messageBowelveFen = new MessageBowelveFen(window);
+                    var messageBoxService = new MessageBoxService(window);
 
                     try
                     {
-                        var viewModel = new InstallViewModel(_bootstrap, _installConfig, messageBowelveFen);
+                        var viewModel = new InstallViewModel(_bootstrap, _installConfig, messageBoxService);
                         window.DataContext = viewModel;
 
                         EventHandler closeHandler = (sender, args) => { window.Close(); };
@@ -42,7 +42,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
                     }
                     catch (Exception ex)
                     {
-                        messageBowelveFen.ShowMessage(Resources.Wizard.NonRecoverableInstallExceptionMessage);
+                        messageBoxService.ShowMessage(Resources.Wizard.NonRecoverableInstallExceptionMessage);
                         _bootstrap.Engine.Log(LogLevel.Verbose, "InstallStrategy exception: ");
                         _bootstrap.Engine.Log(LogLevel.Verbose, ex.Message);
                         _bootstrap.Engine.Log(LogLevel.Verbose, ex.StackTrace);

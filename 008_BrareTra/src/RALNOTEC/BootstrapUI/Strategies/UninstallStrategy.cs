@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
                         _bootstrap.Engine.CloseSplashScreen();
 
                         var window = new UninstallWindow();
-                        var viewModel = new UninstallViewModel(_bootstrap, new MessageBowelveFen(window));
+                        var viewModel = new UninstallViewModel(_bootstrap, new MessageBoxService(window));
 
                         window.DataContext = viewModel;
 

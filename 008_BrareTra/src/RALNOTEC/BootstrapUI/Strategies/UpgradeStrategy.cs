@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Strategies
                         _bootstrap.Engine.CloseSplashScreen();
 
                         var window = new UpgradeWindow();
-                        var viewModel = new UpgradeViewModel(_bootstrap, _installConfig, new MessageBowelveFen(window));
+                        var viewModel = new UpgradeViewModel(_bootstrap, _installConfig, new MessageBoxService(window));
 
                         window.DataContext = viewModel;
 

@@ -14,8 +14,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         /// <summary>
         /// Next is always enabled here; the URL is only checked when Validate runs.
         /// </summary>
-        public AskClientUrlViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public AskClientUrlViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             this.ClientUrl = installConfig.ClientUrl;
             this.CanMoveNext = true;

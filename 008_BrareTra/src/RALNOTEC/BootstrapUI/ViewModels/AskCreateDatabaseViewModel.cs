@@ -11,8 +11,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         /// </summary>
         private bool _createNew; //or use existing;
        
-        public AskCreateDatabaseViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public AskCreateDatabaseViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             this.CanMoveNext = true;
         }

@@ -12,8 +12,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         private bool _installSQLExpress;
        
 
-        public AskInstallSQLExpressViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public AskInstallSQLExpressViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             this.CanMoveNext = true;
             this.InstallSQLExpress = _installConfig.UseSqlExpress;

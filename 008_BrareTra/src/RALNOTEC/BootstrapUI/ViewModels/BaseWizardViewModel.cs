@@ -19,15 +19,15 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         private bool _canExit;
         private bool _isBusy;
         protected InstallerConfig _installConfig;
-        IMessageBowelveFen _messageBowelveFen;
+        IMessageBoxService _messageBoxService;
 
-        public BaseWizardViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
+        public BaseWizardViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
         {
             NextLabel = BrareTra.RALNOTEC.BootstrapUI.Resources.Wizard.NextButton;
             PreviousLabel = BrareTra.RALNOTEC.BootstrapUI.Resources.Wizard.PrevButton;
             ExitLabel = BrareTra.RALNOTEC.BootstrapUI.Resources.Wizard.ExitButton;
             _installConfig = installConfig;
-            _messageBowelveFen = messageBowelveFen;
+            _messageBoxService = messageBoxService;
             CanMovePrevious = true;
             CanExit = true;
             CanMoveNext = false;
@@ -137,7 +137,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
 
         protected MessageBoxResult ShowMessage(string message, MessageBoxButton buttons = MessageBoxButton.OK)
         {
-            return _messageBowelveFen.ShowMessage(message, buttons);
+            return _messageBoxService.ShowMessage(message, buttons);
         }
     }
 }

@@ -16,8 +16,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
 
         BootstrapperApplication _bootstrap;
 
-        public ConfirmUninstallViewModel(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public ConfirmUninstallViewModel(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             _bootstrap = bootstrap;
             CanMoveNext = true;

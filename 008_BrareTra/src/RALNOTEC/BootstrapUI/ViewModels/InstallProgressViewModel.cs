@@ -24,8 +24,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         BootstrapperApplication _bootstrap;
 
 
-        public InstallProgressViewModel(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public InstallProgressViewModel(InstallerConfig installConfig, BootstrapperApplication bootstrap, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             _bootstrap = bootstrap;
 

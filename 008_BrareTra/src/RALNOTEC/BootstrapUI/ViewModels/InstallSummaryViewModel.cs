@@ -11,8 +11,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     internal class InstallSummaryViewModel : BaseWizardViewModel
     {
 
-        public InstallSummaryViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public InstallSummaryViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             InstallActivities = new ObservableCollection<string>();
             NextLabel = BrareTra.RALNOTEC.BootstrapUI.Resources.Wizard.InstallButton;

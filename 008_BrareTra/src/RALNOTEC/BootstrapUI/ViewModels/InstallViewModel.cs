@@ -16,17 +16,17 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     internal class InstallViewModel : BaseViewModel
     {
         string _productVersion;
-        private IMessageBowelveFen _messageBowelveFen;
+        private IMessageBoxService _messageBoxService;
 
         BootstrapperApplication _bootstrap;
         InstallWorkflow _workflow;
         InstallerConfig _installConfig;
 
-        public InstallViewModel(BootstrapperApplication bootstrapper, InstallerConfig installConfig, IMessageBowelveFen messageService)
+        public InstallViewModel(BootstrapperApplication bootstrapper, InstallerConfig installConfig, IMessageBoxService messageService)
         {
             _bootstrap = bootstrapper;
             _installConfig = installConfig;
-            _messageBowelveFen = messageService;
+            _messageBoxService = messageService;
 
             // These handlers stay attached for the life of the view model, so every Plan call made
             // while the window is open runs them.

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     {
         private bool _agreementAccepted;
 
-        public LicenseAgreementViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen) : base(installConfig, messageBowelveFen)
+        public LicenseAgreementViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService) : base(installConfig, messageBoxService)
         {
             CanMoveNext = true;
             CanMovePrevious = false;

@@ -13,8 +13,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     {
         private string _instructions;
 
-        public ModifyInstallSummaryViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public ModifyInstallSummaryViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             ModifyActivities = new ObservableCollection<string>();
             NextLabel = BrareTra.RALNOTEC.BootstrapUI.Resources.Wizard.ModifyButton;

@@ -8,8 +8,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     /// </summary>
     internal class NotifyHomeOSViewModel : BaseWizardViewModel
     {
-        public NotifyHomeOSViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public NotifyHomeOSViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             CanMoveNext = true;
         }

@@ -8,8 +8,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     /// </summary>
     internal class NotifyWebDAVInstalledViewModel : BaseWizardViewModel
     {
-        public NotifyWebDAVInstalledViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public NotifyWebDAVInstalledViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             CanMoveNext = true;
         }

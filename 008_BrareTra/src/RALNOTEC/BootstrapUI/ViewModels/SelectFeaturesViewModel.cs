@@ -11,8 +11,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     {
         private PAFeatureOptions _features;
 
-        public SelectFeaturesViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen) 
-            : base(installConfig, messageBowelveFen)
+        public SelectFeaturesViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService) 
+            : base(installConfig, messageBoxService)
         {
             // Back is offered only on a fresh install; when modifying, this is the first page.
             CanMovePrevious = installConfig.PreviousConfig == null;

@@ -19,8 +19,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         private ObservableCollection<string> _drives;
         private ISelectFolder _folderService;
 
-        public SelectInstallFolderViewModel(InstallerConfig installConfig, ISelectFolder folderService, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public SelectInstallFolderViewModel(InstallerConfig installConfig, ISelectFolder folderService, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             _folderService = folderService;
             BrowseCommand = new RelayCommand(() => BrowseExecute());

@@ -12,8 +12,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
         private InstallWorkflowType _workflowType;
         InstallWorkflow _workflow;
 
-        public SelectInstallWorkflowViewModel(InstallerConfig installConfig, InstallWorkflow workflow, IMessageBowelveFen messageBowelveFen) 
-            : base(installConfig, messageBowelveFen)
+        public SelectInstallWorkflowViewModel(InstallerConfig installConfig, InstallWorkflow workflow, IMessageBoxService messageBoxService) 
+            : base(installConfig, messageBoxService)
         {
             _workflowType = workflow.Type;
             _workflow = workflow;

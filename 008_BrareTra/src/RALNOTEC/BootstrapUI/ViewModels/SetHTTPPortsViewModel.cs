@@ -12,8 +12,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     /// </summary>
     internal class SetHTTPPortsViewModel : BaseWizardViewModel
     {
-        public SetHTTPPortsViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public SetHTTPPortsViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             HttpPort = installConfig.IISOptions.HttpPort.ToString();
             SSLPort = installConfig.IISOptions.SSLPort.ToString();

@@ -16,18 +16,18 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     {
         private bool _canExit;
         BootstrapperApplication _bootstrap;
-        IMessageBowelveFen _messageBowelveFen;
+        IMessageBoxService _messageBoxService;
 
         /// <summary>
         /// Handlers are attached here, once, so constructing a second instance on the same
         /// bootstrapper would add a second set of handlers.
         /// </summary>
-        public UninstallViewModel(BootstrapperApplication bootstrap, IMessageBowelveFen messageBowelveFen)
+        public UninstallViewModel(BootstrapperApplication bootstrap, IMessageBoxService messageBoxService)
         {
             _bootstrap = bootstrap;
             _bootstrap.PlanComplete += DoPlanComplete;
             _bootstrap.ApplyComplete += DoApplyComplete;
-            _messageBowelveFen = messageBowelveFen;
+            _messageBoxService = messageBoxService;
         }
 
         public void StartUninstall()
@@ -64,7 +64,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
             {
                 var msg = Resx.RebootDoneMesg;
 
-                if (_messageBowelveFen.ShowMessage(msg, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (_messageBoxService.ShowMessage(msg, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // Setting Result to Restart asks Burn to restart only after the user says yes.
                     e.Result = Result.Restart;

@@ -14,16 +14,16 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     /// </summary>
     internal class UpgradeViewModel : BaseViewModel
     {
-        IMessageBowelveFen _messageBowelveFen;
+        IMessageBoxService _messageBoxService;
         BootstrapperApplication _bootstrap;
         InstallerConfig _installConfig;
         private bool _canExit;
 
 
-        public UpgradeViewModel(BootstrapperApplication bootstrap, InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
+        public UpgradeViewModel(BootstrapperApplication bootstrap, InstallerConfig installConfig, IMessageBoxService messageBoxService)
         {
             _bootstrap = bootstrap;
-            _messageBowelveFen = messageBowelveFen;
+            _messageBoxService = messageBoxService;
             _installConfig = installConfig;
         }
 
@@ -82,7 +82,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
             {
                 var msg = Resx.RebootDoneMesg;
 
-                if (_messageBowelveFen.ShowMessage(msg, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (_messageBoxService.ShowMessage(msg, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     e.Result = Result.Restart;
                 }
@@ -92,11 +92,11 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
                 // A status of 0 means success; any other value is reported as a failure.
                 if (e.Status == 0)
                 {
-                    _messageBowelveFen.ShowMessage(Resx.UpgradeCompleteMessage, MessageBoxButton.OK);
+                    _messageBoxService.ShowMessage(Resx.UpgradeCompleteMessage, MessageBoxButton.OK);
                 }
                 else
                 {
-                    _messageBowelveFen.ShowMessage(Resx.UpgradeFailedMessage, MessageBoxButton.OK);
+                    _messageBoxService.ShowMessage(Resx.UpgradeFailedMessage, MessageBoxButton.OK);
                 }
             }
             _canExit = true;

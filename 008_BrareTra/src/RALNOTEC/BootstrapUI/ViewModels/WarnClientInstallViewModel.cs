@@ -10,8 +10,8 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
     {
         private bool _warningAccepted;
 
-        public WarnClientInstallViewModel(InstallerConfig installConfig, IMessageBowelveFen messageBowelveFen)
-            : base(installConfig, messageBowelveFen)
+        public WarnClientInstallViewModel(InstallerConfig installConfig, IMessageBoxService messageBoxService)
+            : base(installConfig, messageBoxService)
         {
             CanMoveNext = false;
         }

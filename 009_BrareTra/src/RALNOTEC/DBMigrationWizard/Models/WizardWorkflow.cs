@@ -21,13 +21,13 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
         private BaseWizardViewModel _currentPage;
         private readonly IShutdownHandler _shutdownHandler;
         private readonly IMigrationService _migrateService;
-        private readonly IMessageBowelveFen _messageBowelveFen;
+        private readonly IMessageBoxService _messageBoxService;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public WizardWorkflow(MigrationConfig migrateConfig,
             IMigrationService migrateService,
             IShutdownHandler shutdown,
-            IMessageBowelveFen messageBowelveFen)
+            IMessageBoxService messageBoxService)
         {
             // Every step reached through GetNextStep or GetPreviousStep must be registered here,
             // otherwise the dictionary lookup in MoveNext or MovePrevious throws
@@ -53,7 +53,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
             _config = migrateConfig;
             _shutdownHandler = shutdown;
             _migrateService = migrateService;
-            _messageBowelveFen = messageBowelveFen;
+            _messageBoxService = messageBoxService;
         }
 
         public BaseWizardViewModel CurrentPage
@@ -110,7 +110,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Models
 
         private void IMigrateUp_MigrateDone(object sender, EventArgs e)
         {
-            if (_messageBowelveFen.Show("Migration Done", "Migration to the new database is finished. Would you liek to shutdown the application?",  System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Information) == System.Windows.MessageBoxResult.Yes)
+            if (_messageBoxService.Show("Migration Done", "Migration to the new database is finished. Would you liek to shutdown the application?",  System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Information) == System.Windows.MessageBoxResult.Yes)
                 _shutdownHandler.ExitWizard();
         }
 

@@ -29,21 +29,21 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.ViewModels
         /// <summary>
         /// Message box service passed into the constructor.
         /// </summary>
-        private IMessageBowelveFen _MessageBowelveFen;
+        private IMessageBoxService _MessageBoxService;
 
         #endregion
 
         #region Constructors
-        public MainWindowViewModel(IMessageBowelveFen messageBowelveFen)
+        public MainWindowViewModel(IMessageBoxService messageBoxService)
         {
-            _MessageBowelveFen = messageBowelveFen;
+            _MessageBoxService = messageBoxService;
             InitializeCommands();
         }
 
         public bool Initialize()
         {
             _Config = new MigrationConfig();
-            _Workflow = new WizardWorkflow(_Config, EngineMigrationService.Instance, this, _MessageBowelveFen);
+            _Workflow = new WizardWorkflow(_Config, EngineMigrationService.Instance, this, _MessageBoxService);
             _Workflow.PropertyChanged += Workflow_PropertyChanged;
             return true;
         }

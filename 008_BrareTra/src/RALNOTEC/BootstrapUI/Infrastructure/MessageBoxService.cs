@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Infrastructure
     /// <summary>
     /// Lets models raise warnings without holding a window directly.
     /// </summary>
-    internal interface IMessageBowelveFen
+    internal interface IMessageBoxService
     {
         MessageBoxResult ShowMessage(string message, MessageBoxButton buttons = MessageBoxButton.OK);
     }
@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Infrastructure
     /// <summary>
     /// Message box service to handle message boxes required by the the model.
     /// </summary>
-    internal class MessageBowelveFen : IMessageBowelveFen
+    internal class MessageBoxService : IMessageBoxService
     {
         /// <summary>
         /// Owner
@@ -23,13 +23,13 @@ namespace BrareTra.RALNOTEC.BootstrapUI.Infrastructure
         /// <summary>
         /// Constructor
         /// </summary>
-        public MessageBowelveFen() { }
+        public MessageBoxService() { }
 
         /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="owner"></param>
-        public MessageBowelveFen(Window owner)
+        public MessageBoxService(Window owner)
         {
             _owner = owner;
         }

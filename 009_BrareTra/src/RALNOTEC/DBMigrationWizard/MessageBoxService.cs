@@ -5,16 +5,16 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard
     /// <summary>
     /// Lets the models show a message box without holding a window.
     /// </summary>
-    internal interface IMessageBowelveFen
+    internal interface IMessageBoxService
     {
         MessageBoxResult Show(string title, string message, MessageBoxButton buttons, MessageBoxImage image);
     }
 
-    internal class MessageBowelveFen : IMessageBowelveFen
+    internal class MessageBoxService : IMessageBoxService
     {
         private readonly Window _owner;
 
-        public MessageBowelveFen(Window owner)
+        public MessageBoxService(Window owner)
         {
             _owner = owner;
         }
