@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
 {
     /// <summary>
     /// A call to the server that manages a maker's devices (a Konica Minolta or Xerox IUM server), for
-    /// KonicaService and XerowelveFen. The servers' own interface is in no part: each call posts the
+    /// KonicaService and XeroxService. The servers' own interface is in no part: each call posts the
     /// device's address and administrator password as a form (ip=, adminPassword=) to
     /// http://{server}/{serialnumber|register|unregister} (stubs/IumServer stands in for such a server and
     /// its devices); the server's HTTP status is the result, its answer's text the data (the serial

@@ -110,7 +110,7 @@ namespace BrareTra.Web.Infrastructure
             // The factory receives SetupService rather than JobService, unlike the other
             // web-facing services above.
             this.Bind<WebApiServiceFactory>().ToMethod(context => new WebApiServiceFactory(context.Kernel.Get<CachedSettings>(), context.Kernel.Get<SetupService>()));
-            this.Bind<XerowelveFen>().ToMethod(context => new XerowelveFen(context.Kernel.Get<CachedSettings>()));
+            this.Bind<XeroxService>().ToMethod(context => new XeroxService(context.Kernel.Get<CachedSettings>()));
         }
     }
 

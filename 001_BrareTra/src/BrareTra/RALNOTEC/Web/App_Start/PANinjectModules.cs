@@ -93,7 +93,7 @@ namespace BrareTra.RALNOTEC.Web.NinjectPA
             // embedded maker device screens: the clients that reach the devices
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKyoceraService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KyoceraService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IKonicaService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.KonicaService>().InScope(scope);
-            kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IXerowelveFen>().To<BrareTra.RALNOTEC.EmbeddedCommunication.XerowelveFen>().InScope(scope);
+            kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IXeroxService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.XeroxService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.ILexmarkService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.LexmarkService>().InScope(scope);
             kernel.Bind<BrareTra.RALNOTEC.EmbeddedCommunication.IRicohService>().To<BrareTra.RALNOTEC.EmbeddedCommunication.RicohService>().InScope(scope);
             // job data views (the job grid's column sets) and the job columns they and the reports list

@@ -25,16 +25,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
     public class EmbeddedDeviceXeroxController : BaseController
     {
         private readonly IEmbeddedService embeddedService;
-        private readonly IXerowelveFen xerowelveFen;
+        private readonly IXeroxService xeroxService;
 
         /// <summary>
         /// Constructor for <see cref="EmbeddedDeviceXeroxController"/>
         /// </summary>
         /// <param name="embeddedService">embedded data service</param>
-        public EmbeddedDeviceXeroxController(IEmbeddedService embeddedService, IXerowelveFen xerowelveFen)
+        public EmbeddedDeviceXeroxController(IEmbeddedService embeddedService, IXeroxService xeroxService)
         {
             this.embeddedService = embeddedService;
-            this.xerowelveFen = xerowelveFen;
+            this.xeroxService = xeroxService;
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 switch (device.MachineType)
                 {
                     case PAEnums.MachineType.Xerox:
-                        var embeddedCopier = new XeroxEmbeddedCopier(xerowelveFen.GetDevice(id, true));
+                        var embeddedCopier = new XeroxEmbeddedCopier(xeroxService.GetDevice(id, true));
                         var result = embeddedCopier.GetSettings<ConfigurationAttributes>().Result;
                         var vendorModel = new PrinterVendorXeroxSettings.EditViewModel
                         {
@@ -481,7 +481,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         public async Task<ActionResult> UnRegisterAsync(RegisterViewModel viewModel)
         {
-            var device = this.xerowelveFen.GetDevice(viewModel.Id, true);
+            var device = this.xeroxService.GetDevice(viewModel.Id, true);
 
             if (device != null)
             {

@@ -11,11 +11,11 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication
     /// outcome is "Success:{app number}". How a registered device is reached is its stored
     /// XeroxEmbeddedConfiguration.
     /// </summary>
-    public class XerowelveFen : IXerowelveFen
+    public class XeroxService : IXeroxService
     {
         private readonly IEmbeddedService _embeddedService;
 
-        public XerowelveFen(IEmbeddedService embeddedService)
+        public XeroxService(IEmbeddedService embeddedService)
         {
             _embeddedService = embeddedService;
         }

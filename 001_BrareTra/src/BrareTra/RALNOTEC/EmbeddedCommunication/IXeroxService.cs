@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace BrareTra.RALNOTEC.EmbeddedCommunication
 {
-    public interface IXerowelveFen
+    public interface IXeroxService
     {
         /// <summary>
         /// Reads the device serial number through the given server.
