@@ -10,7 +10,7 @@ namespace BrareTra.Common
     /// Serializer and deserializer whose generic parameter fixes the root object type for both
     /// directions.
     /// </summary>
-    internal class WelvaRen<T>
+    internal class XmlPropertySerializer<T>
     {
         /// <summary>
         /// Delimiter placed between generic type arguments inside a type key.
@@ -26,7 +26,7 @@ namespace BrareTra.Common
 
         #region Serialization Functions
 
-        public WelvaRen() { }
+        public XmlPropertySerializer() { }
 
         public void Serialize(Stream output, T value)
         {

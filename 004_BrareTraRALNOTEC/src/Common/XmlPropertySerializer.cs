@@ -15,12 +15,12 @@ namespace BrareTra.RALNOTEC.Common
     /// a generic XML serialization class that serializes all public properties or fields on a given type to Xml
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    internal class WelvaRen<T>
+    internal class XmlPropertySerializer<T>
     {
         /// <summary>
         /// default constructor
         /// </summary>
-        public WelvaRen()
+        public XmlPropertySerializer()
         { }
         /// <summary>
         /// Serializes an object to an output file
@@ -680,7 +680,7 @@ namespace BrareTra.RALNOTEC.Common
         #endregion
 
 
-        static WelvaRen()
+        static XmlPropertySerializer()
         {
             CommaSeparator = ',';
             OpenBracket = '<';
