@@ -251,7 +251,7 @@ namespace BrareTra.Tests
 
                 var tasks = _kernel.Get<BrareTra.RALNOTEC.Tasks.IPATaskService>();
                 var build = (ReportBuildTask)tasks.GetTask(tasks.GetPendingSchedules(DateTime.Now.AddMinutes(1)).Single().TaskId);
-                Assert.Equal(EvnoNiaType.Canned, build.ReportType);
+                Assert.Equal(ReportType.Canned, build.ReportType);
                 Assert.Equal(id, build.ReportId);
                 Assert.Equal("Monthly usage", build.ReportName);
                 // a container that is gone: the failure answer, like the success one, goes out on a GET
@@ -270,10 +270,10 @@ namespace BrareTra.Tests
                 reports.CreateSchedule(new ScheduledReportViewModel
                 {
                     Name = "Monthly", Enabled = true, RunDate = new DateTime(2026, 12, 1), RunTime = new TimeSpan(6, 30, 0), UseRecurring = true, Interval = 60,
-                    ReportSource = new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = id, ReportType = EvnoNiaType.Canned }
+                    ReportSource = new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = id, ReportType = ReportType.Canned }
                 }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
 
-                var schedule = ((IEnumerable<PATaskSchedule>)((PartialViewResult)reports.ScheduleList(new PagingInfo(), id, EvnoNiaType.Canned)).Model).Single();
+                var schedule = ((IEnumerable<PATaskSchedule>)((PartialViewResult)reports.ScheduleList(new PagingInfo(), id, ReportType.Canned)).Model).Single();
                 Assert.Equal(new DateTime(2026, 12, 1, 6, 30, 0), schedule.NextRun);
                 Assert.Equal(60, schedule.RepeatMinute);
                 // kept with its creator, whom the task runner's e-mail notice goes to

@@ -115,7 +115,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             {
                 var scheduled = new ScheduledReportBuildTask
                 {
-                    Name = "Prints", ReportId = id, ReportType = EvnoNiaType.AdHoc,
+                    Name = "Prints", ReportId = id, ReportType = ReportType.AdHoc,
                     Destination = new BrareTra.RALNOTEC.ImportExport.FileExportDestinationFtpUpload { Url = "ftp://127.0.0.1:" + ftp.Port + "/reports/monthly-", Username = "braretra", Password = "secret" }
                 };
                 Assert.True(tasks.CreateTemporaryTask(scheduled).Success);

@@ -51,7 +51,7 @@ public override void Execute()
 			
 			PAPolicies newPolicy = PA7.Context.Policies.Find(listItem.PolicyId);
 			string groupTypeDescription = PA7.GroupTypes.Find(newPolicy.GroupBy).PrettyPlural,
-					reportTypeDescription = listItem.ReportType == EvnoNiaType.Named_Printer ? policyName : string.Format("{0} Group", groupTypeDescription);
+					reportTypeDescription = listItem.ReportType == ReportType.Named_Printer ? policyName : string.Format("{0} Group", groupTypeDescription);
 
             
             #line default

@@ -55,7 +55,7 @@ namespace ASP
 	string viewStatusPath = Url.Action("LoadReportDateRanges", "ReportBuild", new { location = listItem.PolicyId, row = listItem.Value, policyName = policyName });
 	string viewDeletePath = Url.Action("Delete", "ReportBuild", new {location = listItem.PolicyId, id = listItem.Value, policyName = policyName});
 	
-	string reportName = (listItem.ReportType == EvnoNiaType.Named_Printer) ? policyName : string.Format("{0} Group", PA7.GroupTypes.Find(policy.GroupBy).PrettyPlural);
+	string reportName = (listItem.ReportType == ReportType.Named_Printer) ? policyName : string.Format("{0} Group", PA7.GroupTypes.Find(policy.GroupBy).PrettyPlural);
 
             
             #line default

@@ -191,12 +191,12 @@ namespace BrareTra.RALNOTEC.DataLayer
 		/// <param name="pageInfo"></param>
 		/// <param name="totalCount"></param>
 		/// <returns></returns>
-		public List<PATaskStatus> ListForReportHistory(int reportId, EvnoNiaType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount)
+		public List<PATaskStatus> ListForReportHistory(int reportId, ReportType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount)
 		{
 			using (PaServer ctx = new PaServer())
 			{
 				IQueryable<PATaskStatus> query = ctx.PATaskStatuses
-					.Where(ts => ts.TaskClass == (reportType == EvnoNiaType.Canned ? PATaskClass.CannedReportBuild :  PATaskClass.AdhocReportBuild) 
+					.Where(ts => ts.TaskClass == (reportType == ReportType.Canned ? PATaskClass.CannedReportBuild :  PATaskClass.AdhocReportBuild) 
 					          && ts.AssociatedObjectId == reportId && states.Contains(ts.State))
                     .OrderByDescending(ts => ts.StartTimeStamp);
 

@@ -102,7 +102,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             return builds.ToList();
         }
 
-        public List<ReportBuild> ListForReport(int reportId, EvnoNiaType reportType)
+        public List<ReportBuild> ListForReport(int reportId, ReportType reportType)
         {
             IQueryable<ReportBuild> builds = from rb in Entities
                                              where rb.ReportType == reportType &&

@@ -10,18 +10,18 @@ namespace BrareTra.RALNOTEC.DataLayer
     interface IScheduledReportRepository : IRepository<PATaskSchedule>
     {
         List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo,
-            int reportId, EvnoNiaType reportType, out Int32 totalCount);
+            int reportId, ReportType reportType, out Int32 totalCount);
     }
 
     class ScheduledReportRepository : BaseRepository<PATaskSchedule>, IScheduledReportRepository
     {
         public List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo,
-            int reportId, EvnoNiaType reportType, out int totalCount)
+            int reportId, ReportType reportType, out int totalCount)
         {
             using (var ctx = new PATaskScheduleModelContainer())
             {
                 // Any report type other than POLICY_REPORT selects system report tasks.
-                var taskType = (reportType == EvnoNiaType.POLICY_REPORT) ? PATaskClass.Report : PATaskClass.SystemReport;
+                var taskType = (reportType == ReportType.POLICY_REPORT) ? PATaskClass.Report : PATaskClass.SystemReport;
                 // The OfType join keeps only report schedules, so EvnoNiaId can be filtered. The
                 // orderby gives Skip a stable order across pages.
                 var data =

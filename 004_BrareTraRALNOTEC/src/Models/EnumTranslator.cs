@@ -109,8 +109,8 @@ namespace BrareTra.RALNOTEC.Models
         //============================================================
         private static string TranslateResource(Type enumType, object value, ResourceManager resources, string postfix)
         {
-            // The key is type name, dot, member name, then the postfix, e.g. "EvnoNiaType.Full"
-            // or "EvnoNiaType.Full_dialog". A null postfix adds nothing.
+            // The key is type name, dot, member name, then the postfix, e.g. "ReportType.Full"
+            // or "ReportType.Full_dialog". A null postfix adds nothing.
             var key = enumType.Name + "." + value + postfix;
             try
             {

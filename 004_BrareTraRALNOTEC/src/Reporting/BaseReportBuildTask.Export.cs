@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// </summary>
         protected PATaskClass GenerateTaskClass()
         {
-            return ReportType == EvnoNiaType.Canned ? PATaskClass.ScheduledCannedReport : PATaskClass.ScheduledAdHocReport;
+            return ReportType == ReportType.Canned ? PATaskClass.ScheduledCannedReport : PATaskClass.ScheduledAdHocReport;
         }
 
         /// <summary>

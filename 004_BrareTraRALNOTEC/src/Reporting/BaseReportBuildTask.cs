@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Not set by either constructor; callers assign it after construction.
         /// </summary>
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
 
         public override Services.Reporting.ReportParameterSet ReportParameterSet
         {
@@ -62,10 +62,10 @@ namespace BrareTra.RALNOTEC.Reporting
         {
             // An ad hoc report is the user's custom job report, built from the job search's rows.
             ReportBuilder.IReportBuilder builder = null;
-            if (ReportType == EvnoNiaType.AdHoc)
+            if (ReportType == ReportType.AdHoc)
                 builder = new ReportBuilder.AdHocReportBuilder(_jobCustomReportService.GetById(ReportId), new ReportDataService(), new DataLayer.SettingsRetrieveService(), new DataLayer.GroupService(new DataLayer.UnitOfWorkFactory(), new DataLayer.RepositoryFactory()));
             // A canned report is a container of the canned report service, built from its template's stored procedure.
-            else if (ReportType == EvnoNiaType.Canned)
+            else if (ReportType == ReportType.Canned)
                 builder = new ReportBuilder.CannedReportBuilder(_cannedReportService.GetContainer(ReportId));
             return builder?.Build(concierge.WorkingPath, generateHtml, generatePdf);
         }

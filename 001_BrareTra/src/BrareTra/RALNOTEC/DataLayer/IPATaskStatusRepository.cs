@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         List<PATaskStatus> ListForUserReportBuildHistory(int userId, List<PATaskState> states, PagingInfo pageInfo, out int totalCount);
 
-        List<PATaskStatus> ListForReportHistory(int reportId, EvnoNiaType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount);
+        List<PATaskStatus> ListForReportHistory(int reportId, ReportType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount);
 
         /// <summary>
         /// Lists status records that are waiting to run.

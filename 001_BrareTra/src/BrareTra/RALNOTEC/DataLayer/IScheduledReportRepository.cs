@@ -11,6 +11,6 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <summary>
         /// totalCount is the full number of matches, not the size of the returned page.
         /// </summary>
-        List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo, int reportId, EvnoNiaType reportType, out int totalCount);
+        List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo, int reportId, ReportType reportType, out int totalCount);
     }
 }

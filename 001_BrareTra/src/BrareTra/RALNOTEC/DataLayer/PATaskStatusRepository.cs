@@ -119,11 +119,11 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Each report type filters on its own id column; the three branches differ only in that
         /// column.
         /// </summary>
-        public List<PATaskStatus> ListForReportHistory( int reportId, EvnoNiaType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount )
+        public List<PATaskStatus> ListForReportHistory( int reportId, ReportType reportType, List<PATaskState> states, PagingInfo pageInfo, out int totalCount )
         {
             IQueryable<PATaskStatus> results;
             switch ( reportType ) {
-                case EvnoNiaType.Execution:
+                case ReportType.Execution:
                     results = Db.PATaskStatus.Where( i => i.PATask.RunNowReportId == reportId );
                     if ( states.Any() ) {
                         results = results.Where( i => states.Contains( i.State ) );
@@ -132,7 +132,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     return results
                         .OrderUsing( pageInfo )
                         .ToPaginationList( pageInfo );
-                case EvnoNiaType.Scheduled:
+                case ReportType.Scheduled:
                     results = Db.PATaskStatus.Where( i => i.PATask.ScheduledReportId == reportId );
                     if ( states.Any() ) {
                         results = results.Where( i => states.Contains( i.State ) );
@@ -141,7 +141,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                     return results
                         .OrderUsing( pageInfo )
                         .ToPaginationList( pageInfo );
-                case EvnoNiaType.UserDefined:
+                case ReportType.UserDefined:
                     results = Db.PATaskStatus.Where( i => i.PATask.UserReportId == reportId );
                     if ( states.Any() ) {
                         results = results.Where( i => states.Contains( i.State ) );
@@ -151,7 +151,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         .OrderUsing( pageInfo )
                         .ToPaginationList( pageInfo );
                 default:
-                    throw new InvalidOperationException( "EvnoNiaType: 'reportType' value unexpected." );
+                    throw new InvalidOperationException( "ReportType: 'reportType' value unexpected." );
             }
         }
 

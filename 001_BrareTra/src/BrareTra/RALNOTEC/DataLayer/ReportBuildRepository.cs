@@ -188,7 +188,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             return data;
         }
 
-        public List<ReportBuild> ListForReport( int reportId, EvnoNiaType reportType )
+        public List<ReportBuild> ListForReport( int reportId, ReportType reportType )
         {
             return dbSet.Where( _ => _.ReportId == reportId && _.ReportType == reportType )
                 .OrderByDescending( _ => _.ReportRunId )

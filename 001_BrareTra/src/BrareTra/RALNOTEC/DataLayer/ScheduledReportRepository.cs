@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
 	internal class ScheduledReportRepository : BaseRepository<PATaskSchedule>, IScheduledReportRepository
 	{
-		public List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo, int reportId, EvnoNiaType reportType, out int totalCount)
+		public List<TaskScheduleListItem> ListSchedulesForReport(PagingInfo pagingInfo, int reportId, ReportType reportType, out int totalCount)
 		{
 
             var taskKey = (int)reportType;

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Models
         void MarkForDeleteForDeletedTaskState();
         void DeleteMarked();
         ReportBuild Get(int reportRunId);
-        List<ReportBuild> ListForReport(int reportId, EvnoNiaType reportType);
+        List<ReportBuild> ListForReport(int reportId, ReportType reportType);
         /// <summary>
         /// count returns the total before paging.
         /// </summary>

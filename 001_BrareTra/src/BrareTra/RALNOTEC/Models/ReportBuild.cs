@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// How do we know how to render the data?
         /// </summary>
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
 
         /// <summary>
         /// Human-readable, for display purposes

@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         List<ReportBuildWithDeliveryStatus> GetReportBuildsWithDeliveryStatus(PagingInfo pagingInfo, out int count, int userId = 0);
 
-        List<PATaskStatus> GetReportHistory(int documentId, EvnoNiaType reportType, PagingInfo pageInfo, out int totalCount);
+        List<PATaskStatus> GetReportHistory(int documentId, ReportType reportType, PagingInfo pageInfo, out int totalCount);
 
         /// <summary>
         /// Gets a list of orphaned report builds for deletion

@@ -10,12 +10,12 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         ValidateResult CreateScheduledReport(ScheduledReportBuildTask task, PATaskSchedule schedule);
         ScheduledReportBuildTask GetScheduledReport(int scheduledReportTaskId);
-        List<TaskScheduleListItem> ListScheduledReports(PagingInfo pagingInfo, int reportId, EvnoNiaType reportType, out int totalCount);
+        List<TaskScheduleListItem> ListScheduledReports(PagingInfo pagingInfo, int reportId, ReportType reportType, out int totalCount);
         ValidateResult UpdateScheduledReport(ScheduledReportBuildTask task, PATaskSchedule schedule);
 
         /// <summary>
         /// Status of the most recent build for the given report and report type.
         /// </summary>
-        PATaskStatus GetNewestBuildStatus(int reportId, EvnoNiaType reportType);
+        PATaskStatus GetNewestBuildStatus(int reportId, ReportType reportType);
     }
 }

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Starts as Unspecified until a caller sets ReportType.
         /// </summary>
-        private EvnoNiaType _reportType = EvnoNiaType.Unspecified;
+        private ReportType _reportType = ReportType.Unspecified;
         protected readonly IJobCustomReportService _jobCustomReportService;
         protected readonly ICannedReportService _cannedReportService;
 
@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.Reporting
         }
 
         public int ReportId { get; set; }
-        public EvnoNiaType ReportType { get { return _reportType; } set { _reportType = value; } }
+        public ReportType ReportType { get { return _reportType; } set { _reportType = value; } }
 
         /// <summary>
         /// Chooses the builder overload by the concierge's runtime type: canned-report concierge

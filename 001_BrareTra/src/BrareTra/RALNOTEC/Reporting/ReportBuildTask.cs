@@ -61,7 +61,7 @@ namespace BrareTra.RALNOTEC.Reporting
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return ReportType == EvnoNiaType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
+                return ReportType == ReportType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
             }
         }
 

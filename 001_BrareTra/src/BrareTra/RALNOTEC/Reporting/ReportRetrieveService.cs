@@ -5,7 +5,7 @@ namespace BrareTra.RALNOTEC.Reporting
 {
     public class ReportRetrieveService : BaseService, IReportRetrieveService
     {
-        public List<PATaskStatus> GetReportHistory(int documentId, EvnoNiaType reportType, PagingInfo pageInfo, out int totalCount)
+        public List<PATaskStatus> GetReportHistory(int documentId, ReportType reportType, PagingInfo pageInfo, out int totalCount)
         {
             Procedure proc = new Procedure("ReportBuildsGetReportHistory");
             proc.AddParameter("ReportBuildTypeID", documentId);

@@ -100,7 +100,7 @@ namespace BrareTra.RALNOTEC.Reporting
             return found;
         }
 
-        public List<PATaskStatus> GetReportHistory(int documentId, EvnoNiaType reportType, PagingInfo pageInfo, out int totalCount)
+        public List<PATaskStatus> GetReportHistory(int documentId, ReportType reportType, PagingInfo pageInfo, out int totalCount)
         {
             var allStates = System.Enum.GetValues(typeof(PATaskState)).Cast<PATaskState>().ToList();
             int count = 0;
@@ -147,7 +147,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 return;
             var source = report.Source;
             var build = new ReportBuildTask { ReportId = source.ReportId, ReportType = source.ReportType, AssociatedObjectId = source.ReportId };
-            build.Name = build.ReportName = source.ReportType == EvnoNiaType.Canned
+            build.Name = build.ReportName = source.ReportType == ReportType.Canned
                 ? new CannedReportService(_unitOfWorkFactory, _repositoryFactory).GetContainer(source.ReportId)?.Name
                 : new JobCustomReportService(_unitOfWorkFactory, _repositoryFactory).GetById(source.ReportId)?.ReportName;
             var tasks = new Tasks.PATaskService(_unitOfWorkFactory, _repositoryFactory);

@@ -99,7 +99,7 @@ namespace BrareTra.RALNOTEC.Tasks
 
         private static PATaskClass BuildClass(EvnoNiaSource source)
         {
-            return source.ReportType == EvnoNiaType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
+            return source.ReportType == ReportType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
         }
 
         private static void NameFromValues(ReportBuildTask task, Dictionary<string, object> values)

@@ -100,7 +100,7 @@ namespace BrareTra.Web.Infrastructure
         /// </summary>
         protected Dictionary<string, string> GetEditPath(EvnoNiaReport report)
         {
-            bool canned = report.Source.ReportType == EvnoNiaType.Canned;
+            bool canned = report.Source.ReportType == ReportType.Canned;
             return new Dictionary<string, string> { { "Action", canned ? "EditContainer" : "Edit" }, { "Controller", canned ? "CannedReport" : "JobReport" } };
         }
 

@@ -48,7 +48,7 @@ namespace BrareTra.Web.Infrastructure
         //      Get the form for setup a schedule report.
         //
         [HttpGet]
-        public ActionResult CreateSchedule(int reportId, EvnoNiaType reportType)
+        public ActionResult CreateSchedule(int reportId, ReportType reportType)
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             var newSchedule = new ScheduledReportViewModel(
@@ -278,7 +278,7 @@ namespace BrareTra.Web.Infrastructure
         //      Return Schedule list information as a paged dynamic result set.
         //
         [AjaxOrChildActionOnly]
-        public ActionResult ScheduleList(PagingInfo pagingInfo, int reportId, EvnoNiaType reportType)
+        public ActionResult ScheduleList(PagingInfo pagingInfo, int reportId, ReportType reportType)
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize = (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
@@ -295,7 +295,7 @@ namespace BrareTra.Web.Infrastructure
         //      Return History list information as a paged dynamic result set.
         //
         [AjaxOrChildActionOnly]
-        public ActionResult HistoryList(int reportId, EvnoNiaType reportType, PagingInfo pagingInfo)
+        public ActionResult HistoryList(int reportId, ReportType reportType, PagingInfo pagingInfo)
 {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             int pageSize =  (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
@@ -316,7 +316,7 @@ namespace BrareTra.Web.Infrastructure
             return true;
         }
 
-        protected ActionResult Build(int reportId, EvnoNiaType reportType, string reportName)
+        protected ActionResult Build(int reportId, ReportType reportType, string reportName)
         {
             var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
             var report = ReportSearchByAccessKey(reportSource);

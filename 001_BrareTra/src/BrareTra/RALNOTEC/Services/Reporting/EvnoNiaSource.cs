@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Services.Reporting
     public class EvnoNiaSource
     {
         public int ReportId { get; set; }
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
         public int LibraryId { get; set; }
         /// <summary>
         /// The controller of the report's screen.

@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Services.Reporting
         /// Whether a build of the scheduled report is running now.
         /// </summary>
         bool IsPending(int scheduleId);
-        void CreateNewReportExportOptions(int libraryId, int reportId, EvnoNiaType reportType, ReportExportOptions options);
+        void CreateNewReportExportOptions(int libraryId, int reportId, ReportType reportType, ReportExportOptions options);
         ReportExportOptions GetReportExportOptions(int scheduleId);
         /// <summary>
         /// 0 when stored, -1 when the scheduled report is gone or the destination is refused.
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Services.Reporting
             return _tasks.IsTaskRunning(scheduleId);
         }
 
-        public void CreateNewReportExportOptions(int libraryId, int reportId, EvnoNiaType reportType, ReportExportOptions options)
+        public void CreateNewReportExportOptions(int libraryId, int reportId, ReportType reportType, ReportExportOptions options)
         {
             var scheduled = _tasks.GetTask(options.Id);
             _tasks.CreateTemporaryTask(new ReportDeliveryTask { Name = scheduled?.Name, ReportName = scheduled?.Name, Destination = options.Destination, AssociatedObjectId = options.Id });

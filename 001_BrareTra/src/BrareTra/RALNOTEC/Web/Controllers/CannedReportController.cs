@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public ActionResult Build(int containerId)
         {
             // a build task of the container, run now by the task runner (README: where a canned build stops)
-            return Build(containerId, EvnoNiaType.Canned, _cannedReportService.GetContainer(containerId)?.Name);
+            return Build(containerId, ReportType.Canned, _cannedReportService.GetContainer(containerId)?.Name);
         }
 
         public void ChangeReportOrder(int reportId, string orderAction)

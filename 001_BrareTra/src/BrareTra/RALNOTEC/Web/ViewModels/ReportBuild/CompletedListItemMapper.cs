@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// must handle a missing value for each.
         /// </summary>
         public int? ReportId { get; set; }
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
         public string ReportName { get; set; }
         public int? ReportDeliveryId { get; set; }
         public PATaskState? ReportDeliveryState { get; set; }

@@ -24,7 +24,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             existingDomain.State = model.State;
             // A null ReportId becomes 0 here.
             existingDomain.AssociatedObjectId = model.ReportId.GetValueOrDefault();
-            existingDomain.TaskClass = model.ReportType == EvnoNiaType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
+            existingDomain.TaskClass = model.ReportType == ReportType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             existingModel.StartTimeStamp = domainModel.StartTimeStamp;
             existingModel.State = domainModel.State;
             existingModel.ReportId = domainModel.AssociatedObjectId;
-            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? EvnoNiaType.AdHoc : EvnoNiaType.Canned;
+            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? ReportType.AdHoc : ReportType.Canned;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// back to the record as 0.
         /// </summary>
         private int? _reportId;
-        private EvnoNiaType _reportType;
+        private ReportType _reportType;
     
         public int BuildId
         {
@@ -82,7 +82,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             set { _reportId = value; }
         }
 
-        public EvnoNiaType ReportType
+        public ReportType ReportType
         {
             get { return _reportType; }
             set { _reportType = value; }

@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             existingDomain.TaskStatusId = model.TaskStatusId;
             // GetValueOrDefault turns a missing report id into 0 instead of throwing.
             existingDomain.AssociatedObjectId = model.ReportId.GetValueOrDefault();
-            existingDomain.TaskClass = model.ReportType == EvnoNiaType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
+            existingDomain.TaskClass = model.ReportType == ReportType.AdHoc ? PATaskClass.AdhocReportBuild : PATaskClass.CannedReportBuild;
             existingDomain.State = model.TaskState;
         }
 
@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             existingModel.ReportName = domainModel.Name;
             existingModel.TaskStatusId = domainModel.TaskStatusId;
             existingModel.ReportId = domainModel.AssociatedObjectId;
-            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? EvnoNiaType.AdHoc : EvnoNiaType.Canned;
+            existingModel.ReportType = domainModel.TaskClass == PATaskClass.AdhocReportBuild ? ReportType.AdHoc : ReportType.Canned;
             existingModel.TaskState = domainModel.State;
         }
     }

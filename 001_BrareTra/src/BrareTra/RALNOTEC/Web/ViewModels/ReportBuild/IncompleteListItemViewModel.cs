@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
         /// Nullable so a row can have no report. The mapper writes a null here back as 0.
         /// </summary>
         private int? _reportId;
-        private EvnoNiaType _reportType;
+        private ReportType _reportType;
         /// <summary>
         /// Carries the record's state as it is. Nothing in this class limits it to unfinished
         /// states.
@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             set { _reportId = value; }
         }
 
-        public EvnoNiaType ReportType
+        public ReportType ReportType
         {
             get { return _reportType; }
             set { _reportType = value; }

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
             existingDomain.ReportDefinition.Id = model.ReportDefinition.ReportId;
             // The exact action string "DateRange" forces the date-range report type. Any other
             // action uses the definition's own report type.
-            existingDomain.PATaskStatus.PATask.PATaskClass = (model.PreviewAction == "DateRange" ? this.CreateDomainFromModel(EvnoNiaType.ReportBuildDateRange):this.CreateDomainFromModel(model.ReportDefinition.ReportType));
+            existingDomain.PATaskStatus.PATask.PATaskClass = (model.PreviewAction == "DateRange" ? this.CreateDomainFromModel(ReportType.ReportBuildDateRange):this.CreateDomainFromModel(model.ReportDefinition.ReportType));
             // The state is always reset to Unknown, whatever the model holds.
             existingDomain.PATaskStatus.State = PATaskState.Unknown;
         }

@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ReportBuild
     public class PdfPreviewViewModel
     {
         #region Properties
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
         public string Name { get; set; }
         /// <summary>
         /// Raw PDF bytes for the preview; the whole file is held in memory.

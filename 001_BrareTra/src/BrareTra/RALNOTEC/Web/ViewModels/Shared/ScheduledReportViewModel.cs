@@ -66,7 +66,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// Report type.
         /// </summary>
-        public EvnoNiaType ReportType { get; set; }
+        public ReportType ReportType { get; set; }
 
         /// <summary>
         /// If should send an email notification.

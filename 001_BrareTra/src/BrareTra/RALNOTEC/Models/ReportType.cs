@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum EvnoNiaType
+    public enum ReportType
     {
         Canned = 0,
         AdHoc

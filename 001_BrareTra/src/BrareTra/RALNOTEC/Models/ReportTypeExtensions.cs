@@ -1,28 +1,28 @@
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
-    /// Contains the mapping logic between EvnoNiaType and it's associate PATaskClass
+    /// Contains the mapping logic between ReportType and it's associate PATaskClass
     /// </summary>
-    public static class EvnoNiaTypeExtensions
+    public static class ReportTypeExtensions
     {
         /// <summary>
         /// Extension method to convert a ReportType to a scheduled TaskClass
         /// </summary>
         /// <param name="reportType"></param>
         /// <returns></returns>
-        public static PATaskClass ToScheduledTaskClass(this EvnoNiaType reportType)
+        public static PATaskClass ToScheduledTaskClass(this ReportType reportType)
         {
             // Each scheduled mapping must have a matching entry in ToBuildTaskClass and
             // ToReportType so the three conversions agree.
             switch (reportType)
             {
-                case EvnoNiaType.DetailedJobSummary:
+                case ReportType.DetailedJobSummary:
                     return PATaskClass.ReportScheduledDetailedJobSummary;
-                case EvnoNiaType.UserSummaryReport:
+                case ReportType.UserSummaryReport:
                     return PATaskClass.ReportScheduledUserSummary;
-                case EvnoNiaType.GroupSummaryReport:
+                case ReportType.GroupSummaryReport:
                     return PATaskClass.ReportScheduledGroupSummary;
-                case EvnoNiaType.UsGovernmentCompliance:
+                case ReportType.UsGovernmentCompliance:
                     return PATaskClass.ReportScheduledUsGovernmentCompliance;
             }
             // Any report type not listed falls back to the detailed job summary, so a new type
@@ -35,17 +35,17 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         /// <param name="reportType"></param>
         /// <returns></returns>
-        public static PATaskClass ToBuildTaskClass(this EvnoNiaType reportType)
+        public static PATaskClass ToBuildTaskClass(this ReportType reportType)
         {
             switch (reportType)
             {
-                case EvnoNiaType.DetailedJobSummary:
+                case ReportType.DetailedJobSummary:
                     return PATaskClass.ReportBuildDetailedJobSummary;
-                case EvnoNiaType.UserSummaryReport:
+                case ReportType.UserSummaryReport:
                     return PATaskClass.ReportBuildUserSummary;
-                case EvnoNiaType.GroupSummaryReport:
+                case ReportType.GroupSummaryReport:
                     return PATaskClass.ReportBuildGroupSummary;
-                case EvnoNiaType.UsGovernmentCompliance:
+                case ReportType.UsGovernmentCompliance:
                     return PATaskClass.ReportBuildUsGovernmentCompliance;
             }
             // Any unlisted type falls back to building the detailed job summary, in the same way
@@ -58,7 +58,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         /// <param name="taskClass"></param>
         /// <returns></returns>
-        public static EvnoNiaType ToReportType(this PATaskClass taskClass)
+        public static ReportType ToReportType(this PATaskClass taskClass)
         {
             // Both the build and the scheduled task class map back to the same report type, so the
             // original kind of task cannot be recovered from the result.
@@ -66,20 +66,20 @@ namespace BrareTra.RALNOTEC.Models
             {
                 case PATaskClass.ReportBuildDetailedJobSummary:
                 case PATaskClass.ReportScheduledDetailedJobSummary:
-                    return EvnoNiaType.DetailedJobSummary;
+                    return ReportType.DetailedJobSummary;
                 case PATaskClass.ReportBuildUserSummary:
                 case PATaskClass.ReportScheduledUserSummary:
-                    return EvnoNiaType.UserSummaryReport;
+                    return ReportType.UserSummaryReport;
                 case PATaskClass.ReportBuildGroupSummary:
                 case PATaskClass.ReportScheduledGroupSummary:
-                    return EvnoNiaType.GroupSummaryReport;
+                    return ReportType.GroupSummaryReport;
                 case PATaskClass.ReportBuildUsGovernmentCompliance:
                 case PATaskClass.ReportScheduledUsGovernmentCompliance:
-                    return EvnoNiaType.UsGovernmentCompliance;
+                    return ReportType.UsGovernmentCompliance;
             }
             // Task classes that are not reports also map to the detailed job summary, so the
             // result does not show whether the input was a report task at all.
-            return EvnoNiaType.DetailedJobSummary;
+            return ReportType.DetailedJobSummary;
         }
     }
 }

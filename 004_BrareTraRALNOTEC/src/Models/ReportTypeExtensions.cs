@@ -25,16 +25,16 @@ namespace BrareTra.RALNOTEC.Models
     /// This extensions class is used to translate from one enumeration
     /// type to another.
     /// </summary>
-    public static class EvnoNiaTypeExtensions
+    public static class ReportTypeExtensions
     {
         //============================================================
         // METHOD: ToScheduledTaskClass
         /// <summary>
-        /// Translates a <see cref="EvnoNiaType"/> value to a <see
+        /// Translates a <see cref="ReportType"/> value to a <see
         /// cref="PATaskClass"/> scheduled task.
         /// </summary>
         //============================================================
-        public static PATaskClass ToScheduledTaskClass(this EvnoNiaType reportType)
+        public static PATaskClass ToScheduledTaskClass(this ReportType reportType)
         {
             // Scheduled task classes sit 1000 above their report type, e.g. report value 5 becomes
             // task class 1005.
@@ -44,11 +44,11 @@ namespace BrareTra.RALNOTEC.Models
         //============================================================
         // METHOD: ToBuildTaskClass
         /// <summary>
-        /// Translates a <see cref="EvnoNiaType"/> value to a <see
+        /// Translates a <see cref="ReportType"/> value to a <see
         /// cref="PATaskClass"/> build task.
         /// </summary>
         //============================================================
-        public static PATaskClass ToBuildTaskClass(this EvnoNiaType reportType)
+        public static PATaskClass ToBuildTaskClass(this ReportType reportType)
         {
             // Build task classes sit 2000 above their report type, e.g. report value 5 becomes
             // task class 2005.
@@ -59,19 +59,19 @@ namespace BrareTra.RALNOTEC.Models
         // METHOD: ToReportType
         /// <summary>
         /// Translates a <see cref="PATaskClass"/> scheduled or build
-        /// task to a <see cref="EvnoNiaType"/> value.
+        /// task to a <see cref="ReportType"/> value.
         /// </summary>
         //============================================================
-        public static EvnoNiaType ToReportType(this PATaskClass taskClass)
+        public static ReportType ToReportType(this PATaskClass taskClass)
         {
             // Otherwise, we check if it's the build class...
             if (taskClass.ToString().StartsWith("Build"))
             {
-                return (EvnoNiaType)((int)taskClass - 2000);
+                return (ReportType)((int)taskClass - 2000);
             }
 
             // Or we fall back to the scheduled task class.
-            return (EvnoNiaType)((int)taskClass - 1000);
+            return (ReportType)((int)taskClass - 1000);
         }
     }
 }
