@@ -119,7 +119,7 @@ namespace BrareTra.Tests
         public void AReportParameterIsBoundToTheEditorOfItsPostedKind()
         {
             var context = Controller<JobDataViewController>().ControllerContext;
-            context.HttpContext.Request.Form["ParameterType"] = ((int)EvnoNiaParameterType.DateRange).ToString();
+            context.HttpContext.Request.Form["ParameterType"] = ((int)ReportParameterKind.DateRange).ToString();
             var posted = new System.Collections.Specialized.NameValueCollection { { "Name", "Period" } };
 
             var bound = new ReportParameterModelBinder().BindModel(context, new ModelBindingContext

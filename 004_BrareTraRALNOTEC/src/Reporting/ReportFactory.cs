@@ -22,67 +22,67 @@ namespace BrareTra.RALNOTEC.Reporting
             // NullReferenceException here.
             switch (source.ParameterType)
             {
-                case EvnoNiaParameterType.Site:
+                case ReportParameterKind.Site:
                     // The ParameterType in the source decides the target type. No check is made
                     // that the JSON really belongs to that type, and unknown members are dropped.
                     return  JsonConvert.DeserializeObject<ParameterSite>(source.ToJson());
-                case EvnoNiaParameterType.StartDate:
+                case ReportParameterKind.StartDate:
                     return JsonConvert.DeserializeObject<ParameterStartDate>(source.ToJson());
-                case EvnoNiaParameterType.EndDate:
+                case ReportParameterKind.EndDate:
                     return JsonConvert.DeserializeObject<ParameterEndDate>(source.ToJson());
-                case EvnoNiaParameterType.Workgroup:
+                case ReportParameterKind.Workgroup:
                     return JsonConvert.DeserializeObject<ParameterWorkgroup>(source.ToJson());
-                case EvnoNiaParameterType.User:
+                case ReportParameterKind.User:
                     return JsonConvert.DeserializeObject<ParameterUser>(source.ToJson());
-                case EvnoNiaParameterType.Device:
+                case ReportParameterKind.Device:
                     return JsonConvert.DeserializeObject<ParameterDevice>(source.ToJson());
-                case EvnoNiaParameterType.ByOption:
+                case ReportParameterKind.ByOption:
                     return JsonConvert.DeserializeObject<ParameterByOption>(source.ToJson());
-                case EvnoNiaParameterType.PageSize:
+                case ReportParameterKind.PageSize:
                     return JsonConvert.DeserializeObject<ParameterPageSize>(source.ToJson());
-                case EvnoNiaParameterType.Department:
+                case ReportParameterKind.Department:
                     return JsonConvert.DeserializeObject<ParameterDepartment>(source.ToJson());
-                case EvnoNiaParameterType.JobType:
+                case ReportParameterKind.JobType:
                     return JsonConvert.DeserializeObject<ParameterJobType>(source.ToJson());
-                case EvnoNiaParameterType.Rows:
+                case ReportParameterKind.Rows:
                     return JsonConvert.DeserializeObject<ParameterRows>(source.ToJson());
-                case EvnoNiaParameterType.Columns:
+                case ReportParameterKind.Columns:
                     return JsonConvert.DeserializeObject<ParameterColumns>(source.ToJson());
-                case EvnoNiaParameterType.Axis:
+                case ReportParameterKind.Axis:
                     return JsonConvert.DeserializeObject<ParameterAxis>(source.ToJson());
-                case EvnoNiaParameterType.Api:
+                case ReportParameterKind.Api:
                     return JsonConvert.DeserializeObject<ParameterApi>(source.ToJson());
-                case EvnoNiaParameterType.ApiVersion:
+                case ReportParameterKind.ApiVersion:
                     return JsonConvert.DeserializeObject<ParameterApiVersion>(source.ToJson());
-                case EvnoNiaParameterType.LimitRecords:
+                case ReportParameterKind.LimitRecords:
                     return JsonConvert.DeserializeObject<ParameterLimitRecords>(source.ToJson());
-                case EvnoNiaParameterType.SortColumn:
+                case ReportParameterKind.SortColumn:
                     return JsonConvert.DeserializeObject<ParameterSortColumn>(source.ToJson());
-                case EvnoNiaParameterType.SortDirection:
+                case ReportParameterKind.SortDirection:
                     return JsonConvert.DeserializeObject<ParameterSortDirection>(source.ToJson());
-                case EvnoNiaParameterType.MeanNumbers:
+                case ReportParameterKind.MeanNumbers:
                     return JsonConvert.DeserializeObject<ParameterMeanNumbers>(source.ToJson());
-                case EvnoNiaParameterType.Incremental:
+                case ReportParameterKind.Incremental:
                     return JsonConvert.DeserializeObject<ParameterIncremental>(source.ToJson());
-                case EvnoNiaParameterType.SortDevicesBy:
+                case ReportParameterKind.SortDevicesBy:
                     return JsonConvert.DeserializeObject<ParameterSortDevicesBy>(source.ToJson());
-                case EvnoNiaParameterType.Printer:
+                case ReportParameterKind.Printer:
                     return JsonConvert.DeserializeObject<ParameterPrinter>(source.ToJson());
-                case EvnoNiaParameterType.Analysis:
+                case ReportParameterKind.Analysis:
                     return JsonConvert.DeserializeObject<ParameterAnalysis>(source.ToJson());
-                case EvnoNiaParameterType.ValidateUser:
+                case ReportParameterKind.ValidateUser:
                     return JsonConvert.DeserializeObject<ParameterValidateUser>(source.ToJson());
-                case EvnoNiaParameterType.BillingCode:
+                case ReportParameterKind.BillingCode:
                     return JsonConvert.DeserializeObject<ParameterBillingCode>(source.ToJson());
-                case EvnoNiaParameterType.PaperSize:
+                case ReportParameterKind.PaperSize:
                     return JsonConvert.DeserializeObject<ParameterPaperSize>(source.ToJson());
-                case EvnoNiaParameterType.Review:
+                case ReportParameterKind.Review:
                     return JsonConvert.DeserializeObject<ParameterReview>(source.ToJson());
-                case EvnoNiaParameterType.Company:
+                case ReportParameterKind.Company:
                     return JsonConvert.DeserializeObject<ParameterCompany>(source.ToJson());
-                case EvnoNiaParameterType.ReportMode:
+                case ReportParameterKind.ReportMode:
                     return JsonConvert.DeserializeObject<ParameterReportMode>(source.ToJson());
-                case EvnoNiaParameterType.FolderType:
+                case ReportParameterKind.FolderType:
                     return JsonConvert.DeserializeObject<ParameterFolderType>(source.ToJson());
                 default:
                     // Any parameter type without a case throws. A new parameter type needs its own

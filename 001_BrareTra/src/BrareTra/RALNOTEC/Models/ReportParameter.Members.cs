@@ -14,8 +14,8 @@ namespace BrareTra.RALNOTEC.Models
         public string ControlType { get; set; }
         public string Title { get; set; }
         public string Label { get => Title; set => Title = value; }
-        public EvnoNiaParameterType Type { get => ParameterType; set => ParameterType = value; }
-        public EvnoNiaParameterType PAParameterType { get => ParameterType; set => ParameterType = value; }
+        public ReportParameterKind Type { get => ParameterType; set => ParameterType = value; }
+        public ReportParameterKind PAParameterType { get => ParameterType; set => ParameterType = value; }
         public List<object> AvailableValues { get; set; } = new List<object>();
         public List<object> AutoDefaults { get; set; } = new List<object>();
         public bool AreAutoDefaultsChosen { get; set; }

@@ -46,12 +46,12 @@ namespace BrareTra.RALNOTEC.Models
             set { key = value; }
             get { return key; }
         }
-        private EvnoNiaParameterType parameterType;
+        private ReportParameterKind parameterType;
         /// <summary>
         /// Gets or sets the type of the parameter.
         /// </summary>
         /// <value>The type of the parameter.</value>
-        public EvnoNiaParameterType ParameterType
+        public ReportParameterKind ParameterType
         {
             set { parameterType = value; }
             get { return parameterType; }

@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         public CompanyParameter()
         {
-            this.ParameterType = EvnoNiaParameterType.CompanyList;
+            this.ParameterType = ReportParameterKind.CompanyList;
             // Because Key is fixed to SharedKey, the generated parameter name is
             // "CompanyId_CompanyId".
             this.Key = SharedKey;

@@ -7,7 +7,7 @@ namespace BrareTra.RALNOTEC.Reporting
     {
         public GroupParameter()
         {
-            this.ParameterType = EvnoNiaParameterType.GroupList;
+            this.ParameterType = ReportParameterKind.GroupList;
         }
         public int? GroupId { get; set; }
         public PAGroupMembershipType GroupType { get; set; }

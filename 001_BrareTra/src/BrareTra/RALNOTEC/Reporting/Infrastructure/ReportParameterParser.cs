@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Reporting.Infrastructure
             string typeName = XDocumentHelper.GetAttributeValue(parameterElement, Resources.Report.Constants.ReportParameterTypeAttributeName, out attributeText);
             // Enum.Parse is case-sensitive here and throws on a missing or unknown type name, so
             // one bad element stops parsing of the whole report definition.
-            var parameterType = (EvnoNiaParameterType)Enum.Parse(typeof(EvnoNiaParameterType), typeName);
+            var parameterType = (ReportParameterKind)Enum.Parse(typeof(ReportParameterKind), typeName);
             var visibleText = XDocumentHelper.GetAttributeValue(parameterElement, Resources.Report.Constants.ReportParameterVisibleAttributeName, out attributeText);
             var localizedText = XDocumentHelper.GetAttributeValue(parameterElement, Resources.Report.Constants.ReportParameterLocalizedAttributeName, out attributeText);
 
@@ -39,25 +39,25 @@ namespace BrareTra.RALNOTEC.Reporting.Infrastructure
 
             switch (parameterType)
             {
-                case EvnoNiaParameterType.Groups:
+                case ReportParameterKind.Groups:
                     result = CreateGroupParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.CompanyName:
+                case ReportParameterKind.CompanyName:
                     result = CreateCompanyParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.Bool:
+                case ReportParameterKind.Bool:
                     result = CreateBoolParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.Date:
+                case ReportParameterKind.Date:
                     result = CreateDateParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.DateRange:
+                case ReportParameterKind.DateRange:
                     result = CreateDateRangeParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.Number:
+                case ReportParameterKind.Number:
                     result = CreateNumberParameter(attributeValue, prompt, visible, isLocalized);
                     break;
-                case EvnoNiaParameterType.String:
+                case ReportParameterKind.String:
                     result = CreateStringParameter(attributeValue, prompt, visible, isLocalized);
                     break;
                 // Any parameter type not listed above, including values added to the enum later,

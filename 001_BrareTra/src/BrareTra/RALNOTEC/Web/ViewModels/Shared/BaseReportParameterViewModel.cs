@@ -20,6 +20,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// Each concrete setting type returns its own fixed kind.
         /// </summary>
-        public abstract EvnoNiaParameterType ParameterType { get; }
+        public abstract ReportParameterKind ParameterType { get; }
     }
 }

@@ -9,11 +9,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
     {
         public bool Value { get; set; }
 
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.Bool;
+                return ReportParameterKind.Bool;
             }
         }
     }

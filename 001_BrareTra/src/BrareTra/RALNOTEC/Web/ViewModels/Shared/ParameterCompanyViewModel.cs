@@ -44,11 +44,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// Fixed tag that tells the reporting layer this parameter is a company filter, whatever
         /// the property values are.
         /// </summary>
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.Company;
+                return ReportParameterKind.Company;
             }
         }
 

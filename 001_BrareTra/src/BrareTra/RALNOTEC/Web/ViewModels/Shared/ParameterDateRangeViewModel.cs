@@ -29,11 +29,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             set;
         }
 
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.DateRange;
+                return ReportParameterKind.DateRange;
             }
         }
 

@@ -45,11 +45,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// Fixed tag marking this parameter as a group filter for the reporting layer.
         /// </summary>
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.Group;
+                return ReportParameterKind.Group;
             }
         }
 

@@ -12,11 +12,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public double MinValue { get; set; }
         public bool AllowDecimal { get; set; }
 
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.Number;
+                return ReportParameterKind.Number;
             }
         }
     }

@@ -55,11 +55,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             }
         }
 
-        public override EvnoNiaParameterType ParameterType
+        public override ReportParameterKind ParameterType
         {
             get
             {
-                return EvnoNiaParameterType.Selectable;
+                return ReportParameterKind.Selectable;
             }
         }
     }

@@ -22,6 +22,6 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// Read-only data type of the parameter
         /// </summary>
-        public override EvnoNiaParameterType ParameterType { get { return EvnoNiaParameterType.String; } }
+        public override ReportParameterKind ParameterType { get { return ReportParameterKind.String; } }
     }
 }

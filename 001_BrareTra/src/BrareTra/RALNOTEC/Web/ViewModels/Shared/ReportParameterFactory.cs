@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// Builds an empty view model for the given parameter type by creating the generic mapper
         /// that matches that type's view model.
         /// </summary>
-        public static BaseReportParameterViewModel CreateViewModel(EvnoNiaParameterType type)
+        public static BaseReportParameterViewModel CreateViewModel(ReportParameterKind type)
         {
             // Instantiate Generic mapping via the Type parameter
             var baseMapperType = typeof(BaseParameterMapper<>);
@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             // Each stored parameter is cast to dynamic so the call binds to the overload for its
             // runtime type; items that are not view models become null.
             return source.Cast<dynamic>()
-                         .Select(s => ReportParameterFactory.MapToModel((EvnoNiaParameterType)s.ParameterType, s, dateTimePreferences))
+                         .Select(s => ReportParameterFactory.MapToModel((ReportParameterKind)s.ParameterType, s, dateTimePreferences))
                          .Select(m => m as BaseReportParameterViewModel)
                          .ToList();
         }

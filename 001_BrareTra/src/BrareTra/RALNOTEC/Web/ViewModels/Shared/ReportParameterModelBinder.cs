@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
        protected override object CreateModel(ControllerContext controllerContext, ModelBindingContext bindingContext, Type modelType)
         {
             // The form key is the ParameterType property name with no prefix.
-            EvnoNiaParameterType parameterType = (EvnoNiaParameterType)controllerContext.HttpContext.Request.Form[this.GetPropertyName(i => i.ParameterType)].ToSafeInt();
+            ReportParameterKind parameterType = (ReportParameterKind)controllerContext.HttpContext.Request.Form[this.GetPropertyName(i => i.ParameterType)].ToSafeInt();
             Type type = parameterType.GetViewModelType();
 
             // Instantiate Generic mapping via the Type parameter

@@ -13,17 +13,17 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// The Parameter*ViewModel whose ParameterType is the kind; a kind without an editor throws.
         /// </summary>
-        public static Type GetViewModelType(this EvnoNiaParameterType type)
+        public static Type GetViewModelType(this ReportParameterKind type)
         {
             switch (type)
             {
-                case EvnoNiaParameterType.String: return typeof(ParameterStringViewModel);
-                case EvnoNiaParameterType.Number: return typeof(ParameterNumberViewModel);
-                case EvnoNiaParameterType.Bool: return typeof(ParameterBoolViewModel);
-                case EvnoNiaParameterType.DateRange: return typeof(ParameterDateRangeViewModel);
-                case EvnoNiaParameterType.Selectable: return typeof(ParameterSelectableViewModel);
-                case EvnoNiaParameterType.Company: return typeof(ParameterCompanyViewModel);
-                case EvnoNiaParameterType.Group: return typeof(ParameterGroupViewModel);
+                case ReportParameterKind.String: return typeof(ParameterStringViewModel);
+                case ReportParameterKind.Number: return typeof(ParameterNumberViewModel);
+                case ReportParameterKind.Bool: return typeof(ParameterBoolViewModel);
+                case ReportParameterKind.DateRange: return typeof(ParameterDateRangeViewModel);
+                case ReportParameterKind.Selectable: return typeof(ParameterSelectableViewModel);
+                case ReportParameterKind.Company: return typeof(ParameterCompanyViewModel);
+                case ReportParameterKind.Group: return typeof(ParameterGroupViewModel);
                 default: throw new ArgumentOutOfRangeException("type", type, "No editor for this kind of report parameter.");
             }
         }

@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum EvnoNiaParameterType
+    public enum ReportParameterKind
     {
         String = 0,
         Number,
