@@ -270,7 +270,7 @@ namespace BrareTra.Tests
                 reports.CreateSchedule(new ScheduledReportViewModel
                 {
                     Name = "Monthly", Enabled = true, RunDate = new DateTime(2026, 12, 1), RunTime = new TimeSpan(6, 30, 0), UseRecurring = true, Interval = 60,
-                    ReportSource = new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = id, ReportType = ReportType.Canned }
+                    ReportSource = new BrareTra.RALNOTEC.Services.Reporting.ReportSource { ReportId = id, ReportType = ReportType.Canned }
                 }, BrareTra.RALNOTEC.ImportExport.PAExportDestinationType.Email);
 
                 var schedule = ((IEnumerable<PATaskSchedule>)((PartialViewResult)reports.ScheduleList(new PagingInfo(), id, ReportType.Canned)).Model).Single();

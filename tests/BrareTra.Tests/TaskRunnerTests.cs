@@ -123,7 +123,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 // a scheduled report (the report screens' CreateSchedule): its build, then the delivery of its export options
                 var tasks = new PATaskService();
                 var due = DateTime.Now.AddMinutes(-1);
-                int scheduled = tasks.Create(new BrareTra.RALNOTEC.Services.Reporting.EvnoNiaSource { ReportId = report.SavedId, ReportType = ReportType.AdHoc }, -1, default(PADateRangeType),
+                int scheduled = tasks.Create(new BrareTra.RALNOTEC.Services.Reporting.ReportSource { ReportId = report.SavedId, ReportType = ReportType.AdHoc }, -1, default(PADateRangeType),
                     new System.Collections.Generic.Dictionary<string, object> { { "ScheduleName", "Prints" }, { "Active", true }, { "StartDate", due }, { "DayAndTime", due.TimeOfDay } });
                 new BrareTra.RALNOTEC.Services.Reporting.ReportTaskService(new UnitOfWorkFactory(), new RepositoryFactory()).CreateNewReportExportOptions(-1, report.SavedId, ReportType.AdHoc,
                     new BrareTra.RALNOTEC.Services.Reporting.ReportExportOptions { Id = scheduled, Destination = new FileExportDestinationEmail { From = "braretra@localhost", To = "ann@localhost", Subject = "Prints", Message = "The report" } });

@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// The report a build renders: its id and kind.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public Services.Reporting.EvnoNiaSource ReportDefinition => ReportParameterSet.ReportSource;
+        public Services.Reporting.ReportSource ReportDefinition => ReportParameterSet.ReportSource;
 
         /// <summary>
         /// The parameters the report is built with, kept with the export's result.
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// its type. A build task renders only its own report; a build that renders nothing (no
         /// rows, no builder) is refused with the builder's message.
         /// </summary>
-        protected (Stream stream, string contentType) DownloadReportStream(IPATaskConcierge concierge, Services.Reporting.EvnoNiaSource definition, List<ReportParameter> parameters, string fileName, string contentType)
+        protected (Stream stream, string contentType) DownloadReportStream(IPATaskConcierge concierge, Services.Reporting.ReportSource definition, List<ReportParameter> parameters, string fileName, string contentType)
         {
             if (definition.ReportId != ReportId || definition.ReportType != ReportType)
                 throw new ArgumentException("A build task renders only its own report.", nameof(definition));

@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
         public override Services.Reporting.ReportParameterSet ReportParameterSet
         {
-            get { return new Services.Reporting.ReportParameterSet { ReportSource = new Services.Reporting.EvnoNiaSource { ReportId = ReportId, ReportType = ReportType } }; }
+            get { return new Services.Reporting.ReportParameterSet { ReportSource = new Services.Reporting.ReportSource { ReportId = ReportId, ReportType = ReportType } }; }
         }
 
         #endregion

@@ -59,8 +59,8 @@ namespace BrareTra.RALNOTEC.Reporting
 
         /// <summary>
         /// Carries out the report's NextAction: "runSchedule" builds it now (a build task the task
-        /// runner runs; Id its id, StatusId EvnoNiaStatus.Ready, or PAWorkerReportStatus.Error with the reasons).
+        /// runner runs; Id its id, StatusId ReportStatus.Ready, or PAWorkerReportStatus.Error with the reasons).
         /// </summary>
-        void UpsertReport(Services.Reporting.EvnoNiaReport report);
+        void UpsertReport(Services.Reporting.ReportReport report);
     }
 }

@@ -141,7 +141,7 @@ namespace BrareTra.RALNOTEC.Reporting
             };
         }
 
-        public void UpsertReport(Services.Reporting.EvnoNiaReport report)
+        public void UpsertReport(Services.Reporting.ReportReport report)
         {
             if (report.NextAction != "runSchedule")
                 return;
@@ -155,7 +155,7 @@ namespace BrareTra.RALNOTEC.Reporting
             if (created.Success)
                 tasks.Schedule(build.TaskId);
             report.Id = build.TaskId;
-            report.StatusId = created.Success ? (int)Services.Reporting.EvnoNiaStatus.Ready : (int)Services.Reporting.PAWorkerReportStatus.Error;
+            report.StatusId = created.Success ? (int)Services.Reporting.ReportStatus.Ready : (int)Services.Reporting.PAWorkerReportStatus.Error;
             report.StatusMessage = created.Success ? null : string.Join(" ", created.Errors.Select(e => e.Message));
         }
     }

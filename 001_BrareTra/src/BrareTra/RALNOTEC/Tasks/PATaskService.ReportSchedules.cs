@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Tasks
     /// </summary>
     public partial interface IPATaskService
     {
-        int Create(EvnoNiaSource source, int libraryId, PADateRangeType dateRangeType, Dictionary<string, object> values);
+        int Create(ReportSource source, int libraryId, PADateRangeType dateRangeType, Dictionary<string, object> values);
 
         /// <summary>
         /// Stores the changed name, e-mail choice and schedule of a scheduled report, and runs it now when runNow.
@@ -26,12 +26,12 @@ namespace BrareTra.RALNOTEC.Tasks
         /// <summary>
         /// One page of the report's schedules (the disabled ones too when all); ListedDataSize is then their count.
         /// </summary>
-        List<PATaskSchedule> ListScheduled(EvnoNiaSource source, bool all, string orderField, string sortDirection, int skip, int take);
+        List<PATaskSchedule> ListScheduled(ReportSource source, bool all, string orderField, string sortDirection, int skip, int take);
 
         /// <summary>
         /// One page of the report's builds, newest first (the running and waiting ones too when all).
         /// </summary>
-        List<PATaskStatus> ListHistory(EvnoNiaSource source, bool all, string orderField, string sortDirection, int skip, int take);
+        List<PATaskStatus> ListHistory(ReportSource source, bool all, string orderField, string sortDirection, int skip, int take);
 
         int ListedDataSize();
     }
@@ -40,7 +40,7 @@ namespace BrareTra.RALNOTEC.Tasks
     {
         private int _listedDataSize;
 
-        public int Create(EvnoNiaSource source, int libraryId, PADateRangeType dateRangeType, Dictionary<string, object> values)
+        public int Create(ReportSource source, int libraryId, PADateRangeType dateRangeType, Dictionary<string, object> values)
         {
             var task = new ReportBuildTask { ReportId = source.ReportId, ReportType = source.ReportType, AssociatedObjectId = source.ReportId };
             NameFromValues(task, values);
@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Tasks
             return new Dictionary<string, dynamic> { { "success", false }, { "scheduleId", taskId } };
         }
 
-        public List<PATaskSchedule> ListScheduled(EvnoNiaSource source, bool all, string orderField, string sortDirection, int skip, int take)
+        public List<PATaskSchedule> ListScheduled(ReportSource source, bool all, string orderField, string sortDirection, int skip, int take)
         {
             var schedules = Use<IPATaskRepository, List<PATaskDefinitionWithStatus>>(repo => repo.ListWithStatus(BuildClass(source)))
                 .Where(t => t.Definition.AssociatedObjectId == source.ReportId)
@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.Tasks
             return (take > 0 ? ordered.Skip(skip).Take(take) : ordered).ToList();
         }
 
-        public List<PATaskStatus> ListHistory(EvnoNiaSource source, bool all, string orderField, string sortDirection, int skip, int take)
+        public List<PATaskStatus> ListHistory(ReportSource source, bool all, string orderField, string sortDirection, int skip, int take)
         {
             var states = Enum.GetValues(typeof(PATaskState)).Cast<PATaskState>()
                 .Where(s => all || (s != PATaskState.Running && s != PATaskState.WaitingToRun)).ToList();
@@ -97,7 +97,7 @@ namespace BrareTra.RALNOTEC.Tasks
             return _listedDataSize;
         }
 
-        private static PATaskClass BuildClass(EvnoNiaSource source)
+        private static PATaskClass BuildClass(ReportSource source)
         {
             return source.ReportType == ReportType.Canned ? PATaskClass.CannedReportBuild : PATaskClass.AdhocReportBuild;
         }

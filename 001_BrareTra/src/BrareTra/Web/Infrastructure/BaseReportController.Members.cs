@@ -90,15 +90,15 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>
         /// A build request of the report.
         /// </summary>
-        protected EvnoNiaReport ReportSearchByAccessKey(EvnoNiaSource source)
+        protected ReportReport ReportSearchByAccessKey(ReportSource source)
         {
-            return new EvnoNiaReport { Source = source };
+            return new ReportReport { Source = source };
         }
 
         /// <summary>
         /// The action and controller where the report is edited.
         /// </summary>
-        protected Dictionary<string, string> GetEditPath(EvnoNiaReport report)
+        protected Dictionary<string, string> GetEditPath(ReportReport report)
         {
             bool canned = report.Source.ReportType == ReportType.Canned;
             return new Dictionary<string, string> { { "Action", canned ? "EditContainer" : "Edit" }, { "Controller", canned ? "CannedReport" : "JobReport" } };

@@ -50,7 +50,7 @@ namespace BrareTra.Web.Infrastructure
         [HttpGet]
         public ActionResult CreateSchedule(int reportId, ReportType reportType)
         {
-            var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
+            var reportSource = new ReportSource { ReportId = reportId, ReportType = reportType };
             var newSchedule = new ScheduledReportViewModel(
                 GetController(pag_reporting_task_download_report_action_name, _actionsAllowedDownloadSource), reportSource);
         
@@ -280,7 +280,7 @@ namespace BrareTra.Web.Infrastructure
         [AjaxOrChildActionOnly]
         public ActionResult ScheduleList(PagingInfo pagingInfo, int reportId, ReportType reportType)
         {
-            var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
+            var reportSource = new ReportSource { ReportId = reportId, ReportType = reportType };
             int pageSize = (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
             var schedules = _taskService.ListScheduled(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
                                                        (pagingInfo.PageIndex * pageSize),
@@ -297,7 +297,7 @@ namespace BrareTra.Web.Infrastructure
         [AjaxOrChildActionOnly]
         public ActionResult HistoryList(int reportId, ReportType reportType, PagingInfo pagingInfo)
 {
-            var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
+            var reportSource = new ReportSource { ReportId = reportId, ReportType = reportType };
             int pageSize =  (_taskListPageSize <= 0) ? (int)PageSizeOption.All : _taskListPageSize;
             var histories = _taskService.ListHistory(reportSource, true, pagingInfo.OrderField, pagingInfo.AscendingDir,
                 (pagingInfo.PageIndex * pageSize),
@@ -318,13 +318,13 @@ namespace BrareTra.Web.Infrastructure
 
         protected ActionResult Build(int reportId, ReportType reportType, string reportName)
         {
-            var reportSource = new EvnoNiaSource { ReportId = reportId, ReportType = reportType };
+            var reportSource = new ReportSource { ReportId = reportId, ReportType = reportType };
             var report = ReportSearchByAccessKey(reportSource);
 
             report.NextAction = "runSchedule";
             _reportService.UpsertReport(report);
 
-            if (report.StatusId == (int)EvnoNiaStatus.Ready)
+            if (report.StatusId == (int)ReportStatus.Ready)
             {
                 var editPath = GetEditPath(report);
 

@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// A new schedule of the report; controller names the screen of the report.
         /// </summary>
-        public ScheduledReportViewModel(string controller, EvnoNiaSource source)
+        public ScheduledReportViewModel(string controller, ReportSource source)
         {
             source.ControllerName = controller;
             ReportSource = source;
@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         /// <summary>
         /// The stored scheduled report (its build task) to edit, with the schedule it owns.
         /// </summary>
-        public ScheduledReportViewModel(string controller, EvnoNiaSource source, PATask task)
+        public ScheduledReportViewModel(string controller, ReportSource source, PATask task)
             : this(controller, source)
         {
             TaskId = task.TaskId;
@@ -60,7 +60,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
         public int Id { get { return TaskId; } }
         public BaseExportDestinationViewModel destinationViewModel { get { return DestinationModel; } set { DestinationModel = value; } }
 
-        public EvnoNiaSource ReportSource { get; set; } = new EvnoNiaSource();
+        public ReportSource ReportSource { get; set; } = new ReportSource();
         public string ReportAccessKey { get; set; }
         public int SelectedActivityLib { get; set; }
         public PADateRangeType DateRangeType { get; set; }

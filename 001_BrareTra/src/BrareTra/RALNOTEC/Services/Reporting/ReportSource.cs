@@ -6,7 +6,7 @@ namespace BrareTra.RALNOTEC.Services.Reporting
     /// <summary>
     /// The report a schedule or a build is of: a canned report container or a custom job report.
     /// </summary>
-    public class EvnoNiaSource
+    public class ReportSource
     {
         public int ReportId { get; set; }
         public ReportType ReportType { get; set; }
@@ -20,18 +20,18 @@ namespace BrareTra.RALNOTEC.Services.Reporting
 
     /// <summary>
     /// A request to build a report: NextAction "runSchedule" runs it now (IReportService.UpsertReport);
-    /// Id is then the build task's id and StatusId an EvnoNiaStatus.
+    /// Id is then the build task's id and StatusId a ReportStatus.
     /// </summary>
-    public class EvnoNiaReport
+    public class ReportReport
     {
         public int Id { get; set; }
-        public EvnoNiaSource Source { get; set; }
+        public ReportSource Source { get; set; }
         public string NextAction { get; set; }
         public int StatusId { get; set; }
         public string StatusMessage { get; set; }
     }
 
-    public enum EvnoNiaStatus
+    public enum ReportStatus
     {
         New = 0,
         Ready = 1
@@ -56,6 +56,6 @@ namespace BrareTra.RALNOTEC.Services.Reporting
     /// </summary>
     public class ReportParameterSet
     {
-        public EvnoNiaSource ReportSource { get; set; }
+        public ReportSource ReportSource { get; set; }
     }
 }
