@@ -4,18 +4,18 @@ using System.Linq;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
-    /// The cast relies on EvnoNiaPaperSize sharing its numeric values with PaperKind; a value with
+    /// The cast relies on ReportPaperSize sharing its numeric values with PaperKind; a value with
     /// no match comes back as an unnamed PaperKind.
     /// </summary>
-    public static class EvnoNiaPaperSizeExtensions
+    public static class ReportPaperSizeExtensions
     {
         //============================================================
         /// <summary>
-        /// Translates a EvnoNiaPaperSize to a
+        /// Translates a ReportPaperSize to a
         /// <see cref="System.Drawing.Printing.PaperKind"/>.
         /// </summary>
         //============================================================
-        public static System.Drawing.Printing.PaperKind ToPaperKind(this EvnoNiaPaperSize paperSize)
+        public static System.Drawing.Printing.PaperKind ToPaperKind(this ReportPaperSize paperSize)
         {
             return (System.Drawing.Printing.PaperKind)paperSize;
         }

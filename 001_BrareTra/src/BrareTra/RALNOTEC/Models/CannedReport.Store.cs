@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.Models
         [NotMapped] public DateTime? ToDate { get { return CustomRangeEnd; } set { CustomRangeEnd = value; } }
         [NotMapped] public bool TableOfContentsEnabled { get { return ShowTableOfContents; } set { ShowTableOfContents = value; } }
         [NotMapped] public bool TitlePageEnabled { get { return ShowTitlePage; } set { ShowTitlePage = value; } }
-        [NotMapped] public int ReportPaperSize { get { return (int)PaperType; } set { PaperType = (EvnoNiaPaperSize)value; } }
+        [NotMapped] public int ReportPaperSize { get { return (int)PaperType; } set { PaperType = (ReportPaperSize)value; } }
 
         /// <summary>Whether the container is in use.</summary>
         public bool IsActive { get; set; }

@@ -50,7 +50,7 @@ namespace BrareTra.RALNOTEC.Models
             if (!AdditionalParameters.ContainsKey(ParameterValue.PaperSize.ToString()))
                 AdditionalParameters[ParameterValue.PaperSize.ToString()] = PaperType;
             if (!AdditionalParameters.ContainsKey(ParameterValue.PaperOrientation.ToString()))
-                AdditionalParameters[ParameterValue.PaperOrientation.ToString()] = EvnoNiaPaperOrientation.Portrait;
+                AdditionalParameters[ParameterValue.PaperOrientation.ToString()] = ReportPaperOrientation.Portrait;
             return new ValidateResult { IsValid = true };
         }
 

@@ -105,7 +105,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// Determines which paper size will be used when rendering composite report
         /// </summary>
-        public EvnoNiaPaperSize PaperType { get; set; }
+        public ReportPaperSize PaperType { get; set; }
 
         /// <summary>
         /// Validate object instance-level properties.

@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.Models
 		/// not null.
 		/// </summary>
 		private DateTime dateModified;
-		private EvnoNiaPaperSize paperType;
+		private ReportPaperSize paperType;
 		private bool totalOnColumnOne;
 		private bool totalOnColumnTwo;
 		private bool pageBreakOnColumnOne;
@@ -193,7 +193,7 @@ namespace BrareTra.RALNOTEC.Models
 			set { dateModified = value; }
 		}
 
-		public EvnoNiaPaperSize PaperType
+		public ReportPaperSize PaperType
 		{
 			get { return paperType; }
 			set { paperType = value; }

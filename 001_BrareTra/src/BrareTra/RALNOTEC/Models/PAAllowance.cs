@@ -92,8 +92,8 @@ namespace BrareTra.RALNOTEC.Models
         public static List<PAMediaType> DefaultMediaList(PAPaperSizeUnits units)
         {
             var sizes = units == PAPaperSizeUnits.Inches
-                ? new[] { EvnoNiaPaperSize.Letter, EvnoNiaPaperSize.Legal }
-                : new[] { EvnoNiaPaperSize.A4, EvnoNiaPaperSize.A3 };
+                ? new[] { ReportPaperSize.Letter, ReportPaperSize.Legal }
+                : new[] { ReportPaperSize.A4, ReportPaperSize.A3 };
             return sizes.Select(s => new PAMediaType { Name = s.ToString(), Selected = true }).ToList();
         }
     }

@@ -183,7 +183,7 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>The chart a canned report adds to its rows.</summary>
     public enum ReportChartType { None, TableChart, GraphChart }
 
-    public enum EvnoNiaPaperOrientation { Portrait, Landscape }
+    public enum ReportPaperOrientation { Portrait, Landscape }
 
     /// <summary>The keys of a canned report's page settings in its additional parameters.</summary>
     public enum ParameterValue { PaperSize, PaperOrientation }

@@ -427,7 +427,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 new ReportCustomizer().Manipulate(reportToRun, reportDataService, cont.Template.LayoutId);
             }
 
-            EvnoNiaPaperSize paperSize;
+            ReportPaperSize paperSize;
             // A missing key throws. If parsing fails, paperSize keeps its default value, which is
             // then mapped to PaperKind by name; the paper kind is set only when the names match.
             Enum.TryParse(cont.AdditionalParameters[ParameterValue.PaperSize.ToString()].ToString(), out paperSize);
@@ -440,15 +440,15 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             bool landscape;
             var orientationKey = ParameterValue.PaperOrientation.ToString();
             // Orientation accepts either a number, where any non-zero value means landscape, or a
-            // EvnoNiaPaperOrientation name.
+            // ReportPaperOrientation name.
             if (int.TryParse(cont.AdditionalParameters[orientationKey].ToString(), out int value))
             {
                 landscape = value != 0;
             }
             else
             {
-                Enum.TryParse(cont.AdditionalParameters[ParameterValue.PaperOrientation.ToString()].ToString(), out EvnoNiaPaperOrientation pageOrientation);
-                landscape = pageOrientation == EvnoNiaPaperOrientation.Landscape;
+                Enum.TryParse(cont.AdditionalParameters[ParameterValue.PaperOrientation.ToString()].ToString(), out ReportPaperOrientation pageOrientation);
+                landscape = pageOrientation == ReportPaperOrientation.Landscape;
             }
 
             reportToRun.PageSettings.Landscape = landscape;

@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
         public int ContainerId { get; set; }
         public bool TableOfContentsEnabled { get; set; } = true;
         public bool TitlePageEnabled { get; set; } = true;
-        public EvnoNiaPaperSize PaperType { get; set; }
+        public ReportPaperSize PaperType { get; set; }
 
         // the container forms' shared fields (ASP EditContainerSharedFields and the forms rendering it): the
         // name, template and date range are the container's; eligibility and the schedule defaults have no
@@ -106,7 +106,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             existingDomain.PreparedFor = model.PreparedFor;
             existingDomain.TableOfContentsEnabled = model.TableOfContentsEnabled;
             existingDomain.TitlePageEnabled = model.TitlePageEnabled;
-            // Paper size is stored as the enum's integer value, so renumbering EvnoNiaPaperSize
+            // Paper size is stored as the enum's integer value, so renumbering ReportPaperSize
             // changes the meaning of saved containers.
             existingDomain.ReportPaperSize = (int)model.PaperType;
             existingDomain.ReportTemplateResourceName = model.TemplateId;
@@ -127,8 +127,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.CannedReport
             existingModel.TableOfContentsEnabled = domainModel.TableOfContentsEnabled;
             existingModel.TitlePageEnabled = domainModel.TitlePageEnabled;
             // A stored integer with no matching enum member still casts without error and yields
-            // an unnamed EvnoNiaPaperSize value.
-            existingModel.PaperType = (EvnoNiaPaperSize)domainModel.ReportPaperSize;
+            // an unnamed ReportPaperSize value.
+            existingModel.PaperType = (ReportPaperSize)domainModel.ReportPaperSize;
             existingModel.TemplateId = domainModel.ReportTemplateResourceName;
             existingModel.DefaultDateRange = domainModel.RangeType;
             existingModel.DateFrom = domainModel.CustomRangeStart;

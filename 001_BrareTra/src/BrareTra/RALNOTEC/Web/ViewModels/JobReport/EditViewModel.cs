@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.JobReport
 
       public string UserModified { get; set; }
 
-      public EvnoNiaPaperSize PaperType { get; set; }
+      public ReportPaperSize PaperType { get; set; }
 
       public bool PageBreakOnColumnOne { get; set; } = true;
 

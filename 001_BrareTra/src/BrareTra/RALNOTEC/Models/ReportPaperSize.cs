@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum EvnoNiaPaperSize
+    public enum ReportPaperSize
     {
         Letter = 0,
         Legal,
