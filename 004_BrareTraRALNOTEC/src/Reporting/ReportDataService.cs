@@ -197,9 +197,9 @@ namespace BrareTra.RALNOTEC.Reporting
         /// Runs a canned report's stored procedure (SqlClient, on SQL Server) with its parameters and
         /// returns every table it answers; a failed call gives its error.
         /// </summary>
-        public DataLayer.DataProxy.EvnoNiaDataCallResult RetrieveReportData(DataLayer.DataProxy.EvnoNiaDataCall dataCall)
+        public DataLayer.DataProxy.ReportDataCallResult RetrieveReportData(DataLayer.DataProxy.ReportDataCall dataCall)
         {
-            var result = new DataLayer.DataProxy.EvnoNiaDataCallResult();
+            var result = new DataLayer.DataProxy.ReportDataCallResult();
             try
             {
                 using (var cn = new SqlConnection(this.ConnectionString))
@@ -209,7 +209,7 @@ namespace BrareTra.RALNOTEC.Reporting
                         cmd.Parameters.AddWithValue("@" + parameter.Key, parameter.Value ?? DBNull.Value);
                     var data = new System.Data.DataSet();
                     new SqlDataAdapter(cmd).Fill(data);
-                    result.ReportResults = new DataLayer.DataProxy.EvnoNiaDataSetResult { Data = data };
+                    result.ReportResults = new DataLayer.DataProxy.ReportDataSetResult { Data = data };
                 }
             }
             catch (Exception ex)

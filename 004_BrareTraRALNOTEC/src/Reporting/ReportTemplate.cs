@@ -66,12 +66,12 @@ namespace BrareTra.RALNOTEC.Reporting
             set { _isLocalized = value; }
         }
 
-        private EvnoNiaTemplateType _type;
+        private ReportTemplateType _type;
 
         /// <summary>
         /// Get or set the Report Template Type.
         /// </summary>
-        public EvnoNiaTemplateType Type
+        public ReportTemplateType Type
         {
             get { return _type; }
             set { _type = value; }

@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.Reporting.Infrastructure
                         {
                             Use = metadata.Use,
                             Description = metadata.Description,
-                            Type = (EvnoNiaTemplateType)Enum.Parse(typeof(EvnoNiaTemplateType), metadata.Type),
+                            Type = (ReportTemplateType)Enum.Parse(typeof(ReportTemplateType), metadata.Type),
                             Parameters = GetParameters(metadata.Parameters),
                             Queries = GetQueries(metadata.Queries),
                             Template = GetBytes(stream)
@@ -130,7 +130,7 @@ namespace BrareTra.RALNOTEC.Reporting.Infrastructure
                             {
                                 Use = metadata.Use,
                                 Description = metadata.Description,
-                                Type = (EvnoNiaTemplateType)Enum.Parse(typeof(EvnoNiaTemplateType), metadata.Type),
+                                Type = (ReportTemplateType)Enum.Parse(typeof(ReportTemplateType), metadata.Type),
                                 Parameters = GetParameters(metadata.Parameters),
                                 Queries = GetQueries(metadata.Queries),
                                 Template = GetBytes(stream)

@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         public string FolderName { get; set; }
 
         private Infrastructure.PaExtensionResults _reportResults;
-        private System.Collections.Generic.List<EvnoNiaMessage> _messages;
+        private System.Collections.Generic.List<ReportMessage> _messages;
 
         /// <summary>The files rendered (null when nothing was): they give the payload paths.</summary>
         public Infrastructure.PaExtensionResults ReportResults
@@ -49,14 +49,14 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         }
 
         /// <summary>The build's messages; those of type Error fail the result.</summary>
-        public System.Collections.Generic.List<EvnoNiaMessage> Messages
+        public System.Collections.Generic.List<ReportMessage> Messages
         {
             get { return _messages; }
             set
             {
                 _messages = value;
-                foreach (var message in value ?? new System.Collections.Generic.List<EvnoNiaMessage>())
-                    if (message.MessageType == EvnoNiaMessageType.Error) AddError(message.MessageString);
+                foreach (var message in value ?? new System.Collections.Generic.List<ReportMessage>())
+                    if (message.MessageType == ReportMessageType.Error) AddError(message.MessageString);
             }
         }
 

@@ -23,22 +23,22 @@ namespace BrareTra.RALNOTEC.DataLayer.DataProxy
     /// <summary>
     /// The data of a canned report: the procedure of its rows and the one of its chart.
     /// </summary>
-    public class EvnoNiaDataCall
+    public class ReportDataCall
     {
         public StoredProcedureRequest Request { get; set; }
         public StoredProcedureRequest ChartRequest { get; set; }
     }
 
     /// <summary>The tables a stored procedure returned.</summary>
-    public class EvnoNiaDataSetResult
+    public class ReportDataSetResult
     {
         public DataSet Data { get; set; }
     }
 
     /// <summary>The outcome of a data call: the tables read, or the error of the call.</summary>
-    public class EvnoNiaDataCallResult : ValidateResult
+    public class ReportDataCallResult : ValidateResult
     {
-        public EvnoNiaDataSetResult ReportResults { get; set; }
+        public ReportDataSetResult ReportResults { get; set; }
     }
 }
 
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.Reporting.GraphStyler
     /// <summary>
     /// The images rendered for the graphs of the report being built; emptied before each build.
     /// </summary>
-    public static class EvnoNiaImageBuffer
+    public static class ReportImageBuffer
     {
         private static readonly Dictionary<string, byte[]> images = new Dictionary<string, byte[]>();
 
@@ -188,13 +188,13 @@ namespace BrareTra.RALNOTEC.Models
     /// <summary>The keys of a canned report's page settings in its additional parameters.</summary>
     public enum ParameterValue { PaperSize, PaperOrientation }
 
-    public enum EvnoNiaMessageType { Info, Warning, Error }
+    public enum ReportMessageType { Info, Warning, Error }
 
     /// <summary>A message a report build leaves: what happened, how bad and when (UTC).</summary>
-    public class EvnoNiaMessage
+    public class ReportMessage
     {
         public string MessageString { get; set; }
-        public EvnoNiaMessageType MessageType { get; set; }
+        public ReportMessageType MessageType { get; set; }
         public DateTime Timestamp { get; set; }
     }
 

@@ -673,9 +673,9 @@ namespace BrareTra.RALNOTEC.Reporting
         /// The screen's order actions as this service's moves (First: MoveFirst, ...); NoChange
         /// moves nothing.
         /// </summary>
-        void ICannedReportService.UpdateReportOrder(int reportId, EvnoNiaOrderChangeType changeType)
+        void ICannedReportService.UpdateReportOrder(int reportId, ReportOrderChangeType changeType)
         {
-            if (changeType != EvnoNiaOrderChangeType.NoChange)
+            if (changeType != ReportOrderChangeType.NoChange)
                 UpdateReportOrder(reportId, (ReportSortingChangeType)System.Enum.Parse(typeof(ReportSortingChangeType), "Move" + changeType));
         }
 

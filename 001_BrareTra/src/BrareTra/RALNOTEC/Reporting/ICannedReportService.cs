@@ -26,7 +26,7 @@ namespace BrareTra.RALNOTEC.Reporting
         /// <summary>
         /// Moves a report within its container using First, Up, Down, Last or NoChange.
         /// </summary>
-        void UpdateReportOrder(int reportId, EvnoNiaOrderChangeType changeType);
+        void UpdateReportOrder(int reportId, ReportOrderChangeType changeType);
         /// <summary>
         /// Pass containerId of an existing container so its own name is not counted as a duplicate.
         /// </summary>

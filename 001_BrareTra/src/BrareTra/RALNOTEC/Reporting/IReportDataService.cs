@@ -15,6 +15,6 @@ namespace BrareTra.RALNOTEC.Reporting
         /// recordLimit caps how many rows an ad hoc report returns.
         /// </summary>
         DataTableResult GetAdHocReportData(JobCustomReport jobCustomReport, int recordLimit);
-        DataLayer.DataProxy.EvnoNiaDataCallResult RetrieveReportData(DataLayer.DataProxy.EvnoNiaDataCall dataCall);
+        DataLayer.DataProxy.ReportDataCallResult RetrieveReportData(DataLayer.DataProxy.ReportDataCall dataCall);
     }
 }

@@ -58,7 +58,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         /// </summary>
         public override PARenderedReportResult Build(string destFolder, bool generateHtml = true, bool generatePdf = true)
         {
-            var reportMessages = new List<EvnoNiaMessage>();
+            var reportMessages = new List<ReportMessage>();
             if (string.IsNullOrEmpty(destFolder))
             {
                 throw new ArgumentNullException("destFolder");
@@ -71,7 +71,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             if (!workingValidationResult.IsValid)
             {
                 string checkValidationResultsForError = string.Format("Unable to validate the report. Check validation results for error message - {0}", workingValidationResult.Message);
-                reportMessages.Add(new EvnoNiaMessage {  MessageString = checkValidationResultsForError, MessageType = EvnoNiaMessageType.Error, Timestamp = DateTime.UtcNow});
+                reportMessages.Add(new ReportMessage {  MessageString = checkValidationResultsForError, MessageType = ReportMessageType.Error, Timestamp = DateTime.UtcNow});
 
                 return new PARenderedReportResult { FolderName = destFolder, ReportResults = null, Messages = reportMessages};
             }
@@ -88,7 +88,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     if (!fileResults.Result.IsValid)
                     {
                         string somethingWentWrongRenderingReport = string.Format("Something went wrong rendering report {0} - {1}", reportToRun.ReportName, fileResults.Result.Message);
-                        reportMessages.Add(new EvnoNiaMessage { MessageString = somethingWentWrongRenderingReport, MessageType = EvnoNiaMessageType.Error, Timestamp = DateTime.UtcNow });
+                        reportMessages.Add(new ReportMessage { MessageString = somethingWentWrongRenderingReport, MessageType = ReportMessageType.Error, Timestamp = DateTime.UtcNow });
 
                         return new PARenderedReportResult { FolderName = destFolder, ReportResults = null, Messages = reportMessages };                        
                     }
@@ -100,7 +100,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     if (!fileResults.Result.IsValid)
                     {
                         string somethingWentWrongRenderingReport = string.Format("Something went wrong rendering report {0} - {1}", reportToRun.ReportName, fileResults.Result.Message);
-                        reportMessages.Add(new EvnoNiaMessage { MessageString = somethingWentWrongRenderingReport, MessageType = EvnoNiaMessageType.Error, Timestamp = DateTime.UtcNow });
+                        reportMessages.Add(new ReportMessage { MessageString = somethingWentWrongRenderingReport, MessageType = ReportMessageType.Error, Timestamp = DateTime.UtcNow });
 
                         return new PARenderedReportResult { FolderName = destFolder, ReportResults = null, Messages = reportMessages };                        
                     }
@@ -112,7 +112,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     if (!fileResults.Result.IsValid)
                     {
                         string somethingWentWrongRenderingReport = string.Format("Something went wrong rendering report {0} - {1}", reportToRun.ReportName, fileResults.Result.Message);
-                        reportMessages.Add(new EvnoNiaMessage { MessageString = somethingWentWrongRenderingReport, MessageType = EvnoNiaMessageType.Error, Timestamp = DateTime.UtcNow });
+                        reportMessages.Add(new ReportMessage { MessageString = somethingWentWrongRenderingReport, MessageType = ReportMessageType.Error, Timestamp = DateTime.UtcNow });
 
                         return new PARenderedReportResult { FolderName = destFolder, ReportResults = null, Messages = reportMessages };                        
                     }
@@ -212,12 +212,12 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
         private ValidateResult RetrieveReportData(CannedReportContainer schedule, ReportTemplate template, Dictionary<string, object> parameters, out DataSet dataSet)
         {
-            EvnoNiaDataCall reportDataCall;
+            ReportDataCall reportDataCall;
             // Both branches build the same call, with the same procedure and parameters for the
             // main request and the chart request.
             if (schedule.Template.SchedulableReportType == SchedulableReportType.User)
             {
-                reportDataCall = new EvnoNiaDataCall
+                reportDataCall = new ReportDataCall
                 {
                     Request = new StoredProcedureRequest
                     {
@@ -233,7 +233,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
             }
             else
             {
-                reportDataCall = new EvnoNiaDataCall
+                reportDataCall = new ReportDataCall
                 {
                     Request = new StoredProcedureRequest
                     {
@@ -342,7 +342,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         {
             // The image buffer is cleared before each report so that images from an earlier build
             // are not carried over.
-            EvnoNiaImageBuffer.ResetBuffer();
+            ReportImageBuffer.ResetBuffer();
 
             bool TableChart = false;
 

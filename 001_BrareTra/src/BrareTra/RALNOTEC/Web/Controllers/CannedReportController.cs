@@ -74,7 +74,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         public void ChangeReportOrder(int reportId, string orderAction)
         {
             // First, Up, Down or Last: the list moves name the same steps
-            _cannedReportService.UpdateReportOrder(reportId, (Reporting.Enums.EvnoNiaOrderChangeType)GetOrderActionEnumValue(orderAction));
+            _cannedReportService.UpdateReportOrder(reportId, (Reporting.Enums.ReportOrderChangeType)GetOrderActionEnumValue(orderAction));
         }
 
         [HttpGet]

@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Reporting.Enums
     /// <summary>
     /// Position change for a report within its container.
     /// </summary>
-    public enum EvnoNiaOrderChangeType
+    public enum ReportOrderChangeType
     {
         First,
         Up,

@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Reporting.Enums
     /// <summary>
     /// Template kinds for documents, reports and dashboards.
     /// </summary>
-    public enum EvnoNiaTemplateType
+    public enum ReportTemplateType
     {
         Document,
         Report,
