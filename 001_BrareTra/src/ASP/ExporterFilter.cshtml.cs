@@ -331,11 +331,11 @@ WriteLiteral(">\r\n");
                 
                 Int32 customerId = Mapper.Map<CustomerModel, BrareTra.PA7.Web.ViewModels.Shared.CustomerViewModel>(Model.Customer).Id;
 
-                BrareTra.EvnoNia? reportId = null;
+                BrareTra.Report? reportId = null;
                   
                 if (Request.QueryString["r"] != null)
                 {
-                  reportId = (BrareTra.EvnoNia?)int.Parse(Request.QueryString["r"]);
+                  reportId = (BrareTra.Report?)int.Parse(Request.QueryString["r"]);
                 }
                 else if (Model.RptType != BrareTra.PA7.Web.ViewModels.Shared.JobSearchCriteriaViewModel.ReportType.NONE)
                 {

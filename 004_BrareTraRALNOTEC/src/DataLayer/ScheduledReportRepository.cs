@@ -22,14 +22,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // Any report type other than POLICY_REPORT selects system report tasks.
                 var taskType = (reportType == ReportType.POLICY_REPORT) ? PATaskClass.Report : PATaskClass.SystemReport;
-                // The OfType join keeps only report schedules, so EvnoNiaId can be filtered. The
+                // The OfType join keeps only report schedules, so ReportId can be filtered. The
                 // orderby gives Skip a stable order across pages.
                 var data =
                     from tasks in ctx.PATaskSchedule
                     join task in ctx.PATaskSchedule.OfType<PATaskScheduleReport>() on tasks.PATaskScheduleId equals task.PATaskScheduleId
                     join taskDef in ctx.PATaskDefinitions on tasks.PATaskDefId equals taskDef.PATaskDefId
                     join taskStatus in ctx.PATaskStatus on tasks.PATaskStatusId equals taskStatus.PATaskStatusId
-                    where task.EvnoNiaId == reportId
+                    where task.ReportId == reportId
                         && taskDef.PATaskClassId == (int)taskType
                     orderby tasks.PATaskScheduleName
                     select new { tasks, taskDef, taskStatus };

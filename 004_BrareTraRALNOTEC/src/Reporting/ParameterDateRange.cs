@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.Reporting
 
             // The helper's Key is the start and its Value is the end. Custom start and end are
             // passed for every range type.
-            var rs = EvnoNiaingUtilities.GetDateRange(RangeType, CustomRangeStart, CustomRangeEnd,
+            var rs = ReportingUtilities.GetDateRange(RangeType, CustomRangeStart, CustomRangeEnd,
                 timeZone);
 
             list.Add(new KeyValuePair<string, object>(start, rs.Key));

@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 Destination.FileFormat = DataSource.ReportFormat;
             }
         }
-        public override PATaskClass TaskClass => EvnoNiaHelper.GetTaskClassFromReportType(ReportType);
+        public override PATaskClass TaskClass => ReportHelper.GetTaskClassFromReportType(ReportType);
         #endregion
 
         public void Cleanup()
@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Reporting
                 // The account is switched before the report is fetched so the lookup runs under
                 // that account; the finally block always switches back.
                 PAContext.AccountAccessor.SetAccount(concierge.AccountName);
-                var report = (Report)PAApplication.Kernel.Get<EvnoNiaPort>().GetReport(this);
+                var report = (Report)PAApplication.Kernel.Get<ReportPort>().GetReport(this);
                 if (report != null)
                 {
                     // Appends the current time text to the stored file name, so each run extends

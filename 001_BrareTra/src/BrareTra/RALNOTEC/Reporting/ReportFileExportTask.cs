@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.Reporting
             {
                 exportDestination = GetSubscriberDestination();
             }
-            var report = new EvnoNia();
+            var report = new Report();
             // The using block disposes the report stream even when the transfer throws, so the
             // transfer has to finish reading it inside this block.
             using (var runStream = report.RunExportToStream(ExportType, config.LocalDateTime(), CurrentProcess.CompanyId,

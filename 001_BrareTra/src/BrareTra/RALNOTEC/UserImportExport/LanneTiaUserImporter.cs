@@ -114,7 +114,7 @@ namespace BrareTra.RALNOTEC.UserImportExport
 				}
 				if (fileData.Length > 5)
 				{
-					// The following properties are not in the flag file: AdministratorMode, EvnoNia, PrintFromBranch, StatusReportingEnabled
+					// The following properties are not in the flag file: AdministratorMode, Report, PrintFromBranch, StatusReportingEnabled
 					// The user gets the importer's security profile; the row names it.
 					user.SecurityProfile = new SecurityProfile
 					{

@@ -59,7 +59,7 @@ namespace BrareTra.Web.Infrastructure
 
         //
         // POST: /ReportingTask/CreateSchedule/reportId?destType=export_destination_type
-        //      Add a EvnoNiaTaskSchedule records and correspondings EvnoNiaExportDestination
+        //      Add a ReportTaskSchedule records and correspondings ReportExportDestination
         //      to submitted report.
         //
         [HttpPost]
