@@ -61,6 +61,6 @@ namespace BrareTra.RALNOTEC.Reporting
         /// Carries out the report's NextAction: "runSchedule" builds it now (a build task the task
         /// runner runs; Id its id, StatusId ReportStatus.Ready, or PAWorkerReportStatus.Error with the reasons).
         /// </summary>
-        void UpsertReport(Services.Reporting.ReportReport report);
+        void UpsertReport(Services.Reporting.ReportRequest report);
     }
 }

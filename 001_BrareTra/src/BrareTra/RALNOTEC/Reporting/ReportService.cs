@@ -141,7 +141,7 @@ namespace BrareTra.RALNOTEC.Reporting
             };
         }
 
-        public void UpsertReport(Services.Reporting.ReportReport report)
+        public void UpsertReport(Services.Reporting.ReportRequest report)
         {
             if (report.NextAction != "runSchedule")
                 return;

@@ -90,15 +90,15 @@ namespace BrareTra.Web.Infrastructure
         /// <summary>
         /// A build request of the report.
         /// </summary>
-        protected ReportReport ReportSearchByAccessKey(ReportSource source)
+        protected ReportRequest ReportSearchByAccessKey(ReportSource source)
         {
-            return new ReportReport { Source = source };
+            return new ReportRequest { Source = source };
         }
 
         /// <summary>
         /// The action and controller where the report is edited.
         /// </summary>
-        protected Dictionary<string, string> GetEditPath(ReportReport report)
+        protected Dictionary<string, string> GetEditPath(ReportRequest report)
         {
             bool canned = report.Source.ReportType == ReportType.Canned;
             return new Dictionary<string, string> { { "Action", canned ? "EditContainer" : "Edit" }, { "Controller", canned ? "CannedReport" : "JobReport" } };

@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Services.Reporting
     /// A request to build a report: NextAction "runSchedule" runs it now (IReportService.UpsertReport);
     /// Id is then the build task's id and StatusId a ReportStatus.
     /// </summary>
-    public class ReportReport
+    public class ReportRequest
     {
         public int Id { get; set; }
         public ReportSource Source { get; set; }
