@@ -24,8 +24,8 @@ namespace BrareTra.Tests
             Controller<RuleController>().Create(new RuleViewModel
             {
                 Name = name, RuleOrder = order, Enabled = true,
-                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = computer } },
-                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = RuleConditionType.ComputerName, Operator = RuleOperatorType.Is, StringToMatch = computer } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = RuleActionType.DoNotHold } }
             });
             return _kernel.Get<IRuleService>().GetRules().Single(r => r.Name == name).CustomRuleId;
         }
@@ -90,11 +90,11 @@ namespace BrareTra.Tests
             var rules = WithForm(Controller<RuleController>());
 
             var added = (RuleConditionViewModel)((ViewResult)rules.AddCondition(id)).Model;
-            added.ConditionType = NorlaRiaConditionType.DocumentTitle;
-            added.Operator = NorlaRiaOperatorType.Contains;
+            added.ConditionType = RuleConditionType.DocumentTitle;
+            added.Operator = RuleOperatorType.Contains;
             added.StringToMatch = "invoice";
             rules.AddCondition(added);
-            int computerCondition = _kernel.Get<IRuleService>().GetRuleConditions(id).Single(c => c.ConditionType == (int)NorlaRiaConditionType.ComputerName).CustomRuleConditionId;
+            int computerCondition = _kernel.Get<IRuleService>().GetRuleConditions(id).Single(c => c.ConditionType == (int)RuleConditionType.ComputerName).CustomRuleConditionId;
             var changed = (RuleConditionViewModel)((ViewResult)rules.EditCondition(id, computerCondition)).Model;
             changed.StringToMatch = "DESK-1";
             var listed = (PA7WebGridPage)((PartialViewResult)rules.UpdateCondition(changed)).Model;
@@ -115,11 +115,11 @@ namespace BrareTra.Tests
             var form = (ViewResult)rules.AddAction(id);
             Assert.Equal("~/Views/Rule/RuleActionModal.cshtml", form.ViewName);
             var added = (RuleActionViewModel)form.Model;
-            added.ActionType = NorlaRiaActionType.DisplayMessageAndContinue;
+            added.ActionType = RuleActionType.DisplayMessageAndContinue;
             added.Title = "Lab";
             added.Message = "Collect it at the lab desk";
             rules.AddAction(added);
-            int message = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.DisplayMessageAndContinue).CustomRuleActionId;
+            int message = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)RuleActionType.DisplayMessageAndContinue).CustomRuleActionId;
             var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, message)).Model;
             changed.Message = "Collect it at room 12";
             rules.UpdateAction(changed);
@@ -147,14 +147,14 @@ namespace BrareTra.Tests
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = WithForm(Controller<RuleController>());
 
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SendEmail, From = "rules@localhost", To = "desk@localhost;front@localhost", CC = "lead@localhost",
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = RuleActionType.SendEmail, From = "rules@localhost", To = "desk@localhost;front@localhost", CC = "lead@localhost",
                 Subject = "Lab <i>job</i>", Content = "Printed <b onclick=\"x()\">in the lab</b><script>x()</script>", ReceiverUsers = new[] { ann.UserId } });
-            int email = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)NorlaRiaActionType.SendEmail).CustomRuleActionId;
+            int email = _kernel.Get<IRuleService>().GetRuleActions(id).Single(a => a.ActionType == (int)RuleActionType.SendEmail).CustomRuleActionId;
             var changed = (RuleActionViewModel)((ViewResult)rules.EditAction(id, email)).Model;
             changed.ReceiverGroups = new[] { new RuleSendEmailViewModel { GroupValue = sales.GroupId } };
             rules.UpdateAction(changed);
 
-            var listed = ((PA7WebGridPage)((PartialViewResult)rules.RuleActionList(id)).Model).List.Cast<RuleActionViewModel>().Single(a => a.ActionType == NorlaRiaActionType.SendEmail);
+            var listed = ((PA7WebGridPage)((PartialViewResult)rules.RuleActionList(id)).Model).List.Cast<RuleActionViewModel>().Single(a => a.ActionType == RuleActionType.SendEmail);
             Assert.Equal(new[] { ann.UserId }, listed.ReceiverUsers);
             Assert.Equal("Members of group " + sales.GroupId, listed.ReceiverGroups.Single().GroupText);
             Assert.Equal(new[] { "desk@localhost", "front@localhost" }, listed.ReceiverAddresses.Select(a => a.Address));
@@ -175,7 +175,7 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             Controller<RuleController>().AddAction(new RuleActionViewModel
-                { CustomRuleId = id, ActionType = NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at <b>the lab desk</b>" });
+                { CustomRuleId = id, ActionType = RuleActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at <b>the lab desk</b>" });
 
             var results = _kernel.Get<IRuleService>().ProcessRulesForJob(Job("LAB-PC", "a.pdf"), PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave);
             Assert.Equal("Collect it at the lab desk", results.Messages.Single().Message);
@@ -188,7 +188,7 @@ namespace BrareTra.Tests
             var rules = Controller<RuleController>();
 
             var form = (ViewResult)rules.AddCondition(new RuleConditionViewModel
-                { CustomRuleId = id, ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "DESK-1" });
+                { CustomRuleId = id, ConditionType = RuleConditionType.ComputerName, Operator = RuleOperatorType.Is, StringToMatch = "DESK-1" });
 
             Assert.False(form.ViewData.ModelState.IsValid);
             Assert.Single(_kernel.Get<IRuleService>().GetRuleConditions(id));
@@ -204,8 +204,8 @@ namespace BrareTra.Tests
             Controller<RuleController>().Create(new RuleViewModel
             {
                 Name = "Sales", RuleOrder = 1, Enabled = true,
-                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.UserGroup, Operator = NorlaRiaOperatorType.Is, ReferencedObjectString = "Sales" } },
-                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = RuleConditionType.UserGroup, Operator = RuleOperatorType.Is, ReferencedObjectString = "Sales" } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = RuleActionType.DoNotHold } }
             });
 
             Assert.Equal(sales.GroupId, _kernel.Get<IRuleService>().GetRules().Single().Conditions.Single().ForeignId);
@@ -216,12 +216,12 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.Is, DayOne = System.DayOfWeek.Friday });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.DayOfWeek, Operator = RuleOperatorType.Is, DayOne = System.DayOfWeek.Friday });
 
             rules.RouteData.Values["controller"] = "Rule";
             var list = (PartialViewResult)rules.ConditionList(id);
             Assert.Equal("~/Views/Rule/RuleConditionList.cshtml", list.ViewName);
-            var day = ((PA7WebGridPage)list.Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.DayOfWeek);
+            var day = ((PA7WebGridPage)list.Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == RuleConditionType.DayOfWeek);
             Assert.Equal(1, day.Index);
             Assert.Contains("<option selected=\"selected\" value=\"Friday\">", Render(rules, day.ConditionTemplate, day));
         }
@@ -231,7 +231,7 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             var today = System.DateTime.Now.DayOfWeek;
-            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.IsInRange,
+            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.DayOfWeek, Operator = RuleOperatorType.IsInRange,
                 DayOne = (System.DayOfWeek)(((int)today + 2) % 7), DayTwo = today });
 
             Assert.True(NotHeld("LAB-PC"));
@@ -247,9 +247,9 @@ namespace BrareTra.Tests
             groups.Create(sales);
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.UserGroup, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = sales.GroupId });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.UserGroup, Operator = RuleOperatorType.Is, ReferencedObjectId = sales.GroupId });
 
-            var group = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.UserGroup);
+            var group = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == RuleConditionType.UserGroup);
             Assert.Equal(new[] { "Staff", "Sales" }, new[] { group.ReportGroup.Group, group.ReportGroup.Text });
         }
 
@@ -259,15 +259,15 @@ namespace BrareTra.Tests
             Controller<RuleController>().Create(new RuleViewModel
             {
                 Name = "Lab jobs", RuleOrder = 1, Enabled = true,
-                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
-                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.Pass } }
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = RuleConditionType.ComputerName, Operator = RuleOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = RuleActionType.Pass } }
             });
             int lab = _kernel.Get<IRuleService>().GetRules().Single().CustomRuleId;
             Controller<RuleController>().Create(new RuleViewModel
             {
                 Name = "Not held", RuleOrder = 2, Enabled = true,
-                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = NorlaRiaConditionType.OtherRule, Operator = NorlaRiaOperatorType.Is, ReferencedObjectId = lab } },
-                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = NorlaRiaActionType.DoNotHold } }
+                Conditions = new List<RuleConditionViewModel> { new RuleConditionViewModel { ConditionType = RuleConditionType.OtherRule, Operator = RuleOperatorType.Is, ReferencedObjectId = lab } },
+                Actions = new List<RuleActionViewModel> { new RuleActionViewModel { ActionType = RuleActionType.DoNotHold } }
             });
 
             Assert.Equal(true, ((PartialViewResult)Controller<RuleController>().ConditionList(lab)).ViewData["Pass"]);
@@ -282,11 +282,11 @@ namespace BrareTra.Tests
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = WithForm(Controller<RuleController>());
             var tomorrow = System.DateTime.Today.AddDays(1);
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.Time, Operator = NorlaRiaOperatorType.IsInRange,
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.Time, Operator = RuleOperatorType.IsInRange,
                 TimeOne = System.DateTime.Today, TimeTwo = System.DateTime.Today.AddMinutes(1439), DateFrom = tomorrow.ToString("yyyy-MM-dd") });
             Assert.False(NotHeld("LAB-PC"));
 
-            var time = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.Time);
+            var time = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == RuleConditionType.Time);
             Assert.Equal(tomorrow, time.DateFromDateTime);
             time.DateFrom = System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
             rules.UpdateCondition(time);
@@ -298,9 +298,9 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.Copies, Operator = NorlaRiaOperatorType.IsGreaterThan, IntegerValueOne = 5 });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.Copies, Operator = RuleOperatorType.IsGreaterThan, IntegerValueOne = 5 });
 
-            var copies = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == NorlaRiaConditionType.Copies);
+            var copies = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == RuleConditionType.Copies);
             Assert.Equal("the copies are IsGreaterThan 5", copies.ConditionDisplayText);
             Assert.Equal(5, copies.IntegerValueOne);
         }
@@ -309,7 +309,7 @@ namespace BrareTra.Tests
         public void PrintedToFileConditionChosenInTheConditionEditorMatchesJobsPrintedToAFile()
         {
             int id = RuleForComputer("Lab", "LAB-PC");
-            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.PrintedToFile, Operator = NorlaRiaOperatorType.Is });
+            Controller<RuleController>().AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.PrintedToFile, Operator = RuleOperatorType.Is });
 
             var engine = _kernel.Get<IRuleService>();
             Assert.True(engine.ProcessRulesForJob(new JobSubmission { ComputerName = "LAB-PC", ModeFlags = PAJobModeFlags.ToFile }, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave).IgnoreSecureHold);
@@ -321,7 +321,7 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.JobFrom, Operator = NorlaRiaOperatorType.Is, TransactionFrom = PATransactionFrom.Windows });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.JobFrom, Operator = RuleOperatorType.Is, TransactionFrom = PATransactionFrom.Windows });
             rules.RouteData.Values["controller"] = "Rule";
             var from = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.Index == 1);
             Assert.Contains("name=\"Parameters[JobFrom].Parameters[0]\"", Render(rules, from.ConditionTemplate, from));
@@ -356,7 +356,7 @@ namespace BrareTra.Tests
             int priceProfile = _kernel.Get<IPrintProfileService>().Get(profile).BasicRules.PriceProfile.PriceProfileId;
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.SetPriceProfile, PriceProfile = new PriceProfileViewModel { PriceProfileId = priceProfile } });
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = RuleActionType.SetPriceProfile, PriceProfile = new PriceProfileViewModel { PriceProfileId = priceProfile } });
 
             rules.RouteData.Values["controller"] = "Rule";
             var list = (PartialViewResult)rules.PriceOverrideList(id, 0);
@@ -370,10 +370,10 @@ namespace BrareTra.Tests
         {
             int id = RuleForComputer("Lab", "LAB-PC");
             var rules = Controller<RuleController>();
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DocumentTitle, Operator = NorlaRiaOperatorType.Contains, StringToMatch = "invoice" });
-            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = NorlaRiaConditionType.DayOfWeek, Operator = NorlaRiaOperatorType.Is, DayOne = System.DayOfWeek.Friday });
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "At the lab desk" });
-            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = NorlaRiaActionType.StopRuleProcessing });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.DocumentTitle, Operator = RuleOperatorType.Contains, StringToMatch = "invoice" });
+            rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.DayOfWeek, Operator = RuleOperatorType.Is, DayOne = System.DayOfWeek.Friday });
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = RuleActionType.DisplayMessageAndContinue, Title = "Lab", Message = "At the lab desk" });
+            rules.AddAction(new RuleActionViewModel { CustomRuleId = id, ActionType = RuleActionType.StopRuleProcessing });
 
             rules.DeleteAllConditions(id);
             rules.DeleteAllActions(id);

@@ -1731,11 +1731,11 @@ namespace BrareTra.Tests
             rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
             {
                 Name = "Lab prints at once", RuleOrder = 1, Enabled = true,
-                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } },
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.RuleConditionType.ComputerName, Operator = RuleOperatorType.Is, StringToMatch = "LAB-PC" } },
                 Actions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel>
                 {
-                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DoNotHold },
-                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.NorlaRiaActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at the lab desk" }
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.RuleActionType.DoNotHold },
+                    new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleActionViewModel { ActionType = BrareTra.RALNOTEC.Rules.RuleActionType.DisplayMessageAndContinue, Title = "Lab", Message = "Collect it at the lab desk" }
                 }
             });
 
@@ -1763,7 +1763,7 @@ namespace BrareTra.Tests
             var shown = (ViewResult)rules.Create(new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleViewModel
             {
                 Name = "No action", RuleOrder = 1, Enabled = true,
-                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.NorlaRiaConditionType.ComputerName, Operator = NorlaRiaOperatorType.Is, StringToMatch = "LAB-PC" } }
+                Conditions = new List<BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel> { new BrareTra.RALNOTEC.Web.ViewModels.Rule.RuleConditionViewModel { ConditionType = BrareTra.RALNOTEC.Rules.RuleConditionType.ComputerName, Operator = RuleOperatorType.Is, StringToMatch = "LAB-PC" } }
             });
 
             Assert.False(rules.ModelState.IsValid);

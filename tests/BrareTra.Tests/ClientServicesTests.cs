@@ -241,7 +241,7 @@ namespace BrareTra.Tests
                 Name = "Lab computer prints free",
                 RuleOrder = 1,
                 Enabled = true,
-                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" } },
+                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.RuleOperatorType.Is, MatchToValue = "LAB-PC" } },
                 Actions = new List<BrareTra.RALNOTEC.Models.RuleAction> { new BrareTra.RALNOTEC.Rules.RuleActionDoNotDeductFromBalance() }
             }).Success);
 
@@ -266,7 +266,7 @@ namespace BrareTra.Tests
                 Name = "Lab prices",
                 RuleOrder = 1,
                 Enabled = true,
-                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" } },
+                Conditions = new List<BrareTra.RALNOTEC.Models.RuleCondition> { new BrareTra.RALNOTEC.Rules.RuleConditionComputerName { Operator = BrareTra.RALNOTEC.Models.RuleOperatorType.Is, MatchToValue = "LAB-PC" } },
                 Actions = new List<BrareTra.RALNOTEC.Models.RuleAction> { new BrareTra.RALNOTEC.Rules.RuleActionSetPriceProfile { PriceProfileId = profile.BasicRules.PriceProfile.PriceProfileId } }
             }).Success);
 

@@ -42,10 +42,10 @@ namespace BrareTra.Tests
             var project = new CustomField { Caption = "Project", FieldType = PACustomFieldType.SimpleDropdown };
             new CustomFieldService().CreateField(project);
             Assert.True(_service.Create(NewRule("Reports get the project field", 1,
-                new RuleConditionDocumentTitle { Operator = NorlaRiaOperatorType.Contains, MatchToValue = "report" },
+                new RuleConditionDocumentTitle { Operator = RuleOperatorType.Contains, MatchToValue = "report" },
                 new RuleActionSetCustomFields { IncludedCustomFields = new List<int> { project.FieldId } })).Success);
             Assert.True(_service.Create(NewRule("Lab computer prints at once", 2,
-                new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "LAB-PC" },
+                new RuleConditionComputerName { Operator = RuleOperatorType.Is, MatchToValue = "LAB-PC" },
                 new RuleActionDoNotHold())).Success);
 
             var results = _service.ProcessRulesForJob(
@@ -62,7 +62,7 @@ namespace BrareTra.Tests
         [Fact]
         public void StopRuleEndsProcessingAndDisabledRulesNeverRun()
         {
-            var anyJob = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            var anyJob = new RuleConditionComputerName { Operator = RuleOperatorType.Is, MatchToValue = "DESK-1" };
             _service.Create(NewRule("Stop", 1, anyJob, new RuleActionStopRuleProcessing()));
             _service.Create(NewRule("After the stop", 2, anyJob.Clone<RuleConditionComputerName>(), new RuleActionIgnoreAllLimits()));
             var disabled = NewRule("Disabled", 0, anyJob.Clone<RuleConditionComputerName>(), new RuleActionDoNotHold());
@@ -79,13 +79,13 @@ namespace BrareTra.Tests
         [Fact]
         public void MovingARuleUpChangesTheOrderRulesRunIn()
         {
-            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            var condition = new RuleConditionComputerName { Operator = RuleOperatorType.Is, MatchToValue = "DESK-1" };
             var first = NewRule("First", 1, condition, new RuleActionSetTrackOption { TrackOption = PATrackOption.TrackOnly });
             var second = NewRule("Second", 2, condition.Clone<RuleConditionComputerName>(), new RuleActionSetTrackOption { TrackOption = PATrackOption.Ignore });
             _service.Create(first);
             _service.Create(second);
 
-            _service.UpdateRuleOrder(second.CustomRuleId, NorlaRiaOrderChangeType.Up);
+            _service.UpdateRuleOrder(second.CustomRuleId, RuleOrderChangeType.Up);
 
             Assert.Equal(new[] { "Second", "First" }, _service.GetRules().Select(r => r.Name));
             // The track option is taken from the first rule that sets one.
@@ -98,7 +98,7 @@ namespace BrareTra.Tests
         {
             var profile = new PrintProfile { Name = "Lab", BasicRules = new BasicRules { PriceProfile = new PriceProfile { BWUnitCost = 0.05m } } };
             Assert.True(new PrintProfileService(new UnitOfWorkFactory(), new RepositoryFactory()).Create(profile).Success);
-            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            var condition = new RuleConditionComputerName { Operator = RuleOperatorType.Is, MatchToValue = "DESK-1" };
             _service.Create(NewRule("Track only", 1, condition, new RuleActionSetTrackOption { TrackOption = PATrackOption.TrackOnly }));
             _service.Create(NewRule("Lab prices", 2, condition.Clone<RuleConditionComputerName>(),
                 new RuleActionSetPriceProfile { PriceProfileId = profile.BasicRules.PriceProfile.PriceProfileId }));
@@ -112,7 +112,7 @@ namespace BrareTra.Tests
         [Fact]
         public void ANewRuleTakesThePlaceItNamesAndAnEditedOneMoves()
         {
-            var condition = new RuleConditionComputerName { Operator = NorlaRiaOperatorType.Is, MatchToValue = "DESK-1" };
+            var condition = new RuleConditionComputerName { Operator = RuleOperatorType.Is, MatchToValue = "DESK-1" };
             _service.Create(NewRule("First", 1, condition, new RuleActionDoNotHold()));
             _service.Create(NewRule("Second", 2, condition.Clone<RuleConditionComputerName>(), new RuleActionIgnoreAllLimits()));
             var inserted = NewRule("Inserted", 1, condition.Clone<RuleConditionComputerName>(), new RuleActionStopRuleProcessing());
@@ -129,10 +129,10 @@ namespace BrareTra.Tests
         public void ConditionsReadTheJobMadeFromTheSubmission()
         {
             _service.Create(NewRule("Many copies print at once", 1,
-                new RuleConditionCopies { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 10 },
+                new RuleConditionCopies { Operator = RuleOperatorType.IsGreaterThanOrEqual, ValueOne = 10 },
                 new RuleActionDoNotHold()));
             _service.Create(NewRule("Printing to a file has no limits", 2,
-                new RuleConditionPrintedToFile { Operator = NorlaRiaOperatorType.Is, PrintedToFile = true },
+                new RuleConditionPrintedToFile { Operator = RuleOperatorType.Is, PrintedToFile = true },
                 new RuleActionIgnoreAllLimits()));
 
             var results = _service.ProcessRulesForJob(
@@ -148,11 +148,11 @@ namespace BrareTra.Tests
         public void CostAndPageConditionsReadTheJobsFigures()
         {
             var rule = NewRule("Long mono jobs print at once", 1,
-                new RuleConditionTotalPages { Operator = NorlaRiaOperatorType.IsGreaterThan, ValueOne = 11 }, new RuleActionDoNotHold());
-            rule.Conditions.Add(new RuleConditionMonoUnits { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 12m });
-            rule.Conditions.Add(new RuleConditionBaseCost { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, ValueOne = 1.2m });
-            rule.Conditions.Add(new RuleConditionTotalCost { Operator = NorlaRiaOperatorType.IsLessThan, ValueOne = 2m });
-            rule.Conditions.Add(new RuleConditionTotalUnits { Operator = NorlaRiaOperatorType.IsGreaterThan, ValueOne = 11m });
+                new RuleConditionTotalPages { Operator = RuleOperatorType.IsGreaterThan, ValueOne = 11 }, new RuleActionDoNotHold());
+            rule.Conditions.Add(new RuleConditionMonoUnits { Operator = RuleOperatorType.IsGreaterThanOrEqual, ValueOne = 12m });
+            rule.Conditions.Add(new RuleConditionBaseCost { Operator = RuleOperatorType.IsGreaterThanOrEqual, ValueOne = 1.2m });
+            rule.Conditions.Add(new RuleConditionTotalCost { Operator = RuleOperatorType.IsLessThan, ValueOne = 2m });
+            rule.Conditions.Add(new RuleConditionTotalUnits { Operator = RuleOperatorType.IsGreaterThan, ValueOne = 11m });
             Assert.True(_service.Create(rule).Success);
 
             var results = _service.ProcessRulesForJob(new JobSubmission { CostDrivers = new JobCostDrivers { BaseBWUnitCost = 0.10m,
@@ -166,9 +166,9 @@ namespace BrareTra.Tests
         public void NupConditionMatchesJobsByImagesPerSheetAndRefusesAValueNoSheetHolds()
         {
             Assert.False(_service.Create(NewRule("No sheet holds 0 images", 1,
-                new RuleConditionJobNupValue { Operator = NorlaRiaOperatorType.Is, JobNupValue = 0 }, new RuleActionDoNotHold())).Success);
+                new RuleConditionJobNupValue { Operator = RuleOperatorType.Is, JobNupValue = 0 }, new RuleActionDoNotHold())).Success);
             Assert.True(_service.Create(NewRule("4-up jobs print at once", 1,
-                new RuleConditionJobNupValue { Operator = NorlaRiaOperatorType.IsGreaterThanOrEqual, JobNupValue = 4 },
+                new RuleConditionJobNupValue { Operator = RuleOperatorType.IsGreaterThanOrEqual, JobNupValue = 4 },
                 new RuleActionDoNotHold())).Success);
 
             Func<int, RuleResults> process = nup => _service.ProcessRulesForJob(
@@ -193,7 +193,7 @@ namespace BrareTra.Tests
                 EmailAddressNotifications = "admin@localhost"
             });
             _service.Create(NewRule("Tell the print room", 1,
-                new RuleConditionDocumentTitle { Operator = NorlaRiaOperatorType.Contains, MatchToValue = "poster" },
+                new RuleConditionDocumentTitle { Operator = RuleOperatorType.Contains, MatchToValue = "poster" },
                 new RuleActionSendEmail { From = "rules@localhost", To = "printroom@localhost", Subject = "Poster printed", Message = "A poster was printed." }));
 
             _service.ProcessRulesForJob(new JobSubmission { DocumentName = "Big poster.pdf", ComputerName = "DESK-1" },
@@ -211,14 +211,14 @@ namespace BrareTra.Tests
         {
             new UserService().AddToGroup(4, 50);
             _service.Create(NewRule("Staff print at once", 1,
-                new RuleConditionUserGroup { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 50 },
+                new RuleConditionUserGroup { Operator = RuleOperatorType.Is, MatchToObjectId = 50 },
                 new RuleActionDoNotHold()));
             _service.Create(NewRule("Plotters have no limits", 2,
-                new RuleConditionPrinterGroup { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 70 },
+                new RuleConditionPrinterGroup { Operator = RuleOperatorType.Is, MatchToObjectId = 70 },
                 new RuleActionIgnoreAllLimits()));
             _database.Execute("INSERT INTO Printer (DeviceId, Name, PrintProfileId) VALUES (3, 'Lab laser', 2)");
             _service.Create(NewRule("Profile 2 printers are free", 3,
-                new RuleConditionPrinterProfile { Operator = NorlaRiaOperatorType.Is, MatchToObjectId = 2 },
+                new RuleConditionPrinterProfile { Operator = RuleOperatorType.Is, MatchToObjectId = 2 },
                 new RuleActionDoNotDeductFromBalance()));
 
             var results = _service.ProcessRulesForJob(new JobSubmission { UserId = 4, DeviceId = 3, ComputerName = "DESK-1" },

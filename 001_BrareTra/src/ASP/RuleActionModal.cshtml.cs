@@ -56,7 +56,7 @@ WriteLiteral(" type=\"text/javascript\"");
 WriteLiteral(">\r\n\r\n    var txtActionOption = $(\'#ActionType\');\r\n    var actionOptions = [");
 
 #line 27 "..\..\Views\Rule\RuleActionModal.cshtml"
-                   Write(string.Join(",",EnumHelper.GetSelectList(typeof(NorlaRiaActionType)).Where(option=> option.Text=="None" || option.Text == "Actions").Select(item => string.Format("['{0}', '{1}']", item.Text, item.Value))));
+                   Write(string.Join(",",EnumHelper.GetSelectList(typeof(RuleActionType)).Where(option=> option.Text=="None" || option.Text == "Actions").Select(item => string.Format("['{0}', '{1}']", item.Text, item.Value))));
 
 #line default
 #line hidden

@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         private int _customRuleId;
         private string _name;
-        private NorlaRiaType _ruleType;
+        private RuleType _ruleType;
         private int _ruleOrder;
         private bool _enabled;
         private List<RuleCondition> _conditions;
@@ -28,7 +28,7 @@ namespace BrareTra.RALNOTEC.Models
 
             _customRuleId = 0;
             _name = string.Empty;
-            _ruleType = NorlaRiaType.Print;
+            _ruleType = RuleType.Print;
             _ruleOrder = 1;
             _enabled = true;
         }
@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _name = value; }
         }
 
-        public NorlaRiaType RuleType
+        public RuleType RuleType
         {
             get { return _ruleType; }
             set { _ruleType = value; }
@@ -142,8 +142,8 @@ namespace BrareTra.RALNOTEC.Models
         public ValidateResult Validate()
         {
             // Entries whose type equals the None value are left out of validation.
-            var rcs = Conditions.Where(c => c.ConditionType != (int)NorlaRiaOperatorType.None);
-            var ras = Actions.Where(a => a.ActionType != (int)NorlaRiaCardinalType.None);
+            var rcs = Conditions.Where(c => c.ConditionType != (int)RuleOperatorType.None);
+            var ras = Actions.Where(a => a.ActionType != (int)RuleCardinalType.None);
 
             // Min over a nullable type gives null for an empty set, so a rule with nothing to
             // check is valid. Only a lowest severity equal to Error fails the rule.
@@ -151,7 +151,7 @@ namespace BrareTra.RALNOTEC.Models
             {
                 // The message depends only on RuleType; the individual child errors are not passed
                 // on.
-                return new ValidateResult(NorlaRiaType.Route == RuleType ? "Invalid routing rule." : "Invalid quota and surcharge rule.");
+                return new ValidateResult(RuleType.Route == RuleType ? "Invalid routing rule." : "Invalid quota and surcharge rule.");
             }
 
             return new ValidateResult();

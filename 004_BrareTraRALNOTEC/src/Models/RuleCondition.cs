@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Models
         private int _customRuleConditionId;
         private int _customRuleId;
         private int _conditionType;
-        private NorlaRiaOperatorType _operator;
+        private RuleOperatorType _operator;
         /// <summary>
         /// Nullable because a condition need not refer to another record.
         /// </summary>
@@ -67,7 +67,7 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>
-        /// Rule.Validate skips conditions whose type equals the None value of NorlaRiaOperatorType.
+        /// Rule.Validate skips conditions whose type equals the None value of RuleOperatorType.
         /// </summary>
         public int ConditionType
         {
@@ -75,7 +75,7 @@ namespace BrareTra.RALNOTEC.Models
             protected internal set { _conditionType = value; }
         }
 
-        public NorlaRiaOperatorType Operator
+        public RuleOperatorType Operator
         {
             get { return _operator; }
             set { _operator = value; }

@@ -22,12 +22,12 @@ namespace BrareTra.RALNOTEC.Rules
             return;
         }
 
-        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             return;
         }
 
-        public override void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateAll(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             return;
         }

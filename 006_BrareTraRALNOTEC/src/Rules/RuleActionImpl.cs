@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         public virtual string ActionName { get; }
 
-        public NorlaRiaActionType ActionType { get; protected set; }
+        public RuleActionType ActionType { get; protected set; }
 
         /// <summary>
         /// Defaults to true; subclasses may override to limit the stages they run at.

@@ -4,7 +4,7 @@ using BrareTra.RALNOTEC.Models;
 namespace BrareTra.RALNOTEC.Rules
 {
 	/// <summary>
-	/// A condition for rules that have cost (eg. NorlaRiaBilling)
+	/// A condition for rules that have cost (eg. RuleBilling)
 	/// </summary>
 	[DataContract(Namespace = "http://schemas.datacontract.org/BrareTra.ClientServices/2017/10/RuleCondition/BaseCost", Name = "RuleConditionBaseCost")]
 	public class RuleConditionBaseCost : RuleConditionImplNumeric<decimal>

@@ -12,12 +12,12 @@ namespace BrareTra.RALNOTEC.Rules
 	[DataContract(Namespace = "http://schemas.datacontract.org/BrareTra.ClientServices/2017/07/RuleCondition/DayOfWeek", Name = "RuleConditionDayOfWeek")]
 	public class RuleConditionDayOfWeek : RuleConditionImpl
 	{
-		private static List<NorlaRiaOperatorType> _validOperators
-			= new List<NorlaRiaOperatorType>{
-				NorlaRiaOperatorType.Is, 
-				NorlaRiaOperatorType.IsNot, 
-				NorlaRiaOperatorType.IsInRange, 
-				NorlaRiaOperatorType.IsNotInRange};
+		private static List<RuleOperatorType> _validOperators
+			= new List<RuleOperatorType>{
+				RuleOperatorType.Is, 
+				RuleOperatorType.IsNot, 
+				RuleOperatorType.IsInRange, 
+				RuleOperatorType.IsNotInRange};
 
 		/// <summary>
 		/// Default constructor.
@@ -43,23 +43,23 @@ namespace BrareTra.RALNOTEC.Rules
 
 			switch (this.Operator)
 			{
-				case NorlaRiaOperatorType.Is:
+				case RuleOperatorType.Is:
 					return currentDay == this.DayOne;
 
-				case NorlaRiaOperatorType.IsNot:
+				case RuleOperatorType.IsNot:
 					return currentDay != this.DayOne;
 
-				case NorlaRiaOperatorType.IsInRange:
+				case RuleOperatorType.IsInRange:
 					return this.EvaluateInRange(currentDay);
 
-				case NorlaRiaOperatorType.IsNotInRange:
+				case RuleOperatorType.IsNotInRange:
 					return this.EvaluateNotInRange(currentDay);
 			}
 
 			return false;
 		}
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+		public override IReadOnlyList<RuleOperatorType> ValidOperators
 		{
 			get
 			{
@@ -69,14 +69,14 @@ namespace BrareTra.RALNOTEC.Rules
 
 		public override ValidateResult Validate()
 		{
-			if (this.Operator == NorlaRiaOperatorType.IsInRange
-				|| this.Operator == NorlaRiaOperatorType.IsNotInRange)
+			if (this.Operator == RuleOperatorType.IsInRange
+				|| this.Operator == RuleOperatorType.IsNotInRange)
 			{
 				// Sunday is 0 and Saturday 6, so a range cannot wrap past the weekend; Friday to
 				// Monday is refused.
 				if ((int)DayOne > (int)DayTwo)
 				{
-					return base.ValidateFailure(NorlaRiaMessageResource.DaysEndEarlierThanTheyStart, ValidationErrorType.Error);
+					return base.ValidateFailure(RuleMessageResource.DaysEndEarlierThanTheyStart, ValidationErrorType.Error);
 				}
 			}
 

@@ -11,9 +11,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The list of valid operators to use with this rule criteria type.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOps = new List<NorlaRiaOperatorType>()
+        private static List<RuleOperatorType> _validOps = new List<RuleOperatorType>()
                                                                {
-                                                                   NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot
+                                                                   RuleOperatorType.Is, RuleOperatorType.IsNot
                                                                };
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Gets a list of operators that are valid with this criteria type.
         /// </summary>
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             // Ordering operators such as greater-than are excluded because a colour flag has no
             // order.

@@ -12,18 +12,18 @@ namespace BrareTra.RALNOTEC.Rules
 		/// <summary>
 		/// Range operators read ValueTwo as well as ValueOne; the others read only ValueOne.
 		/// </summary>
-		private static List<NorlaRiaOperatorType> _validOperators
-			= new List<NorlaRiaOperatorType>{
-				NorlaRiaOperatorType.Is, 
-				NorlaRiaOperatorType.IsNot, 
-				NorlaRiaOperatorType.IsGreaterThan, 
-				NorlaRiaOperatorType.IsGreaterThanOrEqual, 
-				NorlaRiaOperatorType.IsLessThan, 
-				NorlaRiaOperatorType.IsLessThanOrEqual,
-				NorlaRiaOperatorType.IsInRange,
-				NorlaRiaOperatorType.IsNotInRange};
+		private static List<RuleOperatorType> _validOperators
+			= new List<RuleOperatorType>{
+				RuleOperatorType.Is, 
+				RuleOperatorType.IsNot, 
+				RuleOperatorType.IsGreaterThan, 
+				RuleOperatorType.IsGreaterThanOrEqual, 
+				RuleOperatorType.IsLessThan, 
+				RuleOperatorType.IsLessThanOrEqual,
+				RuleOperatorType.IsInRange,
+				RuleOperatorType.IsNotInRange};
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+		public override IReadOnlyList<RuleOperatorType> ValidOperators
 		{
 			get
 			{
@@ -50,14 +50,14 @@ namespace BrareTra.RALNOTEC.Rules
             // decimal.Parse accepts.
             if (decimal.Compare(decimal.Parse(this.ValueOne.ToString()), 0) < 0)
 			{
-				return base.ValidateFailure(NorlaRiaMessageResource.NoNegativeValueTermAllowed, ValidationErrorType.Error);
+				return base.ValidateFailure(RuleMessageResource.NoNegativeValueTermAllowed, ValidationErrorType.Error);
 			}
 
             // ValueTwo is only checked for IsInRange, not for IsNotInRange.
-            if ((Operator == NorlaRiaOperatorType.IsInRange) 
+            if ((Operator == RuleOperatorType.IsInRange) 
                 && decimal.Compare(decimal.Parse(ValueTwo.ToString()), 0) < 0)
             {
-                return base.ValidateFailure(NorlaRiaMessageResource.NoNegativeValueTermAllowed, ValidationErrorType.Error);
+                return base.ValidateFailure(RuleMessageResource.NoNegativeValueTermAllowed, ValidationErrorType.Error);
             }
 
 			return base.Validate();
@@ -73,42 +73,42 @@ namespace BrareTra.RALNOTEC.Rules
 
 			switch (i)
 			{
-				case (int)NorlaRiaOperatorType.Is:
+				case (int)RuleOperatorType.Is:
                     if ((decimal)Convert.ChangeType(ValueOne, typeof(decimal)) == compareTo) 
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsNot:
+				case (int)RuleOperatorType.IsNot:
                     if ((decimal)Convert.ChangeType(ValueOne, typeof(decimal)) != compareTo)
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsGreaterThan:
+				case (int)RuleOperatorType.IsGreaterThan:
                     if (decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) > 0)
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsGreaterThanOrEqual:
+				case (int)RuleOperatorType.IsGreaterThanOrEqual:
                     if (decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) >= 0)
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsLessThan:
+				case (int)RuleOperatorType.IsLessThan:
                     if (decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) < 0)
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsLessThanOrEqual:
+				case (int)RuleOperatorType.IsLessThanOrEqual:
                     if (decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) <= 0)
 					{
 						return true;
@@ -117,7 +117,7 @@ namespace BrareTra.RALNOTEC.Rules
 
 				// Both ends are inclusive: with ValueOne 2 and ValueTwo 5, values 2 through 5
 				// match.
-				case (int)NorlaRiaOperatorType.IsInRange:
+				case (int)RuleOperatorType.IsInRange:
                     if ((decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) >= 0)
                         && (decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueTwo, typeof(decimal))) <= 0))
 					{
@@ -126,7 +126,7 @@ namespace BrareTra.RALNOTEC.Rules
 					break;
 
 				// The exact complement of IsInRange, so 2 and 5 do not match with the same bounds.
-				case (int)NorlaRiaOperatorType.IsNotInRange:
+				case (int)RuleOperatorType.IsNotInRange:
                     if ((decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueOne, typeof(decimal))) < 0
                         || decimal.Compare(compareTo, (decimal)Convert.ChangeType(ValueTwo, typeof(decimal))) > 0))
 					{

@@ -9,14 +9,14 @@ namespace BrareTra.RALNOTEC.Rules
 	/// </summary>
 	public abstract class RuleConditionImplObject : RuleConditionImpl
 	{
-		private static List<NorlaRiaOperatorType> _validOperators
-			= new List<NorlaRiaOperatorType> 
+		private static List<RuleOperatorType> _validOperators
+			= new List<RuleOperatorType> 
 				{
-					NorlaRiaOperatorType.Is, 
-					NorlaRiaOperatorType.IsNot,
+					RuleOperatorType.Is, 
+					RuleOperatorType.IsNot,
 				};
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+		public override IReadOnlyList<RuleOperatorType> ValidOperators
 		{
 			get
 			{

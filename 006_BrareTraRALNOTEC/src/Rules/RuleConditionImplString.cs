@@ -14,16 +14,16 @@ namespace BrareTra.RALNOTEC.Rules
 		/// Shared by every string condition; the list is static, so changing it changes all of
 		/// them.
 		/// </summary>
-		private static List<NorlaRiaOperatorType> _validOperators 
-			= new List<NorlaRiaOperatorType>{
-				NorlaRiaOperatorType.Is, 
-				NorlaRiaOperatorType.IsNot, 
-				NorlaRiaOperatorType.Contains, 
-				NorlaRiaOperatorType.DoesNotContain, 
-				NorlaRiaOperatorType.StartsWith, 
-				NorlaRiaOperatorType.EndsWith};
+		private static List<RuleOperatorType> _validOperators 
+			= new List<RuleOperatorType>{
+				RuleOperatorType.Is, 
+				RuleOperatorType.IsNot, 
+				RuleOperatorType.Contains, 
+				RuleOperatorType.DoesNotContain, 
+				RuleOperatorType.StartsWith, 
+				RuleOperatorType.EndsWith};
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+		public override IReadOnlyList<RuleOperatorType> ValidOperators
 		{
 			get 
 			{
@@ -41,7 +41,7 @@ namespace BrareTra.RALNOTEC.Rules
 			// Contains or StartsWith.
 			if (string.IsNullOrWhiteSpace(this.MatchToValue))
 			{
-				return base.ValidateFailure(NorlaRiaMessageResource.EmptyValueNotAllowed, ValidationErrorType.Error);
+				return base.ValidateFailure(RuleMessageResource.EmptyValueNotAllowed, ValidationErrorType.Error);
 			}
 
 			return base.Validate();
@@ -65,21 +65,21 @@ namespace BrareTra.RALNOTEC.Rules
 
 			switch (i)
 			{
-				case (int)NorlaRiaOperatorType.Is:
+				case (int)RuleOperatorType.Is:
 					if (0 == String.Compare(toEvaluate, this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.IsNot:
+				case (int)RuleOperatorType.IsNot:
 					if (0 != String.Compare(toEvaluate, this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.Contains:
+				case (int)RuleOperatorType.Contains:
 					// IndexOf returns -1 when absent, so 0 or more means found, including at the
 					// very start.
 					if (toEvaluate != null && 0 <= toEvaluate.IndexOf(this.MatchToValue, comparison))
@@ -88,21 +88,21 @@ namespace BrareTra.RALNOTEC.Rules
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.DoesNotContain:
+				case (int)RuleOperatorType.DoesNotContain:
 					if (toEvaluate != null && 0 > toEvaluate.IndexOf(this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.StartsWith:
+				case (int)RuleOperatorType.StartsWith:
 					if (toEvaluate != null && toEvaluate.StartsWith(this.MatchToValue, comparison))
 					{
 						return true;
 					}
 					break;
 
-				case (int)NorlaRiaOperatorType.EndsWith:
+				case (int)RuleOperatorType.EndsWith:
 					if (toEvaluate != null && toEvaluate.EndsWith(this.MatchToValue, comparison))
 					{
 						return true;

@@ -11,10 +11,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The list of valid operators to use with this rule criteria type.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOps = new List<NorlaRiaOperatorType>()
+        private static List<RuleOperatorType> _validOps = new List<RuleOperatorType>()
                                                              {
-                                                                 NorlaRiaOperatorType.Is,
-                                                                 NorlaRiaOperatorType.IsNot
+                                                                 RuleOperatorType.Is,
+                                                                 RuleOperatorType.IsNot
                                                              };
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Gets a list of operators that are valid with this criteria type.
         /// </summary>
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             // The same static list is returned to every instance, so it must never be changed at
             // runtime.

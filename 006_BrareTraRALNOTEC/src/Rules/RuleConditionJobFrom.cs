@@ -13,8 +13,8 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The list of valid operators to use with this rule criteria type.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOps = new List<NorlaRiaOperatorType>()
-                                                                {NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot};
+        private static List<RuleOperatorType> _validOps = new List<RuleOperatorType>()
+                                                                {RuleOperatorType.Is, RuleOperatorType.IsNot};
 
         /// <summary>
         /// Creates a new instance of RuleConditionJobFrom.
@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Gets a list of operators that are valid with this criteria type.
         /// </summary>
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             // The static list is shared by all instances and must stay unchanged.
             get { return _validOps; }

@@ -11,8 +11,8 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The list of valid operators to use with this rule criteria type.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOps = new List<NorlaRiaOperatorType>()
-                                                       {NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot};
+        private static List<RuleOperatorType> _validOps = new List<RuleOperatorType>()
+                                                       {RuleOperatorType.Is, RuleOperatorType.IsNot};
 
         /// <summary>
         /// Creates a new instance of RuleConditionJobType.
@@ -40,7 +40,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Gets a list of operators that are valid with this criteria type.
         /// </summary>
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             // This static list is shared across instances and must not be modified.
             get { return _validOps; }

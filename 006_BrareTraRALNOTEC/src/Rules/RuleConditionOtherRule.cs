@@ -68,7 +68,7 @@ namespace BrareTra.RALNOTEC.Rules
 
             // IsNot is applied by flipping the looked-up outcome here, before EvaluateInternal
             // compares the result.
-            bool adjExcluded = (OperatorType == NorlaRiaOperatorType.Is) ? excluded : !excluded;
+            bool adjExcluded = (OperatorType == RuleOperatorType.Is) ? excluded : !excluded;
 
             return EvaluateInternal(adjExcluded);
         }   // Evaluate()

@@ -15,10 +15,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// This list is shared by all instances of the condition, so it must not be modified at run
         /// time.
         /// </summary>
-        private static List<NorlaRiaOperatorType> m_ValidOperators = new List<NorlaRiaOperatorType>()
+        private static List<RuleOperatorType> m_ValidOperators = new List<RuleOperatorType>()
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot,
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot,
         };
         #endregion Fields
 
@@ -33,9 +33,9 @@ namespace BrareTra.RALNOTEC.Rules
         {
             switch (this.Operator)
             {
-                case NorlaRiaOperatorType.Is:
+                case RuleOperatorType.Is:
                     return criteria.Job.Document.IsPrintToFile;
-                case NorlaRiaOperatorType.IsNot:
+                case RuleOperatorType.IsNot:
                     return !criteria.Job.Document.IsPrintToFile;
             }
             return false;
@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Rules
         #endregion Methods
 
         #region Properties
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return m_ValidOperators; }
         }

@@ -12,11 +12,11 @@ namespace BrareTra.RALNOTEC.Rules
         {
             switch (Operator)
             {
-                case NorlaRiaOperatorType.Is:
+                case RuleOperatorType.Is:
                     // A document with no printer profile never matches Is, even if Value were to
                     // carry a null-like id.
                     return !criteria.Job.Document.PrinterProfile_ID.HasValue ? false : criteria.Job.Document.PrinterProfile_ID == Value.Id;
-                case NorlaRiaOperatorType.IsNot:
+                case RuleOperatorType.IsNot:
                     // A document with no printer profile always counts as IsNot.
                     return !criteria.Job.Document.PrinterProfile_ID.HasValue ? true : criteria.Job.Document.PrinterProfile_ID != Value.Id;
             }

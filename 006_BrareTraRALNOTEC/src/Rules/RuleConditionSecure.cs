@@ -13,10 +13,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// This list is static and shared across instances, so it must be treated as read-only.
         /// </summary>
-        private static List<NorlaRiaOperatorType> m_ValidOperators = new List<NorlaRiaOperatorType>()
+        private static List<RuleOperatorType> m_ValidOperators = new List<RuleOperatorType>()
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot,
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot,
         };
         #endregion Fields
 
@@ -28,9 +28,9 @@ namespace BrareTra.RALNOTEC.Rules
         {
             switch (this.Operator)
             {
-                case NorlaRiaOperatorType.Is:
+                case RuleOperatorType.Is:
                     return criteria.Job.Document.IsSecure;
-                case NorlaRiaOperatorType.IsNot:
+                case RuleOperatorType.IsNot:
                     return !criteria.Job.Document.IsSecure;
             }
             // Reached only for operators outside ValidOperators, which never match.
@@ -39,7 +39,7 @@ namespace BrareTra.RALNOTEC.Rules
         #endregion Methods
 
         #region Properties
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return m_ValidOperators; }
         }

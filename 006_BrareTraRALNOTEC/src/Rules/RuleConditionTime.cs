@@ -11,12 +11,12 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public class RuleConditionTime : RuleConditionImpl
     {
-        private static List<NorlaRiaOperatorType> m_ValidOperators = new List<NorlaRiaOperatorType>()
+        private static List<RuleOperatorType> m_ValidOperators = new List<RuleOperatorType>()
         {
-            NorlaRiaOperatorType.IsLessThanOrEqual,
-            NorlaRiaOperatorType.IsGreaterThanOrEqual,
-            NorlaRiaOperatorType.IsInRange,
-            NorlaRiaOperatorType.IsNotInRange,
+            RuleOperatorType.IsLessThanOrEqual,
+            RuleOperatorType.IsGreaterThanOrEqual,
+            RuleOperatorType.IsInRange,
+            RuleOperatorType.IsNotInRange,
         };
 
         /// <summary>
@@ -26,16 +26,16 @@ namespace BrareTra.RALNOTEC.Rules
         {
             switch (this.Operator)
             {
-                case NorlaRiaOperatorType.IsLessThanOrEqual:
+                case RuleOperatorType.IsLessThanOrEqual:
                     return criteria.Job.Create_DateTime.TimeOfDay <= TimeTwo;
-                case NorlaRiaOperatorType.IsGreaterThanOrEqual:
+                case RuleOperatorType.IsGreaterThanOrEqual:
                     return criteria.Job.Create_DateTime.TimeOfDay >= TimeOne;
-                case NorlaRiaOperatorType.IsInRange:
+                case RuleOperatorType.IsInRange:
                     // Both ends are inclusive and only the time of day is compared, not the date.
                     // With 08:00 to 17:00, a job at 17:00:00 matches, but one at 17:00:00.5 does
                     // not.
                     return criteria.Job.Create_DateTime.TimeOfDay >= TimeOne && criteria.Job.Create_DateTime.TimeOfDay <= TimeTwo;
-                case NorlaRiaOperatorType.IsNotInRange:
+                case RuleOperatorType.IsNotInRange:
                     // This is the exact complement of IsInRange, so the two bounds themselves
                     // count as inside.
                     return criteria.Job.Create_DateTime.TimeOfDay < TimeOne || criteria.Job.Create_DateTime.TimeOfDay > TimeTwo;
@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Rules
             return false;
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return m_ValidOperators; }
         }

@@ -19,23 +19,23 @@ namespace BrareTra.RALNOTEC.Rules
 
             switch (this.Operator)
             {
-                case NorlaRiaOperatorType.IsLessThan:
+                case RuleOperatorType.IsLessThan:
                     return criteriaTotalCost < decValue;
-                case NorlaRiaOperatorType.IsLessThanOrEqual:
+                case RuleOperatorType.IsLessThanOrEqual:
                     return criteriaTotalCost <= decValue;
-                case NorlaRiaOperatorType.IsGreaterThan:
+                case RuleOperatorType.IsGreaterThan:
                     return criteriaTotalCost > decValue;
-                case NorlaRiaOperatorType.IsGreaterThanOrEqual:
+                case RuleOperatorType.IsGreaterThanOrEqual:
                     return criteriaTotalCost >= decValue;
-                case NorlaRiaOperatorType.IsEqualTo:
+                case RuleOperatorType.IsEqualTo:
                     return criteriaTotalCost.Equals(decValue);
-                case NorlaRiaOperatorType.IsNotEqualTo:
+                case RuleOperatorType.IsNotEqualTo:
                     return !criteriaTotalCost.Equals(decValue);
-                case NorlaRiaOperatorType.IsInRange:
+                case RuleOperatorType.IsInRange:
                     // The range is inclusive at both ends. For example, with 1.00 and 5.00, a cost
                     // of exactly 5.00 matches.
                     return decValue <= criteriaTotalCost && decSecondValue >= criteriaTotalCost;
-                case NorlaRiaOperatorType.IsNotInRange:
+                case RuleOperatorType.IsNotInRange:
                     return decValue > criteriaTotalCost || decSecondValue < criteriaTotalCost;
             }
 

@@ -16,23 +16,23 @@ namespace BrareTra.RALNOTEC.Rules
 
             switch (this.Operator)
             {
-                case (NorlaRiaOperatorType.IsLessThan):
+                case (RuleOperatorType.IsLessThan):
                     return totalPages < intVal;
-                case (NorlaRiaOperatorType.IsLessThanOrEqual):
+                case (RuleOperatorType.IsLessThanOrEqual):
                     return totalPages <= intVal;
-                case (NorlaRiaOperatorType.IsGreaterThan):
+                case (RuleOperatorType.IsGreaterThan):
                     return totalPages > intVal;
-                case (NorlaRiaOperatorType.IsGreaterThanOrEqual):
+                case (RuleOperatorType.IsGreaterThanOrEqual):
                     return totalPages >= intVal;
-                case (NorlaRiaOperatorType.IsEqualTo):
+                case (RuleOperatorType.IsEqualTo):
                     return totalPages == intVal;
-                case (NorlaRiaOperatorType.IsNotEqualTo):
+                case (RuleOperatorType.IsNotEqualTo):
                     return totalPages != intVal;
-                case (NorlaRiaOperatorType.IsInRange):
+                case (RuleOperatorType.IsInRange):
                     // The range is inclusive. With 10 and 20, jobs of 10 through 20 pages match,
                     // and 9 or 21 do not.
                     return totalPages >= intVal && totalPages <= secondVal;
-                case (NorlaRiaOperatorType.IsNotInRange):
+                case (RuleOperatorType.IsNotInRange):
                     return (totalPages < intVal || totalPages > secondVal);
             }
 

@@ -17,23 +17,23 @@ namespace BrareTra.RALNOTEC.Rules
 
             switch (this.Operator)
             {
-                case NorlaRiaOperatorType.IsLessThan:
+                case RuleOperatorType.IsLessThan:
                     return criteriaTotalUnits < decValue;
-                case NorlaRiaOperatorType.IsLessThanOrEqual:
+                case RuleOperatorType.IsLessThanOrEqual:
                     return criteriaTotalUnits <= decValue;
-                case NorlaRiaOperatorType.IsGreaterThan:
+                case RuleOperatorType.IsGreaterThan:
                     return criteriaTotalUnits > decValue;
-                case NorlaRiaOperatorType.IsGreaterThanOrEqual:
+                case RuleOperatorType.IsGreaterThanOrEqual:
                     return criteriaTotalUnits >= decValue;
-                case NorlaRiaOperatorType.IsEqualTo:
+                case RuleOperatorType.IsEqualTo:
                     return criteriaTotalUnits.Equals(decValue);
-                case NorlaRiaOperatorType.IsNotEqualTo:
+                case RuleOperatorType.IsNotEqualTo:
                     return !criteriaTotalUnits.Equals(decValue);
-                case NorlaRiaOperatorType.IsInRange:
+                case RuleOperatorType.IsInRange:
                     // The range is inclusive at both ends. IsNotInRange below is its exact
                     // complement.
                     return decValue <= criteriaTotalUnits && decSecondValue >= criteriaTotalUnits;
-                case NorlaRiaOperatorType.IsNotInRange:
+                case RuleOperatorType.IsNotInRange:
                     return decValue > criteriaTotalUnits || decSecondValue < criteriaTotalUnits;
             }
 

@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// Returns false if any rule condition fails or an action fails; actions after a failing
         /// one are not run.
         /// </summary>
-        internal bool Execute(RuleResults results, RuleCriteria criteria, NorlaRiaActionType? typeOnly = null)
+        internal bool Execute(RuleResults results, RuleCriteria criteria, RuleActionType? typeOnly = null)
         {
             bool success = true;
 
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.Rules
 
                 // skip queue rules that don't occur at this precise stage
                 // eg: no repeated setting of job destination queue (80, Agent One) if job is requeued (81, Agent Two) 
-                if (ra.RuleAction.RuleType == NorlaRiaType.QueueAction && ra.EarliestRuleStage != results.Stage)
+                if (ra.RuleAction.RuleType == RuleType.QueueAction && ra.EarliestRuleStage != results.Stage)
                     continue;
 
                 // Skip this action if the only rule action
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Rules
 
                 // Only process the rule action if the overall
                 // rule may change Job Data, otherwise skip it
-                if ((criteria.ProcessingMode & NorlaRiaProcessingMode.DryRun) == NorlaRiaProcessingMode.DryRun)
+                if ((criteria.ProcessingMode & RuleProcessingMode.DryRun) == RuleProcessingMode.DryRun)
                     if (!this.ChangesJobData) continue;
 
                 // figure out if the action should be processed - look for action exceptions
@@ -74,7 +74,7 @@ namespace BrareTra.RALNOTEC.Rules
                 // whatever that condition would evaluate to.
                 foreach (var rae in ra.Exceptions)
                 {
-                    if (rae.Conditions.Where(c => c.ObjType == PAQCriterion.NorlaRiaCriterionObjectType.UserProfile).Count() > 0)
+                    if (rae.Conditions.Where(c => c.ObjType == PAQCriterion.RuleCriterionObjectType.UserProfile).Count() > 0)
                     {
                         processAction = false;
                         break;
@@ -82,7 +82,7 @@ namespace BrareTra.RALNOTEC.Rules
                 }
 
                 // check for Never as an action criteria before trying to execute it
-                if (ra.Conditions.Where(c => c.Operator == PAQCriterion.NorlaRiaCriterionOperator.NotEqualTo).Count() == 1)
+                if (ra.Conditions.Where(c => c.Operator == PAQCriterion.RuleCriterionOperator.NotEqualTo).Count() == 1)
                 {
                     // With exactly one NotEqualTo condition the action runs directly, skipping
                     // action conditions and the exception check above.

@@ -21,11 +21,11 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Full is the default processing mode; subclasses choose how much of the rule set to run.
         /// </summary>
-        public abstract void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full);
+        public abstract void EvaluateAll(RuleProcessingMode mode = RuleProcessingMode.Full);
 
         public abstract void EvaluateCustomFields();
 
-        public abstract void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full);
+        public abstract void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full);
 
         public bool IsJobTracked()
         {

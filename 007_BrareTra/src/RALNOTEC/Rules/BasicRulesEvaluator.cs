@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
-        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
         }
 
@@ -37,26 +37,26 @@ namespace BrareTra.RALNOTEC.Rules
         /// No default mode here, unlike the base declaration; a call through a BasicRulesEvaluator
         /// reference must pass a mode.
         /// </summary>
-        public override void EvaluateAll(NorlaRiaProcessingMode mode)
+        public override void EvaluateAll(RuleProcessingMode mode)
         {
         }
 
-        private void ApplyRules(List<BasicRules> rules, NorlaRiaProcessingMode mode)
+        private void ApplyRules(List<BasicRules> rules, RuleProcessingMode mode)
         {
         }
 
-        private void ApplyLimitRules(List<BasicRules> rules, NorlaRiaProcessingMode mode)
+        private void ApplyLimitRules(List<BasicRules> rules, RuleProcessingMode mode)
         {
         }
 
         /// <summary>
         /// Group limits are handled apart from the per-rule limits in ApplyLimitRules.
         /// </summary>
-        private void ApplyGroupLimitRules(List<BasicRules> rules, NorlaRiaProcessingMode mode)
+        private void ApplyGroupLimitRules(List<BasicRules> rules, RuleProcessingMode mode)
         {
         }
 
-        private List<BasicRules> GetCustomFieldRules(NorlaRiaProcessingMode mode)
+        private List<BasicRules> GetCustomFieldRules(RuleProcessingMode mode)
         {
             return null;
         }
@@ -73,7 +73,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
-        private void EvaluateLimitsAndRules(NorlaRiaProcessingMode mode)
+        private void EvaluateLimitsAndRules(RuleProcessingMode mode)
         {
         }
     }

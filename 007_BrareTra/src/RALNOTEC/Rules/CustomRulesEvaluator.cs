@@ -15,10 +15,10 @@ namespace BrareTra.RALNOTEC.Rules
             EvaluateCustomFieldsUsingAnonymousObjectInterface(allRules);
         }
 
-        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             // Only CreateCost actions are passed to costing, because RuleImpl.Execute skips them.
-            var list = from i in allRules from j in i.Actions where j.ActionType == NorlaRiaActionType.CreateCost select j;
+            var list = from i in allRules from j in i.Actions where j.ActionType == RuleActionType.CreateCost select j;
             EvaluateCostingAndReportingUsingAnonymousObjectInterface(allRules, list);
         }
 
@@ -27,13 +27,13 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Custom fields are evaluated before costing, so costing can use their results.
         /// </summary>
-        public override void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateAll(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             EvaluateCustomFields();
             EvaluateCosting(mode);
 
             // Prepare event rules
-            var eventRules = from a in allRules from x in a.Actions where x.ActionType == NorlaRiaActionType.TriggerEvent select x;
+            var eventRules = from a in allRules from x in a.Actions where x.ActionType == RuleActionType.TriggerEvent select x;
 
             foreach (var eventRule in eventRules)
             {

@@ -14,12 +14,12 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The type of RuleAction this is. It's assigned once and isn't settable after that.
         /// </summary>
-        private NorlaRiaActionType actionType;
+        private RuleActionType actionType;
         /// <summary>
         /// When serialised to JSON, this is used by the custom JSON deserialiser
         /// to select the right class to store into.
         /// </summary>
-        public NorlaRiaActionType ActionType
+        public RuleActionType ActionType
         {
             // The value is zero (the default enum member) until a descendant assigns it, so JSON
             // deserialisation relies on each descendant setting it.

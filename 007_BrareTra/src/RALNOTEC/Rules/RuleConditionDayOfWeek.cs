@@ -6,27 +6,27 @@ namespace BrareTra.RALNOTEC.Rules
 {
     public class RuleConditionDayOfWeek : RuleConditionImpl
     {
-        private static List<NorlaRiaOperatorType> BITWISE_VALID_OPERATORS = new List<NorlaRiaOperatorType>
+        private static List<RuleOperatorType> BITWISE_VALID_OPERATORS = new List<RuleOperatorType>
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot,
-            NorlaRiaOperatorType.IsInRange,
-            NorlaRiaOperatorType.IsNotInRange
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot,
+            RuleOperatorType.IsInRange,
+            RuleOperatorType.IsNotInRange
         };
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // The creation date is treated as UTC and converted to the application time zone, so a
             // job near midnight UTC can fall on a different local day.
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return EvaluateInRange(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek);
-            else if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            else if (Operator == RuleOperatorType.IsNotInRange)
                 return EvaluateNotInRange(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek);
             else
-                return ((int)(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek) == (int)DayOne) != (Operator == NorlaRiaOperatorType.IsNot);
+                return ((int)(TimeZoneInfo.ConvertTimeFromUtc(criteria.JobData.CreateDate, ApplicationInstance.TimeZoneInfo).DayOfWeek) == (int)DayOne) != (Operator == RuleOperatorType.IsNot);
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return BITWISE_VALID_OPERATORS; } }
+        public override IReadOnlyList<RuleOperatorType> ValidOperators { get { return BITWISE_VALID_OPERATORS; } }
 
         public override ValidateResult Validate()
         {

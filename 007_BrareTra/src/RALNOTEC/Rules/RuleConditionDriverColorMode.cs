@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         #region [ (Private) Forbidden ]
 
-        private static readonly List<NorlaRiaOperatorType> AllowedOperators = new List<NorlaRiaOperatorType>() { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static readonly List<RuleOperatorType> AllowedOperators = new List<RuleOperatorType>() { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
         #endregion [ (Private) Forbidden ]
 
@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Rules
 	        return this.EvaluateValue(this.InColorMode, hasColor);
 		}
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators => AllowedOperators;
+		public override IReadOnlyList<RuleOperatorType> ValidOperators => AllowedOperators;
 		#endregion [ Implementation : RuleSupplier ]
 
 		#region [ Condition Data ]

@@ -11,9 +11,9 @@ namespace BrareTra.RALNOTEC.Rules
     [NotMapped]
     public abstract class RuleConditionImpl : RuleCondition
     {
-        private NorlaRiaConditionType mConditionType;
+        private RuleConditionType mConditionType;
 
-        public abstract IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public abstract IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get;
         }
@@ -54,9 +54,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Shared by all object conditions and filled once by the static constructor.
         /// </summary>
-        private static List<NorlaRiaOperatorType> validOperators;
+        private static List<RuleOperatorType> validOperators;
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get
             {
@@ -90,10 +90,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         static RuleConditionImplObject()
         {
-            RuleConditionImplObject.validOperators = new List<NorlaRiaOperatorType>
+            RuleConditionImplObject.validOperators = new List<RuleOperatorType>
 			{
-				NorlaRiaOperatorType.Is,
-				NorlaRiaOperatorType.IsNot
+				RuleOperatorType.Is,
+				RuleOperatorType.IsNot
 			};
         }
     }

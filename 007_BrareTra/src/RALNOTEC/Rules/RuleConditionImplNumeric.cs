@@ -9,18 +9,18 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public abstract class RuleConditionImplNumeric<T> : RuleConditionImpl
     {
-        private static List<NorlaRiaOperatorType> NUMERIC_VALID_OPERATORS = new List<NorlaRiaOperatorType>
+        private static List<RuleOperatorType> NUMERIC_VALID_OPERATORS = new List<RuleOperatorType>
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot,
-            NorlaRiaOperatorType.GreaterThan,
-            NorlaRiaOperatorType.GreaterThanOrEqualTo,
-            NorlaRiaOperatorType.LessThan,
-            NorlaRiaOperatorType.LessThanOrEqualTo,
-            NorlaRiaOperatorType.IsInRange,
-            NorlaRiaOperatorType.IsNotInRange
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot,
+            RuleOperatorType.GreaterThan,
+            RuleOperatorType.GreaterThanOrEqualTo,
+            RuleOperatorType.LessThan,
+            RuleOperatorType.LessThanOrEqualTo,
+            RuleOperatorType.IsInRange,
+            RuleOperatorType.IsNotInRange
         };
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return NUMERIC_VALID_OPERATORS; } }
+        public override IReadOnlyList<RuleOperatorType> ValidOperators { get { return NUMERIC_VALID_OPERATORS; } }
 
         public T ValueOne { get; set; }
         public T ValueTwo { get; set; }
@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             var res = new ValidateResult(true);
 
-            if(Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+            if(Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
             {
                 decimal valOne = 0, valTwo = 0;
 
@@ -77,23 +77,23 @@ namespace BrareTra.RALNOTEC.Rules
         {
             switch(Operator)
             {
-                case NorlaRiaOperatorType.Is:
+                case RuleOperatorType.Is:
                     return (compareTo == Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.IsNot:
+                case RuleOperatorType.IsNot:
                     return (compareTo != Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.GreaterThan:
+                case RuleOperatorType.GreaterThan:
                     return (compareTo > Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.GreaterThanOrEqualTo:
+                case RuleOperatorType.GreaterThanOrEqualTo:
                     return (compareTo >= Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.LessThan:
+                case RuleOperatorType.LessThan:
                     return (compareTo < Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.LessThanOrEqualTo:
+                case RuleOperatorType.LessThanOrEqualTo:
                     return (compareTo <= Convert.ToDecimal(ValueOne));
-                case NorlaRiaOperatorType.IsInRange:
+                case RuleOperatorType.IsInRange:
                     // A reversed range such as 20 to 10 never matches, which is why validation
                     // rejects it.
                     return Convert.ToDecimal(ValueOne) <= compareTo && compareTo <= Convert.ToDecimal(ValueTwo);
-                case NorlaRiaOperatorType.IsNotInRange:
+                case RuleOperatorType.IsNotInRange:
                     return !(Convert.ToDecimal(ValueOne) <= compareTo && compareTo <= Convert.ToDecimal(ValueTwo));
                 default:
                     throw new ArgumentException("Invalid rule comparison " + Operator.ToString());

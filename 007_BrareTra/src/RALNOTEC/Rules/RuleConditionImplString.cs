@@ -11,16 +11,16 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public abstract class RuleConditionImplString : RuleConditionImpl
     {
-        private static List<NorlaRiaOperatorType> STRING_VALID_OPERATORS = new List<NorlaRiaOperatorType>
+        private static List<RuleOperatorType> STRING_VALID_OPERATORS = new List<RuleOperatorType>
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot,
-            NorlaRiaOperatorType.Contains,
-            NorlaRiaOperatorType.DoesNotContain,
-            NorlaRiaOperatorType.StartsWith,
-            NorlaRiaOperatorType.EndsWith
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot,
+            RuleOperatorType.Contains,
+            RuleOperatorType.DoesNotContain,
+            RuleOperatorType.StartsWith,
+            RuleOperatorType.EndsWith
         };
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return STRING_VALID_OPERATORS; } }
+        public override IReadOnlyList<RuleOperatorType> ValidOperators { get { return STRING_VALID_OPERATORS; } }
 
         public string MatchToValue { get; set; }
 
@@ -51,17 +51,17 @@ namespace BrareTra.RALNOTEC.Rules
             // exception below.
             switch(Operator)
             {
-                case NorlaRiaOperatorType.Is:
+                case RuleOperatorType.Is:
                     return _toEvaluate == _matchTo;
-                case NorlaRiaOperatorType.IsNot:
+                case RuleOperatorType.IsNot:
                     return _toEvaluate != _matchTo;
-                case NorlaRiaOperatorType.Contains:
+                case RuleOperatorType.Contains:
                     return _toEvaluate?.Contains(_matchTo) == true;
-                case NorlaRiaOperatorType.DoesNotContain:
+                case RuleOperatorType.DoesNotContain:
                     return _toEvaluate?.Contains(_matchTo) == false;
-                case NorlaRiaOperatorType.StartsWith:
+                case RuleOperatorType.StartsWith:
                     return _toEvaluate?.StartsWith(_matchTo) == true;
-                case NorlaRiaOperatorType.EndsWith:
+                case RuleOperatorType.EndsWith:
                     return _toEvaluate?.EndsWith(_matchTo) == true;
             }
             throw new NotSupportedException("Operator not found: " + Operator);

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         #region [ (Private) Forbidden ]
 
-        private static readonly List<NorlaRiaOperatorType> AllowedOperators = new List<NorlaRiaOperatorType>() { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static readonly List<RuleOperatorType> AllowedOperators = new List<RuleOperatorType>() { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
         #endregion [ (Private) Forbidden ]
         #region [ Implementation : RuleSupplier ]
@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.Rules
 			return false;
 		}
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators => AllowedOperators;
+        public override IReadOnlyList<RuleOperatorType> ValidOperators => AllowedOperators;
 		#endregion [ Implementation : RuleSupplier ]
 
 		#region [ Condition Data ]

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         #region [ (Private) Forbidden ]
 
-        private static readonly List<NorlaRiaOperatorType> AllowedOperators = new List<NorlaRiaOperatorType>() { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static readonly List<RuleOperatorType> AllowedOperators = new List<RuleOperatorType>() { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
         #endregion [ (Private) Forbidden ]
 
@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Rules
 
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators => AllowedOperators;
+        public override IReadOnlyList<RuleOperatorType> ValidOperators => AllowedOperators;
 		#endregion [ Implementation : RuleSupplier ]
 
 		#region [ Condition Data ]

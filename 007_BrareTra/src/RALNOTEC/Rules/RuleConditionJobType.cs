@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         #region [ (Private) Forbidden ]
 
-        private static readonly List<NorlaRiaOperatorType> AllowedOperators = new List<NorlaRiaOperatorType>() { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static readonly List<RuleOperatorType> AllowedOperators = new List<RuleOperatorType>() { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
         #endregion [ (Private) Forbidden ]
         #region [ Implementation: RuleSupplier ]
@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Rules
 	        return this.EvaluateValue(this.JobType, jobCriteria.JobType);
 		}
 
-		public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators => AllowedOperators;
+		public override IReadOnlyList<RuleOperatorType> ValidOperators => AllowedOperators;
 
 		#endregion [ Implementation: RuleSupplier ]
 

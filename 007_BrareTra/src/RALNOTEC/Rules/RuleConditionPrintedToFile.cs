@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// Only Is and IsNot are listed here, since a true-or-false setting has no ordering to
         /// compare.
         /// </summary>
-        private static List<NorlaRiaOperatorType> validOperators = new List<NorlaRiaOperatorType> { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static List<RuleOperatorType> validOperators = new List<RuleOperatorType> { RuleOperatorType.Is, RuleOperatorType.IsNot };
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RuleConditionPrintedToFile() { }
@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// <summary>
         /// As written, this returns null rather than the static list of operators.
         /// </summary>
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators {
+        public override IReadOnlyList<RuleOperatorType> ValidOperators {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;

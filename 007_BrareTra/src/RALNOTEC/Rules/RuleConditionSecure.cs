@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// <summary>
         /// Only Is and IsNot are listed here, matching the true-or-false nature of this condition.
         /// </summary>
-        private static List<NorlaRiaOperatorType> validOperators = new List<NorlaRiaOperatorType> { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static List<RuleOperatorType> validOperators = new List<RuleOperatorType> { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RuleConditionSecure() { }
@@ -27,7 +27,7 @@ namespace BrareTra.RALNOTEC.Rules {
             return true;
         }
         
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators {
+        public override IReadOnlyList<RuleOperatorType> ValidOperators {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;

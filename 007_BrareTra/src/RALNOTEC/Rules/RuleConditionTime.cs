@@ -12,7 +12,7 @@ namespace BrareTra.RALNOTEC.Rules {
     /// </summary>
     public class RuleConditionTime : RuleConditionImpl {
         
-        private static List<NorlaRiaOperatorType> validOperators;
+        private static List<RuleOperatorType> validOperators;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RuleConditionTime() { }
@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Rules {
             return true;
         }
         
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators {
+        public override IReadOnlyList<RuleOperatorType> ValidOperators {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
                 return null;

@@ -42,10 +42,10 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Executes the rule's actions, except cost actions.
         /// </summary>
-        internal bool Execute(RuleResults results, RuleCriteria criteria, NorlaRiaActionType? typeOnly = null)
+        internal bool Execute(RuleResults results, RuleCriteria criteria, RuleActionType? typeOnly = null)
         {
             // Execute actions
-            RuleActions.FindAll(a => a.ActionType != NorlaRiaActionType.CreateCost)
+            RuleActions.FindAll(a => a.ActionType != RuleActionType.CreateCost)
                 .ForEach(ra => ra.Execute(results, criteria, typeOnly)); // Execute rule actions
 
             // Always returns true; failures inside actions are not reported through this value.

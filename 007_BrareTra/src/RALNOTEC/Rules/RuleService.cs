@@ -117,7 +117,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <param name="stopAfter"></param>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public RuleResults ProcessRulesForJob(JobSubmission currentJob, PAJobProcessingStage startAt, PAJobProcessingStage stopAfter, NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public RuleResults ProcessRulesForJob(JobSubmission currentJob, PAJobProcessingStage startAt, PAJobProcessingStage stopAfter, RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             return null;
         }
@@ -138,7 +138,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// </summary>
         /// <param name="ruleId"></param>
         /// <param name="typeOfChange"></param>
-        public void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange)
+        public void UpdateRuleOrder(int ruleId, RuleOrderChangeType typeOfChange)
         {
             // The rule being moved is loaded separately from the list below, and its
             // UserInterfaceOrder is the value swapped with its neighbour's.
@@ -160,13 +160,13 @@ namespace BrareTra.RALNOTEC.Rules
             // && binds tighter than ||, so this reads as "first rule moving up, or last rule
             // moving down". In both cases there is no neighbour to swap with, so nothing is saved
             // and no message is sent.
-            if (currentIndex == 0 && typeOfChange == NorlaRiaOrderChangeType.MoveUp || 
-                currentIndex == rules.Count-1 && typeOfChange == NorlaRiaOrderChangeType.MoveDown) return;
+            if (currentIndex == 0 && typeOfChange == RuleOrderChangeType.MoveUp || 
+                currentIndex == rules.Count-1 && typeOfChange == RuleOrderChangeType.MoveDown) return;
 
             // The prefix operators move currentIndex to the neighbour before indexing. For
             // example, with the rule at position 2, MoveUp picks rules[1] and MoveDown picks
             // rules[3].
-            var otherRule = typeOfChange == NorlaRiaOrderChangeType.MoveUp
+            var otherRule = typeOfChange == RuleOrderChangeType.MoveUp
                 ? rules[--currentIndex]
                 : rules[++currentIndex];
 
@@ -211,7 +211,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
-        private void ChangeRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange)
+        private void ChangeRuleOrder(int ruleId, RuleOrderChangeType typeOfChange)
         {
         }
 

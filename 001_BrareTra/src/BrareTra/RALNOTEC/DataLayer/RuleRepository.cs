@@ -123,15 +123,15 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // makes sure we're dealing with the same record as in the condition
             // since there could be other id fields that match the given value
-            switch ((Rules.NorlaRiaConditionType)conditionType)
+            switch ((Rules.RuleConditionType)conditionType)
             {
-                case Rules.NorlaRiaConditionType.ComputerName:
-                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.ComputerName);
-                case Rules.NorlaRiaConditionType.UserGroup:
-                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.UserGroup);
-                case Rules.NorlaRiaConditionType.User:
-                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.NorlaRiaConditionType.User);
-                case Rules.NorlaRiaConditionType.OtherRule:
+                case Rules.RuleConditionType.ComputerName:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.RuleConditionType.ComputerName);
+                case Rules.RuleConditionType.UserGroup:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.RuleConditionType.UserGroup);
+                case Rules.RuleConditionType.User:
+                    return conditions.Any(c => c.ForeignId == foreignId && c.ConditionType == (int)Rules.RuleConditionType.User);
+                case Rules.RuleConditionType.OtherRule:
                     // OtherRule matches on ForeignId alone, because the list above is already
                     // limited to the requested type.
                     return conditions.Any(c => c.ForeignId == foreignId);

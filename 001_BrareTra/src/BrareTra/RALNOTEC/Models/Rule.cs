@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Models
     {
         private int _customRuleId;
         private string _Name;
-        private NorlaRiaType _ruleType;
+        private RuleType _ruleType;
         private int _ruleOrder;
         private bool _enabled;
 
@@ -67,7 +67,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _Name = value; }
         }
 
-        public NorlaRiaType RuleType
+        public RuleType RuleType
         {
             get { return _ruleType; }
             set { _ruleType = value; }

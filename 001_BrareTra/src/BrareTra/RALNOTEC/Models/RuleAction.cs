@@ -77,9 +77,9 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>The action's type (ActionType) by name.</summary>
-        public Rules.NorlaRiaActionType Type
+        public Rules.RuleActionType Type
         {
-            get { return (Rules.NorlaRiaActionType)_actionType; }
+            get { return (Rules.RuleActionType)_actionType; }
         }
 
         /// <summary>

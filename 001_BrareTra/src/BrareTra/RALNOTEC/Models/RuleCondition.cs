@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Models
 
         private int _conditionType;
 
-        private NorlaRiaOperatorType _operator;
+        private RuleOperatorType _operator;
 
         /// <summary>
         /// Nullable so that "no linked record" is kept apart from id 0. Null is kept by both clone
@@ -84,7 +84,7 @@ namespace BrareTra.RALNOTEC.Models
         /// Unlike the parameters, the operator is public, so callers can change it on any condition
         /// type.
         /// </summary>
-        public NorlaRiaOperatorType Operator
+        public RuleOperatorType Operator
         {
             get { return _operator; }
             set { _operator = value; }

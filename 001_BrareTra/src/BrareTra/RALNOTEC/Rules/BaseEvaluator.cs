@@ -13,9 +13,9 @@ namespace BrareTra.RALNOTEC.Rules
             _criteria = criteria;
         }
 
-        public abstract void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full);
+        public abstract void EvaluateAll(RuleProcessingMode mode = RuleProcessingMode.Full);
         public abstract void EvaluateCustomFields();
-        public abstract void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full);
+        public abstract void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full);
 
         public PATrackOption CurrentTrackOption
         {

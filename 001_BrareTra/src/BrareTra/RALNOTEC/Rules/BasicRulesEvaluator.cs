@@ -42,7 +42,7 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
             // RulesEnabled is compared with true so a null setting also skips costing.
             if (Options.RulesEnabled != true || !Options.CostingInfo.CostingEnabled)
@@ -69,9 +69,9 @@ namespace BrareTra.RALNOTEC.Rules
                     this.Job.CostFlags |= PACostFlags.AbortEvalRules;
                 // AlwaysPrintFree rules are excluded from tallying; a fresh copy is built for
                 // SelectLimit because it removes rules from the list it is given.
-                List<BasicRules> basicRulesList3 = basicRulesList2 != null ? basicRulesList2.Where(r => r.Type != (int)NorlaRiaCustomType.AlwaysPrintFree).ToList() : null;
+                List<BasicRules> basicRulesList3 = basicRulesList2 != null ? basicRulesList2.Where(r => r.Type != (int)RuleCustomType.AlwaysPrintFree).ToList() : null;
                 this.TallyAndAllocateLimits(basicRulesList3, mode);
-                List<BasicRules> basicRulesList4 = basicRulesList2 != null ? basicRulesList2.Where(r => r.Type != (int)NorlaRiaCustomType.AlwaysPrintFree).ToList() : null;
+                List<BasicRules> basicRulesList4 = basicRulesList2 != null ? basicRulesList2.Where(r => r.Type != (int)RuleCustomType.AlwaysPrintFree).ToList() : null;
                 // SelectLimit runs after allocation, so it replaces the LimitHit that allocation
                 // used.
                 this.LimitHit = this.SelectLimit(basicRulesList4, mode);
@@ -79,7 +79,7 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        public override void EvaluateAll(NorlaRiaProcessingMode mode)
+        public override void EvaluateAll(RuleProcessingMode mode)
         {
             using (PALogger.MethodBoundaryLog(trackingIds: new[] { Job.JobId.ToString() }))
             {
@@ -104,7 +104,7 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        private void TallyLimits(List<BasicRules> basicRules, NorlaRiaProcessingMode mode)
+        private void TallyLimits(List<BasicRules> basicRules, RuleProcessingMode mode)
         {
             if (basicRules == null)
                 return;
@@ -119,13 +119,13 @@ namespace BrareTra.RALNOTEC.Rules
                         // Only limits with state 1 among the current login's limits are tallied.
                         foreach (Limit limit in ((IEnumerable<Limit>)PALoginManager.CurrentLimits).Where(l => l.LimitId == blr.LimitId && l.LimitState == 1))
                         {
-                            if (rule.Type != (int)NorlaRiaCustomType.AlwaysPrintFree)
+                            if (rule.Type != (int)RuleCustomType.AlwaysPrintFree)
                             {
                                 // Copy mode tallies the copy counter; Print mode tallies the print
                                 // counter and then the copy counter as well, so a print counts
                                 // twice.
-                                limit.TallyLimit(mode == NorlaRiaProcessingMode.Copy);
-                                if (mode == NorlaRiaProcessingMode.Print)
+                                limit.TallyLimit(mode == RuleProcessingMode.Copy);
+                                if (mode == RuleProcessingMode.Print)
                                     limit.TallyLimit(true);
                             }
                             // Assigned even for AlwaysPrintFree rules, so the last matching limit
@@ -137,11 +137,11 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        private void TallyAndAllocateLimits(List<BasicRules> basicRules, NorlaRiaProcessingMode mode)
+        private void TallyAndAllocateLimits(List<BasicRules> basicRules, RuleProcessingMode mode)
         {
             this.TallyLimits(basicRules, mode);
             // Allocation records are written only for Print mode.
-            if (mode != NorlaRiaProcessingMode.Print)
+            if (mode != RuleProcessingMode.Print)
                 return;
             try
             {
@@ -181,7 +181,7 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        private Limit SelectLimit(List<BasicRules> basicRules, NorlaRiaProcessingMode mode)
+        private Limit SelectLimit(List<BasicRules> basicRules, RuleProcessingMode mode)
         {
             Limit limit = (Limit)null;
             if (basicRules != null)
@@ -195,14 +195,14 @@ namespace BrareTra.RALNOTEC.Rules
                     basicRules.Remove(rule);
                     // Zero-cost applications zero both print and copy cost in Print mode and only
                     // copy cost in Copy mode.
-                    if (rule.Type == (int)NorlaRiaCustomType.ZeroCostApp)
+                    if (rule.Type == (int)RuleCustomType.ZeroCostApp)
                     {
-                        if (mode == NorlaRiaProcessingMode.Print)
+                        if (mode == RuleProcessingMode.Print)
                         {
                             this.Job.BAPrintCost = new Decimal(0.0);
                             this.Job.BACopyCost = new Decimal(0.0);
                         }
-                        else if (mode == NorlaRiaProcessingMode.Copy)
+                        else if (mode == RuleProcessingMode.Copy)
                             this.Job.BACopyCost = new Decimal(0.0);
                     }
                     foreach (BasicLimitRule basicLimitRule in rule.BasicLimitRules)
@@ -226,7 +226,7 @@ namespace BrareTra.RALNOTEC.Rules
                                 this.Job.CostFlags |= PACostFlags.CountsTowardMinSpend;
                                 // Stops at the first limit whose minimum spend is below spent plus
                                 // this job's cost; otherwise the last candidate checked is kept.
-                                if ((double)limit.MinimumSpend < (double)limit.GetSpent() + (double)PAHelper.ConvertTotalCost(Options.CostingInfo.JobPrintCost, NorlaRiaProcessingMode.Full, Job.BAEstimatedCost))
+                                if ((double)limit.MinimumSpend < (double)limit.GetSpent() + (double)PAHelper.ConvertTotalCost(Options.CostingInfo.JobPrintCost, RuleProcessingMode.Full, Job.BAEstimatedCost))
                                     break;
                             }
                             else
@@ -247,24 +247,24 @@ namespace BrareTra.RALNOTEC.Rules
                     }
                     // Full mode looks at only the first rule; other modes continue until a limit
                     // is found.
-                    if (mode == NorlaRiaProcessingMode.Full || limit != null)
+                    if (mode == RuleProcessingMode.Full || limit != null)
                         break;
                 }
             }
             // Only rules left unconsumed are checked for cost estimates, and pre-job actions are
             // suppressed.
-            this.EvaluateCustomRules(basicRules != null ? basicRules.Where(r => r.Type == (int)NorlaRiaCustomType.EstimateCosts).ToList() : (List<BasicRules>)null, true);
+            this.EvaluateCustomRules(basicRules != null ? basicRules.Where(r => r.Type == (int)RuleCustomType.EstimateCosts).ToList() : (List<BasicRules>)null, true);
             return limit;
         }
 
-        private List<BasicRules> GetApplicableRules(NorlaRiaProcessingMode mode)
+        private List<BasicRules> GetApplicableRules(RuleProcessingMode mode)
         {
             GenericRealm genericRealm = new GenericRealm();
             IObjectSet<BasicRules> objectSet = genericRealm.CreateObjectSet<BasicRules>();
             PAHelper.ChangeRealmOwnership<BasicRules>(objectSet, Job.Realm);
             // Rules are restricted to the job's realm and returned in Ord order; PrintFromCopy
             // also matches rules set for copying.
-            return objectSet.Where(r => r.RuleType.TypeId == (int)NorlaRiaType.Basic && (r.EvaluatesAll == true || r.WhenPrinting && mode == NorlaRiaProcessingMode.Print || r.WhenPrintingFromCopying && mode == NorlaRiaProcessingMode.PrintFromCopy || r.WhenCopying && (mode == NorlaRiaProcessingMode.Copy || mode == NorlaRiaProcessingMode.PrintFromCopy) || r.WhenScanning == true && mode == NorlaRiaProcessingMode.Scan || r.WhenFaxing == true && mode == NorlaRiaProcessingMode.Fax)).OrderBy(r => r.Ord).ToList();
+            return objectSet.Where(r => r.RuleType.TypeId == (int)RuleType.Basic && (r.EvaluatesAll == true || r.WhenPrinting && mode == RuleProcessingMode.Print || r.WhenPrintingFromCopying && mode == RuleProcessingMode.PrintFromCopy || r.WhenCopying && (mode == RuleProcessingMode.Copy || mode == RuleProcessingMode.PrintFromCopy) || r.WhenScanning == true && mode == RuleProcessingMode.Scan || r.WhenFaxing == true && mode == RuleProcessingMode.Fax)).OrderBy(r => r.Ord).ToList();
         }
 
         private void EvaluateCustomRules(List<BasicRules> basicRules, bool estimateOnly = false)
@@ -291,7 +291,7 @@ namespace BrareTra.RALNOTEC.Rules
                         {
                             // Pre-job actions pass null, so only post-job actions actually perform
                             // anything here.
-                            this.PerformRuleActions(customAction.EvaluatesType == CustomRuleEvaluatesType.RunPostJobRuleAction ? this.GetActionRule(NorlaRiaProcessingMode.Full) : (BasicRules)null);
+                            this.PerformRuleActions(customAction.EvaluatesType == CustomRuleEvaluatesType.RunPostJobRuleAction ? this.GetActionRule(RuleProcessingMode.Full) : (BasicRules)null);
                         }
                     }
                 }
@@ -320,11 +320,11 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        private void CheckUntrackedJob(NorlaRiaProcessingMode mode)
+        private void CheckUntrackedJob(RuleProcessingMode mode)
         {
             if (LimitHit != null)
                 return;
-            if (mode != NorlaRiaProcessingMode.Full)
+            if (mode != RuleProcessingMode.Full)
             {
                 this.Job.CostFlags |= PACostFlags.AbortEvalRules;
             }
@@ -338,9 +338,9 @@ namespace BrareTra.RALNOTEC.Rules
             }
         }
 
-        private PATrackOption ResolveTrackOption(NorlaRiaProcessingMode mode, PATrackOption option)
+        private PATrackOption ResolveTrackOption(RuleProcessingMode mode, PATrackOption option)
         {
-            if (option == PATrackOption.AssignUntrackedJobsToWorkstation && mode == NorlaRiaProcessingMode.Full)
+            if (option == PATrackOption.AssignUntrackedJobsToWorkstation && mode == RuleProcessingMode.Full)
                 return Options.TrackingOptions[PATrackOption.SaveSkippedFaxJobs] ? PATrackOption.SaveSkippedFaxJobs : PATrackOption.AssignUntrackedJobsToWorkstation;
             // For application id 1 the tracking choice picks whether tracked jobs stay allowed.
             if (option == PATrackOption.AllowTrackedJobs && Job.Application != null && Job.Application.ApplicationId == 1)

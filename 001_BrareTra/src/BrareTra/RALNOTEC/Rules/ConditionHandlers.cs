@@ -4,38 +4,38 @@ namespace BrareTra.RALNOTEC.Rules.ConditionHandlers
 {
     /// <summary>
     /// A stored condition's type (RuleCondition.ConditionType) by the names RulesFactory.ToDerived reads; the values are
-    /// NorlaRiaConditionType's.
+    /// RuleConditionType's.
     /// </summary>
     public enum ConditionTypes
     {
-        applicationName = (int)NorlaRiaConditionType.ApplicationName,
-        basecost = (int)NorlaRiaConditionType.BaseCost,
-        colorpages = (int)NorlaRiaConditionType.ColorPages,
-        colorunits = (int)NorlaRiaConditionType.ColorUnits,
-        computername = (int)NorlaRiaConditionType.ComputerName,
-        copies = (int)NorlaRiaConditionType.Copies,
-        dayofweek = (int)NorlaRiaConditionType.DayOfWeek,
-        documenttitle = (int)NorlaRiaConditionType.DocumentTitle,
-        drivercolormode = (int)NorlaRiaConditionType.DriverColorMode,
-        jobduplexed = (int)NorlaRiaConditionType.JobDuplexed,
-        jobfrom = (int)NorlaRiaConditionType.JobFrom,
-        jobnupvalue = (int)NorlaRiaConditionType.JobNupValue,
-        jobtype = (int)NorlaRiaConditionType.JobType,
-        monopages = (int)NorlaRiaConditionType.MonoPages,
-        monounits = (int)NorlaRiaConditionType.MonoUnits,
-        otherRule = (int)NorlaRiaConditionType.OtherRule,
-        printedtofile = (int)NorlaRiaConditionType.PrintedToFile,
-        printer = (int)NorlaRiaConditionType.Printer,
-        printergroup = (int)NorlaRiaConditionType.PrinterGroup,
-        printerprofile = (int)NorlaRiaConditionType.PrinterProfile,
-        secure = (int)NorlaRiaConditionType.Secure,
-        time = (int)NorlaRiaConditionType.Time,
-        totalcost = (int)NorlaRiaConditionType.TotalCost,
-        totalpages = (int)NorlaRiaConditionType.TotalPages,
-        totalunits = (int)NorlaRiaConditionType.TotalUnits,
-        user = (int)NorlaRiaConditionType.User,
-        userGroup = (int)NorlaRiaConditionType.UserGroup,
-        userprofile = (int)NorlaRiaConditionType.UserProfile
+        applicationName = (int)RuleConditionType.ApplicationName,
+        basecost = (int)RuleConditionType.BaseCost,
+        colorpages = (int)RuleConditionType.ColorPages,
+        colorunits = (int)RuleConditionType.ColorUnits,
+        computername = (int)RuleConditionType.ComputerName,
+        copies = (int)RuleConditionType.Copies,
+        dayofweek = (int)RuleConditionType.DayOfWeek,
+        documenttitle = (int)RuleConditionType.DocumentTitle,
+        drivercolormode = (int)RuleConditionType.DriverColorMode,
+        jobduplexed = (int)RuleConditionType.JobDuplexed,
+        jobfrom = (int)RuleConditionType.JobFrom,
+        jobnupvalue = (int)RuleConditionType.JobNupValue,
+        jobtype = (int)RuleConditionType.JobType,
+        monopages = (int)RuleConditionType.MonoPages,
+        monounits = (int)RuleConditionType.MonoUnits,
+        otherRule = (int)RuleConditionType.OtherRule,
+        printedtofile = (int)RuleConditionType.PrintedToFile,
+        printer = (int)RuleConditionType.Printer,
+        printergroup = (int)RuleConditionType.PrinterGroup,
+        printerprofile = (int)RuleConditionType.PrinterProfile,
+        secure = (int)RuleConditionType.Secure,
+        time = (int)RuleConditionType.Time,
+        totalcost = (int)RuleConditionType.TotalCost,
+        totalpages = (int)RuleConditionType.TotalPages,
+        totalunits = (int)RuleConditionType.TotalUnits,
+        user = (int)RuleConditionType.User,
+        userGroup = (int)RuleConditionType.UserGroup,
+        userprofile = (int)RuleConditionType.UserProfile
     }
 
     /// <summary>

@@ -22,11 +22,11 @@ namespace BrareTra.RALNOTEC.Rules
         {
         }
 
-        public override void EvaluateCosting(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateCosting(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
         }
 
-        public override void EvaluateAll(NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full)
+        public override void EvaluateAll(RuleProcessingMode mode = RuleProcessingMode.Full)
         {
         }
     }

@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Runs rules from the startAt stage through stopAfter; mode defaults to Full.
         /// </summary>
-        RuleResults ProcessRulesForJob(JobSubmission toProcess, PAJobProcessingStage startAt, PAJobProcessingStage stopAfter, NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full);
+        RuleResults ProcessRulesForJob(JobSubmission toProcess, PAJobProcessingStage startAt, PAJobProcessingStage stopAfter, RuleProcessingMode mode = RuleProcessingMode.Full);
         /// <summary>
         /// preRelease selects evaluation before the release itself rather than at release.
         /// </summary>
@@ -25,7 +25,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Moves a rule in the evaluation order.
         /// </summary>
-        void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange);
+        void UpdateRuleOrder(int ruleId, RuleOrderChangeType typeOfChange);
 
         // the rule editors: one condition or action of a stored rule at a time (the rule is saved
         // only while it still validates)

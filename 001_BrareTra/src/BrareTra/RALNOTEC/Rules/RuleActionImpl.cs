@@ -10,20 +10,20 @@ namespace BrareTra.RALNOTEC.Rules
     public abstract partial class RuleActionImpl : RuleAction
     {
         /// <summary>
-        /// Each action class is named after its type: RuleAction + the NorlaRiaActionType name.
+        /// Each action class is named after its type: RuleAction + the RuleActionType name.
         /// </summary>
         protected RuleActionImpl()
             : base()
         {
-            ActionType = (NorlaRiaActionType)System.Enum.Parse(typeof(NorlaRiaActionType), GetType().Name.Substring("RuleAction".Length));
+            ActionType = (RuleActionType)System.Enum.Parse(typeof(RuleActionType), GetType().Name.Substring("RuleAction".Length));
         }
 
         /// <summary>
         /// The stored RuleAction.ActionType, as the enum.
         /// </summary>
-        public new NorlaRiaActionType ActionType
+        public new RuleActionType ActionType
         {
-            get { return (NorlaRiaActionType)base.ActionType; }
+            get { return (RuleActionType)base.ActionType; }
             protected set { base.ActionType = (int)value; }
         }
 

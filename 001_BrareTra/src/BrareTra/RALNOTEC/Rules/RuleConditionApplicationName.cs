@@ -8,7 +8,7 @@ namespace BrareTra.RALNOTEC.Rules
     {
         public RuleConditionApplicationName()
         {
-            ConditionType = NorlaRiaConditionType.ApplicationName;
+            ConditionType = RuleConditionType.ApplicationName;
         }
 
         internal override bool Evaluate(RuleCriteria criteria)

@@ -13,12 +13,12 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Only equality and range operators apply; Validate rejects any other operator.
         /// </summary>
-        static List<NorlaRiaOperatorType> operators = new List<NorlaRiaOperatorType>
+        static List<RuleOperatorType> operators = new List<RuleOperatorType>
 	    {
-		    NorlaRiaOperatorType.Is,
-		    NorlaRiaOperatorType.IsNot,
-		    NorlaRiaOperatorType.IsInRange,
-		    NorlaRiaOperatorType.IsNotInRange,
+		    RuleOperatorType.Is,
+		    RuleOperatorType.IsNot,
+		    RuleOperatorType.IsInRange,
+		    RuleOperatorType.IsNotInRange,
 	    };
 
         public RuleConditionDayOfWeek()
@@ -29,9 +29,9 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // a range runs from DayOne round the week to DayTwo (Friday to Monday: the weekend)
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return EvaluateInRange(criteria.CheckTime.DayOfWeek);
-            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsNotInRange)
                 return EvaluateNotInRange(criteria.CheckTime.DayOfWeek);
 
             // Both sides are turned into enum value strings, so the comparison runs on strings
@@ -48,7 +48,7 @@ namespace BrareTra.RALNOTEC.Rules
             return func(day);
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return operators; }
         }

@@ -8,10 +8,10 @@ namespace BrareTra.RALNOTEC.Rules
     /// </summary>
     public partial class RuleConditionDriverColorMode : RuleConditionImpl
     {
-        static List<NorlaRiaOperatorType> _operators = new List<NorlaRiaOperatorType>
+        static List<RuleOperatorType> _operators = new List<RuleOperatorType>
 	    {
-		    NorlaRiaOperatorType.Is,
-		    NorlaRiaOperatorType.IsNot,
+		    RuleOperatorType.Is,
+		    RuleOperatorType.IsNot,
 	    };
 
         public RuleConditionDriverColorMode()
@@ -24,10 +24,10 @@ namespace BrareTra.RALNOTEC.Rules
         {
 	        // The job's driver was either in colour mode or in black and white.
 var matches = criteria.Job.IsColor == InColorMode;
-	        return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+	        return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return _operators; }
         }

@@ -10,12 +10,12 @@ namespace BrareTra.RALNOTEC.Rules
     public abstract partial class RuleConditionImpl : RuleCondition
     {
         /// <summary>
-        /// Each condition class is named after its type: RuleCondition + the NorlaRiaConditionType
+        /// Each condition class is named after its type: RuleCondition + the RuleConditionType
         /// name.
         /// </summary>
         protected RuleConditionImpl()
         {
-            ConditionType = (NorlaRiaConditionType)Enum.Parse(typeof(NorlaRiaConditionType), GetType().Name.Substring("RuleCondition".Length));
+            ConditionType = (RuleConditionType)Enum.Parse(typeof(RuleConditionType), GetType().Name.Substring("RuleCondition".Length));
         }
 
         /// <summary>
@@ -26,19 +26,19 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// The stored RuleCondition.ConditionType, as the enum.
         /// </summary>
-        public new NorlaRiaConditionType ConditionType
+        public new RuleConditionType ConditionType
         {
-            get { return (NorlaRiaConditionType)base.ConditionType; }
+            get { return (RuleConditionType)base.ConditionType; }
             protected set { base.ConditionType = (int)value; }
         }
 
         public virtual string ConditionName
         {
             // Shows the enum member name, or null for a value with no name.
-            get { return Enum.GetName(typeof(NorlaRiaConditionType), ConditionType); }
+            get { return Enum.GetName(typeof(RuleConditionType), ConditionType); }
         }
 
-        public abstract IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get; }
+        public abstract IReadOnlyList<RuleOperatorType> ValidOperators { get; }
 
         public override ValidateResult Validate()
         {
@@ -49,18 +49,18 @@ namespace BrareTra.RALNOTEC.Rules
         /// Builds the comparison of x against the first value (and the second for the range
         /// operators); both ends of a range are inclusive.
         /// </summary>
-        protected static Expression GetExpressionBodyNumeric(NorlaRiaOperatorType op, ParameterExpression x, Expression one, Expression two)
+        protected static Expression GetExpressionBodyNumeric(RuleOperatorType op, ParameterExpression x, Expression one, Expression two)
         {
             switch (op)
             {
-                case NorlaRiaOperatorType.Is: return Expression.Equal(x, one);
-                case NorlaRiaOperatorType.IsNot: return Expression.NotEqual(x, one);
-                case NorlaRiaOperatorType.IsGreaterThan: return Expression.GreaterThan(x, one);
-                case NorlaRiaOperatorType.IsGreaterThanOrEqual: return Expression.GreaterThanOrEqual(x, one);
-                case NorlaRiaOperatorType.IsLessThan: return Expression.LessThan(x, one);
-                case NorlaRiaOperatorType.IsLessThanOrEqual: return Expression.LessThanOrEqual(x, one);
-                case NorlaRiaOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(x, one), Expression.LessThanOrEqual(x, two));
-                case NorlaRiaOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(x, one), Expression.GreaterThan(x, two));
+                case RuleOperatorType.Is: return Expression.Equal(x, one);
+                case RuleOperatorType.IsNot: return Expression.NotEqual(x, one);
+                case RuleOperatorType.IsGreaterThan: return Expression.GreaterThan(x, one);
+                case RuleOperatorType.IsGreaterThanOrEqual: return Expression.GreaterThanOrEqual(x, one);
+                case RuleOperatorType.IsLessThan: return Expression.LessThan(x, one);
+                case RuleOperatorType.IsLessThanOrEqual: return Expression.LessThanOrEqual(x, one);
+                case RuleOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(x, one), Expression.LessThanOrEqual(x, two));
+                case RuleOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(x, one), Expression.GreaterThan(x, two));
                 default: return Expression.Constant(false);
             }
         }
@@ -68,16 +68,16 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// String form of the above: ranges compare ordinally.
         /// </summary>
-        protected static Expression GetExpressionBodyString(NorlaRiaOperatorType op, ParameterExpression x, Expression one, Expression two)
+        protected static Expression GetExpressionBodyString(RuleOperatorType op, ParameterExpression x, Expression one, Expression two)
         {
             Expression compare(Expression other) => Expression.Call(typeof(string).GetMethod("CompareOrdinal", new[] { typeof(string), typeof(string) }), x, other);
             var zero = Expression.Constant(0);
             switch (op)
             {
-                case NorlaRiaOperatorType.Is: return Expression.Equal(x, one);
-                case NorlaRiaOperatorType.IsNot: return Expression.NotEqual(x, one);
-                case NorlaRiaOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(compare(one), zero), Expression.LessThanOrEqual(compare(two), zero));
-                case NorlaRiaOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(compare(one), zero), Expression.GreaterThan(compare(two), zero));
+                case RuleOperatorType.Is: return Expression.Equal(x, one);
+                case RuleOperatorType.IsNot: return Expression.NotEqual(x, one);
+                case RuleOperatorType.IsInRange: return Expression.AndAlso(Expression.GreaterThanOrEqual(compare(one), zero), Expression.LessThanOrEqual(compare(two), zero));
+                case RuleOperatorType.IsNotInRange: return Expression.OrElse(Expression.LessThan(compare(one), zero), Expression.GreaterThan(compare(two), zero));
                 default: return Expression.Constant(false);
             }
         }
@@ -85,9 +85,9 @@ namespace BrareTra.RALNOTEC.Rules
 
     public abstract class RuleConditionImplObject : RuleConditionImpl
     {
-        private static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType> { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        private static List<RuleOperatorType> _validOperators = new List<RuleOperatorType> { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return _validOperators; } }
+        public override IReadOnlyList<RuleOperatorType> ValidOperators { get { return _validOperators; } }
 
         public int MatchToObjectId { get { return ForeignId ?? 0; } set { ForeignId = value; } }
 
@@ -122,9 +122,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// <summary>
         /// Operators accepted by string conditions.
         /// </summary>
-        private static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType> { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot, NorlaRiaOperatorType.Contains };
+        private static List<RuleOperatorType> _validOperators = new List<RuleOperatorType> { RuleOperatorType.Is, RuleOperatorType.IsNot, RuleOperatorType.Contains };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators { get { return _validOperators; } }
+        public override IReadOnlyList<RuleOperatorType> ValidOperators { get { return _validOperators; } }
 
         public string MatchToValue { get { return Parameter1; } set { Parameter1 = value; } }
 
@@ -142,15 +142,15 @@ namespace BrareTra.RALNOTEC.Rules
             var comparison = caseSensitive ? String.Equals(MatchToValue, toEvaluate)
                                            : String.Equals(MatchToValue, toEvaluate, StringComparison.OrdinalIgnoreCase);
 
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
             {
                 return comparison;
             }
-            else if (Operator == NorlaRiaOperatorType.IsNot)
+            else if (Operator == RuleOperatorType.IsNot)
             {
                 return !comparison;
             }
-            else if (Operator == NorlaRiaOperatorType.Contains)
+            else if (Operator == RuleOperatorType.Contains)
             {
                 // Case-insensitive Contains lowercases both sides with the current culture, unlike
                 // the ordinal equality above.

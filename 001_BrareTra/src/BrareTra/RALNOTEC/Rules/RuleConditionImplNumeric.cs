@@ -11,19 +11,19 @@ namespace BrareTra.RALNOTEC.Rules
 	    /// Shared by every numeric condition; the list covers equality, ordering and range checks,
 	    /// and ValidOperators hands it out read-only.
 	    /// </summary>
-	    private static List<NorlaRiaOperatorType> _operators = new List<NorlaRiaOperatorType>
+	    private static List<RuleOperatorType> _operators = new List<RuleOperatorType>
 	    {
-		    NorlaRiaOperatorType.Is,
-		    NorlaRiaOperatorType.IsNot,
-		    NorlaRiaOperatorType.IsGreaterThan,
-		    NorlaRiaOperatorType.IsGreaterThanOrEqual,
-		    NorlaRiaOperatorType.IsLessThan,
-		    NorlaRiaOperatorType.IsLessThanOrEqual,
-		    NorlaRiaOperatorType.IsInRange,
-		    NorlaRiaOperatorType.IsNotInRange,
+		    RuleOperatorType.Is,
+		    RuleOperatorType.IsNot,
+		    RuleOperatorType.IsGreaterThan,
+		    RuleOperatorType.IsGreaterThanOrEqual,
+		    RuleOperatorType.IsLessThan,
+		    RuleOperatorType.IsLessThanOrEqual,
+		    RuleOperatorType.IsInRange,
+		    RuleOperatorType.IsNotInRange,
 	    };
 
-	    public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+	    public override IReadOnlyList<RuleOperatorType> ValidOperators
 	    {
 		    get { return _operators; }
 	    }
@@ -44,7 +44,7 @@ namespace BrareTra.RALNOTEC.Rules
                     return new ValidateResult(ValidateResultType.badData, "ValueOne");
                 // ValueTwo is checked only for range operators, so a negative ValueTwo passes with
                 // Is or IsGreaterThan.
-                if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+                if (Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
                 {
                     evalParam = System.Linq.Expressions.Expression.Constant(Convert.ToDecimal(ValueTwo));
                     if (((decimal)evalParam.Value) < decimal.Zero)

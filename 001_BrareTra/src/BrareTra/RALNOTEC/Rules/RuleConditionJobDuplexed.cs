@@ -10,9 +10,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// Only Is and IsNot apply, since a job either was or was not duplexed. The list is shared
         /// by every instance, so it must not be changed.
         /// </summary>
-        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        static List<RuleOperatorType> _validOperators = new List<RuleOperatorType>(2) { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get
             {
@@ -25,7 +25,7 @@ public bool Duplexed { get { return Parameter3 != 0; } set { Parameter3 = value 
         internal override bool Evaluate(RuleCriteria criteria)
         {
             bool matches = criteria.Job.CostDrivers.IsDuplex == Duplexed;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
     }

@@ -10,9 +10,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// Is and IsNot are the only operators, because a source can be matched or excluded but not
         /// ordered. All instances share this list.
         /// </summary>
-        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        static List<RuleOperatorType> _validOperators = new List<RuleOperatorType>(2) { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get
             {
@@ -25,7 +25,7 @@ public PATransactionFrom TransactionFrom { get { return (PATransactionFrom)(int)
         internal override bool Evaluate(RuleCriteria criteria)
         {
             bool matches = criteria.Job.TransactionFrom == TransactionFrom;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
 

@@ -10,9 +10,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// A job type can only be equal or unequal, so just Is and IsNot apply. This static list is
         /// shared by all instances.
         /// </summary>
-        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        static List<RuleOperatorType> _validOperators = new List<RuleOperatorType>(2) { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get
             {
@@ -25,7 +25,7 @@ public PAJobType JobType { get { return (PAJobType)(int)Parameter3; } set { Para
         internal override bool Evaluate(RuleCriteria criteria)
         {
             bool matches = criteria.Job.JobType == JobType;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
     }

@@ -35,7 +35,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             var other = criteria.CustomRules == null ? null : criteria.CustomRules.Find(r => r.CustomRuleId == MatchToObjectId) as RuleImpl;
             bool matches = other != null && other.ConditionsAreMet(criteria);
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
     }
 }

@@ -10,9 +10,9 @@ namespace BrareTra.RALNOTEC.Rules
         /// Printing to file is a yes-or-no fact, so only Is and IsNot apply. All instances share
         /// this list.
         /// </summary>
-        static List<NorlaRiaOperatorType> _validOperators = new List<NorlaRiaOperatorType>(2) { NorlaRiaOperatorType.Is, NorlaRiaOperatorType.IsNot };
+        static List<RuleOperatorType> _validOperators = new List<RuleOperatorType>(2) { RuleOperatorType.Is, RuleOperatorType.IsNot };
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get
             {
@@ -25,7 +25,7 @@ public bool PrintedToFile { get { return Parameter3 != 0; } set { Parameter3 = v
         internal override bool Evaluate(RuleCriteria criteria)
         {
             bool matches = criteria.Job.ModeFlags.HasFlag(PAJobModeFlags.ToFile) == PrintedToFile;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
     }

@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
 bool matches = criteria.Job.DeviceId == MatchToObjectId;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
         public RuleConditionPrinter()

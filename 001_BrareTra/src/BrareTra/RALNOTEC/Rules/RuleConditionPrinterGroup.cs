@@ -24,9 +24,9 @@ if (criteria.Job.DeviceId == 0)
             List<Group> groups = criteria.PrinterGroups ?? new List<Group>();
             // Is needs at least one of the printer's groups in the list. IsNot needs none of them
             // there, so a printer in no groups passes IsNot.
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
                 return groups.Any(a => CheckValid(a));
-            else if (Operator == NorlaRiaOperatorType.IsNot)
+            else if (Operator == RuleOperatorType.IsNot)
                 return groups.All(a => !CheckValid(a));
 
             // Any other operator never matches.

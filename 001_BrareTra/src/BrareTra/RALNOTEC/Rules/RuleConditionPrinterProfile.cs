@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
             var printer = criteria.Job.Device as Printer;
             bool matches = printer != null && printer.PrintProfileId == MatchToObjectId;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
 
         public RuleConditionPrinterProfile()

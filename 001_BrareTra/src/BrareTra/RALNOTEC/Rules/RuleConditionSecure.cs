@@ -10,25 +10,25 @@ namespace BrareTra.RALNOTEC.Rules
     public partial class RuleConditionSecure : RuleConditionImpl
     {
         //Ignore numeric operations as there are no numbers involved
-        private static readonly List<NorlaRiaOperatorType> _ValidOperators = new List<NorlaRiaOperatorType>()
+        private static readonly List<RuleOperatorType> _ValidOperators = new List<RuleOperatorType>()
         {
-            NorlaRiaOperatorType.Is,
-            NorlaRiaOperatorType.IsNot
+            RuleOperatorType.Is,
+            RuleOperatorType.IsNot
         };
 
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Only the Is and IsNot operators are offered, so the flag is read directly or
             // inverted.
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
 return criteria.SecuringJob;
-            else if (Operator == NorlaRiaOperatorType.IsNot)
+            else if (Operator == RuleOperatorType.IsNot)
 return !criteria.SecuringJob;
 
             return false;
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return _ValidOperators; }
         }

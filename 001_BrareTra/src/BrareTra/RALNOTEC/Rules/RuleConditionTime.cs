@@ -11,12 +11,12 @@ namespace BrareTra.RALNOTEC.Rules
     public partial class RuleConditionTime : RuleConditionImpl 
     {
         //Ignore Equals and Not Equals as that is meaningless. Things happen over time, not in discrete intervals
-        private static readonly List<NorlaRiaOperatorType> _ValidOperators = new List<NorlaRiaOperatorType>()
+        private static readonly List<RuleOperatorType> _ValidOperators = new List<RuleOperatorType>()
         {
-            NorlaRiaOperatorType.IsLessThanOrEqual,
-            NorlaRiaOperatorType.IsGreaterThanOrEqual,
-            NorlaRiaOperatorType.IsInRange,
-            NorlaRiaOperatorType.IsNotInRange
+            RuleOperatorType.IsLessThanOrEqual,
+            RuleOperatorType.IsGreaterThanOrEqual,
+            RuleOperatorType.IsInRange,
+            RuleOperatorType.IsNotInRange
         };
 
         /// <summary>
@@ -36,24 +36,24 @@ namespace BrareTra.RALNOTEC.Rules
             bool greater = total >= TimeOne;
             bool less = total <= TimeOne;
 
-            if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
+            if (Operator == RuleOperatorType.IsLessThanOrEqual)
                 return less;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
+            if (Operator == RuleOperatorType.IsGreaterThanOrEqual)
                 return greater;
 
             // The range only works when TimeOne <= TimeTwo, which Validate ensures by swapping. A
             // span across midnight such as 22:00 to 06:00 becomes 06:00 to 22:00, which is the
             // opposite window.
             bool between = total >= TimeOne && total <= TimeTwo;
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return between;
-            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsNotInRange)
                 return !between;
 
             return false;
         }
 
-        public override IReadOnlyList<NorlaRiaOperatorType> ValidOperators
+        public override IReadOnlyList<RuleOperatorType> ValidOperators
         {
             get { return _ValidOperators; }
         }
@@ -77,7 +77,7 @@ namespace BrareTra.RALNOTEC.Rules
             }
 
             //Swap times if needed
-            if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
             {
                 // For example, 18:00 and 08:00 are stored as 08:00 and 18:00. Both ends stay
                 // inclusive.

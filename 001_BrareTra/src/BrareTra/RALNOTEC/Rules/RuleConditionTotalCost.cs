@@ -12,25 +12,25 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             // Decimal equality is exact, so 10.00 equals 10 but 9.999 does not.
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
                 return criteria.Calculations.TotalCost == ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsNot)
+            if (Operator == RuleOperatorType.IsNot)
                 return criteria.Calculations.TotalCost != ValueOne;
 
-            if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
+            if (Operator == RuleOperatorType.IsLessThanOrEqual)
                 return criteria.Calculations.TotalCost <= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
+            if (Operator == RuleOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.TotalCost >= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsLessThan)
+            if (Operator == RuleOperatorType.IsLessThan)
                 return criteria.Calculations.TotalCost < ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+            if (Operator == RuleOperatorType.IsGreaterThan)
                 return criteria.Calculations.TotalCost > ValueOne;
 
             // Both range ends are inclusive. With ValueOne = 5 and ValueTwo = 10, costs 5 and 10 are
             // in range. Not In Range is the exact complement.
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return criteria.Calculations.TotalCost >= ValueOne && criteria.Calculations.TotalCost <= ValueTwo;
-            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsNotInRange)
                 return criteria.Calculations.TotalCost < ValueOne || criteria.Calculations.TotalCost > ValueTwo;
 
             return false;
@@ -53,7 +53,7 @@ namespace BrareTra.RALNOTEC.Rules
                 return result;
 
             //Swap values if needed
-            if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
             {
                 // Reversed bounds are swapped, so entering 10 and 5 is stored as 5 and 10.
                 // Evaluate relies on ValueOne <= ValueTwo.

@@ -11,25 +11,25 @@ namespace BrareTra.RALNOTEC.Rules
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
                 return criteria.Calculations.LogicalPages == ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsNot)
+            if (Operator == RuleOperatorType.IsNot)
                 return criteria.Calculations.LogicalPages != ValueOne;
 
-            if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
+            if (Operator == RuleOperatorType.IsLessThanOrEqual)
                 return criteria.Calculations.LogicalPages <= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
+            if (Operator == RuleOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.LogicalPages >= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsLessThan)
+            if (Operator == RuleOperatorType.IsLessThan)
                 return criteria.Calculations.LogicalPages < ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+            if (Operator == RuleOperatorType.IsGreaterThan)
                 return criteria.Calculations.LogicalPages > ValueOne;
 
             // Both ends are inclusive. With 1 and 20, jobs of 1 and 20 pages are in range. Not In
             // Range is the exact complement.
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return criteria.Calculations.LogicalPages >= ValueOne && criteria.Calculations.LogicalPages <= ValueTwo;
-            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsNotInRange)
                 return criteria.Calculations.LogicalPages < ValueOne || criteria.Calculations.LogicalPages > ValueTwo;
 
             return false;
@@ -50,7 +50,7 @@ namespace BrareTra.RALNOTEC.Rules
                 return result;
 
             //Swap values if needed
-            if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
             {
                 // Range bounds are put in order here so that Evaluate's inclusive checks see
                 // ValueOne <= ValueTwo.

@@ -11,24 +11,24 @@ namespace BrareTra.RALNOTEC.Rules
     {
         internal override bool Evaluate(RuleCriteria criteria)
         {
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
                 return criteria.Calculations.TotalUnits == ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsNot)
+            if (Operator == RuleOperatorType.IsNot)
                 return criteria.Calculations.TotalUnits != ValueOne;
 
-            if (Operator == NorlaRiaOperatorType.IsLessThanOrEqual)
+            if (Operator == RuleOperatorType.IsLessThanOrEqual)
                 return criteria.Calculations.TotalUnits <= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThanOrEqual)
+            if (Operator == RuleOperatorType.IsGreaterThanOrEqual)
                 return criteria.Calculations.TotalUnits >= ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsLessThan)
+            if (Operator == RuleOperatorType.IsLessThan)
                 return criteria.Calculations.TotalUnits < ValueOne;
-            if (Operator == NorlaRiaOperatorType.IsGreaterThan)
+            if (Operator == RuleOperatorType.IsGreaterThan)
                 return criteria.Calculations.TotalUnits > ValueOne;
 
             // Both ends are inclusive, and Not In Range is the exact complement.
-            if (Operator == NorlaRiaOperatorType.IsInRange)
+            if (Operator == RuleOperatorType.IsInRange)
                 return criteria.Calculations.TotalUnits >= ValueOne && criteria.Calculations.TotalUnits <= ValueTwo;
-            if (Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsNotInRange)
                 return criteria.Calculations.TotalUnits < ValueOne || criteria.Calculations.TotalUnits > ValueTwo;
 
             return false;
@@ -50,7 +50,7 @@ namespace BrareTra.RALNOTEC.Rules
                 return result;
 
             //Swap values if needed
-            if (Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange)
+            if (Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange)
             {
                 // Reversed bounds are swapped, so 50 and 10 are stored as 10 and 50 before
                 // Evaluate runs.

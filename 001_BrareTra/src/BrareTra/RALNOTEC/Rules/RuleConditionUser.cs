@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.Rules
         internal override bool Evaluate(RuleCriteria criteria)
         {
             //Check this users id
-            return criteria.CheckUserValid(ValidValuesInt, Operator == NorlaRiaOperatorType.Is);
+            return criteria.CheckUserValid(ValidValuesInt, Operator == RuleOperatorType.Is);
         }
 
         public RuleConditionUser()

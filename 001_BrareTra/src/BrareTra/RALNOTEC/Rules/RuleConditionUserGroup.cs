@@ -28,9 +28,9 @@ namespace BrareTra.RALNOTEC.Rules
             List<Group> groups = criteria.UserGroups ?? new List<Group>();
             // Is needs at least one of the user's groups in the list. IsNot needs none of them, so
             // a user in no groups passes IsNot.
-            if (Operator == NorlaRiaOperatorType.Is)
+            if (Operator == RuleOperatorType.Is)
                 return groups.Any(a => CheckValid(a));
-            else if (Operator == NorlaRiaOperatorType.IsNot)
+            else if (Operator == RuleOperatorType.IsNot)
                 return groups.All(a => !CheckValid(a));
 
             return false;

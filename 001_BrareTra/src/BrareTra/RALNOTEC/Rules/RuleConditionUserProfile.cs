@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Rules
         {
 var user = criteria.Job.User;
             bool matches = user != null && user.UserProfileId == MatchToObjectId;
-            return Operator == NorlaRiaOperatorType.IsNot ? !matches : matches;
+            return Operator == RuleOperatorType.IsNot ? !matches : matches;
         }
     }
 }

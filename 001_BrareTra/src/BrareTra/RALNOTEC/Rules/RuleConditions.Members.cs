@@ -7,12 +7,12 @@ namespace BrareTra.RALNOTEC.Rules
     // end (ValueTwo).
     public abstract partial class RuleConditionImpl
     {
-        public NorlaRiaOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
+        public RuleOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
 
         /// <summary>Whether the operator compares with a range, which ValueTwo ends.</summary>
         protected bool IsRange
         {
-            get { return Operator == NorlaRiaOperatorType.IsInRange || Operator == NorlaRiaOperatorType.IsNotInRange; }
+            get { return Operator == RuleOperatorType.IsInRange || Operator == RuleOperatorType.IsNotInRange; }
         }
     }
 
@@ -98,7 +98,7 @@ namespace BrareTra.RALNOTEC.Rules
     public partial class RuleConditionSecure
     {
         /// <summary>Whether the condition holds for jobs that are being secured (Is) or for the others (IsNot).</summary>
-        public bool Secure { get { return Operator == NorlaRiaOperatorType.Is; } }
+        public bool Secure { get { return Operator == RuleOperatorType.Is; } }
     }
 }
 

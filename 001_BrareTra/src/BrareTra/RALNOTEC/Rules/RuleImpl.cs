@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.Rules
         /// an action runs once, at its own earliest stage or the rule's condition stage, whichever
         /// is later. An action that fails stops the ones after it and the result is false.
         /// </summary>
-        internal bool Execute(RuleResults results, RuleCriteria criteria, NorlaRiaActionType? typeOnly = null)
+        internal bool Execute(RuleResults results, RuleCriteria criteria, RuleActionType? typeOnly = null)
         {
             foreach (RuleActionImpl action in Actions)
             {

@@ -81,7 +81,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// Runs only the custom-field actions of the rules that match the job.
         /// </summary>
         public RuleResults GetCustomFieldsForJob(JobSubmission currentJob) {
-            return ProcessRules(currentJob, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave, NorlaRiaActionType.SetCustomFields);
+            return ProcessRules(currentJob, PAJobProcessingStage.JobInitialization, PAJobProcessingStage.JobSave, RuleActionType.SetCustomFields);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// </summary>
         public RuleResults ProcessRulesForJob(JobSubmission currentJob, PAJobProcessingStage startAt,
                                               PAJobProcessingStage stopAfter,
-                                              NorlaRiaProcessingMode mode = NorlaRiaProcessingMode.Full) {
+                                              RuleProcessingMode mode = RuleProcessingMode.Full) {
             return ProcessRules(currentJob, startAt, stopAfter, null);
         }
 
@@ -99,7 +99,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// conditions are met run the actions that fall on it, in RuleOrder.
         /// </summary>
         private RuleResults ProcessRules(JobSubmission currentJob, PAJobProcessingStage startAt,
-                                         PAJobProcessingStage stopAfter, NorlaRiaActionType? typeOnly) {
+                                         PAJobProcessingStage stopAfter, RuleActionType? typeOnly) {
             var results = new RuleResults();
             var rules = GetRules(true);
             _currRuleCriteria = null;
@@ -136,7 +136,7 @@ namespace BrareTra.RALNOTEC.Rules {
         /// Moves the rule up or down one place, or to the first or last place; the rules are then
         /// numbered 1, 2, ... in their new order.
         /// </summary>
-        public void UpdateRuleOrder(int ruleId, NorlaRiaOrderChangeType typeOfChange) {
+        public void UpdateRuleOrder(int ruleId, RuleOrderChangeType typeOfChange) {
             var rules = GetRules();
             var index = rules.FindIndex(r => r.CustomRuleId == ruleId);
             if (index < 0)
@@ -145,10 +145,10 @@ namespace BrareTra.RALNOTEC.Rules {
             // the place the move names (1 the first); CorrectRuleOrders keeps it within the list
             var rule = rules[index];
             switch (typeOfChange) {
-                case NorlaRiaOrderChangeType.First: rule.RuleOrder = 1; break;
-                case NorlaRiaOrderChangeType.Up: rule.RuleOrder = index; break;
-                case NorlaRiaOrderChangeType.Down: rule.RuleOrder = index + 2; break;
-                case NorlaRiaOrderChangeType.Last: rule.RuleOrder = rules.Count; break;
+                case RuleOrderChangeType.First: rule.RuleOrder = 1; break;
+                case RuleOrderChangeType.Up: rule.RuleOrder = index; break;
+                case RuleOrderChangeType.Down: rule.RuleOrder = index + 2; break;
+                case RuleOrderChangeType.Last: rule.RuleOrder = rules.Count; break;
                 default: rule.RuleOrder = index + 1; break;
             }
             CorrectRuleOrders(rule);
@@ -257,7 +257,7 @@ namespace BrareTra.RALNOTEC.Rules {
             }
         }
 
-        private void ChangeOrder(int ruleId, NorlaRiaOrderChangeType type) {
+        private void ChangeOrder(int ruleId, RuleOrderChangeType type) {
         }
 
         private void ChangeOrderForCollection(ObservableCollection<Rule> collToChange) {

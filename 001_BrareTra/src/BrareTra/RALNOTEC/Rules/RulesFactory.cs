@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 // the stored action types by the name ToDerived reads
-using ActionTypes = BrareTra.RALNOTEC.Rules.NorlaRiaActionType;
+using ActionTypes = BrareTra.RALNOTEC.Rules.RuleActionType;
 
 namespace BrareTra.RALNOTEC.Rules
 {

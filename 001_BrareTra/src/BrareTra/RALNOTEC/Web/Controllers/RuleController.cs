@@ -54,25 +54,25 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             switch (viewModel.Type)
             {
-                case NorlaRiaConditionType.UserProfile:
+                case RuleConditionType.UserProfile:
                     viewModel.DropDownList = _userProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.UserProfileId.ToString() }).ToList();
                     break;
-                case NorlaRiaConditionType.PrinterProfile:
+                case RuleConditionType.PrinterProfile:
                     viewModel.DropDownList = _printProfileService.GetAll().Select(p => new SelectListItem { Text = p.Name, Value = p.PrintProfileId.ToString() }).ToList();
                     break;
-                case NorlaRiaConditionType.UserGroup:
-                case NorlaRiaConditionType.PrinterGroup:
-                    var type = viewModel.ConditionType == NorlaRiaConditionType.UserGroup ? PAGroupMembershipType.User : PAGroupMembershipType.Printer;
+                case RuleConditionType.UserGroup:
+                case RuleConditionType.PrinterGroup:
+                    var type = viewModel.ConditionType == RuleConditionType.UserGroup ? PAGroupMembershipType.User : PAGroupMembershipType.Printer;
                     viewModel.DropDownList = _groupService.List(type).Select(g => new SelectListItem { Text = g.Name, Value = g.GroupId.ToString() }).ToList();
                     break;
-                case NorlaRiaConditionType.OtherRule:
+                case RuleConditionType.OtherRule:
                     viewModel.DropDownList = _ruleService.GetRules().Where(r => r.CustomRuleId != viewModel.CustomRuleId)
                         .Select(r => new SelectListItem { Text = r.Name, Value = r.CustomRuleId.ToString() }).ToList();
                     break;
                 // the types with their own editor in ~/Views/Rule/Conditions
-                case NorlaRiaConditionType.DayOfWeek:
-                case NorlaRiaConditionType.DriverColorMode:
-                case NorlaRiaConditionType.JobFrom:
+                case RuleConditionType.DayOfWeek:
+                case RuleConditionType.DriverColorMode:
+                case RuleConditionType.JobFrom:
                     return PartialView("~/Views/Rule/Conditions/" + viewModel.ConditionType + ".cshtml", viewModel);
             }
             return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", viewModel);
@@ -269,14 +269,14 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         /// <summary>
         /// Moves a rule using an order-change name matched case-insensitively against
-        /// NorlaRiaOrderChangeType. A name that does not parse is ignored and no error is reported.
+        /// RuleOrderChangeType. A name that does not parse is ignored and no error is reported.
         /// </summary>
         [ValidateAntiForgeryToken]
         [HttpPost]
         [AjaxOnly]
         public void ChangeOrder(int ruleId, string orderAction)
         {
-            NorlaRiaOrderChangeType action;
+            RuleOrderChangeType action;
             if (!Enum.TryParse(orderAction, true, out action)) return;
 
             _ruleService.UpdateRuleOrder(ruleId, action);
@@ -435,7 +435,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
             // The list view gets a Pass flag that is true when the parent rule's action type is
             // Pass. This assumes the rule exists and has an Action.
-            var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == NorlaRiaActionType.Pass;
+            var parentRuleNotSelected = _ruleService.GetRule(ruleId).Action.Type == RuleActionType.Pass;
 
             ViewData["Pass"] = parentRuleNotSelected;
             return PartialView("~/Views/Rule/RuleConditionList.cshtml", new PA7WebGridPage { List = viewModelList, RowCount = viewModelList.Count });
@@ -446,7 +446,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// rule's Pass flag are filled in, the same way ConditionList does.
         /// </summary>
         [HttpGet]
-        public ActionResult GetConditionFieldsForType(NorlaRiaConditionType conditionType, int ruleId)
+        public ActionResult GetConditionFieldsForType(RuleConditionType conditionType, int ruleId)
         {
             var condition = new RuleConditionViewModel
             {
@@ -457,7 +457,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             SetConditionFormValues(condition);
 
             var rule = _ruleService.GetRule(ruleId);
-            ViewData["Pass"] = rule.Action.Type == NorlaRiaActionType.Pass;
+            ViewData["Pass"] = rule.Action.Type == RuleActionType.Pass;
 
 
             return PartialView("~/Views/Rule/Condition/_ConditionFields.cshtml", condition);
@@ -581,7 +581,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         [HttpGet]
-        public ActionResult GetActionFieldsForType(NorlaRiaActionType actionType)
+        public ActionResult GetActionFieldsForType(RuleActionType actionType)
         {
             var viewModel = new RuleActionViewModel() {Type = actionType};
             SetActionFormValues(viewModel);
@@ -844,54 +844,54 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             switch (a.Type)
             {
-                case NorlaRiaActionType.PriceOverride:
-                case NorlaRiaActionType.Allow:
-                case NorlaRiaActionType.Deny:
+                case RuleActionType.PriceOverride:
+                case RuleActionType.Allow:
+                case RuleActionType.Deny:
                     return PartialView("~/Views/Rule/Action/_JobDispositionField.cshtml", a);
-                case NorlaRiaActionType.Set_ChangeCount:
+                case RuleActionType.Set_ChangeCount:
                     return PartialView("~/Views/Rule/Action/_SetChangeCountField.cshtml", a);
-                case NorlaRiaActionType.Set_ChangeCost:
+                case RuleActionType.Set_ChangeCost:
                     return PartialView("~/Views/Rule/Action/_SetChangeCostField.cshtml", a);
-                case NorlaRiaActionType.Set_ChangeCostPct:
+                case RuleActionType.Set_ChangeCostPct:
                     return PartialView("~/Views/Rule/Action/_SetChangeCostPctField.cshtml", a);
-                case NorlaRiaActionType.Set_Color:
+                case RuleActionType.Set_Color:
                     return PartialView("~/Views/Rule/Action/_SetColorField.cshtml", a);
-                case NorlaRiaActionType.Set_Copies:
+                case RuleActionType.Set_Copies:
                     return PartialView("~/Views/Rule/Action/_SetCopiesField.cshtml", a);
-                case NorlaRiaActionType.Set_CustomUserField1:
-                case NorlaRiaActionType.Set_CustomUserField2:
-                case NorlaRiaActionType.Set_CustomUserField3:
-                case NorlaRiaActionType.Set_CustomUserField4:
+                case RuleActionType.Set_CustomUserField1:
+                case RuleActionType.Set_CustomUserField2:
+                case RuleActionType.Set_CustomUserField3:
+                case RuleActionType.Set_CustomUserField4:
                     return PartialView("~/Views/Rule/Action/_SetTextField.cshtml", a);
-                case NorlaRiaActionType.Set_Duplex:
+                case RuleActionType.Set_Duplex:
                     return PartialView("~/Views/Rule/Action/_SetDuplexField.cshtml", a);
-                case NorlaRiaActionType.Set_FourLine:
+                case RuleActionType.Set_FourLine:
                     return PartialView("~/Views/Rule/Action/_SetFourLineField.cshtml", a);
-                case NorlaRiaActionType.Set_GrayScale:
+                case RuleActionType.Set_GrayScale:
                     return PartialView("~/Views/Rule/Action/_SetGrayScaleField.cshtml", a);
-                case NorlaRiaActionType.Set_HoldProcessing:
+                case RuleActionType.Set_HoldProcessing:
                     return PartialView("~/Views/Rule/Action/_SetHoldProcessingField.cshtml", a);
-                case NorlaRiaActionType.Set_Orientation:
+                case RuleActionType.Set_Orientation:
                     return PartialView("~/Views/Rule/Action/_SetOrientationField.cshtml", a);
-                case NorlaRiaActionType.Set_PaperType:
+                case RuleActionType.Set_PaperType:
                     return PartialView("~/Views/Rule/Action/_SetPaperTypeField.cshtml", a);
-                case NorlaRiaActionType.Set_Preset:
+                case RuleActionType.Set_Preset:
                     // The preset editor is given the print profile list as its model, not the
                     // action.
                     return PartialView("~/Views/Rule/Action/_SetPresetField.cshtml",
                         _printProfileService.GetPrintProfileList());
-                case NorlaRiaActionType.Set_PrintSettings:
+                case RuleActionType.Set_PrintSettings:
                     // The print settings editor receives a domain action built from the view model
                     // rather than the view model itself.
                     return PartialView("~/Views/Rule/Action/_ManageActionablePrintJobSettings.cshtml",
                         RuleActionImpl.FromViewModel(a));
-                case NorlaRiaActionType.Set_SendGroup:
+                case RuleActionType.Set_SendGroup:
                     return PartialView("~/Views/Rule/Action/_SetSendGroupField.cshtml", a);
-                case NorlaRiaActionType.Set_SendTo:
+                case RuleActionType.Set_SendTo:
                     return PartialView("~/Views/Rule/Action/_SentToMsgField.cshtml", a);
-                case NorlaRiaActionType.Set_PersonalMessage:
+                case RuleActionType.Set_PersonalMessage:
                     return PartialView("~/Views/Rule/Action/_SetPersonalMessageField.cshtml", a);
-                case NorlaRiaActionType.Set_Use4LineMessages:
+                case RuleActionType.Set_Use4LineMessages:
                     return PartialView("~/Views/Rule/Action/_SetUse4LineMessagesField.cshtml", a);
 
                 default:
@@ -901,16 +901,16 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
 #endif
         /// <summary>
-        /// Lists every NorlaRiaPostActions value by name, with Accept preselected. Value holds the
+        /// Lists every RulePostActions value by name, with Accept preselected. Value holds the
         /// enum name, not its number, so a parser on the receiving side must read names.
         /// </summary>
         private IEnumerable<SelectListItem> PostActionList()
         {
             var modes = 
-                Enum.GetValues(typeof(NorlaRiaPostActions))
-                .Cast<NorlaRiaPostActions>()
+                Enum.GetValues(typeof(RulePostActions))
+                .Cast<RulePostActions>()
                 .Select(action => new SelectListItem { Text = action.ToString(), Value = action.ToString() });
-            return new SelectList(modes, "Value", "Text", NorlaRiaPostActions.Accept);
+            return new SelectList(modes, "Value", "Text", RulePostActions.Accept);
         }
 
         /// <summary>
@@ -958,7 +958,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                                                  ConditionText1 = viewModelCondition.ConditionText1,
                                                  ConditionText2 = viewModelCondition.ConditionText2,
                                              };
-            if (viewModelCondition.Type == NorlaRiaConditionType.Group)
+            if (viewModelCondition.Type == RuleConditionType.Group)
             {
                 var temp = groupService.GetGroupWithName(viewModelCondition.ConditionText1);
                 // When no group has that name, the int and bool fields are left at their defaults.
@@ -990,8 +990,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 domCondition.ConditionInt2 = viewModelCondition.ConditionInt2;
                 domCondition.ConditionInt3 = viewModelCondition.ConditionInt3;
 
-                if (viewModelCondition.Type == NorlaRiaConditionType.CustomUserField ||
-                    viewModelCondition.Type == NorlaRiaConditionType.CustomJobField)
+                if (viewModelCondition.Type == RuleConditionType.CustomUserField ||
+                    viewModelCondition.Type == RuleConditionType.CustomJobField)
                 {
                     // A text search stores the typed text. A list search stores the selected id
                     // instead: a Guid for most list kinds, or the integer id when the list comes
@@ -1023,7 +1023,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ConditionText1 = domainCondition.ConditionText1,
                 ConditionText2 = domainCondition.ConditionText2,
             };
-            if (domainCondition.Type == NorlaRiaConditionType.Group)
+            if (domainCondition.Type == RuleConditionType.Group)
             {
                 // Relies on Sender and Recipient conditions never having Int2 equal to Int1.
                 // Otherwise they would reload as Either.
@@ -1041,8 +1041,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 vmodelCondition.ConditionInt2 = domainCondition.ConditionInt2;
                 vmodelCondition.ConditionInt3 = domainCondition.ConditionInt3;
 
-                if (domainCondition.Type == NorlaRiaConditionType.CustomUserField ||
-                    domainCondition.Type == NorlaRiaConditionType.CustomJobField)
+                if (domainCondition.Type == RuleConditionType.CustomUserField ||
+                    domainCondition.Type == RuleConditionType.CustomJobField)
                 {
                     vmodelCondition.UserDefData1 = domainCondition.UserDefData1;
                 }
@@ -1174,7 +1174,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         void AssignDefaults(RuleConditionViewModel a)
         {
-            if ((a.ConditionType == NorlaRiaConditionType.UserGroup || a.ConditionType == NorlaRiaConditionType.PrinterGroup)
+            if ((a.ConditionType == RuleConditionType.UserGroup || a.ConditionType == RuleConditionType.PrinterGroup)
                 && !string.IsNullOrEmpty(a.ReferencedObjectString))
             {
                 // ReferencedObjectString may arrive as a group name. It is swapped for the group id,
@@ -1228,9 +1228,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 return;
             condition.ConditionName = domain.ConditionName;
             condition.EarliestRuleStage = domain.EarliestRuleStage;
-            condition.ConditionTypes = (NorlaRiaConditionType[])Enum.GetValues(typeof(NorlaRiaConditionType));
+            condition.ConditionTypes = (RuleConditionType[])Enum.GetValues(typeof(RuleConditionType));
             condition.OriginalConditionType = condition.ConditionType;
-            condition.ValidOperators = (domain.ValidOperators ?? new List<NorlaRiaOperatorType>()).Select(o => new SelectListItem
+            condition.ValidOperators = (domain.ValidOperators ?? new List<RuleOperatorType>()).Select(o => new SelectListItem
                 { Text = o.ToString(), Value = o.ToString(), Selected = o == condition.Operator }).ToList();
             // the partial with the type's fields, and for a type that names a stored object the objects to choose from
             condition.ConditionTemplate = ((PartialViewResult)GetPartialViewForConditionType(condition)).ViewName;
@@ -1242,7 +1242,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         private void SetActionFormValues(RuleActionViewModel action)
         {
-            action.ActionTypes = (NorlaRiaActionType[])Enum.GetValues(typeof(NorlaRiaActionType));
+            action.ActionTypes = (RuleActionType[])Enum.GetValues(typeof(RuleActionType));
             action.OriginalActionType = action.ActionType;
             action.ActionTemplate = ((PartialViewResult)GetPartialViewForActionType(action)).ViewName;
             var domain = new RuleAction { ActionType = (int)action.ActionType }.ToDerived() as RuleActionImpl;

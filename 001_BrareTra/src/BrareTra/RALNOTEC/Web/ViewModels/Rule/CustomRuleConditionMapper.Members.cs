@@ -12,10 +12,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// The condition's display text under each operator, a format of its values ({0}, {1}) worded as
     /// ConstructDisplayTextForCondition words it; each mapper holds its own, which it may reword.
     /// </summary>
-    protected readonly Dictionary<NorlaRiaOperatorType, ConditionDisplayTextFormat> ConditionDisplayText =
-      Enum.GetValues(typeof(NorlaRiaOperatorType)).Cast<NorlaRiaOperatorType>().ToDictionary(o => o, o => new ConditionDisplayTextFormat(o));
+    protected readonly Dictionary<RuleOperatorType, ConditionDisplayTextFormat> ConditionDisplayText =
+      Enum.GetValues(typeof(RuleOperatorType)).Cast<RuleOperatorType>().ToDictionary(o => o, o => new ConditionDisplayTextFormat(o));
 
-    protected ConditionDisplayTextFormat GetConditionDisplayText(NorlaRiaOperatorType operatorType)
+    protected ConditionDisplayTextFormat GetConditionDisplayText(RuleOperatorType operatorType)
     {
       return ConditionDisplayText[operatorType];
     }
@@ -26,10 +26,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
   /// </summary>
   public class ConditionDisplayTextFormat
   {
-    public ConditionDisplayTextFormat(NorlaRiaOperatorType operatorType)
+    public ConditionDisplayTextFormat(RuleOperatorType operatorType)
     {
-      DisplayText = operatorType == NorlaRiaOperatorType.IsInRange || operatorType == NorlaRiaOperatorType.IsNotInRange
-        ? "It applies when it is " + (operatorType == NorlaRiaOperatorType.IsNotInRange ? "not " : "") + "between \"{0}\" and \"{1}\"."
+      DisplayText = operatorType == RuleOperatorType.IsInRange || operatorType == RuleOperatorType.IsNotInRange
+        ? "It applies when it is " + (operatorType == RuleOperatorType.IsNotInRange ? "not " : "") + "between \"{0}\" and \"{1}\"."
         : "It applies when it " + operatorType.GetDescriptionAttributeText() + " \"{0}\".";
     }
 

@@ -128,22 +128,22 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
       {
         // All of these operators compare against a single value, so only valueOne appears in the
         // text, quoted. For example: It applies when the title contains "report".
-        case NorlaRiaOperatorType.Is:
-        case NorlaRiaOperatorType.IsNot:
-        case NorlaRiaOperatorType.IsGreaterThan:
-        case NorlaRiaOperatorType.IsGreaterThanOrEqual:
-        case NorlaRiaOperatorType.IsLessThan:
-        case NorlaRiaOperatorType.IsLessThanOrEqual:
-        case NorlaRiaOperatorType.StartsWith:
-        case NorlaRiaOperatorType.EndsWith:
-        case NorlaRiaOperatorType.Contains:
-        case NorlaRiaOperatorType.DoesNotContain:
+        case RuleOperatorType.Is:
+        case RuleOperatorType.IsNot:
+        case RuleOperatorType.IsGreaterThan:
+        case RuleOperatorType.IsGreaterThanOrEqual:
+        case RuleOperatorType.IsLessThan:
+        case RuleOperatorType.IsLessThanOrEqual:
+        case RuleOperatorType.StartsWith:
+        case RuleOperatorType.EndsWith:
+        case RuleOperatorType.Contains:
+        case RuleOperatorType.DoesNotContain:
           existingModel.DisplayText = $"It applies when the {existingModel.ObserverName} {operatorDescription} \"{valueOne}\".";
           break;
 
         // IsInRange is the only case that reads valueTwo. Through the int overload an unset second
         // value arrives as "0", so the text reads between "5" and "0".
-        case NorlaRiaOperatorType.IsInRange:
+        case RuleOperatorType.IsInRange:
           existingModel.DisplayText = $"It applies when the {existingModel.ObserverName} is between \"{valueOne}\" and \"{valueTwo}\".";
           break;
 

@@ -10,13 +10,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             base.MapToDomain(existingDomain, model);
             // The operator is stored inverted relative to the screen: "Is" on the form saves as
             // "IsNot". Other operators pass through unchanged from the base mapping.
-            if (model.OperatorType == RALNOTEC.Models.NorlaRiaOperatorType.Is)
+            if (model.OperatorType == RALNOTEC.Models.RuleOperatorType.Is)
             {
-                existingDomain.OperatorType = RALNOTEC.Models.NorlaRiaOperatorType.IsNot;
+                existingDomain.OperatorType = RALNOTEC.Models.RuleOperatorType.IsNot;
             }
-            else if (model.OperatorType == RALNOTEC.Models.NorlaRiaOperatorType.IsNot)
+            else if (model.OperatorType == RALNOTEC.Models.RuleOperatorType.IsNot)
             {
-                existingDomain.OperatorType = RALNOTEC.Models.NorlaRiaOperatorType.Is;
+                existingDomain.OperatorType = RALNOTEC.Models.RuleOperatorType.Is;
             }
 
             existingDomain.PrintedToFile = model.PrintedToFile.GetValueOrDefault();
@@ -30,13 +30,13 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
             // This reverses the inversion made when saving, so a round trip returns the operator
             // the user chose.
-            if (domainModel.OperatorType == RALNOTEC.Models.NorlaRiaOperatorType.Is)
+            if (domainModel.OperatorType == RALNOTEC.Models.RuleOperatorType.Is)
             {
-                existingModel.OperatorType = RALNOTEC.Models.NorlaRiaOperatorType.IsNot;
+                existingModel.OperatorType = RALNOTEC.Models.RuleOperatorType.IsNot;
             }
-            else if (domainModel.OperatorType == RALNOTEC.Models.NorlaRiaOperatorType.IsNot)
+            else if (domainModel.OperatorType == RALNOTEC.Models.RuleOperatorType.IsNot)
             {
-                existingModel.OperatorType = RALNOTEC.Models.NorlaRiaOperatorType.Is;
+                existingModel.OperatorType = RALNOTEC.Models.RuleOperatorType.Is;
             }
         }
     }

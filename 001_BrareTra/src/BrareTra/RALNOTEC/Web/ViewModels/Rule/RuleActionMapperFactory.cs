@@ -11,27 +11,27 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public abstract class RuleActionMapperFactory
     {
-        private static readonly Dictionary<NorlaRiaActionType, Type> _actionToModelMap;
+        private static readonly Dictionary<RuleActionType, Type> _actionToModelMap;
 
         static RuleActionMapperFactory()
         {
-            _actionToModelMap = new Dictionary<NorlaRiaActionType, Type>();
+            _actionToModelMap = new Dictionary<RuleActionType, Type>();
 
-            _actionToModelMap[NorlaRiaActionType.DoNotDeductFromBalance] = typeof(DoNotDeductFromBalanceActionMapper);
-            _actionToModelMap[NorlaRiaActionType.IgnoreAllLimits] = typeof(IgnoreAllLimitsActionMapper);
-            _actionToModelMap[NorlaRiaActionType.DoNotHold] = typeof(DoNotHoldActionMapper);
-            _actionToModelMap[NorlaRiaActionType.DisplayMessageAndContinue] = typeof(DisplayMessageAndContinueActionMapper);
-            _actionToModelMap[NorlaRiaActionType.DisplayMessageAndConditionallyCancel] = typeof(DisplayMessageAndConditionallyCancelActionMapper);
-            _actionToModelMap[NorlaRiaActionType.DisplayMessageAndCancel] = typeof(DisplayMessageAndCancelActionMapper);
-            _actionToModelMap[NorlaRiaActionType.SendEmail] = typeof(SendEmailActionMapper);
-            _actionToModelMap[NorlaRiaActionType.SetAuthType] = typeof(SetAuthTypeActionMapper);
+            _actionToModelMap[RuleActionType.DoNotDeductFromBalance] = typeof(DoNotDeductFromBalanceActionMapper);
+            _actionToModelMap[RuleActionType.IgnoreAllLimits] = typeof(IgnoreAllLimitsActionMapper);
+            _actionToModelMap[RuleActionType.DoNotHold] = typeof(DoNotHoldActionMapper);
+            _actionToModelMap[RuleActionType.DisplayMessageAndContinue] = typeof(DisplayMessageAndContinueActionMapper);
+            _actionToModelMap[RuleActionType.DisplayMessageAndConditionallyCancel] = typeof(DisplayMessageAndConditionallyCancelActionMapper);
+            _actionToModelMap[RuleActionType.DisplayMessageAndCancel] = typeof(DisplayMessageAndCancelActionMapper);
+            _actionToModelMap[RuleActionType.SendEmail] = typeof(SendEmailActionMapper);
+            _actionToModelMap[RuleActionType.SetAuthType] = typeof(SetAuthTypeActionMapper);
         }
 
         /// <summary>
         /// Returns object because the mappers share no non-generic base type here, so callers must
         /// cast to the matching generic mapper.
         /// </summary>
-        public static object GetActionMapper(NorlaRiaActionType type)
+        public static object GetActionMapper(RuleActionType type)
         {
             // Action types missing from the map yield null rather than throwing, so callers must
             // check for it.

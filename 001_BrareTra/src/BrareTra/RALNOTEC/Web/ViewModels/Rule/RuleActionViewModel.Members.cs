@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public int? WorkflowId { get; set; }
 
         // the action's type and rule under the names the rule screen (RuleController) gives them
-        public NorlaRiaActionType Type { get { return ActionType; } set { ActionType = value; } }
+        public RuleActionType Type { get { return ActionType; } set { ActionType = value; } }
         public int RuleID { get { return CustomRuleId; } set { CustomRuleId = value; } }
 
         public string AlertText { get { return Message; } set { Message = value; } }

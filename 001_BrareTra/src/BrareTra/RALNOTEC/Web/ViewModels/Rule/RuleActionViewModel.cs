@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         public string ActionName { get; set; }
 
-        public NorlaRiaActionType ActionType { get; set; }
+        public RuleActionType ActionType { get; set; }
 
         /// <summary>
         /// Title is required only for the three display-message action types. SendEmail is left out
@@ -30,7 +30,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         [RequiredIf(
             "ActionType",
-            new object[] { NorlaRiaActionType.DisplayMessageAndCancel, NorlaRiaActionType.DisplayMessageAndConditionallyCancel, NorlaRiaActionType.DisplayMessageAndContinue },
+            new object[] { RuleActionType.DisplayMessageAndCancel, RuleActionType.DisplayMessageAndConditionallyCancel, RuleActionType.DisplayMessageAndContinue },
             false,
             ErrorMessageResourceName = "MissingMessageTitleErrorMessage",
             ErrorMessageResourceType = typeof(Actions))]
@@ -42,7 +42,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         [RequiredIf(
             "ActionType",
-            new object[] { NorlaRiaActionType.DisplayMessageAndCancel, NorlaRiaActionType.DisplayMessageAndConditionallyCancel, NorlaRiaActionType.DisplayMessageAndContinue, NorlaRiaActionType.SendEmail },
+            new object[] { RuleActionType.DisplayMessageAndCancel, RuleActionType.DisplayMessageAndConditionallyCancel, RuleActionType.DisplayMessageAndContinue, RuleActionType.SendEmail },
             false,
             ErrorMessageResourceName = "MissingMessageBodyErrorMessage",
             ErrorMessageResourceType = typeof(Actions))]
@@ -54,7 +54,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         [RequiredIf(
             "ActionType",
-            new object[] { NorlaRiaActionType.DisplayMessageAndCancel, NorlaRiaActionType.DisplayMessageAndConditionallyCancel },
+            new object[] { RuleActionType.DisplayMessageAndCancel, RuleActionType.DisplayMessageAndConditionallyCancel },
             false,
             ErrorMessageResourceName = "MissingMessageEventErrorMessage",
             ErrorMessageResourceType = typeof(Actions))]
@@ -67,7 +67,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         [RequiredIf(
             "ActionType",
-            NorlaRiaActionType.SendEmail,
+            RuleActionType.SendEmail,
             false,
             ErrorMessageResourceName = "InvalidFromEmailAddress",
             ErrorMessageResourceType = typeof(Actions))]
@@ -83,7 +83,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         [RequiredIf(
             "ActionType",
-            NorlaRiaActionType.SendEmail,
+            RuleActionType.SendEmail,
             false,
             ErrorMessageResourceName = "MissingToEmailAddress",
             ErrorMessageResourceType = typeof(Actions))]
@@ -103,7 +103,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         [RequiredIf(
             "ActionType",
-            NorlaRiaActionType.SendEmail,
+            RuleActionType.SendEmail,
             false,
             ErrorMessageResourceName = "MissingEmailSubjectErrorMessage",
             ErrorMessageResourceType = typeof(Actions))]
@@ -127,10 +127,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public int Index { get; set; }
 
         /// <summary>The action types a row can be changed to.</summary>
-        public IEnumerable<NorlaRiaActionType> ActionTypes { get; set; }
+        public IEnumerable<RuleActionType> ActionTypes { get; set; }
 
         /// <summary>The type the action is stored with: its fields are shown only while the row keeps it.</summary>
-        public NorlaRiaActionType OriginalActionType { get; set; }
+        public RuleActionType OriginalActionType { get; set; }
 
         /// <summary>The partial view holding the fields of the action's type.</summary>
         public string ActionTemplate { get; set; }

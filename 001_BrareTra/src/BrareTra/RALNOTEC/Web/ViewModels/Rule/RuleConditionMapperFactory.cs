@@ -18,12 +18,12 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// Written only during static construction, so later lookups read a table that no longer
         /// changes.
         /// </summary>
-        private static readonly Dictionary<NorlaRiaConditionType, Type> mappers = new Dictionary<NorlaRiaConditionType, Type>();
+        private static readonly Dictionary<RuleConditionType, Type> mappers = new Dictionary<RuleConditionType, Type>();
         /// <summary>
         /// Holds more entries than the mapper table. For example, Colors, Date and User have a
         /// condition class here but no mapper entry.
         /// </summary>
-        private static readonly Dictionary<NorlaRiaConditionType, Type> conditions = new Dictionary<NorlaRiaConditionType, Type>();
+        private static readonly Dictionary<RuleConditionType, Type> conditions = new Dictionary<RuleConditionType, Type>();
 
         /// <summary>
         /// The runtime runs this once, before the first use of any static member, so both tables
@@ -43,19 +43,19 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         {
             // Each entry must name a mapper whose generic argument is the condition class
             // registered under the same key in RegisterRuleConditions.
-            mappers[NorlaRiaConditionType.PrinterName] = typeof(PrinterNameConditionMapper);
-            mappers[NorlaRiaConditionType.Duplex] = typeof(DuplexConditionMapper);
-            mappers[NorlaRiaConditionType.PaperSize] = typeof(PaperSizeConditionMapper);
-            mappers[NorlaRiaConditionType.PaperSource] = typeof(PaperSourceConditionMapper);
-            mappers[NorlaRiaConditionType.FileName] = typeof(FileNameConditionMapper);
-            mappers[NorlaRiaConditionType.Orientation] = typeof(PageOrientationConditionMapper);
-            mappers[NorlaRiaConditionType.PrintProcessor] = typeof(PrintProcessorConditionMapper);
-            mappers[NorlaRiaConditionType.Datatype] = typeof(PrintDataTypeConditionMapper);
-            mappers[NorlaRiaConditionType.ProcessColor] = typeof(ProcessColorConditionMapper);
-            mappers[NorlaRiaConditionType.PrinterPath] = typeof(PrinterPathConditionMapper);
-            mappers[NorlaRiaConditionType.ApplicationName] = typeof(ApplicationNameConditionMapper);
-            mappers[NorlaRiaConditionType.PrinterProfile] = typeof(PrinterProfileConditionMapper);
-            mappers[NorlaRiaConditionType.BaseCost] = typeof(BaseCostConditionMapper);
+            mappers[RuleConditionType.PrinterName] = typeof(PrinterNameConditionMapper);
+            mappers[RuleConditionType.Duplex] = typeof(DuplexConditionMapper);
+            mappers[RuleConditionType.PaperSize] = typeof(PaperSizeConditionMapper);
+            mappers[RuleConditionType.PaperSource] = typeof(PaperSourceConditionMapper);
+            mappers[RuleConditionType.FileName] = typeof(FileNameConditionMapper);
+            mappers[RuleConditionType.Orientation] = typeof(PageOrientationConditionMapper);
+            mappers[RuleConditionType.PrintProcessor] = typeof(PrintProcessorConditionMapper);
+            mappers[RuleConditionType.Datatype] = typeof(PrintDataTypeConditionMapper);
+            mappers[RuleConditionType.ProcessColor] = typeof(ProcessColorConditionMapper);
+            mappers[RuleConditionType.PrinterPath] = typeof(PrinterPathConditionMapper);
+            mappers[RuleConditionType.ApplicationName] = typeof(ApplicationNameConditionMapper);
+            mappers[RuleConditionType.PrinterProfile] = typeof(PrinterProfileConditionMapper);
+            mappers[RuleConditionType.BaseCost] = typeof(BaseCostConditionMapper);
         }
 
         /// <summary>
@@ -64,42 +64,42 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// </summary>
         private static void RegisterRuleConditions()
         {
-            conditions[NorlaRiaConditionType.ApplicationName] = typeof(RuleConditionApplicationName);
-            conditions[NorlaRiaConditionType.BaseCost] = typeof(RuleConditionBaseCost);
-            conditions[NorlaRiaConditionType.Colors] = typeof(RuleConditionColors);
-            conditions[NorlaRiaConditionType.CopyCount] = typeof(RuleConditionCopyCount);
-            conditions[NorlaRiaConditionType.Datatype] = typeof(RuleConditionDatatype);
-            conditions[NorlaRiaConditionType.Date] = typeof(RuleConditionDate);
-            conditions[NorlaRiaConditionType.Day] = typeof(RuleConditionDay);
-            conditions[NorlaRiaConditionType.Domain] = typeof(RuleConditionDomain);
-            conditions[NorlaRiaConditionType.Duplex] = typeof(RuleConditionDuplex);
-            conditions[NorlaRiaConditionType.FileName] = typeof(RuleConditionFileName);
-            conditions[NorlaRiaConditionType.GroupMembership] = typeof(RuleConditionGroupMembership);
-            conditions[NorlaRiaConditionType.LocalMachine] = typeof(RuleConditionLocalMachine);
-            conditions[NorlaRiaConditionType.Month] = typeof(RuleConditionMonth);
-            conditions[NorlaRiaConditionType.OrganisationalUnit] = typeof(RuleConditionOrganisationalUnit);
-            conditions[NorlaRiaConditionType.Orientation] = typeof(RuleConditionOrientation);
-            conditions[NorlaRiaConditionType.PageCount] = typeof(RuleConditionPageCount);
-            conditions[NorlaRiaConditionType.PaperSize] = typeof(RuleConditionPaperSize);
-            conditions[NorlaRiaConditionType.PaperSource] = typeof(RuleConditionPaperSource);
-            conditions[NorlaRiaConditionType.PrinterName] = typeof(RuleConditionPrinterName);
-            conditions[NorlaRiaConditionType.PrinterPath] = typeof(RuleConditionPrinterPath);
-            conditions[NorlaRiaConditionType.PrinterProfile] = typeof(RuleConditionPrinterProfile);
-            conditions[NorlaRiaConditionType.PrintProcessor] = typeof(RuleConditionPrintProcessor);
-            conditions[NorlaRiaConditionType.ProcessColor] = typeof(RuleConditionProcessColor);
-            conditions[NorlaRiaConditionType.RemotePrinting] = typeof(RuleConditionRemotePrinting);
-            conditions[NorlaRiaConditionType.Time] = typeof(RuleConditionTime);
-            conditions[NorlaRiaConditionType.User] = typeof(RuleConditionUser);
-            conditions[NorlaRiaConditionType.VirtualMachine] = typeof(RuleConditionVirtualMachine);
-            conditions[NorlaRiaConditionType.Weekday] = typeof(RuleConditionWeekday);
-            conditions[NorlaRiaConditionType.Year] = typeof(RuleConditionYear);
+            conditions[RuleConditionType.ApplicationName] = typeof(RuleConditionApplicationName);
+            conditions[RuleConditionType.BaseCost] = typeof(RuleConditionBaseCost);
+            conditions[RuleConditionType.Colors] = typeof(RuleConditionColors);
+            conditions[RuleConditionType.CopyCount] = typeof(RuleConditionCopyCount);
+            conditions[RuleConditionType.Datatype] = typeof(RuleConditionDatatype);
+            conditions[RuleConditionType.Date] = typeof(RuleConditionDate);
+            conditions[RuleConditionType.Day] = typeof(RuleConditionDay);
+            conditions[RuleConditionType.Domain] = typeof(RuleConditionDomain);
+            conditions[RuleConditionType.Duplex] = typeof(RuleConditionDuplex);
+            conditions[RuleConditionType.FileName] = typeof(RuleConditionFileName);
+            conditions[RuleConditionType.GroupMembership] = typeof(RuleConditionGroupMembership);
+            conditions[RuleConditionType.LocalMachine] = typeof(RuleConditionLocalMachine);
+            conditions[RuleConditionType.Month] = typeof(RuleConditionMonth);
+            conditions[RuleConditionType.OrganisationalUnit] = typeof(RuleConditionOrganisationalUnit);
+            conditions[RuleConditionType.Orientation] = typeof(RuleConditionOrientation);
+            conditions[RuleConditionType.PageCount] = typeof(RuleConditionPageCount);
+            conditions[RuleConditionType.PaperSize] = typeof(RuleConditionPaperSize);
+            conditions[RuleConditionType.PaperSource] = typeof(RuleConditionPaperSource);
+            conditions[RuleConditionType.PrinterName] = typeof(RuleConditionPrinterName);
+            conditions[RuleConditionType.PrinterPath] = typeof(RuleConditionPrinterPath);
+            conditions[RuleConditionType.PrinterProfile] = typeof(RuleConditionPrinterProfile);
+            conditions[RuleConditionType.PrintProcessor] = typeof(RuleConditionPrintProcessor);
+            conditions[RuleConditionType.ProcessColor] = typeof(RuleConditionProcessColor);
+            conditions[RuleConditionType.RemotePrinting] = typeof(RuleConditionRemotePrinting);
+            conditions[RuleConditionType.Time] = typeof(RuleConditionTime);
+            conditions[RuleConditionType.User] = typeof(RuleConditionUser);
+            conditions[RuleConditionType.VirtualMachine] = typeof(RuleConditionVirtualMachine);
+            conditions[RuleConditionType.Weekday] = typeof(RuleConditionWeekday);
+            conditions[RuleConditionType.Year] = typeof(RuleConditionYear);
         }
 
         /// <summary>
         /// Returns object, so callers must cast the result to the mapper type they expect. The
         /// preferences argument is not read here.
         /// </summary>
-        public static object GetConditionMapper(NorlaRiaConditionType type, DateTimePreference preferences)
+        public static object GetConditionMapper(RuleConditionType type, DateTimePreference preferences)
         {
             object retVal = null;
 
@@ -110,7 +110,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// <summary>
         /// Returns object, so callers must cast the result to the condition class they expect.
         /// </summary>
-        public static object GetRuleCondition(NorlaRiaConditionType type)
+        public static object GetRuleCondition(RuleConditionType type)
         {
             object retVal = null;
 

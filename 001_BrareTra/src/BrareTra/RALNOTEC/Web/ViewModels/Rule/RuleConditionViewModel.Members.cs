@@ -9,10 +9,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
     /// </summary>
     public partial class RuleConditionViewModel
     {
-        public NorlaRiaOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
+        public RuleOperatorType OperatorType { get { return Operator; } set { Operator = value; } }
 
         // the condition's type and rule under the names the rule screen (RuleController) gives them
-        public NorlaRiaConditionType Type { get { return ConditionType; } set { ConditionType = value; } }
+        public RuleConditionType Type { get { return ConditionType; } set { ConditionType = value; } }
         public int RuleId { get { return CustomRuleId; } set { CustomRuleId = value; } }
 
         /// <summary>What the condition looks at, as its display text names it (the condition's name).</summary>
@@ -32,10 +32,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 switch (ConditionType)
                 {
-                    case NorlaRiaConditionType.DayOfWeek: return DayOne.ToString();
-                    case NorlaRiaConditionType.JobFrom: return Parameters.Count > 0 ? Parameters[0] : TransactionFrom.ToString();
-                    case NorlaRiaConditionType.DriverColorMode: return ColorMode.ToString();
-                    case NorlaRiaConditionType.JobDuplexed: return (DecimalValueOne != 0).ToString();
+                    case RuleConditionType.DayOfWeek: return DayOne.ToString();
+                    case RuleConditionType.JobFrom: return Parameters.Count > 0 ? Parameters[0] : TransactionFrom.ToString();
+                    case RuleConditionType.DriverColorMode: return ColorMode.ToString();
+                    case RuleConditionType.JobDuplexed: return (DecimalValueOne != 0).ToString();
                 }
                 var domain = Domain;
                 if (domain is RuleConditionImplString)
@@ -46,10 +46,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 switch (ConditionType)
                 {
-                    case NorlaRiaConditionType.DayOfWeek: DayOne = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), value); return;
-                    case NorlaRiaConditionType.JobFrom: TransactionFrom = (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), value); return;
-                    case NorlaRiaConditionType.DriverColorMode: ColorMode = bool.Parse(value); return;
-                    case NorlaRiaConditionType.JobDuplexed: DecimalValueOne = bool.Parse(value) ? 1 : 0; return;
+                    case RuleConditionType.DayOfWeek: DayOne = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), value); return;
+                    case RuleConditionType.JobFrom: TransactionFrom = (PATransactionFrom)Enum.Parse(typeof(PATransactionFrom), value); return;
+                    case RuleConditionType.DriverColorMode: ColorMode = bool.Parse(value); return;
+                    case RuleConditionType.JobDuplexed: DecimalValueOne = bool.Parse(value) ? 1 : 0; return;
                 }
                 var domain = Domain;
                 if (domain is RuleConditionImplString)

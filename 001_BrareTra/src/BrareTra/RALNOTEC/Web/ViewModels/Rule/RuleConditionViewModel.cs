@@ -21,7 +21,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
         public int CustomRuleId { get; set; }
 
-        public NorlaRiaOperatorType Operator { get; set; }
+        public RuleOperatorType Operator { get; set; }
 
         public PAJobProcessingStage EarliestRuleStage { get; set; }
 
@@ -36,7 +36,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// Gets or sets the type of the condition.
         /// </summary>
         /// <value>The type of the condition.</value>
-        public NorlaRiaConditionType ConditionType { get; set; }
+        public RuleConditionType ConditionType { get; set; }
 
         /// <summary>
         /// DayOne and DayTwo are non-nullable enums. Default binding gives DayOfWeek.Sunday when no
@@ -111,10 +111,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         public int Index { get; set; }
 
         /// <summary>The condition types a row can be changed to.</summary>
-        public IEnumerable<NorlaRiaConditionType> ConditionTypes { get; set; }
+        public IEnumerable<RuleConditionType> ConditionTypes { get; set; }
 
         /// <summary>The type the condition is stored with: its fields are shown only while the row keeps it.</summary>
-        public NorlaRiaConditionType OriginalConditionType { get; set; }
+        public RuleConditionType OriginalConditionType { get; set; }
 
         /// <summary>The partial view holding the fields of the condition's type.</summary>
         public string ConditionTemplate { get; set; }

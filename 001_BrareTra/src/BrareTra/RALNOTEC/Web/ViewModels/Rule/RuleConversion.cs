@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 CustomRuleId = model.CustomRuleId,
                 Name = model.Name,
-                RuleType = (NorlaRiaType)model.RuleType,
+                RuleType = (RuleType)model.RuleType,
                 RuleOrder = model.RuleOrder,
                 Enabled = model.Enabled,
                 Conditions = (model.Conditions ?? new List<RuleConditionViewModel>()).Where(c => c != null).Select(c => ConditionConversion.RuleConditionFrom(c, services)).ToList(),
@@ -143,7 +143,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 CustomRuleConditionId = condition.CustomRuleConditionId,
                 CustomRuleId = condition.CustomRuleId,
-                ConditionType = (NorlaRiaConditionType)condition.ConditionType,
+                ConditionType = (RuleConditionType)condition.ConditionType,
                 Operator = condition.Operator,
                 EarliestRuleStage = condition.EarliestRuleStage,
                 ReferencedObjectId = condition.ForeignId ?? 0,
@@ -238,7 +238,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             {
                 CustomRuleActionId = action.CustomRuleActionId,
                 CustomRuleId = action.CustomRuleId,
-                ActionType = (NorlaRiaActionType)action.ActionType,
+                ActionType = (RuleActionType)action.ActionType,
                 ActionName = (action as RuleActionImpl)?.ActionName
             };
             if (action is RuleActionSendEmail email)

@@ -17,7 +17,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         /// Every rule type on offer, carried with each row so the list can show the rule's own
         /// RuleType among them.
         /// </summary>
-        public IEnumerable<NorlaRiaType> RuleTypes { get; set; }
+        public IEnumerable<RuleType> RuleTypes { get; set; }
 
         public int RuleType { get; set; }
 

@@ -16,9 +16,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         {
             // A static constructor registers both maps once, before the first RuleMapper is built.
             SafeMapper.CreateMap<RuleViewModel, BrareTra.RALNOTEC.Models.Rule>()
-                .ForMember(m => m.RuleType, opt => opt.MapFrom(vm => (NorlaRiaType)vm.RuleType))
-                .ForMember(m => m.Actions, opt => opt.MapFrom(vm => vm.Actions.Where(a => a != null).Select(a => new RuleAction { RuleActionType = (NorlaRiaActionType)a.RuleActionType, ValueToSet = a.ValueToSet, StopProcessingFurtherRules = a.StopProcessingFurtherRules, ExistingSharedRuleActionId = a.ExistingSharedRuleActionId })))
-                .ForMember(m => m.Conditions, opt => opt.MapFrom(vm => vm.Conditions.Where(c => c != null).Select(c => new RuleCondition { RuleConditionType = (NorlaRiaConditionType)c.RuleConditionType, ValueToCompareCount = c.ValueToCompareCount, ValueToCompareString = c.ValueToCompareString, time1hour = c.time1Hour, time1minute = c.time1Minute, time1second = c.time1Second, time2hour = c.time2Hour, time2minute = c.time2Minute, time2second = c.time2Second, ExistingSharedRuleConditionId = c.ExistingSharedRuleConditionId })))
+                .ForMember(m => m.RuleType, opt => opt.MapFrom(vm => (RuleType)vm.RuleType))
+                .ForMember(m => m.Actions, opt => opt.MapFrom(vm => vm.Actions.Where(a => a != null).Select(a => new RuleAction { RuleActionType = (RuleActionType)a.RuleActionType, ValueToSet = a.ValueToSet, StopProcessingFurtherRules = a.StopProcessingFurtherRules, ExistingSharedRuleActionId = a.ExistingSharedRuleActionId })))
+                .ForMember(m => m.Conditions, opt => opt.MapFrom(vm => vm.Conditions.Where(c => c != null).Select(c => new RuleCondition { RuleConditionType = (RuleConditionType)c.RuleConditionType, ValueToCompareCount = c.ValueToCompareCount, ValueToCompareString = c.ValueToCompareString, time1hour = c.time1Hour, time1minute = c.time1Minute, time1second = c.time1Second, time2hour = c.time2Hour, time2minute = c.time2Minute, time2second = c.time2Second, ExistingSharedRuleConditionId = c.ExistingSharedRuleConditionId })))
                 ;
 
             SafeMapper
@@ -119,7 +119,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
 
                 yield return new BrareTra.RALNOTEC.Models.RuleAction
                     {
-                        RuleActionType = (NorlaRiaActionType)ruleActionViewModel.RuleActionType,
+                        RuleActionType = (RuleActionType)ruleActionViewModel.RuleActionType,
                         ValueToSet = ruleActionViewModel.ValueToSet,
                         StopProcessingFurtherRules = ruleActionViewModel.StopProcessingFurtherRules
                     };
@@ -140,7 +140,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
                 if(vm == null)
                     continue;
 
-                returnValue.Add(new RuleCondition {RuleConditionType = (NorlaRiaConditionType) vm.RuleConditionType, ValueToCompareCount = vm.ValueToCompareCount, ValueToCompareString = vm.ValueToCompareString});
+                returnValue.Add(new RuleCondition {RuleConditionType = (RuleConditionType) vm.RuleConditionType, ValueToCompareCount = vm.ValueToCompareCount, ValueToCompareString = vm.ValueToCompareString});
             
             }
 

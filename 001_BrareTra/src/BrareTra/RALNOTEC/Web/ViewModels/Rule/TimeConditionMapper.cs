@@ -15,10 +15,10 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
             // The range template's placeholder date and time patterns are replaced with the
             // user's preferred short formats. Each mapper instance therefore holds
             // preference-specific display text.
-            ConditionDisplayText[NorlaRiaOperatorType.IsInRange]
-                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.IsInRange].DisplayText.Replace("D/d", _dateTimePreference.ShortDateFormat);
-            ConditionDisplayText[NorlaRiaOperatorType.IsInRange]
-                .DisplayText = ConditionDisplayText[NorlaRiaOperatorType.IsInRange].DisplayText.Replace("h:mm tt", _dateTimePreference.ShortTimeFormat);
+            ConditionDisplayText[RuleOperatorType.IsInRange]
+                .DisplayText = ConditionDisplayText[RuleOperatorType.IsInRange].DisplayText.Replace("D/d", _dateTimePreference.ShortDateFormat);
+            ConditionDisplayText[RuleOperatorType.IsInRange]
+                .DisplayText = ConditionDisplayText[RuleOperatorType.IsInRange].DisplayText.Replace("h:mm tt", _dateTimePreference.ShortTimeFormat);
         }
 
         public override void MapToDomain(RuleConditionTime existingDomain, RuleConditionViewModel model)
@@ -42,9 +42,9 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Rule
         {
             base.MapToModel(existingModel, domainModel);
             // Times are only shown for range conditions, while dates are shown for any operator.
-            if(domainModel.TimeFrom.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.IsInRange)
+            if(domainModel.TimeFrom.HasValue && domainModel.OperatorType == RuleOperatorType.IsInRange)
                 existingModel.TimeFromDateTime = new DateTime(0).Add(domainModel.TimeFrom.Value);
-            if (domainModel.TimeTo.HasValue && domainModel.OperatorType == NorlaRiaOperatorType.IsInRange)
+            if (domainModel.TimeTo.HasValue && domainModel.OperatorType == RuleOperatorType.IsInRange)
                 existingModel.TimeToDateTime = new DateTime(0).Add(domainModel.TimeTo.Value);
             if (domainModel.DateFrom.HasValue)
                 existingModel.DateFromDateTime = domainModel.DateFrom.Value;

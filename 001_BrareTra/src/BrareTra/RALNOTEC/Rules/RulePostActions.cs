@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// What becomes of a job once the last rule has run (the rules list's last row, RuleController.PostActionList).
     /// </summary>
-    public enum NorlaRiaPostActions
+    public enum RulePostActions
     {
         /// <summary>The job goes on as the rules left it.</summary>
         Accept

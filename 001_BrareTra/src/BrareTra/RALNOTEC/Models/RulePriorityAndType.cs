@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum NorlaRiaPriority
+    public enum RulePriority
     {
         Highest = 0,
         Custom,
@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Models
         Printer
     }
 
-    public enum NorlaRiaType
+    public enum RuleType
     {
         And = 0,
         Or

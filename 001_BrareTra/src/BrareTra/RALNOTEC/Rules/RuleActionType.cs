@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Actions a rule can apply to a job, such as cancel, hold and pricing changes.
     /// </summary>
-    public enum NorlaRiaActionType
+    public enum RuleActionType
     {
         SetTrackOption,
         SetAuthType,

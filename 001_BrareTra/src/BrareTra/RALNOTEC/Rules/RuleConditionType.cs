@@ -4,7 +4,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// Values are fixed from 21 (PrinterGroup) on, so 19 and 20 are unused; keep existing values
     /// stable.
     /// </summary>
-    public enum NorlaRiaConditionType
+    public enum RuleConditionType
     {
         User,
         UserProfile,

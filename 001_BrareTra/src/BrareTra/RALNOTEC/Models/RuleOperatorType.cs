@@ -2,7 +2,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum NorlaRiaOperatorType
+    public enum RuleOperatorType
     {
         //rules on simple values (job size, jobtype etc.)
         Is = 0,

@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// How much of rule processing runs for a job.
     /// </summary>
-    public enum NorlaRiaProcessingMode
+    public enum RuleProcessingMode
     {
         Full,
         BasicOnly,

@@ -3,7 +3,7 @@ namespace BrareTra.RALNOTEC.Rules
     /// <summary>
     /// Position change for a rule within the evaluation order.
     /// </summary>
-    public enum NorlaRiaOrderChangeType
+    public enum RuleOrderChangeType
     {
         First,
         Up,
