@@ -53,369 +53,369 @@ namespace BrareTra.RALNOTEC.Rules.Resources {
         /// <summary>
         ///   Looks up a localized string similar to DisplayMessageAndCancel.
         /// </summary>
-        public static string NorlaRiaActionType_DisplayMessageAndCancel {
+        public static string RuleActionType_DisplayMessageAndCancel {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_DisplayMessageAndCancel", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_DisplayMessageAndCancel", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DisplayMessageAndConditionallyCancel.
         /// </summary>
-        public static string NorlaRiaActionType_DisplayMessageAndConditionallyCancel {
+        public static string RuleActionType_DisplayMessageAndConditionallyCancel {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_DisplayMessageAndConditionallyCancel", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_DisplayMessageAndConditionallyCancel", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DisplayMessageAndContinue.
         /// </summary>
-        public static string NorlaRiaActionType_DisplayMessageAndContinue {
+        public static string RuleActionType_DisplayMessageAndContinue {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_DisplayMessageAndContinue", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_DisplayMessageAndContinue", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DoNotDeductFromBalance.
         /// </summary>
-        public static string NorlaRiaActionType_DoNotDeductFromBalance {
+        public static string RuleActionType_DoNotDeductFromBalance {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_DoNotDeductFromBalance", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_DoNotDeductFromBalance", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DoNotHold.
         /// </summary>
-        public static string NorlaRiaActionType_DoNotHold {
+        public static string RuleActionType_DoNotHold {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_DoNotHold", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_DoNotHold", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to IgnoreAllLimits.
         /// </summary>
-        public static string NorlaRiaActionType_IgnoreAllLimits {
+        public static string RuleActionType_IgnoreAllLimits {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_IgnoreAllLimits", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_IgnoreAllLimits", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to SendEmail.
         /// </summary>
-        public static string NorlaRiaActionType_SendEmail {
+        public static string RuleActionType_SendEmail {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_SendEmail", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_SendEmail", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to SetAuthType.
         /// </summary>
-        public static string NorlaRiaActionType_SetAuthType {
+        public static string RuleActionType_SetAuthType {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_SetAuthType", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_SetAuthType", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to SetCustomFields.
         /// </summary>
-        public static string NorlaRiaActionType_SetCustomFields {
+        public static string RuleActionType_SetCustomFields {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_SetCustomFields", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_SetCustomFields", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to SetPriceProfile.
         /// </summary>
-        public static string NorlaRiaActionType_SetPriceProfile {
+        public static string RuleActionType_SetPriceProfile {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_SetPriceProfile", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_SetPriceProfile", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to SetTrackOption.
         /// </summary>
-        public static string NorlaRiaActionType_SetTrackOption {
+        public static string RuleActionType_SetTrackOption {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_SetTrackOption", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_SetTrackOption", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to StopRuleProcessing.
         /// </summary>
-        public static string NorlaRiaActionType_StopRuleProcessing {
+        public static string RuleActionType_StopRuleProcessing {
             get {
-                return ResourceManager.GetString("NorlaRiaActionType_StopRuleProcessing", resourceCulture);
+                return ResourceManager.GetString("RuleActionType_StopRuleProcessing", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Application.
         /// </summary>
-        public static string NorlaRiaConditionType_Application {
+        public static string RuleConditionType_Application {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_Application", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_Application", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to ApplicationName.
         /// </summary>
-        public static string NorlaRiaConditionType_ApplicationName {
+        public static string RuleConditionType_ApplicationName {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_ApplicationName", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_ApplicationName", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to BaseCost.
         /// </summary>
-        public static string NorlaRiaConditionType_BaseCost {
+        public static string RuleConditionType_BaseCost {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_BaseCost", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_BaseCost", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to ColorPages.
         /// </summary>
-        public static string NorlaRiaConditionType_ColorPages {
+        public static string RuleConditionType_ColorPages {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_ColorPages", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_ColorPages", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to ColorUnits.
         /// </summary>
-        public static string NorlaRiaConditionType_ColorUnits {
+        public static string RuleConditionType_ColorUnits {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_ColorUnits", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_ColorUnits", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to ComputerName.
         /// </summary>
-        public static string NorlaRiaConditionType_ComputerName {
+        public static string RuleConditionType_ComputerName {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_ComputerName", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_ComputerName", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Copies.
         /// </summary>
-        public static string NorlaRiaConditionType_Copies {
+        public static string RuleConditionType_Copies {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_Copies", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_Copies", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DayOfWeek.
         /// </summary>
-        public static string NorlaRiaConditionType_DayOfWeek {
+        public static string RuleConditionType_DayOfWeek {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_DayOfWeek", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_DayOfWeek", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DocumentTitle.
         /// </summary>
-        public static string NorlaRiaConditionType_DocumentTitle {
+        public static string RuleConditionType_DocumentTitle {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_DocumentTitle", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_DocumentTitle", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to DriverColorMode.
         /// </summary>
-        public static string NorlaRiaConditionType_DriverColorMode {
+        public static string RuleConditionType_DriverColorMode {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_DriverColorMode", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_DriverColorMode", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to JobDuplexed.
         /// </summary>
-        public static string NorlaRiaConditionType_JobDuplexed {
+        public static string RuleConditionType_JobDuplexed {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_JobDuplexed", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_JobDuplexed", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to JobFrom.
         /// </summary>
-        public static string NorlaRiaConditionType_JobFrom {
+        public static string RuleConditionType_JobFrom {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_JobFrom", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_JobFrom", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to JobNupValue.
         /// </summary>
-        public static string NorlaRiaConditionType_JobNupValue {
+        public static string RuleConditionType_JobNupValue {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_JobNupValue", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_JobNupValue", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to JobType.
         /// </summary>
-        public static string NorlaRiaConditionType_JobType {
+        public static string RuleConditionType_JobType {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_JobType", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_JobType", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to MonoPages.
         /// </summary>
-        public static string NorlaRiaConditionType_MonoPages {
+        public static string RuleConditionType_MonoPages {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_MonoPages", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_MonoPages", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to MonoUnits.
         /// </summary>
-        public static string NorlaRiaConditionType_MonoUnits {
+        public static string RuleConditionType_MonoUnits {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_MonoUnits", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_MonoUnits", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to OtherRule.
         /// </summary>
-        public static string NorlaRiaConditionType_OtherRule {
+        public static string RuleConditionType_OtherRule {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_OtherRule", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_OtherRule", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to PrintedToFile.
         /// </summary>
-        public static string NorlaRiaConditionType_PrintedToFile {
+        public static string RuleConditionType_PrintedToFile {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_PrintedToFile", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_PrintedToFile", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Printer.
         /// </summary>
-        public static string NorlaRiaConditionType_Printer {
+        public static string RuleConditionType_Printer {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_Printer", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_Printer", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to PrinterGroup.
         /// </summary>
-        public static string NorlaRiaConditionType_PrinterGroup {
+        public static string RuleConditionType_PrinterGroup {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_PrinterGroup", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_PrinterGroup", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to PrinterProfile.
         /// </summary>
-        public static string NorlaRiaConditionType_PrinterProfile {
+        public static string RuleConditionType_PrinterProfile {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_PrinterProfile", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_PrinterProfile", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Secure.
         /// </summary>
-        public static string NorlaRiaConditionType_Secure {
+        public static string RuleConditionType_Secure {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_Secure", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_Secure", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Time.
         /// </summary>
-        public static string NorlaRiaConditionType_Time {
+        public static string RuleConditionType_Time {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_Time", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_Time", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to TotalCost.
         /// </summary>
-        public static string NorlaRiaConditionType_TotalCost {
+        public static string RuleConditionType_TotalCost {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_TotalCost", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_TotalCost", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to TotalPages.
         /// </summary>
-        public static string NorlaRiaConditionType_TotalPages {
+        public static string RuleConditionType_TotalPages {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_TotalPages", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_TotalPages", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to TotalUnits.
         /// </summary>
-        public static string NorlaRiaConditionType_TotalUnits {
+        public static string RuleConditionType_TotalUnits {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_TotalUnits", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_TotalUnits", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to User.
         /// </summary>
-        public static string NorlaRiaConditionType_User {
+        public static string RuleConditionType_User {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_User", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_User", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to UserGroup.
         /// </summary>
-        public static string NorlaRiaConditionType_UserGroup {
+        public static string RuleConditionType_UserGroup {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_UserGroup", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_UserGroup", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to UserProfile.
         /// </summary>
-        public static string NorlaRiaConditionType_UserProfile {
+        public static string RuleConditionType_UserProfile {
             get {
-                return ResourceManager.GetString("NorlaRiaConditionType_UserProfile", resourceCulture);
+                return ResourceManager.GetString("RuleConditionType_UserProfile", resourceCulture);
             }
         }
     }
