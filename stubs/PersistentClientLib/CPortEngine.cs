@@ -62,14 +62,14 @@ namespace PersistentClientLib
             return new CPortEngine(port).IsIp;
         }
 
-        public static ElmeNixConnectType CalculateElmeNixConnectType(string port, ElmeNixDeviceType printerType)
+        public static PAPrintConnectType CalculatePAPrintConnectType(string port, ElmeNixDeviceType printerType)
         {
             var engine = new CPortEngine(port);
             if (engine.IsLocal)
-                return ElmeNixConnectType.Local;
+                return PAPrintConnectType.Local;
             if (engine.IsIp)
-                return ElmeNixConnectType.Network;
-            return ElmeNixConnectType.Unknown;
+                return PAPrintConnectType.Network;
+            return PAPrintConnectType.Unknown;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // Shared printers (and direct IP ones, which a device upload reaches by port) whose
                 // port is the filter.
-                var result = db.Printers.Where(printer => (printer.ConnectionType == ElmeNixConnectType.Shared || printer.ConnectionType == ElmeNixConnectType.DirectIP)
+                var result = db.Printers.Where(printer => (printer.ConnectionType == PAPrintConnectType.Shared || printer.ConnectionType == PAPrintConnectType.DirectIP)
                     && printer.Port != string.Empty && printer.Port != null && printer.Port == portFilter && printer.CompanyId == companyId)
                     .ToList();
 
@@ -133,7 +133,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // A direct IP printer's port is its IP port (read from the port, so compared in
                 // memory); the printer with the MAC address on it.
                 return pq.Where(a => (a.CompanyId == companyId) &&
-                                           (a.MACAddress == macAddress && a.ConnectionType == ElmeNixConnectType.DirectIP)).
+                                           (a.MACAddress == macAddress && a.ConnectionType == PAPrintConnectType.DirectIP)).
                                            AsEnumerable().FirstOrDefault(a => a.IpPort == ipport);
             }
         }
@@ -148,7 +148,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // A spooler/local printer is told apart from one of the same name on another
                 // workstation by its host. When several spooled printers share the name and host, the
                 // one updated last is returned.
-                var result = pq.Where(a => a.CompanyId == companyId && a.ConnectionType == ElmeNixConnectType.Local
+                var result = pq.Where(a => a.CompanyId == companyId && a.ConnectionType == PAPrintConnectType.Local
                                               && a.DeviceName == deviceName && a.Host == host).OrderByDescending(a => a.DateModified).
                     FirstOrDefault();
 
@@ -182,7 +182,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // The one modified most recently, whatever its MAC address.
                 return pq.Where(a => (a.CompanyId == companyId) &&
                                                            (a.Host == host) &&
-                                                           (a.ConnectionType == ElmeNixConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).
+                                                           (a.ConnectionType == PAPrintConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).
                                                             OrderByDescending(a => a.DateModified).
                                                             FirstOrDefault();
             }
@@ -198,14 +198,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                 var result = pq.Where(a => (a.CompanyId == companyId) &&
                                            (a.Host == host) &&
                                            (a.MACAddress == null || a.MACAddress == "") &&
-                                           (a.ConnectionType == ElmeNixConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).OrderByDescending(a => a.DateModified).
+                                           (a.ConnectionType == PAPrintConnectType.DirectIP)).AsEnumerable().Where(a => a.IpPort == ipport).OrderByDescending(a => a.DateModified).
                                            FirstOrDefault();
 
                 return result;
             }
         }
 
-        public Printer GetByPortLatest(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown,
+        public Printer GetByPortLatest(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown,
             int companyId = 1, bool deepLoad = false)
         {
             using (var db = getDb())
@@ -223,7 +223,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        public Printer GetByPortUnique(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, 
+        public Printer GetByPortUnique(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown, 
             int companyId = 1, bool deepLoad = false)
         {
             using (var db = getDb())
@@ -235,7 +235,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // by MAC address.
                 var result = pq.Where(a => (a.CompanyId == companyId) &&
                                             a.ConnectionType == connectType && (a.Port ?? "").ToLower() == (port ?? "").ToLower() &&
-                                            a.ConnectionType != ElmeNixConnectType.DirectIP).Take(2).ToList();
+                                            a.ConnectionType != PAPrintConnectType.DirectIP).Take(2).ToList();
 
                 return result.Count == 1 ? result[0] : null;
             }
@@ -250,7 +250,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // A shared printer's port is its UNC name.
                 var result = pq.Where(a => (a.CompanyId == companyId) &&
-                                            a.ConnectionType == ElmeNixConnectType.Shared && a.Port == unc).FirstOrDefault();
+                                            a.ConnectionType == PAPrintConnectType.Shared && a.Port == unc).FirstOrDefault();
 
                 return result;
             }
@@ -451,7 +451,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // group given (its members).
             var text = (pSearch.FilterText ?? "").ToLower();
             var connectionType = pSearch.ConnectionType;
-            var anyType = !Enum.IsDefined(typeof(ElmeNixConnectType), connectionType);
+            var anyType = !Enum.IsDefined(typeof(PAPrintConnectType), connectionType);
             var groupId = pSearch.MemberCriteria == null ? 0 : pSearch.MemberCriteria.GroupId;
             var printersQ = from p in db.Printers
                             where (text == "" || (p.Name ?? "").ToLower().Contains(text) || (p.Host ?? "").ToLower().Contains(text) || (p.Port ?? "").ToLower().Contains(text))
@@ -508,7 +508,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             using (var db = getDb(true))
             {
-                IQueryable<Printer> pq = db.Printers.Where(a => a.ConnectionType == ElmeNixConnectType.Local);
+                IQueryable<Printer> pq = db.Printers.Where(a => a.ConnectionType == PAPrintConnectType.Local);
 
                 return pq.ToList();
             }

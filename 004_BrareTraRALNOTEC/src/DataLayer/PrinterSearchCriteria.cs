@@ -12,8 +12,8 @@ namespace BrareTra.RALNOTEC.DataLayer
             set { mCompanyId = value; }
         }
 
-        private ElmeNixConnectType mConnectionType;
-        public ElmeNixConnectType ConnectionType
+        private PAPrintConnectType mConnectionType;
+        public PAPrintConnectType ConnectionType
         {
             get { return mConnectionType; }
             set { mConnectionType = value; }

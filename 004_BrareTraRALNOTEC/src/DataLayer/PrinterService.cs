@@ -248,22 +248,22 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // Before merging, the target's driver type is refreshed from the module XML that
                 // matches its connect type. Any connect type not listed here throws, and nothing
                 // is saved.
-                switch (toMerge.ElmeNixConnectType)
+                switch (toMerge.PAPrintConnectType)
                 {
-                    case ElmeNixConnectType.SMBIPP:
-                        var smbInfo = (ElmeNixSMBIPPInfo)SerializerHelper.Deserialize(toMerge.PrintSMBIPPInfo.ModuleInfoXml, typeof(ElmeNixSMBIPPInfo), toMerge.ElmeNixConnectType);
+                    case PAPrintConnectType.SMBIPP:
+                        var smbInfo = (ElmeNixSMBIPPInfo)SerializerHelper.Deserialize(toMerge.PrintSMBIPPInfo.ModuleInfoXml, typeof(ElmeNixSMBIPPInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSMBIPPInfo.DriverType = smbInfo.DriverDetectInfo;
                         break;
-                    case ElmeNixConnectType.SMBLanPrint:
-                        var smbLanPrintInfo = (ElmeNixSMBLanPrintInfo)SerializerHelper.Deserialize(toMerge.PrintSmbLanPrintInfo.ModuleInfoXml, typeof(ElmeNixSMBLanPrintInfo), toMerge.ElmeNixConnectType);
+                    case PAPrintConnectType.SMBLanPrint:
+                        var smbLanPrintInfo = (ElmeNixSMBLanPrintInfo)SerializerHelper.Deserialize(toMerge.PrintSmbLanPrintInfo.ModuleInfoXml, typeof(ElmeNixSMBLanPrintInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSmbLanPrintInfo.DriverType = smbLanPrintInfo.DriverType;
                         break;
-                    case ElmeNixConnectType.WSDAPI:
-                        var wsdInfo = (ElmeNixWSDInfo)SerializerHelper.Deserialize(toMerge.PrintWSDInfo.ModuleInfoXml, typeof(ElmeNixWSDInfo), toMerge.ElmeNixConnectType);
+                    case PAPrintConnectType.WSDAPI:
+                        var wsdInfo = (ElmeNixWSDInfo)SerializerHelper.Deserialize(toMerge.PrintWSDInfo.ModuleInfoXml, typeof(ElmeNixWSDInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintWSDInfo.DriverType = wsdInfo.DriverType;
                         break;
-                    case ElmeNixConnectType.SNMP:
-                        var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(toMerge.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), toMerge.ElmeNixConnectType);
+                    case PAPrintConnectType.SNMP:
+                        var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(toMerge.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                         break;
                     default:
@@ -450,12 +450,12 @@ namespace BrareTra.RALNOTEC.DataLayer
             // dereference inside is reached only when the info is present.
             if (queryPrinter != null)
             {
-                var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), queryPrinter.ElmeNixConnectType);
+                var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), queryPrinter.PAPrintConnectType);
                 queryPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                 // For QUERY_PROPS devices the merge target depends on the queue's connect type.
                 // TCP and SMB map to QueryPropsLp, IPP maps to QueryPropsIpp, and any other type
                 // throws.
-                if (incomingLogicalInfo.NativeConnectType == ElmeNixConnectType.QUERY_PROPS)
+                if (incomingLogicalInfo.NativeConnectType == PAPrintConnectType.QUERY_PROPS)
                 {
                     // This is an old-fashioned QUERY_PROPS device
                     switch (incomingLogicalInfo.Queue.ConnectType)
@@ -535,9 +535,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             if (!string.IsNullOrEmpty(incomingPrinter.MacAddress))
             {
                 // If Pass1 matched against DISCOVERY or MODEL and has a mac. Make sure the logics are not violated.
-                if (incomingPrinter.ElmeNixConnectType == ElmeNixConnectType.SNMP)
+                if (incomingPrinter.PAPrintConnectType == PAPrintConnectType.SNMP)
                 {
-                    var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), incomingPrinter.ElmeNixConnectType);
+                    var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), incomingPrinter.PAPrintConnectType);
                     incomingPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                     // An SNMP printer whose driver type is Generic has its MAC cleared. That stops
                     // it from being matched or stored by MAC.
@@ -554,11 +554,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
 
             // This is an old-fashioned QUERY_PROPS device
-            incomingPrinter.ElmeNixConnectType = incomingLogicalInfo.NativeConnectType;
+            incomingPrinter.PAPrintConnectType = incomingLogicalInfo.NativeConnectType;
             // Connect type and driver type are taken from the logical info. QUERY_MODEL gives
             // QueryModel, and every other native type gives QueryProps.
             incomingPrinter.PrintSnmpInfo.DriverType =
-                incomingPrinter.ElmeNixConnectType == ElmeNixConnectType.QUERY_MODEL ?
+                incomingPrinter.PAPrintConnectType == PAPrintConnectType.QUERY_MODEL ?
                     PADriverType.QueryModel :
                     PADriverType.QueryProps;
 
@@ -588,7 +588,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 Printer fromMerge;
                 Printer toMerge;
-                if (printerToMerge.ElmeNixConnectType == ElmeNixConnectType.LOGGED)
+                if (printerToMerge.PAPrintConnectType == PAPrintConnectType.LOGGED)
                 {
                     // For logged printers the roles are reversed. The stored printer found by the
                     // logged merge becomes the target, and the incoming printer is the source that
@@ -817,9 +817,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 DriverType = PADriverType.Generic
             };
 
-            parsedPrinter.ElmeNixConnectType = ElmeNixConnectType.SNMP;
+            parsedPrinter.PAPrintConnectType = PAPrintConnectType.SNMP;
 
-            var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(parsedPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), parsedPrinter.ElmeNixConnectType);
+            var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(parsedPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), parsedPrinter.PAPrintConnectType);
             parsedPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
 
             logicalPrinterInfo.PhysicalPrinter.ReplaceProperties(parsedPrinter);

@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Models
         /// Physical Printer Details
         /// </summary>
         private int _deviceId;
-        private ElmeNixConnectType _connectionType;
+        private PAPrintConnectType _connectionType;
         private string _name;
         private string _host;
         private string _port;
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _deviceId = value; }
         }
 
-        public ElmeNixConnectType ConnectionType
+        public PAPrintConnectType ConnectionType
         {
             get { return _connectionType; }
             set { _connectionType = value; }

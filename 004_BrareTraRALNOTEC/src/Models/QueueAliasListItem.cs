@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Models
         /// not keep them in step with the printer record itself.
         /// </summary>
         private string _physicalPrinterName;
-        private ElmeNixConnectType _physicalPrinterConnectType;
+        private PAPrintConnectType _physicalPrinterConnectType;
         private string _physicalPrinterHost;
         private string _physicalPrinterPort;
         private string _physicalPrinterSharedAs;
@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _physicalPrinterName = value; }
         }
 
-        public ElmeNixConnectType PhysicalPrinterConnectType
+        public PAPrintConnectType PhysicalPrinterConnectType
         {
             get { return _physicalPrinterConnectType; }
             set { _physicalPrinterConnectType = value; }

@@ -369,7 +369,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         public PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging)
         {
-            var found = Search(criteria ?? new PrinterSearchCriteria { FilterText = paging.Term, ConnectionType = (ElmeNixConnectType)(-1) }, paging, out int total);
+            var found = Search(criteria ?? new PrinterSearchCriteria { FilterText = paging.Term, ConnectionType = (PAPrintConnectType)(-1) }, paging, out int total);
             return new PrinterDeviceList
             {
                 TotalCount = total,
@@ -431,7 +431,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public DMLocalDeviceInfoList GetLocalDeviceInfoForSiteByIds(Guid guidSite, int[] ids)
         {
             var printers = Printers(repo => repo.ListSelectLocalPrinters((ids ?? new int[0]).ToList()));
-            return DMLocalDeviceInfoList.ForSite(guidSite, printers.Where(p => p.ConnectionType == ElmeNixConnectType.Local));
+            return DMLocalDeviceInfoList.ForSite(guidSite, printers.Where(p => p.ConnectionType == PAPrintConnectType.Local));
         }
     }
 }

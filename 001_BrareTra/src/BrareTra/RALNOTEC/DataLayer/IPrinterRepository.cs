@@ -72,7 +72,7 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <param name="companyId"></param>
        /// <param name="deepLoad"></param>
        /// <returns></returns>
-       Printer GetByPortUnique(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, int companyId = 1, bool deepLoad = false);
+       Printer GetByPortUnique(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown, int companyId = 1, bool deepLoad = false);
 
        /// <summary>
        /// Identifies an existing printer by the specified port (based on the search criteria provided), and returns
@@ -83,7 +83,7 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <param name="companyId"></param>
        /// <param name="deepLoad"></param>
        /// <returns></returns>
-       Printer GetByPortLatest(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, int companyId = 1, bool deepLoad = false);
+       Printer GetByPortLatest(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown, int companyId = 1, bool deepLoad = false);
 
        /// <summary>
        /// Identifies an existing printer by UNC name, which includes both WSD and SPLUNC printers. This looks for

@@ -16,7 +16,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The physical printer is loaded with each local printer. Entities are tracked because
             // AsNoTracking is not used.
             var printers = ContextRead.Printers
-                .Where(p => p.ElmeNixConnectTypeId == ElmeNixConnectedTypeIDs.LocalWinSpool)
+                .Where(p => p.PAPrintConnectTypeId == PAPrintConnectedTypeIDs.LocalWinSpool)
                 .Include(p => p.PhysicalPrinter)
                 .ToList();
 
@@ -32,7 +32,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // skipped.
             var printers = ContextRead.Printers
             .Where(p =>
-                p.ElmeNixConnectTypeId == ElmeNixConnectedTypeIDs.LocalWinSpool &&
+                p.PAPrintConnectTypeId == PAPrintConnectedTypeIDs.LocalWinSpool &&
                 ids.Contains(p.PrinterId))
             .ToList();
 

@@ -20,7 +20,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // ignore devices that are attached to queues
                 .Where(pv => pv.Port != DirectIPSettings.IpHostPlaceholder)
                 // Server printers don't count either
-                .Where(p => p.ElmeNixConnectTypeId != (int)ElmeNixConnectType.DirectIP)
+                .Where(p => p.PAPrintConnectTypeId != (int)PAPrintConnectType.DirectIP)
                 .Where(p => p.Port != DirectIPSettings.IpHttpPlaceholder);
             return mutable;
         }
@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         private IQueryable<Printer> BuildSaveablePrinterViewQuery(IQueryable<Printer> printers, bool keepHostPlaceholder)
         {
             return keepHostPlaceholder
-                ? printers.Where(p => p.Port == DirectIPSettings.IpHostPlaceholder && p.ElmeNixConnectTypeId != (int)ElmeNixConnectType.DirectIP)
+                ? printers.Where(p => p.Port == DirectIPSettings.IpHostPlaceholder && p.PAPrintConnectTypeId != (int)PAPrintConnectType.DirectIP)
                 : BuildSaveablePrinterViewQuery(printers);
         }
 
@@ -121,13 +121,13 @@ namespace BrareTra.RALNOTEC.DataLayer
                     // devices that are not connected via DirectIP go by the last scan of their logicals,
                     // DirectIP devices go by their last job
                     mutable = mutable.Where(printer =>
-                        ContextRead.LogicalPrinters.Any(logical => logical.PhysicalId == printer.PrinterId && logical.ElmeNixConnectTypeId != (int)ElmeNixConnectType.DirectIP && (logical.LastScan == null || logical.LastScan < tooOldAfterThisDate)) ||
-                        (printer.HasPrintManagerJobs == false && ContextRead.LogicalPrinters.Any(logical => logical.PhysicalId == printer.PrinterId && logical.ElmeNixConnectTypeId == (int)ElmeNixConnectType.DirectIP) && (printer.LastJobTime == null || printer.LastJobTime < tooOldAfterThisDate)));
+                        ContextRead.LogicalPrinters.Any(logical => logical.PhysicalId == printer.PrinterId && logical.PAPrintConnectTypeId != (int)PAPrintConnectType.DirectIP && (logical.LastScan == null || logical.LastScan < tooOldAfterThisDate)) ||
+                        (printer.HasPrintManagerJobs == false && ContextRead.LogicalPrinters.Any(logical => logical.PhysicalId == printer.PrinterId && logical.PAPrintConnectTypeId == (int)PAPrintConnectType.DirectIP) && (printer.LastJobTime == null || printer.LastJobTime < tooOldAfterThisDate)));
                 }
-                else if (printerSearchCriteria.ConnectType != null && (ElmeNixConnectType)printerSearchCriteria.ConnectType != ElmeNixConnectType.LocalWinSpool)
+                else if (printerSearchCriteria.ConnectType != null && (PAPrintConnectType)printerSearchCriteria.ConnectType != PAPrintConnectType.LocalWinSpool)
                 {
                     // * first arg, is any of the logicals associated with this physical
-                    mutable = mutable.Where(printer => ContextRead.Printers.Any(logical => logical.PhysicalPrinter.PrinterId == printer.PrinterId && (int)printerSearchCriteria.ConnectType == logical.ElmeNixConnectTypeId && logical.HasJobs));
+                    mutable = mutable.Where(printer => ContextRead.Printers.Any(logical => logical.PhysicalPrinter.PrinterId == printer.PrinterId && (int)printerSearchCriteria.ConnectType == logical.PAPrintConnectTypeId && logical.HasJobs));
                 }
                 else if (printerSearchCriteria.HasJobsValue != null)
                 {

@@ -46,7 +46,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // query.
             var printers = ContextRead.Printers
                 .Where(p => p.Port != DirectIPSettings.IpHostPlaceholder &&
-                            p.ElmeNixConnectTypeId != (int)ElmeNixConnectType.DirectIP &&
+                            p.PAPrintConnectTypeId != (int)PAPrintConnectType.DirectIP &&
                             p.Port != DirectIPSettings.IpHttpPlaceholder)
                 .AddDeepLoad(deepLoad)
                 .AsNoTracking()
@@ -218,7 +218,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             var printer = ContextRead.Printers
                             .AddDeepLoad(deepLoad)
                             .AsNoTracking()
-                            .FirstOrDefault(p => p.ElmeNixConnectTypeId == (int)ElmeNixConnectType.LocalWinSpool
+                            .FirstOrDefault(p => p.PAPrintConnectTypeId == (int)PAPrintConnectType.LocalWinSpool
                                         && p.Label == deviceName && p.Host == host);
 
             return printer;
@@ -230,7 +230,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             var printer = ContextRead.Printers
                             .AddDeepLoad(deepLoad)
                             .AsNoTracking()
-                            .FirstOrDefault(p => p.ElmeNixConnectTypeId == (int)ElmeNixConnectType.LocalVirtualPort
+                            .FirstOrDefault(p => p.PAPrintConnectTypeId == (int)PAPrintConnectType.LocalVirtualPort
                                         && p.Label == deviceName && p.Port == port);
 
             return printer;
@@ -298,12 +298,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// The latest printer is guaranteed to have a PhysicalPrinterId, with or without a MAC address.
         /// Filter has been updated to use only connection type "Unknown". Currently applicable to Docushare printers.
         ///</summary>
-        public Printer GetByPortLatest(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, int companyId = 1, bool deepLoad = false)
+        public Printer GetByPortLatest(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown, int companyId = 1, bool deepLoad = false)
         {
             // * InvariantCultureIgnoreCase could be a performance problem
             var printer = ContextRead.Printers
                 .Where(p => p.Port.Equals(port, StringComparison.InvariantCultureIgnoreCase) &&
-                   p.ElmeNixConnectTypeId == (int)connectType &&
+                   p.PAPrintConnectTypeId == (int)connectType &&
                    (p.PhysicalPrinter.DeviceSerialNumberNormalized != null || p.PhysicalPrinter.DeviceAssetNumberNormalized != null || p.PhysicalPrinter.MacAddress != null))
                 .OrderByDescending(p => p.PrinterId)
                 .AddDeepLoad(deepLoad)
@@ -320,12 +320,12 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// The printer must have a PhysicalPrinterId, but the PhysicalPrinter can lack a MAC address and not match unit pricing.
         /// Similar to GetByPortLatest, but filter on DeviceMacNormalized instead of MacAddress.
         ///</summary>
-        public Printer GetByPortUnique(string port, ElmeNixConnectType connectType = ElmeNixConnectType.Unknown, int companyId = 1, bool deepLoad = false)
+        public Printer GetByPortUnique(string port, PAPrintConnectType connectType = PAPrintConnectType.Unknown, int companyId = 1, bool deepLoad = false)
         {
             // * InvariantCultureIgnoreCase could be a performance problem
             var printer = ContextRead.Printers
                 .Where(p => p.Port.Equals(port, StringComparison.InvariantCultureIgnoreCase) &&
-                   p.ElmeNixConnectTypeId == (int)connectType && p.PhysicalPrinter.DeviceMacNormalized != null)
+                   p.PAPrintConnectTypeId == (int)connectType && p.PhysicalPrinter.DeviceMacNormalized != null)
                 .OrderByDescending(p => p.PrinterId)
                 .AddDeepLoad(deepLoad)
                 .AsNoTracking()

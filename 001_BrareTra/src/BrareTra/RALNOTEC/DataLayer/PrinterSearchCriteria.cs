@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// null filters until a caller sets them.
         /// </summary>
         private int _companyId;
-        private ElmeNixConnectType _connectionType;
+        private PAPrintConnectType _connectionType;
 
         private string _filterText;
         private GroupMemberSearchCriteria _criteriaMember;
@@ -43,7 +43,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// <summary>
         /// Used to filter on the collected ip/port or servername/UNCname information. Default is all
         /// </summary>
-        public ElmeNixConnectType ConnectionType
+        public PAPrintConnectType ConnectionType
         {
             get => _connectionType;
             // Left unset, this holds the enum's zero value, whatever member that is.

@@ -182,7 +182,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         public System.Threading.Tasks.Task<DMLocalDeviceInfoList> GetLocalPrintersForSiteAndCompAsnc(int siteId, Guid guidSite, int computerId, string computerName)
         {
             var printers = _unitOfWorkFactory.Read(_repositoryFactory, (IPrinterRepository repo) => repo.ListAll());
-            var local = printers.Where(p => p.ConnectionType == ElmeNixConnectType.Local && string.Equals(p.Host, computerName, StringComparison.OrdinalIgnoreCase));
+            var local = printers.Where(p => p.ConnectionType == PAPrintConnectType.Local && string.Equals(p.Host, computerName, StringComparison.OrdinalIgnoreCase));
             return System.Threading.Tasks.Task.FromResult(DMLocalDeviceInfoList.ForSite(guidSite, local));
         }
 

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Models
         private string _assetNumber = "";
         private bool _advancedMatching;
         private ElmeNixDeviceType _printerType;
-        private ElmeNixConnectType _connectionType;
+        private PAPrintConnectType _connectionType;
         private bool _colorVerified;
         private bool _duplexVerified;
         private bool _isVirtual;
@@ -71,7 +71,7 @@ namespace BrareTra.RALNOTEC.Models
             }
         }
 
-        public ElmeNixConnectType ConnectionType
+        public PAPrintConnectType ConnectionType
         {
             get { return _connectionType; }
             internal set { _connectionType = value; }
@@ -91,12 +91,12 @@ namespace BrareTra.RALNOTEC.Models
                 // regardless of PrinterType.
                 if ((Port ?? "").TrimStart().StartsWith("\\\\"))
                 {
-                    _connectionType = ElmeNixConnectType.Shared;
+                    _connectionType = PAPrintConnectType.Shared;
                 }
                 else
                     _connectionType = !string.IsNullOrWhiteSpace(Port)
-                        ? PersistentClientLib.CPortEngine.CalculateElmeNixConnectType(Port, PrinterType)
-                        : ElmeNixConnectType.Unknown;
+                        ? PersistentClientLib.CPortEngine.CalculatePAPrintConnectType(Port, PrinterType)
+                        : PAPrintConnectType.Unknown;
             }
         }
 

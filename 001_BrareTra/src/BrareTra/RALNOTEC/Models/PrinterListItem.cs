@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Models
         /// <summary>
         /// How Host, Port and SharedAs are read depends on the value of ConnectionType.
         /// </summary>
-        public ElmeNixConnectType ConnectionType { get; set; }
+        public PAPrintConnectType ConnectionType { get; set; }
         public string Name { get; set; }
         public string Host { get; set; }
         /// <summary>

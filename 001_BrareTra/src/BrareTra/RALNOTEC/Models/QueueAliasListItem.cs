@@ -15,7 +15,7 @@ namespace BrareTra.RALNOTEC.Models
         /// These connection fields are separate copies, and nothing here keeps them in sync with
         /// the printer's own record.
         /// </summary>
-        public ElmeNixConnectType PhysicalPrinterConnectType { get; set; }
+        public PAPrintConnectType PhysicalPrinterConnectType { get; set; }
         public string PhysicalPrinterHost { get; set; }
         public string PhysicalPrinterPort { get; set; }
         public string PhysicalPrinterSharedAs { get; set; }

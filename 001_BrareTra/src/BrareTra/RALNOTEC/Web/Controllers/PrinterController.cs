@@ -248,7 +248,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 new PrinterSearchCriteria(textFilter)
                 {
                     PrinterProfileId = printerProfileIdFilter,
-                    ConnectionType = (ElmeNixConnectType)connectionTypeFilter
+                    ConnectionType = (PAPrintConnectType)connectionTypeFilter
                 }, pagingInfo, out totalItems);
             pagingInfo.TotalItems = totalItems;
 
@@ -258,7 +258,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 Printers = printerListItems,
                 SearchCriteria = textFilter,
-                ConnectionType = (ElmeNixConnectType)connectionTypeFilter
+                ConnectionType = (PAPrintConnectType)connectionTypeFilter
             });
         }
 
@@ -274,7 +274,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 TextFilter = string.Empty,
                 ConnectionTypeFilter =
-                    QUASATOSelectListItems.GetSelectListItemsForEnum<ElmeNixConnectType>()
+                    QUASATOSelectListItems.GetSelectListItemsForEnum<PAPrintConnectType>()
                         .Where(x => Convert.ToInt32(x.Value) > -1)
                         .ToList(),
                 EnhancedColorMatchingQualityFilter = GetColorMatchingQualityList().SkipWhile(x => x.Value == "0").ToList(),
@@ -303,7 +303,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 var searchInfo = new PrinterSearchInfo
                 {
                     PrinterProfileId = toUpdate.PrinterProfileFilter,
-                    ConnectionType = (ElmeNixConnectType)toUpdate.ConnectionTypeFilter,
+                    ConnectionType = (PAPrintConnectType)toUpdate.ConnectionTypeFilter,
                     EnhancedColorMatchingQuality = toUpdate.EnhancedColorMatchingQualityFilter,
                     ColorDevice = toUpdate.ColorDevice,
                     DuplexCapable = toUpdate.DuplexDevice
@@ -326,7 +326,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 TextFilter = string.Empty,
                 ConnectionTypeFilter =
-                    QUASATOSelectListItems.GetSelectListItemsForEnum<ElmeNixConnectType>().Where(x => Convert.ToInt32(x.Value) > -1).ToList(),
+                    QUASATOSelectListItems.GetSelectListItemsForEnum<PAPrintConnectType>().Where(x => Convert.ToInt32(x.Value) > -1).ToList(),
                 EnhancedColorMatchingQualityFilter = GetColorMatchingQualityList().SkipWhile(x => x.Value == "0").ToList()
             });
         }
@@ -341,7 +341,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 var searchInfo = new PrinterSearchInfo
                 {
                     PrinterProfileId = toDelete.PrinterProfileFilter,
-                    ConnectionType = (ElmeNixConnectType)toDelete.ConnectionTypeFilter,
+                    ConnectionType = (PAPrintConnectType)toDelete.ConnectionTypeFilter,
                     EnhancedColorMatchingQuality = toDelete.EnhancedColorMatchingQualityFilter,
                     ColorDevice = toDelete.ColorDevice,
                     DuplexCapable = toDelete.DuplexDevice

@@ -522,7 +522,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             ViewBag.ProfileId = profileId;
             ViewBag.ProfileName = profileName;
-            var printers = new PrinterService().Search(new PrinterSearchCriteria { PrinterProfileId = profileId, ConnectionType = (ElmeNixConnectType)(-1) }, new PagingInfo { PageSize = int.MaxValue }, out int total);
+            var printers = new PrinterService().Search(new PrinterSearchCriteria { PrinterProfileId = profileId, ConnectionType = (PAPrintConnectType)(-1) }, new PagingInfo { PageSize = int.MaxValue }, out int total);
             return PartialView("ProfileMembers", printers);
         }
 

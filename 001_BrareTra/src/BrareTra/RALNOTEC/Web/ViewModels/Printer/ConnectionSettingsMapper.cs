@@ -14,11 +14,11 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             // shares them and they exist before the first mapping runs.
             SafeMapper.CreateMap<BrareTra.RALNOTEC.Models.Printer, ConnectionSettingsViewModel>()
                 .ForMember(m => m.IpAddress, opt => opt.MapFrom(src =>
-                    (src.ConnectionType == ElmeNixConnectType.IP || src.ConnectionType == ElmeNixConnectType.IPP_Port9100)
+                    (src.ConnectionType == PAPrintConnectType.IP || src.ConnectionType == PAPrintConnectType.IPP_Port9100)
                     ? src.Host
                     : (src.PrintServer == null ? string.Empty : src.PrintServer.Host)))
                     .ForMember(m => m.UncPath, opt => opt.MapFrom(src => src.PrintProcessorPath))
-                    .ForMember(m => m.DeviceName, opt => opt.MapFrom(src => (src.ConnectionType != ElmeNixConnectType.IP && src.ConnectionType != ElmeNixConnectType.IPP_Port9100) ? src.UncPath : string.Empty))
+                    .ForMember(m => m.DeviceName, opt => opt.MapFrom(src => (src.ConnectionType != PAPrintConnectType.IP && src.ConnectionType != PAPrintConnectType.IPP_Port9100) ? src.UncPath : string.Empty))
                     .ForMember(d => d.Host, opt => opt.MapFrom(man => man.Host))
                     .ForMember(d => d.Port, opt => opt.MapFrom(man => man.Port));
 

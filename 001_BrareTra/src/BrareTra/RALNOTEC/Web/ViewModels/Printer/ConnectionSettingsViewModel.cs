@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
     {
         #region Fields
 
-        private ElmeNixConnectType _ConnectionType;
+        private PAPrintConnectType _ConnectionType;
         private string _DeviceName;
         private string _Host;
         private string _IpAddress;
@@ -33,7 +33,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// Returns the ConnectionType of the printer you are trying to get connection settings for.
         /// </summary>
-        public ElmeNixConnectType ConnectionType
+        public PAPrintConnectType ConnectionType
         {
             get
             {
@@ -49,7 +49,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Direct IP
         /// Network
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "DeviceNameMissingError")]
+        [RequiredIf("ConnectionType", PAPrintConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "DeviceNameMissingError")]
         public string DeviceName
         {
             get
@@ -65,7 +65,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// The object array lets one rule cover both DirectIP and Local.
         /// </summary>
-        [RequiredIf("ConnectionType", new object[] { ElmeNixConnectType.DirectIP, ElmeNixConnectType.Local }, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "HostMissingError")]
+        [RequiredIf("ConnectionType", new object[] { PAPrintConnectType.DirectIP, PAPrintConnectType.Local }, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "HostMissingError")]
         public string Host
         {
             get
@@ -82,7 +82,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Format check only: DataAnnotations treats a null or empty value as valid here, so a
         /// missing address is left to RequiredIf.
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.DirectIP, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "IpAddressMissingError")]
+        [RequiredIf("ConnectionType", PAPrintConnectType.DirectIP, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "IpAddressMissingError")]
         [RegularExpression("^(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$", ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "IpAddressFormatError")]
         public string IpAddress
         {
@@ -114,7 +114,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// Network
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Network, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PathMissingError")]
+        [RequiredIf("ConnectionType", PAPrintConnectType.Network, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PathMissingError")]
         public string UncPath
         {
             get
@@ -131,7 +131,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// Direct IP
         /// Local
         /// </summary>
-        [RequiredIf("ConnectionType", ElmeNixConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PortMissingError")]
+        [RequiredIf("ConnectionType", PAPrintConnectType.Local, false, ErrorMessageResourceType = typeof(WebResources.Printer.Shared), ErrorMessageResourceName = "PortMissingError")]
         public string Port
         {
             get

@@ -14,7 +14,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
     {
         private List<PrinterListItem> _Printers;
         private string _SearchCriteria;
-        private ElmeNixConnectType _ConnectionType;
+        private PAPrintConnectType _ConnectionType;
 
         /// <summary>
         /// Returns a list of logical printers that match the SearchCriteria.
@@ -37,7 +37,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// <summary>
         /// Holds the enum default until set.
         /// </summary>
-        public ElmeNixConnectType ConnectionType
+        public PAPrintConnectType ConnectionType
         {
             get { return _ConnectionType; }
             set { _ConnectionType = value; }

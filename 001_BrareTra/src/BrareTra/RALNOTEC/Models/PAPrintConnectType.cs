@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum ElmeNixConnectType
+    public enum PAPrintConnectType
     {
         Unknown = 0,
         Network,
