@@ -62,7 +62,7 @@ namespace PersistentClientLib
             return new CPortEngine(port).IsIp;
         }
 
-        public static PAPrintConnectType CalculatePAPrintConnectType(string port, ElmeNixDeviceType printerType)
+        public static PAPrintConnectType CalculatePAPrintConnectType(string port, PAPrintDeviceType printerType)
         {
             var engine = new CPortEngine(port);
             if (engine.IsLocal)

@@ -317,7 +317,7 @@ namespace BrareTra.Tests
             // the port the virtual printer filter matches
             Assert.True(isVirtual(new { Name = "Scan Desk", Host = "PRINTSRV", Port = "MAILPORT:" }));
             // the stored printer's type
-            _database.Execute("UPDATE Printer SET PrinterType = @type WHERE Name = 'HP LaserJet'", new System.Data.SQLite.SQLiteParameter("@type", (int)BrareTra.RALNOTEC.Models.ElmeNixDeviceType.Virtual));
+            _database.Execute("UPDATE Printer SET PrinterType = @type WHERE Name = 'HP LaserJet'", new System.Data.SQLite.SQLiteParameter("@type", (int)BrareTra.RALNOTEC.Models.PAPrintDeviceType.Virtual));
             Assert.True(isVirtual(network));
         }
 

@@ -62,14 +62,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             // Copiers are skipped when the filter asks for printers only. Otherwise they are
             // included if the filter is Unknown, or if the current user has copier-view
             // permission.
-            var shouldIncludeCopiers = criteria.DeviceCategoryTypeUid != (int)ElmeNixDeviceCategoryType.Printers
+            var shouldIncludeCopiers = criteria.DeviceCategoryTypeUid != (int)PAPrintDeviceCategoryType.Printers
                 && (
-                    criteria.DeviceCategoryTypeUid == (int)ElmeNixDeviceCategoryType.Unknown
+                    criteria.DeviceCategoryTypeUid == (int)PAPrintDeviceCategoryType.Unknown
                     || UserSessionInfo.CurrentUser.HasPrintSecurityPermissions(UserSessionInfo.PERM_PRINTSECURITY_COPIER_VIEW));
 
             // Printers are skipped when the filter asks for copiers only. Otherwise they are
             // included if the category id is 0, or if the user has printer-view permission.
-            var shouldIncludePrinters = criteria.DeviceCategoryTypeUid != (int)ElmeNixDeviceCategoryType.Copiers
+            var shouldIncludePrinters = criteria.DeviceCategoryTypeUid != (int)PAPrintDeviceCategoryType.Copiers
                 && (
                     criteria.DeviceCategoryTypeUid == 0
                     || UserSessionInfo.CurrentUser.HasPrintSecurityPermissions(UserSessionInfo.PERM_PRINTSECURITY_PRINTER_VIEW));
@@ -109,11 +109,11 @@ namespace BrareTra.RALNOTEC.DataLayer
             var searchCriteria = new PrinterSearchCriteria();
             searchCriteria.DeviceName = criteria.DeviceName;
 
-            if (criteria.DeviceCategoryTypeUid == (int)ElmeNixDeviceCategoryType.Printers)
-                searchCriteria.DeviceCategoryTypeUid = (int)ElmeNixDeviceCategoryType.Printers;
+            if (criteria.DeviceCategoryTypeUid == (int)PAPrintDeviceCategoryType.Printers)
+                searchCriteria.DeviceCategoryTypeUid = (int)PAPrintDeviceCategoryType.Printers;
 
-            if (criteria.DeviceCategoryTypeUid == (int)ElmeNixDeviceCategoryType.Copiers)
-                searchCriteria.DeviceCategoryTypeUid = (int)ElmeNixDeviceCategoryType.Copiers;
+            if (criteria.DeviceCategoryTypeUid == (int)PAPrintDeviceCategoryType.Copiers)
+                searchCriteria.DeviceCategoryTypeUid = (int)PAPrintDeviceCategoryType.Copiers;
 
             // Up to 10000 rows are fetched in one go and paged in memory. Devices beyond that
             // limit never appear, and totalCount counts only the rows fetched.
@@ -476,7 +476,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // Only logical printers whose copier flag agrees with the physical device's
                 // category are kept.
-                var isCopier = physicalPrinter.DeviceCategoryTypeUid == (int)ElmeNixDeviceCategoryType.Copiers;
+                var isCopier = physicalPrinter.DeviceCategoryTypeUid == (int)PAPrintDeviceCategoryType.Copiers;
 
                 var logicalPrinters = listItems.Where(l => l.IsCopier == isCopier).ToList();
 

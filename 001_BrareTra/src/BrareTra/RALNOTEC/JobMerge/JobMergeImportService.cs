@@ -604,7 +604,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 				int lookupCopierID = 0;
 				object lookupID;
 
-				if (toImport.PrintDeviceType == ElmeNixDeviceType.Copier)
+				if (toImport.PrintDeviceType == PAPrintDeviceType.Copier)
 				{
 					// These rules only apply if the printer type is a copier, thats the only way it
 					// could work out

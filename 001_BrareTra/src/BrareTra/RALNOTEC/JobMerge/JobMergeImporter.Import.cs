@@ -115,7 +115,7 @@ namespace BrareTra.RALNOTEC.JobMerge
                 AccountNo = c[10],
                 ColorDevice = Boolean.Parse(c[11]),
                 DuplexDevice = Boolean.Parse(c[12]),
-                PrinterType = (ElmeNixDeviceType)Enum.Parse(typeof(ElmeNixDeviceType), c[13]),
+                PrinterType = (PAPrintDeviceType)Enum.Parse(typeof(PAPrintDeviceType), c[13]),
                 UserModified = "JobMerge"
             };
             var imported = _mergeService.ImportPrinter(printer);

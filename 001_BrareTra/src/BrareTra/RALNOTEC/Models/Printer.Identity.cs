@@ -69,9 +69,9 @@ namespace BrareTra.RALNOTEC.Models
         }
 
         /// <summary>The type stored for the printer of the identity; Unknown when none is stored.</summary>
-        public static ElmeNixDeviceType CheckElmeNixDeviceType(string uniqueDeviceId)
+        public static PAPrintDeviceType CheckPAPrintDeviceType(string uniqueDeviceId)
         {
-            return GetByIdentity(uniqueDeviceId)?.PrinterType ?? ElmeNixDeviceType.Unknown;
+            return GetByIdentity(uniqueDeviceId)?.PrinterType ?? PAPrintDeviceType.Unknown;
         }
 
         /// <summary>The machine and share of a UNC port read without its leading backslashes (server\share).</summary>

@@ -13,7 +13,7 @@ namespace BrareTra.RALNOTEC.Models
         private PrinterMatch _printerMatch;
         private string _assetNumber = "";
         private bool _advancedMatching;
-        private ElmeNixDeviceType _printerType;
+        private PAPrintDeviceType _printerType;
         private PAPrintConnectType _connectionType;
         private bool _colorVerified;
         private bool _duplexVerified;
@@ -61,7 +61,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _advancedMatching = value; }
         }
 
-        public ElmeNixDeviceType PrinterType
+        public PAPrintDeviceType PrinterType
         {
             get { return _printerType; }
             set
@@ -258,7 +258,7 @@ namespace BrareTra.RALNOTEC.Models
                 _isVirtual = true;
                 return true;
             }
-            return Printer.CheckElmeNixDeviceType(UniqueDeviceID) == ElmeNixDeviceType.Virtual;
+            return Printer.CheckPAPrintDeviceType(UniqueDeviceID) == PAPrintDeviceType.Virtual;
         }
 
 #if PRINTER_IDENTITY
@@ -573,12 +573,12 @@ namespace BrareTra.RALNOTEC.Models
         {
             var virtualMode = ConfigurationSetting.Get(ConfigurationSetting.Setting.VirtualMode, -1);
             var printers = ElmeNixers.Lookup;
-            var printerType = printers.CheckElmeNixDeviceType(UniqueDeviceID);
+            var printerType = printers.CheckPAPrintDeviceType(UniqueDeviceID);
             var parentIsRemote = GetDeviceParentName().TrimStart().StartsWith("\\\\");
             var virtualActive = virtualMode >= 0;
             var setToVirtual = false;
 
-            if (DeviceHelper.IsElmeNixPhysicalDevice(ManufacturerModel))
+            if (DeviceHelper.IsPAPrintPhysicalDevice(ManufacturerModel))
             {
                 var printerManualMatch = printers.FindByManualMatchIdentity(UniqueDeviceID);
 
@@ -591,19 +591,19 @@ namespace BrareTra.RALNOTEC.Models
                 }
                 else
                 {
-                    if (printerType == ElmeNixDeviceType.PhysicalPrinter
-                        || printerType == ElmeNixDeviceType.Unknown)
+                    if (printerType == PAPrintDeviceType.PhysicalPrinter
+                        || printerType == PAPrintDeviceType.Unknown)
                         printerType = CPortEngine.IsLocal || PersistentClientLib.CPortEngine.IsTcpIp(Port)
-                            ? ElmeNixDeviceType.PhysicalPrinter
-                            : ElmeNixDeviceType.VirtualPrinter;
+                            ? PAPrintDeviceType.PhysicalPrinter
+                            : PAPrintDeviceType.VirtualPrinter;
 
-                    if (printerType == ElmeNixDeviceType.VirtualPrinter && !virtualActive)
-                        printerType = ElmeNixDeviceType.PhysicalPrinter;
+                    if (printerType == PAPrintDeviceType.VirtualPrinter && !virtualActive)
+                        printerType = PAPrintDeviceType.PhysicalPrinter;
                 }
             }
             else
             {
-                var setToVirtualCheck = printerType == ElmeNixDeviceType.PhysicalPrinter;
+                var setToVirtualCheck = printerType == PAPrintDeviceType.PhysicalPrinter;
                 if (setToVirtualCheck)
                 {
                     // Modes 0 and 3 force virtual. Otherwise a remote parent makes the printer
@@ -629,11 +629,11 @@ namespace BrareTra.RALNOTEC.Models
 
                 if (setToVirtual)
                 {
-                    printerType = ElmeNixDeviceType.VirtualPrinter;
+                    printerType = PAPrintDeviceType.VirtualPrinter;
                 }
                 else
                 {
-                    printerType = ElmeNixDeviceType.PhysicalPrinter;
+                    printerType = PAPrintDeviceType.PhysicalPrinter;
                 }
             }
 

@@ -47,7 +47,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
 
         public string PrinterProfileName { get; set; }
 
-        public ElmeNixDeviceType PrinterType { get; set; }
+        public PAPrintDeviceType PrinterType { get; set; }
 
         /// <summary>
         /// Sheet counters are plain ints, so model binding cannot accept a value above

@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum ElmeNixDeviceType
+    public enum PAPrintDeviceType
     {
         Unknown = 0,
         Laser,
