@@ -301,7 +301,7 @@ namespace BrareTra.Tests
             using (var uow = new UnitOfWorkFactory().CreateUnitOfWork())
                 Context(uow).Database.ExecuteSqlCommand("INSERT INTO Job (UserId, DeviceId, JobType, DatePrinted) VALUES (5, " + from.DeviceId + ", 1, CURRENT_TIMESTAMP)");
 
-            printers.MergePrinter(from.DeviceId, to.DeviceId, BrareTra.RALNOTEC.Models.ElmeNixMergeType.Manual);
+            printers.MergePrinter(from.DeviceId, to.DeviceId, BrareTra.RALNOTEC.Models.PAPrintMergeType.Manual);
             Assert.Null(printers.GetPrinterById(from.DeviceId));
             Assert.Equal(1, new JobService().GetJobCountForPrinter(to.DeviceId));
 

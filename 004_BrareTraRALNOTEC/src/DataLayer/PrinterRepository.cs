@@ -325,7 +325,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        public void Merge(int mergeFromPrinterId, int mergeToPrinterId, ElmeNixMergeType mergeType)
+        public void Merge(int mergeFromPrinterId, int mergeToPrinterId, PAPrintMergeType mergeType)
         {
             using (var db = getDb())
             {

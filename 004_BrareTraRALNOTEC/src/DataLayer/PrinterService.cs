@@ -235,7 +235,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// </summary>
         /// <param name="mergeFromDeviceId"></param>
         /// <param name="mergeToDeviceId"></param>
-        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType)
+        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, PAPrintMergeType mergeType)
         {
             using (var unitOfWork = _unitOfWorkFactory.Create())
             {
@@ -272,7 +272,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 switch (mergeType)
                 {
-                    case ElmeNixMergeType.MergeSNMP:
+                    case PAPrintMergeType.MergeSNMP:
                         var driverName = fromMerge.PrintSnmpInfo.DriverName;
                         // The driver name is captured before CopyEmptyProperties and restored
                         // afterwards, so the name given by the merge type is the one that stays on
@@ -280,22 +280,22 @@ namespace BrareTra.RALNOTEC.DataLayer
                         toMerge.CopyEmptyProperties(fromMerge);
                         toMerge.PrintSnmpInfo.DriverName = driverName;
                         break;
-                    case ElmeNixMergeType.MergeWSD:
+                    case PAPrintMergeType.MergeWSD:
                         // In the MergeWSD case, the driver name is read from the source's SNMP
                         // info but written to the target's WSD info.
                         driverName = fromMerge.PrintSnmpInfo.DriverName;
                         toMerge.CopyEmptyProperties(fromMerge);
                         toMerge.PrintWSDInfo.DriverName = driverName;
                         break;
-                    case ElmeNixMergeType.Logged:
+                    case PAPrintMergeType.Logged:
                         toMerge.CopyEmptyProperties(fromMerge);
                         // only copy devmon printer and don't associate with queues in MergePrinter
                         toMerge.DeviceMonitorPrinter = fromMerge.DeviceMonitorPrinter;
                         break;
                     // Both query-style merge types call ReplaceProperties with true. Every other
                     // unlisted merge type uses the default overload.
-                    case ElmeNixMergeType.QQueryProps:
-                    case ElmeNixMergeType.QProbe:
+                    case PAPrintMergeType.QQueryProps:
+                    case PAPrintMergeType.QProbe:
                         toMerge.ReplaceProperties(fromMerge, true);
                         break;
                     default:
@@ -463,11 +463,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                         case QueueConnectType.TCP:
                         case QueueConnectType.SMB:
                             // Setup LanPrint merge type on the queried printer, otherwise it will fail
-                            queryPrinter.PrintSnmpInfo.MergeTo = ElmeNixMergeType.QueryPropsLp;
+                            queryPrinter.PrintSnmpInfo.MergeTo = PAPrintMergeType.QueryPropsLp;
                             break;
                         case QueueConnectType.IPP:
                             // IPP merge type should match the queue type
-                            queryPrinter.PrintSnmpInfo.MergeTo = ElmeNixMergeType.QueryPropsIpp;
+                            queryPrinter.PrintSnmpInfo.MergeTo = PAPrintMergeType.QueryPropsIpp;
                             break;
                         default:
                             throw new ArgumentOutOfRangeException();
@@ -642,7 +642,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        private Printer FindPrinterForMerge(Printer physicalPrinter, Printer fromMerge, IPrinterRepository printerRepository, ElmeNixMergeType mergeType)
+        private Printer FindPrinterForMerge(Printer physicalPrinter, Printer fromMerge, IPrinterRepository printerRepository, PAPrintMergeType mergeType)
         {
             var result = printerRepository.GetMatchingPrinterForMerge(fromMerge.ParsedQueue);
 
@@ -650,7 +650,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 switch (mergeType)
                 {
-                    case ElmeNixMergeType.LogicalPrinter:
+                    case PAPrintMergeType.LogicalPrinter:
                         // For LogicalPrinter merges the match is kept only if one of its parsed
                         // queues has exactly the source's queue name.
                         if (!result.ParsedQueues.Any(q => q.Name == fromMerge.ParsedQueue))
@@ -658,19 +658,19 @@ namespace BrareTra.RALNOTEC.DataLayer
                             result = null;
                         }
                         break;
-                    case ElmeNixMergeType.MergeSNMP:
+                    case PAPrintMergeType.MergeSNMP:
                         var driverName = physicalPrinter.PrintSnmpInfo.DriverName;
                         // The driver name is saved before ReplaceProperties and restored
                         // afterwards, so the physical printer keeps its own name through the copy.
                         physicalPrinter.ReplaceProperties(result);
                         physicalPrinter.PrintSnmpInfo.DriverName = driverName;
                         break;
-                    case ElmeNixMergeType.MergeWSD:
+                    case PAPrintMergeType.MergeWSD:
                         driverName = physicalPrinter.PrintSnmpInfo.DriverName;
                         physicalPrinter.ReplaceProperties(result);
                         physicalPrinter.PrintWSDInfo.DriverName = driverName;
                         break;
-                    case ElmeNixMergeType.LogicalPrinterType:
+                    case PAPrintMergeType.LogicalPrinterType:
                         break;
                     default:
                         throw new ArgumentOutOfRangeException("mergeType", mergeType, null);
@@ -760,7 +760,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         }
 
         private void FindLogicalPrinter(Printer physicalPrinter, ref LogicalPrinter logicalPrinter,
-            LogicalPrinterInfo incomingLogicalInfo, ElmeNixMergeType mergeType, ILogicalPrinterRepository logicalRepository, out bool physicalFound)
+            LogicalPrinterInfo incomingLogicalInfo, PAPrintMergeType mergeType, ILogicalPrinterRepository logicalRepository, out bool physicalFound)
         {
             // Id 0 marks a logical printer that has not been stored yet, and physicalFound is set
             // to false for it.
@@ -795,7 +795,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             physicalPrinter = physicalPrinter.Duplicate();
             physicalPrinter.CopyDriverProperties(result);
 
-            physicalPrinter.ElmeNixMergeType = incomingLogicalInfo.MergeType;
+            physicalPrinter.PAPrintMergeType = incomingLogicalInfo.MergeType;
 
             // Note that it is using the queue port name as the match criteria.
             logicalPrinter = _repositoryFactory.CreateLogicalPrinterRepository(_unitOfWorkFactory.Create()).

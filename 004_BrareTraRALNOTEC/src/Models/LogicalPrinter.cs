@@ -11,7 +11,7 @@ namespace BrareTra.RALNOTEC.Models
         public string LogicalPrinterKey { get; set; }
         public Printer MapsToPrinter { get; set; }
         public string SharedAs { get; set; }
-        public ElmeNixMergeType MergeType { get; set; }
+        public PAPrintMergeType MergeType { get; set; }
         /// <summary>
         /// Not public, so only this assembly and derived types set the device id behind
         /// MapsToPrinter.

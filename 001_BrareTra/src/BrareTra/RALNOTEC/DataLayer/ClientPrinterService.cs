@@ -354,7 +354,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             if (printerId == otherPrinterId || GetPrinterById(printerId) == null || GetPrinterById(otherPrinterId) == null)
                 return new ValidateResult(false, "Choose two printers to merge.");
-            MergePrinter(otherPrinterId, printerId, ElmeNixMergeType.Manual);
+            MergePrinter(otherPrinterId, printerId, PAPrintMergeType.Manual);
             return new ValidateResult();
         }
 
@@ -410,10 +410,10 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             var match = GetPrinterById(printer.DeviceId).PrinterMatch;
             foreach (var other in Entities(db => db.Printers.AsNoTracking().Where(p => p.DeviceId != printer.DeviceId).ToList()).Where(match.Matches))
-                MergePrinter(other.DeviceId, printer.DeviceId, ElmeNixMergeType.Automatch);
+                MergePrinter(other.DeviceId, printer.DeviceId, PAPrintMergeType.Automatch);
         }
 
-        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType)
+        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, PAPrintMergeType mergeType)
         {
             Printers(repo => repo.Merge(mergeFromDeviceId, mergeToDeviceId, mergeType));
         }

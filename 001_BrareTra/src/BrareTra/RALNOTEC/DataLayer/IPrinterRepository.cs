@@ -166,7 +166,7 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// <summary>
        /// Merges one printer into another; mergeType controls how the merge is done.
        /// </summary>
-       void Merge(int mergeFromPrinterId, int mergeToPrinterId, ElmeNixMergeType mergeType);
+       void Merge(int mergeFromPrinterId, int mergeToPrinterId, PAPrintMergeType mergeType);
 
        /// <summary>
        /// Counts the printers that use a print profile, which the profile service reports.

@@ -182,7 +182,7 @@ namespace BrareTra.RALNOTEC.DataLayer
        /// </summary>
        PrinterDeviceList List(PrinterSearchCriteria criteria, PagingInfo paging);
 
-       void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType);
+       void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, PAPrintMergeType mergeType);
 
        /// <summary>
        /// Builds the list of local device ids that match the device filter.

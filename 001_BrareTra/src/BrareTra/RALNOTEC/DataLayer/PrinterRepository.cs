@@ -468,7 +468,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         /// Merges printers. The passed in PrinterID is merged INTO the 
         /// printer with matching criteria
         ///</summary>
-        public void Merge(int mergeFromPrinterId, int mergeToPrinterId, ElmeNixMergeType mergeType)
+        public void Merge(int mergeFromPrinterId, int mergeToPrinterId, PAPrintMergeType mergeType)
         {
             // Both procedures receive the same two parameters; the from-printer is merged into the
             // to-printer.
@@ -480,14 +480,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             switch (mergeType)
             {
-                case ElmeNixMergeType.Replace:
+                case PAPrintMergeType.Replace:
                     // ToList forces the procedure to run; the returned rows are thrown away.
                     Context.Database
                         .SqlQuery<PrinterMatch>("EXEC spReplacePrinter @PrinterIdFrom, @PrinterIdTo", parameters)
                         .ToList();
                     return;
 
-                case ElmeNixMergeType.SoftMerge:
+                case PAPrintMergeType.SoftMerge:
                     Context.Database
                         .SqlQuery<PrinterMatch>("EXEC spSoftMergePrinter @PrinterIdFrom, @PrinterIdTo", parameters)
                         .ToList();

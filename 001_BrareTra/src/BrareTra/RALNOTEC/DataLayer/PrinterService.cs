@@ -310,7 +310,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             }
         }
 
-        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, ElmeNixMergeType mergeType)
+        public void MergePrinter(int mergeFromDeviceId, int mergeToDeviceId, PAPrintMergeType mergeType)
         {
             using (var uow = this.unitOfWorkFactory.Create())
             {
@@ -321,10 +321,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 // All three branches call MergePrinters with the same arguments, so the merge type
                 // is passed through unchanged in every case.
-                if (mergeType == ElmeNixMergeType.Physical)
-                    deviceToMergeFrom = this.MergePrinters(deviceToMergeFrom, deviceToMergeTo, repository, ElmeNixMergeType.Physical);
-                else if (mergeType == ElmeNixMergeType.Logical)
-                    deviceToMergeFrom = this.MergePrinters(deviceToMergeFrom, deviceToMergeTo, repository, ElmeNixMergeType.Logical);
+                if (mergeType == PAPrintMergeType.Physical)
+                    deviceToMergeFrom = this.MergePrinters(deviceToMergeFrom, deviceToMergeTo, repository, PAPrintMergeType.Physical);
+                else if (mergeType == PAPrintMergeType.Logical)
+                    deviceToMergeFrom = this.MergePrinters(deviceToMergeFrom, deviceToMergeTo, repository, PAPrintMergeType.Logical);
                 else
                     deviceToMergeFrom = this.MergePrinters(deviceToMergeFrom, deviceToMergeTo, repository, mergeType);
 
@@ -416,7 +416,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 bool isExisting;
                 // The logical printer is merged against the matched or newly created printer. The
                 // isExisting flag it returns is not used afterwards.
-                this.MergeLogicalPrinter(existingPrinterThatMatches, ref logicalPrinter, incomingLogicalInfo, ElmeNixMergeType.Logical, logicalRepository, out isExisting);
+                this.MergeLogicalPrinter(existingPrinterThatMatches, ref logicalPrinter, incomingLogicalInfo, PAPrintMergeType.Logical, logicalRepository, out isExisting);
 
                 return new ValidateResult(true, ResultSeverityType.Info, GlobalResources.Alerts.PrinterMatchCreateSuccess);
             }
@@ -456,7 +456,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                 foreach (Printer deviceToMergeTo in matchingPrinters)
                 {
-                    printerToMerge = this.MergePrinters(printerToMerge, deviceToMergeTo, repository, ElmeNixMergeType.Logical);
+                    printerToMerge = this.MergePrinters(printerToMerge, deviceToMergeTo, repository, PAPrintMergeType.Logical);
                 }
                 repository.Update(printerToMerge);
                 uow.SaveChanges();
@@ -614,7 +614,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // A match found by the lookup is folded into the incoming printer as a physical merge.
             // With no match, the incoming printer is returned unchanged.
-            return mergedPrinter != null ? this.MergePrinters(incomingPrinter, mergedPrinter, incomingRepository, ElmeNixMergeType.Physical) : incomingPrinter;
+            return mergedPrinter != null ? this.MergePrinters(incomingPrinter, mergedPrinter, incomingRepository, PAPrintMergeType.Physical) : incomingPrinter;
         }
 
         private Printer CreateWithLogicalPrinter(Printer printerToBeCreated, ref LogicalPrinter lPrinter, IPrinterRepository printerRepository, ILogicalPrinterRepository logicalRepository)
@@ -700,14 +700,14 @@ namespace BrareTra.RALNOTEC.DataLayer
             return null;
         }
 
-        private void MergeLogicalPrinter(Printer newPrinter, ref LogicalPrinter logical, LogicalPrinterInfo logicalPrinter, ElmeNixMergeType mergeType, ILogicalPrinterRepository logicalRepository, out bool isExisting)
+        private void MergeLogicalPrinter(Printer newPrinter, ref LogicalPrinter logical, LogicalPrinterInfo logicalPrinter, PAPrintMergeType mergeType, ILogicalPrinterRepository logicalRepository, out bool isExisting)
         {
             isExisting = false;
 
             // Merge logical printer
             if (!logicalPrinter.HasSecureSessionData)
             {
-                if (mergeType == ElmeNixMergeType.Logical)
+                if (mergeType == PAPrintMergeType.Logical)
                 {
                     // The names are compared without regard to case. A match on full name, or
                     // either name containing the other, attaches the logical printer; otherwise
@@ -717,7 +717,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         (logicalPrinter.PrinterName.ToLower().Contains(newPrinter.DeviceName.ToLower())) ||
                         (newPrinter.Name.ToLower().Contains(logicalPrinter.PrinterName.ToLower())))
                     {
-                        this.AttachLogicalPrinter(newPrinter, ref logical, incomingPrinter: newPrinter, mergeType: ElmeNixMergeType.Logical, logicalRepository: logicalRepository);
+                        this.AttachLogicalPrinter(newPrinter, ref logical, incomingPrinter: newPrinter, mergeType: PAPrintMergeType.Logical, logicalRepository: logicalRepository);
                         isExisting = true;
                     }
                     else
@@ -730,7 +730,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 // If  current printing is not by drag and drop, logical printer remains unchanged
 
-                this.AttachLogicalPrinter(newPrinter, ref logical, incomingPrinter: newPrinter, mergeType: ElmeNixMergeType.Logical, logicalRepository: logicalRepository);
+                this.AttachLogicalPrinter(newPrinter, ref logical, incomingPrinter: newPrinter, mergeType: PAPrintMergeType.Logical, logicalRepository: logicalRepository);
                 isExisting = true;
             }
 
@@ -740,7 +740,7 @@ namespace BrareTra.RALNOTEC.DataLayer
         {
             // The logical printer of the printer found by logical id is merged into the ref
             // logical printer. The save happens only when such a logical printer exists.
-            var masterPrinter = this.MergePrinters(physicalPrinterBeingMerged, PrinterService._printerService.FindPrinterByLogicalId(logicalPrinterInfo.ID, true), printerRepository, ElmeNixMergeType.Logical).LogicalPrinters.FirstOrDefault();
+            var masterPrinter = this.MergePrinters(physicalPrinterBeingMerged, PrinterService._printerService.FindPrinterByLogicalId(logicalPrinterInfo.ID, true), printerRepository, PAPrintMergeType.Logical).LogicalPrinters.FirstOrDefault();
 
             if (masterPrinter != null)
             {
@@ -753,7 +753,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             return physicalPrinterBeingMerged;
         }
 
-        private Printer MergePrinters(Printer physicalPrinterBeingMerged, Printer otherPrinter, IPrinterRepository printerRepository, ElmeNixMergeType mergeType)
+        private Printer MergePrinters(Printer physicalPrinterBeingMerged, Printer otherPrinter, IPrinterRepository printerRepository, PAPrintMergeType mergeType)
         {
             // Settings move from the other printer onto this one, while meters and filters move
             // from this printer onto the other. The order of these two calls matters for which
@@ -773,14 +773,14 @@ namespace BrareTra.RALNOTEC.DataLayer
                     var masterLogicalPrinter = otherPrinter.LogicalPrinters.FirstOrDefault();
                     logicalPrinterBeingMerged.Merge(masterLogicalPrinter);
 
-                    if (mergeType == ElmeNixMergeType.Logical)
+                    if (mergeType == PAPrintMergeType.Logical)
                     {
                         ApplyLogicalSettings(physicalPrinterBeingMerged, masterLogicalPrinter.LogicalPrinterInfo, otherPrinter, printerRepository);
                     }
                 }
                 else
                 {
-                    if (mergeType == ElmeNixMergeType.Logical)
+                    if (mergeType == PAPrintMergeType.Logical)
                     {
                         ApplyLogicalSettings(physicalPrinterBeingMerged, logicalPrinterBeingMerged.LogicalPrinterInfo, otherPrinter, printerRepository);
                     }
@@ -921,7 +921,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         PrinterName = logicalPrinterInfo.ShareName,
                         PrinterServerPath = logicalPrinterInfo.ServerPath
                     }, false), logicalRepository);
-                    this.MergePrinters(printer, matchPrinter, printerRepository, ElmeNixMergeType.Physical);
+                    this.MergePrinters(printer, matchPrinter, printerRepository, PAPrintMergeType.Physical);
                     PrinterService._printerService.CreateWithLogicalPrinter(printer, ref logicalPrinterInfo, printerRepository, logicalRepository);
                 }
             }

@@ -9,7 +9,7 @@ namespace BrareTra.RALNOTEC.Models
         public string LogicalPrinterKey { get; set; }
         public Printer MapsToPrinter { get; set; }
         public string SharedAs { get; set; }
-        public ElmeNixMergeType MergeType { get; set; }
+        public PAPrintMergeType MergeType { get; set; }
         /// <summary>
         /// Hidden from public callers, so outside code sets the mapping through MapsToPrinter.
         /// </summary>

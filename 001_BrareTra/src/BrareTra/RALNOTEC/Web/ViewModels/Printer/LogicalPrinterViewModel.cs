@@ -19,7 +19,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
         /// The merge type decides how this printer is combined with others when duplicates are
         /// merged.
         /// </summary>
-        private ElmeNixMergeType _MergeType;
+        private PAPrintMergeType _MergeType;
         private int _LogicalPrinterId;
         private string _Host;
         private string _DeviceName;
@@ -34,7 +34,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             set { _SharedAs = value; }
         }
 
-        public ElmeNixMergeType MergeType
+        public PAPrintMergeType MergeType
         {
             get { return _MergeType; }
             set { _MergeType = value; }

@@ -1,6 +1,6 @@
 namespace BrareTra.RALNOTEC.Models
 {
-    public enum ElmeNixMergeType
+    public enum PAPrintMergeType
     {
         None = 0,
         Manual,
