@@ -3,7 +3,7 @@ using System;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
-    /// Flags; these bits line up with ElmeNixBehaviorFlags, plus TrackSpoolSubmit.
+    /// Flags; these bits line up with PAPrintBehaviorFlags, plus TrackSpoolSubmit.
     /// </summary>
     [Flags]
     public enum PAJobSpecialFlags

@@ -29,7 +29,7 @@ namespace BrareTra.RALNOTEC.Models
 
         /// <summary>Whether the client pops up as soon as a job is sent to this printer (BehaviorFlags' AlwaysPopEarly).</summary>
         [Newtonsoft.Json.JsonIgnore]
-        public bool AlwaysPopEarly => (BehaviorFlags & ElmeNixBehaviorFlags.AlwaysPopEarly) != 0;
+        public bool AlwaysPopEarly => (BehaviorFlags & PAPrintBehaviorFlags.AlwaysPopEarly) != 0;
 
         /// <summary>Whether the printer's colour is detected by enhanced colour matching: its matching quality is rated (Low or High, not 0).</summary>
         [Newtonsoft.Json.JsonIgnore]

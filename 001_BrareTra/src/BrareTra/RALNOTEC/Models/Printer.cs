@@ -22,7 +22,7 @@ namespace BrareTra.RALNOTEC.Models
         private string _printerName;
         private string _location;
         private string _accountNo;
-        private ElmeNixBehaviorFlags _behaviorFlags;
+        private PAPrintBehaviorFlags _behaviorFlags;
         private int _sheetCountBW;
         private int _sheetCountColor;
         private int _impressionCountBW;
@@ -155,7 +155,7 @@ namespace BrareTra.RALNOTEC.Models
             set { _accountNo = value.EmptyAsNull(); }
         }
 
-        public ElmeNixBehaviorFlags BehaviorFlags
+        public PAPrintBehaviorFlags BehaviorFlags
         {
             get { return _behaviorFlags; }
             set { _behaviorFlags = value; }

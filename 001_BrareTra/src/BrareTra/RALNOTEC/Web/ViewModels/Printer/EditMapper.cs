@@ -31,7 +31,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Printer
             // The form holds the behaviour flags and matching type as plain integers. Casting them
             // to the enums keeps every bit as it stands, including values the enum does not name.
             SafeMapper.CreateMap<EditViewModel, Models.Printer>()
-                .ForMember(dom => dom.BehaviorFlags, opt => opt.MapFrom(vm => (ElmeNixBehaviorFlags)vm.BehaviorFlags))
+                .ForMember(dom => dom.BehaviorFlags, opt => opt.MapFrom(vm => (PAPrintBehaviorFlags)vm.BehaviorFlags))
                 .ForMember(dom => dom.AdvancedMatching, opt => opt.MapFrom(vm => vm.AdvancedMatching))
                 .ForMember(dom => dom.AssetNumber, opt => opt.MapFrom(vm => vm.AssetNumber))
                 .ForMember(dom => dom.ManufacturerModel, opt => opt.MapFrom(vm => vm.ManufacturerModel))

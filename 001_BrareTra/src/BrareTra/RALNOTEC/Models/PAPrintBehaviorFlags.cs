@@ -3,7 +3,7 @@ using System;
 namespace BrareTra.RALNOTEC.Models
 {
     [Flags]
-    public enum ElmeNixBehaviorFlags
+    public enum PAPrintBehaviorFlags
     {
         None = 0x00,
         AlwaysPopEarly = 0x00000001,
