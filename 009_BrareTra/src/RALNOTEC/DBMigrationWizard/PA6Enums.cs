@@ -45,7 +45,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard
     /// A legacy installation's print control: Serial keeps the companies' load leveling order as
     /// their ID order (CompanyMigrator).
     /// </summary>
-    internal enum ElmeNixControlTypes
+    internal enum PAPrintControlTypes
     {
         Standard,
         Serial

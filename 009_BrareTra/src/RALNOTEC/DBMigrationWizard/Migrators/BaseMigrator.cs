@@ -189,7 +189,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
                 Database = new MigrationDatabase(migrator);
             }
 
-            public ElmeNixControlTypes PrintControlType { get; set; }
+            public PAPrintControlTypes PrintControlType { get; set; }
             public MigrationDatabase Database { get; }
         }
 

@@ -48,7 +48,7 @@ namespace BrareTra.RALNOTEC.DBMigrationWizard.Migrators
 
             // For serial print control the load leveling order is reset to the ID order, replacing
             // the copied index values.
-            if (Model.PrintControlType == ElmeNixControlTypes.Serial)
+            if (Model.PrintControlType == PAPrintControlTypes.Serial)
             {
                 Model.Database.Save("UPDATE Companies SET LoadLevelingIndex = ID");
             }
