@@ -149,17 +149,17 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
 		internal abstract class Printer
 		{
 			//Primary Key Column.
-			internal static readonly Column PrinterId = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.PrinterId, PAColumnType.Integer, PAJobColumnAttributes.Identifier);
+			internal static readonly Column PrinterId = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.PrinterId, PAColumnType.Integer, PAJobColumnAttributes.Identifier);
 			//These are the columns that the user can interact with.
-			internal static readonly Column ManufacturerModel = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.ManufacturerModel, PAColumnType.String, 12, PAJobColumnAttributes.None);
-			internal static readonly Column ConnectionType = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.ConnectionType, PAColumnType.String, 13, PAJobColumnAttributes.None);
-			internal static readonly Column AccountNo = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.AccountNo, PAColumnType.String, 14, PAJobColumnAttributes.None);
-			internal static readonly Column MacAddress = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.MacAddress, PAColumnType.MacAddress, 15, PAJobColumnAttributes.None);
-			internal static readonly Column AssetNumber = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.AssetNumber, PAColumnType.String, 16, PAJobColumnAttributes.None);
-			internal static readonly Column Location = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.Location, PAColumnType.String, 17, PAJobColumnAttributes.None);
-			internal static readonly Column ColorDevice = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.ColorDevice, PAColumnType.Bool, 18, PAJobColumnAttributes.None);
-			internal static readonly Column DuplexDevice = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.DuplexDevice, PAColumnType.Bool, 19, PAJobColumnAttributes.None);
-			internal static readonly Column AdvancedMatching = new Column(TableDefinitions.PrinterTable, ElmeNixerColumn.AdvancedMatching, PAColumnType.Bool, 20, PAJobColumnAttributes.None);
+			internal static readonly Column ManufacturerModel = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.ManufacturerModel, PAColumnType.String, 12, PAJobColumnAttributes.None);
+			internal static readonly Column ConnectionType = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.ConnectionType, PAColumnType.String, 13, PAJobColumnAttributes.None);
+			internal static readonly Column AccountNo = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.AccountNo, PAColumnType.String, 14, PAJobColumnAttributes.None);
+			internal static readonly Column MacAddress = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.MacAddress, PAColumnType.MacAddress, 15, PAJobColumnAttributes.None);
+			internal static readonly Column AssetNumber = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.AssetNumber, PAColumnType.String, 16, PAJobColumnAttributes.None);
+			internal static readonly Column Location = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.Location, PAColumnType.String, 17, PAJobColumnAttributes.None);
+			internal static readonly Column ColorDevice = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.ColorDevice, PAColumnType.Bool, 18, PAJobColumnAttributes.None);
+			internal static readonly Column DuplexDevice = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.DuplexDevice, PAColumnType.Bool, 19, PAJobColumnAttributes.None);
+			internal static readonly Column AdvancedMatching = new Column(TableDefinitions.PrinterTable, PAPrinterColumn.AdvancedMatching, PAColumnType.Bool, 20, PAJobColumnAttributes.None);
 
 			/// <summary>
 			/// PrinterId is left out, so it is reachable only through the identifier set.

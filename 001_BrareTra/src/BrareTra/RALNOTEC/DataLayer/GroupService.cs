@@ -168,7 +168,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                         results.AddError(ValidationErrorType.CannotDeleteGroupWhenItHasUsers);
                     }
                     //make sure there are no printer groups
-                    if (paGroup.ElmeNixerGroups != null && paGroup.ElmeNixerGroups.Count > 0)
+                    if (paGroup.PAPrinterGroups != null && paGroup.PAPrinterGroups.Count > 0)
                     {
                         results.AddError(ValidationErrorType.CannotDeleteGroupWhenItHasPrinters);
                     }
@@ -518,9 +518,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 if (immediateOnly)
                 {
                     result = (from printer in
-                            settingsUnitRO.Repository<ElmeNixer>()
+                            settingsUnitRO.Repository<PAPrinter>()
                                 .Query(x => x.PrinterId == printerId && x.IsDeleted == 0)
-                        from printerGroup in printer.ElmeNixerGroups
+                        from printerGroup in printer.PAPrinterGroups
                         from dbGroup in printerGroup.PAGroups
                         select BaseModelFactory.CreateFriendly<Group, PAGroup>(dbGroup, _settingsService)).ToList();
                 }
@@ -529,8 +529,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                     List<Group> temp = new List<Group>();
                     foreach (var dbGroup in
                         (from printer in
-                             settingsUnitRO.Repository<ElmeNixer>().Query(x => x.PrinterId == printerId && x.IsDeleted == 0)
-                         from printerGroup in printer.ElmeNixerGroups
+                             settingsUnitRO.Repository<PAPrinter>().Query(x => x.PrinterId == printerId && x.IsDeleted == 0)
+                         from printerGroup in printer.PAPrinterGroups
                          from dbGroup in printerGroup.PAGroups
                          select dbGroup).Distinct())
                     {

@@ -572,7 +572,7 @@ namespace BrareTra.RALNOTEC.Models
         private void ValidatePrinterType()
         {
             var virtualMode = ConfigurationSetting.Get(ConfigurationSetting.Setting.VirtualMode, -1);
-            var printers = ElmeNixers.Lookup;
+            var printers = PAPrinters.Lookup;
             var printerType = printers.CheckPAPrintDeviceType(UniqueDeviceID);
             var parentIsRemote = GetDeviceParentName().TrimStart().StartsWith("\\\\");
             var virtualActive = virtualMode >= 0;

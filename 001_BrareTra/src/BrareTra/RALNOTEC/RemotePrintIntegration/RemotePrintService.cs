@@ -166,7 +166,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration
                                     q.Name, entry);
 
                                 Printer printer = _printerService.Get(q.PrinterId, true);
-                                string serverKey = printer.ElmeNixerServer.ServerKey;
+                                string serverKey = printer.PAPrinterServer.ServerKey;
 
                                 ISecureWebApiService service = _webApiServiceFactory.GetSecureWebApiService(serverKey);
                                 APIResult<SecureSubmitResult> apiResult = await service.SubmitJobAsync(mobileJob);
