@@ -251,19 +251,19 @@ namespace BrareTra.RALNOTEC.DataLayer
                 switch (toMerge.PAPrintConnectType)
                 {
                     case PAPrintConnectType.SMBIPP:
-                        var smbInfo = (ElmeNixSMBIPPInfo)SerializerHelper.Deserialize(toMerge.PrintSMBIPPInfo.ModuleInfoXml, typeof(ElmeNixSMBIPPInfo), toMerge.PAPrintConnectType);
+                        var smbInfo = (PAPrintSMBIPPInfo)SerializerHelper.Deserialize(toMerge.PrintSMBIPPInfo.ModuleInfoXml, typeof(PAPrintSMBIPPInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSMBIPPInfo.DriverType = smbInfo.DriverDetectInfo;
                         break;
                     case PAPrintConnectType.SMBLanPrint:
-                        var smbLanPrintInfo = (ElmeNixSMBLanPrintInfo)SerializerHelper.Deserialize(toMerge.PrintSmbLanPrintInfo.ModuleInfoXml, typeof(ElmeNixSMBLanPrintInfo), toMerge.PAPrintConnectType);
+                        var smbLanPrintInfo = (PAPrintSMBLanPrintInfo)SerializerHelper.Deserialize(toMerge.PrintSmbLanPrintInfo.ModuleInfoXml, typeof(PAPrintSMBLanPrintInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSmbLanPrintInfo.DriverType = smbLanPrintInfo.DriverType;
                         break;
                     case PAPrintConnectType.WSDAPI:
-                        var wsdInfo = (ElmeNixWSDInfo)SerializerHelper.Deserialize(toMerge.PrintWSDInfo.ModuleInfoXml, typeof(ElmeNixWSDInfo), toMerge.PAPrintConnectType);
+                        var wsdInfo = (PAPrintWSDInfo)SerializerHelper.Deserialize(toMerge.PrintWSDInfo.ModuleInfoXml, typeof(PAPrintWSDInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintWSDInfo.DriverType = wsdInfo.DriverType;
                         break;
                     case PAPrintConnectType.SNMP:
-                        var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(toMerge.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), toMerge.PAPrintConnectType);
+                        var snmpInfo = (PAPrintSNMPInfo)SerializerHelper.Deserialize(toMerge.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo), toMerge.PAPrintConnectType);
                         toMerge.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                         break;
                     default:
@@ -330,11 +330,11 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // Pass1 uses only the primary Find. Pass2 falls back to FindForPass2 when that
                 // fails. Other pass values throw, even though MatchCreatePrinter also accepts
                 // Pass3.
-                switch (printer.ElmeNixPullPass)
+                switch (printer.PAPrintPullPass)
                 {
-                    case ElmeNixPullPass.Pass1:
+                    case PAPrintPullPass.Pass1:
                         return result;
-                    case ElmeNixPullPass.Pass2:
+                    case PAPrintPullPass.Pass2:
                         if (result == null)
                         {
                             // Did not find by MAC or IP address, try pass 2
@@ -363,15 +363,15 @@ namespace BrareTra.RALNOTEC.DataLayer
                 var settingsRepository = _repositoryFactory.CreateSettingsRepository(unitOfWork);
                 var printerRepository = _repositoryFactory.CreatePrinterRepository(unitOfWork);
 
-                switch (incomingPrinter.ElmeNixPullPass)
+                switch (incomingPrinter.PAPrintPullPass)
                 {
-                    case ElmeNixPullPass.Pass1:
+                    case PAPrintPullPass.Pass1:
                         MatchCreatePass1(incomingPrinter, incomingLogicalInfo, logicalPrinter, printerRepository, deepLoad);
                         break;
-                    case ElmeNixPullPass.Pass2:
+                    case PAPrintPullPass.Pass2:
                         MatchCreatePass2(incomingLogicalInfo, incomingPrinter, printerRepository);
                         break;
-                    case ElmeNixPullPass.Pass3:
+                    case PAPrintPullPass.Pass3:
                         MatchCreatePass3(ref incomingPrinter, incomingLogicalInfo, printerRepository, deepLoad);
                         break;
                     default:
@@ -450,7 +450,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             // dereference inside is reached only when the info is present.
             if (queryPrinter != null)
             {
-                var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), queryPrinter.PAPrintConnectType);
+                var snmpInfo = (PAPrintSNMPInfo)SerializerHelper.Deserialize(queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo), queryPrinter.PAPrintConnectType);
                 queryPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                 // For QUERY_PROPS devices the merge target depends on the queue's connect type.
                 // TCP and SMB map to QueryPropsLp, IPP maps to QueryPropsIpp, and any other type
@@ -485,9 +485,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // are filled in, and the incoming printer gets SNMP and empty queue info, before
                 // the SNMP info is copied across.
                 SerializerHelper.Deserialize(queryPrinter, queryPrinter.PrintSnmpInfo.ModuleInfoXml, queryPrinter.PrintSnmpInfo.DriverType, "PrintSnmpInfo");
-                SerializerHelper.Deserialize(queryPrinter, queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo));
-                SerializerHelper.Deserialize(incomingPrinter, incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo));
-                SerializerHelper.Deserialize(incomingPrinter, new ElmeNixQueuesInfo(), typeof(ElmeNixQueuesInfo));
+                SerializerHelper.Deserialize(queryPrinter, queryPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo));
+                SerializerHelper.Deserialize(incomingPrinter, incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo));
+                SerializerHelper.Deserialize(incomingPrinter, new PAPrintQueuesInfo(), typeof(PAPrintQueuesInfo));
 
                 queryPrinter.CopyToPrintSnmpInfo(incomingPrinter);
             }
@@ -537,7 +537,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // If Pass1 matched against DISCOVERY or MODEL and has a mac. Make sure the logics are not violated.
                 if (incomingPrinter.PAPrintConnectType == PAPrintConnectType.SNMP)
                 {
-                    var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), incomingPrinter.PAPrintConnectType);
+                    var snmpInfo = (PAPrintSNMPInfo)SerializerHelper.Deserialize(incomingPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo), incomingPrinter.PAPrintConnectType);
                     incomingPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
                     // An SNMP printer whose driver type is Generic has its MAC cleared. That stops
                     // it from being matched or stored by MAC.
@@ -819,7 +819,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             parsedPrinter.PAPrintConnectType = PAPrintConnectType.SNMP;
 
-            var snmpInfo = (ElmeNixSNMPInfo)SerializerHelper.Deserialize(parsedPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(ElmeNixSNMPInfo), parsedPrinter.PAPrintConnectType);
+            var snmpInfo = (PAPrintSNMPInfo)SerializerHelper.Deserialize(parsedPrinter.PrintSnmpInfo.ModuleInfoXml, typeof(PAPrintSNMPInfo), parsedPrinter.PAPrintConnectType);
             parsedPrinter.PrintSnmpInfo.DriverType = snmpInfo.DriverType;
 
             logicalPrinterInfo.PhysicalPrinter.ReplaceProperties(parsedPrinter);
@@ -845,7 +845,7 @@ namespace BrareTra.RALNOTEC.DataLayer
 
             // Only on Pass1 does an unmatched printer fall back to merging with itself. On other
             // passes a miss returns null, and the caller treats null as "nothing to merge".
-            if (result == null && physicalPrinter.ElmeNixPullPass == ElmeNixPullPass.Pass1)
+            if (result == null && physicalPrinter.PAPrintPullPass == PAPrintPullPass.Pass1)
             {
                 result = physicalPrinter;
             }
