@@ -134,10 +134,15 @@ namespace System.DirectoryServices.AccountManagement
         internal static T FindOne<T>(PrincipalContext context, string classFilter, IdentityType identityType, string identityValue,
             Func<SearchResult, T> make) where T : Principal
         {
-            using (var searcher = context.Searcher("(&" + classFilter + IdentityFilter(identityType, identityValue) + ")"))
+            var searcher = context.Searcher("(&" + classFilter + IdentityFilter(identityType, identityValue) + ")");
+            try
             {
                 var result = searcher.FindOne();
                 return result != null ? make(result) : null;
+            }
+            finally
+            {
+                PrincipalContext.CloseConnection(searcher.Dispose);
             }
         }
 
@@ -201,8 +206,8 @@ namespace System.DirectoryServices.AccountManagement
             var members = new List<Principal>();
             foreach (var dn in MemberDns())
                 using (var entry = Context.Entry(dn))
-                using (var searcher = new DirectorySearcher(entry, "(objectClass=*)") { SearchScope = SearchScope.Base })
                 {
+                    var searcher = new DirectorySearcher(entry, "(objectClass=*)") { SearchScope = SearchScope.Base };
                     LoadProperties(searcher);
                     SearchResult result;
                     try
@@ -212,6 +217,10 @@ namespace System.DirectoryServices.AccountManagement
                     catch (Exception)
                     {
                         continue;
+                    }
+                    finally
+                    {
+                        PrincipalContext.CloseConnection(searcher.Dispose);
                     }
                     var member = result != null ? FromResult(Context, result) : null;
                     if (member != null)
@@ -283,7 +292,7 @@ namespace System.DirectoryServices.AccountManagement
 
         public void Dispose()
         {
-            _searcher.Dispose();
+            PrincipalContext.CloseConnection(_searcher.Dispose);
         }
     }
 }

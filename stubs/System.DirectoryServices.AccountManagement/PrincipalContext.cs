@@ -70,7 +70,7 @@ namespace System.DirectoryServices.AccountManagement
             }
             _bindDn = string.IsNullOrEmpty(userName) ? null : FindDn(userName);
             if (_bindDn != null)
-                Connect(_bindDn, password).Disconnect();
+                CloseConnection(Connect(_bindDn, password).Disconnect);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace System.DirectoryServices.AccountManagement
             var dn = FindDn(userName);
             try
             {
-                Connect(dn, password).Disconnect();
+                CloseConnection(Connect(dn, password).Disconnect);
                 return true;
             }
             catch (AuthenticationException)
@@ -115,12 +115,33 @@ namespace System.DirectoryServices.AccountManagement
         {
             if (userName.Contains("="))
                 return userName;
-            using (var searcher = Searcher(Principal.IdentityFilter(IdentityType.SamAccountName, userName)))
+            var searcher = Searcher(Principal.IdentityFilter(IdentityType.SamAccountName, userName));
+            try
             {
                 var result = searcher.FindOne();
                 if (result == null)
                     throw new AuthenticationException("The user name or password is incorrect.");
                 return Principal.DnOf(result.Path);
+            }
+            finally
+            {
+                CloseConnection(searcher.Dispose);
+            }
+        }
+
+        /// <summary>
+        /// Runs a disconnect, or a searcher's dispose that makes one. Mono's Novell LDAP client, on
+        /// closing a bound connection, sends an unbind; when its reader thread ends meanwhile, it
+        /// throws a NullReferenceException, with the connection closed all the same.
+        /// </summary>
+        internal static void CloseConnection(Action close)
+        {
+            try
+            {
+                close();
+            }
+            catch (NullReferenceException)
+            {
             }
         }
 
