@@ -283,7 +283,7 @@ namespace BrareTra.Tests
             var rules = WithForm(Controller<RuleController>());
             var tomorrow = System.DateTime.Today.AddDays(1);
             rules.AddCondition(new RuleConditionViewModel { CustomRuleId = id, ConditionType = RuleConditionType.Time, Operator = RuleOperatorType.IsInRange,
-                TimeOne = System.DateTime.Today, TimeTwo = System.DateTime.Today.AddMinutes(1439), DateFrom = tomorrow.ToString("yyyy-MM-dd") });
+                TimeOne = System.DateTime.Today, TimeTwo = System.DateTime.Today.AddDays(1).AddTicks(-1), DateFrom = tomorrow.ToString("yyyy-MM-dd") });
             Assert.False(NotHeld("LAB-PC"));
 
             var time = ((PA7WebGridPage)((PartialViewResult)rules.ConditionList(id)).Model).List.Cast<RuleConditionViewModel>().Single(c => c.ConditionType == RuleConditionType.Time);
