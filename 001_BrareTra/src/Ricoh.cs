@@ -70,6 +70,23 @@ internal static class EmbeddedPackageVersion
 
     public static bool UpdateRequired(string latestVersion, string installedVersion)
     {
-        return !string.IsNullOrEmpty(latestVersion) && BrareTra.RALNOTEC.Web.Controllers.SystemSettingsController.CompareVersions(latestVersion, installedVersion) > 0;
+        return !string.IsNullOrEmpty(latestVersion) && Compare(latestVersion, installedVersion) > 0;
+    }
+
+    public static int Compare(string left, string right)
+    {
+        if (right == null) return left == null ? 0 : 1;
+        if (left == null) return -1;
+        var a = left.Split('.');
+        var b = right.Split('.');
+        for (var i = 0; i < System.Math.Max(a.Length, b.Length); i++)
+        {
+            var x = i < a.Length ? a[i] : "0";
+            var y = i < b.Length ? b[i] : "0";
+            int xn, yn;
+            var c = int.TryParse(x, out xn) && int.TryParse(y, out yn) ? xn.CompareTo(yn) : x.CompareTo(y);
+            if (c != 0) return c;
+        }
+        return 0;
     }
 }

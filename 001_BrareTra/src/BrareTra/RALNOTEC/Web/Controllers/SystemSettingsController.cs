@@ -89,7 +89,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 model.AvailablePackages.Add(fileName);
                 // Versions are compared part by part numerically, so LatestVersion ends up as the
                 // greatest version among the valid zips.
-                if (CompareVersions(version, model.LatestVersion) > 0)
+                if (EmbeddedPackageVersion.Compare(version, model.LatestVersion) > 0)
                     model.LatestVersion = version;
             }
             // The ServerStatus folder is optional. Without it, ServerStatusInstalledVersion stays
@@ -118,7 +118,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 if (String.IsNullOrEmpty(version))
                     continue; // error, invalid anyway so will not be populated properly by the package admin
                 model.AvailablePackages.Add(fileName);
-                if (CompareVersions(version, model.LatestVersion) > 0)
+                if (EmbeddedPackageVersion.Compare(version, model.LatestVersion) > 0)
                     model.LatestVersion = version;
             }
             if (Directory.Exists(Server.MapPath("~/Controllers/Lexmark/ServerStatus")))
@@ -131,23 +131,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     break;
                 }
             }
-        }
-
-        internal static int CompareVersions(string left, string right)
-        {
-            if (right == null) return left == null ? 0 : 1;
-            if (left == null) return -1;
-            var a = left.Split('.');
-            var b = right.Split('.');
-            for (var i = 0; i < Math.Max(a.Length, b.Length); i++)
-            {
-                var x = i < a.Length ? a[i] : "0";
-                var y = i < b.Length ? b[i] : "0";
-                int xn, yn;
-                var c = int.TryParse(x, out xn) && int.TryParse(y, out yn) ? xn.CompareTo(yn) : x.CompareTo(y);
-                if (c != 0) return c;
-            }
-            return 0;
         }
 
         [AjaxOnly, HttpPut]
