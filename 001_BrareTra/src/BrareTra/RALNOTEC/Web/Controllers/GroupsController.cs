@@ -118,7 +118,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 catch (Exception)
                 {
                     SetNotification("An error occurred trying to create the new group, please try again.", NotificationType.Error);
-                    Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
                     return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
                 }
 
@@ -147,7 +146,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 // Any failure from the delete, including a child group still in use, ends up in
                 // this one message.
                 SetNotification("An error occurred trying to get delete the group. This is because the group or one of its children is in use.", NotificationType.Error);
-                Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
                 return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
             }
             return new HttpStatusCodeResult(System.Net.HttpStatusCode.OK);
@@ -192,7 +190,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 catch (Exception e)
                 {
                     SetNotification("An error occurred trying to update changes to the group, please try again.", NotificationType.Error);
-                    Response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
                     return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
                 }
 
@@ -410,7 +407,6 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             catch (Exception e)
             {
                 SetNotification("An error occurred trying to move these printers, please try again.", NotificationType.Error);
-                Response.StatusCode = (int) System.Net.HttpStatusCode.InternalServerError;
                 return new HttpStatusCodeResult(System.Net.HttpStatusCode.InternalServerError);
             } 
             
