@@ -134,15 +134,10 @@ namespace System.DirectoryServices.AccountManagement
         internal static T FindOne<T>(PrincipalContext context, string classFilter, IdentityType identityType, string identityValue,
             Func<SearchResult, T> make) where T : Principal
         {
-            var searcher = context.Searcher("(&" + classFilter + IdentityFilter(identityType, identityValue) + ")");
-            try
+            using (var searcher = context.Searcher("(&" + classFilter + IdentityFilter(identityType, identityValue) + ")"))
             {
                 var result = searcher.FindOne();
                 return result != null ? make(result) : null;
-            }
-            finally
-            {
-                PrincipalContext.CloseConnection(searcher.Dispose);
             }
         }
 
@@ -206,8 +201,8 @@ namespace System.DirectoryServices.AccountManagement
             var members = new List<Principal>();
             foreach (var dn in MemberDns())
                 using (var entry = Context.Entry(dn))
+                using (var searcher = new PrincipalContext.ClosingSearcher(entry, "(objectClass=*)") { SearchScope = SearchScope.Base })
                 {
-                    var searcher = new DirectorySearcher(entry, "(objectClass=*)") { SearchScope = SearchScope.Base };
                     LoadProperties(searcher);
                     SearchResult result;
                     try
@@ -217,10 +212,6 @@ namespace System.DirectoryServices.AccountManagement
                     catch (Exception)
                     {
                         continue;
-                    }
-                    finally
-                    {
-                        PrincipalContext.CloseConnection(searcher.Dispose);
                     }
                     var member = result != null ? FromResult(Context, result) : null;
                     if (member != null)
@@ -292,7 +283,7 @@ namespace System.DirectoryServices.AccountManagement
 
         public void Dispose()
         {
-            PrincipalContext.CloseConnection(_searcher.Dispose);
+            _searcher.Dispose();
         }
     }
 }

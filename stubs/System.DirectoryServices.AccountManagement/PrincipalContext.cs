@@ -105,7 +105,7 @@ namespace System.DirectoryServices.AccountManagement
 
         internal DirectorySearcher Searcher(string filter)
         {
-            var searcher = new DirectorySearcher(Entry(Container), filter) { SearchScope = SearchScope.Subtree };
+            var searcher = new ClosingSearcher(Entry(Container), filter) { SearchScope = SearchScope.Subtree };
             Principal.LoadProperties(searcher);
             return searcher;
         }
@@ -115,17 +115,26 @@ namespace System.DirectoryServices.AccountManagement
         {
             if (userName.Contains("="))
                 return userName;
-            var searcher = Searcher(Principal.IdentityFilter(IdentityType.SamAccountName, userName));
-            try
+            using (var searcher = Searcher(Principal.IdentityFilter(IdentityType.SamAccountName, userName)))
             {
                 var result = searcher.FindOne();
                 if (result == null)
                     throw new AuthenticationException("The user name or password is incorrect.");
                 return Principal.DnOf(result.Path);
             }
-            finally
+        }
+
+        /// <summary>
+        /// A searcher whose dispose, which disconnects its connection, goes through CloseConnection:
+        /// every searcher made here, the one a PrincipalSearcher hands its caller too.
+        /// </summary>
+        internal class ClosingSearcher : DirectorySearcher
+        {
+            public ClosingSearcher(DirectoryEntry searchRoot, string filter) : base(searchRoot, filter) { }
+
+            protected override void Dispose(bool disposing)
             {
-                CloseConnection(searcher.Dispose);
+                CloseConnection(() => base.Dispose(disposing));
             }
         }
 
@@ -134,7 +143,7 @@ namespace System.DirectoryServices.AccountManagement
         /// closing a bound connection, sends an unbind; when its reader thread ends meanwhile, it
         /// throws a NullReferenceException, with the connection closed all the same.
         /// </summary>
-        internal static void CloseConnection(Action close)
+        private static void CloseConnection(Action close)
         {
             try
             {
