@@ -169,20 +169,11 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 // the dialog (ASP Exporters/ConfigEdit) shows the settings of the kind (rendering reads the site's config, so last)
                 var dialog = Controller<JobExportController>();
                 dialog.RouteData.Values["controller"] = "JobExport";
-                var engines = ViewEngines.Engines.ToList();
-                ViewEngines.Engines.Clear();
-                ViewEngines.Engines.Add(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobExportController).Assembly)); // its columns' and jobs' editors: MVC's own templates
-                try
-                {
-                    string page = Render(dialog, "~/Views/JobExport/Exporters/ConfigEdit.cshtml", ((PartialViewResult)dialog.ExporterConfig(PAJobExporterType.StringDelimited)).ViewData);
-                    Assert.Contains("<option selected=\"selected\" value=\"Other\">", page);
-                    Assert.Contains("name=\"csvModel.OtherDelimiter\"", page);
-                }
-                finally
-                {
-                    ViewEngines.Engines.Clear();
-                    engines.ForEach(ViewEngines.Engines.Add);
-                }
+                // its columns' and jobs' editors: MVC's own templates
+                string page = WithViewEngine(new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobExportController).Assembly),
+                    () => Render(dialog, "~/Views/JobExport/Exporters/ConfigEdit.cshtml", ((PartialViewResult)dialog.ExporterConfig(PAJobExporterType.StringDelimited)).ViewData));
+                Assert.Contains("<option selected=\"selected\" value=\"Other\">", page);
+                Assert.Contains("name=\"csvModel.OtherDelimiter\"", page);
 
             }
             finally
@@ -210,27 +201,26 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             rows.RouteData.Values["controller"] = "JobExport";
             var engine = new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(JobExportController).Assembly) { ViewLocationCache = DefaultViewLocationCache.Null };
             var view = engine.FindPartialView(rows.ControllerContext, "~/Views/JobExport/ExporterColumns/ColumnListRowFixedWidthEdit.cshtml", false).View;
-            var engines = ViewEngines.Engines.ToList();
-            ViewEngines.Engines.Clear();
-            ViewEngines.Engines.Add(engine);
             AppDomain.CurrentDomain.SetData(".appPath", Path.GetTempPath());
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             System.Web.HttpContext.Current = new System.Web.HttpContext(new System.Web.HttpRequest("", "http://127.0.0.1/", ""), new System.Web.HttpResponse(new StringWriter()));
+            string html;
             try
             {
-                var row = new StringWriter();
-                view.Render(new ViewContext(rows.ControllerContext, view, new ViewDataDictionary(columns.Single()), new TempDataDictionary(), row), row);
-                string html = row.ToString();
-                Assert.StartsWith("<select", html.Substring(html.LastIndexOf('<', html.IndexOf("name=\"Aggregate\""))));
+                html = WithViewEngine(engine, () =>
+                {
+                    var row = new StringWriter();
+                    view.Render(new ViewContext(rows.ControllerContext, view, new ViewDataDictionary(columns.Single()), new TempDataDictionary(), row), row);
+                    return row.ToString();
+                });
             }
             finally
             {
                 System.Web.HttpContext.Current = null;
                 AppDomain.CurrentDomain.SetData(".appPath", null);
                 AppDomain.CurrentDomain.SetData(".appVPath", null);
-                ViewEngines.Engines.Clear();
-                engines.ForEach(ViewEngines.Engines.Add);
             }
+            Assert.StartsWith("<select", html.Substring(html.LastIndexOf('<', html.IndexOf("name=\"Aggregate\""))));
         }
 
         [Fact]

@@ -429,21 +429,16 @@ namespace BrareTra.Tests
             var grid = (WebViewPage)new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(CustomFieldController).Assembly).CreateInstance("~/Views/CustomField/ValuesList.cshtml");
             grid.VirtualPathFactory = new PlainPages(); // its layout, _LayoutInner, is a plain view
             string html;
-            var engines = ViewEngines.Engines.ToList();
-            ViewEngines.Engines.Clear();
-            ViewEngines.Engines.Add(new NamedPartialEngine());
             // WebGrid reads the request of System.Web's own context
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
             try
             {
-                html = RenderPage(fields, "~/Views/CustomField/ValuesList.cshtml", grid, page);
+                html = WithViewEngine(new NamedPartialEngine(), () => RenderPage(fields, "~/Views/CustomField/ValuesList.cshtml", grid, page));
             }
             finally
             {
                 HttpContext.Current = null;
                 SchemaDatabase.UseTestConfig();
-                ViewEngines.Engines.Clear();
-                engines.ForEach(ViewEngines.Engines.Add);
             }
             Assert.Equal(25, html.Split(new[] { "<td>Roof " }, StringSplitOptions.None).Length - 1);
             Assert.Matches("<td>R[0-9]+</td>", html); // the Value column: each value's code
@@ -575,18 +570,7 @@ namespace BrareTra.Tests
             // the site layout shows the settings under the form, each saved on change
             var form = (WebViewPage)new RazorGenerator.Mvc.PrecompiledMvcEngine(typeof(SystemSettingsController).Assembly).CreateInstance("~/Views/SystemSettings/Edit.cshtml");
             form.VirtualPathFactory = new PlainPages();
-            var engines = ViewEngines.Engines.ToList();
-            ViewEngines.Engines.Clear();
-            ViewEngines.Engines.Add(new NamedPartialEngine());
-            try
-            {
-                Assert.Contains("[partial ~/Views/SystemSettings/_Settings.cshtml]", RenderPage(controller, "~/Views/SystemSettings/Edit.cshtml", form, model));
-            }
-            finally
-            {
-                ViewEngines.Engines.Clear();
-                engines.ForEach(ViewEngines.Engines.Add);
-            }
+            Assert.Contains("[partial ~/Views/SystemSettings/_Settings.cshtml]", WithViewEngine(new NamedPartialEngine(), () => RenderPage(controller, "~/Views/SystemSettings/Edit.cshtml", form, model)));
             Assert.NotNull(PlainPage("~/Views/SystemSettings/_Settings.cshtml")); // compiles against the model (its token needs a hosted site)
         }
 
@@ -1277,24 +1261,30 @@ namespace BrareTra.Tests
             route.Values["controller"] = "ReportBuild";
             index.ControllerContext = new ControllerContext(new SessionContext(), route, index);
             index.InProgressIndex();
+            string page = WithViewEngine(new NamedPartialEngine(), () => Render(index, "~/Views/ReportBuild/InProgressIndex.cshtml", null));
+            Assert.Contains("[partial _ColumnChooser]", page);
+            Assert.Contains("class=\"top-level-reports\"", page);
+            Assert.DoesNotContain("no policy found", page);
+
+            Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
+            Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
+        }
+
+        /// <summary>What the render gives with the engine as MVC's only view engine; the engines are put back after.</summary>
+        private static string WithViewEngine(IViewEngine engine, Func<string> render)
+        {
             var engines = ViewEngines.Engines.ToList();
             ViewEngines.Engines.Clear();
-            ViewEngines.Engines.Add(new NamedPartialEngine());
+            ViewEngines.Engines.Add(engine);
             try
             {
-                string page = Render(index, "~/Views/ReportBuild/InProgressIndex.cshtml", null);
-                Assert.Contains("[partial _ColumnChooser]", page);
-                Assert.Contains("class=\"top-level-reports\"", page);
-                Assert.DoesNotContain("no policy found", page);
+                return render();
             }
             finally
             {
                 ViewEngines.Engines.Clear();
                 engines.ForEach(ViewEngines.Engines.Add);
             }
-
-            Assert.Equal("CancelPending", Field(Controller<ReportBuildController>().CancelBuild(running.TaskStatusId), "Status"));
-            Assert.Empty(((ReportBuilds.InProgressListViewModel)((ViewResult)Controller<ReportBuildController>().InProgressList(new PagingInfo { PageSize = 15 })).Model).TaskStatuses);
         }
 
         /// <summary>Partials by name, each writing only its name.</summary>
