@@ -77,18 +77,12 @@ namespace BrareTra.RALNOTEC.Rules
                     emailInfo.From = From;
 
                     emailInfo.To = null;
-                    // Split on commas; each part is trimmed and empty ones are dropped, so
+                    // Split on commas; the To setter trims each part and drops empty ones, so
                     // "a@x, ,b@x" gives two addresses.
                     if (To != null && To.Length > 0)
                     {
-                        emailInfo.To = new List<string>();
-                        foreach (string s in To.Split(','))
-                        {
-                            if (s.Trim().Length > 0)
-                            {
-                                emailInfo.To.Add(s.Trim());
-                            }
-                        }
+                        // the list is filled before it is set, as for CC, so the setter trims it
+                        emailInfo.To = new List<string>(To.Split(','));
                     }
 
                     emailInfo.CC = null;
