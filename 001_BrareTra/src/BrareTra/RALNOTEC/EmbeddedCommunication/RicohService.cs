@@ -522,7 +522,6 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
     private async Task<bool> WaitForSmartSdk(RicohRegistration.DeviceService service) {
       // Polls the device with "SSDK LIST" over telnet until the SmartSDK load is no longer
       // reported busy, or about four minutes pass.
-      var busy = false;
       var query = true;
       // Uses local time, so a clock change during the wait shifts the four-minute cutoff.
       var processStarted = DateTime.Now;
@@ -531,26 +530,24 @@ namespace BrareTra.RALNOTEC.EmbeddedCommunication {
       var command = $"SSDK LIST";
       while (query) {
         //Check for busy status
-        busy = false;
+        var busy = false;
         var reply = await service.SendTelnetCommand(command);
         // Each pass re-checks the new reply.
-        if (busy == false) { //Telnet already sends the reply so we don't have to do it twice if we're busy
-          if (reply.Success) {
-            if (reply.Data != null) {
-              // The comparison is case-insensitive because the reply is lowercased, and lines are
-              // split on '\n' only. A "\r\n" reply leaves a trailing '\r' on the first line, so it
-              // will not equal "sdk is busy".
-              var llines = reply.Data.ToLower().Split('\n');
+        if (reply.Success) {
+          if (reply.Data != null) {
+            // The comparison is case-insensitive because the reply is lowercased, and lines are
+            // split on '\n' only. A "\r\n" reply leaves a trailing '\r' on the first line, so it
+            // will not equal "sdk is busy".
+            var llines = reply.Data.ToLower().Split('\n');
 
-              // Busy means one of three things: the first reply line is exactly "sdk is busy", the
-              // reply does not echo the SSDK LIST command, or there is no reply. Only an echoed
-              // command with a non-busy first line counts as loaded.
-              if (llines[0] == "sdk is busy") busy = true;
-              else if (reply.Data?.ToLower().Contains(command.ToLower()) == false) busy = true;
-              else query = false;
-            } else busy = true;
+            // Busy means one of three things: the first reply line is exactly "sdk is busy", the
+            // reply does not echo the SSDK LIST command, or there is no reply. Only an echoed
+            // command with a non-busy first line counts as loaded.
+            if (llines[0] == "sdk is busy") busy = true;
+            else if (reply.Data?.ToLower().Contains(command.ToLower()) == false) busy = true;
+            else query = false;
           } else busy = true;
-        } else query = false;
+        } else busy = true;
 
         // Each busy result waits a full minute (1000 ms * 60) before the next poll.
         if (busy) await Task.Delay(1000 * 60);
