@@ -78,9 +78,14 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
                 if (selectedColumn == null)
                     continue;
                 
-                // A group attribution column expands into one new entry per listed type, each
-                // taking the sort direction and display order of the selected column.
-                if (selectedColumn.ColumnType == PAColumnType.GroupAttribution)
+                // A group attribution or text column expands into one new entry per listed type,
+                // each taking the sort direction and display order of the selected column.
+                if (selectedColumn.ColumnType == PAColumnType.GroupAttribution
+                    || (new[]
+                             {
+                                 PAColumnType.SelectableNotPersistedText, PAColumnType.SelectableText,
+                                 PAColumnType.Text
+                             }).Contains(selectedColumn.ColumnType))
                 {
                     foreach (var testColumn in testColumns)
                     {
@@ -96,26 +101,6 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.QueryBuilder
                                            DisplayOrder =  jobColumn.DisplayOrder, 
                                            ColumnID = testColumn.ID
                                        });
-                    }
-                }
-                else if ((new[]
-                             {
-                                 PAColumnType.SelectableNotPersistedText, PAColumnType.SelectableText,
-                                 PAColumnType.Text
-                             }).Contains(selectedColumn.ColumnType))
-                {
-                    foreach (var testColumn in testColumns)
-                    {
-                        if (testColumn.ColumnType == PAColumnType.NodeID)
-                            continue;
-                        if (newColumns.Any(c => c.ColumnID == testColumn.ID) || jobCustomReport.Columns.Any(c => c.ColumnID == testColumn.ID))
-                            continue;
-                        newColumns.Add(new JobColumn()
-                        {
-                            SortDirection = jobColumn.SortDirection,
-                            DisplayOrder = jobColumn.DisplayOrder,
-                            ColumnID = testColumn.ID
-                        });
                     }
                 }
             }
