@@ -275,15 +275,13 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     showTotals = DateTime.Now.ToShortDateString();
                     showTotalsFor = serviceDataResult.ReportResults.Data.Tables[1].Rows[0][0].ToString();
                     showTotalsForTable = serviceDataResult.ReportResults.Data.Tables[0];
-                    serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
-                    serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
                 }
                 else
                 {
                     showTotals = "";
-                    serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
-                    serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
                 }
+                serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
+                serviceDataResult.ReportResults.Data.Tables.RemoveAt(0);
             }
             else if(serviceDataResult.ReportResults.Data.Tables.Count==4)
             {
