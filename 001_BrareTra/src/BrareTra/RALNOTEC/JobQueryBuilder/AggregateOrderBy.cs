@@ -46,7 +46,7 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
             // Yields text such as "SUM(T.C/1024) DESC": the aggregate, or the qualified column
             // when there is no aggregate, then the SQL sort direction.
             string orderKey = orderExpr.Length > 0 ? orderExpr : $"{Column.Table.Name}.{Column.Name}";
-            string direction = SortOrder.ToString() == "Descending" ? "DESC" : "ASC";
+            string direction = SortOrder == PASortDirection.Descending ? "DESC" : "ASC";
             orderBy.Append($"{orderKey} {direction}");
 
             return orderBy;
