@@ -116,14 +116,8 @@ namespace BrareTra.RALNOTEC.SpoolMonitor
 
                     // The comparison is case-sensitive and exact: only the string "False" turns
                     // monitoring off, so "false", an empty value or a missing setting all let the
-                    // pass continue.
-                    if (queueMonitorStatus == "False")
-                    {
-                        await Task.Delay(delayMilliseconds);
-                        continue;
-                    }
-
-                    if (apiServer == null)
+                    // pass continue. A pass without this server's record waits the same way.
+                    if (queueMonitorStatus == "False" || apiServer == null)
                     {
                         await Task.Delay(delayMilliseconds);
                         continue;
