@@ -241,7 +241,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                 // The returned width sets where the next column starts. For example, a String
                 // column gives max(2, 2) + 0.25 = 2.25 inches, and adding 0.05 of spacing puts the
                 // next column at 2.3 inches.
-                cellWidth = GetJobSummaryColumnWidth(jobSummaryWrapperPanel, reportItem is Group ? "Fields." + jobSummaryColumn.ModelField?.UniqueKey + ".Heading" : "Fields." + jobSummaryColumn.ModelField.UniqueKey + ".Heading", reportItem is Group ? "Fields." + jobSummaryColumn.ModelField?.UniqueKey : "Fields." + jobSummaryColumn.ModelField.UniqueKey, columnType, cellWidth, panelLeft);
+                cellWidth = GetJobSummaryColumnWidth(jobSummaryWrapperPanel, reportItem is Group ? "Fields." + jobSummaryColumn.ModelField?.UniqueKey + ".Heading" : "Fields." + jobSummaryColumn.ModelField.UniqueKey + ".Heading", reportItem is Group ? "Fields." + jobSummaryColumn.ModelField?.UniqueKey : "Fields." + jobSummaryColumn.ModelField.UniqueKey, columnType, panelLeft);
 
                 panelLeft += cellWidth + JOBSUMMARY_DATAFIELD_COLUMN_SPACING;
             }
@@ -255,38 +255,21 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         /// box of that width to the panel. The heading shows labelName as literal text, not as an
         /// expression.
         /// </summary>
-        private double GetJobSummaryColumnWidth(Panel jobSummaryWrapperPanel, string labelName, string detailName, PAColumnType columnType, double cellWidth, double panelLeft)
+        private double GetJobSummaryColumnWidth(Panel jobSummaryWrapperPanel, string labelName, string detailName, PAColumnType columnType, double panelLeft)
         {
             // Labels are always sized as String columns, which gives 2 inches.
             double labelWidth = GetColumnWidth(PAColumnType.String);
             double detailWidth = GetColumnWidth(columnType);
+            double cellWidth;
 
             switch (columnType)
             {
-                case PAColumnType.Boolean:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
                 case PAColumnType.Cost:
                     // Cost uses only the detail width, so the cell is 1 + 0.25 = 1.25 inches even
                     // though the label width is 2.
                     cellWidth = Unit.Inch(detailWidth).Value + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
                     break;
-                case PAColumnType.Decimal:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
-                case PAColumnType.Integer:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
-                case PAColumnType.String:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
-                case PAColumnType.LocalDate:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
-                case PAColumnType.DateTime:
-                    cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
-                    break;
-                // Types not listed use the larger of the label and detail widths, like the others.
+                // Every other type uses the larger of the label and detail widths.
                 default:
                     cellWidth = Math.Max(Unit.Inch(labelWidth).Value, Unit.Inch(detailWidth).Value) + Unit.Inch(DATAFIELD_COLUMN_SPACING).Value;
                     break;
