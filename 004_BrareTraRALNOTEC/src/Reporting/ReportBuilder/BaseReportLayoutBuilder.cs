@@ -193,7 +193,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
             foreach (var jobSummaryColumn in _selectedColumns.Where(m => m.ColumnKey != PAGroupByReportItemType.SubtotalOnly))
             {
-                double cellWidth = 0;
+                double cellWidth;
 
                 // The column type is looked up in the full column list by key and falls back to
                 // String when no column matches. SingleOrDefault throws if two columns share the
@@ -209,8 +209,9 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
                     // key. Outside a Group a missing ModelField throws.
                     htmlTextBox.Value = reportItem is Group ? "=Fields." + jobSummaryColumn.ModelField?.UniqueKey : "=Fields." + jobSummaryColumn.ModelField.UniqueKey;
 
+                    cellWidth = GetColumnWidth(columnType);
                     htmlTextBox.Left = Unit.Inch(panelLeft);
-                    htmlTextBox.Width = Unit.Inch(GetColumnWidth(columnType));
+                    htmlTextBox.Width = Unit.Inch(cellWidth);
                     htmlTextBox.Style.Font.Bold = false;
                     htmlTextBox.Style.Font.Size = Unit.Point(FONT_SIZE_DETAILS);
                     htmlTextBox.Top = Unit.Inch(JobSummaryTextBoxTopPosition);
@@ -218,7 +219,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
 
                     jobSummaryWrapperPanel.Items.Add(htmlTextBox);
 
-                    panelLeft += GetColumnWidth(columnType) + JOBSUMMARY_DATAFIELD_COLUMN_SPACING;
+                    panelLeft += cellWidth + JOBSUMMARY_DATAFIELD_COLUMN_SPACING;
 
                     continue;
                 }
