@@ -73,11 +73,8 @@ namespace BrareTra.RALNOTEC.Common
                     // inside, 2 after the closing quote.
                     if (elementIndex == 0 && delimCount == 0 && IsEscapeCharacter(escapeCharacter, chr))
                     {
-                        if (delimCount == 0)
-                        {
-                            delimCount = 1;
-                            continue;
-                        }
+                        delimCount = 1;
+                        continue;
                     }
                     else if ((delimCount == 1) && (IsEscapeCharacter(escapeCharacter, chr)))
                     {
@@ -86,7 +83,7 @@ namespace BrareTra.RALNOTEC.Common
                     }
 
                     // found field delimiter in csv
-                    if ((chr == delimiterCharacter && delimCount == 0) || ((chr == delimiterCharacter && delimCount == 2)))
+                    if (chr == delimiterCharacter && (delimCount == 0 || delimCount == 2))
                     {
                         elementEnds.Add(elementList.Length);
                         delimCount = 0;
