@@ -31,10 +31,8 @@ namespace BrareTra.RALNOTEC.ClientStatusDeploy.ViewModels
         /// Constructor
         /// </summary>
         public OpenDomainWindowViewModel()
-        {
-            CancelCommand = new RelayCommand(param => Cancel());
-            OpenCommand = new RelayCommand(param => ValidateToContinue());
-        }
+            : this(null)
+        { }
 
         ///  <summary>
         /// Constructor
