@@ -130,20 +130,17 @@ namespace BrareTra.RALNOTEC.Reporting
             // If minvalue and maxvalue are set, make sure the are maxed correctly and the value is within min-max
             bool minValueIsSet = !Double.IsNaN(this.MinValue);
             bool maxValueIsSet = !Double.IsNaN(this.MaxValue);
-            // Either bound may be set on its own. So with MinValue as NaN and MaxValue 10, a Value
-            // of 50 fails.
-            if (minValueIsSet || maxValueIsSet)
+            // Ensure value is within the acceptable range. Either bound may be set on its own, and
+            // an unset bound is not checked. So with MinValue as NaN and MaxValue 10, a Value of 50
+            // fails.
+            bool valueIsLessThanMin = minValueIsSet && this.Value < this.MinValue;
+            // With Min 1 and Max 10, a Value of 0 or 11 fails and a Value of 1 or 10 passes.
+            // If MaxValue is NaN, only the lower bound applies.
+            bool valueIsGreaterThanMax = maxValueIsSet && this.Value > this.MaxValue;
+            if (valueIsLessThanMin || valueIsGreaterThanMax)
             {
-                // Ensure value is within the acceptable range
-                bool valueIsLessThanMin = minValueIsSet && this.Value < this.MinValue;
-                // With Min 1 and Max 10, a Value of 0 or 11 fails and a Value of 1 or 10 passes.
-                // If MaxValue is NaN, only the lower bound applies.
-                bool valueIsGreaterThanMax = maxValueIsSet && this.Value > this.MaxValue;
-                if (valueIsLessThanMin || valueIsGreaterThanMax)
-                {
-                    result.AddError("value is not within min-max range", "Value", ValidationErrorType.InvalidParameter);
-                    return result;
-                }            
+                result.AddError("value is not within min-max range", "Value", ValidationErrorType.InvalidParameter);
+                return result;
             }
 
             // Return the validation result
