@@ -244,6 +244,7 @@ namespace BrareTra.RALNOTEC.DataLayer.Infrastructure.EmbeddedParsers
             settings.sOmniNetLibServer = _config.AccountingOptions.sOmniNetLibServer;
             settings.sPrinterName = _config.AccountingOptions.sPrinterName;
             settings.sSyncUserSceptre = _config.AccountingOptions.sSyncUserSceptre;
+            _migrateRepository.AddAccountingSettings(settings);
         }
 
         private void ParseConfig(byte[] configData, bool includeCheckSum = false)
