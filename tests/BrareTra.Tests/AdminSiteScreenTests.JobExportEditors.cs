@@ -195,7 +195,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
             Assert.IsType<RedirectToRouteResult>(JobExportForm().EditExport(id, new List<JobExportColumnViewModel> { new JobExportColumnViewModel { ColumnKey = "UserName", DisplayName = "User" } }, new JobSearchCriteriaViewModel()));
             var columns = ((EditExportViewModel)((ViewResult)Controller<JobExportController>().ExporterColumnEdit(id)).Model).Columns;
             Assert.Equal(new object[] { "UserName", 12, "-", BrareTra.RALNOTEC.Models.PAAggregationType.Min, id }, new object[] { columns.Single().ColumnKey, columns.Single().Size, columns.Single().DefaultValue, columns.Single().Aggregate, columns.Single().Filter });
-            // the edit row (ASP …FixedWidthEdit) posts its total from its select alone, as MVC binds a name's first value;
+            // the edit row (ASP …FixedWidthEdit) posts its total and action from their selects alone, as MVC binds a name's first value;
             // its anti-forgery token needs a request and the application's path, its editors MVC's own templates
             var rows = WithForm(Controller<JobExportController>());
             rows.RouteData.Values["controller"] = "JobExport";
@@ -221,6 +221,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, PhysicalPages, 
                 AppDomain.CurrentDomain.SetData(".appVPath", null);
             }
             Assert.StartsWith("<select", html.Substring(html.LastIndexOf('<', html.IndexOf("name=\"Aggregate\""))));
+            Assert.StartsWith("<select", html.Substring(html.LastIndexOf('<', html.IndexOf("name=\"Action\""))));
         }
 
         [Fact]

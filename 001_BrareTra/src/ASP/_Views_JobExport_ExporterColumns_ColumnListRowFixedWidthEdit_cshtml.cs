@@ -69,13 +69,6 @@ WriteLiteral(Html.Hidden("Type", Model.Type));
     #line default
     #line hidden
     
-    #line 9 "..\..\Views\JobExport\ExporterColumns\ColumnListRowFixedWidthEdit.cshtml"
-WriteLiteral(Html.Hidden("Action", Model.Action));
-
-    
-    #line default
-    #line hidden
-    
     #line 10 "..\..\Views\JobExport\ExporterColumns\ColumnListRowFixedWidthEdit.cshtml"
 WriteLiteral(Html.Hidden("Bandwidth", Model.Bandwidth));
 
