@@ -46,10 +46,9 @@ namespace BrareTra.RALNOTEC.Common
 
 			ipv4AddressRegex = new Regex(pattern: @"^(([0-9]|[0-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[0-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])$", options: RegexOptions.Compiled);
 
-			// The class is built from two ranges, so the only characters kept are those from 0x00
-			// to 0x20, the hyphen and 0x7E. Other visible ASCII such as letters and digits falls
-			// outside the class and is removed.
-			nonPrintableCharactersRegex = new Regex(pattern: @"[^\x00-\x20-\x7E]", options: RegexOptions.Compiled);
+			// Everything outside printable ASCII (0x20 to 0x7E) matches: control characters, tabs,
+			// line breaks and characters beyond ASCII are removed.
+			nonPrintableCharactersRegex = new Regex(pattern: @"[^\x20-\x7E]", options: RegexOptions.Compiled);
 		}
 
 		#endregion Private Constructors
