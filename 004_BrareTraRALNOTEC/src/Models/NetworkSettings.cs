@@ -16,10 +16,9 @@ namespace BrareTra.RALNOTEC.Models
         /// </summary>
         private int _TokenExpiry = 0;
         /// <summary>
-        /// The default sign-in mode is Debug. Change this on purpose for any deployment that should
-        /// not start in that mode.
+        /// The default sign-in mode is the card reader.
         /// </summary>
-        private PAAuthenticationOption _WebAuthOption = PAAuthenticationOption.Debug;
+        private PAAuthenticationOption _WebAuthOption = PAAuthenticationOption.CardReader;
         private bool _AllowSingleFactor = false;
         private bool _RequireSSL = false;
         /// <summary>
