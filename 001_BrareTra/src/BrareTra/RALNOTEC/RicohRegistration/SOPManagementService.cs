@@ -142,9 +142,12 @@ namespace BrareTra.RALNOTEC.RicohRegistration
 
         private string GetNonce()
         {
-            // For a given timeout the nonce is the same on every call, so only the timestamp
-            // changes the hash between requests.
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes($"{this.timeout}:{1}"));
+            // A fresh random nonce for every request; the device reads it from the header beside
+            // the hash.
+            byte[] NonceBytes = new byte[16];
+            using (var Rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                Rng.GetBytes(NonceBytes);
+            return Convert.ToBase64String(NonceBytes);
         }
 
         private bool EqualTo(string a, string b)
