@@ -92,7 +92,7 @@ namespace BrareTra.Tests
             Assert.Equal(1L, burn["SqlInstall"]);
             Assert.Equal(1L, burn["RunDBMaintWizard"]);
             string password = (string)burn["SqlSAPassword"];
-            Assert.Matches("^paInfinite[1-9]{6}$", password);
+            Assert.Matches("^(?=.*[A-Z])(?=.*[a-z])(?=.*[1-9])[A-Z1-9]{8}[a-z1-9]{8}$", password);
             Assert.Equal(string.Format(@"-create -i -q -s {0}\PAEXPRESS -d PAINFINITE -lu sa -lp {1} -p ""{2}""", System.Environment.MachineName, password, burn["DBWizardConnectPath"]),
                 burn["DBWizardCommandLine"]);
             Assert.Equal(FeatureState.Local, burn.PlannedFeatures["WebInstaller/IISWebAndApiSite"]);

@@ -1,6 +1,7 @@
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using BrareTra.RALNOTEC.BootstrapUI.Models;
 using System;
+using System.Linq;
 using BrareTra.Common.WPF;
 using BrareTra.RALNOTEC.BootstrapUI.Infrastructure;
 using BrareTra.RALNOTEC.Common;
@@ -167,7 +168,12 @@ namespace BrareTra.RALNOTEC.BootstrapUI.ViewModels
                     // targets the local instance as sa with a newly generated password.
                     if (_installConfig.InstallSqlExpress)
                     {
-                        _bootstrap.Engine.StringVariables["SqlSAPassword"] = String.Format("paInfinite{0}", Utilities.GenerateRandom(6, false, false));
+                        // Random throughout, with upper and lower case letters and digits, so SQL
+                        // Express's password policy (three of its four kinds) accepts it.
+                        string saPassword;
+                        do saPassword = Utilities.GenerateRandom(8, true, true) + Utilities.GenerateRandom(8, true, false);
+                        while (!saPassword.Any(char.IsUpper) || !saPassword.Any(char.IsLower) || !saPassword.Any(char.IsDigit));
+                        _bootstrap.Engine.StringVariables["SqlSAPassword"] = saPassword;
                         _bootstrap.Engine.StringVariables["DBWizardCommandLine"] = String.Format(@"-create -i -q -s {0}\{1} -d PAINFINITE -lu sa -lp {2} -p ""{3}""", Environment.MachineName, _bootstrap.Engine.StringVariables["SqlInstance"], _bootstrap.Engine.StringVariables["SqlSAPassword"], sqlPath);
                     }
                 }
