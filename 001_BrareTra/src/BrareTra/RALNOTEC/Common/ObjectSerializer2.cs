@@ -365,6 +365,10 @@ namespace BrareTra.RALNOTEC.Common
                 return null;
             }
 
+            // Where the declared type is object, only the types of the root's assembly or of this one are made
+            if (expectedType == typeof(object) && typeToDeserialize.Assembly != typeof(T).Assembly && typeToDeserialize.Assembly != typeof(ObjectSerializer2<T>).Assembly)
+                throw new XmlException("Unexpected type for element " + reader.Name + ".");
+
             object result = this.CreateInstance(typeToDeserialize, Attributes);
 
             if (reader.IsEmptyElement)
