@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 using BrareTra.RALNOTEC.Common;
+using BrareTra.RALNOTEC.Reporting;
 using Xunit;
 
 namespace BrareTra.Tests
@@ -36,5 +37,21 @@ namespace BrareTra.Tests
             Assert.Throws<XmlException>(() => serializer.Deserialize(foreign));
         }
 
+        [Fact]
+        public void PropertySerializerReadsItsOwnTypesAsListItemsAndRefusesAForeignOne()
+        {
+            const string list = " type=\"System.Collections.Generic.List`1[[System.Object]]\"";
+            var serializer = new XmlPropertySerializer<ParameterString>();
+
+            var parameter = serializer.Deserialize("<BrareTra.RALNOTEC.Reporting.ParameterString><Value>A4</Value><AvailableValues>" +
+                "<BrareTra.RALNOTEC.Reporting.ParameterString" + list + "><Value>Letter</Value></BrareTra.RALNOTEC.Reporting.ParameterString>" +
+                "</AvailableValues></BrareTra.RALNOTEC.Reporting.ParameterString>");
+            Assert.Equal("A4", parameter.Value);
+            Assert.Equal("Letter", ((ParameterString)Assert.Single(parameter.AvailableValues)).Value);
+
+            Assert.Throws<XmlException>(() => serializer.Deserialize("<BrareTra.RALNOTEC.Reporting.ParameterString><Value>A4</Value><AvailableValues>" +
+                "<System.Text.StringBuilder" + list + "><Capacity>64</Capacity></System.Text.StringBuilder>" +
+                "</AvailableValues></BrareTra.RALNOTEC.Reporting.ParameterString>"));
+        }
     }
 }

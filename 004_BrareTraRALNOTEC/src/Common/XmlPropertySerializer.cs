@@ -286,6 +286,10 @@ namespace BrareTra.RALNOTEC.Common
             if (result == null || !expectedType.IsAssignableFrom(result))
                 throw new XmlException(string.Format("Type '{0}' is not valid for '{1}'.", reader.Name, expectedType.FullName));
 
+            // Where object is expected, only this library's own types are made
+            if (expectedType == typeof(object) && result.Assembly != typeof(XmlPropertySerializer<T>).Assembly)
+                throw new XmlException(string.Format("Type '{0}' is not valid for '{1}'.", reader.Name, expectedType.FullName));
+
             var resultInstance = Activator.CreateInstance(result);
 
             var isEmpty = reader.IsEmptyElement;
