@@ -85,9 +85,9 @@ namespace BrareTra.Tests
         }
 
         [Fact]
-        public void DataViewRefusesNoNameAndAColumnItDoesNotHave()
+        public void DataViewRefusesNoNameAColumnItDoesNotHaveAndAnotherUsersView()
         {
-            AdminJobAndAnotherUser();
+            int other = AdminJobAndAnotherUser()[1];
             int id = CreateDataView("Costs", "DocumentName");
             var views = Controller<JobDataViewController>();
 
@@ -95,6 +95,10 @@ namespace BrareTra.Tests
             Assert.False((bool)Field(views.UpdateInline(id, "Name", ""), "success"));
             Assert.False((bool)Field(views.ChangeSortDirection(id, PASortDirection.Descending, 1), "success"));
             Assert.Equal("Costs", MyDataViews().Single().Name);
+            var theirs = new JobDataView { Name = "Theirs", UserId = other };
+            _kernel.Get<IJobDataViewService>().Create(theirs);
+            Assert.False((bool)Field(views.UpdateInline(theirs.JobDataViewId, "Name", "Mine"), "success"));
+            Assert.Equal("Theirs", _kernel.Get<IJobDataViewService>().GetById(theirs.JobDataViewId).Name);
         }
 
         [Fact]

@@ -114,7 +114,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers {
             }
 
             jobDataViewToUpdate.UserModified = User.Identity.Name;
-            ValidateResult result = jobDataViewService.Update(jobDataViewToUpdate);
+            ValidateResult result = jobDataViewToUpdate.UserId == CurrentUser.UserID ? jobDataViewService.Update(jobDataViewToUpdate) : new ValidateResult(false, "Not found");
 
             return Json(new { success = result.Success, errors = result.Errors.Select(e => e.Message) }, JsonRequestBehavior.AllowGet);
         }
