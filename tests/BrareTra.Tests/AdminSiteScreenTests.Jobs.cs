@@ -152,6 +152,9 @@ namespace BrareTra.Tests
             Assert.Equal(new[] { "jsmith/False", "jsales/True" }, items);
             // the users and the groups found
             Assert.Equal(2, Field(found, "total"));
+            // another company's are not searched
+            Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UsersAndGroupsTypeahead("js", 2));
+            Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().PrintersAndGroupsTypeahead("js", 2));
         }
 
         [Fact]

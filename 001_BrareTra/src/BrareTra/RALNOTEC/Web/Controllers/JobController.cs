@@ -295,6 +295,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
+            if (companyId != CurrentUser.SelectedCompanyId)
+                throw new ArgumentOutOfRangeException("companyId");
             var users = _userService.ListUsersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(u => new
                 {
@@ -326,6 +328,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         {
             var pager = new Pager(1, pageSize);
             companyId = companyId ?? CurrentUser.SelectedCompanyId;
+            if (companyId != CurrentUser.SelectedCompanyId)
+                throw new ArgumentOutOfRangeException("companyId");
 
             var printers = _printerService.ListPrintersForTypeahead(companyId.Value, pager, searchTerm)
                 .Select(d => new
