@@ -84,6 +84,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 if (AssignedPolicies == null || !AssignedPolicies.Contains(PAPolicies.CanManagePrinters))
                     throw new DenyAccessException(SR.LackPolicy + " CanManageOrgs.");
 
+                if (!u.Profiles.Any(p => p.ProfileId == value && p.OrganizationId == CurrentUserIdentity.OrganizationId))
+                    throw new DenyAccessException("Can not modify PrintProfile outside of your organization context.");
+
                 u.DefaultProfileId = value;
                 u.SaveChanges();
             });
