@@ -144,6 +144,27 @@ namespace BrareTra.Tests
             return data.GetType().GetProperty(name).GetValue(data);
         }
 
+        /// <summary>
+        /// MVC's anti-forgery check of the action's post on a request without the token (the check
+        /// reads System.Web's own request); it throws when it refuses.
+        /// </summary>
+        private void PostWithoutToken<T>(string action) where T : Controller
+        {
+            var context = Controller<T>().ControllerContext;
+            var descriptor = new ReflectedControllerDescriptor(typeof(T)).GetCanonicalActions().Single(a => a.ActionName == action && a.IsDefined(typeof(HttpPostAttribute), true));
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                foreach (var filter in FilterProviders.Providers.GetFilters(context, descriptor))
+                    (filter.Instance as ValidateAntiForgeryTokenAttribute)?.OnAuthorization(new AuthorizationContext(context, descriptor));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+                SchemaDatabase.UseTestConfig();
+            }
+        }
+
         private List<UserListItem> SearchUsers(UserController users, string text)
         {
             var page = (PA7WebGridPage)((PartialViewResult)users.Search(new UserSearchViewModel { FilterText = text }, new PagingInfo())).Model;
@@ -1613,6 +1634,8 @@ namespace BrareTra.Tests
             var deleted = (Printers.BulkPrinterDeleteViewModel)((PartialViewResult)Controller<PrinterController>().BulkPrinterDelete(new Printers.BulkPrinterDeleteViewModel { SerializedPrinterIdList = floor2 + "," + floor3 })).Model;
             Assert.Equal(2, deleted.CountPrintersDeleted);
             Assert.Equal(new[] { "Lobby" }, SearchPrinters("").Select(p => p.Name));
+            // a post without the page's token is refused
+            Assert.ThrowsAny<HttpException>(() => PostWithoutToken<PrinterController>("BulkPrinterDelete"));
         }
 
         [Fact]

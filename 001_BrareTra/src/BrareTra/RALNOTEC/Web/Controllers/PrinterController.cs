@@ -334,6 +334,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         [ActionName("BulkPrinterDelete")]
         [AjaxOrChildActionOnly]
+        [ValidateAntiForgeryToken]
         public ActionResult BulkPrinterDelete(BulkPrinterDeleteViewModel toDelete)
         {
             if (ModelState.IsValid)
@@ -399,6 +400,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost]
         [ActionName("BulkPrinterDelete")]
         [AjaxOrChildActionOnly]
+        [ValidateAntiForgeryToken]
         public ActionResult BulkPrinterDelete(BulkPrinterDeleteViewModel toDelete)
         {
             var ids = toDelete.PrintersToDelete ?? PrintersOf(toDelete.SerializedPrinterIdList).Select(p => p.DeviceId).ToList();
