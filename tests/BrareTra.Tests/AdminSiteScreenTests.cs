@@ -1635,6 +1635,7 @@ namespace BrareTra.Tests
             Assert.Equal(2, deleted.CountPrintersDeleted);
             Assert.Equal(new[] { "Lobby" }, SearchPrinters("").Select(p => p.Name));
             // a post without the page's token is refused
+            Assert.ThrowsAny<HttpException>(() => PostWithoutToken<PrinterController>("BulkPrinterUpdate"));
             Assert.ThrowsAny<HttpException>(() => PostWithoutToken<PrinterController>("BulkPrinterDelete"));
         }
 

@@ -295,6 +295,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
 
         [HttpPost]
         [AjaxOrChildActionOnly]
+        [ValidateAntiForgeryToken]
         public ActionResult BulkPrinterUpdate(BulkPrinterUpdateViewModel toUpdate)
         {
             if (ModelState.IsValid)
@@ -374,6 +375,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </summary>
         [HttpPost]
         [AjaxOrChildActionOnly]
+        [ValidateAntiForgeryToken]
         public ActionResult BulkPrinterUpdate(BulkPrinterUpdateViewModel toUpdate)
         {
             var result = new ValidateResult();
