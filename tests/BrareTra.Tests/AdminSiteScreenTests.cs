@@ -231,6 +231,8 @@ namespace BrareTra.Tests
             var done = (BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserDeleteViewModel)((PartialViewResult)Controller<UserController>().BulkUserDelete(new BrareTra.RALNOTEC.Web.ViewModels.User.BulkUserDeleteViewModel { SerializedUsersIdList = "[7]", DeleteAllUsers = true })).Model;
             Assert.Equal(1, done.DeletedUsers);
             Assert.Null(_kernel.Get<BrareTra.RALNOTEC.DataLayer.IUserService>().GetById(7, false));
+            // a post without the form's token is refused
+            Assert.ThrowsAny<HttpException>(() => PostWithoutToken<UserController>("BulkUserDelete"));
         }
 
         [Fact]

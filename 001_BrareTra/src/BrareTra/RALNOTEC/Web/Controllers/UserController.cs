@@ -233,6 +233,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         [ActionName("BulkUserDelete")]
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> BulkUserDelete(BulkUserDeleteViewModel toDelete)
         {
             var deleted = 0;
@@ -276,6 +277,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [AjaxOrChildActionOnly]
         [ActionName("BulkUserDelete")]
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult BulkUserDelete(BulkUserDeleteViewModel toDelete)
         {
             // The ids come as a list, or as the form's JSON list (SerializedUsersIdList).
