@@ -98,6 +98,8 @@ namespace BrareTra.Tests
                 Assert.Equal("true", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
 
                 Assert.False((bool)Field(Controller<SecureSettingsController>().GoogleDisableAsync().Result, "enabled"));
+                // a disable posted without the page's token is refused
+                Assert.ThrowsAny<System.Web.HttpException>(() => PostWithoutToken<SecureSettingsController>("GoogleDisableAsync"));
                 Assert.Equal("false", Field(Controller<SecureSettingsController>().GoogleTestAsync().Result, "sd_passed"));
 
                 // The enable page (its form posts the code as Password) with the check of the stored settings.

@@ -195,6 +195,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         /// </returns>
         [HttpPost]
         [AjaxOnly]
+        [ValidateAntiForgeryToken]
         public async Task<ActionResult> GoogleDisableAsync()
         {
             // Get the settings.
