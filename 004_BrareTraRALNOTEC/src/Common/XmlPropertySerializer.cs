@@ -277,17 +277,15 @@ namespace BrareTra.RALNOTEC.Common
         /// Handles recursion of a child object. It gets called from the 
         /// public DeSerializeObject methods and recurses into itself for
         /// every child object created. The type named by the element must
-        /// be assignable to the expected type.
+        /// be assignable to the expected type; where that is object, it must
+        /// be one of this library's own types.
         /// </summary> 
         private object DeserializeObject(XmlReader reader, Type expectedType)
         {
             var result = GetTypeFromQualifiedName(reader.Name);
 
-            if (result == null || !expectedType.IsAssignableFrom(result))
-                throw new XmlException(string.Format("Type '{0}' is not valid for '{1}'.", reader.Name, expectedType.FullName));
-
-            // Where object is expected, only this library's own types are made
-            if (expectedType == typeof(object) && result.Assembly != typeof(XmlPropertySerializer<T>).Assembly)
+            if (result == null || !expectedType.IsAssignableFrom(result)
+                || expectedType == typeof(object) && result.Assembly != typeof(XmlPropertySerializer<T>).Assembly)
                 throw new XmlException(string.Format("Type '{0}' is not valid for '{1}'.", reader.Name, expectedType.FullName));
 
             var resultInstance = Activator.CreateInstance(result);
