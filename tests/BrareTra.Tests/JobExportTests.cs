@@ -90,6 +90,7 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
                 },
                 DateFormat = "yyyy-MM-dd",
                 TimeFormat = "HH:mm",
+                RowDelimiterType = PAJobExportRowDelimiterType.CarriageReturnLineFeed,
                 Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
             };
             Assert.True(tasks.CreateTemporaryTask(stored).Success);
@@ -98,8 +99,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             var result = exporter.ExecuteAsync(new TaskConcierge(Path.Combine(_folder, "work"))).Result;
 
             Assert.Equal(PATaskResultState.Success, result.State);
-            // "plan, v2.pdf" is cut to the column's 6 characters, so every line keeps its layout
-            Assert.Equal(new[] { "ann plan, ", "bob memo.d" }, File.ReadAllLines(Path.Combine(_folder, "share", "job.txt")));
+            // "plan, v2.pdf" is cut to the column's 6 characters, so every line keeps its layout;
+            // each row ends with the chosen CR-LF
+            Assert.Equal("ann plan, \r\nbob memo.d\r\n", File.ReadAllText(Path.Combine(_folder, "share", "job.txt")));
         }
     }
 }

@@ -64,9 +64,15 @@ namespace BrareTra.RALNOTEC.JobExport {
 
         #region Base Worker Overrides
         protected override bool WriteJobEntry(StreamWriter writer, IPATaskConcierge concierge, List<string> formattedValues) {
-            // WriteLine uses the writer's own newline, so neither CustomRowDelimiter nor
-            // RowDelimiterType affects the line ending here.
-            writer.WriteLine(string.Join("", formattedValues));
+            // The row ends with CustomRowDelimiter (Custom), the type's CR, LF or CR-LF, or with
+            // None the writer's own newline.
+            writer.Write(string.Join("", formattedValues));
+            if (RowDelimiterType == PAJobExportRowDelimiterType.Custom)
+                writer.Write(CustomRowDelimiter);
+            else if (RowDelimiterType != PAJobExportRowDelimiterType.None)
+                writer.Write(RowDelimiterType.GetAttribute<PADecodeAttribute>().Decode);
+            else
+                writer.WriteLine();
 
             return true;
         }
