@@ -218,7 +218,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 
 			using (JobMergeImporterRepository jobImporterRepo = new JobMergeImporterRepository(UnitOfWork))
 			{
-				result = PAHelper.TryExecute(() =>
+				ValidateResult saveResult = PAHelper.TryExecute(() =>
 				{
 					JobMergeImporter imp = jobImporterRepo.Get(importId);
 					List<CustomFieldMergeCode> overrides = imp.GetObjectFromXml<List<CustomFieldMergeCode>>();
@@ -233,6 +233,12 @@ namespace BrareTra.RALNOTEC.JobMerge
 						result.ResultingObject = imp;
 					}
 				});
+
+				// The override's own result stays; only a failure of the step itself is merged.
+				if (!saveResult.Valid)
+				{
+					result.Merge(saveResult);
+				}
 			}
 
 			return result;
