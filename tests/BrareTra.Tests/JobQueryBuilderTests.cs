@@ -128,7 +128,8 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
 
         /// <summary>
         /// The column service titles a physical column from its resources with its number, and reads the custom
-        /// fields in use by its T-SQL (dbo.tbCustomField), where SQLite stops it.
+        /// fields in use by its T-SQL (dbo.tbCustomField), where SQLite stops it. The column factory gives each
+        /// custom field id it is made with its id, code, description and code-with-description columns.
         /// </summary>
         [Fact]
         public void TheColumnServiceTitlesAColumnAndReadsCustomFieldsInTSql()
@@ -140,6 +141,10 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
             Assert.Equal((ushort)PAColumnType.RealTotalCost, column.ColumnID);
             Assert.True(column.IsDefault && column.IsReportField);
             Assert.Contains("tbCustomField", Assert.ThrowsAny<Exception>(() => service.ListReportingColumns()).GetBaseException().Message);
+
+            var factory = new ColumnFactory(new[] { 7 });
+            Assert.Equal(4, factory.GetCustomFieldColumns().Count);
+            Assert.Equal(7, factory.FindCodeColumn(7).FieldId);
         }
     }
 }

@@ -255,10 +255,10 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
         {
             var customFieldColumns = (_customFieldIds ?? new List<int>()).SelectMany(i => new List<CustomFieldColumn>
             {
-                FindIdColumn(i),
-                FindCodeColumn(i),
-                FindDescriptionColumn(i),
-                FindCodeWithDescriptionColumn(i)
+                new CustomFieldColumn(i, PAJobColumnAttributes.CustomFieldId),
+                new CustomFieldColumn(i, PAJobColumnAttributes.CustomFieldCode),
+                new CustomFieldColumn(i, PAJobColumnAttributes.CustomFieldDescription),
+                new CustomFieldColumn(i, PAJobColumnAttributes.CustomFieldCodeWithDescription)
             }).ToList<Column>();
 
             // Before proceeding, also verify these columns are valid on a custom field.
