@@ -16,13 +16,12 @@ namespace BrareTra.RALNOTEC.Models
         /// <returns></returns>
         public static bool CanTransitionTo(this PATaskState fromState, PATaskState toState)
         {
-            // Scheduled may move only to Cancelled, and Running only to Cancelled, Failed or
-            // Completed. Scheduled cannot go straight to Running here, and the three completion
-            // states are final.
+            // Scheduled may move only to Running or Cancelled, and Running only to Cancelled,
+            // Failed or Completed. The three completion states are final.
             switch (fromState)
             {
                 case PATaskState.Scheduled:
-                    if (toState == PATaskState.Cancelled)
+                    if (toState == PATaskState.Running || toState == PATaskState.Cancelled)
                         return true;
                     else
                         return false;
