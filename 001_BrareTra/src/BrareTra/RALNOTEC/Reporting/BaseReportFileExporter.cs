@@ -71,16 +71,15 @@ namespace BrareTra.RALNOTEC.Reporting
                 var report = (Report)PAApplication.Kernel.Get<ReportPort>().GetReport(this);
                 if (report != null)
                 {
-                    // Appends the current time text to the stored file name, so each run extends
-                    // the name on the destination itself.
-                    if (DeliverTo.FileNameIncludesDate)
-                        DeliverTo.FileName = $"{DeliverTo.FileName} {LocalTimeUtils.NowMessage}";
+                    // This run's file name: the stored name, with the current time text after it
+                    // when the destination asks for the date; the stored name stays as it is.
+                    var fileName = DeliverTo.FileNameIncludesDate ? $"{DeliverTo.FileName} {LocalTimeUtils.NowMessage}" : DeliverTo.FileName;
                     var reportProcessor = new Telerik.Reporting.Processing.ReportProcessor();
                     // Renders in the data source's format with no device info.
                     var rsultrsult = reportProcessor.RenderReport(DataSource.ReportFormat, report, null) as RenderingResult;
                     Stream stream = new MemoryStream(rsultrsult.DocumentBytes);
 
-                    return Destination.FileFormat.ToExportFileResult(concierge.ScheduledTask.Name,stream,DeliverTo.FileName);
+                    return Destination.FileFormat.ToExportFileResult(concierge.ScheduledTask.Name,stream,fileName);
 
                     
 
