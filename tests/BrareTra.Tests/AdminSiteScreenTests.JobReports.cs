@@ -338,12 +338,15 @@ namespace BrareTra.Tests
             AsAdministrator(() =>
             {
                 int id = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Monthly usage" }).SavedId;
-                _database.Execute("INSERT INTO CannedReport (ReportId, ContainerId, Name, SortOrder) VALUES (1, " + id + ", 'Printers', 10), (2, " + id + ", 'Users', 20), (3, " + id + ", 'Sites', 30);");
+                int other = _kernel.Get<ICannedReportService>().CreateDocument(new CannedReportContainer { ContainerName = "Weekly" }).SavedId;
+                _database.Execute("INSERT INTO CannedReport (ReportId, ContainerId, Name, SortOrder) VALUES (1, " + id + ", 'Printers', 10), (2, " + id + ", 'Users', 20), (3, " + id + ", 'Sites', 30), (4, " + other + ", 'Queues', 10);");
                 var reports = Controller<CannedReportController>();
 
                 reports.ChangeReportOrder(3, "first");
 
                 Assert.Equal(new[] { "Sites", "Printers", "Users" }, ((IEnumerable<BrareTra.RALNOTEC.Web.ViewModels.CannedReport.SubReportListItemViewModel>)((PartialViewResult)reports.SubReportsList(id)).Model).Select(r => r.Name));
+                // the other container's report keeps its place
+                Assert.Equal("10", _database.Query("SELECT SortOrder FROM CannedReport WHERE ReportId = 4"));
             });
         }
     }

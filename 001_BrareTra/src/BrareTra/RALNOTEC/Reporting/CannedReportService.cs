@@ -475,13 +475,14 @@ namespace BrareTra.RALNOTEC.Reporting
                         var min = sameContainerReports.Min(r => r.Sequence);
 
                         // The moved report goes one step below the lowest; the renumbering that
-                        // follows shifts every report, this one too, by the same amount.
+                        // follows shifts the container's reports stored from the lowest on, this
+                        // one too unless it was first already, by the same amount.
                         report.Sequence = min - increment;
 
                         var currentMin = report.Sequence;
                         if (currentMin <= min)
                         {
-                            KeySequenceAdjust(uow, min, min - currentMin + increment);
+                            KeySequenceAdjust(uow, report.CannedReportContainerId, min, min - currentMin + increment);
                         }
                         break;
                     case ReportSortingChangeType.MoveDown:
@@ -506,14 +507,14 @@ namespace BrareTra.RALNOTEC.Reporting
                         var max = sameContainerReports.Max(r => r.Sequence);
 
                         // After this assignment the value is always above max, so the following
-                        // block always runs and shifts every listed report, including this one, by
-                        // 20. Example: max 50 gives 60, then KeySequenceAdjust adds 60 - 50 + 10 =
-                        // 20.
+                        // block always runs and shifts the container's reports stored from the new
+                        // value on (only this one, when it was last already) by 20. Example: max
+                        // 50 gives 60, then KeySequenceAdjust adds 60 - 50 + 10 = 20.
                         report.Sequence = max + increment;
 
                         if (report.Sequence > max)
                         {
-                            KeySequenceAdjust(uow, report.Sequence, report.Sequence - max + increment);
+                            KeySequenceAdjust(uow, report.CannedReportContainerId, report.Sequence, report.Sequence - max + increment);
                         }
                         break;
                     case ReportSortingChangeType.MoveUp:
@@ -590,14 +591,14 @@ namespace BrareTra.RALNOTEC.Reporting
         /// in order to change the order of canned reports in the container
         /// </summary>
         /// <param name="uow">Reference to Unit Of Work</param>
+        /// <param name="containerId">The Container of the moved report</param>
         /// <param name="minSequence">Min Report Order in the same Container</param>
         /// <param name="increment">Amount to increment by</param>
-        private void KeySequenceAdjust(ReportingUnitOfWork uow, int minSequence, int increment)
+        private void KeySequenceAdjust(ReportingUnitOfWork uow, int containerId, int minSequence, int increment)
         {
-            // The filter compares each report's container id with itself, so it matches every
-            // report in every container, not only the moved report's container.
+            // Matches the stored values, so the moved report counts with the sequence it had.
             var sameContainerReports = uow.ReportingRepository.List<CannedReport>(r =>
-                        r.CannedReportContainerId == r.CannedReportContainerId, Enumerable.Empty<string>(),
+                        r.CannedReportContainerId == containerId && r.Sequence >= minSequence, Enumerable.Empty<string>(),
                     Enumerable.Empty<string>(), r => r.CannedReportContainer);
 
             foreach (var r in sameContainerReports)
