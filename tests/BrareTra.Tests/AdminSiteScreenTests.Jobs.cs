@@ -117,6 +117,10 @@ namespace BrareTra.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => Controller<JobController>().UpdateInline(2, "name", "mine.pdf"));
             Assert.Equal(admin.ToString(), _database.Query("SELECT UserId FROM Job WHERE JobId = 1"));
             Assert.Equal("theirs.pdf", _database.Query("SELECT DocumentName FROM Job WHERE JobId = 2"));
+
+            // a bulk delete removes the company's job and leaves the other company's
+            Assert.Equal(1, (int)Field(Controller<JobController>().BulkJobDelete(new System.Collections.Generic.List<int> { 1, 2 }), "count"));
+            Assert.Equal("theirs.pdf", _database.Query("SELECT group_concat(DocumentName) FROM Job"));
         }
 
         [Fact]

@@ -165,8 +165,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         [HttpPost, AjaxOrChildActionOnly, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
         public ActionResult BulkJobDelete(List<int> jobIds)
         {
-            var response = ResetPriceSource(jobIds);
-            return Json(response);
+            List<int> ids = CompanyJobIds(jobIds);
+            ids.ForEach(_jobService.DeleteJob);
+            return Json(new { success = true, count = ids.Count });
         }
 
         [AjaxOnly, HttpPost, ValidateAntiForgeryToken, AuthorizeQUASATOSecurity(RequirePolicy = PAPolicies.CanManageJobAccounting)]
