@@ -433,7 +433,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                 ViewBag.ProfileId = profile.ProfileId;
                 ViewBag.ProfileName = profileName;
 
-                var devList = u.Devices.Where(d => devIds.Contains(d.DeviceId)).Select(d => new { d.PrinterId, d.DeviceName, d.MakeModel } ).ToList();
+                var devList = u.Devices.Where(d => devIds.Contains(d.PrinterId)).Select(d => new { d.PrinterId, d.DeviceName, d.MakeModel } ).ToList();
                 pList.AddRange(devList.Select(d => new BasicRulesVm
                 {
                    Id = d.PrinterId,
