@@ -47,9 +47,8 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
             // offered as job search criteria.
             foreach (var field in userFields.Where(c => c.PAInternalQueryField == null))
             {
-                // Matching is by reference on CustomField, so a posted entry keeps its value only
-                // if it holds the same field instance.
-                var selectedField = customFieldSearches.FirstOrDefault(c => c.CustomField == field);
+                // Matching is by the field's id, as a posted entry holds a field object of its own.
+                var selectedField = customFieldSearches.FirstOrDefault(c => c.CustomField?.FieldId == field.FieldId);
                 // A field is offered if the user already searched on it or it has a list of values
                 // to pick from.
                 if (selectedField != null || field.HasListOfValues)
@@ -58,7 +57,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.Shared
 
             foreach (var field in printerFields.Where(c => c.PAInternalQueryField == null && !userFields.Contains(c)))
             {
-                var selectedField = customFieldSearches.FirstOrDefault(c => c.CustomField == field);
+                var selectedField = customFieldSearches.FirstOrDefault(c => c.CustomField?.FieldId == field.FieldId);
                 if (selectedField != null || field.HasListOfValues)
                     model.Add(new JobCustomFieldSearchCriteriaViewModel(field) { SearchValue = selectedField != null ? selectedField.SearchValue : null });
             }
