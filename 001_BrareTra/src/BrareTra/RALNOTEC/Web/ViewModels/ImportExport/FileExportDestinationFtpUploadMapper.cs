@@ -20,6 +20,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         public override void MapToModel(FileExportDestinationFtpUploadViewModel existingModel,
             FileExportDestinationFtpUpload domainModel)
         {
+            existingModel.Url = domainModel.Url;
             existingModel.Hostname = domainModel.Hostname;
             // The domain names this Port while the view model names it PortNumber, so renaming
             // either side means updating both mapping directions.
@@ -39,6 +40,7 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.ImportExport
         /// <param name="existingDomain">An existing model with values that need to be updated.</param><param name="model" />
         public override void MapToDomain(FileExportDestinationFtpUpload existingDomain, FileExportDestinationFtpUploadViewModel model)
         {
+            existingDomain.Url = model.Url;
             existingDomain.Hostname = model.Hostname;
             existingDomain.Port = model.PortNumber;
             existingDomain.Username = model.Username;
