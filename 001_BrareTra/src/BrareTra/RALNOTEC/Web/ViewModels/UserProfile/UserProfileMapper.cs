@@ -75,8 +75,14 @@ namespace BrareTra.RALNOTEC.Web.ViewModels.UserProfile
                 }
 
                 // Values are copied into defaultPolicy instead of assigning the chosen object, so
-                // the view model never holds the account's or group's own allowance.
-                Mapper.Map(policyAllowance, defaultPolicy);
+                // the view model never holds the account's or group's own allowance (its format
+                // lists are taken over as they are). The map is its own: the shared configuration
+                // holds only the allowance-to-form map.
+                new MapperConfiguration(cfg =>
+                {
+                    cfg.CreateMap<PAAllowance, PAAllowance>();
+                    cfg.CreateMap<PAMediaTypeList, PAMediaTypeList>().ConvertUsing(list => list);
+                }).CreateMapper().Map(policyAllowance, defaultPolicy);
             }
             model.UserAllowance.DefaultPolicy = defaultPolicy;
             model.PolicyOverride = domainModel.OverridePolicy;
