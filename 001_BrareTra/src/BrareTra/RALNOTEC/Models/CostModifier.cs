@@ -111,11 +111,10 @@ namespace BrareTra.RALNOTEC.Models
                 (_percentBw > 0 || _percentColor > 0))
             {
                 // Determine which field to modify - Empty fields should not be modified even if the CostModifier is enabled
-                DeterminePercentageModifier(PAPercentageModifierOption.BW, ref percentBw, ref percentColor, ref percentJob);
+                DeterminePercentageModifier(PAPercentageModifierOption.Both, ref percentBw, ref percentColor, ref percentJob);
 
-                // Only the BW flag is ever set here, so the colour line below always multiplies by
-                // zero and colour costs get no percentage change. ToWholeNumber and ToPercent are
-                // extension helpers whose rounding is not shown.
+                // Both flags are set, and an empty field's percentage of 0 leaves its cost as it
+                // is. ToWholeNumber and ToPercent are extension helpers whose rounding is not shown.
                 bwCost += ((bwCost * _percentBw.ToWholeNumber()) * percentBw).ToPercent();
                 colorCost += ((colorCost * _percentColor.ToWholeNumber()) * percentColor).ToPercent();
             }
