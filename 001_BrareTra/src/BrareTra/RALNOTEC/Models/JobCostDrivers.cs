@@ -237,8 +237,8 @@ namespace BrareTra.RALNOTEC.Models
                         if (iPageSet.PageSize == PAPaperSize.Tabloid &&
                             (this.IsDuplex == true || iPageSet.NUp > 1))
                         {
-                            // totalPages is assigned here, not accumulated. After the loop it
-                            // holds the value from the last set that reached an assignment.
+                            // totalPages holds this set's pages here; after the loop it is
+                            // set to the sum of all sets.
                             totalPages = iPageSet.PageCount * 4;
                             totalBWPages += totalPages;
                             applicableBWTotal += (iPageSet.PageCount * 2);
@@ -311,6 +311,9 @@ namespace BrareTra.RALNOTEC.Models
                 }
             }
 
+            // Every counted set adds its pages to totalBWPages, colour sets included, so that sum
+            // is the job's page count.
+            totalPages = totalBWPages;
             // Complete the copy calculations.
             totalPages *= this.Copies;
             totalBWPages *= this.Copies;
