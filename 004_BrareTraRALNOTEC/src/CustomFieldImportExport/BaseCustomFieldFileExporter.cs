@@ -129,16 +129,15 @@ namespace BrareTra.RALNOTEC.CustomFieldImportExport
                         if (writer.BaseStream.Position >0)
                         {
                             _logger.Log(PALoggingConstants.CustomFieldExport_FinishExporting, _field.FriendlyName, logBatchId, PALoggingLevel.Information);
+                            zipResult.SetResultState(state);
                         }
                         else
                         {
-                            // With no data, the result is marked ValidationFailed. The
-                            // SetResultState call after this block still replaces that with the
-                            // export state.
+                            // With no data, the result is marked ValidationFailed and keeps that
+                            // state in place of the export state.
                             zipResult.SetResultState(PATaskResultState.ValidationFailed,PALoggingConstants.CustomFieldExport_Field_NoData);
                             _logger.Log(PALoggingConstants.CustomFieldExport_Field_NoData, _field.FriendlyName, logBatchId, PALoggingLevel.Information);
                         }
-                        zipResult.SetResultState(state);
                     }
                 }
             }
