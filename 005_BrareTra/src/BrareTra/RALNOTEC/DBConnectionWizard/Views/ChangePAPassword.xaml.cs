@@ -26,12 +26,14 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard.Views
 
         private void GoButton_Click(object sender, RoutedEventArgs e)
         {
-            // Install path: change the password, restart the service, then exit. Upgrade path:
-            // store the cipher text and move on to UpgradeHDB.
+            // Install path: change the password, store its cipher text, restart the service, then
+            // exit. Upgrade path: store the cipher text and move on to UpgradeHDB.
             if (DBConnWizard.UpgradesAvailable == false)
             {
                 if (DatabaseOps.ChangeDatabasePassword(txtPassword.SecurePassword))
                 {
+                    UpdateSysInfoHelper.UpdateDatabasePasswordCipherText_During_Install(txtPassword.SecurePassword);
+
                     // The service is started only after the password change succeeds; a failed
                     // start leaves the wizard open showing the error.
                     if (ServiceEngine.ReplaceMonitoringServiceExe_And_Start() == false)
@@ -52,8 +54,7 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard.Views
                         Startup.CWizard.ExitSafely();                        
                     }                    
 
-                    // Returning here means the cipher-text update below runs only when the
-                    // password change failed.
+                    // Only a password the database took has its cipher text stored (above).
                     return;
                 }
                 else
@@ -64,8 +65,6 @@ namespace BrareTra.RALNOTEC.DBConnectionWizard.Views
                     Startup.WizardCenterStackPanel.Children.Clear();
                     Startup.WizardCenterStackPanel.Children.Add(errMessage);
                 }
-
-                UpdateSysInfoHelper.UpdateDatabasePasswordCipherText_During_Install(txtPassword.SecurePassword);
             }
             else
             {
