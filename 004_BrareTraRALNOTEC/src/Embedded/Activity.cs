@@ -17,6 +17,7 @@ namespace BrareTra.RALNOTEC.Embedded
 
         public Activity(ActivityTypes activityType)
         {
+            ActivityType = activityType;
         }
 
         public ActivityTypes ActivityType { get; set; }
