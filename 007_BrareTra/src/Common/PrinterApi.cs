@@ -172,22 +172,22 @@ namespace BrareTra.Common
 
         internal static object GetCurrentPath()
         {
-            return null;
+            return typeof(PrinterApi).Assembly.CodeBase;
         }
 
         internal static object Identity(object value)
         {
-            return null;
+            return value;
         }
 
         internal static object ToObject(object value)
         {
-            return null;
+            return value;
         }
 
         internal static object UriToLocalPath(object uri)
         {
-            return null;
+            return ((Uri)uri).LocalPath;
         }
 
         internal static bool AreEqual(object first, object second)
