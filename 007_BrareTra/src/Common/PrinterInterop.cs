@@ -78,7 +78,7 @@ namespace BrareTra.Common
         {
             // The base location is built from a Uri and then unescaped, so percent-encoded
             // characters become plain path characters.
-            string location = (string)BoxString(Uri.UnescapeDataString((string)CastToObject(new Uri((string)WrapObject(GetNull())))));
+            string location = (string)BoxString(Uri.UnescapeDataString((string)CastToObject(new Uri((string)WrapObject(GetCodeBase())))));
             // The suffix is appended only when the comparison fails, so it is not added twice.
             if (!AreEqual(location, BoxInt(3106)))
             {
@@ -219,27 +219,27 @@ namespace BrareTra.Common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetNull()
+        internal static object GetCodeBase()
         {
-            return null;
+            return typeof(PrinterInterop).Assembly.CodeBase;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object WrapObject(object value)
         {
-            return null;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CastToObject(object value)
         {
-            return null;
+            return ((Uri)value).AbsolutePath;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object BoxString(object value)
         {
-            return null;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
