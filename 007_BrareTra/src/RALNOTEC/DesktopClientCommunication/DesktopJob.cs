@@ -16,8 +16,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
         public DesktopJob() { }
 
         /// <summary>
-        /// Copies fields one by one; CustomData1 is not copied, so it stays at its default until
-        /// set.
+        /// Copies fields one by one.
         /// </summary>
         public DesktopJob(BrareTra.RALNOTEC.Models.JobSubmission fromJob)
         {
@@ -25,6 +24,7 @@ namespace BrareTra.RALNOTEC.DesktopClientCommunication
             DocStyle = fromJob.DocStyle;
             JobFlags = fromJob.JobFlags;
             JobID = fromJob.JobID;
+            CustomData1 = fromJob.CustomData1;
             Order = fromJob.Order;
             OrderCount = fromJob.OrderCount;
             PageFlags = fromJob.PageFlags;
