@@ -24,8 +24,9 @@ namespace BrareTra.RALNOTEC.Rules
         {
             // Jobs that carry a browser always fail this condition.
             if (jobCriteria == null || jobCriteria.Browser != null) return false;
-            // True when the Duplex flag on the job equals the configured value.
-            if ((jobCriteria.JobFlags.HasFlag(PAJobModeFlags.Duplex)) == this.Duplexed) return true;
+            // True when the Duplex flag on the job equals the configured value, or under IsNot when
+            // it differs from it.
+            if ((jobCriteria.JobFlags.HasFlag(PAJobModeFlags.Duplex) == this.Duplexed) != (this.Operator == RuleOperatorType.IsNot)) return true;
 			
 			return false;
 		}
