@@ -6,8 +6,8 @@ using System.Linq;
 namespace BrareTra.RALNOTEC.Rules
 {
     /// <summary>
-    /// Matches when any member of the named group has a core user name that satisfies the string
-    /// condition.
+    /// Matches when the job's user is a member of the named group, or under IsNot when it is not;
+    /// user names are compared without regard to case.
     /// </summary>
     public class RuleConditionUserGroup : RuleConditionImplObject
     {
@@ -34,7 +34,8 @@ namespace BrareTra.RALNOTEC.Rules
             var usersGroup = RALNOTEC.Bus.GetUserGroups(UserGroup.UserGroupName);
 
             // Check if incomiing print job user matches
-            return usersGroup.Any(a => EvaluateString(a.User.CoreUserName));
+            return usersGroup.Any(a => string.Equals(a.User.CoreUserName, criteria.PrintJob.User.Account, System.StringComparison.OrdinalIgnoreCase))
+                != (Operator == RuleOperatorType.IsNot);
         }
     }
 }
