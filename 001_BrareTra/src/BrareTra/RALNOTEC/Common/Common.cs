@@ -44,6 +44,9 @@ namespace BrareTra.RALNOTEC.Common
 		{
 			emailRegex = new Regex(pattern: @"^[-A-Za-z0-9]+([-\.\+_]{1}[A-Za-z0-9-]+)*@[-A-Za-z0-9]+(\.[-A-Za-z0-9]+)*(\.[A-Za-z]{2,63})$", options: (RegexOptions.IgnoreCase | RegexOptions.Compiled));
 
+			// Six pairs of hex digits, separated by colons or hyphens or not at all.
+			macRegex = new Regex(pattern: @"^([0-9A-F]{2}[:-]?){5}[0-9A-F]{2}$", options: (RegexOptions.IgnoreCase | RegexOptions.Compiled));
+
 			ipv4AddressRegex = new Regex(pattern: @"^(([0-9]|[0-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[0-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])$", options: RegexOptions.Compiled);
 
 			// Everything outside printable ASCII (0x20 to 0x7E) matches: control characters, tabs,
@@ -63,9 +66,8 @@ namespace BrareTra.RALNOTEC.Common
 		/// <returns>Whether the supplied toCheck item is a valid MAC address.</returns>
 		public static bool IsMACAddress(this String toCheck, bool allowEmpty = false)
 		{
-			// When allowEmpty is false, null or blank input goes straight to the regex. macRegex
-			// is never assigned in the static constructor, so the null-conditional here yields
-			// false rather than throwing.
+			// When allowEmpty is false, null or blank input goes straight to the regex: blank text
+			// is no MAC address, and a null toCheck throws ArgumentNullException, as in IsIpv4Address.
 			if (allowEmpty && String.IsNullOrWhiteSpace(toCheck))
 				return true;
 			else
