@@ -18,7 +18,7 @@ namespace BrareTra.RALNOTEC.Common
 
         static StringExtensions()
         {
-            MacAddressRegex = new Regex("PATTERN_MAC_ADDRESS", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            MacAddressRegex = new Regex("^[0-9A-F]{12}$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             AuxiliaryRegex = new Regex("PATTERN_AUXILIARY", RegexOptions.Compiled);
             TrimLengthRegex = new Regex("PATTERN_TRIM_LENGTH", RegexOptions.Compiled);
             NonPrintableRegex = new Regex("PATTERN_NON_PRINTABLE", RegexOptions.Compiled);
