@@ -52,7 +52,11 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, DatePrinted, Co
                     Destination = new FileExportDestinationNetworkFolder { UNCPath = Path.Combine(_folder, "share") },
                 };
                 Assert.True(tasks.CreateTemporaryTask(exporter).Success);
-                Run(tasks.GetTask(exporter.TaskId), "work");
+                var stored = tasks.GetTask(exporter.TaskId);
+                Run(stored, "work");
+                // The same instance run again writes the same files, its merge code decorated once.
+                Run(stored, "rerun");
+                Assert.Equal(new[] { "BR1.txt", "BR1_All_" + DateTime.Now.ToString("yyyyMMdd") + ".mfo" }, Directory.GetFiles(Path.Combine(_folder, "share")).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
             }
 
             using (var target = new SchemaDatabase())

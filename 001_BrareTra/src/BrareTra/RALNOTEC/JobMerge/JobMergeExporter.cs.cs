@@ -207,6 +207,7 @@ namespace BrareTra.RALNOTEC.JobMerge
             // Taken before PrepareExport, so the text file keeps the plain merge code. The .mfo
             // summary and destination paths use the decorated one.
             fileName = MergeCode + ".txt";
+            var plainMergeCode = MergeCode;
             var result = new ExportFileResult();
 
             var exportStartTime = DateTime.Now;
@@ -335,6 +336,8 @@ namespace BrareTra.RALNOTEC.JobMerge
                 result.State = PATaskResultState.Failed;
             }
 
+            // The decorated merge code is this run's alone; the next run decorates the plain one.
+            MergeCode = plainMergeCode;
             return result;
         }
 
@@ -346,7 +349,8 @@ namespace BrareTra.RALNOTEC.JobMerge
         #region Private Methods
 
         /// <summary>
-        /// Changes state that persists on this instance: exportSince and the merge code itself.
+        /// Changes state on this instance: exportSince, and the merge code for this run (PerformExport
+        /// puts the plain one back).
         /// </summary>
         private void PrepareExport(DateTime exportStartTime, ExportFileResult exportResult)
         {
