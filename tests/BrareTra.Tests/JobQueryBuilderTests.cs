@@ -29,7 +29,7 @@ namespace BrareTra.Tests
         /// </summary>
         private sealed class PagesPerUserQuery : BaseQueryBuilder
         {
-            public PagesPerUserQuery()
+            public PagesPerUserQuery(params IRestriction[] restrictions)
             {
                 _mainTable = TableDefinitions.JobTable;
                 var userName = new Column(TableDefinitions.UserTable, "u.UserName", PAColumnType.String);
@@ -38,6 +38,7 @@ namespace BrareTra.Tests
                 _joins.Add(new RegularJobJoin(TableDefinitions.UserTable));
                 _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "j.JobType", PAColumnType.JobType), 1, Comparison.ComparisonType.Equal));
                 _restrictions.Add(new Comparison(new Column(TableDefinitions.JobTable, "j.DatePrinted", PAColumnType.DateTime), new DateTime(2026, 11, 1), Comparison.ComparisonType.GreaterOrEqual));
+                _restrictions.AddRange(restrictions);
                 _groupBys.Add(new GroupBy(userName));
                 _orderBys.Add(new OrderBy(userName, PASortDirection.Ascending));
             }
@@ -66,6 +67,12 @@ INSERT INTO Job (JobId, UserId, JobType, PhysicalPages, DatePrinted) VALUES
                 while (reader.Read())
                     rows.Add(reader["u.UserName"] + "=" + Convert.ToInt64(reader["Pages"]));
             Assert.Equal(new[] { "ann=6", "bob=1" }, rows);
+
+            // two restrictions binding the same name each filter on their own value: no name starts with b and ends in n
+            var userName = new Column(new Table("u", "u", "UserId"), "u.UserName", PAColumnType.String);
+            query = new PagesPerUserQuery(new Like(userName, "b%"), new Like(userName, "%n")).Build();
+            using (var reader = new Reader().Run(query))
+                Assert.False(reader.Read());
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace BrareTra.RALNOTEC.JobQueryBuilder
 {
@@ -81,7 +82,8 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                     var counter = 0;
 
                     // A clashing name gets a counter suffix, for example "Id", "Id1", "Id2". Arrays,
-                    // empty or not, are renamed the same way.
+                    // empty or not, are renamed the same way. BuildWhereFragment renames the name in
+                    // the restriction's text alike.
                     while (parameterDictionary.ContainsKey(key))
                     {
                         key = pair.Key + ++counter;
@@ -181,9 +183,30 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder
                 whereFrag.Append("\nWHERE ");
                 // Restrictions are always combined with AND; an OR has to come from inside a
                 // single restriction's text.
-                whereFrag.Append(string.Join(" AND ", from r in this._restrictions select r.GetRestriction()));
+                var names = new HashSet<string>();
+                whereFrag.Append(string.Join(" AND ", from r in this._restrictions select RenameClashingParameters(r, names)));
             }
             return whereFrag.ToString();
+        }
+
+        /// <summary>
+        /// The restriction's text with each parameter name that an earlier restriction already
+        /// uses given the suffix BuildParametersDictionary gives its value.
+        /// </summary>
+        private static string RenameClashingParameters(IRestriction restriction, HashSet<string> names)
+        {
+            var renames = new Dictionary<string, string>();
+            foreach (var name in restriction.NamedParameters.Keys)
+            {
+                var key = name;
+                var counter = 0;
+                while (!names.Add(key))
+                {
+                    key = name + ++counter;
+                }
+                renames[name.TrimStart('@', ':')] = key.TrimStart('@', ':');
+            }
+            return Regex.Replace(restriction.GetRestriction().ToString(), @"(?<=[@:])\w+", m => renames.TryGetValue(m.Value, out var renamed) ? renamed : m.Value);
         }
     }
 }
