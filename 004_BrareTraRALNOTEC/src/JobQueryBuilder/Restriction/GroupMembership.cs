@@ -14,8 +14,9 @@ namespace BrareTra.RALNOTEC.JobQueryBuilder.Restriction
         private readonly PAGroupMembershipType membershipType;
         #endregion
 
-        public GroupMembership(PAGroupMembershipType membershipType, int groupId)
+        public GroupMembership(Column groupColumn, PAGroupMembershipType membershipType, int groupId)
         {
+            this.groupColumn = groupColumn;
             this.membershipType = membershipType;
             this.groupId = groupId;
         }
