@@ -262,6 +262,9 @@ INSERT INTO Job (JobId, UserId, DeviceId, JobType, DocumentName, LogicalPages, P
             var recent = new ReportBuild { ReportName = "Usage", CompletionTimeStamp = DateTime.Now.AddDays(-1) };
             reports.CreateReportBuild(old);
             reports.CreateReportBuild(recent);
+            int count;
+            Assert.Equal(recent.ReportBuildId, reports.GetReportBuilds(new PagingInfo { PageIndex = 1, PageSize = 1 }, out count).Single().ReportBuildId);
+            Assert.Equal(2, count);
 
             RunUntil(() => reports.GetReportBuild(old.ReportBuildId) == null);
 

@@ -99,6 +99,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             // The count covers every stored run, as the query has no filter.
             count = builds.Count();
 
+            // With no paging info (or no page size), every run is returned.
+            if (pagingInfo != null && pagingInfo.PageSize > 0)
+                builds = builds.OrderBy(rb => rb.ReportBuildId).Skip(pagingInfo.PageIndex * pagingInfo.PageSize).Take(pagingInfo.PageSize);
+
             return builds.ToList();
         }
 
