@@ -263,6 +263,10 @@ namespace BrareTra.RALNOTEC.DataLayer
 
                         uof.Repository<PAComputer>().Update(anyWithSameName);
 
+                        // This path does not clear the computer cache, so cached lookups keep the
+                        // previous version for up to an hour.
+                        uof.Save();
+
                         Computer oldComputer = new Computer();
 
                         PAComputer dbComputer = uof.Repository<PAComputer>().Get(anyWithSameName.id);
@@ -271,16 +275,12 @@ namespace BrareTra.RALNOTEC.DataLayer
                         // check-in of an existing computer takes at least that long.
                         Thread.Sleep(TimeSpan.FromSeconds(10));
 
-                        // Reload replaces the tracked entity's values with the stored ones. The
-                        // version and timestamp set above are therefore dropped before Save, and
-                        // oldComputer holds the stored state.
+                        // Reload replaces the tracked entity's values with the stored ones, saved
+                        // above with the new version and timestamp, so oldComputer holds the
+                        // stored state.
                         uof.Repository<PAComputer>().Context.Entry(dbComputer).Reload();
 
                         _mapper.Copy(dbComputer, oldComputer);
-
-                        // This path does not clear the computer cache, so cached lookups keep the
-                        // previous version for up to an hour.
-                        uof.Save();
 
                         toReturn.Payload = oldComputer;
                     }
