@@ -420,13 +420,14 @@ namespace BrareTra.RALNOTEC.DataLayer
 
         private Copier GetOrCreateCopier(ICopierRepository copierRepo, int type, int copierId)
         {
-            // If the id is not found, a new copier is built with the given type and id. It is not
-            // added to the repository here.
+            // If the id is not found, a new copier is built with the given type and id and added
+            // to the repository.
             Copier copier = copierRepo.GetById(copierId);
             if (copier == null)
             {
                 copier = new Copier(type);
                 copier.DeviceId = copierId;                
+                copier = copierRepo.Add(copier);
             }
             return copier;
         }
