@@ -271,6 +271,10 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 toUpdate.PriceProfile.AddColorOverride(priceProfileColorOverride);
             }
+            foreach (var priceProfileQuotaGroup in toUpdate.PriceProfile.PriceProfileQuotaGroup)
+            {
+                toUpdate.PriceProfile.AddQuotaGroup(priceProfileQuotaGroup.QuotaGroup);
+            }
             foreach (var priceProfileSizeOverride in toUpdate.PriceProfile.PriceProfileSizeOverrides.Select(o => o.PaperSize))
             {
                 toUpdate.PriceProfile.AddSizeOverride(priceProfileSizeOverride);
