@@ -96,14 +96,9 @@ namespace BrareTra.RALNOTEC.DataLayer
             IQueryable<ReportBuild> builds = from rb in Entities
                                              select rb;
 
-            // The count covers every stored run, as the query has no filter.
-            count = builds.Count();
-
-            // With no paging info (or no page size), every run is returned.
-            if (pagingInfo != null && pagingInfo.PageSize > 0)
-                builds = builds.OrderBy(rb => rb.ReportBuildId).Skip(pagingInfo.PageIndex * pagingInfo.PageSize).Take(pagingInfo.PageSize);
-
-            return builds.ToList();
+            // The count covers every stored run, as the query has no filter; with no paging info
+            // (or no page size), every run is returned.
+            return GetPaginatedResult(builds.OrderBy(rb => rb.ReportBuildId), pagingInfo, out count);
         }
 
         public List<ReportBuild> ListForReport(int reportId, ReportType reportType)
