@@ -448,6 +448,7 @@ namespace BrareTra.RALNOTEC.DataLayer
             {
                 using (PAUnitOfWork uof = _unitOfWorkFactory.BeginTransaction(_clientDbId))
                 {
+                    System.Data.SqlClient.SqlParameter totalCountParameter = new System.Data.SqlClient.SqlParameter("@TotalCount", totalCount){Direction = System.Data.ParameterDirection.Output };
                     // Each filter slot missing from pageInfo.Filter is sent as DBNull. This
                     // assumes the procedure treats NULL as "no filter" for that column.
                     List<PAComputer> dbComputerList = uof.Repository<PAComputer>().FromStoredProcedure("Computers_GetComputersForList @Filter, @ComputersId, @PrinterManufacturer, @UserUpn, @UserDisplayName, @Database, @Status, @PageIndex, @PageSize, @TotalCount out",
@@ -461,7 +462,7 @@ namespace BrareTra.RALNOTEC.DataLayer
                                                                                                             new System.Data.SqlClient.SqlParameter("@Status", pageInfo.Filter[PAFilterType.ComputerConnection]??(object)DBNull.Value),
                                                                                                             new System.Data.SqlClient.SqlParameter("@PageIndex", pageInfo.PageIndex),
                                                                                                             new System.Data.SqlClient.SqlParameter("@PageSize", pageInfo.PageSize),
-                                                                                                            new System.Data.SqlClient.SqlParameter("@TotalCount", totalCount){Direction = System.Data.ParameterDirection.Output }
+                                                                                                            totalCountParameter
                                                                                                             });
 
                     if (dbComputerList != null)
@@ -476,9 +477,9 @@ namespace BrareTra.RALNOTEC.DataLayer
                         }
                     }
 
-                    // Reads the total back with a separate command rather than from the output
-                    // parameter object passed above.
-                    totalCount = (int)uof.PACommand("SELECT @TotalCount").ToList().FirstOrDefault();
+                    // Reads the total back from the output parameter passed above, which the
+                    // procedure's call has filled once its rows are read.
+                    totalCount = (int)totalCountParameter.Value;
 
                 }
             }
