@@ -632,8 +632,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                 // ResetMemberBalances compares the same field against PABalanceResetType.
                 Models.PAMemberLimitResetType balanceResetType = (Models.PAMemberLimitResetType)memberLimitRuleProfile.BwResetType;
                 // With BasedOnUserProfile, the allowances come from the target profile. If the
-                // target has no MemberLimitRuleProfile, both stay null, and reading .Value below
-                // throws InvalidOperationException for the first group member.
+                // target has no MemberLimitRuleProfile or no allowance, they stay null and the
+                // moved group members get zero, as null is read in the other branch.
                 if (balanceResetType == Models.PAMemberLimitResetType.BasedOnUserProfile)
                 {
                     Models.MemberLimitRuleProfile[] newMemberLimitRuleProfileQuery = _repositoryFactory.CreateRepository<Models.MemberLimitRuleProfile>(unitOfWork).GetQuery(p => p.ProfileId == newProfileId).ToArray();
@@ -687,8 +687,8 @@ namespace BrareTra.RALNOTEC.DataLayer
                         // Members moved by group get fresh allowances, zero additional allowance
                         // and cleared counters. Members moved by ProfileId in the else branch keep
                         // their balances and counters and only change profile.
-                        memberLimitRuleMember.InitialBW = initialBw.Value;
-                        memberLimitRuleMember.InitialColor = initialColor.Value;
+                        memberLimitRuleMember.InitialBW = initialBw ?? 0;
+                        memberLimitRuleMember.InitialColor = initialColor ?? 0;
                         memberLimitRuleMember.InitialAdditionalBW = 0;
                         memberLimitRuleMember.InitialAdditionalColor = 0;
                         memberLimitRuleMember.Username = ugMember.Username;
