@@ -4,8 +4,8 @@ using System.Linq;
 namespace BrareTra.RALNOTEC.Models
 {
     /// <summary>
-    /// The cast relies on ReportPaperSize sharing its numeric values with PaperKind; a value with
-    /// no match comes back as an unnamed PaperKind.
+    /// Each ReportPaperSize becomes the PaperKind of its name (their numbers differ); a value with
+    /// no name comes back as Letter.
     /// </summary>
     public static class ReportPaperSizeExtensions
     {
@@ -17,7 +17,10 @@ namespace BrareTra.RALNOTEC.Models
         //============================================================
         public static System.Drawing.Printing.PaperKind ToPaperKind(this ReportPaperSize paperSize)
         {
-            return (System.Drawing.Printing.PaperKind)paperSize;
+            return paperSize == ReportPaperSize.Legal ? System.Drawing.Printing.PaperKind.Legal
+                : paperSize == ReportPaperSize.A3 ? System.Drawing.Printing.PaperKind.A3
+                : paperSize == ReportPaperSize.A4 ? System.Drawing.Printing.PaperKind.A4
+                : System.Drawing.Printing.PaperKind.Letter;
         }
     }
 
