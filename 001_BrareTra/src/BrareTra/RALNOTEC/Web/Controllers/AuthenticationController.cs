@@ -370,6 +370,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     resetInfo.MaintainState = PAStatics.ShowElement;
 					return View(resetInfo);
 				}
+				result = dbResp;
             }
             else /*We're here and need to follow the AuthProvider switch */
             {
