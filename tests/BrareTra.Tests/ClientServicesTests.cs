@@ -206,6 +206,18 @@ namespace BrareTra.Tests
         }
 
         [Fact]
+        public void SignedInClientRecordsAJobPricedByPageSetAtEachSetsCost()
+        {
+            var token = SignIn(10);
+            var job = new { DocumentName = "sets.pdf", ComputerName = "PC-1", CostDrivers = new { PriceOption = "PerPageByPageSet", IsDuplex = false,
+                PageSets = new[] { new { BWPages = 2, BaseBWUnitCost = 0.05m }, new { BWPages = 2, BaseBWUnitCost = 0.07m } } } };
+
+            Assert.True(Send(HttpMethod.Post, "printapi/jobs/createjob", token, job).IsSuccessStatusCode);
+            // 2 pages at 0.05 and 2 at 0.07: 0.24, a unit cost of 0.06
+            Assert.Equal("4|0.06|0.24", _database.Query("SELECT PhysicalPages || '|' || BWUnitCost || '|' || TotalCost FROM Job WHERE DocumentName = 'sets.pdf'"));
+        }
+
+        [Fact]
         public void SignedInClientRecordsJobsPrintedWhileDisconnectedWithoutCharge()
         {
             var token = SignIn(0);

@@ -489,10 +489,11 @@ namespace BrareTra.RALNOTEC.Models
 
         /// <summary>
         /// Returns the added cost and sets the per-page unit costs from the price option.
-        /// PerPageByPageSet sums each page set's per-page costs, so two sets at 0.05 and 0.07 give
-        /// a bw cost of 0.12. JBFixedAmount gives zero unit costs, and Overridden uses the override
-        /// values only when OverrodeCostPerUnit is set. Every other option falls back to the base
-        /// costs.
+        /// PerPageByPageSet weighs each page set's per-page costs by its share of the job's pages,
+        /// so 2 bw pages at 0.05 and 2 at 0.07 give a bw cost of 0.06 (a colour without pages sums
+        /// the sets' costs, as no page is priced at it). JBFixedAmount gives zero unit costs, and
+        /// Overridden uses the override values only when OverrodeCostPerUnit is set. Every other
+        /// option falls back to the base costs.
         /// </summary>
         private decimal GetBaseCosts(out decimal bwCost, out decimal colorCost)
         {
@@ -502,10 +503,12 @@ namespace BrareTra.RALNOTEC.Models
 
             if (priceOption == PAPriceOption.PerPageByPageSet)
             {
+                int bwPages, colorPages;
+                CalculateImposition(out bwPages, out colorPages);
                 foreach (PageSet ps in this.PageSets)
                 {
-                    bwCost += ps.CostPerBWPage;
-                    colorCost += ps.CostPerColorPage;
+                    bwCost += bwPages == 0 ? ps.CostPerBWPage : ps.CostPerBWPage * ps.BWPages / bwPages;
+                    colorCost += colorPages == 0 ? ps.CostPerColorPage : ps.CostPerColorPage * ps.ColorPages / colorPages;
                 }
             }
             else
