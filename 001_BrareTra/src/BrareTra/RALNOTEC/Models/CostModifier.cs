@@ -105,10 +105,10 @@ namespace BrareTra.RALNOTEC.Models
             int percentColor = 0;
             int percentJob = 0;
 
-            // Percentage rules apply only when at least one modifier is positive, so a rule with
-            // only negative percentages leaves both costs unchanged.
+            // Percentage rules apply only when at least one modifier is not zero; a negative
+            // percentage reduces its cost.
             if (_costModifierType == PAModifierOption.Percentage && 
-                (_percentBw > 0 || _percentColor > 0))
+                (_percentBw != 0 || _percentColor != 0))
             {
                 // Determine which field to modify - Empty fields should not be modified even if the CostModifier is enabled
                 DeterminePercentageModifier(PAPercentageModifierOption.Both, ref percentBw, ref percentColor, ref percentJob);
