@@ -633,7 +633,7 @@ namespace BrareTra.RALNOTEC.JobMerge
 						}
 
 						// If it exists as a copier with some other type
-						lookupID = lookupNewIDForCopierID[toImport.CopierID];
+						lookupID = lookupNewIDForCopierID.ContainsKey(toImport.CopierID) ? lookupNewIDForCopierID[toImport.CopierID] : 0;
 						lookupCopierID = (int)lookupID;
 
 						if (lookupCopierID == 0)
