@@ -131,7 +131,7 @@ namespace BrareTra.RALNOTEC.RemotePrintIntegration.Requests
         public async Task<T> PostAsync<T>(string serializedHeader, ByteArrayContent content)
         {
             // set the content type
-            content.Headers.ContentType = new MediaTypeHeaderValue("multipart/form-data");
+            content.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
             var response = this.PostAsync(serializedHeader, content);
             if (response != null)
             {
