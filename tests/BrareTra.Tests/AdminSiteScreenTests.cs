@@ -446,6 +446,8 @@ namespace BrareTra.Tests
 
             var values = (CustomFieldWebGridPage)((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;
             Assert.Equal("P100", values.CustomFieldValueListItems.Single().Value);
+            // a value's second-level list is titled with the value's code and description
+            Assert.Equal("Project / P100: Roof repair", ((ManageValuesViewModel)((ViewResult)fields.ManageValues(fieldId, values.CustomFieldValueListItems.Single().CustomFieldListItemId)).Model).CustomFieldTitle);
             // 31 values: the grid (ASP ValuesList) shows 25 a page, its pager 2 pages
             _database.Execute("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 30) INSERT INTO CustomFieldValue (FieldId, Code, Description, DateModified) SELECT " + fieldId + ", 'R' || i, 'Roof ' || i, CURRENT_TIMESTAMP FROM n");
             var page = ((PartialViewResult)fields.GetValuesForSearch(new PagingInfo(), new SearchViewModel { FieldId = fieldId, SearchFor = "roof" })).Model;

@@ -118,9 +118,9 @@ namespace BrareTra.RALNOTEC.Models
 		{
 			get
 			{
-				// The Code and Description are passed through the static helper, which formats
-				// them as a simple list, so the result is the Code alone.
-				return CustomFieldValue.ToString(PACustomFieldType.SimpleDropdown, this.Code, this.Description);
+				// The Code and Description joined as GetTruncatedCodeDescription joins them, in
+				// full; without a Description the simple list's format gives the Code alone.
+				return string.IsNullOrEmpty(this.Description) ? CustomFieldValue.ToString(PACustomFieldType.SimpleDropdown, this.Code, this.Description) : this.GetTruncatedCodeDescription(int.MaxValue, int.MaxValue);
 			}
 		}
 
@@ -165,8 +165,7 @@ namespace BrareTra.RALNOTEC.Models
 			case PACustomFieldType.Dropdown:
 				if (!string.IsNullOrEmpty(this.Code) && !string.IsNullOrEmpty(this.Description))
 				{
-					// This calls FormattedCodeDescription, which returns the code only, so the
-					// description is dropped whenever both are set.
+					// FormattedCodeDescription joins the code and the description.
 					return this.FormattedCodeDescription;
 				}
 				if (!string.IsNullOrEmpty(this.Description))
