@@ -91,6 +91,10 @@ namespace BrareTra.Tests
                 var unregister = new RicohRegisterViewModel { DeviceId = listed.DeviceId, MFPIPOrHost = address, MFPAdminLoginName = "admin", Unregistering = true };
                 Assert.True((bool)Field(await Controller<EmbeddedDeviceRicohController>().UnregisterAsync(unregister), "success"));
                 Assert.Equal((0, false, true), (mfp.Packages.Count, mfp.ReportEnabled, mfp.CertificatesRemoved));
+                // with smart navigation the reply tells the outcome too: a device that does not answer is refused
+                unregister.SmartNavigation = true;
+                unregister.MFPIPOrHost = "127.0.0.1:1";
+                Assert.False((bool)Field(await screen.UnregisterAsync(unregister), "success"));
                 // a package folder without the package cabinets: the removal is refused, not run
                 var noPackages = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
                 Assert.False((await _kernel.Get<BrareTra.RALNOTEC.EmbeddedCommunication.IRicohService>().Unregister(new BrareTra.RALNOTEC.EmbeddedCommunication.Models.RicohRegInfo { MachineAddress = address, AdminUsername = "admin" }, null, noPackages)).Success);

@@ -55,12 +55,15 @@ namespace BrareTra.RALNOTEC.Web.Controllers
         }
 
         /// <summary>
-        /// The application removed from the device (the copier stays stored here).
+        /// The application removed from the device (the copier stays stored here); the outcome in the message.
         /// </summary>
-        private async Task<ActionResult> UnregisterAsync(RicohRegInfo regInfo)
+        private async Task<ActionResult> UnregisterAsync(RicohRegInfo regInfo, PostRegistrationMessage message)
         {
             var result = await _ricohService.Unregister(regInfo, null, PackagePath());
-            return Json(new { success = result.Success, message = result.Success ? "The application was removed from the device." : result.ToString() }, JsonRequestBehavior.AllowGet);
+            message.IsSuccess = result.Success;
+            message.Result = result.Success ? EmbeddedConsts.RegistrationResult.Success : EmbeddedConsts.RegistrationResult.Failed;
+            message.Message = result.Success ? "The application was removed from the device." : result.ToString();
+            return Json(new { success = result.Success, message = message.Message }, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             actionResult =
                                     await (
                                         UnregisterAsync(viewModel.MapTo<RegisterUnregisterViewModel>()
-                                            .ToEntity()
+                                            .ToEntity(), result
                                         )
                                                            );
                             break;
@@ -246,7 +246,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                             // again. Only the second call's outcome is returned.
                             await
                                 UnregisterAsync(viewModel.MapTo<RegisterUnregisterViewModel>()
-                                                         .ToEntity()
+                                                         .ToEntity(), new PostRegistrationMessage()
                                                         );
                             actionResult =
                                     await RegisterAsync(viewModel, result);
@@ -331,7 +331,7 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             {
                 var result = new PostRegistrationMessage();
                 var actionResult = await UnregisterAsync(viewModel.MapTo<RegisterUnregisterViewModel>()
-                    .ToEntity()
+                    .ToEntity(), result
                     );
 
                 if (viewModel.SmartNavigation)
