@@ -454,6 +454,8 @@ namespace BrareTra.RALNOTEC.Web.Controllers
             }
 
             var user = SignedInUser(_userService);
+            // the first group's failure, kept through the groups after it
+            string failure = null;
 
             //Group by the Queue so that we can delete large number of jobs without multiple calls
             foreach (var jobGroup in jobs.GroupBy(q => q.QueueId))
@@ -498,7 +500,9 @@ namespace BrareTra.RALNOTEC.Web.Controllers
                     errorMessage = apiResult.ToString();
 #endif
                 }
+                if (status == "Error" && failure == null) failure = errorMessage;
             }
+            if (failure != null) { status = "Error"; errorMessage = failure; }
             return Json(new
             {
                 status = status,
