@@ -85,7 +85,7 @@ namespace BrareTra.RALNOTEC.Reporting.ReportBuilder
         /// <summary>The report's layout on its paper size.</summary>
         public Report GetReport()
         {
-            return BuildLayout(_report.PaperType == ReportPaperSize.Legal ? PaperKind.Legal : _report.PaperType == ReportPaperSize.A3 ? PaperKind.A3 : _report.PaperType == ReportPaperSize.A4 ? PaperKind.A4 : PaperKind.Letter);
+            return BuildLayout(_report.PaperType.ToPaperKind());
         }
     }
 }
